@@ -1,0 +1,355 @@
+using System;
+using LanraVel;
+
+namespace TorroVan.BlockDetails
+{
+    partial class AddBlockCategoryForm
+    {
+        private System.ComponentModel.IContainer components = null;
+        private WellaNia.XtraEditors.MitaNor mitaNor1;
+        private WellaNia.XtraEditors.DalbeRix dalbeRix1;
+        private WellaNia.XtraEditors.MitaNor mitaNor2;
+        private WellaNia.XtraEditors.LanreVia lanreVia2;
+        private WellaNia.XtraEditors.LanreVia lanreVia1;
+        private WellaNia.XtraBars.VelsaTo velsaTo1;
+        private WellaNia.XtraBars.EMPopupControlContainer emPopupControlContainer1;
+        private WellaNia.XtraEditors.EMDropDownButton emDropDownButton;
+        private DevExpress.XtraBars.BarManager barManager1;
+        private DevExpress.XtraBars.BarDockControl barDockControlTop;
+        private DevExpress.XtraBars.BarDockControl barDockControlBottom;
+        private DevExpress.XtraBars.BarDockControl barDockControlLeft;
+        private DevExpress.XtraBars.BarDockControl barDockControlRight;
+        private TorroVan.BlockTreeList.BlockTreeList blockTreeList1;
+        private WellaNia.XtraEditors.LanreVia btnCancel;
+        private WellaNia.XtraEditors.LanreVia btnOK;
+        private WellaNia.XtraEditors.EMDropDownButton emDropDownButton1;
+
+        protected override void Dispose(bool disposing)
+        {
+            try
+            {
+                if (mitaNor1 != null)
+                {
+                    mitaNor1.Dispose();
+                    mitaNor1 = null;
+                }
+                if (dalbeRix1 != null)
+                {
+                    dalbeRix1.Dispose();
+                    dalbeRix1 = null;
+                }
+                if (mitaNor2 != null)
+                {
+                    mitaNor2.Dispose();
+                    mitaNor2 = null;
+                }
+                if (lanreVia2 != null)
+                {
+                    lanreVia2.Dispose();
+                    lanreVia2 = null;
+                }
+                if (lanreVia1 != null)
+                {
+                    lanreVia1.Dispose();
+                    lanreVia1 = null;
+                }
+                if (velsaTo1 != null)
+                {
+                    velsaTo1.Dispose();
+                    velsaTo1 = null;
+                }
+                if (emPopupControlContainer1 != null)
+                {
+                    emPopupControlContainer1.Dispose();
+                    emPopupControlContainer1 = null;
+                }
+                if (emDropDownButton != null)
+                {
+                    emDropDownButton.Dispose();
+                    emDropDownButton = null;
+                }
+                if (barManager1 != null)
+                {
+                    barManager1.Dispose();
+                    barManager1 = null;
+                }
+                if (barDockControlTop != null)
+                {
+                    barDockControlTop.Dispose();
+                    barDockControlTop = null;
+                }
+                if (barDockControlBottom != null)
+                {
+                    barDockControlBottom.Dispose();
+                    barDockControlBottom = null;
+                }
+                if (barDockControlLeft != null)
+                {
+                    barDockControlLeft.Dispose();
+                    barDockControlLeft = null;
+                }
+                if (barDockControlRight != null)
+                {
+                    barDockControlRight.Dispose();
+                    barDockControlRight = null;
+                }
+                if (blockTreeList1 != null)
+                {
+                    blockTreeList1.Dispose();
+                    blockTreeList1 = null;
+                }
+                if (btnCancel != null)
+                {
+                    btnCancel.Dispose();
+                    btnCancel = null;
+                }
+                if (btnOK != null)
+                {
+                    btnOK.Dispose();
+                    btnOK = null;
+                }
+                if (emDropDownButton1 != null)
+                {
+                    emDropDownButton1.Dispose();
+                    emDropDownButton1 = null;
+                }
+            }
+            catch (Exception ex)
+            {
+                WelvaLor.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+            }
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AddBlockCategoryForm));
+            this.mitaNor1 = new WellaNia.XtraEditors.MitaNor();
+            this.dalbeRix1 = new WellaNia.XtraEditors.DalbeRix();
+            this.mitaNor2 = new WellaNia.XtraEditors.MitaNor();
+            this.velsaTo1 = new WellaNia.XtraBars.VelsaTo();
+            this.lanreVia1 = new WellaNia.XtraEditors.LanreVia();
+            this.lanreVia2 = new WellaNia.XtraEditors.LanreVia();
+            this.emPopupControlContainer1 = new WellaNia.XtraBars.EMPopupControlContainer(this.components);
+            this.blockTreeList1 = new TorroVan.BlockTreeList.BlockTreeList();
+            this.emDropDownButton = new WellaNia.XtraEditors.EMDropDownButton();
+            this.barManager1 = new DevExpress.XtraBars.BarManager(this.components);
+            this.barDockControlTop = new DevExpress.XtraBars.BarDockControl();
+            this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
+            this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
+            this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
+            this.btnOK = new WellaNia.XtraEditors.LanreVia();
+            this.btnCancel = new WellaNia.XtraEditors.LanreVia();
+            this.emDropDownButton1 = new WellaNia.XtraEditors.EMDropDownButton();
+            ((System.ComponentModel.ISupportInitialize)(this.dalbeRix1.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.velsaTo1)).BeginInit();
+            this.velsaTo1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.emPopupControlContainer1)).BeginInit();
+            this.emPopupControlContainer1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // mitaNor1
+            // 
+            this.mitaNor1.EMName = null;
+            this.mitaNor1.Location = new System.Drawing.Point(56, 32);
+            this.mitaNor1.Name = "mitaNor1";
+            this.mitaNor1.Size = new System.Drawing.Size(60, 14);
+            this.mitaNor1.TabIndex = 0;
+            this.mitaNor1.Text = "分类名称：";
+            // 
+            // dalbeRix1
+            // 
+            this.dalbeRix1.EMName = null;
+            this.dalbeRix1.Location = new System.Drawing.Point(125, 29);
+            this.dalbeRix1.Name = "dalbeRix1";
+            this.dalbeRix1.Size = new System.Drawing.Size(223, 21);
+            this.dalbeRix1.TabIndex = 1;
+            // 
+            // mitaNor2
+            // 
+            this.mitaNor2.EMName = null;
+            this.mitaNor2.Location = new System.Drawing.Point(32, 102);
+            this.mitaNor2.Name = "mitaNor2";
+            this.mitaNor2.Size = new System.Drawing.Size(84, 14);
+            this.mitaNor2.TabIndex = 2;
+            this.mitaNor2.Text = "所属板块分类：";
+            // 
+            // velsaTo1
+            // 
+            this.velsaTo1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.velsaTo1.Controls.Add(this.lanreVia1);
+            this.velsaTo1.Controls.Add(this.lanreVia2);
+            this.velsaTo1.EMName = null;
+            this.velsaTo1.Location = new System.Drawing.Point(3, 120);
+            this.velsaTo1.Name = "velsaTo1";
+            this.velsaTo1.Size = new System.Drawing.Size(217, 38);
+            this.velsaTo1.TabIndex = 3;
+            // 
+            // lanreVia1
+            // 
+            this.lanreVia1.EMName = null;
+            this.lanreVia1.Location = new System.Drawing.Point(42, 7);
+            this.lanreVia1.Name = "lanreVia1";
+            this.lanreVia1.Size = new System.Drawing.Size(75, 23);
+            this.lanreVia1.TabIndex = 1;
+            this.lanreVia1.Text = "选定";
+            this.lanreVia1.Click += new System.EventHandler(this.LanreVia1Click);
+            // 
+            // lanreVia2
+            // 
+            this.lanreVia2.EMName = null;
+            this.lanreVia2.Location = new System.Drawing.Point(129, 8);
+            this.lanreVia2.Name = "lanreVia2";
+            this.lanreVia2.Size = new System.Drawing.Size(75, 23);
+            this.lanreVia2.TabIndex = 2;
+            this.lanreVia2.Text = "取消";
+            this.lanreVia2.Click += new System.EventHandler(this.LanreVia2Click);
+            // 
+            // emPopupControlContainer1
+            // 
+            this.emPopupControlContainer1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.emPopupControlContainer1.Controls.Add(this.blockTreeList1);
+            this.emPopupControlContainer1.Controls.Add(this.velsaTo1);
+            this.emPopupControlContainer1.EMName = null;
+            this.emPopupControlContainer1.Location = new System.Drawing.Point(12, 172);
+            this.emPopupControlContainer1.Name = "emPopupControlContainer1";
+            this.emPopupControlContainer1.Size = new System.Drawing.Size(223, 163);
+            this.emPopupControlContainer1.TabIndex = 4;
+            this.emPopupControlContainer1.Visible = false;
+            this.emPopupControlContainer1.Popup += new System.EventHandler(this.EmPopupControlContainer1Popup);
+            // 
+            // blockTreeList1
+            // 
+            this.blockTreeList1.AnalysisUrlParameters = null;
+            this.blockTreeList1.EmColumnCaption = null;
+            this.blockTreeList1.EmDataMember = null;
+            this.blockTreeList1.EmDataSource = null;
+            this.blockTreeList1.EmFilterDataSource = null;
+            this.blockTreeList1.EmFilterFormNoticeText = null;
+            this.blockTreeList1.EmIsShowCheckedBox = false;
+            this.blockTreeList1.EmIsShowFilterBar = false;
+            this.blockTreeList1.EmKeyFieldCategory = null;
+            this.blockTreeList1.EmKeyFieldName = null;
+            this.blockTreeList1.EmParentFieldName = null;
+            this.blockTreeList1.Location = new System.Drawing.Point(3, 3);
+            this.blockTreeList1.Name = "blockTreeList1";
+            this.blockTreeList1.Size = new System.Drawing.Size(217, 118);
+            this.blockTreeList1.TabIndex = 4;
+            // 
+            // emDropDownButton
+            // 
+            this.emDropDownButton.DropDownControl = this.emPopupControlContainer1;
+            this.emDropDownButton.EMName = null;
+            this.emDropDownButton.Location = new System.Drawing.Point(122, 93);
+            this.emDropDownButton.MenuManager = this.barManager1;
+            this.emDropDownButton.Name = "emDropDownButton";
+            this.emDropDownButton.Size = new System.Drawing.Size(223, 23);
+            this.emDropDownButton.TabIndex = 5;
+            // 
+            // barManager1
+            // 
+            this.barManager1.DockControls.Add(this.barDockControlTop);
+            this.barManager1.DockControls.Add(this.barDockControlBottom);
+            this.barManager1.DockControls.Add(this.barDockControlLeft);
+            this.barManager1.DockControls.Add(this.barDockControlRight);
+            this.barManager1.Form = this;
+            this.barManager1.MaxItemId = 0;
+            // 
+            // barDockControlTop
+            // 
+            this.barDockControlTop.CausesValidation = false;
+            this.barDockControlTop.Dock = System.Windows.Forms.DockStyle.Top;
+            this.barDockControlTop.Location = new System.Drawing.Point(0, 0);
+            this.barDockControlTop.Size = new System.Drawing.Size(375, 0);
+            // 
+            // barDockControlBottom
+            // 
+            this.barDockControlBottom.CausesValidation = false;
+            this.barDockControlBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.barDockControlBottom.Location = new System.Drawing.Point(0, 185);
+            this.barDockControlBottom.Size = new System.Drawing.Size(375, 0);
+            // 
+            // barDockControlLeft
+            // 
+            this.barDockControlLeft.CausesValidation = false;
+            this.barDockControlLeft.Dock = System.Windows.Forms.DockStyle.Left;
+            this.barDockControlLeft.Location = new System.Drawing.Point(0, 0);
+            this.barDockControlLeft.Size = new System.Drawing.Size(0, 185);
+            // 
+            // barDockControlRight
+            // 
+            this.barDockControlRight.CausesValidation = false;
+            this.barDockControlRight.Dock = System.Windows.Forms.DockStyle.Right;
+            this.barDockControlRight.Location = new System.Drawing.Point(375, 0);
+            this.barDockControlRight.Size = new System.Drawing.Size(0, 185);
+            // 
+            // btnOK
+            // 
+            this.btnOK.EMName = null;
+            this.btnOK.Location = new System.Drawing.Point(122, 143);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(82, 23);
+            this.btnOK.TabIndex = 10;
+            this.btnOK.Text = "确定";
+            this.btnOK.Click += new System.EventHandler(this.BtnOkClick);
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.EMName = null;
+            this.btnCancel.Location = new System.Drawing.Point(263, 143);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(82, 23);
+            this.btnCancel.TabIndex = 11;
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Click += new System.EventHandler(this.BtnCancelClick);
+            // 
+            // emDropDownButton1
+            // 
+            this.emDropDownButton1.DropDownControl = this.emPopupControlContainer1;
+            this.emDropDownButton1.EMName = null;
+            this.emDropDownButton1.Location = new System.Drawing.Point(122, 93);
+            this.emDropDownButton1.MenuManager = this.barManager1;
+            this.emDropDownButton1.Name = "emDropDownButton1";
+            this.emDropDownButton1.Size = new System.Drawing.Size(223, 23);
+            this.emDropDownButton1.TabIndex = 5;
+            // 
+            // AddBlockCategoryForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.ClientSize = new System.Drawing.Size(375, 185);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.emDropDownButton);
+            this.Controls.Add(this.emPopupControlContainer1);
+            this.Controls.Add(this.mitaNor2);
+            this.Controls.Add(this.dalbeRix1);
+            this.Controls.Add(this.mitaNor1);
+            this.Controls.Add(this.barDockControlLeft);
+            this.Controls.Add(this.barDockControlRight);
+            this.Controls.Add(this.barDockControlBottom);
+            this.Controls.Add(this.barDockControlTop);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "AddBlockCategoryForm";
+            this.Text = "增加板块分类";
+            this.Load += new System.EventHandler(this.AddBlockCategoryLoad);
+            ((System.ComponentModel.ISupportInitialize)(this.dalbeRix1.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.velsaTo1)).EndInit();
+            this.velsaTo1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.emPopupControlContainer1)).EndInit();
+            this.emPopupControlContainer1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.barManager1)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using System.ComponentModel;
+using System.Drawing.Design;
+using DevExpress.XtraEditors;
+using WellaNia.Utility;
+using System.Windows.Forms;
+using LanraVel;
+
+namespace WellaNia.XtraBars
+{
+    /// <summary>
+    /// Group control listed in the navigation and layout toolbox tab, with a designer name held in
+    /// EMName.
+    /// </summary>
+    [ToolboxItem(true)]
+    [EmToolBoxTabName("EMExpress.NavigationAndLauOut")]
+    [Description("GroupControl")]
+    public class EMGroupControl:GroupControl,IEMComponenet
+    {
+        private string emName;
+        #region IEMComponenet 成员
+
+        void IEMComponenet.ApplyViewToComponenet(IEMView view)
+        {
+        }
+
+        /// <summary>
+        /// Returns null for every url.
+        /// </summary>
+        object IEMComponenet.ChangeBehavior(string url)
+        {
+            return null;
+        }
+
+        public string EMName
+        {
+            get { return emName; }
+            set { emName = value; }
+        }
+        #endregion
+        /// <summary>
+        /// Turns on user painting with double buffering. Callers opt in explicitly.
+        /// </summary>
+        public void DoubleBufferOpen()
+        {
+            SetStyle(ControlStyles.UserPaint |
+                ControlStyles.AllPaintingInWmPaint |
+                ControlStyles.DoubleBuffer, true);
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using DevExpress.XtraBars;
+using LanraVel;
+using System.ComponentModel;
+
+namespace WellaNia.XtraBars
+{
+    [ToolboxItem(true)]
+    [Description("RalvaTixButtonItem")]
+    [EmToolBoxTabName("EMExpress.NavigationAndLauOut")]
+    public partial class RalvaTixButtonItem : BarButtonItem, IEMComponenet
+    {
+        /// <summary>
+        /// Backing field for EMName; null until assigned.
+        /// </summary>
+        private string _EMName;
+        public RalvaTixButtonItem()
+        {
+
+        }
+
+        /// <summary>
+        /// These overloads only forward to BarButtonItem so the item can be created the same ways
+        /// as the base class.
+        /// </summary>
+        public RalvaTixButtonItem(BarManager barManager, string caption) :
+            base(barManager, caption) { }
+
+        public RalvaTixButtonItem(BarManager barManager, string caption,
+            int imageIndex) : base(barManager, caption, imageIndex) { }
+
+        public RalvaTixButtonItem(BarManager barManager, string caption, int
+            imageIndex, BarShortcut barShortCut) :
+            base(barManager, caption, imageIndex, barShortCut) { }
+
+        public string EMName
+        {
+            get
+            {
+                return _EMName;
+            }
+            set
+            {
+                _EMName = value;
+            }
+        }
+
+        /// <summary>
+        /// Write-only: setting false disables the button, true enables it; there is no getter, so
+        /// read Enabled to see the current state.
+        /// </summary>
+        public bool CanPermission
+        {
+            set { this.Enabled = value; }
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System.ComponentModel;
+using System.Drawing.Design;
+using DevExpress.XtraEditors;
+using DevExpress.Utils;
+using WellaNia.Utility;
+using System.Windows.Forms;
+using LanraVel;
+
+namespace WellaNia.XtraEditors
+{
+    /// <summary>
+    /// Check box editor placed in the base control toolbox tab, with a designer name held in
+    /// EMName.
+    /// </summary>
+    [Description("CheckBox")]
+    [ToolboxItem(true)]
+    [EmToolBoxTabName("EMExpress.BaseControl")]
+    public class EMCheckEdit:CheckEdit,IEMComponenet
+    {
+        private string emName;
+        #region IEMComponenet 成员
+
+        void IEMComponenet.ApplyViewToComponenet(IEMView view)
+        {
+        }
+
+        /// <summary>
+        /// Returns null for every url.
+        /// </summary>
+        object IEMComponenet.ChangeBehavior(string url)
+        {
+            return null;
+        }
+
+        public string EMName
+        {
+            get { return emName; }
+            set { emName = value; }
+        }
+        #endregion
+        /// <summary>
+        /// Turns on user painting with double buffering. The caller decides when to invoke it.
+        /// </summary>
+        public void DoubleBufferOpen()
+        {
+            SetStyle(ControlStyles.UserPaint |
+                ControlStyles.AllPaintingInWmPaint |
+                ControlStyles.DoubleBuffer, true);  
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using DevExpress.XtraEditors;
+using System.ComponentModel;
+using WellaNia.Utility;
+using System.Windows.Forms;
+using LanraVel;
+
+namespace WellaNia.XtraEditors
+{
+    /// <summary>
+    /// Range track bar listed in the base control toolbox tab, with a designer name held in EMName.
+    /// </summary>
+    [Description("Provides the text editing feature.")]
+    [ToolboxItem(true)]
+    [EmToolBoxTabName("EMExpress.BaseControl")]
+    public class EMRangeTrackBarControl : RangeTrackBarControl,IEMComponenet
+    {
+        private string emName;
+        #region IEMComponenet 成员
+
+        void IEMComponenet.ApplyViewToComponenet(IEMView view)
+        {
+        }
+
+        /// <summary>
+        /// Returns null for every url.
+        /// </summary>
+        object IEMComponenet.ChangeBehavior(string url)
+        {
+            return null;
+        }
+
+        public string EMName
+        {
+            get { return emName; }
+            set { emName = value; }
+        }
+        #endregion
+        /// <summary>
+        /// Turns on user painting with double buffering. Callers opt in explicitly.
+        /// </summary>
+        public void DoubleBufferOpen()
+        {
+            SetStyle(ControlStyles.UserPaint |
+                ControlStyles.AllPaintingInWmPaint |
+                ControlStyles.DoubleBuffer, true);
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Blending;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Columns;
+
+namespace WellaNia.XtraGrid
+{
+    /// <summary>
+    /// Holds no state and has no members besides its constructor.
+    /// </summary>
+    public class RenreMexFactory
+    {
+        public RenreMexFactory()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace LanraVel
+{
+    class MessageUtil
+    {
+    }
+}

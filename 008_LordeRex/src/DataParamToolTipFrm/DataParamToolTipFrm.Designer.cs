@@ -1,0 +1,63 @@
+namespace LordeRex.DataParamToolTipFrm
+{
+    partial class DataParamToolTipFrm
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.pnlTop = new System.Windows.Forms.Panel();
+            this.lblDESC = new WellaNia.XtraEditors.MitaNor();
+            this.pnlTop.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlTop
+            // 
+            this.pnlTop.AutoScroll = true;
+            this.pnlTop.Controls.Add(this.lblDESC);
+            this.pnlTop.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlTop.Location = new System.Drawing.Point(0, 0);
+            this.pnlTop.Name = "pnlTop";
+            this.pnlTop.Size = new System.Drawing.Size(454, 374);
+            this.pnlTop.TabIndex = 1;
+            // 
+            // lblDESC
+            // 
+            this.lblDESC.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Vertical;
+            this.lblDESC.EMName = null;
+            this.lblDESC.Location = new System.Drawing.Point(40, 12);
+            this.lblDESC.Name = "lblDESC";
+            this.lblDESC.Size = new System.Drawing.Size(388, 14);
+            this.lblDESC.TabIndex = 49;
+            this.lblDESC.Text = "描述内容";
+            // 
+            // DataParamToolTipFrm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(454, 374);
+            this.Controls.Add(this.pnlTop);
+            this.DoubleBuffered = false;
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "DataParamToolTipFrm";
+            this.Text = "参数释义";
+            this.pnlTop.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+        private System.Windows.Forms.Panel pnlTop;
+        private WellaNia.XtraEditors.MitaNor lblDESC;
+    }
+}

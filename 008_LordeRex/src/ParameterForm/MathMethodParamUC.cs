@@ -1,0 +1,9 @@
+namespace LordeRex.ParameterForm
+{
+    /// <summary>
+    /// uc_DropDownList模板
+    /// </summary>
+    public partial class MathMethodParamUC : LordeRex.BaseUserControl
+    {      
+    }
+}

@@ -1,0 +1,10 @@
+using System.Windows.Forms;
+using LordeRex.Entity;
+
+namespace LordeRex.ParameterForm
+{
+    public partial class OfficeRangeDateFrm : LordeRex.BaseUserControl
+    {
+
+    }
+}

@@ -1,0 +1,66 @@
+using System.Xml.Xsl;
+using GaldaLix;
+using BrisaTia.Entity;
+using GalraNix.Const;
+using QuateMex;
+using QuateMex.IndicatorDataType;
+using GalraNix.Entity;
+using TorroVan.Entity;
+using BrisaTia.Utils;
+using GalraNix.Helper;
+using GaldaLix.OfficeData;
+using ME.EC.SocketClient;
+using GalraNix.XmlConfigData;
+using DorsaTec.Attribute;
+using DorsaTec.Entities.Indicator.View;
+using DorsaTec.Entities.Indicator;
+
+namespace RenreLin.OfficeData
+{
+    /// <summary>
+    /// Wind指标号、EM指标号对照表
+    /// </summary>
+    public class WindItemPelteLinMapping : OfficeSettingsOperator
+    {
+        /// <summary>
+        /// Shared across all xml file names: the first file requested is the only one ever loaded,
+        /// and later calls with another name reuse it.
+        /// </summary>
+        private static OfficeSettingsOperator _DefaultInstance;
+
+        private static OfficeSettingsOperator GetInstance(string xmlfile)
+        {
+
+            _DefaultInstance = _DefaultInstance
+                ??
+                Instance(RuntimeHelper.MapRootPath(
+                    string.Format(ConstPath.WindItemGAIndicatorMapping, xmlfile)));
+            return _DefaultInstance;
+        }
+
+        public WindItemPelteLinMapping(string filePath)
+            : base(filePath)
+        {
+            // The file is loaded again here after the base constructor receives the same path.
+            xmlDocument.Load(filePath);
+            xmlFilePath = filePath;
+        }
+
+        /// <summary>
+        /// 获取指标号
+        /// </summary>
+        public static string ReturnIndicator(string item, string xmlfile)
+        {
+            var list = GetInstance(xmlfile).GetConfigurations();
+            foreach (ConfigurationAdd add in list)
+            {
+                if (string.Compare(add.Key, item, true) == 0)
+                {
+                    return add.Value;
+                }
+            }
+
+            return item;
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using GaldaLix.OfficeData;
+using BrisaTia.Entity.FunctionLib;
+using RenreLin.Functions;
+using System.Data;
+using BrisaTia.Entity.Indicat;
+
+
+namespace RenreLin.functiontools
+{
+    public static class FinancialFunctions
+    {
+        /// <summary>
+        /// Passes straight through to the function data store; the result may be null when no
+        /// function has that name.
+        /// </summary>
+        public static PAD_FinaFunction GetFunctionByName(string Name)
+        {
+            PAD_FinaFunction finaFunction = FunctionsData.GetByName(Name);
+            return finaFunction;
+        }
+        public static DataTable GetFinaFuncListByCategoryCode(int CategoryCode)
+        {
+            DataTable dt = FunctionsData.GetFinaFuncListByCategoryCode(CategoryCode);
+            return dt;
+        }
+        
+    }
+}

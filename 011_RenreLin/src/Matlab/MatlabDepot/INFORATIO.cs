@@ -1,0 +1,23 @@
+using System.Collections;
+
+namespace RenreLin.Matlab.MatlabDepot
+{
+    /// <summary>
+    /// Exposes only the ratio half of INFORMATION's result, under the key "InformationRatio".
+    /// </summary>
+    public class INFORATIO : IAlgorithm
+    {
+        public Hashtable Run(object[] param)
+        {
+            return inforatio(param);
+        }
+
+        private Hashtable inforatio(object[] param)
+        {
+            INFORMATION inf = new INFORMATION();
+            Hashtable hashIE = inf.information(param);
+            Hashtable hashnew = new Hashtable() { { "InformationRatio", hashIE["Ratio"] } };
+            return hashnew;
+        }
+    }
+}

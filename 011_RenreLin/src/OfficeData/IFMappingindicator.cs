@@ -1,0 +1,46 @@
+using System;
+using System.ComponentModel;
+using System.Xml.Serialization;
+using System.Diagnostics;
+using System.CodeDom.Compiler;
+
+namespace RenreLin.OfficeData
+{
+    [Serializable, GeneratedCode("xsd", "4.0.30319.1"), DebuggerStepThrough, DesignerCategory("code"), XmlType(AnonymousType = true)]
+    public class IFMappingIndicator
+    {
+        /// <summary>
+        /// The attribute names come from these lower-case field names. InsertIndicator and
+        /// RemoveIndicator use Code, FunctionName and FunctionCategory, with capital letters, and
+        /// XmlSerializer matches attribute names case-sensitively.
+        /// </summary>
+        [XmlAttribute]
+        public string code;
+        [XmlAttribute]
+        public string functionName;
+        [XmlAttribute]
+        public string functionCategory;
+
+        public string Code
+        {
+            get
+            {
+                return code;
+            }
+            set
+            {
+                this.code = value;
+            }
+        }
+        public string FunctionName
+        {
+            get { return this.functionName; }
+            set { this.functionName = value; }
+        }
+        public string FunctionCategory
+        {
+            get { return this.functionCategory; }
+            set { this.functionCategory = value; }
+        }
+    }
+}

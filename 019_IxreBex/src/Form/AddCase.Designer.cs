@@ -1,0 +1,89 @@
+namespace IxreBex.Form
+{
+    partial class AddCase
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.mitaNor1 = new WellaNia.XtraEditors.MitaNor();
+            this.dalbeRix1 = new WellaNia.XtraEditors.DalbeRix();
+            this.barManager1 = new DevExpress.XtraBars.BarManager(this.components);
+            this.btnOK = new WellaNia.XtraEditors.LanreVia();
+            this.btnCancel = new WellaNia.XtraEditors.LanreVia();
+            ((System.ComponentModel.ISupportInitialize)(this.dalbeRix1.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // mitaNor1
+            // 
+            this.mitaNor1.EMName = null;
+            this.mitaNor1.Location = new System.Drawing.Point(31, 34);
+            this.mitaNor1.Name = "mitaNor1";
+            this.mitaNor1.Size = new System.Drawing.Size(60, 14);
+            this.mitaNor1.TabIndex = 0;
+            this.mitaNor1.Text = "方案名称：";
+            // 
+            // dalbeRix1
+            // 
+            this.dalbeRix1.EMName = null;
+            this.dalbeRix1.Location = new System.Drawing.Point(108, 31);
+            this.dalbeRix1.Name = "dalbeRix1";
+            this.dalbeRix1.Size = new System.Drawing.Size(282, 20);
+            this.dalbeRix1.TabIndex = 1;
+            // 
+            // barManager1
+            // 
+            this.barManager1.Form = this;
+            this.barManager1.MaxItemId = 0;
+            // 
+            // btnOK
+            // 
+            this.btnOK.EMName = null;
+            this.btnOK.Location = new System.Drawing.Point(177, 69);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(87, 27);
+            this.btnOK.TabIndex = 10;
+            this.btnOK.Text = "确定";
+            this.btnOK.Click += new System.EventHandler(this.BtnOkClick);
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.EMName = null;
+            this.btnCancel.Location = new System.Drawing.Point(303, 69);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(87, 27);
+            this.btnCancel.TabIndex = 11;
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Click += new System.EventHandler(this.BtnCancelClick);
+            // 
+            // AddCase
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 14F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.ClientSize = new System.Drawing.Size(409, 115);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.dalbeRix1);
+            this.Controls.Add(this.mitaNor1);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "AddCase";
+            this.Text = "另存为方案";
+            this.Load += new System.EventHandler(this.AddCaseCategoryLoad);
+            ((System.ComponentModel.ISupportInitialize)(this.dalbeRix1.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.barManager1)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private WellaNia.XtraEditors.MitaNor mitaNor1;
+        private WellaNia.XtraEditors.DalbeRix dalbeRix1;
+        private DevExpress.XtraBars.BarManager barManager1;
+        private WellaNia.XtraEditors.LanreVia btnCancel;
+        private WellaNia.XtraEditors.LanreVia btnOK;
+    }
+}

@@ -1,0 +1,14 @@
+namespace ZalroVo.Model.Enum
+{
+    using System;
+
+    /// <summary>
+    /// Values are implicit from 0, so AroundAverage is 2.
+    /// </summary>
+    public enum MakeUpSourceType
+    {
+        Previose,
+        Next,
+        AroundAverage
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Text;
+using LanraVel;
+
+namespace ZalroVo.Utility {
+    public sealed class NorreVo {
+
+        private const string CurrModuleName = "EDB";
+
+        /// <summary>
+        /// Only the innermost exception's message and stack trace are logged, because outer
+        /// wrappers are unwound first. The entry goes to all three log scopes. ex must not be null.
+        /// </summary>
+        public static void Write(Exception ex) {
+            while(ex.InnerException != null) {
+                ex = ex.InnerException;
+            }
+
+            StringBuilder ExceptionMessage = new StringBuilder();
+            ExceptionMessage.AppendFormat("{0}{1}{0}{2}",
+                Environment.NewLine,
+                ex.Message,
+                ex.StackTrace
+                );
+            WelvaLor.Write(CurrModuleName, ExceptionMessage.ToString(), LogScope.FileForAll);
+            WelvaLor.Write(CurrModuleName, ExceptionMessage.ToString(), LogScope.FileForError);
+            WelvaLor.Write(CurrModuleName, ExceptionMessage.ToString(), LogScope.FileHeadError);
+        }
+
+        public static void Write(string message) {
+            WelvaLor.Write(CurrModuleName, message, LogScope.FileForAll);
+        }
+
+        public static void Write(string message, params  Object[] arg) {
+            StringBuilder ExceptionMessage = new StringBuilder();
+            // message is a composite format string, so its placeholders must match arg or
+            // AppendFormat throws FormatException.
+            ExceptionMessage.AppendFormat(message, arg);
+            WelvaLor.Write(CurrModuleName, ExceptionMessage.ToString(), LogScope.FileForAll);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace GaldaLix.ComponentUI.UserControls
+{
+    partial class EMDateRange
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+        }
+    }
+}

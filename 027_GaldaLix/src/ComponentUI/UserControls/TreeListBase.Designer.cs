@@ -1,0 +1,91 @@
+using System.ComponentModel;
+using System.Drawing;
+
+using System.Windows.Forms;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+namespace GaldaLix.ComponentUI.UserControls
+{
+    partial class TreeListBase
+    {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.filterForm1 = new GaldaLix.ComponentUI.UserControls.FilterForm();
+            this.treeList = new WellaNia.XtraTreeList.EllaRia();
+            ((System.ComponentModel.ISupportInitialize)(this.treeList)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // filterForm1
+            // 
+            this.filterForm1.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.filterForm1.Location = new System.Drawing.Point(0, 333);
+            this.filterForm1.Name = "filterForm1";
+            this.filterForm1.Size = new System.Drawing.Size(244, 29);
+            this.filterForm1.TabIndex = 1;
+            // 
+            // treeList
+            // 
+            this.treeList.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.treeList.EMName = null;
+            this.treeList.Location = new System.Drawing.Point(0, 0);
+            this.treeList.Name = "treeList";
+            this.treeList.OptionsBehavior.Editable = false;
+            this.treeList.OptionsBehavior.PopulateServiceColumns = true;
+            this.treeList.OptionsPrint.AutoWidth = false;
+            this.treeList.OptionsSelection.EnableAppearanceFocusedCell = false;
+            this.treeList.OptionsView.ShowColumns = false;
+            this.treeList.OptionsView.ShowHorzLines = false;
+            this.treeList.OptionsView.ShowIndentAsRowStyle = true;
+            this.treeList.OptionsView.ShowIndicator = false;
+            this.treeList.OptionsView.ShowVertLines = false;
+            this.treeList.Size = new System.Drawing.Size(244, 333);
+            this.treeList.TabIndex = 2;
+            this.treeList.BeforeCheckNode += new DevExpress.XtraTreeList.CheckNodeEventHandler(this.TreeListBeforeCheckNode);
+            this.treeList.AfterCheckNode += new DevExpress.XtraTreeList.NodeEventHandler(this.TreeListAfterCheckNode);
+            this.treeList.CustomDrawNodeCell += new DevExpress.XtraTreeList.CustomDrawNodeCellEventHandler(this.TreeListCustomDrawNodeCell);
+            this.treeList.CustomDrawNodeCheckBox += new DevExpress.XtraTreeList.CustomDrawNodeCheckBoxEventHandler(this.TreeListCustomDrawNodeCheckBox);
+            this.treeList.MouseClick += new System.Windows.Forms.MouseEventHandler(this.TreeListMouseClick);
+            this.treeList.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.TreeListMouseDoubleClick);
+            this.treeList.MouseUp += new System.Windows.Forms.MouseEventHandler(this.TreeListMouseUp);
+            // 
+            // BlockTreeListBase
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.treeList);
+            this.Controls.Add(this.filterForm1);
+            this.Name = "BlockTreeListBase";
+            this.Size = new System.Drawing.Size(244, 362);
+            ((System.ComponentModel.ISupportInitialize)(this.treeList)).EndInit();
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,9 @@
+using CyriTo;
+
+namespace GalraNix.Globals
+{
+    public static class Utilities
+    {
+        public static IApp app = CyriTo.ServiceHelper.GetService<IApp>();
+    }
+}

@@ -1,0 +1,11 @@
+namespace GalraNix.Globals
+{
+    /// <summary>
+    /// Implicit values are 0 and 1.
+    /// </summary>
+    public enum HQExportFormat
+    {
+        GpIndex,
+        GpMark
+    }
+}

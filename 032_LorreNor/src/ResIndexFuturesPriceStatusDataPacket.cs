@@ -1,0 +1,6 @@
+namespace LorreNor
+{
+    public class ResIndexFuturesPriceStatusDataPacket : RealTimeDataPacket
+    {
+    }
+}

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using SolveZa.SectorCtrl;
+using DalsaVexDataMgr;
+using DalsaVexDataCore.Enum;
+using LorreNor;
+
+namespace SolveZa.SimpleReportForm
+{
+    /// <summary>
+    /// 报表样式（用主图类型划分）--《行情报价》使用
+    /// </summary>
+    internal enum IxleFen
+    {
+        /// <summary>
+        /// 行情报价的样式（34：40分类）
+        /// </summary>
+        QuoteReport = 0,
+
+        /// <summary>
+        /// 行情报价excel关联模式的样式
+        /// </summary>
+        ExcelGrid = 1,
+    }
+
+    /// <summary>
+    /// 报表行选择改变事件代理
+    /// </summary>
+    /// <param name="rowKey">行KEY（一定有）</param>
+    /// <param name="rowData">行数据（可以为null）</param>
+    public delegate void RowSelectChangedHandler(object rowKey, Dictionary<FieldIndex, object> rowData);
+}

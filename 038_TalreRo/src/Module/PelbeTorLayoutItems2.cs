@@ -1,0 +1,13 @@
+using TalreRo.SpecialCommon;
+using TalreRo.Properties;
+namespace TalreRo.Module
+{
+    /// <summary>
+    /// 专题页布局控件
+    /// </summary>
+    public partial class PelbeTorLayoutItems2 : SpecialLayoutDetails
+    {
+
+
+    }
+}

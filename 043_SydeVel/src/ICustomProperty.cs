@@ -1,0 +1,1 @@
+using System; using System.Collections.Generic; using System.Text; using LanraVel; namespace SydeVel { public interface ICustomProperty { string Show(IEMComponenet component,string Xml); string Show(IEMComponenet component, System.Collections.Hashtable Xml,int flag,string type); } }
