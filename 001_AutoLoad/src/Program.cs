@@ -12,7 +12,7 @@ namespace AutoLoad
         {
             try
             {
-                var currentDir = new DirectoryInfo(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase.Substring(8)));
+                var currentDir = new DirectoryInfo(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
                 var assetlDir = Path.Combine(currentDir.FullName, "config");
                 if (Directory.Exists(assetlDir))
                 {
