@@ -214,9 +214,10 @@ namespace TreeViewEx
                 sdb = new SolidBrush(Color.White);
                 f = new Font(FontFamily.GenericSansSerif, 11, FontStyle.Bold);
             }
-            // Empty bounds return before drawing, and sdb and f are then left undisposed.
+            // Empty bounds return before drawing, disposing sdb and f first.
             if (e.Bounds.IsEmpty)
             {
+                sdb.Dispose(); f.Dispose();
                 return;
             }
             // Indent in pixels for the node's depth; a root gives 0, a level-2 node with Indent 19
