@@ -1,0 +1,32 @@
+// Stand-in for DevExpress (not available here), written from the callers in the first commit.
+using System;
+using System.Collections.ObjectModel;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraEditors.Controls
+{
+    /// <summary>The items of a checked list; plain objects added are wrapped in CheckedListBoxItem.</summary>
+    public class CheckedListBoxItemCollection : Collection<CheckedListBoxItem>
+    {
+        int updateCount;
+        public event EventHandler CollectionChanged;
+
+        public int Add(object value) { Add(value as CheckedListBoxItem ?? new CheckedListBoxItem(value)); return Count - 1; }
+        public int Add(object value, bool isChecked) { Add(new CheckedListBoxItem(value, isChecked)); return Count - 1; }
+        public int Add(object value, CheckState state, bool enabled) { Add(new CheckedListBoxItem(value, state, enabled)); return Count - 1; }
+        public int Add(object value, string description) { Add(new CheckedListBoxItem(value, description)); return Count - 1; }
+        public int Add(object value, string description, CheckState state, bool enabled) { Add(new CheckedListBoxItem(value, description, state, enabled)); return Count - 1; }
+        public void AddRange(CheckedListBoxItem[] items) { BeginUpdate(); foreach (var i in items) Add(i); EndUpdate(); }
+        public void AddRange(object[] items) { BeginUpdate(); foreach (var i in items) Add(i); EndUpdate(); }
+        public CheckedListBoxItem this[object value] { get { foreach (var i in this) if (Equals(i.Value, value)) return i; return null; } }
+        public int IndexOf(object value) { for (int i = 0; i < Count; i++) if (ReferenceEquals(this[i], value) || Equals(this[i].Value, value)) return i; return -1; }
+        public void Remove(object value) { int i = IndexOf(value); if (i >= 0) RemoveAt(i); }
+        public void BeginUpdate() { updateCount++; }
+        public void EndUpdate() { if (--updateCount <= 0) { updateCount = 0; OnChanged(); } }
+        internal void OnChanged() { if (updateCount > 0) return; var h = CollectionChanged; if (h != null) h(this, EventArgs.Empty); }
+        protected override void InsertItem(int index, CheckedListBoxItem item) { base.InsertItem(index, item); OnChanged(); }
+        protected override void SetItem(int index, CheckedListBoxItem item) { base.SetItem(index, item); OnChanged(); }
+        protected override void RemoveItem(int index) { base.RemoveItem(index); OnChanged(); }
+        protected override void ClearItems() { base.ClearItems(); OnChanged(); }
+    }
+}

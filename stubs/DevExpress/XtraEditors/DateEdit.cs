@@ -1,0 +1,87 @@
+// Stand-in for DevExpress (not available here), written from the callers in the first commit.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+    /// <summary>A date editor: typed dates (by the mask) or picked from a MonthCalendar drop-down; EditValue is a DateTime or null.</summary>
+    public class DateEdit : PopupBaseEdit
+    {
+        public DateEdit() { }
+
+        public event EventHandler DateTimeChanged;
+
+        protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemDateEdit(); }
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public new RepositoryItemDateEdit Properties { get { return (RepositoryItemDateEdit)base.Properties; } }
+        public override string EditorTypeName { get { return "DateEdit"; } }
+
+        /// <summary>The date (DateTime.MinValue when empty).</summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public DateTime DateTime
+        {
+            get { return EditValue is DateTime ? (DateTime)EditValue : ToDate(EditValue) ?? DateTime.MinValue; }
+            set { EditValue = value; }
+        }
+
+        static DateTime? ToDate(object v)
+        {
+            if (v == null || v is DBNull) return null;
+            if (v is DateTime) return (DateTime)v;
+            DateTime d;
+            return DateTime.TryParse(Convert.ToString(v), out d) ? d : (DateTime?)null;
+        }
+
+        public override object EditValue
+        {
+            get { return base.EditValue; }
+            set { var d = value is string ? ToDate(value) : null; base.EditValue = d.HasValue ? d.Value : value; }
+        }
+
+        protected override object ParseBoxText(string text)
+        {
+            var v = base.ParseBoxText(text);
+            if (v is DateTime) return Properties.Clamp((DateTime)v);
+            return text.Length == 0 ? null : EditValue;
+        }
+
+        protected override void OnEditValueChanged()
+        {
+            base.OnEditValueChanged();
+            var h = DateTimeChanged; if (h != null) h(this, EventArgs.Empty);
+        }
+
+        protected override Control CreatePopupControl()
+        {
+            var cal = new MonthCalendar { MaxSelectionCount = 1, ShowToday = true, ShowTodayCircle = true };
+            cal.DateSelected += delegate { ClosePopup(); };
+            return cal;
+        }
+
+        protected override void OnPopupShowing(Control popup)
+        {
+            var cal = (MonthCalendar)popup;
+            cal.ShowToday = Properties.ShowToday;
+            if (Properties.MinValue != DateTime.MinValue) cal.MinDate = Properties.MinValue;
+            if (Properties.MaxValue != DateTime.MinValue && Properties.MaxValue > Properties.MinValue) cal.MaxDate = Properties.MaxValue;
+            var d = ToDate(EditValue) ?? DateTime.Today;
+            if (d >= cal.MinDate && d <= cal.MaxDate) cal.SetDate(d);
+            cal.Size = cal.PreferredSize;
+        }
+
+        protected override Size GetPopupSize(Control popup) { return popup.PreferredSize; }
+
+        protected override object GetPopupEditValue()
+        {
+            var cal = PopupControl as MonthCalendar;
+            if (cal == null) return EditValue;
+            var old = ToDate(EditValue);
+            var d = cal.SelectionStart.Date;
+            if (old.HasValue) d = d + old.Value.TimeOfDay;
+            return Properties.Clamp(d);
+        }
+    }
+}
