@@ -1,4 +1,3 @@
-using Platform;
 using System;
 using System.IO;
 using System.Reflection;

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using DorsaTec;
 
 namespace ZenraBex
 {
@@ -47,6 +46,23 @@ namespace ZenraBex
                 isValidate = false;
             }
             return isValidate;
+        }
+
+        /// <summary>
+        /// Header followed by the body as held in ResponseBytes.
+        /// </summary>
+        public virtual byte[] Serialize()
+        {
+            using (MemoryStream wStream = new MemoryStream())
+            using (BinaryWriter writer = new BinaryWriter(wStream))
+            {
+                byte[] body = responseBytes ?? new byte[0];
+                DataHeader header = dataHeader ?? new DataHeader();
+                header.size = body.Length;
+                header.WriteToRequestStream(writer);
+                writer.Write(body);
+                return wStream.ToArray();
+            }
         }
 
         public virtual void DeSerialize(byte[] bytes)

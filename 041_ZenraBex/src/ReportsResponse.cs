@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using DorsaTec;
 
 namespace ZenraBex
 {

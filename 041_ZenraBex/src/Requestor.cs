@@ -421,7 +421,7 @@ namespace ZenraBex
                     // the body starts.
                     responseHeader.ReadFromResponseStream(br);
 
-                    if (responseHeader.statusCode == ClientStatus.OK)
+                    if (responseHeader.statusCode == StatusCode.Success)
                     {
                         response = ResponseFactory.GetResponse(responseHeader.format);      //按确切类型创建响应对象于response中
                         response.DataHeader = responseHeader;
@@ -442,7 +442,7 @@ namespace ZenraBex
                         StringBuilder logStr = new StringBuilder(80);
                         logStr.AppendFormat("除去包头，接收到数据大小:{0}(b)", size.ToString());
 
-                        if (responseHeader.compressType != DorsaTec.CompressType.None)
+                        if (responseHeader.compressType != CompressType.None)
                         {
                             stopwatch.Start();
                             dataContent = CompressionHelper.DeCompress(responseHeader.compressType, dataContent);

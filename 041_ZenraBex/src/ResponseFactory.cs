@@ -1,4 +1,3 @@
-using DorsaTec;
 
 namespace ZenraBex
 {

@@ -20,5 +20,10 @@ namespace ZenraBex
         /// 已经使用
         /// </summary>
         Used,
+
+        /// <summary>
+        /// 空闲
+        /// </summary>
+        Idle,
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Data;
+using ZenraBex;
 
 namespace LanraVel.Utils
 {

@@ -1,0 +1,50 @@
+namespace LanraVel
+{
+    /// <summary>
+    /// 板块分类 (the categories the block trees and selectors name).
+    /// </summary>
+    public enum EBlockCategory
+    {
+        All,
+        AllBlock,
+        BD,
+        BK_ALL,
+        BK_Bond,
+        BK_ETF,
+        BK_Fund,
+        BK_Futures,
+        BND_CUSTOM,
+        Bond,
+        BondFilter,
+        BondSpecialBlock,
+        CBOND,
+        Custom,
+        CustomSelection,
+        Dictionary,
+        Fund,
+        General,
+        HKStock,
+        HySum,
+        Index,
+        IndexSysBlock,
+        Industry,
+        LiQuanList,
+        MAPANDREVERSE,
+        None,
+        Personal,
+        STOCK,
+        SelectStockA,
+        SpecialIndustryChainAndPortfolioIndex,
+        Stock,
+        StockSpecialBlock,
+        SwsigIndustry,
+        SysBlockTree,
+        System,
+        Title1,
+        UserBlock,
+        UserDefine,
+        WisdomBase,
+        债券,
+        标准行业,
+    }
+}
