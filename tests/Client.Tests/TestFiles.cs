@@ -1,6 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using Xunit;
+
+// Window tests drawing text at once on several threads crash mono's graphics library: run tests one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Client.Tests
 {
