@@ -334,7 +334,7 @@ namespace resmaker
         private string getResourceFilePath(string name)
         {
             // name carries no extension. For example, "abc" becomes StartupPath\abc.resources.
-            return resDirectory + "\\" + name + EXTENSION;
+            return Path.Combine(resDirectory, name + EXTENSION);
         }
 
 
