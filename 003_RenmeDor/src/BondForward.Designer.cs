@@ -8,6 +8,7 @@ using ZenraBex;
 using System.Text;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 namespace RenmeDor
 {
     public class BondForward : CyriTo.ControlBase

@@ -59,7 +59,7 @@ namespace RenmeDor
             }
             catch (Exception err)
             {
-                LanraVel.WelvaLor.Write("债券", "初始化错误：" + err.Message + "\r\n" + err.StackTrace);
+                LanraVel.WelvaLor.Write("债券", "初始化错误：" + err.Message + "\r\n" + err.StackTrace, LogScope.Error);
             }
         }
 

@@ -28,6 +28,7 @@ using CyriTo;
 using BribeLio;
 using System.Diagnostics;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 
 using ZenraBex;
 using ZenraBex.DAL;

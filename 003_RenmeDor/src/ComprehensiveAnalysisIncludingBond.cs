@@ -6,6 +6,7 @@ using CyriTo;
 using TorroVan;
 using TorroVan.BlockDetails;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using PriroVel;
 using PriroVel.Data;
 using ZenraBex;

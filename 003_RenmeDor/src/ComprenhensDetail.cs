@@ -9,6 +9,7 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraTreeList;
 using CyriTo;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using LorreNor;
 using SolveZa;
 using ZenraBex;

@@ -253,7 +253,7 @@ namespace RenmeDor
             catch (Exception ex)
             {
                 LanraVel.WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" +
-                                ex.StackTrace);
+                                ex.StackTrace, LogScope.Error);
             }
         }
         #endregion

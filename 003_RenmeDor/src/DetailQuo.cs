@@ -16,6 +16,7 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using CyriTo;
 using TorroVan;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using ZenraBex;
 
 namespace RenmeDor

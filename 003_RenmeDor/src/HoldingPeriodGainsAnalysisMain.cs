@@ -18,6 +18,7 @@ using DevExpress.XtraGrid.Views.Grid;
 
 using CyriTo;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using ZenraBex;
 using TorroVan;
 using TorroVan.BlockDetails;

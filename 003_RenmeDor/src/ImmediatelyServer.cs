@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using ZenraBex;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 namespace RenmeDor
 {
     public static class ImmediatelyServer

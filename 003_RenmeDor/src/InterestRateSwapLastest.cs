@@ -14,6 +14,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList.Nodes;
 using ZenraBex;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 
 namespace RenmeDor
 {

@@ -14,6 +14,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using CyriTo;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using PriroVel;
 using TorroVan.BlockDetails;
 

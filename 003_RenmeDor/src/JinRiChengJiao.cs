@@ -9,6 +9,7 @@ namespace RenmeDor
     using CyriTo;
     using TorroVan.BlockDetails;
     using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
     using PriroVel;
     using PriroVel.Data;
     using ZenraBex;

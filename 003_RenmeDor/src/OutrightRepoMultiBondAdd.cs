@@ -16,6 +16,7 @@ using DevExpress.XtraEditors.Mask;
 
 using ZenraBex;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using CyriTo;
 using TorroVan.BlockDetails;
 using PriroVel.Data;

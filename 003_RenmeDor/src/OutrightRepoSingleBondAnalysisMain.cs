@@ -22,6 +22,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using CyriTo;
 
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using ZenraBex;
 using DevExpress.XtraGrid.Columns;
 using TorroVan.BlockDetails;

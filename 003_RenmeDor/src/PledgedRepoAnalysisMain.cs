@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel; 
 using System.Windows.Forms; 
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -252,7 +253,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace);
+                WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -930,7 +931,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("质押式回购", "更新交易信息失败：" + ex.Message + "\r\n" + ex.StackTrace);
+                WelvaLor.Write("质押式回购", "更新交易信息失败：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
             
         }
@@ -2379,7 +2380,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace);
+                WelvaLor.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
 

@@ -266,7 +266,7 @@ namespace RenmeDor
 			}
 			catch(Exception ee)
 			{
-				LanraVel.WelvaLor.Write("债券报价深度分析", "选择行切换报错：" + ee.Message + "\r\n" + ee.StackTrace);
+				LanraVel.WelvaLor.Write("债券报价深度分析", "选择行切换报错：" + ee.Message + "\r\n" + ee.StackTrace, LogScope.Error);
 			}
 		}
 
@@ -368,7 +368,7 @@ namespace RenmeDor
 				//出请求曲线数据错误
 				if (dsSource == null || dsSource.Tables.Count < 2 || dsSource.Tables[0].Rows.Count == 0)
 				{
-					LanraVel.WelvaLor.Write("债券深度分析", "获取数据失败：" + this._cmdCurve);
+					LanraVel.WelvaLor.Write("债券深度分析", "获取数据失败：" + this._cmdCurve, LogScope.Error);
 					return;
 				}
 
@@ -425,7 +425,7 @@ namespace RenmeDor
 			}
 			catch (Exception ee)
 			{
-				LanraVel.WelvaLor.Write("债券报价深度分析", "提取曲线数据回调出错：" + ee.Message + "\r\n" + ee.StackTrace);
+				LanraVel.WelvaLor.Write("债券报价深度分析", "提取曲线数据回调出错：" + ee.Message + "\r\n" + ee.StackTrace, LogScope.Error);
 			}
 		}
 		#endregion
@@ -462,7 +462,7 @@ namespace RenmeDor
 					}
 					catch(Exception ee)
 					{
-						LanraVel.WelvaLor.Write("债券报价深度分析", "为曲线数据拼接表格出错：" + ee.Message + "\r\n" + ee.StackTrace);
+						LanraVel.WelvaLor.Write("债券报价深度分析", "为曲线数据拼接表格出错：" + ee.Message + "\r\n" + ee.StackTrace, LogScope.Error);
 					}
 				}
 			}

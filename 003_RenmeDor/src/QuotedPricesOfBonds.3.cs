@@ -5,6 +5,7 @@ using DevExpress.XtraEditors;
 using EmAppModel;
 using EmSystemToolBoxManage;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.BandedGrid;

@@ -242,7 +242,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "设置默认数据报错：" + ex.Message + "\r\n" + ex.StackTrace);
+                LanraVel.WelvaLor.Write("债券报价深度分析", "设置默认数据报错：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
         #endregion
@@ -412,7 +412,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定数据报错：" + ex.Message + "\r\n" + ex.StackTrace);
+                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定数据报错：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
             finally
             {
@@ -481,7 +481,7 @@ namespace RenmeDor
             }
             catch (Exception e)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定明细数据报错：" + e.Message + "\r\n" + e.StackTrace);
+                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定明细数据报错：" + e.Message + "\r\n" + e.StackTrace, LogScope.Error);
             }
         }
 
@@ -534,7 +534,7 @@ namespace RenmeDor
             }
             catch (Exception e)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定买入、卖出方向数据报错：" + e.Message + "\r\n" + e.StackTrace);
+                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定买入、卖出方向数据报错：" + e.Message + "\r\n" + e.StackTrace, LogScope.Error);
             }
         }
 
@@ -652,7 +652,7 @@ namespace RenmeDor
             }
             catch (Exception e)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "从缓存里面读取债券类型报错：" + e.Message + "\r\n" + e.StackTrace);
+                LanraVel.WelvaLor.Write("债券报价深度分析", "从缓存里面读取债券类型报错：" + e.Message + "\r\n" + e.StackTrace, LogScope.Error);
             }
         }
 
@@ -680,7 +680,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定曲线数据失败：" + ex.Message + "\r\n" + ex.StackTrace);
+                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定曲线数据失败：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
 

@@ -18,6 +18,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 using CyriTo;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using DraviNix;
 using BribeLio;
 using LorreNor;

@@ -17,6 +17,7 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using System.Threading;
 using System.IO;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using ZenraBex;
 using DraviNix;
 using System.Collections;
@@ -224,7 +225,7 @@ namespace RenmeDor
             }
             catch (Exception e)
             {
-                WelvaLor.Write("债券", "初始化错误：" + e.Message + "\r\n" + e.StackTrace);
+                WelvaLor.Write("债券", "初始化错误：" + e.Message + "\r\n" + e.StackTrace, LogScope.Error);
             }
         }
 

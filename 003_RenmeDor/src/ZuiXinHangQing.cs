@@ -2,6 +2,7 @@ using CyriTo;
 using TorroVan;
 using TorroVan.BlockDetails;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using DraviNix;
 using LorreNor;
 using PriroVel;
@@ -477,11 +478,11 @@ namespace RenmeDor
             cmd = cmd.Replace("  ", " ");//替换两个空格为一个空格
             if(_cashBondType == CashBondType.ZuiXinHangQing)
             {
-                WelvaLor.Write("银行间现券", "最新行情查询:" + cmd);
+                WelvaLor.Write("银行间现券", "最新行情查询:" + cmd, LogScope.Normal);
             }
             else
             {
-                WelvaLor.Write("银行间现券", "日内行情查询:" + cmd);
+                WelvaLor.Write("银行间现券", "日内行情查询:" + cmd, LogScope.Normal);
             }
             Requestor.AsyncBindDataSource<DataTable>(cmd, BindData, "Bond");
         }
@@ -505,21 +506,21 @@ namespace RenmeDor
             {
                 if(_cashBondType == CashBondType.ZuiXinHangQing)
                 {
-                WelvaLor.Write("银行间现券", "最新行情返回绑定数据为空");
+                WelvaLor.Write("银行间现券", "最新行情返回绑定数据为空", LogScope.Normal);
                 }
                 else
                 {
-                WelvaLor.Write("银行间现券", "日内行情返回绑定数据为空");
+                WelvaLor.Write("银行间现券", "日内行情返回绑定数据为空", LogScope.Normal);
                 }
                 return;
             }
             if (_cashBondType == CashBondType.ZuiXinHangQing)
             {
-                WelvaLor.Write("银行间现券", "最新行情返回绑定数据");
+                WelvaLor.Write("银行间现券", "最新行情返回绑定数据", LogScope.Normal);
             }
             else
             {
-                WelvaLor.Write("银行间现券", "日内行情返回绑定数据");
+                WelvaLor.Write("银行间现券", "日内行情返回绑定数据", LogScope.Normal);
             }
             if (dtSource.Rows.Count > 0 && dtSource.Columns.Count > 0)
             {
@@ -666,7 +667,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券行情","获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace);
+                WelvaLor.Write("债券行情","获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -780,7 +781,7 @@ namespace RenmeDor
             }
             catch(Exception ex)
             {
-                WelvaLor.Write("债券","初始化错误："+ex.Message + "\r\n" + ex.StackTrace);
+                WelvaLor.Write("债券","初始化错误："+ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
 

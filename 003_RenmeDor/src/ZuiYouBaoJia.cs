@@ -14,6 +14,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using CyriTo;
 using TorroVan.BlockDetails;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using EmGraph;
 using SolveZa.EllaRiaControl;
 using PriroVel;

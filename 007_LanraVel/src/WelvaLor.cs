@@ -48,6 +48,16 @@ namespace LanraVel
         }
         static private ILog log;
 
+        /// <summary>
+        /// True once Configure has set up a log whose scope keeps every message (no
+        /// &lt;scope&gt;Release&lt;/scope&gt; or &lt;scope&gt;Publish&lt;/scope&gt;); callers test it before building
+        /// costly debug text.
+        /// </summary>
+        public static bool DebugMode
+        {
+            get { return log != null && level == 0; }
+        }
+
         /// <summary>      
         /// 记录一个日志消息。    
         /// </summary>    

@@ -6,6 +6,7 @@ using TorroVan.Event.TreeListCustomEvent;
 using DevExpress.XtraTreeList;
 using System.Data;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using ZenraBex;
 using PriroVel;
 using DevExpress.XtraTreeList.Nodes;

@@ -672,8 +672,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message);
-                WelvaLor.Write("板块管理", ex.StackTrace);
+                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
+                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -718,8 +718,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message);
-                WelvaLor.Write("板块管理", ex.StackTrace);
+                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
+                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -803,8 +803,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message);
-                WelvaLor.Write("板块管理", ex.StackTrace);
+                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
+                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -860,8 +860,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message);
-                WelvaLor.Write("板块管理", ex.StackTrace);
+                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
+                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -923,8 +923,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message);
-                WelvaLor.Write("板块管理", ex.StackTrace);
+                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
+                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -980,8 +980,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message);
-                WelvaLor.Write("板块管理", ex.StackTrace);
+                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
+                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -1041,8 +1041,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message);
-                WelvaLor.Write("板块管理", ex.StackTrace);
+                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
+                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -1126,8 +1126,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message);
-                WelvaLor.Write("板块管理", ex.StackTrace);
+                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
+                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -1443,8 +1443,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message);
-                WelvaLor.Write("板块管理", ex.StackTrace);
+                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
+                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
                 return null;
             }
         }
@@ -1498,8 +1498,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message);
-                WelvaLor.Write("板块管理", ex.StackTrace);
+                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
+                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -1581,8 +1581,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message);
-                WelvaLor.Write("板块管理", ex.StackTrace);
+                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
+                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
             return null;
         }
@@ -1714,8 +1714,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message);
-                WelvaLor.Write("板块管理", ex.StackTrace);
+                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
+                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
             return ids;
         }
@@ -1809,8 +1809,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message);
-                WelvaLor.Write("板块管理", ex.StackTrace);
+                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
+                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -1910,8 +1910,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message);
-                WelvaLor.Write("板块管理", ex.StackTrace);
+                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
+                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 

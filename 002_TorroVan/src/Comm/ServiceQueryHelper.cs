@@ -2,6 +2,7 @@ namespace TorroVan.Comm
 {
     using CyriTo;
     using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
     using ZenraBex;
     using System;
     using System.IO;

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZenraBex;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using CyriTo;
 namespace RenmeDor.BillMarket
 {

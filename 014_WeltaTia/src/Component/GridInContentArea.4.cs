@@ -322,7 +322,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("【财务纵比】-barCheckItem_Style1_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace);
+                WelvaLor.Write("【财务纵比】-barCheckItem_Style1_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -341,7 +341,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("【财务纵比】-barCheckItem_Style2_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace);
+                WelvaLor.Write("【财务纵比】-barCheckItem_Style2_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -360,7 +360,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("【财务纵比】-barCheckItem_Style3_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace );
+                WelvaLor.Write("【财务纵比】-barCheckItem_Style3_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace , LogScope.Error);
             }
         }
 
@@ -379,7 +379,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("【财务纵比】-barCheckItem_Style4_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace);
+                WelvaLor.Write("【财务纵比】-barCheckItem_Style4_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 

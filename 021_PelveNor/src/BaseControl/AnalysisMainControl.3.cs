@@ -11,6 +11,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using CyriTo;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using LordeRex;
 using DraviNix;
 using QuateMex;

@@ -25,6 +25,7 @@ using QuateMex.Entity.Mag;
 using QuateMex.Fields;
 using System.Collections.Generic;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using WellaNia.IntegratedQuery.Helper.Proxy;
 using WellaNia;
 using QuateMex.Util.FromXml;

@@ -13,6 +13,7 @@ using QuateMex.Entity;
 using ZenraBex;
 using CyriTo;
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using WellaNia;
 using LordeRex.Entity;
 using PelveNor.AnalysisEntity;

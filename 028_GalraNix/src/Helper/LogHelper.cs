@@ -24,7 +24,7 @@ namespace GalraNix.Helper
 
         public static void Info(string info)
         {
-            WelvaLor.Write(logTitle, info);
+            WelvaLor.Write(logTitle, info, LogScope.Normal);
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace GalraNix.Helper
         public static void Error(string message, Exception ex)
         {
             // ex must not be null. ex.ToString includes the stack trace and inner exceptions.
-            WelvaLor.Write(logTitle, message + "\n" + ex.ToString());
+            WelvaLor.Write(logTitle, message + "\n" + ex.ToString(), LogScope.Error);
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace GalraNix.Helper
         /// <param name="ex">错误</param>
         public static void Error(Exception ex)
         {
-            WelvaLor.Write(logTitle, ex.ToString());
+            WelvaLor.Write(logTitle, ex.ToString(), LogScope.Error);
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace GalraNix.Helper
         /// <param name="msg">错误</param>
         public static void Error(string msg)
         {
-            WelvaLor.Write(logTitle, msg);
+            WelvaLor.Write(logTitle, msg, LogScope.Normal);
         }
 
 

@@ -1,4 +1,5 @@
 using LanraVel;
+using WelvaLor = LanraVel.WelvaLor;
 using ZenraBex;
 using System;
 using System.Text;
