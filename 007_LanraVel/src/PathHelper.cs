@@ -126,7 +126,7 @@ namespace LanraVel
             }
             else
             {
-                System.IO.DirectoryInfo di = new DirectoryInfo(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase.Substring(8)));
+                System.IO.DirectoryInfo di = new DirectoryInfo(Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath));
                 _appDir = di.Parent.FullName;
             }
             _binDir = System.IO.Path.Combine(_appDir, "bin\\");

@@ -37,7 +37,7 @@ namespace ZenraBex
             seqNo = -1;
             syncRot = new object();
             System.Configuration.NameValueConfigurationElement value = null;
-            if (ele.Props.AllKeys.Length > 0)
+            if (ele.Props.Count > 0)
             {
                 value = ele.Props["file"];
                 if (value != null)
@@ -53,7 +53,7 @@ namespace ZenraBex
             }
             // A name without a drive colon is taken as relative to the application base directory.
             if (!file.Contains(":"))
-                logFile = AppDomain.CurrentDomain.BaseDirectory + file; //日志文件全路径
+                logFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file); //日志文件全路径
             else
                 logFile = file;
 
@@ -124,8 +124,6 @@ namespace ZenraBex
                     {
                         writer.Write(message);
                         writer.Flush();
-                        //增加当期文件大小
-                        currentFileSize += len;
                     }
                 }
             }
