@@ -883,7 +883,7 @@ namespace RenmeDor
 
         /// <summary>
         /// This applies the code typed in the code box. Only bonds found in the cached list are
-        /// used. Bonds whose type is NonInterest load in this panel. Any other type restores the
+        /// used. Bonds whose type is Fixed load in this panel. Any other type restores the
         /// previous code and raises BondTypeChanged, so the owner can switch to another panel. In
         /// both cases the stored assumed terms are cleared.
         /// </summary>
@@ -897,7 +897,7 @@ namespace RenmeDor
                 {
                     if (bondInfo != null)
                     {
-                        if (bondInfo.BondType == CouponKind.NonInterest)
+                        if (bondInfo.BondType == CouponKind.Fixed)
                         {
                             this.xtraTabBondInfo.SelectedTabPageIndex=0;
                             // The radio index is set to 0 just before the check below, so that
@@ -1049,7 +1049,7 @@ namespace RenmeDor
                 m_BondPrimaryInfoSource = CacheBondInfo.CacheBondPrimaryList;
                 m_CurrentBondPrimaryInfo = new BondPrimaryInfo();
                 m_CurrentBondPrimaryInfo.BondCode = "120014.IB";
-                m_CurrentBondPrimaryInfo.BondType = CouponKind.NonInterest;
+                m_CurrentBondPrimaryInfo.BondType = CouponKind.Fixed;
                 m_CurrentBondPrimaryInfo.TaxBondType = "国债";
                 m_CurrentBondPrimaryInfo.TradeMarket = TradeMarketType.BankMarket;
                 if (m_CurrentBondPrimaryInfo != null && m_BondPrimaryInfoSource != null && m_BondPrimaryInfoSource.ContainsKey("120014.IB"))

@@ -1100,8 +1100,8 @@ namespace RenmeDor
         /// <returns></returns>
         private RateType GetRateType(string rateValue)
         {
-            // BanksAcceptBillComp is returned when no name matches, including for empty text.
-            RateType rateType = RateType.BanksAcceptBillComp;
+            // SevenDayRepoRate is returned when no name matches, including for empty text.
+            RateType rateType = RateType.SevenDayRepoRate;
             foreach (RateType type in m_RateTypeList.Keys)
             {
                 if (m_RateTypeList[type] == rateValue)
@@ -1810,11 +1810,11 @@ namespace RenmeDor
                 RateType rateType = GetRateType(e.Value.ToString());
                 switch (rateType)
                 {
-                    case RateType.BenchMkConvenCompoundingTermChina:
+                    case RateType.SevenDayRepoFixedRate:
                         ucGridKeyValueBond.GridSetRowCellValue(6, 4, "FR001");
                         ucGridKeyValueBond.GridSetRowCellValue(6, 5, string.Empty);
                         break;
-                    case RateType.BanksAcceptBillComp:
+                    case RateType.SevenDayRepoRate:
                         ucGridKeyValueBond.GridSetRowCellValue(6, 4, "B0");
                         ucGridKeyValueBond.GridSetRowCellValue(6, 5, string.Empty);
                         break;
@@ -1822,7 +1822,7 @@ namespace RenmeDor
                         ucGridKeyValueBond.GridSetRowCellValue(6, 4, "O/N");
                         ucGridKeyValueBond.GridSetRowCellValue(6, 5, "0");
                         break;
-                    case RateType.LPRate:
+                    case RateType.LiborUsd:
                         ucGridKeyValueBond.GridSetRowCellValue(6, 4, "1W");
                         ucGridKeyValueBond.GridSetRowCellValue(6, 5, string.Empty);
                         break;
@@ -2132,17 +2132,17 @@ namespace RenmeDor
                             RateType rate = GetRateType(rateValue);
                             switch (rate)
                             {
-                                case RateType.BenchMkConvenCompoundingTermChina:
+                                case RateType.SevenDayRepoFixedRate:
                                     m_RepositorySubBaseRate.Items.AddRange(new string[] { "FR001", "FR007", "FR014" });
                                     break;
-                                case RateType.BanksAcceptBillComp:
+                                case RateType.SevenDayRepoRate:
                                     m_RepositorySubBaseRate.Items.AddRange(new string[] { "B0", "B_1W", "B_2W", "B_3W", "B_1M", "B_2M", "B_3M", "B_4M", "B_5M", "B_6M", "B_7M", "B_8M", "B_9M", "B_10M", "B_11M", "B_12M"
                                                                                       ,"B1W","B2W","B3W","B1M","B2M","B3M","B4M","B5M","B6M","B7M","B8M","B9M","B10M","B11M","B12M"});
                                     break;
                                 case RateType.Shibor:
                                     m_RepositorySubBaseRate.Items.AddRange(new string[] { "O/N", "1W", "2W", "1M", "3M", "6M", "9M", "1Y" });
                                     break;
-                                case RateType.LPRate:
+                                case RateType.LiborUsd:
                                     m_RepositorySubBaseRate.Items.AddRange(new string[] { "1W", "2W", "1M", "2M", "3M", "4M", "5M", "6M", "7M", "8M", "9M", "10M", "11M", "1Y" });
                                     break;
                                 default:

@@ -506,9 +506,9 @@ namespace RenmeDor {
                 } else {
                     command = rpName;
                 }
-                if (bondInfo.BondType == CouponKind.FixedRate || bondInfo.BondType == CouponKind.InterestBearingFixedRate) {
+                if (bondInfo.BondType == CouponKind.Fixed || bondInfo.BondType == CouponKind.FixedExercise) {
                     command = command + " columns=" + "emCode,issurePeriod,issureDate,bondName,issureVolume,marketDate,bondType,issurePrice,startDate,tradeMarket,couponRate,dueDate,frequency,guarantor,remainYears,bondRating,guarantyWay,remainDays";
-                } else if (bondInfo.BondType == CouponKind.FloatingRate || bondInfo.BondType == CouponKind.InterestBearingFloating) {
+                } else if (bondInfo.BondType == CouponKind.Float || bondInfo.BondType == CouponKind.FloatExercise) {
                     command = command + " columns=" + "emCode,issurePeriod,issureDate,bondName,issureVolume,marketDate,bondType,issurePrice,startDate,tradeMarket,couponRate,dueDate,frequency,guarantor,remainYears,bondRating,guarantyWay,remainDays,benchSpread,rateTermDay,benchRateDes";
                 }
                 Requestor.AsyncBindDataSource<DataTable>(command, BindataForGridBondBaseInfo, "Bond", null, "--", "f4");
@@ -680,12 +680,12 @@ namespace RenmeDor {
                     return;
                 }
                 //含权固定利率
-                if (bondInfo.BondType == CouponKind.InterestBearingFixedRate) {
+                if (bondInfo.BondType == CouponKind.FixedExercise) {
                     m_BondInfoHeadList = ZenraBex.StringHelper.SplitString("代码,发行年限,发行日期,简称,发行量(亿),上市日期,债券类型,发行价格,起息日期,上市市场,票面利率(%),到期日期,付息频率,担保人,剩余年限,债券评级,担保方式,剩余天数", ',');
                     this.BindataForGridBondBaseInfo_Fixed(dtResult);
                 }
                 //含权浮动利率
-                if (bondInfo.BondType == CouponKind.InterestBearingFloating) {
+                if (bondInfo.BondType == CouponKind.FloatExercise) {
                     m_BondInfoHeadList = ZenraBex.StringHelper.SplitString("代码,发行年限,发行日期,简称,发行量(亿),上市日期,债券类型,发行价格,起息日期,上市市场,票面利率(%),到期日期,付息频率,担保人,剩余年限,债券评级,担保方式,剩余天数,固定利差(%),基础利率(%),基础利率说明", ',');
                     this.BindataForGridBondBaseInfo_Floating(dtResult);
                 }
@@ -744,7 +744,7 @@ namespace RenmeDor {
                 IList<string> columnList = ZenraBex.StringHelper.SplitString("现金流发生日,现金流,票面利率", ',');
                 IList<string> fieldList = ZenraBex.StringHelper.SplitString("Column0,Column1,Column2", ',');
                 //含权浮动利率
-                if (bondInfo != null && bondInfo.BondType == CouponKind.InterestBearingFloating) {
+                if (bondInfo != null && bondInfo.BondType == CouponKind.FloatExercise) {
                     columnList = ZenraBex.StringHelper.SplitString("现金流发生日,现金流,票面利率,基础利率,固定利差", ',');
                     fieldList = ZenraBex.StringHelper.SplitString("Column0,Column1,Column2,Column3,Column4", ',');
                 }
@@ -753,7 +753,7 @@ namespace RenmeDor {
 
                 m_GridTableCashFlow.GridView.ColumnPanelRowHeight = m_GridTableCashFlow.GridView.RowHeight + 1;
 
-                if (bondInfo != null && bondInfo.BondType == CouponKind.InterestBearingFloating) {
+                if (bondInfo != null && bondInfo.BondType == CouponKind.FloatExercise) {
                     this.m_GridTableCashFlow.GridSetColumnDisplayFormat(1, DevExpress.Utils.FormatType.Numeric, "f4");
                     this.m_GridTableCashFlow.GridSetColumnDisplayFormat(2, DevExpress.Utils.FormatType.Numeric, "f4");
                     this.m_GridTableCashFlow.GridSetColumnDisplayFormat(3, DevExpress.Utils.FormatType.Numeric, "f4");
@@ -766,10 +766,10 @@ namespace RenmeDor {
             if (this.xtraTabBondInfo.SelectedTabPageIndex == 1) {
                 string command = string.Empty;
                 //含权固定利率
-                if (bondInfo.BondType == CouponKind.InterestBearingFixedRate) {
+                if (bondInfo.BondType == CouponKind.FixedExercise) {
                     command = "rpt name=CashFlow" + " " + "emCode=" + bondInfo.BondCode + " " + "Column0,Column1,Column2";
                 }
-                if (bondInfo.BondType == CouponKind.InterestBearingFloating) {
+                if (bondInfo.BondType == CouponKind.FloatExercise) {
                     command = "rpt name=CashFlow" + " " + "emCode=" + bondInfo.BondCode + " isFloat=1 " + "Column0,Column1,Column2,Column3,Column4";
                 }
                 Requestor.AsyncBindDataSource<DataTable>(command, BindataForGridTableCashFlow, "Bond", null, "--", "f4");
@@ -850,10 +850,10 @@ namespace RenmeDor {
         }
 
         /// <summary>
-        /// Returns Chibor when no display name matches.
+        /// Returns SevenDayRepoRate when no display name matches.
         /// </summary>
         private RateType GetRateType(string rateValue) {
-            RateType rt = RateType.Chibor;
+            RateType rt = RateType.SevenDayRepoRate;
             foreach (RateType item in m_RateTypeList.Keys) {
                 if (m_RateTypeList[item] == rateValue) {
                     rt = item;
@@ -870,11 +870,11 @@ namespace RenmeDor {
             }
             IList<string> columnList = null;
             //含权固定利率
-            if (bondInfo.BondType == CouponKind.InterestBearingFixedRate) {
+            if (bondInfo.BondType == CouponKind.FixedExercise) {
                 columnList = ZenraBex.StringHelper.SplitString("代码,发行年限,发行日期,简称,发行量(亿),上市日期,债券类型,发行价格,起息日期,上市市场,票面利率(%),到期日期,付息频率,担保人,剩余年限,债券评级,担保方式,剩余天数", ',');
             }
             //含权浮动利率
-            if (bondInfo.BondType == CouponKind.InterestBearingFloating) {
+            if (bondInfo.BondType == CouponKind.FloatExercise) {
                 columnList = ZenraBex.StringHelper.SplitString("代码,发行年限,发行日期,简称,发行量(亿),上市日期,债券类型,发行价格,起息日期,上市市场,票面利率(%),到期日期,付息频率,担保人,剩余年限,债券评级,担保方式,剩余天数,固定利差(%),基础利率(%),基础利率说明", ',');
             }
             if (columnList == null) {
@@ -882,11 +882,11 @@ namespace RenmeDor {
             }
             this.ucGridKeyValueBond.RefreshDataSource(columnList, this.m_CurrentBondInfoSource, 6);
 
-            if (bondInfo.BondType == CouponKind.InterestBearingFloating) {
+            if (bondInfo.BondType == CouponKind.FloatExercise) {
                 this.SetBaseRate();
             }
 
-            if (bondInfo.BondType == CouponKind.InterestBearingFixedRate) {
+            if (bondInfo.BondType == CouponKind.FixedExercise) {
                 if (CommonHelper.JudgeStringValidity(this.ucGridKeyValueBond.GridGetRowCellValue(4, 1), this.ucGridKeyValueBond.GridGetRowCellValue(3, 3))) {
                     if (double.Parse(this.ucGridKeyValueBond.GridGetRowCellValue(3, 3).ToString()) != 0) {
                         this.radioGroupBondInfo.Enabled = true;
@@ -899,7 +899,7 @@ namespace RenmeDor {
                 }
             }
 
-            if (bondInfo.BondType == CouponKind.InterestBearingFloating) {
+            if (bondInfo.BondType == CouponKind.FloatExercise) {
                 if (!CommonHelper.JudgeStringValidity(this.ucGridKeyValueBond.GridGetRowCellValue(4, 1), this.ucGridKeyValueBond.GridGetRowCellValue(3, 3))
                   || double.Parse(this.ucGridKeyValueBond.GridGetRowCellValue(3, 3).ToString()) == 0) {
                     this.radioGroupBondInfo.Enabled = false;
@@ -922,7 +922,7 @@ namespace RenmeDor {
                     return;
                 }
                 if (bondInfo != null) {
-                    if (bondInfo.BondType == CouponKind.InterestBearingFixedRate || bondInfo.BondType == CouponKind.InterestBearingFloating) {
+                    if (bondInfo.BondType == CouponKind.FixedExercise || bondInfo.BondType == CouponKind.FloatExercise) {
                         this.xtraTabBondInfo.SelectedTabPageIndex = 0;
                         this.radioGroupBondInfo.SelectedIndex = 0;
                         //清空现金流
@@ -1075,7 +1075,7 @@ namespace RenmeDor {
                 if (m_CurrentBondPrimaryInfo == null) {
                     this.m_CurrentBondPrimaryInfo = new BondPrimaryInfo();
                     this.m_CurrentBondPrimaryInfo.BondCode = "080218.IB";
-                    this.m_CurrentBondPrimaryInfo.BondType = CouponKind.InterestBearingFixedRate;
+                    this.m_CurrentBondPrimaryInfo.BondType = CouponKind.FixedExercise;
                     this.m_CurrentBondPrimaryInfo.TaxBondType = "金融债";
                     this.m_CurrentBondPrimaryInfo.TradeMarket = TradeMarketType.BankMarket;
                     if (this.m_CurrentBondPrimaryInfo != null
@@ -1574,7 +1574,7 @@ namespace RenmeDor {
             int columnHandle = 1;
             RepositoryItdalbeRix editor = m_RepositoryText;
             if (m_CurrentBondPrimaryInfo != null) {
-                if (this.m_CurrentBondPrimaryInfo.BondType == CouponKind.InterestBearingFloating) {
+                if (this.m_CurrentBondPrimaryInfo.BondType == CouponKind.FloatExercise) {
                     columnHandle = 3;
                     editor = m_RepositoryFloatingText;
                 }
@@ -1593,11 +1593,11 @@ namespace RenmeDor {
                 this.ucGridKeyValueBond.RefreshDataSource(m_BondInfoHeadList, this.m_CurrentBondInfoSource, 6);
             } else {
                 if (bondInfo != null) {
-                    if (bondInfo.BondType == CouponKind.InterestBearingFixedRate || bondInfo.BondType == CouponKind.InterestBearingFloating) {
-                        if (bondInfo.BondType == CouponKind.InterestBearingFloating) {
+                    if (bondInfo.BondType == CouponKind.FixedExercise || bondInfo.BondType == CouponKind.FloatExercise) {
+                        if (bondInfo.BondType == CouponKind.FloatExercise) {
                             m_BondInfoHeadList = ZenraBex.StringHelper.SplitString("代码,发行年限,发行日期,简称,发行量(亿),上市日期,债券类型,发行价格,起息日期,上市市场,票面利率(%),到期日期,付息频率,担保人,剩余年限,债券评级,担保方式,剩余天数,固定利差(%),基础利率(%),基础利率说明", ',');
                         }
-                        if (bondInfo.BondType == CouponKind.InterestBearingFixedRate) {
+                        if (bondInfo.BondType == CouponKind.FixedExercise) {
                             m_BondInfoHeadList = ZenraBex.StringHelper.SplitString("代码,发行年限,发行日期,简称,发行量(亿),上市日期,债券类型,发行价格,起息日期,上市市场,票面利率(%),到期日期,付息频率,担保人,剩余年限,债券评级,担保方式,剩余天数", ',');
                         }
                     }
@@ -1613,7 +1613,7 @@ namespace RenmeDor {
                 }
                 this.ucGridKeyValueBond.RefreshDataSource(m_BondInfoHeadList, this.m_CurrentBondInfoSource, 6);
             }
-            if (bondInfo.BondType == CouponKind.InterestBearingFloating) {
+            if (bondInfo.BondType == CouponKind.FloatExercise) {
                 this.SetBaseRate();
             }
             this.m_AssumedFlowCashChanged = false;
@@ -1623,7 +1623,7 @@ namespace RenmeDor {
 
         private void m_GridTableCashFlow_GridViewCellValueChanged(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e) {
             if (this.m_CurrentBondPrimaryInfo != null) {
-                if (this.m_CurrentBondPrimaryInfo.BondType == CouponKind.InterestBearingFloating
+                if (this.m_CurrentBondPrimaryInfo.BondType == CouponKind.FloatExercise
                    && e.Column.ColumnHandle == 3) {//浮动利率假设
                     // The frequency is read from key-value row 6 column 1 here, while the fixed
                     // branch reads row 4. GetFrequency also accepts plain numbers.
@@ -1652,7 +1652,7 @@ namespace RenmeDor {
                     // instead of the assumed terms.
                     this.m_AssumedFlowCashChanged = true;
                 }
-                if (this.m_CurrentBondPrimaryInfo.BondType == CouponKind.InterestBearingFixedRate
+                if (this.m_CurrentBondPrimaryInfo.BondType == CouponKind.FixedExercise
                    && e.Column.ColumnHandle == 1) {
                     double frequency = 1;
                     frequency = this.GetFrequency(this.ucGridKeyValueBond.GridGetRowCellValue(4, 1).ToString());
@@ -1768,19 +1768,19 @@ namespace RenmeDor {
                 this.ucGridKeyValueBond.GridSetRowCellValue(6, 5, string.Empty);
                 RateType rt = GetRateType(e.Value.ToString());
                 switch (rt) {
-                    case RateType.Shibor://Shibor
+                    case RateType.SevenDayRepoFixedRate:
                         this.ucGridKeyValueBond.GridSetRowCellValue(6, 4, "FR001");
                         this.ucGridKeyValueBond.GridSetRowCellValue(6, 5, string.Empty);
                         break;
-                    case RateType.Chibor://Chibor
+                    case RateType.SevenDayRepoRate:
                         this.ucGridKeyValueBond.GridSetRowCellValue(6, 4, "B0");
                         this.ucGridKeyValueBond.GridSetRowCellValue(6, 5, string.Empty);
                         break;
-                    case RateType.ChinaCurr://ChinaCurr
+                    case RateType.Shibor:
                         this.ucGridKeyValueBond.GridSetRowCellValue(6, 4, "O/N");
                         this.ucGridKeyValueBond.GridSetRowCellValue(6, 5, "0");
                         break;
-                    case RateType.Libor://Libor
+                    case RateType.LiborUsd:
                         this.ucGridKeyValueBond.GridSetRowCellValue(6, 4, "1W");
                         this.ucGridKeyValueBond.GridSetRowCellValue(6, 5, string.Empty);
                         break;
@@ -1878,9 +1878,9 @@ namespace RenmeDor {
                         }
                     }
                 }
-                // Publication days apply only to the ChinaCurr type. A non-integer cell falls back
+                // Publication days apply only to the Shibor type. A non-integer cell falls back
                 // to the stored description.
-                if (rt == RateType.ChinaCurr) {
+                if (rt == RateType.Shibor) {
                     int offerDay = 0;
                     if (!string.IsNullOrEmpty(this.ucGridKeyValueBond.GridGetRowCellValue(6, 5).ToString())
                        && int.TryParse(this.ucGridKeyValueBond.GridGetRowCellValue(6, 5).ToString(), out offerDay)) {
@@ -1916,10 +1916,10 @@ namespace RenmeDor {
               || !this.m_BondPrimaryInfoSource.TryGetValue(this.buttonBondCode.Text.Trim(), out bondInfo)) {
                 return;
             }
-            if (bondInfo.BondType == CouponKind.InterestBearingFixedRate) {
+            if (bondInfo.BondType == CouponKind.FixedExercise) {
                 ucGridKeyValueBond_GridViewCellValueChangedForFix(sender, e);
             }
-            if (bondInfo.BondType == CouponKind.InterestBearingFloating) {
+            if (bondInfo.BondType == CouponKind.FloatExercise) {
                 ucGridKeyValueBond_GridViewCellValueChangedForFloat(sender, e);
             }
 
@@ -1935,7 +1935,7 @@ namespace RenmeDor {
               || !this.m_BondPrimaryInfoSource.TryGetValue(this.buttonBondCode.Text.Trim(), out bondInfo)) {
                 return;
             }
-            if (bondInfo.BondType == CouponKind.InterestBearingFixedRate) {
+            if (bondInfo.BondType == CouponKind.FixedExercise) {
                 if (radioGroupBondInfo.SelectedIndex == 1) {
                     switch (e.Column.ColumnHandle) {
                         case 1:
@@ -1963,7 +1963,7 @@ namespace RenmeDor {
                     }
                 }
             }
-            if (bondInfo.BondType == CouponKind.InterestBearingFloating) {
+            if (bondInfo.BondType == CouponKind.FloatExercise) {
                 if (radioGroupBondInfo.SelectedIndex == 1) {
                     switch (e.Column.ColumnHandle) {
                         case 1:
@@ -2020,7 +2020,7 @@ namespace RenmeDor {
               || !this.m_BondPrimaryInfoSource.TryGetValue(this.buttonBondCode.Text.Trim(), out bondInfo)) {
                 return;
             }
-            if (bondInfo.BondType == CouponKind.InterestBearingFixedRate) {
+            if (bondInfo.BondType == CouponKind.FixedExercise) {
                 int columnHandle = this.ucGridKeyValueBond.GridFocusedColumnIndex;
                 int rowHandle = this.ucGridKeyValueBond.GridFocusedRowIndex;
                 if (radioGroupBondInfo.SelectedIndex == 0) {
@@ -2048,7 +2048,7 @@ namespace RenmeDor {
                     }
                 }
             }
-            if (bondInfo.BondType == CouponKind.InterestBearingFloating) {
+            if (bondInfo.BondType == CouponKind.FloatExercise) {
                 int columnHandle = this.ucGridKeyValueBond.GridFocusedColumnIndex;
                 int rowHandle = this.ucGridKeyValueBond.GridFocusedRowIndex;
                 if (radioGroupBondInfo.SelectedIndex == 0) {
@@ -2094,16 +2094,16 @@ namespace RenmeDor {
                                 this.m_RepositorySubBaseRate.Items.Clear();
                                 RateType rt = this.GetRateType(baseRateType);
                                 switch (rt) {
-                                    case RateType.Shibor://Shibor
+                                    case RateType.SevenDayRepoFixedRate:
                                         this.m_RepositorySubBaseRate.Items.AddRange(new object[] { "FR001", "FR007", "FR014" });
                                         break;
-                                    case RateType.Chibor://Chibor
+                                    case RateType.SevenDayRepoRate:
                                         this.m_RepositorySubBaseRate.Items.AddRange(new object[] { "B0", "B_1W", "B_2W", "B_3W", "B_1M", "B_2M", "B_3M", "B_4M", "B_5M", "B_6M", "B_7M", "B_8M", "B_9M", "B_10M", "B_11M", "B_12M", "B1W", "B2W", "B3W", "B1M", "B2M", "B3M", "B4M", "B5M", "B6M", "B7M", "B8M", "B9M", "B10M", "B11M", "B12M" });
                                         break;
-                                    case RateType.ChinaCurr://ChinaCurr
+                                    case RateType.Shibor:
                                         this.m_RepositorySubBaseRate.Items.AddRange(new object[] { "O/N", "1W", "2W", "1M", "3M", "6M", "9M", "1Y" });
                                         break;
-                                    case RateType.Libor://Libor
+                                    case RateType.LiborUsd:
                                         this.m_RepositorySubBaseRate.Items.AddRange(new object[] { "1W", "2W", "1M", "2M", "3M", "4M", "5M", "6M", "7M", "8M", "9M", "10M", "11M", "1Y" });
                                         break;
                                     default:
@@ -2111,11 +2111,11 @@ namespace RenmeDor {
                                         break;
                                 }
                             }
-                            // Publication days can be edited only for the ChinaCurr type.
+                            // Publication days can be edited only for the Shibor type.
                             if (columnHandle == 5 && !string.IsNullOrEmpty(baseRateType)) {
                                 e.Cancel = false;
                                 RateType rt = this.GetRateType(baseRateType);
-                                if (rt != RateType.ChinaCurr) {
+                                if (rt != RateType.Shibor) {
                                     e.Cancel = true;
                                     return;
                                 }
@@ -2215,7 +2215,7 @@ namespace RenmeDor {
               || !this.m_BondPrimaryInfoSource.TryGetValue(this.buttonBondCode.Text.Trim(), out bondInfo)) {
                 return;
             }
-            if (bondInfo.BondType == CouponKind.InterestBearingFixedRate) {
+            if (bondInfo.BondType == CouponKind.FixedExercise) {
                 if (radioGroupBondInfo.SelectedIndex == 1) {
                     switch (e.RowHandle) {
                         case 2:
@@ -2238,7 +2238,7 @@ namespace RenmeDor {
                     e.Appearance.BackColor = GridColor.GridHeaderBackColor;
                 }
             }
-            if (bondInfo.BondType == CouponKind.InterestBearingFloating) {
+            if (bondInfo.BondType == CouponKind.FloatExercise) {
                 if (e.Column.ColumnHandle == 0 || e.Column.ColumnHandle == 2 || e.Column.ColumnHandle == 4) {
                     e.Appearance.BackColor = GridColor.GridHeaderBackColor;
                 }
@@ -2292,7 +2292,7 @@ namespace RenmeDor {
 
         private void ucGridTableEditBond_GridViewCustomDrawCell(object sender, DevExpress.XtraGrid.Views.Base.RowCellCustomDrawEventArgs e) {
             if (m_CurrentBondPrimaryInfo != null) {
-                if (m_CurrentBondPrimaryInfo.BondType == CouponKind.InterestBearingFixedRate) {
+                if (m_CurrentBondPrimaryInfo.BondType == CouponKind.FixedExercise) {
                     if (e.Column.ColumnHandle == 1) {
                         e.Appearance.BackColor = GridColor.GridCellEditableBackColor;
                         e.Appearance.ForeColor = GridColor.GridCellEditableForeColor;
@@ -2429,7 +2429,7 @@ namespace RenmeDor {
                 }
                 int columnHandle = 1; RepositoryItdalbeRix editor = m_RepositoryText;
                 if (m_CurrentBondPrimaryInfo != null
-                   && this.m_CurrentBondPrimaryInfo.BondType == CouponKind.InterestBearingFloating) {
+                   && this.m_CurrentBondPrimaryInfo.BondType == CouponKind.FloatExercise) {
                     columnHandle = 3;
                     editor = m_RepositoryFloatingText;
                 }
@@ -2444,7 +2444,7 @@ namespace RenmeDor {
                         }
                         string command = string.Empty;
                         //含权固定利率
-                        if (bondInfo.BondType == CouponKind.InterestBearingFixedRate) {
+                        if (bondInfo.BondType == CouponKind.FixedExercise) {
                             string rate = this.ucGridKeyValueBond.GridGetRowCellValue(3, 3).ToString();//发行利率
                             string s = this.ucGridKeyValueBond.GridGetRowCellValue(2, 5).ToString();//起息日期
                             string d = this.ucGridKeyValueBond.GridGetRowCellValue(3, 5).ToString();//到期日期
@@ -2466,7 +2466,7 @@ namespace RenmeDor {
                             Requestor.AsyncBindDataSource<DataTable>(command, RefreshDataSource, "Bond", null, "--", "f4");
                         }
                         //含权浮动利率
-                        if (bondInfo.BondType == CouponKind.InterestBearingFloating) {
+                        if (bondInfo.BondType == CouponKind.FloatExercise) {
                             string rate = this.ucGridKeyValueBond.GridGetRowCellValue(3, 3).ToString();//票面利率
                             string s = this.ucGridKeyValueBond.GridGetRowCellValue(2, 5).ToString();//起息日期
                             string d = this.ucGridKeyValueBond.GridGetRowCellValue(3, 5).ToString();//到期日期

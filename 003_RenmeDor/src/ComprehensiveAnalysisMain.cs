@@ -26,7 +26,7 @@ namespace RenmeDor
             {
                 switch (bondInfo.BondType)
                 {
-                    case CouponKind.Normal:
+                    case CouponKind.Fixed:
                         {
                             // The page is selected before the view is updated. Selecting it raises
                             // TabPageSelectionChanged, which places lazily hosted views onto their
@@ -35,14 +35,14 @@ namespace RenmeDor
                             analysisFixedBond.ModifyCurrentBondInfo(bondInfo);
                         }
                         break;
-                    case CouponKind.Floating:
+                    case CouponKind.Float:
                         {
                             tabControlBond.SelectedTabPage = tabPageFloatingBond;
                             analysisFloatingBond.ModifyCurrentBondInfo(bondInfo);
                         }
                         break;
-                    case CouponKind.NormalbondBuyback:
-                    case CouponKind.NormalbondRecall:
+                    case CouponKind.FixedExercise:
+                    case CouponKind.FloatExercise:
                         {
                             tabControlBond.SelectedTabPage = tabPageIncludingBond;
                             analysisIncludingBond.ModifyCurrentBondInfo(bondInfo);

@@ -1732,7 +1732,7 @@ namespace RenmeDor
             // if the cache lacks that code.
             m_CurrentBondInfo = new BondPrimaryInfo();
             m_CurrentBondInfo.BondCode = "080025.IB";
-            m_CurrentBondInfo.BondType = CouponKind.NoCoupon;
+            m_CurrentBondInfo.BondType = CouponKind.Fixed;
             m_CurrentBondInfo.TaxBondType = "国债";
             m_CurrentBondInfo.TradeMarket = TradeMarketType.BankMarket;
             if ((m_BondPrimaryInfoSource != null) && (m_BondPrimaryInfoSource.ContainsKey("080025.IB")))

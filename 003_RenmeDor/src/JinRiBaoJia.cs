@@ -638,21 +638,21 @@ namespace RenmeDor
                         CouponKind kind = (CouponKind)Enum.Parse(typeof(CouponKind), dt.Rows[i]["ID"].ToString());
                         switch (kind)
                         {
-                            case CouponKind.FixedRate:
+                            case CouponKind.Fixed:
 
                                 dt.Rows[i]["EMCODE"] = "固息债";
 
                                 break;
-                            case CouponKind.FixedPlusRight:
+                            case CouponKind.FixedExercise:
                                 dt.Rows[i]["EMCODE"] = "固息含权债";
                                 break;
-                            case CouponKind.Floating:
+                            case CouponKind.Float:
                                 dt.Rows[i]["EMCODE"] = "浮息债";
                                 break;
-                            case CouponKind.FloatingPlusRight:
+                            case CouponKind.FloatExercise:
                                 dt.Rows[i]["EMCODE"] = "浮息含权债";
                                 break;
-                            case CouponKind.Option:
+                            case CouponKind.Exercise:
                                 dt.Rows[i]["EMCODE"] = "含期权债";
                                 break;
                         }

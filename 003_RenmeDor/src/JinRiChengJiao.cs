@@ -49,7 +49,7 @@ using WelvaLor = LanraVel.WelvaLor;
 
         /// <summary>
         /// This overload derives options from the data itself; unlike TransXipaio it has no label
-        /// for FixedCouponBond, so that kind keeps its raw text here.
+        /// for Exercise, so that kind keeps its raw text here.
         /// </summary>
         private void BindPopups(DataTable dtSource)
         {
@@ -61,19 +61,19 @@ using WelvaLor = LanraVel.WelvaLor;
                     CouponKind kind = (CouponKind)Enum.Parse(typeof(CouponKind), popupData.Rows[i]["ID"].ToString());
                     switch (kind)
                     {
-                        case CouponKind.FixedRateBond:
+                        case CouponKind.Fixed:
                             popupData.Rows[i]["EMCODE"] = "固息债";
                             break;
 
-                        case CouponKind.FloatingRateBond:
+                        case CouponKind.Float:
                             popupData.Rows[i]["EMCODE"] = "浮息债";
                             break;
 
-                        case CouponKind.OptionalFixedRateBond:
+                        case CouponKind.FixedExercise:
                             popupData.Rows[i]["EMCODE"] = "固息含权债";
                             break;
 
-                        case CouponKind.OptionalFloatingRateBond:
+                        case CouponKind.FloatExercise:
                             popupData.Rows[i]["EMCODE"] = "浮息含权债";
                             break;
                     }
@@ -508,23 +508,23 @@ using WelvaLor = LanraVel.WelvaLor;
                     CouponKind kind = (CouponKind)Enum.Parse(typeof(CouponKind), dt.Rows[i]["ID"].ToString());
                     switch (kind)
                     {
-                        case CouponKind.FixedRateBond:
+                        case CouponKind.Fixed:
                             dt.Rows[i]["EMCODE"] = "固息债";
                             break;
 
-                        case CouponKind.FloatingRateBond:
+                        case CouponKind.Float:
                             dt.Rows[i]["EMCODE"] = "浮息债";
                             break;
 
-                        case CouponKind.OptionalFixedRateBond:
+                        case CouponKind.FixedExercise:
                             dt.Rows[i]["EMCODE"] = "固息含权债";
                             break;
 
-                        case CouponKind.OptionalFloatingRateBond:
+                        case CouponKind.FloatExercise:
                             dt.Rows[i]["EMCODE"] = "浮息含权债";
                             break;
 
-                        case CouponKind.FixedCouponBond:
+                        case CouponKind.Exercise:
                             dt.Rows[i]["EMCODE"] = "含期权债";
                             break;
                     }

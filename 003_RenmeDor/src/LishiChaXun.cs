@@ -1050,19 +1050,19 @@ namespace RenmeDor
                     CouponKind ck = (CouponKind)Enum.Parse(typeof(CouponKind), dt.Rows[j]["ID"].ToString());
                     switch (ck)
                     {
-                        case CouponKind.FixInterest:
+                        case CouponKind.Fixed:
                             dt.Rows[j]["EMCODE"] = "固息债";
                             break;
-                        case CouponKind.FixOption:
+                        case CouponKind.FixedExercise:
                             dt.Rows[j]["EMCODE"] = "固息含权债";
                             break;
-                        case CouponKind.Floating:
+                        case CouponKind.Float:
                             dt.Rows[j]["EMCODE"] = "浮息债";
                             break;
-                        case CouponKind.FloatOption:
+                        case CouponKind.FloatExercise:
                             dt.Rows[j]["EMCODE"] = "浮息含权债";
                             break;
-                        case CouponKind.HasOption:
+                        case CouponKind.Exercise:
                             dt.Rows[j]["EMCODE"] = "含期权债";
                             break;
                         default:
@@ -1181,7 +1181,7 @@ namespace RenmeDor
         /// <param name="dt"></param>
         private void TransferDataForXiPiaoLeiBie(DataTable dt)
         {
-            // Same rules as TransXipaio, but HasOption is not mapped here, so that kind keeps its
+            // Same rules as TransXipaio, but Exercise is not mapped here, so that kind keeps its
             // raw ID as the display text.
             if (dt != null && dt.Rows.Count > 1)
             {
@@ -1190,16 +1190,16 @@ namespace RenmeDor
                     CouponKind ck = (CouponKind)Enum.Parse(typeof(CouponKind), dt.Rows[j]["ID"].ToString());
                     switch (ck)
                     {
-                        case CouponKind.FixInterest:
+                        case CouponKind.Fixed:
                             dt.Rows[j]["EMCODE"] = "固息债";
                             break;
-                        case CouponKind.FixOption:
+                        case CouponKind.FixedExercise:
                             dt.Rows[j]["EMCODE"] = "固息含权债";
                             break;
-                        case CouponKind.Floating:
+                        case CouponKind.Float:
                             dt.Rows[j]["EMCODE"] = "浮息债";
                             break;
-                        case CouponKind.FloatOption:
+                        case CouponKind.FloatExercise:
                             dt.Rows[j]["EMCODE"] = "浮息含权债";
                             break;
                         default:

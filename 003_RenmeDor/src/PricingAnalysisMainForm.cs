@@ -116,7 +116,7 @@ namespace RenmeDor
                         xtraTabControl1.SelectedTabPage = xtraTabControl1.TabPages[0];
                         pricingAnalysisFixed.ModifyCurrentBondInfo(bondInfo);
                         break;
-                    case CouponKind.Floated:
+                    case CouponKind.Float:
                         // The view must exist before the tab switch, because the selection handler
                         // attaches to this instance instead of creating a new one.
                         if (pricingAnalysisFloated == null)
@@ -129,8 +129,8 @@ namespace RenmeDor
                         pricingAnalysisFloated.ModifyCurrentBondInfo(bondInfo);
                         break;
                     // Both of these coupon kinds go to the option-embedded tab.
-                    case CouponKind.Variable:
-                    case CouponKind.ZeroCouponFixation:
+                    case CouponKind.FixedExercise:
+                    case CouponKind.FloatExercise:
                         // Created before the tab switch for the same reason as the floating-rate
                         // view.
                         if (pricingAnalysisIncluded == null)

@@ -101,6 +101,16 @@ namespace LanraVel
             set { _statisticsEngName = value; }
         }
 
+        private object _arguments;
+        /// <summary>
+        /// 计算参数 (a List&lt;ObjectParamter&gt; for index calculations); the reader clears it.
+        /// </summary>
+        public object Arguments
+        {
+            get { return _arguments; }
+            set { _arguments = value; }
+        }
+
         private string _serviceType;
         /// <summary>
         /// 请求类别 ("DATASOURCE", "STATIS" ...), set by DataQuery.

@@ -16,6 +16,16 @@ namespace LanraVel
             set { _resultData = value; }
         }
 
+        private int _total;
+        /// <summary>
+        /// 数据集总记录数 (all pages)
+        /// </summary>
+        public int Total
+        {
+            get { return _total; }
+            set { _total = value; }
+        }
+
         private int _pageIndex;
         public int PageIndex
         {

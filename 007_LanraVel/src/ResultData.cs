@@ -56,6 +56,14 @@ namespace LanraVel
         /// SysDateTime stays DateTime.MinValue and ThreadId stays null unless they are set after
         /// construction.
         /// </summary>
+        /// <summary>
+        /// A successful result (error code 0).
+        /// </summary>
+        public ResultData(DataSet data, string message)
+            : this(data, message, 0)
+        {
+        }
+
         public ResultData(DataSet data, string message, int errorCode)
         {
             Data = data;

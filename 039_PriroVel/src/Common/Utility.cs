@@ -129,7 +129,7 @@ namespace PriroVel.Common
         public static string FormatSecuAsstKey(Security sec, string tableName)
         {
             StringBuilder str = new StringBuilder();
-            str.Append(sec.ZalleTia.ToUpper());
+            str.Append(sec.EmCode.ToUpper());
             str.Append("¶");
             str.Append(sec.ChineseAbridge.ToUpper());
             str.Append("¶");
@@ -145,7 +145,7 @@ namespace PriroVel.Common
         public static string FormatSecuAsstValue(Security sec)
         {
             StringBuilder str = new StringBuilder();
-            str.Append(sec.ZalleTia);
+            str.Append(sec.EmCode);
             str.Append("¶");
             str.Append(sec.Chinese);
             return str.ToString();
@@ -360,7 +360,7 @@ namespace PriroVel.Common
                         try
                         {
                             onelSecurity = new Security();
-                            onelSecurity.ZalleTia = values[colStrZalleTia];
+                            onelSecurity.EmCode = values[colStrZalleTia];
                             onelSecurity.EnglishAbridge = values[colStrEnglishAbridge];
                             onelSecurity.English = values[colStrEnglish];
                             onelSecurity.ChineseAbridge = values[colStrChineseAbridge];
