@@ -331,6 +331,15 @@ namespace ZenraBex
         }
 
         /// <summary>
+        /// 异步绑定数据源 (no column names, full-string default or format).
+        /// </summary>
+        public static void AsyncBindDataSource<T>(string cmd, Action<T> bindAction, string groupName)
+            where T : System.ComponentModel.IListSource
+        {
+            AsyncBindDataSource<T>(cmd, bindAction, groupName, null, null, null);
+        }
+
+        /// <summary>
         /// 异步绑定数据源
         /// </summary>
         /// <typeparam name="T"></typeparam>
