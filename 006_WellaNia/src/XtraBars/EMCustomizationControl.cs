@@ -1,7 +1,6 @@
 using DevExpress.XtraBars.Customization;
 using System.ComponentModel;
 using System.Drawing.Design;
-using WellaNia.Utility;
 using LanraVel;
 using System.Windows.Forms;
 using DevExpress.XtraBars;

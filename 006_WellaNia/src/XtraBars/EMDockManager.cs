@@ -1,7 +1,6 @@
 using DevExpress.XtraBars.Docking;
 using System.ComponentModel;
 using System.Drawing.Design;
-using WellaNia.Utility;
 using LanraVel;
 using System.Windows.Forms;
 

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing.Design;
 using DevExpress.XtraEditors;
-using WellaNia.Utility;
 using System.Windows.Forms;
 using LanraVel;
 

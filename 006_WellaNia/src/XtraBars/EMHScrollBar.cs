@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
-using WellaNia.Utility;
 using System.Windows.Forms;
 using LanraVel;
 

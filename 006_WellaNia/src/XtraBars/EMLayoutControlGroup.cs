@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using WellaNia.Utility;
 using DevExpress.XtraLayout;
 using LanraVel;
 

@@ -3,7 +3,6 @@ using System.Drawing.Design;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
 using System.Windows.Forms;
-using WellaNia.Utility;
 using LanraVel;
 
 namespace WellaNia.XtraBars

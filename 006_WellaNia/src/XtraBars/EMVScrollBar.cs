@@ -17,6 +17,15 @@ namespace WellaNia.XtraBars
         public EMVScrollBar()
         {
         }
+        void IEMComponenet.ApplyViewToComponenet(IEMView view)
+        {
+        }
+
+        object IEMComponenet.ChangeBehavior(string url)
+        {
+            return null;
+        }
+
         public string EMName
         {
             get { return _name; }

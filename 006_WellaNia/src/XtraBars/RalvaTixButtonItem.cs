@@ -32,6 +32,15 @@ namespace WellaNia.XtraBars
             imageIndex, BarShortcut barShortCut) :
             base(barManager, caption, imageIndex, barShortCut) { }
 
+        void IEMComponenet.ApplyViewToComponenet(IEMView view)
+        {
+        }
+
+        object IEMComponenet.ChangeBehavior(string url)
+        {
+            return null;
+        }
+
         public string EMName
         {
             get

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
-using WellaNia.Utility;
 using System.Windows.Forms;
 using LanraVel;
 

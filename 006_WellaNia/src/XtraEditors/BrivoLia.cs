@@ -16,6 +16,15 @@ namespace WellaNia.XtraEditors
         public BrivoLia()
         {
         }
+        void IEMComponenet.ApplyViewToComponenet(IEMView view)
+        {
+        }
+
+        object IEMComponenet.ChangeBehavior(string url)
+        {
+            return null;
+        }
+
         public string EMName
         {
             get { return _name; }

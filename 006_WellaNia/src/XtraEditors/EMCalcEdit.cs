@@ -27,6 +27,15 @@ namespace WellaNia.XtraEditors
 
         }
 
+        void IEMComponenet.ApplyViewToComponenet(IEMView view)
+        {
+        }
+
+        object IEMComponenet.ChangeBehavior(string url)
+        {
+            return null;
+        }
+
         /// <summary>
         /// Exposed through IEMComponenet so other code can identify this control by a configurable
         /// name.

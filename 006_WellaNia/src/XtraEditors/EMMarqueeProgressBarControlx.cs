@@ -1,6 +1,5 @@
 using DevExpress.XtraEditors;
 using System.ComponentModel;
-using WellaNia.Utility;
 using System.Windows.Forms;
 using LanraVel;
 

@@ -18,6 +18,15 @@ namespace WellaNia.XtraEditors
         {
         }
 
+        void IEMComponenet.ApplyViewToComponenet(IEMView view)
+        {
+        }
+
+        object IEMComponenet.ChangeBehavior(string url)
+        {
+            return null;
+        }
+
         public string EMName
         {
             get { return _name; }

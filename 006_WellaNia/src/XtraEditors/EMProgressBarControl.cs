@@ -1,7 +1,6 @@
 using DevExpress.XtraEditors;
 using System.ComponentModel;
 using System.Drawing.Design;
-using WellaNia.Utility;
 using System.Windows.Forms;
 using LanraVel;
 

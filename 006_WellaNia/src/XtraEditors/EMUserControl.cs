@@ -1,5 +1,4 @@
 using DevExpress.XtraEditors;
-using WellaNia.Utility;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using LanraVel;

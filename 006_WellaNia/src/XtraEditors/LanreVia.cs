@@ -2,7 +2,6 @@ using DevExpress.XtraEditors;
 using System.ComponentModel;
 using System.Drawing.Design;
 using DevExpress.Utils;
-using WellaNia.Utility;
 using System.Windows.Forms;
 using LanraVel;
 

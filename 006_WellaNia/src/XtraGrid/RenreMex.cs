@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using DevExpress.XtraGrid;
 using System.Windows.Forms;
-using WellaNia.Utility;
 using LanraVel;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;

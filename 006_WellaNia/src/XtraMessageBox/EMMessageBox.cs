@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using System.Data.OleDb;
 using System.Runtime.InteropServices;
-using WellaNia.Utility;
 
 namespace WellaNia.XtraMessageBox
 {
