@@ -27,8 +27,15 @@ namespace WellaNia.XtraMessageBox
         /// Win32 AnimateWindow from user32. dwTime is the animation length in milliseconds and
         /// dwFlags is a combination of the AW_ constants above.
         /// </summary>
-        [DllImport("user32")]
-        private static extern bool AnimateWindow(IntPtr hwnd, Int32 dwTime, Int32 dwFlags);
+        [DllImport("user32", EntryPoint = "AnimateWindow")]
+        private static extern bool AnimateWindowUser32(IntPtr hwnd, Int32 dwTime, Int32 dwFlags);
+        // mono's user32 has no AnimateWindow: the box then opens without the animation.
+        private static bool AnimateWindow(IntPtr hwnd, Int32 dwTime, Int32 dwFlags)
+        {
+            try { return AnimateWindowUser32(hwnd, dwTime, dwFlags); }
+            catch (EntryPointNotFoundException) { return false; }
+            catch (DllNotFoundException) { return false; }
+        }
 
         //
         // 摘要:
