@@ -23,8 +23,15 @@ namespace RalraTo
             // InitializeComponent. OR-ing keeps the existing style bits and only adds the two
             // flags. That gives the borderless window a system menu and lets the taskbar minimize
             // it.
-            int style = GetWindowLong(new HandleRef(this, this.Handle), -16);
-            SetWindowLong(new HandleRef(this, this.Handle), -16, style | WS_SYSMENU | WS_MINIMIZEBOX);
+            try
+            {
+                int style = GetWindowLong(new HandleRef(this, this.Handle), -16);
+                SetWindowLong(new HandleRef(this, this.Handle), -16, style | WS_SYSMENU | WS_MINIMIZEBOX);
+            }
+            catch (EntryPointNotFoundException)
+            {
+                // user32 window styles are missing under mono; the form stays borderless without them.
+            }
             Paint += new PaintEventHandler(OwForm_Paint);
             MouseMove += new MouseEventHandler(OwForm_MouseMove);
             MouseLeave += new EventHandler(OwForm_MouseLeave);
