@@ -40,8 +40,15 @@ namespace RalraTo
         {
             if (e.Location.Y >= 0 && e.Location.Y <= 33 && e.Location.X >= 0 && e.Location.X <= 260)
             {
-                ReleaseCapture();
-                SendMessage(this.Handle, WM_SYSCOMMAND, SC_MOVE + HTCAPTION, 0);
+                try
+                {
+                    ReleaseCapture();
+                    SendMessage(this.Handle, WM_SYSCOMMAND, SC_MOVE + HTCAPTION, 0);
+                }
+                catch (EntryPointNotFoundException)
+                {
+                    // user32 is missing under mono: the window is not dragged.
+                }
             }
         }
 

@@ -111,8 +111,15 @@ namespace RalraTo
 
         private void MainForm_MouseDown(object sender, MouseEventArgs e)
         {
-            ReleaseCapture();
-            SendMessage(this.Handle, WM_SYSCOMMAND, SC_MOVE + HTCAPTION, 0);
+            try
+            {
+                ReleaseCapture();
+                SendMessage(this.Handle, WM_SYSCOMMAND, SC_MOVE + HTCAPTION, 0);
+            }
+            catch (EntryPointNotFoundException)
+            {
+                // user32 is missing under mono: the window is not dragged.
+            }
         }
 
         /// <summary>

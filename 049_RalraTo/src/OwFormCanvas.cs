@@ -291,7 +291,7 @@ namespace RalraTo
                     Graphics g = MyBuffer.Graphics;
                     if (backgroundImage != null)
                     {
-                        g.DrawImage(backgroundImage, new Rectangle(0, 0, size.Width, size.Height));
+                        g.DrawImage(backgroundImage, new Rectangle(0, 0, backgroundImage.Width, backgroundImage.Height));
                     }
                     StringFormat format = new StringFormat();
                     for (int i = 0; i < items.Count; i++)

@@ -44,8 +44,15 @@ namespace RalraTo
                 {
                     if (!closeButton.GetRegion().Contains(e.Location))
                     {
-                        ReleaseCapture();
-                        SendMessage(Handle, WM_SYSCOMMAND, SC_MOVE + HTCAPTION, 0);
+                        try
+                        {
+                            ReleaseCapture();
+                            SendMessage(Handle, WM_SYSCOMMAND, SC_MOVE + HTCAPTION, 0);
+                        }
+                        catch (EntryPointNotFoundException)
+                        {
+                            // user32 is missing under mono: the window is not dragged.
+                        }
                     }
                 }
             }
