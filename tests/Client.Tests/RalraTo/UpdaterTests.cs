@@ -138,7 +138,9 @@ namespace Client.Tests.RalraTo
             ServePatchList(Patch("1.0.0", "2.0.0", "p200.zip", ServeZip("update/p200.zip", "readme.txt", "2.0.0"), "<EXPIRE>1</EXPIRE>"));
             File.WriteAllText(Path.Combine(served, "reset.html"), "<html>reinstall</html>");
 
-            Process updater = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(install, "RalraTo.exe") + "\" -startupdate") { UseShellExecute = false });
+            bool mono = Type.GetType("Mono.Runtime") != null;
+            string exe = Path.Combine(install, "RalraTo.exe");
+            Process updater = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "-startupdate") { UseShellExecute = false });
             bool ended = updater.WaitForExit(6000);
             if (!ended)
             {
@@ -213,9 +215,16 @@ namespace Client.Tests.RalraTo
             UpdateHandle.UpdateSettings.StartAppName = name;
             try
             {
+                // The new process carries its name only once it has started running the program.
+                for (int i = 0; i < 50 && !UpdateHandle.HasKillApp; i++)
+                {
+                    Thread.Sleep(100);
+                }
                 Assert.True(UpdateHandle.HasKillApp);
-                AlertForm alert = new AlertForm();
-                alert.alert2();
+                using (AlertForm alert = new AlertForm())
+                {
+                    alert.alert2();
+                }
 
                 UpdateHandle.KillApp();
 
