@@ -23,6 +23,16 @@ namespace LanraVel
             set { _pageIndex = value; }
         }
 
+        private int _total;
+        /// <summary>
+        /// 总记录数 (rows matching the request before paging)
+        /// </summary>
+        public int Total
+        {
+            get { return _total; }
+            set { _total = value; }
+        }
+
         private int _pageSize;
         public int PageSize
         {
