@@ -1,6 +1,6 @@
+using EmSocketClient;
 namespace DorsaTec
 {
-    using EmSocketClient;
 
     /// <summary>
     /// Singleton that sends bond requests as BondDataJson messages through the socket client for

@@ -76,7 +76,7 @@ namespace DorsaTec
                     // belongs to another DataSet, so each returned table must be distinct.
                     result.Tables.Add(pData.ResultData);
                 }
-                return new ResultData(result, CONST_SUCCESS_MESSAGE);
+                return new ResultData(result, CONST_SUCCESS_MESSAGE, (int)ResultCode.Success);
             }
             catch
             {
@@ -410,7 +410,7 @@ namespace DorsaTec
                     (result) =>
                     {
                         DataSet resultSet = new DataSet();
-                        ResultData queryResult = new ResultData(resultSet, CONST_SUCCESS_MESSAGE);
+                        ResultData queryResult = new ResultData(resultSet, CONST_SUCCESS_MESSAGE, (int)ResultCode.Success);
                         try
                         {
                             queryResult.ThreadId = msgHeader.MsgId.ToString();

@@ -5,6 +5,7 @@ using System.IO;
 using System.Data;
 using LanraVel;
 using LanraVel.Utils;
+using ZenraBex;
 using EmSocketClient;
 
 namespace DorsaTec
@@ -283,7 +284,7 @@ namespace DorsaTec
         {
             Int16 fs = br.ReadInt16();
             long len = 0;
-            List<DataType> FColumnsType = new System.Collections.Generic.List<LanraVel.Utils.DataType>();
+            List<DataType> FColumnsType = new System.Collections.Generic.List<DataType>();
 
             long setpos = br.BaseStream.Position;
             // The Int16 prefix is the byte length of the column header, not a column count;
@@ -314,42 +315,42 @@ namespace DorsaTec
             {
                 switch (FColumnsType[i])
                 {
-                    case DataType.@string:
+                    case DataType.String:
                         FCurrentRecord[i] = br.ReadString();
                         break;
-                    case DataType.single:
+                    case DataType.Float:
                         // Either MinValue or the 7E+28 sentinel leaves the cell as DBNull; the
                         // value is still read so the stream position advances.
                         Single fvalue = br.ReadSingle();
                         if (fvalue != Single.MinValue && fvalue != NullFloat)
                             FCurrentRecord[i] = fvalue;
                         break;
-                    case DataType.@double:
+                    case DataType.Double:
                         Double dvalue = br.ReadDouble();
                         if (dvalue != Double.MinValue && dvalue != NullDouble)
                             FCurrentRecord[i] = dvalue;
                         break;
-                    case DataType.@decimal:
+                    case DataType.Decimal:
                         Decimal decValue = br.ReadDecimal();
                         if (decValue != System.Decimal.MinValue && decValue != NullDecimal)
                             FCurrentRecord[i] = decValue;
                         break;
-                    case DataType.boolean:
+                    case DataType.Bool:
                         FCurrentRecord[i] = br.ReadBoolean();
                         break;
-                    case DataType.@byte:
+                    case DataType.Byte:
                         FCurrentRecord[i] = br.ReadByte();
                         break;
-                    case DataType.bytes:
+                    case DataType.ByteArray:
                         // Byte arrays carry an Int32 length prefix; ReadBytes returns fewer bytes
                         // if the stream ends early.
                         int byLenght = br.ReadInt32();
                         FCurrentRecord[i] = br.ReadBytes(byLenght);
                         break;
-                    case DataType.@char:
+                    case DataType.Char:
                         FCurrentRecord[i] = br.ReadChar();
                         break;
-                    case DataType.@dateTime:
+                    case DataType.DateTime:
                         // Dates travel as strings; an empty string or one that parses to
                         // DateTime.MaxValue leaves the cell empty.
                         string dt = br.ReadString();
@@ -362,14 +363,14 @@ namespace DorsaTec
                             }
                         }
                         break;
-                    case DataType.@int16:
+                    case DataType.Short:
                         Int16 rvl16 = br.ReadInt16();
                         if (rvl16 != System.Int16.MinValue && rvl16 != NullInt16)
                         {
                             FCurrentRecord[i] = rvl16;
                         }
                         break;
-                    case DataType.@int64:
+                    case DataType.Int:
                         // This case reads a 4-byte Int32 even though the enum member is named
                         // int64, so the wire layout for this type is four bytes per value.
                         Int32 rvl32 = br.ReadInt32();
@@ -378,14 +379,14 @@ namespace DorsaTec
                             FCurrentRecord[i] = rvl32;
                         }
                         break;
-                    case DataType.@long:
+                    case DataType.Long:
                         Int64 rvl64 = br.ReadInt64();
                         if (rvl64 != System.Int64.MinValue && rvl64 != NullInt64)
                         {
                             FCurrentRecord[i] = rvl64;
                         }
                         break;
-                    case DataType.uint16:
+                    case DataType.UShort:
                         // Values are read as signed 16-bit; the comparison with NullUInt16 (65535)
                         // promotes both sides to int, so a signed value can never equal it and
                         // only Int16.MinValue is treated as missing.
@@ -395,7 +396,7 @@ namespace DorsaTec
                             FCurrentRecord[i] = uint16;
                         }
                         break;
-                    case DataType.@uint32:
+                    case DataType.UInt:
                         // Read as signed Int32 and compared against NullUInt32 (4,294,967,295)
                         // after promotion to long; a signed value can never reach it, so only
                         // Int32.MinValue maps to a missing value.
@@ -405,7 +406,7 @@ namespace DorsaTec
                             FCurrentRecord[i] = rvlUint;
                         }
                         break;
-                    case DataType.uint64:
+                    case DataType.ULong:
                         Int64 rvlunt64 = br.ReadInt64();
                         if (rvlunt64 != System.Int64.MinValue && rvlunt64 != NullInt64)
                         {

@@ -188,7 +188,7 @@ namespace DorsaTec
                         // If the looked-up port fails, one other usable port on the same host is
                         // tried; the first service that still fails throws and leaves the rest
                         // unreset.
-                        if (NetConditionUtil.CheckUseablePort(server.Host, out port) && item.Value.SetServiceAddress(server.Host, port))
+                        if (NetConditionUtil.CheckUseablePort(server.Host, ref port) && item.Value.SetServiceAddress(server.Host, port))
                         {
                             // The port that worked is written back onto the server entity returned
                             // by the lookup.

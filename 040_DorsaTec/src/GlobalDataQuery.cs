@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using SelraDex;
+using EmSocketClient;
 using System.Threading;
 
 namespace DorsaTec

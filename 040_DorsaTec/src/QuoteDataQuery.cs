@@ -1,6 +1,6 @@
+using EmSocketClient;
 namespace DorsaTec
 {
-    using EmSocketClient;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
@@ -48,7 +48,7 @@ namespace DorsaTec
             // Runs on its own thread, so InitConnection returns true before any connection is
             // attempted. Servers are tried in list order, and the first failure stops the loop, so
             // later servers are not tried.
-            new Thread(delegate {
+            new Thread(delegate () {
                 EmSocketClient.QueryLogger.LogInfo("开始行情连接初始化...");
                 Stopwatch stopwatch = new Stopwatch();
                 stopwatch.Start();

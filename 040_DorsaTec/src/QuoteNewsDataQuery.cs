@@ -1,4 +1,5 @@
 using SelraDex;
+using EmSocketClient;
 
 namespace DorsaTec
 {

@@ -75,7 +75,8 @@ namespace DorsaTec
             WebResponse ws = null;
             try
             {
-                wr = (HttpWebRequest)WebRequest.Create("http://www.beijing-time.org/time.asp");
+                // The time page comes from the app setting ServerTimeUrl; without it this machine is asked.
+                wr = (HttpWebRequest)WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["ServerTimeUrl"] ?? "http://127.0.0.1/time.asp");
                 wr.KeepAlive = false;
                 ws = wr.GetResponse();
                 string strResult = string.Empty;
