@@ -14,14 +14,14 @@ namespace EmSocketClient.StandIn
         /// <summary>Environment variable that points the stand-in at another data folder.</summary>
         public const string DataDirVariable = "EM_STUB_DATA";
 
-        /// <summary>EM_STUB_DATA when set, else the stubdata folder beside this assembly.</summary>
+        /// <summary>EM_STUB_DATA when set, else the stubdata folder beside this assembly (its original place, not a shadow copy).</summary>
         public static string DataDir
         {
             get
             {
                 string dir = Environment.GetEnvironmentVariable(DataDirVariable);
                 if (string.IsNullOrEmpty(dir))
-                    dir = Path.Combine(Path.GetDirectoryName(typeof(StubData).Assembly.Location), "stubdata");
+                    dir = Path.Combine(Path.GetDirectoryName(new Uri(typeof(StubData).Assembly.CodeBase).LocalPath), "stubdata");
                 return dir;
             }
         }

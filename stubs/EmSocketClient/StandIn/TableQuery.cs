@@ -32,7 +32,11 @@ namespace EmSocketClient.StandIn
             }
             List<DataRow> list = rows.ToList();
             if (orders != null && orders.Count > 0)
+            {
+                foreach (Order order in orders)
+                    Column(table, order.propertyName);
                 list.Sort((a, b) => CompareRows(a, b, orders));
+            }
             total = list.Count;
             if (firstResult < 0)
                 firstResult = 0;
