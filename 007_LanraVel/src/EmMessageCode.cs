@@ -1,10 +1,13 @@
 namespace LanraVel
 {
     /// <summary>
-    /// 消息返回码 (the data server's reply status; DorsaTec compares SocketMessageStatus.ResponseStatusCode with OK).
+    /// 服务器应答状态码 (compared with the socket reply's integer ResponseStatusCode).
     /// </summary>
     public static class EmMessageCode
     {
+        /// <summary>
+        /// 成功
+        /// </summary>
         public const int OK = 0;
     }
 }

@@ -16,21 +16,21 @@ namespace LanraVel
             set { _resultData = value; }
         }
 
-        private int _pageIndex;
-        public int PageIndex
-        {
-            get { return _pageIndex; }
-            set { _pageIndex = value; }
-        }
-
         private int _total;
         /// <summary>
-        /// 总记录数 (rows matching the request before paging)
+        /// 数据集总记录数 (all pages)
         /// </summary>
         public int Total
         {
             get { return _total; }
             set { _total = value; }
+        }
+
+        private int _pageIndex;
+        public int PageIndex
+        {
+            get { return _pageIndex; }
+            set { _pageIndex = value; }
         }
 
         private int _pageSize;
