@@ -371,8 +371,7 @@ namespace DorsaTec
                         }
                         break;
                     case DataType.Int:
-                        // This case reads a 4-byte Int32 even though the enum member is named
-                        // int64, so the wire layout for this type is four bytes per value.
+                        // Int values travel as a 4-byte Int32.
                         Int32 rvl32 = br.ReadInt32();
                         if (rvl32 != System.Int32.MinValue && rvl32 != NullInt32)
                         {

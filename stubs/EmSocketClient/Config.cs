@@ -12,7 +12,7 @@ namespace EmSocketClient
         /// Program root: AppDomain data "appdir" when the host set it (as PathHelper reads it), else the
         /// program's folder when it holds config\, else its parent (installed layout bin\ beside config\).
         /// </summary>
-        public static string AppDir
+        private static string AppDir
         {
             get
             {

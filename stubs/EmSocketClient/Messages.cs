@@ -12,7 +12,7 @@ namespace EmSocketClient
     {
         private static long _lastId;
 
-        public EmCommandType commandType;
+        internal EmCommandType commandType;
         public EmDataType dataType;
         public EmCompressType compressType = EmCompressType.None;
         /// <summary>Counted by WorkingStatusManager while the request is out.</summary>
