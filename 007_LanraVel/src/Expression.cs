@@ -397,7 +397,7 @@ namespace LanraVel
         public static Expression LtProperty(string propertyName, string otherPropertyName)
         {
             Expression t = new Expression();
-            t.op = "leproperty";
+            t.op = "ltproperty";
             t.parameters.Add("propertyName", propertyName);
             t.parameters.Add("otherPropertyName", otherPropertyName);
 
