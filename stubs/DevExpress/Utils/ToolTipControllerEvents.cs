@@ -18,7 +18,7 @@ namespace DevExpress.Utils
         public ToolTipType ToolTipType { get; set; }
         public ToolTipIconType IconType { get; set; }
         public ToolTipIconSize IconSize { get; set; }
-        public bool AllowHtmlText { get; set; }
+        public DefaultBoolean AllowHtmlText { get; set; }
         public bool ShowBeak { get; set; }
         public bool Rounded { get; set; }
         public int RoundRadius { get; set; }

@@ -12,5 +12,6 @@ namespace DevExpress.Utils
     public enum ToolTipLocation { Default, BottomLeft, BottomCenter, BottomRight, TopLeft, TopCenter, TopRight, LeftTop, LeftCenter, LeftBottom, RightTop, RightCenter, RightBottom }
     public enum ToolTipIconType { None, Application, Asterisk, Error, Exclamation, Hand, Information, Question, Warning, WindLogo }
     public enum ToolTipIconSize { Small, Large }
+    public enum Locations { Default, Top, Bottom, Left, Right }
     public enum EditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused }
 }

@@ -83,7 +83,9 @@ namespace DevExpress.XtraEditors
         public SuperToolTip SuperTip { get; set; }
         public ToolTipIconType ToolTipIconType { get; set; }
         public string ToolTipTitle { get; set; }
-        public bool AllowHtmlTextInToolTip { get; set; }
+        public DefaultBoolean AllowHtmlTextInToolTip { get; set; }
+        public DevExpress.Utils.Menu.IDXMenuManager MenuManager { get; set; }
+        public IStyleController StyleController { get; set; }
 
         string toolTip = string.Empty;
         static ToolTip sharedTip;

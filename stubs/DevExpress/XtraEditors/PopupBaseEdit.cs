@@ -41,6 +41,9 @@ namespace DevExpress.XtraEditors
 
         protected virtual Control CreatePopupControl() { return null; }
 
+        /// <summary>False asks CreatePopupControl again at each drop-down.</summary>
+        protected virtual bool ReusePopupControl { get { return true; } }
+
         /// <summary>Fills the popup from the current value before it is shown.</summary>
         protected virtual void OnPopupShowing(Control popup) { }
 
@@ -64,7 +67,7 @@ namespace DevExpress.XtraEditors
             Properties.RaiseQueryPopUp(this, q);
             var qh = QueryPopUp; if (qh != null) qh(this, q);
             if (q.Cancel) return;
-            if (popupControl == null) popupControl = CreatePopupControl();
+            if (popupControl == null || !ReusePopupControl) popupControl = CreatePopupControl();
             if (popupControl == null) return;
             OnPopupShowing(popupControl);
             if (dropDown == null)

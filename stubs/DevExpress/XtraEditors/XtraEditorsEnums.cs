@@ -13,6 +13,8 @@ namespace DevExpress.XtraEditors
     public enum DropDownArrowStyle { Default, Show, Hide, SplitButton }
     public enum ProgressViewStyle { Default, Solid, Broken }
     public enum NavigatorButtonType { First, PrevPage, Prev, Next, NextPage, Last, Append, Remove, Edit, EndEdit, CancelEdit, Custom }
+    public enum NavigatorButtonsTextLocation { None, Begin, Center, End }
     public enum LineOrientation { Default, Horizontal, Vertical }
+    public enum ImageAlignToText { None, LeftTop, LeftCenter, LeftBottom, RightTop, RightCenter, RightBottom, TopLeft, TopCenter, TopRight, BottomLeft, BottomCenter, BottomRight }
     public enum LabelLineStyle { Default, Solid, Dash, Dot }
 }

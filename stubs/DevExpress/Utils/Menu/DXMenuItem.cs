@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace DevExpress.Utils.Menu
 {
     /// <summary>One menu command; shown as a ToolStripMenuItem whose click raises Click with this item as sender.</summary>
-    public class DXMenuItem
+    public class DXMenuItem : IDisposable
     {
         public DXMenuItem() : this(string.Empty) { }
         public DXMenuItem(string caption) { Caption = caption; Enabled = true; Visible = true; }
@@ -24,6 +24,7 @@ namespace DevExpress.Utils.Menu
         public KeyShortcut Shortcut { get; set; }
         public DXSubMenuItem Collection { get; internal set; }
 
+        public virtual void Dispose() { Click = null; }
         public void GenerateClickEvent() { OnClick(); }
         protected virtual void OnClick() { var h = Click; if (h != null) h(this, EventArgs.Empty); }
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace DevExpress.Utils.Menu
 {
     /// <summary>A context menu of DXMenuItems, shown as a ContextMenuStrip.</summary>
-    public class DXPopupMenu : DXSubMenuItem
+    public class DXPopupMenu : DXSubMenuItem, IDXDropDownControl
     {
         public DXPopupMenu() { }
         public DXPopupMenu(EventHandler beforePopup) { if (beforePopup != null) BeforePopup += beforePopup; }
@@ -26,12 +26,18 @@ namespace DevExpress.Utils.Menu
             return strip;
         }
 
+        ContextMenuStrip shown;
+        void IDXDropDownControl.Show(IDXMenuManager manager, Control control, Point pos) { MenuManagerHelper.ShowMenu(this, null, manager, control, pos); }
+        void IDXDropDownControl.Hide() { if (shown != null) shown.Close(); }
+        bool IDXDropDownControl.Visible { get { return shown != null && shown.Visible; } }
+
         /// <summary>Shows the menu at a point of control (client coordinates).</summary>
         public void ShowPopup(Control control, Point pos)
         {
             RaiseBeforePopup();
             if (Items.Count == 0 || control == null) return;
-            CreateContextMenuStrip().Show(control, pos);
+            shown = CreateContextMenuStrip();
+            shown.Show(control, pos);
         }
     }
 }

@@ -17,7 +17,14 @@ namespace DevExpress.XtraEditors.Controls
 
         public object Value { get; set; }
         public string Description { get; set; }
-        public CheckState CheckState { get; set; }
+        CheckState checkState;
+        /// <summary>Raised when CheckState changes (the owning list redraws and raises ItemCheck).</summary>
+        internal event System.EventHandler CheckStateChanged;
+        public CheckState CheckState
+        {
+            get { return checkState; }
+            set { if (checkState == value) return; checkState = value; var h = CheckStateChanged; if (h != null) h(this, System.EventArgs.Empty); }
+        }
         public bool Enabled { get; set; }
         public object Tag { get; set; }
         public override string ToString() { return Description ?? (Value == null ? string.Empty : Value.ToString()); }

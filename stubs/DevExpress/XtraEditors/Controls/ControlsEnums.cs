@@ -18,5 +18,6 @@ namespace DevExpress.XtraEditors.Controls
     public enum DateOnError { Default, NullDate, Today, Undo }
     public enum SearchMode { OnlyInPopup, AutoComplete, AutoFilter, AutoSearch }
     public enum PictureStoreMode { Default, Image, ByteArray }
+    public enum RadioGroupItemsLayout { Default, Column, Flow }
     public enum ExceptionMode { Default, DisplayError, ThrowException, NoAction, Ignore }
 }

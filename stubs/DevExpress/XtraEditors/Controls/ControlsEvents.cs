@@ -1,5 +1,6 @@
 // Stand-in for DevExpress (not available here), written from the callers in the first commit.
 using System;
+using DevExpress.XtraEditors;
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -109,4 +110,29 @@ namespace DevExpress.XtraEditors.Controls
 
     /// <summary>A popup is about to be shown or closed; Cancel stops it.</summary>
     public class QueryPopupEventArgs : CancelEventArgs { }
+
+    /// <summary>Asks the value a popup container gives when it closes.</summary>
+    public class QueryResultValueEventArgs : EventArgs
+    {
+        public object Value { get; set; }
+    }
+    public delegate void QueryResultValueEventHandler(object sender, QueryResultValueEventArgs e);
+
+    /// <summary>Asks the text shown for a popup container editor's value.</summary>
+    public class QueryDisplayTextEventArgs : EventArgs
+    {
+        public QueryDisplayTextEventArgs(object editValue, string displayText) { EditValue = editValue; DisplayText = displayText; }
+        public object EditValue { get; private set; }
+        public string DisplayText { get; set; }
+    }
+    public delegate void QueryDisplayTextEventHandler(object sender, QueryDisplayTextEventArgs e);
+
+    /// <summary>A navigator button was clicked; Handled stops its default action.</summary>
+    public class NavigatorButtonClickEventArgs : EventArgs
+    {
+        public NavigatorButtonClickEventArgs(NavigatorButtonType type) { ButtonType = type; }
+        public NavigatorButtonType ButtonType { get; private set; }
+        public bool Handled { get; set; }
+    }
+    public delegate void NavigatorButtonClickEventHandler(object sender, NavigatorButtonClickEventArgs e);
 }

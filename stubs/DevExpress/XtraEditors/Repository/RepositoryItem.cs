@@ -124,6 +124,12 @@ namespace DevExpress.XtraEditors.Repository
 
         protected virtual BaseEdit CreateEditorCore() { return new BaseEdit(); }
 
+        /// <summary>A view info for drawing a value of this item without an editor.</summary>
+        public virtual DevExpress.XtraEditors.ViewInfo.BaseEditViewInfo CreateViewInfo() { return new DevExpress.XtraEditors.ViewInfo.BaseEditViewInfo(this); }
+
+        /// <summary>The painter drawing view infos of this item.</summary>
+        public virtual DevExpress.XtraEditors.Drawing.BaseEditPainter CreatePainter() { return new DevExpress.XtraEditors.Drawing.BaseEditPainter(); }
+
         /// <summary>The text shown for a value: DisplayFormat, NullText for empty values, then CustomDisplayText.</summary>
         public virtual string GetDisplayText(object editValue) { return GetDisplayText(DisplayFormat, editValue); }
 

@@ -13,7 +13,8 @@ namespace DevExpress.XtraEditors.Repository
 
         public RepositoryItemButtonEdit()
         {
-            buttons.SetDefaultButton(CreateDefaultButton());
+            var b = CreateDefaultButton();
+            if (b != null) buttons.SetDefaultButton(b);
             buttons.CollectionChanged += delegate { OnPropertiesChanged(); };
         }
 

@@ -55,6 +55,8 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         protected override BaseEdit CreateEditorCore() { return new CheckEdit(); }
+        public override DevExpress.XtraEditors.ViewInfo.BaseEditViewInfo CreateViewInfo() { return new DevExpress.XtraEditors.ViewInfo.CheckEditViewInfo(this); }
+        public override DevExpress.XtraEditors.Drawing.BaseEditPainter CreatePainter() { return new DevExpress.XtraEditors.Drawing.CheckEditPainter(); }
 
         static bool Same(object a, object b)
         {

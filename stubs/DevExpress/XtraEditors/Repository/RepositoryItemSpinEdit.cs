@@ -15,6 +15,7 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName { get { return "SpinEdit"; } }
         public decimal MinValue { get { return minValue; } set { minValue = value; OnPropertiesChanged(); } }
         public decimal MaxValue { get { return maxValue; } set { maxValue = value; OnPropertiesChanged(); } }
+        public string EditMask { get { return Mask.EditMask; } set { Mask.EditMask = value; } }
         public decimal Increment { get { return increment; } set { increment = value; } }
         public bool IsFloatValue { get { return isFloatValue; } set { isFloatValue = value; if (!value && string.IsNullOrEmpty(Mask.EditMask)) Mask.EditMask = "d"; OnPropertiesChanged(); } }
 

@@ -1,0 +1,27 @@
+// Stand-in for DevExpress (not available here), written from the callers in the first commit.
+using System.Windows.Forms;
+using DevExpress.LookAndFeel;
+using DevExpress.Utils;
+
+namespace DevExpress.XtraEditors
+{
+    /// <summary>A WinForms Form with a LookAndFeel and Appearance.</summary>
+    public class XtraForm : Form
+    {
+        readonly AppearanceObject appearance = new AppearanceObject();
+        public XtraForm()
+        {
+            appearance.Changed += delegate
+            {
+                if (appearance.Options.UseBackColor && !appearance.BackColor.IsEmpty) BackColor = appearance.BackColor;
+                if (appearance.Options.UseForeColor && !appearance.ForeColor.IsEmpty) ForeColor = appearance.ForeColor;
+                if (appearance.Options.UseFont) Font = appearance.Font;
+            };
+        }
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
+        public AppearanceObject Appearance { get { return appearance; } }
+        public bool AllowFormSkin { get; set; }
+        public bool AllowMdiBar { get; set; }
+        public DefaultBoolean ShowMdiChildCaptionInParentTitle { get; set; }
+    }
+}
