@@ -11,18 +11,14 @@ using LanraVel.UIInterface;
 using BribeLio.WindCtl;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Layout;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.BandedGrid;
-using DevExpress.XtraGrid.Views.Card;
 using LorreNor;
 using BribeLio.Application;
 using DevExpress.XtraGrid.Columns;
 using DraviNix;
 using DevExpress.XtraCharts;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.GridControlViewInfo;
 using TorroVan;
 using PriroVel;
 

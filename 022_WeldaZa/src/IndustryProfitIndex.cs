@@ -7,7 +7,6 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Utils;
 using DevExpress.XtraBars;

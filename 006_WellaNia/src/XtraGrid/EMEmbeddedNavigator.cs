@@ -1,11 +1,9 @@
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Blending;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Grid.Handler;
 using LanraVel;
 
 namespace WellaNia.XtraGrid

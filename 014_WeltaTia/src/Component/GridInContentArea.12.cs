@@ -4,7 +4,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using System.Windows.Forms;
 using WeltaTia.CompModel;
 using DevExpress.Data.Linq.Helpers;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using WeltaTia.Entity;

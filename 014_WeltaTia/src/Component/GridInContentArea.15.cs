@@ -13,7 +13,6 @@ using DevExpress.Utils.Menu;
 using DevExpress.XtraGrid.Columns;
 using CyriTo;
 using WeltaTia.Entity;
-using DevExpress.XtraGrid.Stores;
 using DevExpress.Utils.Win;
 using DevExpress.XtraEditors;
 using DevExpress.LookAndFeel;

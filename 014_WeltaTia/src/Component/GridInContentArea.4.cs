@@ -17,7 +17,6 @@ using System.Drawing.Printing;
 using IxriVik;
 using LanraVel;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraGrid.Views.Printing;
 
 namespace WeltaTia.Component
 {

@@ -7,10 +7,8 @@ namespace ZentaTix.Custom.CustomControls
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Columns;
-    using DevExpress.XtraGrid.Repository;
     using DevExpress.XtraGrid.Views.Base;
     using DevExpress.XtraGrid.Views.Grid;
-    using DevExpress.XtraGrid.Views.Layout;
     using DevExpress.XtraTreeList;
     using DevExpress.XtraTreeList.Nodes;
     using DevExpress.XtraTreeList.ViewInfo;

@@ -1,0 +1,42 @@
+// Stand-in for DevExpress (not available here), written from the callers in the first commit.
+using System.Collections;
+
+namespace DevExpress.XtraGrid.Views.BandedGrid
+{
+    /// <summary>The columns shown under a band, in order.</summary>
+    public class GridBandColumnCollection : CollectionBase
+    {
+        readonly GridBand band;
+        public GridBandColumnCollection(GridBand band) { this.band = band; }
+
+        public GridBand Band { get { return band; } }
+        public BandedGridColumn this[int index] { get { return (BandedGridColumn)InnerList[index]; } }
+
+        public void Add(BandedGridColumn column) { if (column != null) column.OwnerBand = band; }
+        public void AddRange(BandedGridColumn[] columns) { foreach (BandedGridColumn c in columns) Add(c); }
+        public void Remove(BandedGridColumn column) { if (column != null && column.OwnerBand == band) column.OwnerBand = null; }
+        public bool Contains(BandedGridColumn column) { return InnerList.Contains(column); }
+        public int IndexOf(BandedGridColumn column) { return InnerList.IndexOf(column); }
+
+        internal void AddCore(BandedGridColumn column) { if (!InnerList.Contains(column)) InnerList.Add(column); band.Changed(); }
+        internal void RemoveCore(BandedGridColumn column) { InnerList.Remove(column); band.Changed(); }
+
+        internal void MoveTo(BandedGridColumn column, int rowIndex, int colIndex)
+        {
+            InnerList.Remove(column);
+            int pos = InnerList.Count, seen = 0;
+            for (int i = 0; i < InnerList.Count; i++)
+            {
+                if (this[i].RowIndex != rowIndex) continue;
+                if (seen == colIndex) { pos = i; break; }
+                seen++;
+                pos = i + 1;
+            }
+            InnerList.Insert(pos, column);
+            band.Changed();
+        }
+
+        protected override void OnClear() { foreach (BandedGridColumn c in new ArrayList(InnerList)) c.ClearOwnerBand(); }
+        protected override void OnClearComplete() { band.Changed(); }
+    }
+}
