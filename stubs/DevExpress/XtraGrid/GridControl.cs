@@ -184,6 +184,8 @@ namespace DevExpress.XtraGrid
             return n;
         }
 
+        internal void InvalidateNavigator() { foreach (Control c in Controls) if (c is ControlNavigator) c.Invalidate(); }
+
         protected void OnEmbeddedNavigator_SizeChanged(object sender, EventArgs e) { PerformLayout(); }
 
         #endregion

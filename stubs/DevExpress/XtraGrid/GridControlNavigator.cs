@@ -4,7 +4,7 @@ using DevExpress.XtraGrid.Views.Base;
 
 namespace DevExpress.XtraGrid
 {
-    /// <summary>The record navigator of a grid: its count and position come from the grid's shown view.</summary>
+    /// <summary>The record navigator of a grid: its count and position are the grid's shown view's rows and focused row.</summary>
     public class GridControlNavigator : ControlNavigator
     {
         public GridControlNavigator(GridControl grid) { Grid = grid; }
@@ -13,7 +13,8 @@ namespace DevExpress.XtraGrid
 
         ColumnView View { get { return Grid != null ? Grid.MainView as ColumnView : null; } }
 
-        protected virtual int RecordCount { get { ColumnView v = View; return v != null ? v.RowCount : 0; } }
-        protected virtual int CurrentRecordIndex { get { ColumnView v = View; return v != null ? v.FocusedRowHandle : -1; } }
+        protected override int RecordCount { get { ColumnView v = View; return v != null ? v.RowCount : 0; } }
+        protected override int CurrentRecordIndex { get { ColumnView v = View; return v != null ? v.FocusedRowHandle : -1; } }
+        protected override void MoveTo(int index) { ColumnView v = View; if (v != null) v.FocusedRowHandle = index; }
     }
 }

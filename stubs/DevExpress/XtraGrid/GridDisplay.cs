@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
+using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
@@ -68,11 +69,13 @@ namespace DevExpress.XtraGrid
         /// <summary>Rebuilds the columns and options from the view (null shows nothing).</summary>
         internal void ApplyLayout(GridView v)
         {
+            CloseInplaceEditor(false);
             if (IsCurrentCellInEditMode) CancelEdit();
             view = v;
             syncing = true;
             try
             {
+                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
                 Columns.Clear();
                 bandSpans = new List<BandedGridView.BandSpan>();
                 bandLevels = 0;
@@ -110,7 +113,7 @@ namespace DevExpress.XtraGrid
                 int bandRow = banded != null && banded.BandPanelRowHeight > 0 ? banded.BandPanelRowHeight : headerRowHeight;
                 ColumnHeadersHeight = Math.Max(4, Math.Min(32000, colHeader + bandLevels * bandRow));
                 RowTemplate.Height = v.RowHeight > 0 ? Math.Max(2, v.RowHeight) : Font.Height + 9;
-                AutoSizeColumnsMode = v.OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
+                if (v.OptionsView.ColumnAutoWidth && lastLeft < 0) AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
                 bool cells = v.OptionsSelection.MultiSelect && v.OptionsSelection.MultiSelectMode == GridMultiSelectMode.CellSelect;
                 SelectionMode = cells ? DataGridViewSelectionMode.CellSelect : DataGridViewSelectionMode.FullRowSelect;
                 MultiSelect = v.OptionsSelection.MultiSelect;
@@ -158,6 +161,7 @@ namespace DevExpress.XtraGrid
             finally { syncing = false; }
             MoveCurrentCell(view.FocusedRowHandle, view.FocusedColumn);
             Invalidate();
+            owner.InvalidateNavigator();
         }
 
         /// <summary>The view's rows changed: the grid follows on its own thread, once.</summary>
@@ -264,6 +268,7 @@ namespace DevExpress.XtraGrid
         {
             base.OnCurrentCellChanged(e);
             Invalidate();
+            owner.InvalidateNavigator();
             if (syncing || view == null) return;
             Point a = CurrentCellAddress;
             if (a.X >= 0) view.SetFocusedColumnCore(ColumnOf(a.X), false);
@@ -277,14 +282,12 @@ namespace DevExpress.XtraGrid
         static bool IsChecked(object value, RepositoryItem editor)
         {
             var check = editor as RepositoryItemCheckEdit;
-            if (check != null && check.ValueChecked != null && !(check.ValueChecked is bool)) return FilterEquals(value, check.ValueChecked);
+            if (check != null) return check.CheckStateFromValue(value) == CheckState.Checked;
             if (value == null || value is DBNull) return false;
             if (value is bool) return (bool)value;
             if (value is string) { bool b; return bool.TryParse((string)value, out b) ? b : (string)value == "1"; }
             try { return Convert.ToDecimal(value) != 0; } catch (Exception) { return false; }
         }
-
-        static bool FilterEquals(object a, object b) { return a != null && b != null && Convert.ToString(a) == Convert.ToString(b); }
 
         protected override void OnCellValueNeeded(DataGridViewCellValueEventArgs e)
         {
@@ -307,7 +310,7 @@ namespace DevExpress.XtraGrid
             {
                 bool on = value is bool ? (bool)value : value is CheckState && (CheckState)value == CheckState.Checked;
                 var check = c.ColumnEdit as RepositoryItemCheckEdit;
-                value = check != null && check.ValueChecked != null && !(check.ValueChecked is bool) ? (on ? check.ValueChecked : check.ValueUnchecked) : (object)on;
+                value = check != null ? check.ValueFromCheckState(on ? CheckState.Checked : CheckState.Unchecked) : (object)on;
             }
             try { view.SetRowCellValue(e.RowIndex, c, value); }
             catch (FormatException) { }
@@ -319,7 +322,65 @@ namespace DevExpress.XtraGrid
             if (view == null || e.Cancel) return;
             GridColumn c = ColumnOf(e.ColumnIndex);
             if (c == null || !view.IsColumnEditable(c) || !view.RaiseShowingEditor()) { e.Cancel = true; return; }
-            view.GetCellEditor(e.RowIndex, c, true);
+            RepositoryItem item = view.GetCellEditor(e.RowIndex, c, true);
+            if (Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn || item == null || item is RepositoryItemCheckEdit || item.GetType() == typeof(RepositoryItemTextEdit)) return;
+            e.Cancel = true;
+            ShowInplaceEditor(item, e.RowIndex, c, e.ColumnIndex);
+        }
+
+        BaseEdit inplace;
+        int inplaceRow;
+        GridColumn inplaceColumn;
+
+        internal bool IsInplaceEditing { get { return inplace != null; } }
+        internal BaseEdit InplaceEditor { get { return inplace; } }
+
+        /// <summary>Opens the cell's repository editor (combo box, date, spin, button edit ...) over the cell.</summary>
+        void ShowInplaceEditor(RepositoryItem item, int row, GridColumn c, int col)
+        {
+            CloseInplaceEditor(true);
+            BaseEdit ed = item.CreateEditor();
+            ed.InplaceMode = true;
+            ed.EditValue = view.GetRowCellValue(row, c);
+            ed.Bounds = GetCellDisplayRectangle(col, row, false);
+            inplace = ed; inplaceRow = row; inplaceColumn = c;
+            Controls.Add(ed);
+            ed.KeyDown += (s, k) =>
+            {
+                if (k.KeyCode == Keys.Enter) { k.Handled = true; CloseInplaceEditor(true); }
+                else if (k.KeyCode == Keys.Escape) { k.Handled = true; CloseInplaceEditor(false); }
+            };
+            ed.Leave += delegate { if (inplace == ed) BeginInvoke(new MethodInvoker(delegate { if (inplace == ed && !ed.ContainsFocus) CloseInplaceEditor(true); })); };
+            ed.Focus();
+            view.RaiseShownEditor();
+        }
+
+        /// <summary>Closes the in-place editor, writing its value to the cell when commit is set and it changed.</summary>
+        internal void CloseInplaceEditor(bool commit)
+        {
+            BaseEdit ed = inplace;
+            if (ed == null) return;
+            inplace = null;
+            bool hadFocus = ed.ContainsFocus;
+            try
+            {
+                if (commit && view != null && inplaceRow < view.RowCount)
+                {
+                    object old = view.GetRowCellValue(inplaceRow, inplaceColumn), value = ed.EditValue;
+                    if (!Equals(old, value) && !(value == null && old is DBNull))
+                    {
+                        try { view.SetRowCellValue(inplaceRow, inplaceColumn, value); }
+                        catch (FormatException) { }
+                    }
+                }
+            }
+            finally
+            {
+                Controls.Remove(ed);
+                ed.Dispose();
+                if (view != null) view.RaiseHiddenEditor();
+                if (hadFocus) Focus();
+            }
         }
 
         protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
@@ -380,10 +441,10 @@ namespace DevExpress.XtraGrid
             bool selected = (e.State & DataGridViewElementStates.Selected) != 0;
             bool hasFocus = ContainsFocus;
             object value = view.GetRowCellValue(h, c);
-            string text = view.GetDisplayText(h, view.GetDataSourceRowIndex(h), c, value);
-            AppearanceObject app = view.GetCellAppearance(h, c, value, selected && MultiSelect, focusedRow, focusedCell, hasFocus);
             RepositoryItem editor = view.GetCellEditor(h, c, false);
-            bool check = editor is RepositoryItemCheckEdit || (editor == null && value is bool);
+            string text = view.GetDisplayText(h, view.GetDataSourceRowIndex(h), c, value, editor);
+            AppearanceObject app = view.GetCellAppearance(h, c, value, selected && MultiSelect, focusedRow, focusedCell, hasFocus);
+            bool check = editor == null && value is bool;
             Rectangle r = e.CellBounds;
             using (var cache = new GraphicsCache(e.Graphics))
             {
@@ -395,7 +456,8 @@ namespace DevExpress.XtraGrid
                     text = args.DisplayText;
                 }
                 FillBack(e.Graphics, cache, r, app);
-                if (check)
+                if (editor != null && DrawsOwnValue(editor)) editor.DrawCellValue(cache, Rectangle.Inflate(r, -1, -1), value, app);
+                else if (check)
                 {
                     int size = Math.Min(13, Math.Min(r.Width, r.Height) - 2);
                     if (size > 3)
@@ -415,6 +477,21 @@ namespace DevExpress.XtraGrid
                     ControlPaint.DrawFocusRectangle(e.Graphics, Rectangle.Inflate(new Rectangle(r.X, r.Y, r.Width - 1, r.Height - 1), -1, -1));
             }
             e.Handled = true;
+        }
+
+        static readonly Dictionary<Type, bool> ownDrawing = new Dictionary<Type, bool>();
+
+        /// <summary>Whether the editor draws its cells itself (check boxes, progress bars, pictures) rather than as text.</summary>
+        static bool DrawsOwnValue(RepositoryItem editor)
+        {
+            Type t = editor.GetType();
+            bool own;
+            if (!ownDrawing.TryGetValue(t, out own))
+            {
+                var m = t.GetMethod("DrawCellValue", new[] { typeof(GraphicsCache), typeof(Rectangle), typeof(object), typeof(AppearanceObject) });
+                ownDrawing[t] = own = m != null && m.DeclaringType != typeof(RepositoryItem);
+            }
+            return own;
         }
 
         static void FillBack(Graphics g, GraphicsCache cache, Rectangle r, AppearanceObject app)
@@ -703,6 +780,7 @@ namespace DevExpress.XtraGrid
 
         protected override void OnScroll(ScrollEventArgs e)
         {
+            CloseInplaceEditor(true);
             base.OnScroll(e);
             if (view == null) return;
             if (e.ScrollOrientation == ScrollOrientation.HorizontalScroll) { Invalidate(); view.RaiseLeftCoordChanged(); }

@@ -8,6 +8,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Data;
+using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 
 namespace DevExpress.XtraGrid.Views.Base
@@ -169,12 +170,11 @@ namespace DevExpress.XtraGrid.Views.Base
             object ds = IsShown ? GridControl.DataSource : null;
             if (ds != null)
             {
-                string member = GridControl.DataMember ?? string.Empty;
-                object l = ListBindingHelper.GetList(ds, member);
+                object l = ResolveList(ds, GridControl.DataMember ?? string.Empty);
                 list = l as IList;
                 if (list == null && l is IEnumerable) list = new ArrayList(((IEnumerable)l).Cast<object>().ToArray());
                 if (list == null && l != null) list = new ArrayList { l };
-                props = ListBindingHelper.GetListItemProperties(ds, member, null) ?? PropertyDescriptorCollection.Empty;
+                props = GetItemProperties(list);
                 notifying = list as IBindingList;
                 if (notifying != null) notifying.ListChanged += OnListChanged;
                 if (Columns.Count == 0 && AutoPopulateColumns) PopulateColumns();
@@ -186,13 +186,47 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal virtual bool AutoPopulateColumns { get { return true; } }
 
+        /// <summary>The row list of a data source: a table's default view, a data set's member table, an IListSource's list.</summary>
+        static object ResolveList(object ds, string member)
+        {
+            DataSet set = ds as DataSet;
+            if (set != null)
+            {
+                DataTable t = member.Length > 0 && set.Tables.Contains(member) ? set.Tables[member] : set.Tables.Count > 0 ? set.Tables[0] : null;
+                return t != null ? t.DefaultView : null;
+            }
+            DataTable table = ds as DataTable;
+            if (table != null) return table.DefaultView;
+            IListSource source = ds as IListSource;
+            if (source != null) ds = source.GetList();
+            if (member.Length > 0 && ds is IList && ((IList)ds).Count > 0)
+            {
+                PropertyDescriptor p = GetItemProperties((IList)ds).Find(member, true);
+                if (p != null) return p.GetValue(((IList)ds)[0]);
+            }
+            return ds;
+        }
+
+        /// <summary>The fields of the list's rows: from ITypedList, the list's item type, or its first row.</summary>
+        static PropertyDescriptorCollection GetItemProperties(IList list)
+        {
+            if (list == null) return PropertyDescriptorCollection.Empty;
+            ITypedList typed = list as ITypedList;
+            if (typed != null) return typed.GetItemProperties(null) ?? PropertyDescriptorCollection.Empty;
+            Type itemType = null;
+            foreach (Type i in list.GetType().GetInterfaces())
+                if (i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IList<>)) { itemType = i.GetGenericArguments()[0]; break; }
+            if (list.GetType().IsArray) itemType = list.GetType().GetElementType();
+            if ((itemType == null || itemType == typeof(object)) && list.Count > 0 && list[0] != null) return TypeDescriptor.GetProperties(list[0]);
+            return itemType == null ? PropertyDescriptorCollection.Empty : TypeDescriptor.GetProperties(itemType);
+        }
+
         void OnListChanged(object sender, ListChangedEventArgs e)
         {
             if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted
                 || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
             {
-                object ds = GridControl != null ? GridControl.DataSource : null;
-                if (ds != null) props = ListBindingHelper.GetListItemProperties(ds, GridControl.DataMember ?? string.Empty, null) ?? PropertyDescriptorCollection.Empty;
+                props = GetItemProperties(list);
                 propCache.Clear();
             }
             rowsDirty = true;
@@ -485,7 +519,13 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal string GetDisplayText(int rowHandle, int listIndex, GridColumn column, object value)
         {
-            string text = FormatCellText(column, value);
+            return GetDisplayText(rowHandle, listIndex, column, value, column.ColumnEdit);
+        }
+
+        /// <summary>The text of a value shown with the given editor (a lookup editor shows its display member, ...).</summary>
+        internal string GetDisplayText(int rowHandle, int listIndex, GridColumn column, object value, RepositoryItem editor)
+        {
+            string text = FormatCellText(column, value, editor);
             if (CustomColumnDisplayText != null)
             {
                 var e = new CustomColumnDisplayTextEventArgs(rowHandle, listIndex, column, value, text);
@@ -495,10 +535,13 @@ namespace DevExpress.XtraGrid.Views.Base
             return text ?? string.Empty;
         }
 
-        internal static string FormatCellText(GridColumn column, object value)
+        internal static string FormatCellText(GridColumn column, object value) { return FormatCellText(column, value, column.ColumnEdit); }
+
+        internal static string FormatCellText(GridColumn column, object value, RepositoryItem editor)
         {
+            if (!column.DisplayFormat.IsEmpty) return value == null || value is DBNull ? string.Empty : column.DisplayFormat.GetDisplayText(value);
+            if (editor != null && !(editor is RepositoryItemCheckEdit)) return editor.GetDisplayText(value);
             if (value == null || value is DBNull) return string.Empty;
-            if (!column.DisplayFormat.IsEmpty) return column.DisplayFormat.GetDisplayText(value);
             if (value is DateTime)
             {
                 DateTime d = (DateTime)value;

@@ -357,10 +357,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         #region editor
 
-        public override void ShowEditor() { GridDisplay d = Display; if (d != null) d.BeginEdit(true); }
-        public override void CloseEditor() { GridDisplay d = Display; if (d != null && d.IsCurrentCellInEditMode) d.EndEdit(); }
-        public override void HideEditor() { GridDisplay d = Display; if (d != null && d.IsCurrentCellInEditMode) d.CancelEdit(); }
-        public override bool IsEditing { get { GridDisplay d = Display; return d != null && d.IsCurrentCellInEditMode; } }
+        public override void ShowEditor() { GridDisplay d = Display; if (d != null && !d.IsInplaceEditing) d.BeginEdit(true); }
+        public override void CloseEditor() { GridDisplay d = Display; if (d == null) return; d.CloseInplaceEditor(true); if (d.IsCurrentCellInEditMode) d.EndEdit(); }
+        public override void HideEditor() { GridDisplay d = Display; if (d == null) return; d.CloseInplaceEditor(false); if (d.IsCurrentCellInEditMode) d.CancelEdit(); }
+        public override bool IsEditing { get { GridDisplay d = Display; return d != null && (d.IsInplaceEditing || d.IsCurrentCellInEditMode); } }
 
         /// <summary>The value in the open editor (the cell's value when no editor is open).</summary>
         public object EditingValue
@@ -368,13 +368,15 @@ namespace DevExpress.XtraGrid.Views.Grid
             get
             {
                 GridDisplay d = Display;
+                if (d != null && d.IsInplaceEditing) return d.InplaceEditor.EditValue;
                 if (d != null && d.IsCurrentCellInEditMode && d.EditingControl != null) return d.EditingControl.Text;
                 return GetRowCellValue(FocusedRowHandle, FocusedColumn);
             }
             set
             {
                 GridDisplay d = Display;
-                if (d != null && d.IsCurrentCellInEditMode && d.EditingControl != null) d.EditingControl.Text = Convert.ToString(value);
+                if (d != null && d.IsInplaceEditing) d.InplaceEditor.EditValue = value;
+                else if (d != null && d.IsCurrentCellInEditMode && d.EditingControl != null) d.EditingControl.Text = Convert.ToString(value);
             }
         }
 
@@ -382,7 +384,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void RefreshEditor(bool updateEditorValue)
         {
             GridDisplay d = Display;
-            if (d != null && d.IsCurrentCellInEditMode && updateEditorValue && d.EditingControl != null)
+            if (d != null && d.IsInplaceEditing && updateEditorValue) d.InplaceEditor.EditValue = GetRowCellValue(FocusedRowHandle, FocusedColumn);
+            else if (d != null && d.IsCurrentCellInEditMode && updateEditorValue && d.EditingControl != null)
                 d.EditingControl.Text = Convert.ToString(GetRowCellValue(FocusedRowHandle, FocusedColumn));
         }
 
