@@ -48,8 +48,10 @@ namespace DevExpress.XtraGrid
             viewCollection = new ViewRepositoryCollection(this);
             levelTree = new GridLevelTree(this);
             repositoryItems = new RepositoryItemCollection();
-            MainView = CreateDefaultView();
+            MainView = defaultView = CreateDefaultView();
         }
+
+        BaseView defaultView;
 
         internal GridDisplay Display { get { return display; } }
 
@@ -64,7 +66,6 @@ namespace DevExpress.XtraGrid
             get { return dataSource; }
             set
             {
-                if (dataSource == value && value != null) return;
                 dataSource = value;
                 if (mainView != null) mainView.OnDataSourceChanged();
                 OnDataSourceChanged(EventArgs.Empty);
@@ -100,6 +101,13 @@ namespace DevExpress.XtraGrid
                 BaseView old = mainView;
                 mainView = value;
                 if (old != null && old.GridControl == this) old.OnDataSourceChanged();
+                if (old != null && old == defaultView)
+                {
+                    defaultView = null;
+                    viewCollection.Remove(old);
+                    old.SetGridControlCore(null);
+                    old.Dispose();
+                }
                 display.ApplyLayout(null);
                 if (value != null)
                 {
@@ -133,7 +141,13 @@ namespace DevExpress.XtraGrid
         public void EndUpdate() { if (updateCount > 0 && --updateCount == 0) Flush(); }
 
         public void BeginInit() { initCount++; }
-        public void EndInit() { if (initCount > 0 && --initCount == 0) Flush(); }
+        /// <summary>Ends initialization of the grid and of its views (a view left in BeginInit is released too).</summary>
+        public void EndInit()
+        {
+            if (initCount == 0 || --initCount > 0) return;
+            foreach (BaseView v in viewCollection) v.ResetInit();
+            Flush();
+        }
 
         void Flush()
         {
