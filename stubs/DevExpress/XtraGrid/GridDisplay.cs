@@ -680,7 +680,7 @@ namespace DevExpress.XtraGrid
             if (view == null || e.Button != MouseButtons.Left) return;
             if (bandLevels > 0 && e.Y < ColumnHeadersHeight - headerRowHeight) return;
             GridColumn c = ColumnOf(e.ColumnIndex);
-            if (c == null || !view.OptionsCustomization.AllowSort || !c.OptionsColumn.AllowSort) return;
+            if (c == null || c.OptionsColumn.AllowSort == DefaultBoolean.False || (c.OptionsColumn.AllowSort == DefaultBoolean.Default && !view.OptionsCustomization.AllowSort)) return;
             if ((ModifierKeys & Keys.Control) == Keys.Control) { view.SetColumnSortOrder(c, ColumnSortOrder.None, false); return; }
             ColumnSortOrder order = c.SortOrder == ColumnSortOrder.Ascending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending;
             view.SetColumnSortOrder(c, order, (ModifierKeys & Keys.Shift) != Keys.Shift);

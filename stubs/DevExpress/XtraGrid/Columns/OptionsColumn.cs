@@ -8,16 +8,17 @@ namespace DevExpress.XtraGrid.Columns
     {
         public OptionsColumn()
         {
-            AllowEdit = AllowSort = AllowMove = AllowSize = AllowFocus = AllowGroup = AllowShowHide = ShowCaption = AllowIncrementalSearch = TabStop = true;
-            AllowMerge = DefaultBoolean.Default;
+            AllowEdit = AllowMove = AllowSize = AllowFocus = AllowShowHide = ShowCaption = AllowIncrementalSearch = TabStop = true;
+            AllowSort = AllowGroup = AllowMerge = DefaultBoolean.Default;
         }
         public bool AllowEdit { get; set; }
         public bool ReadOnly { get; set; }
-        public bool AllowSort { get; set; }
+        /// <summary>Default follows the view's OptionsCustomization.AllowSort.</summary>
+        public DefaultBoolean AllowSort { get; set; }
         public bool AllowMove { get; set; }
         public bool AllowSize { get; set; }
         public bool AllowFocus { get; set; }
-        public bool AllowGroup { get; set; }
+        public DefaultBoolean AllowGroup { get; set; }
         public bool AllowShowHide { get; set; }
         public bool AllowIncrementalSearch { get; set; }
         public DefaultBoolean AllowMerge { get; set; }

@@ -18,6 +18,9 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
             get { foreach (GridBand b in InnerList) if (b.Name == name || b.Caption == name) return b; return null; }
         }
 
+        /// <summary>Adds a new empty band.</summary>
+        public GridBand Add() { return Add(new GridBand()); }
+
         public GridBand Add(GridBand band) { if (band != null && !List.Contains(band)) List.Add(band); return band; }
 
         /// <summary>Adds a new band with this caption.</summary>

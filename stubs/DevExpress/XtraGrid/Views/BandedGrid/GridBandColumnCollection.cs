@@ -12,6 +12,17 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         public GridBand Band { get { return band; } }
         public BandedGridColumn this[int index] { get { return (BandedGridColumn)InnerList[index]; } }
 
+        /// <summary>The band's column of this field name (or, failing that, this name); null when there is none.</summary>
+        public BandedGridColumn this[string fieldName]
+        {
+            get
+            {
+                foreach (BandedGridColumn c in InnerList) if (c.FieldName == fieldName) return c;
+                foreach (BandedGridColumn c in InnerList) if (c.Name == fieldName) return c;
+                return null;
+            }
+        }
+
         public void Add(BandedGridColumn column) { if (column != null) column.OwnerBand = band; }
         public void AddRange(BandedGridColumn[] columns) { foreach (BandedGridColumn c in columns) Add(c); }
         public void Remove(BandedGridColumn column) { if (column != null && column.OwnerBand == band) column.OwnerBand = null; }

@@ -9,13 +9,13 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public bool Editable { get { return Get(true); } set { Set(value); } }
         public bool ReadOnly { get { return Get(false); } set { Set(value); } }
-        public bool AllowAddRows { get { return Get(false); } set { Set(value); } }
-        public bool AllowDeleteRows { get { return Get(false); } set { Set(value); } }
-        public bool AllowFixedGroups { get { return Get(false); } set { Set(value); } }
+        public DefaultBoolean AllowAddRows { get { return Get(DefaultBoolean.Default); } set { Set(value); } }
+        public DefaultBoolean AllowDeleteRows { get { return Get(DefaultBoolean.Default); } set { Set(value); } }
+        public DefaultBoolean AllowFixedGroups { get { return Get(DefaultBoolean.Default); } set { Set(value); } }
         public bool AutoExpandAllGroups { get { return Get(false); } set { Set(value); } }
         public bool AutoPopulateColumns { get { return Get(true); } set { Set(value); } }
         public EditorShowMode EditorShowMode { get { return Get(EditorShowMode.Default); } set { Set(value); } }
-        public bool CacheValuesOnRowUpdating { get { return Get(true); } set { Set(value); } }
+        public DevExpress.Data.CacheRowValuesMode CacheValuesOnRowUpdating { get { return Get(DevExpress.Data.CacheRowValuesMode.CacheAll); } set { Set(value); } }
         public bool CopyToClipboardWithColumnHeaders { get { return Get(true); } set { Set(value); } }
         public bool KeepFocusedRowOnUpdate { get { return Get(true); } set { Set(value); } }
         public bool KeepGroupExpandedOnSorting { get { return Get(true); } set { Set(value); } }
@@ -70,7 +70,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool EnableColumnMenu { get { return Get(true); } set { Set(value); } }
         public bool EnableFooterMenu { get { return Get(true); } set { Set(value); } }
         public bool EnableGroupPanelMenu { get { return Get(true); } set { Set(value); } }
-        public bool ShowAddNewSummaryItem { get { return Get(true); } set { Set(value); } }
+        public DefaultBoolean ShowAddNewSummaryItem { get { return Get(DefaultBoolean.Default); } set { Set(value); } }
         public bool ShowAutoFilterRowItem { get { return Get(true); } set { Set(value); } }
         public bool ShowDateTimeGroupIntervalItems { get { return Get(true); } set { Set(value); } }
         public bool ShowGroupSortSummaryItems { get { return Get(true); } set { Set(value); } }
