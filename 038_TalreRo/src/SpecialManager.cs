@@ -16,7 +16,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.StyleFormatConditions;
 
 using CyriTo;
 using WellaNia.XtraBars;

@@ -11,7 +11,6 @@ using DevExpress.Skins;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.Rows;
 using CyriTo;
 using CyriTo.AdvancedTab;
 using TorroVan.BlockTreeList;

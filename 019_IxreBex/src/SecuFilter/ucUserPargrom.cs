@@ -9,7 +9,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraBars;
-using DevExpress.XtraTreeList.Menu;
 using IxreBex.Domain;
 
 namespace IxreBex.SecuFilter

@@ -10,7 +10,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Data;
 using System.Drawing;
-using DevExpress.XtraTreeList.Localization;
 using DevExpress.XtraTreeList.Nodes;
 using System.Collections;
 
