@@ -17,7 +17,7 @@ using System.Drawing;
 using DevExpress.XtraTreeList.Data;
 using DevExpress.XtraTreeList;
 using CyriTo.Events;
-using DevExpress.XtraBars.XtraMessageBox;
+using WellaNia.XtraMessageBox;
 using PelveNor.Comm;
 
 namespace PelveNor

@@ -28,7 +28,7 @@ using DevExpress.XtraTreeList.Data;
 using DevExpress.XtraEditors;
 using CyriTo.Events;
 using DevExpress.XtraGrid;
-using DevExpress.XtraBars.XtraMessageBox;
+using WellaNia.XtraMessageBox;
 using PelveNor.Comm;
 
 namespace PelveNor

@@ -17,7 +17,7 @@ using PelveNor.StartService;
 using DevExpress.XtraSplashScreen;
 using TorroVan.Comm;
 using LordeRex.Entity;
-using DevExpress.XtraBars.XtraMessageBox;
+using WellaNia.XtraMessageBox;
 using DevExpress.XtraGrid.Columns;
 using PelveNor.Comm;
 using DevExpress.XtraTreeList.Data;

@@ -7,7 +7,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
-using DevExpress.XtraBars.Ribbon.GalleryControl;
 using WeltaTia.Entity;
 using WeltaTia.Adapter;
 

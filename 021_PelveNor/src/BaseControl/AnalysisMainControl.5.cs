@@ -19,7 +19,6 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.Utils;
-using DevExpress.XtraBars.Frames;
 using DevExpress.XtraBars;
 
 namespace PelveNor.BaseControl

@@ -1,0 +1,117 @@
+// Stand-in for DevExpress, written from the callers in the first commit: a panel of controls that is hidden
+// on its form and pops up in a drop-down (under a DropDown-style button, or at a point) until HidePopup or
+// a click outside it.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.Utils.Menu;
+using DevExpress.XtraEditors.Controls;
+
+namespace DevExpress.XtraBars
+{
+    [ToolboxItem(true)]
+    public class PopupControlContainer : Panel, ISupportInitialize, IDXDropDownControl, IBarDropDown
+    {
+        private ToolStripDropDown dropDown;
+        private ToolStripControlHost controlHost;
+        private BorderStyles borderStyle = BorderStyles.Default;
+
+        public PopupControlContainer()
+        {
+            Visible = false;
+        }
+
+        public PopupControlContainer(IContainer container)
+            : this()
+        {
+            container?.Add(this);
+        }
+
+        public BarManager Manager { get; set; }
+
+        /// <summary>NoBorder shows the controls without a frame; any other style draws a single line.</summary>
+        public new BorderStyles BorderStyle
+        {
+            get { return borderStyle; }
+            set { borderStyle = value; base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+        }
+
+        /// <summary>When false the popup stays open on clicks outside it until HidePopup.</summary>
+        public bool CloseOnOuterMouseClick { get; set; } = true;
+
+        public event EventHandler Popup;
+        public event EventHandler CloseUp;
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
+        /// <summary>Opens the container with its top-left corner at a screen point.</summary>
+        public void ShowPopup(Point screenPoint)
+        {
+            GetDropDown().Show(screenPoint);
+        }
+
+        public void ShowPopup(BarManager manager, Point screenPoint)
+        {
+            if (manager != null) Manager = manager;
+            ShowPopup(screenPoint);
+        }
+
+        public void HidePopup()
+        {
+            dropDown?.Close(ToolStripDropDownCloseReason.CloseCalled);
+        }
+
+        private ToolStripDropDown GetDropDown()
+        {
+            if (dropDown != null) return dropDown;
+            var size = Size;
+            Parent?.Controls.Remove(this);
+            Visible = true;
+            controlHost = new ToolStripControlHost(this) { AutoSize = false, Size = size, Margin = Padding.Empty, Padding = Padding.Empty };
+            dropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoClose = true };
+            dropDown.Items.Add(controlHost);
+            dropDown.Opened += (s, e) => Popup?.Invoke(this, EventArgs.Empty);
+            dropDown.Closing += (s, e) =>
+            {
+                if (!CloseOnOuterMouseClick && e.CloseReason == ToolStripDropDownCloseReason.AppClicked) e.Cancel = true;
+            };
+            dropDown.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
+            return dropDown;
+        }
+
+        void IDXDropDownControl.Show(IDXMenuManager manager, Control control, Point pos)
+        {
+            ShowPopup(control != null ? control.PointToScreen(pos) : pos);
+        }
+
+        void IDXDropDownControl.Hide()
+        {
+            HidePopup();
+        }
+
+        ToolStripDropDown IBarDropDown.GetDropDown(BarManager manager)
+        {
+            return GetDropDown();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && dropDown != null)
+            {
+                var host = dropDown;
+                dropDown = null;
+                // The host would dispose this container again: take it out before the drop-down goes.
+                host.Items.Remove(controlHost);
+                host.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}
