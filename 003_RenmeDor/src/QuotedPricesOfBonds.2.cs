@@ -11,7 +11,6 @@ using DevExpress.XtraCharts;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
-using DevExpress.XtraCharts.Wizard;
 using PriroVel;
 using DevExpress.XtraGrid.Views.Grid;
 using ZenraBex;

@@ -21,7 +21,6 @@ using TalreRo.SpecialEntity;
 using TalreRo.SpecialEntity.Entity;
 using TalreRo.Controls.Items.InventorySituation;
 using System.Linq;
-using DevExpress.XtraCharts.Native;
 using TalreRo.CustomControls;
 using TalreRo.SpecialEntity.Delegate;
 using TalreRo.BaseControls.Items.InvestmentMarket;

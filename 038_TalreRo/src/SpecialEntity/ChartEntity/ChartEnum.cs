@@ -1,5 +1,4 @@
 using DevExpress.XtraCharts;
-using DevExpress.XtraCharts.Native;
 
 using TalreRo.SpecialEntity.Interface;
 using TalreRo.SpecialEntity;

@@ -10,7 +10,6 @@ using TalreRo.SpecialEntity;
 using TalreRo.SpecialEntity.Entity;
 using TalreRo.CustomDevRilevant.SoftCom;
 using TalreRo.CustomDevRilevant;
-using DevExpress.XtraCharts.Native;
 using TalreRo.SpecialCommon;
 using TalreRo.SpecialEntity.Delegate;
 using DevExpress.XtraEditors.Controls;
