@@ -66,8 +66,11 @@ namespace DevExpress.XtraBars
 
         internal virtual void UpdateSize()
         {
-            if (IsVertical) Width = ContentSize();
-            else if (Dock == DockStyle.Top || Dock == DockStyle.Bottom) Height = ContentSize();
+            int size = ContentSize();
+            if (IsVertical) Width = size;
+            else if (Dock == DockStyle.Top || Dock == DockStyle.Bottom) Height = size;
+            // An empty side takes no room at all.
+            if (Dock != DockStyle.None && Dock != DockStyle.Fill) Visible = size > 0;
         }
     }
 }

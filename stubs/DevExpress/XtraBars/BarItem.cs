@@ -148,6 +148,8 @@ namespace DevExpress.XtraBars
         {
             tool.Text = link.Caption;
             tool.Image = CurrentImage;
+            // Only a Hint shows a tool tip; a caption alone does not pop one up.
+            tool.AutoToolTip = false;
             tool.ToolTipText = hint;
             tool.Enabled = enabled;
             tool.Available = link.Visible && visibility == BarItemVisibility.Always;

@@ -226,6 +226,7 @@ namespace DevExpress.XtraCharts
             double totalWeight = panes.Sum(p => Math.Max(0.01, p.Weight));
             int available = area.Height - xy.PaneDistance * (panes.Count - 1);
             int top = area.Top;
+            var built = new List<Action>();
             for (int i = 0; i < panes.Count; i++)
             {
                 var pane = panes[i];
@@ -233,9 +234,19 @@ namespace DevExpress.XtraCharts
                 var rect = new Rectangle(area.Left, top, area.Width, Math.Max(10, height));
                 top += height + xy.PaneDistance;
                 var inPane = data.Where(d => PaneOf(xy, d.Series) == pane).ToList();
-                var graph = BuildPane(g, xy, pane, i == panes.Count - 1, inPane, rect, argType, categories, argOf, xMin, xMax);
+                var graph = new GraphPane(rect, string.Empty, string.Empty, string.Empty);
+                built.Add(BuildPane(g, graph, xy, pane, i == panes.Count - 1, inPane, argType, categories, argOf, xMin, xMax));
                 layout.Add(new PaneLayout { Pane = pane, Graph = graph });
             }
+            // Stacked panes share one argument axis: their plot areas get the same left and right edges.
+            float left = layout.Max(l => l.Graph.Chart.Rect.Left), right = layout.Min(l => l.Graph.Chart.Rect.Right);
+            if (right > left)
+                foreach (var l in layout)
+                {
+                    var r = l.Graph.Chart.Rect;
+                    l.Graph.Chart.Rect = new RectangleF(left, r.Top, right - left, r.Height);
+                }
+            foreach (var draw in built) draw();
         }
 
         private static XYDiagramPane PaneOf(XYDiagram2D xy, Series series)
@@ -248,10 +259,10 @@ namespace DevExpress.XtraCharts
             return (series.View as XYDiagramSeriesViewBase)?.ResolveAxisY(xy) ?? xy.AxisY;
         }
 
-        private GraphPane BuildPane(Graphics g, XYDiagram2D xy, XYDiagramPane pane, bool bottom, List<SeriesData> data, Rectangle rect,
+        /// <summary>Sets up a pane's graph and scales it; the returned action draws it.</summary>
+        private Action BuildPane(Graphics g, GraphPane graph, XYDiagram2D xy, XYDiagramPane pane, bool bottom, List<SeriesData> data,
             ScaleType argType, List<string> categories, Func<SeriesPoint, double> argOf, double xMin, double xMax)
         {
-            var graph = new GraphPane(rect, string.Empty, string.Empty, string.Empty);
             graph.IsFontsScaled = false;
             graph.Title.IsVisible = false;
             graph.Legend.IsVisible = false;
@@ -336,16 +347,17 @@ namespace DevExpress.XtraCharts
             // Value ranges: fixed, or automatic from this pane's points (reaching zero where asked)
             foreach (var pair in axisMap) ApplyValueRange(pair.Key, pair.Value, graph);
             graph.AxisChange(g);
-            graph.Draw(g);
-
             foreach (var pair in axisMap)
             {
                 pair.Key.Range.ActualMin = pair.Value.Scale.Min;
                 pair.Key.Range.ActualMax = pair.Value.Scale.Max;
             }
-            if (graph.XAxis.IsVisible) DrawCustomLabels(g, graph, xy.AxisX, argType);
-            foreach (var l in labelled) DrawPointLabels(g, graph, l.Item1, l.Item2, l.Item3, argType, categories);
-            return graph;
+            return () =>
+            {
+                graph.Draw(g);
+                if (graph.XAxis.IsVisible) DrawCustomLabels(g, graph, xy.AxisX, argType);
+                foreach (var l in labelled) DrawPointLabels(g, graph, l.Item1, l.Item2, l.Item3, argType, categories);
+            };
         }
 
         private static CurveItem AddCurve(GraphPane graph, SeriesData d, PointPairList list)
@@ -413,13 +425,16 @@ namespace DevExpress.XtraCharts
             target.IsVisible = visible && axis.Visible;
             target.Color = axis.Color;
             target.Scale.IsReverse = axis.Reverse;
+            // ZedGraph turns value-axis text by its own default angles; the label's Angle is added to them.
+            float labelAngle = target.Scale.FontSpec.Angle, titleAngle = target.Title.FontSpec.Angle;
             target.Scale.FontSpec = FontOf(axis.Label.Font, axis.Label.TextColor.IsEmpty ? Color.Black : axis.Label.TextColor);
             target.Scale.IsVisible = axis.Label.Visible;
-            target.Scale.FontSpec.Angle = axis.Label.Angle;
+            target.Scale.FontSpec.Angle = labelAngle + axis.Label.Angle;
             target.Scale.MagAuto = false;
             target.Title.IsVisible = axis.Title.Visible && !string.IsNullOrEmpty(axis.Title.Text);
             target.Title.Text = axis.Title.Text;
             target.Title.FontSpec = FontOf(axis.Title.Font, axis.Title.TextColor.IsEmpty ? Color.Black : axis.Title.TextColor);
+            target.Title.FontSpec.Angle = titleAngle;
             target.MajorGrid.IsVisible = axis.GridLines.Visible;
             target.MajorGrid.Color = axis.GridLines.Color;
             if (axis.GridLines.LineStyle.DashStyle == DashStyle.Solid) target.MajorGrid.DashOff = 0;
