@@ -128,7 +128,7 @@ namespace LordeRex.ParameterForm
             this.mitaNor3.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)));
             this.mitaNor3.Appearance.ForeColor = System.Drawing.SystemColors.GrayText;
-            this.mitaNor3.ZenvaTix = null;
+            this.mitaNor3.EMName = null;
             this.mitaNor3.Location = new System.Drawing.Point(3, 35);
             this.mitaNor3.Name = "mitaNor3";
             this.mitaNor3.Size = new System.Drawing.Size(36, 14);
@@ -152,7 +152,7 @@ namespace LordeRex.ParameterForm
             this.mitaNor2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)));
             this.mitaNor2.Appearance.ForeColor = System.Drawing.SystemColors.GrayText;
-            this.mitaNor2.ZenvaTix = null;
+            this.mitaNor2.EMName = null;
             this.mitaNor2.Location = new System.Drawing.Point(3, 6);
             this.mitaNor2.Name = "mitaNor2";
             this.mitaNor2.Size = new System.Drawing.Size(48, 14);
@@ -283,7 +283,7 @@ namespace LordeRex.ParameterForm
             // 
             this.mitaNor1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)));
-            this.mitaNor1.ZenvaTix = null;
+            this.mitaNor1.EMName = null;
             this.mitaNor1.Location = new System.Drawing.Point(43, 66);
             this.mitaNor1.Name = "mitaNor1";
             this.mitaNor1.Size = new System.Drawing.Size(36, 14);

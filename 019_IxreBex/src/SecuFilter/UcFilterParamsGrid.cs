@@ -2211,7 +2211,7 @@ namespace IxreBex.SecuFilter
             this.pcTop.Controls.Add(this.lbltjbds);
             this.pcTop.Controls.Add(this.btnHelp);
             this.pcTop.Controls.Add(this.tbExpression);
-            this.pcTop.ZenvaTix = null;
+            this.pcTop.EMName = null;
             this.pcTop.Location = new System.Drawing.Point(4, 195);
             this.pcTop.Name = "pcTop";
             this.pcTop.Size = new System.Drawing.Size(967, 65);
@@ -2220,7 +2220,7 @@ namespace IxreBex.SecuFilter
             // lbltjbds
             // 
             this.lbltjbds.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.lbltjbds.ZenvaTix = null;
+            this.lbltjbds.EMName = null;
             this.lbltjbds.Location = new System.Drawing.Point(7, 9);
             this.lbltjbds.Name = "lbltjbds";
             this.lbltjbds.Size = new System.Drawing.Size(68, 14);
@@ -2238,7 +2238,7 @@ namespace IxreBex.SecuFilter
             // 
             this.tbExpression.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.tbExpression.ZenvaTix = null;
+            this.tbExpression.EMName = null;
             this.tbExpression.Location = new System.Drawing.Point(100, 5);
             this.tbExpression.Name = "tbExpression";
             this.tbExpression.Size = new System.Drawing.Size(860, 20);
@@ -2261,7 +2261,7 @@ namespace IxreBex.SecuFilter
             this.barManager1.AllowShowToolbarsPopup = false;
             this.barManager1.Bars.AddRange(new DevExpress.XtraBars.Bar[] {
             this.bar2});
-            this.barManager1.ZenvaTix = null;
+            this.barManager1.EMName = null;
             this.barManager1.Form = this.pcTop;
             this.barManager1.Images = this.imageList1;
             this.barManager1.Items.AddRange(new DevExpress.XtraBars.BarItem[] {
@@ -2282,7 +2282,7 @@ namespace IxreBex.SecuFilter
             this.bar2.DockCol = 0;
             this.bar2.DockRow = 0;
             this.bar2.DockStyle = DevExpress.XtraBars.BarDockStyle.Bottom;
-            this.bar2.ZenvaTix = null;
+            this.bar2.EMName = null;
             this.bar2.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
             new DevExpress.XtraBars.LinkPersistInfo(DevExpress.XtraBars.BarLinkUserDefines.PaintStyle, this.btnFilterBar, DevExpress.XtraBars.BarItemPaintStyle.CaptionGlyph),
             new DevExpress.XtraBars.LinkPersistInfo(DevExpress.XtraBars.BarLinkUserDefines.PaintStyle, this.btnExportBar, "", true, true, true, 0, null, DevExpress.XtraBars.BarItemPaintStyle.CaptionGlyph),
@@ -2386,7 +2386,7 @@ namespace IxreBex.SecuFilter
             // 
             // gcIndexConditions
             // 
-            this.gcIndexConditions.ZenvaTix = null;
+            this.gcIndexConditions.EMName = null;
             gridLevelNode1.RelationName = "Level1";
             this.gcIndexConditions.LevelTree.Nodes.AddRange(new DevExpress.XtraGrid.GridLevelNode[] {
             gridLevelNode1});

@@ -96,7 +96,7 @@ namespace IxreBex.SecuFilter
             // btnModifyCaseName
             // 
             this.btnModifyCaseName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.btnModifyCaseName.ZenvaTix = null;
+            this.btnModifyCaseName.EMName = null;
             this.btnModifyCaseName.Enabled = false;
             this.btnModifyCaseName.Location = new System.Drawing.Point(76, 357);
             this.btnModifyCaseName.Name = "btnModifyCaseName";
@@ -108,7 +108,7 @@ namespace IxreBex.SecuFilter
             // btnDelCase
             // 
             this.btnDelCase.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.btnDelCase.ZenvaTix = null;
+            this.btnDelCase.EMName = null;
             this.btnDelCase.Enabled = false;
             this.btnDelCase.Location = new System.Drawing.Point(4, 357);
             this.btnDelCase.Name = "btnDelCase";
@@ -122,7 +122,7 @@ namespace IxreBex.SecuFilter
             this.tvProgram.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.tvProgram.ZenvaTix = null;
+            this.tvProgram.EMName = null;
             this.tvProgram.Location = new System.Drawing.Point(0, 0);
             this.tvProgram.Name = "tvProgram";
             this.tvProgram.OptionsView.ShowColumns = false;
@@ -147,7 +147,7 @@ namespace IxreBex.SecuFilter
             this.pcBG.Controls.Add(this.btnModifyCaseName);
             this.pcBG.Controls.Add(this.btnDelCase);
             this.pcBG.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.pcBG.ZenvaTix = null;
+            this.pcBG.EMName = null;
             this.pcBG.Location = new System.Drawing.Point(0, 0);
             this.pcBG.Margin = new System.Windows.Forms.Padding(0);
             this.pcBG.Name = "pcBG";
@@ -156,7 +156,7 @@ namespace IxreBex.SecuFilter
             // 
             // ppmMenu
             // 
-            this.ppmMenu.ZenvaTix = null;
+            this.ppmMenu.EMName = null;
             this.ppmMenu.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
             new DevExpress.XtraBars.LinkPersistInfo(this.btnDeleteBar),
             new DevExpress.XtraBars.LinkPersistInfo(this.btnModifyNameBar)});
@@ -179,7 +179,7 @@ namespace IxreBex.SecuFilter
             // 
             // barManager1
             // 
-            this.barManager1.ZenvaTix = null;
+            this.barManager1.EMName = null;
             this.barManager1.Form = this;
             this.barManager1.Items.AddRange(new DevExpress.XtraBars.BarItem[] {
             this.btnDeleteBar,

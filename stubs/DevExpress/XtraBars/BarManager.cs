@@ -66,6 +66,9 @@ namespace DevExpress.XtraBars
         public bool AllowShowToolbarsPopup { get; set; } = true;
         public bool AllowItemAnimatedHighlighting { get; set; } = true;
         public bool ShowFullMenus { get; set; }
+        /// <summary>Menu activation by Alt / F10 is not done by this stand-in: the flags are kept for the code that sets them.</summary>
+        public bool UseAltKeyForMenu { get; set; } = true;
+        public bool UseF10KeyForMenu { get; set; } = true;
 
         /// <summary>Raised after the ItemClick of any item of this manager.</summary>
         public event ItemClickEventHandler ItemClick;

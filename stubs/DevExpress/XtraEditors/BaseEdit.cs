@@ -73,6 +73,8 @@ namespace DevExpress.XtraEditors
         public bool IsModified { get; set; }
         public bool IsLoading { get { return properties.IsLoading; } }
         public bool EditorContainsFocus { get { return ContainsFocus; } }
+        /// <summary>True while the editor (or its inner input) has the focus.</summary>
+        public bool IsEditorActive { get { return ContainsFocus; } }
         public new bool Focused { get { return base.Focused || ContainsFocus; } }
         public bool EnterMoveNextControl { get; set; }
         public bool InplaceMode { get; internal set; }

@@ -123,6 +123,8 @@ namespace DevExpress.XtraGrid
         public BaseView KeyboardFocusView { get { return mainView; } }
         public ViewRepositoryCollection ViewCollection { get { return viewCollection; } }
         public GridLevelTree LevelTree { get { return levelTree; } }
+        /// <summary>Detail views are not shown by this stand-in: the flag is kept for the designer code that sets it.</summary>
+        public bool ShowOnlyPredefinedDetails { get; set; }
 
         /// <summary>Editors that columns of the grid's views use (ColumnEdit).</summary>
         public RepositoryItemCollection RepositoryItems { get { return repositoryItems; } }

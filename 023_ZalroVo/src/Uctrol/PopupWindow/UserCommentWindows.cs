@@ -105,7 +105,7 @@ namespace ZalroVo.Uctrol.PopupWindow
             // memoContentEdit
             // 
             this.memoContentEdit.Dock = System.Windows.Forms.DockStyle.Top;
-            this.memoContentEdit.ZenvaTix = null;
+            this.memoContentEdit.EMName = null;
             this.memoContentEdit.Location = new System.Drawing.Point(0, 0);
             this.memoContentEdit.Name = "memoContentEdit";
             this.memoContentEdit.Size = new System.Drawing.Size(307, 173);
