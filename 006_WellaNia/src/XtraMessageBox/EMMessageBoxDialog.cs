@@ -310,22 +310,22 @@ namespace WellaNia.XtraMessageBox
             switch (buttons)
             {
                 case ExtendMessageBoxButton.AbortRetryIgnore:
-                    this.btnThree.Focus();
+                    this.ActiveControl = this.btnThree;
                     break;
                 case ExtendMessageBoxButton.OK:
-                    this.btnOne.Focus();
+                    this.ActiveControl = this.btnOne;
                     break;
                 case ExtendMessageBoxButton.OKCancel:
-                    this.btnTwo.Focus();
+                    this.ActiveControl = this.btnTwo;
                     break;
                 case ExtendMessageBoxButton.RetryCancel:
-                    this.btnTwo.Focus();
+                    this.ActiveControl = this.btnTwo;
                     break;
                 case ExtendMessageBoxButton.YesNo:
-                    this.btnTwo.Focus();
+                    this.ActiveControl = this.btnTwo;
                     break;
                 case ExtendMessageBoxButton.YesNoCancel:
-                    this.btnThree.Focus();
+                    this.ActiveControl = this.btnThree;
                     break;
             }
         }
@@ -343,22 +343,22 @@ namespace WellaNia.XtraMessageBox
                         switch (buttons)
                         {
                             case ExtendMessageBoxButton.AbortRetryIgnore:
-                                this.btnThree.Focus();
+                                this.ActiveControl = this.btnThree;
                                 break;
                             case ExtendMessageBoxButton.OK:
-                                this.btnOne.Focus();
+                                this.ActiveControl = this.btnOne;
                                 break;
                             case ExtendMessageBoxButton.OKCancel:
-                                this.btnTwo.Focus();
+                                this.ActiveControl = this.btnTwo;
                                 break;
                             case ExtendMessageBoxButton.RetryCancel:
-                                this.btnTwo.Focus();
+                                this.ActiveControl = this.btnTwo;
                                 break;
                             case ExtendMessageBoxButton.YesNo:
-                                this.btnTwo.Focus();
+                                this.ActiveControl = this.btnTwo;
                                 break;
                             case ExtendMessageBoxButton.YesNoCancel:
-                                this.btnThree.Focus();
+                                this.ActiveControl = this.btnThree;
                                 break;
                         }
                     }
@@ -368,22 +368,22 @@ namespace WellaNia.XtraMessageBox
                         switch (buttons)
                         {
                             case ExtendMessageBoxButton.AbortRetryIgnore:
-                                this.btnTwo.Focus();
+                                this.ActiveControl = this.btnTwo;
                                 break;
                             case ExtendMessageBoxButton.OK:
-                                this.btnOne.Focus();
+                                this.ActiveControl = this.btnOne;
                                 break;
                             case ExtendMessageBoxButton.OKCancel:
-                                this.btnOne.Focus();
+                                this.ActiveControl = this.btnOne;
                                 break;
                             case ExtendMessageBoxButton.RetryCancel:
-                                this.btnOne.Focus();
+                                this.ActiveControl = this.btnOne;
                                 break;
                             case ExtendMessageBoxButton.YesNo:
-                                this.btnOne.Focus();
+                                this.ActiveControl = this.btnOne;
                                 break;
                             case ExtendMessageBoxButton.YesNoCancel:
-                                this.btnTwo.Focus();
+                                this.ActiveControl = this.btnTwo;
                                 break;
                         }
                     }
@@ -393,22 +393,22 @@ namespace WellaNia.XtraMessageBox
                         switch (buttons)
                         {
                             case ExtendMessageBoxButton.AbortRetryIgnore:
-                                this.btnOne.Focus();
+                                this.ActiveControl = this.btnOne;
                                 break;
                             case ExtendMessageBoxButton.OK:
-                                this.btnOne.Focus();
+                                this.ActiveControl = this.btnOne;
                                 break;
                             case ExtendMessageBoxButton.OKCancel:
-                                this.btnTwo.Focus();
+                                this.ActiveControl = this.btnTwo;
                                 break;
                             case ExtendMessageBoxButton.RetryCancel:
-                                this.btnTwo.Focus();
+                                this.ActiveControl = this.btnTwo;
                                 break;
                             case ExtendMessageBoxButton.YesNo:
-                                this.btnTwo.Focus();
+                                this.ActiveControl = this.btnTwo;
                                 break;
                             case ExtendMessageBoxButton.YesNoCancel:
-                                this.btnOne.Focus();
+                                this.ActiveControl = this.btnOne;
                                 break;
                         }
                     }
@@ -609,15 +609,18 @@ namespace WellaNia.XtraMessageBox
             {
                 picIcon.Visible = false;
                 // Without an icon, the title moves left into the 36-pixel icon slot and gets a
-                // wider box: 410 pixels instead of 363.
+                // wider box: 410 pixels instead of 363. The box is 26 high: a 12-point title line is
+                // taller than 19, and mono draws no line that does not fit.
                 lblTitle.Location = new Point(27, 27);
-                lblTitle.Size = new System.Drawing.Size(387 + 23, 19);
+                lblTitle.Size = new System.Drawing.Size(387 + 23, 26);
             }
             else
             {
                 picIcon.Visible = true;
                 lblTitle.Location = new Point(74, 27);
-                lblTitle.Size = new System.Drawing.Size(337 + 26, 19);
+                lblTitle.Size = new System.Drawing.Size(337 + 26, 26);
+                // mono's font scaling moves the icon over this unscaled spot: the title stays above it.
+                lblTitle.BringToFront();
             }
 
             //set the height of the ui panel according to whether there is a line of text or not

@@ -60,7 +60,7 @@ namespace Client.Tests.WellaNia
         }
 
         [Fact]
-        public void EnterPressesTheAffirmativeButtonAndEscapeOnlyCancelsWhereThereIsCancel()
+        public void EnterPressesTheDefaultButtonAndEscapeOnlyCancelsWhereThereIsCancel()
         {
             using (var box = new EMMessageBoxDialog("保存修改?", "提示", ExtendMessageBoxButton.OKCancel))
             {
@@ -72,6 +72,11 @@ namespace Client.Tests.WellaNia
                 Assert.Equal(DialogResult.Yes, ((Button)box.AcceptButton).DialogResult);
                 Assert.Null(box.CancelButton);
             }
+            // The default button gets the focus, so Enter presses it.
+            using (var box = new EMMessageBoxDialog("删除?", "提示", ExtendMessageBoxButton.YesNoCancel))
+                Assert.Equal("&Yes", box.ActiveControl.Text);
+            using (var box = new EMMessageBoxDialog("删除?", "提示", ExtendMessageBoxButton.YesNo, ExtendedMessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
+                Assert.Equal("&No", box.ActiveControl.Text);
         }
 
         [Fact]
