@@ -57,8 +57,8 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>The visible columns in the order shown.</summary>
         public GridColumnReadOnlyCollection VisibleColumns { get { return new GridColumnReadOnlyCollection(GetDisplayColumns()); } }
 
-        /// <summary>The grid's data source (this view shows it when it is the grid's MainView).</summary>
-        public object DataSource { get { return GridControl != null ? GridControl.DataSource : null; } }
+        /// <summary>The row list the view shows: for a DataTable its DataView, else the grid's list; null when not shown.</summary>
+        public object DataSource { get { return list; } }
 
         #region columns
 
@@ -180,8 +180,11 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (Columns.Count == 0 && AutoPopulateColumns) PopulateColumns();
             }
             rowsDirty = true;
+            rows = new List<int>();
+            focusedRowHandle = GridControl.InvalidRowHandle;
             RaiseDataSourceChanged();
             LayoutChangedCore();
+            if (list != null && dataUpdateCount == 0) EnsureRows();
         }
 
         internal virtual bool AutoPopulateColumns { get { return true; } }
