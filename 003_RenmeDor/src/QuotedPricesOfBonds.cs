@@ -238,7 +238,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "设置默认数据报错：" + ex.Message + "\r\n" + ex.StackTrace);
+                LanraVel.WelvaLor.Write("债券报价深度分析", "设置默认数据报错：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
         #endregion
@@ -408,7 +408,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定数据报错：" + ex.Message + "\r\n" + ex.StackTrace);
+                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定数据报错：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
             finally
             {
@@ -477,7 +477,7 @@ namespace RenmeDor
             }
             catch (Exception e)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定明细数据报错：" + e.Message + "\r\n" + e.StackTrace);
+                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定明细数据报错：" + e.Message + "\r\n" + e.StackTrace, LogScope.Error);
             }
         }
 
@@ -530,7 +530,7 @@ namespace RenmeDor
             }
             catch (Exception e)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定买入、卖出方向数据报错：" + e.Message + "\r\n" + e.StackTrace);
+                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定买入、卖出方向数据报错：" + e.Message + "\r\n" + e.StackTrace, LogScope.Error);
             }
         }
 
@@ -648,7 +648,7 @@ namespace RenmeDor
             }
             catch (Exception e)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "从缓存里面读取债券类型报错：" + e.Message + "\r\n" + e.StackTrace);
+                LanraVel.WelvaLor.Write("债券报价深度分析", "从缓存里面读取债券类型报错：" + e.Message + "\r\n" + e.StackTrace, LogScope.Error);
             }
         }
 
@@ -676,7 +676,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定曲线数据失败：" + ex.Message + "\r\n" + ex.StackTrace);
+                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定曲线数据失败：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
 

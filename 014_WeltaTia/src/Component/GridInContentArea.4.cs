@@ -321,7 +321,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("【财务纵比】-barCheckItem_Style1_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace);
+                WelvaLor.Write("【财务纵比】-barCheckItem_Style1_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -340,7 +340,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("【财务纵比】-barCheckItem_Style2_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace);
+                WelvaLor.Write("【财务纵比】-barCheckItem_Style2_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -359,7 +359,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("【财务纵比】-barCheckItem_Style3_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace );
+                WelvaLor.Write("【财务纵比】-barCheckItem_Style3_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace , LogScope.Error);
             }
         }
 
@@ -378,7 +378,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("【财务纵比】-barCheckItem_Style4_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace);
+                WelvaLor.Write("【财务纵比】-barCheckItem_Style4_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 

@@ -23,7 +23,7 @@ namespace DevExpress.XtraGrid
     /// MainView (a GridView by default) on a DataGridView filling the control.
     /// </summary>
     [ToolboxItem(true)]
-    public class GridControl : UserControl, ISupportInitialize
+    public class GridControl : UserControl, ISupportInitialize, INavigatableControl
     {
         /// <summary>The row handle that stands for "no row".</summary>
         public const int InvalidRowHandle = int.MinValue;
@@ -198,7 +198,26 @@ namespace DevExpress.XtraGrid
             return n;
         }
 
-        internal void InvalidateNavigator() { foreach (Control c in Controls) if (c is ControlNavigator) c.Invalidate(); }
+        internal void InvalidateNavigator() { foreach (Control c in Controls) if (c is NavigatorBase) ((NavigatorBase)c).UpdateState(); }
+
+        int INavigatableControl.RecordCount { get { var v = mainView as ColumnView; return v != null ? v.RowCount : 0; } }
+        int INavigatableControl.Position { get { var v = mainView as ColumnView; return v != null ? v.FocusedRowHandle : -1; } }
+
+        /// <summary>A navigator button: moves the focused row, appends a row or deletes the focused one.</summary>
+        void INavigatableControl.DoAction(NavigatorButtonType type)
+        {
+            var v = mainView as ColumnView;
+            if (v == null) return;
+            switch (type)
+            {
+                case NavigatorButtonType.First: v.MoveFirst(); break;
+                case NavigatorButtonType.Prev: v.MovePrev(); break;
+                case NavigatorButtonType.Next: v.MoveNext(); break;
+                case NavigatorButtonType.Last: v.MoveLast(); break;
+                case NavigatorButtonType.Append: v.AddNewRow(); break;
+                case NavigatorButtonType.Remove: v.DeleteRow(v.FocusedRowHandle); break;
+            }
+        }
 
         protected void OnEmbeddedNavigator_SizeChanged(object sender, EventArgs e) { PerformLayout(); }
 
