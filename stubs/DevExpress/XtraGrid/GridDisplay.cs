@@ -67,8 +67,35 @@ namespace DevExpress.XtraGrid
         #region layout and rows
 
         /// <summary>Rebuilds the columns and options from the view (null shows nothing).</summary>
+        GridView layoutRequest;
+        bool layoutPending;
+
+        /// <summary>
+        /// The view's columns or options changed: the grid is rebuilt once, on its thread, after the current
+        /// batch of changes (at once when something needs the grid before then).
+        /// </summary>
+        internal void RequestLayout(GridView v)
+        {
+            layoutRequest = v;
+            if (layoutPending) return;
+            layoutPending = true;
+            if (!IsHandleCreated) return;
+            try { BeginInvoke(new MethodInvoker(FlushLayout)); }
+            catch (InvalidOperationException) { }
+        }
+
+        void FlushLayout()
+        {
+            if (!layoutPending) return;
+            layoutPending = false;
+            GridView v = layoutRequest;
+            layoutRequest = null;
+            if (v != null && owner.MainView == v) ApplyLayout(v);
+        }
+
         internal void ApplyLayout(GridView v)
         {
+            if (v == null) { layoutPending = false; layoutRequest = null; }
             CloseInplaceEditor(false);
             if (IsCurrentCellInEditMode) CancelEdit();
             view = v;
@@ -120,7 +147,7 @@ namespace DevExpress.XtraGrid
                 ReadOnly = !v.OptionsBehavior.Editable || v.OptionsBehavior.ReadOnly;
                 AllowUserToResizeColumns = v.OptionsCustomization.AllowColumnResizing;
                 AllowUserToOrderColumns = v.OptionsCustomization.AllowColumnMoving && banded == null;
-                bool h = v.HorzScrollVisibility != ScrollVisibility.Never, vs = v.VertScrollVisibility != ScrollVisibility.Never;
+                bool h = v.HorzScrollVisibility != ScrollVisibility.Never && AutoSizeColumnsMode != DataGridViewAutoSizeColumnsMode.Fill, vs = v.VertScrollVisibility != ScrollVisibility.Never;
                 ScrollBars = h && vs ? ScrollBars.Both : h ? ScrollBars.Horizontal : vs ? ScrollBars.Vertical : ScrollBars.None;
                 bool hl = v.OptionsView.ShowHorzLines, vl = v.OptionsView.ShowVertLines;
                 CellBorderStyle = hl && vl ? DataGridViewCellBorderStyle.Single : hl ? DataGridViewCellBorderStyle.SingleHorizontal : vl ? DataGridViewCellBorderStyle.SingleVertical : DataGridViewCellBorderStyle.None;
@@ -174,18 +201,23 @@ namespace DevExpress.XtraGrid
             catch (InvalidOperationException) { }
         }
 
-        void EnsureSynced() { if (rowSyncPending && (!IsHandleCreated || !InvokeRequired)) SyncRows(); }
+        void EnsureSynced()
+        {
+            if (IsHandleCreated && InvokeRequired) return;
+            if (layoutPending) FlushLayout();
+            if (rowSyncPending) SyncRows();
+        }
 
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
-            if (rowSyncPending) SyncRows();
+            EnsureSynced();
         }
 
         internal void MoveCurrentCell(int rowHandle, GridColumn column)
         {
+            if (layoutPending || rowSyncPending) { EnsureSynced(); if (layoutPending || rowSyncPending) return; }
             if (view == null || Columns.Count == 0) return;
-            if (rowSyncPending && (!IsHandleCreated || !InvokeRequired)) { SyncRows(); return; }
             if (rowHandle < 0 || rowHandle >= RowCount) return;
             int ci = IndexOf(column);
             if (ci < 0 || !Columns[ci].Visible) ci = CurrentCellAddress.X >= 0 ? CurrentCellAddress.X : FirstVisibleColumn();
@@ -210,14 +242,6 @@ namespace DevExpress.XtraGrid
             int ci = IndexOf(column);
             if (ci < 0 || rowHandle < 0 || rowHandle >= RowCount) return Rectangle.Empty;
             return GetCellDisplayRectangle(ci, rowHandle, false);
-        }
-
-        internal void BestFit(GridColumn c)
-        {
-            int ci = IndexOf(c);
-            if (ci < 0 || AutoSizeColumnsMode == DataGridViewAutoSizeColumnsMode.Fill) return;
-            AutoResizeColumn(ci, DataGridViewAutoSizeColumnMode.AllCells);
-            c.SetWidthFromGrid(Columns[ci].Width);
         }
 
         #endregion

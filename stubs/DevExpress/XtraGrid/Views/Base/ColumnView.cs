@@ -153,7 +153,12 @@ namespace DevExpress.XtraGrid.Views.Base
         internal virtual void BestFitColumn(GridColumn c) { }
 
         /// <summary>Widens every visible column to fit its caption and cell texts.</summary>
-        public virtual void BestFitColumns() { foreach (GridColumn c in GetDisplayColumns()) BestFitColumn(c); }
+        public virtual void BestFitColumns()
+        {
+            BeginUpdate();
+            try { foreach (GridColumn c in GetDisplayColumns()) BestFitColumn(c); }
+            finally { EndUpdate(); }
+        }
 
         #endregion
 

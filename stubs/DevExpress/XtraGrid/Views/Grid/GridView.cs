@@ -116,7 +116,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             GridDisplay d = Display;
             if (d == null) return;
-            d.ApplyLayout(this);
+            d.RequestLayout(this);
         }
 
         internal protected override void OnSortDisplayChanged()
@@ -167,10 +167,15 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void InvalidateRow(int rowHandle) { Invalidate(); }
         public void RefreshRow(int rowHandle) { Invalidate(); }
 
+        /// <summary>Sets the column's width to fit its caption and the texts of (up to 1000 of) its rows.</summary>
         internal override void BestFitColumn(GridColumn c)
         {
-            GridDisplay d = Display;
-            if (d != null) d.BestFit(c);
+            Font cellFont = GridControl != null ? GridControl.Font : Control.DefaultFont;
+            int width = TextRenderer.MeasureText(c.DisplayCaption ?? string.Empty, appearance.HeaderPanel.Options.UseFont ? appearance.HeaderPanel.Font : cellFont).Width + 20;
+            Font rowFont = c.AppearanceCell.Options.UseFont ? c.AppearanceCell.Font : appearance.Row.Options.UseFont ? appearance.Row.Font : cellFont;
+            int n = Math.Min(RowCount, 1000);
+            for (int h = 0; h < n; h++) width = Math.Max(width, TextRenderer.MeasureText(GetRowCellDisplayText(h, c) ?? string.Empty, rowFont).Width + 8);
+            c.Width = width;
         }
 
         /// <summary>Index of the first row shown at the top.</summary>
