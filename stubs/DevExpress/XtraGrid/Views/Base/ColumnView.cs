@@ -28,6 +28,7 @@ namespace DevExpress.XtraGrid.Views.Base
         readonly Dictionary<string, PropertyDescriptor> propCache = new Dictionary<string, PropertyDescriptor>();
         IBindingList notifying;
         List<int> rows = new List<int>();
+        int[] handleOfListIndex = new int[0];
         bool rowsDirty = true, raisingFocus;
         int focusedRowHandle = GridControl.InvalidRowHandle, lastRowCount, dataUpdateCount, sortLockCount;
         GridColumn focusedColumn;
@@ -266,6 +267,7 @@ namespace DevExpress.XtraGrid.Views.Base
             rowsDirty = false;
             object focusedRow = focusedRowHandle >= 0 && focusedRowHandle < rows.Count && list != null && rows[focusedRowHandle] < list.Count ? list[rows[focusedRowHandle]] : null;
             var result = new List<int>();
+            handleOfListIndex = new int[0];
             if (list != null)
             {
                 Func<int, bool> fit = BuildFilter();
@@ -274,6 +276,9 @@ namespace DevExpress.XtraGrid.Views.Base
                 SortRows(result);
             }
             rows = result;
+            handleOfListIndex = new int[list != null ? list.Count : 0];
+            for (int i = 0; i < handleOfListIndex.Length; i++) handleOfListIndex[i] = GridControl.InvalidRowHandle;
+            for (int h = 0; h < rows.Count; h++) handleOfListIndex[rows[h]] = h;
             int prev = focusedRowHandle, next;
             if (rows.Count == 0) next = GridControl.InvalidRowHandle;
             else
@@ -392,8 +397,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public int GetRowHandle(int dataSourceIndex)
         {
             EnsureRows();
-            int h = rows.IndexOf(dataSourceIndex);
-            return h < 0 ? GridControl.InvalidRowHandle : h;
+            return dataSourceIndex >= 0 && dataSourceIndex < handleOfListIndex.Length ? handleOfListIndex[dataSourceIndex] : GridControl.InvalidRowHandle;
         }
 
         /// <summary>The data source's row object (a DataRowView for tables) of this handle, or null.</summary>
@@ -449,7 +453,10 @@ namespace DevExpress.XtraGrid.Views.Base
             return value;
         }
 
-        int RowHandleOfListIndex(int listIndex) { return rowsDirty ? GridControl.InvalidRowHandle : rows.IndexOf(listIndex); }
+        int RowHandleOfListIndex(int listIndex)
+        {
+            return rowsDirty || listIndex < 0 || listIndex >= handleOfListIndex.Length ? GridControl.InvalidRowHandle : handleOfListIndex[listIndex];
+        }
 
         /// <summary>Writes a cell: a bound column writes the data source's field, an unbound one hands the value to CustomUnboundColumnData.</summary>
         public void SetRowCellValue(int rowHandle, GridColumn column, object value)
