@@ -66,6 +66,8 @@ namespace DevExpress.XtraBars
         public bool AllowShowToolbarsPopup { get; set; } = true;
         public bool AllowItemAnimatedHighlighting { get; set; } = true;
         public bool ShowFullMenus { get; set; }
+        public bool UseAltKeyForMenu { get; set; } = true;
+        public bool UseF10KeyForMenu { get; set; } = true;
 
         /// <summary>Raised after the ItemClick of any item of this manager.</summary>
         public event ItemClickEventHandler ItemClick;

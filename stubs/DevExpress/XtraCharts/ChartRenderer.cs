@@ -213,10 +213,12 @@ namespace DevExpress.XtraCharts
                 {
                     xMin = DataMinX; xMax = DataMaxX;
                     if (xMax <= xMin) { xMin -= 1; xMax += 1; }
-                    if (xy.AxisX.Range.SideMarginsEnabled && data.Any(d => d.Series.View is SideBySideBarSeriesView))
+                    if (xy.AxisX.Range.SideMarginsEnabled)
                     {
-                        double margin = (xMax - xMin) / Math.Max(2, xs.Distinct().Count());
-                        xMin -= margin / 2; xMax += margin / 2;
+                        // Room for half a bar at each end, or a small margin so end markers are not cut.
+                        double margin = data.Any(d => d.Series.View is SideBySideBarSeriesView)
+                            ? (xMax - xMin) / Math.Max(2, xs.Distinct().Count()) / 2 : (xMax - xMin) * 0.02;
+                        xMin -= margin; xMax += margin;
                     }
                 }
             }
@@ -314,14 +316,15 @@ namespace DevExpress.XtraCharts
                 graph.BarSettings.Type = BarType.Cluster;
                 graph.BarSettings.ClusterScaleWidthAuto = false;
                 graph.BarSettings.MinBarGap = 0;
+                // The bars of one argument together take BarWidth argument units (a share of the step for text arguments).
                 if (argType == ScaleType.Qualitative)
                 {
                     graph.BarSettings.ClusterScaleWidth = 1;
-                    graph.BarSettings.MinClusterGap = (float)Math.Max(0, 1 / Math.Max(0.01, width) - bars.Count);
+                    graph.BarSettings.MinClusterGap = (float)Math.Max(0, bars.Count / Math.Max(0.01, width) - bars.Count);
                 }
                 else
                 {
-                    graph.BarSettings.ClusterScaleWidth = width * bars.Count;
+                    graph.BarSettings.ClusterScaleWidth = width;
                     graph.BarSettings.MinClusterGap = 0;
                 }
             }
@@ -662,6 +665,8 @@ namespace DevExpress.XtraCharts
                     var swatch = new Rectangle(x, y + (lineHeight - 10) / 2, 14, 10);
                     if (item.Series.View is SideBySideBarSeriesView)
                         using (var brush = new SolidBrush(item.Color)) g.FillRectangle(brush, swatch);
+                    else if (item.Series.View is PointSeriesView)
+                        using (var brush = new SolidBrush(item.Color)) g.FillEllipse(brush, swatch.Left + 3, swatch.Top, 9, 9);
                     else
                         using (var pen = new Pen(item.Color, 2)) g.DrawLine(pen, swatch.Left, swatch.Top + 5, swatch.Right, swatch.Top + 5);
                     g.DrawString(text, font, textBrush, x + 18, y);
