@@ -17,7 +17,6 @@ using System.Drawing.Printing;
 using IxriVik;
 using LanraVel;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraGrid.Views.Printing;
 
 namespace WeltaTia.Component
 {
@@ -322,7 +321,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("【财务纵比】-barCheckItem_Style1_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace);
+                WelvaLor.Write("【财务纵比】-barCheckItem_Style1_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -341,7 +340,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("【财务纵比】-barCheckItem_Style2_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace);
+                WelvaLor.Write("【财务纵比】-barCheckItem_Style2_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -360,7 +359,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("【财务纵比】-barCheckItem_Style3_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace );
+                WelvaLor.Write("【财务纵比】-barCheckItem_Style3_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace , LogScope.Error);
             }
         }
 
@@ -379,7 +378,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("【财务纵比】-barCheckItem_Style4_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace);
+                WelvaLor.Write("【财务纵比】-barCheckItem_Style4_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
