@@ -96,6 +96,12 @@ namespace DevExpress.XtraBars
             HidePopup();
         }
 
+        /// <summary>Open means the drop-down is showing, not the panel's own Visible.</summary>
+        bool IDXDropDownControl.Visible
+        {
+            get { return dropDown != null && dropDown.Visible; }
+        }
+
         ToolStripDropDown IBarDropDown.GetDropDown(BarManager manager)
         {
             return GetDropDown();
