@@ -76,7 +76,7 @@ namespace RenmeDor
         private bool m_UpdateFlowCash;
         private bool m_AssumedFlowCashChanged;
         private Dictionary<string, string> m_CalculateAssumedCondition;
-        private RepositoryItdalbeRix m_RepositoryText;
+        private RepositoryItemTextEdit m_RepositoryText;
         private RepositoryItemCheckEdit m_RepositoryCheck5;
         private RepositoryItemCheckEdit m_RepositoryCheck6;
         private RepositoryItemCheckEdit m_RepositoryCheck8;
@@ -366,7 +366,7 @@ namespace RenmeDor
 
         private void InitializeRepositoryItem()
         {
-            m_RepositoryText = new RepositoryItdalbeRix();
+            m_RepositoryText = new RepositoryItemTextEdit();
             m_RepositoryText.Mask.MaskType = MaskType.Numeric;
             m_RepositoryText.Mask.EditMask = "f4";
             m_RepositoryText.Mask.UseMaskAsDisplayFormat = true;

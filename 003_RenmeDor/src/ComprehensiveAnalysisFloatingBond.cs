@@ -80,8 +80,8 @@ namespace RenmeDor
         private Dictionary<string, string> m_CalculateAssumedCondition;
         private string m_BaseRateItem;
         private string m_BaseRateSubItem;
-        private RepositoryItdalbeRix m_RepositoryText;
-        private RepositoryItdalbeRix m_RepositoryFloatingText;
+        private RepositoryItemTextEdit m_RepositoryText;
+        private RepositoryItemTextEdit m_RepositoryFloatingText;
         private RepositoryItemCheckEdit m_RepositoryCheck5;
         private RepositoryItemCheckEdit m_RepositoryCheck6;
         private RepositoryItemCheckEdit m_RepositoryCheck8;
@@ -263,7 +263,7 @@ namespace RenmeDor
             }
 
             #region
-            m_RepositoryText = new RepositoryItdalbeRix();
+            m_RepositoryText = new RepositoryItemTextEdit();
             m_RepositoryText.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
             m_RepositoryText.Mask.EditMask = "f4";
             m_RepositoryText.Mask.UseMaskAsDisplayFormat = true;
@@ -272,7 +272,7 @@ namespace RenmeDor
             m_RepositoryText.Validating += m_RepositoryText_Validating;
             
             //现金流基础利率
-            m_RepositoryFloatingText = new RepositoryItdalbeRix();
+            m_RepositoryFloatingText = new RepositoryItemTextEdit();
             m_RepositoryFloatingText.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
             m_RepositoryFloatingText.Mask.EditMask = "f4";
             m_RepositoryFloatingText.Mask.UseMaskAsDisplayFormat = true;

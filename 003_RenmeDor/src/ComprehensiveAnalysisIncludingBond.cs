@@ -54,9 +54,9 @@ namespace RenmeDor {
 
         private UCGridTableEdit m_GridTableCashFlow;
 
-        private RepositoryItdalbeRix m_RepositoryText;
+        private RepositoryItemTextEdit m_RepositoryText;
 
-        private RepositoryItdalbeRix m_RepositoryFloatingText;
+        private RepositoryItemTextEdit m_RepositoryFloatingText;
 
         private RepositoryItemCheckEdit m_RepositoryCheck4;
 
@@ -280,13 +280,13 @@ namespace RenmeDor {
                 m_RateTypeList.Add(rt, EnumHelper.GetCachedDictionary(typeof(ZenraBex.RateType))[(int)rt].Value);
             }
 
-            this.m_RepositoryText = new RepositoryItdalbeRix();
+            this.m_RepositoryText = new RepositoryItemTextEdit();
             this.m_RepositoryText.Mask.MaskType = MaskType.Numeric;
             this.m_RepositoryText.Mask.EditMask = "f4";
             this.m_RepositoryText.Mask.UseMaskAsDisplayFormat = true;
             this.m_RepositoryText.Validating += new CancelEventHandler(m_RepositoryText_Validating);
 
-            this.m_RepositoryFloatingText = new RepositoryItdalbeRix();
+            this.m_RepositoryFloatingText = new RepositoryItemTextEdit();
             this.m_RepositoryFloatingText.Mask.MaskType = MaskType.Numeric;
             this.m_RepositoryFloatingText.Mask.EditMask = "f4";
             this.m_RepositoryFloatingText.Mask.UseMaskAsDisplayFormat = true;
@@ -1571,7 +1571,7 @@ namespace RenmeDor {
         /// </summary>
         private void radioGroupBondInfo_SelectedIndexChanged(object sender, EventArgs e) {
             int columnHandle = 1;
-            RepositoryItdalbeRix editor = m_RepositoryText;
+            RepositoryItemTextEdit editor = m_RepositoryText;
             if (m_CurrentBondPrimaryInfo != null) {
                 if (this.m_CurrentBondPrimaryInfo.BondType == CouponKind.InterestBearingFloating) {
                     columnHandle = 3;
@@ -2426,7 +2426,7 @@ namespace RenmeDor {
                 if (this.m_CurrentBondPrimaryInfo == null) {
                     return;
                 }
-                int columnHandle = 1; RepositoryItdalbeRix editor = m_RepositoryText;
+                int columnHandle = 1; RepositoryItemTextEdit editor = m_RepositoryText;
                 if (m_CurrentBondPrimaryInfo != null
                    && this.m_CurrentBondPrimaryInfo.BondType == CouponKind.InterestBearingFloating) {
                     columnHandle = 3;

@@ -8,7 +8,6 @@ using CyriTo;
 using Emapi.TypeDef;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraSplashScreen;
 using System.Collections.Generic;
 using LorreNor;
 namespace RenmeDor

@@ -108,7 +108,7 @@ namespace RenmeDor
         /// <summary>
         /// GridTextRepository
         /// </summary>
-        private RepositoryItdalbeRix m_RepositoryText;
+        private RepositoryItemTextEdit m_RepositoryText;
         /// <summary>
         /// GridCheckRepository
         /// </summary>
@@ -257,7 +257,7 @@ namespace RenmeDor
             m_RepositoryDateEdit.Mask.MaskType = MaskType.DateTime;
             m_RepositoryDateEdit.Mask.EditMask = "yyyy-MM-dd";
 
-            m_RepositoryText = new RepositoryItdalbeRix();
+            m_RepositoryText = new RepositoryItemTextEdit();
             m_RepositoryText.Mask.MaskType = MaskType.Numeric;
             m_RepositoryText.Mask.EditMask = "f4";
             m_RepositoryText.Mask.UseMaskAsDisplayFormat = true;

@@ -215,7 +215,7 @@ namespace RenmeDor
         /// <summary>
         /// 窗口编辑控件
         /// </summary>
-        private RepositoryItdalbeRix m_RepositoryText;
+        private RepositoryItemTextEdit m_RepositoryText;
         private RepositoryItemDateEdit m_RepositoryDate;
         private RepositoryItemCheckEdit m_RepositoryCheck02;
         private RepositoryItemCheckEdit m_RepositoryCheck03;
@@ -291,7 +291,7 @@ namespace RenmeDor
             //
             // m_RepositoryText实例化
             //
-            this.m_RepositoryText = new RepositoryItdalbeRix();
+            this.m_RepositoryText = new RepositoryItemTextEdit();
             this.m_RepositoryText.Mask.MaskType = MaskType.Numeric;
             this.m_RepositoryText.Mask.EditMask = "f4";
             this.m_RepositoryText.Mask.UseMaskAsDisplayFormat = true;

@@ -49,7 +49,7 @@ namespace RenmeDor
         private DataTable m_GridSellDataSource;
         private DataTable m_CalculateResultDataSource;
 
-        private RepositoryItdalbeRix m_RepositoryText;
+        private RepositoryItemTextEdit m_RepositoryText;
         private RepositoryItemDateEdit m_RepositoryDate;
         private RepositoryItemMemoExEdit m_RepositoryMemoEx;
         private RepositoryItemComboBox m_RepositoryComboSpeed;
@@ -91,7 +91,7 @@ namespace RenmeDor
 
         private void InitializeRepositoryControls()
         {
-            m_RepositoryText = new RepositoryItdalbeRix();
+            m_RepositoryText = new RepositoryItemTextEdit();
             m_RepositoryText.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
             m_RepositoryText.Mask.EditMask = "f4";
             m_RepositoryText.Mask.UseMaskAsDisplayFormat = true;

@@ -31,7 +31,7 @@ namespace RenmeDor
         private DataTable m_BondInfoDataSource;
         private BondPrimaryInfo m_CurrentBondInfo;
         private DataTable m_CalculateResultDataSource;
-        private RepositoryItdalbeRix m_RepositoryText;
+        private RepositoryItemTextEdit m_RepositoryText;
         private RepositoryItemDateEdit m_RepositoryDate;
         private RepositoryItemComboBox m_RepositoryComboBoxT;
         private RepositoryItemComboBox m_RepositoryComboBoxWay;
@@ -677,7 +677,7 @@ namespace RenmeDor
         /// </summary>
         private void InitializeRepositoryControls()
         {
-            m_RepositoryText = new RepositoryItdalbeRix();
+            m_RepositoryText = new RepositoryItemTextEdit();
             m_RepositoryText.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
             m_RepositoryText.Mask.EditMask = "f4";
             m_RepositoryText.Mask.UseMaskAsDisplayFormat = true;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.DXErrorProvider;
 
 using CyriTo;
 using LanraVel;

@@ -14,7 +14,6 @@ using System.Xml.Serialization;
 using CyriTo;
 using DevExpress.XtraEditors;
 using PelveNor.StartService;
-using DevExpress.XtraSplashScreen;
 using TorroVan.Comm;
 using LordeRex.Entity;
 using DevExpress.XtraBars.XtraMessageBox;
@@ -25,8 +24,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraTreeList.Nodes;
 using CyriTo.Events;
 using LanraVel.Network;
-using DevExpress.XtraExport;
-using DevExpress.XtraPrinting;
 
 namespace PelveNor
 {

@@ -82,11 +82,11 @@ namespace ZalroVo
             barSubItem2 = new DevExpress.XtraBars.BarSubItem();
             barListItem2 = new DevExpress.XtraBars.BarListItem();
             barToolbarsListItem1 = new DevExpress.XtraBars.BarToolbarsListItem();
-            repositoryItdalbeRix1 = new DevExpress.XtraEditors.Repository.RepositoryItdalbeRix();
+            repositoryItdalbeRix1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
             gcIndicators = new DevExpress.XtraGrid.GridControl();
             gvIndicators = new DevExpress.XtraGrid.Views.Grid.GridView();
             gridColumn1 = new DevExpress.XtraGrid.Columns.GridColumn();
-            repositoryItdalbeRix2 = new DevExpress.XtraEditors.Repository.RepositoryItdalbeRix();
+            repositoryItdalbeRix2 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
             gridColumn4 = new DevExpress.XtraGrid.Columns.GridColumn();
             gridColumn2 = new DevExpress.XtraGrid.Columns.GridColumn();
             gridColumn5 = new DevExpress.XtraGrid.Columns.GridColumn();
@@ -101,7 +101,7 @@ namespace ZalroVo
             canCloseLabel = new ZalroVo.Uctrol.CustomUserControl.CanCloseLabel();
             gcIndicatorsValues = new DevExpress.XtraGrid.GridControl();
             gvIndicatorsValues = new DevExpress.XtraGrid.Views.Grid.GridView();
-            indicatorValuesItdalbeRix = new DevExpress.XtraEditors.Repository.RepositoryItdalbeRix();
+            indicatorValuesItdalbeRix = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
             xtraTabPage5 = new CyriTo.EMTabPage();
             cMenuPoint = new System.Windows.Forms.ContextMenuStrip(components);
             ToolStripMenuItemGetValue = new System.Windows.Forms.ToolStripMenuItem();

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.Data;
-using DevExpress.Skins;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;

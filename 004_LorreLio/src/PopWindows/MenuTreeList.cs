@@ -25,7 +25,7 @@ namespace LorreLio.PopWindows
     {
         private System.ComponentModel.IContainer components = null;
 
-        RepositoryItdalbeRix riTxt = new RepositoryItdalbeRix();
+        RepositoryItemTextEdit riTxt = new RepositoryItemTextEdit();
        
 
         ImageCollection _imageList = new ImageCollection(); 

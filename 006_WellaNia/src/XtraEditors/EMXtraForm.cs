@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DevExpress.Skins;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors;
 using LanraVel;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Windows.Forms;
 using WeltaTia.CompModel;
-using DevExpress.Data.Linq.Helpers;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraGrid.Views.BandedGrid;

@@ -5,7 +5,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Data;
-using DevExpress.Data.Filtering;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Columns;

@@ -14,12 +14,9 @@ using DevExpress.XtraGrid.Columns;
 using CyriTo;
 using WeltaTia.Entity;
 using DevExpress.XtraGrid.Stores;
-using DevExpress.Utils.Win;
 using DevExpress.XtraEditors;
 using DevExpress.LookAndFeel;
-using DevExpress.Data.Browsing.Design;
 using System.Threading;
-using DevExpress.Utils.Drawing.Helpers;
 using DevExpress.XtraGrid.Views.BandedGrid;
 
 namespace WeltaTia.Component

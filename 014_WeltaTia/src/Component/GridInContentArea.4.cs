@@ -16,7 +16,6 @@ using DevExpress.Utils.Menu;
 using System.Drawing.Printing;
 using IxriVik;
 using LanraVel;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid.Views.Printing;
 
 namespace WeltaTia.Component

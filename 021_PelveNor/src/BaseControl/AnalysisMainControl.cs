@@ -111,7 +111,7 @@ namespace PelveNor.BaseControl
         private RepositoryItemImageEdit repositoryItemImageEdit1;
         private RepositoryItemPictureEdit repositoryItemPictureEdit1;
         private BarButtonItem btnShowData;
-        private RepositoryItdalbeRix repositoryItdalbeRix1;
+        private RepositoryItemTextEdit repositoryItdalbeRix1;
         private BarButtonItem btnSave;
         private BarButtonItem btnShowPara;
         private BarButtonItem btnModifyPara;

@@ -39,7 +39,7 @@ namespace ZalroVo.Uctrol
         public DevExpress.XtraBars.BarButtonItem barButtonItemFindIndicator;
         public DevExpress.XtraBars.BarButtonItem barButtonItemCollose;
         private DevExpress.XtraBars.BarButtonItem barButtonItemAddToCustom;//更多菜单中增加该菜单项，
-        private DevExpress.XtraEditors.Repository.RepositoryItdalbeRix repositoryItdalbeRix1;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItdalbeRix1;
         public DevExpress.XtraBars.PopupMenu popupMenu1;
         private BarDockControl barDockControlTop;
         private BarDockControl barDockControlBottom;
@@ -212,7 +212,7 @@ namespace ZalroVo.Uctrol
             this.barButtonItemFindIndicator = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonItemCollose = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonItemAddToCustom = new DevExpress.XtraBars.BarButtonItem();
-            this.repositoryItdalbeRix1 = new DevExpress.XtraEditors.Repository.RepositoryItdalbeRix();
+            this.repositoryItdalbeRix1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
             this.popupMenu1 = new DevExpress.XtraBars.PopupMenu(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.repositoryItdalbeRix1)).BeginInit();

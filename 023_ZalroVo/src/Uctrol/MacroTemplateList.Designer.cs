@@ -40,7 +40,7 @@ namespace ZalroVo.Uctrol
 		private DevExpress.Utils.ImageCollection imageCollection1;
 
 
-        private DevExpress.XtraEditors.Repository.RepositoryItdalbeRix repositoryItdalbeRix1;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItdalbeRix1;
 
 
         private DevExpress.XtraBars.BarDockControl barDockControlTop;
@@ -180,7 +180,7 @@ namespace ZalroVo.Uctrol
 			this.barbtnappendfloder = new DevExpress.XtraBars.BarButtonItem();
 			this.barbtnContraction = new DevExpress.XtraBars.BarButtonItem();
 			this.barbtnRefresh = new DevExpress.XtraBars.BarButtonItem();
-			this.repositoryItdalbeRix1 = new DevExpress.XtraEditors.Repository.RepositoryItdalbeRix();
+			this.repositoryItdalbeRix1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
 			this.barDockControlTop = new DevExpress.XtraBars.BarDockControl();
 			this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
 			this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();

@@ -9,7 +9,6 @@ namespace TalreRo.Utrol
     using System.Windows.Forms;
 
     using LanraVel;
-    using DevExpress.Utils.Win;
 
     using TalreRo.SpecialCommon;
 

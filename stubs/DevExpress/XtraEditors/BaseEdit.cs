@@ -282,12 +282,15 @@ namespace DevExpress.XtraEditors
             if (inner != null && inner.CanFocus) inner.Focus();
         }
 
+        /// <summary>Whether BorderStyles.Default paints a border (not for check boxes).</summary>
+        protected virtual bool HasDefaultBorder { get { return true; } }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
             if (inner == null) return;
             var style = properties.BorderStyle;
-            if (style == BorderStyles.NoBorder) return;
+            if (style == BorderStyles.NoBorder || (style == BorderStyles.Default && !HasDefaultBorder)) return;
             var r = ClientRectangle; r.Width--; r.Height--;
             var color = properties.Appearance.Options.UseBorderColor && !properties.Appearance.BorderColor.IsEmpty ? properties.Appearance.BorderColor : SystemColors.ControlDark;
             using (var p = new Pen(color)) e.Graphics.DrawRectangle(p, r);

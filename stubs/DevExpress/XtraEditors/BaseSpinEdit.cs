@@ -21,6 +21,8 @@ namespace DevExpress.XtraEditors
 
         protected override string ButtonText(EditorButton button) { return button.Index == 0 ? string.Empty : base.ButtonText(button); }
 
+        protected override bool DrawsOwnGlyph(EditorButton button) { return button.Index == 0; }
+
         protected override void OnButtonControlCreated(Button control, EditorButton button)
         {
             if (button.Index != 0) return;

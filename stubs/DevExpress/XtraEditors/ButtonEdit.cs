@@ -73,6 +73,7 @@ namespace DevExpress.XtraEditors
                 };
                 b.FlatAppearance.BorderSize = 0;
                 if (eb.Kind == ButtonPredefines.Glyph && !string.IsNullOrEmpty(eb.Caption)) b.Font = Font;
+                b.Paint += delegate(object s, PaintEventArgs e) { if (b.Text.Length == 0 && b.Image == null && !DrawsOwnGlyph(eb)) eb.DrawArrow(e.Graphics, b.ClientRectangle, b.Enabled); };
                 b.MouseDown += OnButtonMouseDown;
                 b.Click += OnButtonControlClick;
                 Controls.Add(b);
@@ -81,6 +82,9 @@ namespace DevExpress.XtraEditors
             }
             PerformLayout();
         }
+
+        /// <summary>True for buttons a subclass paints itself.</summary>
+        protected virtual bool DrawsOwnGlyph(EditorButton button) { return false; }
 
         /// <summary>Lets subclasses change how a button looks or acts (spin buttons...).</summary>
         protected virtual void OnButtonControlCreated(Button control, EditorButton button) { }

@@ -34,6 +34,7 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemCheckEdit Properties { get { return (RepositoryItemCheckEdit)base.Properties; } }
         public override string EditorTypeName { get { return "CheckEdit"; } }
         protected override Size DefaultSize { get { return new Size(75, 19); } }
+        protected override bool HasDefaultBorder { get { return false; } }
 
         /// <summary>The caption (Properties.Caption).</summary>
         public override string Text { get { return Properties.Caption; } set { Properties.Caption = value; } }

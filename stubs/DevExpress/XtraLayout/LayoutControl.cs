@@ -27,6 +27,7 @@ namespace DevExpress.XtraLayout
         public AppearanceObject Appearance { get { return appearance; } }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
         public bool AllowCustomizationMenu { get; set; }
+        public OptionsCustomizationForm OptionsCustomizationForm { get; } = new OptionsCustomizationForm();
 
         public void BeginUpdate() { updateCount++; }
         public void EndUpdate() { if (--updateCount <= 0) { updateCount = 0; PerformLayout(); } }

@@ -22,6 +22,7 @@ namespace DevExpress.XtraTab
         public new XtraTabPageCollection TabPages { get { return pages; } }
         public XtraTabPage SelectedTabPage { get { return SelectedTab as XtraTabPage; } set { SelectedTab = value; } }
         public int SelectedTabPageIndex { get { return SelectedIndex; } set { SelectedIndex = value; } }
+        public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public DefaultBoolean ShowTabHeader { get { return ItemSize.Height <= 1 ? DefaultBoolean.False : DefaultBoolean.True; } set { if (value == DefaultBoolean.False) { Appearance2 = TabAppearance.FlatButtons; ItemSize = new System.Drawing.Size(0, 1); SizeMode = TabSizeMode.Fixed; } } }

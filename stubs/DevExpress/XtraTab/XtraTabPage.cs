@@ -7,10 +7,15 @@ namespace DevExpress.XtraTab
     /// <summary>A page of an XtraTabControl (a WinForms TabPage).</summary>
     public class XtraTabPage : TabPage
     {
-        public XtraTabPage() { UseVisualStyleBackColor = true; }
+        readonly PageAppearance appearance = new PageAppearance();
+        public XtraTabPage()
+        {
+            UseVisualStyleBackColor = true;
+            appearance.PageClient.Changed += delegate { if (appearance.PageClient.Options.UseBackColor && !appearance.PageClient.BackColor.IsEmpty) { UseVisualStyleBackColor = false; BackColor = appearance.PageClient.BackColor; } };
+        }
         public XtraTabPage(string text) : this() { Text = text; }
         public bool PageVisible { get; set; } = true;
         public bool PageEnabled { get { return Enabled; } set { Enabled = value; } }
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public PageAppearance Appearance { get { return appearance; } }
     }
 }

@@ -14,9 +14,6 @@ using DevExpress.XtraTreeList.Registrator;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Mask;
-using DevExpress.Utils.Paint;
-using DevExpress.Utils.Design;
-using DevExpress.Utils.ToolTipControl;
 
 
 using QuateMex.Domain;

@@ -556,11 +556,11 @@ namespace QuateMex.Window
             this.colSetParameter = new DevExpress.XtraGrid.Columns.GridColumn();
             this.rileParameter = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
             this.colNewIndexName = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.riteIndexName = new DevExpress.XtraEditors.Repository.RepositoryItdalbeRix();
+            this.riteIndexName = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
             this.colMarginIndexParameter = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colSetDefaultValue = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colOriginalDefaultValue = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.ribeDefaultVaule = new DevExpress.XtraEditors.Repository.RepositoryItdalbeRix();
+            this.ribeDefaultVaule = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
             this.colMergedRefParam = new DevExpress.XtraGrid.Columns.GridColumn();
             this.btnOK = new DevExpress.XtraEditors.SimpleButton();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
@@ -898,12 +898,12 @@ namespace QuateMex.Window
         private DevExpress.XtraGrid.Columns.GridColumn colSetParameter;
         private DevExpress.XtraEditors.Repository.RepositoryItemComboBox rileParameter;
         private DevExpress.XtraGrid.Columns.GridColumn colNewIndexName;
-        private DevExpress.XtraEditors.Repository.RepositoryItdalbeRix riteIndexName;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit riteIndexName;
         private DevExpress.XtraGrid.Columns.GridColumn colMarginIndexParameter;
         private DevExpress.XtraGrid.Columns.GridColumn colSetDefaultValue;
         private DevExpress.XtraGrid.Columns.GridColumn colOriginalDefaultValue;
         private DevExpress.XtraGrid.Columns.GridColumn colMergedRefParam;
-        private DevExpress.XtraEditors.Repository.RepositoryItdalbeRix ribeDefaultVaule;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit ribeDefaultVaule;
         private DevExpress.XtraEditors.SimpleButton btnOK;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private System.Windows.Forms.Button btnAutoMergeParameter;

@@ -47,10 +47,9 @@ namespace DevExpress.XtraEditors.Controls
             if (Kind == ButtonPredefines.Glyph) return Image != null ? string.Empty : Caption;
             switch (Kind)
             {
-                case ButtonPredefines.Combo: case ButtonPredefines.Down: case ButtonPredefines.DropDown: case ButtonPredefines.SpinDown: return "\u25BC";
-                case ButtonPredefines.Up: case ButtonPredefines.SpinUp: return "\u25B2";
-                case ButtonPredefines.Left: case ButtonPredefines.SpinLeft: return "\u25C4";
-                case ButtonPredefines.Right: case ButtonPredefines.SpinRight: return "\u25BA";
+                case ButtonPredefines.Combo: case ButtonPredefines.Down: case ButtonPredefines.DropDown: case ButtonPredefines.SpinDown:
+                case ButtonPredefines.Up: case ButtonPredefines.SpinUp: case ButtonPredefines.Left: case ButtonPredefines.SpinLeft:
+                case ButtonPredefines.Right: case ButtonPredefines.SpinRight: return string.Empty;
                 case ButtonPredefines.Close: case ButtonPredefines.Delete: case ButtonPredefines.Clear: return "\u00D7";
                 case ButtonPredefines.Plus: return "+";
                 case ButtonPredefines.Minus: return "-";
@@ -60,6 +59,26 @@ namespace DevExpress.XtraEditors.Controls
                 case ButtonPredefines.Undo: return "\u21B6";
                 default: return "...";
             }
+        }
+
+        /// <summary>Draws the arrow of arrow kinds (Combo, Up, Down, Left, Right...) centered in r.</summary>
+        public void DrawArrow(Graphics g, Rectangle r, bool enabled)
+        {
+            int cx = r.X + r.Width / 2, cy = r.Y + r.Height / 2, d = Math.Max(2, Math.Min(4, Math.Min(r.Width, r.Height) / 4));
+            Point[] pts;
+            switch (Kind)
+            {
+                case ButtonPredefines.Combo: case ButtonPredefines.Down: case ButtonPredefines.DropDown: case ButtonPredefines.SpinDown:
+                    pts = new[] { new Point(cx - d, cy - d / 2), new Point(cx + d + 1, cy - d / 2), new Point(cx, cy + d / 2 + 1) }; break;
+                case ButtonPredefines.Up: case ButtonPredefines.SpinUp:
+                    pts = new[] { new Point(cx - d, cy + d / 2), new Point(cx + d + 1, cy + d / 2), new Point(cx, cy - d / 2 - 1) }; break;
+                case ButtonPredefines.Left: case ButtonPredefines.SpinLeft:
+                    pts = new[] { new Point(cx + d / 2, cy - d), new Point(cx + d / 2, cy + d + 1), new Point(cx - d / 2 - 1, cy) }; break;
+                case ButtonPredefines.Right: case ButtonPredefines.SpinRight:
+                    pts = new[] { new Point(cx - d / 2, cy - d), new Point(cx - d / 2, cy + d + 1), new Point(cx + d / 2 + 1, cy) }; break;
+                default: return;
+            }
+            g.FillPolygon(enabled ? Brushes.Black : Brushes.Gray, pts);
         }
 
         void OnChanged() { var h = Changed; if (h != null) h(this, EventArgs.Empty); }

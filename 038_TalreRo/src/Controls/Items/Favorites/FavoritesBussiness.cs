@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
 using DevExpress.Utils.Menu;
-using DevExpress.Utils.Paint;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.ViewInfo;

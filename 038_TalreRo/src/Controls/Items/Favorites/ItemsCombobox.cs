@@ -8,10 +8,8 @@ using TalreRo.BaseControls.Items;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using TalreRo.SpecialCommon;
-using DevExpress.Data.Filtering;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraEditors.Container;
 using TalreRo.Utrol;
 using WellaNia.XtraEditors;
 
