@@ -51,10 +51,13 @@ namespace DevExpress.XtraEditors
             {
                 var b = buttonControls[i];
                 var eb = list[i];
-                if (b.Tag != eb || b.Visible != (eb.Visible && Properties.ShowButtons) || b.Enabled != eb.Enabled || b.Text != ButtonText(eb) || b.Image != eb.Image) return true;
+                if (b.Tag != eb || b.Visible != (eb.Visible && Properties.ShowButtons) || b.Enabled != eb.Enabled || b.AccessibleName != ButtonText(eb) || b.Image != eb.Image) return true;
             }
             return false;
         }
+
+        /// <summary>Without a typed text (TextEditStyle not Standard) the shown text stays while focused.</summary>
+        protected override string GetEditText() { return Properties.TextEditStyle != TextEditStyles.Standard ? DisplayText : base.GetEditText(); }
 
         /// <summary>The text shown on the WinForms button of an editor button.</summary>
         protected virtual string ButtonText(EditorButton button) { return button.GetGlyphText(); }
@@ -67,13 +70,19 @@ namespace DevExpress.XtraEditors
             {
                 var b = new Button
                 {
-                    Tag = eb, Text = ButtonText(eb), Image = eb.Image, Enabled = eb.Enabled, Visible = eb.Visible && Properties.ShowButtons,
+                    Tag = eb, AccessibleName = ButtonText(eb), Image = eb.Image, Enabled = eb.Enabled, Visible = eb.Visible && Properties.ShowButtons,
                     FlatStyle = FlatStyle.Flat, TabStop = false, Margin = Padding.Empty, Padding = Padding.Empty, BackColor = SystemColors.Control,
                     Font = new Font(FontFamily.GenericSansSerif, 6.5f)
                 };
                 b.FlatAppearance.BorderSize = 0;
                 if (eb.Kind == ButtonPredefines.Glyph && !string.IsNullOrEmpty(eb.Caption)) b.Font = Font;
-                b.Paint += delegate(object s, PaintEventArgs e) { if (b.Text.Length == 0 && b.Image == null && !DrawsOwnGlyph(eb)) eb.DrawArrow(e.Graphics, b.ClientRectangle, b.Enabled); };
+                // the caption is drawn here: a WinForms button as low as an editor line shows no text under mono
+                b.Paint += delegate(object s, PaintEventArgs e)
+                {
+                    if (b.Image != null || DrawsOwnGlyph(eb)) return;
+                    if (string.IsNullOrEmpty(b.AccessibleName)) eb.DrawArrow(e.Graphics, b.ClientRectangle, b.Enabled);
+                    else TextRenderer.DrawText(e.Graphics, b.AccessibleName, b.Font, b.ClientRectangle, b.Enabled ? b.ForeColor : SystemColors.GrayText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
+                };
                 b.MouseDown += OnButtonMouseDown;
                 b.Click += OnButtonControlClick;
                 Controls.Add(b);

@@ -56,27 +56,25 @@ namespace DevExpress.XtraEditors
 
         protected override Control CreatePopupControl()
         {
-            var cal = new MonthCalendar { MaxSelectionCount = 1, ShowToday = true, ShowTodayCircle = true };
+            var cal = new DateEditCalendar();
             cal.DateSelected += delegate { ClosePopup(); };
             return cal;
         }
 
         protected override void OnPopupShowing(Control popup)
         {
-            var cal = (MonthCalendar)popup;
+            var cal = (DateEditCalendar)popup;
+            cal.Font = Font;
             cal.ShowToday = Properties.ShowToday;
-            if (Properties.MinValue != DateTime.MinValue) cal.MinDate = Properties.MinValue;
-            if (Properties.MaxValue != DateTime.MinValue && Properties.MaxValue > Properties.MinValue) cal.MaxDate = Properties.MaxValue;
-            var d = ToDate(EditValue) ?? DateTime.Today;
-            if (d >= cal.MinDate && d <= cal.MaxDate) cal.SetDate(d);
-            cal.Size = cal.PreferredSize;
+            cal.SetRange(Properties.MinValue, Properties.MaxValue != DateTime.MinValue && Properties.MaxValue > Properties.MinValue ? Properties.MaxValue : DateTime.MaxValue);
+            cal.SetDate(ToDate(EditValue) ?? DateTime.Today);
         }
 
-        protected override Size GetPopupSize(Control popup) { return popup.PreferredSize; }
+        protected override Size GetPopupSize(Control popup) { return popup.Size; }
 
         protected override object GetPopupEditValue()
         {
-            var cal = PopupControl as MonthCalendar;
+            var cal = PopupControl as DateEditCalendar;
             if (cal == null) return EditValue;
             var old = ToDate(EditValue);
             var d = cal.SelectionStart.Date;

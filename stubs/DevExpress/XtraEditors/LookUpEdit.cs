@@ -36,7 +36,7 @@ namespace DevExpress.XtraEditors
             var fields = new ArrayList();
             foreach (LookUpColumnInfo c in p.Columns) if (c.Visible) fields.Add(c);
             if (fields.Count == 0) fields.Add(new LookUpColumnInfo(p.DisplayMember.Length > 0 ? p.DisplayMember : p.ValueMember));
-            foreach (LookUpColumnInfo c in fields) view.Columns.Add(c.Caption, c.Width > 0 ? c.Width : Math.Max(60, Width / fields.Count - 4));
+            foreach (LookUpColumnInfo c in fields) view.Columns.Add(c.Caption, c.Width > 0 ? c.Width : Math.Max(40, (Math.Max(Width, p.PopupWidth) - 24) / fields.Count));
             shownRows = p.GetRows();
             object current = GetSelectedDataRow();
             foreach (var row in shownRows)
@@ -54,7 +54,7 @@ namespace DevExpress.XtraEditors
             }
             view.EndUpdate();
             int rows = Math.Max(1, Math.Min(p.DropDownRows, Math.Max(1, shownRows.Count)));
-            view.Size = new Size(Math.Max(Width, p.PopupWidth), rows * (Font.Height + 4) + (p.ShowHeader ? Font.Height + 8 : 4));
+            view.Size = new Size(Math.Max(Width, p.PopupWidth), rows * (Font.Height + 10) + (p.ShowHeader ? Font.Height + 14 : 6));
         }
 
         protected override object GetPopupEditValue()

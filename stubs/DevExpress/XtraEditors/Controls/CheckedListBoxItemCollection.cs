@@ -15,14 +15,13 @@ namespace DevExpress.XtraEditors.Controls
         /// <summary>An item's CheckState changed (sender is the item).</summary>
         public event EventHandler ItemCheckStateChanged;
 
-        public int Add(object value) { Add(value as CheckedListBoxItem ?? new CheckedListBoxItem(value)); return Count - 1; }
-        public int Add(object value, bool isChecked) { Add(new CheckedListBoxItem(value, isChecked)); return Count - 1; }
-        public int Add(object value, CheckState state, bool enabled) { Add(new CheckedListBoxItem(value, state, enabled)); return Count - 1; }
-        public int Add(object value, string description) { Add(new CheckedListBoxItem(value, description)); return Count - 1; }
-        public int Add(object value, string description, CheckState state, bool enabled) { Add(new CheckedListBoxItem(value, description, state, enabled)); return Count - 1; }
-        public void AddRange(CheckedListBoxItem[] items) { BeginUpdate(); foreach (var i in items) Add(i); EndUpdate(); }
+        public int Add(object value) { base.Add(value as CheckedListBoxItem ?? new CheckedListBoxItem(value)); return Count - 1; }
+        public int Add(object value, bool isChecked) { base.Add(new CheckedListBoxItem(value, isChecked)); return Count - 1; }
+        public int Add(object value, CheckState state, bool enabled) { base.Add(new CheckedListBoxItem(value, state, enabled)); return Count - 1; }
+        public int Add(object value, string description) { base.Add(new CheckedListBoxItem(value, description)); return Count - 1; }
+        public int Add(object value, string description, CheckState state, bool enabled) { base.Add(new CheckedListBoxItem(value, description, state, enabled)); return Count - 1; }
+        public void AddRange(CheckedListBoxItem[] items) { BeginUpdate(); foreach (var i in items) base.Add(i); EndUpdate(); }
         public void AddRange(object[] items) { BeginUpdate(); foreach (var i in items) Add(i); EndUpdate(); }
-        public CheckedListBoxItem this[object value] { get { foreach (var i in this) if (Equals(i.Value, value)) return i; return null; } }
         public int IndexOf(object value) { for (int i = 0; i < Count; i++) if (ReferenceEquals(this[i], value) || Equals(this[i].Value, value)) return i; return -1; }
         public void Remove(object value) { int i = IndexOf(value); if (i >= 0) RemoveAt(i); }
         public void BeginUpdate() { updateCount++; }
