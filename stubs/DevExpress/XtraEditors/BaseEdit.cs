@@ -181,17 +181,17 @@ namespace DevExpress.XtraEditors
         {
             var a = properties.Appearance;
             Control target = inner ?? this;
-            if (a.Options.UseBackColor && !a.BackColor.IsEmpty) { BackColor = a.BackColor; if (inner != null) inner.BackColor = a.BackColor; }
+            if (a.Options.UseBackColor && !a.BackColor.IsEmpty) { ColorHelper.SetBackColor(this, a.BackColor); if (inner != null) ColorHelper.SetBackColor(inner, a.BackColor); }
             if (a.Options.UseForeColor && !a.ForeColor.IsEmpty) { ForeColor = a.ForeColor; if (inner != null) inner.ForeColor = a.ForeColor; }
             if (a.Options.UseFont) Font = a.Font;
-            if (properties.ReadOnly && properties.AppearanceReadOnly.Options.UseBackColor && inner != null) inner.BackColor = properties.AppearanceReadOnly.BackColor;
+            if (properties.ReadOnly && properties.AppearanceReadOnly.Options.UseBackColor && inner != null) ColorHelper.SetBackColor(inner, properties.AppearanceReadOnly.BackColor);
             Invalidate();
         }
 
         protected override void OnBackColorChanged(EventArgs e)
         {
             base.OnBackColorChanged(e);
-            if (inner != null && !(inner is TextBoxBase && BackColor == Color.Transparent)) inner.BackColor = BackColor;
+            if (inner != null && !(inner is TextBoxBase && BackColor == Color.Transparent)) ColorHelper.SetBackColor(inner, BackColor);
         }
 
         protected override void OnForeColorChanged(EventArgs e) { base.OnForeColorChanged(e); if (inner != null) inner.ForeColor = ForeColor; }

@@ -56,7 +56,7 @@ namespace DevExpress.XtraEditors
             if (radio) b = new RadioButton { AutoCheck = false };
             else b = new CheckBox { AutoCheck = false, ThreeState = true };
             b.Dock = DockStyle.Fill;
-            b.BackColor = Color.Transparent;
+            ColorHelper.SetBackColor(b, Color.Transparent);
             b.Click += OnBoxClick;
             var old = box;
             box = b;
@@ -121,7 +121,7 @@ namespace DevExpress.XtraEditors
             var s = Properties.CheckStateFromValue(EditValue);
             if (s != state) { state = s; ShowState(); }
             base.OnPropertiesChanged();
-            box.BackColor = Color.Transparent;
+            ColorHelper.SetBackColor(box, Color.Transparent);
         }
     }
 }

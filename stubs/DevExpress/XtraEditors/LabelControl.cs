@@ -19,7 +19,7 @@ namespace DevExpress.XtraEditors
         public LabelControl()
         {
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
-            BackColor = Color.Transparent;
+            ColorHelper.SetBackColor(this, Color.Transparent);
             AutoSize = true;
             appearance.Changed += delegate { ApplyAppearance(); };
         }
@@ -61,7 +61,7 @@ namespace DevExpress.XtraEditors
         void ApplyAppearance()
         {
             if (appearance.Options.UseForeColor && !appearance.ForeColor.IsEmpty) ForeColor = appearance.ForeColor;
-            if (appearance.Options.UseBackColor && !appearance.BackColor.IsEmpty) BackColor = appearance.BackColor;
+            if (appearance.Options.UseBackColor && !appearance.BackColor.IsEmpty) ColorHelper.SetBackColor(this, appearance.BackColor);
             if (appearance.Options.UseFont) Font = appearance.Font;
             if (appearance.Image != null) Image = appearance.Image;
             var h = appearance.TextOptions.HAlignment; var v = appearance.TextOptions.VAlignment;

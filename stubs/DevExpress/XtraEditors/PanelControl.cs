@@ -49,7 +49,7 @@ namespace DevExpress.XtraEditors
 
         protected virtual void ApplyAppearance()
         {
-            if (appearance.Options.UseBackColor && !appearance.BackColor.IsEmpty) BackColor = appearance.BackColor;
+            if (appearance.Options.UseBackColor && !appearance.BackColor.IsEmpty) ColorHelper.SetBackColor(this, appearance.BackColor);
             if (appearance.Options.UseForeColor && !appearance.ForeColor.IsEmpty) ForeColor = appearance.ForeColor;
             if (appearance.Options.UseFont) Font = appearance.Font;
             Invalidate();

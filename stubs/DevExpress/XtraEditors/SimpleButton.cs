@@ -64,7 +64,7 @@ namespace DevExpress.XtraEditors
         void ApplyAppearance()
         {
             if (appearance.Options.UseForeColor && !appearance.ForeColor.IsEmpty) ForeColor = appearance.ForeColor;
-            if (appearance.Options.UseBackColor && !appearance.BackColor.IsEmpty) { BackColor = appearance.BackColor; UseVisualStyleBackColor = false; }
+            if (appearance.Options.UseBackColor && !appearance.BackColor.IsEmpty) { ColorHelper.SetBackColor(this, appearance.BackColor); UseVisualStyleBackColor = false; }
             if (appearance.Options.UseFont) Font = appearance.Font;
             if (appearance.Options.UseBorderColor && !appearance.BorderColor.IsEmpty) { FlatStyle = FlatStyle.Flat; FlatAppearance.BorderColor = appearance.BorderColor; }
             if (appearance.Options.UseTextOptions)

@@ -30,7 +30,7 @@ namespace DevExpress.XtraEditors
             SplitterWidth = 5;
             appearance.Changed += delegate
             {
-                if (appearance.Options.UseBackColor && !appearance.BackColor.IsEmpty) BackColor = appearance.BackColor;
+                if (appearance.Options.UseBackColor && !appearance.BackColor.IsEmpty) ColorHelper.SetBackColor(this, appearance.BackColor);
                 if (appearance.Options.UseForeColor && !appearance.ForeColor.IsEmpty) ForeColor = appearance.ForeColor;
             };
             SplitterMoved += OnSplitterMovedByUser;

@@ -10,7 +10,7 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
         public bool ShowSplitGlyph { get; set; }
         readonly DevExpress.Utils.AppearanceObject appearance = new DevExpress.Utils.AppearanceObject();
-        public SplitterControl() { appearance.Changed += delegate { if (appearance.Options.UseBackColor && !appearance.BackColor.IsEmpty) BackColor = appearance.BackColor; }; }
+        public SplitterControl() { appearance.Changed += delegate { if (appearance.Options.UseBackColor && !appearance.BackColor.IsEmpty) ColorHelper.SetBackColor(this, appearance.BackColor); }; }
         public DevExpress.Utils.AppearanceObject Appearance { get { return appearance; } }
     }
 }

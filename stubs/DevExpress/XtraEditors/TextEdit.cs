@@ -29,7 +29,7 @@ namespace DevExpress.XtraEditors
             maskBox.KeyDown += OnMaskBoxKeyDown;
             SetInnerControl(maskBox);
             base.BackColor = SystemColors.Window;
-            maskBox.BackColor = SystemColors.Window;
+            ColorHelper.SetBackColor(maskBox, SystemColors.Window);
             OnPropertiesChanged();
             ShowValue();
         }
@@ -81,8 +81,8 @@ namespace DevExpress.XtraEditors
             maskBox.CharacterCasing = p.CharacterCasing;
             maskBox.HideSelection = p.HideSelection;
             maskBox.TextAlign = p.Appearance.TextOptions.ToHorizontalAlignment();
-            if (!p.Appearance.Options.UseBackColor) maskBox.BackColor = BackColor == Color.Transparent ? SystemColors.Window : BackColor;
-            if (p.ReadOnly && p.AppearanceReadOnly.Options.UseBackColor) maskBox.BackColor = p.AppearanceReadOnly.BackColor;
+            if (!p.Appearance.Options.UseBackColor) ColorHelper.SetBackColor(maskBox, BackColor == Color.Transparent ? SystemColors.Window : BackColor);
+            if (p.ReadOnly && p.AppearanceReadOnly.Options.UseBackColor) ColorHelper.SetBackColor(maskBox, p.AppearanceReadOnly.BackColor);
             if (!showingPrompt) maskBox.ForeColor = p.Appearance.Options.UseForeColor && !p.Appearance.ForeColor.IsEmpty ? p.Appearance.ForeColor : ForeColor;
             PerformLayout();
             if (!typing) ShowValue();

@@ -12,7 +12,7 @@ namespace DevExpress.XtraEditors
         public XtraScrollableControl()
         {
             AutoScroll = true;
-            appearance.Changed += delegate { if (appearance.Options.UseBackColor && !appearance.BackColor.IsEmpty) BackColor = appearance.BackColor; };
+            appearance.Changed += delegate { if (appearance.Options.UseBackColor && !appearance.BackColor.IsEmpty) ColorHelper.SetBackColor(this, appearance.BackColor); };
         }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
         public AppearanceObject Appearance { get { return appearance; } }

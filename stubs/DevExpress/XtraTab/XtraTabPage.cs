@@ -1,6 +1,7 @@
 // Stand-in for DevExpress (not available here), written from the callers in the first commit.
 using System.Windows.Forms;
 using DevExpress.Utils;
+using DevExpress.XtraEditors;
 
 namespace DevExpress.XtraTab
 {
@@ -11,7 +12,7 @@ namespace DevExpress.XtraTab
         public XtraTabPage()
         {
             UseVisualStyleBackColor = true;
-            appearance.PageClient.Changed += delegate { if (appearance.PageClient.Options.UseBackColor && !appearance.PageClient.BackColor.IsEmpty) { UseVisualStyleBackColor = false; BackColor = appearance.PageClient.BackColor; } };
+            appearance.PageClient.Changed += delegate { if (appearance.PageClient.Options.UseBackColor && !appearance.PageClient.BackColor.IsEmpty) { UseVisualStyleBackColor = false; ColorHelper.SetBackColor(this, appearance.PageClient.BackColor); } };
         }
         public XtraTabPage(string text) : this() { Text = text; }
         public bool PageVisible { get; set; } = true;
