@@ -181,17 +181,17 @@ namespace DevExpress.XtraEditors
         {
             var a = properties.Appearance;
             Control target = inner ?? this;
-            if (a.Options.UseBackColor && !a.BackColor.IsEmpty) { BackColor = a.BackColor; if (inner != null) inner.BackColor = a.BackColor; }
+            if (a.Options.UseBackColor && !a.BackColor.IsEmpty) { ColorHelper.SetBackColor(this, a.BackColor); if (inner != null) ColorHelper.SetBackColor(inner, a.BackColor); }
             if (a.Options.UseForeColor && !a.ForeColor.IsEmpty) { ForeColor = a.ForeColor; if (inner != null) inner.ForeColor = a.ForeColor; }
             if (a.Options.UseFont) Font = a.Font;
-            if (properties.ReadOnly && properties.AppearanceReadOnly.Options.UseBackColor && inner != null) inner.BackColor = properties.AppearanceReadOnly.BackColor;
+            if (properties.ReadOnly && properties.AppearanceReadOnly.Options.UseBackColor && inner != null) ColorHelper.SetBackColor(inner, properties.AppearanceReadOnly.BackColor);
             Invalidate();
         }
 
         protected override void OnBackColorChanged(EventArgs e)
         {
             base.OnBackColorChanged(e);
-            if (inner != null && !(inner is TextBoxBase && BackColor == Color.Transparent)) inner.BackColor = BackColor;
+            if (inner != null && !(inner is TextBoxBase && BackColor == Color.Transparent)) ColorHelper.SetBackColor(inner, BackColor);
         }
 
         protected override void OnForeColorChanged(EventArgs e) { base.OnForeColorChanged(e); if (inner != null) inner.ForeColor = ForeColor; }
@@ -282,12 +282,15 @@ namespace DevExpress.XtraEditors
             if (inner != null && inner.CanFocus) inner.Focus();
         }
 
+        /// <summary>Whether BorderStyles.Default paints a border (not for check boxes).</summary>
+        protected virtual bool HasDefaultBorder { get { return true; } }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
             if (inner == null) return;
             var style = properties.BorderStyle;
-            if (style == BorderStyles.NoBorder) return;
+            if (style == BorderStyles.NoBorder || (style == BorderStyles.Default && !HasDefaultBorder)) return;
             var r = ClientRectangle; r.Width--; r.Height--;
             var color = properties.Appearance.Options.UseBorderColor && !properties.Appearance.BorderColor.IsEmpty ? properties.Appearance.BorderColor : SystemColors.ControlDark;
             using (var p = new Pen(color)) e.Graphics.DrawRectangle(p, r);

@@ -12,9 +12,6 @@ using DevExpress.XtraTreeList.Data;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Mask;
-using DevExpress.Utils.Paint;
-using DevExpress.Utils.Design;
-using DevExpress.Utils.ToolTipControl;
 
 
 using QuateMex.Domain;
