@@ -82,6 +82,7 @@ namespace DevExpress.XtraTreeList
             Controls.Add(vScroll); Controls.Add(hScroll);
             appearance.Changed += delegate { InvalidateView(); };
             optionsView.Changed += delegate { LayoutChanged(); };
+            TreeLineStyle = LineStyle.Percent50;
             Size = new Size(200, 200);
         }
 
@@ -189,7 +190,14 @@ namespace DevExpress.XtraTreeList
         public object DataSource
         {
             get { return dataSource; }
-            set { if (value == dataSource && value != null) return; dataSource = value; BindData(); }
+            set
+            {
+                if (value == dataSource && value != null) return;
+                bool wasBound = dataSource != null;
+                dataSource = value;
+                if (value == null && wasBound) { CloseEditor(); ClearAllNodesCore(); nextId = 0; }
+                BindData();
+            }
         }
         public string DataMember { get { return dataMember; } set { dataMember = value ?? string.Empty; if (dataSource != null) BindData(); } }
         /// <summary>Field holding a row's key; rows point at their parent's key by ParentFieldName.</summary>
@@ -269,7 +277,7 @@ namespace DevExpress.XtraTreeList
         {
             if (!dataDirty) return;
             dataDirty = false;
-            if (dataSource == null) { LayoutChanged(); return; }
+            if (dataSource == null) { LayoutChanged(); if (focusedNode != null && nodes.Count == 0) SetFocusedNodeCore(null, true); return; }
 
             // keep expanded rows and the focused row across the rebuild (by key, else by record)
             var expanded = new HashSet<object>();
@@ -314,7 +322,6 @@ namespace DevExpress.XtraTreeList
             TreeListNode newFocus = null;
             if (focusedKey != null) foreach (var node in created) if (Equals(StateKey(node), focusedKey)) { newFocus = node; break; }
             if (newFocus == null && nodes.Count > 0) newFocus = nodes[0];
-            focusedNode = null;
             layoutValid = false;
             SetFocusedNodeCore(newFocus, true);
             InvalidateView();
@@ -469,23 +476,24 @@ namespace DevExpress.XtraTreeList
             if (collection == nodes && collection.ParentNode == null)
             {
                 CloseEditor();
-                bool hadFocus = focusedNode != null;
+                bool hadSelection = selection.Count > 0;
                 ClearAllNodesCore();
                 nextId = 0;
                 LayoutChanged();
-                if (hadFocus) SetFocusedNodeCore(null, true);
-                OnSelectionChanged();
+                SetFocusedNodeCore(null, true);
+                if (hadSelection) OnSelectionChanged();
                 return;
             }
             foreach (var n in new List<TreeListNode>(collection)) DeleteNode(n);
         }
 
+        /// <summary>Drops all nodes; the caller moves the focus (raising FocusedNodeChanged).</summary>
         void ClearAllNodesCore()
         {
             nodes.InnerList.Clear();
             selection.ClearCore();
-            focusedNode = null;
             topIndex = 0;
+            layoutValid = false;
         }
 
         /// <summary>Removes all nodes (the data source, if any, stays).</summary>
