@@ -38,8 +38,6 @@ namespace DevExpress.XtraTreeList
         readonly TreeListOptionsSelection optionsSelection = new TreeListOptionsSelection();
         readonly TreeListOptionsMenu optionsMenu = new TreeListOptionsMenu();
         readonly TreeListOptionsPrint optionsPrint = new TreeListOptionsPrint();
-        readonly TreeListOptionsCustomization optionsCustomization = new TreeListOptionsCustomization();
-        readonly TreeListOptionsFilter optionsFilter = new TreeListOptionsFilter();
         readonly UserLookAndFeel lookAndFeel;
         readonly RepositoryItemCollection repositoryItems = new RepositoryItemCollection();
         readonly System.Windows.Forms.VScrollBar vScroll = new System.Windows.Forms.VScrollBar();
@@ -48,15 +46,16 @@ namespace DevExpress.XtraTreeList
 
         TreeListNode focusedNode;
         TreeListColumn focusedColumn;
-        int treeLevelWidth = 18, nextId, updateCount, initCount, topIndex, leftCoord, rowHeight = -1, columnPanelRowHeight = -1;
+        int treeLevelWidth = 18, nextId, updateCount, topIndex, leftCoord, columnPanelRowHeight = -1;
         bool layoutValid, dataDirty, suppressListChanged;
         object dataSource, rootValue, stateImageList, selectImageList;
         string dataMember = string.Empty, keyFieldName = string.Empty, parentFieldName = string.Empty;
         IList dataList;
         IBindingList bindingList;
         PropertyDescriptorCollection dataProps;
+        Type dataItemType;
         BorderStyles borderStyle = BorderStyles.Default;
-        ScrollVisibility horzScrollVisibility = ScrollVisibility.Auto, vertScrollVisibility = ScrollVisibility.Auto;
+        ScrollVisibility horzScrollVisibility = ScrollVisibility.Auto;
         ToolTipController toolTipController;
 
         // layout of the last paint
@@ -82,7 +81,6 @@ namespace DevExpress.XtraTreeList
             Controls.Add(vScroll); Controls.Add(hScroll);
             appearance.Changed += delegate { InvalidateView(); };
             optionsView.Changed += delegate { LayoutChanged(); };
-            TreeLineStyle = LineStyle.Percent50;
             Size = new Size(200, 200);
         }
 
@@ -99,12 +97,10 @@ namespace DevExpress.XtraTreeList
         public event NodeEventHandler AfterCollapse;
         public event GetCustomNodeCellStyleEventHandler NodeCellStyle;
         public event GetStateImageEventHandler GetStateImage;
-        public event GetSelectImageEventHandler GetSelectImage;
         public event CustomDrawNodeCellEventHandler CustomDrawNodeCell;
         public event CustomDrawNodeCheckBoxEventHandler CustomDrawNodeCheckBox;
         public event CellValueChangedEventHandler CellValueChanged;
         public event NodeClickEventHandler SelectImageClick;
-        public event NodeClickEventHandler StateImageClick;
         public event EventHandler SelectionChanged;
         public event EventHandler LeftCoordChanged;
         public event CancelEventHandler ShowingEditor;
@@ -122,20 +118,17 @@ namespace DevExpress.XtraTreeList
         public TreeListOptionsSelection OptionsSelection { get { return optionsSelection; } }
         public TreeListOptionsMenu OptionsMenu { get { return optionsMenu; } }
         public TreeListOptionsPrint OptionsPrint { get { return optionsPrint; } }
-        public TreeListOptionsCustomization OptionsCustomization { get { return optionsCustomization; } }
-        public TreeListOptionsFilter OptionsFilter { get { return optionsFilter; } }
         public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
         public RepositoryItemCollection RepositoryItems { get { return repositoryItems; } }
 
         public BorderStyles BorderStyle { get { return borderStyle; } set { borderStyle = value; LayoutChanged(); } }
         public ScrollVisibility HorzScrollVisibility { get { return horzScrollVisibility; } set { horzScrollVisibility = value; LayoutChanged(); } }
-        public ScrollVisibility VertScrollVisibility { get { return vertScrollVisibility; } set { vertScrollVisibility = value; LayoutChanged(); } }
         public ShowButtonModeEnum ShowButtonMode { get; set; }
         public LineStyle TreeLineStyle { get; set; }
         public int CustomizationRowCount { get; set; }
         /// <summary>Indent of each node level in pixels.</summary>
         public int TreeLevelWidth { get { return treeLevelWidth; } set { treeLevelWidth = Math.Max(0, value); LayoutChanged(); } }
-        /// <summary>Field whose integer value is a node's select image index (instead of ImageIndex).</summary>
+        /// <summary>Field whose integer value is a node's select image index (instead of SelectImageIndex).</summary>
         public string ImageIndexFieldName { get; set; }
         /// <summary>Number of all nodes, collapsed ones included.</summary>
         public int AllNodesCount { get { int n = 0; ForEachNode(Nodes, x => n++); return n; } }
@@ -147,13 +140,13 @@ namespace DevExpress.XtraTreeList
             set { toolTipController = value; if (value != null) value.AddClientControl(this); }
         }
 
-        /// <summary>Images drawn before a node's text by StateImageIndex (ImageList or ImageCollection).</summary>
+        /// <summary>Images drawn before a node's text by the index GetStateImage gives (ImageList or ImageCollection).</summary>
         public object StateImageList { get { return stateImageList; } set { stateImageList = value; LayoutChanged(); } }
-        /// <summary>Images drawn before the state image by ImageIndex/SelectImageIndex (ImageList or ImageCollection).</summary>
+        /// <summary>Images drawn before the state image by SelectImageIndex or ImageIndexFieldName (ImageList or ImageCollection).</summary>
         public object SelectImageList { get { return selectImageList; } set { selectImageList = value; LayoutChanged(); } }
 
         /// <summary>Height of a node row; by default from the font.</summary>
-        public int RowHeight { get { return rowHeight > 0 ? rowHeight : Math.Max(18, Font.Height + 5); } set { rowHeight = value; LayoutChanged(); } }
+        int RowHeight { get { return Math.Max(18, Font.Height + 5); } }
         /// <summary>Height of the column header row; by default from the font.</summary>
         public int ColumnPanelRowHeight { get { return columnPanelRowHeight; } set { columnPanelRowHeight = value; LayoutChanged(); } }
 
@@ -216,7 +209,7 @@ namespace DevExpress.XtraTreeList
         {
             CloseEditor();
             if (bindingList != null) bindingList.ListChanged -= OnListChanged;
-            bindingList = null; dataList = null; dataProps = null;
+            bindingList = null; dataList = null; dataProps = null; dataItemType = null;
             if (dataSource != null)
             {
                 dataList = ListBindingHelper.GetList(dataSource, dataMember) as IList;
@@ -224,6 +217,7 @@ namespace DevExpress.XtraTreeList
                 if (dataList != null)
                 {
                     dataProps = ListBindingHelper.GetListItemProperties(dataList);
+                    dataItemType = ListBindingHelper.GetListItemType(dataList);
                     bindingList = dataList as IBindingList;
                     if (bindingList != null) bindingList.ListChanged += OnListChanged;
                     if (optionsBehavior.AutoPopulateColumns && columns.Count == 0) PopulateColumns();
@@ -374,11 +368,7 @@ namespace DevExpress.XtraTreeList
             return props.Find(field, true);
         }
 
-        bool ItemTypeMatches(object record)
-        {
-            var t = ListBindingHelper.GetListItemType(dataList);
-            return t != null && t.IsInstanceOfType(record);
-        }
+        bool ItemTypeMatches(object record) { return dataItemType != null && dataItemType.IsInstanceOfType(record); }
         #endregion
 
         #region nodes
@@ -387,8 +377,6 @@ namespace DevExpress.XtraTreeList
         /// object becomes the node's record (added to the bound list when it is one of its items).
         /// </summary>
         public TreeListNode AppendNode(object nodeData, TreeListNode parentNode) { return AppendNode(nodeData, parentNode, null); }
-
-        public TreeListNode AppendNode(object nodeData, int parentNodeId) { return AppendNode(nodeData, FindNodeByID(parentNodeId), null); }
 
         public TreeListNode AppendNode(object nodeData, TreeListNode parentNode, object tag)
         {
@@ -401,7 +389,7 @@ namespace DevExpress.XtraTreeList
             }
             else if (nodeData != null)
             {
-                node.Record = nodeData is System.Data.DataRow ? RowView((System.Data.DataRow)nodeData) : nodeData;
+                node.Record = nodeData;
                 AddToBoundList(nodeData);
             }
             node.parent = parentNode;
@@ -409,17 +397,6 @@ namespace DevExpress.XtraTreeList
             LayoutChanged();
             if (focusedNode == null && nodes.Count == 1 && parentNode == null) SetFocusedNodeCore(node, true);
             return node;
-        }
-
-        object RowView(System.Data.DataRow row)
-        {
-            var view = dataList as System.Data.DataView;
-            if (view != null && row.Table == view.Table)
-            {
-                if (row.RowState == System.Data.DataRowState.Detached) { suppressListChanged = true; try { row.Table.Rows.Add(row); } finally { suppressListChanged = false; } }
-                foreach (System.Data.DataRowView rv in view) if (rv.Row == row) return rv;
-            }
-            return row;
         }
 
         void AddToBoundList(object item)
@@ -431,7 +408,9 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>Removes a node with its children (and its record from a bound list).</summary>
-        public void DeleteNode(TreeListNode node)
+        public void DeleteNode(TreeListNode node) { DeleteNodeCore(node, true); }
+
+        void DeleteNodeCore(TreeListNode node, bool removeRecords)
         {
             if (node == null || node.TreeList != this) return;
             EnsureNodes();
@@ -447,7 +426,7 @@ namespace DevExpress.XtraTreeList
             }
             owner.InnerList.Remove(node);
             node.parent = null;
-            RemoveRecords(node);
+            if (removeRecords) RemoveRecords(node);
             bool selChanged = selection.RemoveBranch(node);
             LayoutChanged();
             if (focusInside) SetFocusedNodeCore(next, true);
@@ -471,6 +450,7 @@ namespace DevExpress.XtraTreeList
             finally { suppressListChanged = false; }
         }
 
+        /// <summary>Nodes.Clear(): drops the nodes (a bound data source keeps its rows).</summary>
         internal void ClearNodesOf(TreeListNodes collection)
         {
             if (collection == nodes && collection.ParentNode == null)
@@ -484,7 +464,7 @@ namespace DevExpress.XtraTreeList
                 if (hadSelection) OnSelectionChanged();
                 return;
             }
-            foreach (var n in new List<TreeListNode>(collection)) DeleteNode(n);
+            foreach (var n in new List<TreeListNode>(collection)) DeleteNodeCore(n, false);
         }
 
         /// <summary>Drops all nodes; the caller moves the focus (raising FocusedNodeChanged).</summary>
@@ -495,9 +475,6 @@ namespace DevExpress.XtraTreeList
             topIndex = 0;
             layoutValid = false;
         }
-
-        /// <summary>Removes all nodes (the data source, if any, stays).</summary>
-        public void ClearNodes() { nodes.Clear(); }
 
         /// <summary>Loads many unbound nodes with one repaint at the end.</summary>
         public void BeginUnboundLoad() { BeginUpdate(); }
@@ -537,8 +514,6 @@ namespace DevExpress.XtraTreeList
             return visibleIndex >= 0 && visibleIndex < visibleNodes.Count ? visibleNodes[visibleIndex] : null;
         }
 
-        public int GetVisibleIndexByNode(TreeListNode node) { EnsureLayout(); return visibleNodes.IndexOf(node); }
-
         internal static void ForEachNode(TreeListNodes list, Action<TreeListNode> action)
         {
             foreach (var n in new List<TreeListNode>(list.InnerList)) ForEachNode(n, action);
@@ -563,9 +538,7 @@ namespace DevExpress.XtraTreeList
         {
             if (expand)
             {
-                var e = new BeforeExpandEventArgs(node);
-                var h = BeforeExpand; if (h != null) h(this, e);
-                if (!e.CanExpand) return;
+                var h = BeforeExpand; if (h != null) h(this, new BeforeExpandEventArgs(node));
                 node.SetExpandedCore(true);
                 LayoutChanged();
                 var a = AfterExpand; if (a != null) a(this, new NodeEventArgs(node));
@@ -645,7 +618,7 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>The column of the focused cell (the first shown column by default).</summary>
-        public TreeListColumn FocusedColumn
+        TreeListColumn FocusedColumn
         {
             get { if (focusedColumn == null || !focusedColumn.Visible) { var v = columns.GetVisibleColumns(); return v.Count > 0 ? v[0] : null; } return focusedColumn; }
             set { if (focusedColumn == value) return; CloseEditor(); focusedColumn = value; InvalidateView(); }
@@ -690,7 +663,6 @@ namespace DevExpress.XtraTreeList
         public void MoveFirst() { EnsureLayout(); if (visibleNodes.Count > 0) FocusedNode = visibleNodes[0]; }
         public void MoveLastVisible() { EnsureLayout(); if (visibleNodes.Count > 0) FocusedNode = visibleNodes[visibleNodes.Count - 1]; }
         public void MoveNextVisible() { MoveBy(1); }
-        public void MovePrevVisible() { MoveBy(-1); }
 
         void MoveBy(int delta)
         {
@@ -711,8 +683,8 @@ namespace DevExpress.XtraTreeList
             if (updateCount == 0) LayoutChanged();
         }
 
-        public void BeginInit() { initCount++; BeginUpdate(); }
-        public void EndInit() { if (initCount > 0) initCount--; EndUpdate(); }
+        public void BeginInit() { BeginUpdate(); }
+        public void EndInit() { EndUpdate(); }
 
         /// <summary>The shown rows or columns changed: lay out again before the next paint.</summary>
         internal void LayoutChanged()
@@ -787,7 +759,7 @@ namespace DevExpress.XtraTreeList
             {
                 int h = inner.Height - HeaderHeight - (needH ? hScroll.Height : 0);
                 int w = inner.Width - IndicatorW - (needV ? vScroll.Width : 0);
-                needV = vertScrollVisibility == ScrollVisibility.Always || (vertScrollVisibility != ScrollVisibility.Never && visibleNodes.Count * RowHeight > h);
+                needV = visibleNodes.Count * RowHeight > h;
                 needH = horzScrollVisibility == ScrollVisibility.Always || (horzScrollVisibility != ScrollVisibility.Never && !optionsView.AutoWidth && wanted > w);
             }
             vScroll.Visible = needV; hScroll.Visible = needH;
@@ -895,7 +867,6 @@ namespace DevExpress.XtraTreeList
             var view = ViewRect;
             var f = shownColumns[i].Fixed;
             if (f == FixedStyle.Left) return view.X + columnLeft[i];
-            if (f == FixedStyle.Right) return view.Right - (totalColumnWidth - columnLeft[i]);
             return view.X + columnLeft[i] - leftCoord;
         }
 
@@ -970,13 +941,13 @@ namespace DevExpress.XtraTreeList
         public TreeListHitInfo CalcHitInfo(Point pt)
         {
             EnsureLayout();
-            var hi = new TreeListHitInfo { MousePoint = pt };
+            var hi = new TreeListHitInfo();
             var view = ViewRect;
             if (!ClientRectangle.Contains(pt)) return hi;
             if (editor != null && editor.Bounds.Contains(pt)) { hi.HitInfoType = HitInfoType.CellEdit; hi.Node = editNode; hi.Column = editColumn; return hi; }
             if (optionsView.ShowColumns && pt.Y >= view.Y && pt.Y < view.Y + HeaderHeight)
             {
-                hi.HitInfoType = HitInfoType.ColumnPanel;
+                hi.HitInfoType = HitInfoType.None;
                 var order = PaintOrder(); order.Reverse();
                 foreach (int i in order)
                 {
@@ -986,10 +957,10 @@ namespace DevExpress.XtraTreeList
                 return hi;
             }
             int row = RowAt(pt);
-            if (row < 0) { hi.HitInfoType = HitInfoType.Empty; return hi; }
+            if (row < 0) return hi;
             var node = visibleNodes[row];
             hi.Node = node;
-            if (pt.X < view.X) { hi.HitInfoType = HitInfoType.RowIndicator; return hi; }
+            if (pt.X < view.X) { hi.HitInfoType = HitInfoType.Row; return hi; }
             if (pt.X >= view.Right) return hi;
             var parts = GetRowParts(row);
             hi.HitInfoType = HitInfoType.Row;
@@ -1005,7 +976,6 @@ namespace DevExpress.XtraTreeList
                     else if (pt.X < parts.Button.X) hi.HitInfoType = HitInfoType.Row;
                     else if (optionsView.ShowCheckBoxes && Rectangle.Inflate(parts.CheckBox, 2, 2).Contains(pt)) hi.HitInfoType = HitInfoType.NodeCheckBox;
                     else if (selectImageList != null && parts.SelectImage.Contains(pt)) hi.HitInfoType = HitInfoType.SelectImage;
-                    else if (stateImageList != null && parts.StateImage.Contains(pt)) hi.HitInfoType = HitInfoType.StateImage;
                 }
                 break;
             }
@@ -1116,7 +1086,6 @@ namespace DevExpress.XtraTreeList
             a = Merge(a, appearance.Row);
             if (optionsView.EnableAppearanceEvenRow && row % 2 == 1) a = Merge(a, appearance.EvenRow);
             if (optionsView.EnableAppearanceOddRow && row % 2 == 0) a = Merge(a, appearance.OddRow);
-            a = Merge(a, column.AppearanceCell);
             bool focusedRow = node == focusedNode, selected = selection.Contains(node);
             if (focusedRow || selected)
             {
@@ -1162,19 +1131,14 @@ namespace DevExpress.XtraTreeList
                 if (cell.Right < RowsRect.X || cell.X > RowsRect.Right) continue;
                 var a = CellAppearance(node, row, column);
                 var style = NodeCellStyle;
-                if (style != null) style(this, new GetCustomNodeCellStyleEventArgs(node, column, a));
-                var textRect = i == 0 ? parts.TreeText : cell;
-                string text = GetNodeDisplayText(node, column);
+                if (style != null) style(this, new GetCustomNodeCellStyleEventArgs(node, a));
                 var draw = CustomDrawNodeCell;
-                var ce = new CustomDrawNodeCellEventArgs(node, column, a, g, textRect, text);
-                if (draw != null) draw(this, ce);
-                if (!ce.Handled)
-                {
-                    a.FillRectangle(cache, cell);
-                    var content = Rectangle.Inflate(textRect, -2, 0);
-                    if (column.ColumnEdit != null && ce.CellText == text) column.ColumnEdit.DrawCellValue(cache, content, GetNodeValue(node, column), a);
-                    else using (var f = CellFormat(a)) g.DrawString(ce.CellText ?? string.Empty, a.GetFont(), cache.GetSolidBrush(a.GetForeColor()), content, f);
-                }
+                if (draw != null) draw(this, new CustomDrawNodeCellEventArgs(node, a));
+                var textRect = i == 0 ? parts.TreeText : cell;
+                a.FillRectangle(cache, cell);
+                var content = Rectangle.Inflate(textRect, -2, 0);
+                if (column.ColumnEdit != null) column.ColumnEdit.DrawCellValue(cache, content, GetNodeValue(node, column), a);
+                else using (var f = CellFormat(a)) g.DrawString(GetNodeDisplayText(node, column), a.GetFont(), cache.GetSolidBrush(a.GetForeColor()), content, f);
                 if (i == 0) PaintTreePart(cache, node, row, parts);
                 if (optionsView.ShowVertLines)
                     g.DrawLine(cache.GetPen(LineColor(appearance.VertLine)), cell.Right - 1, cell.Y, cell.Right - 1, cell.Bottom - 1);
@@ -1194,11 +1158,10 @@ namespace DevExpress.XtraTreeList
         {
             var g = cache.Graphics;
             var b = parts.Button;
-            if (TreeLineStyle != LineStyle.None)
             {
                 using (var pen = new Pen(LineColor(appearance.TreeLine).IsEmpty ? Color.Gray : (appearance.TreeLine.Options.UseBackColor ? appearance.TreeLine.BackColor : Color.Gray)))
                 {
-                    if (TreeLineStyle == LineStyle.Percent50) pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
+                    pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
                     int cx = b.X + b.Width / 2, cy = b.Y + b.Height / 2;
                     g.DrawLine(pen, cx, cy, b.Right - 2, cy);
                     g.DrawLine(pen, cx, node.PrevNode != null || node.ParentNode != null ? b.Y : cy, cx, node.NextNode != null ? b.Bottom : cy);
@@ -1207,7 +1170,7 @@ namespace DevExpress.XtraTreeList
                         if (n.NextNode != null) g.DrawLine(pen, x, b.Y, x, b.Bottom);
                 }
             }
-            if (node.HasChildren && ShowButtonMode != ShowButtonModeEnum.ShowForFocusedRow || (node.HasChildren && node == focusedNode))
+            if (node.HasChildren)
             {
                 var box = new Rectangle(b.X + (b.Width - 9) / 2, b.Y + (b.Height - 9) / 2, 8, 8);
                 g.FillRectangle(Brushes.White, box);
@@ -1218,21 +1181,18 @@ namespace DevExpress.XtraTreeList
             }
             if (optionsView.ShowCheckBoxes)
             {
-                var ce = new CustomDrawNodeCheckBoxEventArgs(node, g, parts.CheckBox);
+                var ce = new CustomDrawNodeCheckBoxEventArgs(node);
                 var h = CustomDrawNodeCheckBox; if (h != null) h(this, ce);
                 if (!ce.Handled) PaintCheckBox(g, parts.CheckBox, node.CheckState);
             }
             if (selectImageList != null)
             {
-                bool focused = node == focusedNode;
-                var e = new GetSelectImageEventArgs(node, focused && node.SelectImageIndex >= 0 ? node.SelectImageIndex : ImageIndexOf(node), focused);
-                var h = GetSelectImage; if (h != null) h(this, e);
-                var img = GetImage(selectImageList, e.NodeImageIndex);
+                var img = GetImage(selectImageList, ImageIndexOf(node));
                 if (img != null) g.DrawImage(img, parts.SelectImage);
             }
             if (stateImageList != null)
             {
-                var e = new GetStateImageEventArgs(node, node.StateImageIndex);
+                var e = new GetStateImageEventArgs(node, -1);
                 var h = GetStateImage; if (h != null) h(this, e);
                 var img = GetImage(stateImageList, e.NodeImageIndex);
                 if (img != null) g.DrawImage(img, parts.StateImage);
@@ -1241,10 +1201,10 @@ namespace DevExpress.XtraTreeList
 
         int ImageIndexOf(TreeListNode node)
         {
-            if (string.IsNullOrEmpty(ImageIndexFieldName)) return node.ImageIndex;
+            if (string.IsNullOrEmpty(ImageIndexFieldName)) return node.SelectImageIndex;
             int i;
             var v = GetNodeValue(node, ImageIndexFieldName);
-            return v != null && int.TryParse(Convert.ToString(v, CultureInfo.InvariantCulture), out i) ? i : node.ImageIndex;
+            return v != null && int.TryParse(Convert.ToString(v, CultureInfo.InvariantCulture), out i) ? i : node.SelectImageIndex;
         }
 
         static void PaintCheckBox(Graphics g, Rectangle r, CheckState state)
@@ -1285,7 +1245,7 @@ namespace DevExpress.XtraTreeList
                         ToggleCheck(node);
                         break;
                     case HitInfoType.Column:
-                        if (e.Clicks == 1 && hi.Column.OptionsColumn.AllowSort && optionsCustomization.AllowSort)
+                        if (e.Clicks == 1 && hi.Column.OptionsColumn.AllowSort)
                         {
                             var order = hi.Column.SortOrder == SortOrder.Ascending ? SortOrder.Descending : SortOrder.Ascending;
                             foreach (var c in columns) if (c != hi.Column) c.SortOrder = SortOrder.None;
@@ -1295,15 +1255,12 @@ namespace DevExpress.XtraTreeList
                         break;
                     case HitInfoType.Cell:
                     case HitInfoType.Row:
-                    case HitInfoType.RowIndicator:
                     case HitInfoType.SelectImage:
-                    case HitInfoType.StateImage:
                         mouseDownOnFocusedCell = e.Clicks == 1 && node == focusedNode && hi.Column != null && hi.Column == FocusedColumn && ModifierKeys == Keys.None;
                         FocusByMouse(node, hi.Column);
                         mouseDownNode = node; mouseDownColumn = hi.Column;
                         if (mouseDownOnFocusedCell && !optionsBehavior.ShowEditorOnMouseUp) { mouseDownOnFocusedCell = false; ShowEditor(); }
-                        if (hi.HitInfoType == HitInfoType.SelectImage) { var h = SelectImageClick; if (h != null) h(this, new NodeClickEventArgs(node, e.Location)); }
-                        if (hi.HitInfoType == HitInfoType.StateImage) { var h = StateImageClick; if (h != null) h(this, new NodeClickEventArgs(node, e.Location)); }
+                        if (hi.HitInfoType == HitInfoType.SelectImage) { var h = SelectImageClick; if (h != null) h(this, new NodeClickEventArgs(node)); }
                         break;
                 }
             }
@@ -1349,7 +1306,7 @@ namespace DevExpress.XtraTreeList
             if (e.Button != MouseButtons.Left || !optionsBehavior.AllowExpandOnDblClick) return;
             var hi = CalcHitInfo(e.Location);
             if (hi.Node != null && hi.Node.HasChildren && (hi.HitInfoType == HitInfoType.Cell || hi.HitInfoType == HitInfoType.Row
-                || hi.HitInfoType == HitInfoType.SelectImage || hi.HitInfoType == HitInfoType.StateImage))
+                || hi.HitInfoType == HitInfoType.SelectImage))
                 hi.Node.Expanded = !hi.Node.Expanded;
         }
 
@@ -1466,7 +1423,7 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>Writes the editor's value to the cell (raising CellValueChanged when it changed).</summary>
-        public void PostEditor()
+        void PostEditor()
         {
             if (editor == null) return;
             object value;
@@ -1498,7 +1455,7 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>Closes the editor without posting its value.</summary>
-        public void HideEditor()
+        void HideEditor()
         {
             if (editor == null || closingEditor) return;
             closingEditor = true;

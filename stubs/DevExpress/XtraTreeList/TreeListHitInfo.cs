@@ -1,5 +1,4 @@
 // Stand-in for DevExpress (not available here), written from the first commit's callers.
-using System.Drawing;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 
@@ -12,6 +11,5 @@ namespace DevExpress.XtraTreeList
         public HitInfoType HitInfoType { get; internal set; }
         public TreeListNode Node { get; internal set; }
         public TreeListColumn Column { get; internal set; }
-        public Point MousePoint { get; internal set; }
     }
 }

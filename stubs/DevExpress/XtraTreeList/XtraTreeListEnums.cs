@@ -2,11 +2,11 @@
 namespace DevExpress.XtraTreeList
 {
     /// <summary>The part of a TreeList under a point.</summary>
-    public enum HitInfoType { None, Empty, ColumnPanel, Column, RowIndicator, Row, Button, NodeCheckBox, SelectImage, StateImage, Cell, CellEdit }
-    /// <summary>How the tree lines between nodes are drawn.</summary>
-    public enum LineStyle { None, Percent50, Solid }
-    /// <summary>When expand buttons are shown (ShowForFocusedRow: only on the focused row).</summary>
-    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRow }
+    public enum HitInfoType { None, Column, Row, Button, NodeCheckBox, SelectImage, Cell, CellEdit }
+    /// <summary>How the tree lines between nodes are drawn (dotted).</summary>
+    public enum LineStyle { Percent50 }
+    /// <summary>When cell editor buttons are shown (kept; cells show no editor buttons here).</summary>
+    public enum ShowButtonModeEnum { Default }
     public enum ScrollVisibility { Auto, Always, Never }
     public enum TreeListState { Regular, Editing }
 }

@@ -1,6 +1,5 @@
 // Stand-in for DevExpress (not available here), written from the first commit's callers.
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraTreeList.Columns;
@@ -34,8 +33,7 @@ namespace DevExpress.XtraTreeList
 
     public class BeforeExpandEventArgs : NodeEventArgs
     {
-        public BeforeExpandEventArgs(TreeListNode node) : base(node) { CanExpand = true; }
-        public bool CanExpand { get; set; }
+        public BeforeExpandEventArgs(TreeListNode node) : base(node) { }
     }
     public delegate void BeforeExpandEventHandler(object sender, BeforeExpandEventArgs e);
 
@@ -54,7 +52,7 @@ namespace DevExpress.XtraTreeList
     }
     public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
 
-    /// <summary>Asks for the state image of a node; NodeImageIndex starts as the node's StateImageIndex.</summary>
+    /// <summary>Asks for the state image of a node (NodeImageIndex; negative: none).</summary>
     public class GetStateImageEventArgs : NodeEventArgs
     {
         public GetStateImageEventArgs(TreeListNode node, int imageIndex) : base(node) { NodeImageIndex = imageIndex; }
@@ -62,51 +60,33 @@ namespace DevExpress.XtraTreeList
     }
     public delegate void GetStateImageEventHandler(object sender, GetStateImageEventArgs e);
 
-    /// <summary>Asks for the select image of a node (ImageIndex, or SelectImageIndex when focused).</summary>
-    public class GetSelectImageEventArgs : GetStateImageEventArgs
-    {
-        public GetSelectImageEventArgs(TreeListNode node, int imageIndex, bool focusedNode) : base(node, imageIndex) { FocusedNode = focusedNode; }
-        public bool FocusedNode { get; private set; }
-    }
-    public delegate void GetSelectImageEventHandler(object sender, GetSelectImageEventArgs e);
-
     /// <summary>Lets the handler change the look of one cell (Appearance is a copy used for that cell only).</summary>
     public class GetCustomNodeCellStyleEventArgs : NodeEventArgs
     {
-        public GetCustomNodeCellStyleEventArgs(TreeListNode node, TreeListColumn column, AppearanceObject appearance) : base(node) { Column = column; Appearance = appearance; }
-        public TreeListColumn Column { get; private set; }
+        public GetCustomNodeCellStyleEventArgs(TreeListNode node, AppearanceObject appearance) : base(node) { Appearance = appearance; }
         public AppearanceObject Appearance { get; private set; }
     }
     public delegate void GetCustomNodeCellStyleEventHandler(object sender, GetCustomNodeCellStyleEventArgs e);
 
-    /// <summary>Raised before a cell is painted; Handled=true skips the default painting.</summary>
+    /// <summary>Raised before a cell is painted; the cell is painted with the (changed) Appearance.</summary>
     public class CustomDrawNodeCellEventArgs : NodeEventArgs
     {
-        public CustomDrawNodeCellEventArgs(TreeListNode node, TreeListColumn column, AppearanceObject appearance, Graphics graphics, Rectangle bounds, string cellText) : base(node)
-        { Column = column; Appearance = appearance; Graphics = graphics; Bounds = bounds; CellText = cellText; }
-        public TreeListColumn Column { get; private set; }
+        public CustomDrawNodeCellEventArgs(TreeListNode node, AppearanceObject appearance) : base(node) { Appearance = appearance; }
         public AppearanceObject Appearance { get; private set; }
-        public Graphics Graphics { get; private set; }
-        public Rectangle Bounds { get; private set; }
-        public string CellText { get; set; }
-        public bool Handled { get; set; }
     }
     public delegate void CustomDrawNodeCellEventHandler(object sender, CustomDrawNodeCellEventArgs e);
 
     /// <summary>Raised before a node's check box is painted; Handled=true leaves the box undrawn.</summary>
     public class CustomDrawNodeCheckBoxEventArgs : NodeEventArgs
     {
-        public CustomDrawNodeCheckBoxEventArgs(TreeListNode node, Graphics graphics, Rectangle bounds) : base(node) { Graphics = graphics; Bounds = bounds; }
-        public Graphics Graphics { get; private set; }
-        public Rectangle Bounds { get; private set; }
+        public CustomDrawNodeCheckBoxEventArgs(TreeListNode node) : base(node) { }
         public bool Handled { get; set; }
     }
     public delegate void CustomDrawNodeCheckBoxEventHandler(object sender, CustomDrawNodeCheckBoxEventArgs e);
 
     public class NodeClickEventArgs : NodeEventArgs
     {
-        public NodeClickEventArgs(TreeListNode node, Point point) : base(node) { Point = point; }
-        public Point Point { get; private set; }
+        public NodeClickEventArgs(TreeListNode node) : base(node) { }
     }
     public delegate void NodeClickEventHandler(object sender, NodeClickEventArgs e);
 }

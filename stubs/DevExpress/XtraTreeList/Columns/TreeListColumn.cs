@@ -13,7 +13,7 @@ namespace DevExpress.XtraTreeList.Columns
     [ToolboxItem(false), DesignTimeVisible(false)]
     public class TreeListColumn : Component
     {
-        readonly AppearanceObject appearanceHeader = new AppearanceObject(), appearanceCell = new AppearanceObject();
+        readonly AppearanceObject appearanceHeader = new AppearanceObject();
         readonly FormatInfo format = new FormatInfo();
         readonly TreeListOptionsColumn optionsColumn = new TreeListOptionsColumn();
         string caption, fieldName = string.Empty, name = string.Empty;
@@ -26,12 +26,11 @@ namespace DevExpress.XtraTreeList.Columns
         public TreeListColumn()
         {
             appearanceHeader.Changed += delegate { Changed(); };
-            appearanceCell.Changed += delegate { Changed(); };
         }
 
-        public TreeList TreeList { get; internal set; }
+        internal TreeList TreeList { get; set; }
         /// <summary>Position in the tree's Columns (the index into AppendNode's value array).</summary>
-        public int AbsoluteIndex { get { return TreeList == null ? -1 : TreeList.Columns.IndexOf(this); } }
+        internal int AbsoluteIndex { get { return TreeList == null ? -1 : TreeList.Columns.IndexOf(this); } }
         public string Name { get { return name; } set { name = value ?? string.Empty; } }
         public string FieldName { get { return fieldName; } set { fieldName = value ?? string.Empty; Changed(); } }
         /// <summary>The header text; the field name when no caption was given.</summary>
@@ -40,12 +39,11 @@ namespace DevExpress.XtraTreeList.Columns
         public UnboundColumnType UnboundType { get; set; }
         public System.Windows.Forms.SortOrder SortOrder { get { return sortOrder; } set { sortOrder = value; Changed(); } }
         public System.Drawing.StringAlignment ImageAlignment { get; set; }
-        /// <summary>A fixed column stays at the left (or right) edge when the tree scrolls sideways.</summary>
+        /// <summary>A left-fixed column stays at the left edge when the tree scrolls sideways.</summary>
         public FixedStyle Fixed { get { return fixedStyle; } set { fixedStyle = value; Changed(); } }
         public FormatInfo Format { get { return format; } }
         public TreeListOptionsColumn OptionsColumn { get { return optionsColumn; } }
         public AppearanceObject AppearanceHeader { get { return appearanceHeader; } }
-        public AppearanceObject AppearanceCell { get { return appearanceCell; } }
         /// <summary>Editor that shows and edits the cells (null: plain text).</summary>
         public RepositoryItem ColumnEdit { get { return columnEdit; } set { columnEdit = value; Changed(); } }
 
@@ -73,8 +71,6 @@ namespace DevExpress.XtraTreeList.Columns
         }
 
         void Changed() { if (TreeList != null) TreeList.LayoutChanged(); }
-
-        public override string ToString() { return Caption; }
 
         protected override void Dispose(bool disposing)
         {

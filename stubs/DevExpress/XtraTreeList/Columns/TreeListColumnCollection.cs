@@ -17,13 +17,13 @@ namespace DevExpress.XtraTreeList.Columns
         /// <summary>The column bound to the field (or, failing that, of that name); null when none.</summary>
         public TreeListColumn this[string fieldName] { get { return ColumnByFieldName(fieldName) ?? ColumnByName(fieldName); } }
 
-        public TreeListColumn ColumnByFieldName(string fieldName)
+        TreeListColumn ColumnByFieldName(string fieldName)
         {
             foreach (var c in list) if (string.Equals(c.FieldName, fieldName, System.StringComparison.OrdinalIgnoreCase)) return c;
             return null;
         }
 
-        public TreeListColumn ColumnByName(string name)
+        TreeListColumn ColumnByName(string name)
         {
             foreach (var c in list) if (c.Name == name) return c;
             return null;
@@ -35,7 +35,7 @@ namespace DevExpress.XtraTreeList.Columns
         /// <summary>Adds a new, hidden column bound to the field.</summary>
         public TreeListColumn AddField(string fieldName) { var c = new TreeListColumn { FieldName = fieldName, Name = fieldName }; Add(c); return c; }
 
-        public void Add(TreeListColumn column)
+        internal void Add(TreeListColumn column)
         {
             if (column == null || list.Contains(column)) return;
             if (column.TreeList != null && column.TreeList != treeList) column.TreeList.Columns.Remove(column);
@@ -51,7 +51,7 @@ namespace DevExpress.XtraTreeList.Columns
             finally { treeList.EndUpdate(); }
         }
 
-        public void Remove(TreeListColumn column)
+        internal void Remove(TreeListColumn column)
         {
             if (!list.Remove(column)) return;
             column.TreeList = null;
@@ -67,7 +67,7 @@ namespace DevExpress.XtraTreeList.Columns
             treeList.LayoutChanged();
         }
 
-        public int IndexOf(TreeListColumn column) { return list.IndexOf(column); }
+        internal int IndexOf(TreeListColumn column) { return list.IndexOf(column); }
 
         internal int NextVisibleIndex(TreeListColumn except)
         {
@@ -76,7 +76,7 @@ namespace DevExpress.XtraTreeList.Columns
             return max + 1;
         }
 
-        /// <summary>The shown columns: fixed-left ones first, fixed-right ones last, each group by VisibleIndex.</summary>
+        /// <summary>The shown columns: fixed-left ones first, each group by VisibleIndex.</summary>
         internal List<TreeListColumn> GetVisibleColumns()
         {
             var v = new List<TreeListColumn>();
@@ -86,7 +86,7 @@ namespace DevExpress.XtraTreeList.Columns
             return v;
         }
 
-        static int Group(TreeListColumn c) { return c.Fixed == FixedStyle.Left ? 0 : c.Fixed == FixedStyle.Right ? 2 : 1; }
+        static int Group(TreeListColumn c) { return c.Fixed == FixedStyle.Left ? 0 : 1; }
 
         public IEnumerator<TreeListColumn> GetEnumerator() { return list.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return list.GetEnumerator(); }

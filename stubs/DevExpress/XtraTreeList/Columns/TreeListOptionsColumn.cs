@@ -4,7 +4,7 @@ namespace DevExpress.XtraTreeList.Columns
     /// <summary>What a user may do with a column. AllowEdit/ReadOnly decide whether its cells can be edited.</summary>
     public class TreeListOptionsColumn
     {
-        public TreeListOptionsColumn() { AllowEdit = true; AllowFocus = true; AllowMove = true; AllowSize = true; AllowSort = true; ShowInCustomizationForm = true; AllowMoveToCustomizationForm = true; }
+        public TreeListOptionsColumn() { AllowEdit = true; AllowFocus = true; AllowMove = true; AllowSize = true; AllowSort = true; AllowMoveToCustomizationForm = true; }
 
         public bool AllowEdit { get; set; }
         public bool AllowFocus { get; set; }
@@ -14,6 +14,5 @@ namespace DevExpress.XtraTreeList.Columns
         public bool AllowSort { get; set; }
         public bool FixedWidth { get; set; }
         public bool ReadOnly { get; set; }
-        public bool ShowInCustomizationForm { get; set; }
     }
 }

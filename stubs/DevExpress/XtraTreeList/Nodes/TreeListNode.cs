@@ -17,7 +17,7 @@ namespace DevExpress.XtraTreeList.Nodes
         internal TreeListNode parent;
         CheckState checkState;
         bool expanded, hasChildren, visible = true;
-        int imageIndex = -1, selectImageIndex = -1, stateImageIndex = -1;
+        int selectImageIndex = 0;
 
         internal TreeListNode(TreeList treeList, int id)
         {
@@ -38,7 +38,7 @@ namespace DevExpress.XtraTreeList.Nodes
         public int Level { get { int l = 0; for (var n = parent; n != null; n = n.parent) l++; return l; } }
         public TreeListNode FirstNode { get { return nodes.FirstNode; } }
         public TreeListNode PrevNode { get { int i = Owner.IndexOf(this); return i > 0 ? Owner[i - 1] : null; } }
-        public TreeListNode NextNode { get { var o = Owner; int i = o.IndexOf(this); return i >= 0 && i < o.Count - 1 ? o[i + 1] : null; } }
+        internal TreeListNode NextNode { get { var o = Owner; int i = o.IndexOf(this); return i >= 0 && i < o.Count - 1 ? o[i + 1] : null; } }
 
         /// <summary>Whether the node shows an expand button: it has child nodes, or was marked so for loading on expand.</summary>
         public bool HasChildren
@@ -75,11 +75,8 @@ namespace DevExpress.XtraTreeList.Nodes
             set { if (value) TreeList.Selection.Add(this); else TreeList.Selection.Remove(this); }
         }
 
-        public bool Focused { get { return TreeList.FocusedNode == this; } }
-
-        public int ImageIndex { get { return imageIndex; } set { imageIndex = value; TreeList.InvalidateView(); } }
+        /// <summary>Index of the image drawn from the tree's SelectImageList (a negative index draws none).</summary>
         public int SelectImageIndex { get { return selectImageIndex; } set { selectImageIndex = value; TreeList.InvalidateView(); } }
-        public int StateImageIndex { get { return stateImageIndex; } set { stateImageIndex = value; TreeList.InvalidateView(); } }
 
         /// <summary>The value of a cell: the key is a TreeListColumn, a column index, or a field name.</summary>
         public object GetValue(object columnID) { return TreeList.GetNodeValue(this, columnID); }

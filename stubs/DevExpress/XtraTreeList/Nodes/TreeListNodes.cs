@@ -12,19 +12,14 @@ namespace DevExpress.XtraTreeList.Nodes
 
         internal TreeListNodes(TreeList treeList, TreeListNode owner) { TreeList = treeList; ParentNode = owner; }
 
-        public TreeList TreeList { get; private set; }
+        internal TreeList TreeList { get; private set; }
         /// <summary>The node whose children these are; null for the root nodes.</summary>
-        public TreeListNode ParentNode { get; private set; }
+        internal TreeListNode ParentNode { get; private set; }
         public int Count { get { return list.Count; } }
         public TreeListNode this[int index] { get { return list[index]; } }
         public TreeListNode FirstNode { get { return list.Count > 0 ? list[0] : null; } }
-        public TreeListNode LastNode { get { return list.Count > 0 ? list[list.Count - 1] : null; } }
 
-        /// <summary>Adds a new unbound node holding the given cell values (by column index).</summary>
-        public TreeListNode Add(object nodeData) { return TreeList.AppendNode(nodeData, ParentNode); }
-
-        public int IndexOf(TreeListNode node) { return list.IndexOf(node); }
-        public bool Contains(TreeListNode node) { return list.Contains(node); }
+        internal int IndexOf(TreeListNode node) { return list.IndexOf(node); }
 
         public void Remove(TreeListNode node) { if (list.Contains(node)) TreeList.DeleteNode(node); }
         public void RemoveAt(int index) { TreeList.DeleteNode(list[index]); }

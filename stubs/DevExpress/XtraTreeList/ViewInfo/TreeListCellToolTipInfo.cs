@@ -7,11 +7,11 @@ namespace DevExpress.XtraTreeList.ViewInfo
     /// <summary>Identifies the cell a hint belongs to: equal for the same node and column, so the hint stays while the mouse is in the cell.</summary>
     public class TreeListCellToolTipInfo
     {
-        public TreeListCellToolTipInfo(TreeListNode node, TreeListColumn column, object data) { Node = node; Column = column; Data = data; }
-        public TreeListNode Node { get; private set; }
-        public TreeListColumn Column { get; private set; }
-        public object Data { get; private set; }
-        public override bool Equals(object obj) { var o = obj as TreeListCellToolTipInfo; return o != null && o.Node == Node && o.Column == Column; }
-        public override int GetHashCode() { return (Node == null ? 0 : Node.GetHashCode()) ^ (Column == null ? 0 : Column.GetHashCode()); }
+        readonly TreeListNode node;
+        readonly TreeListColumn column;
+
+        public TreeListCellToolTipInfo(TreeListNode node, TreeListColumn column, object data) { this.node = node; this.column = column; }
+        public override bool Equals(object obj) { var o = obj as TreeListCellToolTipInfo; return o != null && o.node == node && o.column == column; }
+        public override int GetHashCode() { return (node == null ? 0 : node.GetHashCode()) ^ (column == null ? 0 : column.GetHashCode()); }
     }
 }
