@@ -14,7 +14,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.Utils;
 using EmGraph;
-using DevExpress.XtraTreeList;
 using CyriTo;
 using ZenraBex;
 using PriroVel;
