@@ -34,6 +34,7 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemCheckEdit Properties { get { return (RepositoryItemCheckEdit)base.Properties; } }
         public override string EditorTypeName { get { return "CheckEdit"; } }
         protected override Size DefaultSize { get { return new Size(75, 19); } }
+        protected override bool HasDefaultBorder { get { return false; } }
 
         /// <summary>The caption (Properties.Caption).</summary>
         public override string Text { get { return Properties.Caption; } set { Properties.Caption = value; } }
@@ -55,7 +56,7 @@ namespace DevExpress.XtraEditors
             if (radio) b = new RadioButton { AutoCheck = false };
             else b = new CheckBox { AutoCheck = false, ThreeState = true };
             b.Dock = DockStyle.Fill;
-            b.BackColor = Color.Transparent;
+            ColorHelper.SetBackColor(b, Color.Transparent);
             b.Click += OnBoxClick;
             var old = box;
             box = b;
@@ -120,7 +121,7 @@ namespace DevExpress.XtraEditors
             var s = Properties.CheckStateFromValue(EditValue);
             if (s != state) { state = s; ShowState(); }
             base.OnPropertiesChanged();
-            box.BackColor = Color.Transparent;
+            ColorHelper.SetBackColor(box, Color.Transparent);
         }
     }
 }
