@@ -1175,7 +1175,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
             this.pcZhaiQuanLeiXing = new RenmeDor.PopupControl();
             this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
             this.splitContainerControl1 = new DevExpress.XtraEditors.SplitContainerControl();
-            this.ucGridTableView1 = new EmGraph.UCGridTableView();
+            this.ucGridTableView1 = new UCGridTableView();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.toolTipController1 = new DevExpress.Utils.ToolTipController(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.panelControl1)).BeginInit();
@@ -1423,7 +1423,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
         private DevExpress.XtraEditors.LabelControl labelControl6;
         private DevExpress.XtraEditors.LabelControl labelControl8;
         private DevExpress.XtraEditors.ButtonEdit buttonBondCode;
-        private EmGraph.UCGridTableView ucGridTableView1;
+        private UCGridTableView ucGridTableView1;
         private DevExpress.XtraEditors.ComboBoxEdit cmbDanBaoFangShi;
         private DevExpress.XtraEditors.LabelControl labelControl9;
         private System.Windows.Forms.Timer timer1;
