@@ -57,7 +57,6 @@ namespace EmGraph.EMChart
             Controls.Add(_legendList);
             Controls.Add(_grid);
             Controls.Add(_toolBar);
-            ChartType = ChartType.Line;
             IsShowPaneBorder = true;
             IsShowFirstYAxis = true;
             IsEnableHZoom = IsEnableVZoom = true;

@@ -65,9 +65,10 @@ namespace EmGraph.Inside
             }
 
             XKind kind = KindOf(chart, table, series);
-            if (kind == XKind.Date && series.Any(s => IsBar(TypeOf(chart, s))))
+            bool dates = kind == XKind.Date;
+            if (dates && series.Any(s => IsBar(TypeOf(chart, s))))
             {
-                kind = XKind.Text; // 柱图在日期轴上按分类排开
+                kind = XKind.Text; // 柱图在日期轴上按分类排开，刻度仍按日期格式
             }
             bool y2 = chart.IsShowDoubleYAxis || chart.IsInBiaxialStatus;
             string xFormat = chart.XAxisFormat;
@@ -78,7 +79,8 @@ namespace EmGraph.Inside
             {
                 foreach (DataRow row in table.Rows)
                 {
-                    labels.Add(TextOf(row[firstX], dateFormat, xFormat));
+                    double date = dates ? DateOf(row[firstX]) : double.NaN;
+                    labels.Add(double.IsNaN(date) ? TextOf(row[firstX], dateFormat, xFormat) : XDate.ToString(date, dateFormat));
                 }
             }
 
@@ -132,6 +134,12 @@ namespace EmGraph.Inside
 
             pane.XAxis.Type = kind == XKind.Date ? ZAxisType.Date : kind == XKind.Text ? ZAxisType.Text : ZAxisType.Linear;
             pane.XAxis.Scale.TextLabels = kind == XKind.Text ? labels.ToArray() : null;
+            var xs = pane.CurveList.SelectMany(c => Enumerable.Range(0, c.Points.Count).Select(i => c.Points[i].X)).ToList();
+            if (kind == XKind.Date && xs.Count > 1)
+            {
+                pane.XAxis.Scale.Min = xs.Min(); // 日期轴只画数据所在的区间
+                pane.XAxis.Scale.Max = xs.Max();
+            }
             pane.XAxis.Scale.Format = kind == XKind.Date ? dateFormat : kind == XKind.Number && !string.IsNullOrEmpty(xFormat) ? xFormat : pane.XAxis.Scale.Format;
             pane.XAxis.ScaleFormatEvent -= chart.FormatXLabel;
             pane.XAxis.ScaleFormatEvent += chart.FormatXLabel;
@@ -144,7 +152,7 @@ namespace EmGraph.Inside
             pane.YAxis.Scale.Format = chart.IsScientificNotation ? "0.00E+0" : chart.YAxisFormat ?? "g";
             pane.Y2Axis.Scale.Format = chart.IsScientificNotation ? "0.00E+0" : chart.Y2AxisFormat ?? "g";
             pane.XAxis.MajorGrid.IsVisible = pane.YAxis.MajorGrid.IsVisible = chart.IsShowGridLines;
-            pane.YAxis.MajorGrid.IsZeroLine = chart.IsZeroLine;
+            pane.YAxis.MajorGrid.IsZeroLine = pane.Y2Axis.MajorGrid.IsZeroLine = chart.IsZeroLine;
             foreach (Axis axis in new Axis[] { pane.XAxis, pane.YAxis, pane.Y2Axis })
             {
                 axis.Title.FontSpec.Size = 11f;
