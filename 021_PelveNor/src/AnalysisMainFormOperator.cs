@@ -14,10 +14,9 @@ using System.Xml.Serialization;
 using CyriTo;
 using DevExpress.XtraEditors;
 using PelveNor.StartService;
-using DevExpress.XtraSplashScreen;
 using TorroVan.Comm;
 using LordeRex.Entity;
-using DevExpress.XtraBars.XtraMessageBox;
+using WellaNia.XtraMessageBox;
 using DevExpress.XtraGrid.Columns;
 using PelveNor.Comm;
 using DevExpress.XtraTreeList.Data;
@@ -25,8 +24,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraTreeList.Nodes;
 using CyriTo.Events;
 using LanraVel.Network;
-using DevExpress.XtraExport;
-using DevExpress.XtraPrinting;
 
 namespace PelveNor
 {

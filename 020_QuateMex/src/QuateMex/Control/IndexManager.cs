@@ -8,15 +8,10 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Columns;
-using DevExpress.XtraTreeList.Menu;
 using DevExpress.XtraTreeList.Data;
-using DevExpress.XtraTreeList.Registrator;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Mask;
-using DevExpress.Utils.Paint;
-using DevExpress.Utils.Design;
-using DevExpress.Utils.ToolTipControl;
 
 
 using QuateMex.Domain;
