@@ -258,7 +258,7 @@ namespace EmGraph.Inside
             t.FontSpec.FontColor = color;
             t.FontSpec.Border.IsVisible = false;
             t.FontSpec.Fill.IsVisible = false;
-            t.IsClippedToChartRect = true;
+            t.IsClippedToChartRect = false;
             pane.GraphObjList.Add(t);
         }
 
