@@ -24,6 +24,7 @@ namespace Client.Tests.SydeVel
 
     public class BareAttribute : EMAttribute { }
 
+    [Collection("WinForms")]
     public class EMAttributeTests
     {
         static EMAttribute FromTag(string xml, Type type)
