@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using LanraVel;
-using EmForm;
-using ServiceInterface;
 using DraviNix;
 using System.Drawing.Drawing2D;
 namespace CyriTo

@@ -51,7 +51,7 @@ namespace CyriTo
         {
             e.Graphics.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
             string text = e.Item.Text;
-            SizeF osize = e.Graphics.MeasureString(text, e.Item.Font, 1000, FOwFormCommon.EmptyStringFormat);
+            SizeF osize = e.Graphics.MeasureString(text, e.Item.Font, 1000, FOwCommon.EmptyStringFormat);
             Brush textBrush = Brushes.White;
 
             // A separator goes under every item except the one with exactly this text, so renaming

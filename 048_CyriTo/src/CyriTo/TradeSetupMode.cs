@@ -4,9 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using EmTools;
-using EmCapture;
-using LorreNor;
 using DraviNix;
 
 namespace CyriTo

@@ -11,15 +11,34 @@ namespace CyriTo
 
         public WebViewService()
         {
-            // The browser assembly is loaded by name when the service is constructed, so a missing
-            // assembly fails here.
-            EMWebBrowserAssembly = Assembly.Load("LorreLio");
-            webViewType = EMWebBrowserAssembly.GetType("LorreLio.EMWebView");
+            // The browser assembly is loaded by name when the service is constructed. Without it
+            // webViewType stays null and GetWebViewForm shows the address instead.
+            try
+            {
+                EMWebBrowserAssembly = Assembly.Load("LorreLio");
+                webViewType = EMWebBrowserAssembly.GetType("LorreLio.EMWebView");
+            }
+            catch (System.IO.FileNotFoundException)
+            {
+                webViewType = null;
+            }
         }
         public EMBaseForm GetWebViewForm(string title, string url)
         {
             EMBaseForm form = new EMBaseForm();
             form.Text = title;
+            if (webViewType == null)
+            {
+                // 没有网页组件：显示地址，点击用系统浏览器打开
+                LinkLabel link = new LinkLabel();
+                link.Text = "网页组件(LorreLio)未安装，点击用浏览器打开:\r\n" + url;
+                link.LinkArea = new LinkArea(link.Text.Length - url.Length, url.Length);
+                link.LinkClicked += delegate { System.Diagnostics.Process.Start(url); };
+                link.Padding = new Padding(12);
+                link.Dock = DockStyle.Fill;
+                form.Controls.Add(link);
+                return form;
+            }
 
             // EMWebView must have a constructor that takes the url string and a public
             // parameterless CreateWebView method.

@@ -167,7 +167,7 @@ namespace DraviNix
                 {
                     if (message.ReceivePID == AppHost.HostName && message.SendPID == this.clientName  || message.ReceivePID=="")
                     {
-                        SeverCallBack.GetInstance().DisplayMessageReceived(message);
+                        ClientCallBack.SeverMessageReceived(message);
                         return;
                     }
                 }

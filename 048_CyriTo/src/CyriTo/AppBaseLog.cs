@@ -1,0 +1,15 @@
+using LanraVel;
+
+namespace CyriTo
+{
+    /// <summary>
+    /// 框架日志
+    /// </summary>
+    public static class AppBaseLog
+    {
+        public static void WriteAppBaseLog(string content)
+        {
+            WelvaLor.Write("EmStart", content, LogScope.Info);
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using LanraVel;
+
+namespace CyriTo
+{
+    /// <summary>
+    /// 日志所属模块
+    /// </summary>
+    public enum Module
+    {
+        CalIndex,
+        EMPackage,
+        EXCEL,
+        EasyIndicator,
+        EmData,
+        IndexAnalysis,
+        OfficeData,
+    }
+
+    /// <summary>
+    /// 按模块写调试日志
+    /// </summary>
+    public static class Log
+    {
+        public static void Debug(Module module, string message)
+        {
+            WelvaLor.Write(module.ToString(), message, LogScope.Debug);
+        }
+
+        public static void DebugFormat(Module module, string format, params object[] args)
+        {
+            WelvaLor.Write(module.ToString(), string.Format(format, args), LogScope.Debug);
+        }
+    }
+}

@@ -1,0 +1,123 @@
+using System.Collections.Generic;
+using LanraVel;
+
+namespace DraviNix
+{
+    /// <summary>按代码查证券的应答</summary>
+    public class SearchSecuInfoFromSecuCodeEventArgs
+    {
+        public SearchSecuInfoFromSecuCodeEventArgs(Security securityInfo)
+        {
+            SecurityInfo = securityInfo;
+        }
+
+        /// <summary>查到的证券；没查到为null</summary>
+        public Security SecurityInfo { get; set; }
+    }
+
+    /// <summary>按多个代码查证券的应答</summary>
+    public class SearchSecuInfosFromSecuCodeEventArgs
+    {
+        public SearchSecuInfosFromSecuCodeEventArgs(int requestID, List<Security> lstSecurityInfos)
+        {
+            RequestID = requestID;
+            LstSecurityInfos = lstSecurityInfos;
+        }
+
+        public int RequestID { get; set; }
+        /// <summary>查到的证券(没查到的代码不在其中)</summary>
+        public List<Security> LstSecurityInfos { get; set; }
+    }
+
+    public delegate void SearchSecuInfoFromSecuCodeEventHandle(SearchSecuInfoFromSecuCodeEventArgs args);
+
+    public delegate void SearchSecuInfosFromSecuCodeEventHandle(SearchSecuInfosFromSecuCodeEventArgs args);
+
+    /// <summary>
+    /// 键盘精灵(证券检索)服务
+    /// </summary>
+    public class ClientSecuAsstService
+    {
+        public int Timeout = 30000;
+
+        public event SearchSecuInfoFromSecuCodeEventHandle SearchSecuInfoReceive;
+        public event SearchSecuInfosFromSecuCodeEventHandle SearchMultiSecuInfosReceive;
+
+        /// <summary>按代码查一个证券，结果以SearchSecuInfoReceive返回</summary>
+        public void SearchOneSecuInfo(string code)
+        {
+            ProcessMessage message = new ProcessMessage();
+            message.RequestType = "FILTERONESECU";
+            message.RequestString = code;
+            message.RequestID = ClientCallBack.GetInstance().RequestID;
+            ClientCallBack.GetInstance().Send(message);
+        }
+
+        /// <summary>按代码查一个证券并等结果；没查到或无应答为null</summary>
+        public Security SearchOneSecuInfoSync(string code)
+        {
+            ProcessMessage message = new ProcessMessage();
+            message.RequestType = "FILTERONESECUSYNC";
+            message.RequestString = code;
+            ProcessMessage reply = ClientCallBack.GetInstance().SendSync(message, Timeout);
+            return reply == null ? null : JSONHelper.DeserializeObject<SearchSecuInfoFromSecuCodeEventArgs>(reply.RequestString).SecurityInfo;
+        }
+
+        /// <summary>按逗号分隔的多个代码查证券，结果以SearchMultiSecuInfosReceive返回(带同一请求号)</summary>
+        public void SearchMulitSecuInfos(int requestID, string codes)
+        {
+            ProcessMessage message = new ProcessMessage();
+            message.RequestType = "SEARCHMULITSECUINFOS";
+            message.RequestString = codes;
+            message.RequestID = requestID;
+            ClientCallBack.GetInstance().Send(message);
+        }
+
+        /// <summary>证券更名等信息通知数据进程更新键盘精灵</summary>
+        public void UpdateStockInfo(string info)
+        {
+            ProcessMessage message = new ProcessMessage();
+            message.RequestType = "UPDATESTOCKINFO2";
+            message.RequestString = info;
+            ClientCallBack.GetInstance().Send(message);
+        }
+
+        internal bool Receive(ProcessMessage message)
+        {
+            switch (message.RequestType.ToUpper())
+            {
+                case "FILTERONESECU":
+                    SearchSecuInfoFromSecuCodeEventHandle one = SearchSecuInfoReceive;
+                    if (one != null)
+                    {
+                        one(JSONHelper.DeserializeObject<SearchSecuInfoFromSecuCodeEventArgs>(message.RequestString));
+                    }
+                    return true;
+                case "SEARCHMULITSECUINFOS":
+                    SearchSecuInfosFromSecuCodeEventHandle multi = SearchMultiSecuInfosReceive;
+                    if (multi != null)
+                    {
+                        multi(JSONHelper.DeserializeObject<SearchSecuInfosFromSecuCodeEventArgs>(message.RequestString));
+                    }
+                    return true;
+                default:
+                    return false;
+            }
+        }
+    }
+
+    /// <summary>
+    /// 板块服务(客户端)
+    /// </summary>
+    public class ClientBlockService
+    {
+        /// <summary>证券更名等信息通知数据进程更新板块</summary>
+        public void UpdateStockInfo(string info)
+        {
+            ProcessMessage message = new ProcessMessage();
+            message.RequestType = "UPDATESTOCKINFO";
+            message.RequestString = info;
+            ClientCallBack.GetInstance().Send(message);
+        }
+    }
+}
