@@ -346,20 +346,20 @@ namespace RenmeDor
                 _headersDic.TryGetValue( 1, out header );
                 // Today's tabs append the current date to the header text, so the first band title
                 // shows the day the data belongs to.
-                if ( xtraTabControl1.SelectedTabPage.Caption == "今日行情" )
+                if ( xtraTabControl1.SelectedTabPage.Text == "今日行情" )
                 {
                     var dd = DateTime.Now.ToString( "yyyy-MM-dd" );
                     header += dd;
                 }
 
-                if ( xtraTabControl1.SelectedTabPage.Caption == JinRiChengJiaoMingXi )
+                if ( xtraTabControl1.SelectedTabPage.Text == JinRiChengJiaoMingXi )
                 {
                     var dd = DateTime.Now.ToString( "yyyy-MM-dd" );
                     header += dd;
                 }
                 // The wide market tabs use fixed 120-pixel columns instead of auto width so that
                 // their many columns stay readable and the grid scrolls horizontally.
-                if ( xtraTabControl1.SelectedTabPage.Caption == "今日行情" || xtraTabControl1.SelectedTabPage.Caption == JinYiYueRiHangQing )
+                if ( xtraTabControl1.SelectedTabPage.Text == "今日行情" || xtraTabControl1.SelectedTabPage.Text == JinYiYueRiHangQing )
                 {
                     view.GridColumnAutoWidth = false;
 
@@ -371,7 +371,7 @@ namespace RenmeDor
                 view.GridView.CustomDrawCell += GridView_CustomDrawCell;
 
                 // 排序
-                SetSortColumns( view, xtraTabControl1.TabPages[ 0 ].Caption );
+                SetSortColumns( view, xtraTabControl1.TabPages[ 0 ].Text );
             }
 
             // For the multi-bond sell-buyback type, no comparison grid is prebuilt here.
@@ -436,7 +436,7 @@ namespace RenmeDor
         /// </summary>
         public override void QueryData()
         {
-            var caption = xtraTabControl1.SelectedTabPage.Caption;
+            var caption = xtraTabControl1.SelectedTabPage.Text;
             switch ( caption )
             {
                 case JinRiBaoJiaMingXi:
@@ -786,18 +786,18 @@ namespace RenmeDor
                 var header = string.Empty;
                 // Header lookup uses the same index-plus-one key as the commands.
                 _headersDic.TryGetValue( xtraTabControl1.SelectedTabPageIndex + 1, out header );
-                if ( xtraTabControl1.SelectedTabPage.Caption == "今日行情" )
+                if ( xtraTabControl1.SelectedTabPage.Text == "今日行情" )
                 {
                     var dd = DateTime.Now.ToString( "yyyy-MM-dd" );
                     header += dd;
                 }
 
-                if ( xtraTabControl1.SelectedTabPage.Caption == JinRiChengJiaoMingXi )
+                if ( xtraTabControl1.SelectedTabPage.Text == JinRiChengJiaoMingXi )
                 {
                     var dd = DateTime.Now.ToString( "yyyy-MM-dd" );
                     header += dd;
                 }
-                if ( xtraTabControl1.SelectedTabPage.Caption == "今日行情" || xtraTabControl1.SelectedTabPage.Caption == JinYiYueRiHangQing )
+                if ( xtraTabControl1.SelectedTabPage.Text == "今日行情" || xtraTabControl1.SelectedTabPage.Text == JinYiYueRiHangQing )
                 {
                     view.GridColumnAutoWidth = false;
 
@@ -817,7 +817,7 @@ namespace RenmeDor
                 xtraTabControl1.SelectedTabPage.Controls.Add( view );
 
                 //排序
-                SetSortColumns( view, xtraTabControl1.SelectedTabPage.Caption );
+                SetSortColumns( view, xtraTabControl1.SelectedTabPage.Text );
             }
             // Points data binding at the newly shown tab's grid, even when no query follows.
             _selectedUCGridTableView = xtraTabControl1.SelectedTabPage.Controls[ 0 ] as UCGridTableView;
@@ -843,7 +843,7 @@ namespace RenmeDor
             }
             // The background refresh thread runs only while a today tab is visible and is
             // suspended for history and comparison tabs.
-            if ( xtraTabControl1.SelectedTabPage.Caption == "今日行情" || xtraTabControl1.SelectedTabPage.Caption == JinRiBaoJiaMingXi || xtraTabControl1.SelectedTabPage.Caption == JinRiChengJiaoMingXi )
+            if ( xtraTabControl1.SelectedTabPage.Text == "今日行情" || xtraTabControl1.SelectedTabPage.Text == JinRiBaoJiaMingXi || xtraTabControl1.SelectedTabPage.Text == JinRiChengJiaoMingXi )
             {
                 ResumeThread();
             }
@@ -939,7 +939,7 @@ namespace RenmeDor
             if ( _selectedUCGridTableView.GridControl != null )
             {
                 //这个表是多表头，最下下面加上了类似源和终端的那行字，不显示
-                if ( xtraTabControl1.SelectedTabPage.Caption == "今日行情" || xtraTabControl1.SelectedTabPage.Caption == JinRiChengJiaoMingXi || xtraTabControl1.SelectedTabPage.Caption == JinRiBaoJiaMingXi )
+                if ( xtraTabControl1.SelectedTabPage.Text == "今日行情" || xtraTabControl1.SelectedTabPage.Text == JinRiChengJiaoMingXi || xtraTabControl1.SelectedTabPage.Text == JinRiBaoJiaMingXi )
                 {
                     // For today's tabs the last row carries a source line. Its first cell becomes
                     // the first band's caption, and the row is removed before binding.
@@ -965,7 +965,7 @@ namespace RenmeDor
                 var filedName = string.Empty;
                 DataRow row = null;
                 var value = string.Empty;
-                var caption = xtraTabControl1.SelectedTabPage.Caption;
+                var caption = xtraTabControl1.SelectedTabPage.Text;
                 switch ( caption )
                 {
                     case JinRiBaoJiaMingXi:

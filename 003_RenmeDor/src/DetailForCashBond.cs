@@ -207,7 +207,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
 
                 // The two live market tabs get today's date, as yyyy-MM-dd, appended to their
                 // header string.
-                if (xtraTabControl1.SelectedTabPage.Caption == DetailForCashBond.ZuiXinHangQing || xtraTabControl1.SelectedTabPage.Caption == DetailForCashBond.RiNeiHangQing)
+                if (xtraTabControl1.SelectedTabPage.Text == DetailForCashBond.ZuiXinHangQing || xtraTabControl1.SelectedTabPage.Text == DetailForCashBond.RiNeiHangQing)
                 {
                     string sss = DateTime.Now.ToString("yyyy-MM-dd");
                     strHeader += sss;
@@ -215,7 +215,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
 
                 // These two wide tables use a fixed column width of 120 instead of auto width, so
                 // that many columns remain readable.
-                if (xtraTabControl1.SelectedTabPage.Caption == DetailForCashBond.ZuiXinHangQing || xtraTabControl1.SelectedTabPage.Caption == DetailForCashBond.JinYiYueRiHangQing)
+                if (xtraTabControl1.SelectedTabPage.Text == DetailForCashBond.ZuiXinHangQing || xtraTabControl1.SelectedTabPage.Text == DetailForCashBond.JinYiYueRiHangQing)
                 {
                     ucgridtableview.GridColumnAutoWidth = false;
                     ucgridtableview.GridColumnWidth = 120;
@@ -225,7 +225,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
                 ucgridtableview.GridView.CustomDrawCell += GridView_CustomDrawCell;
                 this.xtraTabControl1.TabPages[0].Controls.Add(ucgridtableview);
 
-                string caption = xtraTabControl1.SelectedTabPage.Caption;
+                string caption = xtraTabControl1.SelectedTabPage.Text;
                 SetSortColumns(ucgridtableview, caption);
             }
             // The handler is attached only once the first page is ready. Every later tab change
@@ -499,13 +499,13 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
                   // Header keys follow tab position (index + 1), the same as the command keys.
                   _headersDic.TryGetValue(xtraTabControl1.SelectedTabPageIndex + 1, out strHeader);
 
-                  if (xtraTabControl1.SelectedTabPage.Caption == DetailForCashBond.ZuiXinHangQing || xtraTabControl1.SelectedTabPage.Caption == DetailForCashBond.RiNeiHangQing)
+                  if (xtraTabControl1.SelectedTabPage.Text == DetailForCashBond.ZuiXinHangQing || xtraTabControl1.SelectedTabPage.Text == DetailForCashBond.RiNeiHangQing)
                   {
                       string sss = DateTime.Now.ToString("yyyy-MM-dd");
                       strHeader += sss;
                   }
 
-                  if (xtraTabControl1.SelectedTabPage.Caption == DetailForCashBond.ZuiXinHangQing || xtraTabControl1.SelectedTabPage.Caption == DetailForCashBond.JinYiYueRiHangQing)
+                  if (xtraTabControl1.SelectedTabPage.Text == DetailForCashBond.ZuiXinHangQing || xtraTabControl1.SelectedTabPage.Text == DetailForCashBond.JinYiYueRiHangQing)
                   {
                       ucgridtableview.GridColumnAutoWidth = false;
                       ucgridtableview.GridColumnWidth = 120;
@@ -522,7 +522,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
                   }
 
                   this.xtraTabControl1.SelectedTabPage.Controls.Add(ucgridtableview);
-                  SetSortColumns(ucgridtableview, xtraTabControl1.SelectedTabPage.Caption);
+                  SetSortColumns(ucgridtableview, xtraTabControl1.SelectedTabPage.Text);
                
             }
 
@@ -636,7 +636,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
                 return;
             }
 
-            string caption = xtraTabControl1.SelectedTabPage.Caption;
+            string caption = xtraTabControl1.SelectedTabPage.Text;
             if(_selectedUCGridTableView.GridControl!=null)
             {
                 if (caption == DetailForCashBond.ZuiXinHangQing || caption == DetailForCashBond.RiNeiHangQing || caption == DetailForCashBond.JinRiBaoJiaMingXi)

@@ -135,8 +135,8 @@ namespace RenmeDor
 
             // Focused and selected rows use the same colours, so a single focused row and a
             // multi-selection look alike.
-            this.m_GridView.Appearance.FocusedRow.BackColor = CyriTo.SybeRex.TableSelectedRowBackColor;
-            this.m_GridView.Appearance.FocusedRow.ForeColor = CyriTo.SybeRex.TableSelectedRowForeColor;
+            this.m_GridView.Appearance.FocusedRow.BackColor = CyriTo.EMColor.TableSelectedRowBackColor;
+            this.m_GridView.Appearance.FocusedRow.ForeColor = CyriTo.EMColor.TableSelectedRowForeColor;
             this.m_GridView.Appearance.FocusedRow.Options.UseBackColor = true;
             this.m_GridView.Appearance.FocusedRow.Options.UseForeColor = true;
 
@@ -145,12 +145,12 @@ namespace RenmeDor
             // Turned off again after being turned on above; this later assignment is the one that
             // takes effect.
             this.m_GridView.OptionsSelection.EnableAppearanceFocusedCell = false;
-            this.m_GridView.Appearance.SelectedRow.BackColor = CyriTo.SybeRex.TableSelectedRowBackColor;
-            this.m_GridView.Appearance.SelectedRow.ForeColor = CyriTo.SybeRex.TableSelectedRowForeColor;
+            this.m_GridView.Appearance.SelectedRow.BackColor = CyriTo.EMColor.TableSelectedRowBackColor;
+            this.m_GridView.Appearance.SelectedRow.ForeColor = CyriTo.EMColor.TableSelectedRowForeColor;
             this.m_GridView.OptionsSelection.MultiSelectMode = GridMultiSelectMode.RowSelect;
 
-            this.m_GridView.Appearance.HideSelectionRow.BackColor = CyriTo.SybeRex.TableHideSelectionRowBackColor;
-            this.m_GridView.Appearance.HideSelectionRow.ForeColor = CyriTo.SybeRex.TableHideSelectionRowForeColor;
+            this.m_GridView.Appearance.HideSelectionRow.BackColor = CyriTo.EMColor.TableHideSelectionRowBackColor;
+            this.m_GridView.Appearance.HideSelectionRow.ForeColor = CyriTo.EMColor.TableHideSelectionRowForeColor;
             this.m_GridView.Appearance.HideSelectionRow.Options.UseBackColor = true;
             this.m_GridView.Appearance.HideSelectionRow.Options.UseForeColor = true;
         }

@@ -123,11 +123,11 @@ namespace TorroVan.BlockDetails
             gvSecurityInfo.Appearance.FocusedCell.ForeColor = Const.LostFocusForeColor;
             gvSecurityInfo.Appearance.FocusedCell.Options.UseBackColor = true;
             gvSecurityInfo.Appearance.FocusedCell.Options.UseForeColor = true;
-            gvSecurityInfo.Appearance.FocusedRow.BackColor = CyriTo.SybeRex.TableSelectedRowBackColor;
-            gvSecurityInfo.Appearance.FocusedRow.ForeColor = CyriTo.SybeRex.TableSelectedRowForeColor;
+            gvSecurityInfo.Appearance.FocusedRow.BackColor = CyriTo.EMColor.TableSelectedRowBackColor;
+            gvSecurityInfo.Appearance.FocusedRow.ForeColor = CyriTo.EMColor.TableSelectedRowForeColor;
             gvSecurityInfo.Appearance.FocusedRow.Options.UseBackColor = true;
             gvSecurityInfo.Appearance.FocusedRow.Options.UseForeColor = true;
-            gvSecurityInfo.Appearance.GroupPanel.BackColor = CyriTo.SybeRex.TableSelectedRowBackColor;
+            gvSecurityInfo.Appearance.GroupPanel.BackColor = CyriTo.EMColor.TableSelectedRowBackColor;
             gvSecurityInfo.Appearance.GroupPanel.Options.UseBackColor = true;
             gvSecurityInfo.Appearance.HideSelectionRow.BackColor = Const.LostFocusBackColor;
             gvSecurityInfo.Appearance.HideSelectionRow.Options.UseForeColor = true;
@@ -475,9 +475,9 @@ namespace TorroVan.BlockDetails
         /// </summary>
         private void gvSecurityInfo_GotFocus(object sender, EventArgs e)
         {
-            gvSecurityInfo.Appearance.FocusedCell.BackColor = CyriTo.SybeRex.TableSelectedRowBackColor;
+            gvSecurityInfo.Appearance.FocusedCell.BackColor = CyriTo.EMColor.TableSelectedRowBackColor;
             gvSecurityInfo.Appearance.FocusedCell.Options.UseBackColor = true;
-            gvSecurityInfo.Appearance.FocusedCell.ForeColor = CyriTo.SybeRex.TableSelectedRowForeColor;
+            gvSecurityInfo.Appearance.FocusedCell.ForeColor = CyriTo.EMColor.TableSelectedRowForeColor;
             gvSecurityInfo.Appearance.FocusedCell.Options.UseForeColor = true;
         }
 

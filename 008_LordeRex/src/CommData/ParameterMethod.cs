@@ -210,7 +210,7 @@ namespace LordeRex.CommData
         {
             // Only the rate keys are used, as both text and value; the list keeps the dictionary's
             // order and is not sorted. A null result gives an empty list.
-            Dictionary<string, List<string>> rateList = DraviNix.ClientCallBack.GetInstance().ClientCommonDataService.QueryAllRfinRate();
+            Dictionary<string, List<string>> rateList = DraviNix.ClientCallBack.GetInstance().CommonDataService.QueryAllRfinRate();
             List<DropDownItem> lstDDItem = new List<DropDownItem>();
             
             if (rateList != null)
@@ -280,7 +280,7 @@ namespace LordeRex.CommData
         {
             List<DropDownItem> lstDDItem = new List<DropDownItem>();
 
-            Dictionary<string, string> industryDic = DraviNix.ClientCallBack.GetInstance().ClientCommonDataService.QueryIndustryCategory(isNew);
+            Dictionary<string, string> industryDic = DraviNix.ClientCallBack.GetInstance().CommonDataService.QueryIndustryCategory(isNew);
             List<string> lstValue = new List<string>();
             string strVal;
             DropDownItem dItem;

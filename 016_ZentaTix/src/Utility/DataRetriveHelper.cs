@@ -41,7 +41,7 @@ namespace ZentaTix.Utility {
             {
                 if (_clientCommonDataService == null)
                 {
-                    _clientCommonDataService = ClientCallBack.GetInstance().ClientCommonDataService;
+                    _clientCommonDataService = ClientCallBack.GetInstance().CommonDataService;
                 }
                 return _clientCommonDataService;
 

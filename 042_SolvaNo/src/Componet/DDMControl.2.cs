@@ -146,11 +146,11 @@ namespace SolvaNo.Componet
             grvResultView.Appearance.FocusedCell.Options.UseBackColor = true;
             grvResultView.Appearance.FocusedCell.Options.UseForeColor = true;
 
-            grvResultView.Appearance.FocusedRow.BackColor = SybeRex.TableSelectedRowBackColor;
-            grvResultView.Appearance.FocusedRow.ForeColor = SybeRex.TableSelectedRowForeColor;
+            grvResultView.Appearance.FocusedRow.BackColor = EMColor.TableSelectedRowBackColor;
+            grvResultView.Appearance.FocusedRow.ForeColor = EMColor.TableSelectedRowForeColor;
             grvResultView.Appearance.FocusedRow.Options.UseBackColor = true;
             grvResultView.Appearance.FocusedRow.Options.UseForeColor = true;
-            grvResultView.Appearance.GroupPanel.BackColor = SybeRex.TableSelectedRowBackColor;
+            grvResultView.Appearance.GroupPanel.BackColor = EMColor.TableSelectedRowBackColor;
             grvResultView.Appearance.GroupPanel.Options.UseBackColor = true;
 
             grvResultView.Appearance.HideSelectionRow.BackColor = DataConst.LostFocusBackColor;

@@ -70,6 +70,8 @@ namespace CyriTo
             public string TempDir { get { return AppDirs.TempDir; } }
             public string ResourceDir { get { return AppDirs.AppDir; } }
             public string WebRootPath { get { return string.Empty; } }
+            private DorsaTec.DataQuery dataQuery;
+            public DorsaTec.DataQuery DataQuery { get { return dataQuery ?? (dataQuery = new DorsaTec.DataQuery()); } }
             public Form MainForm { get { return null; } }
             public IntPtr MainFormHandle { get { return IntPtr.Zero; } }
             public int TreeWidth { get { return 200; } }

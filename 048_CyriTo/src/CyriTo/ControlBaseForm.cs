@@ -97,6 +97,13 @@ namespace CyriTo
             get { return moduleTabs; }
         }
 
+        private DorsaTec.DataQuery dataQuery;
+
+        public DorsaTec.DataQuery DataQuery
+        {
+            get { return dataQuery ?? (dataQuery = new DorsaTec.DataQuery()); }
+        }
+
         public Form MainForm
         {
             get { return this; }

@@ -200,7 +200,7 @@ namespace CyriTo
     /// <summary>
     /// 标签控件：标签头自绘，内容区只显示当前页
     /// </summary>
-    public class EMTabControl : UserControl
+    public class EMTabControl : UserControl, ISupportInitialize
     {
         private const int HeaderHeight = 24;
         private const int HeaderWidth = 100;
@@ -322,6 +322,35 @@ namespace CyriTo
             {
                 Select(page);
             }
+        }
+
+        public void RemoveTabPage(EMTabPage page)
+        {
+            tabPages.Remove(page);
+        }
+
+        /// <summary>点(控件坐标)所在标签头的页；不在标签头上为null</summary>
+        public EMTabPage GetTabPageByPoint(Point point)
+        {
+            foreach (KeyValuePair<EMTabPage, Rectangle> pair in HeaderRects())
+            {
+                if (pair.Value.Contains(point))
+                {
+                    return pair.Key;
+                }
+            }
+            return null;
+        }
+
+        public void BeginInit()
+        {
+            this.SuspendLayout();
+        }
+
+        public void EndInit()
+        {
+            this.ResumeLayout(false);
+            LayoutPages();
         }
 
         internal void PageAdded(EMTabPage page)

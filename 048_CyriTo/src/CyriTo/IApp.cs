@@ -23,6 +23,9 @@ namespace CyriTo
         /// <summary>网页根地址</summary>
         string WebRootPath { get; }
 
+        /// <summary>数据查询(数据服务器)</summary>
+        DorsaTec.DataQuery DataQuery { get; }
+
         /// <summary>主窗体</summary>
         Form MainForm { get; }
         IntPtr MainFormHandle { get; }

@@ -55,5 +55,9 @@ namespace CyriTo
         bool ModifyUserBlockTreeData(BindingType block);
         bool AddBlockTreeElementData(BindingType block, DataTable elements);
         bool AddBlockTreeElementCodesForSpecial(BindingType block, List<string> codes);
+        /// <summary>自选板块列表</summary>
+        List<UserBlockData> GetUserBlocks(string guid);
+        /// <summary>证券加入板块</summary>
+        void AddBlockElementsForSpecial(string blockCode, List<string> codes);
     }
 }

@@ -175,6 +175,16 @@ namespace CyriTo
             internal set { parent = value; }
         }
 
+        /// <summary>移到画板最上层</summary>
+        public void BringToFront()
+        {
+            if (parent != null && parent.ObjectsNeedToBeDraw.Remove(this))
+            {
+                parent.ObjectsNeedToBeDraw.Add(this);
+                parent.Draw();
+            }
+        }
+
         /// <summary>点是否落在元素上</summary>
         public virtual bool Contains(Point point)
         {

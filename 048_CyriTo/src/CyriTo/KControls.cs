@@ -41,6 +41,14 @@ namespace CyriTo
     public class KLinkButton : KControlBase
     {
         private Font mouseEnterFont;
+        private Color mouseEnterColor = Color.Empty;
+
+        /// <summary>鼠标移上时的文字颜色；Empty时不变</summary>
+        public Color MouseEnterColor
+        {
+            get { return mouseEnterColor; }
+            set { mouseEnterColor = value; }
+        }
 
         public Font MouseEnterFont
         {
@@ -64,7 +72,8 @@ namespace CyriTo
                     disposeFont = true;
                 }
             }
-            TextRenderer.DrawText(e.Graphics, this.Text, font, this.Rectangle, this.ForeColor,
+            Color color = this.IsMouseEnter && !mouseEnterColor.IsEmpty ? mouseEnterColor : this.ForeColor;
+            TextRenderer.DrawText(e.Graphics, this.Text, font, this.Rectangle, color,
                 TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
             if (disposeFont)
             {

@@ -14,6 +14,7 @@ namespace CyriTo
         EmData,
         IndexAnalysis,
         OfficeData,
+        宏指标,
     }
 
     /// <summary>

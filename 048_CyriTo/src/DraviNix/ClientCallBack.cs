@@ -31,6 +31,7 @@ namespace DraviNix
         private readonly ClientSecuAsstService secuAsstService = new ClientSecuAsstService();
         private readonly ClientWebViewService webViewService = new ClientWebViewService();
         private readonly ClientBlockService blockService = new ClientBlockService();
+        private readonly ClientCommonDataService commonDataService = new ClientCommonDataService();
 
         private ClientCallBack()
         {
@@ -76,6 +77,7 @@ namespace DraviNix
         public ClientSecuAsstService SecuAsstService { get { return secuAsstService; } }
         public ClientWebViewService WebViewService { get { return webViewService; } }
         public ClientBlockService BlockService { get { return blockService; } }
+        public ClientCommonDataService CommonDataService { get { return commonDataService; } }
 
         public ClientCallBackFrm ClientCallBackFrm
         {

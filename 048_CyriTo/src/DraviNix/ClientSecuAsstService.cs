@@ -29,6 +29,19 @@ namespace DraviNix
         public List<Security> LstSecurityInfos { get; set; }
     }
 
+    /// <summary>键盘精灵匹配的应答：每条 "代码$简称$发布代码$类别代码"</summary>
+    public class MatchSecuAsstReceiveEventArgs
+    {
+        public MatchSecuAsstReceiveEventArgs(List<string> matchedLstSecuAsstData)
+        {
+            MatchedLstSecuAsstData = matchedLstSecuAsstData;
+        }
+
+        public List<string> MatchedLstSecuAsstData { get; set; }
+    }
+
+    public delegate void MatchSecuAsstReceiveEventHandle(MatchSecuAsstReceiveEventArgs args);
+
     public delegate void SearchSecuInfoFromSecuCodeEventHandle(SearchSecuInfoFromSecuCodeEventArgs args);
 
     public delegate void SearchSecuInfosFromSecuCodeEventHandle(SearchSecuInfosFromSecuCodeEventArgs args);
@@ -42,6 +55,19 @@ namespace DraviNix
 
         public event SearchSecuInfoFromSecuCodeEventHandle SearchSecuInfoReceive;
         public event SearchSecuInfosFromSecuCodeEventHandle SearchMultiSecuInfosReceive;
+        public event MatchSecuAsstReceiveEventHandle MatchSecuAsstReceive;
+
+        /// <summary>
+        /// 在指定的键盘精灵页(tabs，"|"分隔，空为全部)里匹配关键字(codes，"|"分隔)，结果以MatchSecuAsstReceive返回
+        /// </summary>
+        public void MatchSecuAsstFromExistCharacter(string codes, string tabs)
+        {
+            ProcessMessage message = new ProcessMessage();
+            message.RequestType = "MATCHSECUASST";
+            message.RequestString = codes + "`" + tabs;
+            message.RequestID = ClientCallBack.GetInstance().RequestID;
+            ClientCallBack.GetInstance().Send(message);
+        }
 
         /// <summary>按代码查一个证券，结果以SearchSecuInfoReceive返回</summary>
         public void SearchOneSecuInfo(string code)
@@ -98,6 +124,13 @@ namespace DraviNix
                     if (multi != null)
                     {
                         multi(JSONHelper.DeserializeObject<SearchSecuInfosFromSecuCodeEventArgs>(message.RequestString));
+                    }
+                    return true;
+                case "MATCHSECUASST":
+                    MatchSecuAsstReceiveEventHandle match = MatchSecuAsstReceive;
+                    if (match != null)
+                    {
+                        match(JSONHelper.DeserializeObject<MatchSecuAsstReceiveEventArgs>(message.RequestString));
                     }
                     return true;
                 default:

@@ -1630,7 +1630,7 @@ namespace QuateMex.DataService
                                     }
                                 }
 
-                                ClientCommonDataService CCDS = ClientCallBack.GetInstance().ClientCommonDataService;
+                                ClientCommonDataService CCDS = ClientCallBack.GetInstance().CommonDataService;
                                 Dictionary<string, List<string>> tempRF_InRates = CCDS.QueryAllRfinRate();
                                 if (timeType != null && timeType.Length > 0)
                                 {
