@@ -38,8 +38,17 @@ namespace DraviNix
         /// </summary>
         private PublicPath()
         {
-            dir = new DirectoryInfo(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase.Substring(8)));
+            // 主程序给出程序根目录(AppDomain数据appdir，同LanraVel.PathHelper)时，数据进程视为在根目录的bin下
+            object appDir = AppDomain.CurrentDomain.GetData("appdir");
+            dir = appDir != null ? new DirectoryInfo(Path.Combine(Convert.ToString(appDir), "bin")) : new DirectoryInfo(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
             LoadAppInfo();
+        }
+        /// <summary>
+        /// 数据进程所在目录(安装目录下的bin)
+        /// </summary>
+        public DirectoryInfo HostDir
+        {
+            get { return dir; }
         }
         /// <summary>
         /// 创建单例对象

@@ -150,7 +150,7 @@ namespace DraviNix
         {
             SeverCallBack.GetInstance().MessageReceived += new SeverCallBack.MessageReceivedHandler(BlockMessageReceived);
 
-            DirectoryInfo directoryInfo = new DirectoryInfo(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase.Substring(8)));
+            DirectoryInfo directoryInfo = PublicPath.Instance.HostDir;
 
             _dataDir = PublicPath.Instance.SdataDir;
             _initialBlockDir = _dataDir + STOCKBLOCKDATA_FILE_NAME_COMBINE;
@@ -1279,116 +1279,87 @@ namespace DraviNix
         }
 
         #region  板块信息文件中的函数
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGInitSystemBlock")]
-        public static extern int EMGInitSystemBlock(string systemBlockfolder, string systemBlockTreeFile);
+        public static int EMGInitSystemBlock(string systemBlockfolder, string systemBlockTreeFile) { return EMGData.EMGInitSystemBlock(systemBlockfolder, systemBlockTreeFile); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGUpdateSystemBlockTree")]
-        public static extern int EMGUpdateSystemBlockTree(string systemBlockTreeFile);
+        public static int EMGUpdateSystemBlockTree(string systemBlockTreeFile) { return EMGData.EMGUpdateSystemBlockTree(systemBlockTreeFile); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "CopySystemBlockTreeForUpdate")]
-        public static extern int CopySystemBlockTreeForUpdate();
+        public static int CopySystemBlockTreeForUpdate() { return EMGData.CopySystemBlockTreeForUpdate(); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "CopySystemBlockDetailForUpdate")]
-        public static extern int CopySystemBlockDetailForUpdate();
+        public static int CopySystemBlockDetailForUpdate() { return EMGData.CopySystemBlockDetailForUpdate(); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGInitUserBlock")]
-        public static extern int EMGInitUserBlock(string userBlockfolder, string userBlockTreeFile);
+        public static int EMGInitUserBlock(string userBlockfolder, string userBlockTreeFile) { return EMGData.EMGInitUserBlock(userBlockfolder, userBlockTreeFile); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGFindBlockDetail")]
-        public static extern int EMGFindBlockDetail(string blockId, StringBuilder blockResult);
+        public static int EMGFindBlockDetail(string blockId, StringBuilder blockResult) { return EMGData.EMGFindBlockDetail(blockId, blockResult); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGFindBlockTree")]
-        public static extern int EMGFindBlockTree(StringBuilder systemBlockTree, StringBuilder userBlockTree);
+        public static int EMGFindBlockTree(StringBuilder systemBlockTree, StringBuilder userBlockTree) { return EMGData.EMGFindBlockTree(systemBlockTree, userBlockTree); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGUpdateBlockDetail")]
-        public static extern int EMGUpdateBlockDetail(string blockID, string blockDetail);
+        public static int EMGUpdateBlockDetail(string blockID, string blockDetail) { return EMGData.EMGUpdateBlockDetail(blockID, blockDetail); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGUpdateUserBlockTree")]
-        public static extern int EMGUpdateUserBlockTree(string userBlockTreeDetails);
+        public static int EMGUpdateUserBlockTree(string userBlockTreeDetails) { return EMGData.EMGUpdateUserBlockTree(userBlockTreeDetails); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGQueryBlockTreeType")]
-        public static extern int EMGQueryBlockTreeType(string blockID, StringBuilder blockType);
+        public static int EMGQueryBlockTreeType(string blockID, StringBuilder blockType) { return EMGData.EMGQueryBlockTreeType(blockID, blockType); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "ReadFileContent")]
-        public static extern int ReadFileContent(string filePath, StringBuilder fileContent);
+        public static int ReadFileContent(string filePath, StringBuilder fileContent) { return EMGData.ReadFileContent(filePath, fileContent); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGDeleteUserBlockIds")]
-        public static extern int EMGDeleteUserBlockIds(string blockIDs);
+        public static int EMGDeleteUserBlockIds(string blockIDs) { return EMGData.EMGDeleteUserBlockIds(blockIDs); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGElementsIsUserElement")]
-        public static extern int EMGElementsIsUserElement(string userBlockId, string userElementsId);
+        public static int EMGElementsIsUserElement(string userBlockId, string userElementsId) { return EMGData.EMGElementsIsUserElement(userBlockId, userElementsId); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGUninitBlock")]
-        public static extern int EMGUninitBlock();
+        public static int EMGUninitBlock() { return EMGData.EMGUninitBlock(); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGAddElement2UserBlock")]
-        public static extern int EMGAddElement2UserBlock(string userblockID, string userElementId, StringBuilder addedBlockDetails);
+        public static int EMGAddElement2UserBlock(string userblockID, string userElementId, StringBuilder addedBlockDetails) { return EMGData.EMGAddElement2UserBlock(userblockID, userElementId, addedBlockDetails); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGFindFirstBlockContainsGivingElements")]
-        public static extern int EMGFindFirstBlockContainsGivingElements(string userblockIDs, string userElementId, StringBuilder result);
+        public static int EMGFindFirstBlockContainsGivingElements(string userblockIDs, string userElementId, StringBuilder result) { return EMGData.EMGFindFirstBlockContainsGivingElements(userblockIDs, userElementId, result); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGFindBlockIDAndNameByBlockIdStartWithAndLength")]
-        public static extern int EMGFindBlockIDAndNameByBlockIdStartWithAndLength(string userblockID, string blockIdLength, StringBuilder result);
+        public static int EMGFindBlockIDAndNameByBlockIdStartWithAndLength(string userblockID, string blockIdLength, StringBuilder result) { return EMGData.EMGFindBlockIDAndNameByBlockIdStartWithAndLength(userblockID, blockIdLength, result); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGDeleteFile")]
-        public static extern int EMGDeleteFile();
+        public static int EMGDeleteFile() { return EMGData.EMGDeleteFile(); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGUpdateBlockDetailInfo")]
-        public static extern int EMGUpdateBlockDetailInfo(string content);
+        public static int EMGUpdateBlockDetailInfo(string content) { return EMGData.EMGUpdateBlockDetailInfo(content); }
 
         #region 2015年9月8日21:52:13特殊处理
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGAddElementUserBlockByCode")]
-        public static extern int EMGAddElementUserBlockByCode(string userblockID, string userElementId, StringBuilder addedBlockDetails, StringBuilder unicode);
+        public static int EMGAddElementUserBlockByCode(string userblockID, string userElementId, StringBuilder addedBlockDetails, StringBuilder unicode) { return EMGData.EMGAddElementUserBlockByCode(userblockID, userElementId, addedBlockDetails, unicode); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGGetStockInfoByCode")]
-        public static extern int EMGGetStockInfoByCode(string userElementId, StringBuilder elementInfo);
+        public static int EMGGetStockInfoByCode(string userElementId, StringBuilder elementInfo) { return EMGData.EMGGetStockInfoByCode(userElementId, elementInfo); }
         #endregion
 
 
         #region 2015年7月24日18:18:07加载两个文件接口
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGInitSystemBlockDetail")]
-        public static extern int EMGInitSystemBlockDetail(string systemBlockDetailsFolder
+        public static int EMGInitSystemBlockDetail(string systemBlockDetailsFolder
                                                           , string systemBlockDetailTotal
-                                                          , string systemBlockDetailTotalIndex);
+                                                          , string systemBlockDetailTotalIndex) { return EMGData.EMGInitSystemBlockDetail(systemBlockDetailsFolder, systemBlockDetailTotal, systemBlockDetailTotalIndex); }
 
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGInitSystemBlockTree")]
-        public static extern int EMGInitSystemBlockTree(string systemBlockTreeFile);
+        public static int EMGInitSystemBlockTree(string systemBlockTreeFile) { return EMGData.EMGInitSystemBlockTree(systemBlockTreeFile); }
 
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGUpdateSystemBlockDetail")]
-        public static extern int EMGUpdateSystemBlockDetail(string systemBlockDetailsFolder
+        public static int EMGUpdateSystemBlockDetail(string systemBlockDetailsFolder
                                                             , string systemBlockDetailTotal
-                                                            , string systemBlockDetailTotalIndex);
+                                                            , string systemBlockDetailTotalIndex) { return EMGData.EMGUpdateSystemBlockDetail(systemBlockDetailsFolder, systemBlockDetailTotal, systemBlockDetailTotalIndex); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGSaveBlockAndIndexFile")]
-        public static extern int EMGSaveBlockAndIndexFile(string systemBlockDetailTotal
-                                                        , string systemBlockDetailTotalIndex);
+        public static int EMGSaveBlockAndIndexFile(string systemBlockDetailTotal
+                                                        , string systemBlockDetailTotalIndex) { return EMGData.EMGSaveBlockAndIndexFile(systemBlockDetailTotal, systemBlockDetailTotalIndex); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGCombineBlockDetail")]
-        public static extern int EMGCombineBlockDetail(string systemBlockTreeFile
+        public static int EMGCombineBlockDetail(string systemBlockTreeFile
                                                      , string systemBlockDetailsFolder
                                                      , string systemBlockDetailTotal
-                                                     , string systemBlockDetailTotalIndex);
+                                                     , string systemBlockDetailTotalIndex) { return EMGData.EMGCombineBlockDetail(systemBlockTreeFile, systemBlockDetailsFolder, systemBlockDetailTotal, systemBlockDetailTotalIndex); }
 
 
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGInitSystemBlockBlockTreeDetail")]
-        public static extern int EMGInitSystemBlockBlockTreeDetail(string systemBlockTreeFile
+        public static int EMGInitSystemBlockBlockTreeDetail(string systemBlockTreeFile
                                                         , string systemBlockDetailsFolder
                                                         , string systemBlockDetailTotal
-                                                        , string systemBlockDetailTotalIndex);
+                                                        , string systemBlockDetailTotalIndex) { return EMGData.EMGInitSystemBlockBlockTreeDetail(systemBlockTreeFile, systemBlockDetailsFolder, systemBlockDetailTotal, systemBlockDetailTotalIndex); }
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGUpdateSystemBlockBlockTreeDetail")]
-        public static extern int EMGUpdateSystemBlockBlockTreeDetail(string systemBlockTreeFile
+        public static int EMGUpdateSystemBlockBlockTreeDetail(string systemBlockTreeFile
                                                         , string systemBlockDetailsFolder
                                                         , string systemBlockDetailTotal
-                                                        , string systemBlockDetailTotalIndex);
+                                                        , string systemBlockDetailTotalIndex) { return EMGData.EMGUpdateSystemBlockBlockTreeDetail(systemBlockTreeFile, systemBlockDetailsFolder, systemBlockDetailTotal, systemBlockDetailTotalIndex); }
 
 
-        [DllImport("EMGData.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "EMGOnlyUpdateSystemBlockTree")]
-        public static extern int EMGOnlyUpdateSystemBlockTree(string systemBlockTreeFileName);
+        public static int EMGOnlyUpdateSystemBlockTree(string systemBlockTreeFileName) { return EMGData.EMGOnlyUpdateSystemBlockTree(systemBlockTreeFileName); }
         #endregion
         #endregion
 

@@ -78,6 +78,15 @@ namespace DraviNix
                     message.ReceivePID = clientName;
                 }
                 String tmpRequestStr = message.ToString();
+                // 桌面程序：收方是本进程的客户端消息窗口(或未指定)时直接交给它，内容同WM_COPYDATA一样经过序列化
+                ClientCallBackFrm localClient = ClientCallBack.GetInstance().ClientCallBackFrm;
+                if (localClient != null && (String.IsNullOrEmpty(message.ReceivePID) || message.ReceivePID == localClient.ClientName))
+                {
+                    ProcessMessage copy = new ProcessMessage();
+                    copy.ToClass(tmpRequestStr);
+                    ClientCallBack.GetInstance().Receive(copy);
+                    return;
+                }
                 // tmpCallBackControlName 客户端的Title
                 int wParent = FindWindow(null, message.ReceivePID);
                 // A zero handle means no window with that title exists, and the message is dropped

@@ -10,8 +10,6 @@ using SelraDex;
 using System.Timers;
 using CyriTo;
 using System.Collections.Generic;
-using CyriTo.Config;
-using IxmeRel;
 namespace DraviNix
 {
     public class ServerGlobalDataService

@@ -121,7 +121,7 @@ namespace DraviNix
             }
             SeverCallBack.GetInstance().MessageReceived += new SeverCallBack.MessageReceivedHandler(LoginMessageReceived);//登陆事件
             //初始化日志目录
-            DirectoryInfo dir = new DirectoryInfo(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase.Substring(8)));
+            DirectoryInfo dir = PublicPath.Instance.HostDir;
             dataDir = dir.Parent.FullName + "\\log\\";//运行日志保存目录根据安装目录配置
         }
         ~ServerLoginService()

@@ -12,7 +12,6 @@ using PriroVel.Data;
 using LanraVel;
 using System.Diagnostics;
 using System.Reflection;
-using CyriTo.DraviNix.Event;
 namespace DraviNix
 {
     public class ServerSecuAsstService
@@ -148,35 +147,25 @@ namespace DraviNix
         }
         #endregion
 
-        [DllImport("EMGData.dll", EntryPoint = "EMGInitLogFileName", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int EMGInitLogFileName(string filePath);
+        public static int EMGInitLogFileName(string filePath) { return EMGData.EMGInitLogFileName(filePath); }
 
-        [DllImport("EMGData.dll", EntryPoint = "EMGInitSecu", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int EMGInitSecu(string filePath);
+        public static int EMGInitSecu(string filePath) { return EMGData.EMGInitSecu(filePath); }
 
-        [DllImport("EMGData.dll", EntryPoint = "EMGUninitSecu", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int EMGUninitSecu();
+        public static int EMGUninitSecu() { return EMGData.EMGUninitSecu(); }
 
-        [DllImport("EMGData.dll", EntryPoint = "EMGFindSecu", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int EMGFindSecu(string key, StringBuilder result);
+        public static int EMGFindSecu(string key, StringBuilder result) { return EMGData.EMGFindSecu(key, result); }
 
-        [DllImport("EMGData.dll", EntryPoint = "EMGFindOneSecu", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int EMGFindOneSecu(string key, StringBuilder result);
+        public static int EMGFindOneSecu(string key, StringBuilder result) { return EMGData.EMGFindOneSecu(key, result); }
 
-        [DllImport("EMGData.dll", EntryPoint = "EMGSetSecuOrder", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int EMGSetSecuOrder(string order);
+        public static int EMGSetSecuOrder(string order) { return EMGData.EMGSetSecuOrder(order); }
 
-        [DllImport("EMGData.dll", EntryPoint = "EMGSetSecuType", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int EMGSetSecuType(string filePath);
+        public static int EMGSetSecuType(string filePath) { return EMGData.EMGSetSecuType(filePath); }
 
-        [DllImport("EMGData.dll", EntryPoint = "EMGLoadSpecifyTypeSecu", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int EMGLoadSpecifyTypeSecu(int type, string fileContent);
+        public static int EMGLoadSpecifyTypeSecu(int type, string fileContent) { return EMGData.EMGLoadSpecifyTypeSecu(type, fileContent); }
 
-        [DllImport("EMGData.dll", EntryPoint = "EMGInsertSecuSpecifyType", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int EMGInsertSecuSpecifyType(string type, string sameFunctionType);
+        public static int EMGInsertSecuSpecifyType(string type, string sameFunctionType) { return EMGData.EMGInsertSecuSpecifyType(type, sameFunctionType); }
 
-        [DllImport("EMGData.dll", EntryPoint = "EMGUpdateSecuAsstInfo", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int EMGUpdateSecuAsstInfo(string content);
+        public static int EMGUpdateSecuAsstInfo(string content) { return EMGData.EMGUpdateSecuAsstInfo(content); }
 
         /// <summary>
         /// 构造函数
@@ -465,7 +454,7 @@ namespace DraviNix
                             if (needUpdateSecuAsstCfgService)
                             {
                                 lstSecuAsstUserConfig.Clear();
-                                System.IO.DirectoryInfo dir = new System.IO.DirectoryInfo(System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase.Substring(8)));
+                                System.IO.DirectoryInfo dir = PublicPath.Instance.HostDir;
                                 string userPath = string.Format("{0}{1}", dir.Parent.FullName, @"\user\login\");
                                 string xmlfile = string.Format("{0}{1}{2}", userPath, UserId, @"\SecuAsst");
                                 lstSecuAsstUserConfig = Utility.GetUserConfigData(xmlfile);
@@ -1115,7 +1104,7 @@ namespace DraviNix
                     }
                     //用户配置
                     lstSecuAsstUserConfig.Clear();
-                    System.IO.DirectoryInfo dir = new System.IO.DirectoryInfo(System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase.Substring(8)));
+                    System.IO.DirectoryInfo dir = PublicPath.Instance.HostDir;
                     string userPath = string.Format("{0}{1}", dir.Parent.FullName, @"\user\login\");
                     string xmlfile = string.Format("{0}{1}{2}", userPath, UserId, @"\SecuAsst");
                     lstSecuAsstUserConfig = Utility.GetUserConfigData(xmlfile);
@@ -1352,7 +1341,7 @@ namespace DraviNix
 
                 //用户配置
                 lstSecuAsstUserConfig.Clear();
-                System.IO.DirectoryInfo dir = new System.IO.DirectoryInfo(System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase.Substring(8)));
+                System.IO.DirectoryInfo dir = PublicPath.Instance.HostDir;
                 string userPath = string.Format("{0}{1}", dir.Parent.FullName, @"\user\login\");
                 string xmlfile = string.Format("{0}{1}{2}", userPath, UserId, @"\SecuAsst");
                 lstSecuAsstUserConfig = Utility.GetUserConfigData(xmlfile);

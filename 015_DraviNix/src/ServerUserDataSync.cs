@@ -78,7 +78,7 @@ namespace DraviNix
         private string userBlockTreeFile = string.Empty;
         private Dictionary<string, bool> isModifyDics = new Dictionary<string, bool>();
 
-        private DirectoryInfo dir = new DirectoryInfo(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase.Substring(8)));
+        private DirectoryInfo dir = PublicPath.Instance.HostDir;
 
         public Dictionary<string, bool> IsModifyDics {
             get { return isModifyDics; }
@@ -91,7 +91,7 @@ namespace DraviNix
             // nothing in this class unsubscribes.
             SeverCallBack.GetInstance().MessageReceived += new SeverCallBack.MessageReceivedHandler(ServerUserDataSync_MessageReceived);
             
-            DirectoryInfo dir = new DirectoryInfo(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase.Substring(8)));
+            DirectoryInfo dir = PublicPath.Instance.HostDir;
 
             // Per-user data lives under the parent of the executable's folder, in
             // user\login\<UserId>.

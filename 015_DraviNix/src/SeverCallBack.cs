@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Diagnostics;
 using EmSocketClient;
-using LanraVel.Message.Company;
 
 namespace DraviNix
 {
@@ -116,6 +115,11 @@ namespace DraviNix
             while (threadingIsCloseSever == true)
             {
                 Thread.Sleep(1000);
+                // 桌面程序：客户端消息窗口就在本进程，不按窗口标题查找，也不结束进程
+                if (ClientInProcess)
+                {
+                    continue;
+                }
                 if (CheckClient() == false)
                 {
                     // Stops the send loop before the hard kill; Kill ends the process without
@@ -270,11 +274,11 @@ namespace DraviNix
                     {
                         // Window handle is looked up once and cached in a static, so it is not
                         // re-resolved if that window goes away.
-                        if (WINDOW_HANDLER == 0)
+                        if (WINDOW_HANDLER == 0 && !ClientInProcess)
                         {
                             WINDOW_HANDLER = FindWindow(null, serverCallBackFrm.ClientName);
                         }
-                        if (WINDOW_HANDLER != 0)
+                        if (WINDOW_HANDLER != 0 || ClientInProcess)
                         {
                             db = que.Dequeue();
                             // Each message gets its own thread, so the delivery order of separate
@@ -299,6 +303,14 @@ namespace DraviNix
         }
 
         private static int WINDOW_HANDLER = 0;
+
+        /// <summary>
+        /// 客户端消息窗口(ClientCallBack.BeginSever)在本进程，即桌面程序：消息直接交给它(见ServerCallBackFrm.SendMessage)
+        /// </summary>
+        private static bool ClientInProcess
+        {
+            get { return ClientCallBack.GetInstance().ClientCallBackFrm != null; }
+        }
 
         private bool mustRepair;
 
@@ -372,6 +384,9 @@ namespace DraviNix
                 {
                     exportService = new ServerExportService();
                 }
+
+                // 桌面程序里客户端发往数据进程的消息经此直接处理(ClientCallBackFrm.SendMessage)
+                ClientCallBack.SeverMessageReceived = DisplayMessageReceived;
 
                 // Stays false when any constructor throws, because the catch swallows the
                 // exception.

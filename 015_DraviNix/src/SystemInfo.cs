@@ -15,8 +15,7 @@ namespace DraviNix
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
-        [DllImport("EMGData.dll", EntryPoint = "CPUID", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-        private static extern int CPUID(StringBuilder str);
+        private static int CPUID(StringBuilder str) { return EMGData.CPUID(str); }
 
         public static string GetCPUID()
         {

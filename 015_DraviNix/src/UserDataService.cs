@@ -13,7 +13,7 @@ namespace DraviNix
 
         public static string UserID = "";
 
-        private DirectoryInfo dir = new DirectoryInfo(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase.Substring(8)));
+        private DirectoryInfo dir = PublicPath.Instance.HostDir;
 
         public UserDataService()
         {

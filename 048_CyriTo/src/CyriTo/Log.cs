@@ -31,5 +31,11 @@ namespace CyriTo
         {
             WelvaLor.Write(module.ToString(), string.Format(format, args), LogScope.Debug);
         }
+
+        /// <summary>不分模块的错误日志</summary>
+        public static void WriteLog(string message)
+        {
+            WelvaLor.Write("Log", message, LogScope.Error);
+        }
     }
 }

@@ -42,6 +42,7 @@ namespace EmSocketClient.StandIn
     {
         public static Reply Handle(TcpService? service, MsgHeader header, object requestObj)
         {
+            GlobalDataFiles.EnsureServing();
             try
             {
                 // The body crosses the "wire" as the transport would carry it: objects serialized.
@@ -87,10 +88,16 @@ namespace EmSocketClient.StandIn
             }
         }
 
-        /// <summary>One-way messages: heartbeats are taken; anything else is logged and dropped (nothing is pushed).</summary>
+        /// <summary>
+        /// One-way messages: the global data subscription and its heartbeats may be answered by a push
+        /// (GlobalData); anything else is logged and dropped (nothing is pushed).
+        /// </summary>
         public static Reply HandleOneWay(TcpService? service, MsgHeader header, object requestObj)
         {
+            GlobalDataFiles.EnsureServing();
             QueryLogger.LogDebug(string.Format("数据服务替身收到单向消息: {0} {1}", service, header == null ? "-" : header.commandType.ToString()));
+            if (service == TcpService.ClientGlobal)
+                return GlobalData.Subscribe(requestObj);
             return null;
         }
 

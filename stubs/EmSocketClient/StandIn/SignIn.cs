@@ -21,6 +21,8 @@ namespace EmSocketClient.StandIn
         /// <summary>
         /// Type "Authentication": the user id; "AuthenticationAndUserModuleV2" and "GetUserModule": the
         /// module XML (with UNIQUEID); any refusal: its code. The user is looked up by name or id.
+        /// Without a password (the host after sign-in): "ReConnection" the user id (30 when expired),
+        /// "GetUserInfo" &lt;UserInfo&gt; (as the module XML without the menu), "AdListbyUserId" an empty list.
         /// </summary>
         public static string Answer(AuthEntity entity)
         {
@@ -30,6 +32,17 @@ namespace EmSocketClient.StandIn
                 || string.Equals(Convert.ToString(r["USERID"]), entity.UserName, StringComparison.Ordinal));
             if (user == null)
                 return UnknownUser;
+            // Requests of the signed-in data host carry the user but no password.
+            switch (entity.Type)
+            {
+                case "ReConnection":
+                    return user["EXPIRY"] != DBNull.Value && (DateTime)user["EXPIRY"] < DateTime.Today ? Expired : Convert.ToString(user["USERID"]);
+                case "GetUserInfo":
+                    return UserXml(user, "UserInfo").OuterXml;
+                case "AdListbyUserId":
+                    // No advertisements in the stand-in's data: an empty list.
+                    return string.Empty;
+            }
             if (!string.Equals(Convert.ToString(user["PASSWORD"]), entity.Password, StringComparison.Ordinal))
                 return WrongPassword;
             if (user["EXPIRY"] != DBNull.Value && (DateTime)user["EXPIRY"] < DateTime.Today)
@@ -53,14 +66,8 @@ namespace EmSocketClient.StandIn
         private static string ModuleXml(DataRow user)
         {
             string[] rights = Convert.ToString(user["RIGHTS"]).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-            XmlDocument doc = new XmlDocument();
-            XmlElement root = doc.CreateElement("UserModule");
-            doc.AppendChild(root);
-            Add(root, "UNIQUEID", Convert.ToString(user["USERID"]));
-            Add(root, "USERNAME", Convert.ToString(user["USERNAME"]));
-            Add(root, "ROLEID", Convert.ToString(user["ROLEID"]));
-            Add(root, "EXPIRY", user["EXPIRY"] == DBNull.Value ? "" : ((DateTime)user["EXPIRY"]).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
-            Add(root, "RIGHTS", string.Join(";", rights));
+            XmlDocument doc = UserXml(user, "UserModule");
+            XmlElement root = doc.DocumentElement;
 
             XmlDocument menu = new XmlDocument();
             menu.Load(StubData.PathOf("menu.xml"));
@@ -71,6 +78,21 @@ namespace EmSocketClient.StandIn
             }
             root.AppendChild(doc.ImportNode(menu.DocumentElement, true));
             return doc.OuterXml;
+        }
+
+        /// <summary>&lt;rootName&gt; with UNIQUEID, USERNAME, ROLEID, EXPIRY and RIGHTS of the user.</summary>
+        private static XmlDocument UserXml(DataRow user, string rootName)
+        {
+            string[] rights = Convert.ToString(user["RIGHTS"]).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            XmlDocument doc = new XmlDocument();
+            XmlElement root = doc.CreateElement(rootName);
+            doc.AppendChild(root);
+            Add(root, "UNIQUEID", Convert.ToString(user["USERID"]));
+            Add(root, "USERNAME", Convert.ToString(user["USERNAME"]));
+            Add(root, "ROLEID", Convert.ToString(user["ROLEID"]));
+            Add(root, "EXPIRY", user["EXPIRY"] == DBNull.Value ? "" : ((DateTime)user["EXPIRY"]).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+            Add(root, "RIGHTS", string.Join(";", rights));
+            return doc;
         }
 
         private static void Add(XmlElement parent, string name, string text)
