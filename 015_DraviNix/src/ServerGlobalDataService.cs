@@ -1265,15 +1265,11 @@ namespace DraviNix
 
                 lock (list)
                 {
-                    if (list.Count == 0)
+                    // 队列空时不在锁里等(本线程一直占着锁，AddDownloadGlobalData会长时间等不到)，由循环末尾等1秒
+                    if (list.Count > 0)
                     {
-                        // This sleep runs while the lock on list is held, so AddDownloadGlobalData
-                        // blocks for up to 1 s when the queue is empty.
-                        Thread.Sleep(1000);
-                        continue;
+                        UID = list.Dequeue();
                     }
-
-                    UID = list.Dequeue();
                 }
 
                 if (null != UID && UID.Length > 0)

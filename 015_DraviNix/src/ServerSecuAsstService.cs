@@ -2078,9 +2078,10 @@ namespace DraviNix
             }
             string strRequestBlockTypes = sb.ToString().TrimEnd(",".ToCharArray());
             WelvaLor.Write("数据进程", string.Format("开始设置键盘精灵查询的顺序 EMGSetSecuOrder，循序为：{0}", strRequestBlockTypes), LogScope.Normal);
-            // The native order is set on every call and lastSearchOrder is not updated, so the
-            // next keyword search sets its own order again.
+            // The native order is set on every call and kept in lastSearchOrder, so the next
+            // keyword search sets its own order again.
             EMGSetSecuOrder(strRequestBlockTypes);
+            lastSearchOrder = strRequestBlockTypes;
             WelvaLor.Write("数据进程", string.Format("设置键盘精灵查询的顺序 EMGSetSecuOrder 结束，循序为：{0}", strRequestBlockTypes), LogScope.Normal);
             //search security.
             StringBuilder strResult = new StringBuilder(4096);

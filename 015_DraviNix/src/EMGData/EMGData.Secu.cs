@@ -7,7 +7,7 @@ namespace DraviNix
 {
     /// <summary>
     /// 键盘精灵的证券索引(data\sdata\KeySprite\)。
-    /// 类别文件type：每个分类一条 "分类名$类别代码|个数,类别代码|个数}"(未设检索顺序时按其先后检索)；
+    /// 类别文件type：每个分类一条 "分类名$类别代码|个数,类别代码|个数}"；检索时EMGSetSecuOrder设的类别在先，其次按类别文件的先后；
     /// 以类别代码为名的数据文件(如"1"，菜单为"999")：每只证券一条 "代码$名称$拼音简称$短代码$自定义}"。
     /// 查询结果每条 "代码$名称$拼音简称$短代码$自定义$类别代码}"。
     /// </summary>
@@ -22,7 +22,7 @@ namespace DraviNix
         private static Dictionary<string, List<string[]>> secuByType = new Dictionary<string, List<string[]>>();
         /// <summary>已加载的类别代码(加载顺序)</summary>
         private static List<string> secuTypes = new List<string>();
-        /// <summary>检索的类别及先后；空为全部</summary>
+        /// <summary>检索时优先的类别及先后</summary>
         private static List<string> secuOrder = new List<string>();
         /// <summary>类别文件中类别代码的先后</summary>
         private static List<string> secuCategoryOrder = new List<string>();
@@ -70,7 +70,7 @@ namespace DraviNix
 
         /// <summary>
         /// 按关键字检索(代码、名称、拼音简称、短代码，不分大小写)：整字段相同在前，其次开头相同，再次包含；
-        /// 同等时按检索类别的先后和数据中的顺序。最多MAX_FIND_SECU条
+        /// 同等时按类别的先后(SearchTypes)和数据中的顺序。最多MAX_FIND_SECU条
         /// </summary>
         public static int EMGFindSecu(string key, StringBuilder result)
         {
@@ -139,7 +139,7 @@ namespace DraviNix
             }
         }
 
-        /// <summary>检索的类别代码及先后，逗号分隔；空为全部类别</summary>
+        /// <summary>检索时优先的类别代码及先后，逗号分隔(未列出的类别排在其后)</summary>
         public static int EMGSetSecuOrder(string order)
         {
             lock (dataLock)
@@ -301,33 +301,18 @@ namespace DraviNix
             }
         }
 
-        /// <summary>检索的类别：设置了顺序时为其中已加载的，否则为全部(类别文件中的在先)</summary>
+        /// <summary>检索的类别及先后：设置的顺序中的在先，其次类别文件中的，再次其余已加载的</summary>
         private static List<string> SearchTypes()
         {
             List<string> types = new List<string>();
-            if (secuOrder.Count == 0)
+            foreach (List<string> order in new List<string>[] { secuOrder, secuCategoryOrder, secuTypes })
             {
-                foreach (string type in secuCategoryOrder)
+                foreach (string type in order)
                 {
-                    if (secuByType.ContainsKey(type))
+                    if (secuByType.ContainsKey(type) && !types.Contains(type))
                     {
                         types.Add(type);
                     }
-                }
-                foreach (string type in secuTypes)
-                {
-                    if (!types.Contains(type))
-                    {
-                        types.Add(type);
-                    }
-                }
-                return types;
-            }
-            foreach (string type in secuOrder)
-            {
-                if (secuByType.ContainsKey(type))
-                {
-                    types.Add(type);
                 }
             }
             return types;

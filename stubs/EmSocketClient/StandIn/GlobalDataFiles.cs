@@ -1,7 +1,7 @@
 // Stand-in for the product's data-server transport (EmSocketClient), which cannot be had here.
 // The global data file server: a small HTTP/1.0 server at the address of the ClientGlobal service
-// in config\ServerList.json (this machine only), started with the first request the stand-in
-// handles. It answers GET .../newest.txt with the current package version and
+// in config\ServerList.json (this machine only), started (or moved when that address changes)
+// with the requests the stand-in handles. It answers GET .../newest.txt with the current package version and
 // GET .../<version>/full.zip (or copy.zip) with the package of GlobalData; anything else is 404.
 // The data host finds it through RepairPath in config\appsetting.xml (http://127.0.0.1:<port>/GloabData/).
 using System;
@@ -19,45 +19,61 @@ namespace EmSocketClient.StandIn
     {
         private static readonly object Lock = new object();
         private static TcpListener listener;
-        private static bool tried;
+        /// <summary>The ClientGlobal address last read (host:port), served or failed.</summary>
+        private static string endpoint;
+        /// <summary>The config read last and its write time (read again only when it changes).</summary>
+        private static string listRead;
+        private static DateTime listTime;
 
-        /// <summary>Starts the server once (when the ClientGlobal address is on this machine).</summary>
+        /// <summary>
+        /// Serves at the ClientGlobal address of the current config (this machine only); a changed
+        /// address moves the server, an address that cannot be bound is tried once.
+        /// </summary>
         public static void EnsureServing()
         {
             lock (Lock)
             {
-                if (tried)
-                    return;
-                tried = true;
                 try
                 {
                     string list = EmConfigManager.GetPath("config", "ServerList.json");
+                    DateTime time = File.Exists(list) ? File.GetLastWriteTimeUtc(list) : DateTime.MinValue;
+                    if (list == listRead && time == listTime)
+                        return;
+                    listRead = list;
+                    listTime = time;
                     JToken server = File.Exists(list) ? JArray.Parse(File.ReadAllText(list)).FirstOrDefault(s => (string)s["Type"] == "ClientGlobal") : null;
-                    IPAddress address;
-                    if (server == null || !IPAddress.TryParse((string)server["Host"], out address) || !IPAddress.IsLoopback(address))
+                    string address = server == null ? null : (string)server["Host"] + ":" + (int)server["Port"];
+                    if (address == endpoint)
+                        return;
+                    if (listener != null)
+                        listener.Stop();
+                    listener = null;
+                    endpoint = address;
+                    IPAddress ip;
+                    if (server == null || !IPAddress.TryParse((string)server["Host"], out ip) || !IPAddress.IsLoopback(ip))
                     {
                         QueryLogger.LogInfo("全局数据文件服务替身：ServerList.json 中没有本机的 ClientGlobal 地址");
                         return;
                     }
-                    listener = new TcpListener(address, (int)server["Port"]);
-                    listener.Start();
-                    new Thread(Accept) { IsBackground = true, Name = "GlobalDataFiles" }.Start();
+                    TcpListener started = new TcpListener(ip, (int)server["Port"]);
+                    started.Start();
+                    listener = started;
+                    new Thread(() => Accept(started)) { IsBackground = true, Name = "GlobalDataFiles" }.Start();
                 }
                 catch (Exception ex)
                 {
-                    listener = null;
                     QueryLogger.LogError("全局数据文件服务替身无法启动", ex);
                 }
             }
         }
 
-        private static void Accept()
+        private static void Accept(TcpListener server)
         {
             try
             {
                 while (true)
                 {
-                    TcpClient client = listener.AcceptTcpClient();
+                    TcpClient client = server.AcceptTcpClient();
                     new Thread(() => Answer(client)) { IsBackground = true }.Start();
                 }
             }
