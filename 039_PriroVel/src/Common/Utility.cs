@@ -331,7 +331,7 @@ namespace PriroVel.Common
 
                 List<string> fieldNames = new List<string>();
                 int count = 0;
-                int colStrZalleTia = -1;
+                int colStrEmCode = -1;
                 int colStrEnglishAbridge = -1;
                 int colStrEnglish = -1;
                 int colStrChineseAbridge = -1;
@@ -360,7 +360,7 @@ namespace PriroVel.Common
                         try
                         {
                             onelSecurity = new Security();
-                            onelSecurity.EmCode = values[colStrZalleTia];
+                            onelSecurity.EmCode = values[colStrEmCode];
                             onelSecurity.EnglishAbridge = values[colStrEnglishAbridge];
                             onelSecurity.English = values[colStrEnglish];
                             onelSecurity.ChineseAbridge = values[colStrChineseAbridge];
@@ -392,7 +392,7 @@ namespace PriroVel.Common
                     {
                         fieldNames.AddRange(values);
 
-                        colStrZalleTia = fieldNames.IndexOf("STR_ZALLETIA");
+                        colStrEmCode = fieldNames.IndexOf("STR_EMCODE");
                         colStrEnglishAbridge = fieldNames.IndexOf("STR_ENGLISHABRIDGE");
                         colStrEnglish = fieldNames.IndexOf("STR_ENGLISH");
                         colStrChineseAbridge = fieldNames.IndexOf("STR_CHINESEABRIDGE");
@@ -430,7 +430,7 @@ namespace PriroVel.Common
 
                 List<string> fieldNames = new List<string>();
                 int count = 0;
-                int colStrZalleTia = -1;
+                int colStrEmCode = -1;
                 int colStrEnglishAbridge = -1;
                 int colStrEnglish = -1;
                 int colStrChineseAbridge = -1;
@@ -461,7 +461,7 @@ namespace PriroVel.Common
                         {
                             string type = values[colStrType];
                             string strKey = string.Format("{0}◎{1}◎{2}◎{3}◎{4}",
-                                    values[colStrZalleTia],
+                                    values[colStrEmCode],
                                     values[colStrChineseAbridge],
                                     values[colStrChinese],
                                     values[colStrShortCut], 
@@ -495,7 +495,7 @@ namespace PriroVel.Common
                     {
                         fieldNames.AddRange(values);
 
-                        colStrZalleTia = fieldNames.IndexOf("STR_ZALLETIA");
+                        colStrEmCode = fieldNames.IndexOf("STR_EMCODE");
                         colStrEnglishAbridge = fieldNames.IndexOf("STR_ENGLISHABRIDGE");
                         colStrEnglish = fieldNames.IndexOf("STR_ENGLISH");
                         colStrChineseAbridge = fieldNames.IndexOf("STR_CHINESEABRIDGE");
@@ -535,7 +535,7 @@ namespace PriroVel.Common
 
                 List<string> fieldNames = new List<string>();
                 int count = 0;
-                int colStrZalleTia = -1;
+                int colStrEmCode = -1;
                 int colStrEnglishAbridge = -1;
                 int colStrEnglish = -1;
                 int colStrChineseAbridge = -1;
@@ -565,7 +565,7 @@ namespace PriroVel.Common
                         {
                             string type = values[colStrType];
                             string strKey = string.Format("{0}◎{1}◎{2}◎{3}◎{4}",
-                                    values[colStrZalleTia],
+                                    values[colStrEmCode],
                                     values[colStrChineseAbridge],
                                     values[colStrChinese],
                                     values[colStrShortCut],
@@ -599,7 +599,7 @@ namespace PriroVel.Common
                     {
                         fieldNames.AddRange(values);
 
-                        colStrZalleTia = fieldNames.IndexOf("STR_ZALLETIA");
+                        colStrEmCode = fieldNames.IndexOf("STR_EMCODE");
                         colStrEnglishAbridge = fieldNames.IndexOf("STR_ENGLISHABRIDGE");
                         colStrEnglish = fieldNames.IndexOf("STR_ENGLISH");
                         colStrChineseAbridge = fieldNames.IndexOf("STR_CHINESEABRIDGE");
@@ -639,7 +639,7 @@ namespace PriroVel.Common
 
                 List<string> fieldNames = new List<string>();
                 int count = 0;
-                int colStrZalleTia = -1;
+                int colStrEmCode = -1;
                 int colStrEnglishAbridge = -1;
                 int colStrEnglish = -1;
                 int colStrChineseAbridge = -1;
@@ -673,7 +673,7 @@ namespace PriroVel.Common
                             if (allDicInfo.ContainsKey(type))
                             {
                                 allDicInfo[type].Add(new string[]{
-                                    values[colStrZalleTia],
+                                    values[colStrEmCode],
                                     values[colStrChineseAbridge],
                                     values[colStrChinese],
                                     values[colStrShortCut],
@@ -702,7 +702,7 @@ namespace PriroVel.Common
                     {
                         fieldNames.AddRange(values);
 
-                        colStrZalleTia = fieldNames.IndexOf("STR_ZALLETIA");
+                        colStrEmCode = fieldNames.IndexOf("STR_EMCODE");
                         colStrEnglishAbridge = fieldNames.IndexOf("STR_ENGLISHABRIDGE");
                         colStrEnglish = fieldNames.IndexOf("STR_ENGLISH");
                         colStrChineseAbridge = fieldNames.IndexOf("STR_CHINESEABRIDGE");

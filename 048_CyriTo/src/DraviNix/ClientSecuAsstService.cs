@@ -40,7 +40,23 @@ namespace DraviNix
         public List<string> MatchedLstSecuAsstData { get; set; }
     }
 
+    /// <summary>键盘精灵检索的应答：检索的关键字和匹配结果(每条为五行的MatchResultData文本，各条以换行相接)</summary>
+    public class FilterSecuAsstReceiveEventArgs
+    {
+        public FilterSecuAsstReceiveEventArgs(string filterCode, string matchResults)
+        {
+            FilterCode = filterCode;
+            MatchResults = matchResults;
+        }
+
+        public string FilterCode { get; set; }
+        /// <summary>没有匹配时为空串</summary>
+        public string MatchResults { get; set; }
+    }
+
     public delegate void MatchSecuAsstReceiveEventHandle(MatchSecuAsstReceiveEventArgs args);
+
+    public delegate void FilterSecuAsstReceiveEventHandle(FilterSecuAsstReceiveEventArgs args);
 
     public delegate void SearchSecuInfoFromSecuCodeEventHandle(SearchSecuInfoFromSecuCodeEventArgs args);
 
@@ -56,6 +72,20 @@ namespace DraviNix
         public event SearchSecuInfoFromSecuCodeEventHandle SearchSecuInfoReceive;
         public event SearchSecuInfosFromSecuCodeEventHandle SearchMultiSecuInfosReceive;
         public event MatchSecuAsstReceiveEventHandle MatchSecuAsstReceive;
+        public event FilterSecuAsstReceiveEventHandle FilterSecuAsstReceive;
+
+        /// <summary>
+        /// 键盘精灵检索：关键字、检索范围(SecuAsstBlockType的值)和分类页签(";"分隔)，结果以FilterSecuAsstReceive返回；
+        /// 数据进程只答最新的一次检索
+        /// </summary>
+        public void FilterSecuAsst(string filterCode, int blockType, string tabs)
+        {
+            ProcessMessage message = new ProcessMessage();
+            message.RequestType = "FILTERSECUASST";
+            message.RequestString = filterCode + "`" + blockType + "`" + tabs;
+            message.RequestID = ClientCallBack.GetInstance().RequestID;
+            ClientCallBack.GetInstance().Send(message);
+        }
 
         /// <summary>
         /// 在指定的键盘精灵页(tabs，"|"分隔，空为全部)里匹配关键字(codes，"|"分隔)，结果以MatchSecuAsstReceive返回
@@ -124,6 +154,16 @@ namespace DraviNix
                     if (multi != null)
                     {
                         multi(JSONHelper.DeserializeObject<SearchSecuInfosFromSecuCodeEventArgs>(message.RequestString));
+                    }
+                    return true;
+                case "FILTERSECUASST":
+                    FilterSecuAsstReceiveEventHandle filter = FilterSecuAsstReceive;
+                    if (filter != null)
+                    {
+                        string text = message.RequestString;
+                        int end = text.IndexOf("\r\n");
+                        filter(end < 0 ? new FilterSecuAsstReceiveEventArgs(text, string.Empty)
+                            : new FilterSecuAsstReceiveEventArgs(text.Substring(0, end), text.Substring(end + 2)));
                     }
                     return true;
                 case "MATCHSECUASST":
