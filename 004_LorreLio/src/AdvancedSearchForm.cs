@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Columns;
 using CyriTo;
-using PriroVel.CommonDataClass;
 
 namespace LorreLio
 {

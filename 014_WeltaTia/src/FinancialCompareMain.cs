@@ -20,7 +20,6 @@ using PriroVel;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using System.Text.RegularExpressions;
 using System.Threading;
-using PriroVel.GridStyle;
 
 namespace WeltaTia
 {

@@ -4,7 +4,6 @@ using CyriTo.EventHandler;
 using QuateMex.EventHandler;
 using System.Windows.Forms;
 using PriroVel;
-using PriroVel.KeyCodeService;
 
 namespace PelveNor
 {

@@ -240,6 +240,12 @@ namespace PriroVel
             if (!this.Visible)
             {
                 this.Show();
+                // mono激活新显示的窗口(不理会ShowWithoutActivation)：把焦点还给输入框
+                if (_editor != null && !_editor.Focused)
+                {
+                    _editor.FindForm().Activate();
+                    _editor.Focus();
+                }
             }
             KeyValuePair<SecuAsstBlockType, string> search = lstTabSearch[tabControl.SelectedIndex];
             ClientCallBack.GetInstance().SecuAsstService.FilterSecuAsst(_filterCode, (int)search.Key, search.Value);

@@ -31,7 +31,6 @@ using DevExpress.Utils;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using TorroVan.Comm.Interface;
-using PriroVel.Interface;
 using System.Collections.Generic;
 
 namespace TorroVan.BlockDetails

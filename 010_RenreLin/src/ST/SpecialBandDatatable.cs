@@ -7,7 +7,6 @@ using TalreRo.SpecialEntity.Entity;
 using TalreRo.Business;
 using RenreLin.UI.UserControls;
 using LanraVel;
-using PriroVel.Business.BLL;
 using LordeRex;
 
 namespace RenreLin.ST

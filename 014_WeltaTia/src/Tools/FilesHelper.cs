@@ -10,7 +10,6 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using CyriTo;
 using CyriTo.Components;
 using WeltaTia.Entity;
-using PriroVel.Tools;
 
 namespace WeltaTia.Tools
 {

@@ -10,7 +10,6 @@ using QuateMex.DataService;
 using QuateMex.Util;
 using PelveNor.BaseControl.CustomControl;
 using PriroVel;
-using PriroVel.KeyCodeService;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using TorroVan.BlockTreeList;

@@ -33,8 +33,6 @@ using QuateMex.Entity.OrgComponent;
 using QuateMex.Entity.ViewResult;
 using QuateMex.OrgComponent.Entity;
 using PelveNor.Utils;
-using PriroVel.ServiceComponent.BaseService;
-using PriroVel.ServiceComponent.StockPoolService.Entity;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;

@@ -15,7 +15,6 @@ using TorroVan.BlockTreeList;
 using DraviNix.BasePage;
 using CyriTo.UIHandler.DragDropHandle;
 using PelveNor.BaseControl;
-using PriroVel.KeyCodeService;
 using LanraVel.Cache;
 using QuateMex.DataCenter;
 

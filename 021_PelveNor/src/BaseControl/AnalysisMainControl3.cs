@@ -17,7 +17,6 @@ using System.Collections;
 using DraviNix.BasePage;
 using CyriTo.UIHandler.DragDropHandle;
 using PelveNor.BaseControl;
-using PriroVel.KeyCodeService;
 using LanraVel.Cache;
 using QuateMex.DataCenter;
 

@@ -13,7 +13,6 @@ using TorroVan.BlockTreeList;
 using CyriTo.EventHandler;
 using QuateMex.EventHandler;
 using PelveNor.Properties;
-using PriroVel.KeyCodeService;
 using PelveNor.BaseControl.CustomControl;
 using LanraVel.Cache;
 using LanraVel.Serialization;

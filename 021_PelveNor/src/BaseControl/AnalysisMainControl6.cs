@@ -17,7 +17,6 @@ using PelveNor.BaseControl.CustomControl;
 using PelveNor.Properties;
 using PelveNor.StartService;
 using PriroVel;
-using PriroVel.KeyCodeService;
 using TorroVan.BlockTreeList;
 using WellaNia;
 

@@ -8,7 +8,6 @@ using CyriTo.EventHandler;
 using CyriTo.UIHandler;
 using DraviNix;
 using DraviNix.BasePage;
-using PriroVel.Edit;
 using PelveNor.BaseControl;
 using QuateMex.Util;
 using QuateMex.DataService;

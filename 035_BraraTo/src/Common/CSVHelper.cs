@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Diagnostics;
 using LanraVel;
-using PriroVelLib.Common;
 namespace BraraTo.Common
 {
     public class CSVHelper

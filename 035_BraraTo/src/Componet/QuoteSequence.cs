@@ -21,9 +21,6 @@ using BraraTo.Data;
 using BraraTo.Function;
 using BraraTo.UserControls;
 
-using SecuSimpleInfoData = PriroVel.SecuSimpleInfoData;
-using SimpleRealTimeQuoteData = PriroVel.SimpleRealTimeQuoteData;
-using RealTimePriceChangeData = PriroVel.RealTimePriceChangeData;
 
 #endregion
 

@@ -12,7 +12,6 @@ using MelnoVanInterface.EntitySet;
 using GalraNix.Entity;
 using PriroVel;
 using GaldaLix.ComponentUI.Assist;
-using PriroVel.AbstractSecurity;
 using PriroVel.Data;
 
 namespace GaldaLix.ComponentUI.UserControls
