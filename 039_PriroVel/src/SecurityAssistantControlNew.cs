@@ -241,14 +241,42 @@ namespace PriroVel
             {
                 this.Show();
                 // mono激活新显示的窗口(不理会ShowWithoutActivation)：把焦点还给输入框
-                if (_editor != null && !_editor.Focused)
+                if (_editor != null && !_editor.ContainsFocus)
                 {
+                    TextBoxBase box = FindTextBox(_editor);
+                    int start = box == null ? 0 : box.SelectionStart;
+                    int length = box == null ? 0 : box.SelectionLength;
                     _editor.FindForm().Activate();
                     _editor.Focus();
+                    // 得到焦点时文本框会全选，恢复原来的光标位置，免得下一个字把已输入的替换掉
+                    if (box != null)
+                    {
+                        box.Select(start, length);
+                    }
                 }
             }
             KeyValuePair<SecuAsstBlockType, string> search = lstTabSearch[tabControl.SelectedIndex];
             ClientCallBack.GetInstance().SecuAsstService.FilterSecuAsst(_filterCode, (int)search.Key, search.Value);
+        }
+
+        /// <summary>
+        /// 输入框本身或其中的文本框
+        /// </summary>
+        private static TextBoxBase FindTextBox(Control editor)
+        {
+            if (editor is TextBoxBase)
+            {
+                return (TextBoxBase)editor;
+            }
+            foreach (Control child in editor.Controls)
+            {
+                TextBoxBase box = FindTextBox(child);
+                if (box != null)
+                {
+                    return box;
+                }
+            }
+            return null;
         }
 
         /// <summary>
