@@ -168,21 +168,21 @@ namespace RenreLin.OfficeData
         }
 
         /// <summary>
-        /// Unknown or missing alignment names fall back to xlGeneral.
+        /// Unknown or missing alignment names fall back to xlHAlignGeneral.
         /// </summary>
         private static Microsoft.Office.Interop.Excel.XlHAlign GetHorizonalAlignment(string p)
         {
-           Microsoft.Office.Interop.Excel.XlHAlign value=Microsoft.Office.Interop.Excel.XlHAlign.xlGeneral;
+           Microsoft.Office.Interop.Excel.XlHAlign value=Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignGeneral;
             switch (p)
             {
                 case "xlCenter":
-                    value = Microsoft.Office.Interop.Excel.XlHAlign.xlCenter;
+                    value = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
                     break;
                 case "xlLeft":
-                    value = Microsoft.Office.Interop.Excel.XlHAlign.xlLeft;
+                    value = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignLeft;
                     break;
                 case "xlRight":
-                    value = Microsoft.Office.Interop.Excel.XlHAlign.xlRight;
+                    value = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignRight;
                     break;
                 default:break;
             }

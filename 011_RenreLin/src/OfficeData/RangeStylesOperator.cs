@@ -169,17 +169,17 @@ namespace RenreLin.OfficeData
         {
             // Any value other than the three listed names, including null, falls back to general
             // alignment.
-            XlHAlign val = XlHAlign.xlGeneral;
+            XlHAlign val = XlHAlign.xlHAlignGeneral;
             switch (p)
             {
                 case "xlCenter":
-                    val = XlHAlign.xlCenter;
+                    val = XlHAlign.xlHAlignCenter;
                     break;
                 case "xlRight":
-                    val = XlHAlign.xlRight;
+                    val = XlHAlign.xlHAlignRight;
                     break;
                 case "xlLeft":
-                    val = XlHAlign.xlLeft;
+                    val = XlHAlign.xlHAlignLeft;
                     break;
             }
 
