@@ -30,7 +30,8 @@ namespace Microsoft.Office.Interop.Excel
         public static readonly object UnknownFunction = new object();
 
         /// <summary>Evaluates a worksheet function Excel does not know: (name, arguments, calling cell) → value. References come as
-        /// Range objects, omitted arguments as Type.Missing. Null, or UnknownFunction returned, gives #NAME?.</summary>
+        /// Range objects, omitted arguments as Type.Missing. No handler, or UnknownFunction returned, gives #NAME?. It is called
+        /// on the thread that reads the cell, holding SyncRoot.</summary>
         public Func<string, object[], Range, object> FunctionHandler;
 
         /// <summary>Runs a macro for Application.Run: (macro name, arguments) → result. Null: no macro can be found, as in

@@ -78,13 +78,13 @@ namespace ExcelStandIn
         {
             lock (App.SyncRoot)
             {
+                if (FormulaCells.Count == 0) return;
                 var queue = new Queue<KeyValuePair<Sheet, Rect>>();
                 queue.Enqueue(new KeyValuePair<Sheet, Rect>(sheet, area));
-                var formulas = FormulaCells.ToList();
                 while (queue.Count > 0)
                 {
                     var changed = queue.Dequeue();
-                    foreach (CellRef f in formulas)
+                    foreach (CellRef f in FormulaCells)
                     {
                         Cell cell = f.Sheet.Get(f.Row, f.Col);
                         if (cell == null || cell.Dirty || cell.Fresh || cell.Precedents == null) continue;

@@ -258,8 +258,8 @@ namespace ExcelStandIn
         public static object Evaluate(Node n, Sheet s, int r, int c)
         {
             var ev = new Evaluator(s, r, c);
-            object v = ev.Eval(n);
-            return ev.Scalar(v);
+            object v = ev.Scalar(ev.Eval(n));
+            return v ?? 0.0; // a formula that yields an empty cell shows 0
         }
 
         /// <summary>The rectangles (with sheets) a formula reads, for recalculation of dependents.</summary>
