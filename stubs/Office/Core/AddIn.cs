@@ -65,9 +65,6 @@ namespace Microsoft.Office.Core
     public enum MsoCTPDockPosition
     {
         msoCTPDockPositionLeft = 0,
-        msoCTPDockPositionTop = 1,
-        msoCTPDockPositionRight = 2,
-        msoCTPDockPositionBottom = 3,
-        msoCTPDockPositionFloating = 4
+        msoCTPDockPositionRight = 2
     }
 }

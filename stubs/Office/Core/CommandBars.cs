@@ -51,6 +51,8 @@ namespace Microsoft.Office.Core
         void Delete(object Temporary = null);
     }
 
+    // Click and Mask are what the designer's command_Click handler and its mask icons are for; the helper that would
+    // create the buttons (AddCommandButton) is missing from both copies of the add-in.
     public delegate void _CommandBarButtonEvents_ClickEventHandler(CommandBarButton Ctrl, ref bool CancelDefault);
 
     [ComImport, Guid("000C030E-0000-0000-C000-000000000046")]

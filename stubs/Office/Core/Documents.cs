@@ -8,11 +8,10 @@ namespace Microsoft.Office.Core
 {
     public enum MsoFileDialogType
     {
-        msoFileDialogOpen = 1,
         msoFileDialogSaveAs = 2
     }
 
-    /// <summary>Excel's own Open/Save As dialog: Show lets the user pick, Execute performs the action on the pick.</summary>
+    /// <summary>Excel's own Save As dialog: Show lets the user pick a file name, Execute saves there.</summary>
     [ComImport, Guid("000C0362-0000-0000-C000-000000000046")]
     public interface FileDialog
     {
@@ -33,11 +32,7 @@ namespace Microsoft.Office.Core
 
     public enum MsoDocProperties
     {
-        msoPropertyTypeNumber = 1,
-        msoPropertyTypeBoolean = 2,
-        msoPropertyTypeDate = 3,
-        msoPropertyTypeString = 4,
-        msoPropertyTypeFloat = 5
+        msoPropertyTypeString = 4
     }
 
     /// <summary>A workbook's custom document properties, found by name or 1-based index.</summary>

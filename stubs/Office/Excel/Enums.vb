@@ -92,13 +92,10 @@ Namespace Microsoft.Office.Interop.Excel
 
     Public Enum XlTextParsingType
         xlDelimited = 1
-        xlFixedWidth = 2
     End Enum
 
     Public Enum XlTextQualifier
         xlTextQualifierDoubleQuote = 1
-        xlTextQualifierSingleQuote = 2
-        xlTextQualifierNone = -4142
     End Enum
 
     Public Enum XlTickLabelOrientation
@@ -124,7 +121,6 @@ Namespace Microsoft.Office.Interop.Excel
 
     Public Enum XlSheetVisibility
         xlSheetVisible = -1
-        xlSheetHidden = 0
         xlSheetVeryHidden = 2
     End Enum
 

@@ -194,7 +194,9 @@ namespace Microsoft.Office.Interop.Excel
 
         public Microsoft.Office.Core.FileDialog get_FileDialog(Microsoft.Office.Core.MsoFileDialogType fileDialogType)
         {
-            return new StandInFileDialog(this, fileDialogType);
+            if (fileDialogType != Microsoft.Office.Core.MsoFileDialogType.msoFileDialogSaveAs)
+                throw new COMException("Invalid procedure call or argument", unchecked((int)0x800A0005));
+            return new StandInFileDialog(this);
         }
 
         public AddIns AddIns { get { return addIns; } }

@@ -333,18 +333,7 @@ namespace ExcelStandIn
         public DocumentProperty Add(string Name, bool LinkToContent, object Type, object Value, object LinkSource)
         {
             if (book.DocProperties.Find(Name) >= 0) throw new COMException("An error occurred while adding the property " + Name, unchecked((int)0x80004005));
-            object v = Value;
-            if (!Values.IsMissing(Type))
-            {
-                switch ((MsoDocProperties)Convert.ToInt32(Type))
-                {
-                    case MsoDocProperties.msoPropertyTypeString: v = Convert.ToString(Value); break;
-                    case MsoDocProperties.msoPropertyTypeNumber: v = Convert.ToInt32(Value); break;
-                    case MsoDocProperties.msoPropertyTypeFloat: v = Convert.ToDouble(Value); break;
-                    case MsoDocProperties.msoPropertyTypeBoolean: v = Convert.ToBoolean(Value); break;
-                    case MsoDocProperties.msoPropertyTypeDate: v = Convert.ToDateTime(Value); break;
-                }
-            }
+            object v = !Values.IsMissing(Type) && Convert.ToInt32(Type) == (int)MsoDocProperties.msoPropertyTypeString ? Convert.ToString(Value) : Value;
             book.DocProperties.Items.Add(new KeyValuePair<string, object>(Name, v));
             return new DocProperty(book, Name);
         }

@@ -573,8 +573,8 @@ namespace ExcelStandIn
             return blocks.ToArray();
         }
 
-        /// <summary>Text to Columns on a one-column range: each cell's text is split at the chosen delimiters and every
-        /// piece is entered again (so text that reads as a number or date becomes one), from Destination rightwards.</summary>
+        /// <summary>Text to Columns on a one-column range: each cell's text is split at the chosen delimiters (fixed widths are
+        /// not read: such a cell stays one piece) and every piece is entered again (so text that reads as a number or date becomes one), from Destination rightwards.</summary>
         public dynamic TextToColumns(object Destination, XlTextParsingType DataType, XlTextQualifier TextQualifier, object ConsecutiveDelimiter,
             object Tab, object Semicolon, object Comma, object Space, object Other, object OtherChar, object FieldInfo,
             object DecimalSeparator, object ThousandsSeparator, object TrailingMinusNumbers)
@@ -591,7 +591,7 @@ namespace ExcelStandIn
                 if (on(Space)) delims.Add(' ');
                 if (on(Other) && !Values.IsMissing(OtherChar) && OtherChar.ToString().Length > 0) delims.Add(OtherChar.ToString()[0]);
             }
-            char quote = TextQualifier == XlTextQualifier.xlTextQualifierDoubleQuote ? '"' : TextQualifier == XlTextQualifier.xlTextQualifierSingleQuote ? '\'' : '\0';
+            char quote = TextQualifier == XlTextQualifier.xlTextQualifierDoubleQuote ? '"' : '\0';
             bool merge = on(ConsecutiveDelimiter);
             var dest = Destination as CellRange;
             int dr = dest == null ? a.R1 : dest.Row, dc = dest == null ? a.C1 : dest.Column;

@@ -55,17 +55,15 @@ namespace ExcelStandIn
         }
     }
 
-    /// <summary>Application.FileDialog: Show lets the user pick a file, Execute then saves the active workbook there (Save As)
-    /// or opens the file (Open).</summary>
+    /// <summary>Application.FileDialog(msoFileDialogSaveAs): Show lets the user pick a file, Execute then saves the active workbook there.</summary>
     public sealed class StandInFileDialog : Microsoft.Office.Core.FileDialog
     {
         readonly ApplicationClass app;
-        readonly MsoFileDialogType type;
         readonly PickedFiles picked = new PickedFiles();
 
-        internal StandInFileDialog(ApplicationClass a, MsoFileDialogType t)
+        internal StandInFileDialog(ApplicationClass a)
         {
-            app = a; type = t;
+            app = a;
             FilterIndex = 1;
             InitialFileName = "";
         }
@@ -76,7 +74,7 @@ namespace ExcelStandIn
 
         public int Show()
         {
-            using (System.Windows.Forms.FileDialog d = type == MsoFileDialogType.msoFileDialogSaveAs ? (System.Windows.Forms.FileDialog)new SaveFileDialog() : new OpenFileDialog())
+            using (var d = new SaveFileDialog())
             {
                 d.Filter = "Excel Workbook (*.xlsx)|*.xlsx|Excel 97-2003 Workbook (*.xls)|*.xls|All files (*.*)|*.*";
                 d.FilterIndex = FilterIndex;
@@ -91,14 +89,9 @@ namespace ExcelStandIn
         public void Execute()
         {
             if (picked.Paths.Count == 0) return;
-            if (type == MsoFileDialogType.msoFileDialogSaveAs)
-            {
-                var book = app.ActiveWorkbook as Book;
-                if (book == null) throw new COMException("Execute method of FileDialog object failed", unchecked((int)0x800A03EC));
-                book.SaveAs(picked.Paths[0]);
-            }
-            else
-                app.Workbooks.Open(picked.Paths[0]);
+            var book = app.ActiveWorkbook as Book;
+            if (book == null) throw new COMException("Execute method of FileDialog object failed", unchecked((int)0x800A03EC));
+            book.SaveAs(picked.Paths[0]);
         }
     }
 
