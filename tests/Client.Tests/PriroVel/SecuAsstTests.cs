@@ -52,7 +52,7 @@ namespace Client.Tests.PriroVel
         {
             Directory.CreateDirectory(AppDir + "config/SecuAsst");
             File.Copy(TestFiles.BinPath("config/SecuAsst/SecuAsstUserConfig.xml"), AppDir + "config/SecuAsst/SecuAsstUserConfig.xml");
-            new ControlBaseForm();
+            if (ServiceHelper.GetService<IApp>() == null) new ControlBaseForm();
             ClientCallBack.GetInstance().BeginSever();
         }
 
@@ -84,10 +84,13 @@ namespace Client.Tests.PriroVel
         }
 
         readonly Screen screen = new Screen();
+        // The process-wide host hook and program paths, given back after each test
+        readonly ClientCallBackFrm.MessageReceivedHandler realHost = ClientCallBack.SeverMessageReceived;
+        readonly IPathHelper realPaths = ServiceHelper._pathHelper;
 
         public SecuAsstTests()
         {
-            ServiceHelper.Register<IPathHelper>(new PathHelper { AppDir = AppDir });
+            ServiceHelper._pathHelper = new PathHelper { AppDir = AppDir };
             ClientCallBack.SeverMessageReceived = Host;
             if (Directory.Exists(AppDir + "user")) Directory.Delete(AppDir + "user", true);
             screen.Show();
@@ -98,6 +101,8 @@ namespace Client.Tests.PriroVel
         {
             screen.Box.Text = "";
             screen.Dispose();
+            ClientCallBack.SeverMessageReceived = realHost;
+            ServiceHelper._pathHelper = realPaths;
         }
 
         static void Pump()
