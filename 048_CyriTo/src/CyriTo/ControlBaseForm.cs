@@ -338,7 +338,7 @@ namespace CyriTo
             });
         }
 
-        private void ModuleTabs_TabPageSelectionChanged(object sender, EMTabPageChangedEventArgs e)
+        private void ModuleTabs_TabPageSelectionChanged(EMTabPageChangedEventArgs e)
         {
             if (e.PrevPage != null && e.PrevPage.Controls.Count > 0)
             {
@@ -359,7 +359,7 @@ namespace CyriTo
         }
 
         /// <summary>关闭标签：模块先切出再释放</summary>
-        private void ModuleTabs_TabPageCloseButtonClick(object sender, EMTabPageChangedEventArgs e)
+        private void ModuleTabs_TabPageCloseButtonClick(EMTabPageChangedEventArgs e)
         {
             EMTabPage page = e.TabPage;
             if (page == moduleTabs.SelectedTabPage && page.Controls.Count > 0)

@@ -66,7 +66,7 @@ namespace CyriTo
         }
     }
 
-    public delegate void EMTabPageChangedHandler(object sender, EMTabPageChangedEventArgs e);
+    public delegate void EMTabPageChangedHandler(EMTabPageChangedEventArgs e);
 
     /// <summary>
     /// 标签页
@@ -429,7 +429,7 @@ namespace CyriTo
             EMTabPageChangedHandler handler = TabPageSelectionChanged;
             if (handler != null)
             {
-                handler(this, new EMTabPageChangedEventArgs(prev, page));
+                handler(new EMTabPageChangedEventArgs(prev, page));
             }
         }
 
@@ -603,7 +603,7 @@ namespace CyriTo
                     EMTabPageChangedHandler handler = TabPageCloseButtonClick;
                     if (handler != null)
                     {
-                        handler(this, new EMTabPageChangedEventArgs(selectedTabPage, pair.Key));
+                        handler(new EMTabPageChangedEventArgs(selectedTabPage, pair.Key));
                     }
                 }
                 else if (!lockTabControl)

@@ -36,7 +36,7 @@ namespace CyriTo
         ResourceManager Resource { get; }
         bool IsShowSecuAsst { get; set; }
 
-        DialogResult ShowMessageBox(string title, string text, MessageBoxButtonType buttonType, MessageBoxFormType formType);
+        DialogResult ShowMessageBox(string title, string text, MessageBoxButtonType buttonType = MessageBoxButtonType.OKCancel, MessageBoxFormType formType = MessageBoxFormType.None);
         /// <summary>打开页面：EM://模块?参数 或 http://网页</summary>
         void OpenPage(string title, string url, bool newTab);
         void SetPageTitle(IntPtr handle, string title);

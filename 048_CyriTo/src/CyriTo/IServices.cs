@@ -47,8 +47,8 @@ namespace CyriTo
         void LoadAllBlockTreeData(string guid, bool showUserBlock, List<EBlockCategory> categorys, bool showUserBlockRoot, LoadBlockTreeHandle callBack);
         List<BindingType> SynLoadUserListToTreeList(string guid);
         void LoadUserListToTreeList(string guid, LoadBlockTreeHandle callBack);
-        DataTable SynGetBlockElementsByBindingType(DataRow blockRow);
-        void GetBlockElementsByBindingType(DataRow blockRow, GetBlockElementsHandle callBack);
+        DataTable SynGetBlockElementsByBindingType(BindingType block);
+        void GetBlockElementsByBindingType(BindingType block, GetBlockElementsHandle callBack);
         void GetBlockElements(string blockId, GetBlockElementsHandle callBack);
         void GetTreeListDataByPublishCodes(List<string> publishCodes, GetBlockElementsHandle callBack);
         bool AddUserBlockTreeData(BindingType block);
