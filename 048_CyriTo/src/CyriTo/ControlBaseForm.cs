@@ -34,7 +34,6 @@ namespace CyriTo
         public ControlBaseForm()
         {
             this.Text = "EM";
-            this.Font = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, 134);
             this.Size = new Size(1024, 700);
             this.StartPosition = FormStartPosition.CenterScreen;
             this.KeyPreview = true;

@@ -16,7 +16,6 @@ namespace CyriTo
         /// <param name="sizable">false时窗口大小固定</param>
         public EMBaseForm(bool sizable)
         {
-            this.Font = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, 134);
             this.StartPosition = FormStartPosition.CenterParent;
             this.BackColor = Color.White;
             this.BackgroundImageLayout = ImageLayout.None;

@@ -356,6 +356,9 @@ namespace CyriTo
         /// <returns></returns>
         public static string GetCPUInfo()
         {
+            // WMI exists only on Windows.
+            if (IsUnix)
+                return string.Empty;
             StringBuilder sb = new StringBuilder();
             System.Management.ManagementObjectSearcher info = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_Processor");
             // The names of several processors are joined with no separator between them.
@@ -449,6 +452,8 @@ namespace CyriTo
         /// <returns></returns>
         private static int GetPhisicalMemory()
         {
+            if (IsUnix)
+                return 0;
             System.Management.ManagementObjectSearcher searcher = new System.Management.ManagementObjectSearcher();
             searcher.Query = new System.Management.SelectQuery("Win32_PhysicalMemory ", "", new string[] { "Capacity" });
             System.Management.ManagementObjectCollection moc = searcher.Get();

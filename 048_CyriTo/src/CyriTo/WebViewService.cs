@@ -31,12 +31,15 @@ namespace CyriTo
             {
                 // 没有网页组件：显示地址，点击用系统浏览器打开
                 LinkLabel link = new LinkLabel();
-                link.Text = "网页组件(LorreLio)未安装，点击用浏览器打开:\r\n" + url;
-                link.LinkArea = new LinkArea(link.Text.Length - url.Length, url.Length);
+                link.Text = url;
                 link.LinkClicked += delegate { System.Diagnostics.Process.Start(url); };
-                link.Padding = new Padding(12);
-                link.Dock = DockStyle.Fill;
+                link.Dock = DockStyle.Top;
+                Label note = new Label();
+                note.Text = "网页组件(LorreLio)未安装，点击下面的地址用浏览器打开:";
+                note.Dock = DockStyle.Top;
+                note.Height = 40;
                 form.Controls.Add(link);
+                form.Controls.Add(note);
                 return form;
             }
 
