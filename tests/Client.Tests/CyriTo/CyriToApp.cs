@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CyriTo;
+using LanraVel;
+
+namespace Client.Tests.CyriTo
+{
+    /// <summary>
+    /// The program as the shell starts it: a fresh install folder (config, temp, data) registered as the
+    /// IPathHelper, and the main window ControlBaseForm, which registers itself as IApp.
+    /// </summary>
+    public static class CyriToApp
+    {
+        public const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        public static ControlBaseForm Start(out string root)
+        {
+            root = TestFiles.NewDir() + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(Path.Combine(root, "config"));
+            Directory.CreateDirectory(Path.Combine(root, "temp"));
+            PathHelper pathHelper = new PathHelper();
+            pathHelper.AppDir = root;
+            ServiceHelper.Register<IPathHelper>(pathHelper);
+            ControlBaseForm main = new ControlBaseForm();
+            main.Show();
+            Application.DoEvents();
+            return main;
+        }
+
+        public static object Call(object owner, string method, params object[] args)
+        {
+            return owner.GetType().GetMethod(method, Private | BindingFlags.Public).Invoke(owner, args);
+        }
+
+        public static T Field<T>(object owner, string field)
+        {
+            return (T)owner.GetType().GetField(field, Private).GetValue(owner);
+        }
+
+        public static void Pump(int times = 5)
+        {
+            for (int i = 0; i < times; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// Runs action, which opens modal windows; each one is closed by a timer and its text kept
+        /// (mono's MessageBox or the framework's EMMessageBoxForm).
+        /// </summary>
+        public static List<string> WithDialogs(Action action)
+        {
+            var messages = new List<string>();
+            Form last = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (top == null || top == last)
+                {
+                    return;
+                }
+                last = top;
+                FieldInfo text = top.GetType().GetField("msgbox_text", Private);
+                messages.Add(text != null ? (string)text.GetValue(top) : string.Join("|", top.Controls.OfType<Label>().Select(l => l.Text)));
+                top.BeginInvoke((Action)top.Close);
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return messages;
+        }
+    }
+}
