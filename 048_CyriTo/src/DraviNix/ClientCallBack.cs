@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System.Threading;
 using CyriTo;
 
@@ -182,61 +182,58 @@ namespace DraviNix
     /// </summary>
     public static class ClientSync
     {
-        /// <summary>已到的应答</summary>
-        public static readonly Dictionary<int, ProcessMessage> Messages = new Dictionary<int, ProcessMessage>();
-        private static readonly HashSet<int> waiting = new HashSet<int>();
+        /// <summary>已到的应答(同步窗口收到的直接写入)</summary>
+        public static readonly ConcurrentDictionary<int, ProcessMessage> Messages = new ConcurrentDictionary<int, ProcessMessage>();
+        private static readonly ConcurrentDictionary<int, bool> waiting = new ConcurrentDictionary<int, bool>();
+        private static readonly object signal = new object();
 
         internal static void Wait(int requestID)
         {
-            lock (Messages)
-            {
-                waiting.Add(requestID);
-            }
+            waiting[requestID] = true;
         }
 
         internal static void Cancel(int requestID)
         {
-            lock (Messages)
-            {
-                waiting.Remove(requestID);
-                Messages.Remove(requestID);
-            }
+            bool flag;
+            ProcessMessage message;
+            waiting.TryRemove(requestID, out flag);
+            Messages.TryRemove(requestID, out message);
         }
 
         /// <summary>是等待中的应答则收下</summary>
         internal static bool Put(ProcessMessage message)
         {
-            lock (Messages)
+            if (!waiting.ContainsKey(message.RequestID))
             {
-                if (!waiting.Contains(message.RequestID))
-                {
-                    return false;
-                }
-                Messages[message.RequestID] = message;
-                Monitor.PulseAll(Messages);
-                return true;
+                return false;
             }
+            Messages[message.RequestID] = message;
+            lock (signal)
+            {
+                Monitor.PulseAll(signal);
+            }
+            return true;
         }
 
         internal static ProcessMessage Take(int requestID, int timeout)
         {
             DateTime end = DateTime.Now.AddMilliseconds(timeout);
-            lock (Messages)
+            while (true)
             {
-                while (true)
+                ProcessMessage message;
+                if (Messages.TryGetValue(requestID, out message))
                 {
-                    ProcessMessage message;
-                    if (Messages.TryGetValue(requestID, out message))
-                    {
-                        return message;
-                    }
-                    TimeSpan left = end - DateTime.Now;
-                    if (left <= TimeSpan.Zero)
-                    {
-                        return null;
-                    }
-                    // 同步窗口直接写Messages时不会唤醒，所以最多等100毫秒再看
-                    Monitor.Wait(Messages, left < TimeSpan.FromMilliseconds(100) ? left : TimeSpan.FromMilliseconds(100));
+                    return message;
+                }
+                TimeSpan left = end - DateTime.Now;
+                if (left <= TimeSpan.Zero)
+                {
+                    return null;
+                }
+                // 同步窗口直接写Messages时不会唤醒，所以最多等100毫秒再看
+                lock (signal)
+                {
+                    Monitor.Wait(signal, left < TimeSpan.FromMilliseconds(100) ? left : TimeSpan.FromMilliseconds(100));
                 }
             }
         }

@@ -46,7 +46,8 @@ namespace Client.Tests.CyriTo
                 ProcessMessage kept = ClientSync.Messages[4711];
                 Assert.Equal("FILTERONESECUSYNC", kept.RequestType);
                 Assert.Equal("EmHost", kept.SendPID);
-                ClientSync.Messages.Remove(4711);
+                ProcessMessage removed;
+                ClientSync.Messages.TryRemove(4711, out removed);
             }
         }
 
