@@ -5,13 +5,11 @@ using System.Windows.Forms;
 using WellaNia.XtraEditors;
 using CyriTo;
 using LordeRex.ParameterForm;
-using LanraVel.Parameter.ViewModels;
-using LanraVel.Common;
 
 namespace LordeRex.DataParamToolTipFrm
 {
     //参数释义提示框
-    public partial class DataParamToolTipFrm : BaseForm
+    public partial class DataParamToolTipFrm : EMBaseForm
     {
         public DataParamToolTipFrm()
         {

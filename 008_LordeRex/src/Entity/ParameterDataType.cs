@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using LordeRex.Adapter;
 
 
 namespace LordeRex.Entity

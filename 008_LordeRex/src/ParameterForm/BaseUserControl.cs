@@ -8,7 +8,6 @@ using LordeRex.Entity;
 using LordeRex.Entity.EventArgs;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
-using PriroVel;
 using CyriTo;
 
 namespace LordeRex.ParameterForm
@@ -190,6 +189,14 @@ namespace LordeRex.ParameterForm
         public virtual void ShowSecurityCheckBox(bool isShow)
         {
 
+        }
+
+        /// <summary>
+        /// 唯一参数类型检查：需要检查的控件（证券代码等）重写
+        /// </summary>
+        public virtual bool CheckedParameterIsUnique()
+        {
+            return true;
         }
 
         /// <summary>

@@ -3,7 +3,7 @@ namespace LordeRex.ParameterForm
     /// <summary>
     /// uc_DropDownList模板
     /// </summary>
-    public partial class MathMethodParamUC : LordeRex.BaseUserControl
+    public partial class MathMethodParamUC : BaseUserControl
     {      
     }
 }

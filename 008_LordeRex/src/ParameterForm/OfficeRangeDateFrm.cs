@@ -3,7 +3,7 @@ using LordeRex.Entity;
 
 namespace LordeRex.ParameterForm
 {
-    public partial class OfficeRangeDateFrm : LordeRex.BaseUserControl
+    public partial class OfficeRangeDateFrm : BaseUserControl
     {
 
     }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using WellaNia.EmctrlSet;
+using LordeRex.ParameterForm.Office;
 using WellaNia.XtraEditors;
 using LanraVel;
 using LordeRex.Entity;

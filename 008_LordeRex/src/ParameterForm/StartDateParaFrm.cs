@@ -2,19 +2,8 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using WellaNia.Kernel.Resource;
 using WellaNia.XtraEditors;
-using WellaNia.Kernel.Security;
-using WellaNia.Kernel.Config;
-using WellaNia.Kernel.Update;
-using WellaNia.Tasks;
 using LanraVel;
-using LanraVel.Scope;
-#if !DEVELOP
-using PriroVel;
-#else
-using LanraVel;
-#endif
 
 namespace LordeRex.ParameterForm
 {

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using LanraVel;
 using LordeRex.Entity;
-using LordeRex.EventHandle.ComboxCustomEvents;
+using static LordeRex.EventHandle.ComboxCustomEvents;
 
 namespace LordeRex.ParameterForm.Office {
     /// <summary>

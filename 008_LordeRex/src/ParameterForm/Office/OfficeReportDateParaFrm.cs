@@ -3,10 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using LanraVel;
 using LordeRex.Entity;
-using LordeRex.DataSourceType;
 using WellaNia.XtraEditors;
-using LanraVel.Command;
-using LanraVel.DateHandler;
 using System.Text.RegularExpressions;
 
 namespace LordeRex.ParameterForm.Office

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using WellaNia.Data;
 using LordeRex.Entity;
 using LanraVel;
 using CyriTo;

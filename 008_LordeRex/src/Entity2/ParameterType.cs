@@ -1,0 +1,52 @@
+using System;
+
+namespace LordeRex.Entity2
+{
+    /// <summary>
+    /// 参数类型（MdataDir\ParameterType\ParameterType.xml 中的一项）
+    /// </summary>
+    [Serializable]
+    public class ParameterType
+    {
+        private long typecode;
+        private string typename;
+        private string typedescription;
+        private string customvalue;
+
+        /// <summary>
+        /// 参数类型代码（参数的 Type）
+        /// </summary>
+        public long TYPECODE
+        {
+            get { return typecode; }
+            set { typecode = value; }
+        }
+
+        /// <summary>
+        /// 类型名称
+        /// </summary>
+        public string TYPENAME
+        {
+            get { return typename; }
+            set { typename = value; }
+        }
+
+        /// <summary>
+        /// 类型说明（参数释义）
+        /// </summary>
+        public string TYPEDESCRIPTION
+        {
+            get { return typedescription; }
+            set { typedescription = value; }
+        }
+
+        /// <summary>
+        /// 可选值：NameValue 列表的 JSON（带 Selected 的为多选下拉的默认选择，带 NameValues 的为级联选项）
+        /// </summary>
+        public string CUSTOMVALUE
+        {
+            get { return customvalue; }
+            set { customvalue = value; }
+        }
+    }
+}
