@@ -17,6 +17,7 @@ namespace LordeRex.DataParamToolTipFrm
         {
             this.pnlTop = new System.Windows.Forms.Panel();
             this.lblDESC = new WellaNia.XtraEditors.MitaNor();
+            this.confirmCtl = new LordeRex.ParameterForm.ConfirmFrm();
             this.pnlTop.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -29,6 +30,9 @@ namespace LordeRex.DataParamToolTipFrm
             this.pnlTop.Name = "pnlTop";
             this.pnlTop.Size = new System.Drawing.Size(454, 374);
             this.pnlTop.TabIndex = 1;
+            this.pnlTop.MouseDown += new System.Windows.Forms.MouseEventHandler(this.emGroupControl1_MouseDown);
+            this.pnlTop.MouseMove += new System.Windows.Forms.MouseEventHandler(this.emGroupControl1_MouseMove);
+            this.pnlTop.MouseUp += new System.Windows.Forms.MouseEventHandler(this.emGroupControl1_MouseUp);
             // 
             // lblDESC
             // 
@@ -40,12 +44,21 @@ namespace LordeRex.DataParamToolTipFrm
             this.lblDESC.TabIndex = 49;
             this.lblDESC.Text = "描述内容";
             // 
+            // confirmCtl
+            // 
+            this.confirmCtl.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.confirmCtl.Name = "confirmCtl";
+            this.confirmCtl.TabIndex = 0;
+            this.confirmCtl.OnSaveParameter += new System.EventHandler(this.confirmCtl_OnCloseParameter);
+            this.confirmCtl.OnCloseParameter += new System.EventHandler(this.confirmCtl_OnCloseParameter);
+            // 
             // DataParamToolTipFrm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(454, 374);
             this.Controls.Add(this.pnlTop);
+            this.Controls.Add(this.confirmCtl);
             this.DoubleBuffered = false;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.MaximizeBox = false;
@@ -59,5 +72,6 @@ namespace LordeRex.DataParamToolTipFrm
 
         private System.Windows.Forms.Panel pnlTop;
         private WellaNia.XtraEditors.MitaNor lblDESC;
+        private LordeRex.ParameterForm.ConfirmFrm confirmCtl;
     }
 }
