@@ -45,7 +45,6 @@ namespace LordeRex.ParameterForm
             // 
             // frmDataParamUC
             // 
-            this.frmDataParamUC.Dock = DockStyle.Fill;
             this.frmDataParamUC.Name = "frmDataParamUC";
             // 
             // pnlBottom
@@ -93,6 +92,7 @@ namespace LordeRex.ParameterForm
             Rectangle screen = Screen.PrimaryScreen.WorkingArea;
             this.ClientSize = new Size(Math.Max(frmDataParamUC.Width + 16, 466),
                 Math.Min(frmDataParamUC.Height + pnlBottom.Height + 8, screen.Height - 80));
+            frmDataParamUC.Dock = DockStyle.Fill;
         }
 
         /// <summary>

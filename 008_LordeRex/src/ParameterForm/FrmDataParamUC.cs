@@ -207,7 +207,10 @@ namespace LordeRex.ParameterForm
                     dict[new DropDownItem { Name = group.Name, Value = group.Value }] = ToItems(group.NameValues);
                 }
                 CascadeParamFrm frm = new CascadeParamFrm();
+                // InitializeData 选中第一项时会改写默认值，加载时按原值还原选择
+                object stored = p.DefaultValue;
                 frm.InitializeData(p, dict, null);
+                p.DefaultValue = stored;
                 return frm;
             }
             if (items == null && CreateParameter.IsDropDownSet(type))

@@ -127,7 +127,8 @@ namespace LordeRex.ParameterForm
             }
 
             lblCount.Text = "[共计 " + paramList.ItemCount.ToString() + " 个指标]";
-            // 选中第一个
+            // 选中第一个（窗口句柄此时可能尚未创建，BeginInvoke需要句柄）
+            if (!IsHandleCreated) CreateHandle();
             BeginInvoke(new StartLoadDelegate(ShowFirstUc));
 
         }
@@ -174,7 +175,8 @@ namespace LordeRex.ParameterForm
             }
 
             lblCount.Text = "[共计 " + paramList.ItemCount.ToString() + " 个指标]";
-            // 选中第一个
+            // 选中第一个（窗口句柄此时可能尚未创建，BeginInvoke需要句柄）
+            if (!IsHandleCreated) CreateHandle();
             BeginInvoke(new StartLoadDelegate(ShowFirstUc));
         }
 
