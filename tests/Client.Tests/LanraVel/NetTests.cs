@@ -27,6 +27,7 @@ namespace Client.Tests.LanraVel
                     HttpListenerContext ctx = listener.GetContext();
                     string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
                     byte[] answer = Encoding.UTF8.GetBytes(ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery + " " + body);
+                    ctx.Response.KeepAlive = false;
                     ctx.Response.ContentLength64 = answer.Length;
                     ctx.Response.OutputStream.Write(answer, 0, answer.Length);
                     ctx.Response.Close();
