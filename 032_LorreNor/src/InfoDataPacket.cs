@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 
-using QCommon;
 using System.Collections.Generic;
 
 namespace LorreNor

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using LanveLio.Common;
 using System.Runtime.InteropServices;
 using CyriTo;
 namespace LorreNor

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using LanveLio.Common;
 namespace LorreNor
 {
     /// <summary>

@@ -26,7 +26,7 @@ namespace LorreNor
                 foreach (var a in arry)
                 {
                     // Nil is left out because it is not a market.
-                    if ((TypeCode)a != TypeCode.Nil)
+                    if ((TypeCode)a != TypeCode.Na)
                         TypeCodeList.Add((TypeCode)a);
                 }
             }

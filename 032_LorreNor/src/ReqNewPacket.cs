@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using LanveLio.Common;
 namespace LorreNor
 {
     /// <summary>
@@ -22,7 +21,7 @@ namespace LorreNor
             {
                 _code = value;
                 ReqMarketType market = ReqMarketType.MT_NA;
-                string shortCode = DllImportHelper.GetFieldDataString(_code, LanveLio.Common.FieldIndex.SHORTCODE);
+                string shortCode = DllImportHelper.GetFieldDataString(_code, FieldIndex.SHORTCODE);
                 DataPacket.ParseCode(shortCode, out market, out _shortCode);
                 _market = (byte)market;
             }

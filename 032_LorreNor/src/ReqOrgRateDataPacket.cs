@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using LanveLio.Common;
 namespace LorreNor
 {
      /// <summary>
@@ -18,7 +17,7 @@ namespace LorreNor
             {
                 _code = value;
                 ReqMarketType market = ReqMarketType.MT_NA;
-                string shortCode = DllImportHelper.GetFieldDataString(_code, LanveLio.Common.FieldIndex.SHORTCODE);
+                string shortCode = DllImportHelper.GetFieldDataString(_code, FieldIndex.SHORTCODE);
                 // The market and short code are derived once, here.
                 DataPacket.ParseCode(shortCode, out market, out _shortCode);
                 _market = (byte)market;

@@ -1,4 +1,3 @@
-using LanveLio.Common;
 namespace LorreNor
 {
     /// <summary>

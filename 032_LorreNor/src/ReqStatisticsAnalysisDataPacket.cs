@@ -1,5 +1,4 @@
 using System;
-using LanveLio.Common;
 using CyriTo;
 
 namespace LorreNor

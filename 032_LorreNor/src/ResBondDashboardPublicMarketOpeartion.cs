@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.Web.UI.HtmlControls;
 using System.Text;
 using System.IO;
-using emdf;
 using System.Net.Sockets;
 using LanraVel;
 

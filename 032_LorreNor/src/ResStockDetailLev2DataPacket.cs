@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 
-using LorreNor.DataPacket;
 using ZenraBex;
 
 namespace LorreNor
