@@ -1069,4 +1069,16 @@ namespace LorreNor
             get { return TextSize.Height; }
         }
     }
+
+    /// <summary>
+    /// 公开市场操作一条
+    /// </summary>
+    public class BondPublicOpeartionItem
+    {
+        public string BondDate;
+        public string CouponRate;
+        public string IssueVol;
+        public string Period;
+        public string OType;
+    }
 }

@@ -727,4 +727,17 @@ namespace LorreNor
             return false;
         }
     }
+
+    /// <summary>
+    /// 报文里的字符串：UInt16 字节数 + UTF-8 字节。
+    /// </summary>
+    public static class SerializerHelper
+    {
+        public static void WriteStringViaUshort(BinaryWriter bw, string value)
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes(value ?? string.Empty);
+            bw.Write((ushort)bytes.Length);
+            bw.Write(bytes);
+        }
+    }
 }
