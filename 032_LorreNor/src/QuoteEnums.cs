@@ -300,9 +300,9 @@ namespace LorreNor
     public enum CalMethod
     {
         A = 0,  //加
-        C = 1,  //乘
+        C = 1,  //减
         D = 2,  //除
-        M = 3,  //减
+        M = 3,  //乘
     }
 
     /// <summary>

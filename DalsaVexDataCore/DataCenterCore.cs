@@ -1,0 +1,609 @@
+using System;
+using System.Collections.Generic;
+using EmQTCP;
+using LorreNor;
+using TypeCode = LorreNor.TypeCode;
+
+namespace DalsaVexDataCore
+{
+    /// <summary>
+    /// 取板块成分的回调：板块 ID、成分内码
+    /// </summary>
+    public delegate void BlockStockListCallBack(string blockId, List<int> stocks);
+
+    /// <summary>
+    /// 行情数据中心：看每个解好的行情包，把解包只返回不保存的数据存下来（分时、交易日、K线到达标记、
+    /// 板块成分、成交明细、Tick、红绿柱），并提供字段读取、排序等。字段与 K 线本身存于 DllImportHelper。
+    /// </summary>
+    public class DataCenterCore
+    {
+        private static readonly object _createSync = new object();
+        private static DataCenterCore _instance;
+
+        private readonly object _sync = new object();
+        private readonly ConnectManager _cm;
+        private readonly Dictionary<long, OneDayTrendDataRec> _trends = new Dictionary<long, OneDayTrendDataRec>();
+        private readonly Dictionary<int, int> _lastTrendDate = new Dictionary<int, int>();
+        private readonly Dictionary<TypeCode, List<int>> _tradeDates = new Dictionary<TypeCode, List<int>>();
+        private readonly Dictionary<string, bool> _klineBack = new Dictionary<string, bool>();
+        private readonly Dictionary<string, List<int>> _blockStocks = new Dictionary<string, List<int>>();
+        private readonly Dictionary<int, string> _blockRequests = new Dictionary<int, string>();
+        private readonly Dictionary<string, List<BlockStockListCallBack>> _blockCallBacks = new Dictionary<string, List<BlockStockListCallBack>>();
+        private readonly Dictionary<int, List<OneDealDataRec>> _deals = new Dictionary<int, List<OneDealDataRec>>();
+        private readonly Dictionary<int, List<OneTickDataRec>> _ticks = new Dictionary<int, List<OneTickDataRec>>();
+        private readonly Dictionary<int, OneMintRedGreen[]> _redGreen = new Dictionary<int, OneMintRedGreen[]>();
+        private readonly Dictionary<int, string> _strings = new Dictionary<int, string>();
+        private bool _initialized;
+        private bool _connectedOnce;
+
+        private DataCenterCore()
+        {
+            _cm = ConnectManager.CreateInstance();
+            _cm.DoStoreData += OnStoreData;
+            _cm.DoAddOneClient += OnAddOneClient;
+            RequestInit();
+        }
+
+        /// <summary>唯一实例（创建时连上行情服务器并请求证券字典、交易日、初始化）</summary>
+        public static DataCenterCore CreateInstance()
+        {
+            lock (_createSync)
+            {
+                if (_instance == null)
+                {
+                    _instance = new DataCenterCore();
+                }
+                return _instance;
+            }
+        }
+
+        /// <summary>行情初始化完成（证券、交易日已到）</summary>
+        public event EventHandler InitMarkets;
+
+        /// <summary>行情连接</summary>
+        public ConnectManager ConnectionManager
+        {
+            get { return _cm; }
+        }
+
+        /// <summary>是否已收到初始化完成</summary>
+        public bool IsInitialized
+        {
+            get { return _initialized; }
+        }
+
+        /// <summary>服务器日期 yyyyMMdd（心跳带回；没有时取沪深当前交易日）</summary>
+        public int ServerDate { get; private set; }
+
+        private void RequestInit()
+        {
+            List<DataPacket> packets = new List<DataPacket>();
+            packets.Add(new ReqStockDictDataPacket());
+            packets.Add(new ReqMarketTradeDateDataPacket());
+            OrgDataPacket init = new OrgDataPacket();
+            init.RequestType = FuncTypeOrg.Init;
+            packets.Add(init);
+            _cm.Request(packets);
+        }
+
+        private void OnAddOneClient(object sender, LanraVel.ConnectEventArgs e)
+        {
+            if (_connectedOnce)
+            {
+                RequestInit();
+            }
+            _connectedOnce = true;
+        }
+
+        #region 存数据
+        private static long TrendKey(int code, int date)
+        {
+            return ((long)code << 32) | (uint)date;
+        }
+
+        /// <summary>看一个解好的包，保存解包只返回的数据</summary>
+        public void OnStoreData(object sender, CMRecvDataEventArgs e)
+        {
+            DataPacket packet = e.DataPacket;
+            if (packet is ResTrendOrgDataPacket)
+            {
+                StoreTrend(((ResTrendOrgDataPacket)packet).TrendData);
+            }
+            else if (packet is ResStockTrendDataPacket)
+            {
+                StoreTrend(((ResStockTrendDataPacket)packet).TrendData);
+            }
+            else if (packet is ResStockTrendPushDataPacket)
+            {
+                StoreTrend(((ResStockTrendPushDataPacket)packet).TrendData);
+            }
+            else if (packet is ResHisTrendDataPacket)
+            {
+                StoreTrend(((ResHisTrendDataPacket)packet).TrendData);
+            }
+            else if (packet is ResMarketTradeDateDataPacket)
+            {
+                StoreTradeDates((ResMarketTradeDateDataPacket)packet);
+            }
+            else if (packet is ResHeartOrgDataPacket)
+            {
+                ResHeartOrgDataPacket heart = (ResHeartOrgDataPacket)packet;
+                if (heart.Date > 0)
+                {
+                    ServerDate = heart.Date;
+                }
+            }
+            else if (packet is ResInitOrgDataPacket)
+            {
+                if (((ResInitOrgDataPacket)packet).InitStatus == InitOrgStatus.Finished)
+                {
+                    _initialized = true;
+                    EventHandler handler = InitMarkets;
+                    if (handler != null)
+                    {
+                        handler(this, EventArgs.Empty);
+                    }
+                }
+            }
+            else if (packet is ResHisKLineOrgDataPacket)
+            {
+                ResHisKLineOrgDataPacket kline = (ResHisKLineOrgDataPacket)packet;
+                SetKLineReqBackFlag(kline.Code, kline.Cycle, true);
+            }
+            else if (packet is ResMintKLineOrgDataPacket && e.RequestPacket is ReqHisKLineOrgDataPacket)
+            {
+                SetKLineReqBackFlag(((ResMintKLineOrgDataPacket)packet).Code, ((ReqHisKLineOrgDataPacket)e.RequestPacket).Cycle, true);
+            }
+            else if (packet is ResReportDataPacketBase)
+            {
+                StoreBlockStocks(packet.MsgId, ((ResReportDataPacketBase)packet).CodeList);
+            }
+            else if (packet is ResDealRequestDataPacket)
+            {
+                StoreDeals(((ResDealRequestDataPacket)packet).OneStockDealDatas);
+            }
+            else if (packet is ResTickDataPacket)
+            {
+                StoreTicks(((ResTickDataPacket)packet).TickData);
+            }
+            else if (packet is ResRedGreenDataPacket)
+            {
+                ResRedGreenDataPacket rg = (ResRedGreenDataPacket)packet;
+                lock (_sync)
+                {
+                    _redGreen[rg.Code] = rg.RedGreenDatas;
+                }
+            }
+        }
+
+        /// <summary>
+        /// 存一天分时：同一代码同一天合并（新包里有成交的点覆盖旧点），并记下最后一个交易日。
+        /// </summary>
+        private void StoreTrend(OneDayTrendDataRec data)
+        {
+            if (data == null || data.Code == 0)
+            {
+                return;
+            }
+            lock (_sync)
+            {
+                long key = TrendKey(data.Code, data.Date);
+                OneDayTrendDataRec old;
+                if (_trends.TryGetValue(key, out old) && old.MintDatas.Length == data.MintDatas.Length)
+                {
+                    for (int i = 0; i < data.MintDatas.Length; i++)
+                    {
+                        if (data.MintDatas[i].Volume != 0 || !DllImportHelper.EqualZero(data.MintDatas[i].Price))
+                        {
+                            old.MintDatas[i] = data.MintDatas[i];
+                        }
+                    }
+                    if (!DllImportHelper.EqualZero(data.High)) old.High = data.High;
+                    if (!DllImportHelper.EqualZero(data.Low)) old.Low = data.Low;
+                    if (!DllImportHelper.EqualZero(data.Open)) old.Open = data.Open;
+                    if (!DllImportHelper.EqualZero(data.PreClose)) old.PreClose = data.PreClose;
+                    old.RequestLastPoint = LastFilled(old);
+                }
+                else
+                {
+                    data.RequestLastPoint = LastFilled(data);
+                    _trends[key] = data;
+                }
+                int last;
+                if (!_lastTrendDate.TryGetValue(data.Code, out last) || data.Date >= last)
+                {
+                    _lastTrendDate[data.Code] = data.Date;
+                }
+            }
+        }
+
+        private static int LastFilled(OneDayTrendDataRec data)
+        {
+            for (int i = data.MintDatas.Length - 1; i >= 0; i--)
+            {
+                if (data.MintDatas[i].Volume != 0 || !DllImportHelper.EqualZero(data.MintDatas[i].Price))
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        private void StoreTradeDates(ResMarketTradeDateDataPacket packet)
+        {
+            lock (_sync)
+            {
+                foreach (KeyValuePair<TypeCode, OneMarketTradeDateDataRec> kv in packet.Data)
+                {
+                    List<int> dates = new List<int>(kv.Value.TradeDateList);
+                    dates.Sort();
+                    dates.Reverse();
+                    _tradeDates[kv.Key] = dates;
+                }
+            }
+        }
+
+        private void StoreBlockStocks(int msgId, List<int> codes)
+        {
+            string blockId;
+            List<BlockStockListCallBack> callBacks = null;
+            lock (_sync)
+            {
+                if (codes == null || !_blockRequests.TryGetValue(msgId, out blockId))
+                {
+                    return;
+                }
+                _blockRequests.Remove(msgId);
+                _blockStocks[blockId] = new List<int>(codes);
+                if (_blockCallBacks.TryGetValue(blockId, out callBacks))
+                {
+                    _blockCallBacks.Remove(blockId);
+                }
+            }
+            if (callBacks != null)
+            {
+                foreach (BlockStockListCallBack cb in callBacks)
+                {
+                    cb(blockId, new List<int>(codes));
+                }
+            }
+        }
+
+        private void StoreDeals(OneStockDealDataRec deals)
+        {
+            if (deals == null)
+            {
+                return;
+            }
+            lock (_sync)
+            {
+                List<OneDealDataRec> list;
+                if (!_deals.TryGetValue(deals.Code, out list))
+                {
+                    list = new List<OneDealDataRec>();
+                    _deals[deals.Code] = list;
+                }
+                list.AddRange(deals.DealDatas);
+            }
+        }
+
+        private void StoreTicks(OneStockTickDataRec ticks)
+        {
+            if (ticks == null)
+            {
+                return;
+            }
+            lock (_sync)
+            {
+                List<OneTickDataRec> list;
+                if (!_ticks.TryGetValue(ticks.Code, out list))
+                {
+                    list = new List<OneTickDataRec>();
+                    _ticks[ticks.Code] = list;
+                }
+                foreach (OneTickDataRec t in ticks.TickDatasList)
+                {
+                    list.RemoveAll(x => x.Index == t.Index);
+                    list.Add(t);
+                }
+                list.Sort((a, b) => a.Index.CompareTo(b.Index));
+            }
+        }
+        #endregion
+
+        #region 字段
+        public string GetFieldDataString(int code, FieldIndex field)
+        {
+            return DllImportHelper.GetFieldDataString(code, field);
+        }
+
+        public float GetFieldDataSingle(int code, FieldIndex field)
+        {
+            return DllImportHelper.GetFieldDataSingle(code, field);
+        }
+
+        public double GetFieldDataDouble(int code, FieldIndex field)
+        {
+            return DllImportHelper.GetFieldDataDouble(code, field);
+        }
+
+        public int GetFieldDataInt32(int code, FieldIndex field)
+        {
+            return DllImportHelper.GetFieldDataInt32(code, field);
+        }
+
+        public long GetFieldDataInt64(int code, FieldIndex field)
+        {
+            return DllImportHelper.GetFieldDataInt64(code, field);
+        }
+
+        public List<int> GetFieldDataListInt(int code, FieldIndex field)
+        {
+            return DllImportHelper.GetFieldDataListInt(code, field);
+        }
+
+        public MarketType GetMarketType(int code)
+        {
+            return DllImportHelper.GetMarketType(code);
+        }
+
+        /// <summary>存一段字符串，返回取它用的键</summary>
+        public int SaveString(string value)
+        {
+            lock (_sync)
+            {
+                int key = _strings.Count + 1;
+                _strings[key] = value;
+                return key;
+            }
+        }
+        #endregion
+
+        #region 交易日、分时
+        /// <summary>证券类型所属的市场分类</summary>
+        public static TypeCode GetTypeCode(MarketType type)
+        {
+            switch (type)
+            {
+                case MarketType.HK:
+                case MarketType.HSINDEX:
+                    return TypeCode.TC_HK;
+                case MarketType.US:
+                case MarketType.NasdaqIndex:
+                    return TypeCode.TC_US;
+                case MarketType.IB:
+                    return TypeCode.TC_IB;
+                default:
+                    return TypeCode.TC_SH;
+            }
+        }
+
+        /// <summary>代码所属市场的交易日（新到旧），没有返回 null</summary>
+        public List<int> GetHisTradeDate(int code)
+        {
+            lock (_sync)
+            {
+                List<int> dates;
+                return _tradeDates.TryGetValue(GetTypeCode(GetMarketType(code)), out dates) ? new List<int>(dates) : null;
+            }
+        }
+
+        /// <summary>代码所属市场的当前交易日 yyyyMMdd（不知道时为 0）</summary>
+        public int GetTradeDate(int code)
+        {
+            List<int> dates = GetHisTradeDate(code);
+            if (dates != null && dates.Count > 0)
+            {
+                return dates[0];
+            }
+            return DllImportHelper.GetTradeData(GetTypeCode(GetMarketType(code)));
+        }
+
+        /// <summary>最近一天的分时，没有返回 null</summary>
+        public OneDayTrendDataRec GetTrendData(int code)
+        {
+            lock (_sync)
+            {
+                int date;
+                return _lastTrendDate.TryGetValue(code, out date) ? GetTrendData(code, date) : null;
+            }
+        }
+
+        /// <summary>某天的分时，没有返回 null</summary>
+        public OneDayTrendDataRec GetTrendData(int code, int date)
+        {
+            lock (_sync)
+            {
+                OneDayTrendDataRec data;
+                return _trends.TryGetValue(TrendKey(code, date), out data) ? data : null;
+            }
+        }
+
+        /// <summary>最近一天分时的最后一个有数据的点（没有为 -1）</summary>
+        public int GetLastTrendPoint(int code)
+        {
+            OneDayTrendDataRec data = GetTrendData(code);
+            return data == null ? -1 : data.RequestLastPoint;
+        }
+        #endregion
+
+        #region K线
+        private static string KLineKey(int code, KLineCycle cycle)
+        {
+            return code + "|" + (int)cycle;
+        }
+
+        /// <summary>K线应答是否已回来（请求前由调用方置 false，应答到达置 true）</summary>
+        public void SetKLineReqBackFlag(int code, KLineCycle cycle, bool back)
+        {
+            lock (_sync)
+            {
+                _klineBack[KLineKey(code, cycle)] = back;
+            }
+        }
+
+        public bool GetKLineReqBackFlag(int code, KLineCycle cycle)
+        {
+            lock (_sync)
+            {
+                bool back;
+                return _klineBack.TryGetValue(KLineKey(code, cycle), out back) && back;
+            }
+        }
+
+        /// <summary>已存的K线（不复权，时间升序）</summary>
+        public List<OneKLineDataRec> GetKLineData(int code, KLineCycle cycle)
+        {
+            return new List<OneKLineDataRec>(DllImportHelper.GetKLineData(code, cycle, IsDivideRightType.Non));
+        }
+        #endregion
+
+        #region 板块、明细
+        /// <summary>
+        /// 取板块成分：已有时立即回调，否则向服务器请求该板块的报价（只要代码字段），应答到达时回调。
+        /// </summary>
+        public void GetBlockStockListOrg(string blockId, BlockStockListCallBack callBack)
+        {
+            List<int> stocks = null;
+            bool request = false;
+            lock (_sync)
+            {
+                if (_blockStocks.TryGetValue(blockId, out stocks))
+                {
+                    stocks = new List<int>(stocks);
+                }
+                else if (callBack != null || !_blockCallBacks.ContainsKey(blockId))
+                {
+                    List<BlockStockListCallBack> list;
+                    if (!_blockCallBacks.TryGetValue(blockId, out list))
+                    {
+                        list = new List<BlockStockListCallBack>();
+                        _blockCallBacks[blockId] = list;
+                        request = true;
+                    }
+                    if (callBack != null)
+                    {
+                        list.Add(callBack);
+                    }
+                }
+            }
+            if (stocks != null)
+            {
+                if (callBack != null)
+                {
+                    callBack(blockId, stocks);
+                }
+                return;
+            }
+            if (request)
+            {
+                ReqBlockReportDataPacket packet = new ReqBlockReportDataPacket(blockId);
+                packet.IsPush = false;
+                packet.FieldIndexList = new List<short> { (short)ReqFieldIndexOrg.Code };
+                lock (_sync)
+                {
+                    _blockRequests[packet.MsgId] = blockId;
+                }
+                _cm.Request(packet);
+            }
+        }
+
+        /// <summary>已取到的板块成分，没有返回 null</summary>
+        public List<int> GetBlockStockList(string blockId)
+        {
+            lock (_sync)
+            {
+                List<int> stocks;
+                return _blockStocks.TryGetValue(blockId, out stocks) ? new List<int>(stocks) : null;
+            }
+        }
+
+        /// <summary>成交明细（收到的全部，时间顺序）</summary>
+        public List<OneDealDataRec> GetDealData(int code)
+        {
+            lock (_sync)
+            {
+                List<OneDealDataRec> list;
+                return _deals.TryGetValue(code, out list) ? new List<OneDealDataRec>(list) : new List<OneDealDataRec>();
+            }
+        }
+
+        /// <summary>Tick 成交（按序号）</summary>
+        public List<OneTickDataRec> GetTickData(int code)
+        {
+            lock (_sync)
+            {
+                List<OneTickDataRec> list;
+                return _ticks.TryGetValue(code, out list) ? new List<OneTickDataRec>(list) : new List<OneTickDataRec>();
+            }
+        }
+
+        /// <summary>红绿柱</summary>
+        public OneMintRedGreen[] GetRedGreen(int code)
+        {
+            lock (_sync)
+            {
+                OneMintRedGreen[] data;
+                return _redGreen.TryGetValue(code, out data) ? data : null;
+            }
+        }
+        #endregion
+
+        #region 排序
+        /// <summary>
+        /// 按字段值排序代码：Mode_DESC 降序、Mode_ASC 升序、Mode_Code 按代码字符串；
+        /// 字段无值（0 或空串）的代码总在最后，值相同按代码字符串。codes 为 null 时返回 null。
+        /// </summary>
+        public List<int> GetQuoteCodeList(List<int> codes, FieldIndex field, SortMode mode)
+        {
+            if (codes == null)
+            {
+                return null;
+            }
+            List<KeyValuePair<int, object>> items = new List<KeyValuePair<int, object>>(codes.Count);
+            foreach (int code in codes)
+            {
+                object value = DllImportHelper.GetFieldData(code, field);
+                if (value is string)
+                {
+                    value = ((string)value).Length == 0 ? null : value;
+                }
+                else if (value != null)
+                {
+                    double d = Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
+                    value = DllImportHelper.EqualZero(d) || double.IsNaN(d) ? (object)null : d;
+                }
+                items.Add(new KeyValuePair<int, object>(code, value));
+            }
+            items.Sort(delegate(KeyValuePair<int, object> a, KeyValuePair<int, object> b)
+            {
+                string codeA = DllImportHelper.GetFieldDataString(a.Key, FieldIndex.Code);
+                string codeB = DllImportHelper.GetFieldDataString(b.Key, FieldIndex.Code);
+                if (mode == SortMode.Mode_Code)
+                {
+                    return string.CompareOrdinal(codeA, codeB);
+                }
+                if (a.Value == null || b.Value == null)
+                {
+                    int empty = (a.Value == null ? 1 : 0) - (b.Value == null ? 1 : 0);
+                    return empty != 0 ? empty : string.CompareOrdinal(codeA, codeB);
+                }
+                int c = a.Value is string || b.Value is string
+                    ? string.CompareOrdinal(Convert.ToString(a.Value), Convert.ToString(b.Value))
+                    : ((double)a.Value).CompareTo((double)b.Value);
+                if (mode == SortMode.Mode_DESC)
+                {
+                    c = -c;
+                }
+                return c != 0 ? c : string.CompareOrdinal(codeA, codeB);
+            });
+            List<int> result = new List<int>(items.Count);
+            foreach (KeyValuePair<int, object> item in items)
+            {
+                result.Add(item.Key);
+            }
+            return result;
+        }
+        #endregion
+    }
+}
