@@ -137,6 +137,7 @@ namespace DalsaVexDataCore
             {
                 if (((ResInitOrgDataPacket)packet).InitStatus == InitOrgStatus.Finished)
                 {
+                    FinanceStaticCache.CreateInstance();
                     _initialized = true;
                     EventHandler handler = InitMarkets;
                     if (handler != null)
@@ -144,6 +145,10 @@ namespace DalsaVexDataCore
                         handler(this, EventArgs.Empty);
                     }
                 }
+            }
+            else if (packet is ResIncrementFinanceOrgDataPacket)
+            {
+                FinanceStaticCache.CreateInstance().TryUpdateCache((ResIncrementFinanceOrgDataPacket)packet);
             }
             else if (packet is ResHisKLineOrgDataPacket)
             {

@@ -145,7 +145,16 @@ namespace EmQTCP
                 LogUtilities.LogMessage("行情连接不发送旧资讯/指标命令包: " + packet.GetType().Name);
                 return;
             }
-            byte[] payload = packet.ToBytes();
+            byte[] payload;
+            try
+            {
+                payload = packet.ToBytes();
+            }
+            catch (Exception ex)
+            {
+                LogUtilities.LogMessage("请求包编码失败，不发送 " + packet.GetType().Name + ": " + ex.Message);
+                return;
+            }
             lock (_sync)
             {
                 DataPacket old;
@@ -543,6 +552,10 @@ namespace EmQTCP
                     case FuncTypeOrg.HisKLineOrg: return typeof(ResHisKLineOrgDataPacket);
                     case FuncTypeOrg.MinKLineOrg: return typeof(ResMintKLineOrgDataPacket);
                     case FuncTypeOrg.BlockReport: return typeof(ResBlockReportDataPacket);
+                    case FuncTypeOrg.IncrementFactor: return typeof(ResIncrementFactorOrgDataPacket);
+                    case FuncTypeOrg.IncrementFactorHK: return typeof(ResIncrementFactorHKOrgDataPacket);
+                    case FuncTypeOrg.IncrementFinance: return typeof(ResIncrementFinanceOrgDataPacket);
+                    case FuncTypeOrg.IncrementPrice: return typeof(ResIncrementPriceOrgDataPacket);
                 }
             }
             else if (family == DataPacket.FamilyRealTime)

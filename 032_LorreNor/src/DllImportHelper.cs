@@ -145,6 +145,8 @@ namespace LorreNor
             SetFieldData(code, FieldIndex.SHORTCODE, emCode);
             SetFieldData(code, FieldIndex.CODE, shortCode);
             SetFieldData(code, FieldIndex.RawInputCode, shortCode);
+            SetFieldData(code, FieldIndex.FIELD_SECURITY_CODE, emCode);
+            SetFieldData(code, FieldIndex.FIELD_TRADING_CODE, shortCode);
             SetFieldData(code, FieldIndex.Name, name);
             SetFieldData(code, FieldIndex.StockName, name);
             SetFieldData(code, FieldIndex.MarketType, typeCode);

@@ -27,6 +27,10 @@ namespace LorreNor
         OptionBlock = 7042,     //期权板块
         OptionLinkedSecurity = 7043, //期权标的
         IndexStatic = 7044,     //指数静态数据
+        IncrementFactor = 7050, //复权因子增量（推送）
+        IncrementFactorHK = 7051, //港股复权因子增量（推送）
+        IncrementFinance = 7052, //财务数据增量（推送）
+        IncrementPrice = 7053,  //行情静态数据增量（推送）
     }
 
     /// <summary>
