@@ -3,7 +3,7 @@ using LanraVel;
 using LorreNor;
 using SolveZa.Base;
 using SolveZa.KLine;
-using EmQDataCore;
+using DalsaVexDataCore;
 using EmQTCP;
 using System;
 using System.Collections;

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Windows.Forms;
 
 using LorreNor;
-using EmQDataCore;
+using DalsaVexDataCore;
 using SolveZa;
 using SolveZa.Controls;
 using DraviNix;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using LorreNor;
 using SolveZa;
-using EmQDataCore;
+using DalsaVexDataCore;
 using SolveZa.Controls;
 using DraviNix;
 

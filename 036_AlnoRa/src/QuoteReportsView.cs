@@ -9,7 +9,7 @@ using TorroVan.Event;
 using SolveZa.Controls;
 using TorroVan.Data;
 using EmQDataIO;
-using EmQDataCore;
+using DalsaVexDataCore;
 using TorroVan.BlockTreeList.TreeListInterface;
 using LanraVel;
 using LorreNor;
@@ -95,7 +95,7 @@ namespace AlnoRa
             {
                 if (_BlockID != value)
                 {
-                    string configName = EmQDataCore.DataCenterCore.GetQuoteReqortsHTableConfig(value);
+                    string configName = DalsaVexDataCore.DataCenterCore.GetQuoteReqortsHTableConfig(value);
                     // Tabs are rebuilt only when the new sector uses a different tab
                     // configuration; sectors sharing a configuration keep the current tab.
                     if (_HTabConfigName != configName)

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using SolveZa.Base;
 using DraviNix;
 using EmQDataIO;
-using EmQDataCore;
+using DalsaVexDataCore;
 using SolveZa.Controls;
 using LorreNor;
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using CyriTo;
 using EmQDataIO;
-using EmQDataCore;
+using DalsaVexDataCore;
 using DraviNix;
 using LanraVel;
 using LorreNor;

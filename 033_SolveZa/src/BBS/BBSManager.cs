@@ -7,7 +7,7 @@ using System.Xml;
 using System.Text.RegularExpressions;
 using LorreNor;
 using System.Runtime.InteropServices;
-using EmQDataCore;
+using DalsaVexDataCore;
 using EmQTypeExtension;
 
 namespace SolveZa.BBS

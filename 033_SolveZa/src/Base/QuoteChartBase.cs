@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using SolveZa.Base;
 using LorreNor;
-using EmQDataCore;
+using DalsaVexDataCore;
 
 namespace SolveZa.Base
 {

@@ -6,7 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using CyriTo;
 using LorreNor;
-using EmQDataCore;
+using DalsaVexDataCore;
 using CefSharp.WinForms;
 using CefSharp;
 

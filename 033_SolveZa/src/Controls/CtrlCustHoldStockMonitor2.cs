@@ -15,7 +15,7 @@ using SolveZa.Datas.ChartTools.Chart;
 using System.ComponentModel;
 using CyriTo;
 using ZalroVo;
-using CysaRia;
+using EmQTCP;
 
 namespace SolveZa.Controls
 {

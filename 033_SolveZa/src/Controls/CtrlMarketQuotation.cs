@@ -11,7 +11,7 @@ using SolveZa.TrendWidgets;
 using SolveZa.CommonControls;
 using SolveZa.KlineTinyComponent;
 using EmQTCP;
-using EmQDataCore;
+using DalsaVexDataCore;
 
 namespace SolveZa.Controls
 {

@@ -47,7 +47,7 @@ namespace SolveZa.Controls
         {
             // The ID is kept so the custom-block update handlers can match and remap it.
             _BlockID = blockID;
-            _NewsListMoreViewContainer.SetBlockID(_BlockID, EmQDataCore.DataCenterCore.IsCustomerBlock(_BlockID),true);
+            _NewsListMoreViewContainer.SetBlockID(_BlockID, DalsaVexDataCore.DataCenterCore.IsCustomerBlock(_BlockID),true);
             _NewsListMoreViewContainer.InfoMineTypes = infoMineTyps;
         }
 
@@ -65,7 +65,7 @@ namespace SolveZa.Controls
 
         protected override void OnCustomBlockUpdated()
         {
-            if (!String.IsNullOrEmpty(_BlockID) && EmQDataCore.DataCenterCore.IsCustomerBlock(_BlockID))
+            if (!String.IsNullOrEmpty(_BlockID) && DalsaVexDataCore.DataCenterCore.IsCustomerBlock(_BlockID))
             {
                 // A custom block's ID can change, for example on rename; the container reloads
                 // only when the checked ID is non-empty and differs from the stored one.

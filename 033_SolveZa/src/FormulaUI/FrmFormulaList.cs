@@ -7,7 +7,7 @@ using System.Text;
 
 using LorreNor;
 using ScintillaNET;
-using EmQDataCore;
+using DalsaVexDataCore;
 using EmQDataIO;
 
 using CyriTo;

@@ -110,7 +110,7 @@ namespace SolveZa.FullView
         /// This can arrive off the UI thread, so the repaint is marshalled through Invoke on the
         /// owning control. Any rank response triggers a full repaint of this container.
         /// </summary>
-        public override void Cm_DoCMReceiveData(object sender, CysaRia.CMRecvDataEventArgs e)
+        public override void Cm_DoCMReceiveData(object sender, EmQTCP.CMRecvDataEventArgs e)
         {
             if (e.DataPacket is ResRankOrgDataPacket)
             {

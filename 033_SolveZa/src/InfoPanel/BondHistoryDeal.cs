@@ -1,6 +1,6 @@
 using System.Drawing;
 using LorreNor;
-using TorroLia;
+using DalsaVexDataCore;
 
 namespace SolveZa.InfoPanel
 {
@@ -26,7 +26,7 @@ namespace SolveZa.InfoPanel
         /// Packets arrive off the UI thread. Only a detail packet of the type this market uses,
         /// with a code equal to Code, triggers a repaint; all others are ignored.
         /// </summary>
-        public override void Cm_DoCMReceiveData(object sender, CysaRia.CMRecvDataEventArgs e)
+        public override void Cm_DoCMReceiveData(object sender, EmQTCP.CMRecvDataEventArgs e)
         {
             bool isTAskFix = false;
             switch (Market)

@@ -1,5 +1,5 @@
 using LorreNor;
-using EmQDataCore;
+using DalsaVexDataCore;
 using SolveZa.Base;
 using ChartsService;
 using EmQTCP;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using LorreNor;
-using CysaRia;
+using EmQTCP;
 using SolveZa.Base;
 
 namespace SolveZa.InfoPanel

@@ -1,4 +1,4 @@
-using EmQDataCore;
+using DalsaVexDataCore;
 using System.Drawing;
 using LorreNor;
 using System.Windows.Forms;

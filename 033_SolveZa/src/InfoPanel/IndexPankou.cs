@@ -3,7 +3,7 @@ using System.Drawing.Drawing2D;
 using LorreNor;
 using SolveZa.Base;
 using SolveZa.Service;
-using CysaRia;
+using EmQTCP;
 
 namespace SolveZa.InfoPanel
 {

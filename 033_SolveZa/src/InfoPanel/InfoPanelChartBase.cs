@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using SolveZa.Base;
 using SolveZa.Service;
-using EmQDataCore;
+using DalsaVexDataCore;
 using LorreNor;
 
 namespace SolveZa.InfoPanel

@@ -5,7 +5,7 @@ using SolveZa.Service;
 using EmQTCP;
 using ChartsService;
 using SolveZa.Forms.WorkWindow;
-using EmQDataCore;
+using DalsaVexDataCore;
 
 namespace SolveZa.InfoPanel
 {

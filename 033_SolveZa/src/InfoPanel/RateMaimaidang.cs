@@ -3,7 +3,7 @@ using LorreNor;
 using System.Windows.Forms;
 using EmQTCP;
 using ChartsService;
-using EmQDataCore;
+using DalsaVexDataCore;
 using ChartsService.PropertyChartLib;
 
 namespace SolveZa.InfoPanel

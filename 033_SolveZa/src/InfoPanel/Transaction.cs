@@ -6,7 +6,7 @@ using LorreNor;
 using SolveZa.Base;
 using SolveZa.CommonControls;
 using EmQTCP;
-using EmQDataCore;
+using DalsaVexDataCore;
 
 namespace SolveZa.InfoPanel
 {

@@ -222,7 +222,7 @@ namespace SolveZa.KLineDrawTools
                     if (drawobj.FlagKeyPointSelect && MouseButtonPressed || drawobj.FlagThirdPoint)
                     {
                         bIsInDrawObjectKeyPoint = true;
-                        ParentControl.ParentControl.ParentControl.Cursor = TorroLia.DataCenterCore.CurPencil;
+                        ParentControl.ParentControl.ParentControl.Cursor = DalsaVexDataCore.DataCenterCore.CurPencil;
                         drawobj.MouseMove(e, PointInImage, PointIndexInKline);
                         // Dragging moves screen points, so the stored date, time and price are
                         // refreshed at once; scrolling then places the shape from those values.

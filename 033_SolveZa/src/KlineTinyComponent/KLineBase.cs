@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SolveZa.Base;
-using EmQDataCore;
+using DalsaVexDataCore;
 using LorreNor;
 using System.Drawing;
 using EmQInd;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using LorreNor;
 using SolveZa.Base;
 using SolveZa.CommonControls;
-using EmQDataCore;
+using DalsaVexDataCore;
 
 namespace SolveZa.OrderQueue
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections;
-using CysaRia;
+using EmQTCP;
 using LorreNor;
 using SolveZa.Controls;
 

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 using EmQDataIO;
 using LorreNor;
-using EmQDataCore;
+using DalsaVexDataCore;
 using SolveZa.CommonControls;
 using SolveZa.ReportForm;
 using SolveZa.Base;

@@ -8,7 +8,7 @@ using SolveZa.KLineComponent;
 using SolveZa.KlineTinyComponent;
 using SolveZa.TrendWidgets;
 using SolveZa.Service;
-using TorroLia;
+using DalsaVexDataCore;
 using EldaZo;
 
 using LorreNor;

@@ -9,7 +9,7 @@ using SolveZa.Base;
 using SolveZa.CommonControls;
 using SolveZa.ReportForm;
 using SolveZa.SectorCtrl;
-using TorroLia;
+using DalsaVexDataCore;
 using EldaZo;
 
 namespace SolveZa.QuoteMain

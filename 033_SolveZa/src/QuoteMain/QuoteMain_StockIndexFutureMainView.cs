@@ -11,7 +11,7 @@ using SolveZa.Widgets;
 using SolveZa.ReportForm;
 using SolveZa.Service;
 using EldaZo;
-using TorroLia;
+using DalsaVexDataCore;
 
 namespace SolveZa.QuoteMain
 {

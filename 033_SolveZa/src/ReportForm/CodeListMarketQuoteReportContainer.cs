@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using LorreNor;
 using SolveZa.Base;
 using SolveZa.Service;
-using CysaRia;
+using EmQTCP;
 
 namespace SolveZa.ReportForm
 {

@@ -8,8 +8,8 @@ using SolveZa.ReportForm.ReportView;
 using SolveZa.Base;
 using LorreNor;
 using SolveZa.Widgets;
-using CysaRia;
-using TorroLia;
+using EmQTCP;
+using DalsaVexDataCore;
 
 namespace SolveZa.ReportForm
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using LorreNor;
 using EmQTCP;
-using EmQDataCore;
+using DalsaVexDataCore;
 using SolveZa.Base;
 using System.Threading;
 

@@ -5,7 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 
 using LorreNor;
-using EmQDataCore;
+using DalsaVexDataCore;
 
 using SolveZa.Base;
 using SolveZa.Service;

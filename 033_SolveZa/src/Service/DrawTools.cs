@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Text.RegularExpressions;
 using SolveZa;
 using SolveZa.Service;
-using TorroLia;
+using DalsaVexDataCore;
 using LorreNor;
 using System.Runtime.InteropServices;
 

@@ -7,7 +7,7 @@ using LanraVel;
 
 using CyriTo;
 
-using TorroLia;
+using DalsaVexDataCore;
 using EldaZo;
 
 using LorreNor;

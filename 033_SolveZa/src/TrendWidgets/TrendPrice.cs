@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using LorreNor;
-using TorroLia;
+using DalsaVexDataCore;
 
 namespace SolveZa.TrendWidgets
 {

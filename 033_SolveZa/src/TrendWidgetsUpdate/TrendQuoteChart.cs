@@ -1,5 +1,5 @@
 using LorreNor;
-using TorroLia;
+using DalsaVexDataCore;
 using EldaZo;
 using DalmeNex;
 using System;
@@ -2741,7 +2741,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 // A zero pointer means that output line has no data, and it is skipped.
                 if (arrFM_FORMULA_OUTPUT[i].normaloutput.ToInt64() != 0)
                 {
-                    TorroLia.GetKlineData.GetNormalFormulaOutput(indicator, arrFM_FORMULA_OUTPUT[i], parent.IndicatorKlineList.Count, i, -1, Market, KLineCycle.KLINE_DAY);
+                    DalsaVexDataCore.GetKlineData.GetNormalFormulaOutput(indicator, arrFM_FORMULA_OUTPUT[i], parent.IndicatorKlineList.Count, i, -1, Market, KLineCycle.KLINE_DAY);
                 }
             }
             // The output buffer comes from native code and is freed here once it has been copied

@@ -1,6 +1,6 @@
 using LorreNor;
 using SolveZa.Service;
-using EmQDataCore;
+using DalsaVexDataCore;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -7,7 +7,7 @@ using System.ComponentModel;
 using BribeLio.Data;
 using SolveZa.Service;
 using LorreNor;
-using EmQDataCore;
+using DalsaVexDataCore;
 
 namespace BribeLio.Controls
 {

@@ -8,7 +8,7 @@ using SolveZa.ReportForm;
 using LorreNor;
 using SolveZa.BaseQuoteForm;
 using SolveZa.Base;
-using EmQDataCore;
+using DalsaVexDataCore;
 
 namespace BribeLio.Controls
 {

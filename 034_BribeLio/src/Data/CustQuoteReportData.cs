@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using EmQTCP;
-using EmQDataCore;
+using DalsaVexDataCore;
 using LorreNor;
 using System.Drawing;
 using EmQDataIO;
