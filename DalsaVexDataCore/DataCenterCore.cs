@@ -33,6 +33,11 @@ namespace DalsaVexDataCore
         private readonly Dictionary<int, List<OneTickDataRec>> _ticks = new Dictionary<int, List<OneTickDataRec>>();
         private readonly Dictionary<int, OneMintRedGreen[]> _redGreen = new Dictionary<int, OneMintRedGreen[]>();
         private readonly Dictionary<int, string> _strings = new Dictionary<int, string>();
+        private readonly Dictionary<int, Dictionary<InfoMineOrg, List<OneInfoMineOrgDataRec>>> _infoMine = new Dictionary<int, Dictionary<InfoMineOrg, List<OneInfoMineOrgDataRec>>>();
+        private readonly Dictionary<Type, object> _latest = new Dictionary<Type, object>();
+        private readonly Dictionary<string, object> _perCode = new Dictionary<string, object>();
+        private readonly List<OneShortLineDataRec> _shortLines = new List<OneShortLineDataRec>();
+        private IList<ShortLineType> _userShortLineTypes = new List<ShortLineType>();
         private bool _initialized;
         private bool _connectedOnce;
 
@@ -72,8 +77,24 @@ namespace DalsaVexDataCore
             get { return _initialized; }
         }
 
+        private int _serverDate;
+
         /// <summary>服务器日期 yyyyMMdd（心跳带回；没有时取沪深当前交易日）</summary>
-        public int ServerDate { get; private set; }
+        public int ServerDate
+        {
+            get
+            {
+                if (_serverDate != 0)
+                {
+                    return _serverDate;
+                }
+                lock (_sync)
+                {
+                    List<int> dates;
+                    return _tradeDates.TryGetValue(TypeCode.TC_SH, out dates) && dates.Count > 0 ? dates[0] : 0;
+                }
+            }
+        }
 
         private void RequestInit()
         {
@@ -130,7 +151,7 @@ namespace DalsaVexDataCore
                 ResHeartOrgDataPacket heart = (ResHeartOrgDataPacket)packet;
                 if (heart.Date > 0)
                 {
-                    ServerDate = heart.Date;
+                    _serverDate = heart.Date;
                 }
             }
             else if (packet is ResInitOrgDataPacket)
@@ -178,6 +199,219 @@ namespace DalsaVexDataCore
                 {
                     _redGreen[rg.Code] = rg.RedGreenDatas;
                 }
+            }
+            else
+            {
+                StoreOther(packet);
+            }
+        }
+
+        private void Keep(string kind, int code, object value)
+        {
+            if (value != null)
+            {
+                _perCode[kind + "|" + code] = value;
+            }
+        }
+
+        private T Kept<T>(string kind, int code) where T : class
+        {
+            lock (_sync)
+            {
+                object value;
+                return _perCode.TryGetValue(kind + "|" + code, out value) ? value as T : null;
+            }
+        }
+
+        private T Latest<T>(Type packetType) where T : class
+        {
+            lock (_sync)
+            {
+                object value;
+                return _latest.TryGetValue(packetType, out value) ? value as T : null;
+            }
+        }
+
+        /// <summary>资讯、资金、委托队列、F10 等：按代码（或按包类型）保存最新一份</summary>
+        private void StoreOther(DataPacket packet)
+        {
+            lock (_sync)
+            {
+                if (packet is ResVersionedInfoDataPacket)
+                {
+                    foreach (KeyValuePair<int, Dictionary<InfoMineOrg, List<OneInfoMineOrgDataRec>>> kv in ((ResVersionedInfoDataPacket)packet).Data)
+                    {
+                        MergeInfoMine(kv.Key, kv.Value);
+                    }
+                }
+                else if (packet is ResInfoOrgDataPacket)
+                {
+                    foreach (KeyValuePair<int, InfoMineOrgDataRec> kv in ((ResInfoOrgDataPacket)packet).InfoMineDatas)
+                    {
+                        MergeInfoMine(kv.Key, kv.Value.InfoMineData);
+                    }
+                }
+                else if (packet is ResNews24HOrgDataPacket)
+                {
+                    _latest[packet.GetType()] = ((ResNews24HOrgDataPacket)packet).News24HData;
+                }
+                else if (packet is ResNews24DataPacket)
+                {
+                    _latest[packet.GetType()] = ((ResNews24DataPacket)packet).News24HData;
+                }
+                else if (packet is ResResearchReportOrgDataPacket)
+                {
+                    _latest[packet.GetType()] = ((ResResearchReportOrgDataPacket)packet).InfoResearchReportList;
+                }
+                else if (packet is ResBondDashboardPublicMarketOpeartion)
+                {
+                    _latest[packet.GetType()] = ((ResBondDashboardPublicMarketOpeartion)packet).BondPublicOpeartionList;
+                }
+                else if (packet is ResCapitalFlowDataPacket)
+                {
+                    CapitalFlowDataRec rec = ((ResCapitalFlowDataPacket)packet).CapitalFlowData;
+                    Keep("CapitalFlow", rec == null ? 0 : rec.Code, rec);
+                }
+                else if (packet is ResOrderQueueDataPacket)
+                {
+                    ResOrderQueueDataPacket q = (ResOrderQueueDataPacket)packet;
+                    Keep("QueueBuy", q.Code, q.OrderQueueDataBuy);
+                    Keep("QueueSell", q.Code, q.OrderQueueDataSell);
+                }
+                else if (packet is ResPriceStatusDataPacket)
+                {
+                    PriceStatusDataRec rec = ((ResPriceStatusDataPacket)packet).PriceStatusData;
+                    Keep("PriceStatus", rec == null ? 0 : rec.Code, rec);
+                }
+                else if (packet is ResF10DataPacket)
+                {
+                    F10DataRec rec = ((ResF10DataPacket)packet).F10Data;
+                    if (rec != null)
+                    {
+                        F10DataRec old = Kept<F10DataRec>("F10", rec.Code);
+                        if (old != null)
+                        {
+                            foreach (KeyValuePair<int, F10Field> f in rec.F10FieldData)
+                            {
+                                old.F10FieldData[f.Key] = f.Value;
+                            }
+                        }
+                        else
+                        {
+                            Keep("F10", rec.Code, rec);
+                        }
+                    }
+                }
+                else if (packet is ResShortLineStragedytDataPacket)
+                {
+                    List<OneShortLineDataRec> items = ((ResShortLineStragedytDataPacket)packet).ShortLineData;
+                    if (items != null)
+                    {
+                        _shortLines.InsertRange(0, items);
+                    }
+                }
+                else if (packet is ResOrderDetailDataPacket)
+                {
+                    OneStockOrderDetailDataRec rec = ((ResOrderDetailDataPacket)packet).OrderDetailData;
+                    if (rec != null)
+                    {
+                        List<OneOrderDetailDataRec> list = Kept<List<OneOrderDetailDataRec>>("OrderDetail", rec.Code);
+                        if (list == null)
+                        {
+                            list = new List<OneOrderDetailDataRec>();
+                            Keep("OrderDetail", rec.Code, list);
+                        }
+                        foreach (OneOrderDetailDataRec item in rec.OrderDetailList)
+                        {
+                            list.RemoveAll(x => x.Index == item.Index);
+                            list.Add(item);
+                        }
+                        list.Sort((a, b) => a.Index.CompareTo(b.Index));
+                    }
+                }
+                else if (packet is ResNOrderStockDetailLev2DataPacket)
+                {
+                    foreach (StockOrderDetailDataRec rec in ((ResNOrderStockDetailLev2DataPacket)packet).OrderDetailData)
+                    {
+                        Keep("NOrderLev2", rec.Code, rec);
+                    }
+                }
+                else if (packet is ResAllOrderStockDetailLev2DataPacket)
+                {
+                    foreach (StockOrderDetailDataRec rec in ((ResAllOrderStockDetailLev2DataPacket)packet).OrderDetailData)
+                    {
+                        Keep("OrderLev2", rec.Code, rec);
+                    }
+                }
+                else if (packet is ResInfoRateOrgDataPacket)
+                {
+                    ResInfoRateOrgDataPacket r = (ResInfoRateOrgDataPacket)packet;
+                    Keep("InfoRate", r.Code, r.InfoRateOrgList);
+                }
+                else if (packet is ResDepthAnalyseDataPacket)
+                {
+                    ResDepthAnalyseDataPacket d = (ResDepthAnalyseDataPacket)packet;
+                    Keep("ShareHolder", d.Code, d.HolderDataRec);
+                    Keep("ProfitTrend", d.Code, d.ProfitTrend);
+                }
+                else if (packet is ResCFERelationDataPacket)
+                {
+                    Dictionary<int, CFERelation> dic = ((ResCFERelationDataPacket)packet).DictCFERelationOfIndex;
+                    if (dic != null)
+                    {
+                        foreach (KeyValuePair<int, CFERelation> kv in dic)
+                        {
+                            Keep("CFE", kv.Key, kv.Value);
+                        }
+                    }
+                }
+                else if (packet is ResFundManager)
+                {
+                    ResFundManager f = (ResFundManager)packet;
+                    Keep("FundManager", f.Code, f.Data);
+                }
+                else if (packet is ResRankOrgDataPacket)
+                {
+                    ResRankOrgDataPacket r = (ResRankOrgDataPacket)packet;
+                    if (r.BlockId != null)
+                    {
+                        _perCode["Rank|" + r.BlockId] = r.Data;
+                    }
+                }
+                else if (packet is ResNetInflowRankDataPacket)
+                {
+                    ResNetInflowRankDataPacket r = (ResNetInflowRankDataPacket)packet;
+                    _latest[typeof(ResNetInflowRankDataPacket)] = r;
+                }
+            }
+        }
+
+        private void MergeInfoMine(int code, Dictionary<InfoMineOrg, List<OneInfoMineOrgDataRec>> data)
+        {
+            if (data == null)
+            {
+                return;
+            }
+            Dictionary<InfoMineOrg, List<OneInfoMineOrgDataRec>> stored;
+            if (!_infoMine.TryGetValue(code, out stored))
+            {
+                stored = new Dictionary<InfoMineOrg, List<OneInfoMineOrgDataRec>>();
+                _infoMine[code] = stored;
+            }
+            foreach (KeyValuePair<InfoMineOrg, List<OneInfoMineOrgDataRec>> kv in data)
+            {
+                List<OneInfoMineOrgDataRec> list;
+                if (!stored.TryGetValue(kv.Key, out list))
+                {
+                    list = new List<OneInfoMineOrgDataRec>();
+                    stored[kv.Key] = list;
+                }
+                foreach (OneInfoMineOrgDataRec rec in kv.Value)
+                {
+                    list.RemoveAll(x => x.InfoCode == rec.InfoCode);
+                    list.Add(rec);
+                }
+                list.Sort((a, b) => ((long)b.PublishDate * 1000000 + b.PublishTime).CompareTo((long)a.PublishDate * 1000000 + a.PublishTime));
             }
         }
 
@@ -550,6 +784,169 @@ namespace DalsaVexDataCore
             {
                 OneMintRedGreen[] data;
                 return _redGreen.TryGetValue(code, out data) ? data : null;
+            }
+        }
+        #endregion
+
+
+        #region 资讯、明细
+        /// <summary>某代码的机构资讯（按类型，新到旧），没有返回 null</summary>
+        public Dictionary<InfoMineOrg, List<OneInfoMineOrgDataRec>> GetInfoMineOrg(int code)
+        {
+            lock (_sync)
+            {
+                Dictionary<InfoMineOrg, List<OneInfoMineOrgDataRec>> stored;
+                if (!_infoMine.TryGetValue(code, out stored))
+                {
+                    return null;
+                }
+                Dictionary<InfoMineOrg, List<OneInfoMineOrgDataRec>> copy = new Dictionary<InfoMineOrg, List<OneInfoMineOrgDataRec>>();
+                foreach (KeyValuePair<InfoMineOrg, List<OneInfoMineOrgDataRec>> kv in stored)
+                {
+                    copy[kv.Key] = new List<OneInfoMineOrgDataRec>(kv.Value);
+                }
+                return copy;
+            }
+        }
+
+        /// <summary>24 小时新闻（最近一包）</summary>
+        public List<OneNews24HOrgDataRec> GetNews24HOrgData()
+        {
+            return Latest<List<OneNews24HOrgDataRec>>(typeof(ResNews24HOrgDataPacket));
+        }
+
+        /// <summary>重要新闻（最近一包）</summary>
+        public List<OneNews24HOrgDataRec> GetImportantNewsOrgData()
+        {
+            return Latest<List<OneNews24HOrgDataRec>>(typeof(ResImportantNewsDataPacket));
+        }
+
+        /// <summary>新闻快讯（最近一包）</summary>
+        public List<OneNews24HOrgDataRec> GetNewsFlashOrgData()
+        {
+            return Latest<List<OneNews24HOrgDataRec>>(typeof(ResNewsFlashDataPacket));
+        }
+
+        /// <summary>24 小时新闻（旧接口，最近一包）</summary>
+        public List<OneNews24HDataRec> GetNews24HData()
+        {
+            return Latest<List<OneNews24HDataRec>>(typeof(ResNews24DataPacket));
+        }
+
+        /// <summary>研究报告（最近一包）</summary>
+        public List<ResearchReportItem> GetResearchReportItems()
+        {
+            return Latest<List<ResearchReportItem>>(typeof(ResResearchReportOrgDataPacket));
+        }
+
+        /// <summary>公开市场操作（最近一包）</summary>
+        public List<BondPublicOpeartionItem> GetBondPublicOpeartionItems()
+        {
+            return Latest<List<BondPublicOpeartionItem>>(typeof(ResBondDashboardPublicMarketOpeartion));
+        }
+
+        public CapitalFlowDataRec GetCapitalFlowData(int code)
+        {
+            return Kept<CapitalFlowDataRec>("CapitalFlow", code);
+        }
+
+        /// <summary>委托队列（买或卖）</summary>
+        public OrderQueueDataRec GetOrderQueueData(int code, bool isBuy)
+        {
+            return Kept<OrderQueueDataRec>(isBuy ? "QueueBuy" : "QueueSell", code);
+        }
+
+        public PriceStatusDataRec GetPriceStatusData(int code)
+        {
+            return Kept<PriceStatusDataRec>("PriceStatus", code);
+        }
+
+        public F10DataRec GetF10Data(int code)
+        {
+            return Kept<F10DataRec>("F10", code);
+        }
+
+        /// <summary>逐笔委托（按序号）</summary>
+        public List<OneOrderDetailDataRec> GetOrderDetailData(int code)
+        {
+            lock (_sync)
+            {
+                List<OneOrderDetailDataRec> list = Kept<List<OneOrderDetailDataRec>>("OrderDetail", code);
+                return list == null ? new List<OneOrderDetailDataRec>() : new List<OneOrderDetailDataRec>(list);
+            }
+        }
+
+        /// <summary>买一卖一委托（全部证券的 Level-2 推送）</summary>
+        public StockOrderDetailDataRec GetStockOrderDetailLev2Data(int code)
+        {
+            return Kept<StockOrderDetailDataRec>("OrderLev2", code);
+        }
+
+        /// <summary>前 N 档委托（N 只证券的 Level-2 推送）</summary>
+        public StockOrderDetailDataRec GetNStockOrderDetailLev2Data(int code)
+        {
+            return Kept<StockOrderDetailDataRec>("NOrderLev2", code);
+        }
+
+        public List<OneInfoRateOrgItem> GetInfoRateOrg(int code)
+        {
+            return Kept<List<OneInfoRateOrgItem>>("InfoRate", code);
+        }
+
+        public ShareHolderDataRec GetShareHolder(int code)
+        {
+            return Kept<ShareHolderDataRec>("ShareHolder", code);
+        }
+
+        public ProfitTrendDataRec GetProfitTrend(int code)
+        {
+            return Kept<ProfitTrendDataRec>("ProfitTrend", code);
+        }
+
+        public CFERelation GetCFERelationInfo(int code)
+        {
+            return Kept<CFERelation>("CFE", code);
+        }
+
+        public List<FundManagerDataRec> GetFieldDataFundManager(int code)
+        {
+            return Kept<List<FundManagerDataRec>>("FundManager", code);
+        }
+
+        /// <summary>板块排行（按板块 ID）</summary>
+        public RankOrgDataRec GetRankOrgData(string blockId)
+        {
+            lock (_sync)
+            {
+                object value;
+                return blockId != null && _perCode.TryGetValue("Rank|" + blockId, out value) ? (RankOrgDataRec)value : null;
+            }
+        }
+
+        /// <summary>资金净流入（true）或净流出（false）排行，最近一包</summary>
+        public List<int> GetNetInflowData(bool inflow)
+        {
+            ResNetInflowRankDataPacket r = Latest<ResNetInflowRankDataPacket>(typeof(ResNetInflowRankDataPacket));
+            if (r == null)
+            {
+                return new List<int>();
+            }
+            return new List<int>(inflow ? r.TopStocks : r.BottomStocks);
+        }
+
+        /// <summary>用户关注的短线精灵类型</summary>
+        public IList<ShortLineType> UserShortLineTypes
+        {
+            get { return _userShortLineTypes; }
+            set { _userShortLineTypes = value ?? new List<ShortLineType>(); }
+        }
+
+        /// <summary>短线精灵（新到旧），只要给定类型的</summary>
+        public List<OneShortLineDataRec> GetShortLineData(IList<ShortLineType> types)
+        {
+            lock (_sync)
+            {
+                return _shortLines.FindAll(x => types == null || types.Contains(x.SlType));
             }
         }
         #endregion
