@@ -60,17 +60,21 @@ namespace EmQTCP
         private Timer _timer;
         private DateTime _lastHeart = DateTime.MinValue;
 
-        /// <summary>服务器地址</summary>
+        /// <summary>服务器地址（config/quote/QuoteServer.xml 的 Host）</summary>
         public static string ServerHost = "127.0.0.1";
-        /// <summary>服务器端口</summary>
+        /// <summary>服务器端口（config/quote/QuoteServer.xml 的 Port）</summary>
         public static int ServerPort = 18520;
         /// <summary>心跳间隔（秒）</summary>
         public static int HeartSeconds = 30;
 
+        static ConnectManager()
+        {
+            LoadSettings();
+        }
+
         private ConnectManager()
         {
             LazyConnect = new LazyConnection();
-            LoadSettings();
         }
 
         /// <summary>唯一实例</summary>

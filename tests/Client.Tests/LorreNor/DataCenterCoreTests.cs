@@ -9,6 +9,11 @@ namespace Client.Tests.LorreNor
 {
     public class DataCenterCoreTests
     {
+        static DataCenterCoreTests()
+        {
+            QuoteFrames.Isolate();
+        }
+
         private static void Deliver(byte[] payload, DataPacket request)
         {
             ConnectManager.CreateInstance().OnReceive(ConnectManager.DecodePayload(payload, request), request);

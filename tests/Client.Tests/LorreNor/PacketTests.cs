@@ -8,6 +8,11 @@ namespace Client.Tests.LorreNor
 {
     public class PacketTests
     {
+        static PacketTests()
+        {
+            QuoteFrames.Isolate();
+        }
+
         [Fact]
         public void KLineRequestCodesItsBodyAndTheAnswerDecodesIntoTheStore()
         {

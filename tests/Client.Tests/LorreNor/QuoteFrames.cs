@@ -8,6 +8,19 @@ namespace Client.Tests.LorreNor
     /// <summary>Builds quote payloads the way the quote server writes them (12-byte header echoing the MsgId, then the body).</summary>
     internal static class QuoteFrames
     {
+        /// <summary>Points the connection at a closed port so that a quote server running on this machine does not answer the tests.</summary>
+        public static void Isolate()
+        {
+            System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            if (EmQTCP.ConnectManager.ServerPort == 18520)
+            {
+                EmQTCP.ConnectManager.ServerPort = port;
+            }
+        }
+
         public static byte[] Answer(DataPacket request, bool push, Action<BinaryWriter> body)
         {
             return Payload(request.Family, request.FunctionCode, request.MsgId, push, body);

@@ -8,6 +8,11 @@ namespace Client.Tests.LorreNor
 {
     public class StaticCacheTests
     {
+        static StaticCacheTests()
+        {
+            QuoteFrames.Isolate();
+        }
+
         private static FinanceInfo Finance(long zgb)
         {
             return new FinanceInfo { ZGB = zgb, LTAB = zgb / 2, EPSTTM = 0.5f, reportDate = 20231231 };
