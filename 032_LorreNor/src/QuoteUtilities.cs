@@ -37,7 +37,8 @@ namespace LorreNor
     }
 
     /// <summary>
-    /// 行情路径：程序根目录取 AppDomain 数据 appdir，否则带 config 的程序目录，否则其上级目录。
+    /// 行情路径：程序根目录取外壳登记的 IPathHelper.AppDir，否则 AppDomain 数据 appdir，否则带 config 的程序目录，
+    /// 否则其上级目录；用户目录为登录用户的资料目录。
     /// </summary>
     public static class PathUtilities
     {
@@ -48,6 +49,10 @@ namespace LorreNor
         {
             get
             {
+                if (_rootPath == null && CyriTo.ServiceHelper._pathHelper != null && !string.IsNullOrEmpty(CyriTo.ServiceHelper._pathHelper.AppDir))
+                {
+                    _rootPath = CyriTo.ServiceHelper._pathHelper.AppDir;
+                }
                 if (_rootPath == null)
                 {
                     string appDir = AppDomain.CurrentDomain.GetData("appdir") as string;
@@ -81,10 +86,10 @@ namespace LorreNor
             get { return WithSeparator(Path.Combine(Path.Combine(RootPath, "config"), "quote")); }
         }
 
-        /// <summary>用户目录 user/（以分隔符结尾）</summary>
+        /// <summary>用户目录：登录用户的资料目录 user/&lt;用户ID&gt;/（以分隔符结尾）</summary>
         public static string UserPath
         {
-            get { return WithSeparator(Path.Combine(RootPath, "user")); }
+            get { return WithSeparator(CyriTo.Authentication.UserInfoDir); }
         }
 
         /// <summary>行情数据目录 data/mdata</summary>
