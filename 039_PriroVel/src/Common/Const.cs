@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 
 namespace PriroVel.Common
@@ -14,6 +15,11 @@ namespace PriroVel.Common
         public static readonly string[] FM_SecuAsstClassifyTypeNms = new string[] {
             "沪深股票", "三板股票", "香港股票", "基金", "指数", "债券", "期货", "理财",
             "利率", "功能", "外盘期货", "美国股票", "现货", "期权", "外汇", "板块" };
+
+        /// <summary>
+        /// 数据进程预先缓存检索结果的单个字符：数字0-9和字母A-Z
+        /// </summary>
+        public static readonly string[] PreLoadWords = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ".Select(c => c.ToString()).ToArray();
 
         /// <summary>
         /// 顶部标题背景
