@@ -6,6 +6,11 @@ namespace Client.Tests.LorreNor
 {
     public class ConfigTests
     {
+        static ConfigTests()
+        {
+            QuoteFrames.Isolate();
+        }
+
         [Fact]
         public void ShippedQuoteConfigLoads()
         {

@@ -5,6 +5,11 @@ namespace Client.Tests.LorreNor
 {
     public class DisplayHelperTests
     {
+        static DisplayHelperTests()
+        {
+            QuoteFrames.Isolate();
+        }
+
         [Fact]
         public void FormatRulesShapeTheFieldText()
         {

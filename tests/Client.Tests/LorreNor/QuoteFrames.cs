@@ -8,9 +8,13 @@ namespace Client.Tests.LorreNor
     /// <summary>Builds quote payloads the way the quote server writes them (12-byte header echoing the MsgId, then the body).</summary>
     internal static class QuoteFrames
     {
-        /// <summary>Points the connection at a closed port so that a quote server running on this machine does not answer the tests.</summary>
+        /// <summary>
+        /// Makes the test folder the program root (other tests register their own install folders), and points the
+        /// connection at a closed port so that a quote server running on this machine does not answer the tests.
+        /// </summary>
         public static void Isolate()
         {
+            global::CyriTo.ServiceHelper.Register<global::LanraVel.IPathHelper>(new global::LanraVel.PathHelper { AppDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar });
             System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             free.Start();
             int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
