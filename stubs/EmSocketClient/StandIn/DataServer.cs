@@ -42,14 +42,17 @@ namespace EmSocketClient.StandIn
     {
         public static Reply Handle(TcpService? service, MsgHeader header, object requestObj)
         {
-            GlobalDataFiles.EnsureServing();
             try
             {
                 // The body crosses the "wire" as the transport would carry it: objects serialized.
                 object request = requestObj == null || requestObj is string || requestObj is byte[]
                     ? requestObj : Wire.Deserialize(Wire.Serialize(requestObj));
                 if (request is AuthEntity)
+                {
+                    // The global data files are served from sign-in on (the data host downloads them after it).
+                    GlobalDataFiles.EnsureServing();
                     return Reply.Of(EmDataType.Text, Wire.Text(SignIn.Answer((AuthEntity)request)));
+                }
                 if (request is UserDataInfo)
                     return Reply.Of(EmDataType.Entity, Wire.Serialize(UserDataStore.Operate((UserDataInfo)request)));
                 switch (header.commandType)
@@ -94,11 +97,11 @@ namespace EmSocketClient.StandIn
         /// </summary>
         public static Reply HandleOneWay(TcpService? service, MsgHeader header, object requestObj)
         {
-            GlobalDataFiles.EnsureServing();
             QueryLogger.LogDebug(string.Format("数据服务替身收到单向消息: {0} {1}", service, header == null ? "-" : header.commandType.ToString()));
-            if (service == TcpService.ClientGlobal)
-                return GlobalData.Subscribe(requestObj);
-            return null;
+            if (service != TcpService.ClientGlobal)
+                return null;
+            GlobalDataFiles.EnsureServing();
+            return GlobalData.Subscribe(requestObj);
         }
 
         /// <summary>Table requests (DataQuery.Query/QueryStatics/QueryForPagging): one result table per DataTransmission.</summary>

@@ -64,7 +64,8 @@ namespace EmSocketClient.StandIn
             lock (Lock)
             {
                 string[] fields = text.Split(',');
-                string known = fields.Length >= 4 ? fields[2] : notifiedVersion;
+                // The host sends its version file's text as it is (with the line end).
+                string known = fields.Length >= 4 ? fields[2].Trim() : notifiedVersion;
                 if (known == null || known == current)
                 {
                     notifiedVersion = known;

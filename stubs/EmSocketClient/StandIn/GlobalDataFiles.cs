@@ -1,9 +1,10 @@
 // Stand-in for the product's data-server transport (EmSocketClient), which cannot be had here.
-// The global data file server: a small HTTP/1.0 server at the address of the ClientGlobal service
-// in config\ServerList.json (this machine only), started (or moved when that address changes)
-// with the requests the stand-in handles. It answers GET .../newest.txt with the current package version and
-// GET .../<version>/full.zip (or copy.zip) with the package of GlobalData; anything else is 404.
-// The data host finds it through RepairPath in config\appsetting.xml (http://127.0.0.1:<port>/GloabData/).
+// The global data file server: a small HTTP/1.0 server at the address RepairPath names in
+// config\appsetting.xml (http://127.0.0.1:<port>/GloabData/, this machine only), which is where the
+// data host downloads the global data from. It is started (or moved when that address changes) at
+// sign-in and by the global data service's messages. It answers GET .../newest.txt with the current
+// package version and GET .../<version>/full.zip (or copy.zip) with the package of GlobalData;
+// anything else is 404.
 using System;
 using System.IO;
 using System.Linq;
@@ -11,7 +12,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using Newtonsoft.Json.Linq;
+using System.Xml;
 
 namespace EmSocketClient.StandIn
 {
@@ -19,15 +20,16 @@ namespace EmSocketClient.StandIn
     {
         private static readonly object Lock = new object();
         private static TcpListener listener;
-        /// <summary>The ClientGlobal address last read (host:port), served or failed.</summary>
+
+        /// <summary>The address last read (host:port), served or failed.</summary>
         private static string endpoint;
         /// <summary>The config read last and its write time (read again only when it changes).</summary>
-        private static string listRead;
-        private static DateTime listTime;
+        private static string settingRead;
+        private static DateTime settingTime;
 
         /// <summary>
-        /// Serves at the ClientGlobal address of the current config (this machine only); a changed
-        /// address moves the server, an address that cannot be bound is tried once.
+        /// Serves at the RepairPath of the current config (this machine only); a changed address moves
+        /// the server, an address that cannot be bound is tried once.
         /// </summary>
         public static void EnsureServing()
         {
@@ -35,14 +37,22 @@ namespace EmSocketClient.StandIn
             {
                 try
                 {
-                    string list = EmConfigManager.GetPath("config", "ServerList.json");
-                    DateTime time = File.Exists(list) ? File.GetLastWriteTimeUtc(list) : DateTime.MinValue;
-                    if (list == listRead && time == listTime)
+                    string setting = EmConfigManager.GetPath("config", "appsetting.xml");
+                    DateTime time = File.Exists(setting) ? File.GetLastWriteTimeUtc(setting) : DateTime.MinValue;
+                    if (setting == settingRead && time == settingTime)
                         return;
-                    listRead = list;
-                    listTime = time;
-                    JToken server = File.Exists(list) ? JArray.Parse(File.ReadAllText(list)).FirstOrDefault(s => (string)s["Type"] == "ClientGlobal") : null;
-                    string address = server == null ? null : (string)server["Host"] + ":" + (int)server["Port"];
+                    settingRead = setting;
+                    settingTime = time;
+                    Uri repair = null;
+                    if (File.Exists(setting))
+                    {
+                        XmlDocument doc = new XmlDocument();
+                        doc.Load(setting);
+                        XmlElement x = doc.SelectSingleNode("//x[@key='RepairPath']") as XmlElement;
+                        if (x != null)
+                            Uri.TryCreate(x.GetAttribute("value"), UriKind.Absolute, out repair);
+                    }
+                    string address = repair == null ? null : repair.Host + ":" + repair.Port;
                     if (address == endpoint)
                         return;
                     if (listener != null)
@@ -50,12 +60,12 @@ namespace EmSocketClient.StandIn
                     listener = null;
                     endpoint = address;
                     IPAddress ip;
-                    if (server == null || !IPAddress.TryParse((string)server["Host"], out ip) || !IPAddress.IsLoopback(ip))
+                    if (repair == null || repair.Scheme != Uri.UriSchemeHttp || !IPAddress.TryParse(repair.Host, out ip) || !IPAddress.IsLoopback(ip))
                     {
-                        QueryLogger.LogInfo("全局数据文件服务替身：ServerList.json 中没有本机的 ClientGlobal 地址");
+                        QueryLogger.LogInfo("全局数据文件服务替身：appsetting.xml 的 RepairPath 不是本机的 http 地址");
                         return;
                     }
-                    TcpListener started = new TcpListener(ip, (int)server["Port"]);
+                    TcpListener started = new TcpListener(ip, repair.Port);
                     started.Start();
                     listener = started;
                     new Thread(() => Accept(started)) { IsBackground = true, Name = "GlobalDataFiles" }.Start();
