@@ -281,6 +281,28 @@ namespace DraviNix
             return version;
         }
 
+        /// <summary>
+        /// 按保存的网络设置(temp\ServerTest.txt)设置数据连接的代理；没有保存的设置时不用代理
+        /// </summary>
+        public void SetDefaultProxy()
+        {
+            CyriTo.NetModel proxy = new CyriTo.NetModel();
+            try
+            {
+                if (File.Exists(PublicPath.Instance.ProxyAddress))
+                {
+                    proxy.ToClass(File.ReadAllText(PublicPath.Instance.ProxyAddress));
+                }
+            }
+            catch (Exception ex)
+            {
+                WelvaLor.Write("数据进程", string.Format("读取网络设置发生错误:{0}", ex.Message), LogScope.Info);
+            }
+            int proxyPort;
+            Int32.TryParse(proxy.ProxyPort, out proxyPort);
+            DorsaTec.DataQuery.SetProxyConnection(proxy.ProxyType, proxy.ProxyIP, proxyPort, proxy.UserName, proxy.UserPassWord, proxy.ProxyDomain);
+        }
+
         public void StartRepair()
         {
             Process process = new Process();
