@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using TorroVan.BlockTreeList;
-using TorroVan.Event.TreeListCustomEvent;
+using static TorroVan.Event.TreeListCustomEvent;
 using TorroVan.Utils;
 using CyriTo;
 using WellaNia.XtraEditors;

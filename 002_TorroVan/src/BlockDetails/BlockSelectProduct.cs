@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using TorroVan.BlockTreeList;
 using TorroVan.Comm;
-using TorroVan.Command;
 using TorroVan.Event;
 using LanraVel;
 using PriroVel;

@@ -11,13 +11,8 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using CyriTo;
-using CyriTo.AdvancedTab;
 using TorroVan.BlockTreeList;
 using TorroVan.Comm;
-using TorroVan.Controls;
-using TorroVan.ExtPackage;
-using TorroVan.Ser;
-using WellaNia.Command;
 using WellaNia.XtraBars;
 using WellaNia.XtraEditors;
 using WellaNia.XtraGrid;
@@ -30,8 +25,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.Utils;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
-using TorroVan.Comm.Interface;
-using PriroVel.Interface;
 using System.Collections.Generic;
 
 namespace TorroVan.BlockDetails

@@ -13,7 +13,7 @@ using TorroVan.Comm;
 using TorroVan.Data;
 using TorroVan.Utils;
 using LanraVel;
-using TorroVan.Event.TreeListCustomEvent;
+using static TorroVan.Event.TreeListCustomEvent;
 
 namespace TorroVan.BlockTreeList
 {

@@ -8,7 +8,6 @@ using CyriTo;
 using LanraVel;
 using TorroVan.Event;
 using TorroVan.Data;
-using TorroVan.Manager;
 
 namespace TorroVan.BlockTreeList
 {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Threading;
 using TorroVan.Service;
+using LanraVel;
 using LanraVel.Data.Entity;
 
 namespace TorroVan.Comm

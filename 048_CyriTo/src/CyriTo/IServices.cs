@@ -43,8 +43,9 @@ namespace CyriTo
         event BlockElementUpdateEventHandle OnBlockElementUpdated;
         event BlockLoadSuccessEventHandle OnBlockSyncSuccess;
 
-        List<BindingType> SynLoadAllBlockTreeData(string guid, bool showUserBlock, List<EBlockCategory> categorys, bool showUserBlockRoot);
-        void LoadAllBlockTreeData(string guid, bool showUserBlock, List<EBlockCategory> categorys, bool showUserBlockRoot, LoadBlockTreeHandle callBack);
+        /// <summary>板块树(系统板块按categorys过滤：板块分类枚举值的列表，见TorroVan.Comm.BlockTreeListCategory)</summary>
+        List<BindingType> SynLoadAllBlockTreeData(string guid, bool showUserBlock, IList categorys, bool showUserBlockRoot);
+        void LoadAllBlockTreeData(string guid, bool showUserBlock, IList categorys, bool showUserBlockRoot, LoadBlockTreeHandle callBack);
         List<BindingType> SynLoadUserListToTreeList(string guid);
         void LoadUserListToTreeList(string guid, LoadBlockTreeHandle callBack);
         DataTable SynGetBlockElementsByBindingType(BindingType block);
