@@ -141,6 +141,8 @@ namespace TorroVan.BlockDetails
             blockTreeList1.EmParentFieldName = "ParentID";
             blockTreeList1.EmKeyFieldCategory = "Category";
             blockTreeList1.BlockTreeListBind();
+            // 可选的上级：List中的分类节点
+            blockTreeList1.BindSysTree(_list == null ? null : _list.FindAll(b => b.Category == "1"));
         }
 
 

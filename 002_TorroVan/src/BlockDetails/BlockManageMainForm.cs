@@ -376,7 +376,7 @@ namespace TorroVan.BlockDetails
             if (image != null && image.Length > 0)
             {
                 // The file is read on every repaint and the image is released at once.
-                System.Drawing.Image img = System.Drawing.Image.FromFile(image);
+                System.Drawing.Image img = System.Drawing.Image.FromFile(image.Replace('\\', System.IO.Path.DirectorySeparatorChar));
                 e.Graphics.DrawImage(img, new System.Drawing.Point(0, 0));
                 img.Dispose();
             }

@@ -224,7 +224,7 @@ namespace TorroVan.BlockTreeList
         /// </summary>
         public virtual void InitFilterData()
         {
-            filterForm1.TreeFilterForm.LstBindingType = filterForm1_OnTreeListDataSearched();
+            filterForm1.TreeFilterForm.LstBindingType = EmFilterDataSource as List<TreeListBindData> ?? filterForm1_OnTreeListDataSearched();
         }
 
         #endregion
@@ -379,6 +379,14 @@ namespace TorroVan.BlockTreeList
         #region 树形列表操作事件处理
 
         /// <summary>
+        /// 点复选框只在选中/不选中之间切换(半选只由子级推算)
+        /// </summary>
+        public virtual void TreeListBeforeCheckNode(object sender, CheckNodeEventArgs e)
+        {
+            e.State = e.PrevState == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked;
+        }
+
+        /// <summary>
         /// 复选框改变之后：子级取同一状态，父级按兄弟节点重算
         /// </summary>
         public virtual void TreeListAfterCheckNode(object sender, NodeEventArgs e)
@@ -470,6 +478,7 @@ namespace TorroVan.BlockTreeList
             this.treeList.OptionsView.ShowVertLines = false;
             this.treeList.Size = new Size(244, 340);
             this.treeList.TabIndex = 2;
+            this.treeList.BeforeCheckNode += new CheckNodeEventHandler(this.TreeListBeforeCheckNode);
             this.treeList.AfterCheckNode += new NodeEventHandler(this.TreeListAfterCheckNode);
             this.treeList.CustomDrawNodeCell += new CustomDrawNodeCellEventHandler(this.TreeListCustomDrawNodeCell);
             this.treeList.MouseClick += new MouseEventHandler(this.treeList_MouseClick);

@@ -6,6 +6,7 @@
 //   fun name=F k=v ...                function F of functions.csv: its TABLE filtered the same way,
 //                                     COLUMN reduced by AGG (first, last, sum, avg, max, min, count, list).
 //   cmd#cmd...                        several reports in one reply.
+//   fun name=<block function> ...     the per-user block members of the index service (see BlockFunctions).
 //   $-fun / $name=T1,T2 / $secucode=c1,c2 / k=v,...   one table per name, rows of those security codes.
 using System;
 using System.Collections.Generic;
@@ -182,6 +183,10 @@ namespace EmSocketClient.StandIn
         /// <summary>Indicator body (version 1): version, Int32 value count, type code, a spare byte, values.</summary>
         private static byte[] Function(Dictionary<string, string> args)
         {
+            DataType blockType;
+            List<object> blockValues;
+            if (BlockFunctions.TryAnswer(args, out blockType, out blockValues))
+                return Values(blockType, blockValues);
             DataTable functions = StubData.ReadCsv(StubData.PathOf("functions.csv"), "functions");
             DataRow f = functions.Rows.Cast<DataRow>().FirstOrDefault(r => string.Equals((string)r["NAME"], args["name"], StringComparison.OrdinalIgnoreCase));
             if (f == null)
@@ -205,6 +210,11 @@ namespace EmSocketClient.StandIn
                 case "avg": values = values.Count == 0 ? values : new List<object> { values.Average(v => Convert.ToDouble(v)) }; type = DataType.Double; break;
                 default: throw new StandInException(EmErrorType.ENT_CONDITION_ERROR, "未知的函数计算: " + agg);
             }
+            return Values(type, values);
+        }
+
+        private static byte[] Values(DataType type, List<object> values)
+        {
             using (MemoryStream ms = new MemoryStream())
             using (BinaryWriter bw = new BinaryWriter(ms))
             {

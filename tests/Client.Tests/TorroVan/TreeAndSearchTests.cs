@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Client.Tests.CyriTo;
+using DevExpress.XtraTreeList.Nodes;
+using LanraVel;
+using TorroVan.BlockTreeList;
+using Xunit;
+
+namespace Client.Tests.TorroVan
+{
+    /// <summary>The tree controls and the search box without the data host.</summary>
+    [Collection("WinForms")]
+    public class TreeAndSearchTests
+    {
+        /// <summary>Key press on a control, as the window would pass it on.</summary>
+        internal static void Key(Control control, Keys key)
+        {
+            control.GetType().GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(key) });
+        }
+
+        private static DataTable Blocks()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("ID");
+            table.Columns.Add("Name");
+            table.Columns.Add("ParentID");
+            table.Columns.Add("Category");
+            table.Rows.Add("016", "行业板块", "-100", "1");
+            table.Rows.Add("016001", "银行", "016", "0");
+            table.Rows.Add("016002", "钢铁", "016", "0");
+            table.Rows.Add("020", "债券", "-100", "1");
+            return table;
+        }
+
+        [Fact]
+        public void MultiCheckTreeTicksAChildAndItsParentFollows()
+        {
+            using (Form form = new Form())
+            {
+                BlockMultiCheckTreeList tree = new BlockMultiCheckTreeList { Dock = DockStyle.Fill };
+                form.Controls.Add(tree);
+                form.Show();
+                tree.EmDataSource = Blocks();
+                tree.EmKeyFieldName = "ID";
+                tree.EmDataMember = "Name";
+                tree.EmParentFieldName = "ParentID";
+                Assert.Equal(1, tree.BlockTreeBind());
+                tree.treeList.ExpandAll();
+                CyriToApp.Pump();
+
+                TreeListNode industry = tree.treeList.Nodes[0];
+                Assert.Equal(new[] { "行业板块", "债券" }, tree.treeList.Nodes.Cast<TreeListNode>().Select(n => (string)n.GetValue("Name")));
+                tree.treeList.SetFocusedNode(industry.Nodes[0]);
+                Key(tree.treeList, Keys.Space);
+                Assert.Equal(CheckState.Checked, industry.Nodes[0].CheckState);
+                Assert.Equal(CheckState.Indeterminate, industry.CheckState);
+
+                tree.treeList.SetFocusedNode(industry.Nodes[1]);
+                Key(tree.treeList, Keys.Space);
+                Assert.Equal(CheckState.Checked, industry.CheckState);
+
+                // 点父节点：子节点一起取消；再点只在选中/不选中之间切换
+                tree.treeList.SetFocusedNode(industry);
+                Key(tree.treeList, Keys.Space);
+                Assert.Equal(CheckState.Unchecked, industry.Nodes[1].CheckState);
+                Key(tree.treeList, Keys.Space);
+                Assert.Equal(CheckState.Checked, industry.CheckState);
+                Assert.Equal(CheckState.Checked, industry.Nodes[0].CheckState);
+            }
+        }
+
+        [Fact]
+        public void SearchBoxListsMatchesAndEnterPicksOne()
+        {
+            using (Form form = new Form { Width = 300, Height = 400 })
+            {
+                FilterForm box = new FilterForm { Dock = DockStyle.Bottom, Visible = true, FilterText = "请输入查找的板块名称：" };
+                form.Controls.Add(box);
+                // 搜索框先显示提示文字，获得焦点时清掉
+                box.DefaultNullText = box.FilterText;
+                form.Show();
+                var data = new List<TreeListBindData>
+                {
+                    new TreeListBindData { Id = "016001", Name = "银行", Key = "YH" },
+                    new TreeListBindData { Id = "016002", Name = "钢铁", Key = "GT" },
+                    new TreeListBindData { Id = "016003", Name = "银行II", Key = "YHII" },
+                };
+                box.OnTreeListDataSearched += () => data;
+                string picked = null;
+                box.OnFilterItemSelected += (sender, id) => picked = id;
+
+                box.textEdit1.Focus();
+                CyriToApp.Pump();
+                box.textEdit1.Text = "YH";
+                CyriToApp.Pump();
+
+                TreeListFilterForm popup = box.TreeFilterForm;
+                Assert.True(popup.Visible);
+                // 完全匹配排在前面
+                Assert.Equal(new[] { "016001", "016003" }, popup.treeListFilterControl.Seclist.Select(d => d.Id));
+                Key(box.textEdit1, Keys.Down);
+                Key(box.textEdit1, Keys.Enter);
+                Assert.Equal("016003", picked);
+                Assert.False(popup.Visible);
+
+                // 没有匹配：列表为空，回车只收起弹出框
+                picked = null;
+                box.textEdit1.Text = "ZZ";
+                CyriToApp.Pump();
+                Assert.Empty(popup.treeListFilterControl.Seclist);
+                Key(box.textEdit1, Keys.Enter);
+                Assert.Null(picked);
+                Assert.False(popup.Visible);
+            }
+        }
+    }
+}
