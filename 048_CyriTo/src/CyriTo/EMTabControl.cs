@@ -126,6 +126,15 @@ namespace CyriTo
                 EMTabControl owner = this.TabControl;
                 return owner != null && owner.SelectedTabPage == this;
             }
+            set
+            {
+                // 还没加入标签控件时(设计器代码)不起作用：加入的第一页本就是当前页
+                EMTabControl owner = this.TabControl;
+                if (value && owner != null)
+                {
+                    owner.SelectedTabPage = this;
+                }
+            }
         }
 
         /// <summary>所在的标签控件</summary>
