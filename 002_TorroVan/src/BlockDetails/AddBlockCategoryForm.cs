@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using TorroVan.BlockTreeList;
-using TorroVan.Event.TreeListCustomEvent;
+using static TorroVan.Event.TreeListCustomEvent;
 using TorroVan.Utils;
 using CyriTo;
 using WellaNia.XtraEditors;
@@ -141,6 +141,8 @@ namespace TorroVan.BlockDetails
             blockTreeList1.EmParentFieldName = "ParentID";
             blockTreeList1.EmKeyFieldCategory = "Category";
             blockTreeList1.BlockTreeListBind();
+            // 可选的上级：List中的分类节点
+            blockTreeList1.BindSysTree(_list == null ? null : _list.FindAll(b => b.Category == "1"));
         }
 
 
