@@ -1,0 +1,156 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Client.Tests.DraviNix;
+using CyriTo;
+using DevExpress.XtraTreeList.Nodes;
+using LanraVel;
+using global::TorroVan.BlockDetails;
+using global::TorroVan.BlockTreeList;
+using global::TorroVan.Service;
+using Xunit;
+
+namespace Client.Tests.TorroVan
+{
+    /// <summary>
+    /// The block manager (EM://BlockManager) and its dialogs, against the data host's block service.
+    /// </summary>
+    [Collection("DraviNix")]
+    public class ManagerTests
+    {
+        private readonly HostFixture host;
+        private readonly BlockService service;
+
+        public ManagerTests(HostFixture host)
+        {
+            this.host = host;
+            service = BlockHost.Ready(host);
+        }
+
+        /// <summary>The manager as the shell opens it from its menu.</summary>
+        private BlockManageMain OpenManager()
+        {
+            // 主程序的模块表(config\ModuleTable.xml)里 EM://BlockManager 这一行
+            string table = Path.Combine(host.Root, "config", "ModuleTable.xml");
+            if (!File.Exists(table) || !File.ReadAllText(table).Contains("key=\"BlockManager\""))
+            {
+                File.WriteAllText(table, "<Modules><Module key=\"BlockManager\" type=\"TorroVan.BlockDetails.BlockManageMainForm, TorroVan\" /></Modules>");
+            }
+            host.MainForm.OpenPage("设置自选", "EM://BlockManager", true);
+            BlockManageMainForm form = Application.OpenForms.OfType<BlockManageMainForm>().Last();
+            Dialogs.Pump();
+            return form.Controls.OfType<BlockManageMain>().Single();
+        }
+
+        /// <summary>A user block of this test's own (the default block 0.U belongs to other tests).</summary>
+        private BindingType NewBlock(string name)
+        {
+            BlockSectorEntity entity = new BlockSectorEntity { Id = Guid.NewGuid() + ".U", PublishName = name, ParentCode = BlockService.USER_ROOT_ID, CategoryCode = "1" };
+            BindingType block = new BindingType(entity.Id, name, BlockService.USER_ROOT_ID, "0", entity, "1");
+            Assert.True(service.AddUserBlockTreeData(block));
+            return block;
+        }
+
+        [Fact]
+        public void Job1_ShellMenuOpensTheManagerWithTheUserBlocks()
+        {
+            BlockManageMain main = OpenManager();
+            try
+            {
+                Assert.Equal(new[] { BlockService.USER_ROOT_ID, "0.U" }, main.Blocks.Take(2).Select(b => b.ID));
+                Assert.Equal("我的自选股", main.CurrentBlock.Name);
+                Assert.Equal(service.SynGetBlockElementsByBindingType(main.CurrentBlock).Rows.Count, main.Elements.Rows.Count);
+            }
+            finally
+            {
+                main.FindForm().Close();
+            }
+        }
+
+        [Fact]
+        public void Job2_UserBlockIsCreatedRenamedAndACategoryAdded()
+        {
+            BlockManageMain main = OpenManager();
+            try
+            {
+                string name = "测试" + DateTime.Now.Ticks % 100000;
+                Func<Form, bool> typeName = f =>
+                {
+                    Dialogs.Field<Control>(f, "dalbeRixNm").Text = name;
+                    return Dialogs.Click(f, "btnOK");
+                };
+                Dialogs.Answer(main.AddBlock, typeName);
+                Assert.Equal(name, main.CurrentBlock.Name);
+                Assert.Equal(BlockService.USER_ROOT_ID, main.CurrentBlock.ParentID);
+                Assert.Contains(service.SynLoadUserListToTreeList("t"), b => b.Name == name);
+
+                // 同名：提示后对话框仍开着，取消
+                var texts = Dialogs.Answer(main.AddBlock, typeName, box => { box.Close(); return true; }, f => Dialogs.Click(f, "btnCancel"));
+                Assert.Equal("存在相同名称的板块名称，请重新命名。", texts[1]);
+                Assert.Single(main.Blocks, b => b.Name == name);
+
+                Dialogs.Answer(main.RenameBlock, f =>
+                {
+                    Dialogs.Field<Control>(f, "dalbeRix").Text = name + "乙";
+                    return Dialogs.Click(f, "btnOK");
+                });
+                Assert.Equal(name + "乙", main.CurrentBlock.Name);
+                Assert.Contains(service.SynLoadUserListToTreeList("t"), b => b.Name == name + "乙");
+
+                // 新分类挂在"自定义板块"下
+                texts = Dialogs.Answer(main.AddCategory, f =>
+                {
+                    BlockTreeList tree = Dialogs.Field<BlockTreeList>(f, "blockTreeList1");
+                    tree.treeList.SetFocusedNode(tree.SearchSpecifyTreeListNode(BlockService.USER_ROOT_ID));
+                    Dialogs.Call(f, "LanreVia1Click", null, EventArgs.Empty);
+                    Dialogs.Field<Control>(f, "dalbeRix1").Text = name + "分类";
+                    return Dialogs.Click(f, "btnOK");
+                });
+                Assert.Equal("添加成功。", texts[1]);
+                BindingType category = main.Blocks.Single(b => b.Name == name + "分类");
+                Assert.Equal("1", category.Category);
+                Assert.Equal(BlockService.USER_ROOT_ID, category.ParentID);
+            }
+            finally
+            {
+                main.FindForm().Close();
+            }
+        }
+
+        [Fact]
+        public void Job6_PastedCodesAreMatchedAndAddedToTheBlock()
+        {
+            BindingType block = NewBlock("导入" + DateTime.Now.Ticks % 100000);
+            BlockHost.ShipFrames();
+            BlockManageMain main = OpenManager();
+            try
+            {
+                main.LoadBlocks(block.ID);
+                bool matching = false;
+                var texts = Dialogs.Answer(main.ImportElements, f =>
+                {
+                    InputBlockComponentForm input = (InputBlockComponentForm)f;
+                    if (!matching)
+                    {
+                        // 粘贴的文字：空格、换行分隔；NOSUCH不是证券
+                        input.ClipBoardContent = "600901.SH 600902.SH\r\nNOSUCH";
+                        Dialogs.Call(input, "MatchInputStock");
+                        matching = true;
+                        return false;
+                    }
+                    // 匹配期间按钮不可用，结果显示后恢复
+                    return Dialogs.Field<Control>(f, "btnConfirm").Enabled && Dialogs.Click(f, "btnConfirm");
+                });
+                Assert.StartsWith("导入板块成分 -> [导入", texts[0]);
+                Assert.Equal(new[] { "600901.SH", "600902.SH" }, main.Elements.Rows.Cast<DataRow>().Select(r => (string)r["SECURITYCODE"]));
+                Assert.Equal(new[] { "600901.SH", "600902.SH" }, service.SynGetBlockElementsByBindingType(block).Rows.Cast<DataRow>().Select(r => (string)r["SECURITYCODE"]));
+            }
+            finally
+            {
+                main.FindForm().Close();
+            }
+        }
+    }
+}
