@@ -523,6 +523,11 @@ namespace TorroVan.BlockTreeList
             {
                 return 0;
             }
+            finally
+            {
+                // 与开头的BeginUpdate配对，否则树不再重绘
+                treeList.EndUpdate();
+            }
             return 1;
         }
 
