@@ -1,0 +1,783 @@
+// Stand-in for the product's quote server, which cannot be had here.
+// Reads each request body as the client's Req*.Coding wrote it and answers with the body its Res*.DecodingBody
+// reads (032 LorreNor), echoing the request's MsgId; a request with the push flag (or IsPush in its body) stays
+// subscribed and gets what changed on every clock step. A non-push request with the MsgId of a subscription
+// cancels it. Everything sent is computed from the market (Market.cs).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using LorreNor;
+
+namespace QuoteServer
+{
+    /// <summary>A request that stays subscribed.</summary>
+    internal abstract class Subscription
+    {
+        public int MsgId;
+        public abstract void Push(Service service, Session session);
+    }
+
+    public class Service
+    {
+        private readonly Market market;
+        private static readonly Encoding Gbk = Encoding.GetEncoding(936);
+
+        public Service(Market market)
+        {
+            this.market = market;
+        }
+
+        public void Handle(Session session, Frame request)
+        {
+            Subscription old = session.Subscriptions.FirstOrDefault(s => s.MsgId == request.MsgId);
+            if (old != null)
+            {
+                session.Subscriptions.Remove(old);
+                if (!request.IsPush)
+                    return;
+            }
+            if (request.IsCancel)
+                return;
+            BinaryReader br = new BinaryReader(new MemoryStream(request.Body));
+            try
+            {
+                if (request.Family == DataPacket.FamilyOrg)
+                    HandleOrg(session, request, (FuncTypeOrg)request.Function, br);
+                else if (request.Family == DataPacket.FamilyRealTime)
+                    HandleRealTime(session, request, (FuncTypeRealTime)request.Function, br);
+            }
+            catch (EndOfStreamException)
+            {
+                // a body shorter than its request kind: nothing to answer
+            }
+        }
+
+        /// <summary>Sends what changed to every subscription of a session.</summary>
+        public void Push(Session session)
+        {
+            foreach (Subscription subscription in session.Subscriptions.ToList())
+                subscription.Push(this, session);
+        }
+
+        private void HandleOrg(Session session, Frame request, FuncTypeOrg func, BinaryReader br)
+        {
+            switch (func)
+            {
+                case FuncTypeOrg.HeartOrg:
+                    Send(session, request, func, Heart());
+                    break;
+                case FuncTypeOrg.MarketTradeDate:
+                    Send(session, request, func, TradeDates(br));
+                    break;
+                case FuncTypeOrg.TrendOrg:
+                case FuncTypeOrg.TrendOrgDP:
+                case FuncTypeOrg.TrendOrgHistory:
+                    TrendOrg(session, request, func, br);
+                    break;
+                case FuncTypeOrg.HisKLineOrg:
+                case FuncTypeOrg.MinKLineOrg:
+                case FuncTypeOrg.MinKLineOrgDP:
+                    KLineOrg(session, request, func, br);
+                    break;
+                case FuncTypeOrg.BlockReport:
+                case FuncTypeOrg.BlockIndexReport:
+                case FuncTypeOrg.BrimeVikReport:
+                case FuncTypeOrg.GlobalIndexReport:
+                    BlockReport(session, request, func, br);
+                    break;
+            }
+        }
+
+        private void HandleRealTime(Session session, Frame request, FuncTypeRealTime func, BinaryReader br)
+        {
+            switch (func)
+            {
+                case FuncTypeRealTime.StockDict:
+                    Send(session, request, func, StockDict());
+                    break;
+                case FuncTypeRealTime.StockDetailLev2:
+                    StockDetail(session, request, br);
+                    break;
+                case FuncTypeRealTime.StockTrend:
+                    StockTrend(session, request, br);
+                    break;
+                case FuncTypeRealTime.HisTrend:
+                    HisTrend(session, request, br);
+                    break;
+            }
+        }
+
+        #region 初始化：代码表、交易日、心跳
+        private byte[] Heart()
+        {
+            BodyWriter bw = new BodyWriter();
+            bw.Write(market.Today);
+            bw.Write(market.Time * 100);
+            return bw.ToArray();
+        }
+
+        /// <summary>ResStockDictDataPacket: Int32 count; per security Int64 code, byte+GBK emCode, byte+GBK name, Int16 type.</summary>
+        private byte[] StockDict()
+        {
+            BodyWriter bw = new BodyWriter();
+            bw.Write(market.Data.Securities.Count);
+            foreach (Security s in market.Data.Securities)
+            {
+                bw.Write((long)s.Code);
+                WriteBytes(bw, Gbk.GetBytes(s.EmCode));
+                WriteBytes(bw, Gbk.GetBytes(s.Name));
+                bw.Write((short)TypeOf(s));
+            }
+            return bw.ToArray();
+        }
+
+        /// <summary>The client's security type of a row of the securities table.</summary>
+        public static MarketType TypeOf(Security s)
+        {
+            if (s.IsIndex)
+                return s.Market == "SH" ? MarketType.SHINDEX : MarketType.SZINDEX;
+            return s.Market == "SH" ? MarketType.SHALev1 : MarketType.SZALev1;
+        }
+
+        /// <summary>
+        /// Request: byte count, Int16 TypeCode per market. Answer: byte count; per market Int16 TypeCode, byte DST flag,
+        /// byte count, Int32 dates newest first (the first is the current trade date). TC_SH is the A-share market.
+        /// </summary>
+        private byte[] TradeDates(BinaryReader br)
+        {
+            int count = br.ReadByte();
+            List<short> asked = new List<short>();
+            for (int i = 0; i < count; i++)
+                asked.Add(br.ReadInt16());
+            List<short> served = asked.Where(m => m == (short)LorreNor.TypeCode.TC_SH).ToList();
+            BodyWriter bw = new BodyWriter();
+            bw.Write((byte)served.Count);
+            foreach (short m in served)
+            {
+                List<int> dates = market.TradeDates(market.Data.Securities.First(s => s.Market == "SH"));
+                dates.Reverse();
+                dates = dates.Take(byte.MaxValue).ToList();
+                bw.Write(m);
+                bw.Write((byte)0);
+                bw.Write((byte)dates.Count);
+                foreach (int d in dates)
+                    bw.Write(d);
+            }
+            return bw.ToArray();
+        }
+        #endregion
+
+        #region 分时
+        private class TrendOrgSubscription : Subscription
+        {
+            public FuncTypeOrg Func;
+            public Security Security;
+            public int Sent;
+
+            public override void Push(Service service, Session session)
+            {
+                List<TrendPoint> points = service.market.Trend(Security, service.market.Today);
+                if (points.Count > Sent)
+                {
+                    service.Send(session, MsgId, Func, true, service.TrendOrgBody(Security, service.market.Today, points, Sent));
+                    Sent = points.Count;
+                }
+            }
+        }
+
+        /// <summary>Request: Int64 code, Int32 date (0 = today), Int16 first point wanted.</summary>
+        private void TrendOrg(Session session, Frame request, FuncTypeOrg func, BinaryReader br)
+        {
+            Security s = market.Data.Find((int)br.ReadInt64());
+            int date = br.ReadInt32();
+            int from = Math.Max(0, (int)br.ReadInt16());
+            if (s == null)
+                return;
+            if (date <= 0)
+                date = market.Today;
+            List<TrendPoint> points = market.Trend(s, date);
+            Send(session, request, func, TrendOrgBody(s, date, points, Math.Min(from, points.Count)));
+            if (request.IsPush && date == market.Today && !market.Closed)
+                session.Subscriptions.Add(new TrendOrgSubscription { MsgId = request.MsgId, Func = func, Security = s, Sent = points.Count });
+        }
+
+        /// <summary>
+        /// ResTrendOrgDataPacket: Int64 code, float high/open/low/pre-close, Int32 date, Int16 0 points of the day
+        /// before, Int16 n, then per point Int32 time HHmmss, float price, Int32 volume, double amount, float average
+        /// price, Int32 sell volume, Int32 buy volume, Int32 deals.
+        /// </summary>
+        private byte[] TrendOrgBody(Security s, int date, List<TrendPoint> points, int from)
+        {
+            BodyWriter bw = new BodyWriter();
+            bw.Write((long)s.Code);
+            double pre = market.PreCloseOf(s, date);
+            bw.Write((float)(points.Count > 0 ? points.Max(p => p.Price) : pre));
+            bw.Write((float)(points.Count > 0 ? points[0].Price : pre));
+            bw.Write((float)(points.Count > 0 ? points.Min(p => p.Price) : pre));
+            bw.Write((float)pre);
+            bw.Write(date);
+            bw.Write((short)0);
+            bw.Write((short)(points.Count - from));
+            for (int i = from; i < points.Count; i++)
+            {
+                TrendPoint p = points[i];
+                bw.Write(p.Time * 100);
+                bw.Write((float)p.Price);
+                bw.Write((int)p.Volume);
+                bw.Write(p.Amount);
+                bw.Write((float)p.AvgPrice);
+                bw.Write((int)p.SellVolume);
+                bw.Write((int)p.BuyVolume);
+                bw.Write(p.Deals);
+            }
+            return bw.ToArray();
+        }
+
+        private class StockTrendSubscription : Subscription
+        {
+            public Security Security;
+            public int Sent;
+
+            public override void Push(Service service, Session session)
+            {
+                List<TrendPoint> points = service.market.Trend(Security, service.market.Today);
+                if (points.Count > Sent)
+                {
+                    service.Send(session, MsgId, FuncTypeRealTime.StockTrend, true, service.StockTrendBody(Security, points));
+                    Sent = points.Count;
+                }
+            }
+        }
+
+        /// <summary>Request: Int32 date, Int32 time, byte market, ASCII short code, byte trend flag.</summary>
+        private void StockTrend(Session session, Frame request, BinaryReader br)
+        {
+            br.ReadInt32();
+            br.ReadInt32();
+            Security s = ReadMarketCode(br, request.Body.Length - 8 - 1 - 1);
+            if (s == null)
+                return;
+            List<TrendPoint> points = market.Trend(s, market.Today);
+            Send(session, request, FuncTypeRealTime.StockTrend, StockTrendBody(s, points));
+            if (request.IsPush && !market.Closed)
+                session.Subscriptions.Add(new StockTrendSubscription { MsgId = request.MsgId, Security = s, Sent = points.Count });
+        }
+
+        /// <summary>
+        /// ResStockTrendDataPacket: byte market, 7-byte code, Int32 date, Int32 time, float high/low/pre-close,
+        /// Int16 offsets (0, 0), Int16 0 points of the day before, Int16 n, per point float price, Int32 volume,
+        /// float average price.
+        /// </summary>
+        private byte[] StockTrendBody(Security s, List<TrendPoint> points)
+        {
+            BodyWriter bw = new BodyWriter();
+            WriteMarketCode(bw, s);
+            bw.Write(market.Today);
+            bw.Write(market.Time * 100);
+            bw.Write((float)(points.Count > 0 ? points.Max(p => p.Price) : s.PreClose));
+            bw.Write((float)(points.Count > 0 ? points.Min(p => p.Price) : s.PreClose));
+            bw.Write((float)s.PreClose);
+            bw.Write((short)0);
+            bw.Write((short)0);
+            bw.Write((short)0);
+            bw.Write((short)points.Count);
+            foreach (TrendPoint p in points)
+            {
+                bw.Write((float)p.Price);
+                bw.Write((int)p.Volume);
+                bw.Write((float)p.AvgPrice);
+            }
+            return bw.ToArray();
+        }
+
+        /// <summary>
+        /// Request: Int32 date, Int32 time, Int32 days before, byte market, ASCII short code. Answer
+        /// (ResHisTrendDataPacket): byte market, 7-byte code, Int32 date, Int16 n, per point float price, Int32 volume,
+        /// double amount, Int32 buy volume, Int32 sell volume.
+        /// </summary>
+        private void HisTrend(Session session, Frame request, BinaryReader br)
+        {
+            int date = br.ReadInt32();
+            br.ReadInt32();
+            int before = br.ReadInt32();
+            Security s = ReadMarketCode(br, request.Body.Length - 12 - 1);
+            if (s == null)
+                return;
+            List<int> dates = market.TradeDates(s);
+            int at = date > 0 ? dates.IndexOf(date) : dates.Count - 1;
+            if (at >= 0)
+                date = dates[Math.Max(0, at - Math.Max(0, before))];
+            List<TrendPoint> points = market.Trend(s, date);
+            BodyWriter bw = new BodyWriter();
+            WriteMarketCode(bw, s);
+            bw.Write(date);
+            bw.Write((short)points.Count);
+            foreach (TrendPoint p in points)
+            {
+                bw.Write((float)p.Price);
+                bw.Write((int)p.Volume);
+                bw.Write(p.Amount);
+                bw.Write((int)p.BuyVolume);
+                bw.Write((int)p.SellVolume);
+            }
+            Send(session, request, FuncTypeRealTime.HisTrend, bw.ToArray());
+        }
+        #endregion
+
+        #region K线
+        private class KLineSubscription : Subscription
+        {
+            public FuncTypeOrg Func;
+            public Security Security;
+            public KLineCycleOrg Cycle;
+            public Bar Last;
+
+            public override void Push(Service service, Session session)
+            {
+                List<Bar> bars = service.market.KLine(Security, ToCycle(Cycle));
+                Bar last = bars[bars.Count - 1];
+                if (!last.Equals(Last))
+                {
+                    service.Send(session, MsgId, Func, true, service.KLineBody(Security, Cycle, new List<Bar> { last }));
+                    Last = last;
+                }
+            }
+        }
+
+        /// <summary>Request: Int64 code, Int16 KLineCycleOrg, byte range (ReqKLineDataRange), Int32 start, Int32 end, Int32 size.</summary>
+        private void KLineOrg(Session session, Frame request, FuncTypeOrg func, BinaryReader br)
+        {
+            Security s = market.Data.Find((int)br.ReadInt64());
+            KLineCycleOrg cycle = (KLineCycleOrg)br.ReadInt16();
+            KLineRange range = (KLineRange)br.ReadByte();
+            int start = br.ReadInt32();
+            int end = br.ReadInt32();
+            int size = br.ReadInt32();
+            if (s == null || !Enum.IsDefined(typeof(KLineCycleOrg), cycle))
+                return;
+            List<Bar> all = market.KLine(s, ToCycle(cycle));
+            Send(session, request, func, KLineBody(s, cycle, Market.Select(all, range, start, end, size)));
+            if (request.IsPush && !market.Closed)
+                session.Subscriptions.Add(new KLineSubscription { MsgId = request.MsgId, Func = func, Security = s, Cycle = cycle, Last = all[all.Count - 1] });
+        }
+
+        private static Cycle ToCycle(KLineCycleOrg cycle)
+        {
+            return (Cycle)Enum.Parse(typeof(Cycle), cycle.ToString());
+        }
+
+        /// <summary>
+        /// ResHisKLineOrgDataPacket / ResMintKLineOrgDataPacket: Int64 code, Int16 cycle, Int32 n, per bar Int32 date,
+        /// Int32 time HHmmss (0 for day and longer), float high/open/low/close, Int64 volume, double amount, then
+        /// Int64, Int64, float the client skips.
+        /// </summary>
+        private byte[] KLineBody(Security s, KLineCycleOrg cycle, List<Bar> bars)
+        {
+            BodyWriter bw = new BodyWriter();
+            bw.Write((long)s.Code);
+            bw.Write((short)cycle);
+            bw.Write(bars.Count);
+            foreach (Bar b in bars)
+            {
+                bw.Write(b.Date);
+                bw.Write(b.Time * 100);
+                bw.Write((float)b.High);
+                bw.Write((float)b.Open);
+                bw.Write((float)b.Low);
+                bw.Write((float)b.Close);
+                bw.Write(b.Volume);
+                bw.Write(b.Amount);
+                bw.Write(0L);
+                bw.Write(0L);
+                bw.Write(0f);
+            }
+            return bw.ToArray();
+        }
+        #endregion
+
+        #region 详细行情
+        private class DetailSubscription : Subscription
+        {
+            public Security Security;
+            public int Time;
+
+            public override void Push(Service service, Session session)
+            {
+                if (service.market.Time != Time)
+                {
+                    Time = service.market.Time;
+                    service.Send(session, MsgId, FuncTypeRealTime.StockDetailLev2, true, service.DetailBody(Security));
+                }
+            }
+        }
+
+        /// <summary>Request: Int32 packed code (ConvertCode.ConvertCodeToInt of short code and market), bool IsPush.</summary>
+        private void StockDetail(Session session, Frame request, BinaryReader br)
+        {
+            int packed = br.ReadInt32();
+            bool push = br.ReadBoolean();
+            Security s = market.Data.Securities.FirstOrDefault(x => Packed(x) == packed);
+            if (s == null)
+                return;
+            Send(session, request, FuncTypeRealTime.StockDetailLev2, DetailBody(s));
+            if ((push || request.IsPush) && !market.Closed)
+                session.Subscriptions.Add(new DetailSubscription { MsgId = request.MsgId, Security = s, Time = market.Time });
+        }
+
+        private static int Packed(Security s)
+        {
+            return ConvertCode.ConvertCodeToInt(Encoding.ASCII.GetBytes(s.ShortCode), (byte)MarketOf(s));
+        }
+
+        /// <summary>
+        /// ResStockDetailLev2DataPacket: byte market, Int32 time_t, 7-byte code, 10 bytes skipped, float pre-close,
+        /// open, high, low, now, double amount, UInt32 volume (index: in lots of 100), buy 1-5 and sell 1-5 (float
+        /// price, Int32 volume), float change, change ratio, amplitude in percent, (skipped), P/E, volume ratio,
+        /// Int32 5-day average volume, last volume, active buy volume, active sell volume, 3 floats skipped, float
+        /// 3-day and 6-day turnover, buy 6-10, sell 6-10.
+        /// </summary>
+        private byte[] DetailBody(Security s)
+        {
+            Quote q = market.Quote(s);
+            BodyWriter bw = new BodyWriter();
+            bw.Write((byte)MarketOf(s));
+            bw.Write(UnixTime(q.Date, q.Time));
+            bw.WriteCode7(s.ShortCode);
+            bw.Write(new byte[10]);
+            bw.Write((float)q.PreClose);
+            bw.Write((float)q.Open);
+            bw.Write((float)q.High);
+            bw.Write((float)q.Low);
+            bw.Write((float)q.Now);
+            bw.Write(q.Amount);
+            bw.Write((uint)(s.IsIndex ? q.Volume / 100 : q.Volume));
+            for (int i = 0; i < 5; i++)
+            {
+                bw.Write((float)q.BuyPrices[i]);
+                bw.Write((int)q.BuyVolumes[i]);
+            }
+            for (int i = 0; i < 5; i++)
+            {
+                bw.Write((float)q.SellPrices[i]);
+                bw.Write((int)q.SellVolumes[i]);
+            }
+            bw.Write((float)q.Change);
+            bw.Write((float)q.ChangeRatio);
+            bw.Write((float)(q.Amplitude * 100));
+            bw.Write(0f);
+            bw.Write(0f);
+            bw.Write((float)q.VolumeRatio);
+            bw.Write((int)q.Volume5DAvg);
+            bw.Write((int)q.LastVolume);
+            bw.Write((int)q.BuyVolumeTotal);
+            bw.Write((int)q.SellVolumeTotal);
+            bw.Write(0f);
+            bw.Write(0f);
+            bw.Write(0f);
+            bw.Write((float)TurnoverOver(s, 3));
+            bw.Write((float)TurnoverOver(s, 6));
+            for (int i = 5; i < 10; i++)
+            {
+                bw.Write((float)q.BuyPrices[i]);
+                bw.Write((int)q.BuyVolumes[i]);
+            }
+            for (int i = 5; i < 10; i++)
+            {
+                bw.Write((float)q.SellPrices[i]);
+                bw.Write((int)q.SellVolumes[i]);
+            }
+            return bw.ToArray();
+        }
+
+        /// <summary>Turnover of the last n days, today included.</summary>
+        private double TurnoverOver(Security s, int days)
+        {
+            if (s.FloatShares <= 0)
+                return 0;
+            List<Bar> bars = market.DayBars(s);
+            return bars.Skip(Math.Max(0, bars.Count - days)).Sum(b => (double)b.Volume) / s.FloatShares;
+        }
+
+        private static int UnixTime(int date, int hhmm)
+        {
+            DateTime local = new DateTime(date / 10000, date / 100 % 100, date % 100, hhmm / 100, hhmm % 100, 0, DateTimeKind.Local);
+            return (int)(local.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+        }
+        #endregion
+
+        #region 板块报价
+        /// <summary>Packet status of a report answer: all rows and fields / only what changed.</summary>
+        private const byte FullAnswer = 1, ChangesOnly = 0;
+
+        private class ReportSubscription : Subscription
+        {
+            public FuncTypeOrg Func;
+            public List<Security> Stocks;
+            public List<short> Fields;
+            public Dictionary<int, object[]> Last;
+
+            public override void Push(Service service, Session session)
+            {
+                Dictionary<int, object[]> now = service.ReportValues(Stocks, Fields);
+                BodyWriter rows = new BodyWriter();
+                int changed = 0;
+                foreach (Security s in Stocks)
+                {
+                    object[] before = Last[s.Code];
+                    object[] after = now[s.Code];
+                    long mask = 0;
+                    for (int k = 0; k < Fields.Count; k++)
+                    {
+                        if (!Equals(before[k], after[k]))
+                            mask |= 1L << (Fields.Count - 1 - k);
+                    }
+                    if (mask == 0)
+                        continue;
+                    changed++;
+                    service.WriteReportRow(rows, s, Fields, after, mask);
+                }
+                Last = now;
+                if (changed > 0)
+                    service.Send(session, MsgId, Func, true, service.ReportBody(ChangesOnly, Stocks.Count, changed, Fields, rows.ToArray()));
+            }
+        }
+
+        /// <summary>
+        /// Request: bool answer wanted, bool push, Int16 id count, Int64 ids ("91" + block id), byte field flag, byte
+        /// field count, Int16 ReqFieldIndexOrg per field. The members of the blocks are answered in full (packet status
+        /// 1), then while pushed only the fields that changed (status 0).
+        /// </summary>
+        private void BlockReport(Session session, Frame request, FuncTypeOrg func, BinaryReader br)
+        {
+            bool answer = br.ReadBoolean();
+            bool push = br.ReadBoolean();
+            int idCount = br.ReadInt16();
+            List<Security> stocks = new List<Security>();
+            for (int i = 0; i < idCount; i++)
+            {
+                string id = br.ReadInt64().ToString();
+                Block block = id.StartsWith("91") ? market.Data.FindBlock(id.Substring(2)) : null;
+                if (block == null)
+                    continue;
+                foreach (string em in block.EmCodes)
+                {
+                    Security s = market.Data.Find(em);
+                    if (s != null && !stocks.Contains(s))
+                        stocks.Add(s);
+                }
+            }
+            br.ReadByte();
+            int fieldCount = br.ReadByte();
+            List<short> fields = new List<short>();
+            for (int i = 0; i < fieldCount; i++)
+                fields.Add(br.ReadInt16());
+            fields = fields.Where(f => ConvertOrgFieldIndex.DicFieldIndex.ContainsKey((ReqFieldIndexOrg)f)).Take(64).ToList();
+            Dictionary<int, object[]> values = ReportValues(stocks, fields);
+            if (answer)
+            {
+                BodyWriter rows = new BodyWriter();
+                long all = fields.Count == 64 ? -1L : (1L << fields.Count) - 1;
+                foreach (Security s in stocks)
+                    WriteReportRow(rows, s, fields, values[s.Code], all);
+                Send(session, request, func, ReportBody(FullAnswer, stocks.Count, stocks.Count, fields, rows.ToArray()));
+            }
+            if ((push || request.IsPush) && !market.Closed)
+                session.Subscriptions.Add(new ReportSubscription { MsgId = request.MsgId, Func = func, Stocks = stocks, Fields = fields, Last = values });
+        }
+
+        /// <summary>
+        /// ResBlockReportDataPacket: byte error, Int32 total, byte packet status, Int32 row count, byte field count,
+        /// Int16 per field, then the rows (Int64 mask of the fields that follow, bit k = k-th field from the end;
+        /// Int64 code; the values typed by ConvertOrgFieldIndex).
+        /// </summary>
+        private byte[] ReportBody(byte status, int total, int rowCount, List<short> fields, byte[] rows)
+        {
+            BodyWriter bw = new BodyWriter();
+            bw.Write((byte)0);
+            bw.Write(total);
+            bw.Write(status);
+            bw.Write(rowCount);
+            bw.Write((byte)fields.Count);
+            foreach (short f in fields)
+                bw.Write(f);
+            bw.Write(rows);
+            return bw.ToArray();
+        }
+
+        private void WriteReportRow(BodyWriter bw, Security s, List<short> fields, object[] values, long mask)
+        {
+            bw.Write(mask);
+            bw.Write((long)s.Code);
+            for (int k = 0; k < fields.Count; k++)
+            {
+                if ((mask & (1L << (fields.Count - 1 - k))) == 0)
+                    continue;
+                WriteField(bw, ConvertOrgFieldIndex.DicFieldIndex[(ReqFieldIndexOrg)fields[k]].FieldTypeServer, values[k]);
+            }
+        }
+
+        private static void WriteField(BodyWriter bw, ReqFieldIndexType type, object value)
+        {
+            switch (type)
+            {
+                case ReqFieldIndexType.FT_STRINGORG:
+                    WriteBytes(bw, Encoding.Default.GetBytes(Convert.ToString(value)));
+                    break;
+                case ReqFieldIndexType.FT_TOPCODE:
+                    bw.Write(ConvertCodeOrg.ConvertCodeToLong(Convert.ToString(value)));
+                    break;
+                case ReqFieldIndexType.FT_DOUBLE:
+                    bw.Write(Convert.ToDouble(value));
+                    break;
+                case ReqFieldIndexType.FT_INT32:
+                case ReqFieldIndexType.FT_INTTOLONG:
+                    bw.Write(Convert.ToInt32(value));
+                    break;
+                case ReqFieldIndexType.FT_LONG:
+                case ReqFieldIndexType.FT_LONGFINANCE:
+                    bw.Write(Convert.ToInt64(value));
+                    break;
+                default:
+                    bw.Write(Convert.ToSingle(value));
+                    break;
+            }
+        }
+
+        private Dictionary<int, object[]> ReportValues(List<Security> stocks, List<short> fields)
+        {
+            Dictionary<int, object[]> values = new Dictionary<int, object[]>();
+            foreach (Security s in stocks)
+            {
+                Quote q = market.Quote(s);
+                values[s.Code] = fields.Select(f => FieldValue(s, q, ConvertOrgFieldIndex.DicFieldIndex[(ReqFieldIndexOrg)f].FieldClient)).ToArray();
+            }
+            return values;
+        }
+
+        /// <summary>The value of one client field of a security at the clock (0 where the data has nothing for it).</summary>
+        private object FieldValue(Security s, Quote q, FieldIndex field)
+        {
+            switch (field.ToString())
+            {
+                case "Code": return s.EmCode;
+                case "Name": return s.Name;
+                case "Now": return q.Now;
+                case "PreClose": return q.PreClose;
+                case "Open": return q.Open;
+                case "High": return q.High;
+                case "Low": return q.Low;
+                case "Volume": return q.Volume;
+                case "Amount": return q.Amount;
+                case "AveragePrice": return q.AvgPrice;
+                case "Difference": return q.Change;
+                case "DifferRange": return q.ChangeRatio;
+                case "Delta": return q.Amplitude;
+                case "Turnover": return q.Turnover;
+                case "VolumeRatio": return q.VolumeRatio;
+                case "DifferRange5D": return q.Change5D;
+                case "DifferRange20D": return q.Change20D;
+                case "DifferRange60D": return q.Change60D;
+                case "HighW52": return q.High52W;
+                case "LowW52": return q.Low52W;
+                case "Time": return q.Time * 100;
+                case "Ltg": return s.FloatShares;
+                case "ZGB": return s.TotalShares;
+                case "LTSZ": return (long)(q.Now * s.FloatShares);
+                case "ZSZ": return (long)(q.Now * s.TotalShares);
+                case "BuyPrice1": return q.BuyPrices[0];
+                case "SellPrice1": return q.SellPrices[0];
+                case "BuyVolume1": return q.BuyVolumes[0];
+                case "SellVolume1": return q.SellVolumes[0];
+                case "InnerDisk": return q.SellVolumeTotal;
+                case "OuterDisk": return q.BuyVolumeTotal;
+                case "DifferRange5Mint": return FiveMinuteChange(s, q);
+                case "UpLimit": return Math.Round(q.PreClose * (1 + LimitOf(s)), 2);
+                case "DownLimit": return Math.Round(q.PreClose * (1 - LimitOf(s)), 2);
+                case "Weibi":
+                    long buy = q.BuyVolumes.Take(5).Sum(), sell = q.SellVolumes.Take(5).Sum();
+                    return buy + sell == 0 ? 0 : (double)(buy - sell) / (buy + sell);
+                case "UpNum": return MembersOf(s).Count(m => market.Quote(m).Change > 0);
+                case "DownNum": return MembersOf(s).Count(m => market.Quote(m).Change < 0);
+                case "EqualNum": return MembersOf(s).Count(m => market.Quote(m).Change == 0);
+                case "TopStock":
+                    Security top = MembersOf(s).OrderByDescending(m => market.Quote(m).ChangeRatio).FirstOrDefault();
+                    return top == null ? "" : top.EmCode;
+            }
+            return 0;
+        }
+
+        /// <summary>The stocks an index stands for: every A share of its market.</summary>
+        private List<Security> MembersOf(Security s)
+        {
+            if (!s.IsIndex)
+                return new List<Security>();
+            return market.Data.Securities.Where(m => !m.IsIndex && m.Market == s.Market).ToList();
+        }
+
+        private double FiveMinuteChange(Security s, Quote q)
+        {
+            List<TrendPoint> points = market.Trend(s, market.Today);
+            if (points.Count == 0)
+                return 0;
+            double before = points.Count > 5 ? points[points.Count - 6].Price : q.PreClose;
+            return before == 0 ? 0 : (q.Now - before) / before;
+        }
+
+        /// <summary>Daily price limit: 20% on the growth boards (300xxx, 688xxx), else 10%.</summary>
+        private static double LimitOf(Security s)
+        {
+            return s.Type == "创业板" || s.Type == "科创板" ? 0.2 : 0.1;
+        }
+        #endregion
+
+        #region 帧
+        private static ReqMarketType MarketOf(Security s)
+        {
+            return s.Market == "SH" ? ReqMarketType.MT_SH : ReqMarketType.MT_SZ;
+        }
+
+        private void WriteMarketCode(BodyWriter bw, Security s)
+        {
+            bw.Write((byte)MarketOf(s));
+            bw.WriteCode7(s.ShortCode);
+        }
+
+        /// <summary>byte market then the ASCII short code of the given length.</summary>
+        private Security ReadMarketCode(BinaryReader br, int codeLength)
+        {
+            ReqMarketType m = (ReqMarketType)br.ReadByte();
+            string code = Encoding.ASCII.GetString(br.ReadBytes(Math.Max(0, codeLength))).TrimEnd('\0');
+            return market.Data.Find(DataPacket.GetEmCode(m, code));
+        }
+
+        private static void WriteBytes(BodyWriter bw, byte[] bytes)
+        {
+            int n = Math.Min(bytes.Length, byte.MaxValue);
+            bw.Write((byte)n);
+            bw.Write(bytes, 0, n);
+        }
+
+        private void Send(Session session, Frame request, FuncTypeOrg func, byte[] body)
+        {
+            Send(session, request.MsgId, func, false, body);
+        }
+
+        private void Send(Session session, Frame request, FuncTypeRealTime func, byte[] body)
+        {
+            Send(session, request.MsgId, func, false, body);
+        }
+
+        private void Send(Session session, int msgId, FuncTypeOrg func, bool push, byte[] body)
+        {
+            session.Send(new Frame { Family = DataPacket.FamilyOrg, Function = (int)func, MsgId = msgId, Flags = push ? Frame.FlagPush : (byte)0, Body = body });
+        }
+
+        private void Send(Session session, int msgId, FuncTypeRealTime func, bool push, byte[] body)
+        {
+            session.Send(new Frame { Family = DataPacket.FamilyRealTime, Function = (int)func, MsgId = msgId, Flags = push ? Frame.FlagPush : (byte)0, Body = body });
+        }
+        #endregion
+    }
+}
