@@ -41,6 +41,15 @@ namespace QuoteServer
         public int Deals;
     }
 
+    /// <summary>One deal: Time HHmmss, Flag 0 = active buy (outer), 1 = active sell (inner).</summary>
+    public struct Deal
+    {
+        public int Time;
+        public double Price;
+        public long Volume;
+        public byte Flag;
+    }
+
     /// <summary>The quote of one security at the clock. Ratios are fractions (0.0123 = 1.23%).</summary>
     public class Quote
     {
@@ -223,6 +232,38 @@ namespace QuoteServer
                 prev = bar.Close;
             }
             return points;
+        }
+
+        /// <summary>
+        /// Today's deals up to the clock: the opening auction at 09:30:00, then four deals per minute at :15, :30,
+        /// :45 and :00 through open, low, high, close of a rising bar (open, high, low, close of a falling one),
+        /// sharing its volume.
+        /// </summary>
+        public List<Deal> Deals(Security s)
+        {
+            List<Deal> deals = new List<Deal>();
+            double prev = s.PreClose;
+            byte flag = 0;
+            foreach (Bar bar in Minutes(s, Today))
+            {
+                if (bar.Volume <= 0)
+                    continue;
+                double[] prices = bar.Time == 930 ? new[] { bar.Close }
+                    : bar.Close >= bar.Open ? new[] { bar.Open, bar.Low, bar.High, bar.Close } : new[] { bar.Open, bar.High, bar.Low, bar.Close };
+                int minute = bar.Time / 100 * 60 + bar.Time % 100;
+                long left = bar.Volume;
+                for (int i = 0; i < prices.Length; i++)
+                {
+                    long volume = i == prices.Length - 1 ? left : bar.Volume / prices.Length / 100 * 100;
+                    left -= volume;
+                    int second = bar.Time == 930 ? minute * 60 : (minute - 1) * 60 + (i + 1) * 15;
+                    if (prices[i] != prev)
+                        flag = prices[i] > prev ? (byte)0 : (byte)1;
+                    deals.Add(new Deal { Time = second / 3600 * 10000 + second / 60 % 60 * 100 + second % 60, Price = prices[i], Volume = volume, Flag = flag });
+                    prev = prices[i];
+                }
+            }
+            return deals;
         }
 
         /// <summary>The close of the trade date before date (the security's pre-close today).</summary>

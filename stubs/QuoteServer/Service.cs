@@ -65,6 +65,10 @@ namespace QuoteServer
         {
             switch (func)
             {
+                case FuncTypeOrg.Init:
+                    Send(session, request, func, InitStatus(InitOrgStatus.Begin));
+                    Send(session, request, func, InitStatus(InitOrgStatus.Finished));
+                    break;
                 case FuncTypeOrg.HeartOrg:
                     Send(session, request, func, Heart());
                     break;
@@ -106,10 +110,22 @@ namespace QuoteServer
                 case FuncTypeRealTime.HisTrend:
                     HisTrend(session, request, br);
                     break;
+                case FuncTypeRealTime.TickTrade:
+                    Ticks(session, request, br);
+                    break;
             }
         }
 
         #region 初始化：代码表、交易日、心跳
+        /// <summary>ResInitOrgDataPacket: Int16 status.</summary>
+        private static byte[] InitStatus(InitOrgStatus status)
+        {
+            BodyWriter bw = new BodyWriter();
+            bw.Write((short)status);
+            return bw.ToArray();
+        }
+
+        /// <summary>ResHeartOrgDataPacket: Int32 date, Int32 time HHmmss of the clock.</summary>
         private byte[] Heart()
         {
             BodyWriter bw = new BodyWriter();
@@ -332,17 +348,20 @@ namespace QuoteServer
             public FuncTypeOrg Func;
             public Security Security;
             public KLineCycleOrg Cycle;
+            public int Count;
             public Bar Last;
 
+            /// <summary>The bar that changed; when a new bar began, the one before it (now complete) as well.</summary>
             public override void Push(Service service, Session session)
             {
                 List<Bar> bars = service.market.KLine(Security, ToCycle(Cycle));
+                int from = bars.Count > Count ? Math.Max(0, Count - 1) : bars.Count - 1;
                 Bar last = bars[bars.Count - 1];
-                if (!last.Equals(Last))
-                {
-                    service.Send(session, MsgId, Func, true, service.KLineBody(Security, Cycle, new List<Bar> { last }));
-                    Last = last;
-                }
+                if (bars.Count == Count && last.Equals(Last))
+                    return;
+                service.Send(session, MsgId, Func, true, service.KLineBody(Security, Cycle, bars.GetRange(from, bars.Count - from)));
+                Count = bars.Count;
+                Last = last;
             }
         }
 
@@ -360,7 +379,7 @@ namespace QuoteServer
             List<Bar> all = market.KLine(s, ToCycle(cycle));
             Send(session, request, func, KLineBody(s, cycle, Market.Select(all, range, start, end, size)));
             if (request.IsPush && !market.Closed)
-                session.Subscriptions.Add(new KLineSubscription { MsgId = request.MsgId, Func = func, Security = s, Cycle = cycle, Last = all[all.Count - 1] });
+                session.Subscriptions.Add(new KLineSubscription { MsgId = request.MsgId, Func = func, Security = s, Cycle = cycle, Count = all.Count, Last = all[all.Count - 1] });
         }
 
         private static Cycle ToCycle(KLineCycleOrg cycle)
@@ -504,6 +523,61 @@ namespace QuoteServer
         {
             DateTime local = new DateTime(date / 10000, date / 100 % 100, date % 100, hhmm / 100, hhmm % 100, 0, DateTimeKind.Local);
             return (int)(local.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+        }
+        #endregion
+
+        #region 逐笔成交
+        private class TickSubscription : Subscription
+        {
+            public Security Security;
+            public int Sent;
+
+            public override void Push(Service service, Session session)
+            {
+                List<Deal> deals = service.market.Deals(Security);
+                if (deals.Count > Sent)
+                {
+                    service.Send(session, MsgId, FuncTypeRealTime.TickTrade, true, service.TickBody(Security, deals, Sent));
+                    Sent = deals.Count;
+                }
+            }
+        }
+
+        /// <summary>Request: Int32 code, UInt16 count of the latest deals wanted (0 = all), byte flag.</summary>
+        private void Ticks(Session session, Frame request, BinaryReader br)
+        {
+            Security s = market.Data.Find(br.ReadInt32());
+            int count = br.ReadUInt16();
+            if (s == null)
+                return;
+            List<Deal> deals = market.Deals(s);
+            int from = count > 0 ? Math.Max(0, deals.Count - count) : 0;
+            Send(session, request, FuncTypeRealTime.TickTrade, TickBody(s, deals, from));
+            if (request.IsPush && !market.Closed)
+                session.Subscriptions.Add(new TickSubscription { MsgId = request.MsgId, Security = s, Sent = deals.Count });
+        }
+
+        /// <summary>
+        /// ResTickDataPacket: Int32 deals of the day, byte 0, UInt32 packed code, Int32 index of the first deal sent,
+        /// Int32 n, per deal Int32 time HHmmss, Int32 0, byte flag, Int32 price x 1000, Int32 volume.
+        /// </summary>
+        private byte[] TickBody(Security s, List<Deal> deals, int from)
+        {
+            BodyWriter bw = new BodyWriter();
+            bw.Write(deals.Count);
+            bw.Write((byte)0);
+            bw.Write((uint)Packed(s));
+            bw.Write(from);
+            bw.Write(deals.Count - from);
+            for (int i = from; i < deals.Count; i++)
+            {
+                bw.Write(deals[i].Time);
+                bw.Write(0);
+                bw.Write(deals[i].Flag);
+                bw.Write((int)Math.Round(deals[i].Price * 1000));
+                bw.Write((int)deals[i].Volume);
+            }
+            return bw.ToArray();
         }
         #endregion
 
