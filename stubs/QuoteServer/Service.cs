@@ -113,6 +113,9 @@ namespace QuoteServer
                 case FuncTypeRealTime.TickTrade:
                     Ticks(session, request, br);
                     break;
+                case FuncTypeRealTime.DealRequest:
+                    DealList(session, request, br);
+                    break;
             }
         }
 
@@ -576,6 +579,63 @@ namespace QuoteServer
                 bw.Write(deals[i].Flag);
                 bw.Write((int)Math.Round(deals[i].Price * 1000));
                 bw.Write((int)deals[i].Volume);
+            }
+            return bw.ToArray();
+        }
+
+        private class DealSubscription : Subscription
+        {
+            public Security Security;
+            public int Sent;
+
+            public override void Push(Service service, Session session)
+            {
+                List<Deal> deals = service.market.Deals(Security);
+                if (deals.Count > Sent)
+                {
+                    service.Send(session, MsgId, FuncTypeRealTime.DealRequest, true, service.DealBody(Security, deals, Sent));
+                    Sent = deals.Count;
+                }
+            }
+        }
+
+        /// <summary>Request: Int32 date (0 = today), Int32 time, Int32 0, byte market, ASCII short code.</summary>
+        private void DealList(Session session, Frame request, BinaryReader br)
+        {
+            int date = br.ReadInt32();
+            br.ReadInt32();
+            br.ReadInt32();
+            Security s = ReadMarketCode(br, request.Body.Length - 12 - 1);
+            if (s == null || (date != 0 && date != market.Today))
+                return;
+            List<Deal> deals = market.Deals(s);
+            Send(session, request, FuncTypeRealTime.DealRequest, DealBody(s, deals, 0));
+            if (request.IsPush && !market.Closed)
+                session.Subscriptions.Add(new DealSubscription { MsgId = request.MsgId, Security = s, Sent = deals.Count });
+        }
+
+        /// <summary>
+        /// ResDealRequestDataPacket: Int32 date, Int32 time, byte market, 7-byte code, Int32 index of the first deal
+        /// sent, Int32 n, per deal byte hour, minute, second, flag, Int32 price x 1000, Int32 volume, Int16 trades.
+        /// </summary>
+        private byte[] DealBody(Security s, List<Deal> deals, int from)
+        {
+            BodyWriter bw = new BodyWriter();
+            bw.Write(market.Today);
+            bw.Write(market.Time * 100);
+            WriteMarketCode(bw, s);
+            bw.Write(from);
+            bw.Write(deals.Count - from);
+            for (int i = from; i < deals.Count; i++)
+            {
+                Deal d = deals[i];
+                bw.Write((byte)(d.Time / 10000));
+                bw.Write((byte)(d.Time / 100 % 100));
+                bw.Write((byte)(d.Time % 100));
+                bw.Write(d.Flag);
+                bw.Write((int)Math.Round(d.Price * 1000));
+                bw.Write((int)d.Volume);
+                bw.Write((short)Math.Min(short.MaxValue, Math.Max(1, d.Volume / 1000)));
             }
             return bw.ToArray();
         }

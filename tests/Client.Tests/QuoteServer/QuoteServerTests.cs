@@ -1,0 +1,262 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using DalsaVexDataCore;
+using EmQTCP;
+using LorreNor;
+using Xunit;
+using QS = QuoteServer;
+
+namespace Client.Tests.QuoteServer
+{
+    /// <summary>The quote-server stand-in on a free port with its clock still at 10:30, reached by the quote core's ConnectManager.</summary>
+    public sealed class QuoteServerFixture : IDisposable
+    {
+        public readonly QS.MarketData Data = QS.MarketData.Load(QS.MarketData.DefaultDir);
+        public readonly QS.Server Server;
+        public readonly ConnectManager Cm;
+        private readonly List<DataPacket> received = new List<DataPacket>();
+
+        public QuoteServerFixture()
+        {
+            Server = new QS.Server(Data, Array.IndexOf(QS.MarketData.MinuteTimes, 1030));
+            int port = Server.Listen("127.0.0.1:0");
+            Cm = ConnectManager.CreateInstance();
+            ConnectManager.ServerHost = "127.0.0.1";
+            ConnectManager.ServerPort = port;
+            Cm.DoCMReceiveData += (s, e) => { lock (received) { received.Add(e.DataPacket); Monitor.PulseAll(received); } };
+        }
+
+        /// <summary>Sends the requests and waits for the packet of type T answering the last one (a push when push is set) that matches.</summary>
+        public T Ask<T>(bool push, Func<T, bool> match, params DataPacket[] requests) where T : DataPacket
+        {
+            lock (received)
+                received.Clear();
+            if (requests.Length > 0)
+                Cm.Request(requests.ToList());
+            int msgId = requests.Length > 0 ? requests[requests.Length - 1].MsgId : 0;
+            DateTime end = DateTime.Now.AddSeconds(10);
+            lock (received)
+            {
+                while (true)
+                {
+                    T found = received.OfType<T>().FirstOrDefault(p => (msgId == 0 || p.MsgId == msgId) && p.IsPush == push && (match == null || match(p)));
+                    if (found != null)
+                        return found;
+                    TimeSpan left = end - DateTime.Now;
+                    if (left <= TimeSpan.Zero)
+                        return null;
+                    Monitor.Wait(received, left);
+                }
+            }
+        }
+
+        /// <summary>Every packet received since the last Ask or Tick.</summary>
+        public List<DataPacket> Received
+        {
+            get { lock (received) return received.ToList(); }
+        }
+
+        public T Ask<T>(DataPacket request) where T : DataPacket
+        {
+            return Ask<T>(false, null, request);
+        }
+
+        /// <summary>Moves the stand-in's clock one minute on and waits for the push of type T for msgId.</summary>
+        public T Tick<T>(int msgId) where T : DataPacket
+        {
+            lock (received)
+                received.Clear();
+            Server.Tick();
+            DateTime end = DateTime.Now.AddSeconds(10);
+            lock (received)
+            {
+                while (true)
+                {
+                    T found = received.OfType<T>().FirstOrDefault(p => p.MsgId == msgId && p.IsPush);
+                    if (found != null)
+                        return found;
+                    TimeSpan left = end - DateTime.Now;
+                    if (left <= TimeSpan.Zero)
+                        return null;
+                    Monitor.Wait(received, left);
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            Server.Dispose();
+        }
+    }
+
+    public class QuoteServerTests : IClassFixture<QuoteServerFixture>
+    {
+        private const int Bank = 101, Electronics = 106, ShIndex = 111;
+        private readonly QuoteServerFixture f;
+
+        public QuoteServerTests(QuoteServerFixture fixture)
+        {
+            f = fixture;
+            if (!DetailData.EmCodeToUnicode.ContainsKey("600901.SH"))
+                Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
+        }
+
+        private QS.Bar[] Minutes(string emCode, int date)
+        {
+            return f.Data.MinuteBars[emCode][date];
+        }
+
+        [Fact]
+        public void InitAsTheDataCenterAsksIt_RegistersSecuritiesTradeDatesAndFinishes()
+        {
+            var init = new OrgDataPacket { RequestType = FuncTypeOrg.Init };
+            Assert.NotNull(f.Ask<ResInitOrgDataPacket>(false, p => p.InitStatus == InitOrgStatus.Finished, new ReqStockDictDataPacket(), new ReqMarketTradeDateDataPacket(), init));
+
+            Assert.Equal(Bank, DetailData.EmCodeToUnicode["600901.SH"]);
+            Assert.Equal("示例银行", DllImportHelper.GetFieldDataString(Bank, FieldIndex.Name));
+            Assert.Equal(MarketType.SHINDEX, DllImportHelper.GetMarketType(ShIndex));
+            ResMarketTradeDateDataPacket dates = f.Ask<ResMarketTradeDateDataPacket>(new ReqMarketTradeDateDataPacket());
+            List<int> sh = dates.Data[global::LorreNor.TypeCode.TC_SH].TradeDateList;
+            Assert.Equal(f.Data.TradeDates["SH"].Count, sh.Count);
+            Assert.Equal(20240110, sh[0]);
+            ResHeartOrgDataPacket heart = f.Ask<ResHeartOrgDataPacket>(new ReqHeartOrgDataPacket());
+            Assert.Equal(20240110, heart.Date);
+            Assert.Equal(f.Server.Market.Time * 100, heart.Time);
+        }
+
+        [Fact]
+        public void Detail_IsTheLatestMinuteAndIsPushedEveryMinute()
+        {
+            QS.Bar[] today = Minutes("000902.SZ", 20240110);
+            var req = new ReqStockDetailLev2DataPacket { Code = Electronics };
+            Assert.NotNull(f.Ask<ResStockDetailLev2DataPacket>(req));
+            int point = f.Server.Market.Point;
+
+            float now = DllImportHelper.GetFieldDataSingle(Electronics, FieldIndex.Now);
+            float pre = DllImportHelper.GetFieldDataSingle(Electronics, FieldIndex.PreClose);
+            Assert.Equal((float)today[point].Close, now);
+            Assert.Equal((float)f.Data.Find("000902.SZ").PreClose, pre);
+            Assert.Equal((now - pre) / pre, DllImportHelper.GetFieldDataSingle(Electronics, FieldIndex.DifferRange), 4);
+            Assert.Equal(today.Take(point + 1).Sum(b => b.Volume), DllImportHelper.GetFieldDataInt64(Electronics, FieldIndex.Volume));
+
+            Assert.NotNull(f.Tick<ResStockDetailLev2DataPacket>(req.MsgId));
+            Assert.Equal((float)today[point + 1].Close, DllImportHelper.GetFieldDataSingle(Electronics, FieldIndex.Now));
+            f.Cm.Request(new ReqStockDetailLev2DataPacket { Code = Electronics, MsgId = req.MsgId, IsPush = false });
+        }
+
+        [Fact]
+        public void Trend_TodayUpToTheClockAndAHistoryDay_AverageIsCumulativeAmountOverVolume()
+        {
+            QS.Bar[] today = Minutes("600901.SH", 20240110);
+            int point = f.Server.Market.Point;
+            var req = new ReqTrendOrgDataPacket { Code = Bank };
+            ResTrendOrgDataPacket res = f.Ask<ResTrendOrgDataPacket>(req);
+
+            Assert.Equal(point + 1, res.MinNum);
+            Assert.Equal(20240110, res.TrendData.Date);
+            OneMinuteDataRec last = res.TrendData.MintDatas[point];
+            Assert.Equal((float)today[point].Close, last.Price);
+            double avg = today.Take(point + 1).Sum(b => b.Amount) / today.Take(point + 1).Sum(b => b.Volume);
+            Assert.Equal((float)avg, last.AverPrice, 4);
+
+            ResTrendOrgDataPacket push = f.Tick<ResTrendOrgDataPacket>(req.MsgId);
+            Assert.Equal(1, push.MinNum);
+            Assert.Equal((float)today[point + 1].Close, push.TrendData.MintDatas[point + 1].Price);
+            f.Cm.Request(new ReqTrendOrgDataPacket { Code = Bank, MsgId = req.MsgId, IsPush = false });
+
+            ResTrendOrgDataPacket history = f.Ask<ResTrendOrgDataPacket>(new ReqTrendOrgHistoryDataPacket { Code = Bank, Date = 20240109 });
+            Assert.Equal(241, history.MinNum);
+            Assert.Equal((float)Minutes("600901.SH", 20240109)[240].Close, history.TrendData.MintDatas[240].Price);
+        }
+
+        [Fact]
+        public void KLine_WeekBarAggregatesItsDays_AndTheRequestedSizeIsKept()
+        {
+            var req = new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleWeek, ApplySize = 3 };
+            ResHisKLineOrgDataPacket res = f.Ask<ResHisKLineOrgDataPacket>(req);
+
+            Assert.Equal(3, res.KLineCount);
+            OneKLineDataRec[] weeks = DllImportHelper.GetKLineData(Bank, KLineCycle.CycleWeek, IsDivideRightType.Non);
+            OneKLineDataRec week = weeks.Single(w => w.Year == 2024 && w.Month == 1 && w.Day == 5);
+            List<QS.Bar> days = f.Data.DayBars["600901.SH"].Where(d => d.Date >= 20240101 && d.Date <= 20240105).ToList();
+            Assert.Equal(4, days.Count);
+            Assert.Equal((float)days.First().Open, week.Open);
+            Assert.Equal((float)days.Last().Close, week.Close);
+            Assert.Equal((float)days.Max(d => d.High), week.High);
+            Assert.Equal((float)days.Min(d => d.Low), week.Low);
+            Assert.Equal(days.Sum(d => d.Volume), week.Volume);
+        }
+
+        [Fact]
+        public void KLine_FiveMinuteBarsTakeTheOpeningAuctionIntoTheFirst()
+        {
+            var req = new ReqMintKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleMint5, DataRange = ReqKLineDataRange.StartDateToNow, StartDate = 20240109 };
+            Assert.NotNull(f.Ask<ResMintKLineOrgDataPacket>(req));
+            OneKLineDataRec[] bars = DllImportHelper.GetKLineData(Bank, KLineCycle.CycleMint5, IsDivideRightType.Non);
+
+            QS.Bar[] day = Minutes("600901.SH", 20240109);
+            Assert.Equal(48 + Math.Max(1, (f.Server.Market.Point + 4) / 5), bars.Length);
+            OneKLineDataRec first = bars[0];
+            Assert.Equal(9, first.Hour);
+            Assert.Equal(35, first.Minute);
+            Assert.Equal(day.Take(6).Sum(b => b.Volume), first.Volume);
+            Assert.Equal((float)day[0].Open, first.Open);
+            Assert.Equal((float)day[5].Close, first.Close);
+        }
+
+        [Fact]
+        public void BlockReport_FullAnswerThenOnlyChangedFields_ChangeAgainstPrices()
+        {
+            var req = new ReqBlockReportDataPacket("001004");
+            req.FieldIndexList = new List<short> { (short)ReqFieldIndexOrg.Name, (short)ReqFieldIndexOrg.Now, (short)ReqFieldIndexOrg.PreClose, (short)ReqFieldIndexOrg.High, (short)ReqFieldIndexOrg.Low,
+                (short)ReqFieldIndexOrg.DifferRange, (short)ReqFieldIndexOrg.Delta, (short)ReqFieldIndexOrg.Turnover, (short)ReqFieldIndexOrg.DifferRange5D, (short)ReqFieldIndexOrg.HighW52 };
+            ResBlockReportDataPacket full = f.Ask<ResBlockReportDataPacket>(req);
+
+            Assert.Equal(1, full.PacketStatus);
+            Assert.Equal(10, full.CodeList.Count);
+            QS.Security s = f.Data.Find("000902.SZ");
+            QS.Bar[] today = Minutes(s.EmCode, 20240110).Take(f.Server.Market.Point + 1).ToArray();
+            float now = DllImportHelper.GetFieldDataSingle(s.Code, FieldIndex.Now);
+            Assert.Equal((float)today.Last().Close, now);
+            Assert.Equal((float)((now - s.PreClose) / s.PreClose), DllImportHelper.GetFieldDataSingle(s.Code, FieldIndex.DifferRange), 5);
+            Assert.Equal((float)((today.Max(b => b.High) - today.Min(b => b.Low)) / s.PreClose), DllImportHelper.GetFieldDataSingle(s.Code, FieldIndex.Delta), 5);
+            Assert.Equal((float)((double)today.Sum(b => b.Volume) / s.FloatShares), DllImportHelper.GetFieldDataSingle(s.Code, FieldIndex.Turnover), 6);
+            List<QS.Bar> past = f.Data.DayBars[s.EmCode];
+            Assert.Equal((float)((now - past[past.Count - 5].Close) / past[past.Count - 5].Close), DllImportHelper.GetFieldDataSingle(s.Code, FieldIndex.DifferRange5D), 5);
+
+            ResBlockReportDataPacket push = f.Tick<ResBlockReportDataPacket>(req.MsgId);
+            Assert.Equal(0, push.PacketStatus);
+            Assert.All(push.ChangedFields.Values, fields => Assert.DoesNotContain(FieldIndex.Name, fields));
+            Assert.All(push.ChangedFields.Values, fields => Assert.DoesNotContain(FieldIndex.PreClose, fields));
+            f.Cm.Request(new ReqBlockReportDataPacket("001004") { MsgId = req.MsgId, IsPush = false, IsResponseData = false });
+        }
+
+        [Fact]
+        public void TicksAndDealList_FourDealsPerMinuteShareItsVolume()
+        {
+            QS.Bar[] today = Minutes("600901.SH", 20240110);
+            int point = f.Server.Market.Point;
+            ResTickDataPacket res = f.Ask<ResTickDataPacket>(new ReqTickDataPacket { Code = Bank, Num = 8 });
+
+            List<OneTickDataRec> deals = res.TickData.TickDatasList;
+            Assert.Equal(8, deals.Count);
+            Assert.Equal((int)Math.Round(today[point].Close * 1000), deals[7].Price);
+            Assert.Equal(today[point].Volume, deals.Skip(4).Sum(d => (long)d.Volume));
+            Assert.Equal(today[point].Time * 100, deals[7].Time);
+
+            ResDealRequestDataPacket list = f.Ask<ResDealRequestDataPacket>(new ReqDealRequestDataPacket { Code = Bank });
+            Assert.Equal(1 + 4 * point, list.OneStockDealDatas.DealDatas.Count);
+            Assert.Equal(today.Take(point + 1).Sum(b => b.Volume), list.OneStockDealDatas.DealDatas.Sum(d => (long)d.Volume));
+        }
+
+        [Fact]
+        public void RequestsForUnknownCodesAreLeftUnanswered()
+        {
+            var unknown = new ReqHisKLineOrgDataPacket { Code = 999 };
+            Assert.NotNull(f.Ask<ResHeartOrgDataPacket>(false, null, unknown, new ReqHeartOrgDataPacket()));
+            Assert.DoesNotContain(f.Received, p => p.MsgId == unknown.MsgId);
+        }
+    }
+}
