@@ -116,6 +116,10 @@ namespace QuoteServer
                 case FuncTypeRealTime.DealRequest:
                     DealList(session, request, br);
                     break;
+                case FuncTypeRealTime.HisKLine:
+                case FuncTypeRealTime.MinKLine:
+                    KLineRealTime(session, request, func, br);
+                    break;
             }
         }
 
@@ -416,6 +420,60 @@ namespace QuoteServer
                 bw.Write(0f);
             }
             return bw.ToArray();
+        }
+
+        /// <summary>
+        /// Request: byte market, ASCII short code, byte KLineCycle + 1, byte range, Int32 start, Int32 end, Int32 size.
+        /// Answer (ResHisKLineDataPacket): byte market, 7-byte code, byte cycle + 1, Int32 n, per bar Int32 date,
+        /// float open/close/high/low, Int32 volume, double amount. The client places minute bars by their position in
+        /// the day and reads volume and amount as running totals of the day, so minute answers start at a day's
+        /// first bar. Int32 volumes of indices are in lots of 100, as in the detail packet.
+        /// </summary>
+        private void KLineRealTime(Session session, Frame request, FuncTypeRealTime func, BinaryReader br)
+        {
+            Security s = ReadMarketCode(br, request.Body.Length - 15);
+            int cycleValue = br.ReadByte() - 1;
+            KLineRange range = (KLineRange)br.ReadByte();
+            int start = br.ReadInt32();
+            int end = br.ReadInt32();
+            int size = br.ReadInt32();
+            if (s == null || !Enum.IsDefined(typeof(Cycle), cycleValue))
+                return;
+            Cycle cycle = (Cycle)cycleValue;
+            List<Bar> all = market.KLine(s, cycle);
+            List<Bar> bars = Market.Select(all, range, start, end, size);
+            bool minutes = Market.MinutesOf(cycle) > 0;
+            if (minutes && bars.Count > 0)
+            {
+                int first = all.FindIndex(b => b.Date == bars[0].Date);
+                bars = all.GetRange(first, all.IndexOf(bars[bars.Count - 1]) - first + 1);
+            }
+            BodyWriter bw = new BodyWriter();
+            WriteMarketCode(bw, s);
+            bw.Write((byte)(cycleValue + 1));
+            bw.Write(bars.Count);
+            long volume = 0;
+            double amount = 0;
+            int day = 0;
+            foreach (Bar b in bars)
+            {
+                if (!minutes || b.Date != day)
+                {
+                    volume = 0;
+                    amount = 0;
+                    day = b.Date;
+                }
+                volume += b.Volume;
+                amount += b.Amount;
+                bw.Write(b.Date);
+                bw.Write((float)b.Open);
+                bw.Write((float)b.Close);
+                bw.Write((float)b.High);
+                bw.Write((float)b.Low);
+                bw.Write((int)(s.IsIndex ? volume / 100 : volume));
+                bw.Write(amount);
+            }
+            Send(session, request, func, bw.ToArray());
         }
         #endregion
 

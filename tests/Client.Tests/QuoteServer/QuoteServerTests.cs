@@ -204,6 +204,13 @@ namespace Client.Tests.QuoteServer
             Assert.Equal(day.Take(6).Sum(b => b.Volume), first.Volume);
             Assert.Equal((float)day[0].Open, first.Open);
             Assert.Equal((float)day[5].Close, first.Close);
+
+            // The real-time K-line packet sends running day totals; the client turns them back into each bar's volume.
+            var realTime = new ReqMinKLineDataPacket { Code = Bank, Cycle = KLineCycle.CycleMint5, ApplySize = 3 };
+            ResHisKLineDataPacket res = f.Ask<ResHisKLineDataPacket>(realTime);
+            OneKLineDataRec[] again = DllImportHelper.GetKLineData(Bank, KLineCycle.CycleMint5, IsDivideRightType.Non);
+            Assert.Equal(bars.Last().Volume, again.Last().Volume);
+            Assert.Equal(bars[bars.Length - 2].Volume, again[again.Length - 2].Volume);
         }
 
         [Fact]
