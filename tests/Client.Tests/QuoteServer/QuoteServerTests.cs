@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using DalsaVexDataCore;
 using EmQTCP;
 using LorreNor;
 using Xunit;
@@ -33,29 +32,9 @@ namespace Client.Tests.QuoteServer
         {
             lock (received)
                 received.Clear();
-            if (requests.Length > 0)
-                Cm.Request(requests.ToList());
-            int msgId = requests.Length > 0 ? requests[requests.Length - 1].MsgId : 0;
-            DateTime end = DateTime.Now.AddSeconds(10);
-            lock (received)
-            {
-                while (true)
-                {
-                    T found = received.OfType<T>().FirstOrDefault(p => (msgId == 0 || p.MsgId == msgId) && p.IsPush == push && (match == null || match(p)));
-                    if (found != null)
-                        return found;
-                    TimeSpan left = end - DateTime.Now;
-                    if (left <= TimeSpan.Zero)
-                        return null;
-                    Monitor.Wait(received, left);
-                }
-            }
-        }
-
-        /// <summary>Every packet received since the last Ask or Tick.</summary>
-        public List<DataPacket> Received
-        {
-            get { lock (received) return received.ToList(); }
+            Cm.Request(requests.ToList());
+            int msgId = requests[requests.Length - 1].MsgId;
+            return Wait<T>(p => p.MsgId == msgId && p.IsPush == push && (match == null || match(p)));
         }
 
         public T Ask<T>(DataPacket request) where T : DataPacket
@@ -69,12 +48,23 @@ namespace Client.Tests.QuoteServer
             lock (received)
                 received.Clear();
             Server.Tick();
+            return Wait<T>(p => p.MsgId == msgId && p.IsPush);
+        }
+
+        /// <summary>Every packet received since the last Ask or Tick.</summary>
+        public List<DataPacket> Received
+        {
+            get { lock (received) return received.ToList(); }
+        }
+
+        private T Wait<T>(Func<T, bool> match) where T : DataPacket
+        {
             DateTime end = DateTime.Now.AddSeconds(10);
             lock (received)
             {
                 while (true)
                 {
-                    T found = received.OfType<T>().FirstOrDefault(p => p.MsgId == msgId && p.IsPush);
+                    T found = received.OfType<T>().FirstOrDefault(match);
                     if (found != null)
                         return found;
                     TimeSpan left = end - DateTime.Now;
@@ -87,6 +77,7 @@ namespace Client.Tests.QuoteServer
 
         public void Dispose()
         {
+            Cm.Close();
             Server.Dispose();
         }
     }
@@ -207,7 +198,7 @@ namespace Client.Tests.QuoteServer
 
             // The real-time K-line packet sends running day totals; the client turns them back into each bar's volume.
             var realTime = new ReqMinKLineDataPacket { Code = Bank, Cycle = KLineCycle.CycleMint5, ApplySize = 3 };
-            ResHisKLineDataPacket res = f.Ask<ResHisKLineDataPacket>(realTime);
+            Assert.NotNull(f.Ask<ResHisKLineDataPacket>(realTime));
             OneKLineDataRec[] again = DllImportHelper.GetKLineData(Bank, KLineCycle.CycleMint5, IsDivideRightType.Non);
             Assert.Equal(bars.Last().Volume, again.Last().Volume);
             Assert.Equal(bars[bars.Length - 2].Volume, again[again.Length - 2].Volume);
