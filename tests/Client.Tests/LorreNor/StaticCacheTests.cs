@@ -43,6 +43,8 @@ namespace Client.Tests.LorreNor
                 bw.Write(5); bw.Write(1); bw.Write(700020);
                 Finance(1000000).Serialize(bw);
             }
+            // A quote server answered earlier in this run may have loaded the cache already: start from none.
+            typeof(FinanceStaticCache).GetField("_staticCache", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             DataCenterCore dc = DataCenterCore.CreateInstance();
             bool raised = false;
             dc.InitMarkets += (s, e) => raised = true;
