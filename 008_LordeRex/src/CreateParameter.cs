@@ -77,5 +77,16 @@ namespace LordeRex
             List<NameValue> list = GetCustomValues(type);
             return list != null && list.Exists(x => x.Selected);
         }
+
+        /// <summary>
+        /// 指标函数参数类型（SOURCETYPE 为 INDEX）：带这种参数的指标以函数调用取数，参数列表随请求作为 Arguments 发送
+        /// </summary>
+        public static bool IsIndexFormType(string type)
+        {
+            long code;
+            ParameterType pt;
+            return long.TryParse(type, out code) && ParamType.TryGetValue(code, out pt)
+                && string.Equals(pt.SOURCETYPE, "INDEX", StringComparison.OrdinalIgnoreCase);
+        }
     }
 }

@@ -12,6 +12,7 @@ namespace LordeRex.Entity2
         private string typename;
         private string typedescription;
         private string customvalue;
+        private string sourcetype;
 
         /// <summary>
         /// 参数类型代码（参数的 Type）
@@ -47,6 +48,15 @@ namespace LordeRex.Entity2
         {
             get { return customvalue; }
             set { customvalue = value; }
+        }
+
+        /// <summary>
+        /// 取值来源："TABLE"（可选值表）、"MOTHOD"（由方法取值）、"INDEX"（值为指标函数的调用参数，随请求作为 Arguments 发送）
+        /// </summary>
+        public string SOURCETYPE
+        {
+            get { return sourcetype; }
+            set { sourcetype = value; }
         }
     }
 }

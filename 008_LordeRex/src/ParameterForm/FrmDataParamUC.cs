@@ -159,7 +159,7 @@ namespace LordeRex.ParameterForm
         /// <summary>
         /// 按参数类型代码选编辑控件
         /// </summary>
-        private BaseUserControl CreateEditor(ObjectParamter p)
+        internal static BaseUserControl CreateEditor(ObjectParamter p)
         {
             string type = p.Type ?? string.Empty;
             string title = p.Description ?? p.Name;

@@ -1226,19 +1226,19 @@ namespace ScalableExpress
                     case MarkType.BOOL:
                     case MarkType.STRING:
                         #region 操作TreeNode node2
-                        ExpTreeNode node2 = new ExpTreeNode();
-                        node2.value = marks[i];
+                        ExpTreeNode node8 = new ExpTreeNode();
+                        node8.value = marks[i];
                         //第一个元素，直接压入根节点
 
                         if (lastMarkIsFunc)
                         {
                             //如果前一个为func,那么当前元素为函数的第一个参数
-                            stacks.Push(node2);
+                            stacks.Push(node8);
                             lastMarkIsFunc = false;
                         }
                         else if (stacks.Count == 0)
                         {
-                            stacks.Push(node2);
+                            stacks.Push(node8);
                         }
                         else
                         {
@@ -1246,7 +1246,7 @@ namespace ScalableExpress
                             // top of the stack. This relies on ValidateMarks having rejected two
                             // operands standing next to each other.
                             ExpTreeNode node3 = stacks.Pop();
-                            node3.childs[1] = node2;
+                            node3.childs[1] = node8;
                             stacks.Push(node3);
                         }
                         #endregion

@@ -22,7 +22,7 @@ using TorroVan.Event;
 using QuateMex.Events;
 using LanraVel;
 using QuateMex.Data;
-using QuateMex.Entity.EventAndDelegate;
+using static QuateMex.Entity.EventAndDelegate;
 using CyriTo;
 
 namespace QuateMex.Control

@@ -10,12 +10,11 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Threading;
 
-using TorroVan.BlockInterface;
 
 using LanraVel;
 using QuateMex.Data;
 using QuateMex.Entity;
-using TorroVan.Event.TreeListCustomEvent;
+using static TorroVan.Event.TreeListCustomEvent;
 using CyriTo;
 using QuateMex.Util;
 using QuateMex.App;

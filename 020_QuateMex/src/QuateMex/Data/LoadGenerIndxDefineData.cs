@@ -7,6 +7,7 @@ using LanraVel;
 using QuateMex.DataService;
 using QuateMex.Entity;
 using QuateMex.Util;
+using TorroVan.Utils;
 
 namespace QuateMex.Data
 {
@@ -241,11 +242,11 @@ namespace QuateMex.Data
             {
                 ic = new IndCateGory();
                 ic.ID = ConvertUtil.ParseDouble(dr["ID"]);
-                ic.CategoryCode = ConvertUtil.ParseString(dr["CATEGORYCODE"]);
-                ic.CategoryName = ConvertUtil.ParseString(dr["CATEGORYNAME"]);
-                ic.PCategoryCode = ConvertUtil.ParseString(dr["PCATEGORYCODE"]);
-                ic.SecuCategory = ConvertUtil.ParseString(dr["SECUCATEGORY"]);
-                ic.CateGoryDesc = ConvertUtil.ParseString(dr["CATEGORYDESC"]);
+                ic.CategoryCode = ConvertUtil.Parsestring(dr["CATEGORYCODE"]);
+                ic.CategoryName = ConvertUtil.Parsestring(dr["CATEGORYNAME"]);
+                ic.PCategoryCode = ConvertUtil.Parsestring(dr["PCATEGORYCODE"]);
+                ic.SecuCategory = ConvertUtil.Parsestring(dr["SECUCATEGORY"]);
+                ic.CateGoryDesc = ConvertUtil.Parsestring(dr["CATEGORYDESC"]);
                 ic.CateGoryLevel = ConvertUtil.ParseInt(dr["CATEGORYLEVEL"]);
                 iclist.Add(ic);
             }
@@ -262,17 +263,17 @@ namespace QuateMex.Data
             {
                 ic = new Indicator();
                 ic.ID = ConvertUtil.ParseDouble(dr["ID"]);
-                ic.IndicatorCode = ConvertUtil.ParseString(((dr["INDICATORCODE"])));
-                ic.IndicatorName = ConvertUtil.ParseString(dr["INDICATORNAME"]);
-                ic.RefIndicatorCode = ConvertUtil.ParseString(dr["REFINDICATORCODE"]);
-                ic.CategoryCode = ConvertUtil.ParseString(dr["CATEGORYCODE"]);
-                ic.IndexDescription = ConvertUtil.ParseString(dr["INDICATORDESC"]);
+                ic.IndicatorCode = ConvertUtil.Parsestring(((dr["INDICATORCODE"])));
+                ic.IndicatorName = ConvertUtil.Parsestring(dr["INDICATORNAME"]);
+                ic.RefIndicatorCode = ConvertUtil.Parsestring(dr["REFINDICATORCODE"]);
+                ic.CategoryCode = ConvertUtil.Parsestring(dr["CATEGORYCODE"]);
+                ic.IndexDescription = ConvertUtil.Parsestring(dr["INDICATORDESC"]);
                 ic.IndexType = ConvertUtil.ParseByte(dr["INDICATORTYPE"]);
                 ic.UintType = ConvertUtil.ParseDouble(dr["UNITTYPE"]);
-                ic.ParaMeters = ConvertUtil.ParseString(dr["PARAMETERS"]);
-                ic.DataSourceEngName = ConvertUtil.ParseString(dr["DATASOURCEENGNAME"]);
-                ic.FieldName = ConvertUtil.ParseString(dr["FIELDNAME"]);
-                ic.IndDataType = ConvertUtil.ParseString(dr["IndDataType"]);
+                ic.ParaMeters = ConvertUtil.Parsestring(dr["PARAMETERS"]);
+                ic.DataSourceEngName = ConvertUtil.Parsestring(dr["DATASOURCEENGNAME"]);
+                ic.FieldName = ConvertUtil.Parsestring(dr["FIELDNAME"]);
+                ic.IndDataType = ConvertUtil.Parsestring(dr["IndDataType"]);
                 iclist.Add(ic);
             }
         }

@@ -8,7 +8,6 @@ using LanraVel;
 
 namespace QuateMex.DataService
 {
-    public delegate void AcceptCallBackEventHandle(DataTable cDS);
     /// <summary>
     /// Merges queued indicator data into a trimmed copy of a table on a background thread. It
     /// raises AcceptCallBackEvent once every requested ID has been received or ignored.

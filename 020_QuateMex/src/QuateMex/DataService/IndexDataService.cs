@@ -12,8 +12,6 @@ using EmSocketClient;
 using LanraVel;
 using LordeRex;
 using LordeRex.Entity;
-using TorroVan.Entity;
-using TorroVan.BlockHandle;
 using TorroVan.Utils;
 using DorsaTec;
 using DraviNix;

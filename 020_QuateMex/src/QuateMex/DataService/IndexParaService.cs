@@ -337,7 +337,7 @@ namespace QuateMex.DataService
                                 else if (((indicator.CategoryCode.StartsWith("101")) | (indicator.CategoryCode.StartsWith("102"))) && _type == "287")
                                 {
                                     isModified = true;
-                                    indicatorCaption += string.Format("[{0}] {1}{2}", one.Description, CommData.ParameterMethod.GetCompanyNameByCode(one.DefaultValue.ToString()), splitStr);
+                                    indicatorCaption += string.Format("[{0}] {1}{2}", one.Description, LordeRex.CommData.ParameterMethod.GetCompanyNameByCode(one.DefaultValue.ToString()), splitStr);
                                 }
                                 else if (_type.Equals("217"))
                                 {
@@ -363,7 +363,7 @@ namespace QuateMex.DataService
                                                 isNew = false;
                                                 indusCate = "证监会2001";
                                             }
-                                            string indsType = CommData.ParameterMethod.GetIndustryCategoryNameFromCode(isNew, values[1]);
+                                            string indsType = LordeRex.CommData.ParameterMethod.GetIndustryCategoryNameFromCode(isNew, values[1]);
                                             indicatorCaption += string.Format("[{0}] {1}{2}", one.Description, indusCate+","+indsType, splitStr);
                                         }
                                     }
@@ -525,7 +525,7 @@ namespace QuateMex.DataService
                     {
                         if (!opm.IsHide)
                         {
-                            BaseUserControl baseControl = CommData.ParameterFormSize.GetFrmWithSize(opm);
+                            BaseUserControl baseControl = LordeRex.CommData.ParameterFormSize.GetFrmWithSize(opm);
                             if (baseControl != null)
                             {
                                  return true;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using QuateMex.Util;
 using QuateMex.Domain;
-using QuateMex.Sql;
 
 namespace QuateMex.Entity
 {

@@ -1,4 +1,5 @@
 using System;
+using TorroVan.Utils;
 namespace QuateMex.Util
 {
     /// <summary>

@@ -21,7 +21,7 @@ namespace QuateMex.Util
                 for (int i = 0; i < strArry.Length; i++)
                 {
 
-                    if (i > 0 && strArry[i - 1].Equals(showtextname) && !(string.IsNullOrEmpty(strArry[i])) && Normal.IsNumeric(strArry[i].ToString()))
+                    if (i > 0 && strArry[i - 1].Equals(showtextname) && !(string.IsNullOrEmpty(strArry[i])) && LanraVel.StringUtils.IsNumeric(strArry[i].ToString()))
                     {
                         indexList.Add(int.Parse(strArry[i]));
                     }

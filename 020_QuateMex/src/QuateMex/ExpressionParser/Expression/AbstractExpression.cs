@@ -1,11 +1,9 @@
 using System;
 using QuateMex.CustomMath;
 using QuateMex.CustomMath.Ultility;
-using QuateMex.ExpressionParser.Util;
 using QuateMex.ExpressionParser.Entity;
 using QuateMex.Domain;
 using QuateMex.Util;
-using QuateMex.ExpressionParser.FunctionCollect;
 using LanraVel;
 
 namespace QuateMex.ExpressionParser.Expression
