@@ -27,11 +27,11 @@ namespace PelveNor
             sb.Append("<AnalysisModules>\r\n");
             // Only these six categories are written; a template whose IndicatorType is any other
             // value is dropped from the file without notice.
-            List<AnalysisModuleModel> stockModules = FilterAnalysisModules(list, EnumIndicatorCategory.Stock);
-            List<AnalysisModuleModel> bondModules = FilterAnalysisModules(list, EnumIndicatorCategory.Bond);
-            List<AnalysisModuleModel> fundModules = FilterAnalysisModules(list, EnumIndicatorCategory.Fund);
-            List<AnalysisModuleModel> futureModules = FilterAnalysisModules(list, EnumIndicatorCategory.Future);
-            List<AnalysisModuleModel> blockModules = FilterAnalysisModules(list, EnumIndicatorCategory.Block);
+            List<AnalysisModuleModel> stockModules = FilterAnalysisModules(list, EnumIndicatorCategory.STOCK);
+            List<AnalysisModuleModel> bondModules = FilterAnalysisModules(list, EnumIndicatorCategory.BOND);
+            List<AnalysisModuleModel> fundModules = FilterAnalysisModules(list, EnumIndicatorCategory.FUND);
+            List<AnalysisModuleModel> futureModules = FilterAnalysisModules(list, EnumIndicatorCategory.FUTURE);
+            List<AnalysisModuleModel> blockModules = FilterAnalysisModules(list, EnumIndicatorCategory.BLOCK);
             List<AnalysisModuleModel> indexModules = FilterAnalysisModules(list, EnumIndicatorCategory.Index);
             AppendModules(sb, "StockModules", stockModules);
             AppendModules(sb, "BondModules", bondModules);
@@ -158,7 +158,7 @@ namespace PelveNor
                                     {
                                         // The category comes from the enclosing group element,
                                         // overriding anything LoadSubModules set.
-                                        stockModules[i].IndicatorType = EnumIndicatorCategory.Stock;
+                                        stockModules[i].IndicatorType = EnumIndicatorCategory.STOCK;
                                     }
                                     allList.AddRange(stockModules);
                                 }
@@ -170,7 +170,7 @@ namespace PelveNor
                                 {
                                     for (int i = 0; i < bondModules.Count; i++)
                                     {
-                                        bondModules[i].IndicatorType = EnumIndicatorCategory.Bond;
+                                        bondModules[i].IndicatorType = EnumIndicatorCategory.BOND;
                                     }
                                     allList.AddRange(bondModules);
                                 }
@@ -182,7 +182,7 @@ namespace PelveNor
                                 {
                                     for (int i = 0; i < fundModules.Count; i++)
                                     {
-                                        fundModules[i].IndicatorType = EnumIndicatorCategory.Fund;
+                                        fundModules[i].IndicatorType = EnumIndicatorCategory.FUND;
                                     }
                                     allList.AddRange(fundModules);
                                 }
@@ -194,7 +194,7 @@ namespace PelveNor
                                 {
                                     for (int i = 0; i < futureModules.Count; i++)
                                     {
-                                        futureModules[i].IndicatorType = EnumIndicatorCategory.Future;
+                                        futureModules[i].IndicatorType = EnumIndicatorCategory.FUTURE;
                                     }
                                     allList.AddRange(futureModules);
                                 }
@@ -206,7 +206,7 @@ namespace PelveNor
                                 {
                                     for (int i = 0; i < blockModules.Count; i++)
                                     {
-                                        blockModules[i].IndicatorType = EnumIndicatorCategory.Block;
+                                        blockModules[i].IndicatorType = EnumIndicatorCategory.BLOCK;
                                     }
                                     allList.AddRange(blockModules);
                                 }

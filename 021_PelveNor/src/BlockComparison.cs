@@ -565,7 +565,7 @@ namespace PelveNor
                     param.IndicatorList.Add(item);
                     lstpara.Add(param);
                 }
-                EnumIndicatorCategory type = EnumIndicatorCategory.PLATE_SECURITY_BLOCK;
+                EnumIndicatorCategory type = EnumIndicatorCategory.BLOCK;
                 // All selected benchmark IDs are sent as one comma-separated string.
                 string sGetSecucode = string.Join(",", selectedIdList.ToArray());
                 IndexDataService.GetIndexData(lstpara, this, type, false, out missionIDArray, sGetSecucode);
@@ -717,7 +717,7 @@ namespace PelveNor
                         }
                     }
 
-                    IndexDataService.MergeIndexDataForBlockDuiBi(gbd, oldData, EnumIndicatorCategory.PLATE_SECURITY_BLOCK);
+                    IndexDataService.MergeIndexDataForBlockDuiBi(gbd, oldData, EnumIndicatorCategory.BLOCK);
                     lock (dtSource)
                     {
                         if (dtSource != null)
@@ -758,7 +758,7 @@ namespace PelveNor
 
         public QuateMex.Util.EnumIndicatorCategory IndexType
         {
-            get { return EnumIndicatorCategory.PLATE_SECURITY_BLOCK; }
+            get { return EnumIndicatorCategory.BLOCK; }
         }
 
         public void ShowIndexDataError(string msg, int requestID)

@@ -97,11 +97,11 @@ namespace IxreBex.SecuFilter
             switch (ModType)
             {
                 case "stock":
-                    return EnumIndicatorCategory.Stock;
+                    return EnumIndicatorCategory.STOCK;
                 case "bond":
-                    return EnumIndicatorCategory.Bond;
+                    return EnumIndicatorCategory.BOND;
                 case "fund":
-                    return EnumIndicatorCategory.Fund;
+                    return EnumIndicatorCategory.FUND;
             }
             return EnumIndicatorCategory.None;
         }

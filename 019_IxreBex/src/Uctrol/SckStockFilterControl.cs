@@ -667,17 +667,17 @@ namespace IxreBex.Uctrol
             string strSaveFileName = string.Empty;
             // The file name and sheet name follow the module type. With no type set, the name
             // stays empty.
-            if (IndexType == EnumIndicatorCategory.Stock)
+            if (IndexType == EnumIndicatorCategory.STOCK)
             {
                 strSaveFileName = "条件选股.xls";
                 view.Name = "条件选股";
             }
-            else if (IndexType == EnumIndicatorCategory.Fund)
+            else if (IndexType == EnumIndicatorCategory.FUND)
             {
                 strSaveFileName = "基金筛选.xls";
                 view.Name = "基金筛选";
             }
-            else if (IndexType == EnumIndicatorCategory.Bond)
+            else if (IndexType == EnumIndicatorCategory.BOND)
             {
                 strSaveFileName = "债券筛选.xls";
                 view.Name = "债券筛选";
@@ -2439,11 +2439,11 @@ namespace IxreBex.Uctrol
         public EnumIndicatorCategory GetIndexType()
         {
             if (this.modType == "stock")
-                return EnumIndicatorCategory.Stock;
+                return EnumIndicatorCategory.STOCK;
             else if (this.modType == "bond")
-                return EnumIndicatorCategory.Bond;
+                return EnumIndicatorCategory.BOND;
             else if (this.modType == "fund")
-                return EnumIndicatorCategory.Fund;
+                return EnumIndicatorCategory.FUND;
             else
                 return EnumIndicatorCategory.None;
         }
@@ -2453,11 +2453,11 @@ namespace IxreBex.Uctrol
             get
             {
                 if (this.modType == "stock")
-                    return EnumIndicatorCategory.Stock;
+                    return EnumIndicatorCategory.STOCK;
                 else if (this.modType == "bond")
-                    return EnumIndicatorCategory.Bond;
+                    return EnumIndicatorCategory.BOND;
                 else if (this.modType == "fund")
-                    return EnumIndicatorCategory.Fund;
+                    return EnumIndicatorCategory.FUND;
                 else
                     return EnumIndicatorCategory.None;
             }

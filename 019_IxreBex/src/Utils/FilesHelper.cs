@@ -6,6 +6,7 @@ using TorroVan.Utils;
 using LanraVel;
 using System.IO;
 using QuateMex.Entity;
+using QuateMex.Util;
 using IxreBex.Domain;
 using System.Xml;
 using QuateMex.Util;
@@ -189,22 +190,22 @@ namespace IxreBex.Utils
             {
                 switch (key)
                 {
-                    case EnumIndicatorCategory.综合:
+                    case EnumIndicatorCategory.All:
                         namesStr.Append("<StockModules>\r\n");
                         break;
-                    case EnumIndicatorCategory.板块:
+                    case EnumIndicatorCategory.BLOCK:
                         namesStr.Append("<BlockModules>\r\n");
                         break;
-                    case EnumIndicatorCategory.市场:
+                    case EnumIndicatorCategory.BOND:
                         namesStr.Append("<BondModules>\r\n");
                         break;
-                    case EnumIndicatorCategory.基金:
+                    case EnumIndicatorCategory.FUND:
                         namesStr.Append("<FundModules>\r\n");
                         break;
-                    case EnumIndicatorCategory.期货指标:
+                    case EnumIndicatorCategory.FUTURE:
                         namesStr.Append("<FutureModules>\r\n");
                         break;
-                    case EnumIndicatorCategory.股票:
+                    case EnumIndicatorCategory.STOCK:
                         namesStr.Append("<StockModules>\r\n");
                         break;
                     default:
@@ -218,22 +219,22 @@ namespace IxreBex.Utils
                 }
                 switch (key)
                 {
-                    case EnumIndicatorCategory.综合:
+                    case EnumIndicatorCategory.All:
                         namesStr.Append("</StockModules>\r\n");
                         break;
-                    case EnumIndicatorCategory.板块:
+                    case EnumIndicatorCategory.BLOCK:
                         namesStr.Append("</BlockModules>\r\n");
                         break;
-                    case EnumIndicatorCategory.市场:
+                    case EnumIndicatorCategory.BOND:
                         namesStr.Append("</BondModules>\r\n");
                         break;
-                    case EnumIndicatorCategory.基金:
+                    case EnumIndicatorCategory.FUND:
                         namesStr.Append("</FundModules>\r\n");
                         break;
-                    case EnumIndicatorCategory.期货指标:
+                    case EnumIndicatorCategory.FUTURE:
                         namesStr.Append("</FutureModules>\r\n");
                         break;
-                    case EnumIndicatorCategory.股票:
+                    case EnumIndicatorCategory.STOCK:
                         namesStr.Append("</StockModules>\r\n");
                         break;
                     default:
@@ -279,22 +280,22 @@ namespace IxreBex.Utils
                     switch (node.Name.ToUpper())
                     {
                         case "STOCKMODULES":
-                            module = EnumIndicatorCategory.股票;
+                            module = EnumIndicatorCategory.STOCK;
                             break;
                         case "BONDMODULES":
-                            module = EnumIndicatorCategory.市场;
+                            module = EnumIndicatorCategory.BOND;
                             break;
                         case "FUNDMODULES":
-                            module = EnumIndicatorCategory.基金;
+                            module = EnumIndicatorCategory.FUND;
                             break;
                         case "FUTUREMODULES":
-                            module = EnumIndicatorCategory.期货指标;
+                            module = EnumIndicatorCategory.FUTURE;
                             break;
                         case "BLOCKMODULES":
-                            module = EnumIndicatorCategory.板块;
+                            module = EnumIndicatorCategory.BLOCK;
                             break;
                         default:
-                            module = EnumIndicatorCategory.股票;
+                            module = EnumIndicatorCategory.STOCK;
                             break;
                     }
                     List<TemplateName> templateNames = GetAllNames(node, module);
@@ -302,7 +303,7 @@ namespace IxreBex.Utils
                     // category matched.
                     if (dicNames.ContainsKey(module))
                     {
-                        dicNames[EnumIndicatorCategory.股票].AddRange(templateNames.ToArray());
+                        dicNames[EnumIndicatorCategory.STOCK].AddRange(templateNames.ToArray());
                     }
                     else
                     {

@@ -28,7 +28,7 @@ namespace IxreBex.Utils
             get { return path; }
             set { path = value; }
         }
-        private EnumIndicatorCategory indicatorType = EnumIndicatorCategory.Stock ;
+        private EnumIndicatorCategory indicatorType = EnumIndicatorCategory.STOCK ;
 
         public EnumIndicatorCategory IndicatorType
         {

@@ -759,7 +759,7 @@ namespace PelveNor.BaseControl
             gc.Width = w;
             gc.OptionsColumn.AllowEdit = false;
             gc.OptionsColumn.AllowMove = true;
-            if (GetIndexType() == EnumIndicatorCategory.BondQueue)
+            if (GetIndexType() == EnumIndicatorCategory.BOND)
             {
                 if (gc.FieldName == "BONDCODE")
                 {

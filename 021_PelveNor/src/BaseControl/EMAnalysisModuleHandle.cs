@@ -48,11 +48,11 @@ namespace PelveNor.BaseControl
                 string path = app.MdataDir + @"AnalysisModule\EMAnalysisModules.xml";
 
                 List<AnalysisModuleModel> allModels = AnalysisModuleXmlHandle.GetFromXml(path);
-                emModules.Add(EnumIndicatorCategory.Stock, AnalysisModuleXmlHandle.FilterAnalysisModules(allModels, EnumIndicatorCategory.Stock));
-                emModules.Add(EnumIndicatorCategory.Bond, AnalysisModuleXmlHandle.FilterAnalysisModules(allModels, EnumIndicatorCategory.Bond));
-                emModules.Add(EnumIndicatorCategory.Fund, AnalysisModuleXmlHandle.FilterAnalysisModules(allModels, EnumIndicatorCategory.Fund));
-                emModules.Add(EnumIndicatorCategory.Future, AnalysisModuleXmlHandle.FilterAnalysisModules(allModels, EnumIndicatorCategory.Future));
-                // Block is not added, so looking up EnumIndicatorCategory.Block in EmModules
+                emModules.Add(EnumIndicatorCategory.STOCK, AnalysisModuleXmlHandle.FilterAnalysisModules(allModels, EnumIndicatorCategory.STOCK));
+                emModules.Add(EnumIndicatorCategory.BOND, AnalysisModuleXmlHandle.FilterAnalysisModules(allModels, EnumIndicatorCategory.BOND));
+                emModules.Add(EnumIndicatorCategory.FUND, AnalysisModuleXmlHandle.FilterAnalysisModules(allModels, EnumIndicatorCategory.FUND));
+                emModules.Add(EnumIndicatorCategory.FUTURE, AnalysisModuleXmlHandle.FilterAnalysisModules(allModels, EnumIndicatorCategory.FUTURE));
+                // Block is not added, so looking up EnumIndicatorCategory.BLOCK in EmModules
                 // throws KeyNotFoundException.
                 emModules.Add(EnumIndicatorCategory.Index, AnalysisModuleXmlHandle.FilterAnalysisModules(allModels, EnumIndicatorCategory.Index));
             }

@@ -34,7 +34,7 @@ namespace PelveNor.BaseControl
         /// <summary>
         /// 当前类型
         /// </summary>
-        private EnumIndicatorCategory indexType = EnumIndicatorCategory.StockIndex;
+        private EnumIndicatorCategory indexType = EnumIndicatorCategory.STOCK;
 
         /// <summary>
         ///双击指标树的委托

@@ -459,15 +459,15 @@ namespace PelveNor.StartService
             switch (modType)
             {
                 case "StockBrowser":
-                    return EnumIndicatorCategory.Stock;
+                    return EnumIndicatorCategory.STOCK;
                 case "BondBrowser":
-                    return EnumIndicatorCategory.Bond;
+                    return EnumIndicatorCategory.BOND;
                 case "FundBrowser":
-                    return EnumIndicatorCategory.Fund;
+                    return EnumIndicatorCategory.FUND;
                 case "FutureBrowser":
-                    return EnumIndicatorCategory.Futures;
+                    return EnumIndicatorCategory.FUTURE;
                 case "BlockBrowser":
-                    return EnumIndicatorCategory.Block;
+                    return EnumIndicatorCategory.BLOCK;
                 case "IndexBrowser":
                     return EnumIndicatorCategory.Index;
                 default:

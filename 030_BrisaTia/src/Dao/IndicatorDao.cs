@@ -885,7 +885,7 @@ namespace BrisaTia.Dao
                         indicatorCode = rq.Indicator.IndicatorCode;
                         dataSourceType = GetIndexType(rq);
                         dataFieldName = rq.Indicator.FieldName;
-                        if (dataSourceType != EnumIndicatorCategory.Bond)
+                        if (dataSourceType != EnumIndicatorCategory.BOND)
                         {
                             paramSw.AppendFormat("$KeyField={0},TableName={1},", "SECURITYCODE", rq.Indicator.DataSourceEngName);
 
@@ -926,7 +926,7 @@ namespace BrisaTia.Dao
                                             result = temp;
                                             break;
                                     }
-                                    if (dataSourceType == EnumIndicatorCategory.Bond)
+                                    if (dataSourceType == EnumIndicatorCategory.BOND)
                                     {
                                         para.Name = "type";
                                     }
@@ -1045,7 +1045,7 @@ namespace BrisaTia.Dao
                 {
 
                     #region
-                    if (dataSourceType != EnumIndicatorCategory.Bond || (dataSourceType == EnumIndicatorCategory.Bond && singleIndexType != false))
+                    if (dataSourceType != EnumIndicatorCategory.BOND || (dataSourceType == EnumIndicatorCategory.BOND && singleIndexType != false))
                     {
                         foreach (DataRow dr in dt.Rows)
                         {
@@ -1234,7 +1234,7 @@ namespace BrisaTia.Dao
                         List<string> dataField = new List<string>();
                         // Bond results are keyed by bond code plus the exchange suffix, so TEXCH
                         // is requested as well.
-                        if (dataSourceType == EnumIndicatorCategory.Bond)
+                        if (dataSourceType == EnumIndicatorCategory.BOND)
                         {
                             dataField.Add("BONDCODE");
                             dataField.Add("TEXCH");
@@ -1403,7 +1403,7 @@ namespace BrisaTia.Dao
                     if (hasStaticsData)
                     {
 
-                        if (dataSourceType == EnumIndicatorCategory.Bond)
+                        if (dataSourceType == EnumIndicatorCategory.BOND)
                         {
                             ClientCommonDataService commondataService = ClientCallBack.GetInstance().CommonDataService;
                             var securityMarketConvert = commondataService.QueryMarketRelation();
@@ -1548,16 +1548,16 @@ namespace BrisaTia.Dao
             switch (typeName)
             {
                 case "Stock":
-                    result = EnumIndicatorCategory.Stock;
+                    result = EnumIndicatorCategory.STOCK;
                     break;
                 case "Fund":
-                    result = EnumIndicatorCategory.Fund;
+                    result = EnumIndicatorCategory.FUND;
                     break;
                 case "Bond":
-                    result = EnumIndicatorCategory.Bond;
+                    result = EnumIndicatorCategory.BOND;
                     break;
                 case "Future":
-                    result = EnumIndicatorCategory.Future;
+                    result = EnumIndicatorCategory.FUTURE;
                     break;
                 default:
                     break;

@@ -886,7 +886,7 @@ namespace BrisaTia.Dao
                         indexCategory = GetIndexType(request);
                         valueField = request.Indicator.FieldName;
 
-                        if (indexCategory != EnumIndicatorCategory.Bond)
+                        if (indexCategory != EnumIndicatorCategory.BOND)
                         {
                             sb.AppendFormat("$KeyField={0},TableName={1},", "SECURITYCODE", request.Indicator.DataSourceEngName);
                         }
@@ -928,7 +928,7 @@ namespace BrisaTia.Dao
                                 }
                                 // Bond requests send this parameter as "type", other categories as
                                 // "AdjustFlag".
-                                if (indexCategory == EnumIndicatorCategory.Bond)
+                                if (indexCategory == EnumIndicatorCategory.BOND)
                                 {
                                     item1.Name = "type";
                                 }
@@ -1057,7 +1057,7 @@ namespace BrisaTia.Dao
                 bool exsits = dt != null && dt.Columns.Contains(valueField) && dt.Rows.Count > 0 && dt.Columns.Count > 0;
                 if (exsits)
                 {
-                    if (indexCategory != EnumIndicatorCategory.Bond || (indexCategory == EnumIndicatorCategory.Bond && isBankIndicator))
+                    if (indexCategory != EnumIndicatorCategory.BOND || (indexCategory == EnumIndicatorCategory.BOND && isBankIndicator))
                     {
 
                         foreach (DataRow dr in dt.Rows)
@@ -1236,7 +1236,7 @@ namespace BrisaTia.Dao
 
                         List<string> fieldList = new List<string>();
 
-                        if (indexCategory == EnumIndicatorCategory.Bond)
+                        if (indexCategory == EnumIndicatorCategory.BOND)
                         {
                             fieldList.Add("BONDCODE");
                             fieldList.Add("TEXCH");
@@ -1402,7 +1402,7 @@ namespace BrisaTia.Dao
                     exsits = dt2 != null && dt2.Columns.Contains(valueField) && dt2.Rows.Count > 0 && dt2.Columns.Count > 0;
                     if (exsits)
                     {
-                        if (indexCategory == EnumIndicatorCategory.Bond)
+                        if (indexCategory == EnumIndicatorCategory.BOND)
                         {
                             //对于银行间市场的债券，无法取得字段TEXCH
                             ClientCommonDataService ser = ClientCallBack.GetInstance().CommonDataService;
@@ -1534,16 +1534,16 @@ namespace BrisaTia.Dao
             switch (type)
             {
                 case "Stock":
-                    indexType = EnumIndicatorCategory.Stock;
+                    indexType = EnumIndicatorCategory.STOCK;
                     break;
                 case "Fund":
-                    indexType = EnumIndicatorCategory.Fund;
+                    indexType = EnumIndicatorCategory.FUND;
                     break;
                 case "Bond":
-                    indexType = EnumIndicatorCategory.Bond;
+                    indexType = EnumIndicatorCategory.BOND;
                     break;
                 case "Future":
-                    indexType = EnumIndicatorCategory.Future;
+                    indexType = EnumIndicatorCategory.FUTURE;
                     break;
                 // Unknown types keep default(EnumIndicatorCategory).
                 default:

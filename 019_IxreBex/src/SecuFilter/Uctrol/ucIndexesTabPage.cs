@@ -530,11 +530,11 @@ namespace IxreBex.SecuFilter.Uctrol
             switch (modType)
             {
                 case "stock":
-                    return EnumIndicatorCategory.Stock;
+                    return EnumIndicatorCategory.STOCK;
                 case "bond":
-                    return EnumIndicatorCategory.Bond;
+                    return EnumIndicatorCategory.BOND;
                 case "fund":
-                    return EnumIndicatorCategory.Fund;
+                    return EnumIndicatorCategory.FUND;
             }
             return EnumIndicatorCategory.All;
         }

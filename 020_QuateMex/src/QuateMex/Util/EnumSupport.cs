@@ -72,6 +72,10 @@ namespace QuateMex.Util
         ///  指数
         /// </summary>
         Index = 6,
+        /// <summary>
+        /// 无（不属于任何指标系统）
+        /// </summary>
+        None = 7,
     }
 
     /// <summary>
