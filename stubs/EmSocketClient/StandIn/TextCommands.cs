@@ -7,6 +7,8 @@
 //                                     COLUMN reduced by AGG (first, last, sum, avg, max, min, count, list).
 //   cmd#cmd...                        several reports in one reply.
 //   $-fun / $name=T1,T2 / $secucode=c1,c2 / k=v,...   one table per name, rows of those security codes.
+//     $secucode=ALLS|ALLF|ALLB means all securities; lines carrying TableName= belong one to each name, in
+//     order: the table of that name is filtered by the line's k=v and answered under that TableName.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -74,6 +76,9 @@ namespace EmSocketClient.StandIn
             }
         }
 
+        /// <summary>$secucode values that stand for every stock, fund or bond.</summary>
+        private static readonly string[] AllSecurities = { "ALLS", "ALLF", "ALLB" };
+
         /// <summary>"$-fun" request: one table per name in $name, restricted to $secucode and to k=v of the other lines.</summary>
         public static List<DataTable> AnswerIndicators(string command)
         {
@@ -82,6 +87,7 @@ namespace EmSocketClient.StandIn
                 throw new StandInException(EmErrorType.TcpRequestIllegal, "不支持的指标命令: " + (lines.Length == 0 ? "" : lines[0]));
             string[] names = new string[0], codes = null;
             Dictionary<string, string> pairs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            List<Dictionary<string, string>> perTable = new List<Dictionary<string, string>>();
             foreach (string raw in lines.Skip(1))
             {
                 string line = raw.Trim().TrimStart('$');
@@ -91,22 +97,41 @@ namespace EmSocketClient.StandIn
                 else if (line.StartsWith("secucode=", StringComparison.OrdinalIgnoreCase))
                     codes = rest.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).ToArray();
                 else
+                {
+                    Dictionary<string, string> lineArgs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
                     foreach (string pair in line.Split(','))
                     {
                         int eq = pair.IndexOf('=');
                         if (eq > 0)
-                            pairs[pair.Substring(0, eq).Trim().TrimStart('$')] = pair.Substring(eq + 1).Trim();
+                            lineArgs[pair.Substring(0, eq).Trim().TrimStart('$')] = pair.Substring(eq + 1).Trim();
                     }
+                    if (lineArgs.ContainsKey("TableName"))
+                        perTable.Add(lineArgs);
+                    else
+                        foreach (KeyValuePair<string, string> a in lineArgs)
+                            pairs[a.Key] = a.Value;
+                }
             }
+            if (codes != null && codes.Length == 1 && AllSecurities.Contains(codes[0].ToUpperInvariant()))
+                codes = null;
+            if (perTable.Count > 0 && perTable.Count != names.Length)
+                throw new StandInException(EmErrorType.ENT_CONDITION_ERROR, "指标命令的TableName行数与$name的指标数不符");
             List<DataTable> result = new List<DataTable>();
-            foreach (string name in names)
+            for (int i = 0; i < names.Length; i++)
             {
-                DataTable table = StubData.LoadTable(name);
-                List<Expression> filters = Filters(table, pairs);
+                DataTable table = StubData.LoadTable(names[i]);
+                Dictionary<string, string> args = new Dictionary<string, string>(pairs, StringComparer.OrdinalIgnoreCase);
+                if (perTable.Count > 0)
+                    foreach (KeyValuePair<string, string> a in perTable[i])
+                        args[a.Key] = a.Value;
+                List<Expression> filters = Filters(table, args);
                 if (codes != null && table.Columns.Contains("SECUCODE"))
                     filters.Add(Expression.In("SECUCODE", codes));
                 int total;
-                result.Add(TableQuery.Run(table, null, filters, null, 0, 0, out total));
+                DataTable rows = TableQuery.Run(table, null, filters, null, 0, 0, out total);
+                if (perTable.Count > 0)
+                    rows.TableName = perTable[i]["TableName"];
+                result.Add(rows);
             }
             return result;
         }

@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using QuateMex;
+using QuateMex.DataService;
+using QuateMex.Domain;
+using QuateMex.Entity;
+using QuateMex.Util;
+using Xunit;
+
+namespace Client.Tests.QuateMex
+{
+    public class CustomIndicatorTests
+    {
+        /// <summary>每股净资产收益率 = {每股收益_1}/{每股净资产_1}*100, as the indicator manager saves it.</summary>
+        static DefineIndicator Roe(int dataType = 0, string expression = "{每股收益_1}/{每股净资产_1}*100")
+        {
+            Indicator eps = QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_EPS");
+            eps.NO = "{每股收益_1}";
+            Indicator bps = QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_BPS");
+            bps.NO = "{每股净资产_1}";
+            return new DefineIndicator
+            {
+                IndicatorCode = "ZDYROE",
+                IndicatorName = "净资产收益率",
+                CategoryCode = "101",
+                IndexType = (int)EnumIndicatorCategory.STOCK,
+                DataType = dataType,
+                DefaultValue = expression,
+                IdList = new List<Indicator> { eps, bps },
+                IndicatorPara = new List<ParameterObj>(),
+            };
+        }
+
+        static DataTable Grid(params string[] codes)
+        {
+            DataTable grid = new DataTable("grid");
+            grid.Columns.Add("SECURITYCODE");
+            foreach (string code in codes) grid.Rows.Add(code);
+            return grid;
+        }
+
+        [Fact]
+        public void Custom_indicator_fetches_its_indicators_and_computes_the_formula_per_security()
+        {
+            QuateMexApp.Use();
+            Indicator roe = new Indicator();
+            roe.CopyFromDefine(Roe());
+            roe.NO = "ROE_1";
+            GridCallBack grid = new GridCallBack(EnumIndicatorCategory.STOCK) { IndexData = Grid("600901.SH", "600902.SH", "600903.SH") };
+            List<int> requests = new List<int>();
+            IndexDataService.GetIndexData(new List<DataTransPara> { CatalogueAndDataTests.Para(roe) }, grid, EnumIndicatorCategory.STOCK, true, ref requests);
+
+            Assert.True(grid.Wait());
+            DataTable data = grid.Results.Single().GridBindingDataSet.Tables[0];
+            Assert.Equal(12.5, (double)data.Select("SECURITYCODE='600901.SH'").Single()["ROE_1"], 6);
+            Assert.Equal(-5.0, (double)data.Select("SECURITYCODE='600903.SH'").Single()["ROE_1"], 6);
+        }
+
+        [Fact]
+        public void Formula_results_take_the_indicator_data_type_and_bad_rows_stay_empty()
+        {
+            QuateMexApp.Use();
+            DataTable rows = new DataTable();
+            rows.Columns.Add("{每股收益_1}", typeof(double));
+            rows.Columns.Add("{每股净资产_1}", typeof(double));
+            rows.Rows.Add(1.0, 4.0);
+            rows.Rows.Add(DBNull.Value, 4.0);
+
+            Indicator ratio = new Indicator();
+            ratio.CopyFromDefine(Roe(0));
+            ratio.NO = "R";
+            new CustomIndexHandle(new GridCallBack(EnumIndicatorCategory.STOCK), true).Calculate(ratio, rows);
+            Assert.Equal(25.0, (double)rows.Rows[0]["R"], 6);
+            Assert.Equal(DBNull.Value, rows.Rows[1]["R"]);
+
+            // 布尔：比较的结果存为 "true"/"false"
+            Indicator positive = new Indicator();
+            positive.CopyFromDefine(Roe(4, "{每股收益_1}>{每股净资产_1}"));
+            positive.NO = "P";
+            new CustomIndexHandle(new GridCallBack(EnumIndicatorCategory.STOCK), true).Calculate(positive, rows);
+            Assert.Equal("false", rows.Rows[0]["P"]);
+        }
+
+        [Fact]
+        public void Formulas_are_checked_before_saving()
+        {
+            QuateMexApp.Use();
+            Assert.True(GrammarHelper.IsCorrect("({每股收益_1}+{每股净资产_1})/2"));
+            Assert.False(GrammarHelper.IsCorrect("{每股收益_1}{每股净资产_1}"));
+            Assert.False(GrammarHelper.IsCorrect("({每股收益_1}+1"));
+            Assert.Equal("2", new global::QuateMex.ExpressionParser.ExpressionParse().ExpressionExcute("(1+3)/2"));
+        }
+    }
+}
