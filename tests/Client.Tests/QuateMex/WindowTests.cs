@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CyriTo;
+using DevExpress.XtraBars;
+using LanraVel;
+using QuateMex;
+using QuateMex.Control;
+using QuateMex.Entity;
+using QuateMex.Util;
+using Xunit;
+using App = Client.Tests.CyriTo.CyriToApp;
+
+namespace Client.Tests.QuateMex
+{
+    [Collection("WinForms")]
+    public class WindowTests
+    {
+        static void WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 200 && !condition(); i++) App.Pump(1);
+            Assert.True(condition());
+        }
+
+        [Fact]
+        public void Indicator_tree_lists_the_catalogue_of_its_indicator_system()
+        {
+            QuateMexApp.Use();
+            using (Form form = new Form())
+            {
+                IndexTreeList tree = new IndexTreeList { Dock = DockStyle.Fill };
+                form.Controls.Add(tree);
+                form.Show();
+                tree.BindToTreeList(EnumIndicatorCategory.FUND);
+                WaitFor(() => tree.treeList.DataSource is List<BindingType>);
+                List<BindingType> nodes = (List<BindingType>)tree.treeList.DataSource;
+                Assert.Equal(new[] { "102001", "EM_FND_NAV" }, nodes.Select(b => b.ID).ToArray());
+                Assert.Equal("基金净值", tree.treeList.Nodes[0].GetValue("Name"));
+            }
+        }
+
+        [Fact]
+        public void Indicator_manager_saves_a_custom_formula_indicator_for_the_user()
+        {
+            QuateMexApp.Use();
+            using (IndexMainForm main = new IndexMainForm())
+            {
+                main.OpenIndexManager(EnumIndicatorCategory.STOCK, new List<string>());
+                main.Show();
+                App.Pump();
+                IndexManager manager = App.Field<IndexManager>(main, "indexManager");
+                IndexManagerRight right = App.Field<IndexManagerRight>(manager, "indexManagerRight1");
+                App.Field<BarButtonItem>(right, "BarnewindexButton").PerformClick();
+                App.Field<DevExpress.XtraEditors.TextEdit>(right, "txtIndicatorName").Text = "净资产收益率";
+                foreach (string code in new[] { "EM_STK_EPS", "EM_STK_BPS" })
+                {
+                    Indicator ix = QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, code);
+                    ix.NO = "{" + ix.IndicatorName + "_1}";
+                    right.DicIndicatorsInExpress[ix.NO] = ix;
+                }
+
+                // 表达式有误时不保存，提示后仍可修改
+                right.memoExpresstion.Text = "{每股收益_1}/";
+                List<string> messages = App.WithDialogs(() => Assert.False(manager.SaveCustomerIndex()));
+                Assert.Contains(messages, m => m.Contains("表达式有误"));
+
+                right.memoExpresstion.Text = "{每股收益_1}/{每股净资产_1}*100";
+                Assert.True(manager.SaveCustomerIndex());
+                Assert.True(main.HasChanged);
+                string saved = File.ReadAllText(Path.Combine(Authentication.UserInfoDir, "CustomIndex", "customindex.dat"));
+                Assert.Contains("净资产收益率", saved);
+                List<BindingType> mine = global::QuateMex.Data.LoadGenerIndxDefineData.LoadListToTreeList(EnumIndicatorCategory.STOCK);
+                DefineIndicator define = JSONHelper.DeserializeObject<DefineIndicator>(mine.Single().Entity.ToString());
+                Assert.Equal("{每股收益_1}/{每股净资产_1}*100", define.DefaultValue);
+                Assert.Equal(2, define.IdList.Count);
+                Assert.Equal(2, define.IndicatorPara.Count);
+            }
+        }
+
+        [Fact]
+        public void Stock_browser_adds_a_column_of_indicator_values_per_double_clicked_indicator()
+        {
+            QuateMexApp.Use();
+            using (Form form = new Form())
+            {
+                IndexBrowsersView view = new IndexBrowsersView { Dock = DockStyle.Fill };
+                form.Controls.Add(view);
+                form.Show();
+                view.Parameters["modType"] = "StockBrowser";
+                view.OnLoadIn(view, EventArgs.Empty);
+                IndexTreeList tree = App.Field<IndexTreeList>(view, "indexTreeList");
+                WaitFor(() => tree.treeList.DataSource is List<BindingType>);
+                BindingType eps = ((List<BindingType>)tree.treeList.DataSource).Single(b => b.ID == "EM_STK_EPS");
+                view.AddIndicator(eps);
+                WaitFor(() => view.IndexData.Columns.Contains("每股收益_1"));
+                App.Pump();
+                Assert.Equal(1.25, Convert.ToDouble(view.IndexData.Rows.Find("600901.SH")["每股收益_1"]));
+                Assert.Equal(4, view.IndexData.Rows.Count);
+            }
+        }
+    }
+}
