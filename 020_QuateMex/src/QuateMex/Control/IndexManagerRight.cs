@@ -647,6 +647,17 @@ namespace QuateMex.Control
             this.BarrevertindexButton, this.BardelindexButton, this.BarparamindexButton});
             this.barManager1.MaxItemId = 6;
             // 
+            // barDockControlTop, barDockControlBottom, barDockControlLeft, barDockControlRight
+            // 
+            this.barDockControlTop.CausesValidation = false;
+            this.barDockControlTop.Dock = System.Windows.Forms.DockStyle.Top;
+            this.barDockControlBottom.CausesValidation = false;
+            this.barDockControlBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.barDockControlLeft.CausesValidation = false;
+            this.barDockControlLeft.Dock = System.Windows.Forms.DockStyle.Left;
+            this.barDockControlRight.CausesValidation = false;
+            this.barDockControlRight.Dock = System.Windows.Forms.DockStyle.Right;
+            // 
             // barTools
             // 
             this.barTools.BarName = "Tools";
