@@ -6,7 +6,7 @@ namespace Client.Tests.LorreNor
 {
     public class ConfigTests
     {
-        static ConfigTests()
+        public ConfigTests()
         {
             QuoteFrames.Isolate();
         }

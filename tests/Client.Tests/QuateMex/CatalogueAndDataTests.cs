@@ -12,12 +12,13 @@ using Xunit;
 
 namespace Client.Tests.QuateMex
 {
+    [Collection("WinForms")]
     public class CatalogueAndDataTests
     {
         [Fact]
         public void Catalogue_of_each_indicator_system_comes_from_the_global_data_package()
         {
-            QuateMexApp.Use();
+            using ControlBaseForm shell = QuateMexApp.Start();
             List<BindingType> stock = IndexStartService.GetIndexByModeType(EnumIndicatorCategory.STOCK);
             Assert.Equal(new[] { "101001", "101002" }, stock.Where(b => b.Category == "1").Select(b => b.ID).ToArray());
             Indicator eps = (Indicator)stock.Single(b => b.ID == "EM_STK_EPS").Entity;
@@ -34,7 +35,7 @@ namespace Client.Tests.QuateMex
         [Fact]
         public void Without_the_package_the_catalogue_is_empty()
         {
-            QuateMexApp.Use(withCatalogue: false);
+            using ControlBaseForm shell = QuateMexApp.Start(withCatalogue: false);
             Assert.Empty(IndexStartService.GetIndexByModeType(EnumIndicatorCategory.STOCK));
             Assert.Empty(IndexStartService.GetIndexByModeType(EnumIndicatorCategory.BLOCK));
         }
@@ -42,7 +43,7 @@ namespace Client.Tests.QuateMex
         [Fact]
         public void Indicator_data_of_all_stocks_comes_back_one_column_per_indicator()
         {
-            QuateMexApp.Use();
+            using ControlBaseForm shell = QuateMexApp.Start();
             Indicator eps = QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_EPS");
             eps.NO = "EPS_1";
             Indicator close = QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_CLOSE");
@@ -65,7 +66,7 @@ namespace Client.Tests.QuateMex
         [Fact]
         public void Bond_valuation_source_is_left_out_for_users_who_are_not_bond_members()
         {
-            QuateMexApp.Use();
+            using ControlBaseForm shell = QuateMexApp.Start();
             Indicator valuation = QuateMexApp.Catalogue(EnumIndicatorCategory.BOND, "EM_BND_COUPON");
             valuation.DataSourceEngName = "BND_ZHONGZHAI_GUZHI_ZHIBIAO";
             List<int> requests = new List<int>();

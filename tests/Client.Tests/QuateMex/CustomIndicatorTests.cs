@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using CyriTo;
 using QuateMex;
 using QuateMex.DataService;
 using QuateMex.Domain;
@@ -11,6 +12,7 @@ using Xunit;
 
 namespace Client.Tests.QuateMex
 {
+    [Collection("WinForms")]
     public class CustomIndicatorTests
     {
         /// <summary>每股净资产收益率 = {每股收益_1}/{每股净资产_1}*100, as the indicator manager saves it.</summary>
@@ -44,7 +46,7 @@ namespace Client.Tests.QuateMex
         [Fact]
         public void Custom_indicator_fetches_its_indicators_and_computes_the_formula_per_security()
         {
-            QuateMexApp.Use();
+            using ControlBaseForm shell = QuateMexApp.Start();
             Indicator roe = new Indicator();
             roe.CopyFromDefine(Roe());
             roe.NO = "ROE_1";
@@ -61,7 +63,7 @@ namespace Client.Tests.QuateMex
         [Fact]
         public void Formula_results_take_the_indicator_data_type_and_bad_rows_stay_empty()
         {
-            QuateMexApp.Use();
+            using ControlBaseForm shell = QuateMexApp.Start();
             DataTable rows = new DataTable();
             rows.Columns.Add("{每股收益_1}", typeof(double));
             rows.Columns.Add("{每股净资产_1}", typeof(double));
@@ -86,7 +88,7 @@ namespace Client.Tests.QuateMex
         [Fact]
         public void Formulas_are_checked_before_saving()
         {
-            QuateMexApp.Use();
+            using ControlBaseForm shell = QuateMexApp.Start();
             Assert.True(GrammarHelper.IsCorrect("({每股收益_1}+{每股净资产_1})/2"));
             Assert.False(GrammarHelper.IsCorrect("{每股收益_1}{每股净资产_1}"));
             Assert.False(GrammarHelper.IsCorrect("({每股收益_1}+1"));

@@ -19,20 +19,19 @@ namespace Client.Tests.QuateMex
     /// </summary>
     static class QuateMexApp
     {
-        public static string Use(bool withCatalogue = true)
+        /// <summary>The main window (registered as IApp) over a fresh install folder; dispose it at the end.</summary>
+        public static ControlBaseForm Start(bool withCatalogue = true)
         {
-            string dir = TestFiles.NewDir();
+            string dir;
+            ControlBaseForm main = Client.Tests.CyriTo.CyriToApp.Start(out dir);
             Copy(TestFiles.BinPath("data"), Path.Combine(dir, "data"));
             if (withCatalogue)
             {
                 Copy(TestFiles.BinPath(Path.Combine("stubdata", "globaldata", "NecessaryData")), Path.Combine(dir, "data", "sdata", "NecessaryData"));
             }
-            Directory.CreateDirectory(Path.Combine(dir, "temp"));
-            ServiceHelper.Register<IPathHelper>(new PathHelper { AppDir = dir + Path.DirectorySeparatorChar });
-            if (ServiceHelper.GetService<IApp>() == null) AppHost.InitializeForOffice();
             ParameterTypeHelper.ParamTypeList = null;
             CreateParameter.ParamType = null;
-            return dir;
+            return main;
         }
 
         /// <summary>The catalogue's indicator with this code (as the indicator trees hand it out).</summary>

@@ -28,7 +28,7 @@ namespace Client.Tests.QuateMex
         [Fact]
         public void Indicator_tree_lists_the_catalogue_of_its_indicator_system()
         {
-            QuateMexApp.Use();
+            using ControlBaseForm shell = QuateMexApp.Start();
             using (Form form = new Form())
             {
                 IndexTreeList tree = new IndexTreeList { Dock = DockStyle.Fill };
@@ -45,7 +45,7 @@ namespace Client.Tests.QuateMex
         [Fact]
         public void Indicator_manager_saves_a_custom_formula_indicator_for_the_user()
         {
-            QuateMexApp.Use();
+            using ControlBaseForm shell = QuateMexApp.Start();
             using (IndexMainForm main = new IndexMainForm())
             {
                 main.OpenIndexManager(EnumIndicatorCategory.STOCK, new List<string>());
@@ -83,7 +83,7 @@ namespace Client.Tests.QuateMex
         [Fact]
         public void Stock_browser_adds_a_column_of_indicator_values_per_double_clicked_indicator()
         {
-            QuateMexApp.Use();
+            using ControlBaseForm shell = QuateMexApp.Start();
             using (Form form = new Form())
             {
                 IndexBrowsersView view = new IndexBrowsersView { Dock = DockStyle.Fill };
@@ -100,6 +100,18 @@ namespace Client.Tests.QuateMex
                 Assert.Equal(1.25, Convert.ToDouble(view.IndexData.Rows.Find("600901.SH")["每股收益_1"]));
                 Assert.Equal(4, view.IndexData.Rows.Count);
             }
+        }
+
+        [Fact]
+        public void Shell_opens_the_bond_browser_from_its_menu_address()
+        {
+            using ControlBaseForm shell = QuateMexApp.Start();
+            File.WriteAllText(Path.Combine(shell.ConfigDir, "ModuleTable.xml"),
+                "<Modules><Module key=\"BondBrowser\" type=\"QuateMex.IndexBrowsersView, QuateMex\" /></Modules>");
+            shell.OpenPage("债券数据浏览器", "EM://BondBrowser?modType=BondBrowser", true);
+            App.Pump();
+            IndexBrowsersView view = Assert.IsType<IndexBrowsersView>(shell.SelectedModule);
+            Assert.Equal(EnumIndicatorCategory.BOND, view.IndexType);
         }
     }
 }
