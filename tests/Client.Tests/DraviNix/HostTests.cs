@@ -227,6 +227,18 @@ namespace Client.Tests.DraviNix
             }
         }
 
+        [Fact]
+        public void Rules6_ANewPackageOnTheServerIsPushedDownloadedAndLoaded()
+        {
+            host.ClearPushed();
+            File.AppendAllText(Path.Combine(host.Root, "stubdata", "globaldata", "blocks.csv"), "016005,房地产,016,AStock,1,IND_SECUINFO,INDUSTRY=房地产\n");
+
+            // 全局数据服务的心跳(10秒)发现新版本并推送，数据进程下载、替换文件后重新加载板块
+            Assert.NotNull(host.WaitPushed("RELOADBLOCKSUCCESS", 60000));
+            Assert.Equal("3}016005}016005}000901.SZ$模拟地产}", host.Request("FILTERBLOCK", "3}016005").RequestString);
+            Assert.Equal(new WebClient().DownloadString(PublicPath.Instance.UriVer), File.ReadAllText(host.Sdata("packVersion722.txt")).Trim());
+        }
+
         private string UserFile(params string[] parts)
         {
             return Path.Combine(Path.Combine(host.Root, "user", "login", "10001"), Path.Combine(parts));
