@@ -89,9 +89,14 @@ namespace EmSocketClient.StandIn
             }
             catch (SocketException)
             {
+                // stopped (the address moved)
             }
             catch (ObjectDisposedException)
             {
+            }
+            catch (InvalidOperationException)
+            {
+                // stopped before this thread waited again
             }
         }
 
