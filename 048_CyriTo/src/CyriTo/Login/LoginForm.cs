@@ -1,0 +1,92 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace CyriTo.Login
+{
+    /// <summary>
+    /// 登录：返回null为登录成功，否则为拒绝登录的提示
+    /// </summary>
+    public delegate string LoginHandler(string userName, string password);
+
+    /// <summary>
+    /// 登录对话框：用户名、密码、登录；登录成功时DialogResult为OK，被拒绝时在窗口内显示提示
+    /// </summary>
+    public class LoginForm : EMBaseForm
+    {
+        private readonly LoginHandler login;
+        private readonly TextBox userNameBox = new TextBox();
+        private readonly TextBox passwordBox = new TextBox();
+        private readonly Label messageLabel = new Label();
+        private readonly Button loginButton = new Button();
+        private readonly Button cancelButton = new Button();
+
+        public LoginForm(LoginHandler login)
+            : base(false)
+        {
+            this.login = login;
+            this.Text = "登录";
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.ClientSize = new Size(360, 210);
+
+            Label userNameLabel = new Label();
+            userNameLabel.Text = "用户名:";
+            userNameLabel.AutoSize = true;
+            userNameLabel.Location = new Point(40, 28);
+            userNameBox.Location = new Point(110, 25);
+            userNameBox.Width = 200;
+            Label passwordLabel = new Label();
+            passwordLabel.Text = "密码:";
+            passwordLabel.AutoSize = true;
+            passwordLabel.Location = new Point(40, 63);
+            passwordBox.Location = new Point(110, 60);
+            passwordBox.Width = 200;
+            passwordBox.PasswordChar = '*';
+            messageLabel.ForeColor = Color.Red;
+            messageLabel.Location = new Point(20, 92);
+            messageLabel.Size = new Size(320, 60);
+            loginButton.Text = "登录";
+            loginButton.Location = new Point(150, 165);
+            loginButton.Click += new EventHandler(loginButton_Click);
+            cancelButton.Text = "取消";
+            cancelButton.Location = new Point(240, 165);
+            cancelButton.DialogResult = DialogResult.Cancel;
+
+            this.Controls.AddRange(new Control[] { userNameLabel, userNameBox, passwordLabel, passwordBox, messageLabel, loginButton, cancelButton });
+            this.AcceptButton = loginButton;
+            this.CancelButton = cancelButton;
+        }
+
+        /// <summary>拒绝登录的提示(没有时为空)</summary>
+        public string Message
+        {
+            get { return messageLabel.Text; }
+        }
+
+        private void loginButton_Click(object sender, EventArgs e)
+        {
+            messageLabel.Text = string.Empty;
+            loginButton.Enabled = false;
+            this.Cursor = Cursors.WaitCursor;
+            try
+            {
+                string refused = login(userNameBox.Text.Trim(), passwordBox.Text);
+                if (refused == null)
+                {
+                    this.DialogResult = DialogResult.OK;
+                    return;
+                }
+                messageLabel.Text = refused;
+                passwordBox.Clear();
+                passwordBox.Focus();
+            }
+            finally
+            {
+                loginButton.Enabled = true;
+                this.Cursor = Cursors.Default;
+            }
+        }
+    }
+}

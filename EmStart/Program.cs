@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using CyriTo;
+using CyriTo.Login;
+using DraviNix;
+using LanraVel;
+
+namespace EmStart
+{
+    /// <summary>
+    /// 主程序：日志、目录、服务登记，数据进程服务(同一进程)和消息窗口，登录，主窗体
+    /// </summary>
+    public static class Program
+    {
+        /// <summary>首页(行情模块在模块表中时打开)</summary>
+        public const string HomeUrl = "EM://quoteloader?view=quotemainview&container=qm_defaultview";
+
+        /// <summary>不设代理，电信线路</summary>
+        private const string NoProxy = ",,NoSetProxy,,0,,电信";
+
+        private static string loginPassword = string.Empty;
+
+        [STAThread]
+        public static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Start(AppDomain.CurrentDomain.BaseDirectory);
+            using (LoginForm loginForm = new LoginForm(Login))
+            {
+                if (loginForm.ShowDialog() != DialogResult.OK)
+                {
+                    AppHost.IsExit = true;
+                    return;
+                }
+            }
+            Application.Run(OpenMainForm());
+            AppHost.IsExit = true;
+        }
+
+        /// <summary>
+        /// 日志和目录(appDir为程序根目录：config\ data\mdata\ data\sdata\ temp\ user\)，登记服务，启动消息窗口；须在界面线程调用
+        /// </summary>
+        public static void Start(string appDir)
+        {
+            AppDomain.CurrentDomain.SetData("appdir", appDir);
+            WelvaLor.Configure(Path.Combine(appDir, "config", "Log", "log4start.xml"));
+            foreach (string dir in new string[] { "data/mdata", "data/sdata", "temp", "user", "log" })
+            {
+                Directory.CreateDirectory(Path.Combine(appDir, dir));
+            }
+            ServiceHelper.Register<IPathHelper>(new PathHelper());
+            ClientCallBack.GetInstance().BeginSever();
+            WelvaLor.Write("EmStart", "启动:" + appDir, LogScope.Info);
+        }
+
+        /// <summary>
+        /// 经数据进程登录(SETPROXY、LOGIN)：成功时填好Authentication并返回null，否则返回提示
+        /// </summary>
+        public static string Login(string userName, string password)
+        {
+            ProcessMessage proxy = new ProcessMessage();
+            proxy.RequestType = "SETPROXY";
+            proxy.RequestString = NoProxy;
+            ClientCallBack.GetInstance().SendSync(proxy, ClientCallBack.GetInstance().LoginService.Timeout);
+            string reply = ClientCallBack.GetInstance().LoginService.Login(userName, password);
+            if (reply == null)
+            {
+                return "登录超时：数据进程没有应答";
+            }
+            // 用户名|用户ID|状态|消息|菜单
+            string[] parts = reply.Split(new char[] { '|' }, 5);
+            if (parts.Length < 5 || parts[2] != "100")
+            {
+                WelvaLor.Write("EmStart", "登录被拒绝:" + userName + " " + (parts.Length > 2 ? parts[2] : reply), LogScope.Info);
+                return parts.Length > 3 && parts[3].Length > 0 ? parts[3] : "登录失败";
+            }
+            loginPassword = password;
+            return null;
+        }
+
+        /// <summary>
+        /// 登录之后：LOGINED(全局数据)、GETMODULES(权限菜单)、LOGINCOMPLETED，建主窗体和它的菜单
+        /// </summary>
+        public static ControlBaseForm OpenMainForm()
+        {
+            ClientCallBack client = ClientCallBack.GetInstance();
+            ProcessMessage logined = new ProcessMessage();
+            logined.RequestType = "LOGINED";
+            client.Send(logined);
+            ProcessMessage modules = new ProcessMessage();
+            modules.RequestType = "GETMODULES";
+            modules.RequestString = Authentication.UserName + "," + loginPassword;
+            ProcessMessage reply = client.SendSync(modules, client.LoginService.Timeout);
+            if (reply != null && reply.RequestString.TrimStart().StartsWith("<"))
+            {
+                Authentication.ModuleXml = reply.RequestString;
+            }
+            ProcessMessage completed = new ProcessMessage();
+            completed.RequestType = "LOGINCOMPLETED";
+            client.Send(completed);
+
+            // 主窗体登记为IApp并设为MainFormFactory.MainForm(见其构造)
+            ControlBaseForm form = new ControlBaseForm();
+            ModuleTable table = new ModuleTable(Path.Combine(form.ConfigDir, "ModuleTable.xml"));
+            ShellMenu.Build(form, Authentication.ModuleXml, table);
+            if (table.Has("quoteloader"))
+            {
+                form.Shown += delegate { form.OpenPage("行情首页", HomeUrl, true); };
+            }
+            return form;
+        }
+    }
+}
