@@ -49,9 +49,11 @@ namespace CyriTo.Login
             messageLabel.Size = new Size(320, 60);
             loginButton.Text = "登录";
             loginButton.Location = new Point(150, 165);
+            loginButton.Size = new Size(75, 30);
             loginButton.Click += new EventHandler(loginButton_Click);
             cancelButton.Text = "取消";
             cancelButton.Location = new Point(240, 165);
+            cancelButton.Size = new Size(75, 30);
             cancelButton.DialogResult = DialogResult.Cancel;
 
             this.Controls.AddRange(new Control[] { userNameLabel, userNameBox, passwordLabel, passwordBox, messageLabel, loginButton, cancelButton });
