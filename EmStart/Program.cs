@@ -5,6 +5,7 @@ using CyriTo;
 using CyriTo.Login;
 using DraviNix;
 using LanraVel;
+using TorroVan.Service;
 
 namespace EmStart
 {
@@ -51,7 +52,9 @@ namespace EmStart
                 Directory.CreateDirectory(Path.Combine(appDir, dir));
             }
             ServiceHelper.Register<IPathHelper>(new PathHelper());
+            SeverCallBack.GetInstance().Start();
             ClientCallBack.GetInstance().BeginSever();
+            ServiceHelper.Register<IBlockService>(new BlockService());
             WelvaLor.Write("EmStart", "启动:" + appDir, LogScope.Info);
         }
 

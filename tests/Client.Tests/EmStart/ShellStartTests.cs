@@ -1,0 +1,201 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CyriTo;
+using CyriTo.Login;
+using Xunit;
+using Program = global::EmStart.Program;
+
+namespace Client.Tests.EmStart
+{
+    /// <summary>The module that the tests' module tables map served menu keys to (no module part is in the build yet).</summary>
+    public class ProbeModule : ControlBase
+    {
+        public int LoadIns;
+        public int LoadOuts;
+
+        public ProbeModule()
+        {
+            LoadIn += delegate { LoadIns++; };
+            LoadOut += delegate { LoadOuts++; };
+        }
+    }
+
+    /// <summary>
+    /// EmStart's start as Main runs it: paths and messaging, sign-in through the host, main window with the served menu.
+    /// The host keeps its first sign-in for the rest of the program run (the program signs in once), so each test runs
+    /// the program afresh in a new application domain.
+    /// </summary>
+    [Collection("WinForms")]
+    public class ShellStartTests
+    {
+        private const string Probe = "Client.Tests.EmStart.ProbeModule, Client.Tests";
+
+        private static void InNewProgram(CrossAppDomainDelegate test)
+        {
+            AppDomain domain = AppDomain.CreateDomain("EmStart-" + Guid.NewGuid().ToString("N"), null, new AppDomainSetup
+            {
+                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ConfigurationFile = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile,
+            });
+            try
+            {
+                domain.DoCallBack(test);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        /// <summary>A program root with the shipped config, whose module table also maps the given keys to ProbeModule; the start runs on it.</summary>
+        private static void StartIn(params string[] probeKeys)
+        {
+            string dir = TestFiles.NewDir();
+            foreach (string file in Directory.GetFiles(TestFiles.BinPath("config"), "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(dir, "config", file.Substring(TestFiles.BinPath("config").Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            string table = Path.Combine(dir, "config", "ModuleTable.xml");
+            File.WriteAllText(table, File.ReadAllText(table).Replace("</Modules>",
+                string.Concat(probeKeys.Select(k => "<Module key=\"" + k + "\" type=\"" + Probe + "\"/>")) + "</Modules>"));
+            Program.Start(dir + Path.DirectorySeparatorChar);
+        }
+
+        private static ControlBaseForm SignedInMainForm()
+        {
+            Assert.Null(Program.Login("demo", "demo123"));
+            ControlBaseForm form = Program.OpenMainForm();
+            form.Show();
+            return form;
+        }
+
+        private static ToolStripMenuItem Menu(ControlBaseForm form, string top, string entry)
+        {
+            ToolStripMenuItem heading = form.MainMenu.Items.OfType<ToolStripMenuItem>().First(i => i.Text == top);
+            return heading.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text == entry);
+        }
+
+        [Fact]
+        public void WrongPasswordIsRefusedThenAListedUserSignsInToTheMainWindowWithTheServedMenu()
+        {
+            InNewProgram(() =>
+            {
+                StartIn();
+                using (LoginForm login = new LoginForm(Program.Login))
+                {
+                    login.Show();
+                    TextBox[] boxes = login.Controls.OfType<TextBox>().ToArray();
+                    Button signIn = login.Controls.OfType<Button>().First(b => b.Text == "登录");
+                    boxes[0].Text = "demo";
+                    boxes[1].Text = "wrong";
+                    signIn.PerformClick();
+                    Assert.Contains("您的用户名密码错误", login.Message);
+                    Assert.Equal(DialogResult.None, login.DialogResult);
+
+                    boxes[1].Text = "demo123";
+                    signIn.PerformClick();
+                    Assert.Equal(DialogResult.OK, login.DialogResult);
+                }
+                Assert.Equal("10001", Authentication.UserID);
+
+                using (ControlBaseForm form = Program.OpenMainForm())
+                {
+                    Assert.Same(form, MainFormFactory.MainForm);
+                    Assert.Same(form, ServiceHelper.GetService<IApp>());
+                    Assert.Equal(new[] { "行情", "股票", "估值" }, form.MainMenu.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
+                    Assert.Equal(0, form.ModuleTabs.TabPages.Count);
+                }
+            });
+        }
+
+        [Fact]
+        public void MenuEntryOpensItsModuleAsATabWithTheUrlParametersOrAsItsDialog()
+        {
+            InNewProgram(() =>
+            {
+                StartIn("Valuation");
+                using (ControlBaseForm form = SignedInMainForm())
+                {
+                    Menu(form, "估值", "DDM估值").PerformClick();
+
+                    EMTabPage page = form.ModuleTabs.SelectedTabPage;
+                    ProbeModule module = (ProbeModule)form.SelectedModule;
+                    Assert.Equal("DDM估值", page.Text);
+                    Assert.Equal("ddm", module.Parameters["modType"]);
+                    Assert.Equal(1, module.LoadIns);
+
+                    // the shipped table's block manager is a dialog of the main window
+                    Menu(form, "股票", "板块管理").PerformClick();
+                    Assert.IsType<global::TorroVan.BlockDetails.BlockManageMainForm>(form.OwnedForms.Single());
+                    Assert.Equal(1, form.ModuleTabs.TabPages.Count);
+                }
+            });
+        }
+
+        [Fact]
+        public void PagesNavigateByMenuAndTabAndCloseByTheirCloseBox()
+        {
+            InNewProgram(() =>
+            {
+                StartIn("Valuation", "SckStockFilterManager");
+                using (ControlBaseForm form = SignedInMainForm())
+                {
+                    Menu(form, "估值", "DDM估值").PerformClick();
+                    ProbeModule valuation = (ProbeModule)form.SelectedModule;
+                    Menu(form, "股票", "条件选股").PerformClick();
+                    ProbeModule filter = (ProbeModule)form.SelectedModule;
+                    Assert.Equal(1, valuation.LoadOuts);
+
+                    // the same module's entry navigates its page instead of opening another
+                    Menu(form, "估值", "WACC估值").PerformClick();
+                    Assert.Same(valuation, form.SelectedModule);
+                    Assert.Equal("wacc", valuation.Parameters["modType"]);
+                    Assert.Equal(2, form.ModuleTabs.TabPages.Count);
+                    Assert.Equal(1, filter.LoadOuts);
+
+                    EMTabControl tabs = form.ModuleTabs;
+                    int right = Enumerable.Range(0, tabs.Width).Last(x => tabs.GetTabPageByPoint(new System.Drawing.Point(x, 12)) == tabs.SelectedTabPage);
+                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, right - 9, 12, 0) });
+
+                    Assert.Equal(1, tabs.TabPages.Count);
+                    Assert.True(valuation.IsDisposed);
+                    Assert.Same(filter, form.SelectedModule);
+                }
+            });
+        }
+
+        [Fact]
+        public void EntriesOfModulesNotInTheTableAreDisabledAndTheHomePageOpensOnlyWithTheQuoteModule()
+        {
+            InNewProgram(() =>
+            {
+                StartIn("quoteloader", "Valuation");
+                using (ControlBaseForm form = SignedInMainForm())
+                {
+                    Application.DoEvents();
+
+                    Assert.True(Menu(form, "估值", "DDM估值").Enabled);
+                    Assert.False(Menu(form, "股票", "条件选股").Enabled);
+                    Assert.Equal("行情首页", form.ModuleTabs.SelectedTabPage.Text);
+                    Assert.Equal("qm_defaultview", ((ControlBase)form.SelectedModule).Parameters["container"]);
+                }
+            });
+        }
+
+        [Fact]
+        public void ExpiredAccountIsRefusedWithTheExpiryMessage()
+        {
+            InNewProgram(() =>
+            {
+                StartIn();
+                Assert.Contains("您的帐号已经过期", Program.Login("expired", "expired123"));
+            });
+        }
+    }
+}
