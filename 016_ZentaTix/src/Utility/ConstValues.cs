@@ -8,7 +8,7 @@ using System.Drawing;
 using TorroVan;
 using DevExpress.XtraGrid.Columns;
 using System.Windows.Forms;
-using Constant = CustomQueryHelper.Constant;
+using Constant = ZentaTix.Utility.CustomQueryHelper.Constant;
 
 namespace ZentaTix.Utility
 {
@@ -313,7 +313,7 @@ namespace ZentaTix.Utility
                                                                                            AnalysisType.
                                                                                                TradeTimePointAnalysis,
                                                                                            new string[]
-                                                                                               {"INDEXNAME", "TDATE", "TNOC", "NEW", "CHGF", "CHGT", "CHGTH", "DEC_QJZDF", "TVOL", "TVAL", "HUANSHOU", "ZHIBIAO", "AVGNEW"}
+                                                                                               {"INDEXNAME", "TDATE", "TNOC", "NEW", "FIZDF", "TEZDF", "THZDF", "DEC_QJZDF", "TVOL", "TVAL", "HUANSHOU", "ZHIBIAO", "AVGNEW"}
                                                                                            },
                                                                                        {
                                                                                            AnalysisType.
@@ -464,7 +464,7 @@ namespace ZentaTix.Utility
                     {
                         Table_TP_Trade_Parent, new[]
                                                    {
-                                                       "INDEXNAME", "TDATE", "TNOC", "NEW", "FIZDF", "TEZDF", "THZDF", "DEC_QJZDF", "TVOL", "TVAL", "HUANSHOU", "ZHIBIAO", "AVGNEW"
+                                                       "INDEXCODE", "INDEXNAME", "TDATE", "TNOC", "NEW", "FIZDF", "TEZDF", "THZDF", "DEC_QJZDF", "TVOL", "TVAL", "HUANSHOU", "ZHIBIAO", "AVGNEW"
                                                    }
                     },
                     {

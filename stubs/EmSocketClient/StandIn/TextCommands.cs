@@ -6,6 +6,7 @@
 //   fun name=F k=v ...                function F of functions.csv: its TABLE filtered the same way,
 //                                     COLUMN reduced by AGG (first, last, sum, avg, max, min, count, list).
 //   cmd#cmd...                        several reports in one reply.
+//   rpt name=TPAnalysis|TSAnalysis, fun name=CalIndexFun.CalIndex: computed by IndexService.
 //   $-fun / $name=T1,T2 / $secucode=c1,c2 / k=v,...   one table per name, rows of those security codes.
 using System;
 using System.Collections.Generic;
@@ -154,7 +155,7 @@ namespace EmSocketClient.StandIn
         /// <summary>Report body (version 1): version, Int32 row count, column type codes ended by Stop, rows.</summary>
         private static byte[] Report(Dictionary<string, string> args)
         {
-            DataTable table = StubData.LoadTable(args["name"]);
+            DataTable table = IndexService.Serves(args) ? IndexService.Report(args) : StubData.LoadTable(args["name"]);
             string columns;
             string[] fields = args.TryGetValue("columns", out columns) ? columns.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries) : null;
             int total;
@@ -182,6 +183,8 @@ namespace EmSocketClient.StandIn
         /// <summary>Indicator body (version 1): version, Int32 value count, type code, a spare byte, values.</summary>
         private static byte[] Function(Dictionary<string, string> args)
         {
+            if (IndexService.Serves(args))
+                return IndexService.Function(args);
             DataTable functions = StubData.ReadCsv(StubData.PathOf("functions.csv"), "functions");
             DataRow f = functions.Rows.Cast<DataRow>().FirstOrDefault(r => string.Equals((string)r["NAME"], args["name"], StringComparison.OrdinalIgnoreCase));
             if (f == null)

@@ -312,14 +312,14 @@ namespace ZentaTix.Custom.CustomControls
 
         public CircleType ParamCalCircel
         {
-            // The dropdown's selected position is cast straight to the enum, so item order must
-            // match CircleType's values.
-            get { return (CircleType)this.DllCalCircleSelectIndex; }
+            // The dropdown lists 日, 周, 月, 年 from position 0, and CircleType counts them from
+            // Day, so the position is offset by Day; item order must follow CircleType's.
+            get { return (CircleType)(this.DllCalCircleSelectIndex + (int)CircleType.Day); }
         }
 
         public CircleType ParamBasicCircel
         {
-            get { return (CircleType)this.DllTimeSeqSelectIndex; }
+            get { return (CircleType)(this.DllTimeSeqSelectIndex + (int)CircleType.Day); }
         }
 
         public CalType ParamCalType

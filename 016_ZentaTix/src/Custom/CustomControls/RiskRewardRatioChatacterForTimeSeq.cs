@@ -1,0 +1,631 @@
+namespace ZentaTix.Custom.CustomControls
+{
+    using DevExpress.Utils;
+    using DevExpress.XtraEditors;
+    using DevExpress.XtraEditors.Controls;
+    using DevExpress.XtraGrid;
+    using DevExpress.XtraGrid.Columns;
+    using DevExpress.XtraGrid.Views.Base;
+    using DevExpress.XtraGrid.Views.Grid;
+    using ZentaTix.Models;
+    using ZentaTix.Utility;
+    using System;
+    using System.ComponentModel;
+    using System.Data;
+    using System.Drawing;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// 风险收益比(时间序列)：单个指数逐期滚动计算的收益、风险与风险调整收益
+    /// </summary>
+    public class RiskRewardRatioChatacterForTimeSeq : RightPartControlBase
+    {
+        private IContainer components;
+        private ComboBoxEdit comboBoxEdit1;
+        private ComboBoxEdit comboBoxEdit2;
+        private GridColumn gridColumn1;
+        private GridColumn gridColumn2;
+        private GridColumn gridColumn3;
+        private GridColumn gridColumn4;
+        private GridColumn gridColumn5;
+        private GridColumn gridColumn6;
+        private GridColumn gridColumn7;
+        private GridColumn gridColumn8;
+        private GridColumn gridColumn9;
+        private GridColumn gridColumn10;
+        private GridColumn gridColumn11;
+        private GridColumn gridColumn12;
+        private GridControl gcParent;
+        private GridView gvParent;
+        private LabelControl labelControl1;
+        private LabelControl labelControl2;
+        private LabelControl labelControl3;
+        private LabelControl labelControl4;
+        private LabelControl labelControl5;
+        private LabelControl labelControl6;
+        private LabelControl labelControl7;
+        private PanelControl panelControl1;
+        private PanelControl panelControl2;
+        private PanelControl panelControl3;
+        private SplitterControl splitterControl1;
+        private SpinEdit spinEdit1;
+        private TextEdit textEdit1;
+        private DateEdit txtBeginDate;
+        private DateEdit txtEndDate;
+
+        private TreeLookupEdit treeLookupEdit = new TreeLookupEdit();
+
+        private IndexAnalysisChart indexAnalysisChart = new IndexAnalysisChart(ConstValues.GetRiskRewardIndicaros(), 0, null, "TNDATE");
+
+        public RiskRewardRatioChatacterForTimeSeq()
+        {
+            this.InitializeComponent();
+            this.BaseInital();
+        }
+
+        /// <summary>
+        /// 基类加载后放入标的指数选择框，并取最新的一年定存利率作为无风险收益率
+        /// </summary>
+        public override void BaseLoad(object sender, EventArgs e)
+        {
+            base.BaseLoad(sender, e);
+            this.panelControl3.SuspendLayout();
+            this.treeLookupEdit.Dock = DockStyle.Bottom;
+            this.panelControl3.Controls.Add(this.treeLookupEdit);
+            this.textEdit1.Text = DataRetriveHelper.GetLatestRate();
+            this.panelControl3.ResumeLayout(true);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (this.components != null))
+            {
+                this.components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.comboBoxEdit1 = new ComboBoxEdit();
+            this.comboBoxEdit2 = new ComboBoxEdit();
+            this.gridColumn1 = new GridColumn();
+            this.gridColumn2 = new GridColumn();
+            this.gridColumn3 = new GridColumn();
+            this.gridColumn4 = new GridColumn();
+            this.gridColumn5 = new GridColumn();
+            this.gridColumn6 = new GridColumn();
+            this.gridColumn7 = new GridColumn();
+            this.gridColumn8 = new GridColumn();
+            this.gridColumn9 = new GridColumn();
+            this.gridColumn10 = new GridColumn();
+            this.gridColumn11 = new GridColumn();
+            this.gridColumn12 = new GridColumn();
+            this.gcParent = new GridControl();
+            this.gvParent = new GridView();
+            this.labelControl1 = new LabelControl();
+            this.labelControl2 = new LabelControl();
+            this.labelControl3 = new LabelControl();
+            this.labelControl4 = new LabelControl();
+            this.labelControl5 = new LabelControl();
+            this.labelControl6 = new LabelControl();
+            this.labelControl7 = new LabelControl();
+            this.panelControl1 = new PanelControl();
+            this.panelControl2 = new PanelControl();
+            this.panelControl3 = new PanelControl();
+            this.splitterControl1 = new SplitterControl();
+            this.spinEdit1 = new SpinEdit();
+            this.textEdit1 = new TextEdit();
+            this.txtBeginDate = new DateEdit();
+            this.txtEndDate = new DateEdit();
+            ((ISupportInitialize)this.gvParent).BeginInit();
+            ((ISupportInitialize)this.gcParent).BeginInit();
+            ((ISupportInitialize)this.panelControl1).BeginInit();
+            ((ISupportInitialize)this.panelControl2).BeginInit();
+            ((ISupportInitialize)this.panelControl3).BeginInit();
+            ((ISupportInitialize)this.spinEdit1.Properties).BeginInit();
+            ((ISupportInitialize)this.textEdit1.Properties).BeginInit();
+            ((ISupportInitialize)this.comboBoxEdit1.Properties).BeginInit();
+            ((ISupportInitialize)this.comboBoxEdit2.Properties).BeginInit();
+            ((ISupportInitialize)this.txtBeginDate.Properties.VistaTimeProperties).BeginInit();
+            ((ISupportInitialize)this.txtBeginDate.Properties).BeginInit();
+            ((ISupportInitialize)this.txtEndDate.Properties.VistaTimeProperties).BeginInit();
+            ((ISupportInitialize)this.txtEndDate.Properties).BeginInit();
+            this.panelControl1.SuspendLayout();
+            this.panelControl2.SuspendLayout();
+            base.SuspendLayout();
+            this.gvParent.BorderStyle = BorderStyles.NoBorder;
+            this.gvParent.Columns.AddRange(new GridColumn[] { this.gridColumn1, this.gridColumn2, this.gridColumn3, this.gridColumn4, this.gridColumn5, this.gridColumn6, this.gridColumn7, this.gridColumn8, this.gridColumn9, this.gridColumn10, this.gridColumn11, this.gridColumn12 });
+            this.gvParent.GridControl = this.gcParent;
+            this.gvParent.IndicatorWidth = 0x2d;
+            this.gvParent.Name = "gvParent";
+            this.gvParent.OptionsBehavior.Editable = false;
+            this.gvParent.OptionsCustomization.AllowColumnMoving = false;
+            this.gvParent.OptionsCustomization.AllowFilter = false;
+            this.gvParent.OptionsSelection.EnableAppearanceFocusedCell = false;
+            this.gvParent.OptionsSelection.MultiSelect = false;
+            this.gvParent.OptionsView.ColumnAutoWidth = false;
+            this.gvParent.OptionsView.EnableAppearanceEvenRow = true;
+            this.gvParent.OptionsView.EnableAppearanceOddRow = true;
+            this.gvParent.OptionsView.ShowFilterPanelMode = ShowFilterPanelMode.Never;
+            this.gvParent.OptionsView.ShowGroupPanel = false;
+            this.gridColumn1.AppearanceCell.Options.UseTextOptions = true;
+            this.gridColumn1.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Center;
+            this.gridColumn1.AppearanceHeader.Options.UseTextOptions = true;
+            this.gridColumn1.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Center;
+            this.gridColumn1.Caption = "截止日期";
+            this.gridColumn1.DisplayFormat.FormatString = "yyyy/MM/dd";
+            this.gridColumn1.DisplayFormat.FormatType = FormatType.DateTime;
+            this.gridColumn1.Name = "gridColumn1";
+            this.gridColumn1.OptionsColumn.AllowEdit = false;
+            this.gridColumn1.OptionsColumn.AllowMove = false;
+            this.gridColumn1.OptionsColumn.AllowSort = DefaultBoolean.True;
+            this.gridColumn1.OptionsFilter.AllowAutoFilter = false;
+            this.gridColumn1.OptionsFilter.AllowFilter = false;
+            this.gridColumn1.Visible = true;
+            this.gridColumn1.VisibleIndex = 0;
+            this.gridColumn1.Width = 120;
+            this.gridColumn2.AppearanceCell.Options.UseTextOptions = true;
+            this.gridColumn2.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn2.AppearanceHeader.Options.UseTextOptions = true;
+            this.gridColumn2.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn2.Caption = "期间平均收益率[%]";
+            this.gridColumn2.DisplayFormat.FormatString = "F2";
+            this.gridColumn2.DisplayFormat.FormatType = FormatType.Numeric;
+            this.gridColumn2.Name = "gridColumn2";
+            this.gridColumn2.OptionsColumn.AllowEdit = false;
+            this.gridColumn2.OptionsColumn.AllowMove = false;
+            this.gridColumn2.OptionsColumn.AllowSort = DefaultBoolean.True;
+            this.gridColumn2.OptionsFilter.AllowAutoFilter = false;
+            this.gridColumn2.OptionsFilter.AllowFilter = false;
+            this.gridColumn2.Visible = true;
+            this.gridColumn2.VisibleIndex = 1;
+            this.gridColumn2.Width = 120;
+            this.gridColumn3.AppearanceCell.Options.UseTextOptions = true;
+            this.gridColumn3.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn3.AppearanceHeader.Options.UseTextOptions = true;
+            this.gridColumn3.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn3.Caption = "期间收益率标准差[%]";
+            this.gridColumn3.DisplayFormat.FormatString = "F2";
+            this.gridColumn3.DisplayFormat.FormatType = FormatType.Numeric;
+            this.gridColumn3.Name = "gridColumn3";
+            this.gridColumn3.OptionsColumn.AllowEdit = false;
+            this.gridColumn3.OptionsColumn.AllowMove = false;
+            this.gridColumn3.OptionsColumn.AllowSort = DefaultBoolean.True;
+            this.gridColumn3.OptionsFilter.AllowAutoFilter = false;
+            this.gridColumn3.OptionsFilter.AllowFilter = false;
+            this.gridColumn3.Visible = true;
+            this.gridColumn3.VisibleIndex = 2;
+            this.gridColumn3.Width = 120;
+            this.gridColumn4.AppearanceCell.Options.UseTextOptions = true;
+            this.gridColumn4.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn4.AppearanceHeader.Options.UseTextOptions = true;
+            this.gridColumn4.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn4.Caption = "年化收益率[%]";
+            this.gridColumn4.DisplayFormat.FormatString = "F2";
+            this.gridColumn4.DisplayFormat.FormatType = FormatType.Numeric;
+            this.gridColumn4.Name = "gridColumn4";
+            this.gridColumn4.OptionsColumn.AllowEdit = false;
+            this.gridColumn4.OptionsColumn.AllowMove = false;
+            this.gridColumn4.OptionsColumn.AllowSort = DefaultBoolean.True;
+            this.gridColumn4.OptionsFilter.AllowAutoFilter = false;
+            this.gridColumn4.OptionsFilter.AllowFilter = false;
+            this.gridColumn4.Visible = true;
+            this.gridColumn4.VisibleIndex = 3;
+            this.gridColumn4.Width = 120;
+            this.gridColumn5.AppearanceCell.Options.UseTextOptions = true;
+            this.gridColumn5.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn5.AppearanceHeader.Options.UseTextOptions = true;
+            this.gridColumn5.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn5.Caption = "年化波动率[%]";
+            this.gridColumn5.DisplayFormat.FormatString = "F2";
+            this.gridColumn5.DisplayFormat.FormatType = FormatType.Numeric;
+            this.gridColumn5.Name = "gridColumn5";
+            this.gridColumn5.OptionsColumn.AllowEdit = false;
+            this.gridColumn5.OptionsColumn.AllowMove = false;
+            this.gridColumn5.OptionsColumn.AllowSort = DefaultBoolean.True;
+            this.gridColumn5.OptionsFilter.AllowAutoFilter = false;
+            this.gridColumn5.OptionsFilter.AllowFilter = false;
+            this.gridColumn5.Visible = true;
+            this.gridColumn5.VisibleIndex = 4;
+            this.gridColumn5.Width = 120;
+            this.gridColumn6.AppearanceCell.Options.UseTextOptions = true;
+            this.gridColumn6.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn6.AppearanceHeader.Options.UseTextOptions = true;
+            this.gridColumn6.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn6.Caption = "Alpha[%]";
+            this.gridColumn6.DisplayFormat.FormatString = "F2";
+            this.gridColumn6.DisplayFormat.FormatType = FormatType.Numeric;
+            this.gridColumn6.Name = "gridColumn6";
+            this.gridColumn6.OptionsColumn.AllowEdit = false;
+            this.gridColumn6.OptionsColumn.AllowMove = false;
+            this.gridColumn6.OptionsColumn.AllowSort = DefaultBoolean.True;
+            this.gridColumn6.OptionsFilter.AllowAutoFilter = false;
+            this.gridColumn6.OptionsFilter.AllowFilter = false;
+            this.gridColumn6.Visible = true;
+            this.gridColumn6.VisibleIndex = 5;
+            this.gridColumn6.Width = 120;
+            this.gridColumn7.AppearanceCell.Options.UseTextOptions = true;
+            this.gridColumn7.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn7.AppearanceHeader.Options.UseTextOptions = true;
+            this.gridColumn7.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn7.Caption = "Beta值";
+            this.gridColumn7.DisplayFormat.FormatString = "F4";
+            this.gridColumn7.DisplayFormat.FormatType = FormatType.Numeric;
+            this.gridColumn7.Name = "gridColumn7";
+            this.gridColumn7.OptionsColumn.AllowEdit = false;
+            this.gridColumn7.OptionsColumn.AllowMove = false;
+            this.gridColumn7.OptionsColumn.AllowSort = DefaultBoolean.True;
+            this.gridColumn7.OptionsFilter.AllowAutoFilter = false;
+            this.gridColumn7.OptionsFilter.AllowFilter = false;
+            this.gridColumn7.Visible = true;
+            this.gridColumn7.VisibleIndex = 6;
+            this.gridColumn7.Width = 120;
+            this.gridColumn8.AppearanceCell.Options.UseTextOptions = true;
+            this.gridColumn8.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn8.AppearanceHeader.Options.UseTextOptions = true;
+            this.gridColumn8.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn8.Caption = "R-Square";
+            this.gridColumn8.DisplayFormat.FormatString = "F4";
+            this.gridColumn8.DisplayFormat.FormatType = FormatType.Numeric;
+            this.gridColumn8.Name = "gridColumn8";
+            this.gridColumn8.OptionsColumn.AllowEdit = false;
+            this.gridColumn8.OptionsColumn.AllowMove = false;
+            this.gridColumn8.OptionsColumn.AllowSort = DefaultBoolean.True;
+            this.gridColumn8.OptionsFilter.AllowAutoFilter = false;
+            this.gridColumn8.OptionsFilter.AllowFilter = false;
+            this.gridColumn8.Visible = true;
+            this.gridColumn8.VisibleIndex = 7;
+            this.gridColumn8.Width = 120;
+            this.gridColumn9.AppearanceCell.Options.UseTextOptions = true;
+            this.gridColumn9.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn9.AppearanceHeader.Options.UseTextOptions = true;
+            this.gridColumn9.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn9.Caption = "非系统风险";
+            this.gridColumn9.DisplayFormat.FormatString = "F4";
+            this.gridColumn9.DisplayFormat.FormatType = FormatType.Numeric;
+            this.gridColumn9.Name = "gridColumn9";
+            this.gridColumn9.OptionsColumn.AllowEdit = false;
+            this.gridColumn9.OptionsColumn.AllowMove = false;
+            this.gridColumn9.OptionsColumn.AllowSort = DefaultBoolean.True;
+            this.gridColumn9.OptionsFilter.AllowAutoFilter = false;
+            this.gridColumn9.OptionsFilter.AllowFilter = false;
+            this.gridColumn9.Visible = true;
+            this.gridColumn9.VisibleIndex = 8;
+            this.gridColumn9.Width = 120;
+            this.gridColumn10.AppearanceCell.Options.UseTextOptions = true;
+            this.gridColumn10.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn10.AppearanceHeader.Options.UseTextOptions = true;
+            this.gridColumn10.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn10.Caption = "Sharpe[%]";
+            this.gridColumn10.DisplayFormat.FormatString = "F2";
+            this.gridColumn10.DisplayFormat.FormatType = FormatType.Numeric;
+            this.gridColumn10.Name = "gridColumn10";
+            this.gridColumn10.OptionsColumn.AllowEdit = false;
+            this.gridColumn10.OptionsColumn.AllowMove = false;
+            this.gridColumn10.OptionsColumn.AllowSort = DefaultBoolean.True;
+            this.gridColumn10.OptionsFilter.AllowAutoFilter = false;
+            this.gridColumn10.OptionsFilter.AllowFilter = false;
+            this.gridColumn10.Visible = true;
+            this.gridColumn10.VisibleIndex = 9;
+            this.gridColumn10.Width = 120;
+            this.gridColumn11.AppearanceCell.Options.UseTextOptions = true;
+            this.gridColumn11.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn11.AppearanceHeader.Options.UseTextOptions = true;
+            this.gridColumn11.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn11.Caption = "Treynor[%]";
+            this.gridColumn11.DisplayFormat.FormatString = "F2";
+            this.gridColumn11.DisplayFormat.FormatType = FormatType.Numeric;
+            this.gridColumn11.Name = "gridColumn11";
+            this.gridColumn11.OptionsColumn.AllowEdit = false;
+            this.gridColumn11.OptionsColumn.AllowMove = false;
+            this.gridColumn11.OptionsColumn.AllowSort = DefaultBoolean.True;
+            this.gridColumn11.OptionsFilter.AllowAutoFilter = false;
+            this.gridColumn11.OptionsFilter.AllowFilter = false;
+            this.gridColumn11.Visible = true;
+            this.gridColumn11.VisibleIndex = 10;
+            this.gridColumn11.Width = 120;
+            this.gridColumn12.AppearanceCell.Options.UseTextOptions = true;
+            this.gridColumn12.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn12.AppearanceHeader.Options.UseTextOptions = true;
+            this.gridColumn12.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Far;
+            this.gridColumn12.Caption = "Jensen[%]";
+            this.gridColumn12.DisplayFormat.FormatString = "F2";
+            this.gridColumn12.DisplayFormat.FormatType = FormatType.Numeric;
+            this.gridColumn12.Name = "gridColumn12";
+            this.gridColumn12.OptionsColumn.AllowEdit = false;
+            this.gridColumn12.OptionsColumn.AllowMove = false;
+            this.gridColumn12.OptionsColumn.AllowSort = DefaultBoolean.True;
+            this.gridColumn12.OptionsFilter.AllowAutoFilter = false;
+            this.gridColumn12.OptionsFilter.AllowFilter = false;
+            this.gridColumn12.Visible = true;
+            this.gridColumn12.VisibleIndex = 11;
+            this.gridColumn12.Width = 120;
+            this.gcParent.Dock = DockStyle.Fill;
+            this.gcParent.Location = new Point(0, 56);
+            this.gcParent.MainView = this.gvParent;
+            this.gcParent.Margin = new Padding(0);
+            this.gcParent.Name = "gcParent";
+            this.gcParent.Size = new Size(0x3a4, 226);
+            this.gcParent.TabIndex = 8;
+            this.gcParent.ViewCollection.AddRange(new BaseView[] { this.gvParent });
+            this.panelControl1.Dock = DockStyle.Bottom;
+            this.panelControl1.Location = new Point(0, 0x11f);
+            this.panelControl1.Name = "panelControl1";
+            this.panelControl1.Size = new Size(0x3a4, 0x14b);
+            this.panelControl1.TabIndex = 6;
+            this.splitterControl1.Cursor = Cursors.HSplit;
+            this.splitterControl1.Dock = DockStyle.Bottom;
+            this.splitterControl1.Location = new Point(0, 0x11a);
+            this.splitterControl1.Name = "splitterControl1";
+            this.splitterControl1.Size = new Size(0x3a4, 5);
+            this.splitterControl1.TabIndex = 7;
+            this.splitterControl1.TabStop = false;
+            this.panelControl2.Appearance.BackColor = Color.FromArgb(0xd6, 0xd6, 0xd6);
+            this.panelControl2.Appearance.Options.UseBackColor = true;
+            this.panelControl2.BorderStyle = BorderStyles.NoBorder;
+            this.panelControl2.Controls.Add(this.txtBeginDate);
+            this.panelControl2.Controls.Add(this.txtEndDate);
+            this.panelControl2.Controls.Add(this.comboBoxEdit1);
+            this.panelControl2.Controls.Add(this.comboBoxEdit2);
+            this.panelControl2.Controls.Add(this.spinEdit1);
+            this.panelControl2.Controls.Add(this.panelControl3);
+            this.panelControl2.Controls.Add(this.textEdit1);
+            this.panelControl2.Controls.Add(this.labelControl1);
+            this.panelControl2.Controls.Add(this.labelControl2);
+            this.panelControl2.Controls.Add(this.labelControl3);
+            this.panelControl2.Controls.Add(this.labelControl4);
+            this.panelControl2.Controls.Add(this.labelControl5);
+            this.panelControl2.Controls.Add(this.labelControl6);
+            this.panelControl2.Controls.Add(this.labelControl7);
+            this.panelControl2.Dock = DockStyle.Top;
+            this.panelControl2.Location = new Point(0, 0);
+            this.panelControl2.Margin = new Padding(0);
+            this.panelControl2.Name = "panelControl2";
+            this.panelControl2.Size = new Size(0x3a4, 56);
+            this.panelControl2.TabIndex = 9;
+            this.labelControl1.Location = new Point(11, 8);
+            this.labelControl1.Name = "labelControl1";
+            this.labelControl1.Size = new Size(48, 14);
+            this.labelControl1.TabIndex = 2;
+            this.labelControl1.Text = "开始日期";
+            this.labelControl2.Location = new Point(194, 8);
+            this.labelControl2.Name = "labelControl2";
+            this.labelControl2.Size = new Size(48, 14);
+            this.labelControl2.TabIndex = 3;
+            this.labelControl2.Text = "截止日期";
+            this.labelControl3.Location = new Point(377, 8);
+            this.labelControl3.Name = "labelControl3";
+            this.labelControl3.Size = new Size(48, 14);
+            this.labelControl3.TabIndex = 4;
+            this.labelControl3.Text = "计算周期";
+            this.labelControl4.Location = new Point(494, 8);
+            this.labelControl4.Name = "labelControl4";
+            this.labelControl4.Size = new Size(48, 14);
+            this.labelControl4.TabIndex = 5;
+            this.labelControl4.Text = "显示周期";
+            this.labelControl5.Location = new Point(11, 34);
+            this.labelControl5.Name = "labelControl5";
+            this.labelControl5.Size = new Size(48, 14);
+            this.labelControl5.TabIndex = 6;
+            this.labelControl5.Text = "样本个数";
+            this.labelControl6.Location = new Point(134, 34);
+            this.labelControl6.Name = "labelControl6";
+            this.labelControl6.Size = new Size(48, 14);
+            this.labelControl6.TabIndex = 7;
+            this.labelControl6.Text = "标的指数";
+            this.labelControl7.Location = new Point(382, 34);
+            this.labelControl7.Name = "labelControl7";
+            this.labelControl7.Size = new Size(106, 14);
+            this.labelControl7.TabIndex = 8;
+            this.labelControl7.Text = "年无风险收益率[%]";
+            this.txtBeginDate.EditValue = new DateTime(2024, 1, 2, 0, 0, 0, 0);
+            this.txtBeginDate.Location = new Point(65, 5);
+            this.txtBeginDate.Name = "txtBeginDate";
+            this.txtBeginDate.Properties.Buttons.AddRange(new EditorButton[] { new EditorButton(ButtonPredefines.Combo) });
+            this.txtBeginDate.Properties.DisplayFormat.FormatString = "yyyy/MM/dd";
+            this.txtBeginDate.Properties.DisplayFormat.FormatType = FormatType.DateTime;
+            this.txtBeginDate.Properties.EditFormat.FormatString = "yyyy/MM/dd";
+            this.txtBeginDate.Properties.EditFormat.FormatType = FormatType.DateTime;
+            this.txtBeginDate.Properties.VistaTimeProperties.Buttons.AddRange(new EditorButton[] { new EditorButton() });
+            this.txtBeginDate.Size = new Size(0x75, 0x15);
+            this.txtBeginDate.TabIndex = 9;
+            this.txtEndDate.EditValue = new DateTime(2024, 6, 28, 0, 0, 0, 0);
+            this.txtEndDate.Location = new Point(248, 5);
+            this.txtEndDate.Name = "txtEndDate";
+            this.txtEndDate.Properties.Buttons.AddRange(new EditorButton[] { new EditorButton(ButtonPredefines.Combo) });
+            this.txtEndDate.Properties.DisplayFormat.FormatString = "yyyy/MM/dd";
+            this.txtEndDate.Properties.DisplayFormat.FormatType = FormatType.DateTime;
+            this.txtEndDate.Properties.EditFormat.FormatString = "yyyy/MM/dd";
+            this.txtEndDate.Properties.EditFormat.FormatType = FormatType.DateTime;
+            this.txtEndDate.Properties.VistaTimeProperties.Buttons.AddRange(new EditorButton[] { new EditorButton() });
+            this.txtEndDate.Size = new Size(0x75, 0x15);
+            this.txtEndDate.TabIndex = 10;
+            this.comboBoxEdit1.EditValue = "周";
+            this.comboBoxEdit1.Location = new Point(431, 5);
+            this.comboBoxEdit1.Name = "comboBoxEdit1";
+            this.comboBoxEdit1.Properties.Buttons.AddRange(new EditorButton[] { new EditorButton(ButtonPredefines.Combo) });
+            this.comboBoxEdit1.Properties.Items.AddRange(new object[] { "日", "周", "月", "年" });
+            this.comboBoxEdit1.Properties.TextEditStyle = TextEditStyles.DisableTextEditor;
+            this.comboBoxEdit1.Size = new Size(0x33, 0x15);
+            this.comboBoxEdit1.TabIndex = 11;
+            this.comboBoxEdit2.EditValue = "周";
+            this.comboBoxEdit2.Location = new Point(548, 5);
+            this.comboBoxEdit2.Name = "comboBoxEdit2";
+            this.comboBoxEdit2.Properties.Buttons.AddRange(new EditorButton[] { new EditorButton(ButtonPredefines.Combo) });
+            this.comboBoxEdit2.Properties.Items.AddRange(new object[] { "日", "周", "月", "年" });
+            this.comboBoxEdit2.Properties.TextEditStyle = TextEditStyles.DisableTextEditor;
+            this.comboBoxEdit2.Size = new Size(0x33, 0x15);
+            this.comboBoxEdit2.TabIndex = 12;
+            this.spinEdit1.EditValue = 52M;
+            this.spinEdit1.Location = new Point(65, 31);
+            this.spinEdit1.Name = "spinEdit1";
+            this.spinEdit1.Properties.Buttons.AddRange(new EditorButton[] { new EditorButton() });
+            this.spinEdit1.Properties.DisplayFormat.FormatString = "f0";
+            this.spinEdit1.Properties.DisplayFormat.FormatType = FormatType.Numeric;
+            this.spinEdit1.Properties.EditFormat.FormatString = "f0";
+            this.spinEdit1.Properties.EditFormat.FormatType = FormatType.Numeric;
+            this.spinEdit1.Properties.Mask.EditMask = "f0";
+            this.spinEdit1.Properties.MaxValue = 200000M;
+            this.spinEdit1.Size = new Size(0x2f, 0x15);
+            this.spinEdit1.TabIndex = 13;
+            this.panelControl3.Appearance.BackColor = Color.Transparent;
+            this.panelControl3.Appearance.Options.UseBackColor = true;
+            this.panelControl3.BorderStyle = BorderStyles.NoBorder;
+            this.panelControl3.Location = new Point(185, 26);
+            this.panelControl3.Margin = new Padding(0);
+            this.panelControl3.Name = "panelControl3";
+            this.panelControl3.Size = new Size(190, 0x19);
+            this.textEdit1.EditValue = "3.50";
+            this.textEdit1.Location = new Point(494, 31);
+            this.textEdit1.Name = "textEdit1";
+            this.textEdit1.Properties.DisplayFormat.FormatString = "f2";
+            this.textEdit1.Properties.DisplayFormat.FormatType = FormatType.Numeric;
+            this.textEdit1.Properties.EditFormat.FormatString = "f2";
+            this.textEdit1.Properties.EditFormat.FormatType = FormatType.Numeric;
+            this.textEdit1.Properties.Mask.EditMask = "f2";
+            this.textEdit1.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
+            this.textEdit1.RightToLeft = RightToLeft.Yes;
+            this.textEdit1.Size = new Size(0x3e, 0x15);
+            this.textEdit1.TabIndex = 14;
+            base.AutoScaleDimensions = new SizeF(7f, 14f);
+            base.AutoScaleMode = AutoScaleMode.Font;
+            base.Controls.Add(this.gcParent);
+            base.Controls.Add(this.splitterControl1);
+            base.Controls.Add(this.panelControl1);
+            base.Controls.Add(this.panelControl2);
+            base.Name = "RiskRewardRatioChatacterForTimeSeq";
+            base.Size = new Size(0x3a4, 0x26a);
+            ((ISupportInitialize)this.gvParent).EndInit();
+            ((ISupportInitialize)this.gcParent).EndInit();
+            ((ISupportInitialize)this.panelControl1).EndInit();
+            ((ISupportInitialize)this.panelControl2).EndInit();
+            ((ISupportInitialize)this.panelControl3).EndInit();
+            ((ISupportInitialize)this.spinEdit1.Properties).EndInit();
+            ((ISupportInitialize)this.textEdit1.Properties).EndInit();
+            ((ISupportInitialize)this.comboBoxEdit1.Properties).EndInit();
+            ((ISupportInitialize)this.comboBoxEdit2.Properties).EndInit();
+            ((ISupportInitialize)this.txtBeginDate.Properties.VistaTimeProperties).EndInit();
+            ((ISupportInitialize)this.txtBeginDate.Properties).EndInit();
+            ((ISupportInitialize)this.txtEndDate.Properties.VistaTimeProperties).EndInit();
+            ((ISupportInitialize)this.txtEndDate.Properties).EndInit();
+            this.panelControl1.ResumeLayout(false);
+            this.panelControl2.ResumeLayout(false);
+            this.panelControl2.PerformLayout();
+            base.ResumeLayout(false);
+        }
+
+        public override AnalysisType CurrAnalysisType
+        {
+            get
+            {
+                return AnalysisType.RiskRewardTimeSeriesAnalysis;
+            }
+        }
+
+        /// <summary>
+        /// 计算周期：日、周、月、年依次为0到3
+        /// </summary>
+        public override int DllCalCircleSelectIndex
+        {
+            get
+            {
+                return this.comboBoxEdit1.SelectedIndex;
+            }
+        }
+
+        /// <summary>
+        /// 显示周期：日、周、月、年依次为0到3
+        /// </summary>
+        public override int DllTimeSeqSelectIndex
+        {
+            get
+            {
+                return this.comboBoxEdit2.SelectedIndex;
+            }
+        }
+
+        /// <summary>
+        /// 时间序列只分析一个指数
+        /// </summary>
+        public override bool EnableMutiIndexSelected
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        public override IndexAnalysisChart TimeSeriesChart
+        {
+            get
+            {
+                return this.indexAnalysisChart;
+            }
+        }
+
+        public override GridControl GCParent
+        {
+            get
+            {
+                return this.gcParent;
+            }
+        }
+
+        public override PanelControl HideablePanel
+        {
+            get
+            {
+                return this.panelControl1;
+            }
+        }
+
+        public override string ParamIndexCode
+        {
+            get
+            {
+                return this.treeLookupEdit.AimIndexCode;
+            }
+        }
+
+        public override double ParamRate
+        {
+            get
+            {
+                return double.Parse(this.textEdit1.Text.Trim());
+            }
+        }
+
+        public override int ParamSampleNum
+        {
+            get
+            {
+                return (int) this.spinEdit1.Value;
+            }
+        }
+
+        public override SplitterControl SplitterControl
+        {
+            get
+            {
+                return this.splitterControl1;
+            }
+        }
+
+        public override DateEdit TxtBegin
+        {
+            get
+            {
+                return this.txtBeginDate;
+            }
+        }
+
+        public override DateEdit TxtEnd
+        {
+            get
+            {
+                return this.txtEndDate;
+            }
+        }
+    }
+}
