@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using LanraVel;
+using Xunit;
+using global::ZentaTix.Custom.CustomControls;
+using global::ZentaTix.Models;
+using global::ZentaTix.Utility;
+
+namespace Client.Tests.ZentaTix
+{
+    /// <summary>Job 3: the data helpers (index tree file, TP/TS calculations, basic tables, the latest rate).</summary>
+    [Collection("WinForms")]
+    public class DataTests
+    {
+        static readonly DateTime End = new DateTime(2024, 6, 28);
+
+        public DataTests()
+        {
+            ZentaTixApp.Use();
+        }
+
+        [Fact]
+        public void PointCalculationTableHoldsEachCodesIndicatorsAsText()
+        {
+            var arg = new CalIndexArgument(new[] { "000300", "600901" }, new DateTime(1, 1, 1), End, CircleType.Weekly, CalType.eliminatePreOne, BlockType.Unknown, "000001", 0.0145, 52);
+
+            DataTable table = DataRetriveHelper.GetCalIndexTable(arg);
+
+            Assert.Equal(CustomQueryHelper.Constant.TPAnalysisReturnCols, table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal("600901", table.Rows[1]["Code"]);
+            Assert.Equal(ZentaTixApp.MeanWeeklyReturn("600901", End).ToString("F4"), table.Rows[1][CustomQueryHelper.Constant.ColAveRR]);
+        }
+
+        [Fact]
+        public void IndexTreeFileGivesNodesWithTheirIndexes()
+        {
+            List<BindingType> tree = BLL.GetIndexTreeSource();
+
+            BindingType hs300 = tree.Single(n => n.Name == "沪深300");
+            Assert.Equal("20", hs300.ParentID);
+            Assert.Equal("0", hs300.Category);
+            Assert.Equal("000300", ((Index)hs300.Entity).IndexCode);
+            Assert.Equal(BlockType.Industry, ((Index)hs300.Entity).VarietyBlock);
+            Assert.Equal(3, tree.Count(n => n.Category == "1"));
+        }
+
+        [Fact]
+        public void LatestRateIsTheLastOneYearDepositRate()
+        {
+            Assert.Equal(1.45.ToString("F2"), DataRetriveHelper.GetLatestRate());
+        }
+
+        [Fact]
+        public void WithoutBeginDateEachIndexGetsItsLatestRowUpToTheEndDate()
+        {
+            using (var panel = new FinanceChatacterForTimePoint())
+            {
+                panel.DicCurrentIndex2ComponentBlock = new Dictionary<string, BlockType> { { "000001", BlockType.Industry }, { "399001", BlockType.Industry } };
+                panel.TxtEnd.DateTime = new DateTime(2024, 6, 15);
+
+                DataTable parent = DataRetriveHelper.GetParentGridBasicTable(panel);
+
+                Assert.Equal(new[] { "000001", "399001" }, parent.Rows.Cast<DataRow>().Select(r => (string)r["INDEXCODE"]));
+                Assert.All(parent.Rows.Cast<DataRow>(), r => Assert.Equal(new DateTime(2024, 5, 31), r["TDATE"]));
+                Assert.Equal(new DateTime(2024, 5, 31), panel.DicIndexRightEndDate["399001"]);
+            }
+        }
+
+        [Fact]
+        public void SeriesCalculationGivesOneRowPerPeriodInTheRange()
+        {
+            var arg = new CalIndexArgument(new[] { "399001" }, new DateTime(2024, 5, 1), End, CircleType.Monthly, CalType.eliminatePreOne, BlockType.Unknown, "000001", 0.0145, 3);
+
+            DataTable table = DataRetriveHelper.GetTimeSeriesCalIndexTable(arg);
+
+            Assert.Equal(new[] { new DateTime(2024, 5, 31), End }, table.Rows.Cast<DataRow>().Select(r => Convert.ToDateTime(r["TNDATE"], CultureInfo.InvariantCulture).Date));
+        }
+    }
+}

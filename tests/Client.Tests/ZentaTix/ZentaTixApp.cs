@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using CyriTo;
+using LanraVel;
+
+namespace Client.Tests.ZentaTix
+{
+    /// <summary>The test folder as the program root (its data/ holds the index tree), an IApp, and the stand-in's daily closes.</summary>
+    static class ZentaTixApp
+    {
+        public static void Use()
+        {
+            ServiceHelper.Register<IPathHelper>(new PathHelper { AppDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar });
+            if (ServiceHelper.GetService<IApp>() == null) AppHost.InitializeForOffice();
+        }
+
+        /// <summary>Period closes (last close of each week, Monday first) of code up to end, from stubdata/tables/INDEX_BARS.csv.</summary>
+        public static List<KeyValuePair<DateTime, double>> WeeklyCloses(string code, DateTime end)
+        {
+            return File.ReadAllLines(TestFiles.BinPath(Path.Combine("stubdata", "tables", "INDEX_BARS.csv"))).Skip(1)
+                .Select(l => l.Split(','))
+                .Where(f => f[0] == code && DateTime.Parse(f[1], CultureInfo.InvariantCulture) <= end)
+                .Select(f => new KeyValuePair<DateTime, double>(DateTime.Parse(f[1], CultureInfo.InvariantCulture), double.Parse(f[2], CultureInfo.InvariantCulture)))
+                .GroupBy(p => p.Key.AddDays(-(((int)p.Key.DayOfWeek + 6) % 7)))
+                .Select(g => g.Last()).ToList();
+        }
+
+        /// <summary>Mean weekly return (percent) of every week up to end: the data holds fewer weeks than the default sample of 52.</summary>
+        public static double MeanWeeklyReturn(string code, DateTime end)
+        {
+            var closes = WeeklyCloses(code, end).Select(p => p.Value).ToList();
+            return Enumerable.Range(1, closes.Count - 1).Average(i => closes[i] / closes[i - 1] - 1) * 100;
+        }
+    }
+}
