@@ -360,6 +360,8 @@ namespace CyriTo
             {
                 if (page.Parent != this)
                 {
+                    // 先定好页的大小，页内模块加载时(Load)即是显示时的大小
+                    page.Bounds = PageBounds;
                     this.Controls.Add(page);
                 }
             }

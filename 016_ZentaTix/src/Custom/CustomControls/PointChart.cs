@@ -66,8 +66,9 @@ namespace ZentaTix.Custom.CustomControls
         public void DrawPointCharts()
         {
             // Charts and tab pages are UI controls, so drawing must run on the thread that owns
-            // this control.
-            if (this.InvokeRequired)
+            // this control; it is queued there, so a grid raising its row-count change while it is
+            // being rebound draws the source that is assigned right after.
+            if (this.InvokeRequired || this.IsHandleCreated)
             {
                 this.BeginInvoke(new MethodInvoker(DrawCharts));
             }

@@ -58,8 +58,8 @@ namespace ZentaTix.Custom.CustomControls
 
         private void TreeLookupEdit_Load(object sender, EventArgs e)
         {
-            // Initial code and text are set directly and do not come from the tree.
-            AimIndexCode = "399001";
+            // Initial code and text (上证指数, 000001) are set directly and do not come from the tree.
+            AimIndexCode = "000001";
             popupContainerEdit1.EditValue = "上证指数";
 
             // Binding runs on a thread-pool thread through the delegate's BeginInvoke, so Load
