@@ -55,9 +55,10 @@ namespace ZentaTix.Utility
         public static readonly IApp App = ServiceHelper.GetService<IApp>();
         /// <summary>
         /// Full path of the algorithm description PDF, as
-        /// MdataDir\ZentaTix\&lt;PdfFileName&gt;.
+        /// MdataDir\ZentaTix\&lt;PdfFileName&gt;, with the platform's separators (the file is handed to the
+        /// system to open, where no backslash mapping applies).
         /// </summary>
-        public static readonly string FdfFilePath = Path.Combine(Path.Combine(App.MdataDir, ModuleName), PdfFileName);
+        public static readonly string FdfFilePath = Path.Combine(Path.Combine(App.MdataDir, ModuleName), PdfFileName).Replace('\\', Path.DirectorySeparatorChar);
         /// <summary>
         /// Icon size used for images loaded from ImgFileName.
         /// </summary>
