@@ -9,6 +9,7 @@
 //   KeySprite/type                            "category$typecode|count,...}"
 //   KeySprite/<typecode>                      securities "code$name$spell$shortcode$type text}"
 //   KeySprite/Url                             "code$EM://quoteloader?view=quotestockview&type=trend&code=<code>}"
+//   NecessaryData/<file>                      the files of globaldata/NecessaryData as they are
 // A block's or type's members are the first two columns (code, name) of the rows of TABLE that
 // match FILTER ("COL=v;COL=v1|v2": every column given, any of the values). The subscription
 // ("user,1,version,2|3") and the heartbeats are answered by a push (data type 2, first byte 1)
@@ -43,6 +44,7 @@ namespace EmSocketClient.StandIn
                 {
                     List<string> files = Directory.GetFiles(StubData.PathOf("globaldata"), "*.csv").OrderBy(f => f, StringComparer.Ordinal).ToList();
                     files.AddRange(SourceTables().Select(t => StubData.PathOf("tables", t + ".csv")));
+                    files.AddRange(NecessaryFiles());
                     byte[] all = files.SelectMany(f => Encoding.UTF8.GetBytes(Path.GetFileName(f)).Concat(File.ReadAllBytes(f))).ToArray();
                     int version = BitConverter.ToInt32(md5.ComputeHash(all), 0) & 0x7FFFFFFF;
                     return Math.Max(version, 1).ToString();
@@ -89,6 +91,8 @@ namespace EmSocketClient.StandIn
                     Add(zip, "newest.txt", current);
                     AddBlocks(zip);
                     AddKeySprite(zip);
+                    foreach (string file in NecessaryFiles())
+                        Add(zip, "NecessaryData/" + Path.GetFileName(file), File.ReadAllText(file));
                 }
                 return ms.ToArray();
             }
@@ -177,6 +181,13 @@ namespace EmSocketClient.StandIn
         private static string Field(DataRow row, string column)
         {
             return Convert.ToString(row[column]);
+        }
+
+        /// <summary>Files shipped as they are in NecessaryData (globaldata/NecessaryData: catalogues, the index tree).</summary>
+        private static IEnumerable<string> NecessaryFiles()
+        {
+            string dir = StubData.PathOf("globaldata", "NecessaryData");
+            return Directory.Exists(dir) ? Directory.GetFiles(dir).OrderBy(f => f, StringComparer.Ordinal) : Enumerable.Empty<string>();
         }
 
         private static void Add(ZipArchive zip, string name, string text)

@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.Reflection;
 using LanraVel;
+using QuateMex.DataService;
+using QuateMex.Util;
 using Xunit;
 using global::ZentaTix.Utility;
 
@@ -12,19 +14,12 @@ namespace Client.Tests.ZentaTix
     {
         static readonly DateTime End = new DateTime(2024, 6, 28);
 
-        static double[] QueryRiskAsQuateMex(CalIndexArgument arg)
-        {
-            Assembly a = Assembly.Load("ZentaTix");
-            return a.CreateInstance("ZentaTix.Utility.CustomQueryHelper").GetType().GetMethod("QueryRisk").Invoke(null, new object[] { arg }) as double[];
-        }
-
         [Fact]
-        public void QueryRiskByReflectionGivesOneValuePerCodeFromTheCloses()
+        public void QuateMexGetsOneValuePerCodeFromTheCloses()
         {
-            var arg = new CalIndexArgument(IndexType.AnnualReturn, new[] { "000300", "600901" }, new DateTime(1, 1, 1), End,
-                CircleType.WEEK, CalType.ELIMINATION_BONUS, BlockType.STOCK, "000001", 0.0145);
-
-            double[] values = QueryRiskAsQuateMex(arg);
+            // QuateMex loads "ZentaTix" by name and calls CustomQueryHelper.QueryRisk by reflection; its rate is in percent.
+            double[] values = (double[])CallIndexDataService.GetCalIndex("AnnualReturn", new[] { "000300", "600901" }, "周", "普通收益率",
+                new DateTime(1, 1, 1), End, EnumIndicatorCategory.STOCK, "000001", 1.45, null);
 
             Assert.Equal(2, values.Length);
             Assert.Equal(ZentaTixApp.MeanWeeklyReturn("000300", End) * 52, values[0], 6);

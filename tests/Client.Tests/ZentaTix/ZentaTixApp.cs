@@ -8,13 +8,25 @@ using LanraVel;
 
 namespace Client.Tests.ZentaTix
 {
-    /// <summary>The test folder as the program root (its data/ holds the index tree), an IApp, and the stand-in's daily closes.</summary>
+    /// <summary>A program folder with the index tree, an IApp, and the stand-in's daily closes.</summary>
     static class ZentaTixApp
     {
-        public static void Use()
+        /// <summary>A program folder with the part's data (data/mdata) and the global data's NecessaryData (the index tree), registered as the program's paths.</summary>
+        public static string Use()
         {
-            ServiceHelper.Register<IPathHelper>(new PathHelper { AppDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar });
+            string root = TestFiles.NewDir() + Path.DirectorySeparatorChar;
+            Copy(TestFiles.BinPath("data"), Path.Combine(root, "data"));
+            Copy(TestFiles.BinPath(Path.Combine("stubdata", "globaldata", "NecessaryData")), Path.Combine(root, "data", "sdata", "NecessaryData"));
+            ServiceHelper.Register<IPathHelper>(new PathHelper { AppDir = root });
             if (ServiceHelper.GetService<IApp>() == null) AppHost.InitializeForOffice();
+            return root;
+        }
+
+        static void Copy(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)), true);
+            foreach (string d in Directory.GetDirectories(from)) Copy(d, Path.Combine(to, Path.GetFileName(d)));
         }
 
         /// <summary>Period closes (last close of each week, Monday first) of code up to end, from stubdata/tables/INDEX_BARS.csv.</summary>
