@@ -5,6 +5,7 @@ namespace LorreLio
     using DevExpress.XtraTreeList.Nodes;
     using DevExpress.XtraTreeList.ViewInfo;
     using CyriTo;
+    using RaltaZa;
     using LanraVel;
     using DraviNix;
     using DorsaTec;
@@ -19,42 +20,6 @@ namespace LorreLio
 
     public partial class AdvancedSearchForm : UserControl
     {
-        private string receivedID;
-        private string favCallbackFunName;
-        private string userID;
-        private Font defaultContentFont;
-        private Graphics g;
-        private List<KTabPage> tabpage;
-        private Size fontSize;
-        public string searchType;
-        public DataQuery dataQuery;
-        private FilterTextBox orgFilterTextBox;
-        private string command;
-        private string lastSearch;
-        private string commandTypeKey;
-        private Point linkButtonLocation;
-        private AllFavorteDataClassList favorteDisplayDataList;
-        public AllFavorteDataClassList favoritDataList;
-        public TextEdit textEditOrderName;
-        private string nameKeyWord;
-        private string subscriptionID;
-        private CyriTo.KButton searchButton;
-        private CyriTo.KButton resetButton;
-        private CyriTo.KButton orderAddButton;
-        private CyriTo.KButton orderSaveButton;
-        private string orderHelperUrl;
-        private Dictionary<string, string> selectedTypeDic;
-        private List<string> selectedTypeShow;
-        private KDrawingBoard kDrawingBoard;
-        private MenuDropDownStrip menuDropDownStrip3;
-        private MenuDropDownStrip menuDropDownStrip4;
-        private ToolDropDownStrip toolDropDownStrip4;
-        private ToolDropDownTree ToolDropDownTree1;
-        private TextEdit textEdit1;
-        private DateEdit dateEdit1;
-        private DateEdit dateEdit2;
-        private ComboBoxEdit comboBoxEdit1;
-
         private void InitializeWebObject()
         {
             KLabel control = new KLabel {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using CyriTo;
+using RaltaZa;
 using System.Drawing;
 using System.Windows.Forms;
 using WellaNia;
@@ -12,7 +13,6 @@ using LanraVel;
 using DevExpress.XtraTreeList.Nodes;
 using System.Reflection.Emit;
 using PriroVel;
-using CyriTo.Login;
 
 namespace LorreLio
 {

@@ -10,8 +10,6 @@ namespace LorreLio
 
     public partial class AdvancedSearchForm : UserControl
     {
-        private Dictionary<string, string> selectedTypeDic;
-
         /// <summary>
         /// Builds both the query sent to the news search and the snapshot used to restore the
         /// panel. The out parameter first accumulates the raw query string, then is overwritten

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Columns;
 using CyriTo;
+using RaltaZa;
 
 namespace LorreLio
 {

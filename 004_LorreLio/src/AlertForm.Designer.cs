@@ -7,13 +7,13 @@ namespace LorreLio
     partial class AlertForm
     {
         private System.ComponentModel.IContainer components = null;
-        private RSSButton rssButtonOK;
-        private RSSButton rssButtonCancel;
+        private RaltaZa.RSSAlternativeButton rssButtonOK;
+        private RaltaZa.RSSAlternativeButton rssButtonCancel;
 
         private void InitializeComponent()
         {
-            this.rssButtonCancel = new RSSButton();
-            this.rssButtonOK = new RSSButton();
+            this.rssButtonCancel = new RaltaZa.RSSAlternativeButton();
+            this.rssButtonOK = new RaltaZa.RSSAlternativeButton();
             this.SuspendLayout();
             // 
             // rssButtonCancel

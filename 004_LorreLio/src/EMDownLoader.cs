@@ -5,7 +5,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
-using Win32;
 using System.Diagnostics;
 using DevExpress.XtraEditors;
 using System.Runtime.InteropServices;

@@ -1,6 +1,5 @@
 using System;
 using LanraVel;
-using LanraVel.Referencial;
 
 namespace LorreLio
 {
@@ -40,10 +39,10 @@ namespace LorreLio
             {
                 string fileName = System.IO.Path.Combine(CyriTo.Authentication.UserInfoDir, CyriTo.Authentication.UserID + ".dat");
                 string strJson = System.IO.File.ReadAllText(fileName);//重新获取一下，以免覆盖更新数据
-                TorroVan.UserInfoModel ui = LanraVel.JSONHelper.DeserializeObject<TorroVan.UserInfoModel>(strJson);
+                GalraNix.Entity.UserInfoModel ui = LanraVel.JSONHelper.DeserializeObject<GalraNix.Entity.UserInfoModel>(strJson);
                 if (ui.RememberPassword)
                 {
-                    ui.PassWord = AESHelper.Encode(newPassword);
+                    ui.PassWord = GalraNix.Helper.AESHelper.Encrypt(newPassword);
                     strJson = LanraVel.JSONHelper.SerializeObject(ui);
                     System.IO.File.WriteAllText(fileName, strJson);
                 }

@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DevExpress.XtraEditors;
 using LanraVel;
-using EmBlock;
 using System.Diagnostics;
 
 namespace LorreLio

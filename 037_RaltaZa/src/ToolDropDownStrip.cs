@@ -13,7 +13,7 @@ namespace RaltaZa
         /// The hosted control is always a new RSSButton, which is what the RSSButton property casts
         /// back to.
         /// </summary>
-        public ToolDropDownStrip() : base(new RSSButton())
+        public ToolDropDownStrip() : base(new RSSAlternativeButton())
         {
             InitializeComponent();
         }
@@ -21,9 +21,9 @@ namespace RaltaZa
 
         #region Properties
         // Gets the control associated with the ToolStripControlHost.
-        public RSSButton RSSButton
+        public RSSAlternativeButton RSSButton
         {
-            get { return Control as RSSButton; }
+            get { return Control as RSSAlternativeButton; }
         }
         #endregion
 

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using LorreLio.Models;
 using LorreLio.DAL;
-using LorreLio.Utils;
 using LorreLio.BLL;
 using LorreLio.PopWindows;
-using LorreLio.Plugins;
 using log4net;
 
 namespace LorreLio.PopWindows

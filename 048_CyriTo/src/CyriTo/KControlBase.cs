@@ -84,6 +84,8 @@ namespace CyriTo
         private bool isClick;
         private object tag;
         private KDrawingBoard parent;
+        /// <summary>所在容器(KDiv)；直接放在画板上时null</summary>
+        internal KDiv container;
 
         public event ObjectMouseEventHandle Click;
         public event ObjectMouseEventHandle MouseDown;
@@ -150,16 +152,18 @@ namespace CyriTo
             set { isHand = value; }
         }
 
-        /// <summary>鼠标在元素上</summary>
+        /// <summary>鼠标在元素上(也可由调用方设置，如默认选中的页签)</summary>
         public bool IsMouseEnter
         {
             get { return isMouseEnter; }
+            set { isMouseEnter = value; }
         }
 
-        /// <summary>鼠标在元素上按下未抬起</summary>
+        /// <summary>鼠标在元素上按下未抬起(页签用作选中状态)</summary>
         public bool IsClick
         {
             get { return isClick; }
+            set { isClick = value; }
         }
 
         public object Tag
@@ -192,7 +196,7 @@ namespace CyriTo
         }
 
         /// <summary>绘制：先画背景色和背景图，再由子类画内容</summary>
-        internal void Paint(Graphics g)
+        internal virtual void Paint(Graphics g)
         {
             if (backColor.A > 0)
             {
@@ -218,7 +222,7 @@ namespace CyriTo
             Raise(MouseEnter, e);
         }
 
-        internal void DoMouseLeave(MouseEventArgs e)
+        internal virtual void DoMouseLeave(MouseEventArgs e)
         {
             isMouseEnter = false;
             isClick = false;
@@ -237,7 +241,7 @@ namespace CyriTo
         }
 
         /// <summary>抬起：在元素上按下并抬起算一次单击</summary>
-        internal void DoMouseUp(MouseEventArgs e)
+        internal virtual void DoMouseUp(MouseEventArgs e)
         {
             bool clicked = isClick && Contains(e.Location);
             isClick = false;

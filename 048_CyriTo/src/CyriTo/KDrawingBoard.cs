@@ -7,7 +7,7 @@ namespace CyriTo
     /// <summary>
     /// 画板：绘制其上的K元素并把鼠标事件转给鼠标下的元素
     /// </summary>
-    public class KDrawingBoard : UserControl
+    public partial class KDrawingBoard : UserControl
     {
         private readonly List<KControlBase> objectsNeedToBeDraw = new List<KControlBase>();
         private KControlBase mouseEnterControl;
@@ -85,7 +85,10 @@ namespace CyriTo
                 KControlBase control = objectsNeedToBeDraw[i];
                 if (control.Visible && control.Enable && control.Contains(point))
                 {
-                    return control;
+                    // 容器(KDiv)里的元素优先
+                    KDiv div = control as KDiv;
+                    KControlBase inner = div == null ? null : div.HitTest(point);
+                    return inner ?? control;
                 }
             }
             return null;
@@ -104,14 +107,14 @@ namespace CyriTo
                 mouseEnterControl = control;
                 if (control != null)
                 {
-                    control.DoMouseEnter(e);
+                    control.DoMouseEnter(ToControl(control, e));
                 }
                 this.Cursor = control != null && control.IsHand ? Cursors.Hand : Cursors.Default;
                 this.Invalidate();
             }
             if (control != null)
             {
-                control.DoMouseMove(e);
+                control.DoMouseMove(ToControl(control, e));
             }
         }
 
@@ -127,12 +130,38 @@ namespace CyriTo
             }
         }
 
+        /// <summary>鼠标位置换成元素所在(可能已滚动的)容器里的坐标</summary>
+        private static MouseEventArgs ToControl(KControlBase control, MouseEventArgs e)
+        {
+            int offset = 0;
+            for (KDiv div = control.container; div != null; div = div.container)
+            {
+                offset += div.ScrollOffset;
+            }
+            return offset == 0 ? e : new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y + offset, e.Delta);
+        }
+
+        /// <summary>滚轮滚动鼠标下可滚动的容器</summary>
+        protected override void OnMouseWheel(MouseEventArgs e)
+        {
+            base.OnMouseWheel(e);
+            for (int i = objectsNeedToBeDraw.Count - 1; i >= 0; i--)
+            {
+                KDiv div = objectsNeedToBeDraw[i] as KDiv;
+                if (div != null && div.Visible && div.Contains(e.Location) && div.Scroll(e.Location, -e.Delta / 120 * 23))
+                {
+                    this.Invalidate();
+                    return;
+                }
+            }
+        }
+
         protected override void OnMouseDown(MouseEventArgs e)
         {
             mouseDownControl = HitTest(e.Location);
             if (mouseDownControl != null)
             {
-                mouseDownControl.DoMouseDown(e);
+                mouseDownControl.DoMouseDown(ToControl(mouseDownControl, e));
                 this.Invalidate();
             }
             base.OnMouseDown(e);
@@ -144,7 +173,7 @@ namespace CyriTo
             mouseDownControl = null;
             if (control != null)
             {
-                control.DoMouseUp(e);
+                control.DoMouseUp(ToControl(control, e));
                 this.Invalidate();
             }
             base.OnMouseUp(e);

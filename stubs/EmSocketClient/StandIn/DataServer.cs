@@ -65,6 +65,10 @@ namespace EmSocketClient.StandIn
                         if (request is byte[])
                             return Reply.Of(header.dataType, TextCommands.AnswerBinary((byte[])request));
                         break;
+                    case EmCommandType.UserDataSend:
+                        if (request is string && service == TcpService.KUserIndex)
+                            return Reply.Of(EmDataType.Text, Wire.Text(IndexRequests.Answer((string)request)));
+                        break;
                     case EmCommandType.IndicateQuery:
                         if (request is string)
                         {
