@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CyriTo;
+using DevExpress.XtraEditors;
+using DraviNix;
+using LorreLio;
+using LorreLio.BLL;
+using LorreLio.Models;
+using LorreLio.PopWindows;
+using Xunit;
+using Client.Tests.CyriTo;
+
+namespace Client.Tests.LorreLio
+{
+    /// <summary>One test per job of 004, each through the window the program opens for it.</summary>
+    [Collection("WinForms")]
+    public class JobTests
+    {
+        [Fact]
+        public void WebWindowShowsThePageAtTheAddress()
+        {
+            string root;
+            using (ControlBaseForm main = LorreLioApp.Start(out root))
+            {
+                string url = LorreLioApp.Serve(new Dictionary<string, string>
+                {
+                    { "/news.html", "<html><head><title>市场快讯</title></head><body><h1>示例银行发布年报</h1><p>净利润增长&amp;分红提升</p></body></html>" }
+                }, 1) + "news.html";
+
+                EMBaseForm window = ClientCallBack.GetInstance().UIService.OpenWebWindow(new Point(0, 0), new Size(600, 400), false, false, false, false, "资讯", url, false);
+                TextBox page = LorreLioApp.All(window).OfType<TextBox>().Single();
+                Assert.True(LorreLioApp.PumpUntil(() => page.Text.Contains("分红")));
+
+                Assert.IsType<EMWebView>(window.Controls[0]);
+                Assert.Equal("资讯", window.Text);
+                Assert.Equal(new[] { url, "市场快讯", "示例银行发布年报", "净利润增长&分红提升" }, page.Lines.Where(l => l.Length > 0));
+                window.Close();
+            }
+        }
+
+        [Fact]
+        public void DownloadSavesTheFileWhereTheUserChose()
+        {
+            string root;
+            using (ControlBaseForm main = LorreLioApp.Start(out root))
+            {
+                string url = LorreLioApp.Serve(new Dictionary<string, string> { { "/files/report.txt", "研报正文 report body" } }, 2) + "files/report.txt";
+                string target = Path.Combine(root, "temp", "saved.txt");
+
+                new WebViewExternalObject().DownLoad(url, "report.txt");
+                EMDownLoader downloader = null;
+                Assert.True(LorreLioApp.PumpUntil(() => (downloader = Application.OpenForms.OfType<EMDownLoader>().FirstOrDefault()) != null));
+                LorreLioApp.Answering(dialog =>
+                {
+                    ComboBox name = LorreLioApp.All(dialog).OfType<ComboBox>().First(c => c.Text == "report.txt");
+                    name.Text = target;
+                    LorreLioApp.All(dialog).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                    return true;
+                }, () => LorreLioApp.Field<SimpleButton>(downloader, "btnSave").PerformClick());
+
+                Assert.True(LorreLioApp.PumpUntil(() => downloader.IsDisposed));
+                Assert.Equal("研报正文 report body", File.ReadAllText(target));
+            }
+        }
+
+        [Fact]
+        public void ReportIsCollectedIntoAFolderAndMovedToAnother()
+        {
+            string root;
+            using (ControlBaseForm main = LorreLioApp.Start(out root))
+            {
+                Commons.DicMenuList.Clear();
+                using (CollectReportForm add = new CollectReportForm("RR0001", "示例银行：息差企稳，资产质量改善", "H3"))
+                {
+                    add.Show();
+                    ComboBoxEdit folders = LorreLioApp.Field<ComboBoxEdit>(add, "ddlMenu");
+                    Assert.True(LorreLioApp.PumpUntil(() => folders.Properties.Items.Count == 1));
+                    LorreLioApp.Answering(f =>
+                    {
+                        LorreLioApp.Field<TextBox>(f, "txtName").Text = "银行研究";
+                        LorreLioApp.Field<Button>(f, "btnOK").PerformClick();
+                        return true;
+                    }, () => LorreLioApp.Call(add, "btnAddMenu_Click", null, EventArgs.Empty));
+                    Assert.Equal(new object[] { "我的资讯收藏", "银行研究" }, folders.Properties.Items.Cast<object>());
+                    Assert.Equal(1, folders.SelectedIndex);
+                    folders.SelectedIndex = 0;
+                    LorreLioApp.Answering(f => f is JumpForm, () => LorreLioApp.Call(add, "btnAddContents_Click", null, EventArgs.Empty));
+                    Assert.Equal(DialogResult.OK, add.DialogResult);
+                }
+                string firstFolder = Commons.DicMenuList.First().Key;
+                string other = Commons.DicMenuList.Last().Key;
+                Assert.Equal(new[] { "RR0001" }, FolderItems(main, firstFolder));
+
+                List<Rpt> picked = new List<Rpt> { new Rpt("RR0001", "H3") };
+                using (CollectReportForm move = new CollectReportForm(firstFolder, picked))
+                {
+                    move.Show();
+                    ComboBoxEdit folders = LorreLioApp.Field<ComboBoxEdit>(move, "ddlMenu");
+                    Assert.True(LorreLioApp.PumpUntil(() => folders.Properties.Items.Count == 2));
+                    folders.SelectedIndex = 1;
+                    List<string> messages = CyriToApp.WithDialogs(() => LorreLioApp.Call(move, "btnAddContents_Click", null, EventArgs.Empty));
+                    Assert.Equal(new[] { "变更目录成功!" }, messages);
+                }
+                Assert.Empty(FolderItems(main, firstFolder));
+                Assert.Equal(new[] { "RR0001" }, FolderItems(main, other));
+                FavMenu remembered;
+                Assert.True(LocalDataRetriver.TryGetUserFavMenu(out remembered));
+                Assert.Equal(other, remembered.id);
+            }
+        }
+
+        /// <summary>The items the data stand-in holds in a folder.</summary>
+        internal static string[] FolderItems(ControlBaseForm main, string menuId)
+        {
+            string reply = main.DataQuery.QueryIndex("{\"request\":\"getFavRpt\",\"cid\":\"" + Authentication.UserID + "\",\"menuId\":\"" + menuId + "\"}").ToString();
+            return Newtonsoft.Json.Linq.JObject.Parse(reply)["records"].Select(r => (string)r["id"]).ToArray();
+        }
+    }
+}

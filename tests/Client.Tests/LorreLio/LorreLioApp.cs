@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using CyriTo;
+using Client.Tests.CyriTo;
+
+namespace Client.Tests.LorreLio
+{
+    /// <summary>
+    /// The program as the shell runs LorreLio's screens: the main window (IApp) over a fresh install folder holding
+    /// LorreLio's data, a fresh signed-in user (the data stand-in keeps each user's searches and favourites apart),
+    /// and pages served by a loopback HTTP server.
+    /// </summary>
+    public static class LorreLioApp
+    {
+        public static ControlBaseForm Start(out string root)
+        {
+            ControlBaseForm main = CyriToApp.Start(out root);
+            Copy(TestFiles.BinPath("data"), Path.Combine(root, "data"));
+            Authentication.UserID = "t" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            Authentication.UserName = Authentication.UserID;
+            return main;
+        }
+
+        private static void Copy(string from, string to)
+        {
+            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(to, file.Substring(from.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target, true);
+            }
+        }
+
+        /// <summary>Serves each path of pages (e.g. "/a.html") with its body, then stops after requests answers.</summary>
+        public static string Serve(IDictionary<string, string> pages, int requests)
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string prefix = "http://127.0.0.1:" + port + "/";
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add(prefix);
+            listener.Start();
+            Thread worker = new Thread(() =>
+            {
+                for (int i = 0; i < requests; i++)
+                {
+                    HttpListenerContext ctx = listener.GetContext();
+                    string body;
+                    ctx.Response.StatusCode = pages.TryGetValue(ctx.Request.Url.AbsolutePath, out body) ? 200 : 404;
+                    byte[] answer = Encoding.UTF8.GetBytes(body ?? "not found");
+                    ctx.Response.ContentType = "text/html; charset=utf-8";
+                    ctx.Response.KeepAlive = false;
+                    ctx.Response.ContentLength64 = answer.Length;
+                    if (ctx.Request.HttpMethod != "HEAD")
+                        ctx.Response.OutputStream.Write(answer, 0, answer.Length);
+                    ctx.Response.Close();
+                }
+                listener.Stop();
+            });
+            worker.IsBackground = true;
+            worker.Start();
+            return prefix;
+        }
+
+        /// <summary>Pumps the message loop until done() holds (or 10 s pass).</summary>
+        public static bool PumpUntil(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!done())
+            {
+                if (DateTime.Now > end)
+                    return false;
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        /// <summary>All controls under c.</summary>
+        public static IEnumerable<Control> All(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                yield return child;
+                foreach (Control inner in All(child))
+                    yield return inner;
+            }
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
+        }
+
+        public static object Call(object owner, string method, params object[] args)
+        {
+            return owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(owner, args);
+        }
+
+        /// <summary>Runs action while a timer answers each modal window that opens with answer (which returns false to leave it open).</summary>
+        public static void Answering(Func<Form, bool> answer, Action action)
+        {
+            HashSet<Form> answered = new HashSet<Form>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (top != null && !answered.Contains(top) && answer(top))
+                    answered.Add(top);
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
+    }
+}
