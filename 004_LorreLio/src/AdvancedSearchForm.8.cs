@@ -144,6 +144,15 @@ namespace LorreLio
             InitializeCommonObject();
             initializeObjects();
 
+            // 上限说明在底部按钮的左边(订阅窗体那里是订阅名称)
+            if (!string.IsNullOrEmpty(limitWords))
+            {
+                KLabel limitLabel = new KLabel();
+                limitLabel.Text = limitWords;
+                limitLabel.ForeColor = Color.Gray;
+                limitLabel.Rectangle = new Rectangle(18, 553, 470, 16);
+                kDrawingBoard.AddControl(limitLabel);
+            }
             searchButton = NewButton("搜索", new Rectangle(606, 548, 80, 24), new ObjectMouseEventHandle(searchButton_Click));
             resetButton = NewButton("重置", new Rectangle(698, 548, 80, 24), new ObjectMouseEventHandle(resetButton_Click));
             KButton saveButton = NewButton("保存为订阅", new Rectangle(496, 548, 98, 24), new ObjectMouseEventHandle(kDropDownList_Click));
@@ -194,14 +203,6 @@ namespace LorreLio
             kComboxBox.Click += new ObjectMouseEventHandle(kComboxBox_Click);
             kDrawingBoard.AddControl(kComboxBox);
 
-            if (!string.IsNullOrEmpty(limitWords))
-            {
-                KLabel limitLabel = new KLabel();
-                limitLabel.Text = limitWords;
-                limitLabel.ForeColor = Color.Gray;
-                limitLabel.Rectangle = new Rectangle(18, this.ClientSize.Height - 54, this.ClientSize.Width - 36, 16);
-                kDrawingBoard.AddControl(limitLabel);
-            }
         }
 
         /// <summary>

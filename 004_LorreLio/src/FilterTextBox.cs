@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using TorroVan.BlockTreeList;
 using LanraVel;
-using TorroVan.Event.TreeListCustomEvent;
+using static TorroVan.Event.TreeListCustomEvent;
 
 namespace LorreLio
 {

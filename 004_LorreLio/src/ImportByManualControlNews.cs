@@ -1107,7 +1107,7 @@ namespace LorreLio
         }
 
         /// <summary>
-        /// Maps a tree category to a search scope. WOW, Interbank and any category not listed fall
+        /// Maps a tree category to a search scope. WORLDWIDESTOCK and any category not listed fall
         /// back to ImportSelector, which the merge above treats as the widest scope.
         /// </summary>
         private SecuAsstBlockType ConvertToSecuAsstBlockType(BlockTreeListCategory type)
@@ -1116,33 +1116,26 @@ namespace LorreLio
 
             switch (type)
             {
-                case BlockTreeListCategory.Market:
+                case BlockTreeListCategory.STOCK:
                     secuAsstBlockType = SecuAsstBlockType.OnlyStockSelector;
                     break;
-                case BlockTreeListCategory.Bond:
+                case BlockTreeListCategory.BOND:
                     secuAsstBlockType = SecuAsstBlockType.OnlyBondSelector;
                     break;
-                case BlockTreeListCategory.Fund:
+                case BlockTreeListCategory.FUND:
                     secuAsstBlockType = SecuAsstBlockType.OnlyFundSelector;
                     break;
-                case BlockTreeListCategory.Board:
+                case BlockTreeListCategory.BLOCK:
                     secuAsstBlockType = SecuAsstBlockType.OnlyBlockSelector;
                     break;
-                case BlockTreeListCategory.Warrant:
-                    secuAsstBlockType = SecuAsstBlockType.OnlyWarrantSelector;
-                    break;
-                case BlockTreeListCategory.Conversion:
-                    secuAsstBlockType = SecuAsstBlockType.OnlyConversionSelector;
-                    break;
-                case BlockTreeListCategory.FuturesCommodity:
+                // The tree has no warrant, convertible-bond or interbank category (TorroVan's BlockTreeListCategory).
+                case BlockTreeListCategory.FUTURE:
                     secuAsstBlockType = SecuAsstBlockType.OnlyCFFEXFuturesSelector;
                     break;
-                case BlockTreeListCategory.Index:
+                case BlockTreeListCategory.INDICATOR:
                     secuAsstBlockType = SecuAsstBlockType.OnlyIndexSelector;
                     break;
-                case BlockTreeListCategory.WOW:
-                    break;
-                case BlockTreeListCategory.Interbank:
+                case BlockTreeListCategory.WORLDWIDESTOCK:
                     break;
             }
             return secuAsstBlockType;
