@@ -43,6 +43,34 @@ namespace Client.Tests.LorreLio
         }
 
         [Fact]
+        public void AdvancedSearchOfEachKindListsTheMatchingInformation()
+        {
+            string root;
+            using (ControlBaseForm main = LorreLioApp.StartShell(out root))
+            {
+                var cases = new[]
+                {
+                    new { Type = "researchReport", Word = "示例银行", Titles = new[] { "示例银行：息差企稳，资产质量改善" } },
+                    new { Type = "news", Word = "银行", Titles = new[] { "示例银行发布年度业绩" } },
+                    new { Type = "laws", Word = "银行", Titles = new[] { "商业银行资本管理办法" } },
+                    new { Type = "announcement", Word = "年度报告", Titles = new[] { "范例电子：2023年年度报告", "示例银行：2023年年度报告", "样本钢铁：2023年半年度报告" } },
+                    new { Type = "web", Word = "芯片", Titles = new[] { "芯片行业投资者交流纪要" } },
+                };
+                foreach (var c in cases)
+                {
+                    main.OpenPage("资讯搜索", "EM://InfoSearch?type=" + c.Type, false);
+                    InfoSearchPage page = (InfoSearchPage)main.SelectedModule;
+                    LorreLioApp.WithPanel(() => LorreLioApp.Call(page, "AdvancedSearch_Click", null, EventArgs.Empty),
+                        panel => LorreLioApp.Keyword(panel, c.Word), "searchButton_Click");
+
+                    DataGridView grid = LorreLioApp.Field<DataGridView>(page, "gridResult");
+                    Assert.Equal(c.Titles, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["title"].Value));
+                }
+                Assert.Single(main.ModuleTabs.TabPages);
+            }
+        }
+
+        [Fact]
         public void DownloadSavesTheFileWhereTheUserChose()
         {
             string root;

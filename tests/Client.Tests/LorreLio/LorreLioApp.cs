@@ -9,6 +9,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using CyriTo;
+using LorreLio;
 using Client.Tests.CyriTo;
 
 namespace Client.Tests.LorreLio
@@ -27,6 +28,48 @@ namespace Client.Tests.LorreLio
             Authentication.UserID = "t" + Guid.NewGuid().ToString("N").Substring(0, 12);
             Authentication.UserName = Authentication.UserID;
             return main;
+        }
+
+        /// <summary>The module-table rows of LorreLio's screens (as in the shell's config/ModuleTable.xml).</summary>
+        public const string ModuleRows = "<Module key=\"InfoSearch\" type=\"LorreLio.InfoSearchPage, LorreLio\" />"
+            + "<Module key=\"InfoFavorite\" type=\"LorreLio.InfoFavoritePage, LorreLio\" />"
+            + "<Module key=\"FavMenuManage\" type=\"LorreLio.PopWindows.FavMenuManageForm, LorreLio\" />"
+            + "<Module key=\"FundIndicator\" type=\"LorreLio.PopWindows.IndicatorSettingForm, LorreLio\" />";
+
+        /// <summary>Start with LorreLio's rows in the module table.</summary>
+        public static ControlBaseForm StartShell(out string root)
+        {
+            ControlBaseForm main = Start(out root);
+            File.WriteAllText(Path.Combine(root, "config", "ModuleTable.xml"), "<Modules>" + ModuleRows + "</Modules>");
+            return main;
+        }
+
+        /// <summary>
+        /// Opens the advanced-search panel of the search page (modal) and, once its saved searches are loaded,
+        /// lets fill set the conditions and then presses press (a method of the panel, e.g. searchButton_Click).
+        /// </summary>
+        public static void WithPanel(Action open, Action<AdvancedSearchForm> fill, string press)
+        {
+            Answering(dialog =>
+            {
+                AdvancedSearchForm panel = dialog.Controls.OfType<AdvancedSearchForm>().FirstOrDefault();
+                if (panel == null)
+                    return false;
+                KButton button = Field<KButton>(panel, "resetButton");
+                if (button == null || !button.Enable)
+                    return false;
+                fill(panel);
+                Call(panel, press, null, null);
+                return true;
+            }, open);
+        }
+
+        /// <summary>Types text into the panel's keyword box (its grey hint goes on focus).</summary>
+        public static void Keyword(AdvancedSearchForm panel, string text)
+        {
+            DevExpress.XtraEditors.TextEdit box = Field<DevExpress.XtraEditors.TextEdit>(panel, "textEdit1");
+            Call(panel, "textEdit1_GotFocus", box, EventArgs.Empty);
+            box.Text = text;
         }
 
         private static void Copy(string from, string to)
