@@ -354,6 +354,18 @@ namespace LorreNor
         /// 年线 
         /// </summary>
         CycleYear,   //年线    */
+        /// <summary>
+        /// 7日线
+        /// </summary>
+        KLINE_CYCLE_7DAY,
+        /// <summary>
+        /// 半分钟线
+        /// </summary>
+        HalfMinute,
+        /// <summary>
+        /// 240分钟线
+        /// </summary>
+        KLine240minMin,
     }
 
     /// <summary>
@@ -843,6 +855,7 @@ namespace LorreNor
         IFSingle = 2,
         OpenFund = 3,
         IB = 4,
+        Adjust = 5,
     }
 
     /// <summary>

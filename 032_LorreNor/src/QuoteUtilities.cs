@@ -311,12 +311,88 @@ namespace LorreNor
             return GetTimeFromPoint(code, Math.Min(total, (point + 1) * minutes));
         }
 
-        /// <summary>登记市场夏令时状态（1 夏令时，2 冬令时）</summary>
+        /// <summary>登记市场夏令时状态（1 夏令时，2 冬令时）；状态有变时通知分时图重建时间轴</summary>
         public static void SetSummerFlag(TypeCode market, byte dstStatus)
+        {
+            bool changed;
+            lock (_summerFlags)
+            {
+                byte old;
+                changed = !_summerFlags.TryGetValue(market, out old) || old != dstStatus;
+                _summerFlags[market] = dstStatus;
+            }
+            SummerTimeEventHandler handler = SummerTimeChangeEvent;
+            if (changed && handler != null)
+            {
+                handler();
+            }
+        }
+
+        public delegate void SummerTimeEventHandler();
+
+        /// <summary>夏令时状态改变时执行（分时图按新的交易时间重新初始化）</summary>
+        public static SummerTimeEventHandler SummerTimeChangeEvent;
+
+        private static DaylightSaveTime SummerState(TypeCode market)
         {
             lock (_summerFlags)
             {
-                _summerFlags[market] = dstStatus;
+                byte flag;
+                if (_summerFlags.TryGetValue(market, out flag) && flag == (byte)DaylightSaveTime.Summer)
+                {
+                    return DaylightSaveTime.Summer;
+                }
+                return DaylightSaveTime.Winter;
+            }
+        }
+
+        public static DaylightSaveTime UsIsSummerTime { get { return SummerState(TypeCode.TC_US); } }
+        public static DaylightSaveTime IxicIsSummerTime { get { return SummerState(TypeCode.TC_US); } }
+        public static DaylightSaveTime OsFutureSummerTime { get { return SummerState(TypeCode.TC_CMX); } }
+        public static DaylightSaveTime OsCBOTIsSummerTime { get { return SummerState(TypeCode.TC_CMX); } }
+        public static DaylightSaveTime OsLMEElecIsSummerTime { get { return SummerState(TypeCode.TC_LMEELEC); } }
+        public static DaylightSaveTime OsVenueIsSummerTime { get { return SummerState(TypeCode.TC_LME); } }
+        public static DaylightSaveTime NewZealandIsSummerTime { get { return SummerState(TypeCode.TC_NewZealand); } }
+        public static DaylightSaveTime AustriaIsSummerTime { get { return SummerState(TypeCode.TC_Austria); } }
+        public static DaylightSaveTime NorwayIsSummerTime { get { return SummerState(TypeCode.TC_Norway); } }
+
+        /// <summary>
+        /// 是否处在集合竞价阶段：当前交易日的集合竞价开始到第一段开盘之间（收盘时间以后不算）
+        /// </summary>
+        public static bool IsCallAuction(int code, int tradeDate, int serverDate, int lastTradeTime)
+        {
+            MarketTime mt = GetMarketTime(code);
+            if (mt.CallAuctionTime == 0 || tradeDate == 0 || tradeDate != serverDate)
+            {
+                return false;
+            }
+            DateTime now = DateTime.Now;
+            int time = now.Hour * 10000 + now.Minute * 100 + now.Second;
+            return time >= mt.CallAuctionTime && time < mt.TrendTimeList[0].Open && time <= lastTradeTime;
+        }
+
+        /// <summary>集合竞价第 point 分钟的时间（HHmmss），从集合竞价开始计</summary>
+        public static int GetCallAuctionTimeFromPoint(int code, int point)
+        {
+            MarketTime mt = GetMarketTime(code);
+            int start = mt.CallAuctionTime != 0 ? mt.CallAuctionTime : mt.TrendTimeList[0].Open;
+            return FromMinutes(ToMinutes(start) + Math.Max(0, point));
+        }
+
+        /// <summary>日期（yyyyMMdd）和时间（HHmmss）合成 DateTime；日期无效时返回 DateTime.MinValue</summary>
+        public static DateTime GetTimeFromInt(int date, int time)
+        {
+            if (date <= 0)
+            {
+                return DateTime.MinValue;
+            }
+            try
+            {
+                return new DateTime(date / 10000, date / 100 % 100, date % 100, time / 10000 % 24, time / 100 % 100, time % 100);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                return DateTime.MinValue;
             }
         }
 

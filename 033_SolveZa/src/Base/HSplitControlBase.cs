@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using LorreNor;
+using SolveZa.Controls;
 namespace SolveZa.Base
 {
     /// <summary>
@@ -115,7 +116,7 @@ namespace SolveZa.Base
                 graphics.FillRectangle(_brushRightNormal, _rcRight);
                 // The arrow shows which way a click will toggle the lower panel: down while it is
                 // in NORMAL state, up otherwise.
-                if (StatusInfoBottom == CHART_SHOW.NORMAL)
+                if (StatusInfoBottom == CtrlQuoteStock.InfoBottomStatus.Show)
                 {
                     graphics.FillPolygon(QuoteDrawService.BrushSplitArrowNormal, _ptDown);
                 }
@@ -128,7 +129,7 @@ namespace SolveZa.Base
             {
                 graphics.FillRectangle(_brushLeftActive, _rcLeft);
                 graphics.FillRectangle(_brushRightActive, _rcRight);
-                if (StatusInfoBottom == CHART_SHOW.NORMAL)
+                if (StatusInfoBottom == CtrlQuoteStock.InfoBottomStatus.Show)
                 {
                     graphics.FillPolygon(QuoteDrawService.BrushColorSplitArrowActive, _ptDown);
                 }

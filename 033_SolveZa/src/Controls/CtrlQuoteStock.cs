@@ -271,7 +271,7 @@ namespace SolveZa.Controls
 
         public void NextBuySellStatus()
         {
-            if (_currentInfoType == InfoPanelWidthType.DoubleTab)
+            if (_currentInfoType == InfoPanelWidthType.Double)
             {
                 // Cycles Full, Half, Hide and back to Full, relying on the enum order 0, 1, 2.
                 // Only double-tab panels take the Half step.
@@ -1079,7 +1079,7 @@ namespace SolveZa.Controls
                     infoTabData.TryGetValue("SZLv2", out vTab);
                     break;
 
-                case MarketType.HongKong:
+                case MarketType.HK:
                     infoTabData.TryGetValue("HK", out vTab);
                     break;
 
@@ -1126,8 +1126,8 @@ namespace SolveZa.Controls
                     infoTabData.TryGetValue("StaticStock", out vTab);
                     break;
 
-                case MarketType.ShangHai_Index:
-                case MarketType.ShenZheng_Index:
+                case MarketType.SHINDEX:
+                case MarketType.SZINDEX:
                 case MarketType.ShangHai_Lv2_Index:
                 case MarketType.ShenZheng_Lv2_Index:
                 case MarketType.Sh_sz_index:
@@ -1325,8 +1325,8 @@ namespace SolveZa.Controls
                 case MarketType.OpenFund_Aggregate:
                 case MarketType.ShenZhen_Monetary:
                     return "CIP";
-                case MarketType.ShangHai_Index:
-                case MarketType.ShenZheng_Index:
+                case MarketType.SHINDEX:
+                case MarketType.SZINDEX:
                 case MarketType.GlobalIndex:
                 case MarketType.ShenZheng_A:
                 case MarketType.ShenZheng_B:
@@ -1345,7 +1345,7 @@ namespace SolveZa.Controls
                     return "Option";
                 case MarketType.ZheJiang_Futures://中金所
                     return "IndexFutures";
-                case MarketType.HongKong:
+                case MarketType.HK:
                 case MarketType.US:
                     return "HK";
                 default:
@@ -1366,7 +1366,7 @@ namespace SolveZa.Controls
             }
             switch (type)
             {
-                case InfoPanelWidthType.DoubleTab:
+                case InfoPanelWidthType.Double:
                     if (_statusBuySell == BuySellPanleStatus.Full)
                     {
                         return WidthBuySellDouble;
@@ -1376,11 +1376,11 @@ namespace SolveZa.Controls
                         return WidthBuySellDouble / 2;
                     }
                     break;
-                case InfoPanelWidthType.OnlyBuySell:
+                case InfoPanelWidthType.CommonSingle:
                     return WidthBuySellSingle;
-                case InfoPanelWidthType.OnlyBuySellIF:
+                case InfoPanelWidthType.IFSingle:
                     return WidthBuySellIF;
-                case InfoPanelWidthType.OnlyBuySellOpenFund:
+                case InfoPanelWidthType.OpenFund:
                     return WidthBuySellOpenFund;
                 case InfoPanelWidthType.Adjust:
                     return WidthBuySellDouble;

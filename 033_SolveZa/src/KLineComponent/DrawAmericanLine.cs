@@ -219,7 +219,7 @@ namespace SolveZa.KLineComponent
 
                         if (ParentControl.chartType == ChartType.Main &&
                             ((KLineContainer)ParentControl.ParentControl).HasNoticeFlag &&
-                            ((KLineContainer)ParentControl.ParentControl).KLineCycle == KLineCycle.DAY)
+                            ((KLineContainer)ParentControl.ParentControl).KLineCycle == KLineCycle.CycleDay)
                         {
                             // Index 0 is skipped, so the first loaded bar never gets a news flag.
                             if (index > 0 &&
@@ -273,11 +273,11 @@ namespace SolveZa.KLineComponent
                                 // Despite their names, flagDRename means at least one item is
                                 // DIVIDE_RIGHTXI and flagDRightXi means at least one item is of
                                 // another type; both images can be drawn at the same place.
-                                if (item.DivideType == DivideRightType.DIVIDE_RIGHTXI)
+                                if (item.DivideType == DivideRightType.PaiXi)
                                 {
                                     flagDRename = true;
                                 }
-                                if (item.DivideType != DivideRightType.DIVIDE_RIGHTXI)
+                                if (item.DivideType != DivideRightType.PaiXi)
                                 {
                                     flagDRightXi = true;
                                 }

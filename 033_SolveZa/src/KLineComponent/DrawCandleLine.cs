@@ -259,7 +259,7 @@ namespace SolveZa.KLineComponent
                     }
                     // News markers appear only on the main panel of a day chart with notice flags
                     // enabled. Bar 0 never gets one.
-                    if ((((base.ParentControl.chartType == ChartType.Main) && ((KLineContainer) base.ParentControl.ParentControl).HasNoticeFlag) && (((KLineContainer) base.ParentControl.ParentControl).KLineCycle == KLineCycle.Day)) && (((i > 0) && (i < base.ParentContainer.KData.Count)) && base.ParentContainer.KNewsData.ContainsKey(KlineAndTrendCommonTool.CombineKlineDataDate(base.ParentContainer.KData[i]))))
+                    if ((((base.ParentControl.chartType == ChartType.Main) && ((KLineContainer) base.ParentControl.ParentControl).HasNoticeFlag) && (((KLineContainer) base.ParentControl.ParentControl).KLineCycle == KLineCycle.CycleDay)) && (((i > 0) && (i < base.ParentContainer.KData.Count)) && base.ParentContainer.KNewsData.ContainsKey(KlineAndTrendCommonTool.CombineKlineDataDate(base.ParentContainer.KData[i]))))
                     {
                         List<OneInfoMineOrgDataRec> list = base.ParentContainer.KNewsData[KlineAndTrendCommonTool.CombineKlineDataDate(base.ParentContainer.KData[i])];
                         if (list.Count == 1)
@@ -296,11 +296,11 @@ namespace SolveZa.KLineComponent
                         bool flag3 = false;
                         foreach (OneDivideRightBase base3 in data)
                         {
-                            if (base3.DivideType == DivideRightType.Price)
+                            if (base3.DivideType == DivideRightType.PaiXi)
                             {
                                 flag2 = true;
                             }
-                            if (base3.DivideType != DivideRightType.Price)
+                            if (base3.DivideType != DivideRightType.PaiXi)
                             {
                                 flag3 = true;
                             }

@@ -161,7 +161,7 @@ namespace SolveZa.KLineComponent
                     MinPricePoint.Y = lowY;
                 }
                 //画资讯标志
-                if (ParentControl.chartType == ChartType.Main && ((KLineContainer) ParentControl.ParentControl).HasNoticeFlag && ((KLineContainer) ParentControl.ParentControl).KLineCycle == KLineCycle.Day && i > 0 && i < ParentContainer.KData.Count && ParentContainer.KNewsData.ContainsKey(KlineAndTrendCommonTool.CombineKlineDataDate(ParentContainer.KData[i])))
+                if (ParentControl.chartType == ChartType.Main && ((KLineContainer) ParentControl.ParentControl).HasNoticeFlag && ((KLineContainer) ParentControl.ParentControl).KLineCycle == KLineCycle.CycleDay && i > 0 && i < ParentContainer.KData.Count && ParentContainer.KNewsData.ContainsKey(KlineAndTrendCommonTool.CombineKlineDataDate(ParentContainer.KData[i])))
                 {
                     List<OneInfoMineOrgDataRec> listNew = ParentContainer.KNewsData[KlineAndTrendCommonTool.CombineKlineDataDate(ParentContainer.KData[i])];
                     if (listNew.Count == 1)
@@ -191,12 +191,12 @@ namespace SolveZa.KLineComponent
                     bool isFuquan = false;
                     foreach (OneDivideRightBase item in divieList)
                     {
-                        if (item.DivideType == DivideRightType.Rename)
+                        if (item.DivideType == DivideRightType.GengMing)
                         {
                             isRename = true;
                         }
 
-                        if (item.DivideType != DivideRightType.Rename)
+                        if (item.DivideType != DivideRightType.GengMing)
                         {
                             isFuquan = true;
                         }

@@ -55,17 +55,17 @@ namespace SolveZa.KLineComponent
             this.comboBox_Cycle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBox_Cycle.FormattingEnabled = true;
             this.ioList = new ItemObject[11];
-            ioList[0] = new ItemObject("1分钟线", KLINEPERIOD.KLINEPERIOD_1MINUTE);
-            ioList[1] = new ItemObject("5分钟线", KLINEPERIOD.KLINEPERIOD_5MINUTE);
-            ioList[2] = new ItemObject("15分钟线", KLINEPERIOD.KLINEPERIOD_15MINUTE);
-            ioList[3] = new ItemObject("30分钟线", KLINEPERIOD.KLINEPERIOD_30MINUTE);
-            ioList[4] = new ItemObject("60分钟线", KLINEPERIOD.KLINEPERIOD_60MINUTE);
-            ioList[5] = new ItemObject("120分钟线", KLINEPERIOD.KLINEPERIOD_120MINUTE);
-            ioList[6] = new ItemObject("日线", KLINEPERIOD.KLINEPERIOD_DAY);
-            ioList[7] = new ItemObject("周线", KLINEPERIOD.KLINEPERIOD_WEEK);
-            ioList[8] = new ItemObject("月线", KLINEPERIOD.KLINEPERIOD_MONTH);
-            ioList[9] = new ItemObject("季线", KLINEPERIOD.KLINEPERIOD_SEASON);
-            ioList[10] = new ItemObject("年线", KLINEPERIOD.KLINEPERIOD_YEAR);
+            ioList[0] = new ItemObject("1分钟线", KLINEPERIOD.PERIOD_1MIN);
+            ioList[1] = new ItemObject("5分钟线", KLINEPERIOD.PERIOD_5MIN);
+            ioList[2] = new ItemObject("15分钟线", KLINEPERIOD.PERIOD_15MIN);
+            ioList[3] = new ItemObject("30分钟线", KLINEPERIOD.PERIOD_30MIN);
+            ioList[4] = new ItemObject("60分钟线", KLINEPERIOD.PERIOD_60MIN);
+            ioList[5] = new ItemObject("120分钟线", KLINEPERIOD.PERIOD_120MIN);
+            ioList[6] = new ItemObject("日线", KLINEPERIOD.PERIOD_DAY);
+            ioList[7] = new ItemObject("周线", KLINEPERIOD.PERIOD_WEEK);
+            ioList[8] = new ItemObject("月线", KLINEPERIOD.PERIOD_MONTH);
+            ioList[9] = new ItemObject("季线", KLINEPERIOD.PERIOD_SEASON);
+            ioList[10] = new ItemObject("年线", KLINEPERIOD.PERIOD_YEAR);
 
             this.comboBox_Cycle.Items.Add(ioList[0]);
             this.comboBox_Cycle.Items.Add(ioList[1]);

@@ -268,7 +268,7 @@ namespace SolveZa.KLineComponent
             // there is no default branch.
             switch (TmpKlineContainer.KLineCycle)
             {
-                case KLineCycle.Day:            //日
+                case KLineCycle.CycleDay:            //日
                     #region     日线
                     // The four Day bands are separate ifs that together split BarWidth into (1,
                     // MaxBarWidth), (0.1, 1], <= 0.1 and >= MaxBarWidth. They stay disjoint only
@@ -453,7 +453,7 @@ namespace SolveZa.KLineComponent
                     }
                     #endregion   
                     break;
-                case KLineCycle.Week:            //周
+                case KLineCycle.CycleWeek:            //周
                     #region     周线
                     // Week bands are (3, 10), >= 10, (0.3, 3] and <= 0.3. Together they cover
                     // every positive BarWidth, and BarWidth 3 falls into the yearly band.
@@ -611,7 +611,7 @@ namespace SolveZa.KLineComponent
                     break;
                 // Monthly bars have no width bands. At any zoom only the first January bar is
                 // ticked, with a year label.
-                case KLineCycle.Month:        //月
+                case KLineCycle.CycleMonth:        //月
                     #region     月线
                     if (TmpKlineContainer.CurrentIndex > 0)
                     {
@@ -647,7 +647,7 @@ namespace SolveZa.KLineComponent
                 // 10, every 30 minutes, whole hours, then day changes only. Each step halves or
                 // further thins the labels as bars get narrower. All bands are separate ifs over
                 // disjoint ranges: [25, inf), [15, 25), [8, 15), [4, 8), [2, 4), [1, 2), below 1.
-                case KLineCycle.OneMinute:        //分
+                case KLineCycle.CycleMint1:        //分
                     #region     1分线
                     // At width 25 and above every bar gets a tick. The label is its clock time on
                     // the same day, or its date when the day changed.
@@ -945,7 +945,7 @@ namespace SolveZa.KLineComponent
                 // Thirty-minute bands: [25, inf) marks every bar at minute 0 or 30, [15, 25) whole
                 // hours, (4, 15) day changes only, and <= 4 month changes with the year on
                 // January.
-                case KLineCycle.ThirtyMinute:
+                case KLineCycle.CycleMint30:
                     #region     30分线
                     if (TmpKlineContainer.BarWidth >= 25)
                     {
@@ -1104,7 +1104,7 @@ namespace SolveZa.KLineComponent
                 // Fifteen-minute bands: [25, inf) marks minutes that are multiples of 15, [15, 25)
                 // multiples of 30, [6, 15) whole hours except two values, (2, 6) day changes, and
                 // <= 2 months.
-                case KLineCycle.FifteenMinute:        //分
+                case KLineCycle.CycleMint15:        //分
                     #region     15分线
                     if (TmpKlineContainer.BarWidth >= 25)
                     {
@@ -1305,7 +1305,7 @@ namespace SolveZa.KLineComponent
                     break;
                 // Five-minute bands: [25, inf) every 5 minutes, [15, 25) every 10, [8, 15) every
                 // 30, [4, 8) whole hours, (0.5, 4) day changes, and <= 0.5 months.
-                case KLineCycle.FiveMinute:        //分
+                case KLineCycle.CycleMint5:        //分
                     #region     5分线
                     if (TmpKlineContainer.BarWidth >= 25)
                     {
@@ -1541,7 +1541,7 @@ namespace SolveZa.KLineComponent
                     break;
                 // Sixty-minute bands: [25, inf) labels every bar, (8, 25) labels day changes, and
                 // <= 8 labels month changes. BarWidth 8 is in the monthly band.
-                case KLineCycle.SixtyMinute:        //分
+                case KLineCycle.CycleMint60:        //分
                     #region     60分线
                     if (TmpKlineContainer.BarWidth >= 25)
                     {
@@ -1657,7 +1657,7 @@ namespace SolveZa.KLineComponent
                     break;
                 // 120-minute bands: [25, inf) labels every bar, (15, 25) labels day changes, and
                 // <= 15 labels month changes. BarWidth exactly 15 is in the monthly band.
-                case KLineCycle.OneHundredTwentyMinute:        //分
+                case KLineCycle.CycleMint120:        //分
                     #region     120分线
                     if (TmpKlineContainer.BarWidth >= 25)
                     {

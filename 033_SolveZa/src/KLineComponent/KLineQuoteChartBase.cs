@@ -845,11 +845,11 @@ namespace SolveZa.KLineComponent
             }
             // Day and longer cycles use daily history; every other cycle goes through the minute
             // path.
-            if (container.KLineCycle == KLineCycle.KLINE_CYCLE_DAY
+            if (container.KLineCycle == KLineCycle.CycleDay
                 || container.KLineCycle == KLineCycle.KLINE_CYCLE_7DAY
-                || container.KLineCycle == KLineCycle.KLINE_CYCLE_MONTH ||
-                container.KLineCycle == KLineCycle.KLINE_CYCLE_SEASON
-                || container.KLineCycle == KLineCycle.KLINE_CYCLE_YEAR)
+                || container.KLineCycle == KLineCycle.CycleMonth ||
+                container.KLineCycle == KLineCycle.CycleSeason
+                || container.KLineCycle == KLineCycle.CycleYear)
             {
                 requestList = this.AddNormalRequestPacket();
             }
@@ -902,10 +902,10 @@ namespace SolveZa.KLineComponent
                                             ? 0
                                             : this.CalculateDate(
                                                 KlineAndTrendCommonTool.CombineKlineDataDate(container.KData[0]), -1);
-                        var reqDateSection = ReqKLineDataRange.REQKLINE_DATARANGE_RTASTPARTABOVE;
+                        var reqDateSection = ReqKLineDataRange.SizeToEndDate;
                         if (firstDate == 0)
                         {
-                            reqDateSection = ReqKLineDataRange.REQKLINE_DATARANGE_SIZEFMSTTODATE;
+                            reqDateSection = ReqKLineDataRange.SizeToNow;
                         }
                         var hisRequest = this.GetHisDataPacket(Apply_Size.Size, reqDateSection, firstDate, 0, container.KLineCycle);
                         if (hisRequest != null)
@@ -942,7 +942,7 @@ namespace SolveZa.KLineComponent
                         if (EndDate != 0)
                         {
                             var backMin = this.CalculateDate(EndDate, 0);
-                            var backRequest = this.GetHisDataPacket(Apply_Size.Size, ReqKLineDataRange.REQKLINE_DATERANGE_FROMDATETOLATEST, 0, backMin, container.KLineCycle);
+                            var backRequest = this.GetHisDataPacket(Apply_Size.Size, ReqKLineDataRange.StartDateToNow, 0, backMin, container.KLineCycle);
                             // No back request is added when no such date exists.
                             if (backRequest != null && backMin != 0)
                             {
@@ -959,7 +959,7 @@ namespace SolveZa.KLineComponent
             {
                 //所需申请大小向上取整
                 Apply_Size.Size = Convert.ToInt32((container.CurrentNumber + 1) / (minPointOneDay * 1.0f) + 1.5f) * minPointOneDay;
-                var hisRequest = this.GetHisDataPacket(Apply_Size.Size, ReqKLineDataRange.REQKLINE_DATARANGE_SIZEFMSTTODATE, 0, 0, container.KLineCycle);
+                var hisRequest = this.GetHisDataPacket(Apply_Size.Size, ReqKLineDataRange.SizeToNow, 0, 0, container.KLineCycle);
                 if (hisRequest != null)
                 {
                     Apply_Size.ID = hisRequest.MsgId;
@@ -1011,10 +1011,10 @@ namespace SolveZa.KLineComponent
                                             ? 0
                                             : this.CalculateDate(
                                                 KlineAndTrendCommonTool.CombineKlineDataDate(pControl.KData[0]), -1);
-                        var reqDateSection = ReqKLineDataRange.REQKLINE_DATARANGE_RTASTPARTABOVE;
+                        var reqDateSection = ReqKLineDataRange.SizeToEndDate;
                         if (firstDate == 0)
                         {
-                            reqDateSection = ReqKLineDataRange.REQKLINE_DATARANGE_SIZEFMSTTODATE;
+                            reqDateSection = ReqKLineDataRange.SizeToNow;
                         }
                         // Twice the converted size is requested, over RequestCycle rather than
                         // KLineCycle, so the rebuilt long-cycle bars have a margin of daily data.
@@ -1042,7 +1042,7 @@ namespace SolveZa.KLineComponent
                         if (EndDate != 0)
                         {
                             var backMin = this.CalculateDate(EndDate, 0);
-                            var backRequest = this.GetHisDataPacket(Apply_Size.Size, ReqKLineDataRange.REQKLINE_DATERANGE_FROMDATETOLATEST, 0, backMin, pControl.RequestCycle);
+                            var backRequest = this.GetHisDataPacket(Apply_Size.Size, ReqKLineDataRange.StartDateToNow, 0, backMin, pControl.RequestCycle);
                             if (backRequest != null && backMin != 0)
                             {
                                 requestList.Add(backRequest);
@@ -1055,7 +1055,7 @@ namespace SolveZa.KLineComponent
             else if (pControl.HasData && this.Code != 0)//没有数据要求请求
             {
                 Apply_Size.Size = this.GetDayCycleCount(pControl.KLineCycle, pControl.CurrentNumber + 1);
-                var hisRequest = this.GetHisDataPacket(Apply_Size.Size * 2, ReqKLineDataRange.REQKLINE_DATARANGE_SIZEFMSTTODATE, 0, 0, pControl.RequestCycle);
+                var hisRequest = this.GetHisDataPacket(Apply_Size.Size * 2, ReqKLineDataRange.SizeToNow, 0, 0, pControl.RequestCycle);
                 if (hisRequest != null)
                 {
                     Apply_Size.ID = hisRequest.MsgId;
@@ -1103,10 +1103,10 @@ namespace SolveZa.KLineComponent
                                             ? 0
                                             : this.CalculateDate(
                                                 KlineAndTrendCommonTool.CombineKlineDataDate(pControl.KData[0]), -1);
-                        var reqDateSection = ReqKLineDataRange.REQKLINE_DATARANGE_RTASTPARTABOVE;
+                        var reqDateSection = ReqKLineDataRange.SizeToEndDate;
                         if (firstDate == 0)
                         {
-                            reqDateSection = ReqKLineDataRange.REQKLINE_DATARANGE_SIZEFMSTTODATE;
+                            reqDateSection = ReqKLineDataRange.SizeToNow;
                         }
                         ReqFundKLineAfterDivideDataPacket hisRequest = new ReqFundKLineAfterDivideDataPacket
                                                                            {
@@ -1116,7 +1116,7 @@ namespace SolveZa.KLineComponent
                                                                                DataRange = reqDateSection,
                                                                                EndDate = firstDate
                                                                            };
-                        if ((pControl.KLineCycle == KLineCycle.KLINE_CYCLE_YEAR || pControl.KLineCycle == KLineCycle.KLINE_CYCLE_SEASON))
+                        if ((pControl.KLineCycle == KLineCycle.CycleYear || pControl.KLineCycle == KLineCycle.CycleSeason))
                         {
                             // For year and season cycles the size is fixed at 400 and replaces the
                             // computed amount.
@@ -1147,7 +1147,7 @@ namespace SolveZa.KLineComponent
                                                                                     Cycle = pControl.RequestCycle,
                                                                                     DataRange =
                                                                                         ReqKLineDataRange.
-                                                                                        REQKLINE_DATERANGE_FROMDATETOLATEST,
+                                                                                        StartDateToNow,
                                                                                     StartDate = backMin
                                                                                 };
                             if (backMin != 0)
@@ -1169,7 +1169,7 @@ namespace SolveZa.KLineComponent
                                                                        ApplySize = Apply_Size.Size*2,
                                                                        DataRange =
                                                                            ReqKLineDataRange.
-                                                                           REQKLINE_DATARANGE_SIZEFMSTTODATE,
+                                                                           SizeToNow,
                                                                        EndDate = 0
                                                                    };
                 Apply_Size.ID = hisRequest.MsgId;
@@ -1201,13 +1201,13 @@ namespace SolveZa.KLineComponent
                     // unchanged.
                     result = count * 5;
                     break;
-                case KLineCycle.KLINE_CYCLE_MONTH:
+                case KLineCycle.CycleMonth:
                     result = count * 23;
                     break;
-                case KLineCycle.KLINE_CYCLE_SEASON:
+                case KLineCycle.CycleSeason:
                     result = count * 23 * 3;
                     break;
-                case KLineCycle.KLINE_CYCLE_YEAR:
+                case KLineCycle.CycleYear:
                     result = count * 23 * 12;
                     break;
             }
@@ -1267,7 +1267,7 @@ namespace SolveZa.KLineComponent
                 ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgDataPacket)nowRequestPacket)).Code = this.Code;
                 ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgDataPacket)nowRequestPacket)).Cycle = pContainer.RequestCycle;
                 ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgDataPacket)nowRequestPacket)).ApplySize = pContainer.MinReturnSize;
-                ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgDataPacket)nowRequestPacket)).DataRange = ReqKLineDataRange.REQKLINE_DATARANGE_SIZEFMSTTODATE;
+                ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgDataPacket)nowRequestPacket)).DataRange = ReqKLineDataRange.SizeToNow;
             }
             else if (pContainer.RequestTypes[6] == typeof(ReqMinKLineDataPacket))
             {
@@ -1279,7 +1279,7 @@ namespace SolveZa.KLineComponent
                     ((ReqHisKLineDataPacket)((ReqMinKLineDataPacket)nowRequestPacket)).Code = this.Code;
                     ((ReqHisKLineDataPacket)((ReqMinKLineDataPacket)nowRequestPacket)).Cycle = pContainer.RequestCycle;
                     ((ReqHisKLineDataPacket)((ReqMinKLineDataPacket)nowRequestPacket)).ApplySize = pContainer.MinReturnSize;
-                    ((ReqHisKLineDataPacket)((ReqMinKLineDataPacket)nowRequestPacket)).DataRange = ReqKLineDataRange.REQKLINE_DATARANGE_SIZEFMSTTODATE;
+                    ((ReqHisKLineDataPacket)((ReqMinKLineDataPacket)nowRequestPacket)).DataRange = ReqKLineDataRange.SizeToNow;
                 }
             }
             else if (pContainer.RequestTypes[6] == typeof(ReqMintKLineOrgLowDataPacket))
@@ -1290,7 +1290,7 @@ namespace SolveZa.KLineComponent
                     ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgLowDataPacket)nowRequestPacket)).Code = this.Code;
                     ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgLowDataPacket)nowRequestPacket)).Cycle = pContainer.RequestCycle;
                     ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgLowDataPacket)nowRequestPacket)).ApplySize = pContainer.MinReturnSize;
-                    ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgLowDataPacket)nowRequestPacket)).DataRange = ReqKLineDataRange.REQKLINE_DATARANGE_SIZEFMSTTODATE;
+                    ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgLowDataPacket)nowRequestPacket)).DataRange = ReqKLineDataRange.SizeToNow;
                 } 
             }
             return nowRequestPacket;
@@ -1895,11 +1895,11 @@ namespace SolveZa.KLineComponent
             //先复权，后复权和不复权
             if (SecurityAttribute.HasDivideRightTypeList.Contains(Market))
             {
-                if (((KLineContainer)ParentControl).DivideType == IsDivideRightType.DIVIDERIGHT_BACK)
+                if (((KLineContainer)ParentControl).DivideType == IsDivideRightType.Backward)
                 {
                     stockShowInfo.Append(",后复权)");
                 }
-                else if (((KLineContainer)ParentControl).DivideType == IsDivideRightType.DIVIDERIGHT_CURRENT && !SecurityAttribute.FundFinancingTypeList.Contains(Market))
+                else if (((KLineContainer)ParentControl).DivideType == IsDivideRightType.Forward && !SecurityAttribute.FundFinancingTypeList.Contains(Market))
                 {
 
                     stockShowInfo.Append(",前复权)");
@@ -2010,37 +2010,37 @@ namespace SolveZa.KLineComponent
             string strCycle = "";
             switch (((KLineContainer)this.ParentControl).KLineCycle)
             {
-                case KLineCycle.KLINE_CYCLE_1MIN:
+                case KLineCycle.CycleMint1:
                     strCycle = "1分钟线";
                     break;
-                case KLineCycle.KLINE_CYCLE_5MIN:
+                case KLineCycle.CycleMint5:
                     strCycle = "5分钟线";
                     break;
-                case KLineCycle.KLINE_CYCLE_15MIN:
+                case KLineCycle.CycleMint15:
                     strCycle = "15分钟线";
                     break;
-                case KLineCycle.KLINE_CYCLE_30MIN:
+                case KLineCycle.CycleMint30:
                     strCycle = "30分钟线";
                     break;
-                case KLineCycle.KLINE_CYCLE_60MIN:
+                case KLineCycle.CycleMint60:
                     strCycle = "60分钟线";
                     break;
-                case KLineCycle.KLINE_CYCLE_120MIN:
+                case KLineCycle.CycleMint120:
                     strCycle = "120分钟线";
                     break;
-                case KLineCycle.KLINE_CYCLE_DAY:
+                case KLineCycle.CycleDay:
                     strCycle = "日线";
                     break;
                 case KLineCycle.KLINE_CYCLE_7DAY:
                     strCycle = "周线";
                     break;
-                case KLineCycle.KLINE_CYCLE_MONTH:
+                case KLineCycle.CycleMonth:
                     strCycle = "月线";
                     break;
-                case KLineCycle.KLINE_CYCLE_SEASON:
+                case KLineCycle.CycleSeason:
                     strCycle = "季线";
                     break;
-                case KLineCycle.KLINE_CYCLE_YEAR:
+                case KLineCycle.CycleYear:
                     strCycle = "年线";
                     break;
             }
@@ -2148,10 +2148,10 @@ namespace SolveZa.KLineComponent
                     {
                         int firstDate = KlineAndTrendCommonTool.CombineKlineDataDate(container.KData[0]);
                         Apply_Size.Size = container.CurrentNumber;
-                        ReqKLineDataRange reqDateSection = ReqKLineDataRange.REQKLINE_DATARANGE_RTASTPARTABOVE;
+                        ReqKLineDataRange reqDateSection = ReqKLineDataRange.SizeToEndDate;
                         if (firstDate == 0)
                         {
-                            reqDateSection = ReqKLineDataRange.REQKLINE_DATARANGE_SIZEFMSTTODATE;
+                            reqDateSection = ReqKLineDataRange.SizeToNow;
                         }
                         DataPacket packet = this.GetHisDataPacket(Apply_Size.Size, reqDateSection, firstDate, 0,container.RequestCycle);
                         Cm.Request(packet);
@@ -2261,10 +2261,10 @@ namespace SolveZa.KLineComponent
                 {
                     int firstDate = KlineAndTrendCommonTool.CombineKlineDataDate(container.KData[0]);
                     Apply_Size.Size = container.CurrentNumber;
-                    ReqKLineDataRange reqDateSection = ReqKLineDataRange.REQKLINE_DATARANGE_RTASTPARTABOVE;
+                    ReqKLineDataRange reqDateSection = ReqKLineDataRange.SizeToEndDate;
                     if (firstDate == 0)
                     {
-                        reqDateSection = ReqKLineDataRange.REQKLINE_DATARANGE_SIZEFMSTTODATE;
+                        reqDateSection = ReqKLineDataRange.SizeToNow;
                     }
                     DataPacket packet = this.GetHisDataPacket(Apply_Size.Size, reqDateSection, firstDate, 0, container.RequestCycle);
                     Cm.Request(packet);

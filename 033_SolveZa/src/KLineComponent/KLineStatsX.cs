@@ -103,11 +103,11 @@ namespace SolveZa.KLineComponent
                 // For minute-based cycles the label shows month/day and hour:minute; every other
                 // cycle shows year/month/day and the weekday.
                 if ((ParentControl as SolveZa.KLineComponent.KLineContainer).KLineCycle == KLineCycle.HalfMinute
-                    || (ParentControl as SolveZa.KLineComponent.KLineContainer).KLineCycle == KLineCycle.OneMinute
-                    || (ParentControl as SolveZa.KLineComponent.KLineContainer).KLineCycle == KLineCycle.FiveMinute
-                    || (ParentControl as SolveZa.KLineComponent.KLineContainer).KLineCycle == KLineCycle.FifteenMinute
-                    || (ParentControl as SolveZa.KLineComponent.KLineContainer).KLineCycle == KLineCycle.ThirtyMinute
-                    || (ParentControl as SolveZa.KLineComponent.KLineContainer).KLineCycle == KLineCycle.SexyMinute)
+                    || (ParentControl as SolveZa.KLineComponent.KLineContainer).KLineCycle == KLineCycle.CycleMint1
+                    || (ParentControl as SolveZa.KLineComponent.KLineContainer).KLineCycle == KLineCycle.CycleMint5
+                    || (ParentControl as SolveZa.KLineComponent.KLineContainer).KLineCycle == KLineCycle.CycleMint15
+                    || (ParentControl as SolveZa.KLineComponent.KLineContainer).KLineCycle == KLineCycle.CycleMint30
+                    || (ParentControl as SolveZa.KLineComponent.KLineContainer).KLineCycle == KLineCycle.CycleMint60)
                 {
                     if (date != 0 && time != 0)
                     {

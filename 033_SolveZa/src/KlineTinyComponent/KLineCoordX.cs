@@ -74,7 +74,7 @@ namespace SolveZa.KlineTinyComponent
                 // MaxBarWidth or more labels every bar. These ranges only separate cleanly while
                 // MaxBarWidth is above 1. Otherwise the first block matches nothing, and the last
                 // can run alongside one of the narrow blocks.
-                case KLineCycle.日线:
+                case KLineCycle.CycleDay:
                     if (TinyContainer.BarWidth > 1 && TinyContainer.BarWidth < TinyContainer.MaxBarWidth)
                     {
                         if (TinyContainer.CurrentIndex > 0)
@@ -279,7 +279,7 @@ namespace SolveZa.KlineTinyComponent
                 // Weekly bars use four width ranges: (3, 10) marks quarter months and years, 10 or
                 // more marks every month change, (0.30, 3] marks year boundaries, and 0.30 or less
                 // marks every second year boundary. Together these cover every width exactly once.
-                case KLineCycle.周线:
+                case KLineCycle.CycleWeek:
                     if (TinyContainer.BarWidth > 3 && TinyContainer.BarWidth < 10)
                     {
                         if (TinyContainer.CurrentIndex > 0)
@@ -457,7 +457,7 @@ namespace SolveZa.KlineTinyComponent
                 #region 月线
                 // Monthly bars have no width ranges. The same year-boundary pass runs at any
                 // BarWidth.
-                case KLineCycle.月线:
+                case KLineCycle.CycleMonth:
                     if (TinyContainer.CurrentIndex > 0)
                     {
                         strLastDate = TinyContainer.KData[TinyContainer.CurrentIndex - 1].Month.ToString();
@@ -499,7 +499,7 @@ namespace SolveZa.KlineTinyComponent
                 // minutes, multiples of 5, multiples of 10, :00/:30, whole hours, then dates only
                 // below 1. The ranges are contiguous, so exactly one block runs. In all but the
                 // narrowest, a day change wins over the minute filter and shows M/DD.
-                case KLineCycle.一分钟线:
+                case KLineCycle.CycleMint1:
                     if (TinyContainer.BarWidth >= 25)
                     {
                         if (TinyContainer.CurrentIndex > 0)
@@ -856,7 +856,7 @@ namespace SolveZa.KlineTinyComponent
                 // 25) multiples of 10, [8, 15) :00/:30, [4, 8) whole hours, (0.5, 4) day changes,
                 // and 0.5 or less month changes. The ranges are contiguous, so exactly one block
                 // runs.
-                case KLineCycle.五分钟线:
+                case KLineCycle.CycleMint5:
                     if (TinyContainer.BarWidth >= 25)
                     {
                         if (TinyContainer.CurrentIndex > 0)
@@ -1152,7 +1152,7 @@ namespace SolveZa.KlineTinyComponent
                 // Fifteen-minute bars use these width ranges: 25 or more marks multiples of 15,
                 // [15, 25) :00/:30, [6, 15) whole hours, (2, 6) day changes, and 2 or less month
                 // changes.
-                case KLineCycle.十五分钟线:
+                case KLineCycle.CycleMint15:
                     if (TinyContainer.BarWidth >= 25)
                     {
                         if (TinyContainer.CurrentIndex > 0)
@@ -1391,7 +1391,7 @@ namespace SolveZa.KlineTinyComponent
                 #region 半小时线
                 // Half-hour bars use these width ranges: 25 or more marks :00/:30, [15, 25) whole
                 // hours, (4, 15) day changes, and 4 or less month changes.
-                case KLineCycle.半小时线:
+                case KLineCycle.CycleMint30:
                     if (TinyContainer.BarWidth >= 25)
                     {
                         if (TinyContainer.CurrentIndex > 0)
@@ -1578,7 +1578,7 @@ namespace SolveZa.KlineTinyComponent
                 #region 小时线
                 // Hourly bars use these width ranges: 25 or more labels every bar, (8, 25) marks
                 // day changes, and 8 or less marks month changes.
-                case KLineCycle.小时线:
+                case KLineCycle.CycleMint60:
                     if (TinyContainer.BarWidth >= 25)
                     {
                         if (TinyContainer.CurrentIndex > 0)
@@ -1719,7 +1719,7 @@ namespace SolveZa.KlineTinyComponent
                 #region 半日线
                 // Half-day bars use these width ranges: 25 or more labels every bar, (15, 25)
                 // marks day changes, and 15 or less marks month changes.
-                case KLineCycle.半日线:
+                case KLineCycle.CycleMint120:
                     if (TinyContainer.BarWidth >= 25)
                     {
                         if (TinyContainer.CurrentIndex > 0)

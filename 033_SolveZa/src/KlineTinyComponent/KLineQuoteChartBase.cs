@@ -191,11 +191,11 @@ namespace SolveZa.KlineTinyComponent
 
             // Day and longer cycles use fixed-count requests. Everything else uses minute requests
             // sized in whole days.
-            if (chartContainer.KLineCycle == KLineCycle.KLC_NORMAL_DAY
-                || chartContainer.KLineCycle == KLineCycle.KLC_NORMAL_WEEK
-                || chartContainer.KLineCycle == KLineCycle.KLC_NORMAL_MONTH
-                || chartContainer.KLineCycle == KLineCycle.KLC_NORMAL_SEASON
-                || chartContainer.KLineCycle == KLineCycle.KLC_NORMAL_YEAR)
+            if (chartContainer.KLineCycle == KLineCycle.CycleDay
+                || chartContainer.KLineCycle == KLineCycle.CycleWeek
+                || chartContainer.KLineCycle == KLineCycle.CycleMonth
+                || chartContainer.KLineCycle == KLineCycle.CycleSeason
+                || chartContainer.KLineCycle == KLineCycle.CycleYear)
             {
                 requestPacketList = AddNormalRequestPacket();
             }
@@ -248,12 +248,12 @@ namespace SolveZa.KlineTinyComponent
                         // the zero branch is not taken in this path.
                         int tempEndDate = chartContainer.KData.Count == 0 ? 0 : CalculateDate(Service.KlineAndTrendCommonTool.CombineKlineDataDate(chartContainer.KData[0]), -1);
 
-                        ReqKLineDataRange tempRange = ReqKLineDataRange.KDR_Extra;
+                        ReqKLineDataRange tempRange = ReqKLineDataRange.SizeToEndDate;
                         // An end date of zero asks from the start (KDR_Begin) instead of extending
                         // back (KDR_Extra).
                         if (tempEndDate == 0)
                         {
-                            tempRange = ReqKLineDataRange.KDR_Begin;
+                            tempRange = ReqKLineDataRange.SizeToNow;
                         }
                         DataPacket his_oriPacket = GetHisDataPacket(Apply_Size.Size, tempRange, tempEndDate, 0, chartContainer.KLineCycle);
                         if (his_oriPacket != null)
@@ -289,7 +289,7 @@ namespace SolveZa.KlineTinyComponent
                         if (beginYYYYMMDD != 0)
                         {
                             int endYYYYMMDD = CalculateDate(beginYYYYMMDD, 0);
-                            DataPacket his_dataPacket = this.GetHisDataPacket(Apply_Size.Size, ReqKLineDataRange.KDR_Range, 0, endYYYYMMDD, chartContainer.KLineCycle);
+                            DataPacket his_dataPacket = this.GetHisDataPacket(Apply_Size.Size, ReqKLineDataRange.StartDateToNow, 0, endYYYYMMDD, chartContainer.KLineCycle);
                             if (his_dataPacket != null)
                             {
                                 if (endYYYYMMDD != 0)
@@ -313,7 +313,7 @@ namespace SolveZa.KlineTinyComponent
                     // whole days of minute bars as above.
                     Apply_Size.Size = Convert.ToInt32((chartContainer.CurrentNumber + 1) / (extraOffset * 1.0f) + 1.5f) * extraOffset;
 
-                    DataPacket his_dataPacket = this.GetHisDataPacket(Apply_Size.Size, ReqKLineDataRange.KDR_Begin, 0, 0, chartContainer.KLineCycle);
+                    DataPacket his_dataPacket = this.GetHisDataPacket(Apply_Size.Size, ReqKLineDataRange.SizeToNow, 0, 0, chartContainer.KLineCycle);
                     if (his_dataPacket != null)
                     {
                         Apply_Size.ID = his_dataPacket.MsgId;
@@ -364,10 +364,10 @@ namespace SolveZa.KlineTinyComponent
                         Apply_Size.Size = chartContainer.CurrentNumber + chartContainer.CurrentOffset - chartContainer.KData.Count + 2;
                         int tempEndDate = chartContainer.KData.Count == 0 ? 0 : CalculateDate(Service.KlineAndTrendCommonTool.CombineKlineDataDate(chartContainer.KData[0]), -1);
 
-                        ReqKLineDataRange tempRange = ReqKLineDataRange.KDR_Extra;
+                        ReqKLineDataRange tempRange = ReqKLineDataRange.SizeToEndDate;
                         if (tempEndDate == 0)
                         {
-                            tempRange = ReqKLineDataRange.KDR_Begin;
+                            tempRange = ReqKLineDataRange.SizeToNow;
                         }
                         // Asks for twice the missing count. Year and season cycles are overridden
                         // to 400 inside GetHisDataPacket.
@@ -398,7 +398,7 @@ namespace SolveZa.KlineTinyComponent
                             int endYYYYMMDD = CalculateDate(beginYYYYMMDD, 0);
                             // This refill reuses the size just computed. That size is zero when no
                             // history was requested in this pass.
-                            DataPacket his_dataPacket = this.GetHisDataPacket(Apply_Size.Size, ReqKLineDataRange.KDR_Range, 0, endYYYYMMDD, chartContainer.RequestCycle);
+                            DataPacket his_dataPacket = this.GetHisDataPacket(Apply_Size.Size, ReqKLineDataRange.StartDateToNow, 0, endYYYYMMDD, chartContainer.RequestCycle);
                             if (his_dataPacket != null)
                             {
                                 if (endYYYYMMDD != 0)
@@ -417,7 +417,7 @@ namespace SolveZa.KlineTinyComponent
                 {
                     Apply_Size.Size = chartContainer.CurrentNumber + 1;
 
-                    DataPacket his_dataPacket = this.GetHisDataPacket(Apply_Size.Size * 2, ReqKLineDataRange.KDR_Begin, 0, 0, chartContainer.RequestCycle);
+                    DataPacket his_dataPacket = this.GetHisDataPacket(Apply_Size.Size * 2, ReqKLineDataRange.SizeToNow, 0, 0, chartContainer.RequestCycle);
                     if (his_dataPacket != null)
                     {
                         Apply_Size.ID = his_dataPacket.MsgId;
@@ -462,10 +462,10 @@ namespace SolveZa.KlineTinyComponent
                         Apply_Size.Size = chartContainer.CurrentNumber + chartContainer.CurrentOffset - chartContainer.KData.Count + 2;
                         int tempEndDate = chartContainer.KData.Count == 0 ? 0 : CalculateDate(Service.KlineAndTrendCommonTool.CombineKlineDataDate(chartContainer.KData[0]), -1);
 
-                        ReqKLineDataRange tempRange = ReqKLineDataRange.KDR_Extra;
+                        ReqKLineDataRange tempRange = ReqKLineDataRange.SizeToEndDate;
                         if (tempEndDate == 0)
                         {
-                            tempRange = ReqKLineDataRange.KDR_Begin;
+                            tempRange = ReqKLineDataRange.SizeToNow;
                         }
 
                         ReqFundKLineAfterDivideDataPacket packet = new ReqFundKLineAfterDivideDataPacket();
@@ -477,7 +477,7 @@ namespace SolveZa.KlineTinyComponent
 
                         // Year and season bars are few, so a fixed 400 is asked for in place of
                         // the computed size.
-                        if (chartContainer.KLineCycle == KLineCycle.KLC_NORMAL_YEAR || chartContainer.KLineCycle == KLineCycle.KLC_NORMAL_SEASON)
+                        if (chartContainer.KLineCycle == KLineCycle.CycleYear || chartContainer.KLineCycle == KLineCycle.CycleSeason)
                             packet.ApplySize = 400;
 
                         Apply_Size.ID = packet.MsgId;
@@ -506,7 +506,7 @@ namespace SolveZa.KlineTinyComponent
                             ReqFundKLineAfterDivideDataPacket packet = new ReqFundKLineAfterDivideDataPacket();
                             packet.Code = Code;
                             packet.Cycle = chartContainer.RequestCycle;
-                            packet.DataRange = ReqKLineDataRange.KDR_Range;
+                            packet.DataRange = ReqKLineDataRange.StartDateToNow;
                             // The refill date goes into StartDate here, not EndDate as in
                             // GetHisDataPacket, and no ApplySize is set.
                             packet.StartDate = endYYYYMMDD;
@@ -531,7 +531,7 @@ namespace SolveZa.KlineTinyComponent
                     packet.Code = Code;
                     packet.Cycle = chartContainer.RequestCycle;
                     packet.ApplySize = Apply_Size.Size * 2;
-                    packet.DataRange = ReqKLineDataRange.KDR_Begin;
+                    packet.DataRange = ReqKLineDataRange.SizeToNow;
                     packet.EndDate = 0;
 
                     Apply_Size.ID = packet.MsgId;
@@ -571,7 +571,7 @@ namespace SolveZa.KlineTinyComponent
                 (his_dataPacket as ReqHisKLineOrgDataPacket).DataRange = tempRange;
                 (his_dataPacket as ReqHisKLineOrgDataPacket).EndDate = tempEndDate;
                 (his_dataPacket as ReqHisKLineOrgDataPacket).StartDate = tempStartDate;
-                if (chartContainer.KLineCycle == KLineCycle.KLC_NORMAL_YEAR || chartContainer.KLineCycle == KLineCycle.KLC_NORMAL_SEASON)
+                if (chartContainer.KLineCycle == KLineCycle.CycleYear || chartContainer.KLineCycle == KLineCycle.CycleSeason)
                     ((ReqHisKLineOrgDataPacket)his_dataPacket).ApplySize = 400;
             }
             else if (chartContainer.RequestTypes[4] == typeof(ReqHisKLineDataPacket))
@@ -583,7 +583,7 @@ namespace SolveZa.KlineTinyComponent
                 (his_dataPacket as ReqHisKLineDataPacket).DataRange = tempRange;
                 (his_dataPacket as ReqHisKLineDataPacket).EndDate = tempEndDate;
                 (his_dataPacket as ReqHisKLineDataPacket).StartDate = tempStartDate;
-                if (chartContainer.KLineCycle == KLineCycle.KLC_NORMAL_YEAR || chartContainer.KLineCycle == KLineCycle.KLC_NORMAL_SEASON)
+                if (chartContainer.KLineCycle == KLineCycle.CycleYear || chartContainer.KLineCycle == KLineCycle.CycleSeason)
                     ((ReqHisKLineDataPacket)his_dataPacket).ApplySize = 400;
             }
             return his_dataPacket;
@@ -603,28 +603,28 @@ namespace SolveZa.KlineTinyComponent
                 (nowDataPacket as ReqMintKLineOrgDataPacket).Code = Code;
                 (nowDataPacket as ReqMintKLineOrgDataPacket).Cycle = container.RequestCycle;
                 (nowDataPacket as ReqMintKLineOrgDataPacket).ApplySize = container.MinReturnSize;
-                (nowDataPacket as ReqMintKLineOrgDataPacket).DataRange = ReqKLineDataRange.KDR_Begin;
+                (nowDataPacket as ReqMintKLineOrgDataPacket).DataRange = ReqKLineDataRange.SizeToNow;
             }
             else if (container.RequestTypes[6] == typeof(ReqMinKLineDataPacket))
             {
-                if (container.RequestCycle < KLineCycle.KLC_NORMAL_DAY)
+                if (container.RequestCycle < KLineCycle.CycleDay)
                 {
                     nowDataPacket = new ReqMinKLineDataPacket();
                     (nowDataPacket as ReqMinKLineDataPacket).Code = Code;
                     (nowDataPacket as ReqMinKLineDataPacket).Cycle = container.RequestCycle;
                     (nowDataPacket as ReqMinKLineDataPacket).ApplySize = container.MinReturnSize;
-                    (nowDataPacket as ReqMinKLineDataPacket).DataRange = ReqKLineDataRange.KDR_Begin;
+                    (nowDataPacket as ReqMinKLineDataPacket).DataRange = ReqKLineDataRange.SizeToNow;
                 }
             }
             else if (container.RequestTypes[6] == typeof(ReqMintKLineOrgLowDataPacket))
             {
-                if (container.RequestCycle < KLineCycle.KLC_NORMAL_DAY)
+                if (container.RequestCycle < KLineCycle.CycleDay)
                 {
                     nowDataPacket = new ReqMintKLineOrgLowDataPacket();
                     (nowDataPacket as ReqMintKLineOrgLowDataPacket).Code = Code;
                     (nowDataPacket as ReqMintKLineOrgLowDataPacket).Cycle = container.RequestCycle;
                     (nowDataPacket as ReqMintKLineOrgLowDataPacket).ApplySize = container.MinReturnSize;
-                    (nowDataPacket as ReqMintKLineOrgLowDataPacket).DataRange = ReqKLineDataRange.KDR_Begin;
+                    (nowDataPacket as ReqMintKLineOrgLowDataPacket).DataRange = ReqKLineDataRange.SizeToNow;
                 }
             }
             return nowDataPacket;
@@ -929,11 +929,11 @@ namespace SolveZa.KlineTinyComponent
             // markets never show before-adjustment.
             if (SecurityAttribute.HasDivideRightTypeList.Contains(Market))
             {
-                if (((TinyKLineContainer)ParentControl).DivideType == IsDivideRightType.IsNotDividRight_After)
+                if (((TinyKLineContainer)ParentControl).DivideType == IsDivideRightType.Backward)
                 {
                     tempString.Append(",后复权)");
                 }
-                else if (((TinyKLineContainer)ParentControl).DivideType == IsDivideRightType.IsNotDividRight_Before && !SecurityAttribute.FundFinancingTypeList.Contains(Market))
+                else if (((TinyKLineContainer)ParentControl).DivideType == IsDivideRightType.Forward && !SecurityAttribute.FundFinancingTypeList.Contains(Market))
                 {
                     tempString.Append(",前复权)");
                 }
@@ -1038,37 +1038,37 @@ namespace SolveZa.KlineTinyComponent
             string regionStr = "";
             switch (((TinyKLineContainer)ParentControl).KLineCycle)
             {
-                case KLineCycle.KLC_MINUTE:    //1分钟线
+                case KLineCycle.CycleMint1:    //1分钟线
                     regionStr = "1分钟线";
                     break;
-                case KLineCycle.KLC_FIVE_MINUTES:   //5分钟线
+                case KLineCycle.CycleMint5:   //5分钟线
                     regionStr = "5分钟线";
                     break;
-                case KLineCycle.KLC_FIFTEEN_MINUTES:    //15分钟线
+                case KLineCycle.CycleMint15:    //15分钟线
                     regionStr = "15分钟线";
                     break;
-                case KLineCycle.KLC_THIRTY_MINUTES:    //30分钟线
+                case KLineCycle.CycleMint30:    //30分钟线
                     regionStr = "30分钟线";
                     break;
-                case KLineCycle.KLC_SIXTY_MINUTES:    //60分钟线
+                case KLineCycle.CycleMint60:    //60分钟线
                     regionStr = "60分钟线";
                     break;
-                case KLineCycle.KLC_ONE_TWENTY_MINUTES:    //120分钟线
+                case KLineCycle.CycleMint120:    //120分钟线
                     regionStr = "120分钟线";
                     break;
-                case KLineCycle.KLC_NORMAL_DAY:   //日线
+                case KLineCycle.CycleDay:   //日线
                     regionStr = "日线";
                     break;
-                case KLineCycle.KLC_NORMAL_WEEK:    //周线
+                case KLineCycle.CycleWeek:    //周线
                     regionStr = "周线";
                     break;
-                case KLineCycle.KLC_NORMAL_MONTH:    //月线
+                case KLineCycle.CycleMonth:    //月线
                     regionStr = "月线";
                     break;
-                case KLineCycle.KLC_NORMAL_SEASON:    //季线
+                case KLineCycle.CycleSeason:    //季线
                     regionStr = "季线";
                     break;
-                case KLineCycle.KLC_NORMAL_YEAR:    //年线
+                case KLineCycle.CycleYear:    //年线
                     regionStr = "年线";
                     break;
                 default:

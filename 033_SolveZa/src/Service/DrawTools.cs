@@ -1316,7 +1316,7 @@ namespace SolveZa.Service
                 // This depends on KLineCycle declaring every cycle longer than an hour after
                 // MIN60. For those cycles the stored volume is in units of 10000. For example, a
                 // stored 3 becomes 30000.
-                if (tempCycle > KLineCycle.MIN60)
+                if (tempCycle > KLineCycle.CycleMint60)
                 {
                     tempVol = (long)tempVolume * 10000;
                 }
@@ -1324,14 +1324,14 @@ namespace SolveZa.Service
 
             if (tempMarket == MarketType.MARKET_ZJ_HB || tempMarket == MarketType.MARKET_ZJ_QQ)
             {
-                if (tempCycle > KLineCycle.MIN60)
+                if (tempCycle > KLineCycle.CycleMint60)
                 {
                     // ZJ_HB and ZJ_QQ use two scales. Cycles above MIN60 are multiplied by
                     // 1000000, and MIN60 itself by 100. Shorter cycles are left as they are. For
                     // example, a stored 2 on a daily bar becomes 2000000.
                     tempVol = (long)tempVolume * 1000000;
                 }
-                else if (tempCycle == KLineCycle.MIN60)
+                else if (tempCycle == KLineCycle.CycleMint60)
                 {
                     tempVol = (long)tempVolume * 100;
                 }
@@ -1339,7 +1339,7 @@ namespace SolveZa.Service
 
             if (tempMarket == MarketType.MARKET_SGT_QH)
             {
-                if (tempCycle > KLineCycle.MIN60)
+                if (tempCycle > KLineCycle.CycleMint60)
                 {
                     tempVol = (long)tempVolume * 10000;
                 }

@@ -10,13 +10,13 @@ namespace SolveZa.Service
         {
             // Report items, or type -3, pass the whole set to the page as JSON; it is stored in
             // memory and its key is appended to the URL.
-            if (infoMine.InfoType == InfoMineOrg.REPORT_ORG || (int)infoMine.InfoType == -3)
+            if (infoMine.InfoType == InfoMineOrg.CompanyReport || (int)infoMine.InfoType == -3)
             {
                 string jsonString = JSONHelper.SerializeObject(ReportOrgConvert.ConvertToShow(infoMineSet));
                 int Key = DalsaVexDataCore.DataCenterCore.CreateInstance().SaveString(jsonString);
                 InfoPanelUtility.ShowWebContent(infoMine.Title, infoMine.Url + "&memoryKey=" + Key);
             }
-            else if (infoMine.InfoType == InfoMineOrg.NOTICE_ORG || (int)infoMine.InfoType == -2)
+            else if (infoMine.InfoType == InfoMineOrg.LatestNotice || (int)infoMine.InfoType == -2)
             {
                 string jsonString = JSONHelper.SerializeObject(NoticeOrgConvert.ConvertToShow(infoMineSet));
                 int Key = DalsaVexDataCore.DataCenterCore.CreateInstance().SaveString(jsonString);

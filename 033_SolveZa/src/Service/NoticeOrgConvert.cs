@@ -49,7 +49,7 @@ namespace SolveZa.Service
             for (int j = 1; j <= datas.Count; j++)
             {
                 // Keeps announcement records, including those whose InfoType has the raw value -2.
-                if (datas[j - 1].InfoType == InfoMineOrg.UploadInfoNotice || (int)datas[j - 1].InfoType == -2)
+                if (datas[j - 1].InfoType == InfoMineOrg.LatestNotice || (int)datas[j - 1].InfoType == -2)
                 {
                     NoticOrgStruct tempReport = new NoticOrgStruct();
                     // Order numbers count only kept records, starting at 1, so they stay

@@ -30,13 +30,13 @@ namespace SolveZa.Service
                     = value as Dictionary<InfoMineOrg, List<OneInfoMineOrgDataRec>>;
                 if (dic != null)
                 {
-                    if (dic.ContainsKey(InfoMineOrg.CINFO))
+                    if (dic.ContainsKey(InfoMineOrg.CompanyNews))
                     {
-                        combo += dic[InfoMineOrg.CINFO].Count;
+                        combo += dic[InfoMineOrg.CompanyNews].Count;
                     }
-                    if (dic.ContainsKey(LorreNor.InfoMineOrg.TDX))
+                    if (dic.ContainsKey(LorreNor.InfoMineOrg.LatestNotice))
                     {
-                        combo += dic[InfoMineOrg.TDX].Count;
+                        combo += dic[InfoMineOrg.LatestNotice].Count;
                     }
                 }
                 if (combo == 1)

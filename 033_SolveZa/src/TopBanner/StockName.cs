@@ -180,7 +180,7 @@ namespace SolveZa.TopBanner
             base.OnSizeChanged(e);
             // Layout needs both strings; they stay null until OnCodeChanged has run at least once,
             // so early resize events only move the tip rectangle.
-            if (Market != MarketType.None && _codeStr != null      //证券代码字符串
+            if (Market != MarketType.Null && _codeStr != null      //证券代码字符串
                 && _nameStr != null)            //证券名称字符串
             {
                 // Layout runs only when the client rectangle starts to the right of zero.
@@ -220,8 +220,8 @@ namespace SolveZa.TopBanner
             }
             // These stock, futures, Hong Kong and index markets get a minimum width (code 92, name
             // 125) so short codes and names keep the banner from shrinking.
-            if (Market == MarketType.SHA || Market == MarketType.SZA || Market == MarketType.qh || Market == MarketType.hk || Market == MarketType.SHB || Market == MarketType.SZB || Market == MarketType.HKEquity ||
-                Market == MarketType.HKII || Market == MarketType.SHIndex || Market == MarketType.SZIndex || Market == MarketType.HKCBBC || Market == MarketType.HKWarrant || Market == MarketType.HKIndex)
+            if (Market == MarketType.SHALev1 || Market == MarketType.SZALev1 || Market == MarketType.qh || Market == MarketType.HK || Market == MarketType.SHBLev1 || Market == MarketType.SZBLev1 || Market == MarketType.HKEquity ||
+                Market == MarketType.HKII || Market == MarketType.SHINDEX || Market == MarketType.SZINDEX || Market == MarketType.HKCBBC || Market == MarketType.HKWarrant || Market == MarketType.HKIndex)
             {
                 if (_widthCode < 92)
                 {
@@ -271,7 +271,7 @@ namespace SolveZa.TopBanner
                     SetRectangle(size0, size0, size1);
                     break;
                 // With no market, no layout is done and all rectangles keep their previous values.
-                case MarketType.None:
+                case MarketType.Null:
                     break;
                 default:
                     SetRectangle(size2, size2);

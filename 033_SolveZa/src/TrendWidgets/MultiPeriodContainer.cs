@@ -511,57 +511,57 @@ namespace SolveZa.TrendWidgets
 		/// </summary>
 		public KLineCycle GetCycle(KLineCycle tempCycle)
 		{
-			KLineCycle CurrentCycle = KLineCycle.Day;
-			if (tempCycle == KLineCycle.Year)
+			KLineCycle CurrentCycle = KLineCycle.CycleDay;
+			if (tempCycle == KLineCycle.CycleYear)
 			{
 				if (SecurityAttribute.FundFinancingTypeList.Contains(Market)) //资金板的年改为日线
 				{
-					CurrentCycle = KLineCycle.Day;
+					CurrentCycle = KLineCycle.CycleDay;
 				}
 				else
 				{
-					CurrentCycle = KLineCycle.Min1;
+					CurrentCycle = KLineCycle.CycleMint1;
 				}
 			}
-			else if (tempCycle == KLineCycle.Min1)
+			else if (tempCycle == KLineCycle.CycleMint1)
 			{
-				CurrentCycle = KLineCycle.Min5;
+				CurrentCycle = KLineCycle.CycleMint5;
 			}
-			else if (tempCycle == KLineCycle.Min5)
+			else if (tempCycle == KLineCycle.CycleMint5)
 			{
-				CurrentCycle = KLineCycle.Min15;
+				CurrentCycle = KLineCycle.CycleMint15;
 			}
-			else if (tempCycle == KLineCycle.Min15)
+			else if (tempCycle == KLineCycle.CycleMint15)
 			{
-				CurrentCycle = KLineCycle.Min30;
+				CurrentCycle = KLineCycle.CycleMint30;
 			}
-			else if (tempCycle == KLineCycle.Min30)
+			else if (tempCycle == KLineCycle.CycleMint30)
 			{
-				CurrentCycle = KLineCycle.Min60;
+				CurrentCycle = KLineCycle.CycleMint60;
 			}
-			else if (tempCycle == KLineCycle.Min60)
+			else if (tempCycle == KLineCycle.CycleMint60)
 			{
-				CurrentCycle = KLineCycle.Min120;
+				CurrentCycle = KLineCycle.CycleMint120;
 			}
-			else if (tempCycle == KLineCycle.Min120)
+			else if (tempCycle == KLineCycle.CycleMint120)
 			{
-				CurrentCycle = KLineCycle.Day;
+				CurrentCycle = KLineCycle.CycleDay;
 			}
-			else if (tempCycle == KLineCycle.Day)
+			else if (tempCycle == KLineCycle.CycleDay)
 			{
-				CurrentCycle = KLineCycle.Week;
+				CurrentCycle = KLineCycle.CycleWeek;
 			}
-			else if (tempCycle == KLineCycle.Week)
+			else if (tempCycle == KLineCycle.CycleWeek)
 			{
-				CurrentCycle = KLineCycle.Month;
+				CurrentCycle = KLineCycle.CycleMonth;
 			}
-			else if (tempCycle == KLineCycle.Month)
+			else if (tempCycle == KLineCycle.CycleMonth)
 			{
-				CurrentCycle = KLineCycle.Quarter;
+				CurrentCycle = KLineCycle.CycleSeason;
 			}
-			else if (tempCycle == KLineCycle.Quarter)
+			else if (tempCycle == KLineCycle.CycleSeason)
 			{
-				CurrentCycle = KLineCycle.Year;
+				CurrentCycle = KLineCycle.CycleYear;
 			}
 			return CurrentCycle;
 		}

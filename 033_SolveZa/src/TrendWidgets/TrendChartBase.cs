@@ -434,7 +434,7 @@ namespace SolveZa.TrendWidgets
                     CountWidth = 12;
                     break;
 
-                case MarketType.SHGold:
+                case MarketType.SHGOLD:
                     ArrX = new[] { "09:00", "", "11:00", "", "13:00", "", "15:00", "" };
                     CountWidth = 14;
                     SufTimeCount = 1f;

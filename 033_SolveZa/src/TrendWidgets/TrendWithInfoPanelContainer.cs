@@ -123,12 +123,12 @@ namespace SolveZa.TrendWidgets {
 				case MarketType.HF:
 					_infoPanelCharts.TryGetValue("IF", out marketOfCharts);
 					break;
-				case MarketType.SH_Index:
+				case MarketType.SHINDEX:
 				case MarketType.SH_InnerIndex:
 				case MarketType.SH_ENGLISH:
 				case MarketType.SH_HKIndex:
 				case MarketType.SH_GLIndex:
-				case MarketType.SZ_Index:
+				case MarketType.SZINDEX:
 				case MarketType.SZ_BOND:
 				case MarketType.SZ_SME:
 				case MarketType.SZ_GEM:
@@ -232,7 +232,7 @@ namespace SolveZa.TrendWidgets {
 					_infoPanelCharts.TryGetValue("TB", out marketOfCharts);
 					break;
 				// Hong Kong level-1 securities use their own trend-side layout.
-				case MarketType.HK_Lev1:
+				case MarketType.HK:
 					_infoPanelCharts.TryGetValue("HKWithTrend", out marketOfCharts);
 					break;
 				case MarketType.GT:

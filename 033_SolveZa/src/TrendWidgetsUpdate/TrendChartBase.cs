@@ -422,7 +422,7 @@ namespace SolveZa.TrendWidgetsUpdate
                     // A daylight-saving flag of 2 moves every label one hour later. Any other
                     // value uses the first set. The same rule holds for each market below that
                     // checks a flag.
-                    if (TimeUtilities.UsIsSummerTime != 2)
+                    if (TimeUtilities.UsIsSummerTime != DaylightSaveTime.Winter)
                     {
                         ArrX = new string[] { "22:00", "23:00", "00:00", "01:00", "02:00", "03:00", "04:00" };
                     }
@@ -434,7 +434,7 @@ namespace SolveZa.TrendWidgetsUpdate
                     CountWidth = 12;
                     break;
                 case MarketType.NYHG:
-                    if (TimeUtilities.OsFutureSummerTime != 2)
+                    if (TimeUtilities.OsFutureSummerTime != DaylightSaveTime.Winter)
                     {
                         ArrX = new string[] { "06:00", "10:00", "14:00", "18:00", "22:00", "02:00", "04:00", "05:15" };
                     }
@@ -452,7 +452,7 @@ namespace SolveZa.TrendWidgetsUpdate
                     CountWidth = 19;
                     break;
                 case MarketType.CBO:
-                    if (TimeUtilities.OsCBOTIsSummerTime != 2)
+                    if (TimeUtilities.OsCBOTIsSummerTime != DaylightSaveTime.Winter)
                     {
                         ArrX = new string[] { "08:00", "10:00", "12:00", "14:00", "16:00", "18:00", "20:00", "22:00", "00:00", "02:00" };
                     }
@@ -464,7 +464,7 @@ namespace SolveZa.TrendWidgetsUpdate
                     CountWidth = 18; 
                     break;
                 case MarketType.LME:
-                    if (TimeUtilities.OsLMEElecIsSummerTime != 2)
+                    if (TimeUtilities.OsLMEElecIsSummerTime != DaylightSaveTime.Winter)
                     {
                         ArrX = new string[] { "08:00", "10:00", "12:00", "14:00", "16:00", "18:00", "20:00", "22:00", "00:00", "02:00" };
                     }
@@ -475,7 +475,7 @@ namespace SolveZa.TrendWidgetsUpdate
                     CountWidth = 18;
                     break;
                 case MarketType.COM:
-                    if (TimeUtilities.OsVenueIsSummerTime != 2)
+                    if (TimeUtilities.OsVenueIsSummerTime != DaylightSaveTime.Winter)
                     {
                         ArrX = new string[] { "19:00", "20:00", "21:00", "22:00", "23:00", "00:00" };
                     }
@@ -497,7 +497,7 @@ namespace SolveZa.TrendWidgetsUpdate
                     CountWidth = 12;
                     break;
                 case MarketType.IXIC: 
-                    if (TimeUtilities.IxicIsSummerTime != 2)
+                    if (TimeUtilities.IxicIsSummerTime != DaylightSaveTime.Winter)
                     {
                         ArrX = new string[] { "22:00", "23:00", "00:00", "01:00", "02:00", "03:00", "04:00" };
                     }
@@ -547,7 +547,7 @@ namespace SolveZa.TrendWidgetsUpdate
                     CountWidth = 8;
                     break; 
                 case MarketType.NZIndex:
-                    if (TimeUtilities.NewZealandIsSummerTime != 2)
+                    if (TimeUtilities.NewZealandIsSummerTime != DaylightSaveTime.Winter)
                     {   
                         ArrX = new string[] { "05:00", "06:00", "07:00", "08:00", "09:00", "10:00", "11:00" };
                     }
@@ -560,7 +560,7 @@ namespace SolveZa.TrendWidgetsUpdate
                     break;
                 case MarketType.AustriaIndex:
                 case MarketType.SHPWENIndex:
-                    if (TimeUtilities.AustriaIsSummerTime != 2)
+                    if (TimeUtilities.AustriaIsSummerTime != DaylightSaveTime.Winter)
                     {
                         ArrX = new string[] { "15:00", "16:00", "17:00", "18:00", "19:00", "20:00","21:00","22:00","23:00" };
                     }
@@ -572,7 +572,7 @@ namespace SolveZa.TrendWidgetsUpdate
                     CountWidth = 16;
                     break;
                 case MarketType.NorwayIndex:
-                    if (TimeUtilities.NorwayIsSummerTime != 2)
+                    if (TimeUtilities.NorwayIsSummerTime != DaylightSaveTime.Winter)
                     {
                         ArrX = new string[] { "15:00", "16:00", "17:00", "18:00", "19:00", "20:00", "21:00", "22:00" };
                     }

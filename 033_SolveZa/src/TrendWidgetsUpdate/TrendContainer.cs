@@ -592,7 +592,7 @@ namespace SolveZa.TrendWidgetsUpdate
 
             // The whole cached K-line range at the current indicator cycle, without rights
             // adjustment; a null record clears the list so the indicators compute on nothing.
-            _dataRec = DllImportHelper.GetKLineData(Code, IsDivideRightType.NotRight, IndicatorCycle, ReqKLineDataRange.DataRangeAll, 0,
+            _dataRec = DllImportHelper.GetKLineData(Code, IsDivideRightType.Non, IndicatorCycle, ReqKLineDataRange.All, 0,
                 0);
             if(_dataRec == null)
             {
@@ -2251,7 +2251,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 (tempDataPacket as ReqHisKLineOrgDataPacket).Cycle = IndicatorCycle;
                 (tempDataPacket as ReqHisKLineOrgDataPacket).EndDate = tempEndDate;
                 (tempDataPacket as ReqHisKLineOrgDataPacket).StartDate = tempStartDate;
-                (tempDataPacket as ReqHisKLineOrgDataPacket).DataRange = ReqKLineDataRange.Datarangehiskline;
+                (tempDataPacket as ReqHisKLineOrgDataPacket).DataRange = ReqKLineDataRange.StartDateToEndDate;
             }
             else if(RequestTypes[4] == typeof(ReqHisKLineDataPacket))
             {
@@ -2260,7 +2260,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 (tempDataPacket as ReqHisKLineDataPacket).Cycle = IndicatorCycle;
                 (tempDataPacket as ReqHisKLineDataPacket).EndDate = tempEndDate;
                 (tempDataPacket as ReqHisKLineDataPacket).StartDate = tempStartDate;
-                (tempDataPacket as ReqHisKLineDataPacket).DataRange = ReqKLineDataRange.Datarangehiskline;
+                (tempDataPacket as ReqHisKLineDataPacket).DataRange = ReqKLineDataRange.StartDateToEndDate;
             }
             else if(RequestTypes[4] == typeof(ReqHisKLineOrgDataPacket))
             {
@@ -2269,7 +2269,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 (tempDataPacket as ReqHisKLineOrgDataPacket).Cycle = IndicatorCycle;
                 (tempDataPacket as ReqHisKLineOrgDataPacket).EndDate = tempEndDate;
                 (tempDataPacket as ReqHisKLineOrgDataPacket).StartDate = tempStartDate;
-                (tempDataPacket as ReqHisKLineOrgDataPacket).DataRange = ReqKLineDataRange.Datarangehiskline;
+                (tempDataPacket as ReqHisKLineOrgDataPacket).DataRange = ReqKLineDataRange.StartDateToEndDate;
             }
             return tempDataPacket;
         }
@@ -2287,7 +2287,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 (tempDataPacket as ReqMintKLineOrgDataPacket).Code = Code;
                 (tempDataPacket as ReqMintKLineOrgDataPacket).Cycle = IndicatorCycle;
                 (tempDataPacket as ReqMintKLineOrgDataPacket).ApplySize = _minReturnSize;
-                (tempDataPacket as ReqMintKLineOrgDataPacket).DataRange = ReqKLineDataRange.DataRangeCurrent;
+                (tempDataPacket as ReqMintKLineOrgDataPacket).DataRange = ReqKLineDataRange.SizeToNow;
                
             }
             else if(RequestTypes[6] == typeof(ReqMinKLineDataPacket))
@@ -2296,7 +2296,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 (tempDataPacket as ReqMinKLineDataPacket).Code = Code;
                 (tempDataPacket as ReqMinKLineDataPacket).Cycle = IndicatorCycle;
                 (tempDataPacket as ReqMinKLineDataPacket).ApplySize = _minReturnSize;
-                (tempDataPacket as ReqMinKLineDataPacket).DataRange = ReqKLineDataRange.DataRangeCurrent;
+                (tempDataPacket as ReqMinKLineDataPacket).DataRange = ReqKLineDataRange.SizeToNow;
             }
             return tempDataPacket;
         }
@@ -2349,7 +2349,7 @@ namespace SolveZa.TrendWidgetsUpdate
             klineButton.ButtonHeight = height;
             klineButton.But_OnClick += delegate
             {
-                SendChangeStockIdEvent("kline", KLineCycle.KLineDay);
+                SendChangeStockIdEvent("kline", KLineCycle.CycleDay);
             };
             var mintButton = new TitleButton();
             mintButton.ButtonName = "5日";
@@ -2378,7 +2378,7 @@ namespace SolveZa.TrendWidgetsUpdate
             fiveButton.ButtonHeight = height;
             fiveButton.But_OnClick += delegate
             {
-                SendChangeStockIdEvent("kline", KLineCycle.KLineFiveMin);
+                SendChangeStockIdEvent("kline", KLineCycle.CycleMint5);
             };
             var minFifteenButton = new TitleButton();
             minFifteenButton.ButtonName = "15";
@@ -2389,7 +2389,7 @@ namespace SolveZa.TrendWidgetsUpdate
             minFifteenButton.ButtonHeight = height;
             minFifteenButton.But_OnClick += delegate
             {
-                SendChangeStockIdEvent("kline", KLineCycle.KLine15Min);
+                SendChangeStockIdEvent("kline", KLineCycle.CycleMint15);
             };
             var minthirteenButton = new TitleButton();
             minthirteenButton.ButtonName = "30";
@@ -2400,7 +2400,7 @@ namespace SolveZa.TrendWidgetsUpdate
             minthirteenButton.ButtonHeight = height;
             minthirteenButton.But_OnClick += delegate
             {
-                SendChangeStockIdEvent("kline", KLineCycle.KLine30min);
+                SendChangeStockIdEvent("kline", KLineCycle.CycleMint30);
             };
             var minsixtyButton = new TitleButton();
             minsixtyButton.ButtonName = "60";
@@ -2411,7 +2411,7 @@ namespace SolveZa.TrendWidgetsUpdate
             minsixtyButton.ButtonHeight = height;
             minsixtyButton.But_OnClick += delegate
             {
-                SendChangeStockIdEvent("kline", KLineCycle.KLine60min);
+                SendChangeStockIdEvent("kline", KLineCycle.CycleMint60);
             };
             var dayButton = new TitleButton();
             dayButton.ButtonName = "日";
@@ -2422,7 +2422,7 @@ namespace SolveZa.TrendWidgetsUpdate
             dayButton.ButtonHeight = height;
             dayButton.But_OnClick += delegate
             {
-                SendChangeStockIdEvent("kline", KLineCycle.KLineDay);
+                SendChangeStockIdEvent("kline", KLineCycle.CycleDay);
             };
             var weekButton = new TitleButton();
             weekButton.ButtonName = "周";
@@ -2433,7 +2433,7 @@ namespace SolveZa.TrendWidgetsUpdate
             weekButton.ButtonHeight = height;
             weekButton.But_OnClick += delegate
             {
-                SendChangeStockIdEvent("kline", KLineCycle.KLineWeek);
+                SendChangeStockIdEvent("kline", KLineCycle.CycleWeek);
             };
             var monthButton = new TitleButton();
             monthButton.ButtonName = "月";
@@ -2444,7 +2444,7 @@ namespace SolveZa.TrendWidgetsUpdate
             monthButton.ButtonHeight = height;
             monthButton.But_OnClick += delegate
             {
-                SendChangeStockIdEvent("kline", KLineCycle.KLineMonth);
+                SendChangeStockIdEvent("kline", KLineCycle.CycleMonth);
             };
 
             var fiveMoreButton = new TitleButton();
@@ -2458,7 +2458,7 @@ namespace SolveZa.TrendWidgetsUpdate
             fiveMoreButton.SubButtonWidth = QuoteFontManager.Caculate_Dpi_PX(11);
             fiveMoreButton.But_OnClick += delegate
             {
-                SendChangeStockIdEvent("kline", KLineCycle.KLineOneMin);
+                SendChangeStockIdEvent("kline", KLineCycle.CycleMint1);
             };
             fiveMoreButton.SufBut_OnClick += delegate(Object sender, MouseEventArgs e) {
                 _menuItemSetCycle.Show(ParentControl, e.Location);
@@ -2679,7 +2679,7 @@ namespace SolveZa.TrendWidgetsUpdate
             });
             _menuRightItemKLine = new ToolStripMenuItem("技术分析  F5", null, delegate
             {
-                SendChangeStockIdEvent("kline", KLineCycle.KLineDay);
+                SendChangeStockIdEvent("kline", KLineCycle.CycleDay);
             });
             _menuRightItemBaseInfo = new ToolStripMenuItem("基本资料  F10", null, delegate
             {
@@ -2819,37 +2819,37 @@ namespace SolveZa.TrendWidgetsUpdate
             this._menuItemTen});
             _menuItemSetCycle = new ContextMenuStrip();
             _menuItemSubCycle1 = new ToolStripMenuItem("1分钟线", null, delegate {
-                SendChangeStockIdEvent("kline", KLineCycle.KLineOneMin); 
+                SendChangeStockIdEvent("kline", KLineCycle.CycleMint1); 
             });
             _menuItemSubCycle5 = new ToolStripMenuItem("5分钟线", null, delegate {
-                SendChangeStockIdEvent("kline", KLineCycle.KLineFiveMin); 
+                SendChangeStockIdEvent("kline", KLineCycle.CycleMint5); 
             });
             _menuItemSubCycle15 = new ToolStripMenuItem("15分钟线", null, delegate {
-                SendChangeStockIdEvent("kline", KLineCycle.KLine15Min); 
+                SendChangeStockIdEvent("kline", KLineCycle.CycleMint15); 
             });
             _menuItemSubCycle30 = new ToolStripMenuItem("30分钟线", null, delegate {
-                SendChangeStockIdEvent("kline", KLineCycle.KLine30min); 
+                SendChangeStockIdEvent("kline", KLineCycle.CycleMint30); 
             });
             _menuItemSubCycle60 = new ToolStripMenuItem("60分钟线", null, delegate {
-                SendChangeStockIdEvent("kline", KLineCycle.KLine60min); 
+                SendChangeStockIdEvent("kline", KLineCycle.CycleMint60); 
             });
             _menuItemSubCycle120 = new ToolStripMenuItem("120分钟线", null, delegate {
                 SendChangeStockIdEvent("kline", KLineCycle.KLine240minMin);
             });
             _menuItemSubCycleDay = new ToolStripMenuItem("日线", null, delegate {
-                SendChangeStockIdEvent("kline", KLineCycle.KLineDay);
+                SendChangeStockIdEvent("kline", KLineCycle.CycleDay);
             });
             _menuItemSubCycleWeek = new ToolStripMenuItem("周线", null, delegate {
-                SendChangeStockIdEvent("kline", KLineCycle.KLineWeek); 
+                SendChangeStockIdEvent("kline", KLineCycle.CycleWeek); 
             });
             _menuItemSubCycleMonth = new ToolStripMenuItem("月线", null, delegate {
-                SendChangeStockIdEvent("kline", KLineCycle.KLineMonth); 
+                SendChangeStockIdEvent("kline", KLineCycle.CycleMonth); 
             });
             _menuItemSubCycleSeason = new ToolStripMenuItem("季线", null, delegate {
-                SendChangeStockIdEvent("kline", KLineCycle.KLineSeason); 
+                SendChangeStockIdEvent("kline", KLineCycle.CycleSeason); 
             });
             _menuItemSubCycleYear = new ToolStripMenuItem("年线", null, delegate {
-                SendChangeStockIdEvent("kline", KLineCycle.KLineYear); 
+                SendChangeStockIdEvent("kline", KLineCycle.CycleYear); 
             });
             this._menuItemSetCycle.Items.AddRange(new ToolStripItem[] {
             this._menuItemSubCycle1,
@@ -3209,10 +3209,8 @@ namespace SolveZa.TrendWidgetsUpdate
             var tempCode = 0;
             switch(Market)
             {
-                case MarketType.ShA:
-                case MarketType.HuA:
-                case MarketType.ShALevel2:
-                case MarketType.HuALevel2:
+                case MarketType.SHALev1:
+                case MarketType.SHALev2:
                 case MarketType.ShF:
                 case MarketType.ShFLevel2:
                 case MarketType.shStepFund:
@@ -3229,10 +3227,10 @@ namespace SolveZa.TrendWidgetsUpdate
                         tempCode = codeSh;
                     }
                     break;
-                case MarketType.SzA:
-                case MarketType.ShB:
-                case MarketType.SzALevel2:
-                case MarketType.ShBLevel2:
+                case MarketType.SZALev1:
+                case MarketType.SZBLev1:
+                case MarketType.SZALev2:
+                case MarketType.SZBLev2:
                 case MarketType.SzF:
                 case MarketType.SzFLevel2:
                 case MarketType.szStepFund:
@@ -3733,11 +3731,11 @@ namespace SolveZa.TrendWidgetsUpdate
             reqInfo.CodeList.Add(Code);
             reqInfo.StartDate = Dc.GetTradeDate(Code);
             reqInfo.StartTime = 0;
-            reqInfo.InfoOrg = InfoMineOrg.IMO_EMCompanyNews;
+            reqInfo.InfoOrg = InfoMineOrg.CompanyNews;
             // When _marketTypeValue is 4, both requests ask only for notices.
             if(_marketTypeValue == 4)
             {
-                reqInfo.InfoOrg = InfoMineOrg.IMO_EMLatestNotice;
+                reqInfo.InfoOrg = InfoMineOrg.LatestNotice;
             }
             Cm.Request(reqInfo);
             // CurrentMsgId is overwritten by the second request, so it ends up holding the notice
@@ -3748,10 +3746,10 @@ namespace SolveZa.TrendWidgetsUpdate
             reqInfo.CodeList.Add(Code);
             reqInfo.StartDate = Dc.GetTradeDate(Code);
             reqInfo.StartTime = 0;
-            reqInfo.InfoOrg = InfoMineOrg.IMO_EMLatestNotice;
+            reqInfo.InfoOrg = InfoMineOrg.LatestNotice;
             if(_marketTypeValue == 4)
             {
-                reqInfo.InfoOrg = InfoMineOrg.IMO_EMLatestNotice;
+                reqInfo.InfoOrg = InfoMineOrg.LatestNotice;
             }
             Cm.Request(reqInfo);
             CurrentMsgId = reqInfo.MsgId;
@@ -3767,13 +3765,13 @@ namespace SolveZa.TrendWidgetsUpdate
                 return;
             }
             List<InfoMineOrg> sOrgName = new List<InfoMineOrg>(2);
-            sOrgName.Add(InfoMineOrg.IMO_EMCompanyNews);
-            sOrgName.Add(InfoMineOrg.IMO_EMLatestNotice);
+            sOrgName.Add(InfoMineOrg.CompanyNews);
+            sOrgName.Add(InfoMineOrg.LatestNotice);
             // Same rule as RequestNewsData: value 4 keeps notices only.
             if(_marketTypeValue == 4)
             {
                 sOrgName = new List<InfoMineOrg>(1);
-                sOrgName.Add(InfoMineOrg.IMO_EMLatestNotice);
+                sOrgName.Add(InfoMineOrg.LatestNotice);
             }
             ChartPrice.NewsDataList = new List<OneInfoMineOrgDataRec>();
             List<OneInfoMineOrgDataRec> recList;

@@ -711,7 +711,7 @@ namespace SolveZa.TrendWidgetsUpdate
             graphics.DrawString("分时", QuoteFontManager.CurrentQuoteFont.Font9, QuoteDrawService.BrushColorSame, rec1, QuoteDrawService.StringFormat_VCenter_HCenter);
             _posiXTitle += w1 + 5;
             string drawTypeStr = string.Empty;
-            if (Market == MarketType.大连期货 || Market == MarketType.上海期货 || Market == MarketType.上证期货)
+            if (Market == MarketType.DCE || Market == MarketType.SHF || Market == MarketType.上证期货)
             {
                 drawTypeStr = "成交额(万)";
             }
@@ -728,7 +728,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 _posiXTitle += w2 + 5;
             }
 
-            if (Market == MarketType.大连期货 || Market == MarketType.上海期货 || Market == MarketType.上证期货)
+            if (Market == MarketType.DCE || Market == MarketType.SHF || Market == MarketType.上证期货)
             {
                 return;
             }
@@ -754,7 +754,7 @@ namespace SolveZa.TrendWidgetsUpdate
 
 
             }
-            if (MarketType.中金期货 == Market || MarketType.郑州期货 == Market)
+            if (MarketType.IF == Market || MarketType.CZC == Market)
             {
                 string str4 = ("持仓量");
                 float w6 = graphics.MeasureString("持仓量", QuoteFontManager.CurrentQuoteFont.Font9).Width;
@@ -1299,7 +1299,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 _arrY[i] = Convert.ToInt64(MaxValue - _reminder - i * _distince);
             }
 
-            if ((Market == MarketType.中金期货 || Market == MarketType.郑州期货) && DataCurrentDay != null)
+            if ((Market == MarketType.IF || Market == MarketType.CZC) && DataCurrentDay != null)
             {
                 for (int i = 0; i <= LastPointIndex; i++)
                 {
@@ -1842,8 +1842,8 @@ namespace SolveZa.TrendWidgetsUpdate
                     SecurityAttribute.SZL2MarketType.ContainsKey(Market) ||
                     SecurityAttribute.SHL1MarketType.ContainsKey(Market) ||
                     SecurityAttribute.SZL1MarketType.ContainsKey(Market) ||
-                    Market == MarketType.大连期货 ||
-                    Market == MarketType.上海期货)
+                    Market == MarketType.DCE ||
+                    Market == MarketType.SHF)
                         MaxRate = 0.01f;
                 }
                 // PerRate is the per-row rate that CalculatePositionYByPrice and PaintYValuePrice
@@ -1890,8 +1890,8 @@ namespace SolveZa.TrendWidgetsUpdate
                  SecurityAttribute.SZL2MarketType.ContainsKey(Market) ||
                  SecurityAttribute.SHL1MarketType.ContainsKey(Market) ||
                  SecurityAttribute.SZL1MarketType.ContainsKey(Market) ||
-                 Market == MarketType.大连期货 ||
-                 Market == MarketType.上海期货)
+                 Market == MarketType.DCE ||
+                 Market == MarketType.SHF)
                         MaxRate = 0.01f;
                 }
 
@@ -2056,7 +2056,7 @@ namespace SolveZa.TrendWidgetsUpdate
             //右侧持仓量刻度
             if (_arrY != null)
             {
-                if ((Market == MarketType.中金期货 || Market == MarketType.郑州期货) && _arrYOpenInterest != null && _countHeight <= _arrYOpenInterest.Length)
+                if ((Market == MarketType.IF || Market == MarketType.CZC) && _arrYOpenInterest != null && _countHeight <= _arrYOpenInterest.Length)
                 {
                     tempY = (_corPreYArea.Y - 5);
                     for (int i = 0; i < _countHeight; i++)
@@ -2734,14 +2734,14 @@ namespace SolveZa.TrendWidgetsUpdate
             // never stay behind.
             indicator.QuoteData.Clear();
             FmFormulaOutput FormulaOutput = new FmFormulaOutput();
-            CurrentKLineService.CurrentService.ExecuteFormula((Int32)indicator.Formtype, indicator.Formula.name, Code, KLineCycle.KLINE_DAY, IsDivideRightType.DivideRight, ref FormulaOutput);
+            CurrentKLineService.CurrentService.ExecuteFormula((Int32)indicator.Formtype, indicator.Formula.name, Code, KLineCycle.CycleDay, IsDivideRightType.Forward, ref FormulaOutput);
             FM_FORMULA_OUTPUT[] arrFM_FORMULA_OUTPUT = DllImportHelper.ConvertToArray<FM_FORMULA_OUTPUT>(FormulaOutput.fmOutput, FormulaOutput.nOutputCount);
             for (int i = 0; i < arrFM_FORMULA_OUTPUT.Length; i++)
             {
                 // A zero pointer means that output line has no data, and it is skipped.
                 if (arrFM_FORMULA_OUTPUT[i].normaloutput.ToInt64() != 0)
                 {
-                    DalsaVexDataCore.GetKlineData.GetNormalFormulaOutput(indicator, arrFM_FORMULA_OUTPUT[i], parent.IndicatorKlineList.Count, i, -1, Market, KLineCycle.KLINE_DAY);
+                    DalsaVexDataCore.GetKlineData.GetNormalFormulaOutput(indicator, arrFM_FORMULA_OUTPUT[i], parent.IndicatorKlineList.Count, i, -1, Market, KLineCycle.CycleDay);
                 }
             }
             // The output buffer comes from native code and is freed here once it has been copied
@@ -2776,7 +2776,7 @@ namespace SolveZa.TrendWidgetsUpdate
 
             indicator.QuoteData.Clear();
             FmFormulaOutput outPutInfo = new FmFormulaOutput();
-            CurrentKLineService.CurrentService.ExecuteFormulaWithExtraConst((Int32)indicator.Formtype, indicator.IndicatorName, Code, KLineCycle.KLINE_DAY, (Int32)Market, IsDivideRightType.DivideRight, ref outPutInfo);
+            CurrentKLineService.CurrentService.ExecuteFormulaWithExtraConst((Int32)indicator.Formtype, indicator.IndicatorName, Code, KLineCycle.CycleDay, (Int32)Market, IsDivideRightType.Forward, ref outPutInfo);
             FM_FORMULA_OUTPUT[] tagFM_FOR_OUT_DESC = DllImportHelper.ConvertToArray<FM_FORMULA_OUTPUT>(outPutInfo.fmOutput, outPutInfo.nOutputCount);
             for (int i = 0; i < tagFM_FOR_OUT_DESC.Length; i++)
             {

@@ -1,0 +1,755 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using CyriTo;
+using EmQTCP;
+using LorreNor;
+using SolveZa.Controls;
+
+namespace SolveZa.Base
+{
+    /// <summary>
+    /// 图形容器基类：占据CtrlCommon上的一块区域，包含若干图形(Charts)，
+    /// 负责排版、绘制、鼠标键盘消息的分发以及数据的请求、订阅和接收
+    /// </summary>
+    public class QuoteControlBase : QuoteChartBase
+    {
+        #region 定义
+
+        public delegate void SafeDraw();
+        public delegate void SafeDrawChart(QuoteChartBase chart);
+        public delegate void SafeDrawContainer(QuoteControlBase controlBase);
+
+        /// <summary>
+        /// 切换功能页(如分时切到K线)的事件
+        /// </summary>
+        /// <param name="stockId">功能页id</param>
+        /// <param name="parma">参数</param>
+        public delegate void ChangeStockIdHandle(string stockId, object parma);
+
+        public event ChangeStockIdHandle ChangedStockId;
+
+        protected const int SRCCOPY = 0x00CC0020;
+
+        [DllImport("gdi32.dll")]
+        public static extern bool BitBlt(IntPtr hdcDest, int nXDest, int nYDest, int nWidth, int nHeight, IntPtr hdcSrc, int nXSrc, int nYSrc, int dwRop);
+
+        /// <summary>
+        /// 数据交互接口
+        /// </summary>
+        protected ConnectManager Cm;
+
+        /// <summary>
+        /// 主程序接口
+        /// </summary>
+        protected IApp _AppControlBase;
+
+        /// <summary>
+        /// 子图形
+        /// </summary>
+        private ChartList<QuoteChartBase> _charts;
+
+        /// <summary>
+        /// 订阅中的推送包，取消订阅时使用
+        /// </summary>
+        protected List<DataPacket> PushDataPacketList;
+
+        /// <summary>
+        /// 当前请求的包号
+        /// </summary>
+        public int CurrentMsgId;
+
+        /// <summary>
+        /// 鼠标刚进入本区域
+        /// </summary>
+        public bool MouseBeginInThis;
+
+        protected bool _isSaveImg;
+        protected Image _image;
+        protected Graphics _imgGraphics;
+
+        private Control _parentControl;
+        private QuoteControlBase _mouseOnChart;
+        private QuoteControlBase _mouseDownChart;
+        private CtrlQuoteStock.BuySellPanleStatus _statusBuySell;
+        private CtrlQuoteStock.InfoBottomStatus _statusInfoBottom;
+
+        #endregion
+
+        public QuoteControlBase()
+        {
+            Cm = ConnectManager.CreateInstance();
+            _AppControlBase = ServiceHelper.GetService<IApp>();
+            _charts = new ChartList<QuoteChartBase>(0);
+            PushDataPacketList = new List<DataPacket>();
+            InvalidateWhenSizeOrCodeChange = true;
+        }
+
+        #region 属性
+
+        /// <summary>
+        /// 承载本容器的控件(一般为CtrlCommon)，子容器随之设置
+        /// </summary>
+        public Control ParentControl
+        {
+            get { return _parentControl; }
+            set
+            {
+                _parentControl = value;
+                foreach (QuoteChartBase chart in _charts)
+                {
+                    QuoteControlBase container = chart as QuoteControlBase;
+                    if (container != null && container != this)
+                    {
+                        container.ParentControl = value;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 子图形集合
+        /// </summary>
+        public ChartList<QuoteChartBase> Charts
+        {
+            get { return _charts; }
+        }
+
+        /// <summary>
+        /// 区域，改变时执行OnSizeChanged
+        /// </summary>
+        public new Rectangle ClientRectangle
+        {
+            get { return base.ClientRectangle; }
+            set
+            {
+                if (base.ClientRectangle != value)
+                {
+                    base.ClientRectangle = value;
+                    OnSizeChanged(EventArgs.Empty);
+                }
+            }
+        }
+
+        public int Left { get { return base.ClientRectangle.Left; } }
+        public int Top { get { return base.ClientRectangle.Top; } }
+        public int Right { get { return base.ClientRectangle.Right; } }
+        public int Bottom { get { return base.ClientRectangle.Bottom; } }
+
+        public int Width
+        {
+            get { return base.ClientRectangle.Width; }
+            set { ClientRectangle = new Rectangle(Left, Top, value, Height); }
+        }
+
+        public int Height
+        {
+            get { return base.ClientRectangle.Height; }
+            set { ClientRectangle = new Rectangle(Left, Top, Width, value); }
+        }
+
+        /// <summary>
+        /// 区域或代码改变时是否重绘
+        /// </summary>
+        public bool InvalidateWhenSizeOrCodeChange { get; set; }
+
+        /// <summary>
+        /// 多图中被选中的容器
+        /// </summary>
+        public bool ContainerSelected { get; set; }
+
+        /// <summary>
+        /// 背景绘制完成后是否留存一份图像，前景重绘时先贴回背景
+        /// </summary>
+        public bool IsSaveImg
+        {
+            get { return _isSaveImg; }
+            set { _isSaveImg = value; }
+        }
+
+        /// <summary>
+        /// 右侧买卖盘的展开状态
+        /// </summary>
+        public CtrlQuoteStock.BuySellPanleStatus StatusBuySell
+        {
+            get { return _statusBuySell; }
+            set
+            {
+                if (_statusBuySell != value)
+                {
+                    _statusBuySell = value;
+                    OnBuySellStatusChanged();
+                }
+            }
+        }
+
+        /// <summary>
+        /// 底部信息栏的展开状态
+        /// </summary>
+        public CtrlQuoteStock.InfoBottomStatus StatusInfoBottom
+        {
+            get { return _statusInfoBottom; }
+            set { _statusInfoBottom = value; }
+        }
+
+        #endregion
+
+        #region 代码、市场
+
+        public override void SetCode(int code, bool isRequest)
+        {
+            bool changed = code != Code;
+            base.SetCode(code, isRequest);
+            foreach (QuoteChartBase chart in _charts)
+            {
+                if (chart != this)
+                {
+                    chart.SetCode(code, false);
+                }
+            }
+            if (changed)
+            {
+                OnCodeChanged();
+            }
+            if (isRequest && Active)
+            {
+                RequestData();
+                SubscribeData();
+            }
+        }
+
+        /// <summary>
+        /// 代码改变后执行
+        /// </summary>
+        protected virtual void OnCodeChanged()
+        {
+        }
+
+        public void SetMarket(MarketType market)
+        {
+            Market = market;
+            foreach (QuoteChartBase chart in _charts)
+            {
+                QuoteControlBase container = chart as QuoteControlBase;
+                if (container != null && container != this)
+                {
+                    container.SetMarket(market);
+                }
+                else if (chart != this)
+                {
+                    chart.Market = market;
+                }
+            }
+        }
+
+        #endregion
+
+        #region 排版、绘制
+
+        /// <summary>
+        /// 区域改变
+        /// </summary>
+        protected virtual void OnSizeChanged(EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// 绘制背景以及各子图形
+        /// </summary>
+        public override void DrawBackground(Graphics graphics)
+        {
+            base.DrawBackground(graphics);
+            foreach (QuoteChartBase chart in _charts.ToArray())
+            {
+                if (chart == this || !chart.Active || chart.ClientRectangle.Width <= 0 || chart.ClientRectangle.Height <= 0)
+                {
+                    continue;
+                }
+                chart.DrawBackground(graphics);
+                chart.DrawForeground(graphics);
+            }
+        }
+
+        /// <summary>
+        /// 只重绘前景时先恢复背景：有留存的图像则贴回，否则重画背景
+        /// </summary>
+        public virtual void DrawBKImage(Graphics graphics)
+        {
+            DrawBackground(graphics);
+        }
+
+        /// <summary>
+        /// 按区域大小建立留存图像
+        /// </summary>
+        protected void CreateImgGraphics()
+        {
+            int width = Math.Max(1, Width);
+            int height = Math.Max(1, Height);
+            if (_image == null || _image.Width != width || _image.Height != height)
+            {
+                if (_imgGraphics != null)
+                {
+                    _imgGraphics.Dispose();
+                }
+                if (_image != null)
+                {
+                    _image.Dispose();
+                }
+                _image = new Bitmap(width, height);
+                _imgGraphics = Graphics.FromImage(_image);
+            }
+        }
+
+        /// <summary>
+        /// 请求重绘某个图形
+        /// </summary>
+        public void InvalidateRegion(QuoteChartBase chart)
+        {
+            CtrlCommon ctrl = _parentControl as CtrlCommon;
+            if (ctrl != null)
+            {
+                ctrl.InvalidateRegion(chart);
+            }
+            else if (_parentControl != null && _parentControl.IsHandleCreated)
+            {
+                _parentControl.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// 请求重绘整个控件
+        /// </summary>
+        public void InvalidateAll()
+        {
+            CtrlCommon ctrl = _parentControl as CtrlCommon;
+            if (ctrl != null)
+            {
+                ctrl.InvalidateAll();
+            }
+            else if (_parentControl != null && _parentControl.IsHandleCreated)
+            {
+                _parentControl.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// 请求重绘容器前景
+        /// </summary>
+        public void InvalidateForeground(QuoteControlBase controlBase)
+        {
+            CtrlCommon ctrl = _parentControl as CtrlCommon;
+            if (ctrl != null)
+            {
+                ctrl.InvalidateForeground(controlBase);
+            }
+            else if (_parentControl != null && _parentControl.IsHandleCreated)
+            {
+                _parentControl.Invalidate();
+            }
+        }
+
+        #endregion
+
+        #region 数据
+
+        /// <summary>
+        /// 请求数据：本容器及各子图形的请求包一次发出，子容器各自请求
+        /// </summary>
+        public virtual void RequestData()
+        {
+            List<DataPacket> packets = new List<DataPacket>();
+            AddPackets(packets, AddRequestPacket());
+            foreach (QuoteChartBase chart in _charts.ToArray())
+            {
+                if (chart == this)
+                {
+                    continue;
+                }
+                if (chart is QuoteControlBase)
+                {
+                    ((QuoteControlBase)chart).RequestData();
+                }
+                else
+                {
+                    AddPackets(packets, chart.AddRequestPacket());
+                }
+            }
+            if (packets.Count > 0)
+            {
+                Cm.Request(packets);
+                CurrentMsgId = packets[0].MsgId;
+            }
+        }
+
+        /// <summary>
+        /// 订阅推送：发出的包留在PushDataPacketList，取消时再发一次
+        /// </summary>
+        public virtual void SubscribeData()
+        {
+            List<DataPacket> packets = new List<DataPacket>();
+            AddPackets(packets, AddSubscribePacket());
+            foreach (QuoteChartBase chart in _charts.ToArray())
+            {
+                if (chart == this)
+                {
+                    continue;
+                }
+                if (chart is QuoteControlBase)
+                {
+                    ((QuoteControlBase)chart).SubscribeData();
+                }
+                else
+                {
+                    AddPackets(packets, chart.AddSubscribePacket());
+                }
+            }
+            if (packets.Count > 0)
+            {
+                foreach (DataPacket packet in packets)
+                {
+                    packet.IsPush = true;
+                }
+                PushDataPacketList.AddRange(packets);
+                Cm.Request(packets);
+            }
+        }
+
+        /// <summary>
+        /// 取消订阅：把订阅过的包以非推送方式再发一次
+        /// </summary>
+        public virtual void CancelSubscribeData()
+        {
+            if (PushDataPacketList.Count > 0)
+            {
+                foreach (DataPacket packet in PushDataPacketList)
+                {
+                    if (packet != null)
+                    {
+                        packet.IsPush = false;
+                    }
+                }
+                Cm.Request(new List<DataPacket>(PushDataPacketList));
+                PushDataPacketList.Clear();
+            }
+            foreach (QuoteChartBase chart in _charts.ToArray())
+            {
+                QuoteControlBase container = chart as QuoteControlBase;
+                if (container != null && container != this)
+                {
+                    container.CancelSubscribeData();
+                }
+            }
+        }
+
+        private static void AddPackets(List<DataPacket> target, List<DataPacket> packets)
+        {
+            if (packets == null)
+            {
+                return;
+            }
+            foreach (DataPacket packet in packets)
+            {
+                if (packet != null)
+                {
+                    target.Add(packet);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 接收数据，转给子容器
+        /// </summary>
+        public virtual void Cm_DoCMReceiveData(object sender, CMRecvDataEventArgs e)
+        {
+            foreach (QuoteChartBase chart in _charts.ToArray())
+            {
+                QuoteControlBase container = chart as QuoteControlBase;
+                if (container != null && container != this)
+                {
+                    container.Cm_DoCMReceiveData(sender, e);
+                }
+            }
+        }
+
+        public virtual void StartWorkThread()
+        {
+            ForEachContainer(c => c.StartWorkThread());
+        }
+
+        public virtual void StopWorkThread()
+        {
+            ForEachContainer(c => c.StopWorkThread());
+        }
+
+        #endregion
+
+        #region 状态
+
+        /// <summary>
+        /// 所在控件激活
+        /// </summary>
+        public virtual void ParentCtrlActive()
+        {
+            ForEachContainer(c => c.ParentCtrlActive());
+        }
+
+        /// <summary>
+        /// 所在控件关闭
+        /// </summary>
+        public virtual void ParentCtrlDeactive()
+        {
+            ForEachContainer(c => c.ParentCtrlDeactive());
+        }
+
+        /// <summary>
+        /// 装入保存的状态
+        /// </summary>
+        public virtual void ContainerLoadIn(Hashtable param)
+        {
+        }
+
+        /// <summary>
+        /// 离开时保存状态
+        /// </summary>
+        public virtual void ContainerLoadOut()
+        {
+        }
+
+        /// <summary>
+        /// 装载菜单
+        /// </summary>
+        public virtual void SystemMenuLoad()
+        {
+            ForEachContainer(c => c.SystemMenuLoad());
+        }
+
+        public virtual void OnBuySellStatusChanged()
+        {
+        }
+
+        public virtual void OnCustomBlockUpdated()
+        {
+            ForEachContainer(c => c.OnCustomBlockUpdated());
+        }
+
+        public virtual void OnCustomBlockElementUpdated(string blockId, List<string> lstUpdCodes, List<string> lstDelCodes)
+        {
+            ForEachContainer(c => c.OnCustomBlockElementUpdated(blockId, lstUpdCodes, lstDelCodes));
+        }
+
+        public virtual void OnBlockSyncSuccess()
+        {
+            ForEachContainer(c => c.OnBlockSyncSuccess());
+        }
+
+        private void ForEachContainer(Action<QuoteControlBase> action)
+        {
+            foreach (QuoteChartBase chart in _charts.ToArray())
+            {
+                QuoteControlBase container = chart as QuoteControlBase;
+                if (container != null && container != this)
+                {
+                    action(container);
+                }
+            }
+        }
+
+        #endregion
+
+        #region 导航
+
+        /// <summary>
+        /// 切换功能页(如分时切到K线)
+        /// </summary>
+        public void SendChangeStockIdEvent(string stockId, object parma)
+        {
+            if (ChangedStockId != null)
+            {
+                ChangedStockId(stockId, parma);
+            }
+        }
+
+        /// <summary>
+        /// 打开页面：当前模块提供GotoPage(string, bool)时在模块内跳转，否则新开页面
+        /// </summary>
+        public void GotoPage(string url)
+        {
+            GotoPage(url, true);
+        }
+
+        public void GotoPage(string url, bool isStackPush)
+        {
+            if (_AppControlBase == null)
+            {
+                _AppControlBase = ServiceHelper.GetService<IApp>();
+            }
+            if (_AppControlBase == null)
+            {
+                LogUtilities.LogMessage("GotoPage: 无主程序接口 " + url);
+                return;
+            }
+            Control module = _AppControlBase.SelectedModule;
+            MethodInfo method = module == null ? null : module.GetType().GetMethod("GotoPage", new Type[] { typeof(string), typeof(bool) });
+            if (method != null)
+            {
+                method.Invoke(module, new object[] { url, isStackPush });
+            }
+            else
+            {
+                _AppControlBase.OpenPage("", url, true);
+            }
+        }
+
+        #endregion
+
+        #region 鼠标、键盘
+
+        private QuoteControlBase ChildAt(int x, int y)
+        {
+            for (int i = _charts.Count - 1; i >= 0; i--)
+            {
+                QuoteControlBase container = _charts[i] as QuoteControlBase;
+                if (container != null && container != this && container.Active && container.ClientRectangle.Contains(x, y))
+                {
+                    return container;
+                }
+            }
+            return null;
+        }
+
+        public virtual void OnMouseEnter(MouseEventArgs e)
+        {
+        }
+
+        public virtual void OnMouseLeave(MouseEventArgs e)
+        {
+            if (_mouseOnChart != null)
+            {
+                QuoteControlBase old = _mouseOnChart;
+                _mouseOnChart = null;
+                old.OnMouseLeave(e);
+            }
+        }
+
+        public virtual void OnMouseMove(object sender, MouseEventArgs e)
+        {
+            if (MouseBeginInThis)
+            {
+                MouseBeginInThis = false;
+                OnMouseEnter(e);
+            }
+            QuoteControlBase target = _mouseDownChart != null && e.Button == MouseButtons.Left && Control.MouseButtons == MouseButtons.Left
+                ? _mouseDownChart : ChildAt(e.X, e.Y);
+            if (target != _mouseOnChart)
+            {
+                if (_mouseOnChart != null)
+                {
+                    _mouseOnChart.OnMouseLeave(e);
+                }
+                _mouseOnChart = target;
+                if (target != null)
+                {
+                    target.MouseBeginInThis = true;
+                }
+            }
+            if (target != null)
+            {
+                target.OnMouseMove(sender, e);
+            }
+        }
+
+        public virtual void OnMouseDown(object sender, MouseEventArgs e)
+        {
+            _mouseDownChart = ChildAt(e.X, e.Y);
+            if (_mouseDownChart != null)
+            {
+                _mouseDownChart.OnMouseDown(sender, e);
+            }
+        }
+
+        public virtual void OnMouseUp(object sender, MouseEventArgs e)
+        {
+            QuoteControlBase target = _mouseDownChart ?? ChildAt(e.X, e.Y);
+            _mouseDownChart = null;
+            if (target != null)
+            {
+                target.OnMouseUp(sender, e);
+            }
+        }
+
+        public virtual void OnMouseClick(object sender, MouseEventArgs e)
+        {
+            QuoteControlBase target = ChildAt(e.X, e.Y);
+            if (target != null)
+            {
+                target.OnMouseClick(sender, e);
+            }
+        }
+
+        public virtual void OnMouseDoubleClick(object sender, MouseEventArgs e)
+        {
+            QuoteControlBase target = ChildAt(e.X, e.Y);
+            if (target != null)
+            {
+                target.OnMouseDoubleClick(sender, e);
+            }
+        }
+
+        public virtual void OnMouseHover(object sender, MouseEventArgs e)
+        {
+            QuoteControlBase target = ChildAt(e.X, e.Y);
+            if (target != null)
+            {
+                target.OnMouseHover(sender, e);
+            }
+        }
+
+        /// <summary>
+        /// 滚轮，返回true表示已处理
+        /// </summary>
+        public virtual bool OnMouseWheel(object sender, MouseEventArgs e)
+        {
+            QuoteControlBase target = _mouseOnChart;
+            if (target != null)
+            {
+                return target.OnMouseWheel(sender, e);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 按键，返回true表示已处理
+        /// </summary>
+        public virtual bool OnKeyDown(object sender, KeyEventArgs e)
+        {
+            return false;
+        }
+
+        public virtual bool OnKeyUp(object sender, KeyEventArgs e)
+        {
+            return false;
+        }
+
+        #endregion
+
+        public override void Dispose()
+        {
+            ChangedStockId = null;
+            if (_imgGraphics != null)
+            {
+                _imgGraphics.Dispose();
+                _imgGraphics = null;
+            }
+            if (_image != null)
+            {
+                _image.Dispose();
+                _image = null;
+            }
+            base.Dispose();
+        }
+    }
+}
