@@ -1038,5 +1038,16 @@ namespace LorreNor
         ZYYWLR,
         ZYYWSR,
         ZZC,
+        DateField,
+        TimeField,
+        KLineOpen,
+        KLineHigh,
+        KLineLow,
+        KLineClose,
+        UpPercent,
+        KLineVolume,
+        Wave,
+        CurrentShare,
+        BrisaLiaElementMergeId,
     }
 }

@@ -374,7 +374,8 @@ namespace LorreNor
     public enum LineColor : int
     {
         Strong = 0,
-        Lite
+        Lite,
+        Common = 2,
     }
     #endregion
 
@@ -518,6 +519,31 @@ namespace LorreNor
         /// ID查询详细内容
         /// </summary>
         InfosById = 16,
+        ImoReminded = 100,
+        survey = 101,
+        Sina_JiaoYiXinXi = 102,
+        SinaImportantItem = 103,
+        SinaCompany = 104,
+        Sina6Forum = 105,
+        REPORT_UNDEFINE = 106,
+        REPORT_THESISINDEX = 107,
+        REPORT_THESIS = 108,
+        REPORT_Picture = 109,
+        REPORT_OPINION = 110,
+        REPORT_NOTICE_STOCK = 111,
+        REPORT_NEWS_STOCK = 112,
+        REPORT_NEWSINDEX = 113,
+        REPORT_NEWS = 114,
+        REPORT_COMPANY_SHAREHOLDER = 115,
+        REPORT_COMPANY_ANALYSIS = 116,
+        REPORT_BULLETININDEX = 117,
+        REPORT_BULLETIN = 118,
+        REPORT_ANALYSIS_STOCK = 119,
+        REPORT_ALL = 120,
+        RATING_STOCKERRORALERT = 121,
+        RATING_FORECASTALERT = 122,
+        PublicInfo = 123,
+        CompanyYaRePort = 124,
     }
     /// <summary>
     /// 请求飘字字段索引
@@ -811,6 +837,7 @@ namespace LorreNor
         Part = 2,           //半成交状态
         Revoke = 3,         //撤销状态
         New = 4,
+        NoOrder = 5,
     }
     #endregion
 
@@ -871,6 +898,7 @@ namespace LorreNor
         TopRight = 2,
         BottomLeft = 3,
         BottomRight = 4,
+        LeftBelowUpSide = 5,
     }
     #endregion
 }

@@ -201,6 +201,8 @@ namespace LorreNor
         Mode_Code = 0,
         Mode_DESC = 1,
         Mode_ASC = 2,
+        EmptiedNumberIsMax = 3,
+        EmptiedNumberIsMin = 4,
     }
 
 

@@ -1082,3 +1082,15 @@ namespace LorreNor
         public string OType;
     }
 }
+
+namespace LorreNor.QuoteEntity
+{
+    /// <summary>
+    /// 一只股票当天的分时资金流向（每分钟一条）
+    /// </summary>
+    public class StockTrendCaptialFlowDataRec
+    {
+        public int Code;
+        public OneMintTrendCaptialFlowDataRec[] MintData = new OneMintTrendCaptialFlowDataRec[0];
+    }
+}

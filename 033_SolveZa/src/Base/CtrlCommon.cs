@@ -8,13 +8,8 @@ using DalsaVexDataIO;
 using DalsaVexDataCore;
 using EmQTCP;
 using CyriTo;
-using ZalroVo.Entity.Info;
 using LanraVel;
-using ZalroVo.Entity.Definition;
 using System.Drawing.Drawing2D;
-using ZalroVo.Entity;
-using TorroVan.BlockManage;
-using TorroVan;
 
 namespace SolveZa.Base
 {

@@ -135,6 +135,7 @@ namespace SolveZa.Base
             }
         }
 
+        public Point Location { get { return base.ClientRectangle.Location; } }
         public int Left { get { return base.ClientRectangle.Left; } }
         public int Top { get { return base.ClientRectangle.Top; } }
         public int Right { get { return base.ClientRectangle.Right; } }

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using SolveZa.Base;
-using LorreNor.DalsaVexPublic;
 using System.Windows.Forms;
 using LorreNor;
 

@@ -2,9 +2,6 @@ using System;
 using System.Windows.Forms;
 using LorreNor;
 using SolveZa.CommonControls;
-using SolveZa.Ind.Centre.Main;
-using SolveZa.Comm;
-using SolveZa.Quote.QuoteHandle;
 
 namespace SolveZa.CommonControls
 {

@@ -16,7 +16,7 @@ namespace SolveZa.Controls
     /// <summary>
     /// 个股行情容器
     /// </summary>
-    public class CtrlQuoteStock : SolveZa.Base.CtrlCommon
+    public partial class CtrlQuoteStock : SolveZa.Base.CtrlCommon
     {
 
         #region const
@@ -142,23 +142,6 @@ namespace SolveZa.Controls
         private bool _hasInfoPanel = true;
         private string _currentStockCtrlId = string.Empty;
         private string _currentInfoCtrlId = string.Empty;
-
-        #endregion
-
-        #region enum
-
-        public enum BuySellPanleStatus
-        {
-            Full,
-            Half,
-            Hide
-        }
-
-        public enum InfoBottomStatus
-        {
-            Show,
-            Hide
-        }
 
         #endregion
 

@@ -207,8 +207,8 @@ namespace SolveZa.DealDetail
                 case MarketType.HKI:
                 case MarketType.USA:
                 case MarketType.KWT:
-                case MarketType.SHB:
-                case MarketType.SZB:
+                case MarketType.SHBLev1:
+                case MarketType.SZBLev1:
                 case MarketType.SP:
                 case MarketType.ID:
                 case MarketType.FD:
@@ -429,8 +429,8 @@ namespace SolveZa.DealDetail
                 case MarketType.USA:
                 case MarketType.KWT:
                 case MarketType.SP:
-                case MarketType.SZB:
-                case MarketType.SHB:
+                case MarketType.SZBLev1:
+                case MarketType.SHBLev1:
                 case MarketType.ID:
                 case MarketType.FD:
                 case MarketType.HZ:

@@ -134,14 +134,14 @@ namespace SolveZa.InfoPanel
                 {
                     // Only SH and SZ markets have an index key. For other markets the trend widget
                     // is left on its previous code.
-                    if (Market == MarketType.SHLv1 || Market == MarketType.SHLv2 || Market == MarketType.SHBLv1 || Market == MarketType.SHBLv2 || Market == MarketType.SHFundLev1 || Market == MarketType.SHFundLev2)
+                    if (Market == MarketType.SHLv1 || Market == MarketType.SHLv2 || Market == MarketType.SHBLev1 || Market == MarketType.SHBLev2 || Market == MarketType.SHFundLev1 || Market == MarketType.SHFundLev2)
                     {
                         if (DetailData.EmCodeToUnicode.ContainsKey("000001.SH"))
                         {
                             item.SetCode(DetailData.EmCodeToUnicode["000001.SH"]);
                         }
                     }
-                    else if (Market == MarketType.SZLv1 || Market == MarketType.SZLv2 || Market == MarketType.SZBLv1 || Market == MarketType.SZBLv2 || Market == MarketType.SZFundLev1 || Market == MarketType.SZFundLev2)
+                    else if (Market == MarketType.SZLv1 || Market == MarketType.SZLv2 || Market == MarketType.SZBLev1 || Market == MarketType.SZBLev2 || Market == MarketType.SZFundLev1 || Market == MarketType.SZFundLev2)
                     {
                         if (DetailData.EmCodeToUnicode.ContainsKey("399001.SZ"))
                         {
@@ -294,16 +294,16 @@ namespace SolveZa.InfoPanel
                 case MarketType.SZLv1:
                     InfoPanelCharts.TryGetValue("Level1", out charts);
                     break;
-                case MarketType.SHBLv1:
-                case MarketType.SZBLv1:
+                case MarketType.SHBLev1:
+                case MarketType.SZBLev1:
                     InfoPanelCharts.TryGetValue("BLevel1", out charts);
                     break;
                 case MarketType.SHLv2:
                 case MarketType.SZLv2:
                     InfoPanelCharts.TryGetValue("Level2", out charts);
                     break;
-                case MarketType.SHBLv2:
-                case MarketType.SZBLv2:
+                case MarketType.SHBLev2:
+                case MarketType.SZBLev2:
                     InfoPanelCharts.TryGetValue("BLevel2", out charts);
                     break;
                 case MarketType.IF:
@@ -622,14 +622,14 @@ namespace SolveZa.InfoPanel
                     // SH-side markets show the SH key, and SZ-side markets show the SZ key. For
                     // other markets the widget keeps its previous code. The code is looked up only
                     // when the key exists in EmCodeToUnicode.
-                    if (Market == MarketType.SHLv1 || Market == MarketType.SHLv2 || Market == MarketType.SHBLv1 || Market == MarketType.SHBLv2 || Market == MarketType.SHFundLev1 || Market == MarketType.SHFundLev2)
+                    if (Market == MarketType.SHLv1 || Market == MarketType.SHLv2 || Market == MarketType.SHBLev1 || Market == MarketType.SHBLev2 || Market == MarketType.SHFundLev1 || Market == MarketType.SHFundLev2)
                     {
                         if (DetailData.EmCodeToUnicode.ContainsKey("000001.SH"))
                         {
                             control.SetCode(DetailData.EmCodeToUnicode["000001.SH"]);
                         }
                     }
-                    else if (Market == MarketType.SZLv1 || Market == MarketType.SZLv2 || Market == MarketType.SZBLv1 || Market == MarketType.SZBLv2 || Market == MarketType.SZFundLev1 || Market == MarketType.SZFundLev2)
+                    else if (Market == MarketType.SZLv1 || Market == MarketType.SZLv2 || Market == MarketType.SZBLev1 || Market == MarketType.SZBLev2 || Market == MarketType.SZFundLev1 || Market == MarketType.SZFundLev2)
                     {
                         if (DetailData.EmCodeToUnicode.ContainsKey("399001.SZ"))
                         {
@@ -659,8 +659,8 @@ namespace SolveZa.InfoPanel
                     control.LayoutRowIndex = layoutChart.RowIndex;
                     control.LayoutColIndex = layoutChart.ColIndex;
                     control.LayoutRowHeight = layoutChart.Height;
-                    if (layoutChart.Location == InfoPanelLayoutChartLocation.BottomTab ||
-                        layoutChart.Location == InfoPanelLayoutChartLocation.TopTab)
+                    if (layoutChart.Location == InfoPanelLayoutChartLocation.BottomTabChart ||
+                        layoutChart.Location == InfoPanelLayoutChartLocation.TopTabChart)
                     {
                         control.IsTabChart = true;
                     }
@@ -681,12 +681,12 @@ namespace SolveZa.InfoPanel
                         {
                             control.SetCode(Code);
                         }
-                        if (layoutChart.Location == InfoPanelLayoutChartLocation.TopTab)
+                        if (layoutChart.Location == InfoPanelLayoutChartLocation.TopTabChart)
                         {
                             _topTabCharts.Remove(layoutChart.Name);
                             _topTabCharts.Add(layoutChart.Name, control);
                         }
-                        else if (layoutChart.Location == InfoPanelLayoutChartLocation.BottomTab)
+                        else if (layoutChart.Location == InfoPanelLayoutChartLocation.BottomTabChart)
                         {
                             _bottomTabCharts.Remove(layoutChart.Name);
                             _bottomTabCharts.Add(layoutChart.Name, control);
@@ -1880,20 +1880,20 @@ namespace SolveZa.InfoPanel
             switch (marketCode)
             {
                 case MarketType.SHLv1:
-                case MarketType.SHBLv1:
+                case MarketType.SHBLev1:
                     // Basic (B) markets share the tab set of the matching level market.
                     tabId = "SHLv1";
                     break;
                 case MarketType.SHLv2:
-                case MarketType.SHBLv2:
+                case MarketType.SHBLev2:
                     tabId = "SHLv2";
                     break;
                 case MarketType.SZLv1:
-                case MarketType.SZBLv1:
+                case MarketType.SZBLev1:
                     tabId = "SZLv1";
                     break;
                 case MarketType.SZLv2:
-                case MarketType.SZBLv2:
+                case MarketType.SZBLev2:
                     tabId = "SZLv2";
                     break;
                 case MarketType.SHINDEX:

@@ -93,10 +93,10 @@ namespace SolveZa.NewsReport
                     _right.SetTitle("行业新闻", false);
                     break;
                 //指数市场：沪深京，新三板
-                case MarketType.SHIndex:
+                case MarketType.SHINDEX:
                 case MarketType.SHIndexB://上海指数B
                 case MarketType.SH_GEM://上海创业板
-                case MarketType.SZIndex://深圳指数
+                case MarketType.SZINDEX://深圳指数
                 case MarketType.SZTemp:
                 case MarketType.SZIndexB://深圳指数B
                 case MarketType.NEEQ_ZSB://新三板指数版

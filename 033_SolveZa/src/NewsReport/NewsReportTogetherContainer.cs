@@ -26,7 +26,7 @@ namespace SolveZa.NewsReport
                 NewsListColumn.Title,
             });
             newsListViewLeft.InfoMineTypes = new List<InfoMineOrg>();
-            newsListViewLeft.InfoMineTypes.Add(InfoMineOrg.News);
+            newsListViewLeft.InfoMineTypes.Add(InfoMineOrg.CompanyNews);
             newsListViewLeft.InfoMineTypes.Add(InfoMineOrg.survey);
             newsListViewRight = new NewsListViewWithTitleContainer("公告、研报", true, false, new NewsListColumn[]
             {
@@ -35,8 +35,8 @@ namespace SolveZa.NewsReport
                 NewsListColumn.Title,
             });
             newsListViewRight.InfoMineTypes = new List<InfoMineOrg>();
-            newsListViewRight.InfoMineTypes.Add(InfoMineOrg.Notification);
-            newsListViewRight.InfoMineTypes.Add(InfoMineOrg.Report);
+            newsListViewRight.InfoMineTypes.Add(InfoMineOrg.LatestNotice);
+            newsListViewRight.InfoMineTypes.Add(InfoMineOrg.CompanyReport);
             Charts.Add(newsListViewLeft);
             Charts.Add(newsListViewRight);
         }

@@ -20,8 +20,8 @@ namespace SolveZa.NewsReport
 
         public ReportInfoContainer()
         {
-            this._left = new InfoListContainer("公司研报", InfoMineOrg.研究报告);
-            this._right = new InfoListContainer("行业研报", InfoMineOrg.行业研报);
+            this._left = new InfoListContainer("公司研报", InfoMineOrg.CompanyReport);
+            this._right = new InfoListContainer("行业研报", InfoMineOrg.IndustryReport);
             Charts.Add(this._left);
             Charts.Add(this._right);
         }

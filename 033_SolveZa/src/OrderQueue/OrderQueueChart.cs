@@ -216,12 +216,12 @@ namespace SolveZa.OrderQueue
                             graphics.FillRectangle(QuoteDrawService.BrushColorOrderQueueNew, position);
                             break;
                         }
-                    case OrderQueueItemStatus.Cancel:
+                    case OrderQueueItemStatus.Revoke:
                         {
                             graphics.FillRectangle(QuoteDrawService.BrushColorOrderQueueCancel, position);
                             break;
                         }
-                    case OrderQueueItemStatus.PartDeal:
+                    case OrderQueueItemStatus.Part:
                         {
                             // The item is cast to OrderQueuePartDealItem for its DealVolume. The
                             // cast assumes PartDeal items are always of that type.
@@ -253,7 +253,7 @@ namespace SolveZa.OrderQueue
                 // A cancelled order's text uses the background colour, which hides the number and
                 // leaves only the fill. Other orders use the rising colour on the buy side and the
                 // falling colour on the sell side.
-                DrawTools.DrawNumber(graphics, volumes.ToString("D0"), data.ItemDatas[index].Status == OrderQueueItemStatus.Cancel ? QuoteDrawService.BrushColorBackGround.Color : isBuy ? QuoteDrawService.BrushColorUp.Color : QuoteDrawService.BrushColorDown.Color, position, QuoteDrawService.StringFormat_VCenter_HCenter);
+                DrawTools.DrawNumber(graphics, volumes.ToString("D0"), data.ItemDatas[index].Status == OrderQueueItemStatus.Revoke ? QuoteDrawService.BrushColorBackGround.Color : isBuy ? QuoteDrawService.BrushColorUp.Color : QuoteDrawService.BrushColorDown.Color, position, QuoteDrawService.StringFormat_VCenter_HCenter);
 
                 // After the tenth column the grid wraps to the next row. The column is set to -1
                 // so that the increment below brings it back to 0.
@@ -403,12 +403,12 @@ namespace SolveZa.OrderQueue
                             graphics.FillRectangle(QuoteDrawService.BrushColorOrderQueueNew, position);
                             break;
                         }
-                    case OrderQueueItemStatus.Cancel:
+                    case OrderQueueItemStatus.Revoke:
                         {
                             graphics.FillRectangle(QuoteDrawService.BrushColorOrderQueueCancel, position);
                             break;
                         }
-                    case OrderQueueItemStatus.PartDeal:
+                    case OrderQueueItemStatus.Part:
                         {
                             var tempItemData = data.ItemDatas[index] as OrderQueuePartDealItem;
                             // Integer division here shows the dealt volume as whole lots,
@@ -432,7 +432,7 @@ namespace SolveZa.OrderQueue
                     graphics.FillRectangle(QuoteDrawService.BrushColorOrderQueueKAbove, position);
                 }
 
-                DrawTools.DrawNumber(graphics, volumes.ToString("D0"), data.ItemDatas[index].Status == OrderQueueItemStatus.Cancel ? QuoteDrawService.BrushColorBackGround.Color : isBuy ? QuoteDrawService.BrushColorUp.Color : QuoteDrawService.BrushColorDown.Color, position, QuoteDrawService.StringFormat_VCenter_HCenter);
+                DrawTools.DrawNumber(graphics, volumes.ToString("D0"), data.ItemDatas[index].Status == OrderQueueItemStatus.Revoke ? QuoteDrawService.BrushColorBackGround.Color : isBuy ? QuoteDrawService.BrushColorUp.Color : QuoteDrawService.BrushColorDown.Color, position, QuoteDrawService.StringFormat_VCenter_HCenter);
 
                 // After ten columns the grid wraps to the next row, as in DrawChart.
                 if (columnIndex % 10 == 9)

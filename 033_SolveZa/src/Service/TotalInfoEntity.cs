@@ -1,4 +1,3 @@
-using CyriTo.DataAccessEntities;
 using System;
 
 namespace SolveZa.Service

@@ -78,7 +78,7 @@ namespace SolveZa.SimpleReportForm
             if (subSecurityUniCode != 0)
             {
                 OptionBlockType blockType = (OptionBlockType)Dc.GetFieldDataInt32(subSecurityUniCode, FieldIndex.iField_OptionBlock);
-                if (blockType == OptionBlockType.OPTION_BLOCK_UNKNOWN)
+                if (blockType == OptionBlockType.Na)
                 {
                     _BlockID = string.Empty;
                 }

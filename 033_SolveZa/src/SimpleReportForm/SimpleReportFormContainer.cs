@@ -549,13 +549,13 @@ namespace SolveZa.SimpleReportForm
 					{
 						// Clicking the current sort column flips its direction. A different column
 						// starts ascending. The choice is written back to the config as well.
-						_Grid.StorType = _Grid.StorType == EStorType.Descend ? EStorType.Ascend : EStorType.Descend;
+						_Grid.StorType = _Grid.StorType == EStorType.Descend ? EStorType.Asc : EStorType.Descend;
 						_GridCfg.StorType = _Grid.StorType;
 					}
 					else
 					{
 						_Grid.SortColumnName = _ColumnSelected.Name;
-						_Grid.StorType = EStorType.Ascend;
+						_Grid.StorType = EStorType.Asc;
 						_GridCfg.SortCol = _Grid.SortColumnName;
 						_GridCfg.StorType = _Grid.StorType;
 					}
@@ -1220,7 +1220,7 @@ namespace SolveZa.SimpleReportForm
 					// Empty values sort as the largest when ascending and as the smallest when
 					// descending, so they end up last either way.
 					SortMode sortMode = SortMode.EmptiedNumberIsMax;
-					if (_Grid.StorType == EStorType.Ascend)
+					if (_Grid.StorType == EStorType.Asc)
 					{
 						sortMode = SortMode.EmptiedNumberIsMax;
 					}

@@ -655,10 +655,10 @@ namespace SolveZa.SimpleReportForm {
                 switch (StorType) {
                     case EStorType.Null:
                         break;
-                    case EStorType.ASC:
+                    case EStorType.Asc:
                         Str = Str + " ↑";
                         break;
-                    case EStorType.DESC:
+                    case EStorType.Descend:
                         Str = Str + " ↓";
                         break;
                     default:
@@ -669,10 +669,10 @@ namespace SolveZa.SimpleReportForm {
                 switch (StorType) {
                     case EStorType.Null:
                         break;
-                    case EStorType.ASC:
+                    case EStorType.Asc:
                         Str = Str + " ↑";
                         break;
-                    case EStorType.DESC:
+                    case EStorType.Descend:
                         Str = Str + " ↓";
                         break;
                     default:

@@ -40,7 +40,7 @@ namespace SolveZa.SimpleReportForm
         protected override void OnCodeChanged()
         {
             OptionBlockType eOptionBlockType = (OptionBlockType)Dc.GetFieldDataInt32(Code, FieldIndex.OPT_System);
-            if (eOptionBlockType == OptionBlockType.obtNone)
+            if (eOptionBlockType == OptionBlockType.Na)
             {
                 // A code that belongs to no option system clears the sector, so the grid is sent
                 // an empty sector ID.

@@ -89,7 +89,7 @@ namespace SolveZa.ZhuBiWeiTuo
             // IsPush asks the server to keep pushing new details after this request.
             req.IsPush = true;
             req.Num = 0;
-            req.Flag = ReqTickFlag.EmReqTickTrade;
+            req.Flag = ReqTickFlag.TypeTradeNoLast;
             packets.Add(req);
             return packets;
         }

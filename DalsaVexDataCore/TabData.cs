@@ -1,0 +1,12 @@
+namespace DalsaVexDataIO
+{
+    /// <summary>
+    /// 一个页签的定义：id（程序按它建对应的图）、显示名称和顺序
+    /// </summary>
+    public class TabData
+    {
+        public string Id;
+        public string Name;
+        public int Index;
+    }
+}
