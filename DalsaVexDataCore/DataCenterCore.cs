@@ -15,7 +15,7 @@ namespace DalsaVexDataCore
     /// 行情数据中心：看每个解好的行情包，把解包只返回不保存的数据存下来（分时、交易日、K线到达标记、
     /// 板块成分、成交明细、Tick、红绿柱），并提供字段读取、排序等。字段与 K 线本身存于 DllImportHelper。
     /// </summary>
-    public class DataCenterCore
+    public partial class DataCenterCore
     {
         private static readonly object _createSync = new object();
         private static DataCenterCore _instance;
