@@ -48,7 +48,11 @@ namespace EmSocketClient.StandIn
                 object request = requestObj == null || requestObj is string || requestObj is byte[]
                     ? requestObj : Wire.Deserialize(Wire.Serialize(requestObj));
                 if (request is AuthEntity)
+                {
+                    // The global data files are served from sign-in on (the data host downloads them after it).
+                    GlobalDataFiles.EnsureServing();
                     return Reply.Of(EmDataType.Text, Wire.Text(SignIn.Answer((AuthEntity)request)));
+                }
                 if (request is UserDataInfo)
                     return Reply.Of(EmDataType.Entity, Wire.Serialize(UserDataStore.Operate((UserDataInfo)request)));
                 switch (header.commandType)
@@ -87,11 +91,17 @@ namespace EmSocketClient.StandIn
             }
         }
 
-        /// <summary>One-way messages: heartbeats are taken; anything else is logged and dropped (nothing is pushed).</summary>
+        /// <summary>
+        /// One-way messages: the global data subscription and its heartbeats may be answered by a push
+        /// (GlobalData); anything else is logged and dropped (nothing is pushed).
+        /// </summary>
         public static Reply HandleOneWay(TcpService? service, MsgHeader header, object requestObj)
         {
             QueryLogger.LogDebug(string.Format("数据服务替身收到单向消息: {0} {1}", service, header == null ? "-" : header.commandType.ToString()));
-            return null;
+            if (service != TcpService.ClientGlobal)
+                return null;
+            GlobalDataFiles.EnsureServing();
+            return GlobalData.Subscribe(requestObj);
         }
 
         /// <summary>Table requests (DataQuery.Query/QueryStatics/QueryForPagging): one result table per DataTransmission.</summary>
