@@ -69,6 +69,8 @@ namespace RenviLin
          BringInto,     //纳入
          Remove,       //剔除
          Adjust,      //调整
+         Add,         //添加
+         ImportOperation, //导入
      }
 
     /// <summary>

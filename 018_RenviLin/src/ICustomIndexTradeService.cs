@@ -6,7 +6,7 @@ namespace RenviLin
     public interface ICustomIndexTradeService
     {
         //根据指数代码，获取要计算指数交易数据(用于计算自定义指数交易数据)
-        OneStockKLineDataRec GetCustomIndexTradeData(string indexCode);
+        System.Collections.Generic.List<OneKLineDataRec> GetCustomIndexTradeData(string indexCode);
 
         /// <summary>
         /// Data access returns untyped DataTables, so callers depend on column names.

@@ -96,30 +96,30 @@ namespace QualaFen.Models
         /// </summary>
         public static readonly Dictionary<IndexCategory, string> IndexCategoryDescDic
             = new Dictionary<IndexCategory, string>() {
-            { IndexCategory.权数类指数,"*权数类指数：该类指数的计算是根据指数成份参与指数计算的权数以及价格来计算指数点位的一种指数计算方式。这类指数是目前市场类指数的常用计算方式，上证综合、沪深300等指数都是采用此类计算方法。" },
-            { IndexCategory.权重类指数,"*权重类指数：该类指数的计算是根据指数成份参与指数计算的权重以及成份的日涨跌幅来计算指数点位的一种指数计算方式。这类指数是目前市场上，基金业绩基准指数的常用计算方式"}
+            { IndexCategory.WeightNumIndex,"*权数类指数：该类指数的计算是根据指数成份参与指数计算的权数以及价格来计算指数点位的一种指数计算方式。这类指数是目前市场类指数的常用计算方式，上证综合、沪深300等指数都是采用此类计算方法。" },
+            { IndexCategory.WeightPercentIndex,"*权重类指数：该类指数的计算是根据指数成份参与指数计算的权重以及成份的日涨跌幅来计算指数点位的一种指数计算方式。这类指数是目前市场上，基金业绩基准指数的常用计算方式"}
         };
         /// <summary>
         /// IndexCategory与WeightRule映射
         /// </summary>
         public static readonly Dictionary<IndexCategory, Dictionary<System.Enum, string>> IndexWeightTypesDic
             = new Dictionary<IndexCategory, Dictionary<System.Enum, string>> {
-            {IndexCategory.权数类指数, new  Dictionary<System.Enum, string>{
-         { WeightNumRuleType.总股本, "总股本" },
-            { WeightNumRuleType.总股本_上证综指规则, "总股本（上证综指规则）" },
-            { WeightNumRuleType.流通股本, "流通股本" },
-            { WeightNumRuleType.等比例股数, "等比例股数" },{ WeightNumRuleType.自定义股数, "自定义股数" }
+            {IndexCategory.WeightNumIndex, new  Dictionary<System.Enum, string>{
+         { WeightNumRuleType.TotalShare, "总股本" },
+            { WeightNumRuleType.TotalShareForSH, "总股本（上证综指规则）" },
+            { WeightNumRuleType.CirculationOfCapital, "流通股本" },
+            { WeightNumRuleType.SamePercentageShare, "等比例股数" },{ WeightNumRuleType.CustomShare, "自定义股数" }
         } },
-        {IndexCategory.权重类指数,  new  Dictionary<System.Enum, string>{
-        { WeightPercentRuleType.等权重, "等权重" }, { WeightPercentRuleType.自定义权重, "自定义权重" }}}
+        {IndexCategory.WeightPercentIndex,  new  Dictionary<System.Enum, string>{
+        { WeightPercentRuleType.SamePercent, "等权重" }, { WeightPercentRuleType.CustomShare, "自定义权重" }}}
         };
         /// <summary>
         ///  指数类型与指数权重对应关系
         /// </summary>
         public static Dictionary<IndexCategory, RuleZoneControlBase> DicIndexRuleControl =
           new Dictionary<IndexCategory, RuleZoneControlBase> {
-            { IndexCategory.权数类指数, new WeightNumRuleZone()},
-            {IndexCategory.权重类指数,new WeightPercentRuleZone()}
+            { IndexCategory.WeightNumIndex, new WeightNumRuleZone()},
+            {IndexCategory.WeightPercentIndex,new WeightPercentRuleZone()}
         };
 
         /// <summary>

@@ -1,13 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using TorroVan.Models;
 using LanraVel;
-using LanraVel.ExService;
-using LanraVel.DataKernal.ExDAL;
-using SelraDex.Io;
 
-using SelraDex;
 using QualaFen.Utility;
 
 using RenviLin;

@@ -14,6 +14,7 @@ namespace QualaFen.Utility
         #region Fields
         const string IndexTreeSourceName = "IndexManagement_IndexTree";
         static DataQuery _uniqueQuery;
+        const string VarietyInfoSourceName = "IND_SECUINFO";
         #endregion
         #region  Properties
 
@@ -50,19 +51,7 @@ namespace QualaFen.Utility
         /// </summary>
         public static VarietyDynamicInfo GetVarietyByCode(string varietyCode)
         {
-            // Built locally without querying the data service; only VarietyCode comes from the
-            // argument, and the other fields are constants.
-            return new VarietyDynamicInfo()
-            {
-                CurrentVariety = new Variety()
-                {
-                    VarietyCode = varietyCode,
-                    VarietyName = "张三的测试成份/品种",
-                    SecuritiesIndustry = "金融",
-                    ShenyinWanguoIndustry = "软件开发"
-                },
-                TotalShare = 123456789.00
-            };
+            return GetLatestVarietyDynamicInfoByCode(varietyCode);
         }
 
         /// <summary>
@@ -70,36 +59,48 @@ namespace QualaFen.Utility
         /// </summary>
         public static VarietyDynamicInfo GetLatestVarietyTradeInfoByCode(string code)
         {
-            // Same as GetVarietyByCode: only the code comes from the argument, and nothing is
-            // fetched.
-            return new VarietyDynamicInfo()
-            {
-                CurrentVariety = new Variety()
-                {
-                    VarietyCode = code,
-                    VarietyName = "张三的测试成份/品种",
-                    SecuritiesIndustry = "金融",
-                    ShenyinWanguoIndustry = "软件开发"
-                },
-                TotalShare = 123456789.00
-            };
+            return GetLatestVarietyDynamicInfoByCode(code);
         }
 
         public static VarietyDynamicInfo GetLatestVarietyTradeInfoVariety(Variety variety)
         {
-            // variety must not be null; its code and name are used, while the industries and the
-            // share count are constants.
-            return new VarietyDynamicInfo()
+            return GetLatestVarietyDynamicInfoByCode(variety);
+        }
+
+        public static VarietyDynamicInfo GetLatestVarietyDynamicInfoByCode(Variety variety)
+        {
+            VarietyDynamicInfo info = GetLatestVarietyDynamicInfoByCode(variety.VarietyCode);
+            if (info.CurrentVariety.VarietyName == null)
+                info.CurrentVariety.VarietyName = variety.VarietyName;
+            return info;
+        }
+
+        /// <summary>
+        /// 从证券信息表取品种最新信息；查不到的代码只带代码返回
+        /// </summary>
+        public static VarietyDynamicInfo GetLatestVarietyDynamicInfoByCode(string code)
+        {
+            var info = new VarietyDynamicInfo() { CurrentVariety = new Variety() { VarietyCode = code } };
+            var query = new DataTransmission
             {
-                CurrentVariety = new Variety()
-                {
-                    VarietyCode = variety.VarietyCode,
-                    VarietyName = variety.VarietyName,
-                    SecuritiesIndustry = "金融",
-                    ShenyinWanguoIndustry = "软件开发"
-                },
-                TotalShare = 123456789.00
+                Fields = new string[] { "SECURITYCODE", "SECURITYSHORTNAME", "INDUSTRY", "TOTALSHARE" },
+                DataSource = VarietyInfoSourceName,
+                Filters = new System.Collections.Generic.List<Expression> { Expression.Eq("SECURITYCODE", code) },
+                MaxResult = 1
             };
+            var table = UniqueQuery.Query(new System.Collections.Generic.List<DataTransmission> { query }).Tables[0];
+            if (table.Rows.Count == 0)
+                return info;
+            var row = table.Rows[0];
+            info.CurrentVariety.VarietyName = row["SECURITYSHORTNAME"].ToString();
+            info.CurrentVariety.SecuritiesIndustry = row["INDUSTRY"].ToString();
+            double share;
+            if (double.TryParse(row["TOTALSHARE"].ToString(), out share))
+            {
+                info.TotalShare = share;
+                info.TotalShareForSH = share;
+            }
+            return info;
         }
         #endregion
 

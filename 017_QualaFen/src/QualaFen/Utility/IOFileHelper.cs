@@ -6,7 +6,7 @@ using System.Reflection;
 
 using DevExpress.XtraEditors;
 
-using Microsoft.Office.Interop.Excel;
+using NPOI.SS.UserModel;
 using QualaFen.Models;
 using RenviLin;
 namespace QualaFen.Utility
@@ -102,37 +102,21 @@ namespace QualaFen.Utility
 
             message = string.Empty;
 
-            object missing = System.Reflection.Missing.Value;
-            Microsoft.Office.Interop.Excel.Application app = new ApplicationClass();
-            if (app == null)
-            {
-                return null;
-            }
-            app.Visible = false;
-            app.DisplayAlerts = false;
-            app.EnableEvents = false;
             try
             {
-                Workbook resuseData = app.Workbooks.Open(fileName, missing, missing, missing, missing, missing,
-                                                          missing, missing, missing, missing, missing, missing, missing,
-                                                          missing, missing);
-
-                Microsoft.Office.Interop.Excel.Worksheet sheet = resuseData.Sheets[1] as Microsoft.Office.Interop.Excel.Worksheet;
-                // Minus one skips the header, so reading starts at row 2.
-                int rowCount = sheet.UsedRange.Rows.Count - 1;
-                for (int i = 0; i < rowCount; i++)
+                using (FileStream stream = File.OpenRead(fileName))
                 {
-                    int CurRow = i + 2;
-                    // A numeric cell's Value2 is a double, so "as string" turns it into null.
-                    string[] singleRowData =
-                        new string[2]{sheet.get_Range("A" + CurRow, Type.Missing).Value2 as string,
-                                      sheet.get_Range("B" + CurRow, Type.Missing).Value2 as string};
-                    fileDataContent.Add(singleRowData);
+                    ISheet sheet = WorkbookFactory.Create(stream).GetSheetAt(0);
+                    // 第一行是表头，从第二行读起
+                    for (int i = 1; i <= sheet.LastRowNum; i++)
+                    {
+                        IRow row = sheet.GetRow(i);
+                        string[] singleRowData =
+                            new string[2]{row == null || row.GetCell(0) == null ? null : row.GetCell(0).ToString(),
+                                          row == null || row.GetCell(1) == null ? null : row.GetCell(1).ToString()};
+                        fileDataContent.Add(singleRowData);
+                    }
                 }
-
-                resuseData.Close(false, Type.Missing, Type.Missing);
-                app.Quit();
-                GC.Collect();
             }
             catch (Exception e)
             {

@@ -35,7 +35,7 @@ namespace QualaFen.CustomControls.Controls
         private DevExpress.XtraEditors.RadioGroup radioGroupWeight;
         private DevExpress.XtraEditors.LabelControl labelControl1;
 
-        private RenviLin.OtherRule _otherRule = null;
+        private RenviLin.OtherRule _otherRule = new RenviLin.OtherRule();
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>

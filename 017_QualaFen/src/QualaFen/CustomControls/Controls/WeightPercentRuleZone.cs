@@ -11,8 +11,8 @@ namespace QualaFen.CustomControls.Controls
 	/// </summary>
 	public class WeightPercentRuleZone : RuleZoneControlBase
 	{
-		private OtherRule _otherRule = null;
-		private RateRule _rateRule = null;
+		private OtherRule _otherRule = new OtherRule();
+		private RateRule _rateRule = new RateRule();
 
 		/// <summary>
 		/// Required designer variable.
