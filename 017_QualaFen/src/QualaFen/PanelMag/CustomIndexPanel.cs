@@ -287,6 +287,16 @@ namespace QualaFen.PanelMag
             return string.Empty;
         }
 
+        /// <summary>
+        /// 规则面板是 Const 中共用的实例，关闭本面板时不随之释放
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                panelRule.Controls.Clear();
+            base.Dispose(disposing);
+        }
+
         private void ShowResult(string message)
         {
             if (!string.IsNullOrEmpty(message))
