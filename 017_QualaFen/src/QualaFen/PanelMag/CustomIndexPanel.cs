@@ -60,16 +60,16 @@ namespace QualaFen.PanelMag
         private void InitializeComponent()
         {
             this.listIndices = new ListBox { Location = new Point(8, 28), Size = new Size(200, 250), DisplayMember = "IndexName" };
-            this.indexTree = new IndexTree(true) { Location = new Point(8, 310), Size = new Size(200, 300) };
-            this.btnFromIndex = new Button { Text = "取勾选指数成份", Location = new Point(8, 615), Size = new Size(200, 26) };
+            this.indexTree = new IndexTree(true) { Location = new Point(8, 310), Size = new Size(200, 270) };
+            this.btnFromIndex = new Button { Text = "取勾选指数成份", Location = new Point(8, 590), Size = new Size(200, 26) };
             this.txtName = new TextBox { Location = new Point(300, 8), Size = new Size(160, 21) };
             this.txtCode = new TextBox { Location = new Point(540, 8), Size = new Size(120, 21) };
             this.dtBase = new DateTimePicker { Location = new Point(300, 36), Size = new Size(160, 21), Format = DateTimePickerFormat.Short };
             this.numBasePoints = new NumericUpDown { Location = new Point(540, 36), Size = new Size(120, 21), Maximum = 100000, Minimum = 1, DecimalPlaces = 2, Value = 1000 };
-            this.cmbCategory = new ComboBox { Location = new Point(300, 64), Size = new Size(160, 21), DropDownStyle = ComboBoxStyle.DropDownList };
+            this.cmbCategory = new ComboBox { Location = new Point(300, 64), Size = new Size(160, 21), DropDownStyle = ComboBoxStyle.DropDownList, FormattingEnabled = true };
             this.txtDesc = new TextBox { Location = new Point(540, 64), Size = new Size(300, 21) };
             this.lblCategoryDesc = new Label { Location = new Point(230, 92), Size = new Size(620, 32), ForeColor = Color.DimGray };
-            this.panelRule = new Panel { Location = new Point(230, 128), Size = new Size(560, 330) };
+            this.panelRule = new Panel { Location = new Point(230, 128), Size = new Size(620, 330) };
             this.gridVarieties = new DataGridView { Location = new Point(230, 465), Size = new Size(620, 150), ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
             this.btnImport = new Button { Location = new Point(230, 620), Size = new Size(160, 26) };
             this.btnNew = new Button { Text = "新建", Location = new Point(560, 620), Size = new Size(90, 26) };
