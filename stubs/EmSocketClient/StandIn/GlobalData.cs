@@ -3,6 +3,7 @@
 // downloads into data\sdata, computed from the stand-in's tables and globaldata/*.csv:
 //   newest.txt                                version (a checksum of the source files)
 //   NecessaryData/BLK_BLOCKTREE               block tree, one "id$name$parent$order$$category$0$source}" per block
+//   NecessaryData/<file>                      the files of globaldata/NecessaryData as they are
 //   StockBlockDataCombine/BlockDetailTotal    members "id}code$name}...~" of the blocks with source 1,
 //   StockBlockDataCombine/BlockDetailTotalIndex  "id$start$length}" per block (character positions)
 //   StockBlockData/<id>                       members of the blocks with source 0
@@ -43,6 +44,7 @@ namespace EmSocketClient.StandIn
                 {
                     List<string> files = Directory.GetFiles(StubData.PathOf("globaldata"), "*.csv").OrderBy(f => f, StringComparer.Ordinal).ToList();
                     files.AddRange(SourceTables().Select(t => StubData.PathOf("tables", t + ".csv")));
+                    files.AddRange(NecessaryDataFiles());
                     byte[] all = files.SelectMany(f => Encoding.UTF8.GetBytes(Path.GetFileName(f)).Concat(File.ReadAllBytes(f))).ToArray();
                     int version = BitConverter.ToInt32(md5.ComputeHash(all), 0) & 0x7FFFFFFF;
                     return Math.Max(version, 1).ToString();
@@ -89,6 +91,8 @@ namespace EmSocketClient.StandIn
                     Add(zip, "newest.txt", current);
                     AddBlocks(zip);
                     AddKeySprite(zip);
+                    foreach (string file in NecessaryDataFiles())
+                        Add(zip, "NecessaryData/" + Path.GetFileName(file), File.ReadAllText(file));
                 }
                 return ms.ToArray();
             }
@@ -177,6 +181,13 @@ namespace EmSocketClient.StandIn
         private static string Field(DataRow row, string column)
         {
             return Convert.ToString(row[column]);
+        }
+
+        /// <summary>Files of globaldata/NecessaryData, shipped as they are.</summary>
+        private static List<string> NecessaryDataFiles()
+        {
+            string dir = StubData.PathOf("globaldata", "NecessaryData");
+            return Directory.Exists(dir) ? Directory.GetFiles(dir).OrderBy(f => f, StringComparer.Ordinal).ToList() : new List<string>();
         }
 
         private static void Add(ZipArchive zip, string name, string text)
