@@ -44,7 +44,7 @@ namespace Client.Tests.ZentaTix
             Assert.Equal("0", hs300.Category);
             Assert.Equal("000300", ((Index)hs300.Entity).IndexCode);
             Assert.Equal(BlockType.Industry, ((Index)hs300.Entity).VarietyBlock);
-            Assert.Equal(3, tree.Count(n => n.Category == "1"));
+            Assert.Equal(6, tree.Count(n => n.Category == "1"));
         }
 
         [Fact]
