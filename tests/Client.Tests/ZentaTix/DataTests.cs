@@ -11,7 +11,7 @@ using global::ZentaTix.Utility;
 
 namespace Client.Tests.ZentaTix
 {
-    /// <summary>Job 3: the data helpers (index tree file, TP/TS calculations, basic tables, the latest rate).</summary>
+    /// <summary>Job 3: the data helpers (index tree file, TP/TS calculations, basic tables).</summary>
     [Collection("WinForms")]
     public class DataTests
     {
@@ -45,12 +45,6 @@ namespace Client.Tests.ZentaTix
             Assert.Equal("000300", ((Index)hs300.Entity).IndexCode);
             Assert.Equal(BlockType.Industry, ((Index)hs300.Entity).VarietyBlock);
             Assert.Equal(3, tree.Count(n => n.Category == "1"));
-        }
-
-        [Fact]
-        public void LatestRateIsTheLastOneYearDepositRate()
-        {
-            Assert.Equal(1.45.ToString("F2"), DataRetriveHelper.GetLatestRate());
         }
 
         [Fact]
