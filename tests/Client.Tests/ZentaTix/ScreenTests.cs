@@ -19,7 +19,7 @@ using Client.Tests.CyriTo;
 
 namespace Client.Tests.ZentaTix
 {
-    /// <summary>Job 1: the index analysis screen, opened by the shell from its module table (EM://IndexAnalysis).</summary>
+    /// <summary>Job 1: the index analysis screen, opened by the shell through its shipped module table (menu 股票 / 指数分析, EM://IndexAnalysis).</summary>
     [Collection("WinForms")]
     public class ScreenTests : IDisposable
     {
@@ -31,8 +31,7 @@ namespace Client.Tests.ZentaTix
         {
             string root = ZentaTixApp.Use();
             Directory.CreateDirectory(Path.Combine(root, "config"));
-            File.WriteAllText(Path.Combine(root, "config", "ModuleTable.xml"),
-                "<Modules><Module key=\"IndexAnalysis\" type=\"ZentaTix.IndexAnalysisMain, ZentaTix\"/></Modules>");
+            File.Copy(TestFiles.BinPath(Path.Combine("config", "ModuleTable.xml")), Path.Combine(root, "config", "ModuleTable.xml"));
             main = new ControlBaseForm();
             main.Show();
             main.OpenPage("指数分析", "EM://IndexAnalysis", true);
