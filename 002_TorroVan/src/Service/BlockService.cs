@@ -32,6 +32,7 @@ namespace TorroVan.Service
 
         private string _currentCustomBlockID = "";
         private bool _listening;
+        private bool _userBlocksLoaded;
 
         public event BlockUpdateEventHandle OnBlockUpdated;
         public event BlockElementUpdateEventHandle OnBlockElementUpdated;
@@ -572,6 +573,7 @@ namespace TorroVan.Service
         private string[] Request(string requestType, string requestString, char separator, int parts)
         {
             Listen();
+            LoadUserBlocks();
             ProcessMessage message = new ProcessMessage();
             message.RequestType = requestType;
             message.RequestString = requestString;
@@ -583,6 +585,20 @@ namespace TorroVan.Service
             }
             string[] result = reply.RequestString.Split(new char[] { separator }, parts);
             return result.Length == parts ? result : null;
+        }
+
+        /// <summary>
+        /// 登录后第一次用板块时请数据进程加载当前用户的自选板块(LOADBLOCKDATA，没有时建默认的"我的自选股")
+        /// </summary>
+        private void LoadUserBlocks()
+        {
+            if (_userBlocksLoaded)
+            {
+                return;
+            }
+            ProcessMessage message = new ProcessMessage();
+            message.RequestType = "LOADBLOCKDATA";
+            _userBlocksLoaded = ClientCallBack.GetInstance().SendSync(message, Timeout) != null;
         }
 
         /// <summary>收数据进程的板块通知(消息窗口建好之后)</summary>

@@ -31,7 +31,6 @@ namespace Client.Tests.TorroVan
                 host.ClearPushed();
                 host.Send("RELOADKEYSPIRITANDBLOCK", "");
                 Assert.NotNull(host.WaitPushed("RELOADBLOCKSUCCESS"));
-                host.Request("LOADBLOCKDATA", "");
                 host.Send("RELOADKEYSPIRIT", "");
                 host.Request("LOADSECUDATA", "");
                 ready = true;
@@ -47,6 +46,18 @@ namespace Client.Tests.TorroVan
                 ServiceHelper.Register<IBlockService>(service);
             }
             return service;
+        }
+
+        /// <summary>
+        /// The test thread as the program's window thread: the block service hands its answers back through the
+        /// caller's WinForms context (under xunit's own context they would arrive on a pool thread and draw from there).
+        /// </summary>
+        public static void OnWindowThread()
+        {
+            if (!(System.Threading.SynchronizationContext.Current is System.Windows.Forms.WindowsFormsSynchronizationContext))
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(new System.Windows.Forms.WindowsFormsSynchronizationContext());
+            }
         }
 
         /// <summary>The import progress frames, which the program ships in its bin folder (IApp.BinDir).</summary>

@@ -32,12 +32,6 @@ namespace Client.Tests.TorroVan
         /// <summary>The manager as the shell opens it from its menu.</summary>
         private BlockManageMain OpenManager()
         {
-            // 主程序的模块表(config\ModuleTable.xml)里 EM://BlockManager 这一行
-            string table = Path.Combine(host.Root, "config", "ModuleTable.xml");
-            if (!File.Exists(table) || !File.ReadAllText(table).Contains("key=\"BlockManager\""))
-            {
-                File.WriteAllText(table, "<Modules><Module key=\"BlockManager\" type=\"TorroVan.BlockDetails.BlockManageMainForm, TorroVan\" /></Modules>");
-            }
             host.MainForm.OpenPage("设置自选", "EM://BlockManager", true);
             BlockManageMainForm form = Application.OpenForms.OfType<BlockManageMainForm>().Last();
             Dialogs.Pump();

@@ -33,6 +33,7 @@ namespace Client.Tests.TorroVan
         [Fact]
         public void Job3_BlockTreeShowsSystemAndUserBlocksAndLoadsMembers()
         {
+            BlockHost.OnWindowThread();
             using (Form form = new Form())
             {
                 BlockTreeList tree = new BlockTreeList { Dock = DockStyle.Fill, EmOnlyShowSysBlock = false, EmShowUserBlockRoot = true };
@@ -60,6 +61,7 @@ namespace Client.Tests.TorroVan
         [Fact]
         public void Job5_StockSelectDialogGivesThePickedMember()
         {
+            BlockHost.OnWindowThread();
             using (StockSelectForm form = new StockSelectForm())
             {
                 form.Show();
@@ -83,6 +85,7 @@ namespace Client.Tests.TorroVan
         [Fact]
         public void Job5_SecuritiesArePickedFromABlockIntoTheSelectedList()
         {
+            BlockHost.OnWindowThread();
             using (ImportByManual form = new ImportByManual())
             {
                 form.OImportByManualControl.OEBlockTreeListCategoryCode = BlockTreeListCategory.BOND;
