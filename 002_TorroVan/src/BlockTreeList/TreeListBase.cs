@@ -32,6 +32,7 @@ namespace TorroVan.BlockTreeList
         private bool _emIsShowFilterBar;
         private bool _emIsShowCheckedBox;
         private bool _isCustomDrawNode = true;
+        private Font _boldFont;
 
         /// <summary>
         /// 选中(全选)节点：发布代码 -> BlockSectorEntity
@@ -396,19 +397,20 @@ namespace TorroVan.BlockTreeList
         }
 
         /// <summary>
-        /// 分类节点(Category为"1")粗体
+        /// 分类节点(Category为"1")粗体(粗体字只建一次，不在每次绘制时新建)
         /// </summary>
         public virtual void TreeListCustomDrawNodeCell(object sender, CustomDrawNodeCellEventArgs e)
         {
-            if (!IsCustomDrawNode || string.IsNullOrEmpty(EmKeyFieldCategory))
+            if (!IsCustomDrawNode || string.IsNullOrEmpty(EmKeyFieldCategory) || Convert.ToString(e.Node.GetValue(EmKeyFieldCategory)) != "1")
             {
                 return;
             }
-            FontStyle style = Convert.ToString(e.Node.GetValue(EmKeyFieldCategory)) == "1" ? FontStyle.Bold : FontStyle.Regular;
-            if (e.Appearance.Font.Style != style)
+            Font font = e.Appearance.Font;
+            if (_boldFont == null || _boldFont.Name != font.Name || _boldFont.Size != font.Size)
             {
-                e.Appearance.Font = new Font(e.Appearance.Font, style);
+                _boldFont = new Font(font, FontStyle.Bold);
             }
+            e.Appearance.Font = _boldFont;
         }
 
         public virtual void treeList_MouseClick(object sender, MouseEventArgs e)
@@ -444,6 +446,11 @@ namespace TorroVan.BlockTreeList
                 components.Dispose();
             }
             base.Dispose(disposing);
+            if (disposing && _boldFont != null)
+            {
+                _boldFont.Dispose();
+                _boldFont = null;
+            }
         }
 
         private void InitializeComponent()

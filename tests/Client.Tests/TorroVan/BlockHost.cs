@@ -64,7 +64,7 @@ namespace Client.Tests.TorroVan
         public static void ShipFrames()
         {
             string skin = Path.Combine(ServiceHelper.GetService<IApp>().BinDir.Replace('\\', '/'), "skin", "EMApp", "images");
-            string shipped = TestFiles.BinPath(Path.Combine("skin", "EMApp", "images"));
+            string shipped = TestFiles.BinPath(Path.Combine("bin", "skin", "EMApp", "images"));
             if (Path.GetFullPath(skin).TrimEnd('/') == Path.GetFullPath(shipped).TrimEnd('/'))
             {
                 return;
