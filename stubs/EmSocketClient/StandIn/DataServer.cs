@@ -114,8 +114,9 @@ namespace EmSocketClient.StandIn
             foreach (DataTransmission dt in requests)
             {
                 int total;
-                DataTable table = TableQuery.Run(StubData.LoadTable(dt.DataSource), dt.Fields, dt.Filters, dt.Orders,
+                DataTable table = TableQuery.Run(StubData.LoadTable(dt.DataSource), dt.Fields, ForecastStatistics.Conditions(dt), dt.Orders,
                     dt.FirstResult, dt.MaxResult, out total);
+                table = ForecastStatistics.Apply(dt, table);
                 table.TableName = string.IsNullOrEmpty(dt.DataTableName) ? dt.DataSource : dt.DataTableName;
                 results.Add(new KeyValuePair<int, DataTable>(total, table));
             }
