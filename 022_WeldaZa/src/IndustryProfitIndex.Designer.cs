@@ -113,7 +113,8 @@ namespace WeldaZa
             this.singleIndustryControl1.Location = new System.Drawing.Point(0, 0);
             this.singleIndustryControl1.Name = "singleIndustryControl1";
             this.singleIndustryControl1.Page = null;
-            this.singleIndustryControl1.Parameters = ((System.Collections.Hashtable)(resources.GetObject("singleIndustryControl1.Parameters")));
+            // 首次提交没有 .resx：所存的 Parameters 为空表
+            this.singleIndustryControl1.Parameters = new System.Collections.Hashtable();
             this.singleIndustryControl1.ResourceBaseName = null;
             this.singleIndustryControl1.Size = new System.Drawing.Size(892, 522);
             this.singleIndustryControl1.TabIndex = 0;
@@ -144,7 +145,7 @@ namespace WeldaZa
             this.combinationIndustryControl1.Location = new System.Drawing.Point(0, 0);
             this.combinationIndustryControl1.Name = "combinationIndustryControl1";
             this.combinationIndustryControl1.Page = null;
-            this.combinationIndustryControl1.Parameters = ((System.Collections.Hashtable)(resources.GetObject("combinationIndustryControl1.Parameters")));
+            this.combinationIndustryControl1.Parameters = new System.Collections.Hashtable();
             this.combinationIndustryControl1.ResourceBaseName = null;
             this.combinationIndustryControl1.Size = new System.Drawing.Size(892, 522);
             this.combinationIndustryControl1.TabIndex = 0;
