@@ -67,7 +67,7 @@ namespace PriviVio
             this.gridMain.RowHeadersVisible = false;
             this.gridMain.BackgroundColor = Color.White;
             this.gridMain.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            this.gridMain.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells;
+            this.gridMain.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             this.tabHead1.Dock = DockStyle.Top;
             this.tabHead1.Height = 20;
             if (viewType == ForecastViewType.ChinaMacro)
@@ -83,6 +83,7 @@ namespace PriviVio
                 this.cmbReportType.SelectedIndex = 1;
                 this.cmbReportType.SelectedIndexChanged += new EventHandler(cmbReportType_SelectedIndexChanged);
                 this.splitContainer1.Orientation = Orientation.Vertical;
+                this.splitContainer1.FixedPanel = FixedPanel.Panel1;
                 this.splitContainer1.Panel1.Controls.Add(this.treeForecastType);
                 this.splitContainer1.Panel1.Controls.Add(this.cmbReportType);
                 this.splitContainer1.Panel2.Controls.Add(this.gridMain);
@@ -350,6 +351,11 @@ namespace PriviVio
                     if (this.gridMain.Columns.Contains("STR_INDEXCODE"))
                     {
                         this.gridMain.Columns["STR_INDEXCODE"].Visible = false;
+                    }
+                    if (this.gridMain.Columns.Contains("指标名称"))
+                    {
+                        this.gridMain.Columns["指标名称"].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+                        this.gridMain.Columns["指标名称"].Width = 200;
                     }
                     foreach (DataGridViewColumn col in this.gridMain.Columns)
                     {
