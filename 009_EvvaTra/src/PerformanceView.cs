@@ -69,7 +69,7 @@ namespace EvvaTra
             this.gridStandard.Dock = DockStyle.Fill;
             this.viewStandard.OptionsView.ShowGroupPanel = false;
             this.viewStandard.OptionsBehavior.Editable = false;
-            this.lblStandard = NewBar("参数...", new EventHandler(btnStandard_Click), pageStandard);
+            this.lblStandard = NewBar("设置参数", new EventHandler(btnStandard_Click), pageStandard);
             pageStandard.Controls.Add(this.gridStandard);
             pageStandard.Controls.Add(this.treeIndustry);
             pageStandard.Controls.SetChildIndex(this.gridStandard, 0);
@@ -79,7 +79,7 @@ namespace EvvaTra
             this.gridContrast.Dock = DockStyle.Fill;
             this.viewContrast.OptionsView.ShowGroupPanel = false;
             this.viewContrast.OptionsBehavior.Editable = false;
-            this.lblContrast = NewBar("参数...", new EventHandler(btnContrast_Click), pageContrast);
+            this.lblContrast = NewBar("设置参数", new EventHandler(btnContrast_Click), pageContrast);
             pageContrast.Controls.Add(this.gridContrast);
             pageContrast.Controls.SetChildIndex(this.gridContrast, 0);
             this.tabControl1.TabPages.Add(pageStandard);
@@ -94,9 +94,10 @@ namespace EvvaTra
             Panel bar = new Panel();
             bar.Dock = DockStyle.Top;
             bar.Height = 30;
-            Button button = new Button();
+            DevExpress.XtraEditors.SimpleButton button = new DevExpress.XtraEditors.SimpleButton();
             button.Text = buttonText;
             button.Location = new Point(4, 3);
+            button.Size = new Size(80, 24);
             button.Click += click;
             Label label = new Label();
             label.Location = new Point(90, 8);
