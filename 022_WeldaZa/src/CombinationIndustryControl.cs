@@ -187,6 +187,8 @@ namespace WeldaZa
                 }
                 table.Rows.Add(avg);
                 this.gridValue.DataSource = table;
+                this.gridValue.Columns[0].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+                this.gridValue.Columns[0].Width = 200;
             }
             catch (Exception ex)
             {

@@ -188,6 +188,8 @@ namespace WeldaZa
                 }
                 DataTable values = IndustryValueQuery.GetValues(new string[] { industryCode }, null);
                 this.gridValue.DataSource = IndustryValueQuery.Pivot(values, "STR_ZBCODE", names, "指标名称");
+                this.gridValue.Columns[0].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+                this.gridValue.Columns[0].Width = 200;
                 this.lblTitle.Text = string.Format("{0}({1})  {2}", industryName, industryCode, this.Standard);
             }
             catch (Exception ex)
