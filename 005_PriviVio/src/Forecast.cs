@@ -44,14 +44,6 @@ namespace PriviVio
             get { return this.gridMain.DataSource as DataTable; }
         }
 
-        /// <summary>
-        /// 明细表格(仅宏观预测与证券市场)
-        /// </summary>
-        internal DetailGrid DetailGrid
-        {
-            get { return this.detailGrid1; }
-        }
-
         private void InitializeComponent()
         {
             this.splitContainer1 = new SplitContainer();

@@ -47,10 +47,6 @@ namespace EvvaTra
         /// <summary>对比表(行=行业/规模/值类型)</summary>
         public DataTable ContrastTable { get { return this.gridContrast.DataSource as DataTable; } }
 
-        internal SetStandardParameter StandardParameter { get { return _standardParameter; } }
-        internal SetContrastParameter ContrastParameter { get { return _contrastParameter; } }
-        internal BandedGridView StandardView { get { return viewStandard; } }
-        internal BandedGridView ContrastView { get { return viewContrast; } }
 
         private void InitializeComponent()
         {
