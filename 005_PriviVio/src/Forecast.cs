@@ -334,32 +334,39 @@ namespace PriviVio
 
         private void BindMainTable(DataTable table)
         {
-            while (!this.IsHandleCreated) ;
-            this.BeginInvoke(new MethodInvoker(() =>
+            if (!this.IsHandleCreated || this.IsDisposed) return;
+            try
             {
-                try
+                this.BeginInvoke(new MethodInvoker(() =>
                 {
-                    this.gridMain.DataSource = table;
-                    if (this.gridMain.Columns.Contains("STR_INDEXCODE"))
+                    try
                     {
-                        this.gridMain.Columns["STR_INDEXCODE"].Visible = false;
+                        this.gridMain.DataSource = table;
+                        if (this.gridMain.Columns.Contains("STR_INDEXCODE"))
+                        {
+                            this.gridMain.Columns["STR_INDEXCODE"].Visible = false;
+                        }
+                        if (this.gridMain.Columns.Contains("指标名称"))
+                        {
+                            this.gridMain.Columns["指标名称"].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+                            this.gridMain.Columns["指标名称"].Width = 200;
+                        }
+                        foreach (DataGridViewColumn col in this.gridMain.Columns)
+                        {
+                            col.SortMode = DataGridViewColumnSortMode.NotSortable;
+                            if (col.Name.EndsWith("E")) col.DefaultCellStyle.ForeColor = Color.Blue;
+                        }
                     }
-                    if (this.gridMain.Columns.Contains("指标名称"))
+                    catch (Exception ex)
                     {
-                        this.gridMain.Columns["指标名称"].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
-                        this.gridMain.Columns["指标名称"].Width = 200;
+                        NorreVo.Write(ex);
                     }
-                    foreach (DataGridViewColumn col in this.gridMain.Columns)
-                    {
-                        col.SortMode = DataGridViewColumnSortMode.NotSortable;
-                        if (col.Name.EndsWith("E")) col.DefaultCellStyle.ForeColor = Color.Blue;
-                    }
-                }
-                catch (Exception ex)
-                {
-                    NorreVo.Write(ex);
-                }
-            }));
+                }));
+            }
+            catch (InvalidOperationException)
+            {
+                // 控件已释放
+            }
         }
 
         protected override void Dispose(bool disposing)

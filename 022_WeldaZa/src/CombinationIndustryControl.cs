@@ -126,8 +126,15 @@ namespace WeldaZa
         {
             if (data == null || data.Data == null || data.Data.Tables.Count == 0) return;
             DataTable table = data.Data.Tables[0];
-            while (!this.IsHandleCreated) ;
-            this.BeginInvoke(new MethodInvoker(() => FillIndustries(table)));
+            if (!this.IsHandleCreated || this.IsDisposed) return;
+            try
+            {
+                this.BeginInvoke(new MethodInvoker(() => FillIndustries(table)));
+            }
+            catch (InvalidOperationException)
+            {
+                // 控件已释放
+            }
         }
 
         internal void FillIndustries(DataTable industries)

@@ -141,13 +141,20 @@ namespace WeldaZa
         {
             if (data == null || data.Data == null || data.Data.Tables.Count == 0) return;
             DataTable table = data.Data.Tables[0];
-            while (!this.IsHandleCreated) ;
-            this.BeginInvoke(new MethodInvoker(() =>
+            if (!this.IsHandleCreated || this.IsDisposed) return;
+            try
             {
-                // 切换标准后，先前标准的应答不再显示
-                if (table.Rows.Count > 0 && table.Rows[0]["STR_BIAOZHUN"].ToString().Trim() != this.Standard) return;
-                FillTree(table);
-            }));
+                this.BeginInvoke(new MethodInvoker(() =>
+                {
+                    // 切换标准后，先前标准的应答不再显示
+                    if (table.Rows.Count > 0 && table.Rows[0]["STR_BIAOZHUN"].ToString().Trim() != this.Standard) return;
+                    FillTree(table);
+                }));
+            }
+            catch (InvalidOperationException)
+            {
+                // 控件已释放
+            }
         }
 
         internal void FillTree(DataTable industries)

@@ -107,7 +107,7 @@ namespace Client.Tests.EmStart
                 {
                     Assert.Same(form, MainFormFactory.MainForm);
                     Assert.Same(form, ServiceHelper.GetService<IApp>());
-                    Assert.Equal(new[] { "行情", "股票", "估值" }, form.MainMenu.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
+                    Assert.Equal(new[] { "行情", "股票", "估值", "宏观", "行业" }, form.MainMenu.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
                     Assert.Equal(0, form.ModuleTabs.TabPages.Count);
                 }
             });
