@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Diagnostics;
+using System.Threading.Tasks;
 using System.Reflection;
 using System.Windows.Forms;
 using CyriTo;
@@ -25,28 +27,38 @@ namespace Client.Tests.EmStart
 
     /// <summary>
     /// EmStart's start as Main runs it: paths and messaging, sign-in through the host, main window with the served menu.
-    /// The host keeps its first sign-in for the rest of the program run (the program signs in once), so each test runs
-    /// the program afresh in a new application domain.
+    /// The host keeps its first sign-in for the rest of a program run (the program signs in once), so each test runs the
+    /// program afresh in a new process: mono's C# evaluator calls the test's body over the test folder.
     /// </summary>
     [Collection("WinForms")]
     public class ShellStartTests
     {
         private const string Probe = "Client.Tests.EmStart.ProbeModule, Client.Tests";
 
-        private static void InNewProgram(CrossAppDomainDelegate test)
+        /// <summary>The test folder (the assembly's own place, not a shadow copy; the evaluator's process has another base folder).</summary>
+        private static string Bin
         {
-            AppDomain domain = AppDomain.CreateDomain("EmStart-" + Guid.NewGuid().ToString("N"), null, new AppDomainSetup
+            get { return Path.GetDirectoryName(new Uri(typeof(ShellStartTests).Assembly.CodeBase).LocalPath); }
+        }
+
+        /// <summary>Runs the named public static bool method of this class in a new process; it answers true when all its checks held.</summary>
+        private static void InNewProgram(string body)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("csharp", "-r:Client.Tests.dll -e \"Client.Tests.EmStart.ShellStartTests." + body + "()\"")
             {
-                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
-                ConfigurationFile = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile,
-            });
-            try
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                WorkingDirectory = Bin,
+            };
+            start.EnvironmentVariables["MONO_PATH"] = Bin;
+            using (Process process = Process.Start(start))
             {
-                domain.DoCallBack(test);
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
+                Task<string> output = process.StandardOutput.ReadToEndAsync();
+                if (!process.WaitForExit(120000))
+                {
+                    process.Kill();
+                }
+                Assert.True(output.Result.Trim().EndsWith("true"), output.Result);
             }
         }
 
@@ -54,9 +66,9 @@ namespace Client.Tests.EmStart
         private static void StartIn(params string[] probeKeys)
         {
             string dir = TestFiles.NewDir();
-            foreach (string file in Directory.GetFiles(TestFiles.BinPath("config"), "*", SearchOption.AllDirectories))
+            foreach (string file in Directory.GetFiles(Path.Combine(Bin, "config"), "*", SearchOption.AllDirectories))
             {
-                string target = Path.Combine(dir, "config", file.Substring(TestFiles.BinPath("config").Length + 1));
+                string target = Path.Combine(dir, "config", file.Substring(Path.Combine(Bin, "config").Length + 1));
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(file, target);
             }
@@ -83,119 +95,134 @@ namespace Client.Tests.EmStart
         [Fact]
         public void WrongPasswordIsRefusedThenAListedUserSignsInToTheMainWindowWithTheServedMenu()
         {
-            InNewProgram(() =>
+            InNewProgram(nameof(SignIn));
+        }
+
+        public static bool SignIn()
+        {
+            StartIn();
+            using (LoginForm login = new LoginForm(Program.Login))
             {
-                StartIn();
-                using (LoginForm login = new LoginForm(Program.Login))
-                {
-                    login.Show();
-                    TextBox[] boxes = login.Controls.OfType<TextBox>().ToArray();
-                    Button signIn = login.Controls.OfType<Button>().First(b => b.Text == "登录");
-                    boxes[0].Text = "demo";
-                    boxes[1].Text = "wrong";
-                    signIn.PerformClick();
-                    Assert.Contains("您的用户名密码错误", login.Message);
-                    Assert.Equal(DialogResult.None, login.DialogResult);
+                login.Show();
+                TextBox[] boxes = login.Controls.OfType<TextBox>().ToArray();
+                Button signIn = login.Controls.OfType<Button>().First(b => b.Text == "登录");
+                boxes[0].Text = "demo";
+                boxes[1].Text = "wrong";
+                signIn.PerformClick();
+                Assert.Contains("您的用户名密码错误", login.Message);
+                Assert.Equal(DialogResult.None, login.DialogResult);
 
-                    boxes[1].Text = "demo123";
-                    signIn.PerformClick();
-                    Assert.Equal(DialogResult.OK, login.DialogResult);
-                }
-                Assert.Equal("10001", Authentication.UserID);
+                boxes[1].Text = "demo123";
+                signIn.PerformClick();
+                Assert.Equal(DialogResult.OK, login.DialogResult);
+            }
+            Assert.Equal("10001", Authentication.UserID);
 
-                using (ControlBaseForm form = Program.OpenMainForm())
-                {
-                    Assert.Same(form, MainFormFactory.MainForm);
-                    Assert.Same(form, ServiceHelper.GetService<IApp>());
-                    Assert.Equal(new[] { "行情", "股票", "估值" }, form.MainMenu.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
-                    Assert.Equal(0, form.ModuleTabs.TabPages.Count);
-                }
-            });
+            using (ControlBaseForm form = Program.OpenMainForm())
+            {
+                Assert.Same(form, MainFormFactory.MainForm);
+                Assert.Same(form, ServiceHelper.GetService<IApp>());
+                Assert.Equal(new[] { "行情", "股票", "估值" }, form.MainMenu.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
+                Assert.Equal(0, form.ModuleTabs.TabPages.Count);
+            }
+            return true;
         }
 
         [Fact]
         public void MenuEntryOpensItsModuleAsATabWithTheUrlParametersOrAsItsDialog()
         {
-            InNewProgram(() =>
+            InNewProgram(nameof(OpenFromMenu));
+        }
+
+        public static bool OpenFromMenu()
+        {
+            StartIn("Valuation");
+            using (ControlBaseForm form = SignedInMainForm())
             {
-                StartIn("Valuation");
-                using (ControlBaseForm form = SignedInMainForm())
-                {
-                    Menu(form, "估值", "DDM估值").PerformClick();
+                Menu(form, "估值", "DDM估值").PerformClick();
 
-                    EMTabPage page = form.ModuleTabs.SelectedTabPage;
-                    ProbeModule module = (ProbeModule)form.SelectedModule;
-                    Assert.Equal("DDM估值", page.Text);
-                    Assert.Equal("ddm", module.Parameters["modType"]);
-                    Assert.Equal(1, module.LoadIns);
+                EMTabPage page = form.ModuleTabs.SelectedTabPage;
+                ProbeModule module = (ProbeModule)form.SelectedModule;
+                Assert.Equal("DDM估值", page.Text);
+                Assert.Equal("ddm", module.Parameters["modType"]);
+                Assert.Equal(1, module.LoadIns);
 
-                    // the shipped table's block manager is a dialog of the main window
-                    Menu(form, "股票", "板块管理").PerformClick();
-                    Assert.IsType<global::TorroVan.BlockDetails.BlockManageMainForm>(form.OwnedForms.Single());
-                    Assert.Equal(1, form.ModuleTabs.TabPages.Count);
-                }
-            });
+                // the shipped table's block manager is a dialog of the main window
+                Menu(form, "股票", "板块管理").PerformClick();
+                Assert.IsType<global::TorroVan.BlockDetails.BlockManageMainForm>(form.OwnedForms.Single());
+                Assert.Equal(1, form.ModuleTabs.TabPages.Count);
+            }
+            return true;
         }
 
         [Fact]
         public void PagesNavigateByMenuAndTabAndCloseByTheirCloseBox()
         {
-            InNewProgram(() =>
+            InNewProgram(nameof(NavigateAndClose));
+        }
+
+        public static bool NavigateAndClose()
+        {
+            StartIn("Valuation", "SckStockFilterManager");
+            using (ControlBaseForm form = SignedInMainForm())
             {
-                StartIn("Valuation", "SckStockFilterManager");
-                using (ControlBaseForm form = SignedInMainForm())
-                {
-                    Menu(form, "估值", "DDM估值").PerformClick();
-                    ProbeModule valuation = (ProbeModule)form.SelectedModule;
-                    Menu(form, "股票", "条件选股").PerformClick();
-                    ProbeModule filter = (ProbeModule)form.SelectedModule;
-                    Assert.Equal(1, valuation.LoadOuts);
+                Menu(form, "估值", "DDM估值").PerformClick();
+                ProbeModule valuation = (ProbeModule)form.SelectedModule;
+                Menu(form, "股票", "条件选股").PerformClick();
+                ProbeModule filter = (ProbeModule)form.SelectedModule;
+                Assert.Equal(1, valuation.LoadOuts);
 
-                    // the same module's entry navigates its page instead of opening another
-                    Menu(form, "估值", "WACC估值").PerformClick();
-                    Assert.Same(valuation, form.SelectedModule);
-                    Assert.Equal("wacc", valuation.Parameters["modType"]);
-                    Assert.Equal(2, form.ModuleTabs.TabPages.Count);
-                    Assert.Equal(1, filter.LoadOuts);
+                // the same module's entry navigates its page instead of opening another
+                Menu(form, "估值", "WACC估值").PerformClick();
+                Assert.Same(valuation, form.SelectedModule);
+                Assert.Equal("wacc", valuation.Parameters["modType"]);
+                Assert.Equal(2, form.ModuleTabs.TabPages.Count);
+                Assert.Equal(1, filter.LoadOuts);
 
-                    EMTabControl tabs = form.ModuleTabs;
-                    int right = Enumerable.Range(0, tabs.Width).Last(x => tabs.GetTabPageByPoint(new System.Drawing.Point(x, 12)) == tabs.SelectedTabPage);
-                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, right - 9, 12, 0) });
+                EMTabControl tabs = form.ModuleTabs;
+                int right = Enumerable.Range(0, tabs.Width).Last(x => tabs.GetTabPageByPoint(new System.Drawing.Point(x, 12)) == tabs.SelectedTabPage);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, right - 9, 12, 0) });
 
-                    Assert.Equal(1, tabs.TabPages.Count);
-                    Assert.True(valuation.IsDisposed);
-                    Assert.Same(filter, form.SelectedModule);
-                }
-            });
+                Assert.Equal(1, tabs.TabPages.Count);
+                Assert.True(valuation.IsDisposed);
+                Assert.Same(filter, form.SelectedModule);
+            }
+            return true;
         }
 
         [Fact]
         public void EntriesOfModulesNotInTheTableAreDisabledAndTheHomePageOpensOnlyWithTheQuoteModule()
         {
-            InNewProgram(() =>
-            {
-                StartIn("quoteloader", "Valuation");
-                using (ControlBaseForm form = SignedInMainForm())
-                {
-                    Application.DoEvents();
+            InNewProgram(nameof(EntriesAndHomePage));
+        }
 
-                    Assert.True(Menu(form, "估值", "DDM估值").Enabled);
-                    Assert.False(Menu(form, "股票", "条件选股").Enabled);
-                    Assert.Equal("行情首页", form.ModuleTabs.SelectedTabPage.Text);
-                    Assert.Equal("qm_defaultview", ((ControlBase)form.SelectedModule).Parameters["container"]);
-                }
-            });
+        public static bool EntriesAndHomePage()
+        {
+            StartIn("quoteloader", "Valuation");
+            using (ControlBaseForm form = SignedInMainForm())
+            {
+                Application.DoEvents();
+
+                Assert.True(Menu(form, "估值", "DDM估值").Enabled);
+                Assert.False(Menu(form, "股票", "条件选股").Enabled);
+                Assert.Equal("行情首页", form.ModuleTabs.SelectedTabPage.Text);
+                Assert.Equal("qm_defaultview", ((ControlBase)form.SelectedModule).Parameters["container"]);
+            }
+            return true;
         }
 
         [Fact]
         public void ExpiredAccountIsRefusedWithTheExpiryMessage()
         {
-            InNewProgram(() =>
-            {
-                StartIn();
-                Assert.Contains("您的帐号已经过期", Program.Login("expired", "expired123"));
-            });
+            InNewProgram(nameof(Expired));
+        }
+
+        public static bool Expired()
+        {
+            StartIn();
+            Assert.Contains("您的帐号已经过期", Program.Login("expired", "expired123"));
+            return true;
         }
     }
 }
