@@ -8,7 +8,7 @@ using System.Drawing;
 using TorroVan;
 using DevExpress.XtraGrid.Columns;
 using System.Windows.Forms;
-using Constant = CustomQueryHelper.Constant;
+using Constant = ZentaTix.Utility.CustomQueryHelper.Constant;
 
 namespace ZentaTix.Utility
 {
@@ -55,9 +55,10 @@ namespace ZentaTix.Utility
         public static readonly IApp App = ServiceHelper.GetService<IApp>();
         /// <summary>
         /// Full path of the algorithm description PDF, as
-        /// MdataDir\ZentaTix\&lt;PdfFileName&gt;.
+        /// MdataDir\ZentaTix\&lt;PdfFileName&gt;, with the platform's separators (the file is handed to the
+        /// system to open, where no backslash mapping applies).
         /// </summary>
-        public static readonly string FdfFilePath = Path.Combine(Path.Combine(App.MdataDir, ModuleName), PdfFileName);
+        public static readonly string FdfFilePath = Path.Combine(Path.Combine(App.MdataDir, ModuleName), PdfFileName).Replace('\\', Path.DirectorySeparatorChar);
         /// <summary>
         /// Icon size used for images loaded from ImgFileName.
         /// </summary>
@@ -313,7 +314,7 @@ namespace ZentaTix.Utility
                                                                                            AnalysisType.
                                                                                                TradeTimePointAnalysis,
                                                                                            new string[]
-                                                                                               {"INDEXNAME", "TDATE", "TNOC", "NEW", "CHGF", "CHGT", "CHGTH", "DEC_QJZDF", "TVOL", "TVAL", "HUANSHOU", "ZHIBIAO", "AVGNEW"}
+                                                                                               {"INDEXNAME", "TDATE", "TNOC", "NEW", "FIZDF", "TEZDF", "THZDF", "DEC_QJZDF", "TVOL", "TVAL", "HUANSHOU", "ZHIBIAO", "AVGNEW"}
                                                                                            },
                                                                                        {
                                                                                            AnalysisType.
@@ -464,7 +465,7 @@ namespace ZentaTix.Utility
                     {
                         Table_TP_Trade_Parent, new[]
                                                    {
-                                                       "INDEXNAME", "TDATE", "TNOC", "NEW", "FIZDF", "TEZDF", "THZDF", "DEC_QJZDF", "TVOL", "TVAL", "HUANSHOU", "ZHIBIAO", "AVGNEW"
+                                                       "INDEXCODE", "INDEXNAME", "TDATE", "TNOC", "NEW", "FIZDF", "TEZDF", "THZDF", "DEC_QJZDF", "TVOL", "TVAL", "HUANSHOU", "ZHIBIAO", "AVGNEW"
                                                    }
                     },
                     {
