@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Threading.Tasks;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using CyriTo;
 using CyriTo.Login;
 using Xunit;
@@ -12,7 +13,7 @@ using Program = global::EmStart.Program;
 
 namespace Client.Tests.EmStart
 {
-    /// <summary>The module that the tests' module tables map served menu keys to (no module part is in the build yet).</summary>
+    /// <summary>The module that the tests' module tables map served menu keys of parts not in the build yet to.</summary>
     public class ProbeModule : ControlBase
     {
         public int LoadIns;
@@ -122,32 +123,34 @@ namespace Client.Tests.EmStart
             {
                 Assert.Same(form, MainFormFactory.MainForm);
                 Assert.Same(form, ServiceHelper.GetService<IApp>());
-                Assert.Equal(new[] { "行情", "股票", "估值" }, form.MainMenu.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
+                // the login reply's menu (the user's rights keep 债券 out)
+                XmlDocument reply = new XmlDocument();
+                reply.LoadXml(Authentication.ModuleXml);
+                Assert.Equal(reply.SelectNodes("//Menu/Item/@title").Cast<XmlNode>().Select(n => n.Value), form.MainMenu.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
+                Assert.Contains("行情", form.MainMenu.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
+                Assert.DoesNotContain("债券", form.MainMenu.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
                 Assert.Equal(0, form.ModuleTabs.TabPages.Count);
             }
             return true;
         }
 
         [Fact]
-        public void MenuEntryOpensItsModuleAsATabWithTheUrlParametersOrAsItsDialog()
+        public void MenuEntryOpensItsModuleAsATabOrAsItsDialog()
         {
             InNewProgram(nameof(OpenFromMenu));
         }
 
         public static bool OpenFromMenu()
         {
-            StartIn("Valuation");
+            StartIn();
             using (ControlBaseForm form = SignedInMainForm())
             {
-                Menu(form, "估值", "DDM估值").PerformClick();
+                Menu(form, "股票", "指数分析").PerformClick();
 
-                EMTabPage page = form.ModuleTabs.SelectedTabPage;
-                ProbeModule module = (ProbeModule)form.SelectedModule;
-                Assert.Equal("DDM估值", page.Text);
-                Assert.Equal("ddm", module.Parameters["modType"]);
-                Assert.Equal(1, module.LoadIns);
+                Assert.Equal("指数分析", form.ModuleTabs.SelectedTabPage.Text);
+                Assert.IsType<global::ZentaTix.IndexAnalysisMain>(form.SelectedModule);
 
-                // the shipped table's block manager is a dialog of the main window
+                // the block manager is a dialog of the main window
                 Menu(form, "股票", "板块管理").PerformClick();
                 Assert.IsType<global::TorroVan.BlockDetails.BlockManageMainForm>(form.OwnedForms.Single());
                 Assert.Equal(1, form.ModuleTabs.TabPages.Count);
@@ -163,21 +166,22 @@ namespace Client.Tests.EmStart
 
         public static bool NavigateAndClose()
         {
-            StartIn("Valuation", "SckStockFilterManager");
+            StartIn("Valuation");
             using (ControlBaseForm form = SignedInMainForm())
             {
                 Menu(form, "估值", "DDM估值").PerformClick();
                 ProbeModule valuation = (ProbeModule)form.SelectedModule;
-                Menu(form, "股票", "条件选股").PerformClick();
-                ProbeModule filter = (ProbeModule)form.SelectedModule;
+                Assert.Equal("ddm", valuation.Parameters["modType"]);
+                Menu(form, "股票", "指数分析").PerformClick();
+                Control analysis = form.SelectedModule;
                 Assert.Equal(1, valuation.LoadOuts);
 
                 // the same module's entry navigates its page instead of opening another
                 Menu(form, "估值", "WACC估值").PerformClick();
                 Assert.Same(valuation, form.SelectedModule);
                 Assert.Equal("wacc", valuation.Parameters["modType"]);
+                Assert.Equal(2, valuation.LoadIns);
                 Assert.Equal(2, form.ModuleTabs.TabPages.Count);
-                Assert.Equal(1, filter.LoadOuts);
 
                 EMTabControl tabs = form.ModuleTabs;
                 int right = Enumerable.Range(0, tabs.Width).Last(x => tabs.GetTabPageByPoint(new System.Drawing.Point(x, 12)) == tabs.SelectedTabPage);
@@ -186,7 +190,7 @@ namespace Client.Tests.EmStart
 
                 Assert.Equal(1, tabs.TabPages.Count);
                 Assert.True(valuation.IsDisposed);
-                Assert.Same(filter, form.SelectedModule);
+                Assert.Same(analysis, form.SelectedModule);
             }
             return true;
         }
@@ -199,12 +203,12 @@ namespace Client.Tests.EmStart
 
         public static bool EntriesAndHomePage()
         {
-            StartIn("quoteloader", "Valuation");
+            StartIn("quoteloader");
             using (ControlBaseForm form = SignedInMainForm())
             {
                 Application.DoEvents();
 
-                Assert.True(Menu(form, "估值", "DDM估值").Enabled);
+                Assert.True(Menu(form, "股票", "指数分析").Enabled);
                 Assert.False(Menu(form, "股票", "条件选股").Enabled);
                 Assert.Equal("行情首页", form.ModuleTabs.SelectedTabPage.Text);
                 Assert.Equal("qm_defaultview", ((ControlBase)form.SelectedModule).Parameters["container"]);
