@@ -638,7 +638,7 @@ namespace LorreLio
         }
 
         /// <summary>
-        /// 按该类别恢复界面条件(在界面线程)
+        /// 按该类别把条件恢复到刚建好的面板上(在界面线程)
         /// </summary>
         private void RestoreCloseData(string jsonString)
         {
@@ -651,7 +651,6 @@ namespace LorreLio
                 this.Invoke(new RestoreSpecialDataDelegate(RestoreCloseData), jsonString);
                 return;
             }
-            Reset();
             switch (searchType)
             {
                 case "researchReport":

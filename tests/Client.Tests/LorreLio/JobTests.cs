@@ -71,6 +71,69 @@ namespace Client.Tests.LorreLio
         }
 
         [Fact]
+        public void SavedSearchesAreStoredRenamedAndReordered()
+        {
+            string root;
+            using (ControlBaseForm main = LorreLioApp.StartShell(out root))
+            {
+                main.OpenPage("资讯搜索", "EM://InfoSearch?type=news", false);
+                InfoSearchPage page = (InfoSearchPage)main.SelectedModule;
+                foreach (string word in new[] { "银行", "航空" })
+                {
+                    LorreLioApp.WithPanel(() => LorreLioApp.Call(page, "AddSubscription_Click", null, EventArgs.Empty),
+                        panel => LorreLioApp.Keyword(panel, word), "orderAddButton_Click");
+                }
+                Assert.Equal(new[] { "我的新闻0", "我的新闻1" }, SavedSearches(main).Select(q => q[1]));
+
+                // 编辑第一个：从全部订阅中选它，改名保存
+                LorreLioApp.Answering(dialog =>
+                {
+                    MoreFavorit more = dialog as MoreFavorit;
+                    if (more != null)
+                    {
+                        if (LorreLioApp.Field<ListBox>(more, "listFavorit").Items.Count == 0)
+                            return false;
+                        LorreLioApp.Field<ListBox>(more, "listFavorit").SelectedIndex = 0;
+                        LorreLioApp.Call(more, "btnOK_Click", null, EventArgs.Empty);
+                        return true;
+                    }
+                    AdvancedSearchForm panel = dialog.Controls.OfType<AdvancedSearchForm>().FirstOrDefault();
+                    if (panel == null || !LorreLioApp.Field<KButton>(panel, "orderSaveButton").Enable)
+                        return false;
+                    Assert.Equal("银行", LorreLioApp.Field<TextEdit>(panel, "textEdit1").Text);
+                    Assert.Equal("我的新闻0", panel.textEditOrderName.Text);
+                    panel.textEditOrderName.Text = "银行要闻";
+                    LorreLioApp.Call(panel, "orderSaveButton_Click", null, null);
+                    return true;
+                }, () => LorreLioApp.Call(page, "EditSubscription_Click", null, EventArgs.Empty));
+
+                // 订阅管理：第一个下移，并且不在常用条件里显示
+                LorreLioApp.Answering(dialog =>
+                {
+                    FavoritManagment manage = dialog as FavoritManagment;
+                    DevExpress.XtraGrid.Views.Grid.GridView view = LorreLioApp.Field<DevExpress.XtraGrid.Views.Grid.GridView>(manage, "gridView1");
+                    if (view.RowCount < 2)
+                        return false;
+                    view.FocusedRowHandle = 0;
+                    LorreLioApp.Call(manage, "simpleButton2_Click", null, EventArgs.Empty);
+                    LorreLioApp.Call(manage, "gridView1_RowCellClick", view, new DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs(
+                        new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0), 1, view.Columns[0], null));
+                    LorreLioApp.Call(manage, "simpleButton4_Click", null, EventArgs.Empty);
+                    return true;
+                }, () => LorreLioApp.Call(page, "ManageSubscription_Click", null, EventArgs.Empty));
+
+                Assert.Equal(new[] { "我的新闻1|true", "银行要闻|false" }, SavedSearches(main).Select(q => q[1] + "|" + q[2]));
+            }
+        }
+
+        /// <summary>The news searches the data stand-in keeps for the user: id, name, display.</summary>
+        private static string[][] SavedSearches(ControlBaseForm main)
+        {
+            string reply = main.DataQuery.QueryIndex("{\"request\":\"getQueryList\",\"cid\":\"" + Authentication.UserID + "\",\"h\":\"H1\",\"limit\":\"\"}").ToString();
+            return Newtonsoft.Json.Linq.JObject.Parse(reply)["records"].Select(r => new[] { (string)r["id"], (string)r["name"], ((string)r["display"]).ToLowerInvariant() }).ToArray();
+        }
+
+        [Fact]
         public void DownloadSavesTheFileWhereTheUserChose()
         {
             string root;

@@ -150,16 +150,43 @@ namespace Client.Tests.LorreLio
             return owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(owner, args);
         }
 
-        /// <summary>Runs action while a timer answers each modal window that opens with answer (which returns false to leave it open).</summary>
+        /// <summary>
+        /// Runs action while a timer answers each modal window that opens with answer (which returns false to leave it
+        /// open for now); a window still unanswered after 10 s is closed and the run fails naming it.
+        /// </summary>
         public static void Answering(Func<Form, bool> answer, Action action)
         {
             HashSet<Form> answered = new HashSet<Form>();
+            Dictionary<Form, DateTime> seen = new Dictionary<Form, DateTime>();
+            List<string> stuck = new List<string>();
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (top != null && !answered.Contains(top) && answer(top))
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    if (!seen.ContainsKey(form))
+                        seen[form] = DateTime.Now;
+                    else if (DateTime.Now - seen[form] > TimeSpan.FromSeconds(10))
+                    {
+                        stuck.Add(form.GetType().Name + " " + form.Text + " " + string.Join("|", All(form).OfType<Label>().Select(l => l.Text)));
+                        form.Close();
+                        return;
+                    }
+                }
+                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !answered.Contains(f));
+                if (top == null)
+                    return;
+                try
+                {
+                    if (answer(top))
+                        answered.Add(top);
+                }
+                catch (Exception ex)
+                {
+                    stuck.Add(top.GetType().Name + ": " + ex.Message);
                     answered.Add(top);
+                    top.Close();
+                }
             };
             timer.Start();
             try
@@ -170,6 +197,8 @@ namespace Client.Tests.LorreLio
             {
                 timer.Dispose();
             }
+            if (stuck.Count > 0)
+                throw new InvalidOperationException("unanswered: " + string.Join("; ", stuck));
         }
     }
 }
