@@ -159,49 +159,99 @@ namespace Client.Tests.LorreLio
         }
 
         [Fact]
-        public void ReportIsCollectedIntoAFolderAndMovedToAnother()
+        public void FavouritesFoldersAreManagedAndAReportIsCollectedAndMoved()
         {
             string root;
-            using (ControlBaseForm main = LorreLioApp.Start(out root))
+            using (ControlBaseForm main = LorreLioApp.StartShell(out root))
             {
                 Commons.DicMenuList.Clear();
-                using (CollectReportForm add = new CollectReportForm("RR0001", "示例银行：息差企稳，资产质量改善", "H3"))
+                // 收藏夹管理：新建两个文件夹，改名一个，删除另一个
+                main.OpenPage("收藏夹管理", "EM://FavMenuManage", false);
+                FavMenuManageForm manage = Application.OpenForms.OfType<FavMenuManageForm>().Single();
+                MenuTreeList tree = LorreLioApp.Field<MenuTreeList>(manage, "tree");
+                Assert.True(LorreLioApp.PumpUntil(() => Names(tree).Length == 2));
+                foreach (string name in new[] { "银行研究", "临时" })
                 {
-                    add.Show();
-                    ComboBoxEdit folders = LorreLioApp.Field<ComboBoxEdit>(add, "ddlMenu");
-                    Assert.True(LorreLioApp.PumpUntil(() => folders.Properties.Items.Count == 1));
                     LorreLioApp.Answering(f =>
                     {
-                        LorreLioApp.Field<TextBox>(f, "txtName").Text = "银行研究";
+                        LorreLioApp.Field<TextBox>(f, "txtName").Text = name;
                         LorreLioApp.Field<Button>(f, "btnOK").PerformClick();
                         return true;
-                    }, () => LorreLioApp.Call(add, "btnAddMenu_Click", null, EventArgs.Empty));
-                    Assert.Equal(new object[] { "我的资讯收藏", "银行研究" }, folders.Properties.Items.Cast<object>());
-                    Assert.Equal(1, folders.SelectedIndex);
-                    folders.SelectedIndex = 0;
-                    LorreLioApp.Answering(f => f is JumpForm, () => LorreLioApp.Call(add, "btnAddContents_Click", null, EventArgs.Empty));
-                    Assert.Equal(DialogResult.OK, add.DialogResult);
+                    }, () => LorreLioApp.Call(manage, "btnAdd_Click", null, EventArgs.Empty));
                 }
-                string firstFolder = Commons.DicMenuList.First().Key;
-                string other = Commons.DicMenuList.Last().Key;
-                Assert.Equal(new[] { "RR0001" }, FolderItems(main, firstFolder));
+                Assert.Equal(new[] { "资讯收藏夹", "我的资讯收藏", "银行研究", "临时" }, Names(tree));
+                tree.treeList.FocusedNode = tree.treeList.Nodes[0].Nodes[1];
+                LorreLioApp.Call(manage, "btnRename_Click", null, EventArgs.Empty);
+                LorreLioApp.All(tree.treeList).OfType<TextBox>().Single().Text = "银行业研究";
+                tree.treeList.CloseEditor();
+                tree.treeList.FocusedNode = tree.treeList.Nodes[0].Nodes[2];
+                string question = null;
+                LorreLioApp.Answering(box => (question = LorreLioApp.Confirm(box)) != null, () => LorreLioApp.Call(manage, "btnDel_Click", null, EventArgs.Empty));
+                Assert.Equal("确定要删除该目录吗？", question);
+                Assert.Equal(new[] { "资讯收藏夹", "我的资讯收藏", "银行业研究" }, Names(tree));
+                manage.Close();
 
-                List<Rpt> picked = new List<Rpt> { new Rpt("RR0001", "H3") };
-                using (CollectReportForm move = new CollectReportForm(firstFolder, picked))
+                // 搜索结果中的一条收藏到默认文件夹
+                main.OpenPage("研报搜索", "EM://InfoSearch?type=researchReport", false);
+                InfoSearchPage search = (InfoSearchPage)main.SelectedModule;
+                LorreLioApp.WithPanel(() => LorreLioApp.Call(search, "AdvancedSearch_Click", null, EventArgs.Empty),
+                    panel => LorreLioApp.Keyword(panel, "示例银行"), "searchButton_Click");
+                LorreLioApp.Answering(f =>
                 {
-                    move.Show();
+                    CollectReportForm collect = f as CollectReportForm;
+                    if (collect == null)
+                        return f is JumpForm;
+                    ComboBoxEdit folders = LorreLioApp.Field<ComboBoxEdit>(collect, "ddlMenu");
+                    if (folders.Properties.Items.Count < 2)
+                        return false;
+                    Assert.Equal("示例银行：息差企稳，资产质量改善", LorreLioApp.Field<TextEdit>(collect, "txtPRTName").Text);
+                    folders.SelectedIndex = 0;
+                    collect.BeginInvoke((Action)(() => LorreLioApp.Call(collect, "btnAddContents_Click", null, EventArgs.Empty)));
+                    return true;
+                }, () => LorreLioApp.Call(search, "Collect_Click", null, EventArgs.Empty));
+
+                // 我的收藏：把它移到另一个文件夹
+                main.OpenPage("我的收藏", "EM://InfoFavorite", false);
+                InfoFavoritePage favorites = (InfoFavoritePage)main.SelectedModule;
+                ListBox menus = LorreLioApp.Field<ListBox>(favorites, "listMenus");
+                DataGridView items = LorreLioApp.Field<DataGridView>(favorites, "gridItems");
+                Assert.Equal(new[] { "我的资讯收藏", "银行业研究" }, menus.Items.Cast<string>());
+                Assert.Equal(new[] { "示例银行：息差企稳，资产质量改善" }, items.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["title"].Value));
+                items.Rows[0].Selected = true;
+                List<string> messages = new List<string>();
+                LorreLioApp.Answering(f =>
+                {
+                    CollectReportForm move = f as CollectReportForm;
+                    if (move == null)
+                    {
+                        messages.Add(LorreLioApp.Confirm(f));
+                        return true;
+                    }
                     ComboBoxEdit folders = LorreLioApp.Field<ComboBoxEdit>(move, "ddlMenu");
-                    Assert.True(LorreLioApp.PumpUntil(() => folders.Properties.Items.Count == 2));
+                    if (folders.Properties.Items.Count < 2)
+                        return false;
                     folders.SelectedIndex = 1;
-                    List<string> messages = CyriToApp.WithDialogs(() => LorreLioApp.Call(move, "btnAddContents_Click", null, EventArgs.Empty));
-                    Assert.Equal(new[] { "变更目录成功!" }, messages);
-                }
-                Assert.Empty(FolderItems(main, firstFolder));
-                Assert.Equal(new[] { "RR0001" }, FolderItems(main, other));
-                FavMenu remembered;
-                Assert.True(LocalDataRetriver.TryGetUserFavMenu(out remembered));
-                Assert.Equal(other, remembered.id);
+                    move.BeginInvoke((Action)(() => LorreLioApp.Call(move, "btnAddContents_Click", null, EventArgs.Empty)));
+                    return true;
+                }, () => LorreLioApp.Call(favorites, "ChangeMenu_Click", null, EventArgs.Empty));
+
+                Assert.Equal(new[] { "变更目录成功!" }, messages);
+                Assert.Equal(0, items.Rows.Count);
+                menus.SelectedIndex = 1;
+                Assert.Equal(new[] { "RR0001" }, items.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["id"].Value));
             }
+        }
+
+        /// <summary>The folder names the favourites tree shows, root first.</summary>
+        private static string[] Names(MenuTreeList tree)
+        {
+            List<string> names = new List<string>();
+            foreach (DevExpress.XtraTreeList.Nodes.TreeListNode node in tree.treeList.Nodes)
+            {
+                names.Add(node.GetDisplayText("Name"));
+                names.AddRange(node.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetDisplayText("Name")));
+            }
+            return names.ToArray();
         }
 
         /// <summary>The items the data stand-in holds in a folder.</summary>

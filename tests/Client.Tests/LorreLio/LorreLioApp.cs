@@ -64,6 +64,14 @@ namespace Client.Tests.LorreLio
             }, open);
         }
 
+        /// <summary>Presses the message box's 确定 (its accept button) and returns its text.</summary>
+        public static string Confirm(Form box)
+        {
+            string text = string.Join("|", All(box).OfType<Label>().Select(l => l.Text));
+            box.AcceptButton.PerformClick();
+            return text;
+        }
+
         /// <summary>Types text into the panel's keyword box (its grey hint goes on focus).</summary>
         public static void Keyword(AdvancedSearchForm panel, string text)
         {
