@@ -37,6 +37,7 @@ namespace LorreLio.PopWindows
             btnOK.Click += new EventHandler(btnOK_Click);
             btnCancel.Text = "取消";
             btnCancel.DialogResult = DialogResult.Cancel;
+            btnCancel.Click += delegate { this.Close(); };
             btnCancel.Location = new Point(241, 474);
             btnCancel.Size = new Size(75, 23);
             this.CancelButton = btnCancel;
@@ -75,6 +76,8 @@ namespace LorreLio.PopWindows
             }
             LocalDataRetriver.SaveUserSlectedData(byRoot);
             this.DialogResult = DialogResult.OK;
+            // 主菜单打开的是非模式窗口，DialogResult不会关闭它
+            this.Close();
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using CyriTo;
 using DevExpress.XtraEditors;
 using DraviNix;
+using LanraVel;
 using LorreLio;
 using LorreLio.BLL;
 using LorreLio.Models;
@@ -239,6 +240,48 @@ namespace Client.Tests.LorreLio
                 Assert.Equal(0, items.Rows.Count);
                 menus.SelectedIndex = 1;
                 Assert.Equal(new[] { "RR0001" }, items.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["id"].Value));
+            }
+        }
+
+        [Fact]
+        public void IndicatorAndNewsSecuritiesPickersReturnTheChoice()
+        {
+            string root;
+            using (ControlBaseForm main = LorreLioApp.StartShell(out root))
+            {
+                main.OpenPage("指标设置", "EM://FundIndicator", false);
+                IndicatorSettingForm setting = Application.OpenForms.OfType<IndicatorSettingForm>().Single();
+                IndicatorTree tree = LorreLioApp.Field<IndicatorTree>(setting, "tree");
+                Assert.True(LorreLioApp.PumpUntil(() => tree.treeList.Nodes.Count == 2));
+                tree.treeList.Nodes[0].Nodes[2].Checked = true;
+                tree.treeList.Nodes[1].Nodes[0].Checked = false;
+                LorreLioApp.Call(setting, "btnOK_Click", null, EventArgs.Empty);
+                Assert.Equal(DialogResult.OK, setting.DialogResult);
+                Assert.Equal(new[] { "100", "101" }, setting.SelectedIndicators);
+                Assert.Equal(new[] { "102" }, setting.SelectedCharts);
+                Assert.True(setting.IsDisposed);
+
+                main.OpenPage("指标设置", "EM://FundIndicator", false);
+                setting = Application.OpenForms.OfType<IndicatorSettingForm>().Single();
+                tree = LorreLioApp.Field<IndicatorTree>(setting, "tree");
+                Assert.True(LorreLioApp.PumpUntil(() => tree.treeList.Nodes.Count == 2));
+                Assert.True(tree.treeList.Nodes[0].Nodes[2].Checked);
+                Assert.False(tree.treeList.Nodes[1].Nodes[0].Checked);
+                setting.Close();
+
+                main.OpenPage("新闻搜索", "EM://InfoSearch?type=news", false);
+                InfoSearchPage page = (InfoSearchPage)main.SelectedModule;
+                string stockTab = null;
+                LorreLioApp.WithPanel(() => LorreLioApp.Call(page, "AdvancedSearch_Click", null, EventArgs.Empty), panel =>
+                {
+                    ImportByManualControlNews picker = LorreLioApp.Field<ImportByManualControlNews>(panel, "importByManualControl1");
+                    picker.SecurityCallBack(new Security { EmCode = "600901.SH", Chinese = "示例银行", UserDefine = "600901", StrTypeCode = "1" });
+                    stockTab = LorreLioApp.Field<List<KTabPage>>(panel, "tabpage").Single(t => t.Text == "股票").SubText;
+                }, "searchButton_Click");
+
+                Assert.Equal("示例银行", stockTab);
+                DataGridView grid = LorreLioApp.Field<DataGridView>(page, "gridResult");
+                Assert.Equal(new[] { "示例银行发布年度业绩" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["title"].Value));
             }
         }
 
