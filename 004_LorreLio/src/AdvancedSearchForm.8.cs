@@ -60,6 +60,8 @@ namespace LorreLio
             this.comboBoxEdit1.Size = new Size(148, 21);
             this.comboBoxEdit1.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
             this.comboBoxEdit1.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(comboBoxEdit1_ButtonClick);
+            // 下拉的是类型树(menuDropDownStrip4)，不是下拉框自己的列表
+            this.comboBoxEdit1.QueryPopUp += delegate(object sender, System.ComponentModel.CancelEventArgs e) { e.Cancel = true; };
             // 
             // dateEdit1 起始日期
             // 
@@ -100,6 +102,8 @@ namespace LorreLio
             this.treeListColumnFeed.Visible = true;
             this.treeListColumnFeed.VisibleIndex = 0;
             this.ToolDropDownTree1.TreeView.Columns.AddRange(new TreeListColumn[] { this.treeListColumnFeed });
+            this.ToolDropDownTree1.TreeView.OptionsView.ShowIndicator = false;
+            this.ToolDropDownTree1.TreeView.Font = defaultContentFont;
             this.ToolDropDownTree1.TreeView.BeforeCheckNode += new DevExpress.XtraTreeList.CheckNodeEventHandler(TreeView_BeforeCheckNode);
             this.ToolDropDownTree1.Size = new Size(200, 240);
             this.ToolDropDownTree1.Margin = new Padding(0);
