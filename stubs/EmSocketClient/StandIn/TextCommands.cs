@@ -7,6 +7,7 @@
 //                                     COLUMN reduced by AGG (first, last, sum, avg, max, min, count, list).
 //   cmd#cmd...                        several reports in one reply.
 //   fun name=<block function> ...     the per-user block members of the index service (see BlockFunctions).
+//   rpt name=TPAnalysis|TSAnalysis, fun name=CalIndexFun.CalIndex: computed by IndexService.
 //   $-fun / $name=T1,T2 / $secucode=c1,c2 / k=v,...   one table per name, rows of those security codes.
 //     $secucode=ALLS|ALLF|ALLB means all securities; lines carrying TableName= belong one to each name, in
 //     order: the table of that name is filtered by the line's k=v and answered under that TableName.
@@ -180,7 +181,7 @@ namespace EmSocketClient.StandIn
         /// <summary>Report body (version 1): version, Int32 row count, column type codes ended by Stop, rows.</summary>
         private static byte[] Report(Dictionary<string, string> args)
         {
-            DataTable table = StubData.LoadTable(args["name"]);
+            DataTable table = IndexService.Serves(args) ? IndexService.Report(args) : StubData.LoadTable(args["name"]);
             string columns;
             string[] fields = args.TryGetValue("columns", out columns) ? columns.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries) : null;
             int total;
@@ -208,6 +209,8 @@ namespace EmSocketClient.StandIn
         /// <summary>Indicator body (version 1): version, Int32 value count, type code, a spare byte, values.</summary>
         private static byte[] Function(Dictionary<string, string> args)
         {
+            if (IndexService.Serves(args))
+                return IndexService.Function(args);
             DataType blockType;
             List<object> blockValues;
             if (BlockFunctions.TryAnswer(args, out blockType, out blockValues))

@@ -1,0 +1,232 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Diagnostics;
+using System.Threading.Tasks;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using CyriTo;
+using CyriTo.Login;
+using Xunit;
+using Program = global::EmStart.Program;
+
+namespace Client.Tests.EmStart
+{
+    /// <summary>The module that the tests' module tables map served menu keys of parts not in the build yet to.</summary>
+    public class ProbeModule : ControlBase
+    {
+        public int LoadIns;
+        public int LoadOuts;
+
+        public ProbeModule()
+        {
+            LoadIn += delegate { LoadIns++; };
+            LoadOut += delegate { LoadOuts++; };
+        }
+    }
+
+    /// <summary>
+    /// EmStart's start as Main runs it: paths and messaging, sign-in through the host, main window with the served menu.
+    /// The host keeps its first sign-in for the rest of a program run (the program signs in once), so each test runs the
+    /// program afresh in a new process: mono's C# evaluator calls the test's body over the test folder.
+    /// </summary>
+    [Collection("WinForms")]
+    public class ShellStartTests
+    {
+        private const string Probe = "Client.Tests.EmStart.ProbeModule, Client.Tests";
+
+        /// <summary>The test folder (the assembly's own place, not a shadow copy; the evaluator's process has another base folder).</summary>
+        private static string Bin
+        {
+            get { return Path.GetDirectoryName(new Uri(typeof(ShellStartTests).Assembly.CodeBase).LocalPath); }
+        }
+
+        /// <summary>Runs the named public static bool method of this class in a new process; it answers true when all its checks held.</summary>
+        private static void InNewProgram(string body)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("csharp", "-r:Client.Tests.dll -e \"Client.Tests.EmStart.ShellStartTests." + body + "()\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                WorkingDirectory = Bin,
+            };
+            start.EnvironmentVariables["MONO_PATH"] = Bin;
+            using (Process process = Process.Start(start))
+            {
+                Task<string> output = process.StandardOutput.ReadToEndAsync();
+                if (!process.WaitForExit(120000))
+                {
+                    process.Kill();
+                }
+                Assert.True(output.Result.Trim().EndsWith("true"), output.Result);
+            }
+        }
+
+        /// <summary>A program root with the shipped config, whose module table also maps the given keys to ProbeModule; the start runs on it.</summary>
+        private static void StartIn(params string[] probeKeys)
+        {
+            string dir = TestFiles.NewDir();
+            foreach (string file in Directory.GetFiles(Path.Combine(Bin, "config"), "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(dir, "config", file.Substring(Path.Combine(Bin, "config").Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            string table = Path.Combine(dir, "config", "ModuleTable.xml");
+            File.WriteAllText(table, File.ReadAllText(table).Replace("</Modules>",
+                string.Concat(probeKeys.Select(k => "<Module key=\"" + k + "\" type=\"" + Probe + "\"/>")) + "</Modules>"));
+            Program.Start(dir + Path.DirectorySeparatorChar);
+        }
+
+        private static ControlBaseForm SignedInMainForm()
+        {
+            Assert.Null(Program.Login("demo", "demo123"));
+            ControlBaseForm form = Program.OpenMainForm();
+            form.Show();
+            return form;
+        }
+
+        private static ToolStripMenuItem Menu(ControlBaseForm form, string top, string entry)
+        {
+            ToolStripMenuItem heading = form.MainMenu.Items.OfType<ToolStripMenuItem>().First(i => i.Text == top);
+            return heading.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text == entry);
+        }
+
+        [Fact]
+        public void WrongPasswordIsRefusedThenAListedUserSignsInToTheMainWindowWithTheServedMenu()
+        {
+            InNewProgram(nameof(SignIn));
+        }
+
+        public static bool SignIn()
+        {
+            StartIn();
+            using (LoginForm login = new LoginForm(Program.Login))
+            {
+                login.Show();
+                TextBox[] boxes = login.Controls.OfType<TextBox>().ToArray();
+                Button signIn = login.Controls.OfType<Button>().First(b => b.Text == "登录");
+                boxes[0].Text = "demo";
+                boxes[1].Text = "wrong";
+                signIn.PerformClick();
+                Assert.Contains("您的用户名密码错误", login.Message);
+                Assert.Equal(DialogResult.None, login.DialogResult);
+
+                boxes[1].Text = "demo123";
+                signIn.PerformClick();
+                Assert.Equal(DialogResult.OK, login.DialogResult);
+            }
+            Assert.Equal("10001", Authentication.UserID);
+
+            using (ControlBaseForm form = Program.OpenMainForm())
+            {
+                Assert.Same(form, MainFormFactory.MainForm);
+                Assert.Same(form, ServiceHelper.GetService<IApp>());
+                // the login reply's menu (the user's rights keep 债券 out)
+                XmlDocument reply = new XmlDocument();
+                reply.LoadXml(Authentication.ModuleXml);
+                Assert.Equal(reply.SelectNodes("//Menu/Item/@title").Cast<XmlNode>().Select(n => n.Value), form.MainMenu.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
+                Assert.Contains("行情", form.MainMenu.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
+                Assert.DoesNotContain("债券", form.MainMenu.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
+                Assert.Equal(0, form.ModuleTabs.TabPages.Count);
+            }
+            return true;
+        }
+
+        [Fact]
+        public void MenuEntryOpensItsModuleAsATabOrAsItsDialog()
+        {
+            InNewProgram(nameof(OpenFromMenu));
+        }
+
+        public static bool OpenFromMenu()
+        {
+            StartIn();
+            using (ControlBaseForm form = SignedInMainForm())
+            {
+                Menu(form, "股票", "指数分析").PerformClick();
+
+                Assert.Equal("指数分析", form.ModuleTabs.SelectedTabPage.Text);
+                Assert.IsType<global::ZentaTix.IndexAnalysisMain>(form.SelectedModule);
+
+                // the block manager is a dialog of the main window
+                Menu(form, "股票", "板块管理").PerformClick();
+                Assert.IsType<global::TorroVan.BlockDetails.BlockManageMainForm>(form.OwnedForms.Single());
+                Assert.Equal(1, form.ModuleTabs.TabPages.Count);
+            }
+            return true;
+        }
+
+        [Fact]
+        public void PagesNavigateByMenuAndTabAndCloseByTheirCloseBox()
+        {
+            InNewProgram(nameof(NavigateAndClose));
+        }
+
+        public static bool NavigateAndClose()
+        {
+            StartIn("Valuation");
+            using (ControlBaseForm form = SignedInMainForm())
+            {
+                Menu(form, "估值", "DDM估值").PerformClick();
+                ProbeModule valuation = (ProbeModule)form.SelectedModule;
+                Assert.Equal("ddm", valuation.Parameters["modType"]);
+                Menu(form, "股票", "指数分析").PerformClick();
+                Control analysis = form.SelectedModule;
+                Assert.Equal(1, valuation.LoadOuts);
+
+                // the same module's entry navigates its page instead of opening another
+                Menu(form, "估值", "WACC估值").PerformClick();
+                Assert.Same(valuation, form.SelectedModule);
+                Assert.Equal("wacc", valuation.Parameters["modType"]);
+                Assert.Equal(2, valuation.LoadIns);
+                Assert.Equal(2, form.ModuleTabs.TabPages.Count);
+
+                EMTabControl tabs = form.ModuleTabs;
+                int right = Enumerable.Range(0, tabs.Width).Last(x => tabs.GetTabPageByPoint(new System.Drawing.Point(x, 12)) == tabs.SelectedTabPage);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, right - 9, 12, 0) });
+
+                Assert.Equal(1, tabs.TabPages.Count);
+                Assert.True(valuation.IsDisposed);
+                Assert.Same(analysis, form.SelectedModule);
+            }
+            return true;
+        }
+
+        [Fact]
+        public void EntriesOfModulesNotInTheTableAreDisabledAndTheHomePageOpensOnlyWithTheQuoteModule()
+        {
+            InNewProgram(nameof(EntriesAndHomePage));
+        }
+
+        public static bool EntriesAndHomePage()
+        {
+            StartIn("quoteloader");
+            using (ControlBaseForm form = SignedInMainForm())
+            {
+                Application.DoEvents();
+
+                Assert.True(Menu(form, "股票", "指数分析").Enabled);
+                Assert.False(Menu(form, "股票", "条件选股").Enabled);
+                Assert.Equal("行情首页", form.ModuleTabs.SelectedTabPage.Text);
+                Assert.Equal("qm_defaultview", ((ControlBase)form.SelectedModule).Parameters["container"]);
+            }
+            return true;
+        }
+
+        [Fact]
+        public void ExpiredAccountIsRefusedWithTheExpiryMessage()
+        {
+            InNewProgram(nameof(Expired));
+        }
+
+        public static bool Expired()
+        {
+            StartIn();
+            Assert.Contains("您的帐号已经过期", Program.Login("expired", "expired123"));
+            return true;
+        }
+    }
+}
