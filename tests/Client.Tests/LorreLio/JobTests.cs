@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using CyriTo;
 using DevExpress.XtraEditors;
 using DraviNix;
+using LanraVel;
 using LorreLio;
 using LorreLio.BLL;
 using LorreLio.Models;
@@ -71,6 +72,69 @@ namespace Client.Tests.LorreLio
         }
 
         [Fact]
+        public void SavedSearchesAreStoredRenamedAndReordered()
+        {
+            string root;
+            using (ControlBaseForm main = LorreLioApp.StartShell(out root))
+            {
+                main.OpenPage("资讯搜索", "EM://InfoSearch?type=news", false);
+                InfoSearchPage page = (InfoSearchPage)main.SelectedModule;
+                foreach (string word in new[] { "银行", "航空" })
+                {
+                    LorreLioApp.WithPanel(() => LorreLioApp.Call(page, "AddSubscription_Click", null, EventArgs.Empty),
+                        panel => LorreLioApp.Keyword(panel, word), "orderAddButton_Click");
+                }
+                Assert.Equal(new[] { "我的新闻0", "我的新闻1" }, SavedSearches(main).Select(q => q[1]));
+
+                // 编辑第一个：从全部订阅中选它，改名保存
+                LorreLioApp.Answering(dialog =>
+                {
+                    MoreFavorit more = dialog as MoreFavorit;
+                    if (more != null)
+                    {
+                        if (LorreLioApp.Field<ListBox>(more, "listFavorit").Items.Count == 0)
+                            return false;
+                        LorreLioApp.Field<ListBox>(more, "listFavorit").SelectedIndex = 0;
+                        LorreLioApp.Call(more, "btnOK_Click", null, EventArgs.Empty);
+                        return true;
+                    }
+                    AdvancedSearchForm panel = dialog.Controls.OfType<AdvancedSearchForm>().FirstOrDefault();
+                    if (panel == null || !LorreLioApp.Field<KButton>(panel, "orderSaveButton").Enable)
+                        return false;
+                    Assert.Equal("银行", LorreLioApp.Field<TextEdit>(panel, "textEdit1").Text);
+                    Assert.Equal("我的新闻0", panel.textEditOrderName.Text);
+                    panel.textEditOrderName.Text = "银行要闻";
+                    LorreLioApp.Call(panel, "orderSaveButton_Click", null, null);
+                    return true;
+                }, () => LorreLioApp.Call(page, "EditSubscription_Click", null, EventArgs.Empty));
+
+                // 订阅管理：第一个下移，并且不在常用条件里显示
+                LorreLioApp.Answering(dialog =>
+                {
+                    FavoritManagment manage = dialog as FavoritManagment;
+                    DevExpress.XtraGrid.Views.Grid.GridView view = LorreLioApp.Field<DevExpress.XtraGrid.Views.Grid.GridView>(manage, "gridView1");
+                    if (view.RowCount < 2)
+                        return false;
+                    view.FocusedRowHandle = 0;
+                    LorreLioApp.Call(manage, "simpleButton2_Click", null, EventArgs.Empty);
+                    LorreLioApp.Call(manage, "gridView1_RowCellClick", view, new DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs(
+                        new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0), 1, view.Columns[0], null));
+                    LorreLioApp.Call(manage, "simpleButton4_Click", null, EventArgs.Empty);
+                    return true;
+                }, () => LorreLioApp.Call(page, "ManageSubscription_Click", null, EventArgs.Empty));
+
+                Assert.Equal(new[] { "我的新闻1|true", "银行要闻|false" }, SavedSearches(main).Select(q => q[1] + "|" + q[2]));
+            }
+        }
+
+        /// <summary>The news searches the data stand-in keeps for the user: id, name, display.</summary>
+        private static string[][] SavedSearches(ControlBaseForm main)
+        {
+            string reply = main.DataQuery.QueryIndex("{\"request\":\"getQueryList\",\"cid\":\"" + Authentication.UserID + "\",\"h\":\"H1\",\"limit\":\"\"}").ToString();
+            return Newtonsoft.Json.Linq.JObject.Parse(reply)["records"].Select(r => new[] { (string)r["id"], (string)r["name"], ((string)r["display"]).ToLowerInvariant() }).ToArray();
+        }
+
+        [Fact]
         public void DownloadSavesTheFileWhereTheUserChose()
         {
             string root;
@@ -96,49 +160,141 @@ namespace Client.Tests.LorreLio
         }
 
         [Fact]
-        public void ReportIsCollectedIntoAFolderAndMovedToAnother()
+        public void FavouritesFoldersAreManagedAndAReportIsCollectedAndMoved()
         {
             string root;
-            using (ControlBaseForm main = LorreLioApp.Start(out root))
+            using (ControlBaseForm main = LorreLioApp.StartShell(out root))
             {
                 Commons.DicMenuList.Clear();
-                using (CollectReportForm add = new CollectReportForm("RR0001", "示例银行：息差企稳，资产质量改善", "H3"))
+                // 收藏夹管理：新建两个文件夹，改名一个，删除另一个
+                main.OpenPage("收藏夹管理", "EM://FavMenuManage", false);
+                FavMenuManageForm manage = Application.OpenForms.OfType<FavMenuManageForm>().Single();
+                MenuTreeList tree = LorreLioApp.Field<MenuTreeList>(manage, "tree");
+                Assert.True(LorreLioApp.PumpUntil(() => Names(tree).Length == 2));
+                foreach (string name in new[] { "银行研究", "临时" })
                 {
-                    add.Show();
-                    ComboBoxEdit folders = LorreLioApp.Field<ComboBoxEdit>(add, "ddlMenu");
-                    Assert.True(LorreLioApp.PumpUntil(() => folders.Properties.Items.Count == 1));
                     LorreLioApp.Answering(f =>
                     {
-                        LorreLioApp.Field<TextBox>(f, "txtName").Text = "银行研究";
+                        LorreLioApp.Field<TextBox>(f, "txtName").Text = name;
                         LorreLioApp.Field<Button>(f, "btnOK").PerformClick();
                         return true;
-                    }, () => LorreLioApp.Call(add, "btnAddMenu_Click", null, EventArgs.Empty));
-                    Assert.Equal(new object[] { "我的资讯收藏", "银行研究" }, folders.Properties.Items.Cast<object>());
-                    Assert.Equal(1, folders.SelectedIndex);
-                    folders.SelectedIndex = 0;
-                    LorreLioApp.Answering(f => f is JumpForm, () => LorreLioApp.Call(add, "btnAddContents_Click", null, EventArgs.Empty));
-                    Assert.Equal(DialogResult.OK, add.DialogResult);
+                    }, () => LorreLioApp.Call(manage, "btnAdd_Click", null, EventArgs.Empty));
                 }
-                string firstFolder = Commons.DicMenuList.First().Key;
-                string other = Commons.DicMenuList.Last().Key;
-                Assert.Equal(new[] { "RR0001" }, FolderItems(main, firstFolder));
+                Assert.Equal(new[] { "资讯收藏夹", "我的资讯收藏", "银行研究", "临时" }, Names(tree));
+                tree.treeList.FocusedNode = tree.treeList.Nodes[0].Nodes[1];
+                LorreLioApp.Call(manage, "btnRename_Click", null, EventArgs.Empty);
+                LorreLioApp.All(tree.treeList).OfType<TextBox>().Single().Text = "银行业研究";
+                tree.treeList.CloseEditor();
+                tree.treeList.FocusedNode = tree.treeList.Nodes[0].Nodes[2];
+                string question = null;
+                LorreLioApp.Answering(box => (question = LorreLioApp.Confirm(box)) != null, () => LorreLioApp.Call(manage, "btnDel_Click", null, EventArgs.Empty));
+                Assert.Equal("确定要删除该目录吗？", question);
+                Assert.Equal(new[] { "资讯收藏夹", "我的资讯收藏", "银行业研究" }, Names(tree));
+                manage.Close();
 
-                List<Rpt> picked = new List<Rpt> { new Rpt("RR0001", "H3") };
-                using (CollectReportForm move = new CollectReportForm(firstFolder, picked))
+                // 搜索结果中的一条收藏到默认文件夹
+                main.OpenPage("研报搜索", "EM://InfoSearch?type=researchReport", false);
+                InfoSearchPage search = (InfoSearchPage)main.SelectedModule;
+                LorreLioApp.WithPanel(() => LorreLioApp.Call(search, "AdvancedSearch_Click", null, EventArgs.Empty),
+                    panel => LorreLioApp.Keyword(panel, "示例银行"), "searchButton_Click");
+                LorreLioApp.Answering(f =>
                 {
-                    move.Show();
+                    CollectReportForm collect = f as CollectReportForm;
+                    if (collect == null)
+                        return f is JumpForm;
+                    ComboBoxEdit folders = LorreLioApp.Field<ComboBoxEdit>(collect, "ddlMenu");
+                    if (folders.Properties.Items.Count < 2)
+                        return false;
+                    Assert.Equal("示例银行：息差企稳，资产质量改善", LorreLioApp.Field<TextEdit>(collect, "txtPRTName").Text);
+                    folders.SelectedIndex = 0;
+                    collect.BeginInvoke((Action)(() => LorreLioApp.Call(collect, "btnAddContents_Click", null, EventArgs.Empty)));
+                    return true;
+                }, () => LorreLioApp.Call(search, "Collect_Click", null, EventArgs.Empty));
+
+                // 我的收藏：把它移到另一个文件夹
+                main.OpenPage("我的收藏", "EM://InfoFavorite", false);
+                InfoFavoritePage favorites = (InfoFavoritePage)main.SelectedModule;
+                ListBox menus = LorreLioApp.Field<ListBox>(favorites, "listMenus");
+                DataGridView items = LorreLioApp.Field<DataGridView>(favorites, "gridItems");
+                Assert.Equal(new[] { "我的资讯收藏", "银行业研究" }, menus.Items.Cast<string>());
+                Assert.Equal(new[] { "示例银行：息差企稳，资产质量改善" }, items.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["title"].Value));
+                items.Rows[0].Selected = true;
+                List<string> messages = new List<string>();
+                LorreLioApp.Answering(f =>
+                {
+                    CollectReportForm move = f as CollectReportForm;
+                    if (move == null)
+                    {
+                        messages.Add(LorreLioApp.Confirm(f));
+                        return true;
+                    }
                     ComboBoxEdit folders = LorreLioApp.Field<ComboBoxEdit>(move, "ddlMenu");
-                    Assert.True(LorreLioApp.PumpUntil(() => folders.Properties.Items.Count == 2));
+                    if (folders.Properties.Items.Count < 2)
+                        return false;
                     folders.SelectedIndex = 1;
-                    List<string> messages = CyriToApp.WithDialogs(() => LorreLioApp.Call(move, "btnAddContents_Click", null, EventArgs.Empty));
-                    Assert.Equal(new[] { "变更目录成功!" }, messages);
-                }
-                Assert.Empty(FolderItems(main, firstFolder));
-                Assert.Equal(new[] { "RR0001" }, FolderItems(main, other));
-                FavMenu remembered;
-                Assert.True(LocalDataRetriver.TryGetUserFavMenu(out remembered));
-                Assert.Equal(other, remembered.id);
+                    move.BeginInvoke((Action)(() => LorreLioApp.Call(move, "btnAddContents_Click", null, EventArgs.Empty)));
+                    return true;
+                }, () => LorreLioApp.Call(favorites, "ChangeMenu_Click", null, EventArgs.Empty));
+
+                Assert.Equal(new[] { "变更目录成功!" }, messages);
+                Assert.Equal(0, items.Rows.Count);
+                menus.SelectedIndex = 1;
+                Assert.Equal(new[] { "RR0001" }, items.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["id"].Value));
             }
+        }
+
+        [Fact]
+        public void IndicatorAndNewsSecuritiesPickersReturnTheChoice()
+        {
+            string root;
+            using (ControlBaseForm main = LorreLioApp.StartShell(out root))
+            {
+                main.OpenPage("指标设置", "EM://FundIndicator", false);
+                IndicatorSettingForm setting = Application.OpenForms.OfType<IndicatorSettingForm>().Single();
+                IndicatorTree tree = LorreLioApp.Field<IndicatorTree>(setting, "tree");
+                Assert.True(LorreLioApp.PumpUntil(() => tree.treeList.Nodes.Count == 2));
+                tree.treeList.Nodes[0].Nodes[2].Checked = true;
+                tree.treeList.Nodes[1].Nodes[0].Checked = false;
+                LorreLioApp.Call(setting, "btnOK_Click", null, EventArgs.Empty);
+                Assert.Equal(DialogResult.OK, setting.DialogResult);
+                Assert.Equal(new[] { "100", "101" }, setting.SelectedIndicators);
+                Assert.Equal(new[] { "102" }, setting.SelectedCharts);
+                Assert.True(setting.IsDisposed);
+
+                main.OpenPage("指标设置", "EM://FundIndicator", false);
+                setting = Application.OpenForms.OfType<IndicatorSettingForm>().Single();
+                tree = LorreLioApp.Field<IndicatorTree>(setting, "tree");
+                Assert.True(LorreLioApp.PumpUntil(() => tree.treeList.Nodes.Count == 2));
+                Assert.True(tree.treeList.Nodes[0].Nodes[2].Checked);
+                Assert.False(tree.treeList.Nodes[1].Nodes[0].Checked);
+                setting.Close();
+
+                main.OpenPage("新闻搜索", "EM://InfoSearch?type=news", false);
+                InfoSearchPage page = (InfoSearchPage)main.SelectedModule;
+                string stockTab = null;
+                LorreLioApp.WithPanel(() => LorreLioApp.Call(page, "AdvancedSearch_Click", null, EventArgs.Empty), panel =>
+                {
+                    ImportByManualControlNews picker = LorreLioApp.Field<ImportByManualControlNews>(panel, "importByManualControl1");
+                    picker.SecurityCallBack(new Security { EmCode = "600901.SH", Chinese = "示例银行", UserDefine = "600901", StrTypeCode = "1" });
+                    stockTab = LorreLioApp.Field<List<KTabPage>>(panel, "tabpage").Single(t => t.Text == "股票").SubText;
+                }, "searchButton_Click");
+
+                Assert.Equal("示例银行", stockTab);
+                DataGridView grid = LorreLioApp.Field<DataGridView>(page, "gridResult");
+                Assert.Equal(new[] { "示例银行发布年度业绩" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["title"].Value));
+            }
+        }
+
+        /// <summary>The folder names the favourites tree shows, root first.</summary>
+        private static string[] Names(MenuTreeList tree)
+        {
+            List<string> names = new List<string>();
+            foreach (DevExpress.XtraTreeList.Nodes.TreeListNode node in tree.treeList.Nodes)
+            {
+                names.Add(node.GetDisplayText("Name"));
+                names.AddRange(node.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetDisplayText("Name")));
+            }
+            return names.ToArray();
         }
 
         /// <summary>The items the data stand-in holds in a folder.</summary>
