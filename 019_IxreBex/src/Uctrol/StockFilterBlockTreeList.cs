@@ -24,6 +24,14 @@ namespace IxreBex.Uctrol
             InitializeComponent();
         }
 
+        /// <summary>
+        /// 选中的叶子板块(发布代码 -> BlockSectorEntity)，随勾选更新
+        /// </summary>
+        public Hashtable CheckedChildNodes
+        {
+            get { return _checkedChildNodes; }
+        }
+
         public Hashtable BlockUrlParameters
         {
             get { return _blockUrlParameters; }
@@ -59,10 +67,9 @@ namespace IxreBex.Uctrol
                 {
                     //股票
                     case EBlockCategory.Stock:
+                        // 股票板块、筛选板块、板块属性在板块树分类中同为STOCK
                         this.BindSysTreeList(
-                            TorroVan.Comm.BlockTreeListCategory.StockBlock,
-                            TorroVan.Comm.BlockTreeListCategory.StockFilter,
-                            TorroVan.Comm.BlockTreeListCategory.BlockAttribute);
+                            TorroVan.Comm.BlockTreeListCategory.STOCK);
                         // Ticks the default sector, then expands every ancestor so the ticked node
                         // is visible. If the code is not found, nothing is expanded.
                         DevExpress.XtraTreeList.Nodes.TreeListNode tnode = this.SetSpeicalNodeCheckState("001004");

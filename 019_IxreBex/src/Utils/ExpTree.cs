@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using IxreBex.Utils;
-using TorroVan.Entity;
 using QuateMex.Entity;
 using System.Globalization;
 using System.Data;

@@ -8,7 +8,7 @@ namespace CyriTo
     /// <summary>
     /// 模块基类：主窗体按URL创建模块、填Parameters、加为标签页，切入/切出时触发LoadIn/LoadOut
     /// </summary>
-    public class ControlBase : UserControl
+    public class ControlBase : DevExpress.XtraEditors.XtraUserControl
     {
         private Hashtable parameters = new Hashtable();
         private object[,] excelValues;
