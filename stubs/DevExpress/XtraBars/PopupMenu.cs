@@ -9,8 +9,11 @@ using DevExpress.Utils.Menu;
 namespace DevExpress.XtraBars
 {
     [ToolboxItem(true)]
-    public class PopupMenu : Component, IDXDropDownControl, IBarDropDown
+    public class PopupMenu : Component, IDXDropDownControl, IBarDropDown, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
+
         private readonly ContextMenuStrip menu = new ContextMenuStrip();
         private readonly LinkHost host;
 
