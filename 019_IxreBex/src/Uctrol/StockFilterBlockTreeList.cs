@@ -67,6 +67,7 @@ namespace IxreBex.Uctrol
                 {
                     //股票
                     case EBlockCategory.Stock:
+                    case EBlockCategory.STOCK: // "stock" parses to STOCK, the first of the two spellings
                         // 股票板块、筛选板块、板块属性在板块树分类中同为STOCK
                         this.BindSysTreeList(
                             TorroVan.Comm.BlockTreeListCategory.STOCK);

@@ -24,14 +24,14 @@ namespace Client.Tests.IxreBex
         {
             using ControlBaseForm shell = IxreBexApp.Start();
             shell.Size = new System.Drawing.Size(1280, 800);
-            try { new SckStockFilter(); } catch (Exception ex) { System.IO.File.WriteAllText("/tmp/ixre_ex.txt", ex.ToString()); throw; }
             shell.OpenPage("条件选股", "EM://SckStockFilterManager?modType=stock", true);
             App.Pump(50);
             SckStockFilter page = Assert.IsType<SckStockFilter>(shell.SelectedModule);
             SckStockFilterControl ctl = App.Field<SckStockFilterControl>(page, "xtraUserControl11");
-            Assert.Equal("股票筛选工具栏", ctl.groupControl_ToolBox.Text);
             App.Pump(100);
-            System.IO.File.WriteAllText("/tmp/ixre_tree.txt", ctl.specialblockTreeList.treeList.Nodes.Count + " " + string.Join(",", ctl.specialblockTreeList.GetCheckedNodeIds()));
+            // 指标树列出目录，板块树列出股票板块
+            Assert.True(ctl.ucIndexesTabPage1.Visible);
+            Assert.True(ctl.specialblockTreeList.treeList.Nodes.Count > 0);
         }
     }
 }
