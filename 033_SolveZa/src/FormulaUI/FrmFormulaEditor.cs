@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 using LorreNor;
+using DalsaVexInd;
 using DalsaVexDataCore;
 using ScintillaNET;
 using CyriTo;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using SolveZa.Base;
 using DalsaVexDataCore;
 using LorreNor;
+using DalsaVexInd;
 using System.Drawing;
 using EmQInd;
 

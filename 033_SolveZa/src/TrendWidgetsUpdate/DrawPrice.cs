@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using LorreNor;
+using DalsaVexInd;
 using SolveZa.Service;
 
 namespace SolveZa.TrendWidgetsUpdate

@@ -1,4 +1,5 @@
 using LorreNor;
+using DalsaVexInd;
 using DalsaVexDataCore;
 using EldaZo;
 using DalmeNex;
