@@ -98,7 +98,7 @@ namespace DalsaVexInd
         public FormulaPara[] ParaData;
         public int ParaCount;
         public string[] ParaTipName;
-        public Rectangle IndicatorRegion;
+        public Region IndicatorRegion;
         public bool FlagIndicatorSelected;
         public List<QuoteDataStru> QuoteData = new List<QuoteDataStru>();
 

@@ -215,6 +215,11 @@ namespace LorreNor
         SingaporeIndex = 110,
         TaiwanIndex = 111,
 
+        // K 线按市场取复权方式时用的市场名（外盘、港股、新加坡）
+        Market_Foreign = OSFutures,
+        Market_Hongkong = HK,
+        Market_Singapore = OSFuturesSGX,
+
         // 行情界面(SolveZa)按交易所、板块、品种细分的证券类型
         AHStock = 1000,
         Ashares = 1001,

@@ -94,6 +94,23 @@ namespace SolveZa.Base
         /// <summary>
         /// 承载本容器的控件(一般为CtrlCommon)，子容器随之设置
         /// </summary>
+        /// <summary>是否激活（字段本身，不触发 OnActive/OnDeactive）</summary>
+        protected bool active
+        {
+            get { return au; }
+            set { au = value; }
+        }
+
+        /// <summary>把焦点交给某个容器（承载控件为 CtrlCommon 时）</summary>
+        public void SetFocuse(QuoteControlBase controlBase)
+        {
+            CtrlCommon common = ParentControl as CtrlCommon;
+            if (common != null)
+            {
+                common.SetFocuse(controlBase);
+            }
+        }
+
         public Control ParentControl
         {
             get { return _parentControl; }

@@ -7,13 +7,9 @@ using System.Drawing.Drawing2D;
 using LorreNor;
 using DalsaVexInd;
 using EmQTCP;
-using EmQTCP.Quote;
 using SolveZa.Base;
-using SolveZa.BasicFunction;
 using System.Drawing.Imaging;
 using DalsaVexDataIO;
-using LorreNor.BasicComponent;
-using DalsaVexDataCore.BasicModel;
 using DalsaVexDataCore;
 
 namespace SolveZa.KLineComponent
