@@ -32,6 +32,12 @@ namespace DalsaVexDataCore
             }
         }
 
+        public Image Up { get { return Placeholder("Up"); } }
+
+        /// <summary>画线工具用的光标（画笔、橡皮；程序没有光标资源，用系统光标）</summary>
+        public static System.Windows.Forms.Cursor CurPencil { get { return System.Windows.Forms.Cursors.Cross; } }
+        public static System.Windows.Forms.Cursor CurRubber { get { return System.Windows.Forms.Cursors.No; } }
+
         public Image ArcNormal { get { return Placeholder("ArcNormal"); } }
         public Image ArcPass { get { return Placeholder("ArcPass"); } }
         public Image ArcSelected { get { return Placeholder("ArcSelected"); } }

@@ -24,7 +24,8 @@ namespace DalsaVexDataCore
             switch (linetype)
             {
                 case FORMULA_LINETYPE.LINETYPE_STICK:
-                    return PicType.ptStick;
+                    // 柱线（如成交量）画成量柱
+                    return PicType.ptDrawVolumeLinePillar;
                 case FORMULA_LINETYPE.LINETYPE_DOTLINE:
                     return PicType.DottedLine;
                 case FORMULA_LINETYPE.LINETYPE_MACD:

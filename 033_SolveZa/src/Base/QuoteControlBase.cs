@@ -101,6 +101,9 @@ namespace SolveZa.Base
             set { au = value; }
         }
 
+        /// <summary>K 线画线工具是否处于选中（画线）状态</summary>
+        public bool DrawToolsSelected { get; set; }
+
         /// <summary>把焦点交给某个容器（承载控件为 CtrlCommon 时）</summary>
         public void SetFocuse(QuoteControlBase controlBase)
         {

@@ -914,7 +914,7 @@ namespace SolveZa.KLineComponent
             // market-specific adjustment type.
             if (indi.IndicatorName == "资金博弈" || indi.IndicatorName == "资金趋势" || indi.IndicatorName == "DDX" || indi.IndicatorName == "DDY" || indi.IndicatorName == "DDZ")
             {
-                if (Market == Market.Market_Foreign || Market == Market.Market_Hongkong || Market == Market.Market_Singapore)
+                if (Market == MarketType.Market_Foreign || Market == MarketType.Market_Hongkong || Market == MarketType.Market_Singapore)
                 {
                     DllImportHelper.ExecuteFormulaWithExtraConst((int)indi.Formtype, indi.IndicatorName, Code, parent.KLineCycle, (int)Market, parent.SpecifiedMarketDivideType, ref foResult);
                 }
