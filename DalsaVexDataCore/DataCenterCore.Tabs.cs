@@ -91,3 +91,38 @@ namespace DalsaVexDataCore
         }
     }
 }
+
+namespace DalsaVexDataCore
+{
+    public partial class DataCenterCore
+    {
+        private FormulaDict _formulaDict;
+        private readonly Dictionary<string, FormulaDict.FormulaFunction> _formulaFunctions = new Dictionary<string, FormulaDict.FormulaFunction>();
+
+        /// <summary>公式分类（公式类型、子类、画法）</summary>
+        public FormulaDict FormulaDict
+        {
+            get
+            {
+                lock (_sync)
+                {
+                    if (_formulaDict == null)
+                    {
+                        _formulaDict = FormulaDict.Load(Path.Combine(PathUtilities.CfgPath, "FormulaDict.xml"), _formulaFunctions);
+                    }
+                    return _formulaDict;
+                }
+            }
+        }
+
+        /// <summary>公式函数的说明，键为大写函数名</summary>
+        public Dictionary<string, FormulaDict.FormulaFunction> FormulaFunctionsDictionary
+        {
+            get
+            {
+                FormulaDict dict = FormulaDict;
+                return _formulaFunctions;
+            }
+        }
+    }
+}

@@ -9,6 +9,7 @@ using DalsaVexInd;
 using DalsaVexDataCore;
 using ScintillaNET;
 using CyriTo;
+using GalraNix.Helper;
 
 namespace SolveZa.FormulaUI
 {

@@ -8,7 +8,7 @@ using System.Text;
 using LorreNor;
 using ScintillaNET;
 using DalsaVexDataCore;
-using EmQDataIO;
+using DalsaVexDataIO;
 
 using CyriTo;
 
