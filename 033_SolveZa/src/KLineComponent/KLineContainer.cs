@@ -122,6 +122,11 @@ namespace SolveZa.KLineComponent
 
         public KLineContainer(int count)
         {
+            MenuItemCoordType = new ToolStripMenuItem("坐标");
+            MenuItemSubNormal = new ToolStripMenuItem("普通坐标");
+            MenuItemSubLogarithmic = new ToolStripMenuItem("对数坐标");
+            MenuItemSubPercentage = new ToolStripMenuItem("百分比坐标");
+            MenuItemCoordType.DropDownItems.AddRange(new ToolStripItem[] { MenuItemSubNormal, MenuItemSubLogarithmic, MenuItemSubPercentage });
             ChartMain = new KLineQuoteChartBase(ChartType.Main) { ParentControl = this };
             ChartMain.Data = new List<Indicator> { IndiKline };
             ShowChartList.Add(ChartMain);
@@ -131,12 +136,11 @@ namespace SolveZa.KLineComponent
                 sub.Data = new List<Indicator> { NewSubIndicator(DefaultSubIndicators[i - 1]) };
                 ShowChartList.Add(sub);
             }
+            foreach (KLineQuoteChartBase chart in ShowChartList)
+            {
+                chart.CorType = CoordType.Normal;
+            }
             KlineCoordX = new KLineCoordX { ParentControl = this };
-            MenuItemCoordType = new ToolStripMenuItem("坐标");
-            MenuItemSubNormal = new ToolStripMenuItem("普通坐标");
-            MenuItemSubLogarithmic = new ToolStripMenuItem("对数坐标");
-            MenuItemSubPercentage = new ToolStripMenuItem("百分比坐标");
-            MenuItemCoordType.DropDownItems.AddRange(new ToolStripItem[] { MenuItemSubNormal, MenuItemSubLogarithmic, MenuItemSubPercentage });
             ChartMain.QuoteAveFlag = true;
             ChangeHPanelCount(Math.Max(1, Math.Min(MaxPanels, count)));
             _hNumPanels = Charts.Count;

@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DalsaVexInd;
+using LorreNor;
+using SolveZa.KLineComponent;
+using Xunit;
+using Client.Tests.QuoteServer;
+
+namespace Client.Tests.SolveZa
+{
+    /// <summary>The K-line screen of 600901.SH fed by the quote-server stand-in.</summary>
+    [Collection("WinForms")]
+    public class KLineTests : IClassFixture<QuoteServerFixture>
+    {
+        private const int Bank = 101;
+        private readonly QuoteServerFixture f;
+
+        public KLineTests(QuoteServerFixture fixture)
+        {
+            f = fixture;
+            if (!DetailData.EmCodeToUnicode.ContainsKey("600901.SH"))
+                Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
+        }
+
+        [Fact]
+        public void DayKLine_DrawsBarsAndComputesMovingAverages()
+        {
+            Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
+            using (Panel host = new Panel())
+            using (Bitmap bmp = new Bitmap(800, 600))
+            {
+                KlineContainerConstructor screen = new KlineContainerConstructor(3) { ParentControl = host };
+                screen.SetMarket(DllImportHelper.GetMarketType(Bank));
+                screen.SetCode(Bank, false);
+                screen.Active = true;
+                screen.ClientRectangle = new Rectangle(0, 0, 800, 600);
+                KLineContainer k = screen.CurrentKlineContainer;
+                k.GetAndDealKData();
+                using (Graphics g = Graphics.FromImage(bmp))
+                    screen.DrawBackground(g);
+
+                Assert.True(k.KData.Count > 0 && k.CurrentNumber > 0);
+                // The main chart's MA lines come from the formula engine: MA1 is the 5-bar mean of the closes.
+                Indicator ma = k.ChartMain.Data.Single(i => i.IndicatorName == "MA");
+                Assert.Equal(4, ma.QuoteData.Count);
+                int last = k.KData.Count - 1;
+                float mean = k.KData.Skip(last - 4).Take(5).Average(b => b.Close);
+                Assert.Equal(mean, ma.QuoteData[0].QuoteDataList[last], 2);
+                // Rising bars are drawn in the rise colour inside the main chart.
+                Rectangle main = k.ChartMain.DataArea;
+                Color up = ColorThemeManager.CurrentColorTheme.ColorUp;
+                bool drawn = false;
+                for (int x = main.Left; x < main.Right && !drawn; x++)
+                    for (int y = main.Top; y < main.Bottom && !drawn; y++)
+                        drawn = bmp.GetPixel(x, y).ToArgb() == up.ToArgb();
+                Assert.True(drawn);
+            }
+        }
+    }
+}
