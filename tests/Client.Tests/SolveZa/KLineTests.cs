@@ -31,7 +31,12 @@ namespace Client.Tests.SolveZa
             using (Panel host = new Panel())
             using (Bitmap bmp = new Bitmap(800, 600))
             {
-                KlineContainerConstructor screen = new KlineContainerConstructor(3) { ParentControl = host };
+                // Set up as the stock page (CtrlQuoteStock) sets up its K-line tab.
+                KlineContainerConstructor screen = new KlineContainerConstructor(2)
+                {
+                    ParentControl = host, HasTopReRec = true, HasHTabFlag = true, HasCoordinateY = true, HasCoordinateX = true,
+                    HasTitle = true, HasAction = true, HasNoticeFlag = true, HasDataTitle = true
+                };
                 screen.SetMarket(DllImportHelper.GetMarketType(Bank));
                 screen.SetCode(Bank, false);
                 screen.Active = true;
