@@ -5,9 +5,11 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 using LorreNor;
+using DalsaVexInd;
 using DalsaVexDataCore;
 using ScintillaNET;
 using CyriTo;
+using GalraNix.Helper;
 
 namespace SolveZa.FormulaUI
 {
