@@ -9,6 +9,11 @@ namespace Client.Tests.SolveZa
     [Collection("WinForms")]
     public class FormulaManagerTests
     {
+        public FormulaManagerTests()
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+        }
+
         [Fact]
         public void FormulaListShowsTheSystemFormulasUnderTheirTypeAndSubtype()
         {

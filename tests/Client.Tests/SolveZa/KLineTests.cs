@@ -19,6 +19,7 @@ namespace Client.Tests.SolveZa
 
         public KLineTests(QuoteServerFixture fixture)
         {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
             f = fixture;
             if (!DetailData.EmCodeToUnicode.ContainsKey("600901.SH"))
                 Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
