@@ -209,7 +209,7 @@ namespace Client.Tests.EmStart
                 Application.DoEvents();
 
                 Assert.True(Menu(form, "股票", "指数分析").Enabled);
-                Assert.False(Menu(form, "股票", "条件选股").Enabled);
+                Assert.False(Menu(form, "估值", "DDM估值").Enabled);
                 Assert.Equal("行情首页", form.ModuleTabs.SelectedTabPage.Text);
                 Assert.Equal("qm_defaultview", ((ControlBase)form.SelectedModule).Parameters["container"]);
             }
