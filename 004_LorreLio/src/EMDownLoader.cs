@@ -435,7 +435,7 @@ namespace LorreLio
             // 
             this.btnOpen.Location = new System.Drawing.Point(70, 40);
             this.btnOpen.Name = "btnOpen";
-            this.btnOpen.Size = new System.Drawing.Size(70, 21);
+            this.btnOpen.Size = new System.Drawing.Size(70, 25);
             this.btnOpen.TabIndex = 2;
             this.btnOpen.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular);
             this.btnOpen.Text = "打开";
@@ -444,7 +444,7 @@ namespace LorreLio
             //btnSave 
             this.btnSave.Location = new System.Drawing.Point(150, 40);
             this.btnSave.Name = "btnSave";
-            this.btnSave.Size = new System.Drawing.Size(70, 21);
+            this.btnSave.Size = new System.Drawing.Size(70, 25);
             this.btnSave.TabIndex = 2;
             this.btnSave.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular);
             this.btnSave.Text = "保存";
@@ -453,7 +453,7 @@ namespace LorreLio
             // 
             this.btnCancel.Location = new System.Drawing.Point(230, 40);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(70, 21);
+            this.btnCancel.Size = new System.Drawing.Size(70, 25);
             this.btnCancel.TabIndex = 2;
             this.btnCancel.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular);
             this.btnCancel.Text = "取消";

@@ -106,7 +106,7 @@ namespace LorreLio
             // btnOK
             // 
             this.btnOK.Location = new Point(116, 206);
-            this.btnOK.Size = new Size(75, 23);
+            this.btnOK.Size = new Size(75, 25);
             this.btnOK.Text = "确定";
             this.btnOK.Click += new EventHandler(this.btnOK_Click);
             // 
@@ -114,7 +114,7 @@ namespace LorreLio
             // 
             this.btnCancel.DialogResult = DialogResult.Cancel;
             this.btnCancel.Location = new Point(197, 206);
-            this.btnCancel.Size = new Size(75, 23);
+            this.btnCancel.Size = new Size(75, 25);
             this.btnCancel.Text = "取消";
             // 
             // MoreFavorit
@@ -125,7 +125,7 @@ namespace LorreLio
             this.Controls.Add(this.listFavorit);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.btnCancel);
-            this.Font = new Font("宋体", 12F, FontStyle.Regular, GraphicsUnit.Pixel);
+            this.Font = new Font("SimSun", 12F, FontStyle.Regular, GraphicsUnit.Pixel);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;

@@ -71,7 +71,7 @@ namespace LorreLio.PopWindows
             // btnOK
             // 
             this.btnOK.Location = new Point(140, 52);
-            this.btnOK.Size = new Size(75, 23);
+            this.btnOK.Size = new Size(75, 25);
             this.btnOK.Text = "确定";
             this.btnOK.Click += new EventHandler(this.btnOK_Click);
             // 
@@ -79,7 +79,7 @@ namespace LorreLio.PopWindows
             // 
             this.btnCancel.DialogResult = DialogResult.Cancel;
             this.btnCancel.Location = new Point(221, 52);
-            this.btnCancel.Size = new Size(75, 23);
+            this.btnCancel.Size = new Size(75, 25);
             this.btnCancel.Text = "取消";
             // 
             // AddMenuForm
@@ -91,7 +91,7 @@ namespace LorreLio.PopWindows
             this.Controls.Add(this.txtName);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.btnCancel);
-            this.Font = new Font("宋体", 12F, FontStyle.Regular, GraphicsUnit.Pixel);
+            this.Font = new Font("SimSun", 12F, FontStyle.Regular, GraphicsUnit.Pixel);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;

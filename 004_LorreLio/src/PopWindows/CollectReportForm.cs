@@ -306,7 +306,7 @@ namespace LorreLio.PopWindows
             this.btnAddMenu.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.Style3D;
             this.btnAddMenu.Location = new System.Drawing.Point(308, 75);
             this.btnAddMenu.Name = "btnAddMenu";
-            this.btnAddMenu.Size = new System.Drawing.Size(92, 23);
+            this.btnAddMenu.Size = new System.Drawing.Size(92, 25);
             this.btnAddMenu.TabIndex = 5;
             this.btnAddMenu.Text = "新建文件夹";
             this.btnAddMenu.Click += new EventHandler(this.btnAddMenu_Click);
@@ -319,7 +319,7 @@ namespace LorreLio.PopWindows
             this.btnAddContents.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.Style3D;
             this.btnAddContents.Location = new System.Drawing.Point(195, 110);
             this.btnAddContents.Name = "btnAddContents";
-            this.btnAddContents.Size = new System.Drawing.Size(92, 23);
+            this.btnAddContents.Size = new System.Drawing.Size(92, 25);
             this.btnAddContents.TabIndex = 6;
             this.btnAddContents.Text = "添加";
             this.btnAddContents.Click += new EventHandler(this.btnAddContents_Click);
@@ -332,7 +332,7 @@ namespace LorreLio.PopWindows
             this.btnCancel.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.Style3D;
             this.btnCancel.Location = new System.Drawing.Point(308, 110);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(92, 23);
+            this.btnCancel.Size = new System.Drawing.Size(92, 25);
             this.btnCancel.TabIndex = 7;
             this.btnCancel.Text = "取消";
             this.btnCancel.Click += new EventHandler(this.btnCancel_Click);

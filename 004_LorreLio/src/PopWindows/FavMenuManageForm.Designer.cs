@@ -38,7 +38,7 @@ namespace LorreLio.PopWindows
             this.btnAdd.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.Style3D;
             this.btnAdd.Location = new System.Drawing.Point(34, 453);
             this.btnAdd.Name = "btnAdd";
-            this.btnAdd.Size = new System.Drawing.Size(75, 23);
+            this.btnAdd.Size = new System.Drawing.Size(75, 25);
             this.btnAdd.TabIndex = 1;
             this.btnAdd.Text = "新建文件夹";
             this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
@@ -51,7 +51,7 @@ namespace LorreLio.PopWindows
             this.btnDel.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.Style3D;
             this.btnDel.Location = new System.Drawing.Point(234, 453);
             this.btnDel.Name = "btnDel";
-            this.btnDel.Size = new System.Drawing.Size(75, 23);
+            this.btnDel.Size = new System.Drawing.Size(75, 25);
             this.btnDel.TabIndex = 2;
             this.btnDel.Text = "删除";
             this.btnDel.Click += new System.EventHandler(this.btnDel_Click);
@@ -64,7 +64,7 @@ namespace LorreLio.PopWindows
             this.btnClose.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.Style3D;
             this.btnClose.Location = new System.Drawing.Point(334, 453);
             this.btnClose.Name = "btnClose";
-            this.btnClose.Size = new System.Drawing.Size(75, 23);
+            this.btnClose.Size = new System.Drawing.Size(75, 25);
             this.btnClose.TabIndex = 3;
             this.btnClose.Text = "关闭";
             this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
@@ -77,7 +77,7 @@ namespace LorreLio.PopWindows
             this.btnRename.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.Style3D;
             this.btnRename.Location = new System.Drawing.Point(134, 453);
             this.btnRename.Name = "btnRename";
-            this.btnRename.Size = new System.Drawing.Size(75, 23);
+            this.btnRename.Size = new System.Drawing.Size(75, 25);
             this.btnRename.TabIndex = 4;
             this.btnRename.Text = "重命名";
             this.btnRename.Click += new System.EventHandler(this.btnRename_Click);

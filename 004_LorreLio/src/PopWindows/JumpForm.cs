@@ -31,7 +31,7 @@ namespace LorreLio.PopWindows
             lblMessage.Dock = DockStyle.Fill;
             lblMessage.TextAlign = ContentAlignment.MiddleCenter;
             lblMessage.BorderStyle = BorderStyle.FixedSingle;
-            lblMessage.Font = new Font("宋体", 12F, FontStyle.Bold, GraphicsUnit.Pixel);
+            lblMessage.Font = new Font("SimSun", 12F, FontStyle.Bold, GraphicsUnit.Pixel);
             lblMessage.Text = "收藏成功!";
             lblMessage.Click += delegate { this.Close(); };
             this.Controls.Add(lblMessage);
