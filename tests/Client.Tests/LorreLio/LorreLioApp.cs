@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -62,6 +63,34 @@ namespace Client.Tests.LorreLio
                 Call(panel, press, null, null);
                 return true;
             }, open);
+        }
+
+        /// <summary>A left click on the drawing board at p, as the mouse gives it (move, down, up).</summary>
+        public static void Click(KDrawingBoard board, Point p)
+        {
+            foreach (string handler in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+            {
+                typeof(KDrawingBoard).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(board, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+            }
+        }
+
+        /// <summary>Centre of the first drawn element (in a container at any depth) whose text is text.</summary>
+        public static Point Find(IEnumerable<KControlBase> controls, string text)
+        {
+            foreach (KControlBase control in controls)
+            {
+                if (control.Visible && control.Text == text)
+                    return new Point(control.Rectangle.X + control.Rectangle.Width / 2, control.Rectangle.Y + control.Rectangle.Height / 2);
+                KDiv div = control as KDiv;
+                if (div != null && div.Visible)
+                {
+                    Point inner = Find(div.GetObjectsNeedToBeDraw(), text);
+                    if (inner != Point.Empty)
+                        return new Point(inner.X, inner.Y - div.ScrollOffset);
+                }
+            }
+            return Point.Empty;
         }
 
         /// <summary>Presses the message box's 确定 (its accept button) and returns its text.</summary>
