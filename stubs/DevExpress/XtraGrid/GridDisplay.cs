@@ -750,8 +750,8 @@ namespace DevExpress.XtraGrid
 
         protected override void OnMouseMove(MouseEventArgs e) { base.OnMouseMove(e); if (view != null) view.RaiseMouse(2, e); }
         protected override void OnMouseWheel(MouseEventArgs e) { base.OnMouseWheel(e); if (view != null) view.RaiseMouse(3, e); }
-        protected override void OnClick(EventArgs e) { base.OnClick(e); if (view != null) view.RaiseEvent(0); }
-        protected override void OnDoubleClick(EventArgs e) { base.OnDoubleClick(e); if (view != null) view.RaiseEvent(1); }
+        protected override void OnClick(EventArgs e) { base.OnClick(e); if (view != null) view.RaiseEvent(0, e); }
+        protected override void OnDoubleClick(EventArgs e) { base.OnDoubleClick(e); if (view != null) view.RaiseEvent(1, e); }
         protected override void OnMouseEnter(EventArgs e) { base.OnMouseEnter(e); if (view != null) view.RaiseEvent(2); }
         protected override void OnMouseLeave(EventArgs e) { base.OnMouseLeave(e); if (view != null) view.RaiseEvent(3); }
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); if (view != null) view.RaiseEvent(4); }

@@ -14,6 +14,10 @@ namespace Client.Tests.IxreBex
             ControlBaseForm main = Client.Tests.QuateMex.QuateMexApp.Start();
             File.WriteAllText(Path.Combine(main.ConfigDir, "ModuleTable.xml"),
                 "<Modules><Module key=\"SckStockFilterManager\" type=\"IxreBex.Form.SckStockFilter, IxreBex\" /></Modules>");
+            // The relation and unit tables of the condition grid (<ConfigDir>/Analysis), shipped beside the program.
+            string analysis = Path.Combine(main.ConfigDir, "Analysis");
+            Directory.CreateDirectory(analysis);
+            foreach (string f in Directory.GetFiles(TestFiles.BinPath(Path.Combine("config", "Analysis")))) File.Copy(f, Path.Combine(analysis, Path.GetFileName(f)), true);
             return main;
         }
     }

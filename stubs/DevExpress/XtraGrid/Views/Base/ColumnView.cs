@@ -226,6 +226,7 @@ namespace DevExpress.XtraGrid.Views.Base
             foreach (Type i in list.GetType().GetInterfaces())
                 if (i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IList<>)) { itemType = i.GetGenericArguments()[0]; break; }
             if (list.GetType().IsArray) itemType = list.GetType().GetElementType();
+            if (itemType == null) itemType = list.GetType().GetProperty("Item", new[] { typeof(int) })?.PropertyType;
             if ((itemType == null || itemType == typeof(object)) && list.Count > 0 && list[0] != null) return TypeDescriptor.GetProperties(list[0]);
             return itemType == null ? PropertyDescriptorCollection.Empty : TypeDescriptor.GetProperties(itemType);
         }
@@ -440,7 +441,7 @@ namespace DevExpress.XtraGrid.Views.Base
         object GetListCellValue(object row, int listIndex, GridColumn column)
         {
             if (row == null) return null;
-            PropertyDescriptor p = column.UnboundType == UnboundColumnType.Bound ? FindProperty(column.FieldName) : null;
+            PropertyDescriptor p = FindProperty(column.FieldName); // a field of the data source binds the column whatever its UnboundType
             if (p != null) return p.GetValue(row);
             Dictionary<GridColumn, object> stored;
             object value = unboundValues.TryGetValue(row, out stored) && stored.ContainsKey(column) ? stored[column] : null;
@@ -464,7 +465,7 @@ namespace DevExpress.XtraGrid.Views.Base
             int i = GetDataSourceRowIndex(rowHandle);
             if (i < 0 || column == null || i >= list.Count) return;
             object row = list[i];
-            PropertyDescriptor p = column.UnboundType == UnboundColumnType.Bound ? FindProperty(column.FieldName) : null;
+            PropertyDescriptor p = FindProperty(column.FieldName); // a field of the data source binds the column whatever its UnboundType
             if (p != null)
             {
                 object v = ConvertValue(value, p.PropertyType);
