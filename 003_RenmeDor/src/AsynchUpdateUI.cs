@@ -5,7 +5,6 @@ using System.Data;
 using LanraVel;
 using WelvaLor = LanraVel.WelvaLor;
 using ZenraBex;
-using BribeLio;
 
 namespace RenmeDor
 {

@@ -1,6 +1,5 @@
 using LanraVel;
 using SolveZa;
-using BribeLio;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -10,7 +10,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using LanraVel;
-using BribeLio;
 using ZenraBex;
 
 namespace RenmeDor

@@ -61,7 +61,7 @@ namespace RenmeDor
         public static Dictionary<string, string> SplitString(string param, char firstSplitChar, char secondSplitChar)
         {
             Dictionary<string, string> v_Result = new Dictionary<string, string>();
-            IList<string> v_SplitList = param.SplitString(firstSplitChar);
+            IList<string> v_SplitList = StringHelper.SplitString(param, firstSplitChar);
             string[] v_SplitArray = null;
             foreach (string v_Item in v_SplitList)
             {
@@ -87,7 +87,7 @@ namespace RenmeDor
         public static Dictionary<string, string> SplitString(string param, char firstSplitChar, char secondSplitChar, char filterSplitChar)
         {
             Dictionary<string, string> v_Result = new Dictionary<string, string>();
-            IList<string> v_SplitList = param.SplitString(firstSplitChar);
+            IList<string> v_SplitList = StringHelper.SplitString(param, firstSplitChar);
             string[] v_SplitArray = null;
             foreach (string v_Item in v_SplitList)
             {
@@ -196,7 +196,7 @@ namespace RenmeDor
         /// <summary>
         ///     判断某个字符串数组是否有效（依次判断每个字符串）
         /// </summary>
-        public static bool JudgeStringValidity(Object[] paramList)
+        public static bool JudgeStringValidity(params Object[] paramList)
         {
             bool v_Result = true;
             // Stops at the first invalid element. An empty array returns true.
@@ -236,7 +236,7 @@ namespace RenmeDor
             // calls happens before the open-file test.
             if (Path.GetExtension(fileName).ToLower() == ".xls")
             {
-                DraviNix.ExcelFactory.ExistsRegedit();
+                DraviNix.ClientCallBack.GetInstance().ExportService.ExistsRegedit();
             }
             if (IsFileOpen(fileName))
             {                

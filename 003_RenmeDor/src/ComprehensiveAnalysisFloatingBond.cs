@@ -21,17 +21,13 @@ using DevExpress.XtraVerticalGrid.Rows;
 using SolveZa;
 using EmGraph.Inside;
 using DraviNix;
-using SolveZa.UserTemplate;
 using System.Windows;
-using SolveZa.UserTemplate.StyleSettingForm;
 using CyriTo;
-using BribeLio;
 using System.Diagnostics;
 using LanraVel;
 using WelvaLor = LanraVel.WelvaLor;
 
 using ZenraBex;
-using ZenraBex.DAL;
 using DevExpress.XtraGrid.Columns;
 using TorroVan.BlockDetails;
 

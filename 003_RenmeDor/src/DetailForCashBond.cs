@@ -5,18 +5,11 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using System.Data;
-using LorroRo.UiControls;
 using DevExpress.XtraGrid.Views.BandedGrid;
-using RalroVo.Constants;
-using VelvoLin.Docking;
-using VelviBex.UI.Common;
-using LorroRo.Model;
-using TorraRix;
 using SolveZa;
 using CyriTo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using RalroVo.Debug;
 using DevExpress.XtraGrid.Views.BandedGrid.ViewInfo;
 
 namespace RenmeDor
@@ -221,7 +214,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
                     ucgridtableview.GridColumnWidth = 120;
                 }
 
-                ucgridtableview.CreateGridControl(LorroRo.Model.GridShowStyle.BandGridView, strHeader, null);
+                ucgridtableview.CreateGridControl(GridShowStyle.BandGridView, strHeader, null);
                 ucgridtableview.GridView.CustomDrawCell += GridView_CustomDrawCell;
                 this.xtraTabControl1.TabPages[0].Controls.Add(ucgridtableview);
 
@@ -511,7 +504,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
                       ucgridtableview.GridColumnWidth = 120;
                   }
 
-                  ucgridtableview.CreateGridControl(LorroRo.Model.GridShowStyle.BandGridView, strHeader, null);
+                  ucgridtableview.CreateGridControl(GridShowStyle.BandGridView, strHeader, null);
                   ucgridtableview.GridView.CustomDrawCell += GridView_CustomDrawCell;
                   // Header strings that end in "empty" describe tables with no band groups, so the
                   // band row is hidden for them.

@@ -1213,7 +1213,7 @@ namespace RenmeDor
         /// Only the first row of the manual selection is used. The handler is detached while
         /// writing, as in SecurityCallBack.
         /// </summary>
-        private void buttonBondCode_Properties_ButtonClick(object sender, ButtonPressedEventArgs e)
+        private void buttonBondCode_Properties_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
         {
             ImportByManual importByManualForm =
             new ImportByManual { OImportByManualControl = { OEBlockCategoryCode = EBlockCategory.CustomSelection } };

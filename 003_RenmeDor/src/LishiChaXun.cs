@@ -23,7 +23,6 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Base;
 using TorroVan.BlockDetails;
-using RenmeDor.FixedIncomePlatform;
 
 namespace RenmeDor
 {
@@ -1314,7 +1313,7 @@ namespace RenmeDor
 
                 // This continue only leaves the inner foreach. The column loop carries on
                 // regardless, because a hidden column needs no more checks.
-                foreach (var item in FixedIncomePlatformNeeds.FilterColumnCaptions)
+                foreach (var item in FixedIncomePlatformNeeds.FilterColumnCaptions.Split(','))
                 {
                     if (bandGridView.Columns[i].Caption == item)
                     {
@@ -1349,7 +1348,7 @@ namespace RenmeDor
             }
             for (int i = 0; i < bandGridView.Columns.Count; i++)
             {
-                foreach (var item in FixedIncomePlatformNeeds.FilterColumnCaptions)
+                foreach (var item in FixedIncomePlatformNeeds.FilterColumnCaptions.Split(','))
                 {
                     if (bandGridView.Columns[i].Caption == item)
                     {

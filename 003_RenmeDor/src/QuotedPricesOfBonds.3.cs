@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using DevExpress.XtraEditors;
-using EmAppModel;
-using EmSystemToolBoxManage;
 using LanraVel;
 using WelvaLor = LanraVel.WelvaLor;
 using DevExpress.XtraTreeList.Columns;
@@ -17,7 +15,6 @@ using System.Drawing;
 using DevExpress.XtraEditors.Controls;
 using System.Drawing.Imaging;
 using ZenraBex;
-using EmServerDSApp;
 using System.Windows.Forms;
 
 namespace RenmeDor

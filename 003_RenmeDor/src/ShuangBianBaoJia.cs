@@ -20,8 +20,6 @@ using CyriTo;
 using LanraVel;
 using WelvaLor = LanraVel.WelvaLor;
 using DraviNix;
-using BribeLio;
-using LorreNor;
 using ZenraBex;
 using PriroVel;
 using PriroVel.Data;

@@ -20,7 +20,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using CyriTo;
 using LanraVel;
-using CalteMex;
 using DraviNix;
 
 namespace RenmeDor

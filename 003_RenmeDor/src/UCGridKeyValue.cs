@@ -194,7 +194,7 @@ namespace RenmeDor
                     {
                         // Non-date values go through GetValueIfMaxValue with "--" and 4, in line
                         // with the panel's four-decimal display and "--" placeholder.
-                        dr[i++] = objValue.GetValueIfMaxValue("--", 4);
+                        dr[i++] = DataTypeHelper.GetValueIfMaxValue(objValue, "--", 4);
                     }
 
                     // A row is added only when it fills exactly; a partly filled last row is never

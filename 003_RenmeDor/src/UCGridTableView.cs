@@ -606,6 +606,11 @@ namespace RenmeDor
             }
         }
 
+        public void CreateGridControl(GridShowStyle gridType, string columnInfo)
+        {
+            CreateGridControl(gridType, columnInfo, null);
+        }
+
         /// <summary>
         /// 生成GridControl
         /// </summary>

@@ -16,7 +16,6 @@ using DevExpress.Data;
 using DevExpress.XtraTreeList.Data;
 using System.IO;
 using TorroVan.Utils;
-using BribeLio;
 
 namespace RenmeDor
 {

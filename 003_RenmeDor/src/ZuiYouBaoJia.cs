@@ -16,7 +16,6 @@ using TorroVan.BlockDetails;
 using LanraVel;
 using WelvaLor = LanraVel.WelvaLor;
 using EmGraph;
-using SolveZa.EllaRiaControl;
 using PriroVel;
 using PriroVel.Data;
 using ZenraBex;
