@@ -81,7 +81,13 @@ namespace RenmeDor.BillMarket
 
         public void FilterDataTable()
         {
-            if (DataTable == null || BillQuotationMainControl == null) return;
+            if (BillQuotationMainControl == null) return;
+            if (DataTable == null)
+            {
+                // 无数据（查询失败或区间内没有报价）：表格清空，不留上次的报价。
+                BillQuotationMainControl.GridTableView.GridRefreshDataSource(null);
+                return;
+            }
             _filling = true;
             try { FillChoices(DataTable); }
             finally { _filling = false; }

@@ -1,0 +1,94 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CyriTo;
+using RenmeDor;
+using RenmeDor.BillMarket;
+using Client.Tests.CyriTo;
+using Client.Tests.PriviVio;
+using Xunit;
+
+namespace Client.Tests.RenmeDor
+{
+    /// <summary>The bond market screens opened from the shell's module table, answered by the data stand-in.</summary>
+    [Collection("WinForms")]
+    public class BondMarketScreenTests
+    {
+        static ControlBaseForm Start()
+        {
+            string root;
+            ControlBaseForm main = CyriToApp.Start(out root);
+            File.WriteAllText(Path.Combine(root, "config", "ModuleTable.xml"),
+                "<Modules>\n" +
+                "  <Module key=\"CashBond\" type=\"RenmeDor.CashBond, RenmeDor\" />\n" +
+                "  <Module key=\"BillMarketMain\" type=\"RenmeDor.BillMarket.BillMarketMain, RenmeDor\" />\n" +
+                "</Modules>\n");
+            string cashBond = Path.Combine(root, "config", "CashBond");
+            Directory.CreateDirectory(cashBond);
+            foreach (string f in Directory.GetFiles(TestFiles.BinPath(Path.Combine("config", "CashBond"))))
+                File.Copy(f, Path.Combine(cashBond, Path.GetFileName(f)));
+            return main;
+        }
+
+        static DataTable Shown(UCGridTableView grid)
+        {
+            return grid.GridControl.DataSource as DataTable;
+        }
+
+        [Fact]
+        public void BillMarketShowsTheRediscountQuotesAndFiltersThemByAcceptingBank()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                BillMarketMain view = Assert.IsType<BillMarketMain>(ModuleHost.Open(main, "EM://BillMarketMain"));
+                BillQuotationMainControl panel = CyriToApp.Field<BillQuotationMainControl>(view, "BillControlPanel0");
+                ModuleHost.WaitFor(() => Shown(panel.GridTableView) != null);
+                // rpt name=BillMarketDetail type=33: the four rediscount quotes, not the repo ones (34)
+                Assert.Equal(new[] { "09:35", "09:42", "10:05", "10:16" }, Shown(panel.GridTableView).Rows.Cast<DataRow>().Select(r => r["Column0"].ToString()));
+
+                ComboBox bank = ((Control)panel.ComboxFilterPanel).Controls.OfType<ComboBox>().ElementAt(1);
+                Assert.Equal(new object[] { "全部", "国股", "城商", "农商" }, bank.Items.Cast<object>());
+                bank.SelectedItem = "国股";
+                Assert.Equal(new[] { "09:35", "10:05" }, Shown(panel.GridTableView).Rows.Cast<DataRow>().Select(r => r["Column0"].ToString()));
+            }
+        }
+
+        [Fact]
+        public void BillHistoryQueriesTheChosenDatesAndAnEmptyRangeShowsNothing()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                BillMarketMain view = Assert.IsType<BillMarketMain>(ModuleHost.Open(main, "EM://BillMarketMain"));
+                CyriToApp.Field<EMTabControl>(view, "xtraTabControl1").SelectedTabPageIndex = 3;
+                CyriToApp.Pump();
+                BillQuotationMainControl history = CyriToApp.Field<BillQuotationMainControl>(view, "BillControlPanel3");
+                Assert.True(history.IsInitComp);
+                CyriToApp.Call(view, "control_QueryDataEvent", history, new DateTime(2024, 1, 1), new DateTime(2024, 1, 31));
+                ModuleHost.WaitFor(() => Shown(history.GridTableView) != null && Shown(history.GridTableView).Rows.Count == 1);
+                Assert.Equal("60", Shown(history.GridTableView).Rows[0]["Column3"].ToString());
+
+                // end before start: the server finds no rows and the grid keeps no stale quote of another range
+                CyriToApp.Call(view, "control_QueryDataEvent", history, new DateTime(2024, 2, 1), new DateTime(2024, 1, 1));
+                ModuleHost.WaitFor(() => Shown(history.GridTableView) == null);
+            }
+        }
+
+        [Fact]
+        public void CashBondShowsTheBestBidsWithTheValuationColumns()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                Authentication.IsDebtMember = false;
+                CashBond view = Assert.IsType<CashBond>(ModuleHost.Open(main, "EM://CashBond"));
+                ZuiYouBaoJia best = CyriToApp.Field<ZuiYouBaoJia>(view, "zuiYouBaoJia");
+                UCGridTableView grid = CyriToApp.Field<UCGridTableView>(best, "ucGridTableView1");
+                ModuleHost.WaitFor(() => Shown(grid) != null);
+                // the server's trailing date row becomes the band caption, the three quotes stay
+                Assert.Equal(new[] { "240901.IB", "240902.IB", "240911.IB" }, Shown(grid).Rows.Cast<DataRow>().Select(r => r["emCode"].ToString()).OrderBy(c => c));
+                Assert.Contains(grid.GridView.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>(), c => c.Caption == "中债估值净价");
+            }
+        }
+    }
+}
