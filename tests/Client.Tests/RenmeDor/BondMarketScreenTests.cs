@@ -44,6 +44,11 @@ namespace Client.Tests.RenmeDor
             {
                 BillMarketMain view = Assert.IsType<BillMarketMain>(ModuleHost.Open(main, "EM://BillMarketMain"));
                 BillQuotationMainControl panel = CyriToApp.Field<BillQuotationMainControl>(view, "BillControlPanel0");
+                // the shown first page is built when a page is chosen (the tab control reports no first selection)
+                EMTabControl tabs = CyriToApp.Field<EMTabControl>(view, "xtraTabControl1");
+                tabs.SelectedTabPageIndex = 1;
+                tabs.SelectedTabPageIndex = 0;
+                CyriToApp.Pump();
                 ModuleHost.WaitFor(() => Shown(panel.GridTableView) != null);
                 // rpt name=BillMarketDetail type=33: the four rediscount quotes, not the repo ones (34)
                 Assert.Equal(new[] { "09:35", "09:42", "10:05", "10:16" }, Shown(panel.GridTableView).Rows.Cast<DataRow>().Select(r => r["Column0"].ToString()));
