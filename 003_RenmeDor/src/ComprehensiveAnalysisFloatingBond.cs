@@ -1286,7 +1286,7 @@ namespace RenmeDor
         }
         private void ucGridTableEditBondCreateControl(IList<string> cashFlowHeaderList, IList<string> cashFlowFieldList)
         {
-            ucGridTableEditBond.CreateGridControl(cashFlowHeaderList, cashFlowFieldList);
+            ucGridTableEditBond.CreateGridControl(cashFlowHeaderList, cashFlowFieldList, null);
             ucGridTableEditBond.GridView.ColumnPanelRowHeight = ucGridTableEditBond.GridView.RowHeight + 1;
             ucGridTableEditBond.GridSetColumnDisplayFormat(1, DevExpress.Utils.FormatType.Numeric, "f4");
             ucGridTableEditBond.GridSetColumnDisplayFormat(2, DevExpress.Utils.FormatType.Numeric, "f4");

@@ -256,5 +256,19 @@ namespace DevExpress.XtraVerticalGrid
             if (text != null && item != null) value = item.ParseText(text);
             SetCellValue(row, record, value);
         }
+            CancelEventHandler showingEditor;
+        EventHandler hiddenEditor;
+        /// <summary>Before a cell's editor opens (Cancel keeps it closed).</summary>
+        public event CancelEventHandler ShowingEditor
+        {
+            add { if (showingEditor == null) view.CellBeginEdit += (s, e) => { var a = new CancelEventArgs(); var h = showingEditor; if (h != null) h(this, a); e.Cancel = a.Cancel; }; showingEditor += value; }
+            remove { showingEditor -= value; }
+        }
+        /// <summary>After a cell's editor closed.</summary>
+        public event EventHandler HiddenEditor
+        {
+            add { if (hiddenEditor == null) view.CellEndEdit += (s, e) => { var h = hiddenEditor; if (h != null) h(this, EventArgs.Empty); }; hiddenEditor += value; }
+            remove { hiddenEditor -= value; }
+        }
     }
 }

@@ -1,0 +1,64 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using CyriTo;
+
+namespace RenmeDor
+{
+    /// <summary>
+    /// 买断式回购多券分析：“添加债券”打开 OutrightRepoMultiBondAdd 逐只录入买断式回购交易，
+    /// 录入结果（每券一行：首次/到期交易的净价、全价、收益率，期间买卖）列在表中。
+    /// </summary>
+    public class OutrightRepoMultiBondAnalysisMain : ControlBase
+    {
+        private readonly Panel panelTop;
+        private readonly Button buttonAdd;
+        private readonly UCGridTableView ucGridBonds;
+
+        public OutrightRepoMultiBondAnalysisMain()
+        {
+            panelTop = new Panel { Dock = DockStyle.Top, Height = 34 };
+            buttonAdd = new Button { Text = "添加债券", Location = new Point(8, 5), Size = new Size(90, 24) };
+            buttonAdd.Click += new EventHandler(buttonAdd_Click);
+            panelTop.Controls.Add(buttonAdd);
+            ucGridBonds = new UCGridTableView { Dock = DockStyle.Fill };
+            ucGridBonds.CreateGridControl(GridShowStyle.GridView, "col2|债券代码,col3|债券简称,col4|券面总额(万元),col5|期间利息收入(元),col6|首次交易净价(元),col7|首次应计利息(元),col8|首次交易全价(元),col9|首次交易收益率(%),col10|到期交易净价(元),col11|到期应计利息(元),col12|到期交易全价(元),col13|到期交易收益率(%),col14|税费设定,col15|期间卖出,col16|卖出日期,col17|卖出净价(元),col18|卖出全价(元),col19|卖出手续费(元),col20|买入日期,col21|买入净价(元),col22|买入全价(元),col23|买入手续费(元)");
+            this.Controls.Add(ucGridBonds);
+            this.Controls.Add(panelTop);
+        }
+
+        private void buttonAdd_Click(object sender, EventArgs e)
+        {
+            using (OutrightRepoMultiBondAdd form = new OutrightRepoMultiBondAdd(this))
+            {
+                form.ShowDialog(this);
+                if (form.ResultFlag && form.OutrightRepoBondDataSource != null)
+                {
+                    RefreshOutrightRepoMultiBond(form.OutrightRepoBondDataSource);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 录入窗口保存后刷新：新录入的各行追加到表中（同一代码的行替换）。
+        /// </summary>
+        public void RefreshOutrightRepoMultiBond(DataTable source)
+        {
+            DataTable shown = ucGridBonds.GridControl.DataSource as DataTable;
+            if (shown == null)
+            {
+                shown = source.Clone();
+            }
+            foreach (DataRow row in source.Rows)
+            {
+                foreach (DataRow old in shown.Select("col2='" + row["col2"].ToString().Replace("'", "''") + "'"))
+                {
+                    shown.Rows.Remove(old);
+                }
+                shown.ImportRow(row);
+            }
+            ucGridBonds.GridRefreshDataSource(shown);
+        }
+    }
+}
