@@ -21,17 +21,13 @@ using DevExpress.XtraVerticalGrid.Rows;
 using SolveZa;
 using EmGraph.Inside;
 using DraviNix;
-using SolveZa.UserTemplate;
 using System.Windows;
-using SolveZa.UserTemplate.StyleSettingForm;
 using CyriTo;
-using BribeLio;
 using System.Diagnostics;
 using LanraVel;
 using WelvaLor = LanraVel.WelvaLor;
 
 using ZenraBex;
-using ZenraBex.DAL;
 using DevExpress.XtraGrid.Columns;
 using TorroVan.BlockDetails;
 
@@ -1290,7 +1286,7 @@ namespace RenmeDor
         }
         private void ucGridTableEditBondCreateControl(IList<string> cashFlowHeaderList, IList<string> cashFlowFieldList)
         {
-            ucGridTableEditBond.CreateGridControl(cashFlowHeaderList, cashFlowFieldList);
+            ucGridTableEditBond.CreateGridControl(cashFlowHeaderList, cashFlowFieldList, null);
             ucGridTableEditBond.GridView.ColumnPanelRowHeight = ucGridTableEditBond.GridView.RowHeight + 1;
             ucGridTableEditBond.GridSetColumnDisplayFormat(1, DevExpress.Utils.FormatType.Numeric, "f4");
             ucGridTableEditBond.GridSetColumnDisplayFormat(2, DevExpress.Utils.FormatType.Numeric, "f4");
