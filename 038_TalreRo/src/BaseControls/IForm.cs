@@ -11,7 +11,7 @@ using TalreRo.SpecialEntity;
 using TalreRo.SpecialEntity.Entity;
 using LanraVel;
 using TalreRo.SpecialEntity.Interface;
-using TalreRo.Controls.SCGridTabControl;
+using static TalreRo.Controls.SCGridTabControl;
 
 namespace TalreRo.BaseControls
 {

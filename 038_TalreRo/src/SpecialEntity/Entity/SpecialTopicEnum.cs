@@ -52,7 +52,7 @@ namespace TalreRo.SpecialEntity.Entity
         /// Comparison operators for filters; the order gives their underlying values, which matters
         /// because the enum is serializable.
         /// </summary>
-        DEFAULT, DAYU, DENGYU, DAYUDENGYU, XIAOYU, XIAOYUDENGYU, BAOHANS, LIKE,OR,IN
+        DEFAULT, DAYU, DENGYU, DAYUDENGYU, XIAOYU, XIAOYUDENGYU, BAOHANS, LIKE,OR,IN, NULL, UNKONW
     }
     /// <summary>
     /// 专题统计值域类型。
@@ -73,7 +73,7 @@ namespace TalreRo.SpecialEntity.Entity
 
     public enum ClientType
     {
-        Client, Config, Office
+        Client, Config, Office, SERVER
     }
 
     public enum MonthOrQuarter

@@ -1,0 +1,8 @@
+using System;
+
+namespace TalreRo.Controls
+{
+    public class EmWBBrowser : System.Windows.Forms.WebBrowser
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace TalreRo.Controls.Items.Favorites
+{
+    public class FavoritsManager : CyriTo.EMBaseForm
+    {
+    }
+}

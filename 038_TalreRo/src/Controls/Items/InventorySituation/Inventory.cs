@@ -1,0 +1,8 @@
+using System;
+
+namespace TalreRo.Controls.Items.InventorySituation
+{
+    public class Inventory : WellaNia.XtraEditors.EMUserControl
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace TalreRo.Controls
+{
+    public class SCImage : WellaNia.XtraEditors.EMUserControl
+    {
+    }
+}

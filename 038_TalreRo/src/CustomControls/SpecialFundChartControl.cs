@@ -1,0 +1,8 @@
+using System;
+
+namespace TalreRo.CustomControls
+{
+    public class SpecialFundChartControl : System.Windows.Forms.UserControl
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace TalreRo.Form
+{
+    public class LineTransposeControl : System.Windows.Forms.UserControl
+    {
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace TalreRo.SpecialEntity.Entity
+{
+    /// <summary>
+    /// 表格列: one column of a report grid as the layout XML describes it (field name, caption, band, format).
+    /// </summary>
+    [Serializable]
+    public class GridColumn
+    {
+        [XmlAttribute] public string Name { get; set; }
+        [XmlAttribute] public string Caption { get; set; }
+        [XmlAttribute] public string BandName { get; set; }
+        [XmlAttribute] public string CaptionFormat { get; set; }
+        [XmlAttribute] public string CaptionFilterName { get; set; }
+        [XmlAttribute] public string StrCaptionExpress { get; set; }
+        [XmlAttribute] public string CellFormat { get; set; }
+        [XmlAttribute] public string CellType { get; set; }
+        [XmlAttribute] public string CellAlign { get; set; }
+        [XmlAttribute] public int Width { get; set; }
+        [XmlAttribute] public bool Visible { get; set; } = true;
+        [XmlAttribute] public bool BlnColumnRank { get; set; }
+        [XmlAttribute] public string FixedStyle { get; set; }
+        public CustomDate CustomDate { get; set; }
+
+        /// <summary>
+        /// Copies every property except Name and BandName onto c, whose own name and band stay.
+        /// </summary>
+        public void CopyTo(ref GridColumn c)
+        {
+            if (c == null) c = new GridColumn();
+            string name = c.Name, band = c.BandName;
+            foreach (var p in typeof(GridColumn).GetProperties())
+                if (p.CanWrite) p.SetValue(c, p.GetValue(this, null), null);
+            if (name != null) c.Name = name;
+            if (band != null) c.BandName = band;
+        }
+
+        public void Deserialize(XmlNode node)
+        {
+            EntityXml.Fill(this, node);
+            XmlNode cd = node["CustomDate"];
+            if (cd != null) { CustomDate = new CustomDate(); EntityXml.Fill(CustomDate, cd); }
+        }
+    }
+}
