@@ -24,47 +24,16 @@ namespace TalreRo.SpecialCommon
     {
         #region 全局 (all panels)
 
-        private static Dictionary<string, Type> _types;
-
         /// <summary>
-        /// Component and attribute types of the layouts by class name, longest name first, so that a layout's
-        /// type string picks the most specific class containing it (LayoutlHelper.FindTypeFromString).
+        /// Component and attribute types of the layouts by class name (CommonService.ControlTypes).
         /// </summary>
         public Dictionary<string, Type> Types
         {
-            get { return TypeMap; }
+            get { return _types ?? (_types = new Dictionary<string, Type>(CommonService.ControlTypes)); }
             set { _types = value; }
         }
 
-        private static Dictionary<string, Type> TypeMap
-        {
-            get
-            {
-                if (_types == null)
-                {
-                    var map = new Dictionary<string, Type>();
-                    foreach (Type t in typeof(CommonContant).Assembly.GetTypes()
-                        .Where(t => t.IsPublic && !t.IsAbstract && (typeof(IEMComponenet).IsAssignableFrom(t) || typeof(SydeVel.EMAttribute).IsAssignableFrom(t)))
-                        .OrderByDescending(t => t.Name.Length))
-                    {
-                        if (!map.ContainsKey(t.Name)) map[t.Name] = t;
-                    }
-                    _types = map;
-                }
-                return _types;
-            }
-        }
-
-        /// <summary>
-        /// The type whose name (a key of Types) the given type string contains; null when none does.
-        /// </summary>
-        public static Type FindType(string name)
-        {
-            if (string.IsNullOrEmpty(name)) return null;
-            foreach (KeyValuePair<string, Type> kv in TypeMap)
-                if (name.Contains(kv.Key)) return kv.Value;
-            return null;
-        }
+        private Dictionary<string, Type> _types;
 
         /// <summary>
         /// 服务器日期 (the data server's date; the local clock until the server answers).

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
@@ -152,7 +153,7 @@ namespace TalreRo.SpecialCommon
         /// </summary>
         public static object CreateControlInstance(string typeName, params object[] args)
         {
-            Type t = CommonContant.FindType(typeName);
+            Type t = FindType(typeName);
             if (t == null) return null;
             if (args != null && args.Length > 0 && args[0] != null)
             {
@@ -166,6 +167,42 @@ namespace TalreRo.SpecialCommon
                 if (c != null) return c.Invoke(new[] { args[0] });
             }
             return Activator.CreateInstance(t);
+        }
+
+        private static Dictionary<string, Type> _types;
+
+        /// <summary>
+        /// Component and attribute types of the layouts by class name, longest name first, so that a layout's
+        /// type string picks the most specific class containing it (CommonContant.Types, FindType).
+        /// </summary>
+        public static Dictionary<string, Type> ControlTypes
+        {
+            get
+            {
+                if (_types == null)
+                {
+                    var map = new Dictionary<string, Type>();
+                    foreach (Type t in typeof(CommonService).Assembly.GetTypes()
+                        .Where(t => t.IsPublic && !t.IsAbstract && (typeof(IEMComponenet).IsAssignableFrom(t) || typeof(SydeVel.EMAttribute).IsAssignableFrom(t)))
+                        .OrderByDescending(t => t.Name.Length))
+                    {
+                        if (!map.ContainsKey(t.Name)) map[t.Name] = t;
+                    }
+                    _types = map;
+                }
+                return _types;
+            }
+        }
+
+        /// <summary>
+        /// The type whose name (a key of ControlTypes) the given type string contains; null when none does.
+        /// </summary>
+        public static Type FindType(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            foreach (KeyValuePair<string, Type> kv in ControlTypes)
+                if (name.Contains(kv.Key)) return kv.Value;
+            return null;
         }
 
         public static string Serialize(object obj)
@@ -212,7 +249,8 @@ namespace TalreRo.SpecialCommon
         /// </summary>
         public static void InitTimeData()
         {
-            DataSet ds = DataHelper.QueryData("MOD_TRADEDATE", null, null, null, null, false, null);
+            ResultData rd = new DorsaTec.DataQuery().QueryStatics(new DataTransmission { DataSource = "MOD_TRADEDATE", Filters = new List<Expression>() });
+            DataSet ds = rd == null ? null : rd.Data;
             if (ds == null || ds.Tables.Count == 0) return;
             var days = new List<DateTime>();
             foreach (DataRow r in ds.Tables[0].Rows)
@@ -243,7 +281,7 @@ namespace TalreRo.SpecialCommon
         /// </summary>
         public static int GetCurMonth()
         {
-            return CommonContant.ServerDateTime.Month - 1;
+            return DorsaTec.DataQuery.ServerSysTime.Month - 1;
         }
 
         /// <summary>
@@ -251,7 +289,7 @@ namespace TalreRo.SpecialCommon
         /// </summary>
         public static int GetCurQnarter()
         {
-            return (CommonContant.ServerDateTime.Month - 1) / 3;
+            return (DorsaTec.DataQuery.ServerSysTime.Month - 1) / 3;
         }
 
         /// <summary>
