@@ -2759,7 +2759,7 @@ namespace TalreRo
                             // ShowSpecialTopicForModSpecialtopic passes to the next layout.
                             if (view.OptionsCustomization.AllowFilter)
                             {
-                                foreach (GridColumn c in view.Columns)
+                                foreach (DevExpress.XtraGrid.Columns.GridColumn c in view.Columns)
                                 {
                                     c.ClearFilter();
                                 }

@@ -81,7 +81,7 @@ namespace TalreRo.Controls {
 
         private int _dataCount = 0;
 
-        private DatePart _datePart = DatePart.None;
+        private DatePart _datePart = DatePart.DEFAULT;
 
         private bool _showDateControl = false;
 
@@ -1510,7 +1510,7 @@ namespace TalreRo.Controls {
                             if (blnFirst) {
                                 currentProperties.Add(decCloneService1);
                             }
-                            if (DatePart != DatePart.None) {
+                            if (DatePart != DatePart.DEFAULT) {
                                 seriesInfo.AxisDataType = AxisDataType.DateTime;
                             }
                             seriesCache[decCloneService1] = seriesInfo;

@@ -1106,20 +1106,20 @@ namespace TalreRo.Controls
 				// are added once each, so repeated assignments do not duplicate them.
 				if (value == null || MainForm == null)
 					return;
-				foreach (PropertiyName field in _dataSourceAdaptor.PropertiesToShow)
+				foreach (PropertiyName @field in _dataSourceAdaptor.PropertiesToShow)
 				{
-					if (!MainForm.NativeFields.Contains(field.Name))
-						MainForm.NativeFields.Add(field.Name);
+					if (!MainForm.NativeFields.Contains(@field.Name))
+						MainForm.NativeFields.Add(@field.Name);
 				}
 
 				if (!MainForm.NativeFields.Contains(_dataSourceAdaptor.XAxis.name))
 					MainForm.NativeFields.Add(_dataSourceAdaptor.XAxis.name);
 
-				foreach (string field in _dataSourceAdaptor.FilterLists)
+				foreach (string @field in _dataSourceAdaptor.FilterLists)
 				{
-					if (!MainForm.NativeFields.Contains(field))
+					if (!MainForm.NativeFields.Contains(@field))
 					{
-						MainForm.NativeFields.Add(field);
+						MainForm.NativeFields.Add(@field);
 					}
 				}
 			}

@@ -967,7 +967,7 @@ namespace TalreRo.Controls
                 _form = null;
                 if (gridView != null)
                 {
-                    ((Component)gridView).Dispose();
+                    ((System.ComponentModel.Component)gridView).Dispose();
                     gridView = null;
                 }
                 if (EMChartControl1 != null)

@@ -1,8 +1,9 @@
-using System;
-
 namespace TalreRo.CustomControls
 {
-    public class SpecialFundChartControl : System.Windows.Forms.UserControl
+    /// <summary>
+    /// 基金图形: one chart of the fund chart panel (SpecialFundChartPannel), drawn by the product's chart control.
+    /// </summary>
+    public class SpecialFundChartControl : EmGraph.EMChart.EMChart
     {
     }
 }

@@ -674,5 +674,13 @@ namespace TalreRo.CustomControls
             }
         }
         #endregion
+
+        /// <summary>
+        /// The panel's charts.
+        /// </summary>
+        public List<EmGraph.EMChart.EMChart> EMChartList
+        {
+            get { return new List<EmGraph.EMChart.EMChart> { emChart }; }
+        }
     }
 }

@@ -21,7 +21,7 @@ namespace TalreRo.Entity
         public int Version { get; set; }
         public int IsImportant { get; set; }
         public int IsShowBlock { get; set; }
-        public string UpdateID { get; set; }
-        public string UpdatePerson { get; set; }
+        public double UpdateID { get; set; }
+        public double UpdatePerson { get; set; }
     }
 }

@@ -233,13 +233,13 @@ namespace TalreRo.SpecialCommon
         }
 
         /// <summary>
-        /// Deep copy of the filter list (each filter cloned, so edits of the copy stay off the original).
+        /// Copy of a filter or column list with each item cloned, so edits of the copy stay off the original.
         /// </summary>
-        public static List<FilterMode> Clone(List<FilterMode> list)
+        public static List<T> Clone<T>(IEnumerable<T> list) where T : ICloneable
         {
             if (list == null) return null;
-            var copy = new List<FilterMode>(list.Count);
-            foreach (FilterMode f in list) copy.Add(f == null ? null : (FilterMode)f.Clone());
+            var copy = new List<T>();
+            foreach (T f in list) copy.Add(f == null ? default(T) : (T)f.Clone());
             return copy;
         }
 
@@ -301,12 +301,12 @@ namespace TalreRo.SpecialCommon
             DateTime d = baseDate.AddYears(custom.AddYears).AddMonths(custom.AddMonths).AddDays(custom.AddDays);
             switch (custom.CalType)
             {
-                case 1: return new DateTime(d.Year, d.Month, 1);
-                case 2: return new DateTime(d.Year, d.Month, 1).AddMonths(1).AddDays(-1);
-                case 3:
+                case "BeginMonth": return new DateTime(d.Year, d.Month, 1);
+                case "EndMonth": return new DateTime(d.Year, d.Month, 1).AddMonths(1).AddDays(-1);
+                case "EndQuarter":
                     int q = (d.Month - 1) / 3 * 3 + 1;
                     return new DateTime(d.Year, q, 1).AddDays(-1);
-                case 4: return new DateTime(d.Year, 1, 1).AddDays(-1);
+                case "EndYear": return new DateTime(d.Year, 1, 1).AddDays(-1);
                 default: return d;
             }
         }
@@ -315,7 +315,7 @@ namespace TalreRo.SpecialCommon
         /// Upper bound of a spinner bound to a custom date: MaxValueType "Year" gives the year, "Month" the month,
         /// otherwise the day of the computed date.
         /// </summary>
-        public static decimal GetMaxValue(CustomDate custom, DateTime baseDate)
+        public static int GetMaxValue(CustomDate custom, DateTime baseDate)
         {
             DateTime d = GetCustomDate(custom, baseDate);
             switch (custom == null ? null : custom.MaxValueType)

@@ -74,8 +74,9 @@ namespace TalreRo.SpecialCommon
         }
 
         /// <summary>
-        /// Queries a data source. With a handler the request runs in the background (its id is kept in the
-        /// form's query ids so closing the page cancels it) and null is returned; without, the data set.
+        /// Queries a data source. With a handler the request runs in the background (counted in the form's running
+        /// requests, its id kept in the form's query ids so closing the page cancels it) and null is returned;
+        /// without, the data set.
         /// notCalcDate names date fields whose filters are left out.
         /// </summary>
         public static DataSet QueryData(string dataSource, List<FilterMode> filters, string[] fields,
@@ -89,6 +90,10 @@ namespace TalreRo.SpecialCommon
             {
                 ResultData r = Query.QueryStatics(dt);
                 return r == null ? null : r.Data;
+            }
+            if (form != null)
+            {
+                lock (form.LockRequestCount) form.CurRequestCount++;
             }
             string threadId;
             Query.QueryStatics(dt, out threadId, handler);

@@ -65,7 +65,7 @@ namespace TalreRo.SpecialEntity.Entity
         [XmlAttribute] public string SCItemComType { get; set; }
         [XmlAttribute] public string SCItemComboColName { get; set; }
         [XmlAttribute] public string ReportTypeIndex { get; set; }
-        [XmlAttribute] public ReportDataType ReportValueType { get; set; }
+        [XmlAttribute] public int ReportValueType { get; set; }
         [XmlAttribute] public MonthOrQuarter MonthOrQuarter { get; set; }
         [XmlAttribute] public bool IsSingleQuarter { get; set; }
         [XmlAttribute] public bool IsChangeToLastTime { get; set; }
@@ -147,15 +147,15 @@ namespace TalreRo.SpecialEntity.Entity
     }
 
     /// <summary>
-    /// 自定义日期: a date computed from a base date (CommonService.GetCustomDate). CalType 0 moves the base date by
-    /// AddYears/AddMonths/AddDays, 1 takes the first day of that month, 2 the last day of that month, 3 the
-    /// quarter end before it, 4 the year end before it. BindDateType 1/2/3 picks day, month or year of the result;
-    /// ValueType 0/1/2 stores it as date, int or string.
+    /// 自定义日期: a date computed from a base date (CommonService.GetCustomDate): the base date moved by
+    /// AddYears/AddMonths/AddDays, then by CalType "BeginMonth" to the first and "EndMonth" to the last day of its
+    /// month, "EndQuarter" to the end of the quarter before it, "EndYear" to the end of the year before it.
+    /// BindDateType 1/2/3 picks day, month or year of the result; ValueType 0/1/2 stores it as date, int or string.
     /// </summary>
     [Serializable]
     public class CustomDate
     {
-        [XmlAttribute] public int CalType { get; set; }
+        [XmlAttribute] public string CalType { get; set; }
         [XmlAttribute] public int AddYears { get; set; }
         [XmlAttribute] public int AddMonths { get; set; }
         [XmlAttribute] public int AddDays { get; set; }

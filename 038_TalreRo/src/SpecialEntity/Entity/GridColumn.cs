@@ -8,7 +8,7 @@ namespace TalreRo.SpecialEntity.Entity
     /// 表格列: one column of a report grid as the layout XML describes it (field name, caption, band, format).
     /// </summary>
     [Serializable]
-    public class GridColumn
+    public class GridColumn : ICloneable
     {
         [XmlAttribute] public string Name { get; set; }
         [XmlAttribute] public string Caption { get; set; }
@@ -22,7 +22,7 @@ namespace TalreRo.SpecialEntity.Entity
         [XmlAttribute] public int Width { get; set; }
         [XmlAttribute] public bool Visible { get; set; } = true;
         [XmlAttribute] public bool BlnColumnRank { get; set; }
-        [XmlAttribute] public string FixedStyle { get; set; }
+        [XmlAttribute] public DevExpress.XtraGrid.Columns.FixedStyle FixedStyle { get; set; }
         public CustomDate CustomDate { get; set; }
 
         /// <summary>
@@ -36,6 +36,12 @@ namespace TalreRo.SpecialEntity.Entity
                 if (p.CanWrite) p.SetValue(c, p.GetValue(this, null), null);
             if (name != null) c.Name = name;
             if (band != null) c.BandName = band;
+        }
+
+        public object Clone()
+        {
+            GridColumn c = (GridColumn)MemberwiseClone();
+            return c;
         }
 
         public void Deserialize(XmlNode node)

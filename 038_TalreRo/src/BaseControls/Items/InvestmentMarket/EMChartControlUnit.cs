@@ -22,6 +22,7 @@ using TalreRo.Common;
 using EmGraph;
 using EmGraph.EMChart;
 using TalreRo.Common.FormPanel;
+using GridColumn = DevExpress.XtraGrid.Columns.GridColumn;
 
 
 namespace TalreRo.BaseControls.Items.InvestmentMarket

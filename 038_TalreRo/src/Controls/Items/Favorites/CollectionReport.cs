@@ -157,10 +157,10 @@ namespace TalreRo.Controls.Items.Favorites
                             
                             TalreRo.SpecialCommon.CommonContant.FavoritesBussiness.BindingTypes = list;
                             //序列化
-                            string sContentString = FavoritesBussiness.Serialize(list);
+                            string sContent = FavoritesBussiness.Serialize(list);
                             // The whole list is written over the favorites file, and the sync flag
                             // is then set so the change is uploaded.
-                            System.IO.File.WriteAllText(TalreRo.SpecialCommon.CommonContant.FavoritesDir, sContentString);
+                            System.IO.File.WriteAllText(TalreRo.SpecialCommon.CommonContant.FavoritesDir, sContent);
                             DraviNix.ClientCallBack.GetInstance().UserDataSync.IsUpdateResult = true;
                             this.Close();
                             return;

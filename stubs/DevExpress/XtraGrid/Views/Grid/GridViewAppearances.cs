@@ -37,5 +37,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public AppearanceObject Empty { get; private set; }
         public AppearanceObject FixedLine { get; private set; }
         public AppearanceObject BandPanel { get; private set; }
+        /// <summary>Releases the appearances: the view is no longer told of their changes.</summary>
+        public void Dispose() { Changed = null; }
     }
 }
