@@ -1560,8 +1560,7 @@ namespace TalreRo
             // height 513 gives 338.58, which Convert.ToInt32 rounds to 339, leaving 174.
             int treeController = Convert.ToInt32(totalHeight * 0.66);
 
-            emSplitContainerControl2.Panel1.Height = treeController;
-            emSplitContainerControl2.Panel2.Height = totalHeight - treeController;
+            emSplitContainerControl2.SplitterPosition = treeController;
         }
         /// <summary>
         /// 加载专题 板块绑定

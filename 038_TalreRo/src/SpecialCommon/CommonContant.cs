@@ -127,7 +127,7 @@ namespace TalreRo.SpecialCommon
         /// <summary>
         /// Topics shown as web pages (code -> URL), from topic 100000000026835.
         /// </summary>
-        public Dictionary<string, string> SpecialCodeToWebMap;
+        public Dictionary<string, string> SpecialCodeToWebMap = new Dictionary<string, string>();
 
         /// <summary>
         /// Topics that show a block tree, with the block category.

@@ -47,7 +47,8 @@ namespace TalreRo.SpecialCommon
         }
 
         /// <summary>
-        /// One filter as a condition; a combo-box item's Value is used, a list (IN) of values as its items.
+        /// One filter as a condition; a combo-box item's Value is used, a list (IN) of values as its items, LIKE and
+        /// BAOHANS (contains) match the value anywhere in the column.
         /// </summary>
         public static Expression ToExpression(FilterMode f)
         {
@@ -61,7 +62,9 @@ namespace TalreRo.SpecialCommon
                 case FILTER.XIAOYU: return Expression.Lt(f.BindParam, v);
                 case FILTER.XIAOYUDENGYU: return Expression.Le(f.BindParam, v);
                 case FILTER.LIKE:
-                case FILTER.BAOHANS: return Expression.Like(f.BindParam, v);
+                case FILTER.BAOHANS:
+                    string text = Convert.ToString(v);
+                    return Expression.Like(f.BindParam, text.Contains("%") ? text : "%" + text + "%");
                 case FILTER.IN:
                 case FILTER.OR:
                     object[] values = v is string ? ((string)v).Split(',') : v is IEnumerable ? ((IEnumerable)v).Cast<object>().ToArray() : new[] { v };

@@ -17,7 +17,7 @@ namespace TalreRo.SpecialEntity.Entity
             if (node.Attributes != null)
                 foreach (XmlAttribute a in node.Attributes) Set(target, a.Name, a.Value);
             foreach (XmlNode child in node.ChildNodes)
-                if (child.NodeType == XmlNodeType.Element && !child.HasChildNodes || (child.ChildNodes.Count == 1 && child.FirstChild.NodeType == XmlNodeType.Text))
+                if (child.NodeType == XmlNodeType.Element && (!child.HasChildNodes || (child.ChildNodes.Count == 1 && child.FirstChild.NodeType == XmlNodeType.Text)))
                     Set(target, child.Name, child.InnerText);
         }
 

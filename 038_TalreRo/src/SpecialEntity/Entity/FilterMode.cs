@@ -10,7 +10,7 @@ namespace TalreRo.SpecialEntity.Entity
     /// filter-bar item that edits it (control type, default value, linked data source).
     /// </summary>
     [Serializable]
-    public class FilterMode : ICloneable
+    public class FilterMode : ICloneable, IComparable<FilterMode>
     {
         /// <summary>
         /// 筛选控件类型
@@ -121,6 +121,16 @@ namespace TalreRo.SpecialEntity.Entity
                     case "FirstDefaultCustomDateValue": FirstDefaultCustomDateValue = new CustomDate(); EntityXml.Fill(FirstDefaultCustomDateValue, child); break;
                 }
             }
+        }
+
+        /// <summary>
+        /// Filter-bar order: by row, then by Index within the row.
+        /// </summary>
+        public int CompareTo(FilterMode other)
+        {
+            if (other == null) return 1;
+            int c = RowIndex.CompareTo(other.RowIndex);
+            return c != 0 ? c : Index.CompareTo(other.Index);
         }
 
         public override string ToString()

@@ -8,8 +8,12 @@ namespace TalreRo.SpecialEntity.Entity
     /// 表格列: one column of a report grid as the layout XML describes it (field name, caption, band, format).
     /// </summary>
     [Serializable]
-    public class GridColumn : ICloneable
+    public class GridColumn : ICloneable, IComparable<GridColumn>
     {
+        /// <summary>
+        /// Position of the column in the grid (columns are sorted by it).
+        /// </summary>
+        [XmlAttribute] public int Index { get; set; }
         [XmlAttribute] public string Name { get; set; }
         [XmlAttribute] public string Caption { get; set; }
         [XmlAttribute] public string BandName { get; set; }
@@ -36,6 +40,11 @@ namespace TalreRo.SpecialEntity.Entity
                 if (p.CanWrite) p.SetValue(c, p.GetValue(this, null), null);
             if (name != null) c.Name = name;
             if (band != null) c.BandName = band;
+        }
+
+        public int CompareTo(GridColumn other)
+        {
+            return other == null ? 1 : Index.CompareTo(other.Index);
         }
 
         public object Clone()
