@@ -8,19 +8,10 @@ using CyriTo;
 using TorroVan;
 using LanraVel;
 using LanraVel.Data;
-using LanraVel.Facilitator;
 using EmGraph;
-using ZalroVo.Common;
-using ZalroVo.Common.BaseData;
-using ZalroVo.DataEdit;
 using ZalroVo.Model;
-using ZalroVo.Model.Data;
-using ZalroVo.Model.Data.TemplateHistory;
 using ZalroVo.Model.Entity;
-using ZalroVo.Model.FormMode;
 using ZalroVo.Utility;
-using ZalroVo.Utility.Helper;
-using ZalroVo.Utility.Setting;
 using DorsaTec;
 
 namespace ZalroVo

@@ -19,6 +19,7 @@ using ZalroVo.Model.Constant;
 using ZalroVo.Model.Entity;
 using ZalroVo.Model.Enum;
 using ZalroVo.Uctrol;
+using PopupWindow = ZalroVo.Uctrol.PopupWindow;
 using ZalroVo.Uctrol.CustomUserControl;
 using ZalroVo.Utility;
 using DraviNix;

@@ -12,7 +12,6 @@ using System.Globalization;
 
 using CyriTo;
 using ZalroVo.Utility;
-using ZalroVo.Uctrol.FormulaUctrol;
 using ZalroVo.Uctrol.PopupWindow;
 using ZalroVo.Entity;
 using ZalroVo.BLL;
@@ -526,7 +525,7 @@ namespace ZalroVo
             SetFormalButtons(gvIndicators.SelectedRowsCount > 0);
             btnEditFormular.Enabled = false;
             ToolStripMenuItemEditFormular.Enabled = false;
-            Image tempImage = Properties.Resources.TallaLio_ImageCollection;
+            var tempImage = Properties.Resources.TallaLio_ImageCollection;
         }
 
         /// <summary>
@@ -540,7 +539,7 @@ namespace ZalroVo
             SetFormalButtons(gvIndicators.SelectedRowsCount > 0);
             btnEditFormular.Enabled = false;
             ToolStripMenuItemEditFormular.Enabled = false;
-            Image tempImage = Properties.Resources.TallaLio_ImageCollection;
+            var tempImage = Properties.Resources.TallaLio_ImageCollection;
             // The handler removes itself, so it runs on the first idle only.
             Application.Idle -= Application_Idle;
         }

@@ -13,7 +13,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraTreeList.Nodes;
-using ZalroVo.Data;
 using ZalroVo.Entity;
 using ZalroVo.Model.Delegates;
 using ZalroVo.Model.Entity;
@@ -22,7 +21,6 @@ using ZalroVo.Properties;
 using ZalroVo.Uctrol;
 using EmSocketClient;
 using ZalroVo.BLL;
-using ZalroVo.UI.Token;
 using ZalroVo.Uctrol.PopupWindow;
 using ZalroVo.Utility;
 using Microsoft.Win32;
@@ -354,8 +352,8 @@ namespace ZalroVo
 			// With no values, an empty table and an empty list are drawn, which clears the chart.
 			if (MacroIndicatorValueList!=null)
 			{
-				Enumerable<MacroIndicatorValue> values = Enumerable.From(MacroIndicatorValueList);
-				Enumerable<MacroIndicator> indiator = values.Select(x => x.Indicator);
+				IEnumerable<MacroIndicatorValue> values = MacroIndicatorValueList;
+				IEnumerable<MacroIndicator> indiator = values.Select(x => x.Indicator);
 				List<MacroIndicator> indiatorList = indiator.ToList();
 				DataTable dt = GetChartDataSource();
 				// The data is built on the worker thread started by AsyncDo. The drawing itself is
@@ -375,8 +373,8 @@ namespace ZalroVo
 		/// </summary>
 		internal void DrawChart()
 		{
-			Enumerable<MacroIndicatorValue> values = Enumerable.From(MacroIndicatorValueList);
-			Enumerable<MacroIndicator> indiators = values.Select(x => x.Indicator);
+			IEnumerable<MacroIndicatorValue> values = MacroIndicatorValueList;
+			IEnumerable<MacroIndicator> indiators = values.Select(x => x.Indicator);
 			List<MacroIndicator> indiatorList = indiators.ToList();
 			DataTable dt = GetChartDataSource();
 			_chartControl.Draw(dt, indiatorList, _dateFormat);
@@ -731,7 +729,7 @@ namespace ZalroVo
 				//之前创建过,直接切换即可
 				container.BringToFront();
 				container.RefreshCustomTrees();
-				if (_jumpAction != JumpAction.NoJump && type == MacroDataType.China)
+				if (_jumpAction != JumpAction.Na && type == MacroDataType.China)
 				{
 					switch (_jumpAction)
 					{
@@ -767,7 +765,7 @@ namespace ZalroVo
 			container.BringToFront();
 			_dicTreeZoneMap[type] = container;
 			//跳转到指定的Tab项
-			if (_jumpAction != JumpAction.NoJump && type == MacroDataType.China)
+			if (_jumpAction != JumpAction.Na && type == MacroDataType.China)
 			{
 				switch (_jumpAction)
 				{

@@ -39,7 +39,7 @@ namespace ZalroVo.BLL
                     }
                     break;
                 case TimeSettingType.LastSeveralUnit:
-                    if (timeSetting.LastNumbers.Key == TimeUnit.Number)      //列数统计
+                    if (timeSetting.LastNumbers.Key == TimeUnit.ObserveValue)      //列数统计
                     {
                         #region LastestMonths
                         // Takes its count from the first series, so every series is assumed to be

@@ -16,7 +16,6 @@ using ZalroVo.Model;
 using ZalroVo.Model.Constant;
 using ZalroVo.Model.Delegates;
 using ZalroVo.Model.Enum;
-using ZalroVo.Model.Struc;
 using ZalroVo.Uctrol.PopupWindow;
 using System.ComponentModel;
 using ZalroVo.Utility;

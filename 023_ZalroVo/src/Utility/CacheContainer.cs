@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ZalroVo.BLL;
 using ZalroVo.Entity;
 using ZalroVo.Model.Entity.Formula;
-using ZalroVo.Model.Entity.Indicator;
 using ZalroVo.Model.Enum;
 
 

@@ -211,7 +211,7 @@ namespace ZalroVo.Utility
         {
             // Each folder becomes a category node ("0"). The folder object itself is stored as the
             // entity, and the last field is left empty.
-            IEnumerable<BindingType> btListTemp = cdtfList.From()
+            IEnumerable<BindingType> btListTemp = cdtfList
                 .Select(index => new BindingType
                 (
                      index.FolderId,
@@ -267,7 +267,7 @@ namespace ZalroVo.Utility
                     // Top-level folders are ordered by creation time, so new folders show up last.
                     // Files and subfolders found further down keep the order the file system
                     // returns.
-                    dis = dis.From().OrderBy(x => x.CreationTime).ToArray();
+                    dis = dis.OrderBy(x => x.CreationTime).ToArray();
                     BindingType bt = null;
                     int a = -1;
                     if (dis.Length > 0)
@@ -448,7 +448,7 @@ namespace ZalroVo.Utility
                     fis = dInfo.GetFiles("*.edb");
                     DirectoryInfo[] dis = dInfo.GetDirectories();
 
-                    dis = dis.From().OrderBy(x => x.CreationTime).ToArray();
+                    dis = dis.OrderBy(x => x.CreationTime).ToArray();
                     int count = dis.Length;
                     bt = null;
                     a = -1;

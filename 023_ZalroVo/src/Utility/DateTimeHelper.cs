@@ -32,7 +32,7 @@ namespace ZalroVo.Utility
         {
             // Keeps the order and any duplicates of mergedDates, pairing each date with an empty
             // string.
-            return Enumerable.From(mergedDates).Select(x => new KeyValuePair<DateTime, string>(x,String.Empty)).ToList();
+            return mergedDates.Select(x => new KeyValuePair<DateTime, string>(x,String.Empty)).ToList();
         }
         /// <summary>
         /// 获取统一的基准时间，按从小到大排序
@@ -210,7 +210,7 @@ namespace ZalroVo.Utility
 
             // Same rule as the list overload; with no match the shifted date is returned. The scan
             // follows the dictionary's enumeration order.
-            if (!Enumerable.From(keys.Keys).ToList().Contains(nextDate))
+            if (!keys.Keys.ToList().Contains(nextDate))
             {
                 foreach (var tmpDate in keys)
                 {

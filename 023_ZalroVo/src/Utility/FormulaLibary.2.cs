@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ZalroVo.Entity;
 using ZalroVo.Model.Constant;
 using ZalroVo.Model.Enum;
-using ZalroVo.Model.Querier;
 using System.Linq;
 
 namespace ZalroVo.Utility

@@ -33,11 +33,11 @@ namespace ZalroVo.Utility
             // table lookup below, which needs a known frequency.
             switch (originalValue.Indicator.CurrFrequency)
             {
-                case DataFrequency.UnKnow: //无更新频率
+                case DataFrequency.Unknow: //无更新频率
                     return ReturnEmptyValue(originalValue);
             }
             // 代表自然年的年化，并不考虑计算的频度与自然年天数的误差
-            double annualRate = Math.Floor(365 / ((int)(FrequencyConstant.DicEachCircleDays[originalValue.Indicator.CurrFrequency])));
+            double annualRate = Math.Floor((double)(365 / ((int)(FrequencyConstant.DicEachCircleDays[originalValue.Indicator.CurrFrequency]))));
 
             //末期比单选择框：同比还是环比
             bool isTimeCompare = currentLastTermCompareType.Equals(LastTermCompareType.TimeFrequency);

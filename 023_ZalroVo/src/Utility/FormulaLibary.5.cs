@@ -122,7 +122,7 @@ namespace ZalroVo.Utility
             // The fractional part of postponeNo is truncated toward zero, so 2.7 shifts by 2
             // periods and -1.5 by -1.
             int offsite = (int)postponeNo;
-            originalValue.SeriesValues = keyvalues.From<KeyValuePair<DateTime, string>>().Select(x =>
+            originalValue.SeriesValues = keyvalues.Select(x =>
                                                         {
                                                             // Only the dates move, by offsite periods of the
                                                             // indicator's frequency. Values stay attached to
@@ -160,7 +160,7 @@ namespace ZalroVo.Utility
 
             List<KeyValuePair<DateTime, string>> doubleValues = new List<KeyValuePair<DateTime, string>>();
             Dictionary<DateTime, double?> currIndicValueDic = GetNumValuesDic(originalValue.SeriesValues);
-            var list = currIndicValueDic.Keys.From<DateTime>().ToList();
+            var list = currIndicValueDic.Keys.ToList();
 
             int count = list.Count;
             // With fewer than two values in either series, the original is returned unchanged and
@@ -184,7 +184,7 @@ namespace ZalroVo.Utility
                 conItem.SeriesValues.Remove(item);
 
             Dictionary<DateTime, double?> aimDic = GetNumValuesDic(conItem.SeriesValues);
-            list = (aimDic.Keys).From<DateTime>().ToList();
+            list = (aimDic.Keys).ToList();
             count = list.Count;
             if (count <= 1)
                 return originalValue;
@@ -240,13 +240,13 @@ namespace ZalroVo.Utility
         public static MacroIndicatorValue MakeupZone(MacroIndicatorValue originalValue, FuncOperateIndicatorValues calculateDelegate, MakeUpSourceType makeUpSourceType,bool isIginalWeekEnd)
         {
             DataFrequency currFrequency = originalValue.Indicator.CurrFrequency;
-            if (currFrequency == DataFrequency.Unkown)
+            if (currFrequency == DataFrequency.Unknow)
             {
                 NorreVo.Write("所选指标频率未知，无法补充区间！");
                 return originalValue;
             }
             List<KeyValuePair<DateTime, double?>> dateValues = GetNumValuesList(originalValue.SeriesValues);
-            var dates = dateValues.From<KeyValuePair<DateTime, double?>>().Select(x =>
+            var dates = dateValues.Select(x =>
                                                                                  {
                                                                                      return x.Key;
                                                                                  }).ToList();
@@ -302,7 +302,7 @@ namespace ZalroVo.Utility
             if (isMakeWeekEnd)
                 ChangeWeekendItemsListLocate(dateValues);
             CalculateEmptyValue(dateValues, makeUpSourceType);
-            var valuse = dateValues.From<KeyValuePair<DateTime, double?>>().Select(x => new KeyValuePair<DateTime, string>(x.Key, x.Value.ToString())).ToList();
+            var valuse = dateValues.Select(x => new KeyValuePair<DateTime, string>(x.Key, x.Value.ToString())).ToList();
             originalValue.SeriesValues = valuse;
             return originalValue;
         }
@@ -492,7 +492,7 @@ namespace ZalroVo.Utility
             // Takes only weekend entries that hold a value, then removes them. Each one is put
             // back directly after the last entry whose date is earlier than its own, which places
             // it in date order after the working days it follows.
-            List<KeyValuePair<DateTime, double?>> weekWorkEnds = doubleValues.From<KeyValuePair<DateTime, double?>>().Where(item => (item.Key.DayOfWeek == DayOfWeek.Saturday || item.Key.DayOfWeek == DayOfWeek.Sunday) && item.Value.HasValue).ToList();
+            List<KeyValuePair<DateTime, double?>> weekWorkEnds = doubleValues.Where(item => (item.Key.DayOfWeek == DayOfWeek.Saturday || item.Key.DayOfWeek == DayOfWeek.Sunday) && item.Value.HasValue).ToList();
             weekWorkEnds.Reverse();
             foreach (var doubleValueItem in weekWorkEnds)
             {

@@ -9,7 +9,7 @@ namespace ZalroVo.Utility
     using ZalroVo.Model.Entity.Formula;
     using ZalroVo.Model.Delegates;
     using ZalroVo.Model.Enum;
-    using ZalroVo.Model.Statistics.Data;
+
 
     public partial class FormulaLibary
     {

@@ -55,6 +55,8 @@ namespace EmSocketClient.StandIn
                 }
                 if (request is UserDataInfo)
                     return Reply.Of(EmDataType.Entity, Wire.Serialize(UserDataStore.Operate((UserDataInfo)request)));
+                if (service == TcpService.MacroIndicDataService && request is string)
+                    return Reply.Of(EmDataType.DataSetForIndicator, Wire.IndicatorTables(header.MsgId, EdbCommands.Answer((string)request)));
                 switch (header.commandType)
                 {
                     case EmCommandType.ServiceFlowNotice:

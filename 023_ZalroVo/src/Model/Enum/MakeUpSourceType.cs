@@ -9,6 +9,8 @@ namespace ZalroVo.Model.Enum
     {
         Previose,
         Next,
-        AroundAverage
+        AroundAverage,
+        // no source: the zone is left empty
+        None = -1
     }
 }

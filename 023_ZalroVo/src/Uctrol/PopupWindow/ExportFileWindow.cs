@@ -21,14 +21,11 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using CyriTo;
 using DraviNix;
-using DraviNix.Tools;
-using ZalroVo.ClientApplication;
 using ZalroVo.Model.Constant;
 using ZalroVo.Model.Enum;
 using ZalroVo.Uctrol.CustomUserControl;
 using ZalroVo.Utility;
 using ZalroVo.Model;
-using EmProvider;
 
 namespace ZalroVo.Uctrol.PopupWindow
 {

@@ -231,11 +231,11 @@ namespace ZalroVo.Uctrol.PopupWindow
             this.radioDateSortGrp = new DevExpress.XtraEditors.RadioGroup();
             this.label1 = new System.Windows.Forms.Label();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
-            this.btnExportCancel = new ZalroVo.Uctrol.CustomUserControl.ImageButton();
-            this.btnExportConfirm = new ZalroVo.Uctrol.CustomUserControl.ImageButton();
-            this.btnReset = new ZalroVo.Uctrol.CustomUserControl.ImageButton();
-            this.btnSetDefault = new ZalroVo.Uctrol.CustomUserControl.ImageButton();
-            this.btnBrowserLocal = new ZalroVo.Uctrol.CustomUserControl.ImageButton();
+            this.btnExportCancel = new ImageButton();
+            this.btnExportConfirm = new ImageButton();
+            this.btnReset = new ImageButton();
+            this.btnSetDefault = new ImageButton();
+            this.btnBrowserLocal = new ImageButton();
             this.panel2.SuspendLayout();
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.ddlExportFomat.Properties)).BeginInit();

@@ -10,13 +10,10 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraLayout;
 using CyriTo;
-using TorroVan.UIModule;
 using ZalroVo.Model.Entity;
 using ZalroVo.Model;
 using ZalroVo.Model.Enum;
 using ZalroVo.Utility;
-using CyriTo.Forms;
-using WellaNia.LargeDataGrid;
 using System.ComponentModel;
 using DevExpress.XtraGrid.Columns;
 

@@ -7,9 +7,6 @@ using DevExpress.XtraEditors;
 using ZalroVo.Utility;
 using ZalroVo.Entity;
 using ZalroVo.Model.Entity.Formula;
-using ZalroVo.Model.BLL;
-using ZalroVo.Common.Tools;
-using ZalroVo.Common;
 
 namespace ZalroVo.Uctrol.PopupWindow
 {

@@ -310,13 +310,13 @@ namespace ZalroVo.Uctrol.PopupWindow
             {
                 // Only the first selected indicator's frequency is used to judge whether the
                 // choice is valid.
-                DataFrequency dataFrequency = this.OwnerControl.GetCurrSelectedIndicators().Count > 0 ? this.OwnerControl.GetCurrSelectedIndicators()[0].CurrFrequency : DataFrequency.None;
+                DataFrequency dataFrequency = this.OwnerControl.GetCurrSelectedIndicators().Count > 0 ? this.OwnerControl.GetCurrSelectedIndicators()[0].CurrFrequency : DataFrequency.Unknow;
                 btnType.Enabled = TypeButtonEnableStatus(newCategory);
-                if (dataFrequency != DataFrequency.None)
+                if (dataFrequency != DataFrequency.Unknow)
                 {
                     // Confirm is allowed only when the chosen summing period is at least as long
                     // as the data's own period. With no indicator selected, or with
-                    // DataFrequency.None, the button keeps its last state.
+                    // DataFrequency.Unknow, the button keeps its last state.
                     this.btnConfirm.Enabled = ConstValues.NewFrequencyCategoryDuration[newCategory] >= ConstValues.DataFrequencyDuration[dataFrequency];
                 }
                 //设置二级设置项的EndNo的默认值

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using ZalroVo.Model.Entity.Formula;
-using ZalroVo.Model.Entity.Indicator;
 using ZalroVo.Model.Enum;
 using ZalroVo.Utility;
 

@@ -1,4 +1,3 @@
-using ZalroVo.Model.Entity.Indicator;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -1,3 +1,4 @@
+using ZalroVo.Model.Delegates;
 using ZalroVo.Entity;
 using ZalroVo.Model.Enum;
 using ZalroVo.Uctrol;
@@ -71,7 +72,7 @@ namespace ZalroVo.Model.Entity.Formula
         {
             // The delegate is looked up on every call, so a change to CalculateType takes effect
             // on the next calculation.
-            CalculateDelegate aimFunction = Utility.UtilityDataHelp.GetCalculateDelegateByType(this.CalculateType);
+            FuncCalculateTwoNum aimFunction = Utility.UtilityDataHelp.GetCalculateDelegateByType(this.CalculateType);
             return Utility.FormulaLibary.CalculateWithIndicator(originalValue, this.AimIndicator, aimFunction);
         }
 

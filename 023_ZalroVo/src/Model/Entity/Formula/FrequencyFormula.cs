@@ -154,7 +154,7 @@ namespace ZalroVo.Model.Entity.Formula
                               // order: a higher enum value takes the UpFrequencyAim overload with
                               // the source frequency, otherwise the DownFrequencyAim overload with
                               // ObserveValue.
-                              if (PreviousFrequency > DataFrequency.Season)
+                              if (PreviousFrequency > DataFrequency.SeasonUpdate)
                               {
                                     calculatedValue = FormulaLibary.Season(originalValue, UpFrequencyAim, IsUseUncompletePeriod, IsJustWholeYear, PreviousFrequency, EndNo);
                               }
@@ -164,7 +164,7 @@ namespace ZalroVo.Model.Entity.Formula
                               }
                               break;
                         case OptionFrequency.HalfYear:
-                              if (PreviousFrequency > DataFrequency.HalfYear)
+                              if (PreviousFrequency > DataFrequency.HalfYearUpdate)
                               {
                                     calculatedValue = FormulaLibary.HalfYear(originalValue, UpFrequencyAim, IsUseUncompletePeriod, IsJustWholeYear, PreviousFrequency, EndNo);
                               }
@@ -174,7 +174,7 @@ namespace ZalroVo.Model.Entity.Formula
                               }
                               break;
                         case OptionFrequency.Month:
-                              if (PreviousFrequency > DataFrequency.Month)
+                              if (PreviousFrequency > DataFrequency.MonthlyUpdate)
                               {
                                     // The constants 3 and 6 are fixed arguments to Month on the
                                     // upsampling path.
@@ -186,7 +186,7 @@ namespace ZalroVo.Model.Entity.Formula
                               }
                               break;
                         case OptionFrequency.Week:
-                              if (PreviousFrequency > DataFrequency.Week)
+                              if (PreviousFrequency > DataFrequency.WeeklyUpdate)
                               {
                                     calculatedValue = FormulaLibary.Week(originalValue, UpFrequencyAim, IsUseUncompletePeriod, IsJustWholeYear, PreviousFrequency, EndNo, 3, 6);
                               }
@@ -198,7 +198,7 @@ namespace ZalroVo.Model.Entity.Formula
                         case OptionFrequency.WorkDay:
                               // WorkDay converts only from a source frequency above Day and
                               // otherwise returns null; there is no downsampling path.
-                              if (PreviousFrequency > DataFrequency.Day)
+                              if (PreviousFrequency > DataFrequency.DailyUpdate)
                               {
                                     calculatedValue = FormulaLibary.WorkDay(originalValue, UpFrequencyAim, IsUseUncompletePeriod, IsJustWholeYear, 5, PreviousFrequency, 6);
                               }
@@ -206,7 +206,7 @@ namespace ZalroVo.Model.Entity.Formula
                         case OptionFrequency.Day:
                               // Day uses >=, so a Day source also takes the upsampling path; lower
                               // frequencies return null.
-                              if (PreviousFrequency >= DataFrequency.Day)
+                              if (PreviousFrequency >= DataFrequency.DailyUpdate)
                               {
                                     calculatedValue = FormulaLibary.Day(originalValue, UpFrequencyAim, IsUseUncompletePeriod, IsJustWholeYear, PreviousFrequency, 6);
                               }
