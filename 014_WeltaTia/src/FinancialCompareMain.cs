@@ -13,7 +13,6 @@ using LanraVel;
 using WeltaTia.Component;
 using WeltaTia.Entity;
 using WeltaTia.Tools;
-using NorvaFen;
 using DraviNix;
 using QuateMex;
 using PriroVel;
@@ -35,9 +34,9 @@ namespace WeltaTia
         private DevExpress.XtraEditors.PanelControl velsaTo_ContentArea;
         private ContentArea ContentArea;
         private ToolBox toolBox;
-        private GarvaRo TBC1;
-        private BrateNex Sheet1;
-        private BrateNex AddSheet;
+        private EMTabControl TBC1;
+        private EMTabPage Sheet1;
+        private EMTabPage AddSheet;
         private PopupMenu popupMenu;
         private BarManager barManager;
         private BarButtonItem closeTab;
@@ -50,7 +49,7 @@ namespace WeltaTia
         /// The tab that was last hit by a mouse click on the tab strip. The context menu actions
         /// (close, close others, rename) act on this page, not necessarily on the selected one.
         /// </summary>
-        private BrateNex etp;
+        private EMTabPage etp;
 
         #region 外部变量
         /// <summary>
@@ -291,10 +290,10 @@ namespace WeltaTia
         {
             components = new Container();
             velsaTo_ContentArea = new DevExpress.XtraEditors.PanelControl();
-            TBC1 = new GarvaRo();
-            Sheet1 = new BrateNex();
+            TBC1 = new EMTabControl();
+            Sheet1 = new EMTabPage();
             ContentArea = new ContentArea();
-            AddSheet = new BrateNex();
+            AddSheet = new EMTabPage();
 
             toolBox = new ToolBox();
             groupControl1 = new DevExpress.XtraEditors.GroupControl();
@@ -547,7 +546,7 @@ namespace WeltaTia
                     {
                         etp.Text = "ts001";
                     }
-                    BrateNex page1 = AddNewSheet(true);
+                    EMTabPage page1 = AddNewSheet(true);
                     if (page1 != null)
                     {
                         TBC1.SelectedTabPage = page1;
@@ -611,7 +610,7 @@ namespace WeltaTia
         {
             if (TBC1.SelectedTabPage != null && TBC1.TabPages.Count > 1)
             {
-                List<BrateNex> tabPages = new List<BrateNex>();
+                List<EMTabPage> tabPages = new List<EMTabPage>();
                 for (Int32 i = 0; i < TBC1.TabPages.Count; i++)
                 {
                     if (TBC1.TabPages[i].Name != "AddSheet")
@@ -626,7 +625,7 @@ namespace WeltaTia
                 custConfs.Clear();
                 if (TBC1.TabPages.Count == 1)
                 {
-                    BrateNex page1 = AddNewSheet(false);
+                    EMTabPage page1 = AddNewSheet(false);
                     if (page1 != null)
                     {
                         TBC1.SelectedTabPage = page1;
@@ -674,7 +673,7 @@ namespace WeltaTia
                     // "AddSheet" re-binds the selected sheet instead.
                     if (etp == AddSheet)
                     {
-                        BrateNex page1 = AddNewSheet(false);
+                        EMTabPage page1 = AddNewSheet(false);
                         if (page1 != null)
                         {
                             TBC1.SelectedTabPage = page1;
@@ -752,7 +751,7 @@ namespace WeltaTia
         /// </summary>
         private void Grid_InContentArea_EventAddNewSheet()
         {
-            BrateNex page1 = AddNewSheet(false);
+            EMTabPage page1 = AddNewSheet(false);
             if (page1 != null)
             {
                 TBC1.SelectedTabPage = page1;
@@ -1475,7 +1474,7 @@ namespace WeltaTia
             {
                 templatename = fileName;
             }
-            BrateNex page1 = new BrateNex();
+            EMTabPage page1 = new EMTabPage();
             page1.Text = templatename;
             page1.Name = templatename;
             ContentArea ca = new ContentArea();
@@ -1641,7 +1640,7 @@ namespace WeltaTia
         /// looked up by the same index. When no config exists at that index, the previous one is
         /// kept.
         /// </summary>
-        void TBC1_TabPageSelectionChanged(BrateNexChangedEventArgs e)
+        void TBC1_TabPageSelectionChanged(EMTabPageChangedEventArgs e)
         {
             if (
                 e.TabPage.Selected && e.TabPage.Name != "AddSheet"
@@ -1673,7 +1672,7 @@ namespace WeltaTia
         /// "+" included. With Sheet1 and "+" open, the new page is "Sheet2". The page is inserted
         /// just before "+". The -1 check covers an empty strip.
         /// </summary>
-        private BrateNex AddNewSheet(Boolean isDeleteLastOne)
+        private EMTabPage AddNewSheet(Boolean isDeleteLastOne)
         {
             string index="";
             if (isDeleteLastOne)
@@ -1684,7 +1683,7 @@ namespace WeltaTia
             {
                 index = "Sheet" + TBC1.TabPages.Count;
             }
-            BrateNex page1 = new BrateNex();
+            EMTabPage page1 = new EMTabPage();
             page1.Text = index;
             page1.Name = index;
             Int32 selectedTabPageIndex = this.TBC1.TabPages.Count - 1;
@@ -1702,7 +1701,7 @@ namespace WeltaTia
         /// used. Otherwise the insert position is used, which is only the new config's index when
         /// "+" is the last tab.
         /// </summary>
-        private void AddNewContent(BrateNex page1, Int32 selectedTabPageIndex)
+        private void AddNewContent(EMTabPage page1, Int32 selectedTabPageIndex)
         {
             ContentArea ca = new ContentArea();
             ca.Name = "contentArea";

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using WeltaTia.Entity;
 using LanraVel;
-using WeltaTia.Entity.DelegateEvent;
+using static WeltaTia.Entity.DelegateEvent;
 using System.Threading;
 /// <summary>
 /// 财务分析功能之纵比分析

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Windows.Forms;
-using WeltaTia.CompModel;
 using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using WeltaTia.Entity;
@@ -10,10 +9,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
-using WeltaTia.View;
 using DevExpress.XtraGrid.Views.Base;
-using WeltaTia.Util;
-using WeltaTia.Data;
 namespace WeltaTia.Component
 {
     public partial class GridInContentArea : UserControl

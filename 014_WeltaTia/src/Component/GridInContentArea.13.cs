@@ -12,7 +12,7 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraLayout;
 using DevExpress.XtraGrid.Views.Grid;
 using WeltaTia.Entity;
-using WeltaTia.Entity.DelegateEvent;
+using static WeltaTia.Entity.DelegateEvent;
 using DevExpress.XtraGrid;
 #endregion
 
@@ -459,7 +459,7 @@ namespace WeltaTia.Component
         /// </summary>
         private void barButtonItem_ModifyNorm_ItemClick(object sender, ItemClickEventArgs e)
         {
-            aa();
+            EventShowIndicatorOrder();
         }
 
         /// <summary>
@@ -504,9 +504,9 @@ namespace WeltaTia.Component
                 bandLevel = 2;
             }
             // The export is raised only when a handler is attached.
-            if (null != ah)
+            if (null != EventExportExcel)
             {
-                ah(gridView, bandLevel);
+                EventExportExcel(gridView, bandLevel);
             }
         }
 
@@ -515,9 +515,9 @@ namespace WeltaTia.Component
         /// </summary>
         private void barButtonItem_SaveTemplate_ItemClick(object sender, ItemClickEventArgs e)
         {
-            if (null != ac)
+            if (null != EventSaveMyTemplate)
             {
-                ac();
+                EventSaveMyTemplate();
             }
         }
 
@@ -585,9 +585,9 @@ namespace WeltaTia.Component
         /// </summary>
         void indicatorModifier_EventIndicatorModifierEnsure()
         {
-            if (null != u)
+            if (null != EventIndicatorModifierEnsure)
             {
-                u();
+                EventIndicatorModifierEnsure();
             }
         }
 
@@ -596,9 +596,9 @@ namespace WeltaTia.Component
         /// </summary>
         void indicatorModifier_EventIndicatorConfigChanged()
         {
-            if (null != v)
+            if (null != EventIndicatorConfigChanged)
             {
-                v();
+                EventIndicatorConfigChanged();
             }
         }
         #endregion

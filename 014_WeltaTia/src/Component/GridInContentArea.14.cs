@@ -8,7 +8,6 @@ using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using WeltaTia.Entity;
-using WeltaTia.Adapter;
 
 namespace WeltaTia.Component
 {

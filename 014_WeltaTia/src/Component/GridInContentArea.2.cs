@@ -7,7 +7,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraBars;
 
 using DevExpress.XtraGrid.Columns;
-using WeltaTia.Entity.DelegateEvent;
+using static WeltaTia.Entity.DelegateEvent;
 using DevExpress.XtraGrid.Views.Base;
 
 namespace WeltaTia.Component
@@ -38,7 +38,7 @@ namespace WeltaTia.Component
         /// SPLITWORD and SPLITWORDArray must hold the same text, so that joining with the first and
         /// splitting with the second round-trip.
         /// </summary>
-        public readonly string SPLITWORD = "_SplitWord_";
+        public static readonly string SPLITWORD = "_SplitWord_";
         public readonly string[] SPLITWORDArray = new string[] { "_SplitWord_" };
 
         /// <summary>

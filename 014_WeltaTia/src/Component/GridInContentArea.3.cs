@@ -11,15 +11,10 @@ namespace WeltaTia.Component {
     using DevExpress.XtraLayout;
     using WeltaTia;
     using WeltaTia.Component;
-    using WeltaTia.control;
     using WeltaTia.Entity;
-    using WeltaTia.Entity.DelegateEvent;
-    using WeltaTia.Form;
-    using WeltaTia.Utils;
+    using static WeltaTia.Entity.DelegateEvent;
     using EmGraph.Component;
     using DraviNix;
-    using DraviNix.Entity;
-    using PluginDefine;
     using System;
     using System.ComponentModel;
     using System.Drawing;
@@ -303,8 +298,8 @@ namespace WeltaTia.Component {
 
         private void barButtonItem_AddSheet_ItemClick(object sender, ItemClickEventArgs e) {
             // The callback may be unset, in which case the click does nothing.
-            if (this.ai != null) {
-                this.ai();
+            if (this.EventAddNewSheet != null) {
+                this.EventAddNewSheet();
             }
         }
     }

@@ -14,7 +14,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.Utils.Menu;
 using System.Drawing.Printing;
-using IxriVik;
 using LanraVel;
 
 namespace WeltaTia.Component
@@ -38,7 +37,7 @@ namespace WeltaTia.Component
                 // Reset first, so a click that finds no indicator leaves the menu handlers with an
                 // empty name and they do nothing.
                 indicator = string.Empty;
-                mouseRightClickDataInitial();
+                EventRightClick();
                 //获取指标名称
                 if (sender == viewS1)
                 {
@@ -253,38 +252,38 @@ namespace WeltaTia.Component
 
         private void ModifyNorm_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            modifyIndicatorEvent.Invoke();            
+            EventShowIndicatorOrder.Invoke();            
         }
 
         private void barButtonItem_ImportTemplate_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            if (importGridTemplateEvent != null)
+            if (EventImportMyTemplate != null)
             {
-                importGridTemplateEvent();
+                EventImportMyTemplate();
             }
         }
 
         private void barSubItem_ExportTemplate_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            if (exportGridTemplateEvent != null)
+            if (EventExportMyTemplate != null)
             {
-                exportGridTemplateEvent();
+                EventExportMyTemplate();
             }
         }
 
         private void barButtonItem_DeleteTemplate_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            if (deleteGridTemplateEvent != null)
+            if (EventDeleteMyTemplate != null)
             {
-                deleteGridTemplateEvent();
+                EventDeleteMyTemplate();
             }
         }
 
         private void barButtonItem_CreateTemplate_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            if (createGridTemplateEvent != null)
+            if (EventCreateMyTemplate != null)
             {
-                createGridTemplateEvent();
+                EventCreateMyTemplate();
             }
         }
 
@@ -297,7 +296,7 @@ namespace WeltaTia.Component
         {
             emPopupControlContainer_StatementsPeriodSelector.HidePopup();
             // The popup is hidden before the stored period set is handed on.
-            statementModifyEnsureEvent(periodSelector.StatementsPeriodAddapterStored);
+            EventUpdatePeriodOfGrid(periodSelector.StatementsPeriodAddapterStored);
         }
 
         private void barCheckItem_Style1_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -307,7 +306,7 @@ namespace WeltaTia.Component
             {
                 // A listener that returns true vetoes the change. The check mark is cleared and
                 // the stored style stays as it was.
-                if (menuClickConfirmEvent != null && menuClickConfirmEvent(EnumStyleMenu.Style1))
+                if (EventIsOverColLimitByStyle != null && EventIsOverColLimitByStyle(EnumStyleMenu.Style1))
                 {
                     barCheckItem_Style1.Checked = false;
                     return;
@@ -316,7 +315,7 @@ namespace WeltaTia.Component
                 // to it, then the layout is persisted.
                 GridStyle.StyleMenuSelected = EnumStyleMenu.Style1;
                 SelectMenuStyle(GridStyle.StyleMenuSelected);
-                layoutPersist();
+                EventGridStyleChanged();
             }
             catch (Exception ex)
             {
@@ -328,14 +327,14 @@ namespace WeltaTia.Component
         {
             try
             {
-                if (menuClickConfirmEvent != null && menuClickConfirmEvent(EnumStyleMenu.Style2))
+                if (EventIsOverColLimitByStyle != null && EventIsOverColLimitByStyle(EnumStyleMenu.Style2))
                 {
                     barCheckItem_Style2.Checked = false;
                     return;
                 }
                 GridStyle.StyleMenuSelected = EnumStyleMenu.Style2;
                 SelectMenuStyle(GridStyle.StyleMenuSelected);
-                layoutPersist();
+                EventGridStyleChanged();
             }
             catch (Exception ex)
             {
@@ -347,14 +346,14 @@ namespace WeltaTia.Component
         {
             try
             {
-                if (menuClickConfirmEvent != null && menuClickConfirmEvent(EnumStyleMenu.Style3))
+                if (EventIsOverColLimitByStyle != null && EventIsOverColLimitByStyle(EnumStyleMenu.Style3))
                 {
                     barCheckItem_Style3.Checked = false;
                     return;
                 }
                 GridStyle.StyleMenuSelected = EnumStyleMenu.Style3;
                 SelectMenuStyle(GridStyle.StyleMenuSelected);
-                layoutPersist();
+                EventGridStyleChanged();
             }
             catch (Exception ex)
             {
@@ -366,14 +365,14 @@ namespace WeltaTia.Component
         {
             try
             {
-                if (menuClickConfirmEvent != null && menuClickConfirmEvent(EnumStyleMenu.Style4))
+                if (EventIsOverColLimitByStyle != null && EventIsOverColLimitByStyle(EnumStyleMenu.Style4))
                 {
                     barCheckItem_Style4.Checked = false;
                     return;
                 }
                 GridStyle.StyleMenuSelected = EnumStyleMenu.Style4;
                 SelectMenuStyle(GridStyle.StyleMenuSelected);
-                layoutPersist();
+                EventGridStyleChanged();
             }
             catch (Exception ex)
             {
@@ -443,13 +442,13 @@ namespace WeltaTia.Component
             // The menu item is disabled before the extract starts, so repeat clicks are blocked
             // until someone calls EnableExtractDataMenue(true).
             EnableExtractDataMenue(false);
-            if (extractDataEvent != null)
+            if (EventExtraData != null)
             {
-                extractDataEvent();
-                // afterExtractDataEvent fires only when extractDataEvent is set, and only after it
+                EventExtraData();
+                // EventCustomerConfigChanged fires only when EventExtraData is set, and only after it
                 // has returned.
-                if (afterExtractDataEvent != null)
-                    afterExtractDataEvent();
+                if (EventCustomerConfigChanged != null)
+                    EventCustomerConfigChanged();
             }
         }
 
@@ -831,16 +830,16 @@ namespace WeltaTia.Component
         }
         /// <summary>
         /// Runs on the UI thread. It binds the finished table, sizes the columns to the new
-        /// content, and only then raises finishLoadEvent, so listeners see a grid that is already
+        /// content, and only then raises EventGridBindComplete, so listeners see a grid that is already
         /// filled.
         /// </summary>
         private void BindDtS1(DataTable dt)
         {
             gridS1.DataSource = dt;
             viewS1.BestFitColumns();
-            if (finishLoadEvent != null)
+            if (EventGridBindComplete != null)
             {
-                finishLoadEvent();
+                EventGridBindComplete();
             }
         }
 
@@ -855,9 +854,9 @@ namespace WeltaTia.Component
         {
             gridS2.DataSource = dt;
             viewS2.BestFitColumns();
-            if (finishLoadEvent != null)
+            if (EventGridBindComplete != null)
             {
-                finishLoadEvent();
+                EventGridBindComplete();
             }
         }
 
@@ -876,9 +875,9 @@ namespace WeltaTia.Component
         {
             gridM1.DataSource = dt;
             viewM1.BestFitColumns();
-            if (finishLoadEvent != null)
+            if (EventGridBindComplete != null)
             {
-                finishLoadEvent();
+                EventGridBindComplete();
             }
         }
 
@@ -893,9 +892,9 @@ namespace WeltaTia.Component
         {
             gridM2.DataSource = dt;
             viewM2.BestFitColumns();
-            if (finishLoadEvent != null)
+            if (EventGridBindComplete != null)
             {
-                finishLoadEvent();
+                EventGridBindComplete();
             }
         }
 

@@ -11,7 +11,7 @@ using WeltaTia.Entity;
 using WeltaTia.Tools;
 using DevExpress.XtraGrid.Columns;
 using System.Collections.Generic;
-using WeltaTia.Entity.DelegateEvent;
+using static WeltaTia.Entity.DelegateEvent;
 namespace WeltaTia.Component
 {
     public partial class GridInContentArea : UserControl
@@ -20,11 +20,11 @@ namespace WeltaTia.Component
         {
             this.gridM3.DataSource = dt;
             this.viewM3.BestFitColumns();
-            // ag is raised only after the data is bound and the columns are fitted, so listeners
+            // EventGridBindComplete is raised only after the data is bound and the columns are fitted, so listeners
             // see the final layout.
-            if (ag != null)
+            if (EventGridBindComplete != null)
             {
-                ag();
+                EventGridBindComplete();
             }
         }
 
@@ -45,9 +45,9 @@ namespace WeltaTia.Component
         {
             this.gridM4.DataSource = dt;
             this.viewM4.BestFitColumns();
-            if (ag != null)
+            if (EventGridBindComplete != null)
             {
-                ag();
+                EventGridBindComplete();
             }
         }
 

@@ -397,12 +397,12 @@ namespace WeltaTia.Component
 
             this.ResumeLayout(false);
 
-            WeltaTia.Tools.FinancialCompareData.SPLITWORD = this.SPLITWORD;
+            WeltaTia.Tools.FinancialCompareData.SPLITWORD = SPLITWORD;
         }
 
         private void AddIconToMenu()
         {
-            if (App == null || App.GetImage == null)
+            if (App == null || DraviNix.ClientCallBack.GetInstance().UIService == null)
                 return;
             barButtonItem_ExtractData.Glyph = DraviNix.ClientCallBack.GetInstance().UIService.GetImage("icon2.png", new Point(16, 0), new Size(16, 16));
             barButtonItem_ExportDataToExcel.Glyph = DraviNix.ClientCallBack.GetInstance().UIService.GetImage("icon2.png", new Point(0, 0), new Size(16, 16));

@@ -127,7 +127,6 @@ namespace WeltaTia.Component
         /// 业主方数据修改通知
         /// </summary>
         public event DelegateEvent.CustomerConfigChanged CustomerConfigChanged;
-        public event DelegateEvent.ShowIndicatorOrder ShowIndicatorOrder;        
         /// <summary>
         /// 创建我的模板
         /// </summary>

@@ -6,8 +6,7 @@ using DevExpress.XtraEditors.Controls;
 using CyriTo;
 using LanraVel;
 using WeltaTia.Entity;
-using WeltaTia.Manager;
-using WeltaTia.Entity.DelegateEvent;
+using static WeltaTia.Entity.DelegateEvent;
 using DevExpress.XtraEditors;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -387,7 +386,7 @@ namespace WeltaTia.Component
             // holders of the adapter's list see the edited indicators, which are the clones made
             // in ShowDialog.
             CustomerConfig cc = customerConfig;
-            IndicatorAdapter adp = cc.IndicatorAdapter;
+            IndicatorAdatper adp = cc.IndicatorAdapter;
             adp.Indicators.Clear();
             adp.Indicators.AddRange(Indicators.ToArray());
             // The dialog is closed before listeners are told, so handlers never run while it is

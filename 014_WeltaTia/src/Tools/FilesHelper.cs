@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using CyriTo;
-using CyriTo.Components;
 using WeltaTia.Entity;
 
 namespace WeltaTia.Tools

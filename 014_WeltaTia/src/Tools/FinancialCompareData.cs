@@ -11,6 +11,7 @@ using LanraVel;
 using System.Net.Sockets;
 using DorsaTec;
 using CyriTo;
+using Indicator = WeltaTia.Entity.Indicator;
 namespace WeltaTia.Tools
 {
     public class FinancialCompareData : IndexDataCallBack
@@ -51,8 +52,8 @@ namespace WeltaTia.Tools
             List<Indicator> Indicators = CustomerConfig.IndicatorAdapter.Indicators;
             List<Stock> Stocks = CustomerConfig.StocksAdatper.Stocks;
             List<DateTime> listDate = CustomerConfig.periodAddapter.CheckedDatePeriod;
-            EnumDirection eDirection = CustomerConfig.periodAddapter.IsAscending ? EnumDirection.Asc : EnumDirection.Dsc;
-            EnumReportType eReportType = CustomerConfig.periodAddapter.IsConsolidatedFinancialStatements ? EnumReportType.Combination : EnumReportType.Parent;
+            EnumDirection eDirection = CustomerConfig.periodAddapter.IsAscending ? EnumDirection.ASC : EnumDirection.DESC;
+            EnumReportType eReportType = CustomerConfig.periodAddapter.IsConsolidatedFinancialStatements ? EnumReportType.Merge : EnumReportType.Parent;
             DateTime dtBaseDate = CustomerConfig.AspectRatioConfig.FixedStatementsPeriod;
             // With no indicators, the previous result is cleared and null is returned, so callers
             // must handle a null table.
@@ -197,7 +198,7 @@ namespace WeltaTia.Tools
                 if (sourceProperty.WithCOMBINETYPE)
                 {
                     string type = string.Empty;
-                    if (eReportType == EnumReportType.Combination)
+                    if (eReportType == EnumReportType.Merge)
                     {
                         type = "合并";
                     }
@@ -278,7 +279,7 @@ namespace WeltaTia.Tools
             // The value 1 means consolidated and 2 means parent statements. GetData writes it into
             // indicator parameters of type "115".
             int reportType = 1;
-            if (eReportType == EnumReportType.Combination)
+            if (eReportType == EnumReportType.Merge)
             {
                 reportType = 1;
             }
@@ -1028,7 +1029,7 @@ namespace WeltaTia.Tools
                 if (sourceProperty.WithCOMBINETYPE)
                 {
                     string type = string.Empty;
-                    if (eReportType == EnumReportType.Combination)
+                    if (eReportType == EnumReportType.Merge)
                     {
                         type = "合并";
                     }

@@ -41,6 +41,13 @@ namespace CyriTo
         Ex,
     }
 
+    /// <summary>点击位置的类型</summary>
+    public enum HitTestResult
+    {
+        None,
+        TabPage,
+    }
+
     /// <summary>标签页切换事件参数</summary>
     public class EMTabPageChangedEventArgs : EventArgs
     {
@@ -142,6 +149,9 @@ namespace CyriTo
         {
             get { return this.Parent as EMTabControl; }
         }
+
+        /// <summary>点击标签头时能否切到该页(如"+"页只响应点击，不成为当前页)</summary>
+        public new bool CanSelect { get; set; } = true;
     }
 
     /// <summary>
@@ -349,6 +359,12 @@ namespace CyriTo
                 }
             }
             return null;
+        }
+
+        /// <summary>点(控件坐标)是否在某页的标签头上</summary>
+        public HitTestResult HitTest(Point point)
+        {
+            return GetTabPageByPoint(point) != null ? HitTestResult.TabPage : HitTestResult.None;
         }
 
         public void BeginInit()
@@ -617,7 +633,7 @@ namespace CyriTo
                         handler(new EMTabPageChangedEventArgs(selectedTabPage, pair.Key));
                     }
                 }
-                else if (!lockTabControl)
+                else if (!lockTabControl && pair.Key.CanSelect)
                 {
                     Select(pair.Key);
                 }
