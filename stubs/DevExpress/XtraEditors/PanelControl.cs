@@ -50,7 +50,7 @@ namespace DevExpress.XtraEditors
         protected virtual void ApplyAppearance()
         {
             if (appearance.Options.UseBackColor && !appearance.BackColor.IsEmpty) ColorHelper.SetBackColor(this, appearance.BackColor);
-            if (appearance.Options.UseForeColor && !appearance.ForeColor.IsEmpty) ForeColor = appearance.ForeColor;
+            if (appearance.Options.UseForeColor && !appearance.ForeColor.IsEmpty && appearance.ForeColor.A != 0) ForeColor = appearance.ForeColor; // a see-through text color would hide the children's text (it is inherited)
             if (appearance.Options.UseFont) Font = appearance.Font;
             Invalidate();
         }
