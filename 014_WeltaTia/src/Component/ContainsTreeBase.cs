@@ -192,6 +192,7 @@ namespace WeltaTia.Component
             CollapseAll.ItemClick += new ItemClickEventHandler(CollapseAll_ItemClick);
             ExpandBranch.ItemClick += new ItemClickEventHandler(ExpandBranch_ItemClick);
             this.Load += new EventHandler(ContainsTreeBase_Load);
+            this.HandleCreated += new EventHandler(ContainsTreeBase_HandleCreated);
         }
 
         void ContainsTreeBase_Load(object sender, EventArgs e)

@@ -1,16 +1,24 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
+using System.Linq;
 using CyriTo;
 using LanraVel;
 using WeltaTia;
 using WeltaTia.Component;
 using WeltaTia.Entity;
+using WeltaTia.Tools;
 using Xunit;
 using App = Client.Tests.CyriTo.CyriToApp;
+using Indicator = WeltaTia.Entity.Indicator;
 
 namespace Client.Tests.WeltaTia
 {
+    /// <summary>
+    /// The financial comparison (财务纵比) as the shell opens it (EM://FinancialCompare), over the catalogue rows and
+    /// statement tables the data stand-in ships (FC_STK_*: 营业总收入, 净利润, 资产总计, 负债合计).
+    /// </summary>
     [Collection("WinForms")]
     public class CompareTests
     {
@@ -22,18 +30,176 @@ namespace Client.Tests.WeltaTia
             return main;
         }
 
-        [Fact]
-        public void Shell_opens_the_comparison_with_the_statement_indicator_tree()
+        static FinancialCompareMain Open(ControlBaseForm shell)
         {
-            using ControlBaseForm shell = Start();
             shell.OpenPage("财务纵比", "EM://FinancialCompare", true);
             App.Pump(50);
             FinancialCompareMain page = Assert.IsType<FinancialCompareMain>(shell.SelectedModule);
-            ToolBox toolBox = App.Field<ToolBox>(page, "toolBox");
-            var tree = toolBox.IndicatorsTree.containsTreeBase.treeListBase.treeList;
-            for (int i = 0; i < 200 && !(tree.DataSource is List<BindingType>); i++) App.Pump(1);
-            Console.WriteLine("DS=" + tree.DataSource + " nodes=" + tree.Nodes.Count);
-            Assert.Contains((List<BindingType>)tree.DataSource, b => b.Name == "净利润");
+            var tree = Tree(page);
+            for (int i = 0; i < 200 && tree.Nodes.Count == 0; i++) App.Pump(1);
+            return page;
+        }
+
+        static DevExpress.XtraTreeList.TreeList Tree(FinancialCompareMain page)
+        {
+            return App.Field<ToolBox>(page, "toolBox").IndicatorsTree.containsTreeBase.treeListBase.treeList;
+        }
+
+        /// <summary>Checks the catalogue indicator named cn in the tree and adds the checked ones (the tree's 添加指标).</summary>
+        static void AddIndicator(FinancialCompareMain page, string cn)
+        {
+            var tree = Tree(page);
+            var node = tree.FindNodeByFieldValue("Name", cn);
+            // as a click on its box: the node checked, its category partly
+            node.CheckState = System.Windows.Forms.CheckState.Checked;
+            node.ParentNode.CheckState = System.Windows.Forms.CheckState.Indeterminate;
+            tree.SetFocusedNode(node);
+            App.Field<ToolBox>(page, "toolBox").IndicatorsTree.containsTreeBase.OnAddIndicator();
+            node.CheckState = node.ParentNode.CheckState = System.Windows.Forms.CheckState.Unchecked;
+            App.Pump(5);
+        }
+
+        static List<Indicator> Catalogue()
+        {
+            return DataHelper.TransformToListNew(DataHelper.LoadIndexData()).Where(b => b.Category == "0").Select(b => (Indicator)b.Entity).ToList();
+        }
+
+        static PeriodAdapter YearEnds(params int[] years)
+        {
+            PeriodAdapter spa = new PeriodAdapter { StartYear = years.Min(), EndYear = years.Max() };
+            DataHelper.CreateStatementsPeriod(spa);
+            foreach (StatementsPeriod p in spa.Periods)
+                p.IsChecked = p.IsCategory == "0" && p.PeriodName == "1231" ? "1" : "0";
+            return spa;
+        }
+
+        [Fact]
+        public void Main_view_opens_from_the_shell_and_keeps_one_config_per_sheet()
+        {
+            using ControlBaseForm shell = Start();
+            FinancialCompareMain page = Open(shell);
+            EMTabControl tabs = App.Field<EMTabControl>(page, "TBC1");
+            Assert.Equal(new[] { "Sheet1", "+" }, tabs.TabPages.Select(p => p.Text));
+            App.Call(page, "Grid_InContentArea_EventAddNewSheet");
+            App.Pump(20);
+            Assert.Equal(new[] { "Sheet1", "Sheet2", "+" }, tabs.TabPages.Select(p => p.Text));
+            Assert.Same(tabs.TabPages[1], tabs.SelectedTabPage);
+            Assert.Equal(2, page.custConfs.Count);
+            Assert.NotSame(page.custConfs[0], page.custConfs[1]);
+            Assert.Same(page.custConfs[1], page.custConf);
+        }
+
+        [Fact]
+        public void Data_fetch_reads_the_statement_values_and_the_year_on_year_growth()
+        {
+            using ControlBaseForm shell = Start();
+            Indicator profit = Catalogue().Single(i => i._CNName == "净利润");
+            CustomerConfig cc = new CustomerConfig();
+            cc.IndicatorAdapter.Indicators.Add(profit);
+            cc.StocksAdatper.Stocks.Add(new Stock { Code = "000902.SZ", CodeWithSuffix = "000902.SZ", CNName = "范例电子" });
+            cc.periodAddapter = YearEnds(2022, 2023);
+            DataTable dt = new FinancialCompareData().GetFinancialCompareData(cc);
+            DataRow[] rows = dt.Select("SECURITYCODE = '000902.SZ' AND ENNAME = 'NETPROFIT'", "REPORTDATE DESC");
+            Assert.Equal(2, rows.Length);
+            double y2023 = Value("000902.SZ", "2023-12-31"), y2022 = Value("000902.SZ", "2022-12-31");
+            Assert.Equal(y2023, double.Parse(rows[0]["RESULT"].ToString()), 2);
+            Assert.Equal(y2023 - y2022, Convert.ToDouble(rows[0]["TBZZ"]), 2);
+            Assert.Equal((y2023 - y2022) / y2022 * 100, Convert.ToDouble(rows[0]["TBZZL"]), 2);
+            Assert.Equal("净利润(元)", rows[0]["NAME"]);
+        }
+
+        static double Value(string code, string date)
+        {
+            foreach (string line in File.ReadAllLines(TestFiles.BinPath(Path.Combine("stubdata", "tables", "FC_STK_NETPROFIT.csv"))))
+            {
+                string[] f = line.Split(',');
+                if (f[0] == code && f[2] == date) return double.Parse(f[1]);
+            }
+            throw new ArgumentException(code + date);
+        }
+
+        [Fact]
+        public void Indicator_tree_adds_checked_indicators_once()
+        {
+            using ControlBaseForm shell = Start();
+            FinancialCompareMain page = Open(shell);
+            // 财务指标下的利润表、资产负债表
+            Assert.Equal(new[] { "利润表", "资产负债表" }, Tree(page).Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetValue("Name").ToString()));
+            AddIndicator(page, "净利润");
+            Assert.Equal(new[] { "净利润" }, page.custConf.IndicatorAdapter.Indicators.Select(i => i._CNName));
+            List<string> messages = App.WithDialogs(() => AddIndicator(page, "净利润"));
+            Assert.Contains(messages, m => m.Contains("包含重复指标"));
+            Assert.Single(page.custConf.IndicatorAdapter.Indicators);
+        }
+
+        [Fact]
+        public void Stock_list_takes_the_assistant_pick_and_refuses_the_21st()
+        {
+            using ControlBaseForm shell = Start();
+            FinancialCompareMain page = Open(shell);
+            StockList list = App.Field<ToolBox>(page, "toolBox").StockList;
+            list.SecurityCallBack(new Security { EmCode = "600901.SH", Chinese = "示例银行" });
+            App.Pump(10);
+            Assert.Equal(new[] { "600901.SH" }, page.custConf.StocksAdatper.Stocks.Select(s => s.CodeWithSuffix));
+            for (int i = 0; i < 19; i++) list.SecurityCallBack(new Security { EmCode = "60" + (1000 + i) + ".SH", Chinese = "股" + i });
+            List<string> messages = App.WithDialogs(() => { list.SecurityCallBack(new Security { EmCode = "000902.SZ", Chinese = "范例电子" }); App.Pump(10); });
+            Assert.Contains(messages, m => m.Contains("股票数超过20"));
+            Assert.DoesNotContain(page.custConf.StocksAdatper.AllCandidateStocks, s => s.Code == "000902.SZ");
+        }
+
+        [Fact]
+        public void Period_selector_hands_on_the_checked_report_periods()
+        {
+            using ControlBaseForm shell = Start();
+            FinancialCompareMain page = Open(shell);
+            GridInContentArea grid = App.Field<ContentArea>(page, "ContentArea").Grid_InContentArea;
+            PeriodSelector selector = grid.periodSelector;
+            App.Field<DevExpress.XtraEditors.SpinEdit>(selector, "spinEdit_StartYear").Value = 2022;
+            App.Field<DevExpress.XtraEditors.SpinEdit>(selector, "spinEdit_EndYear").Value = 2023;
+            App.Pump(5);
+            App.Call(selector, "lanreVia_MakeSure_Click", null, EventArgs.Empty);
+            App.Pump(20);
+            Assert.Equal(new[] { new DateTime(2023, 12, 31), new DateTime(2022, 12, 31) }, page.custConf.periodAddapter.CheckedDatePeriod);
+        }
+
+        [Fact]
+        public void Grid_shows_the_fetched_values_and_checks_for_stocks_first()
+        {
+            using ControlBaseForm shell = Start();
+            FinancialCompareMain page = Open(shell);
+            GridInContentArea grid = App.Field<ContentArea>(page, "ContentArea").Grid_InContentArea;
+            AddIndicator(page, "净利润");
+            List<string> messages = App.WithDialogs(() => App.Call(page, "Grid_InContentArea_EventExtraData"));
+            Assert.Contains("请选择至少一只股票", messages);
+            App.Field<ToolBox>(page, "toolBox").StockList.SecurityCallBack(new Security { EmCode = "000902.SZ", Chinese = "范例电子" });
+            page.custConf.periodAddapter = YearEnds(2022, 2023);
+            App.Call(page, "Grid_InContentArea_EventExtraData");
+            DataTable shown = null;
+            for (int i = 0; i < 300 && (shown = App.Field<DevExpress.XtraGrid.GridControl>(grid, "gridS1").DataSource as DataTable) == null; i++) App.Pump(1);
+            Assert.NotNull(shown);
+            object[,] excel = grid.GetExcelValues();
+            string all = string.Join("|", excel.Cast<object>().Select(o => Convert.ToString(o)));
+            Assert.Contains("净利润", all);
+            Assert.Contains(Value("000902.SZ", "2023-12-31").ToString("N2"), all);
+        }
+
+        [Fact]
+        public void Templates_are_saved_per_user_and_read_back()
+        {
+            using ControlBaseForm shell = Start();
+            string dir = Path.Combine(TestFiles.NewDir(), "FinancialCompare");
+            CustomerConfig cc = new CustomerConfig();
+            cc.IndicatorAdapter.Indicators.Add(Catalogue().Single(i => i._CNName == "资产总计"));
+            cc.StocksAdatper.Stocks.Add(new Stock { Code = "600902.SH", CodeWithSuffix = "600902.SH", CNName = "样本钢铁" });
+            cc.periodAddapter = YearEnds(2023);
+            Directory.CreateDirectory(dir);
+            FilesHelper.SaveTemplate(cc, Path.Combine(dir, "钢铁.FCT"));
+            Assert.Equal(new[] { "钢铁.FCT" }, FilesHelper.GetAllTemplateName(dir));
+            CustomerConfig back = FilesHelper.GetTemplate(Path.Combine(dir, "钢铁.FCT"));
+            Assert.Equal("TOTALASSETS", back.IndicatorAdapter.Indicators.Single().ENName);
+            Assert.Equal("600902.SH", back.StocksAdatper.Stocks.Single().CodeWithSuffix);
+            Assert.Equal(new[] { new DateTime(2023, 12, 31) }, back.periodAddapter.CheckedDatePeriod);
+            Assert.Null(FilesHelper.GetTemplate(Path.Combine(dir, "无此模板.FCT")));
         }
     }
 }
