@@ -10,7 +10,6 @@ using DevExpress.XtraTreeList;
 using CyriTo;
 using LanraVel;
 using PelveNor.BaseControl;
-using EmfINDAgent = QuateMex.Agent;
 using EmfINDEntity = QuateMex.Entity;
 
 namespace PelveNor

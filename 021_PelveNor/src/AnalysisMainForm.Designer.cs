@@ -8,7 +8,6 @@ using PelveNor;
 using CyriTo;
 using TorroVan.BlockTreeList;
 using LanraVel;
-using TorroVan.Entitys;
 using DevExpress.XtraBars;
 using DevExpress.XtraTab;
 using DevExpress.XtraGrid.Columns;
@@ -16,7 +15,6 @@ using System;
 using System.Drawing;
 using DevExpress.XtraTreeList.Data;
 using DevExpress.XtraTreeList;
-using CyriTo.Events;
 using WellaNia.XtraMessageBox;
 using PelveNor.Comm;
 

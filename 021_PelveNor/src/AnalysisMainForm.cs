@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using CyriTo;
 using LanraVel;
 using TorroVan.Comm;
-using TorroVan.Entitys;
 using TorroVan.BlockTreeList;
 using TorroVan.Event;
 using PelveNor.BaseControl;
@@ -26,7 +25,6 @@ using DevExpress.XtraTab;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraTreeList.Data;
 using DevExpress.XtraEditors;
-using CyriTo.Events;
 using DevExpress.XtraGrid;
 using WellaNia.XtraMessageBox;
 using PelveNor.Comm;
@@ -791,9 +789,9 @@ namespace PelveNor
                 {
                     case "StockBrowser":
                         CurrentBlockTreeList.BindSysTreeList(
-                            TorroVan.Comm.BlockTreeListCategory.指数,
-                            TorroVan.Comm.BlockTreeListCategory.我的板块,
-                            TorroVan.Comm.BlockTreeListCategory.预警概念板块);
+                            TorroVan.Comm.BlockTreeListCategory.INDICATOR,
+                            TorroVan.Comm.BlockTreeListCategory.STOCK,
+                            TorroVan.Comm.BlockTreeListCategory.BLOCK);
                         break;
                     case "BondBrowser":
                         CurrentBlockTreeList.BindSysTreeList(EBlockCategory.BK_Bond);
@@ -804,19 +802,19 @@ namespace PelveNor
                             switch (AnalysisUrlParameters["subType"].ToString())
                             {
                                 case "BankFinancial":
-                                    CurrentBlockTreeList.BindSysTreeList(TorroVan.Comm.BlockTreeListCategory.银行理财);
+                                    CurrentBlockTreeList.BindSysTreeList(TorroVan.Comm.BlockTreeListCategory.BANKFINANCIAL);
                                     break;
                                 case "BrokerageFinancial":
-                                    CurrentBlockTreeList.BindSysTreeList(TorroVan.Comm.BlockTreeListCategory.证券理财);
+                                    CurrentBlockTreeList.BindSysTreeList(TorroVan.Comm.BlockTreeListCategory.MANAGEMONEY);
                                     break;
                                 case "InsuranceFinancial":
-                                    CurrentBlockTreeList.BindSysTreeList(TorroVan.Comm.BlockTreeListCategory.保险理财);
+                                    CurrentBlockTreeList.BindSysTreeList(TorroVan.Comm.BlockTreeListCategory.ENDOWMENTINSURANCE);
                                     break;
                                 case "SunshinePrivate":
-                                    CurrentBlockTreeList.BindSysTreeList(TorroVan.Comm.BlockTreeListCategory.阳光私募);
+                                    CurrentBlockTreeList.BindSysTreeList(TorroVan.Comm.BlockTreeListCategory.SUNSHINE);
                                     break;
                                 case "TrustFinancial":
-                                    CurrentBlockTreeList.BindSysTreeList(TorroVan.Comm.BlockTreeListCategory.信托产品);
+                                    CurrentBlockTreeList.BindSysTreeList(TorroVan.Comm.BlockTreeListCategory.TRUSTPRODUCT);
                                     break;
                                 default:
                                     CurrentBlockTreeList.BindSysTreeList(EBlockCategory.BK_Fund, EBlockCategory.BK_ETF);
@@ -832,7 +830,7 @@ namespace PelveNor
                         CurrentBlockTreeList.BindSysTreeList(EBlockCategory.BK_Futures);
                         break;
                     case "IndexBrowser":
-                        CurrentBlockTreeList.BindSysTreeList(TorroVan.Comm.BlockTreeListCategory.预警概念板块);
+                        CurrentBlockTreeList.BindSysTreeList(TorroVan.Comm.BlockTreeListCategory.INDICATOR);
                         break;
                 }
             }

@@ -9,7 +9,6 @@ using TorroVan.BlockTreeList;
 using QuateMex.Entity;
 using PelveNor.BaseControl;
 using System.IO;
-using LanraVel.Entity;
 using System.Xml.Serialization;
 using CyriTo;
 using DevExpress.XtraEditors;
@@ -22,8 +21,6 @@ using PelveNor.Comm;
 using DevExpress.XtraTreeList.Data;
 using DevExpress.XtraGrid;
 using DevExpress.XtraTreeList.Nodes;
-using CyriTo.Events;
-using LanraVel.Network;
 
 namespace PelveNor
 {

@@ -16,7 +16,6 @@ using DevExpress.Utils;
 using QuateMex.Util;
 using System.Data;
 using DevExpress.XtraTreeList.Nodes;
-using WellaNia.XtraForms;
 using DevExpress.XtraTreeList;
 using LanraVel;
 using DraviNix;
@@ -568,7 +567,7 @@ namespace PelveNor
                 EnumIndicatorCategory type = EnumIndicatorCategory.BLOCK;
                 // All selected benchmark IDs are sent as one comma-separated string.
                 string sGetSecucode = string.Join(",", selectedIdList.ToArray());
-                IndexDataService.GetIndexData(lstpara, this, type, false, out missionIDArray, sGetSecucode);
+                IndexDataService.GetIndexData(lstpara, this, type, false, ref missionIDArray, sGetSecucode);
 
                 // requests is static and is also read from the callback threads, so every access
                 // is locked. Each mission ID is mapped to the progress indicator started for it,

@@ -1,7 +1,5 @@
 using QuateMex.DataService;
 using CyriTo;
-using CyriTo.EventHandler;
-using QuateMex.EventHandler;
 using System.Windows.Forms;
 using PriroVel;
 

@@ -1,13 +1,7 @@
 using System.Windows.Forms;
-using WellaNia.DataGridView;
-using LanraVel.Cache;
-using LanraVel.Process;
 using QuateMex.DataService;
-using QuateMex.DataCenter;
 using PriroVel;
 using CyriTo;
-using EmWindowFunMag;
-using EmWindowFunMag.IndicatorDataCenter;
 
 namespace PelveNor
 {

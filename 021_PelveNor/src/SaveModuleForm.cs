@@ -3,15 +3,12 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using CyriTo;
-using QuateMex.EventHandler;
 using QuateMex.Util;
-using TorroVan.BlockEventHandler;
 using PelveNor.BaseControl;
 using DraviNix;
 using QuateMex.DataService;
 using TorroVan;
 using PelveNor.StartService;
-using QuateMex.DataCenter;
 
 namespace PelveNor
 {

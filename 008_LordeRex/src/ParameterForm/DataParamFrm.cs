@@ -119,6 +119,11 @@ namespace LordeRex.ParameterForm
             get { return multiReportList; }
         }
 
+        /// <summary>
+        /// 多选的年份区间参数(类型 312)；参数面板只提供单选，没有多选时为null
+        /// </summary>
+        public List<ObjectParamter> MultiTimeInterval { get; private set; }
+
         private void confirmFrm_OnSaveParameter(object sender, EventArgs e)
         {
             ParamSettingItem item = new ParamSettingItem();

@@ -1,4 +1,3 @@
-using PelveNor.AnalysisUtility;
 
 namespace PelveNor.AnalysisEvent
 {

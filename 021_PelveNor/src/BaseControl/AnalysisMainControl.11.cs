@@ -8,7 +8,6 @@ using DraviNix;
 using QuateMex;
 using QuateMex.DataService;
 using QuateMex.Util;
-using PelveNor.BaseControl.CustomControl;
 using PriroVel;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
@@ -20,40 +19,6 @@ namespace PelveNor.BaseControl
     //分析用的主控件
     public partial class AnalysisMainControl : UserControl, IndexDataCallBack
     {
-        private void ReBindPersonalModule()
-        {
-            // Posted through InvokeHelper so the rebind runs later rather than inside the caller's
-            // stack.
-            InvokeHelper.BeginInvoke(new RebindUserModule(ReBindPersonalModuleImpl));
-        }
-
-        private void ReBindPersonalModuleImpl()
-        {
-            // Result list forms bind the user module list; every other parent form rebinds the
-            // personal tab page instead.
-            if (this.EmParentForm is ResultListForm)
-            {
-                BindUserModuleSar(modType, false);
-            }
-            else
-            {
-                BindTabPageForPersonal(modType, false);
-            }
-        }
-
-        #region 实现IndexDataCallBack接口
-        /// <summary>
-        /// 更新指标返回值
-        /// </summary>
-        /// <param name="result"></param>
-        public void RefreshCount(DataTable result)
-        {
-            // Posted through InvokeHelper so RefreshCountImpl runs later rather than inside the
-            // callback that delivered the result.
-            InvokeHelper.BeginInvoke(new RefreshCountDelegate(RefreshCountImpl), result);
-        }
-        #endregion
-
         #region 实现
 
         /// <summary>

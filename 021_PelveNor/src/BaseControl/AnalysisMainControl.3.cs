@@ -15,24 +15,13 @@ using WelvaLor = LanraVel.WelvaLor;
 using LordeRex;
 using DraviNix;
 using QuateMex;
-using QuateMex.Comm;
 using QuateMex.DataService;
-using QuateMex.DataService.DataPara;
-using QuateMex.DataService.HelpClasses;
 using QuateMex.Entity;
-using QuateMex.Entity.IndexUrl;
-using QuateMex.IndexEdit;
-using QuateMex.SelectSingleIndexMag;
 using PelveNor.Comm;
-using PelveNor.view.Analysis;
-using PelveNor.view.Analysis.GridControl;
-using PelveNor.view.Analysis.GridControl.ContainerColumHeader;
 using ZenraBex;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.Utils.Drawing;
 using DevExpress.Data;
-using CyriTo.ImageAnimation;
-using DraviNix.CalculateService;
 
 
 
@@ -84,21 +73,21 @@ namespace PelveNor.BaseControl
 
         public event ShowGridMenuEventHandler ShowGridMenuEvent
         {
-            add { _showGridMenuEvent += value; }
-            remove { _showGridMenuEvent -= value; }
+            add { showGridMenuHandler += value; }
+            remove { showGridMenuHandler -= value; }
         }
 
 
         public event ShowHeaderParamEventHandler ShowHeaderParamEvent
         {
-            add { _showHeaderParamEvent += value; }
-            remove { _showHeaderParamEvent -= value; }
+            add { showHeaderParamHandler += value; }
+            remove { showHeaderParamHandler -= value; }
         }
 
         public event ShowHeaderMenuEventHandler ShowHeaderMenuEvent
         {
-            add { _showHeaderMenuEvent += value; }
-            remove { _showHeaderMenuEvent -= value; }
+            add { showHeaderMenuHandler += value; }
+            remove { showHeaderMenuHandler -= value; }
         }
 
         public Hashtable AnalysisUrlParameters

@@ -14,37 +14,23 @@ using QuateMex.DataService;
 using System.Collections;
 using QuateMex.Util;
 using ZenraBex;
-using PelveNor.EmDataAccessLayer;
 using DevExpress.XtraGrid;
 using System.Data;
 using PelveNor.StartService;
 using PelveNor.Utils;
-using LordeRex.Proxy;
 using LordeRex.Entity;
-using QuateMex.Entity.Mag;
-using QuateMex.Fields;
 using System.Collections.Generic;
 using LanraVel;
 using WelvaLor = LanraVel.WelvaLor;
-using WellaNia.IntegratedQuery.Helper.Proxy;
 using WellaNia;
-using QuateMex.Util.FromXml;
 using PriroVel;
-using Json;
 
 using PelveNor;
 using DevExpress.XtraTreeList;
-using WellaNia.IntegratedQuery.Helper;
 using DevExpress.Data;
 using CyriTo;
 using DevExpress.XtraEditors;
-using ZenraBex.ConnectionPool;
 using DevExpress.XtraBars;
-using QuateMex.ExtWinSc.Forms;
-using WellaNia.InternalEvent;
-using QuateMex.Util.Display;
-using WellaNia.StockPool.Service;
-using WellaNia.StockPool.Model;
 #endregion
 namespace PelveNor.BaseControl
 {
@@ -185,7 +171,7 @@ namespace PelveNor.BaseControl
                     //右键本要后弹出菜单
                     if (_GridHitInfo.InRow)
                     {
-                        popupMenu_LocalPool.Invoke(); 
+                        showGridMenuHandler?.Invoke(); 
                     }
                     else
                     {
@@ -197,9 +183,9 @@ namespace PelveNor.BaseControl
                                 // The Tag's HasParam flag picks which header menu opens. A column
                                 // without a Hashtable Tag shows no menu.
                                 if ((bool)tab["HasParam"])
-                                    popupMenu_ColHead_HaveParam.Invoke();
+                                    showHeaderParamHandler?.Invoke();
                                 else
-                                    popupMenu_ColHead_CHaveParam.Invoke();
+                                    showHeaderMenuHandler?.Invoke();
                             }
                         }
                     }

@@ -395,16 +395,16 @@ namespace PelveNor.BaseControl
                                     op.Type = objParam.Type;
                                     switch (item.ReportQuarterDate[k])
                                     {
-                                        case ReportDateByQuarter.第一季度:
+                                        case ReportDateByQuarter.QuarterOne:
                                             op.DefaultValue = TimeParameter.GetYearFirstQuarter(j);
                                             break;
-                                        case ReportDateByQuarter.第二季度:
+                                        case ReportDateByQuarter.QuarterTwo:
                                             op.DefaultValue = TimeParameter.GetYearSecondQuarter(j);
                                             break;
-                                        case ReportDateByQuarter.第三季度:
+                                        case ReportDateByQuarter.QuarterThree:
                                             op.DefaultValue = TimeParameter.GetYearThirdQuarter(j);
                                             break;
-                                        case ReportDateByQuarter.第四季度:
+                                        case ReportDateByQuarter.QuarterFour:
                                             // The fourth quarter is represented by the full-year
                                             // value.
                                             op.DefaultValue = TimeParameter.GetYear(j);
@@ -501,7 +501,7 @@ namespace PelveNor.BaseControl
                         if (unitProportionDsc > 1.5M)
                         {
                             gvStockPool.Columns[indicator.NO].DisplayFormat.FormatString = "#,##0.0000";
-                            gvStockPool.Columns[indicator.NO].DisplayFormat.FormatType = FormatType.Custom;
+                            gvStockPool.Columns[indicator.NO].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Custom;
                         }
                         this.gcStockPool.EndUpdate();
                         ResumePreSelectionState();

@@ -149,7 +149,7 @@ namespace PelveNor.BaseControl
                 foreach(GridColumn h in this.gvStockPool.Columns)
                 {
                     // Fixed columns such as code and name are never removed by a clear.
-                    if (this.IsNotFixedColumn(h.Name))
+                    if (IsNotFixedColumn(h.Name))
                     {
                         names.Add(h.Name);
                     }

@@ -20,24 +20,14 @@ using WellaNia;
 using WellaNia.XtraGrid;
 using LanraVel;
 using LordeRex;
-using LordeRex.Category;
-using LordeRex.Category.CategoryPara;
-using LordeRex.Service;
 using LordeRex.Unit;
-using LordeRex.UnitCalc;
 using QuateMex.DataService;
 using QuateMex.Entity;
-using QuateMex.Entity.IndicatorPara;
-using QuateMex.Entity.ObjectParamter;
-using QuateMex.Entity.OrgComponent;
-using QuateMex.Entity.ViewResult;
-using QuateMex.OrgComponent.Entity;
 using PelveNor.Utils;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraEditors.Repository;
-using ExportExcel = LordeRex.Util.ExportExcel;
 
 
 #endregion

@@ -386,7 +386,7 @@ namespace PelveNor.BaseControl
                         if (!dt.Columns.Contains(t1.ColumnName))
                         {
                             if (columnList[columnFieldNameList.IndexOf(t1.ColumnName)].DisplayFormat.FormatType ==
-                                FormatType.Numeric)
+                                DevExpress.Utils.FormatType.Numeric)
                             {
                                 dt.Columns.Add(t1.ColumnName, typeof(Double));
                             }
@@ -752,7 +752,7 @@ namespace PelveNor.BaseControl
             for (int i = 3; i < gvStockPool.Columns.Count; i++)
             {
                 GridColumn aaa = gvStockPool.Columns[i];
-                if (aaa.DisplayFormat.FormatType == FormatType.Numeric)
+                if (aaa.DisplayFormat.FormatType == DevExpress.Utils.FormatType.Numeric)
                 {
                     var item = new DropDownItem();
                     item.Name = (cbbEditBox.Properties.Items.Count + 1).ToString() + "." +

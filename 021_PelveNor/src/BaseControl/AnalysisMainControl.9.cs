@@ -17,9 +17,7 @@ using WellaNia.XtraGrid;
 using QuateMex;
 using QuateMex.Util;
 using QuateMex.Entity;
-using QuateMex.IndicatorSelector;
 using QuateMex.DataService;
-using QuateMex.HelpForm;
 
 using LanraVel;
 

@@ -24,7 +24,6 @@ namespace PelveNor.BaseControl
     {
         private const int GridDefaultHeight = 18;
         private const string emptyWords = "--";
-        private GridHitInfo _mouseDownGi;
         private ShowGridMenuEventHandler showGridMenuHandler;
         private ShowHeaderParamEventHandler showHeaderParamHandler;
         private ShowHeaderMenuEventHandler showHeaderMenuHandler;
@@ -36,20 +35,6 @@ namespace PelveNor.BaseControl
         private DataTable calcGridAllData;
         private List<AnalysisModuleModel> _analysisModuleList;
         private IApp App;
-        /// <summary>
-        /// These are DevExpress formatting markup strings. The color and size tags are only
-        /// rendered by cells or labels that have HTML-style formatting enabled; anywhere else the
-        /// tags appear as literal text.
-        /// </summary>
-        public static readonly string RedStar = "[<color='red'><size='3'>★</size></color>]";
-        public static readonly string BuleStar = "[<color='blue'><size='3'>★</size></color>]";
-        public static readonly string Star = "[<color='red'><size='3'>☆</size></color>]";
-        /// <summary>
-        /// This is static and shared by all instances. The entries are compared as plain strings,
-        /// so their case and spelling must match exactly.
-        /// </summary>
-        private static List<string> BondNeedAuthenticationIndex = new List<string> { "hr3d", "hrs3" };
-        private bool useDefaultParam;
         private Image defaultParameterImage;
         private Image unDefaultParameterImage;
         private Thread countThread;
@@ -220,16 +205,5 @@ namespace PelveNor.BaseControl
             }
         }
 
-        /// <summary>
-        /// The signature must stay parameterless and return void to match
-        /// UserModuleManager.BindUserModule, which is passed to BeginInvoke through this delegate.
-        /// </summary>
-        private delegate void RebindUserModule();
-
-        private delegate void ShowGridMenuEventHandler(object sender, DevExpress.XtraGrid.Menu.GridViewMenuEventArgs e);
-
-        private delegate void ShowHeaderMenuEventHandler(object sender, DevExpress.XtraGrid.Menu.GridViewMenuEventArgs e);
-
-        private delegate void ShowHeaderParamEventHandler(GridView mGridView, GridColumn mColumn, bool backTransparent);
     }
 }

@@ -12,11 +12,7 @@ using PelveNor.StartService;
 using WellaNia;
 using PriroVel;
 using TorroVan.BlockTreeList;
-using DraviNix.BasePage;
-using CyriTo.UIHandler.DragDropHandle;
 using PelveNor.BaseControl;
-using LanraVel.Cache;
-using QuateMex.DataCenter;
 
 /// <summary>
 /// 横滚列相关联的所有函数

@@ -10,13 +10,7 @@ using PelveNor.StartService;
 using WellaNia;
 using PriroVel;
 using TorroVan.BlockTreeList;
-using CyriTo.EventHandler;
-using QuateMex.EventHandler;
 using PelveNor.Properties;
-using PelveNor.BaseControl.CustomControl;
-using LanraVel.Cache;
-using LanraVel.Serialization;
-using QuateMex.DataCenter;
 using QuateMex;
 
 namespace PelveNor.BaseControl

@@ -16,7 +16,6 @@ using DevExpress.XtraTreeList.Nodes;
 using TorroVan;
 using TorroVan.BlockTreeList;
 using LanraVel;
-using LanraVel.Serialize;
 using LordeRex;
 using LordeRex.DataParamToolTipFrm;
 using QuateMex.Data;
@@ -24,7 +23,6 @@ using QuateMex.DataService;
 using QuateMex.Entity;
 using QuateMex.Util;
 using QuateMex;
-using PelveNor.AnalysisUtility;
 using ZenraBex;
 using DraviNix;
 using PelveNor;
@@ -37,7 +35,7 @@ namespace PelveNor.BaseControl
     /// <summary>
     /// 指标浏览器树
     /// </summary>
-    public class AnalysisTree : TreeListBase
+    public partial class AnalysisTree : TreeListBase
     {
         private System.ComponentModel.IContainer components = null;
 

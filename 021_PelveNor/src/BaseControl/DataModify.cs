@@ -1,7 +1,6 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;
 using QuateMex;
-using QuateMex.dict;
 using System.Collections.Generic;
 using System.Windows.Forms;
 namespace PelveNor.BaseControl

@@ -9,7 +9,6 @@ using DevExpress.XtraTreeList.Nodes;
 using TorroVan;
 using TorroVan.BlockTreeList;
 using LanraVel;
-using LanraVel.Serialize;
 using LordeRex;
 using LordeRex.DataParamToolTipFrm;
 using QuateMex.DataService;
@@ -17,7 +16,6 @@ using QuateMex.Entity;
 using QuateMex.Util;
 using QuateMex;
 using DraviNix;
-using PelveNor.AnalysisUtility;
 using PelveNor.StartService;
 
 

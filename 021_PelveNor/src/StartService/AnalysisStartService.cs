@@ -4,10 +4,7 @@ using System.Windows.Forms;
 using TorroVan.BlockTreeList;
 using DevExpress.XtraEditors;
 using CyriTo;
-using CyriTo.EventHandler;
-using CyriTo.UIHandler;
 using DraviNix;
-using DraviNix.BasePage;
 using PelveNor.BaseControl;
 using QuateMex.Util;
 using QuateMex.DataService;
@@ -499,7 +496,7 @@ namespace PelveNor.StartService
                     return FundSubType.TrustFinancial;
                 //普通基金
                 default:
-                    return FundSubType.OrdinaryFund;
+                    return FundSubType.None;
             }
 
         }

@@ -23,5 +23,13 @@ namespace CyriTo
             }
             return JSONHelper.DeserializeObject<DataSet>(File.ReadAllText(path)) ?? new DataSet();
         }
+
+        /// <summary>
+        /// 板块树已可用：板块服务按请求即时取板块树，服务登记后即可用
+        /// </summary>
+        public static bool BlockTreeIsLoaded
+        {
+            get { return ServiceHelper.GetService<IBlockService>() != null; }
+        }
     }
 }

@@ -142,6 +142,9 @@ namespace CyriTo
         {
             get { return this.Parent as EMTabControl; }
         }
+
+        /// <summary>能否用鼠标选为当前页(作按钮用的页，如"+"页，为 false)</summary>
+        public new bool CanSelect { get; set; } = true;
     }
 
     /// <summary>
@@ -617,7 +620,7 @@ namespace CyriTo
                         handler(new EMTabPageChangedEventArgs(selectedTabPage, pair.Key));
                     }
                 }
-                else if (!lockTabControl)
+                else if (!lockTabControl && pair.Key.CanSelect)
                 {
                     Select(pair.Key);
                 }

@@ -41,5 +41,10 @@ namespace DevExpress.XtraBars
         {
             return GetEnumerator();
         }
+
+        public BarItemLink Add(BarItem item, bool beginGroup)
+        {
+            return host.Add(item, beginGroup);
+        }
     }
 }
