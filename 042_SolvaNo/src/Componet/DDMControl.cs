@@ -5,16 +5,8 @@ using System.Data;
 using System.Windows.Forms;
 using CyriTo;
 using LanraVel;
-using EmDataService.AppConfig;
-using EmDataService.BasicQuery;
-using EmDataService.Block;
-using EmDataService.Industry;
-using EmDataService.LookFeel;
-using EmDataService.Quote;
-using EmDataService.StockInfo;
 using SolvaNo.Data.Common;
 using SolvaNo.Data.DDM;
-using SolvaNo.ToExcel;
 #endregion
 
 namespace SolvaNo.Componet

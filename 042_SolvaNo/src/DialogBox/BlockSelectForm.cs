@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using TorroVan.BlockTreeList;
-using TorroVan.Event.TreeListCustomEvent;
 using LanraVel;
 
 namespace SolvaNo.DialogBox

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SolvaNo.Core;
 namespace SolvaNo.Data.Beta
 {
     public class SortIndex : IComparer<BetaOriginData>

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 
-using SolvaNo.Core;
 using SolvaNo.Common;
 namespace SolvaNo.Data.Mongo
 {

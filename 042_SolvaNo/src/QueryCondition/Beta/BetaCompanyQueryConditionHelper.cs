@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LanraVel;
-using SolvaNo.ThreadRuner;
 using SolvaNo.Data.Beta;
 using SolvaNo.Common;
 using SolvaNo.Data.Common;
