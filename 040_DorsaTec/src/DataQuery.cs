@@ -21,7 +21,7 @@ namespace DorsaTec
     /// one pattern: the synchronous one returns the result, and the one with threadID and a handle
     /// returns at once and delivers the result to the handle.
     /// </summary>
-    public class DataQuery
+    public class DataQuery : LanraVel.IDataQuery
     {
         private static DataQuery _dataQuery;
         private static bool IsInited = false;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CyriTo.Framework;
 using LanraVel;
 using System;
 namespace GalraNix.Const

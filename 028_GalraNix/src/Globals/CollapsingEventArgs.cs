@@ -85,4 +85,9 @@ namespace GalraNix.Globals
             }
         }
     }
+
+    /// <summary>
+    /// Signature for WinForms collapse and expand notifications.
+    /// </summary>
+    public delegate void WinformCollapsingHandler(WinformCollapsingEventArgs collArgs);
 }

@@ -1,7 +1,7 @@
 namespace GalraNix.Globals
 {
     using System;
-    using CalneLia.MainRibbon;
+    using EmOfficeInterface.MainRibbon;
     using Microsoft.Office.Core;
     using Microsoft.Office.Interop.Excel;
     using System.Threading;

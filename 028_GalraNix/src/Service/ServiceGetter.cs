@@ -1,4 +1,5 @@
 using LanraVel;
+using CyriTo;
 using GalraNix.Entity;
 
 namespace GalraNix.Service

@@ -28,7 +28,7 @@ namespace GalraNix.XmlConfigData
             ConfigurationAdd add = new ConfigurationAdd();
             add.Key = ConstOfficeSettings.ExcelSystemKey;
             add.Value = configValue; 
-            OfficeSettingsOperator.DefaultInstance.Add(add);
+            OfficeSettingsOperator.DefaultInstance.Add(new[] { add });
         }
 
         private static ExcelSetting config = OfficeSettingsOperator.DefaultInstance.GetConfiguration<ExcelSetting>(ConstOfficeSettings.ExcelSystemKey);

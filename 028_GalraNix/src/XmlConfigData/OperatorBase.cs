@@ -3,6 +3,7 @@ using System.IO;
 using System.Xml.Serialization;
 using GalraNix.Entity;
 using GalraNix.Helper;
+using GalraNix.Globals;
 
 namespace GalraNix.XmlConfigData
 {
@@ -20,7 +21,7 @@ namespace GalraNix.XmlConfigData
         protected T Read<T>(string xmlFilePath) where T : class, new()
         {
             string cacheKey = string.Format(XmlStreamCacheKey, xmlFilePath);
-            if (!DomainCacheHelper.Contains(cacheKey))
+            if (!DomainCache.Contains(cacheKey))
             {
                 lock (privateObjectLock)
                 {
@@ -34,7 +35,7 @@ namespace GalraNix.XmlConfigData
                             {
                                 t = Activator.CreateInstance<T>();
                             }
-                            DomainCacheHelper.SetData(cacheKey, t);
+                            DomainCache.SetData(cacheKey, t);
                             return t;
                         }
                     }
@@ -45,7 +46,7 @@ namespace GalraNix.XmlConfigData
                     }
                 }
             }
-            return DomainCacheHelper.GetData<T>(cacheKey);
+            return DomainCache.GetData<T>(cacheKey);
         }
 
         /// <summary>
@@ -55,7 +56,7 @@ namespace GalraNix.XmlConfigData
         protected void ClearCache(string xmlFilePath)
         {
             string cacheKey = string.Format(XmlStreamCacheKey, xmlFilePath);
-            DomainCacheHelper.Clear(cacheKey);
+            DomainCache.Clear(cacheKey);
         }
     }
 }

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using LanraVel;
-using GalraNix.Application;
 using GalraNix.Globals;
 using GalraNix.Entity;
 using GalraNix.Helper;
-using CyriTo.Logging;
 using CyriTo;
 
 namespace GalraNix.Manager

@@ -1,7 +1,6 @@
 using System;
 using GalraNix.Entity;
 using GalraNix.Helper;
-using GalraNix.Application;
 using System.Windows.Forms;
 using System.Threading;
 using DraviNix;
@@ -10,8 +9,8 @@ using CyriTo;
 using System.Reflection;
 using System.Diagnostics;
 using System.IO;
+using AutoLoad;
 using Excel = Microsoft.Office.Interop.Excel;
-using CyriTo.Logging;
 
 namespace GalraNix.Manager
 {
