@@ -2,12 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-using LanraVel.Service;
 using LanraVel;
-using LanraVel.Entity;
 using CyriTo;
 using GalraNix.Entity;
 using GalraNix.Helper;
+using BindingType = GalraNix.Entity.BindingType;
 
 namespace BrisaTia.Dao
 {

@@ -154,9 +154,9 @@ namespace BrisaTia.Dao
                     listobject = new List<ObjectParamter>();
                 }
                 ObjectParamter opfact = new ObjectParamter();
-                opfact.Type = Convert.ToInt32(  DataSourceParamCategoryExtension.DomesticSecurityCode).ToString();
+                opfact.Type = Convert.ToInt32(  DataSourceParamCategoryExtension.SECURITYCODE).ToString();
                 opfact.Description = "东财代码";
-                opfact.Name = Convert.ToString(DataSourceParamCategoryExtension.DomesticSecurityCode);
+                opfact.Name = Convert.ToString(DataSourceParamCategoryExtension.SECURITYCODE);
                 opfact.DefaultValue = "";
                 listobject.Add(opfact);
                 foreach (ObjectParamter oobj in listobject)
@@ -292,7 +292,7 @@ namespace BrisaTia.Dao
                     }
 
                     ///是指标注入的指标参数
-                    if (oobj.Name == Convert.ToString(DataSourceParamCategoryExtension.DomesticSecurityCode) || oobj.Name == Convert.ToString(DataSourceParamCategoryExtension.SecurityCode))
+                    if (oobj.Name == Convert.ToString(DataSourceParamCategoryExtension.SECURITYCODE) || oobj.Name == Convert.ToString(DataSourceParamCategoryExtension.SECURITYCODE))
                     {
                         if (!dataTransmise.Fields.Contains(oobj.Name))
                         {
@@ -516,7 +516,7 @@ namespace BrisaTia.Dao
                     //处理特殊类型的参数类型（资产负债表和估值表的复权类型。年报/季报）
                     foreach (ObjectParamter oobj in rq.ParameterObjs)
                     {
-                        if (oobj.Type != "261" && !oobj.Name.Equals(Convert.ToString(DataSourceParamCategoryExtension.DomesticSecurityCode)))
+                        if (oobj.Type != "261" && !oobj.Name.Equals(Convert.ToString(DataSourceParamCategoryExtension.SECURITYCODE)))
                         {
                             if (oobj.Type.Equals("106") || oobj.Type.Equals("274") || oobj.Type.Equals("275") || oobj.Type.Equals("219"))
                             {
@@ -898,7 +898,7 @@ namespace BrisaTia.Dao
                         }
                         foreach (var para in rq.ParameterObjs)
                         {
-                            if (para.Type != "261" && !para.Name.Equals(Convert.ToString(DataSourceParamCategoryExtension.DomesticSecurityCode)))
+                            if (para.Type != "261" && !para.Name.Equals(Convert.ToString(DataSourceParamCategoryExtension.SECURITYCODE)))
                             {
                                 if ((para.Type.Equals("106") || para.Type.Equals("274") || para.Type.Equals("275") || para.Type.Equals("219")))
                                 {
@@ -1631,7 +1631,7 @@ namespace BrisaTia.Dao
                 }
 
                 ///是指标注入的指标参数
-                if (oobj.Name == Convert.ToString(DataSourceParamCategoryExtension.DomesticSecurityCode))
+                if (oobj.Name == Convert.ToString(DataSourceParamCategoryExtension.SECURITYCODE))
                 {
                     //注意，这是指标注入功能，的参数，过滤用的
                     if (!fields.Contains(oobj.Name))
@@ -1762,19 +1762,19 @@ namespace BrisaTia.Dao
             {
                 return Expression.NotEq(param.FieldName, param.Value);
             }
-            else if (param.DQOperator.Equals(Operator.LessThan))
+            else if (param.DQOperator.Equals(Operator.Less))
             {
                 return Expression.Lt(param.FieldName, param.Value);
             }
-            else if (param.DQOperator.Equals(Operator.GreaterThan))
+            else if (param.DQOperator.Equals(Operator.Greater))
             {
                 return Expression.Gt(param.FieldName, param.Value);
             }
-            else if (param.DQOperator.Equals(Operator.EqualOrLessThan))
+            else if (param.DQOperator.Equals(Operator.LessOrEqual))
             {
                 return Expression.Le(param.FieldName, param.Value);
             }
-            else if (param.DQOperator.Equals(Operator.EqualOrGreaterThan))
+            else if (param.DQOperator.Equals(Operator.GreaterOrEqual))
             {
                 return Expression.Ge(param.FieldName, param.Value);
             }
@@ -1782,15 +1782,15 @@ namespace BrisaTia.Dao
             {
                 return Expression.Like(param.FieldName, param.Value);
             }
-            else if (param.DQOperator.Equals(Operator.LeftLike))
+            else if (param.DQOperator.Equals(Operator.LikeVagueRight))
             {
                 return Expression.Like(param.FieldName, param.Value + "%");
             }
-            else if (param.DQOperator.Equals(Operator.RightLike))
+            else if (param.DQOperator.Equals(Operator.LikeVagueLeft))
             {
                 return Expression.Like(param.FieldName, "%" + param.Value);
             }
-            else if (param.DQOperator.Equals(Operator.In))
+            else if (param.DQOperator.Equals(Operator.IN))
             {
                 // A null value gives a null expression. A value that is not an object array is
                 // passed as null.

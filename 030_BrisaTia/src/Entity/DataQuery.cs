@@ -69,27 +69,27 @@ namespace BrisaTia.Entity
         /// </summary>
         public override string ToString()
         {
-            if (DQOperator.Equals(Operator.EQUAL) || DQOperator.Equals(Operator.GREATEREQUAL) ||
-                DQOperator.Equals(Operator.LESS) || DQOperator.Equals(Operator.LESSEQUAL) ||
-                DQOperator.Equals(Operator.NOTEQUAL) || DQOperator.Equals(Operator.GREATER))
+            if (DQOperator.Equals(Operator.Equals) || DQOperator.Equals(Operator.GreaterOrEqual) ||
+                DQOperator.Equals(Operator.Less) || DQOperator.Equals(Operator.LessOrEqual) ||
+                DQOperator.Equals(Operator.NotEquals) || DQOperator.Equals(Operator.Greater))
             {
                 return string.Format("{0} {1} '{2}'", FieldName, DQOperator.Symbol, RemoveInvalidSymbol(Value));
             }
-            else if (DQOperator.Equals(Operator.LIKE))
+            else if (DQOperator.Equals(Operator.Like))
             {
                 return string.Format("{0} {1} '%{2}%'", FieldName, DQOperator.Symbol, RemoveInvalidSymbol(Value));
             }
-            else if (DQOperator.Equals(Operator.LIKEEND))
+            else if (DQOperator.Equals(Operator.LikeVagueRight))
             {
-                // LIKEEND means the value is the start of the text. Value "60" gives FIELD LIKE
+                // LikeVagueRight means the value is the start of the text. Value "60" gives FIELD LIKE
                 // '60%', and the literal LIKE replaces the stored symbol "LIKE%".
                 return string.Format("{0} {1} '{2}%'", FieldName, "LIKE", RemoveInvalidSymbol(Value));
             }
-            else if (DQOperator.Equals(Operator.LIKESTART))
+            else if (DQOperator.Equals(Operator.LikeVagueLeft))
             {
                 return string.Format("{0} {1} '%{2}'", FieldName, "LIKE", RemoveInvalidSymbol(Value));
             }
-            else if (DQOperator.Equals(Operator.INCLUDE))
+            else if (DQOperator.Equals(Operator.IN))
             {
                 if (Value != null)
                 {
@@ -117,7 +117,7 @@ namespace BrisaTia.Entity
                     }
                 }
             }
-            else if (DQOperator.Equals(Operator.TIMESPANE))
+            else if (DQOperator.Equals(Operator.Between))
             {
                 // Only a two-element object[] is rendered, for example CODE BETWEEN '2010' AND
                 // '2020'.
@@ -148,14 +148,14 @@ namespace BrisaTia.Entity
                 String fieldName = matchBetween.Groups["FieldName"].Value;
                 object value1 = matchBetween.Groups["Value1"].Value;
                 object value2 = matchBetween.Groups["Value2"].Value;
-                String dOperator = Operator.TIMESPANE.ToString();
+                String dOperator = Operator.Between.ToString();
                 return new DQParameter(fieldName, new object[] { value1, value2 }, new DQOperator(dOperator, null).Full());
             }
             else if (matchIn.Success)
             {
                 String fieldName = matchIn.Groups["FieldName"].Value;
                 List<String> value = new List<String>();
-                String dOperator = Operator.INCLUDE.ToString();
+                String dOperator = Operator.IN.ToString();
                 // Only quoted items are kept. Unquoted numbers inside IN (...) are dropped.
                 System.Text.RegularExpressions.MatchCollection collection = System.Text.RegularExpressions.Regex.Matches(matchIn.Groups["Value"].Value, @"'(?<SubValue>.*?)'", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 foreach (System.Text.RegularExpressions.Match subItem in collection)
@@ -172,18 +172,18 @@ namespace BrisaTia.Entity
                 String fieldName = match.Groups["FieldName"].Value;
                 String value = match.Groups["Value"].Value;
                 String dOperator = match.Groups["Operator"].Value;
-                // A LIKE value with only a trailing % maps to LIKEEND, and one with only a leading
-                // % maps to LIKESTART. Values with both, such as '%x%', stay LIKE. All %
+                // A LIKE value with only a trailing % maps to LikeVagueRight, and one with only a leading
+                // % maps to LikeVagueLeft. Values with both, such as '%x%', stay LIKE. All %
                 // characters are then trimmed, so ToString rebuilds the same pattern.
-                if (string.Compare(dOperator, DQOperator.Get(Operator.LIKE).Symbol, true) == 0)
+                if (string.Compare(dOperator, DQOperator.Get(Operator.Like).Symbol, true) == 0)
                 {
                     if (!value.StartsWith("%"))
                     {
-                        dOperator = DQOperator.Get(Operator.LIKEEND).Symbol;
+                        dOperator = DQOperator.Get(Operator.LikeVagueRight).Symbol;
                     }
                     else if (!value.EndsWith("%"))
                     {
-                        dOperator = DQOperator.Get(Operator.LIKESTART).Symbol;
+                        dOperator = DQOperator.Get(Operator.LikeVagueLeft).Symbol;
                     }
                     value = value.Trim(new char[] { '%' });
                 }
@@ -281,17 +281,17 @@ namespace BrisaTia.Entity
         /// plain LIKE for them.
         /// </summary>
         public static DQOperator[] _DQOperators = new DQOperator[]{
-            new DQOperator(Operator.EQUAL.ToString(), "="),
-            new DQOperator(Operator.NOTEQUAL.ToString(), "<>"),
-            new DQOperator(Operator.GREATER.ToString(), ">"),
-            new DQOperator(Operator.GREATEREQUAL.ToString(), ">="),
-            new DQOperator(Operator.LESS.ToString(), "<"),
-            new DQOperator(Operator.LESSEQUAL.ToString(), "<="),
-            new DQOperator(Operator.LIKE.ToString(), "LIKE"),
-            new DQOperator(Operator.INCLUDE.ToString(), "IN"),
-            new DQOperator(Operator.TIMESPANE.ToString(), "BETWEEN"),
-            new DQOperator(Operator.LIKESTART.ToString(), "%LIKE"),
-            new DQOperator(Operator.LIKEEND.ToString(), "LIKE%")
+            new DQOperator(Operator.Equals.ToString(), "="),
+            new DQOperator(Operator.NotEquals.ToString(), "<>"),
+            new DQOperator(Operator.Greater.ToString(), ">"),
+            new DQOperator(Operator.GreaterOrEqual.ToString(), ">="),
+            new DQOperator(Operator.Less.ToString(), "<"),
+            new DQOperator(Operator.LessOrEqual.ToString(), "<="),
+            new DQOperator(Operator.Like.ToString(), "LIKE"),
+            new DQOperator(Operator.IN.ToString(), "IN"),
+            new DQOperator(Operator.Between.ToString(), "BETWEEN"),
+            new DQOperator(Operator.LikeVagueLeft.ToString(), "%LIKE"),
+            new DQOperator(Operator.LikeVagueRight.ToString(), "LIKE%")
         };
         private String name;
         public String Name

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using LanraVel;
 using QuateMex.Entity;
 using GalraNix.Enumerate;
-using GalraNix.Constant;
 namespace BrisaTia.Entity
 {
     /// <summary>
@@ -263,7 +262,7 @@ namespace BrisaTia.Entity
             foreach (ObjectParamter param in this.parameterObjs)
             {
                 //查询条件中如果包含DataSourceParamCategoryExtension或者文件，则不在标识中显示
-                if ( (param.Type != "261" )&& (!param.Name.Equals(ParameterEnumerate.DataSourceParamCategoryExtension.ToString())))
+                if ( (param.Type != "261" )&& (!param.Name.Equals(ParameterEnumerate.DataSourceParamCategoryExtension.SECURITYCODE.ToString())))
                 {
                     sb.AppendFormat("{0}:{1}",param.Name,param.DefaultValue);
                 }

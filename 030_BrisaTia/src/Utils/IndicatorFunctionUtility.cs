@@ -4,6 +4,7 @@ using System.Xml;
 using LanraVel;
 using GalraNix.Entity;
 using GalraNix.Helper;
+using PathHelper = GalraNix.Helper.PathHelper;
 
 namespace BrisaTia.Utils
 {

@@ -132,23 +132,23 @@ namespace BrisaTia.Dao
             if (param == null) return null;
             // A missing operator defaults to Equal; this writes back to the caller's parameter
             // object.
-            if (param.DQOperator == null) param.DQOperator = BrisaTia.Entity.DQOperator.Get(GalraNix.Enumerate.ParameterEnumerate.Operator.Equal);
+            if (param.DQOperator == null) param.DQOperator = BrisaTia.Entity.DQOperator.Get(GalraNix.Enumerate.ParameterEnumerate.Operator.Equals);
 
             Expression exp;
 
-            if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.Equal))
+            if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.Equals))
             {
                 exp = Expression.Eq(param.FieldName, param.Value);
             }
-            else if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.NotEqual))
+            else if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.NotEquals))
             {
                 exp = Expression.NotEq(param.FieldName, param.Value);
             }
-            else if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.LessThan))
+            else if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.Less))
             {
                 exp = Expression.Lt(param.FieldName, param.Value);
             }
-            else if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.MoreThan))
+            else if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.Greater))
             {
                 exp = Expression.Gt(param.FieldName, param.Value);
             }
@@ -156,7 +156,7 @@ namespace BrisaTia.Dao
             {
                 exp = Expression.Le(param.FieldName, param.Value);
             }
-            else if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.MoreOrEqual))
+            else if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.GreaterOrEqual))
             {
                 exp = Expression.Ge(param.FieldName, param.Value);
             }
@@ -164,22 +164,22 @@ namespace BrisaTia.Dao
             {
                 exp = Expression.Like(param.FieldName, param.Value);
             }
-            else if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.StartWith))
+            else if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.LikeVagueRight))
             {
                 // Prefix match: value "600" gives the pattern "600%".
                 exp = Expression.Like(param.FieldName, param.Value + "%");
             }
-            else if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.EndWith))
+            else if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.LikeVagueLeft))
             {
                 exp = Expression.Like(param.FieldName, "%" + param.Value);
             }
-            else if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.In))
+            else if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.IN))
             {
                 // Value must be an object array; any other type becomes null through "as" and is
                 // passed to In.
                 exp = param.Value == null ? null : Expression.In(param.FieldName, param.Value as object[]);
             }
-            else if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.Interval))
+            else if (param.DQOperator.Equals(GalraNix.Enumerate.ParameterEnumerate.Operator.Between))
             {
                 // Value must be an object array of at least two items, lower bound then upper;
                 // other shapes throw on the cast or the index.

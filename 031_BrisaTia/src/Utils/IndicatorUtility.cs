@@ -10,6 +10,7 @@ using System.Reflection;
 using GalraNix;
 using GalraNix.Const;
 using GalraNix.Entity;
+using Globals = GalraNix.Globals;
 
 namespace BrisaTia.Utils
 {
@@ -224,28 +225,5 @@ namespace BrisaTia.Utils
 
         #endregion
     }
-
-
-
-    /// <summary>
-    /// 这是一个与日期类型相关的实用方法类。
-    /// </summary>
-    public class TradingDate
-    {
-
-        /// <summary>
-        /// Returns its input unchanged; the try block contains nothing that can throw.
-        /// </summary>
-        public static DateTime Fix(DateTime dt)
-        {
-            try
-            {
-                return dt;
-            }
-            catch (Exception)
-            {
-                return dt;
-            }
-        }
-    }
+    // TradingDate (a copy of 030 Utils/TradingDate.cs) is built from that file.
 }

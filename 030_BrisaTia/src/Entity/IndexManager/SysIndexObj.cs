@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using LanraVel;
-using LordeRex.ValueObject;
 using BrisaTia.Dao;
 using BrisaTia.Entity.IndexManager;
 
