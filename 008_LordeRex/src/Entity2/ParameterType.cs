@@ -58,5 +58,11 @@ namespace LordeRex.Entity2
             get { return sourcetype; }
             set { sourcetype = value; }
         }
+    
+
+        /// <summary>
+        /// 参数值的数据类型(DateTime、Int32、Int64、Double、Decimal，其余按字符串)
+        /// </summary>
+        public string DATATYE { get; set; }
     }
 }

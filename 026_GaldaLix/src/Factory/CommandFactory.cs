@@ -10,15 +10,15 @@ namespace GaldaLix.Factory
         /// <summary>
         /// 业务类程序集
         /// </summary>
-        private const string ICOMMAND_ASSEMBLY = "Em{0}BLL";
+        private const string ICOMMAND_ASSEMBLY = "RenreLin";
         /// <summary>
         /// 业务类程序集前缀
         /// </summary>
-        private const string ICOMMAND_PREFIX = "Em{0}BLL.Command.{1}";
+        private const string ICOMMAND_PREFIX = "RenreLin.Command.{1}";
 
         /// <summary>
-        /// Builds both names from the enum values' text; for product X and command Y it loads
-        /// assembly "EmXBLL" and type "EmXBLL.Command.Y".
+        /// Builds the type name from the command value's text; for command Y it loads assembly
+        /// "RenreLin" (the add-in's business assembly) and type "RenreLin.Command.Y".
         /// </summary>
         public T Create<T>(OfficeProduct product, BLLCommandType commandtype) 
         {

@@ -1,7 +1,7 @@
 using GalraNix.Entity;
-using MelnoVanInterface.Command;
+using EmOfficeInterface.Command;
 using GalraNix.Globals;
-using MelnoVanInterface.Initialize;
+using EmOfficeInterface.Initialize;
 
 
 namespace GaldaLix.Factory
@@ -22,7 +22,7 @@ namespace GaldaLix.Factory
             {
                 // The null check is not locked, so two threads on first access may each create a
                 // command; the last assignment wins.
-                return _CommonCommand ?? (_CommonCommand = Singleton<CommandFactory>.Instance .Create<ICommand>(GlobalsOffice.CurrentProduct, BLLCommandType.Command));
+                return _CommonCommand ?? (_CommonCommand = Singleton<CommandFactory>.Instance .Create<ICommand>(GlobalsOffice.CurrentProduct, BLLCommandType.Common));
             }
         }
 

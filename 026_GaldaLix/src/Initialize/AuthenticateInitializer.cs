@@ -12,7 +12,7 @@ namespace GaldaLix.Initialize
 		/// Static, so every instance shares one login state; ClearState on any instance resets it
 		/// for all.
 		/// </summary>
-		private static InitializerState _state = InitializerState.NotReady;
+		private static InitializerState _state = InitializerState.Uninitialized;
 		public override InitializerState State
     {
       get { return _state; }
@@ -20,7 +20,7 @@ namespace GaldaLix.Initialize
 
     public override void ClearState()
     {
-      _state = InitializerState.NotReady;
+      _state = InitializerState.Uninitialized;
     }
 
     /// <summary>
@@ -35,7 +35,7 @@ namespace GaldaLix.Initialize
 			{
 				// Login is only rechecked when forced, never run, or previously aborted; otherwise
 				// an earlier result counts as success.
-				if (isForce || this.State == InitializerState.NotReady || this.State == InitializerState.Aborted)
+				if (isForce || this.State == InitializerState.Uninitialized || this.State == InitializerState.Failed)
 				{
 					_state = InitializerState.Initializing;
 					try
@@ -55,7 +55,7 @@ namespace GaldaLix.Initialize
 				{
 					result = true;
 				}
-				_state = result ? InitializerState.Initialized : InitializerState.Aborted;
+				_state = result ? InitializerState.Initialized : InitializerState.Failed;
 			}
       return result;
     }

@@ -85,7 +85,7 @@ namespace GaldaLix.Initialize
             {
                 // Once State is Completed, new handlers are dropped and never called; removing
                 // first keeps one copy of a handler added twice.
-                if (this.State != InitializerState.Completed)
+                if (this.State != InitializerState.Initialized)
                 {
                     _initializedHandler -= value;
                     _initializedHandler += value;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using LanraVel;
 using GalraNix.Helper;
+using LordeRex.Entity2;
 
 namespace GaldaLix.OfficeData
 {
@@ -63,7 +64,7 @@ namespace GaldaLix.OfficeData
             object _out;
 
             List<ParameterType> types = ParamTypeList.FindAll(delegate(
-   LanraVel.ParameterType t)
+   ParameterType t)
             {
                 return t.TYPECODE == code;
             });

@@ -13,7 +13,7 @@ namespace GaldaLix.OfficeData
         /// <summary>
         /// 获取引用标签窗体
         /// </summary>
-        public static BaseUserControl GetFrmWithSize(ObjectParamter parameterType)
+        public static LordeRex.ParameterForm.BaseUserControl GetFrmWithSize(ObjectParamter parameterType)
         {
             // Only type "118" yields a panel, which is initialised from the parameter before it is
             // returned. Every other type returns null, which callers must handle.
@@ -21,7 +21,7 @@ namespace GaldaLix.OfficeData
             {
                 case "118":
                     {
-                        ReportDateParaFrm reportdateFrm = new ReportDateParaFrm();
+                        LordeRex.ParameterForm.ReportDateParaFrm reportdateFrm = new LordeRex.ParameterForm.ReportDateParaFrm();
                         reportdateFrm.InitializeData(parameterType);
                         return reportdateFrm;
                     }

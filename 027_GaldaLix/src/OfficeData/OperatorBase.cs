@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using System.IO;
-
+using GalraNix.Globals;
 using GalraNix.Helper;
 using System.Data;
 
@@ -58,7 +58,7 @@ namespace GaldaLix.OfficeData
             T streamObject;
             // The Contains check runs outside the lock, so two threads can both miss and each
             // deserialise and store. The later SetData replaces the earlier.
-            if (!DomainCacheHelper.Contains(cacheKey))
+            if (!DomainCache.Contains(cacheKey))
             {
                 lock (privateObjectLock)
                 {
@@ -71,7 +71,7 @@ namespace GaldaLix.OfficeData
                             // successful read never caches null.
                             streamObject = (T)formatter.Deserialize(reader) ?? new T();
                         }
-                        DomainCacheHelper.SetData(cacheKey, streamObject);
+                        DomainCache.SetData(cacheKey, streamObject);
                     }
                     catch (Exception ex)
                     {
@@ -86,7 +86,7 @@ namespace GaldaLix.OfficeData
             {
                 // Returns the cached instance itself, so a caller that changes it changes it for
                 // every other reader. DeepCopy exists for a private copy.
-                streamObject = DomainCacheHelper.GetData<T>(cacheKey);
+                streamObject = DomainCache.GetData<T>(cacheKey);
             }
             return streamObject;
         }
@@ -102,7 +102,7 @@ namespace GaldaLix.OfficeData
             // Must build the key with the same format and path string as Read, or the entry is not
             // removed.
             string cacheKey = string.Format(XmlStreamCacheKey, xmlFilePath);
-            DomainCacheHelper.Clear(cacheKey);
+            DomainCache.Clear(cacheKey);
         }
         #endregion
     }

@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using BrisaTia.Entity;
 using LanraVel;
 using System.Xml.Serialization;
-using GalraNix.Entity.RightLeft;
 using GalraNix.Helper;
-using BrisaTia.Entity.RightLeft;
 using GalraNix.Entity;
+using PathHelper = GalraNix.Helper.PathHelper;
 
 namespace GaldaLix.OfficeData
 {

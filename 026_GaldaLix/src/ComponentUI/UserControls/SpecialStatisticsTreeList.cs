@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using BrisaTia.Entity;
-using BrisaTia.Utils.TreeHelper;
 using BrisaTia.Utils;
 namespace GaldaLix.ComponentUI.UserControls
 {

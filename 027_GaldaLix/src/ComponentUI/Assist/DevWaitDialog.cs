@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using DevExpress.Utils;
 using GaldaLix.Component;
-using GaldaLix.Resources;
 
 namespace GaldaLix.ComponentUI.Assist
 {

@@ -112,7 +112,7 @@ namespace GaldaLix.ComponentUI.Forms
 
                 // Set before the worker starts because DoWork takes this as its starting text.
                 // Later messages are shown only when they differ from it.
-                UserManager.CurrentUser.Message = LoginStep.GetConfig.ToString();
+                UserManager.CurrentUser.Message = LoginStep.验证配置信息.ToString();
                 UserManager.CurrentUser.IsKeepPwd = ckPassword.Checked;
 
                 //登陆后UserInfo中可能包含了服务器上保存的用户信息
@@ -187,30 +187,30 @@ namespace GaldaLix.ComponentUI.Forms
                 #region progressBar
                 if (!text.Equals(UserManager.CurrentUser.Message))
                 {
-                    if (UserManager.CurrentUser.LoginState == FormState.Start)
+                    if (UserManager.CurrentUser.LoginState == FormState.Logining)
                     {
                         text = UserManager.CurrentUser.Message;//更新信息描述
                         this.ShowPro(progressStep, UserManager.CurrentUser.Message.ToString());
                     }
                 }
                 
-                if (UserManager.CurrentUser.LoginState == FormState.Success)
+                if (UserManager.CurrentUser.LoginState == FormState.LoginOn)
                 {
-                    if (UserManager.CurrentUser.Message == LoginStep.Finish.ToString())
+                    if (UserManager.CurrentUser.Message == LoginStep.登录完成.ToString())
                     {
                         //登陆成功
                         break;
                     }
                 }
-                else if (UserManager.CurrentUser.LoginState == FormState.Fail)//login fail
+                else if (UserManager.CurrentUser.LoginState == FormState.LogingOut)//login fail
                 {
-                    if (UserManager.CurrentUser.Message == LoginStep.LoginFail.ToString())
+                    if (UserManager.CurrentUser.Message == LoginStep.登录失败.ToString())
                     {
                         MessageBox.Show("用户名或密码错误");
                         break;
                     }
                 }
-                else if (UserManager.CurrentUser.LoginState == FormState.Exception)//异常
+                else if (UserManager.CurrentUser.LoginState == FormState.LoginException)//异常
                 {
                     MessageBox.Show(UserManager.CurrentUser.Message);
                     break;
@@ -240,7 +240,7 @@ namespace GaldaLix.ComponentUI.Forms
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             //1 complete fail
-            if (UserManager.CurrentUser.LoginState != FormState.Success)
+            if (UserManager.CurrentUser.LoginState != FormState.LoginOn)
             {
                 panel_State.Visible = false;
                 this.Height = 286;
@@ -284,11 +284,11 @@ namespace GaldaLix.ComponentUI.Forms
 
                 // Every step except Finish is wrapped in the "in progress" wording. Finish is
                 // shown as is.
-                if (!text.Equals(LoginStep.Finish.ToString()))
+                if (!text.Equals(LoginStep.登录完成.ToString()))
                 {
                     lblState.Text = string.Format("正在{0}...", text);//此控件中每次存储的都是最新的登陆步骤
                 }
-                else//LoginStep.Finish
+                else//LoginStep.登录完成
                 {
                     lblState.Text = string.Format("{0}", text);
                 }

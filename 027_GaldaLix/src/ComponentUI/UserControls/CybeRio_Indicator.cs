@@ -4,11 +4,9 @@ using System.Linq;
 using System.Windows.Forms;
 using GalraNix.Entity;
 using GalraNix.Helper;
-using GalraNix.Inteface;
 using System.Data;
 using CyriTo;
 using GaldaLix.ComponentUI.Event;
-using GaldaLix.Global;
 
 namespace GaldaLix.ComponentUI.UserControls
 {

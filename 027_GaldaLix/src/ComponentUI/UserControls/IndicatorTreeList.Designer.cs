@@ -10,13 +10,11 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.ViewInfo;
 using LanraVel;
-using GaldaLix.ComponentUI.OfficeUI;
 using GaldaLix.OfficeData;
 using GalraNix.Entity;
 using BrisaTia.Utils;
 using GalraNix.Helper;
 using GalraNix;
-using MelnoVanInterface;
 
 namespace GaldaLix.ComponentUI.UserControls
 {
@@ -356,7 +354,7 @@ namespace GaldaLix.ComponentUI.UserControls
         {
             if (dtCategory.Rows.Count == 0 || dtContent.Rows.Count == 0)
             {
-                var ds = DatabaseBLL.IndicatorBLL.GetIndicatorTreeListDataSet();
+                var ds = GaldaLix.OfficeData.DatabaseBLL.IndicatorBLL.GetIndicatorTreeListDataSet();
                 //指标数据库中指标节点的表＿根据PCATEGORYCODE和ISUSABLE
                 this.dtCategory = ds.Tables["OFF_FUNCCATEGORY"];
                 //指标数据库中指标内容的表＿根据CATEGORYCODE和INDICATORNAME

@@ -16,7 +16,6 @@ using GaldaLix.ComponentUI.Assist;
 
 using GalraNix.Entity;
 
-using BrisaTia.DataUtility;
 
 using PriroVel;
 
@@ -612,7 +611,7 @@ namespace GaldaLix.ComponentUI.UserControls
         /// 证券助手的选中后的处理事件
         /// </summary>
         /// <param name="security"></param>
-        public void SecurityCallBack(Security security)
+        public void SecurityCallBack(LanraVel.Security security)
         {
             // A security without an EmCode is ignored entirely, since EmCode keys the list text
             // and the market tables.

@@ -1,4 +1,3 @@
-using GaldaLix.ComponentUI.BaseForm;
 
 namespace GaldaLix.ComponentUI.UserControls
 {

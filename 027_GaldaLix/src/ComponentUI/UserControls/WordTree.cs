@@ -6,17 +6,12 @@ using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Data;
-using GaldaLix.ComponentUI.BaseForm;
 using GaldaLix.ComponentUI.Event;
 using GaldaLix.OfficeComponent;
-using GaldaLix.OfficeComponent.Listeners;
 using GalraNix.Entity;
-using GalraNix.Exception;
 using BrisaTia.Entity.Word;
 using System.ComponentModel;
 using System.Reflection;
-using EmOfficeInterface.Component;
-using GaldaLix.OfficeComponent.Office;
 
 
 namespace GaldaLix.ComponentUI.UserControls

@@ -4,7 +4,6 @@ using BrisaTia.Dao;
 using System.Data;
 using TorroVan.Utils;
 using GalraNix.Entity;
-using BrisaTia.Entity.RightLeft;
 using BrisaTia.Entity.FunctionLib;
 
 

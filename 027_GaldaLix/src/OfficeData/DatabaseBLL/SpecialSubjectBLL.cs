@@ -5,9 +5,9 @@ using BrisaTia.Dao;
 using System.Data;
 using TorroVan.Utils;
 using GalraNix.Entity;
-using BrisaTia.Entity.RightLeft;
 using LanraVel;
 using BrisaTia.Entity;
+using BindingType = GalraNix.Entity.BindingType;
 
 namespace GaldaLix.OfficeData.DatabaseBLL
 {
