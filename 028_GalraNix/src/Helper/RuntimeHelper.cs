@@ -65,7 +65,7 @@ namespace GalraNix.Helper
             {
                 if (string.IsNullOrEmpty(_RootPath))
                 {
-                    DirectoryInfo currentDir = new DirectoryInfo(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase.Substring(8)));
+                    DirectoryInfo currentDir = new DirectoryInfo(Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath));
                     // The path must contain "bin": the root is everything before its first match.
                     // For example, C:\App\bin\Debug gives C:\App\. With no match IndexOf returns
                     // -1 and Substring throws.

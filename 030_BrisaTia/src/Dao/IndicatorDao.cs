@@ -1885,10 +1885,12 @@ namespace BrisaTia.Dao
         {
             DataTransmission dt1 = new DataTransmission();
             dt1.DataSource = "OFF_FUNCCATEGORY";
+            dt1.DataTableName = dt1.DataSource;
             dt1.Orders.Add(new Order("ORDERNUM", true));
 
             DataTransmission dt2 = new DataTransmission();
             dt2.DataSource = "OFF_FUNCDETAIL";
+            dt2.DataTableName = dt2.DataSource;
             dt2.Orders.Add(new Order("ORDERNUM", true));
             dt2.Filters = new List<Expression>();
             dt2.Filters.Add(Expression.Eq("ISUSABLE", 1));

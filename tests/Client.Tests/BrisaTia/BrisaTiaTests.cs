@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using BrisaTia.Dao;
+using BrisaTia.Entity;
+using BrisaTia.Utils;
+using CyriTo;
+using Client.Tests.GalraNix;
+using Xunit;
+
+namespace Client.Tests.BrisaTia
+{
+    /// <summary>The add-in's data access, answered by the data-server stand-in from stubs/data/tables.</summary>
+    public class BrisaTiaTests
+    {
+        public BrisaTiaTests()
+        {
+            OfficeAddinApp.Use();
+        }
+
+        [Fact]
+        public void IndicatorTreeListsCategoriesAndUsableIndicatorsInOrder()
+        {
+            DataSet ds = IndicatorDao.GetIndicatorTreeListDataSet();
+
+            Assert.Equal(new[] { "100", "200", "201", "202" }, ds.Tables[0].Rows.Cast<DataRow>().Select(r => (string)r["CATEGORYCODE"]));
+            Assert.Equal(new[] { "100000000102", "100000000101", "100000000201", "100000000202" }, ds.Tables[1].Rows.Cast<DataRow>().Select(r => (string)r["INDICATORCODE"]));
+        }
+
+        [Fact]
+        public void TradingDaysOfShanghaiInTheRangeNewestFirst()
+        {
+            DataTable days = IndicatorDao.GetTradingDayByTag(new DateTime(2024, 1, 3), new DateTime(2024, 1, 8), false);
+
+            Assert.Equal(new[] { new DateTime(2024, 1, 8), new DateTime(2024, 1, 5), new DateTime(2024, 1, 4), new DateTime(2024, 1, 3) },
+                days.Rows.Cast<DataRow>().Select(r => (DateTime)r["DAT_TDATE"]));
+        }
+
+        [Fact]
+        public void StockQuoteGivesOneTablePerCodeWithinTheDates()
+        {
+            DataSet ds = StockDao.GetStockQuote(new[] { "600901.SH", "000902.SZ" }, new DateTime(2024, 1, 3), new DateTime(2024, 1, 5), "SPE_HQXLGPRI");
+
+            Assert.Equal(new[] { "600901.SH_0", "000902.SZ_1" }, ds.Tables.Cast<DataTable>().Select(t => t.TableName));
+            Assert.Equal(new[] { 5.09, 5.12, 5.25 }, ds.Tables["600901.SH_0"].Rows.Cast<DataRow>().Select(r => (double)r["CLOSE"]));
+            Assert.Equal(3, ds.Tables["000902.SZ_1"].Rows.Count);
+        }
+
+        [Fact]
+        public void UrlQueryTurnsKeysIntoConditions()
+        {
+            DataTable t = UrlQueryUtils.Query("http://127.0.0.1/query?dataName=IND_STOCKDAILYPRICE&in*$CODE=600901.SH,000902.SZ&ge$CLOSE$double=5.2&order$CLOSE=asc");
+
+            Assert.Equal(new[] { 5.21, 5.25, 21.88, 22.04, 22.40, 22.61, 22.95 }, t.Rows.Cast<DataRow>().Select(r => (double)r["CLOSE"]));
+            Assert.Equal(0, UrlQueryUtils.Query("http://127.0.0.1/query?dataName=IND_STOCKDAILYPRICE&ge$CLOSE$double=many").Rows.Count);
+        }
+
+        [Fact]
+        public void ConditionTextParsesToOperatorsAndBackAndQueriesAValue()
+        {
+            DQParameter startsWith = DQParameter.FromString("CODE LIKE '6009%'");
+            DQParameter endsWith = DQParameter.FromString("CODE LIKE '%.SZ'");
+            DQParameter between = DQParameter.FromString("TDATE BETWEEN '2024-01-03' AND '2024-01-04'");
+            DQParameter inList = DQParameter.FromString("CODE IN ('600901.SH','600902.SH')");
+
+            Assert.Equal("CODE LIKE '6009%'", startsWith.ToString());
+            Assert.Equal("CODE LIKE '%.SZ'", endsWith.ToString());
+            Assert.Equal("TDATE BETWEEN '2024-01-03' AND '2024-01-04'", between.ToString());
+            Assert.Equal("CODE IN ('600901.SH','600902.SH')", inList.ToString());
+            Assert.Null(DQParameter.FromString("CODE ~ 'x'").DQOperator);
+
+            Assert.Equal(22.04, IndicatorDao.GetIndicatorValue(new List<DQParameter> { endsWith }, "IND_STOCKDAILYPRICE", "CLOSE"));
+            Assert.Null(IndicatorDao.GetIndicatorValue(new List<DQParameter> { DQParameter.FromString("CODE = 'NONE'") }, "IND_STOCKDAILYPRICE", "CLOSE"));
+        }
+    }
+}
