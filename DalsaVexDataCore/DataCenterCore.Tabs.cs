@@ -73,7 +73,7 @@ namespace DalsaVexDataCore
         }
 
         /// <summary>最近一天分时中集合竞价段最后一个有成交的点（没有为 -1）</summary>
-        public int GetCallAuctionLastPoint(int code)
+        public short GetCallAuctionLastPoint(int code)
         {
             OneDayTrendDataRec data = GetTrendData(code);
             if (data == null || data.PreMintDatas == null)
@@ -84,7 +84,7 @@ namespace DalsaVexDataCore
             {
                 if (data.PreMintDatas[i] != null && (data.PreMintDatas[i].Volume > 0 || !data.PreMintDatas[i].Price.Equals(0f)))
                 {
-                    return i;
+                    return (short)i;
                 }
             }
             return -1;

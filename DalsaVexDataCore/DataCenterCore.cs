@@ -659,10 +659,10 @@ namespace DalsaVexDataCore
         }
 
         /// <summary>最近一天分时的最后一个有数据的点（没有为 -1）</summary>
-        public int GetLastTrendPoint(int code)
+        public short GetLastTrendPoint(int code)
         {
             OneDayTrendDataRec data = GetTrendData(code);
-            return data == null ? -1 : data.RequestLastPoint;
+            return (short)(data == null ? -1 : data.RequestLastPoint);
         }
         #endregion
 
@@ -778,12 +778,12 @@ namespace DalsaVexDataCore
         }
 
         /// <summary>红绿柱</summary>
-        public OneMintRedGreen[] GetRedGreen(int code)
+        public OneDayRedGreenDataRec GetRedGreen(int code)
         {
             lock (_sync)
             {
                 OneMintRedGreen[] data;
-                return _redGreen.TryGetValue(code, out data) ? data : null;
+                return _redGreen.TryGetValue(code, out data) ? new OneDayRedGreenDataRec { Code = code, MintDatas = data } : null;
             }
         }
         #endregion

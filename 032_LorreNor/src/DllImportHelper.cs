@@ -255,6 +255,41 @@ namespace LorreNor
                 return new OneKLineDataRec[0];
             }
         }
+
+        /// <summary>
+        /// 按范围读已存K线：All 全部；SizeToNow 最近 size 根；StartDateToNow 自 start（yyyyMMdd）起；
+        /// StartDateToEndDate 在 start 与 end 之间；StartDateToSize 自 start 起 size 根；SizeToEndDate 到 end 为止 size 根
+        /// </summary>
+        public static OneStockMemKLineDataRec GetKLineData(int code, IsDivideRightType divide, KLineCycle cycle, ReqKLineDataRange range, int start, int sizeOrEnd)
+        {
+            List<OneKLineDataRec> all = new List<OneKLineDataRec>(GetKLineData(code, cycle, divide));
+            if (all.Count == 0)
+            {
+                return null;
+            }
+            Func<OneKLineDataRec, int> date = k => k.Year * 10000 + k.Month * 100 + k.Day;
+            switch (range)
+            {
+                case ReqKLineDataRange.SizeToNow:
+                    all = all.GetRange(Math.Max(0, all.Count - start), Math.Min(all.Count, start));
+                    break;
+                case ReqKLineDataRange.StartDateToNow:
+                    all = all.FindAll(k => date(k) >= start);
+                    break;
+                case ReqKLineDataRange.StartDateToEndDate:
+                    all = all.FindAll(k => date(k) >= start && date(k) <= sizeOrEnd);
+                    break;
+                case ReqKLineDataRange.StartDateToSize:
+                    all = all.FindAll(k => date(k) >= start);
+                    all = all.GetRange(0, Math.Min(all.Count, sizeOrEnd));
+                    break;
+                case ReqKLineDataRange.SizeToEndDate:
+                    all = all.FindAll(k => date(k) <= sizeOrEnd);
+                    all = all.GetRange(Math.Max(0, all.Count - start), Math.Min(all.Count, start));
+                    break;
+            }
+            return new OneStockMemKLineDataRec { Code = code, OneDayDataList = all };
+        }
         #endregion
 
         #region 交易日、资金流向

@@ -48,6 +48,13 @@ namespace LorreNor
         BrimeVikDetail = 7074,
         NonMonetaryFundDetail = 7075,
         FundKLineAfterDivide = 7076,
+        MonetaryFundDetail = 7077,
+        CIPNonMonetaryDetail = 7078,
+        CIPMonetaryDetail = 7079,
+        BFPDetail = 7080,
+        TrpAndSunDetail = 7081,
+        ConvertBondNewDetail = 7082,
+        NonConvertBondDetail = 7083,
     }
 
     /// <summary>

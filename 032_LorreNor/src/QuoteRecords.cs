@@ -88,6 +88,24 @@ namespace LorreNor
     }
 
     /// <summary>
+    /// 内存中一只证券的一段 K 线（按时间升序）
+    /// </summary>
+    public class OneStockMemKLineDataRec
+    {
+        public int Code;
+        public List<OneKLineDataRec> OneDayDataList;
+    }
+
+    /// <summary>
+    /// 一只证券一天的红绿柱（按分钟）
+    /// </summary>
+    public class OneDayRedGreenDataRec
+    {
+        public int Code;
+        public OneMintRedGreen[] MintDatas;
+    }
+
+    /// <summary>
     /// 除权数据
     /// </summary>
     public class DivideRightDataRec

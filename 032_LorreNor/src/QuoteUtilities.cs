@@ -192,17 +192,17 @@ namespace LorreNor
         }
 
         /// <summary>一天的分时点数：开盘点加每分钟一个点（沪深 241）</summary>
-        public static int GetTrendTotalPoint(MarketType type)
+        public static short GetTrendTotalPoint(MarketType type)
         {
-            int total = 1;
+            short total = 1;
             foreach (TrendTimeUtility t in GetMarketTime(type).TrendTimeList)
             {
-                total += ToMinutes(t.Close) - ToMinutes(t.Open);
+                total += (short)(ToMinutes(t.Close) - ToMinutes(t.Open));
             }
             return total;
         }
 
-        public static int GetTrendTotalPoint(int code)
+        public static short GetTrendTotalPoint(int code)
         {
             return GetTrendTotalPoint(DllImportHelper.GetMarketType(code));
         }

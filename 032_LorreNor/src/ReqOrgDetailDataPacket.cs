@@ -26,20 +26,12 @@ namespace LorreNor
     /// <summary>
     /// 美股详细行情请求：Int64 代码；应答为同名的 Res 包
     /// </summary>
-    public class ReqUSStockNewDetailDataPacket : OrgDataPacket
+    public class ReqUSStockNewDetailDataPacket : ReqInterBankDetailDataPacket
     {
-        public int Code;
-
         public ReqUSStockNewDetailDataPacket()
         {
             RequestType = FuncTypeOrg.USStockNewDetail;
             IsPush = true;
-        }
-
-        public override void Coding(BinaryWriter bw)
-        {
-            base.Coding(bw);
-            bw.Write((Int64)Code);
         }
     }
 
@@ -66,100 +58,60 @@ namespace LorreNor
     /// <summary>
     /// 银行间回购详细行情请求：Int64 代码；应答为同名的 Res 包
     /// </summary>
-    public class ReqInterBankRepurchaseDetailDataPacket : OrgDataPacket
+    public class ReqInterBankRepurchaseDetailDataPacket : ReqInterBankDetailDataPacket
     {
-        public int Code;
-
         public ReqInterBankRepurchaseDetailDataPacket()
         {
             RequestType = FuncTypeOrg.InterBankRepurchaseDetail;
             IsPush = true;
-        }
-
-        public override void Coding(BinaryWriter bw)
-        {
-            base.Coding(bw);
-            bw.Write((Int64)Code);
         }
     }
 
     /// <summary>
     /// Shibor详细行情请求：Int64 代码；应答为同名的 Res 包
     /// </summary>
-    public class ReqShiborDetailDataPacket : OrgDataPacket
+    public class ReqShiborDetailDataPacket : ReqInterBankDetailDataPacket
     {
-        public int Code;
-
         public ReqShiborDetailDataPacket()
         {
             RequestType = FuncTypeOrg.ShiborDetail;
             IsPush = true;
-        }
-
-        public override void Coding(BinaryWriter bw)
-        {
-            base.Coding(bw);
-            bw.Write((Int64)Code);
         }
     }
 
     /// <summary>
     /// 利率互换详细行情请求：Int64 代码；应答为同名的 Res 包
     /// </summary>
-    public class ReqRateSwapDetailDataPacket : OrgDataPacket
+    public class ReqRateSwapDetailDataPacket : ReqInterBankDetailDataPacket
     {
-        public int Code;
-
         public ReqRateSwapDetailDataPacket()
         {
             RequestType = FuncTypeOrg.RateSwapDetail;
             IsPush = true;
-        }
-
-        public override void Coding(BinaryWriter bw)
-        {
-            base.Coding(bw);
-            bw.Write((Int64)Code);
         }
     }
 
     /// <summary>
     /// 外盘期货详细行情请求：Int64 代码；应答为同名的 Res 包
     /// </summary>
-    public class ReqOSFuturesDetailDataPacket : OrgDataPacket
+    public class ReqOSFuturesDetailDataPacket : ReqInterBankDetailDataPacket
     {
-        public int Code;
-
         public ReqOSFuturesDetailDataPacket()
         {
             RequestType = FuncTypeOrg.OSFuturesDetail;
             IsPush = true;
-        }
-
-        public override void Coding(BinaryWriter bw)
-        {
-            base.Coding(bw);
-            bw.Write((Int64)Code);
         }
     }
 
     /// <summary>
     /// LME期货详细行情请求：Int64 代码；应答为同名的 Res 包
     /// </summary>
-    public class ReqOSFuturesLMEDetailDataPacket : OrgDataPacket
+    public class ReqOSFuturesLMEDetailDataPacket : ReqInterBankDetailDataPacket
     {
-        public int Code;
-
         public ReqOSFuturesLMEDetailDataPacket()
         {
             RequestType = FuncTypeOrg.OSFuturesLMEDetail;
             IsPush = true;
-        }
-
-        public override void Coding(BinaryWriter bw)
-        {
-            base.Coding(bw);
-            bw.Write((Int64)Code);
         }
     }
 
@@ -186,20 +138,12 @@ namespace LorreNor
     /// <summary>
     /// 外汇详细行情请求：Int64 代码；应答为同名的 Res 包
     /// </summary>
-    public class ReqForexDetailDataPacket : OrgDataPacket
+    public class ReqForexDetailDataPacket : ReqInterBankDetailDataPacket
     {
-        public int Code;
-
         public ReqForexDetailDataPacket()
         {
             RequestType = FuncTypeOrg.ForexDetail;
             IsPush = true;
-        }
-
-        public override void Coding(BinaryWriter bw)
-        {
-            base.Coding(bw);
-            bw.Write((Int64)Code);
         }
     }
 
@@ -226,60 +170,36 @@ namespace LorreNor
     /// <summary>
     /// 中证指数详细行情请求：Int64 代码；应答为同名的 Res 包
     /// </summary>
-    public class ReqCSIndexDetailDataPacket : OrgDataPacket
+    public class ReqCSIndexDetailDataPacket : ReqNonMonetaryFundDetailDataPacket
     {
-        public int Code;
-
         public ReqCSIndexDetailDataPacket()
         {
             RequestType = FuncTypeOrg.CSIndexDetail;
             IsPush = true;
-        }
-
-        public override void Coding(BinaryWriter bw)
-        {
-            base.Coding(bw);
-            bw.Write((Int64)Code);
         }
     }
 
     /// <summary>
     /// 中证指数(CSI)详细行情请求：Int64 代码；应答为同名的 Res 包
     /// </summary>
-    public class ReqCSIIndexDetailDataPacket : OrgDataPacket
+    public class ReqCSIIndexDetailDataPacket : ReqNonMonetaryFundDetailDataPacket
     {
-        public int Code;
-
         public ReqCSIIndexDetailDataPacket()
         {
             RequestType = FuncTypeOrg.CSIIndexDetail;
             IsPush = true;
-        }
-
-        public override void Coding(BinaryWriter bw)
-        {
-            base.Coding(bw);
-            bw.Write((Int64)Code);
         }
     }
 
     /// <summary>
     /// 国证指数详细行情请求：Int64 代码；应答为同名的 Res 包
     /// </summary>
-    public class ReqCNIndexDetailDataPacket : OrgDataPacket
+    public class ReqCNIndexDetailDataPacket : ReqNonMonetaryFundDetailDataPacket
     {
-        public int Code;
-
         public ReqCNIndexDetailDataPacket()
         {
             RequestType = FuncTypeOrg.CNIndexDetail;
             IsPush = true;
-        }
-
-        public override void Coding(BinaryWriter bw)
-        {
-            base.Coding(bw);
-            bw.Write((Int64)Code);
         }
     }
 
@@ -331,6 +251,146 @@ namespace LorreNor
         public ReqFundKLineAfterDivideDataPacket()
         {
             RequestType = FuncTypeOrg.FundKLineAfterDivide;
+        }
+    }
+
+    /// <summary>
+    /// 货币基金详细行情请求：Int64 代码；应答为同名的 Res 包
+    /// </summary>
+    public class ReqMonetaryFundDetailDataPacket : OrgDataPacket
+    {
+        public int Code;
+
+        public ReqMonetaryFundDetailDataPacket()
+        {
+            RequestType = FuncTypeOrg.MonetaryFundDetail;
+            IsPush = true;
+        }
+
+        public override void Coding(BinaryWriter bw)
+        {
+            base.Coding(bw);
+            bw.Write((Int64)Code);
+        }
+    }
+
+    /// <summary>
+    /// 上海货币 ETF 基金详细行情请求：Int64 代码；应答为同名的 Res 包
+    /// </summary>
+    public class ReqCIPNonMonetaryDetailDataPacket : OrgDataPacket
+    {
+        public int Code;
+
+        public ReqCIPNonMonetaryDetailDataPacket()
+        {
+            RequestType = FuncTypeOrg.CIPNonMonetaryDetail;
+            IsPush = true;
+        }
+
+        public override void Coding(BinaryWriter bw)
+        {
+            base.Coding(bw);
+            bw.Write((Int64)Code);
+        }
+    }
+
+    /// <summary>
+    /// 上海货币基金详细行情请求：Int64 代码；应答为同名的 Res 包
+    /// </summary>
+    public class ReqCIPMonetaryDetailDataPacket : OrgDataPacket
+    {
+        public int Code;
+
+        public ReqCIPMonetaryDetailDataPacket()
+        {
+            RequestType = FuncTypeOrg.CIPMonetaryDetail;
+            IsPush = true;
+        }
+
+        public override void Coding(BinaryWriter bw)
+        {
+            base.Coding(bw);
+            bw.Write((Int64)Code);
+        }
+    }
+
+    /// <summary>
+    /// 分级基金详细行情请求：Int64 代码；应答为同名的 Res 包
+    /// </summary>
+    public class ReqBFPDetailDataPacket : OrgDataPacket
+    {
+        public int Code;
+
+        public ReqBFPDetailDataPacket()
+        {
+            RequestType = FuncTypeOrg.BFPDetail;
+            IsPush = true;
+        }
+
+        public override void Coding(BinaryWriter bw)
+        {
+            base.Coding(bw);
+            bw.Write((Int64)Code);
+        }
+    }
+
+    /// <summary>
+    /// ETF 联接与封闭 ETF详细行情请求：Int64 代码；应答为同名的 Res 包
+    /// </summary>
+    public class ReqTrpAndSunDetailDataPacket : OrgDataPacket
+    {
+        public int Code;
+
+        public ReqTrpAndSunDetailDataPacket()
+        {
+            RequestType = FuncTypeOrg.TrpAndSunDetail;
+            IsPush = true;
+        }
+
+        public override void Coding(BinaryWriter bw)
+        {
+            base.Coding(bw);
+            bw.Write((Int64)Code);
+        }
+    }
+
+    /// <summary>
+    /// 可转债详细行情请求：Int64 代码；应答为同名的 Res 包
+    /// </summary>
+    public class ReqConvertBondNewDetailDataPacket : OrgDataPacket
+    {
+        public int Code;
+
+        public ReqConvertBondNewDetailDataPacket()
+        {
+            RequestType = FuncTypeOrg.ConvertBondNewDetail;
+            IsPush = true;
+        }
+
+        public override void Coding(BinaryWriter bw)
+        {
+            base.Coding(bw);
+            bw.Write((Int64)Code);
+        }
+    }
+
+    /// <summary>
+    /// 非可转债详细行情请求：Int64 代码；应答为同名的 Res 包
+    /// </summary>
+    public class ReqNonConvertBondDetailDataPacket : OrgDataPacket
+    {
+        public int Code;
+
+        public ReqNonConvertBondDetailDataPacket()
+        {
+            RequestType = FuncTypeOrg.NonConvertBondDetail;
+            IsPush = true;
+        }
+
+        public override void Coding(BinaryWriter bw)
+        {
+            base.Coding(bw);
+            bw.Write((Int64)Code);
         }
     }
 }

@@ -1,6 +1,5 @@
 using System.Drawing;
 using DalsaVexInd;
-using LorreNor.Settings;
 
 namespace SolveZa.KlineTinyComponent
 {

@@ -3,8 +3,6 @@ using System.Drawing;
 using SolveZa.Base;
 using LorreNor;
 using DalsaVexInd;
-using SolveZa.BasicFunction;
-using LorreNor.BasicComponent;
 
 namespace SolveZa.KlineTinyComponent
 {

@@ -5,7 +5,6 @@ using DalsaVexDataCore;
 using LorreNor;
 using DalsaVexInd;
 using System.Drawing;
-using EmQInd;
 
 namespace SolveZa.KlineTinyComponent
 {

@@ -3,10 +3,6 @@ using System.Drawing.Drawing2D;
 using LorreNor;
 using SolveZa.KlineTinyComponent;
 using DalsaVexDataCore;
-using DalsaVexDataCore.Model;
-using DalsaVexDataCore.Utils;
-using DalsaVexDataCore.Enum;
-using DalsaVexDataMgr;
 
 namespace SolveZa.KlineTinyComponent
 {
