@@ -899,6 +899,8 @@ namespace LorreNor
         BottomLeft = 3,
         BottomRight = 4,
         LeftBelowUpSide = 5,
+        Top = 6,
+        Bottom = 7,
     }
     #endregion
 }

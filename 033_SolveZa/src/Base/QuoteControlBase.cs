@@ -179,6 +179,16 @@ namespace SolveZa.Base
         public bool InvalidateWhenSizeOrCodeChange { get; set; }
 
         /// <summary>
+        /// 集中重绘：收到数据时只置 InvalidateOrNot，由所在容器的定时器统一重绘
+        /// </summary>
+        public bool ConcentrateInvalidateFlag;
+
+        /// <summary>
+        /// 集中重绘时，是否有待重绘的数据
+        /// </summary>
+        public bool InvalidateOrNot;
+
+        /// <summary>
         /// 多图中被选中的容器
         /// </summary>
         public bool ContainerSelected { get; set; }

@@ -10,14 +10,11 @@ namespace SolveZa.KLineComponent
     /// 图表标题栏上的一排按钮：左边的按钮从左往右排，右边的按钮从右往左排；
     /// 负责按钮的位置、绘制、鼠标经过和点击的分发
     /// </summary>
-    public class ButtonContainer : IDisposable
+    public class ButtonContainer : SolveZa.Base.QuoteChartBase
     {
         private List<TitleButton> _leftButtonList = new List<TitleButton>();
         private List<TitleButton> _rightButtonList = new List<TitleButton>();
         private Point _mousePoint = new Point(-1, -1);
-
-        /// <summary>按钮区域</summary>
-        public Rectangle ClientRectangle { get; set; }
 
         /// <summary>按钮高度</summary>
         public int ButtonContainerHeight { get; set; }
@@ -238,8 +235,9 @@ namespace SolveZa.KLineComponent
             }
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
+            base.Dispose();
             foreach (TitleButton button in AllButtons())
             {
                 button.Dispose();

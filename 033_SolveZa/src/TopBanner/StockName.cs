@@ -8,7 +8,6 @@ using LanraVel;
 using CyriTo;
 
 using DalsaVexDataCore;
-using EldaZo;
 
 using LorreNor;
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using SolveZa.Base;
 using SolveZa.Controls;
 using SolveZa.Service;
-using SolveZa.TrendWidget;
 
 using EmQTCP;
 using LorreNor;

@@ -7,7 +7,6 @@ using TorroVan.BlockDetails;
 using LorreNor;
 using SolveZa.Base;
 using SolveZa.KlineTinyComponent;
-using SolveZa.Chart.KlineComponent;
 using SolveZa.KLineComponent;
 
 #endregion
@@ -160,7 +159,7 @@ namespace SolveZa.TrendWidgets
 			// The intraday chart is created once and kept for the life of the panel. Switching
 			// between four and nine charts only changes which of these objects sit in Charts.
 			_mTrendContainer = CreateTrendContainerInstance.CreateTrendInstance(MarketType.Ashares,
-									(int)TrendContainerMode.CommonTrendContainerInMultiPeriodWithCJB, true, true, true, false, false, false, true, false);
+									2, true, true, true, false, false, false, true, false);
 			_mTrendContainer.ConcentrateInvalidateFlag = true;
 			_mTrendContainer.InvalidateWhenSizeOrCodeChange = false;
 			((TrendContainer)(object)_mTrendContainer).HasBorder = true;
@@ -171,7 +170,7 @@ namespace SolveZa.TrendWidgets
 			for (int i = 0; i < 8; i++)
 			{
 				_kLineContainer[i] = new TinyKlineContainerConstructor(
-					(int)kLineContainerMode.CommonKlineContainerInTrendContainerWithCJB);
+					2);
 				_kLineContainer[i].HasCoordinateX = true;//由于取消了底部行情文字窗口，故显示X坐标，原先分析界面的k线图是不显示X坐标的
 				_kLineContainer[i].HasTitle = true;
 				_kLineContainer[i].HasCoordinateY = true;

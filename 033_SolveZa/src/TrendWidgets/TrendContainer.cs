@@ -230,7 +230,7 @@ namespace SolveZa.TrendWidgets
                 || (e.DataPacket is ResOSFuturesDetailDataPacket && (e.DataPacket as ResOSFuturesDetailDataPacket).Code == RequestCode)
                 || (e.DataPacket is ResDomesticFuturesDataPacket && (e.DataPacket as ResDomesticFuturesDataPacket).Code == _requestCode)
                 || (e.DataPacket is ResGlobalIndexNewDetailDataPacket && (e.DataPacket as ResGlobalIndexNewDetailDataPacket).Code == _requestCode)
-                || (e.DataPacket is ResHeartDataPacket))
+                || (e.DataPacket is ResHeartOrgDataPacket))
             {
                 SetData();
                 flag = true;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using DalsaVexCom.MarketInfo;
 using LorreNor;
 using SolveZa.Base;
 using SolveZa.InfoPanel;
@@ -27,7 +26,7 @@ namespace SolveZa.TrendWidgets {
 		public TrendWithInfoPanelContainer(bool isHK) {
 			// The chart starts on MarketType.SH. The real market is resolved from the code when it
 			// changes.
-			_trendContainer = CreateTrendContainerInstance.CreateTrendInstance(MarketType.SH, Rehab.Backward, true, true, true, false, false, false, true, false);
+			_trendContainer = CreateTrendContainerInstance.CreateTrendInstance(MarketType.SH, 2, true, true, true, false, false, false, true, false);
 			_trendContainer.JumpAfterDoubleClick = true;
 			_infoPanelCharts = Dc.InfoPanelCharts;
 

@@ -1,7 +1,6 @@
 using CyriTo;
 using LorreNor;
 using SolveZa.Base;
-using SolveZa.Component;
 using SolveZa.CommonControls;
 using SolveZa.Controls;
 using SolveZa.KLineComponent;
@@ -14,7 +13,6 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Timers;
 using System.Windows.Forms;
-using SolveZa.EmBlockService;
 using TorroVan.BlockDetails;
 using TorroVan;
 using LanraVel;

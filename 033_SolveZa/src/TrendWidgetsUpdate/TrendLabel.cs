@@ -3,7 +3,7 @@ namespace SolveZa.TrendWidgetsUpdate
     using LorreNor;
     using SolveZa.Base;
     using SolveZa.Service;
-    using TorroLia;
+    using DalsaVexDataCore;
     using System;
     using System.Collections.Generic;
     using System.Drawing;

@@ -1,8 +1,6 @@
 using LorreNor;
 using DalsaVexInd;
 using DalsaVexDataCore;
-using EldaZo;
-using DalmeNex;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

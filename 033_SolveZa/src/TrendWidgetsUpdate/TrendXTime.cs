@@ -3,7 +3,6 @@ using System.Drawing;
 
 using SolveZa.Base;
 using SolveZa.Service;
-using SolveZa.TrendWidget;
 using LorreNor;
 namespace SolveZa.TrendWidgetsUpdate
 {

@@ -1,0 +1,48 @@
+using System.Drawing;
+using System.Windows.Forms;
+using LorreNor;
+using SolveZa.KlineTinyComponent;
+using Xunit;
+using Client.Tests.QuoteServer;
+
+namespace Client.Tests.SolveZa
+{
+    /// <summary>The small K-line (as 034's QuoteKLineControl hosts it) of 600901.SH fed by the quote-server stand-in.</summary>
+    [Collection("WinForms")]
+    public class TinyKLineTests : IClassFixture<QuoteServerFixture>
+    {
+        private const int Bank = 101;
+        private readonly QuoteServerFixture f;
+
+        public TinyKLineTests(QuoteServerFixture fixture)
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+            f = fixture;
+            if (!DetailData.EmCodeToUnicode.ContainsKey("600901.SH"))
+                Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
+        }
+
+        [Fact]
+        public void DayBars_FillTheWindowFromTheNewest()
+        {
+            Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
+            using (Panel host = new Panel())
+            using (Bitmap bmp = new Bitmap(400, 300))
+            {
+                TinyKlineContainerConstructor screen = new TinyKlineContainerConstructor(2) { ParentControl = host };
+                screen.SetMarket(DllImportHelper.GetMarketType(Bank));
+                screen.SetCode(Bank, false);
+                screen.Active = true;
+                screen.ClientRectangle = new Rectangle(0, 0, 400, 300);
+                TinyKLineContainer k = screen.CurrentKlineContainer;
+                k.GetAndDealKData();
+                using (Graphics g = Graphics.FromImage(bmp))
+                    screen.DrawBackground(g);
+
+                // The window ends on the newest bar: its first bar is CurrentNumber bars before the end.
+                Assert.True(k.KData.Count > 0 && k.CurrentNumber > 0);
+                Assert.Equal(System.Math.Max(0, k.KData.Count - k.CurrentNumber), k.CurrentIndex);
+            }
+        }
+    }
+}
