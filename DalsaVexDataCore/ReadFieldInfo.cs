@@ -1,7 +1,8 @@
 using System;
 using System.Drawing;
+using LorreNor;
 
-namespace LorreNor
+namespace DalsaVexDataCore
 {
     /// <summary>
     /// 按显示格式名取字段的显示文本与颜色。格式名为字段名（FieldIndex），可带后缀：

@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using LorreNor;
+
+namespace DalsaVexDataCore
+{
+    /// <summary>
+    /// 自选股板块（代码以 ".U" 结尾，"0.U" 为默认的自选股）与股票标记。
+    /// 自选股存 UserPath/UserBlock.txt：每行 "板块代码|名称|代码,代码,..."；标记存在字段 STOCK_TAG / STOCK_TAGTEXT。
+    /// </summary>
+    public partial class DataCenterCore
+    {
+        private const string DefaultUserBlock = "0.U";
+        private Dictionary<string, string> _userBlockNames;
+        private Dictionary<string, List<int>> _userBlockCodes;
+
+        /// <summary>是否自选股板块</summary>
+        public static bool IsCustomerBlock(string blockId)
+        {
+            return !string.IsNullOrEmpty(blockId) && blockId.EndsWith(".U", StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>自选股板块：代码 -> 名称</summary>
+        public Dictionary<string, string> UserBlock
+        {
+            get
+            {
+                lock (_sync)
+                {
+                    LoadUserBlocks();
+                    return new Dictionary<string, string>(_userBlockNames);
+                }
+            }
+        }
+
+        /// <summary>自选股板块里的证券（加入的先后）</summary>
+        public List<int> GetUserBlockCodes(string blockId)
+        {
+            lock (_sync)
+            {
+                LoadUserBlocks();
+                List<int> codes;
+                return _userBlockCodes.TryGetValue(blockId, out codes) ? new List<int>(codes) : new List<int>();
+            }
+        }
+
+        /// <summary>加入自选股；已在其中或板块不存在返回 false</summary>
+        public bool AddUserSecurity(string blockId, int code)
+        {
+            lock (_sync)
+            {
+                LoadUserBlocks();
+                List<int> codes;
+                if (code == 0 || !_userBlockCodes.TryGetValue(blockId, out codes) || codes.Contains(code))
+                {
+                    return false;
+                }
+                codes.Add(code);
+                SaveUserBlocks();
+                return true;
+            }
+        }
+
+        /// <summary>从自选股删除；不在其中返回 false</summary>
+        public bool DeleteUserSecurity(string blockId, int code)
+        {
+            lock (_sync)
+            {
+                LoadUserBlocks();
+                List<int> codes;
+                if (!_userBlockCodes.TryGetValue(blockId, out codes) || !codes.Remove(code))
+                {
+                    return false;
+                }
+                SaveUserBlocks();
+                return true;
+            }
+        }
+
+        /// <summary>标记股票（数字标记或文本标记 S10 及其文本）</summary>
+        public void SetStockTag(int code, StockTag tag, string text)
+        {
+            DllImportHelper.SetFieldData(code, FieldIndex.STOCK_TAG, (int)tag);
+            DllImportHelper.SetFieldData(code, FieldIndex.STOCK_TAGTEXT, text ?? string.Empty);
+        }
+
+        /// <summary>删除股票的标记</summary>
+        public void DeletStockTag(int code)
+        {
+            DllImportHelper.SetFieldData(code, FieldIndex.STOCK_TAG, (int)StockTag.None);
+            DllImportHelper.SetFieldData(code, FieldIndex.STOCK_TAGTEXT, string.Empty);
+        }
+
+        /// <summary>标记的图标（文本标记与数字标记各一）</summary>
+        public Image GetStockFlagImage(int code, StockTag tag)
+        {
+            return tag == StockTag.S10 ? StockTag_Text_Image : Placeholder("StockTag_" + (int)tag + "_Image");
+        }
+
+        /// <summary>板块（指数）证券的发布代码：其 emCode 的代码部分（"001004.BK" 为 "001004"）；没有为空串</summary>
+        public string GetBrimeVikPublishCode(int code)
+        {
+            foreach (KeyValuePair<string, int> pair in DetailData.EmCodeToUnicode)
+            {
+                if (pair.Value == code)
+                {
+                    int dot = pair.Key.IndexOf('.');
+                    return dot < 0 ? pair.Key : pair.Key.Substring(0, dot);
+                }
+            }
+            return string.Empty;
+        }
+
+        private static string UserBlockFile
+        {
+            get { return Path.Combine(PathUtilities.UserPath, "UserBlock.txt"); }
+        }
+
+        private void LoadUserBlocks()
+        {
+            if (_userBlockNames != null)
+            {
+                return;
+            }
+            _userBlockNames = new Dictionary<string, string>();
+            _userBlockCodes = new Dictionary<string, List<int>>();
+            if (File.Exists(UserBlockFile))
+            {
+                foreach (string line in File.ReadAllLines(UserBlockFile))
+                {
+                    string[] parts = line.Split('|');
+                    if (parts.Length < 3 || !IsCustomerBlock(parts[0]))
+                    {
+                        continue;
+                    }
+                    _userBlockNames[parts[0]] = parts[1];
+                    int code;
+                    _userBlockCodes[parts[0]] = parts[2].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
+                        .Where(s => int.TryParse(s, out code)).Select(int.Parse).ToList();
+                }
+            }
+            if (!_userBlockNames.ContainsKey(DefaultUserBlock))
+            {
+                _userBlockNames[DefaultUserBlock] = "自选股";
+                _userBlockCodes[DefaultUserBlock] = new List<int>();
+            }
+        }
+
+        private void SaveUserBlocks()
+        {
+            try
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(UserBlockFile));
+                File.WriteAllLines(UserBlockFile, _userBlockNames.Select(b => b.Key + "|" + b.Value + "|" + string.Join(",", _userBlockCodes[b.Key])));
+            }
+            catch (IOException ex)
+            {
+                LogUtilities.LogMessage("自选股保存失败：" + ex.Message);
+            }
+        }
+    }
+}
