@@ -1029,6 +1029,8 @@ namespace LorreNor
     /// <summary>委托队列中部分成交的一笔</summary>
     public class OrderQueuePartDealItem : OrderQueueItem
     {
+        /// <summary>已成交的数量</summary>
+        public int DealVolume;
     }
 
     /// <summary>机构排行：每类排行的内码列表</summary>

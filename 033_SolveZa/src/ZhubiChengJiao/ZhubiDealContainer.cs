@@ -98,7 +98,7 @@ namespace SolveZa.ZhubiChengJiao
             // Push mode with Num 0 asks for the feed to keep sending new deals for this code.
             tickPacket.IsPush = true;
             tickPacket.Num = 0;
-            tickPacket.Flag = ReqTickFlag.add;
+            tickPacket.Flag = ReqTickFlag.TypeTradeNoLast;
             pkts.Add(tickPacket);
 
             return pkts;

@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+
+namespace LorreNor
+{
+    /// <summary>
+    /// 枚举值的界面显示文字
+    /// </summary>
+    public static class EnumUtility
+    {
+        private static readonly Dictionary<ShortLineType, string> ShortLineNames = new Dictionary<ShortLineType, string>
+        {
+            { ShortLineType.SurgedLimit, "封涨停板" },
+            { ShortLineType.DeclineLimit, "封跌停板" },
+            { ShortLineType.OpenSurgedLimit, "打开涨停" },
+            { ShortLineType.OpenDeclineLimit, "打开跌停" },
+            { ShortLineType.BiggerAskOrder, "有大卖盘" },
+            { ShortLineType.BiggerBidOrder, "有大买盘" },
+            { ShortLineType.InstitutionAskOrder, "机构卖单" },
+            { ShortLineType.InstitutionBidOrder, "机构买单" },
+            { ShortLineType.RocketLaunch, "火箭发射" },
+            { ShortLineType.StrongRebound, "快速反弹" },
+            { ShortLineType.HighDiving, "高台跳水" },
+            { ShortLineType.SpeedupDown, "加速下跌" },
+            { ShortLineType.CancelBigAskOrder, "大卖撤单" },
+            { ShortLineType.CancelBigBidOrder, "大买撤单" },
+            { ShortLineType.InstitutionBidTrans, "机构吃货" },
+            { ShortLineType.InstitutionAskTrans, "机构吐货" },
+            { ShortLineType.MultiSameAskOrders, "多笔相同卖单" },
+            { ShortLineType.MultiSameBidOrders, "多笔相同买单" },
+        };
+
+        /// <summary>短线精灵类型的名称；未知类型为空串</summary>
+        public static string GetShortLineTypeString(ShortLineType type)
+        {
+            string name;
+            return ShortLineNames.TryGetValue(type, out name) ? name : string.Empty;
+        }
+    }
+}
