@@ -8,7 +8,6 @@ using System.Text.RegularExpressions;
 using LorreNor;
 using System.Runtime.InteropServices;
 using DalsaVexDataCore;
-using EmQTypeExtension;
 
 namespace SolveZa.BBS
 {
