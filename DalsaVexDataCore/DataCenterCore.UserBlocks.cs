@@ -114,6 +114,21 @@ namespace DalsaVexDataCore
             return string.Empty;
         }
 
+        /// <summary>某证券某类资讯（新到旧）；没有为空表</summary>
+        public List<OneInfoMineOrgDataRec> GetStockInfo(int code, InfoMineOrg type)
+        {
+            Dictionary<InfoMineOrg, List<OneInfoMineOrgDataRec>> all = GetInfoMineOrg(code);
+            List<OneInfoMineOrgDataRec> list;
+            return all != null && all.TryGetValue(type, out list) ? new List<OneInfoMineOrgDataRec>(list) : new List<OneInfoMineOrgDataRec>();
+        }
+
+        /// <summary>布尔字段（没有为 false）</summary>
+        public bool GetFieldDataBoolean(int code, FieldIndex field)
+        {
+            object value = DllImportHelper.GetFieldData(code, field);
+            return value != null && Convert.ToBoolean(value);
+        }
+
         private static string UserBlockFile
         {
             get { return Path.Combine(PathUtilities.UserPath, "UserBlock.txt"); }

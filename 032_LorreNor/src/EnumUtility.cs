@@ -35,5 +35,38 @@ namespace LorreNor
             string name;
             return ShortLineNames.TryGetValue(type, out name) ? name : string.Empty;
         }
+
+        /// <summary>信息地雷类型的名称（新闻、公告、研报……）</summary>
+        public static string GetInfoMineString(InfoMineOrg type)
+        {
+            switch (type)
+            {
+                case InfoMineOrg.CompanyNews: return "新闻";
+                case InfoMineOrg.IndustryNews: return "行业新闻";
+                case InfoMineOrg.LatestNotice: return "公告";
+                case InfoMineOrg.RegularNotice: return "定期报告";
+                case InfoMineOrg.CompanyReport: return "研报";
+                case InfoMineOrg.IndustryReport: return "行业研报";
+                case InfoMineOrg.ImportantEvent: return "大事提醒";
+                case InfoMineOrg.ImportantTrade: return "重要交易";
+                case InfoMineOrg.ProfitForcast: return "盈利预测";
+                default: return string.Empty;
+            }
+        }
+
+        /// <summary>机构评级的名称</summary>
+        public static string GetEmRatingValueString(EmratingValue value)
+        {
+            switch (value)
+            {
+                case EmratingValue.MRatingStrongBuy: return "强烈推荐";
+                case EmratingValue.MRatingBuy: return "买入";
+                case EmratingValue.MRatingHolding: return "持有";
+                case EmratingValue.MRatingReduce: return "减持";
+                case EmratingValue.MRatingSell: return "卖出";
+                case EmratingValue.MRatingAvoid: return "回避";
+                default: return "中性";
+            }
+        }
     }
 }

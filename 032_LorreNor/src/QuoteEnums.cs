@@ -55,6 +55,7 @@ namespace LorreNor
         TrpAndSunDetail = 7081,
         ConvertBondNewDetail = 7082,
         NonConvertBondDetail = 7083,
+        OSFuturesLMEDeal = 7084,
     }
 
     /// <summary>

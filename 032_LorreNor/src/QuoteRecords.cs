@@ -142,6 +142,13 @@ namespace LorreNor
         public int PublishTime;
         public string MediaName;
         public string Url;
+        /// <summary>界面上已打开看过</summary>
+        public bool HasShown;
+
+        public OneNews24HOrgDataRec DeepCopy()
+        {
+            return (OneNews24HOrgDataRec)MemberwiseClone();
+        }
     }
 
     /// <summary>
@@ -260,6 +267,8 @@ namespace LorreNor
         public long Volume;
         public int OrderNum;
         public byte Flag;
+        /// <summary>与上一笔盘口相比该价位的增减量</summary>
+        public long DeltaVolume;
     }
 
     /// <summary>

@@ -393,4 +393,29 @@ namespace LorreNor
             bw.Write((Int64)Code);
         }
     }
+
+    /// <summary>
+    /// 外盘期货（LME 等）分笔成交请求：Int64 代码、Int32 交易日（yyyyMMdd）、Int32 笔数（0 为全部并推送新成交）；
+    /// 应答为 ResOSFuturesLMEDealDataPacket
+    /// </summary>
+    public class ReqOSFuturesLMEDealDataPacket : OrgDataPacket
+    {
+        public int Code;
+        public int Date;
+        public int Count;
+
+        public ReqOSFuturesLMEDealDataPacket()
+        {
+            RequestType = FuncTypeOrg.OSFuturesLMEDeal;
+            IsPush = true;
+        }
+
+        public override void Coding(BinaryWriter bw)
+        {
+            base.Coding(bw);
+            bw.Write((Int64)Code);
+            bw.Write(Date);
+            bw.Write(Count);
+        }
+    }
 }

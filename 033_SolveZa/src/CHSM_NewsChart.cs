@@ -6,9 +6,7 @@ using LorreNor;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Drawing;
-using LorreNor.Base.Color;
 using SolveZa.Service;
-using LorreNor.QuoteForm;
 
 namespace SolveZa
 {

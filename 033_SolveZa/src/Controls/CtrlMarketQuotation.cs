@@ -6,7 +6,6 @@ using LorreNor;
 using SolveZa.Base;
 using SolveZa.ReportForm;
 using SolveZa.SectorCtrl;
-using SolveZa.KlineContainerConstructor;
 using SolveZa.TrendWidgets;
 using SolveZa.CommonControls;
 using SolveZa.KlineTinyComponent;

@@ -5,19 +5,15 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using SolveZa.Base;
-using SolveZa.Core;
 using SolveZa.SectorCtrl;
 using SolveZa.TrendWidgets;
 using SolveZa.ReportForm;
 using SolveZa.KlineTinyComponent;
 using SolveZa.NewsReport;
 using System.Drawing.Printing;
-using SolveZa.Common;
 using LorreNor;
-using EmQIND;
 using SolveZa.Controls;
 using SolveZa.CommonControls;
-using SolveZa.Multilingual;
 
 
 

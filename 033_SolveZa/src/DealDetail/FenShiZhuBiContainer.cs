@@ -86,7 +86,7 @@ namespace SolveZa.DealDetail
                         }
                         else
                         {
-                            OrderDetailContainer orderDetail = new OrderDetailContainer();
+                            ZhuBiWeiTuo.ZhuBiEntrustContainer orderDetail = new ZhuBiWeiTuo.ZhuBiEntrustContainer();
                             orderDetail.ParentControl = this.ParentControl;
                             ContainerDictionary.Add(_currentTab, orderDetail);
                             _currentContainer = orderDetail;

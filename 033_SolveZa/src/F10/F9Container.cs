@@ -95,7 +95,7 @@ namespace SolveZa.F10
                 if (Code != 0)
                 {
                     string psName = "";
-                    _lastUrl = F9Uitlity.GetPathHide(Code,  ref psName);
+                    _lastUrl = F9Uitlity.GetPathHide(Code,  out psName);
                 }
                 return _lastUrl;
             }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using EldaZo;
 using LorreNor;
 using SolveZa.Base;
 using SolveZa.CommonControls;

@@ -7,7 +7,6 @@ using System.Timers;
 using EmQTCP;
 using SolveZa.Base;
 using SolveZa.CommonControls;
-using SolveZa.Package;
 using SolveZa.Service;
 using DalsaVexDataCore;
 using DalsaVexDataIO;

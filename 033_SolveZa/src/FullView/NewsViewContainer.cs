@@ -7,7 +7,6 @@ using SolveZa.Base;
 using DalsaVexDataIO;
 using LorreNor;
 using SolveZa.CommonControls;
-using SolveZa.CommonFunc;
 
 namespace SolveZa.FullView
 {

@@ -6,7 +6,6 @@ using SolveZa.Base;
 using SolveZa.CommonControls;
 using SolveZa.FullView;
 using SolveZa.TrendWidgets;
-using EldaZo;
 namespace SolveZa.FullView
 {
     /// <summary>

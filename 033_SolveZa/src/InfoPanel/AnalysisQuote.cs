@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using LorreNor;
-using LorreNor.CodeTable;
 using SolveZa.Base;
 using SolveZa.Service;
 using DalsaVexDataCore;

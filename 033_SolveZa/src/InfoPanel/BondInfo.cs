@@ -1,12 +1,9 @@
 using LorreNor;
 using DalsaVexDataCore;
 using SolveZa.Base;
-using ChartsService;
 using EmQTCP;
-using ChartsService.PropertyChartLib;
 using LanraVel;
 using System.Windows.Forms;
-using EmQDataIO;
 
 namespace SolveZa.InfoPanel
 {

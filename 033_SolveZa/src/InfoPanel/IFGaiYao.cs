@@ -1,7 +1,6 @@
 using LorreNor;
 using System.Collections.Generic;
 using SolveZa.Controls;
-using SolveZa.KLineData;
 using SolveZa.Base;
 using DalsaVexDataIO;
 

@@ -3,8 +3,6 @@ using LorreNor;
 using System.Windows.Forms;
 using SolveZa.Service;
 using EmQTCP;
-using ChartsService;
-using SolveZa.Forms.WorkWindow;
 using DalsaVexDataCore;
 
 namespace SolveZa.InfoPanel

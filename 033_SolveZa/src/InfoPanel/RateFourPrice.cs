@@ -1,10 +1,8 @@
 using LorreNor;
-using SolveZa.CommonToolService;
 using SolveZa.Service;
 using EmQTCP;
 using SolveZa.Base;
 using System.Windows.Forms;
-using SolveZa.QuoteToolKit;
 
 namespace SolveZa.InfoPanel
 {

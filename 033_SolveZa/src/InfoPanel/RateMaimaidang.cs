@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using LorreNor;
 using System.Windows.Forms;
 using EmQTCP;
-using ChartsService;
 using DalsaVexDataCore;
-using ChartsService.PropertyChartLib;
 
 namespace SolveZa.InfoPanel
 {

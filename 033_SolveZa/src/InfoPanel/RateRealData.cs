@@ -1,5 +1,4 @@
 using LorreNor;
-using LorreNor.FastJSON;
 using SolveZa.Base;
 using EmQTCP;
 using System.Collections.Generic;

@@ -9,8 +9,8 @@ using System.Windows.Forms;
 using LorreNor;
 using SolveZa.Base;
 using SolveZa.CommonControls;
-using SolveZa.KLineControlV2;
 using SolveZa.Service;
+using EmQTCP;
 using Timer = System.Timers.Timer;
 
 #endregion

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Timers;
 using LorreNor;
 using SolveZa.CommonControls;
-using SolveZa.Controllers;
 using SolveZa.Base;
 using EmQTCP;
 

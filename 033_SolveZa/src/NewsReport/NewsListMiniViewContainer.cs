@@ -149,7 +149,7 @@ namespace SolveZa.NewsReport
             }
             else
             {
-                url = string.Format("EM://quoteloader?view=newslistview&code={0}&title={1}&infotype={2}", Code, Dc.GetFieldDataString(Code, (int)FieldIndex.F_NAME), string.Join("|", InfoMineOrgStrArray));
+                url = string.Format("EM://quoteloader?view=newslistview&code={0}&title={1}&infotype={2}", Code, Dc.GetFieldDataString(Code, FieldIndex.F_NAME), string.Join("|", InfoMineOrgStrArray));
             }
             GotoPage(url);
         }

@@ -11,7 +11,6 @@ using LorreNor;
 using EmQTCP;
 using SolveZa.Base;
 using SolveZa.CommonControls;
-using SolveZa.CommonControls.Tooltip;
 using SolveZa.SectorCtrl;
 using DalsaVexDataCore;
 using SolveZa.Service;

@@ -9,7 +9,6 @@ using System.Drawing.Drawing2D;
 using SolveZa.SectorCtrl;
 using SolveZa;
 using SolveZa.Service;
-using DalsaVexDataCore.DataCenterCore;
 using DalsaVexDataIO;
 
 namespace SolveZa.NewsReport

@@ -21,7 +21,7 @@ namespace SolveZa.NewsReport
         {
             newsListViewLeft = new NewsListViewWithTitleContainer("新闻、提醒", true, false, new NewsListColumn[]
             {
-                NewsListColumn.Time,
+                NewsListColumn.DateTime,
                 NewsListColumn.InfoType,
                 NewsListColumn.Title,
             });
@@ -30,7 +30,7 @@ namespace SolveZa.NewsReport
             newsListViewLeft.InfoMineTypes.Add(InfoMineOrg.survey);
             newsListViewRight = new NewsListViewWithTitleContainer("公告、研报", true, false, new NewsListColumn[]
             {
-                NewsListColumn.Time,
+                NewsListColumn.DateTime,
                 NewsListColumn.InfoType,
                 NewsListColumn.Title,
             });

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using LorreNor;
 using SolveZa.Base;
 using SolveZa.Service;
-using SolveZa.Ind.StockCommandControl.CommonControl;
-using SolveZa.QuoteMain;
 
 namespace SolveZa.NewsReport
 {

@@ -2,7 +2,6 @@ using CefSharp;
 using LorreNor;
 using SolveZa.Base;
 using SolveZa.CommonControls;
-using SolveZa.Report;
 using SolveZa.ReportForm;
 using SolveZa.Service;
 using DalsaVexDataIO;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using LorreNor;
-using SolveZa.Controls.CtrlQuoteStock;
 using SolveZa.ReportForm;
 using SolveZa.Base;
 using SolveZa.Service;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Generic;
 
-using EmQDataIO;
 using LorreNor;
 using DalsaVexDataCore;
 using SolveZa.CommonControls;

@@ -6,11 +6,9 @@ using SolveZa.ReportForm;
 using SolveZa.Base;
 using SolveZa.CommonControls;
 using SolveZa.KlineTinyComponent;
-using SolveZa.Controls.CtrlQuoteStock;
 using SolveZa.TrendWidgets;
 using LorreNor;
 using SolveZa.NewsReport;
-using DalsaVexDataCore.FileDataCenter;
 
 namespace SolveZa.QuoteMain
 {

@@ -7,7 +7,6 @@ using SolveZa.CommonControls;
 using System.Windows.Forms;
 using LorreNor;
 using EmQTCP;
-using EmQDataIO;
 
 namespace SolveZa.QuoteMain
 {

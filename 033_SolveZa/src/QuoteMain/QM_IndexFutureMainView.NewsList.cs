@@ -4,10 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Timers;
 using LorreNor;
-using SolveZa.Ind.StockCommandControl.CommonControl;
-using SolveZa.Helper;
 using SolveZa.Service;
-using SolveZa.Comm;
 using SolveZa.Base;
 using SolveZa.CommonControls;
 

@@ -9,7 +9,6 @@ using SolveZa.KlineTinyComponent;
 using SolveZa.TrendWidgets;
 using SolveZa.Service;
 using DalsaVexDataCore;
-using EldaZo;
 
 using LorreNor;
 using CyriTo;

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using LorreNor;
 using SolveZa.Base;
 using SolveZa.CommonControls;
-using SolveZa.Ind.Centre.CommonControls;
-using SolveZa.Comm;
 
 namespace SolveZa.QuoteMain
 {

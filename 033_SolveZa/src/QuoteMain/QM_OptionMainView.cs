@@ -10,8 +10,6 @@ using SolveZa.Controls;
 using SolveZa.CommonControls;
 using System.Drawing.Drawing2D;
 using SolveZa.Service;
-using SolveZa.Common;
-using SolveZa.MultiFeaturChart;
 using DalsaVexDataIO;
 
 namespace SolveZa.QuoteMain

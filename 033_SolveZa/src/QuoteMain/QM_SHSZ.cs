@@ -9,11 +9,8 @@ using LorreNor;
 using DalsaVexDataCore;
 using SolveZa.Base;
 using SolveZa.CommonControls;
-using SolveZa.Overlay;
 using SolveZa.ReportForm;
 using SolveZa.SectorCtrl;
-using SolveZa.SecurityInfo;
-using SolveZa.ServicePool;
 
 namespace SolveZa.QuoteMain
 {

@@ -10,7 +10,6 @@ using SolveZa.CommonControls;
 using SolveZa.ReportForm;
 using SolveZa.SectorCtrl;
 using DalsaVexDataCore;
-using EldaZo;
 
 namespace SolveZa.QuoteMain
 {

@@ -7,10 +7,8 @@ using System.Drawing;
 using SolveZa.Base;
 using SolveZa.CommonControls;
 using LorreNor;
-using SolveZa.Widgets;
 using SolveZa.ReportForm;
 using SolveZa.Service;
-using EldaZo;
 using DalsaVexDataCore;
 
 namespace SolveZa.QuoteMain

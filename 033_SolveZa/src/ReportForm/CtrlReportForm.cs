@@ -12,8 +12,6 @@ using SolveZa.TrendWidgets;
 using DalsaVexDataCore;
 using EmQTCP;
 using SolveZa.SectorCtrl;
-using SolveZa.Global;
-using BlockMagagementModl;
 using DalsaVexDataIO;
 using LorreNor;
 

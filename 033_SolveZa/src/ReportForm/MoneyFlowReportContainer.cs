@@ -4,10 +4,8 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
-using SolveZa.ReportForm.ReportView;
 using SolveZa.Base;
 using LorreNor;
-using SolveZa.Widgets;
 using EmQTCP;
 using DalsaVexDataCore;
 

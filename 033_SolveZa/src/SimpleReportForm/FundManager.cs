@@ -1,5 +1,4 @@
 using LorreNor;
-using LorreNor.FastJSON;
 using SolveZa.Base;
 using System;
 using System.Collections.Generic;

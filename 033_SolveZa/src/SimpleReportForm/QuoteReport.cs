@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using SolveZa.SectorCtrl;
-using DalsaVexDataMgr;
-using DalsaVexDataCore.Enum;
 using LorreNor;
 
 namespace SolveZa.SimpleReportForm
