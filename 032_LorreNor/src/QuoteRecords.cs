@@ -88,6 +88,24 @@ namespace LorreNor
     }
 
     /// <summary>
+    /// 内存中一只证券的一段 K 线（按时间升序）
+    /// </summary>
+    public class OneStockMemKLineDataRec
+    {
+        public int Code;
+        public List<OneKLineDataRec> OneDayDataList;
+    }
+
+    /// <summary>
+    /// 一只证券一天的红绿柱（按分钟）
+    /// </summary>
+    public class OneDayRedGreenDataRec
+    {
+        public int Code;
+        public OneMintRedGreen[] MintDatas;
+    }
+
+    /// <summary>
     /// 除权数据
     /// </summary>
     public class DivideRightDataRec
@@ -124,6 +142,13 @@ namespace LorreNor
         public int PublishTime;
         public string MediaName;
         public string Url;
+        /// <summary>界面上已打开看过</summary>
+        public bool HasShown;
+
+        public OneNews24HOrgDataRec DeepCopy()
+        {
+            return (OneNews24HOrgDataRec)MemberwiseClone();
+        }
     }
 
     /// <summary>
@@ -242,6 +267,8 @@ namespace LorreNor
         public long Volume;
         public int OrderNum;
         public byte Flag;
+        /// <summary>与上一笔盘口相比该价位的增减量</summary>
+        public long DeltaVolume;
     }
 
     /// <summary>
@@ -1011,6 +1038,8 @@ namespace LorreNor
     /// <summary>委托队列中部分成交的一笔</summary>
     public class OrderQueuePartDealItem : OrderQueueItem
     {
+        /// <summary>已成交的数量</summary>
+        public int DealVolume;
     }
 
     /// <summary>机构排行：每类排行的内码列表</summary>
