@@ -11,14 +11,12 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using TorroVan.BlockTreeList;
-using TorroVan.BlockTree.Common;
 using LanraVel;
 using PriroVel;
 using DorsaTec;
 using CyriTo;
 using BraraTo.Common;
 using BraraTo.Data;
-using BraraTo.Function;
 using BraraTo.UserControls;
 
 
@@ -75,10 +73,10 @@ namespace BraraTo.Componet
                     radNoneComplexRight.Checked = true;
                     break;
             }
-            // A base other than TradingDay or FirstDaySection leaves the group with no selection
+            // A base other than MarketInDay or FirstDaySection leaves the group with no selection
             // (-1).
             radGroupWeightBase.SelectedIndex
-                = conditionData.ComplexRightBase == ComplexRightBase.TradingDay
+                = conditionData.ComplexRightBase == ComplexRightBase.MarketInDay
                 ? 0
                 : conditionData.ComplexRightBase == ComplexRightBase.FirstDaySection
                 ? 1
@@ -323,9 +321,9 @@ namespace BraraTo.Componet
                         //结果集读取完成，并取数条件填写正确
                         _saveFilePath = fbProjectFolder.FileName;
                     }
-                    // A bare name with no drive colon is not saved: the export stops here before
+                    // A bare name with no rooted path is not saved: the export stops here before
                     // any thread or progress bar is started.
-                    if (_saveFilePath.IndexOf(":") < 0)
+                    if (!System.IO.Path.IsPathRooted(_saveFilePath))
                         return;
                 }
                 // The progress bar is switched on only after every dialog and check has passed, so
