@@ -1,4 +1,5 @@
 using System;
+using LorreLio;
 using System.Drawing;
 using System.Windows.Forms;
 

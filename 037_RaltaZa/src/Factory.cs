@@ -108,14 +108,10 @@ namespace RaltaZa
 				string fileName = Authentication.UserInfoDir + @"RSSUserInfo/unknown.rss";
 				webClient = new System.Net.WebClient();
 				webClient.DownloadFile(url, fileName);
-				// Once the cached document is loaded, a later download is not parsed again here,
-				// so the result comes from the first document that was loaded.
-				if (myXml == null)
-				{
-					myXml = new XmlDocument();
-					myXml.XmlResolver = null;
-					myXml.Load(fileName);
-				}
+				// Each download is parsed again, so the result comes from the document just loaded.
+				myXml = new XmlDocument();
+				myXml.XmlResolver = null;
+				myXml.Load(fileName);
 				if (myXml.DocumentElement == null)
 				{
 					myXml.Load(fileName);

@@ -1,10 +1,9 @@
 using System;
+using LorreLio;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using HtmlDisplay;
-using EmMessageBox;
 using CyriTo;
 
 namespace RaltaZa

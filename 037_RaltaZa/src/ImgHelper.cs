@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using LorreLio;
 using System.Drawing;
 
 namespace RaltaZa

@@ -1,7 +1,5 @@
 using System.Drawing;
-using AppDataSet;
 using DevExpress.XtraBars;
-using LanveLio.Properties;
 
 namespace RaltaZa
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
-using Notification.Engines;
 
 namespace RaltaZa
 {
@@ -387,15 +386,15 @@ namespace RaltaZa
 
             // Both buttons share the same image set for normal, pressed, hover and leave states.
             ImgHelper ig = new ImgHelper();
-            simpleButtonOk.BackgroundImage = ig.DicBtnManageBookImgPick[RaltaZa.ImageState.Normal];
-            simpleButtonOk.BtnMouseDownBackgroundImage = ig.DicBtnManageBookImgPick[RaltaZa.ImageState.MouserDown];
-            simpleButtonOk.BtnMouseHoverBackgroundImage = ig.DicBtnManageBookImgPick[RaltaZa.ImageState.MouserOver];
-            simpleButtonOk.BtnMouseLeaveBackgroundImage = ig.DicBtnManageBookImgPick[RaltaZa.ImageState.Normal];
+            simpleButtonOk.BackgroundImage = ig.DicBtnManageBookImgPick[LorreLio.ImageState.Normal];
+            simpleButtonOk.BtnMouseDownBackgroundImage = ig.DicBtnManageBookImgPick[LorreLio.ImageState.MouserDown];
+            simpleButtonOk.BtnMouseHoverBackgroundImage = ig.DicBtnManageBookImgPick[LorreLio.ImageState.MouserOver];
+            simpleButtonOk.BtnMouseLeaveBackgroundImage = ig.DicBtnManageBookImgPick[LorreLio.ImageState.Normal];
 
-            simpleButtonCancel.BackgroundImage = ig.DicBtnManageBookImgPick[RaltaZa.ImageState.Normal];
-            simpleButtonCancel.BtnMouseDownBackgroundImage = ig.DicBtnManageBookImgPick[RaltaZa.ImageState.MouserDown];
-            simpleButtonCancel.BtnMouseHoverBackgroundImage = ig.DicBtnManageBookImgPick[RaltaZa.ImageState.MouserOver];
-            simpleButtonCancel.BtnMouseLeaveBackgroundImage = ig.DicBtnManageBookImgPick[RaltaZa.ImageState.Normal];
+            simpleButtonCancel.BackgroundImage = ig.DicBtnManageBookImgPick[LorreLio.ImageState.Normal];
+            simpleButtonCancel.BtnMouseDownBackgroundImage = ig.DicBtnManageBookImgPick[LorreLio.ImageState.MouserDown];
+            simpleButtonCancel.BtnMouseHoverBackgroundImage = ig.DicBtnManageBookImgPick[LorreLio.ImageState.MouserOver];
+            simpleButtonCancel.BtnMouseLeaveBackgroundImage = ig.DicBtnManageBookImgPick[LorreLio.ImageState.Normal];
         }
 
         #endregion

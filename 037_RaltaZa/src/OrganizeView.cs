@@ -1,3 +1,4 @@
+using LorreLio;
 using System.Drawing;
 
 namespace RaltaZa

@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CyriTo;
+using RaltaZa;
+using Xunit;
+using App = Client.Tests.CyriTo.CyriToApp;
+
+namespace Client.Tests.RaltaZa
+{
+    /// <summary>
+    /// The RSS reader as the shell opens it (EM://RssReader), its system feeds pointing at a loopback server over the
+    /// stand-in feeds (stubdata/rss).
+    /// </summary>
+    [Collection("WinForms")]
+    public class ReaderTests
+    {
+        static ControlBaseForm Start(UpdateServer.Server feeds, out RssReaderMain reader)
+        {
+            string root;
+            ControlBaseForm shell = Client.Tests.LorreLio.LorreLioApp.Start(out root);
+            File.WriteAllText(Path.Combine(root, "config", "ModuleTable.xml"),
+                "<Modules><Module key=\"RssReader\" type=\"RaltaZa.RssReaderMain, RaltaZa\" /></Modules>");
+            string config = Path.Combine(root, "data", "mdata", "RSS", "RSSSystemConfig.rss");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("http://127.0.0.1:8766/", feeds.Url));
+            shell.OpenPage("RSS阅读器", "EM://RssReader", true);
+            App.Pump(10);
+            reader = (RssReaderMain)shell.SelectedModule;
+            return shell;
+        }
+
+        static TreeNode Find(TreeNodeCollection nodes, string text)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                if (node.Text == text) return node;
+                TreeNode found = Find(node.Nodes, text);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        static void WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 200 && !done(); i++)
+                App.Pump(1);
+        }
+
+        [Fact]
+        public void Selecting_a_system_feed_fetches_and_lists_its_articles()
+        {
+            using (var feeds = new UpdateServer.Server(TestFiles.BinPath("stubdata/rss")))
+            {
+                RssReaderMain reader;
+                using (ControlBaseForm shell = Start(feeds, out reader))
+                {
+                    TreeView tree = App.Field<TreeView>(reader, "treeFeeds");
+                    ListView list = App.Field<ListView>(reader, "listArticles");
+                    Assert.NotNull(Find(tree.Nodes, "系统订阅"));
+                    Assert.NotNull(Find(tree.Nodes, "我的订阅"));
+
+                    tree.SelectedNode = Find(tree.Nodes, "示例财经快讯");
+                    WaitFor(() => list.Items.Count == 4);
+
+                    Assert.Equal(4, list.Items.Count);
+                    Assert.Equal("央行公开市场开展逆回购操作", list.Items[0].Text);   // newest first
+                    list.Items[1].Selected = true;
+                    Assert.Contains("营业收入同比增长5.2%。", App.Field<TextBox>(reader, "txtDetail").Text);
+                    // the fetched articles are kept in the feed's file under the user's folder
+                    EssayGroupBase feed = (EssayGroupBase)Find(tree.Nodes, "示例财经快讯").Tag;
+                    Assert.Contains("央行公开市场", File.ReadAllText(Path.Combine(Authentication.UserInfoDir, "RSSUserInfo", feed.LeafBaseKey + ".rss")));
+                }
+            }
+        }
+
+        [Fact]
+        public void Only_an_rss_document_is_accepted_as_a_new_feed()
+        {
+            using (var feeds = new UpdateServer.Server(TestFiles.BinPath("stubdata/rss")))
+            {
+                RssReaderMain reader;
+                using (ControlBaseForm shell = Start(feeds, out reader))
+                {
+                    Assert.True(Factory.CheckRSS(feeds.Url + "market.xml"));
+                    Assert.False(Factory.CheckRSS(feeds.Url + "notrss.html"));
+                    Assert.False(Factory.CheckRSS(feeds.Url + "missing.xml"));
+                    Assert.True(Factory.CheckRSS(feeds.Url + "notice.xml"));
+                    EssayGroupBase feed = Factory.CreateNode(feeds.Url + "notice.xml", false);
+                    Assert.Equal("示例公告速递", feed.FeedTitle);
+                    Assert.Equal(2, feed.Essay.Count);
+                }
+            }
+        }
+
+        [Fact]
+        public void Managing_subscriptions_moves_renames_and_deletes_and_is_kept_for_the_next_start()
+        {
+            using (var feeds = new UpdateServer.Server(TestFiles.BinPath("stubdata/rss")))
+            {
+                RssReaderMain reader;
+                using (ControlBaseForm shell = Start(feeds, out reader))
+                {
+                    TreeView tree = App.Field<TreeView>(reader, "treeFeeds");
+                    OrganizeBase mine = (OrganizeBase)Find(tree.Nodes, "我的订阅").Tag;
+                    Organize folder = (Organize)Factory.CreateNode(NodeCategory.Group, "自选资讯", false);
+                    string error;
+                    folder.MoveNode(mine, NodeMoveCategory.EnterToChild, MoveType.AddItem, out error);
+                    Assert.True(Factory.CheckRSS(feeds.Url + "market.xml"));
+                    EssayGroupBase market = Factory.CreateNode(feeds.Url + "market.xml", false);
+                    market.Url = feeds.Url + "market.xml";
+                    market.DisplayName = "市场";
+                    market.MoveNode(mine, NodeMoveCategory.EnterToChild, MoveType.AddItem, out error);
+
+                    reader.MoveNodes(new NodeBase[] { market }, folder);
+                    reader.NodeRename(market, "市场观察");
+                    Dictionary<OrganizeBase, List<EssayGroupBase>> folders = reader.GetTheFolderBelongsFeed();
+                    Assert.Equal(new[] { "我的订阅", "自选资讯" }, folders.Keys.Select(f => f.DisplayName));
+                    Assert.Equal("市场观察", folders[folder].Single().DisplayName);
+
+                    // the manage window lists the header, both folders and the feed
+                    using (MangeBookingFeedForm manage = new MangeBookingFeedForm(reader))
+                    {
+                        ManageBookingSubForm rows = App.Field<ManageBookingSubForm>(manage, "manageBookingSubForm");
+                        Assert.Equal(4, rows.allObjects.Count);
+                    }
+
+                    reader.DeleteFeeds(folder);
+                    Assert.Null(Find(tree.Nodes, "自选资讯"));
+
+                    // the saved tree, read again as at the next start: the deleted folder and its feed are gone
+                    ProfileManager saved = new ProfileManager();
+                    saved.Load();
+                    OrganizeBase savedMine = (OrganizeBase)saved.Root.ChildNodes.Single(n => n.NodeType == NodeCategory.CustomGroup);
+                    Assert.Empty(savedMine.ChildNodes);
+                    Assert.Contains(saved.Root.ChildNodes, n => n.NodeType == NodeCategory.SystemGroup);
+                }
+            }
+        }
+    }
+}
