@@ -59,6 +59,7 @@ namespace RaltaZa
         /// </summary>
         public static void SetScrollBar(IntPtr p_ControlHandle, Int32 p_Horz, Int32 p_Show)
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 only on Windows
             SubWindow subw = new SubWindow(p_Horz, p_Show);
             subw.AssignHandle(p_ControlHandle); 
         }

@@ -106,12 +106,12 @@ namespace RaltaZa
             this.splitRight.Orientation = Orientation.Horizontal;
             this.splitRight.Panel1.Controls.Add(this.listArticles);
             this.splitRight.Panel2.Controls.Add(this.txtDetail);
-            this.splitRight.SplitterDistance = 260;
+            this.splitRight.FixedPanel = FixedPanel.Panel1;
 
             this.splitMain.Dock = DockStyle.Fill;
             this.splitMain.Panel1.Controls.Add(this.treeFeeds);
             this.splitMain.Panel2.Controls.Add(this.splitRight);
-            this.splitMain.SplitterDistance = 230;
+            this.splitMain.FixedPanel = FixedPanel.Panel1;
 
             this.statusStrip.Items.Add(this.lblStatus);
 
@@ -127,6 +127,9 @@ namespace RaltaZa
 
         private void RssReaderMain_Load(object sender, EventArgs e)
         {
+            // 分隔条位置在控件有了大小之后再设
+            this.splitMain.SplitterDistance = 230;
+            this.splitRight.SplitterDistance = 260;
             try
             {
                 Directory.CreateDirectory(Path.Combine(Authentication.UserInfoDir, "RSSUserInfo"));

@@ -16,6 +16,8 @@ namespace RaltaZa
         public ToolDropDownStrip() : base(new RSSAlternativeButton())
         {
             InitializeComponent();
+            // mono's ToolStripControlHost does not raise Click for a click on the hosted control
+            if (Type.GetType("Mono.Runtime") != null) Control.Click += delegate(object sender, EventArgs e) { OnClick(e); };
         }
         #endregion
 

@@ -511,7 +511,7 @@ namespace BraraTo.Componet
                         return;
                     message = WriteOutputFile(conditionData, dicOutput);
                     isSuccess = message != null;
-                    message = isSuccess ? MESSAGE_OUTPUT_SUCCESS + message : MESSAGE_OUTPUT_FAIL + "数据转换失败。";
+                    message = isSuccess ? MESSAGE_OUTPUT_SUCCESS + message : MESSAGE_OUTPUT_FAIL + (dicOutput == null ? "数据转换失败。" : "未选择保存的文件。");
                 }
             }
             catch (Exception ex)
@@ -582,7 +582,7 @@ namespace BraraTo.Componet
                     foreach (KeyValuePair<string, string[][]> sheet in dicOutput)
                     {
                         ExcelOutputData outputData = new ExcelOutputData();
-                        DataTable dt = ToDataTable(sheet.Value, true);
+                        DataTable dt = ToDataTable(sheet.Value, false);
                         outputData.Data = dt.DefaultView;
                         outputData.IsShowTitle = true;
                         outputData.Titles = new string[] { sheet.Key };
@@ -634,14 +634,19 @@ namespace BraraTo.Componet
                     saveFilePath = dialog.FileName;
                 }
             }
-            List<DraviNix.DataTableData> tables = new List<DraviNix.DataTableData>();
-            int row = 0;
+            // 各表依次写在一张表单上，表之间空一行；表头行已在数据中，不另写列名
+            DataTable sheetTable = new DataTable("Sheet1");
             foreach (ExcelOutputData outputData in lstExcelOutputData)
             {
-                tables.Add(new DraviNix.DataTableData(outputData.Data.ToTable(), new Point(0, row)));
-                row += outputData.Data.Count + 2;
+                if (sheetTable.Rows.Count > 0)
+                    sheetTable.Rows.Add(sheetTable.NewRow());
+                DataTable dt = outputData.Data.ToTable();
+                while (sheetTable.Columns.Count < dt.Columns.Count)
+                    sheetTable.Columns.Add("F" + (sheetTable.Columns.Count + 1), typeof(string));
+                foreach (DataRow row in dt.Rows)
+                    sheetTable.Rows.Add(row.ItemArray);
             }
-            DraviNix.ClientCallBack.GetInstance().ExportService.ExportDataTableToExcel(tables, null, saveFilePath);
+            DraviNix.ClientCallBack.GetInstance().ExportService.ExportDataTableToExcel(new DraviNix.DataTableData(sheetTable, Point.Empty), string.Empty, (DraviNix.ImageData)null, saveFilePath, false);
             _saveFilePath = saveFilePath;
         }
 
