@@ -43,7 +43,7 @@ namespace Client.Tests.BrisaTia
             DataSet ds = StockDao.GetStockQuote(new[] { "600901.SH", "000902.SZ" }, new DateTime(2024, 1, 3), new DateTime(2024, 1, 5), "SPE_HQXLGPRI");
 
             Assert.Equal(new[] { "600901.SH_0", "000902.SZ_1" }, ds.Tables.Cast<DataTable>().Select(t => t.TableName));
-            Assert.Equal(new[] { 5.09, 5.12, 5.25 }, ds.Tables["600901.SH_0"].Rows.Cast<DataRow>().Select(r => (double)r["CLOSE"]));
+            Assert.Equal(new[] { 5.09, 5.12, 5.25 }, ds.Tables["600901.SH_0"].Rows.Cast<DataRow>().Select(r => (double)r["NEW"]));
             Assert.Equal(3, ds.Tables["000902.SZ_1"].Rows.Count);
         }
 
