@@ -211,12 +211,12 @@ namespace Client.Tests.LorreLio
                 external.SetPassword("secret1");
                 Assert.False(File.Exists(file));
 
-                GalraNix.Entity.UserInfoModel user = new GalraNix.Entity.UserInfoModel { UserName = "demo", PassWord = "old", RememberPassword = true, LastLoginTime = new DateTime(2024, 3, 1) };
+                global::GalraNix.Entity.UserInfoModel user = new global::GalraNix.Entity.UserInfoModel { UserName = "demo", PassWord = "old", RememberPassword = true, LastLoginTime = new DateTime(2024, 3, 1) };
                 File.WriteAllText(file, JSONHelper.SerializeObject(user));
                 external.SetPassword("secret1");
-                GalraNix.Entity.UserInfoModel saved = JSONHelper.DeserializeObject<GalraNix.Entity.UserInfoModel>(File.ReadAllText(file));
+                global::GalraNix.Entity.UserInfoModel saved = JSONHelper.DeserializeObject<global::GalraNix.Entity.UserInfoModel>(File.ReadAllText(file));
                 Assert.NotEqual("secret1", saved.PassWord);
-                Assert.Equal("secret1", GalraNix.Helper.AESHelper.Decrypt(saved.PassWord));
+                Assert.Equal("secret1", global::GalraNix.Helper.AESHelper.Decrypt(saved.PassWord));
                 Assert.Equal("demo", saved.UserName);
                 Assert.Equal(new DateTime(2024, 3, 1), saved.LastLoginTime);
 
