@@ -12,8 +12,10 @@ using Xunit;
 namespace Client.Tests.BrisaTia
 {
     /// <summary>The add-in's data access, answered by the data-server stand-in from stubs/data/tables.</summary>
-    public class BrisaTiaTests
+    public class BrisaTiaTests : System.IDisposable
     {
+        public void Dispose() { Client.Tests.GalraNix.OfficeAddinApp.Leave(); }
+
         public BrisaTiaTests()
         {
             OfficeAddinApp.Use();

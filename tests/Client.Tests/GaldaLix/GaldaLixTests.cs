@@ -11,8 +11,10 @@ using Xunit;
 namespace Client.Tests.GaldaLix
 {
     /// <summary>The add-in's business layer over BrisaTia and the data stand-in, its initializer factory and tree pickers.</summary>
-    public class GaldaLixTests
+    public class GaldaLixTests : System.IDisposable
     {
+        public void Dispose() { Client.Tests.GalraNix.OfficeAddinApp.Leave(); }
+
         public GaldaLixTests()
         {
             OfficeAddinApp.Use();
@@ -23,7 +25,7 @@ namespace Client.Tests.GaldaLix
         {
             DataSet ds = StockBLL.GetStockQuote(new[] { "000902.SZ" }, new DateTime(2024, 1, 4), new DateTime(2024, 1, 8));
 
-            Assert.Equal(new[] { 22.40, 22.95, 22.61 }, ds.Tables[0].Rows.Cast<DataRow>().Select(r => (double)r["CLOSE"]));
+            Assert.Equal(new[] { 22.40, 22.95, 22.61 }, ds.Tables[0].Rows.Cast<DataRow>().Select(r => (double)r["NEW"]));
         }
 
         [Fact]

@@ -13,8 +13,10 @@ using Excel = Microsoft.Office.Interop.Excel;
 namespace Client.Tests.GalraNix
 {
     /// <summary>The add-in's globals over the Excel stand-in, its password coding, sign-in start and local settings.</summary>
-    public class GalraNixTests
+    public class GalraNixTests : System.IDisposable
     {
+        public void Dispose() { OfficeAddinApp.Leave(); }
+
         [Fact]
         public void ExcelGlobalAddressesTheActiveWorkbookAndLoadsTheFunctionAddInOnce()
         {
