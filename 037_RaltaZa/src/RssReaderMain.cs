@@ -384,7 +384,15 @@ namespace RaltaZa
         private void treeFeeds_AfterSelect(object sender, TreeViewEventArgs e)
         {
             NodeBase node = SelectedNode;
+            // 列文章时才下载的订阅(未加载过文章的)，下载后保存
+            List<EssayGroupBase> notLoaded = node == null ? new List<EssayGroupBase>() : GetAllFeeds(node).FindAll(delegate(EssayGroupBase f) { return !f.IsLoadArticles; });
             ShowArticles(node);
+            List<EssayGroupBase> loaded = notLoaded.FindAll(delegate(EssayGroupBase f) { return f.IsLoadArticles; });
+            if (loaded.Count > 0)
+            {
+                _profileManager.Save(loaded);
+                _profileManager.SaveTreeNodeRelation();
+            }
             if (node != null && node.NodeType != NodeCategory.FavoriteGroup && node.NodeType != NodeCategory.CustomTag
                 && GetAllFeeds(node).Exists(delegate(EssayGroupBase f) { return f.ShouldFetchArtilces(); }))
                 FetchInBackground(node, false);

@@ -102,7 +102,7 @@ namespace RaltaZa
 
                 string[] strLoadFiles = paraType.Split(new string[] { strSplit2 }, StringSplitOptions.RemoveEmptyEntries);
                 string fileName = "";
-                string userDataDir = Path.GetFullPath(string.Format("{0}{1}", CyriTo.Authentication.UserInfoDir, "RSSUserInfo\\")).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+                string userDataDir = Path.GetFullPath(string.Format("{0}{1}", CyriTo.Authentication.UserInfoDir, "RSSUserInfo" + Path.DirectorySeparatorChar)).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
                 foreach (string strLoadFile in strLoadFiles)
                 {
                     string[] strLoadFileItem = strLoadFile.Split(new string[] { strSplit }, StringSplitOptions.RemoveEmptyEntries);
@@ -111,11 +111,11 @@ namespace RaltaZa
                     // file name.
                     if (strLoadFile.Contains("RSSTreeNodeRelation"))
                     {
-                        fileName = string.Format("{0}{1}", CyriTo.Authentication.UserInfoDir, "RSSUserInfo\\RSSTreeNodeRelation.rss");
+                        fileName = string.Format("{0}{1}", CyriTo.Authentication.UserInfoDir, "RSSUserInfo" + Path.DirectorySeparatorChar + "RSSTreeNodeRelation.rss");
                     }
                     else
                     {
-                        fileName = string.Format("{0}{1}{2}{3}", CyriTo.Authentication.UserInfoDir, "RSSUserInfo\\", strLoadFileItem[0], ".rss");
+                        fileName = string.Format("{0}{1}{2}{3}", CyriTo.Authentication.UserInfoDir, "RSSUserInfo" + Path.DirectorySeparatorChar, strLoadFileItem[0], ".rss");
                     }
 
                     // Entries whose name would resolve outside the RSSUserInfo folder, for example

@@ -46,6 +46,7 @@ namespace Client.Tests.RaltaZa
         {
             for (int i = 0; i < 200 && !done(); i++)
                 App.Pump(1);
+            Assert.True(done());
         }
 
         [Fact]
@@ -135,6 +136,33 @@ namespace Client.Tests.RaltaZa
                     OrganizeBase savedMine = (OrganizeBase)saved.Root.ChildNodes.Single(n => n.NodeType == NodeCategory.CustomGroup);
                     Assert.Empty(savedMine.ChildNodes);
                     Assert.Contains(saved.Root.ChildNodes, n => n.NodeType == NodeCategory.SystemGroup);
+                }
+            }
+        }
+    
+        [Fact]
+        public void User_data_sync_packs_the_feed_files_and_writes_them_back_inside_the_folder_only()
+        {
+            using (var feeds = new UpdateServer.Server(TestFiles.BinPath("stubdata/rss")))
+            {
+                RssReaderMain reader;
+                using (ControlBaseForm shell = Start(feeds, out reader))
+                {
+                    TreeView tree = App.Field<TreeView>(reader, "treeFeeds");
+                    tree.SelectedNode = Find(tree.Nodes, "示例公告速递");
+                    WaitFor(() => App.Field<ListView>(reader, "listArticles").Items.Count == 2);
+                    string dir = Path.Combine(Authentication.UserInfoDir, "RSSUserInfo");
+                    string feedFile = Path.Combine(dir, ((EssayGroupBase)tree.SelectedNode.Tag).LeafBaseKey + ".rss");
+                    UserDataSyncClass sync = new UserDataSyncClass();
+
+                    string packed = sync.GetCommand();
+                    File.Delete(feedFile);
+                    Assert.True(sync.SetCommand(packed));
+
+                    Assert.Contains("演示航空", File.ReadAllText(feedFile));
+                    Assert.True(File.Exists(Path.Combine(dir, "RSSTreeNodeRelation.rss")));
+                    Assert.True(sync.SetCommand("../outside!0-8@#<a>b</a>"));
+                    Assert.False(File.Exists(Path.Combine(Authentication.UserInfoDir, "outside.rss")));
                 }
             }
         }
