@@ -1,0 +1,73 @@
+using System.Collections.Generic;
+using CyriTo;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
+using IxreBex.Form;
+using IxreBex.SecuFilter;
+using IxreBex.Uctrol;
+using QuateMex.Entity;
+using QuateMex.Util;
+using Xunit;
+using App = Client.Tests.CyriTo.CyriToApp;
+
+namespace Client.Tests.IxreBex
+{
+    /// <summary>Screening against the data host's blocks (the block tree and its members come from it).</summary>
+    [Collection("DraviNix")]
+    public class FilterJobTests
+    {
+        public FilterJobTests(Client.Tests.DraviNix.HostFixture host)
+        {
+            Client.Tests.TorroVan.BlockHost.Ready(host);
+            Client.Tests.TorroVan.BlockHost.OnWindowThread();
+        }
+
+        /// <summary>The stock screen as the shell opens it, with 每股收益 added from the indicator tree.</summary>
+        static SckStockFilterControl OpenWithEpsCondition(ControlBaseForm shell, out ucFilterParamsGrid grid)
+        {
+            shell.OpenPage("条件选股", "EM://SckStockFilterManager?modType=stock", true);
+            App.Pump(50);
+            SckStockFilterControl ctl = App.Field<SckStockFilterControl>(Assert.IsType<SckStockFilter>(shell.SelectedModule), "xtraUserControl11");
+            App.Call(ctl, "AddNewIndicatorToFilterGrid", Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_EPS"), false, false);
+            grid = App.Field<ucFilterParamsGrid>(ctl, "ucFilterParamsGrid1");
+            return ctl;
+        }
+
+        [Fact]
+        public void A_condition_on_the_ticked_block_keeps_the_members_that_meet_it()
+        {
+            using ControlBaseForm shell = IxreBexApp.Start();
+            SckStockFilterControl ctl = OpenWithEpsCondition(shell, out ucFilterParamsGrid grid);
+            // 运算符 chosen in the cell's combo box (the grid's in-place editor over ritbOpsign), then the value
+            grid.ParamsGridView.FocusedRowHandle = 0;
+            BaseEdit op = App.Field<RepositoryItemComboBox>(grid, "ritbOpsign").CreateEditor();
+            op.EditValue = ">";
+            BaseEdit value = App.Field<RepositoryItemComboBox>(grid, "ricbNumValue").CreateEditor();
+            value.EditValue = "0.5";
+            Assert.Equal("#1", grid.ExpressionText());
+            Assert.NotNull(ctl.specialblockTreeList.SetSpeicalNodeCheckState("001001")); // 上证A股
+            App.Pump(5);
+
+            App.Call(grid, "btnFilterBar_ItemClick", null, null); // 执行筛选
+            var result = App.Field<ucFilterResult>(ctl, "ucFilterResult1").gvSelectedStock;
+            for (int i = 0; i < 1000 && result.RowCount == 0; i++) App.Pump(1);
+            // 上证A股 600901..600903: EPS 1.25, 0.42, -0.18 -> only 600901.SH
+            Assert.Equal(1, result.RowCount);
+            Assert.Equal("600901.SH", result.GetRowCellDisplayText(0, result.VisibleColumns[0]));
+        }
+
+        [Fact]
+        public void Screening_without_a_ticked_block_or_with_a_broken_expression_is_refused()
+        {
+            using ControlBaseForm shell = IxreBexApp.Start();
+            SckStockFilterControl ctl = OpenWithEpsCondition(shell, out ucFilterParamsGrid grid);
+            List<string> said = App.WithDialogs(() => { Assert.False(ctl.ExecutiveDataFilter()); App.Pump(20); });
+            Assert.Contains("请选择板块！", said);
+
+            ctl.specialblockTreeList.SetSpeicalNodeCheckState("001001");
+            grid.tbExpression.Text = "#1 AND";
+            said = App.WithDialogs(() => { Assert.False(ctl.ExecutiveDataFilter()); App.Pump(20); });
+            Assert.Contains(said, m => m.Contains("AND 之后没有有效表达式"));
+        }
+    }
+}
