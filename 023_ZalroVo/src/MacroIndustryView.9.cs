@@ -65,7 +65,7 @@ namespace ZalroVo
         }
 
         /// <summary>
-        /// 由指标值表（STR_MACROID, DAT_OBSERVEDATE, DEC_NUMERICALVALUE）得到对齐后的指标值
+        /// 由指标值表（STR_MACROID, DAT_OBSERVEDATE, DEC_NUMERICALVALUE，每行一个观察值）得到对齐后的指标值
         /// </summary>
         private List<MacroIndicatorValue> GetFinaValue(DataTable dt)
         {

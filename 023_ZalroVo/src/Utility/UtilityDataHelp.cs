@@ -1385,8 +1385,9 @@ namespace ZalroVo.Utility
             var time = first.First().Key;
             var tmpTime = from x in ds select x;
             var last = tmpTime.Last().Key;
-            // The time advances before each entry is added, so the first date itself is never
-            // written and the last entry is the first step at or past the last date.
+            // The first date is written as it is; the time then advances before each further entry,
+            // and the last entry is the first step at or past the last date.
+            seriesValueList.Add(time, ds[time].HasValue ? ds[time].Value.ToString("F6") : string.Empty);
             while (time < last)
             {
                 time = func(time);

@@ -2,11 +2,11 @@
 // The economic database's text commands (MacroIndicDataService, DataQuery.QueryMacroIndicate), answered from
 // the tables in <data>/tables:
 //   $-<module> / [$]indicatetree(name=CODE|columns=a,b[|treetype=n])   the catalogue rows whose STR_PARENTCODE is CODE,
-//       from the module's tree tables (edb: EDB_MACRO/INDUSTRY/GLOBAL_INDICATOR_TEST; other modules
-//       EDB_<MODULE>_INDICATOR_TEST), only the named columns.
+//       from the module's tree tables (edb: EDB_MACRO/INDUSTRY/GLOBAL_INDICATOR_TEST, futurenew:
+//       EDB_FUTURE_INDICATOR_TEST_NEW, wordblank: EDB_WBGEN_INDICATOR_TEST), only the named columns.
 //   $-<module> / $indicate(name=ID1,ID2) or $indicateupdate(name=...)  one table per indicator id (named by the id)
-//       with its observations (DAT_OBSERVEDATE, DEC_NUMERICALVALUE) in date order, from EDB_<MODULE>_VALUE
-//       (edb: EDB_MACRO_INDICATOR_VALUE).
+//       with its observations (Date, Result) in date order, from the value tables
+//       EDB_MACRO/INDUSTRY/GLOBAL_INDICATOR_VALUE (indicator ids are unique across modules).
 //   $-edb / $indicatedetaile(name=ID1,ID2|columns=...)   the catalogue rows of those indicator ids.
 using System;
 using System.Collections.Generic;
@@ -51,11 +51,20 @@ namespace EmSocketClient.StandIn
             }
         }
 
+        private static readonly Dictionary<string, string[]> ModuleTrees = new Dictionary<string, string[]>
+        {
+            { "edb", new[] { "EDB_MACRO_INDICATOR_TEST", "EDB_INDUSTRY_INDICATOR_TEST", "EDB_GLOBAL_INDICATOR_TEST" } },
+            { "futurenew", new[] { "EDB_FUTURE_INDICATOR_TEST_NEW" } },
+            { "wordblank", new[] { "EDB_WBGEN_INDICATOR_TEST" } }
+        };
+
+        private static readonly string[] ValueTables = { "EDB_MACRO_INDICATOR_VALUE", "EDB_INDUSTRY_INDICATOR_VALUE", "EDB_GLOBAL_INDICATOR_VALUE" };
+
         private static IEnumerable<string> TreeTables(string module)
         {
-            string[] names = module == "edb"
-                ? new[] { "EDB_MACRO_INDICATOR_TEST", "EDB_INDUSTRY_INDICATOR_TEST", "EDB_GLOBAL_INDICATOR_TEST" }
-                : new[] { "EDB_" + module.ToUpperInvariant() + "_INDICATOR_TEST" };
+            string[] names;
+            if (!ModuleTrees.TryGetValue(module, out names))
+                names = new string[0];
             return names.Where(StubData.TableExists);
         }
 
@@ -85,17 +94,16 @@ namespace EmSocketClient.StandIn
 
         private static List<DataTable> Values(string module, string[] ids)
         {
-            string tableName = module == "edb" ? "EDB_MACRO_INDICATOR_VALUE" : "EDB_" + module.ToUpperInvariant() + "_VALUE";
-            if (!StubData.TableExists(tableName))
+            if (!ModuleTrees.ContainsKey(module))
                 throw new StandInException(EmErrorType.ENT_CONDITION_ERROR, "没有此模块的指标数据: " + module);
-            DataTable table = StubData.LoadTable(tableName);
+            List<DataRow> rows = ValueTables.Where(StubData.TableExists).SelectMany(t => StubData.LoadTable(t).Rows.Cast<DataRow>()).ToList();
             List<DataTable> result = new List<DataTable>();
             foreach (string id in ids.Distinct())
             {
                 DataTable one = new DataTable(id);
-                one.Columns.Add("DAT_OBSERVEDATE", typeof(DateTime));
-                one.Columns.Add("DEC_NUMERICALVALUE", typeof(double));
-                foreach (DataRow row in table.Rows.Cast<DataRow>().Where(r => Convert.ToString(r["STR_MACROID"]) == id)
+                one.Columns.Add("Date", typeof(DateTime));
+                one.Columns.Add("Result", typeof(double));
+                foreach (DataRow row in rows.Where(r => Convert.ToString(r["STR_MACROID"]) == id)
                     .OrderBy(r => (DateTime)r["DAT_OBSERVEDATE"]))
                     one.Rows.Add(row["DAT_OBSERVEDATE"], row["DEC_NUMERICALVALUE"]);
                 result.Add(one);

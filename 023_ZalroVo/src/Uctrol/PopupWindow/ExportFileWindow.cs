@@ -607,7 +607,7 @@ namespace ZalroVo.Uctrol.PopupWindow
             // panelControl2
             // 
             this.panelControl2.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.tableLayoutPanel1.SetColumnSpan(this.panelControl2, 2);
+            this.tableLayoutPanel1.SetColumnSpan(this.panelControl2, 1); // in the last column: a span of 2 overflows the table (mono refuses it)
             this.panelControl2.Controls.Add(this.btnExportCancel);
             this.panelControl2.Controls.Add(this.btnExportConfirm);
             this.panelControl2.Dock = System.Windows.Forms.DockStyle.Bottom;
@@ -1027,7 +1027,9 @@ namespace ZalroVo.Uctrol.PopupWindow
         {
             if (System.IO.File.Exists(filePath))
             {
-                IntPtr vHandle = _lopen(filePath, 66);
+                IntPtr vHandle;
+                try { vHandle = _lopen(filePath, 66); }
+                catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException) { try { System.IO.File.Open(filePath, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None).Dispose(); return false; } catch (System.IO.IOException) { return true; } } // kernel32 absent under mono
                 // A handle of -1 is the failure value of _lopen and is taken to mean another
                 // process holds the file.
                 if (vHandle == new IntPtr(-1)) return true;

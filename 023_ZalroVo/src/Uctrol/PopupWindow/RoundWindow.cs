@@ -6,7 +6,7 @@ using ZalroVo.Model.Entity.Formula;
 namespace ZalroVo.Uctrol.PopupWindow
 {
     /// <summary>
-    /// 四舍五入窗口：保留的小数位数
+    /// 四舍五入窗口：保留的小数位数（公式的 Position 为取整到的 10 的幂，保留 n 位即 -n）
     /// </summary>
     public class RoundWindow : ExtendXtraFrom
     {
@@ -30,7 +30,7 @@ namespace ZalroVo.Uctrol.PopupWindow
 
         public RoundWindow(RoundFormula formula) : this()
         {
-            spinPosition.Value = (decimal)formula.Position;
+            spinPosition.Value = (decimal)-formula.Position;
         }
 
         public override void RenameIndicator()
@@ -41,7 +41,7 @@ namespace ZalroVo.Uctrol.PopupWindow
         public override void btnConfirm_Click(object sender, EventArgs e)
         {
             RoundFormula f = new RoundFormula();
-            f.Position = (double)spinPosition.Value;
+            f.Position = -(double)spinPosition.Value;
             f.FormulaExpress = string.Format("[四舍五入:{0}位]", spinPosition.Value);
             ReturnFormula = f;
             this.Close();

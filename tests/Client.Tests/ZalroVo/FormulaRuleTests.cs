@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+using ZalroVo.Entity;
+using ZalroVo.Model.Entity.Formula;
+using ZalroVo.Model.Enum;
+using ZalroVo.Utility;
+
+namespace Client.Tests.ZalroVo
+{
+    /// <summary>The series transformation rules the formula windows run (FormulaLibary through the formulas).</summary>
+    public class FormulaRuleTests
+    {
+        /// <summary>A monthly series of 2023 with the values 1..12 at the month ends.</summary>
+        static MacroIndicatorValue Monthly()
+        {
+            var indicator = new MacroIndicator { MacroName = "m", CurrFrequency = DataFrequency.MonthlyUpdate, OriginalFrequency = DataFrequency.MonthlyUpdate };
+            var series = Enumerable.Range(1, 12).Select(m => new KeyValuePair<DateTime, string>(new DateTime(2023, m, 1).AddMonths(1).AddDays(-1), m.ToString())).ToList();
+            return new MacroIndicatorValue { Indicator = indicator, SeriesValues = series };
+        }
+
+        static string Text(MacroIndicatorValue v)
+        {
+            return string.Join(" ", v.SeriesValues.Select(x => x.Key.ToString("MM-dd") + "=" + x.Value));
+        }
+
+        [Fact]
+        public void Monthly_to_season_groups_by_the_first_season_end_month()
+        {
+            var calendar = new FrequencyFormula { OptionFrequency = OptionFrequency.Season, DownFrequencyAim = DownFrequencyAction.SumValue, EndNo = 3, ObserveValue = 1, PreviousFrequency = DataFrequency.MonthlyUpdate };
+            Assert.Equal("03-31=6 06-30=15 09-30=24 12-31=33", Text(calendar.GetCalculatedValue(Monthly())));
+            // Seasons ending in Feb, May, Aug, Nov: Jan-Feb is the first (partial) season
+            var shifted = new FrequencyFormula { OptionFrequency = OptionFrequency.Season, DownFrequencyAim = DownFrequencyAction.LastRecord, EndNo = 2, ObserveValue = 1, PreviousFrequency = DataFrequency.MonthlyUpdate };
+            Assert.Equal("02-28=2 05-31=5 08-31=8 11-30=11 02-29=12", Text(shifted.GetCalculatedValue(Monthly())));
+        }
+
+        [Fact]
+        public void Down_frequency_refuses_an_end_month_outside_the_year()
+        {
+            var formula = new FrequencyFormula { OptionFrequency = OptionFrequency.Season, DownFrequencyAim = DownFrequencyAction.SumValue, EndNo = 13, ObserveValue = 1, PreviousFrequency = DataFrequency.MonthlyUpdate };
+            Assert.Empty(formula.GetCalculatedValue(Monthly()).SeriesValues);
+        }
+
+        [Fact]
+        public void Index_rebases_on_the_base_date_and_needs_a_value_there()
+        {
+            var index = new IndexFormula { Basetime = new DateTime(2023, 3, 31), BasePoint = 100 };
+            MacroIndicatorValue result = index.GetCalculatedValue(Monthly());
+            Assert.Equal("100", result.SeriesValues[2].Value);
+            Assert.Equal("400", result.SeriesValues[11].Value);
+            Assert.Empty(new IndexFormula { Basetime = new DateTime(2022, 3, 31), BasePoint = 100 }.GetCalculatedValue(Monthly()).SeriesValues);
+        }
+
+        [Fact]
+        public void Round_standardize_and_summary_work_on_each_value()
+        {
+            var value = Monthly();
+            value.SeriesValues = value.SeriesValues.Select(x => new KeyValuePair<DateTime, string>(x.Key, (double.Parse(x.Value) / 3).ToString())).ToList();
+            Assert.Equal("0.33", new RoundFormula { Position = -2 }.GetCalculatedValue(value).SeriesValues[0].Value);
+            var minMax = new StandardFormula { StandardType = StandardType.TheMinMax, MinValue = 0, MaxValue = 1 }.GetCalculatedValue(Monthly());
+            Assert.Equal(new[] { "0", "1" }, new[] { minMax.SeriesValues[0].Value, minMax.SeriesValues[11].Value });
+            var running = new SummaryFormula { CurrentSummaryType = SumType.AddUpValue }.GetCalculatedValue(Monthly());
+            Assert.Equal("78", running.SeriesValues[11].Value);
+        }
+
+        [Fact]
+        public void Weekly_groups_are_dated_on_their_friday()
+        {
+            var indicator = new MacroIndicator { CurrFrequency = DataFrequency.DailyUpdate };
+            // Mon 2024-01-01 .. Sun 2024-01-14
+            var days = Enumerable.Range(0, 14).Select(d => new KeyValuePair<DateTime, string>(new DateTime(2024, 1, 1).AddDays(d), (d + 1).ToString())).ToList();
+            MacroIndicatorValue weeks = FormulaLibary.Week(new MacroIndicatorValue { Indicator = indicator, SeriesValues = days }, DownFrequencyAction.SumValue, false, false, 5, 1);
+            Assert.Equal("01-05=28 01-12=77", Text(weeks));
+        }
+    }
+}

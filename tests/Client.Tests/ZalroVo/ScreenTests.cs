@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CyriTo;
+using Xunit;
+using ZalroVo;
+using ZalroVo.Entity;
+using ZalroVo.Model.Enum;
+using ZalroVo.Uctrol;
+using ZalroVo.Uctrol.PopupWindow;
+using App = Client.Tests.CyriTo.CyriToApp;
+
+namespace Client.Tests.ZalroVo
+{
+    /// <summary>
+    /// The economic database as the shell opens it (EM://China?modType=China through the module table), over the
+    /// data stand-in's EDB_* tables: catalogue, value grid, a transformation, chart and export.
+    /// </summary>
+    [Collection("WinForms")]
+    public class ScreenTests
+    {
+        const string Cpi = "EMM00072301";
+
+        static ControlBaseForm Start()
+        {
+            string root;
+            ControlBaseForm main = App.Start(out root);
+            File.WriteAllText(Path.Combine(main.ConfigDir, "ModuleTable.xml"),
+                "<Modules><Module key=\"China\" type=\"ZalroVo.MacroIndustryView, ZalroVo\" /></Modules>");
+            return main;
+        }
+
+        /// <summary>Opens the China database from the shell and puts CPI (价格指数/CPI) into the indicator grid.</summary>
+        static MacroIndustryView OpenWithCpi(ControlBaseForm shell)
+        {
+            shell.OpenPage("中国宏观数据库", "EM://China?modType=China", true);
+            App.Pump(20);
+            MacroIndustryView view = Assert.IsType<MacroIndustryView>(shell.SelectedModule);
+            MacroIndustryList tree = App.Field<Dictionary<MacroDataType, IndicatorsContainer>>(view, "_dicTreeZoneMap")[MacroDataType.China].tlIndicators;
+            for (int i = 0; i < 200 && !(tree.treeList.DataSource is List<DetailBindingType>); i++) App.Pump(1);
+            // 分类目录来自服务端；指标节点在定位时按上级节点向服务端取下级
+            Assert.Contains((List<DetailBindingType>)tree.treeList.DataSource, b => b.ID == "1002" && b.Name == "价格指数");
+            tree.LocateNodeAdd2Tempalte(MacroDataType.China, new object[] { "100201", "1002" });
+            App.Pump(5);
+            return view;
+        }
+
+        [Fact]
+        public void Catalogue_node_located_in_the_tree_puts_its_indicator_in_the_grid()
+        {
+            using ControlBaseForm shell = Start();
+            MacroIndustryView view = OpenWithCpi(shell);
+            MacroIndicator cpi = Assert.Single(view.IndicatorGridDataSource);
+            Assert.Equal(Cpi, cpi.OldMacroID);
+            Assert.Equal("月", cpi.CurrentFrequencyText);
+        }
+
+        [Fact]
+        public void Extracting_data_fills_the_value_grid_newest_first()
+        {
+            using ControlBaseForm shell = Start();
+            MacroIndustryView view = OpenWithCpi(shell);
+            view.ExtratValueData();
+            DataTable grid = App.Field<DataTable>(view, "_valueGridDataSource");
+            Assert.Equal(24, grid.Rows.Count);
+            Assert.Equal("2023-12", grid.Rows[0][0]);
+            Assert.Equal(101.7, (double)grid.Rows[0][1], 6);
+            Assert.Equal(101.5, (double)grid.Rows[23][1], 6);
+        }
+
+        [Fact]
+        public void Same_term_change_window_adds_a_computed_indicator()
+        {
+            using ControlBaseForm shell = Start();
+            MacroIndustryView view = OpenWithCpi(shell);
+            view.ExtratValueData();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                ExtendXtraFrom window = Application.OpenForms.OfType<ChangeWindow>().FirstOrDefault(f => f.Visible);
+                if (window != null) { timer.Stop(); window.BtnConfirm.PerformClick(); }
+            };
+            timer.Start();
+            view.PopCalculateWindow(new ChangeWindow(view));
+            timer.Dispose();
+            view.ExtratValueData();
+            Assert.Equal(2, view.IndicatorGridDataSource.Count);
+            Assert.Equal("EM1", view.IndicatorGridDataSource[1].MacroID);
+            // 2023-12 同比变化率: (101.7 - 101.51) / 101.51 * 100
+            DataRow dec = App.Field<DataTable>(view, "_valueGridDataSource").Rows[0];
+            Assert.Equal((101.7 - 101.51) / 101.51 * 100, (double)dec[2], 4);
+        }
+
+        [Fact]
+        public void Chart_page_draws_one_series_per_indicator()
+        {
+            using ControlBaseForm shell = Start();
+            MacroIndustryView view = OpenWithCpi(shell);
+            view.ExtratValueData();
+            App.Field<EMTabControl>(view, "xtraTabControl2").SelectedTabPageIndex = 1;
+            App.Pump(5);
+            var chart = App.Field<global::EmGraph.EMChart.EMChart>(view.PaintChartControl, "EMChart_Chart");
+            Assert.Equal("CPI:当月同比(上年同月=100)", Assert.Single(chart.SeriesInfos).LegendName);
+            Assert.False(App.Field<bool>(view, "_isNeedRePaint"));
+        }
+
+        [Fact]
+        public void Export_writes_the_header_and_values_to_an_excel_file()
+        {
+            using ControlBaseForm shell = Start();
+            MacroIndustryView view = OpenWithCpi(shell);
+            view.ExtratValueData();
+            string file = Path.Combine(TestFiles.NewDir(), "edb.xls");
+            using ExportFileWindow window = new ExportFileWindow("中国宏观数据库", view);
+            window.Show();
+            App.Pump(5);
+            App.Field<DevExpress.XtraEditors.TextEdit>(window, "txtSavedFilePath").Text = file;
+            // xls with the chosen header rows (the other choice writes the Excel add-in's =EM_EDB() formula)
+            App.Field<DevExpress.XtraEditors.CheckEdit>(window, "ckExcelFuc").Checked = false;
+            App.Call(window, "ExportFunction");
+            string text = File.ReadAllText(file);
+            Assert.True(text.Contains("CPI:当月同比(上年同月=100)"), text.Substring(0, Math.Min(600, text.Length)));
+            Assert.Contains("101.7", text);
+            Assert.Contains("2023-12", text);
+        }
+    }
+}
