@@ -64,11 +64,10 @@ namespace ZalroVo
                 // chose survives a reload as long as the column slot is unchanged.
                 if (NumDataFormats == null)
                 {//决定小数点保留格式
-                    // The array is sized for the first load. If a later load has more indicators,
-                    // colIndex can go past its end; the catch below would then log the error and
-                    // return an array whose last entries are null.
                     NumDataFormats = new Uctrol.PopupWindow.FormatEntity[indicatorsCount + 1];
                 }
+                // A later load with more indicators grows the array and keeps the chosen formats.
+                else if (NumDataFormats.Length < indicatorsCount + 1) Array.Resize(ref NumDataFormats, indicatorsCount + 1);
 
                 for (int colIndex = 1; colIndex < indicatorsCount + 1; colIndex++)
                 {

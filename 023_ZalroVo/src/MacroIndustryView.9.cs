@@ -45,7 +45,7 @@ namespace ZalroVo
             try
             {
                 List<MacroIndicatorValue> values = FormulaHelper.GetDataAfterRunFormula(indicators);
-                BindIndicatorValueGrid(GenerateValueDataSourceContainsEmpty(values));
+                BindIndicatorValueGrid(GenerateValueDataSourceContainsEmpty(InDateOrder(values)));
                 _hasExtracted = true;
                 _isNeedRePaint = true;
                 if (xtraTabControl2.SelectedTabPageIndex == 1)
@@ -70,7 +70,22 @@ namespace ZalroVo
         private List<MacroIndicatorValue> GetFinaValue(DataTable dt)
         {
             List<MacroIndicatorValue> values = DataTransformer.GetValueListFromTable(IndicatorGridDataSource, dt);
-            return GenerateValueDataSourceContainsEmpty(FormulaHelper.RunFormula(values));
+            return GenerateValueDataSourceContainsEmpty(InDateOrder(FormulaHelper.RunFormula(values)));
+        }
+
+        /// <summary>
+        /// 公式结果为新日期在前；补齐日期（AddUp）需要按日期从早到晚
+        /// </summary>
+        private static List<MacroIndicatorValue> InDateOrder(List<MacroIndicatorValue> values)
+        {
+            foreach (MacroIndicatorValue value in values)
+            {
+                if (value.SeriesValues.Count > 1 && value.SeriesValues[0].Key > value.SeriesValues[value.SeriesValues.Count - 1].Key)
+                {
+                    value.SeriesValues.Reverse();
+                }
+            }
+            return values;
         }
 
         /// <summary>

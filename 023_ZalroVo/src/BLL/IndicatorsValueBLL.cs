@@ -153,10 +153,9 @@ namespace ZalroVo.BLL
                         KeyValuePair<DateTime, String> dataproviderValue;
                         foreach(var v in baseDatesIntValue)
                         {
-                            // The binary search needs indicatorDateIntValue to be sorted
-                            // ascending. Its index is used directly against SeriesValues, which
-                            // therefore has to be in the same order.
-                            findIndex=CollectionHelper.iBinarySearch(v, indicatorDateIntValue);
+                            // The index is used directly against SeriesValues, which is in the
+                            // same order as indicatorDateIntValue (either date order).
+                            findIndex=indicatorDateIntValue.IndexOf(v);
                             if (findIndex > -1)
                             {
                                 newIndicatorValues.Add(item.SeriesValues[findIndex]);

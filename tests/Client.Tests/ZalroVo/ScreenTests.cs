@@ -91,6 +91,7 @@ namespace Client.Tests.ZalroVo
             Assert.Equal("EM1", view.IndicatorGridDataSource[1].MacroID);
             // 2023-12 同比变化率: (101.7 - 101.51) / 101.51 * 100
             DataRow dec = App.Field<DataTable>(view, "_valueGridDataSource").Rows[0];
+            Assert.Equal(101.7, (double)dec[1], 6);
             Assert.Equal((101.7 - 101.51) / 101.51 * 100, (double)dec[2], 4);
         }
 
