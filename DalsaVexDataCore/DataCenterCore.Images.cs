@@ -131,6 +131,15 @@ namespace DalsaVexDataCore
         public Image SegmentSelected { get { return Placeholder("SegmentSelected"); } }
         public Image SingleInfoImage { get { return Placeholder("SingleInfoImage"); } }
         public Image StockTag_Text_Image { get { return Placeholder("StockTag_Text_Image"); } }
+        public Image CustTabCommomImage0 { get { return Placeholder("CustTabCommomImage0"); } }
+        public Image CustTabCommomImage1 { get { return Placeholder("CustTabCommomImage1"); } }
+        public Image CustTabCommomImage2 { get { return Placeholder("CustTabCommomImage2"); } }
+        public Image CustTabCommomImage3 { get { return Placeholder("CustTabCommomImage3"); } }
+        public Image CustTabSelectedImage0 { get { return Placeholder("CustTabSelectedImage0"); } }
+        public Image CustTabSelectedImage1 { get { return Placeholder("CustTabSelectedImage1"); } }
+        public Image CustTabSelectedImage2 { get { return Placeholder("CustTabSelectedImage2"); } }
+        public Image CustTabSelectedImage3 { get { return Placeholder("CustTabSelectedImage3"); } }
+        public Image StockDescription { get { return Placeholder("StockDescription"); } }
         public Image SymmetricalAngleNormal { get { return Placeholder("SymmetricalAngleNormal"); } }
         public Image SymmetricalAnglePass { get { return Placeholder("SymmetricalAnglePass"); } }
         public Image SymmetricalAngleSelected { get { return Placeholder("SymmetricalAngleSelected"); } }

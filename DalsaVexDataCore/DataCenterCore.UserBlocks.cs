@@ -47,6 +47,16 @@ namespace DalsaVexDataCore
             }
         }
 
+        /// <summary>自选股板块的现行代码：板块还在返回原代码，已删除返回空串</summary>
+        public string CheckCustomerBlockID(string blockId)
+        {
+            lock (_sync)
+            {
+                LoadUserBlocks();
+                return blockId != null && _userBlockNames.ContainsKey(blockId) ? blockId : string.Empty;
+            }
+        }
+
         /// <summary>加入自选股；已在其中或板块不存在返回 false</summary>
         public bool AddUserSecurity(string blockId, int code)
         {
@@ -120,6 +130,12 @@ namespace DalsaVexDataCore
             Dictionary<InfoMineOrg, List<OneInfoMineOrgDataRec>> all = GetInfoMineOrg(code);
             List<OneInfoMineOrgDataRec> list;
             return all != null && all.TryGetValue(type, out list) ? new List<OneInfoMineOrgDataRec>(list) : new List<OneInfoMineOrgDataRec>();
+        }
+
+        /// <summary>机构评级（资讯服务器应答到后才有，没有为 null）</summary>
+        public OrgRateDataRec GetOrgRate(int code)
+        {
+            return Kept<OrgRateDataRec>("OrgRate", code);
         }
 
         /// <summary>布尔字段（没有为 false）</summary>

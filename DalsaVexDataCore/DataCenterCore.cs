@@ -251,6 +251,11 @@ namespace DalsaVexDataCore
                         MergeInfoMine(kv.Key, kv.Value.InfoMineData);
                     }
                 }
+                else if (packet is ResOrgRateDataPacket)
+                {
+                    OrgRateDataRec rate = ((ResOrgRateDataPacket)packet).RateData;
+                    Keep("OrgRate", rate == null ? 0 : rate.Code, rate);
+                }
                 else if (packet is ResNews24HOrgDataPacket)
                 {
                     _latest[packet.GetType()] = ((ResNews24HOrgDataPacket)packet).News24HData;

@@ -544,6 +544,16 @@ namespace LorreNor
         RATING_FORECASTALERT = 122,
         PublicInfo = 123,
         CompanyYaRePort = 124,
+        // 调用方的其它叫法
+        INFOMINE_NOTICE = LatestNotice,
+        INFOMINE_REPORT = CompanyReport,
+        INFOMINE_COMPANYNEWS = CompanyNews,
+        Notice = LatestNotice,
+        Research = CompanyReport,
+        News = CompanyNews,
+        GS = CompanyNews,
+        GG = LatestNotice,
+        YB = CompanyReport,
     }
     /// <summary>
     /// 请求飘字字段索引

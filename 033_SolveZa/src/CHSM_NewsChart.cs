@@ -155,7 +155,7 @@ namespace SolveZa
                     // PublishDate is read as a number ending in MMDD. A value ending in 0315 gives
                     // 315 - 15 = 300, and 300 / 100 = 3, so it displays as "03-15".
                     var strDate = string.Format("{0}-{1}", ((Data[i].PublishDate % 10000 - Data[i].PublishDate % 100) / 100).ToString("D2"), (Data[i].PublishDate % 100).ToString("D2"));
-                    var x = ClientRectangle.X;
+                    var x = (float)ClientRectangle.X;
                     // Data rows shift down one row when the header is shown, plus a 2-pixel
                     // offset. The hit test assumes the same offset.
                     var y = ClientRectangle.Y + RowHeight * (DrawStartPosition == 0 ? j + 1 : j) + 2;

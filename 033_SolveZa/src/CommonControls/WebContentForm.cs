@@ -11,7 +11,7 @@ namespace SolveZa.CommonControls
     /// A fixed-size popup that shows a URL in a CefSharp WebView and closes when Esc is pressed,
     /// whether the Form or the embedded browser has focus.
     /// </summary>
-    public class WebContentForm : TelvaDorForm, IKeyboardHandler
+    public class WebContentForm : EMBaseForm, IKeyboardHandler
     {
         private readonly WebView _webView;
 

@@ -15,7 +15,7 @@ namespace SolveZa.NewsReport
     /// </summary>
     internal class NewsListMoreViewContainer : NewsListViewBaseContainer
     {
-        public NewsListMoreViewContainer(NewsListColumn[] columns)
+        public NewsListMoreViewContainer(params NewsListColumn[] columns)
             : base(columns)
         {
             _NewsListMaxCount = 100;

@@ -58,7 +58,7 @@ namespace SolveZa.NewsReport
         }
         #endregion
         #region 构造函数与初始化
-        public NewsListViewWithTitleContainer(string title, bool moreBtn, bool hideBtn, NewsListColumn[] columns)
+        public NewsListViewWithTitleContainer(string title, bool moreBtn, bool hideBtn, params NewsListColumn[] columns)
         {
             //标题栏
             _TitleContainer = new NewsListViewTitle(title, moreBtn, hideBtn);
