@@ -10,6 +10,7 @@ namespace DalsaVexDataCore
     /// <summary>
     /// 自选股板块（代码以 ".U" 结尾，"0.U" 为默认的自选股）与股票标记。
     /// 自选股存 UserPath/UserBlock.txt：每行 "板块代码|名称|代码,代码,..."；标记存在字段 STOCK_TAG / STOCK_TAGTEXT。
+    /// 另有按证券取的资讯列表、机构评级、布尔字段与板块发布代码。
     /// </summary>
     public partial class DataCenterCore
     {
@@ -33,17 +34,6 @@ namespace DalsaVexDataCore
                     LoadUserBlocks();
                     return new Dictionary<string, string>(_userBlockNames);
                 }
-            }
-        }
-
-        /// <summary>自选股板块里的证券（加入的先后）</summary>
-        public List<int> GetUserBlockCodes(string blockId)
-        {
-            lock (_sync)
-            {
-                LoadUserBlocks();
-                List<int> codes;
-                return _userBlockCodes.TryGetValue(blockId, out codes) ? new List<int>(codes) : new List<int>();
             }
         }
 
