@@ -10,6 +10,7 @@ namespace DalsaVexDataCore
     /// <summary>
     /// 自选股板块（代码以 ".U" 结尾，"0.U" 为默认的自选股）与股票标记。
     /// 自选股存 UserPath/UserBlock.txt：每行 "板块代码|名称|代码,代码,..."；标记存在字段 STOCK_TAG / STOCK_TAGTEXT。
+    /// 另有按证券取的资讯列表、机构评级、布尔字段与板块发布代码。
     /// </summary>
     public partial class DataCenterCore
     {
@@ -36,14 +37,13 @@ namespace DalsaVexDataCore
             }
         }
 
-        /// <summary>自选股板块里的证券（加入的先后）</summary>
-        public List<int> GetUserBlockCodes(string blockId)
+        /// <summary>自选股板块的现行代码：板块还在返回原代码，已删除返回空串</summary>
+        public string CheckCustomerBlockID(string blockId)
         {
             lock (_sync)
             {
                 LoadUserBlocks();
-                List<int> codes;
-                return _userBlockCodes.TryGetValue(blockId, out codes) ? new List<int>(codes) : new List<int>();
+                return blockId != null && _userBlockNames.ContainsKey(blockId) ? blockId : string.Empty;
             }
         }
 
@@ -120,6 +120,12 @@ namespace DalsaVexDataCore
             Dictionary<InfoMineOrg, List<OneInfoMineOrgDataRec>> all = GetInfoMineOrg(code);
             List<OneInfoMineOrgDataRec> list;
             return all != null && all.TryGetValue(type, out list) ? new List<OneInfoMineOrgDataRec>(list) : new List<OneInfoMineOrgDataRec>();
+        }
+
+        /// <summary>机构评级（资讯服务器应答到后才有，没有为 null）</summary>
+        public OrgRateDataRec GetOrgRate(int code)
+        {
+            return Kept<OrgRateDataRec>("OrgRate", code);
         }
 
         /// <summary>布尔字段（没有为 false）</summary>
