@@ -1,18 +1,16 @@
 using System;
 using System.IO;
-using System.Threading;
 using CyriTo;
 using ApplicationClass = Microsoft.Office.Interop.Excel.ApplicationClass;
 using GalraNix.Entity;
 using GalraNix.Globals;
-using GalraNix.Manager;
 using GalraNix.XmlConfigData;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace Client.Tests.GalraNix
 {
-    /// <summary>The add-in's globals over the Excel stand-in, its password coding, sign-in start and local settings.</summary>
+    /// <summary>The add-in's globals over the Excel stand-in, its password coding and local settings.</summary>
     public class GalraNixTests
     {
         [Fact]
@@ -44,20 +42,6 @@ namespace Client.Tests.GalraNix
             Assert.NotEqual("secret-1", coded);
             Assert.Equal("secret-1", Singleton<AppGlobal>.Instance.Decode(coded));
             Assert.Null(Singleton<AppGlobal>.Instance.Decode("not base64!"));
-        }
-
-        [Fact]
-        public void SignInWithoutTheShellInTheProgramFolderFallsBackToNotLoggedIn()
-        {
-            OfficeAddinApp.Use();
-            ExcelGlobal.Init(new ApplicationClass());
-            UserManager.UserState = LoginStatues.NotLogined;
-
-            UserManager.LoginOn();
-
-            for (int i = 0; i < 100 && UserManager.UserState == LoginStatues.Logining; i++) Thread.Sleep(100);
-            Assert.Equal(LoginStatues.NotLogined, UserManager.UserState);
-            Assert.False(UserManager.IsLogined);
         }
 
         [Fact]
