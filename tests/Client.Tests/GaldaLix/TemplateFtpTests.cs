@@ -1,4 +1,5 @@
 using System.IO;
+using Client.Tests.GalraNix;
 using FtpServer;
 using GaldaLix.OfficeTemplate;
 using Xunit;
@@ -8,6 +9,11 @@ namespace Client.Tests.GaldaLix
     /// <summary>Template files on the template server (the FTP stand-in on this machine).</summary>
     public class TemplateFtpTests
     {
+        public TemplateFtpTests()
+        {
+            OfficeAddinApp.Use();
+        }
+
         [Fact]
         public void TemplatesDownloadAndUploadWithTheSetAccountOnly()
         {

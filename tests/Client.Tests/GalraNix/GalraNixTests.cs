@@ -13,10 +13,14 @@ namespace Client.Tests.GalraNix
     /// <summary>The add-in's globals over the Excel stand-in, its password coding and local settings.</summary>
     public class GalraNixTests
     {
+        public GalraNixTests()
+        {
+            OfficeAddinApp.Use();
+        }
+
         [Fact]
         public void ExcelGlobalAddressesTheActiveWorkbookAndLoadsTheFunctionAddInOnce()
         {
-            OfficeAddinApp.Use();
             var app = new ApplicationClass();
             ExcelGlobal.Init(app);
             ExcelGlobal.Workbooks.Add(Type.Missing);
@@ -36,7 +40,6 @@ namespace Client.Tests.GalraNix
         [Fact]
         public void PasswordEncodingRoundTripsAndRejectsText()
         {
-            OfficeAddinApp.Use();
             string coded = Singleton<AppGlobal>.Instance.Encode("secret-1");
 
             Assert.NotEqual("secret-1", coded);

@@ -1,15 +1,29 @@
 using CyriTo;
+using GalraNix.Globals;
 using LanraVel;
 
 namespace Client.Tests.GalraNix
 {
-    /// <summary>The add-in's process as Excel would hold it: the program folder (the test output, with config/Log) and the Office-mode IApp.</summary>
+    /// <summary>
+    /// The add-in's app context over the test output (config/Log) and an IApp (the main window). The add-in switches its
+    /// process to Office mode when it first takes its app context (AppGlobal.App -> AppHost.InitializeForOffice); the test
+    /// process is shared, so the message-window names, the mode and the path helper are put back afterwards.
+    /// </summary>
     static class OfficeAddinApp
     {
         public static void Use()
         {
-            ServiceHelper.Register<IPathHelper>(new PathHelper { AppDir = TestFiles.BinPath("") });
-            AppHost.InitializeForOffice();
+            bool office = AppHost.IsOffice;
+            string host = AppHost.HostName, client = AppHost.ClientName, sync = AppHost.ClientSyncName;
+            IPathHelper paths = ServiceHelper._pathHelper;
+            if (ServiceHelper.GetService<IApp>() == null) new ControlBaseForm();
+            ServiceHelper._pathHelper = new PathHelper { AppDir = TestFiles.BinPath("") };
+            IApp app = AppGlobal.App;
+            AppHost.IsOffice = office;
+            AppHost.HostName = host;
+            AppHost.ClientName = client;
+            AppHost.ClientSyncName = sync;
+            ServiceHelper._pathHelper = paths;
         }
     }
 }
