@@ -11,10 +11,8 @@ using Xunit;
 namespace Client.Tests.GaldaLix
 {
     /// <summary>The add-in's business layer over BrisaTia and the data stand-in, its initializer factory and tree pickers.</summary>
-    public class GaldaLixTests : System.IDisposable
+    public class GaldaLixTests
     {
-        public void Dispose() { Client.Tests.GalraNix.OfficeAddinApp.Leave(); }
-
         public GaldaLixTests()
         {
             OfficeAddinApp.Use();
