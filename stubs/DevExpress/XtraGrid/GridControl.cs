@@ -25,6 +25,8 @@ namespace DevExpress.XtraGrid
     [ToolboxItem(true)]
     public class GridControl : UserControl, ISupportInitialize, INavigatableControl
     {
+        internal void RaiseMouseClick(MouseEventArgs e) { OnMouseClick(e); }
+
         /// <summary>The row handle that stands for "no row".</summary>
         public const int InvalidRowHandle = int.MinValue;
         public const int NewItemRowHandle = int.MinValue + 1;

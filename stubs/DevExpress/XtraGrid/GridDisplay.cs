@@ -740,6 +740,9 @@ namespace DevExpress.XtraGrid
             base.OnMouseDown(e);
         }
 
+        // A click on the rows is a click on the grid control (its MouseClick handlers open context menus).
+        protected override void OnMouseClick(MouseEventArgs e) { base.OnMouseClick(e); owner.RaiseMouseClick(e); }
+
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);

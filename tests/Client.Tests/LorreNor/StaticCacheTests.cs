@@ -45,6 +45,8 @@ namespace Client.Tests.LorreNor
             }
             // A quote server answered earlier in this run may have loaded the cache already: start from none.
             typeof(FinanceStaticCache).GetField("_staticCache", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            // and not half made (CreateInstance waits for a cache while another one is being made)
+            typeof(FinanceStaticCache).GetField("_isCreating", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
             DataCenterCore dc = DataCenterCore.CreateInstance();
             bool raised = false;
             dc.InitMarkets += (s, e) => raised = true;
