@@ -28,6 +28,7 @@ namespace PelveNor
             this.btnExpand = new System.Windows.Forms.ToolStripButton();
             this.btnRestore = new System.Windows.Forms.ToolStripButton();
             this.btnDetails = new System.Windows.Forms.ToolStripButton();
+            this.btnCompare = new System.Windows.Forms.ToolStripButton();
             this.btnSaveModule = new System.Windows.Forms.ToolStripButton();
             this.lblModules = new System.Windows.Forms.ToolStripLabel();
             this.cmbModules = new System.Windows.Forms.ToolStripComboBox();
@@ -55,6 +56,7 @@ namespace PelveNor
             this.btnExpand,
             this.btnRestore,
             this.btnDetails,
+            this.btnCompare,
             this.btnSaveModule,
             this.lblModules,
             this.cmbModules});
@@ -130,6 +132,13 @@ namespace PelveNor
             this.btnDetails.Name = "btnDetails";
             this.btnDetails.Text = "板块明细";
             this.btnDetails.Click += new System.EventHandler(this.btnDetails_Click);
+            // 
+            // btnCompare
+            // 
+            this.btnCompare.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.btnCompare.Name = "btnCompare";
+            this.btnCompare.Text = "板块对比";
+            this.btnCompare.Click += new System.EventHandler(this.btnCompare_Click);
             // 
             // btnSaveModule
             // 
@@ -221,6 +230,7 @@ namespace PelveNor
         private System.Windows.Forms.ToolStripButton btnExpand;
         private System.Windows.Forms.ToolStripButton btnRestore;
         private System.Windows.Forms.ToolStripButton btnDetails;
+        private System.Windows.Forms.ToolStripButton btnCompare;
         private System.Windows.Forms.ToolStripButton btnSaveModule;
         private System.Windows.Forms.ToolStripLabel lblModules;
         private System.Windows.Forms.ToolStripComboBox cmbModules;

@@ -162,6 +162,25 @@ namespace PelveNor
             resultListControl1.HuanYuan();
         }
 
+        /// <summary>
+        /// 板块对比：结果列表中选中的板块与基准板块按所选指标对比
+        /// </summary>
+        private void btnCompare_Click(object sender, EventArgs e)
+        {
+            DevExpress.XtraTreeList.TreeList tree = null;
+            foreach (Control control in resultListControl1.Controls)
+            {
+                tree = tree ?? control as DevExpress.XtraTreeList.TreeList;
+            }
+            if (tree == null || tree.Selection.Count == 0 || resultListControl1.SelectecIndicator.Count == 0)
+            {
+                App.ShowMessageBox("提示", "请选择板块和指标!", MessageBoxButtonType.OK, MessageBoxFormType.InformationInfo);
+                return;
+            }
+            BlockComparison comparison = new BlockComparison(tree.Selection, resultListControl1.SelectecIndicator);
+            comparison.ShowDialog(this);
+        }
+
         private void btnDetails_Click(object sender, EventArgs e)
         {
             resultListControl1.ShowDetailForms();

@@ -107,7 +107,7 @@ namespace SolvaNo.Componet
                     foreach (string code in _fieldCondition.LstStockCd)
                     {
                         BetaCompanyResultData one = CalculateCompany(GetConditionData(code));
-                        if (one.BetaResultData != null && one.BetaResultData.ObserveCount > 0)
+                        if (one.BetaResultData != null && one.LstBetaData != null && one.LstBetaData.Count > 1)
                         {
                             fieldResults.Add(one);
                         }
@@ -131,7 +131,7 @@ namespace SolvaNo.Componet
             DataTable dt = new DataTable();
             dt.Columns.Add("项目");
             dt.Columns.Add("值");
-            if (companyResult == null || companyResult.BetaResultData == null || companyResult.BetaResultData.ObserveCount < 2)
+            if (companyResult == null || companyResult.BetaResultData == null || companyResult.LstBetaData == null || companyResult.LstBetaData.Count < 2)
             {
                 lblTip.Text = TIP_NO_DATA;
             }
@@ -147,7 +147,7 @@ namespace SolvaNo.Componet
                 dt.Rows.Add("R-Square", Utility.FormatDoubleValue4Fraction(r.R_Square));
                 dt.Rows.Add("误差值标准偏差", Utility.FormatDoubleValue4Fraction(r.ErrorStandardDeviation));
                 dt.Rows.Add("Beta标准偏差", Utility.FormatDoubleValue4Fraction(r.BetaStandardDeviation));
-                dt.Rows.Add("观察值点数", r.ObserveCount.ToString());
+                dt.Rows.Add("观察值点数", companyResult.LstBetaData.Count.ToString());
             }
             if (fieldResults != null && _fieldCondition != null)
             {

@@ -53,14 +53,15 @@ namespace SolvaNo.Componet
         #region 事件
 
         /// <summary>
-        /// 手工改代码：简称作废，计算时以输入的代码为准
+        /// 手工改代码：简称与提示作废，计算时以输入的代码为准
         /// </summary>
         private void securityCodeButtonEdit_EditValueChanged(object sender, EventArgs e)
         {
-            this._securityCode = this.securityCodeButtonEdit.Text.Trim();
-            this._securityName = "";
-            this.lblSecurityName.Text = "";
-            this.lblTip.Text = "";
+            if (this.securityCodeButtonEdit.Text.Trim() != this._securityCode)
+            {
+                this.lblSecurityName.Text = "";
+                this.lblTip.Text = "";
+            }
         }
 
         /// <summary>
@@ -87,7 +88,11 @@ namespace SolvaNo.Componet
                 return;
             }
             this.lblTip.Text = "";
-            this._securityCode = code;
+            if (code != this._securityCode)
+            {
+                this._securityCode = code;
+                this._securityName = "";
+            }
             this._conditionData = GetDdmCalculateConditionData();
             SetButtonMode(false);
             CallServiceDelegate del = new CallServiceDelegate(CalculateSelectStock);
@@ -117,23 +122,29 @@ namespace SolvaNo.Componet
         }
 
         /// <summary>
-        /// 载入后一次：取无风险收益率与市场收益率；带入了代码时随即计算
+        /// 载入后一次：界面初值与结果表格，取无风险收益率与市场收益率；带入了代码(flag)时随即计算
         /// </summary>
         private void timer1_Tick(object sender, EventArgs e)
         {
             this.timer1.Enabled = false;
+            InitControlBindData();
             GetInitRateData();
-            if (!string.IsNullOrEmpty(this._securityCode))
+            if (this.flag)
             {
+                this.flag = false;
                 this.timer2.Enabled = true;
             }
         }
 
         /// <summary>
-        /// 选定证券后一次：开始计算
+        /// 选定证券后一次：收益率取到后开始计算
         /// </summary>
         private void timer2_Tick(object sender, EventArgs e)
         {
+            if (this._resultData == null)
+            {
+                return;
+            }
             this.timer2.Enabled = false;
             startRunButton_Click(sender, EventArgs.Empty);
         }

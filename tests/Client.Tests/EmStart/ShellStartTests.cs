@@ -204,12 +204,16 @@ namespace Client.Tests.EmStart
         public static bool EntriesAndHomePage()
         {
             StartIn("quoteloader");
-            using (ControlBaseForm form = SignedInMainForm())
+            Assert.Null(Program.Login("analyst", "analyst123"));
+            using (ControlBaseForm form = Program.OpenMainForm())
             {
+                form.Show();
                 Application.DoEvents();
 
                 Assert.True(Menu(form, "股票", "指数分析").Enabled);
-                Assert.False(Menu(form, "估值", "DDM估值").Enabled);
+                // the valuation module (SolvaNo) is in the table; the bond market's part is not built yet
+                Assert.True(Menu(form, "估值", "DDM估值").Enabled);
+                Assert.False(Menu(form, "债券", "现券市场").Enabled);
                 Assert.Equal("行情首页", form.ModuleTabs.SelectedTabPage.Text);
                 Assert.Equal("qm_defaultview", ((ControlBase)form.SelectedModule).Parameters["container"]);
             }
