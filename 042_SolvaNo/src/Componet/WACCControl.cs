@@ -207,10 +207,10 @@ namespace SolvaNo.Componet
             else
             {
                 dt.Rows.Add("股票", _securityCode + " " + _securityName);
-                dt.Rows.Add("普通股市值(元)", Utility.FormatMoneyValue(resultData.CommonStockValue));
-                dt.Rows.Add("短期负债(元)", Utility.FormatMoneyValue(resultData.ShortDebt));
-                dt.Rows.Add("长期负债(元)", Utility.FormatMoneyValue(resultData.LongDebt));
-                dt.Rows.Add("总资本(元)", Utility.FormatMoneyValue(resultData.TotalCapital));
+                dt.Rows.Add("普通股市值(万元)", Utility.FormatMoneyValue(resultData.CommonStockValue));
+                dt.Rows.Add("短期负债(万元)", Utility.FormatMoneyValue(resultData.ShortDebt));
+                dt.Rows.Add("长期负债(万元)", Utility.FormatMoneyValue(resultData.LongDebt));
+                dt.Rows.Add("总资本(万元)", Utility.FormatMoneyValue(resultData.TotalCapital));
                 dt.Rows.Add(DataConst.BETAADJUEST, Utility.FormatDoubleValue2Fraction(resultData.Beta));
                 dt.Rows.Add("股权成本(%)", Utility.FormatPercentValue(resultData.StockRightCost, false));
                 dt.Rows.Add("税后债务成本(%)", Utility.FormatPercentValue(resultData.DebtCost, false));

@@ -63,5 +63,48 @@ namespace Client.Tests.SolvaNo
             Assert.InRange(P(r, "Beta"), 1.0, 1.4);
             Assert.Equal(P(r, "TheoreticalPrice"), P(r, "YearProfitPerShare") / P(r, "CapitalCost"), 4);
         }
+    
+        [Fact]
+        public void Beta_regresses_the_stock_on_the_index_and_refuses_a_short_code()
+        {
+            BetaControl beta = Open<BetaControl>("beta", "600902.SH");
+            App.Call(beta, "btnCalculate_Click", beta, EventArgs.Empty);
+            Until(() => App.Field<DataTable>(beta, "_dtResult") != null);
+            DataTable result = App.Field<DataTable>(beta, "_dtResult");
+            double original = double.Parse((string)result.Select("项目='原始Beta'")[0]["值"]);
+            double adjusted = double.Parse((string)result.Select("项目='调整Beta'")[0]["值"]);
+            // the stand-in's returns of 600902.SH are made as 1.25 × the index's plus noise
+            Assert.InRange(original, 1.1, 1.4);
+            Assert.InRange(adjusted, 1.0, original);
+            Assert.Equal("40", result.Select("项目='观察值点数'")[0]["值"]);
+
+            App.Field<TextEdit>(beta, "txtStockCode").Text = "6009";
+            App.Call(beta, "btnCalculate_Click", beta, EventArgs.Empty);
+            Assert.Equal("请输入股票代码。", App.Field<Label>(beta, "lblTip").Text);
+        }
+
+        [Fact]
+        public void Wacc_weighs_the_capm_equity_cost_and_the_after_tax_debt_cost_by_market_value_and_debt()
+        {
+            WACCControl wacc = Open<WACCControl>("wacc", "600902.SH");
+            App.Field<TextEdit>(wacc, "txtNoRiskRate").Text = "3";
+            App.Field<TextEdit>(wacc, "txtMarketRate").Text = "8";
+            App.Call(wacc, "btnCalculate_Click", wacc, EventArgs.Empty);
+            Until(() => App.Field<object>(wacc, "_resultData") != null);
+            object r = App.Field<object>(wacc, "_resultData");
+            // 短期 = 短期借款 120亿 + 应付票据 40亿 + 一年内到期 30亿；长期 = 长期借款 180亿 + 其他 5亿 + 10亿；总市值 290亿
+            Assert.Equal(1.9e10, P(r, "ShortDebt"), 0);
+            Assert.Equal(1.95e10, P(r, "LongDebt"), 0);
+            Assert.Equal(2.9e10, P(r, "CommonStockValue"), 0);
+            double equityCost = 0.03 + P(r, "Beta") * (0.08 - 0.03);
+            double debtCost = (1.9 * 0.0435 + 1.95 * 0.049) / 3.85 * (1 - 0.25);
+            Assert.Equal(equityCost, P(r, "StockRightCost"), 6);
+            Assert.Equal(debtCost, P(r, "DebtCost"), 6);
+            Assert.Equal(2.9 / 6.75 * equityCost + 3.85 / 6.75 * debtCost, P(r, "WeigAverCapitalCost"), 6);
+
+            App.Field<TextEdit>(wacc, "txtIncomeTax").Text = "税率";
+            App.Call(wacc, "btnCalculate_Click", wacc, EventArgs.Empty);
+            Assert.Equal("请输入正确的利率、税率(百分数)。", App.Field<Label>(wacc, "lblTip").Text);
+        }
     }
 }
