@@ -73,6 +73,8 @@ namespace PelveNor
         public void InitAnalysisTree()
         {
             analysisTree1.AnalysisUrlParameters = AnalysisUrlParameters;
+            analysisTree1.BindSysTreeList(AnalysisUrlParameters == null ? "" : AnalysisUrlParameters["modType"] as string);
+            analysisMainControl.InitForQueue();
         }
         public void InitEvents()
         {

@@ -624,6 +624,9 @@ namespace PelveNor.BaseControl
             System.Collections.Generic.List<LanraVel.BindingType> DataList = null;
             if (treeList.DataSource != null)
                 DataList = treeList.DataSource as System.Collections.Generic.List<LanraVel.BindingType>;
+            // The tree is bound on a background thread; until then there is nothing to filter.
+            if (DataList == null)
+                return listDatas;
 
             foreach (LanraVel.BindingType bindType in DataList)
             {

@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CyriTo;
+using LanraVel;
+using PelveNor;
+using PelveNor.BaseControl;
+using QuateMex.Entity;
+using QuateMex.Util;
+using Xunit;
+using App = Client.Tests.CyriTo.CyriToApp;
+
+namespace Client.Tests.PelveNor
+{
+    /// <summary>The data browser's screens as the shell opens them (数据 menu: EM://AnalysisBrowser, EM://AnalysisMain, EM://BlockAnalysis).</summary>
+    [Collection("WinForms")]
+    public class BrowserTests : IDisposable
+    {
+        readonly ControlBaseForm main;
+
+        public BrowserTests()
+        {
+            main = Client.Tests.QuateMex.QuateMexApp.Start();
+            File.Copy(TestFiles.BinPath(Path.Combine("config", "ModuleTable.xml")), Path.Combine(main.ConfigDir, "ModuleTable.xml"), true);
+        }
+
+        public void Dispose()
+        {
+            main.Dispose();
+        }
+
+        static void Until(Func<bool> done)
+        {
+            for (int i = 0; i < 400 && !done(); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(25);
+            }
+            Assert.True(done());
+        }
+
+        static bool HasIndicator(AnalysisTree tree, string code)
+        {
+            List<BindingType> rows = tree.treeList.DataSource as List<BindingType>;
+            return rows != null && rows.Any(b => b.ID == code);
+        }
+
+        [Fact]
+        public void Browser_opens_with_its_first_sheet_and_trees()
+        {
+            main.OpenPage("数据浏览器", "EM://AnalysisBrowser?modType=StockBrowser", true);
+            AnalysisMainForm browser = Assert.IsType<AnalysisMainForm>(main.SelectedModule);
+            App.Pump(10);
+            Assert.Equal("Sheet1", browser.SelectedTabPage.Text);
+            Assert.IsType<AnalysisMainControl>(browser.SelectedTabPage.Controls.Cast<Control>().Single());
+        }
+
+        [Fact]
+        public void Simple_browser_binds_its_indicator_tree_beside_the_sheet()
+        {
+            main.OpenPage("数据浏览器", "EM://AnalysisMain?modType=StockBrowser", true);
+            AnalysisMain page = Assert.IsType<AnalysisMain>(main.SelectedModule);
+            AnalysisTree tree = App.Field<AnalysisTree>(page, "analysisTree1");
+            Until(() => HasIndicator(tree, "EM_STK_EPS"));
+            Assert.NotNull(App.Field<AnalysisMainControl>(page, "analysisMainControl"));
+        }
+
+        [Fact]
+        public void Templates_are_written_grouped_by_category_and_read_back_with_it()
+        {
+            string file = Path.Combine(TestFiles.NewDir(), "EMAnalysisModules.xml");
+            List<AnalysisModuleModel> list = new List<AnalysisModuleModel>
+            {
+                new AnalysisModuleModel { Name = "银行股", Path = "a.im", DataPath = "a.dat", IndicatorType = EnumIndicatorCategory.STOCK },
+                new AnalysisModuleModel { Name = "行业板块", Path = "b.im", IndicatorType = EnumIndicatorCategory.BLOCK },
+                // a category the file has no group for is not written
+                new AnalysisModuleModel { Name = "全部", Path = "c.im", IndicatorType = EnumIndicatorCategory.All },
+            };
+            AnalysisModuleXmlHandle.WriteXml(file, list);
+            List<AnalysisModuleModel> read = AnalysisModuleXmlHandle.GetFromXml(file);
+            Assert.Equal(new[] { "银行股", "行业板块" }, read.Select(m => m.Name).ToArray());
+            Assert.Equal(EnumIndicatorCategory.BLOCK, AnalysisModuleXmlHandle.GetAnalysisModule("b.im", read).IndicatorType);
+            Assert.Equal("a.dat", read[0].DataPath);
+            // a broken file reads as no templates
+            File.WriteAllText(file, "<AnalysisModules><StockModules>");
+            Assert.Empty(AnalysisModuleXmlHandle.GetFromXml(file));
+        }
+
+        [Fact]
+        public void Block_analysis_asks_for_blocks_then_indicators_before_it_fetches()
+        {
+            using (BlockAnalysisForm form = new BlockAnalysisForm())
+            {
+                form.Show();
+                App.Pump();
+                ResultListControl list = App.Field<ResultListControl>(form, "resultListControl1");
+                Assert.Equal(new[] { "请选择板块!" }, App.WithDialogs(() => App.Call(form, "btnCalculate_Click", form, EventArgs.Empty)));
+                list.DataSource.Rows.Add("板块一", "BK0001", "", "1", Guid.NewGuid().ToString(), "");
+                Assert.Equal(new[] { "请选择指标!" }, App.WithDialogs(() => App.Call(form, "btnCalculate_Click", form, EventArgs.Empty)));
+            }
+        }
+    }
+}
