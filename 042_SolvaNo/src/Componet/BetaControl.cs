@@ -91,7 +91,18 @@ namespace SolvaNo.Componet
             DataSet dsIndex = _dataQuery.QueryIndicate(cmdIndex) as DataSet;
             DataTable dtStock = Utility.ConvertToDataTableNoneDate(dsStock, "IND_STOCKPRICE", DataConst.LstStockFields);
             DataTable dtIndex = Utility.ConvertToDataTableNoneDate(dsIndex, "IND_INDEXPRICE", DataConst.LstIndexFields);
-            return BetaCompanyResultData.FormatData(dtStock, dtIndex);
+            BetaCompanyResultData result = BetaCompanyResultData.FormatData(dtStock, dtIndex);
+            // 公司Beta的回归统计：截距、拟合优度、误差与Beta的标准偏差、观察值点数
+            BetaCompanyCalculateResultData r = result.BetaResultData;
+            if (r != null && result.LstBetaData != null && result.LstBetaData.Count > 2)
+            {
+                r.Alpha = BetaCalculateUtil.CalAlpha(result.LstBetaData, r.OriginalBeta);
+                r.R_Square = BetaCalculateUtil.CalRSquare(result.LstBetaData);
+                r.ErrorStandardDeviation = BetaCalculateUtil.CalErrorStandardDeviation(result.LstBetaData, r.Alpha, r.OriginalBeta);
+                r.BetaStandardDeviation = BetaCalculateUtil.CalBetaStandardDeviation(result.LstBetaData, r.ErrorStandardDeviation);
+                r.ObserveCount = result.LstBetaData.Count;
+            }
+            return result;
         }
 
         private void QueryHandlerCalculate()

@@ -76,6 +76,7 @@ namespace Client.Tests.SolvaNo
             // the stand-in's returns of 600902.SH are made as 1.25 × the index's plus noise
             Assert.InRange(original, 1.1, 1.4);
             Assert.InRange(adjusted, 1.0, original);
+            Assert.InRange(double.Parse((string)result.Select("项目='R-Square'")[0]["值"]), 0.3, 1.0);
             Assert.Equal("40", result.Select("项目='观察值点数'")[0]["值"]);
 
             App.Field<TextEdit>(beta, "txtStockCode").Text = "6009";
