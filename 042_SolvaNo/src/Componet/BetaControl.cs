@@ -91,7 +91,18 @@ namespace SolvaNo.Componet
             DataSet dsIndex = _dataQuery.QueryIndicate(cmdIndex) as DataSet;
             DataTable dtStock = Utility.ConvertToDataTableNoneDate(dsStock, "IND_STOCKPRICE", DataConst.LstStockFields);
             DataTable dtIndex = Utility.ConvertToDataTableNoneDate(dsIndex, "IND_INDEXPRICE", DataConst.LstIndexFields);
-            return BetaCompanyResultData.FormatData(dtStock, dtIndex);
+            BetaCompanyResultData result = BetaCompanyResultData.FormatData(dtStock, dtIndex);
+            // 公司Beta的回归统计：截距、拟合优度、误差与Beta的标准偏差、观察值点数
+            BetaCompanyCalculateResultData r = result.BetaResultData;
+            if (r != null && result.LstBetaData != null && result.LstBetaData.Count > 2)
+            {
+                r.Alpha = BetaCalculateUtil.CalAlpha(result.LstBetaData, r.OriginalBeta);
+                r.R_Square = BetaCalculateUtil.CalRSquare(result.LstBetaData);
+                r.ErrorStandardDeviation = BetaCalculateUtil.CalErrorStandardDeviation(result.LstBetaData, r.Alpha, r.OriginalBeta);
+                r.BetaStandardDeviation = BetaCalculateUtil.CalBetaStandardDeviation(result.LstBetaData, r.ErrorStandardDeviation);
+                r.ObserveCount = result.LstBetaData.Count;
+            }
+            return result;
         }
 
         private void QueryHandlerCalculate()
@@ -107,7 +118,7 @@ namespace SolvaNo.Componet
                     foreach (string code in _fieldCondition.LstStockCd)
                     {
                         BetaCompanyResultData one = CalculateCompany(GetConditionData(code));
-                        if (one.BetaResultData != null && one.BetaResultData.ObserveCount > 0)
+                        if (one.BetaResultData != null && one.LstBetaData != null && one.LstBetaData.Count > 1)
                         {
                             fieldResults.Add(one);
                         }
@@ -131,7 +142,7 @@ namespace SolvaNo.Componet
             DataTable dt = new DataTable();
             dt.Columns.Add("项目");
             dt.Columns.Add("值");
-            if (companyResult == null || companyResult.BetaResultData == null || companyResult.BetaResultData.ObserveCount < 2)
+            if (companyResult == null || companyResult.BetaResultData == null || companyResult.LstBetaData == null || companyResult.LstBetaData.Count < 2)
             {
                 lblTip.Text = TIP_NO_DATA;
             }
@@ -147,7 +158,7 @@ namespace SolvaNo.Componet
                 dt.Rows.Add("R-Square", Utility.FormatDoubleValue4Fraction(r.R_Square));
                 dt.Rows.Add("误差值标准偏差", Utility.FormatDoubleValue4Fraction(r.ErrorStandardDeviation));
                 dt.Rows.Add("Beta标准偏差", Utility.FormatDoubleValue4Fraction(r.BetaStandardDeviation));
-                dt.Rows.Add("观察值点数", r.ObserveCount.ToString());
+                dt.Rows.Add("观察值点数", companyResult.LstBetaData.Count.ToString());
             }
             if (fieldResults != null && _fieldCondition != null)
             {
