@@ -559,6 +559,12 @@ namespace TalreRo
                 return;
             }
 
+            // The components built from the layout XML are placed on the page first. RefreshControlPage
+            // disposes the list it replaces, so the built components are handed over as a new list.
+            List<Control> built = new List<Control>(_listControls);
+            _listControls.Clear();
+            RefreshControlPage(built, null);
+
             BlnAddUi = true;
 
             BindGridClickEvent(_listControls);
