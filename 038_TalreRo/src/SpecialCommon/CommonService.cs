@@ -148,25 +148,27 @@ namespace TalreRo.SpecialCommon
         }
 
         /// <summary>
-        /// Creates a component from its type name in CommonContant's type map (the XML "type" key); a component
-        /// whose constructor takes the owning layout gets it.
+        /// Creates a component from its type name (the XML "type" key, see FindType). The owning layout, when
+        /// given, becomes the component's page (IMainForm.MainForm), or is passed to a constructor that takes it.
         /// </summary>
         public static object CreateControlInstance(string typeName, params object[] args)
         {
             Type t = FindType(typeName);
             if (t == null) return null;
-            if (args != null && args.Length > 0 && args[0] != null)
+            object owner = args != null && args.Length > 0 ? args[0] : null;
+            if (owner != null)
             {
-                ConstructorInfo c = t.GetConstructor(new[] { args[0].GetType() });
-                if (c == null)
-                    foreach (ConstructorInfo ci in t.GetConstructors())
-                    {
-                        ParameterInfo[] ps = ci.GetParameters();
-                        if (ps.Length == 1 && ps[0].ParameterType.IsInstanceOfType(args[0])) { c = ci; break; }
-                    }
-                if (c != null) return c.Invoke(new[] { args[0] });
+                foreach (ConstructorInfo ci in t.GetConstructors())
+                {
+                    ParameterInfo[] ps = ci.GetParameters();
+                    if (ps.Length == 1 && ps[0].ParameterType.IsInstanceOfType(owner)) return ci.Invoke(new[] { owner });
+                }
             }
-            return Activator.CreateInstance(t);
+            object instance = Activator.CreateInstance(t);
+            var component = instance as TalreRo.BaseControls.IMainForm;
+            var page = owner as TalreRo.BaseControls.IForm;
+            if (component != null && page != null) component.MainForm = page;
+            return instance;
         }
 
         private static Dictionary<string, Type> _types;
