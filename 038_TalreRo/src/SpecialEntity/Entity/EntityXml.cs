@@ -28,7 +28,8 @@ namespace TalreRo.SpecialEntity.Entity
             Type t = p != null ? p.PropertyType : f != null ? f.FieldType : null;
             if (t == null || (p != null && !p.CanWrite)) return false;
             object v = Convert(text, t);
-            if (v == null && t.IsValueType) return false;
+            // Only simple members take text; an element standing for a nested object leaves the member as it is.
+            if (v == null && (t.IsValueType || (t != typeof(string) && t != typeof(object)))) return false;
             if (p != null) p.SetValue(target, v, null); else f.SetValue(target, v);
             return true;
         }
