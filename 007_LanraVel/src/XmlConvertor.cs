@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Xml;
 using System.Xml.Serialization;
 
 namespace LanraVel
@@ -21,13 +22,16 @@ namespace LanraVel
         }
 
         /// <summary>
-        /// Writes the object as XML text.
+        /// Writes the object as an XML element without declaration (callers put several into one document).
         /// </summary>
         public static string Serializable(object o)
         {
             using (StringWriter sw = new StringWriter())
             {
-                new XmlSerializer(o.GetType()).Serialize(sw, o);
+                using (XmlWriter w = XmlWriter.Create(sw, new XmlWriterSettings { OmitXmlDeclaration = true }))
+                {
+                    new XmlSerializer(o.GetType()).Serialize(w, o);
+                }
                 return sw.ToString();
             }
         }

@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CyriTo;
+using LanraVel;
+using global::TalreRo;
+using global::TalreRo.Controls;
+using global::TalreRo.Controls.Items.Favorites;
+using global::TalreRo.SpecialCommon;
+using Xunit;
+using App = Client.Tests.CyriTo.CyriToApp;
+
+namespace Client.Tests.TalreRo
+{
+    /// <summary>The report page's menu actions and favourites, on the first bond report opened from the shell.</summary>
+    [Collection("WinForms")]
+    public class MenuJobTests
+    {
+        private static IGridControl OpenReport(ControlBaseForm shell, out SpecialManager page)
+        {
+            page = TalreRoApp.Open(shell);
+            IGridControl grid = TalreRoApp.Grid(page, g => g.SourceDataTable != null && g.SourceDataTable.Rows.Count > 0);
+            // a click on the grid makes it the page's selected grid
+            typeof(SpecialLayoutDetails).GetMethod("subControl_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(App.Field<SpecialLayoutDetails>(page, "_specialLayoutDetails"), new object[] { grid, EventArgs.Empty });
+            return grid;
+        }
+
+        [Fact]
+        public void Transpose_shows_the_focused_row_as_caption_and_value()
+        {
+            using ControlBaseForm shell = TalreRoApp.Start(out _);
+            IGridControl grid = OpenReport(shell, out SpecialManager page);
+            ((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).FocusedRowHandle = 1;
+            page.BarButtonItemLineTransposeItemClick(null, null);
+            try
+            {
+                Assert.Equal(grid.SourceDataTable.Rows[1]["SECURITYCODE"], CommonContant.LineTranspose.ctrlFingleRow1.Map["债券代码"]);
+                Assert.Equal(grid.SourceDataTable.Rows[1]["BONDTYPE"], CommonContant.LineTranspose.ctrlFingleRow1.Map["债券类型"]);
+            }
+            finally
+            {
+                CommonContant.LineTranspose.Close();
+            }
+        }
+
+        [Fact]
+        public void Report_is_added_to_the_favourites_file()
+        {
+            using ControlBaseForm shell = TalreRoApp.Start(out _);
+            Authentication.UserID = "fav" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            CommonContant.FavoritesDir = null;
+            OpenReport(shell, out SpecialManager page);
+            LorreLio.LorreLioApp.Answering(dialog =>
+            {
+                var add = dialog as CollectionReport;
+                if (add == null)
+                    return false;
+                add.Collections.textBox1.Text = "我的债券发行";
+                add.BtSelected = CommonContant.FavoritesBussiness.BindingTypes.First(b => b.ID == "100");
+                App.Call(add, "BtnAdd_Click", null, EventArgs.Empty);
+                return true;
+            }, () => App.Call(page, "barButtonItem_CollectionReport_ItemClick", null, null));
+            var favourites = new FavoritesBussiness();
+            favourites.InitGetObject();
+            BindingType saved = favourites.BindingTypes.Single(b => b.Name == "我的债券发行");
+            Assert.Equal("100000000090011", saved.QuotoTemplateType);
+            Assert.Equal("100", saved.ParentID);
+        }
+    }
+}

@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using CyriTo;
+using LanraVel;
+using global::TalreRo.Business;
+using global::TalreRo.Controls;
+using global::TalreRo.SpecialCommon;
+using global::TalreRo.SpecialEntity.Entity;
+using Xunit;
+
+namespace Client.Tests.TalreRo
+{
+    /// <summary>The utilities and the rules the report jobs rest on.</summary>
+    [Collection("WinForms")]
+    public class RuleTests
+    {
+        [Fact]
+        public void Report_table_is_cached_compressed_and_read_back()
+        {
+            using ControlBaseForm shell = TalreRoApp.Start(out string root);
+            var table = new DataTable("BSPE_YIELD");
+            table.Columns.Add("TDATE", typeof(DateTime));
+            table.Columns.Add("Y10", typeof(double));
+            table.Rows.Add(new DateTime(2024, 1, 10), 2.52);
+            // the first use after sign-in empties the day's cache folder
+            string file = SerializerDataTable.GetFileName("yield.gz");
+            SerializerDataTable.DataTableSerializerToFile("yield.gz", table);
+            Assert.StartsWith(root, file);
+            DataTable back = SerializerDataTable.DataTableDeserialize("yield.gz").Tables[0];
+            Assert.Equal(2.52, back.Rows[0]["Y10"]);
+            Assert.Equal(new DateTime(2024, 1, 10), back.Rows[0]["TDATE"]);
+        }
+
+        [Fact]
+        public void Compound_growth_rate_and_custom_dates()
+        {
+            Assert.Equal(10.0, ComputeService.CompoundGrowthRate(100, 121, 2), 6);
+            // growth from a negative base keeps the direction of the change
+            Assert.True(ComputeService.CompoundGrowthRate(-100, -50, 1) > 0);
+            DateTime day = new DateTime(2024, 5, 15);
+            Assert.Equal(new DateTime(2024, 5, 31), CommonService.GetCustomDate(new CustomDate { CalType = "EndMonth" }, day));
+            Assert.Equal(new DateTime(2024, 3, 31), CommonService.GetCustomDate(new CustomDate { CalType = "EndQuarter" }, day));
+            Assert.Equal(new DateTime(2021, 5, 15), CommonService.GetCustomDate(new CustomDate { AddYears = -3 }, day));
+            Assert.Equal(day, CommonService.GetCustomDate(null, day));
+        }
+
+        [Fact]
+        public void Filters_become_conditions_and_empty_ones_are_left_out()
+        {
+            var filters = new List<FilterMode>
+            {
+                new FilterMode("ISSUEDATE", FILTER.DAYUDENGYU, new DateTime(2023, 1, 1)),
+                new FilterMode("BONDTYPE", FILTER.BAOHANS, "国债"),
+                new FilterMode("RATING", FILTER.IN, "AAA,AA+"),
+                new FilterMode("TERM", FILTER.DENGYU, ""),
+                new FilterMode(null, FILTER.DENGYU, "x"),
+            };
+            DataTransmission dt = DataHelper.BuildRequest("BSPE_ISSUE", filters, null, new Dictionary<string, bool> { { "ISSUEDATE", false } }, null);
+            Assert.Equal(3, dt.Filters.Count);
+            Assert.Equal("ge", dt.Filters[0].op);
+            Assert.Equal("%国债%", dt.Filters[1].parameters["value"]);
+            Assert.Equal(new object[] { "AAA", "AA+" }, (object[])dt.Filters[2].parameters["value"]);
+            Assert.Equal("ISSUEDATE", dt.Orders[0].propertyName);
+        }
+
+        [Fact]
+        public void Layout_type_names_pick_the_most_specific_component()
+        {
+            var state = new CommonContant();
+            Assert.Equal(typeof(SCGridGontrol), LayoutlHelper.FindTypeFromString("TalreRo.Controls.SCGridGontrol", state));
+            Assert.Equal(typeof(SCExpBandGridControl), LayoutlHelper.FindTypeFromString("TalreRo.Controls.SCExpBandGridControl", state));
+            Assert.Equal(typeof(EMChartControl), LayoutlHelper.FindTypeFromString("TalreRo.Controls.EMChartControl, TalreRo", state));
+            Assert.Equal(typeof(global::TalreRo.SpecialAttribute.GridColumnsAttribute), LayoutlHelper.FindTypeFromString("TalreRo.SpecialAttribute.GridColumnsAttribute, TalreRo", state));
+            Assert.Null(LayoutlHelper.FindTypeFromString("UnknownComponent", state));
+        }
+
+        [Fact]
+        public void Topic_without_layout_opens_nothing_and_keeps_the_tree()
+        {
+            var data = new global::TalreRo.Data.LoadSpecialData();
+            Assert.Null(data.GetXml("100000000099999"));
+            List<BindingType> tree = data.LoadDataNew("109006", new CommonContant());
+            Assert.Equal(5, tree.Count);
+            Assert.Equal("100000000090001", data.TreeData["100000000090011"].ParentID);
+            Assert.Contains("<Component type=\"TalreRo.Controls.SCBandGridControl\">", data.GetXml("100000000090012"));
+        }
+    }
+}
