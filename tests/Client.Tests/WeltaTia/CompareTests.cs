@@ -172,15 +172,18 @@ namespace Client.Tests.WeltaTia
             List<string> messages = App.WithDialogs(() => App.Call(page, "Grid_InContentArea_EventExtraData"));
             Assert.Contains("请选择至少一只股票", messages);
             App.Field<ToolBox>(page, "toolBox").StockList.SecurityCallBack(new Security { EmCode = "000902.SZ", Chinese = "范例电子" });
-            page.custConf.periodAddapter = YearEnds(2022, 2023);
+            App.Pump(5);
             App.Call(page, "Grid_InContentArea_EventExtraData");
-            DataTable shown = null;
-            for (int i = 0; i < 300 && (shown = App.Field<DevExpress.XtraGrid.GridControl>(grid, "gridS1").DataSource as DataTable) == null; i++) App.Pump(1);
-            Assert.NotNull(shown);
-            object[,] excel = grid.GetExcelValues();
-            string all = string.Join("|", excel.Cast<object>().Select(o => Convert.ToString(o)));
+            string expected = Value("000902.SZ", "2023-12-31").ToString("#,##0.0000"), all = "";
+            for (int i = 0; i < 300 && !all.Contains(expected); i++)
+            {
+                App.Pump(1);
+                all = string.Join("|", grid.GetExcelValues().Cast<object>().Select(o => Convert.ToString(o)));
+            }
+            // 单只股票：行为指标，列为报告期的本期数据(千分位、四位小数)
+            Assert.Contains("范例电子|2025-12-31|2024-12-31|2023-12-31|2022-12-31|2021-12-31", all);
             Assert.Contains("净利润", all);
-            Assert.Contains(Value("000902.SZ", "2023-12-31").ToString("N2"), all);
+            Assert.Contains(expected, all);
         }
 
         [Fact]
