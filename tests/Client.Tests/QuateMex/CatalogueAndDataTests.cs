@@ -20,7 +20,8 @@ namespace Client.Tests.QuateMex
         {
             using ControlBaseForm shell = QuateMexApp.Start();
             List<BindingType> stock = IndexStartService.GetIndexByModeType(EnumIndicatorCategory.STOCK);
-            Assert.Equal(new[] { "101001", "101002" }, stock.Where(b => b.Category == "1").Select(b => b.ID).ToArray());
+            // 财务指标下另有财务纵比的利润表、资产负债表(101002008/101002009)
+            Assert.Equal(new[] { "101001", "101002", "101002008", "101002009" }, stock.Where(b => b.Category == "1").Select(b => b.ID).ToArray());
             Indicator eps = (Indicator)stock.Single(b => b.ID == "EM_STK_EPS").Entity;
             Assert.Equal("每股收益", eps.IndicatorName);
             Assert.Equal("101002", eps.CategoryCode);
