@@ -74,6 +74,7 @@ namespace DevExpress.XtraBars
             var size = Size;
             Parent?.Controls.Remove(this);
             Visible = true;
+            Location = Point.Empty; // its place on the form it was designed on does not carry into the drop-down
             controlHost = new ToolStripControlHost(this) { AutoSize = false, Size = size, Margin = Padding.Empty, Padding = Padding.Empty };
             dropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoClose = true };
             dropDown.Items.Add(controlHost);

@@ -750,8 +750,10 @@ namespace DevExpress.XtraGrid
 
         protected override void OnMouseMove(MouseEventArgs e) { base.OnMouseMove(e); if (view != null) view.RaiseMouse(2, e); }
         protected override void OnMouseWheel(MouseEventArgs e) { base.OnMouseWheel(e); if (view != null) view.RaiseMouse(3, e); }
-        protected override void OnClick(EventArgs e) { base.OnClick(e); if (view != null) view.RaiseEvent(0); }
-        protected override void OnDoubleClick(EventArgs e) { base.OnDoubleClick(e); if (view != null) view.RaiseEvent(1); }
+        // a click by the mouse reaches the view's Click/DoubleClick with its mouse arguments (as DXMouseEventArgs)
+        protected override void OnClick(EventArgs e) { base.OnClick(e); if (view != null) view.RaiseEvent(0, DX(e)); }
+        protected override void OnDoubleClick(EventArgs e) { base.OnDoubleClick(e); if (view != null) view.RaiseEvent(1, DX(e)); }
+        static EventArgs DX(EventArgs e) { var m = e as MouseEventArgs; return m == null || m is DXMouseEventArgs ? e : new DXMouseEventArgs(m.Button, m.Clicks, m.X, m.Y, m.Delta); }
         protected override void OnMouseEnter(EventArgs e) { base.OnMouseEnter(e); if (view != null) view.RaiseEvent(2); }
         protected override void OnMouseLeave(EventArgs e) { base.OnMouseLeave(e); if (view != null) view.RaiseEvent(3); }
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); if (view != null) view.RaiseEvent(4); }

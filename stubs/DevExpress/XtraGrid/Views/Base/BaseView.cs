@@ -67,10 +67,10 @@ namespace DevExpress.XtraGrid.Views.Base
             MouseEventHandler h = kind == 0 ? MouseDown : kind == 1 ? MouseUp : kind == 2 ? MouseMove : MouseWheel;
             if (h != null) h(this, e);
         }
-        internal void RaiseEvent(int kind)
+        internal void RaiseEvent(int kind, EventArgs e = null)
         {
             EventHandler h = kind == 0 ? Click : kind == 1 ? DoubleClick : kind == 2 ? MouseEnter : kind == 3 ? MouseLeave : kind == 4 ? GotFocus : LostFocus;
-            if (h != null) h(this, EventArgs.Empty);
+            if (h != null) h(this, e ?? EventArgs.Empty);
         }
         internal void RaiseKey(bool down, KeyEventArgs e) { KeyEventHandler h = down ? KeyDown : KeyUp; if (h != null) h(this, e); }
         internal void RaiseKeyPress(KeyPressEventArgs e) { if (KeyPress != null) KeyPress(this, e); }
