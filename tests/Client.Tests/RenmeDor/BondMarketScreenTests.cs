@@ -32,6 +32,12 @@ namespace Client.Tests.RenmeDor
             return main;
         }
 
+        /// <summary>Lets the replies still on their way land while the screen is alive (they are bound with Invoke).</summary>
+        static void Settle()
+        {
+            CyriToApp.Pump(100);
+        }
+
         static DataTable Shown(UCGridTableView grid)
         {
             return grid.GridControl.DataSource as DataTable;
@@ -57,6 +63,7 @@ namespace Client.Tests.RenmeDor
                 Assert.Equal(new object[] { "全部", "国股", "城商", "农商" }, bank.Items.Cast<object>());
                 bank.SelectedItem = "国股";
                 Assert.Equal(new[] { "09:35", "10:05" }, Shown(panel.GridTableView).Rows.Cast<DataRow>().Select(r => r["Column0"].ToString()));
+                Settle();
             }
         }
 
@@ -77,6 +84,7 @@ namespace Client.Tests.RenmeDor
                 // end before start: the server finds no rows and the grid keeps no stale quote of another range
                 CyriToApp.Call(view, "control_QueryDataEvent", history, new DateTime(2024, 2, 1), new DateTime(2024, 1, 1));
                 ModuleHost.WaitFor(() => Shown(history.GridTableView) == null);
+                Settle();
             }
         }
 
@@ -93,6 +101,7 @@ namespace Client.Tests.RenmeDor
                 // the server's trailing date row becomes the band caption, the three quotes stay
                 Assert.Equal(new[] { "240901.IB", "240902.IB", "240911.IB" }, Shown(grid).Rows.Cast<DataRow>().Select(r => r["emCode"].ToString()).OrderBy(c => c));
                 Assert.Contains(grid.GridView.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>(), c => c.Caption == "中债估值净价");
+                Settle();
             }
         }
     }
