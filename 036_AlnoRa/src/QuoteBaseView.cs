@@ -2,7 +2,6 @@ using CyriTo;
 using LanraVel;
 using LorreNor;
 using SolveZa.Base;
-using SolveZa.KLine;
 using DalsaVexDataCore;
 using EmQTCP;
 using System;
@@ -54,6 +53,10 @@ namespace AlnoRa
         /// 全局的接口服务
         /// </summary>
         protected IApp b;
+        /// <summary>
+        /// 页面所在的外壳(设置页标题)
+        /// </summary>
+        protected IApp AppControlBase { get { return b; } }
         /// <summary>
         /// 标记控件内部是否需要延迟加载
         /// </summary>
@@ -162,14 +165,14 @@ namespace AlnoRa
         /// 获取控件基类句柄
         /// </summary>
         /// <returns>控件基类句柄</returns>
-        protected int GetControlBaseHandle()
+        protected IntPtr GetControlBaseHandle()
         {
-            int intFormHandle = 0;
+            IntPtr intFormHandle = IntPtr.Zero;
             if (_viewLoader!=null)
             {
-                // Handle.ToInt32 creates the loader's window handle if it does not exist yet.
+                // Reading Handle creates the loader's window handle if it does not exist yet.
                 // Without a loader the result is 0.
-                intFormHandle = _viewLoader.Handle.ToInt32();
+                intFormHandle = _viewLoader.Handle;
             }
             return intFormHandle;
         }
@@ -371,34 +374,34 @@ namespace AlnoRa
                         switch (security.EmCode.ToLower())
                         {
                             case "min1":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLine1Min);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleMint1);
                                 return true;
                             case "min5":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLine5Min);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleMint5);
                                 return true;
                             case "min15":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLine15Min);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleMint15);
                                 return true;
                             case "min30":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLine30Min);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleMint30);
                                 return true;
                             case "min60":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLine60Min);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleMint60);
                                 return true;
                             case "day":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLineDay);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleDay);
                                 return true;
                             case "week":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLineWeek);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleWeek);
                                 return true;
                             case "mon1":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLineMonth);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleMonth);
                                 return true;
                             case "mon3":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLineSeason);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleSeason);
                                 return true;
                             case "year":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLineYear);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleYear);
                                 return true;
                             #region 大智慧周期
 
@@ -406,28 +409,28 @@ namespace AlnoRa
                             // codes above. "92" gives 5 minutes, "96" day and "99" year; it has no
                             // 1-minute or quarterly entry.
                             case "92":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLine5Min);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleMint5);
                                 return true;
                             case "93":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLine15Min);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleMint15);
                                 return true;
                             case "94":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLine30Min);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleMint30);
                                 return true;
                             case "95":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLine60Min);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleMint60);
                                 return true;
                             case "96":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLineDay);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleDay);
                                 return true;
                             case "97":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLineWeek);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleWeek);
                                 return true;
                             case "98":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLineMonth);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleMonth);
                                 return true;
                             case "99":
-                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.KLineYear);
+                                (this as QuoteStockContainerView).QuoteStock.CurrentControlBaseChangedStockId("kline", KLineCycle.CycleYear);
                                 return true;
                             #endregion
                         }

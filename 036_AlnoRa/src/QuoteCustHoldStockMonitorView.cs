@@ -68,9 +68,9 @@ namespace AlnoRa
         {
             string title = "自选股监控";
 
-            if (_viewcontainer != null)
+            if (AppControlBase != null)
             {
-                _viewcontainer.SetPageTitle(GetControlBaseHandle(), title);
+                AppControlBase.SetPageTitle(GetControlBaseHandle(), title);
             }
         }
 

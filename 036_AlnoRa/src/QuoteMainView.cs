@@ -29,9 +29,9 @@ namespace AlnoRa
 
         private void _CtrlQuoteMain_OnSetPageTitle(string title)
         {
-            if (_viewcontainer != null)
+            if (AppControlBase != null)
             {
-                _viewcontainer.SetPageTitle(GetControlBaseHandle(), title);
+                AppControlBase.SetPageTitle(GetControlBaseHandle(), title);
             }
         }
 

@@ -76,9 +76,9 @@ namespace AlnoRa
         {
             string title = "综合排名";
 
-            if (_viewcontainer != null)
+            if (AppControlBase != null)
             {
-                _viewcontainer.SetPageTitle(GetControlBaseHandle(), title);
+                AppControlBase.SetPageTitle(GetControlBaseHandle(), title);
             }
         }
     }

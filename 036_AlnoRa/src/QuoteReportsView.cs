@@ -8,7 +8,7 @@ using SolveZa.Base;
 using TorroVan.Event;
 using SolveZa.Controls;
 using TorroVan.Data;
-using EmQDataIO;
+using DalsaVexDataIO;
 using DalsaVexDataCore;
 using TorroVan.BlockTreeList.TreeListInterface;
 using LanraVel;
@@ -64,8 +64,8 @@ namespace AlnoRa
 
         #region 变量声明
         private string _HTabConfigName = string.Empty;
-        private List<EmQDataIO.TabData> _HTabData = new List<EmQDataIO.TabData>();
-        private List<EmQDataIO.TabData> _HButtonData = new List<EmQDataIO.TabData>();
+        private List<TabData> _HTabData = new List<TabData>();
+        private List<TabData> _HButtonData = new List<TabData>();
         private HTabControlNew hTabControl;
         private HTabControlNew hButtonControl;
 
@@ -106,8 +106,8 @@ namespace AlnoRa
                         // relies on this by clearing _CtrlType first.
                         if (!String.IsNullOrEmpty(CtrlType))
                         {
-                            EmQDataIO.TabData existTab = null;
-                            foreach (EmQDataIO.TabData t in _HTabData)
+                            TabData existTab = null;
+                            foreach (TabData t in _HTabData)
                             {
                                 if (t.Id.Equals(CtrlType,StringComparison.OrdinalIgnoreCase))
                                 {
@@ -153,8 +153,8 @@ namespace AlnoRa
                 if (_CtrlType != value)
                 {
                     //设置index
-                    EmQDataIO.TabData existTab = null;
-                    foreach (EmQDataIO.TabData t in _HTabData)
+                    TabData existTab = null;
+                    foreach (TabData t in _HTabData)
                     {
                         if (t.Id.Equals(value,StringComparison.OrdinalIgnoreCase))
                         {

@@ -438,14 +438,14 @@ namespace AlnoRa
             // data as wParam, and only once the view has a parent.
             if (this.Parent != null)
             {
-                CastleServiceHelper.SendMessage(this.Handle, WinAPI.WM_KEYDOWN, Convert.ToInt32(e.KeyData), 0);
+                CastleServiceHelper.SendMessage(this.Handle, CastleServiceHelper.WM_KEYDOWN, Convert.ToInt32(e.KeyData), 0);
             }
         }
         private void panelMain_KeyUp(object sender, KeyEventArgs e)
         {
             if (this.Parent != null)
             {
-                CastleServiceHelper.SendMessage(this.Handle, WinAPI.WM_KEYUP, Convert.ToInt32(e.KeyData), 0);
+                CastleServiceHelper.SendMessage(this.Handle, CastleServiceHelper.WM_KEYUP, Convert.ToInt32(e.KeyData), 0);
             }
         }
         #endregion

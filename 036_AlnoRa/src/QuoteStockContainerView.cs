@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using SolveZa.Base;
 using DraviNix;
-using EmQDataIO;
 using DalsaVexDataCore;
 using SolveZa.Controls;
 using LorreNor;

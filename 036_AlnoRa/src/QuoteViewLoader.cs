@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using CyriTo;
-using EmQDataIO;
 using DalsaVexDataCore;
 using DraviNix;
 using LanraVel;
@@ -15,7 +14,6 @@ using SolveZa.Base;
 using SolveZa.CommonControls;
 using SolveZa.F10;
 using SolveZa.Controls;
-using SolveZa.Package.Docking;
 using EmQTCP;
 using System.Collections.Generic;
 
