@@ -4,9 +4,6 @@ using System.ComponentModel;
 using CyriTo;
 using SolveZa.Controls;
 using LorreNor;
-using EmQDataCore.ControlService;
-using EmQDataCore.FormService;
-using EmQDataCore.DataServices;
 
 namespace BribeLio.Controls
 {

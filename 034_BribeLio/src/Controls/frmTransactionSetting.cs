@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using CyriTo; using EmQDataCore; using LorreNor;
-using EmQDataIO;
+using CyriTo; using DalsaVexDataCore; using LorreNor;
 namespace BribeLio.Controls
 {
     public class frmTransactionSetting : EMMessageForm
@@ -133,7 +132,7 @@ namespace BribeLio.Controls
             this.SettingButton.Visible = false;
             this._dc = DataCenterCore.CreateInstance();
 
-            // middle is half of all enum values with AUTO included, so AUTO counts in the column
+            // middle is half of all enum values with None included, so None counts in the column
             // split. With 9 values, middle is 4 and 8 boxes are made, 4 per column. With 8 values,
             // 7 boxes are made, 4 on the left and 3 on the right.
             Array shotLineNames = Enum.GetValues(typeof(ShortLineType));
@@ -144,8 +143,8 @@ namespace BribeLio.Controls
             {
                
                 ShortLineType sType=(ShortLineType ) shotLineNames.GetValue(i);
-                // AUTO never gets a checkbox, so OK never saves it.
-                if (sType == ShortLineType.AUTO)
+                // None never gets a checkbox, so OK never saves it.
+                if (sType == ShortLineType.None)
                     continue;
                 CheckBox box;
                 if (j < middle)
