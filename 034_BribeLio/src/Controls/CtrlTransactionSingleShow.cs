@@ -30,7 +30,9 @@ namespace BribeLio.Controls
         protected override void OnSizeChanged(EventArgs e)
         {
             base.OnSizeChanged(e);
-            _container.ClientRectangle = this.ClientRectangle;
+            // 基类构造时(容器尚未建立)也会改变大小
+            if (_container != null)
+                _container.ClientRectangle = this.ClientRectangle;
         }
     }
 }

@@ -26,9 +26,15 @@ namespace BribeLio.Controls
             SettingButton = new FormItemButton();
             SettingButton.Text = "设置";
             SettingButton.Size = new Size(44, 20);
-            SettingButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            SettingButton.Location = new Point(this.ClientSize.Width - SettingButton.Width - 2, 2);
             this.Controls.Add(SettingButton);
+        }
+
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            // 始终在右上角、其他控件之上
+            SettingButton.Location = new Point(this.ClientSize.Width - SettingButton.Width - 2, 2);
+            SettingButton.BringToFront();
         }
     }
 

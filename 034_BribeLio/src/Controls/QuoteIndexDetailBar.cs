@@ -182,24 +182,24 @@ namespace BribeLio.Controls
                     var brushToDraw = QuoteDrawService.BrushColorNormal;
                     g.DrawString(toShowStr, _WriteFont, brushToDraw, toShowRect, this._WriteFormat);
 
-                    // UpdownRate, UpAmount and Last follow the label in that order. Each starts 10
+                    // DifferRange, Difference and Now follow the label in that order. Each starts 10
                     // pixels after the previous text and gets the DrawTools brush for its field.
-                    toShowStr = DrawTools.ObjectValueToString(code, FieldIndex.UpdownRate, _dc.GetFieldDataSingle(code, FieldIndex.UpdownRate));
+                    toShowStr = DrawTools.ObjectValueToString(code, FieldIndex.DifferRange, _dc.GetFieldDataSingle(code, FieldIndex.DifferRange));
                     toShowDimension = g.MeasureString(toShowStr, _WriteFont);
                     toShowRect = new RectangleF((new PointF(toShowRect.Right + 10, toShowRect.Y)), toShowDimension);
-                    brushToDraw = DrawTools.GetBrush(code, FieldIndex.UpdownRate);
+                    brushToDraw = DrawTools.GetBrush(code, FieldIndex.DifferRange);
                     g.DrawString(toShowStr, _WriteFont, brushToDraw, toShowRect, this._WriteFormat);
 
-                    toShowStr = DrawTools.ObjectValueToString(code, FieldIndex.UpAmount, _dc.GetFieldDataSingle(code, FieldIndex.UpAmount));
+                    toShowStr = DrawTools.ObjectValueToString(code, FieldIndex.Difference, _dc.GetFieldDataSingle(code, FieldIndex.Difference));
                     toShowDimension = g.MeasureString(toShowStr, _WriteFont);
                     toShowRect = new RectangleF((new PointF(toShowRect.Right + 10, toShowRect.Y)), toShowDimension);
-                    brushToDraw = DrawTools.GetBrush(code, FieldIndex.UpAmount);
+                    brushToDraw = DrawTools.GetBrush(code, FieldIndex.Difference);
                     g.DrawString(toShowStr, _WriteFont, brushToDraw, toShowRect, this._WriteFormat);
 
-                    toShowStr = DrawTools.ObjectValueToString(code, FieldIndex.Last, _dc.GetFieldDataSingle(code, FieldIndex.Last));
+                    toShowStr = DrawTools.ObjectValueToString(code, FieldIndex.Now, _dc.GetFieldDataSingle(code, FieldIndex.Now));
                     toShowDimension = g.MeasureString(toShowStr, _WriteFont);
                     toShowRect = new RectangleF((new PointF(toShowRect.Right + 10, toShowRect.Y)), toShowDimension);
-                    brushToDraw = DrawTools.GetBrush(code, FieldIndex.Last);
+                    brushToDraw = DrawTools.GetBrush(code, FieldIndex.Now);
                     g.DrawString(toShowStr, _WriteFont, brushToDraw, toShowRect, this._WriteFormat);
                 }
 
