@@ -5,7 +5,7 @@ using EmQTCP;
 using DalsaVexDataCore;
 using LorreNor;
 using System.Drawing;
-using EmQDataIO;
+using LanraVel;
 using SolveZa.ReportForm;
 
 namespace BribeLio.Data
