@@ -145,6 +145,8 @@ namespace Client.Tests.EmStart
             StartIn();
             using (ControlBaseForm form = SignedInMainForm())
             {
+                // the quote pages' loader (AlnoRa's QuoteViewLoader) is not in the table: its entries are greyed
+                Assert.False(Menu(form, "行情", "个股行情").Enabled);
                 Menu(form, "股票", "指数分析").PerformClick();
 
                 Assert.Equal("指数分析", form.ModuleTabs.SelectedTabPage.Text);
@@ -211,9 +213,9 @@ namespace Client.Tests.EmStart
                 Application.DoEvents();
 
                 Assert.True(Menu(form, "股票", "指数分析").Enabled);
-                // the valuation module (SolvaNo) is in the table; the bond market's part is not built yet
+                // the valuation module (SolvaNo) and the bond market (RenmeDor) are in the table
                 Assert.True(Menu(form, "估值", "DDM估值").Enabled);
-                Assert.False(Menu(form, "债券", "现券市场").Enabled);
+                Assert.True(Menu(form, "债券", "现券市场").Enabled);
                 Assert.Equal("行情首页", form.ModuleTabs.SelectedTabPage.Text);
                 Assert.Equal("qm_defaultview", ((ControlBase)form.SelectedModule).Parameters["container"]);
             }
