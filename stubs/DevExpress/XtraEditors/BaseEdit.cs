@@ -219,6 +219,7 @@ namespace DevExpress.XtraEditors
             c.MouseEnter += OnInnerMouseEnter; c.MouseLeave += OnInnerMouseLeave;
             c.KeyDown += OnInnerKeyDown; c.KeyUp += OnInnerKeyUp; c.KeyPress += OnInnerKeyPress;
             c.PreviewKeyDown += OnInnerPreviewKeyDown;
+            c.GotFocus += OnInnerGotFocus; c.LostFocus += OnInnerLostFocus;
         }
 
         protected void Detach(Control c)
@@ -228,6 +229,7 @@ namespace DevExpress.XtraEditors
             c.MouseEnter -= OnInnerMouseEnter; c.MouseLeave -= OnInnerMouseLeave;
             c.KeyDown -= OnInnerKeyDown; c.KeyUp -= OnInnerKeyUp; c.KeyPress -= OnInnerKeyPress;
             c.PreviewKeyDown -= OnInnerPreviewKeyDown;
+            c.GotFocus -= OnInnerGotFocus; c.LostFocus -= OnInnerLostFocus;
         }
 
         MouseEventArgs ToThis(object sender, MouseEventArgs e)
@@ -239,6 +241,9 @@ namespace DevExpress.XtraEditors
         }
 
         void OnInnerClick(object sender, EventArgs e) { OnClick(e); }
+        // The editor has the focus while its input box has it: its GotFocus/LostFocus come with the box's.
+        void OnInnerGotFocus(object sender, EventArgs e) { base.OnGotFocus(e); }
+        void OnInnerLostFocus(object sender, EventArgs e) { base.OnLostFocus(e); }
         void OnInnerDoubleClick(object sender, EventArgs e) { OnDoubleClick(e); }
         void OnInnerMouseDown(object sender, MouseEventArgs e) { OnMouseDown(ToThis(sender, e)); }
         void OnInnerMouseUp(object sender, MouseEventArgs e) { OnMouseUp(ToThis(sender, e)); }
