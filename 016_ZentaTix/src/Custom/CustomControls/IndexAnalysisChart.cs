@@ -549,24 +549,27 @@ namespace ZentaTix.Custom.CustomControls
         #endregion
 
         /// <summary>
-        /// The child controls are disposed here whatever the value of disposing, and then the
-        /// designer container and the base control.
+        /// The child controls are disposed here when disposing (not from the finalizer thread), and then
+        /// the designer container and the base control.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            if (chkListIndicator != null) chkListIndicator.Dispose();
-            if (panelControl2 != null) panelControl2.Dispose();
-            if (ddlChartViewType != null) ddlChartViewType.Dispose();
-            if (labelControl1 != null) labelControl1.Dispose();
-            if (chart != null) chart.Dispose();
-            if (chkShowLegend != null) chkShowLegend.Dispose();
-            if (chkShowGridLine != null) chkShowGridLine.Dispose();
-            if (chkShowIndicatorValue != null) chkShowIndicatorValue.Dispose();
-            if (txtTitle != null) txtTitle.Dispose();
-            if (chkShowTitle != null) chkShowTitle.Dispose();
-            if (panelControlChartRight != null) panelControlChartRight.Dispose();
-            if (splitterControl1 != null) splitterControl1.Dispose();
-            if (splitterControl2 != null) splitterControl2.Dispose();
+            if (disposing)
+            {
+                if (chkListIndicator != null) chkListIndicator.Dispose();
+                if (panelControl2 != null) panelControl2.Dispose();
+                if (ddlChartViewType != null) ddlChartViewType.Dispose();
+                if (labelControl1 != null) labelControl1.Dispose();
+                if (chart != null) chart.Dispose();
+                if (chkShowLegend != null) chkShowLegend.Dispose();
+                if (chkShowGridLine != null) chkShowGridLine.Dispose();
+                if (chkShowIndicatorValue != null) chkShowIndicatorValue.Dispose();
+                if (txtTitle != null) txtTitle.Dispose();
+                if (chkShowTitle != null) chkShowTitle.Dispose();
+                if (panelControlChartRight != null) panelControlChartRight.Dispose();
+                if (splitterControl1 != null) splitterControl1.Dispose();
+                if (splitterControl2 != null) splitterControl2.Dispose();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

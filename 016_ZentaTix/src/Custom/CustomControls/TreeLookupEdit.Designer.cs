@@ -6,8 +6,12 @@ namespace ZentaTix.Custom.CustomControls
 
         protected override void Dispose(bool disposing)
         {
-            if (popupContainerEdit1 != null) popupContainerEdit1.Dispose();
-            if (popupContainerControl1 != null) popupContainerControl1.Dispose();
+            // Child controls are disposed only by Dispose(), not from the finalizer thread.
+            if (disposing)
+            {
+                if (popupContainerEdit1 != null) popupContainerEdit1.Dispose();
+                if (popupContainerControl1 != null) popupContainerControl1.Dispose();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

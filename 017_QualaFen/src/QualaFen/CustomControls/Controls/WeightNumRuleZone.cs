@@ -119,29 +119,33 @@ namespace QualaFen.CustomControls.Controls
 
         protected override void Dispose(bool disposing)
         {
-            if (groupControl4 != null) groupControl4.Dispose();
-            if (labelControl16 != null) labelControl16.Dispose();
-            if (txtLeft != null) txtLeft.Dispose();
-            if (labelControl17 != null) labelControl17.Dispose();
-            if (labelControl18 != null) labelControl18.Dispose();
-            if (labelControl19 != null) labelControl19.Dispose();
-            if (txtWhenRevert != null) txtWhenRevert.Dispose();
-            if (labelControl14 != null) labelControl14.Dispose();
-            if (labelControl11 != null) labelControl11.Dispose();
-            if (labelControl15 != null) labelControl15.Dispose();
-            if (txtWhenDel != null) txtWhenDel.Dispose();
-            if (labelControl20 != null) labelControl20.Dispose();
-            if (txtCalTime != null) txtCalTime.Dispose();
-            if (labelControl21 != null) labelControl21.Dispose();
-            if (labelControl22 != null) labelControl22.Dispose();
-            if (txtWhenAdd != null) txtWhenAdd.Dispose();
-            if (groupControl5 != null) groupControl5.Dispose();
-            if (rgFund != null) rgFund.Dispose();
-            if (rgBond != null) rgBond.Dispose();
-            if (groupControlWeight != null) groupControlWeight.Dispose();
-            if (labelControl9 != null) labelControl9.Dispose();
-            if (radioGroupWeight != null) radioGroupWeight.Dispose();
-            if (labelControl1 != null) labelControl1.Dispose();
+            // Child controls are disposed only by Dispose(), not from the finalizer thread.
+            if (disposing)
+            {
+                if (groupControl4 != null) groupControl4.Dispose();
+                if (labelControl16 != null) labelControl16.Dispose();
+                if (txtLeft != null) txtLeft.Dispose();
+                if (labelControl17 != null) labelControl17.Dispose();
+                if (labelControl18 != null) labelControl18.Dispose();
+                if (labelControl19 != null) labelControl19.Dispose();
+                if (txtWhenRevert != null) txtWhenRevert.Dispose();
+                if (labelControl14 != null) labelControl14.Dispose();
+                if (labelControl11 != null) labelControl11.Dispose();
+                if (labelControl15 != null) labelControl15.Dispose();
+                if (txtWhenDel != null) txtWhenDel.Dispose();
+                if (labelControl20 != null) labelControl20.Dispose();
+                if (txtCalTime != null) txtCalTime.Dispose();
+                if (labelControl21 != null) labelControl21.Dispose();
+                if (labelControl22 != null) labelControl22.Dispose();
+                if (txtWhenAdd != null) txtWhenAdd.Dispose();
+                if (groupControl5 != null) groupControl5.Dispose();
+                if (rgFund != null) rgFund.Dispose();
+                if (rgBond != null) rgBond.Dispose();
+                if (groupControlWeight != null) groupControlWeight.Dispose();
+                if (labelControl9 != null) labelControl9.Dispose();
+                if (radioGroupWeight != null) radioGroupWeight.Dispose();
+                if (labelControl1 != null) labelControl1.Dispose();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
