@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using TorroVan.Components.Stock;
 using TalreRo;
-using TalreRo.LogicModules;
 using QuateMex;
-using TorroVan.Components.Indicator;
 using TorroVan;
 
 namespace RenreLin.Cache

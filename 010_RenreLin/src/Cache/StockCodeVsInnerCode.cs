@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LanraVel;
-using LanraVel.CacheDataDefinition;
 
 namespace RenreLin.Cache
 {

@@ -1,11 +1,8 @@
 using System;
 using EmOfficeInterface.Command;
-using GalraNix.DataCategory;
-using GaldaLix.Utils;
 
 using System.Windows.Forms;
 using GalraNix;
-using GalraNix.Utils;
 using GalraNix.Helper;
 
 namespace RenreLin.Command

@@ -1,4 +1,3 @@
-using QuateMex.Service;
 using QuateMex.Entity;
 using RenreLin.OfficeData;
 using RenreLin.Cache;

@@ -5,8 +5,6 @@ using RenreLin.OfficeData;
 using RenreLin.ST;
 using TalreRo.SpecialEntity.Entity;
 using TalreRo.SpecialEntity;
-using DorsaTec.SerDataCommon.File;
-using RenreLin.ST.UserBehaviorExcelDataFunction;
 
 namespace RenreLin.Functions
 {

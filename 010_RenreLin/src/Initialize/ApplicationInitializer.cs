@@ -66,7 +66,7 @@ namespace RenreLin.Initialize
         /// Static, so every ApplicationInitializer instance shares one state; ClearState or Execute
         /// on any instance changes what State returns for all of them.
         /// </summary>
-        private static InitializerState _state = InitializerState.NotStart;
+        private static InitializerState _state = InitializerState.Uninitialized;
         private static readonly System.Timers.Timer _ChangeEventTimer = new System.Timers.Timer();
 
         #region 处理未捕获的应用程序域异常 void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
@@ -118,7 +118,7 @@ namespace RenreLin.Initialize
         /// </summary>
         public override void ClearState()
         {
-            _state = InitializerState.NotStart;
+            _state = InitializerState.Uninitialized;
         }
         #endregion
 
@@ -132,9 +132,9 @@ namespace RenreLin.Initialize
             bool tmp = false;
             // Runs only when forced or after NotStart/Failure; a call that finds the state
             // Finished or Starting takes the else branch.
-            if (isForce || (this.State == InitializerState.NotStart || this.State == InitializerState.Failure))
+            if (isForce || (this.State == InitializerState.Uninitialized || this.State == InitializerState.Failed))
             {
-                _state = InitializerState.Starting;
+                _state = InitializerState.Initializing;
                 try
                 {
                     //订阅未处理的异常
@@ -156,7 +156,7 @@ namespace RenreLin.Initialize
                 tmp = true;
             }
 
-            _state = tmp ? InitializerState.Finished : InitializerState.Failure;
+            _state = tmp ? InitializerState.Initialized : InitializerState.Failed;
             return tmp;
         }
 

@@ -8,7 +8,7 @@ namespace RenreLin.Initialize
         /// <summary>
         /// Static, so every instance shares it. Nothing here sets it to anything but Unknow.
         /// </summary>
-        private static InitializerState _state = InitializerState.Unknow;
+        private static InitializerState _state = InitializerState.Uninitialized;
 
         #region ICacheInitializer Interface
 
@@ -19,7 +19,7 @@ namespace RenreLin.Initialize
 
         public override void ClearState()
         {
-            _state = InitializerState.Unknow;
+            _state = InitializerState.Uninitialized;
         }
 
         /// <summary>

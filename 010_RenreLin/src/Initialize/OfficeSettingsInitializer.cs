@@ -15,7 +15,7 @@ namespace RenreLin.Initialize
         /// <summary>
         /// Static, so every instance shares one state and ClearState resets it for all of them.
         /// </summary>
-        private static InitializerState _state = InitializerState.NotStarted;
+        private static InitializerState _state = InitializerState.Uninitialized;
         public override InitializerState State
         {
             get { return _state; }
@@ -23,7 +23,7 @@ namespace RenreLin.Initialize
 
         public override void ClearState()
         {
-            _state = InitializerState.NotStarted;
+            _state = InitializerState.Uninitialized;
         }
 
         public static void InitializeOfficeSettings()
@@ -86,9 +86,9 @@ namespace RenreLin.Initialize
             bool latestResult = false;
             // Runs again only when forced, not yet started, or after an error; a completed or
             // started state counts as success without doing any work.
-            if (isForce || State == InitializerState.NotStarted || State == InitializerState.Error)
+            if (isForce || State == InitializerState.Uninitialized || State == InitializerState.Failed)
             {
-                _state = InitializerState.Started;
+                _state = InitializerState.Initializing;
                 try
                 {
                     InitializeOfficeSettings();
@@ -105,7 +105,7 @@ namespace RenreLin.Initialize
             }
             // The state ends as Completed or Error, so a failed run is retried on the next call
             // even without force.
-            _state = latestResult ? InitializerState.Completed : InitializerState.Error;
+            _state = latestResult ? InitializerState.Initialized : InitializerState.Failed;
             return latestResult;
         }
     }

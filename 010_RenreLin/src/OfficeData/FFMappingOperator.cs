@@ -81,7 +81,7 @@ namespace RenreLin.OfficeData
         {
             // The category match ignores case, and any other value, including null, gives the
             // third-party catalogue.
-            return string.Compare(category, Category.Pelrivex.ToString(), true) == 0 ? PelrivexInstance : ThirdPartyInstance;
+            return string.Compare(category, Category.PelriVex.ToString(), true) == 0 ? PelrivexInstance : ThirdPartyInstance;
         }
         /// <summary>
         /// 实例化
@@ -155,7 +155,7 @@ namespace RenreLin.OfficeData
         /// <returns>返回对应的函数</returns>
         public FFMappingFunction GetFunctionByParameterSqlTypes(IEnumerable<string> parameterSqlTypes)
         {
-            var pelrivexFunctions = GetFunctions(null, Category.Pelrivex.ToString());
+            var pelrivexFunctions = GetFunctions(null, Category.PelriVex.ToString());
             foreach (FFMappingFunction function in pelrivexFunctions)
             {
                 // Only functions whose parameter count equals the number of SQL types given are
@@ -408,7 +408,7 @@ namespace RenreLin.OfficeData
             }
             catch (Exception ex)
             {
-                Log.Debug(Module.EMPackage, string.Format("保存xml文件时出现异常！  \r\n 详细信息： {0} \r\n {1}", ex.Message, ex.StackTrace));
+                Log.Debug(CyriTo.Module.EMPackage, string.Format("保存xml文件时出现异常！  \r\n 详细信息： {0} \r\n {1}", ex.Message, ex.StackTrace));
             }
         }
         /// <summary>

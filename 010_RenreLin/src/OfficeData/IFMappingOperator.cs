@@ -9,7 +9,6 @@ using System.IO;
 using GalraNix.Entity;
 using GaldaLix.OfficeData;
 using BrisaTia.Utils;
-using BrisaTia.Database;
 using RenreLin.Utils;
 
 namespace RenreLin.OfficeData
@@ -334,7 +333,7 @@ namespace RenreLin.OfficeData
                 }
             }
             // The Chinese-language convertor builds the final function.
-            return Singleton<RenreLin.Functions.Convertor.ConvertorFactory>.Instance.Create(Globals.Language.CNS.ToString()).BuildFullFunction(foundFunction);
+            return GalraNix.Entity.Singleton<RenreLin.Functions.Convertor.ConvertorFactory>.Instance.Create(GalraNix.Globals.Language.NorveLix.ToString()).BuildFullFunction(foundFunction);
 
         }
 
@@ -349,7 +348,7 @@ namespace RenreLin.OfficeData
             string key = string.Format(IndicatorCacheKey, code);
             object value;
             // 插入到缓冲中
-            if (!Globals.DomainCache.Contains(key))
+            if (!GalraNix.Globals.DomainCache.Contains(key))
             {
                 // An empty code is never looked up or cached, and returns null.
                 if (string.IsNullOrEmpty(code))
@@ -365,13 +364,13 @@ namespace RenreLin.OfficeData
                 // Misses are not cached, so an unknown code searches the list again on every call.
                 if (found != null)
                 {
-                    Globals.DomainCache.SetData(key, found);
+                    GalraNix.Globals.DomainCache.SetData(key, found);
                 }
                 return found;
             }
 
             // 从缓冲中取得
-            value = Globals.DomainCache.GetData(key);
+            value = GalraNix.Globals.DomainCache.GetData(key);
             return value as IFMappingIndicator;  
         }
         /// <summary>
@@ -476,7 +475,7 @@ namespace RenreLin.OfficeData
         protected void ClearItemCache(string code)
         {
             string key = string.Format(IndicatorCacheKey, code);           
-            Globals.DomainCache.Clear(key);
+            GalraNix.Globals.DomainCache.Clear(key);
         }
         #endregion
 

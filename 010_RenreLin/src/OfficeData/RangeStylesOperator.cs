@@ -8,9 +8,7 @@ using BrisaTia.Entity;
 using GalraNix;
 using GalraNix.Const;
 using QuateMex;
-using QuateMex.IndicatorDataType;
 using GalraNix.Entity;
-using TorroVan.Entity;
 using BrisaTia.Utils;
 using System.Data;
 using GalraNix.Helper;
@@ -93,7 +91,7 @@ namespace RenreLin.OfficeData
             string cacheKey = string.Format(IndicatorCacheKey, code);
             // Only found styles are cached, so an unknown code rereads the config file on every
             // call.
-            if (!Globals.DomainCache.Contains(cacheKey))
+            if (!GalraNix.Globals.DomainCache.Contains(cacheKey))
             {
                 // Checked after the cache test, so a null or empty code is looked up in the cache
                 // first.
@@ -110,11 +108,11 @@ namespace RenreLin.OfficeData
                 StylesStyle style = foundIndicators.Count > 0 ? foundIndicators[0] : null;
                 if (style != null)
                 {
-                    Globals.DomainCache.SetData(cacheKey, style);
+                    GalraNix.Globals.DomainCache.SetData(cacheKey, style);
                 }
                 return style;
             }
-            var cachedSytle = Globals.DomainCache.GetData(cacheKey);
+            var cachedSytle = GalraNix.Globals.DomainCache.GetData(cacheKey);
             return cachedSytle as StylesStyle;
             #endregion
         }
@@ -195,7 +193,7 @@ namespace RenreLin.OfficeData
         protected void ClearItemCache(string code)
         {
             string cacheKey = string.Format(IndicatorCacheKey, code);
-            Globals.DomainCache.Clear(cacheKey);
+            GalraNix.Globals.DomainCache.Clear(cacheKey);
         }
         #endregion
     }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using RenreLin.OfficeData;
-using RenreLin.OfficeData.CacheData;
 using System.Xml;
 using TalreRo.SpecialCommon;
 using GalraNix;

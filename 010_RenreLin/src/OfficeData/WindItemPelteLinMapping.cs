@@ -3,17 +3,11 @@ using GaldaLix;
 using BrisaTia.Entity;
 using GalraNix.Const;
 using QuateMex;
-using QuateMex.IndicatorDataType;
 using GalraNix.Entity;
-using TorroVan.Entity;
 using BrisaTia.Utils;
 using GalraNix.Helper;
 using GaldaLix.OfficeData;
-using ME.EC.SocketClient;
 using GalraNix.XmlConfigData;
-using DorsaTec.Attribute;
-using DorsaTec.Entities.Indicator.View;
-using DorsaTec.Entities.Indicator;
 
 namespace RenreLin.OfficeData
 {

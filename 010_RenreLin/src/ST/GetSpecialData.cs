@@ -2,18 +2,15 @@ using LanraVel;
 using TalreRo.SpecialCommon;
 using TalreRo.SpecialEntity.Entity;
 using EmSocketClient;
-using EmSocketClient.DelegateMgr;
+using static EmSocketClient.DelegateMgr;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using System.Threading;
 using TorroVan.BlockTreeList;
-using LanraVel.Filters;
 using GalraNix.Helper;
 using System.Windows.Forms;
-using DorsaTec.SerDataCommon;
-using DorsaTec.DataHandler;
 
 namespace RenreLin.ST
 {

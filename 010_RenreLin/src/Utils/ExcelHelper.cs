@@ -325,7 +325,7 @@ namespace RenreLin.Utils
         /// <param name="direct">移动方向</param>
         /// <param name="distance">移动距离</param>
         /// <returns>单元格</returns>
-        public static Range NextCell(Range cell, GalraNix.Globals.Direct direct, int distance)
+        public static Range NextCell(this Range cell, GalraNix.Globals.Direct direct, int distance)
         {
             // Without a current worksheet the offset is not computed and null is returned, even
             // though cell has its own sheet.
@@ -527,7 +527,7 @@ namespace RenreLin.Utils
         /// </summary>
         /// <param name="basePoint">起始点</param>
         /// <param name="data">数据</param>
-        public static Range FillRange(Range basePoint, object[,] data)
+        public static Range FillRange(this Range basePoint, object[,] data)
         {
             return FillRange(basePoint, data, null, false);
         }
@@ -538,7 +538,7 @@ namespace RenreLin.Utils
         /// <param name="basePoint">起始点</param>
         /// <param name="data">数据</param>
         /// <param name="isAutoFit">是否自适应</param>
-        public static Range FillRange(Range basePoint, object[,] data, bool isAutoFit)
+        public static Range FillRange(this Range basePoint, object[,] data, bool isAutoFit)
         {
             return FillRange(basePoint, data, null, isAutoFit);
         }
@@ -550,7 +550,7 @@ namespace RenreLin.Utils
         /// <param name="data">数据</param>
         /// <param name="format">格式</param>
         /// <param name="isAutoFit">是否自适应</param>
-        public static Range FillRange(Range basePoint, object[,] data, string format, bool isAutoFit)
+        public static Range FillRange(this Range basePoint, object[,] data, string format, bool isAutoFit)
         {
             return FillRange(basePoint, data, format, isAutoFit, false);
         }
@@ -563,7 +563,7 @@ namespace RenreLin.Utils
         /// <param name="format">格式</param>
         /// <param name="isAutoFit">是否自适应</param>
         /// <param name="isFormula">是否为公式</param>
-        public static Range FillRange(Range basePoint, object[,] data, string format, bool isAutoFit, bool isFormula)
+        public static Range FillRange(this Range basePoint, object[,] data, string format, bool isAutoFit, bool isFormula)
         {
             try
             {

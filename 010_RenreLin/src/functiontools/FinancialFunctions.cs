@@ -2,7 +2,6 @@ using GaldaLix.OfficeData;
 using BrisaTia.Entity.FunctionLib;
 using RenreLin.Functions;
 using System.Data;
-using BrisaTia.Entity.Indicat;
 
 
 namespace RenreLin.functiontools

@@ -15,7 +15,7 @@ namespace RenreLin.Initialize
     {
         #region . Private Fields .
 
-        private static InitializerState _state = InitializerState.Initial;
+        private static InitializerState _state = InitializerState.Uninitialized;
 
         #endregion
 
@@ -37,17 +37,17 @@ namespace RenreLin.Initialize
 
         public override void ClearState()
         {
-            _state = InitializerState.Initial;
+            _state = InitializerState.Uninitialized;
         }
 
         public override bool Execute(bool isForce)
         {
             bool success = false;
 
-            if (isForce || State == InitializerState.Initial ||  
-                State == InitializerState.Error)
+            if (isForce || State == InitializerState.Uninitialized ||  
+                State == InitializerState.Failed)
             {
-                _state = InitializerState.Executing;
+                _state = InitializerState.Initializing;
 
                 #region . Bind Events .
                 this.ChangeWait(GalraNix.Const.Messages.InitDataFromIDataQuery);
@@ -58,7 +58,7 @@ namespace RenreLin.Initialize
                 success = true;
             }
 
-            _state = success ? InitializerState.Success : InitializerState.Error;
+            _state = success ? InitializerState.Initialized : InitializerState.Failed;
             return success;
         }
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using TalreRo.Data;
 using TalreRo.SpecialCommon;
 using TalreRo.SpecialEntity.Entity;
-using TalreRo.SpecialWatch;
-using TalreRo.SpecialCommon.Tool;
 
 namespace RenreLin.ST
 {

@@ -1,5 +1,4 @@
 using System;
-using TalreRo.Plugins;
 
 namespace RenreLin.Utils
 {
@@ -476,7 +475,9 @@ namespace RenreLin.Utils
     /// <summary>
     /// 读取数据完成后的事件
     /// </summary>
+#if DUPLICATE_OF_010 // built from 010's Utils/AsynchronousWebRequest.cs
     public delegate void ReadDataComplectedEventHandler(string data);
+#endif
     /// <summary>
     /// 股票显示的格式
     /// </summary>

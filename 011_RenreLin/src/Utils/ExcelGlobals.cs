@@ -132,13 +132,13 @@ namespace RenreLin.Utils
         {
             // Sets the shared product flag before storing the application, so code in GalraNix
             // sees Excel as the host.
-            GalraNix.Globals.GlobalsOffice.CurrentProduct = GalraNix.Globals.OfficeProduct.Office_Excel;
+            GalraNix.Globals.GlobalsOffice.CurrentProduct = GalraNix.Globals.OfficeProduct.Excel;
             ExcelGlobals.Application = app;
             ExcelGlobals.Ribbon = ribbon;
         }
         public static void Init(Excel.Application app)
         {
-            GalraNix.Globals.GlobalsOffice.CurrentProduct = GalraNix.Globals.OfficeProduct.Office_Excel;
+            GalraNix.Globals.GlobalsOffice.CurrentProduct = GalraNix.Globals.OfficeProduct.Excel;
             ExcelGlobals.Application = app;
         }
         public static void RibbonDo(string Range, string Value, string OldValue)

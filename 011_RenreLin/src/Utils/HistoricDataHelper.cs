@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using GalraNix.Security;
 using WellaNia;
 using GalraNix.Entity;
-using SydeVel.Entity;
 
 namespace RenreLin.Utils
 {
+#if DUPLICATE_OF_010 // HistorySettingParameters and OutputFormatSetting are built from 010's Utils/HistorySettingParameters.cs
     /// <summary>
     /// 设置历史指标参数
     /// </summary>
@@ -152,6 +151,7 @@ namespace RenreLin.Utils
             set { diaplayIndexInOneRow = value; }
         }
     }
+#endif
 
     /// <summary>
     /// 债券报表类型

@@ -27,7 +27,12 @@ namespace GalraNix.Enumerate
 
             FIELDNAME = 201,//证券简称==>字段名
             SPECIALSUBJECT = 194,
-            REPORTDATE = 195
+            REPORTDATE = 195,
+            // RenreLin 的 EM 函数参数类型
+            Category,
+            Int,
+            StringCode,
+            DCDM
         };
 
         /// <summary>

@@ -568,7 +568,10 @@ namespace GalraNix.Globals
         Top,
         Left,
         Right,
-        Bottom
+        Bottom,
+        // RenreLin 的函数向导停靠位置
+        RIGHT_BOTTOM,
+        LEFT_BTTOM
     }
 
 #region 数据接口
@@ -599,7 +602,10 @@ namespace GalraNix.Globals
         /// <summary>
         /// 按证券代码打包
         /// </summary>
-        PackageByTradingCode
+        PackageByTradingCode,
+        // RenreLin 函数队列的数据来源(远程服务/本地工作簿)
+        Remote,
+        Local
     }
     #endregion
 
@@ -720,7 +726,10 @@ namespace GalraNix.Globals
         /// <summary>
         /// VBA函数
         /// </summary>
-        VBA
+        VBA,
+        // RenreLin 公式转换的映射函数/目标函数
+        MappingFunction,
+        TargetFunction
     }
 
     /// <summary>
@@ -733,7 +742,11 @@ namespace GalraNix.Globals
         /// </summary>
         PelriVex = 0,
         Wind = 1,
-        Gaotime = 2
+        Gaotime = 2,
+        // RenreLin 的函数映射类别
+        None,
+        ExcelData,
+        WorkbookData
     }
 
 

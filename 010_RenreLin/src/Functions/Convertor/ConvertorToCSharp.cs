@@ -1,13 +1,8 @@
 using System;
 using System.Text;
 
-using EmOfficeInterface.Utils;
-using GaldaLix.Utils;
-using GaldaLix.Core;
 
-using EmOfficeInterface.Functions.Mapping;
 
-using EmOfficeInterface.Functions.Interface;
 
 namespace RenreLin.Functions.Convertor
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using RenreLin.OfficeData;
-using RenreLin.OfficeData.CacheData;
 
 namespace RenreLin.Functions.Convertor
 {

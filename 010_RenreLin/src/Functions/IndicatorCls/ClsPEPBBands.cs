@@ -4,7 +4,6 @@ using System.Text;
 using System.Data;
 using System.Windows.Forms;
 using System.Collections;
-using BrisaTia.Indicator;
 using GalraNix.Globals;
 using GalraNix.Helper;
 using System.Data.Common;

@@ -1,7 +1,6 @@
 using System;
 using GaldaLix.OfficeData;
 using System.Collections;
-using GaldaLix.DAL;
 
 
 namespace RenreLin.Matlab.MatlabDepot

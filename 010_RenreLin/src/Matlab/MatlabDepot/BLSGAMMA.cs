@@ -46,7 +46,7 @@ namespace RenreLin.Matlab.MatlabDepot
                 }
                 // Example: SO=X=100, R=0.05, q=0, SIG=0.2, T=1 gives d1 = (0 + 0.07)/0.2 = 0.35.
                 double d1 = (Math.Log(SO / X) + (R - q + Math.Pow(SIG, 2.0) / 2.0) * T) / (SIG * Math.Sqrt(T));
-                double G = new InnerFunc().normpdf(d1) * Math.Exp(-q * T) / (SO * SIG * Math.Sqrt(T));
+                double G = new InnerFunc().normpdf(new object[] { d1 }) * Math.Exp(-q * T) / (SO * SIG * Math.Sqrt(T));
                 return new Hashtable() { { "G", G } };
 
             }

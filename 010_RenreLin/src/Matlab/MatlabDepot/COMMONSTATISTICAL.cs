@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using RenreLin.DynamicReport;
 using WellaNia;
 
 namespace RenreLin.Matlab.MatlabDepot

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using DorsaTec.Json;
 using EmSocketClient;
 
 namespace RenreLin.Matlab.MatlabDepot

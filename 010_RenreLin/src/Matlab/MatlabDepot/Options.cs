@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Linq;
 using System.Collections.Generic;
-using DorsaTec.Json;
 using EmSocketClient;
 
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using RenreLin.Matlab.Algorithm.Statistics;
 
 namespace RenreLin.Matlab.MatlabDepot
 {

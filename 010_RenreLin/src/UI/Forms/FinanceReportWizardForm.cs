@@ -1,24 +1,15 @@
 using RenreLin.UI.UserControls;
-using GalraNix.EntityBLL;
-using GalraNix.EntityBLL.ApplicationBLL;
 using BrisaTia;
-using CalneLia;
 using Microsoft.Office.Interop.Excel;
 using System;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using GaldaLix.OfficeTemplate;
-using GalraNix.EntityBLL.SystemBLL;
 using GalraNix.Helper;
-using GaldaLix.DocumentProperty;
-using GaldaLix.OfficeTemplate.FinanceReport;
-using GaldaLix.ExcelPagePrint;
 using GaldaLix.ComponentUI.Assist;
 using LordeRex;
 using GalraNix.Const;
-using RenreLin.UI.UserControls.FinanceReportWizardControl;
 using SelraDex;
-using SelraDex.QuasaTra;
 
 namespace RenreLin.UI.Forms
 {

@@ -45,7 +45,7 @@ namespace RenreLin.UI.Forms
         /// Current wizard page, 1 to 4.
         /// </summary>
         public int Step = 1;
-        private string SecuTypeFilePath = PathHelper.Instance.DataPath + @"KeySprite\type";
+        private string SecuTypeFilePath = GalraNix.Helper.PathHelper.Instance.DataPath + @"KeySprite\type";
 
         /// <summary>
         /// Mirrors gv_2_Ind_Selected; Ids are unique.
@@ -79,7 +79,7 @@ namespace RenreLin.UI.Forms
         {
             // Each child of the QuoteInd root is a section named after a security type. Its list
             // goes into dicInd and, except for HKStock, into the matching checkbox's Tag.
-            string secuTypeInds = Path.Combine(PathHelper.Instance.RootPath, @"config\Office\Schema\QuoteInd.xml");
+            string secuTypeInds = Path.Combine(GalraNix.Helper.PathHelper.Instance.RootPath, @"config\Office\Schema\QuoteInd.xml");
             if (File.Exists(secuTypeInds))
             {
                 try
@@ -2332,7 +2332,7 @@ namespace RenreLin.UI.Forms
             // Clears 股票, 基金 and 债券 and rechecks those the selection needs; each change rebuilds
             // the candidate grid. 通用 and 指数 are left as they are.
             ck_Stock.Checked = ck_Fund.Checked = ck_Band.Checked = false;
-            Dictionary<string, List<int>> dicType = LoadSecuTypesAll(PathHelper.Instance.DataPath + @"KeySprite\type");
+            Dictionary<string, List<int>> dicType = LoadSecuTypesAll(GalraNix.Helper.PathHelper.Instance.DataPath + @"KeySprite\type");
             foreach (DataRow dr in dtSelectCodes.Rows)
             {
                 int code = 0;
@@ -2401,7 +2401,7 @@ namespace RenreLin.UI.Forms
         {
             // Reads and parses the type file on every call. Returns the first type, in dictionary
             // order, whose list holds the code, or null when none does.
-            Dictionary<string, List<int>> dicTypes = LoadSecuTypesAll(PathHelper.Instance.DataPath + @"KeySprite\type");
+            Dictionary<string, List<int>> dicTypes = LoadSecuTypesAll(GalraNix.Helper.PathHelper.Instance.DataPath + @"KeySprite\type");
             foreach (string key in dicTypes.Keys)
             {
                 if (dicTypes[key].Contains(code))

@@ -461,7 +461,7 @@ namespace RenreLin.UI.Forms
                     // code itself, so each result table is named after its code.
                     content.Append(string.Format("$SecuCode={0},StartDate={1},EndDate={2},Period={3},DisPlay={4},AdjustFlag={5},DataType={6},PriceData={7},CprSecuCodeS={8},TableName={9}{10}", item, Array_DateTime[0].ToString("yyyy-MM-dd"), Array_DateTime[1].ToString("yyyy-MM-dd"), quoteType, DisplayType, AdjustFlag, DataType, TableNameType, AppendListToString(Array_QuoteIndexCode), item, Environment.NewLine));
                 }
-                DataSet backData = Globals.AppGlobal.App.DataQuery.QueryIndicate(content.ToString()) as DataSet;
+                DataSet backData = GalraNix.Globals.AppGlobal.App.DataQuery.QueryIndicate(content.ToString()) as DataSet;
                 processform.SetDisplayText("正在填充……");
                 processform.StepTo(2);
                 // An empty result set writes no worksheet. Only the query command is logged.

@@ -130,9 +130,9 @@ namespace RenreLin.UI.UserControls
             ckbFirstSeason_CheckedChanged(this.ckbFourSeason, null);
 
             // Scrolls both expanded trees back to the top and keeps their horizontal position.
-            WindowsAPI.SetTreeViewScrollPos(this.threeStateOfficeTree1, new Point(WindowsAPI.GetTreeViewScrollPos(this.threeStateOfficeTree1).X, 0));
+            RenreLin.Utils.WindowsAPI.SetTreeViewScrollPos(this.threeStateOfficeTree1, new Point(RenreLin.Utils.WindowsAPI.GetTreeViewScrollPos(this.threeStateOfficeTree1).X, 0));
 
-            WindowsAPI.SetTreeViewScrollPos(this.indexTreeList.treeView1, new Point(WindowsAPI.GetTreeViewScrollPos(this.indexTreeList.treeView1).X, 0));
+            RenreLin.Utils.WindowsAPI.SetTreeViewScrollPos(this.indexTreeList.treeView1, new Point(RenreLin.Utils.WindowsAPI.GetTreeViewScrollPos(this.indexTreeList.treeView1).X, 0));
                 
         }
         /// <summary>
@@ -754,7 +754,7 @@ namespace RenreLin.UI.UserControls
             processForm.SetDisplayText("正在填充表头行头数据……");
             ExcelHelper.UpdateStatusBar(Messages.FinacialReprot_FilingTableHead);
             Range firstRange = ExcelGlobals.CurrentWorkbook.Application.get_Range("A1");
-            Range firstRow = firstRange.Application.get_Range(firstRange, firstRange.NextCell(Direct.下, 3));
+            Range firstRow = firstRange.Application.get_Range(firstRange, firstRange.NextCell(Direct.Down, 3));
             firstRow.FillRange(
                         new object[,]
                             {
@@ -764,17 +764,17 @@ namespace RenreLin.UI.UserControls
                                 {"报表类型"}
                             });
 
-            Range topTwoRow = ExcelGlobals.CurrentWorkbook.Application.get_Range(firstRange, firstRange.NextCell(Direct.下, 3));
+            Range topTwoRow = ExcelGlobals.CurrentWorkbook.Application.get_Range(firstRange, firstRange.NextCell(Direct.Down, 3));
 
             RangeStylesOperator.SetRangeStyle(topTwoRow, RowLefthead);
 
             // Selecting B5 before setting FreezePanes keeps rows 1-4 and column A in view.
-            RenreLin.Utils.ExcelGlobals.Application.get_Range("A1").NextCell(Direct.下, 4).NextCell(Direct.右, 1).Select();
+            RenreLin.Utils.ExcelGlobals.Application.get_Range("A1").NextCell(Direct.Down, 4).NextCell(Direct.Right, 1).Select();
             ExcelGlobals.Application.ActiveWindow.FreezePanes = true;
 
             //    Insert selected index info
 
-            rowHeadRange = firstRange.NextCell(Direct.下, 5);
+            rowHeadRange = firstRange.NextCell(Direct.Down, 5);
 
             //获取报告日期
 
@@ -792,8 +792,8 @@ namespace RenreLin.UI.UserControls
 
             Range secuFirstRange = ExcelGlobals.CurrentWorkbook.Application.get_Range("B1");    //基础范围
             Range secuCodeRange = secuFirstRange;
-            Range secuNameRange = secuFirstRange.NextCell(Direct.下, 1);
-            Range reportDateRange = secuFirstRange.NextCell(Direct.下, 2);
+            Range secuNameRange = secuFirstRange.NextCell(Direct.Down, 1);
+            Range reportDateRange = secuFirstRange.NextCell(Direct.Down, 2);
             
 
             selectedStockCodeAddress.Clear();
@@ -826,21 +826,21 @@ namespace RenreLin.UI.UserControls
                     dtRange.NumberFormat = "yyyy-MM-dd";
                     RangeStylesOperator.SetRangeStyle(dtRange, RowTitleCodeStyle);
                     dtRange.FillRange(new object[,]{{dateTime}},true);
-                    RangeStylesOperator.SetRangeStyle(dtRange.NextCell(Direct.下, 1), RowTitleSecondlevelStyle);
+                    RangeStylesOperator.SetRangeStyle(dtRange.NextCell(Direct.Down, 1), RowTitleSecondlevelStyle);
 
                     //报表类型
-                    dtRange.NextCell(Direct.下, 1).FillRange(
+                    dtRange.NextCell(Direct.Down, 1).FillRange(
                         new object[,]
                             {
                                 {selectedReportType}//报表类型
                             });
-                    dtRange = dtRange.NextCell(Direct.右, 1);
+                    dtRange = dtRange.NextCell(Direct.Right, 1);
                 }
                 #endregion
                 //移动到下一个证券代码
-                secuCodeRange = secuCodeRange.NextCell(Direct.右, reportDates.Count + 1);
-                secuNameRange = secuNameRange.NextCell(Direct.右, reportDates.Count + 1);
-                reportDateRange = reportDateRange.NextCell(Direct.右, reportDates.Count + 1);
+                secuCodeRange = secuCodeRange.NextCell(Direct.Right, reportDates.Count + 1);
+                secuNameRange = secuNameRange.NextCell(Direct.Right, reportDates.Count + 1);
+                reportDateRange = reportDateRange.NextCell(Direct.Right, reportDates.Count + 1);
             }
             #endregion
 
@@ -852,7 +852,7 @@ namespace RenreLin.UI.UserControls
             ExcelGlobals.Application.ScreenUpdating = true;
 
             // The formula grid starts at B6, which is array row 0.
-            Range tableContentRange = secuCommonShet.Application.get_Range(secuFirstRange.NextCell(Direct.下, 5));
+            Range tableContentRange = secuCommonShet.Application.get_Range(secuFirstRange.NextCell(Direct.Down, 5));
 
             //填充单元格
             Range cellRange = tableContentRange;
@@ -865,7 +865,7 @@ namespace RenreLin.UI.UserControls
             string[,] resultAddresses = GetFunctionStringGroupByStockCode(selectedStockCodeAddress, selectedStockMarketType, selectedReportTypeInFunction, selectedDateTimeAddress);
             // Extends from B6 by the grid size minus one in each direction, so the range matches
             // the array exactly.
-            cellRange = ExcelGlobals.CurrentWorkbook.Application.get_Range(cellRange, cellRange.Application.get_Range(cellRange, cellRange.NextCell(Direct.下, resultAddresses.GetLength(0) - 1).NextCell(Direct.右, resultAddresses.GetLength(1) - 1)));
+            cellRange = ExcelGlobals.CurrentWorkbook.Application.get_Range(cellRange, cellRange.Application.get_Range(cellRange, cellRange.NextCell(Direct.Down, resultAddresses.GetLength(0) - 1).NextCell(Direct.Right, resultAddresses.GetLength(1) - 1)));
             cellRange = FormatRange(cellRange, false);
             ExcelHelper.FillRange(cellRange, resultAddresses, null, false, true);
             ExcelGlobals.Application.ScreenUpdating = beforeUpdate;
@@ -955,7 +955,7 @@ namespace RenreLin.UI.UserControls
                                         functionStringCollection[rowIndex, btIndex + secuIndex] =
                                             FillCell(item2, secuCode, stockType, selectedQueryDate[n * reportCount + j], reportType);
                                     }
-                                    rowHeadRange = rowHeadRange.NextCell(Direct.下, 3);
+                                    rowHeadRange = rowHeadRange.NextCell(Direct.Down, 3);
                                     // Skips the three spacer rows InsertSheetRowHead adds after
                                     // each group. The increments here (one per heading, one per
                                     // child, three spacers) must match that method step for step,
@@ -1056,7 +1056,7 @@ namespace RenreLin.UI.UserControls
                                             FillCell(item2, secuCode, stockType, selectedQueryDate[i * banchOfSecu + j], reportType);
 
                                     }
-                                    rowHeadRange = rowHeadRange.NextCell(Direct.下, 3);
+                                    rowHeadRange = rowHeadRange.NextCell(Direct.Down, 3);
                                     // Skips the three spacer rows, matching InsertSheetRowHead.
                                     btIndex = btIndex + 3;
                                 }
@@ -1170,8 +1170,8 @@ namespace RenreLin.UI.UserControls
                     {
                         totalRows = totalRows + 1;
                         levelValueCollection.Add(string.Format("{0}-{1}", item.NodeShowName, item1.NodeShowName));
-                        firstLevelAdress.Add(rowHeadRange.NextCell(Direct.下, 1).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
-                        rowHeadRange = rowHeadRange.NextCell(Direct.下, 1);
+                        firstLevelAdress.Add(rowHeadRange.NextCell(Direct.Down, 1).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
+                        rowHeadRange = rowHeadRange.NextCell(Direct.Down, 1);
 
                         foreach (var item2 in item1.ChildrenNodes)
                         {
@@ -1180,23 +1180,23 @@ namespace RenreLin.UI.UserControls
                             // Bold leaves get the second-level style and the others get the third.
                             if (item2.IsBold)
                             {
-                                secondLevelAdress.Add(rowHeadRange.NextCell(Direct.下, 1).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
+                                secondLevelAdress.Add(rowHeadRange.NextCell(Direct.Down, 1).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
                             }
                             else
                             {
-                                thirdLevelAdress.Add(rowHeadRange.NextCell(Direct.下, 1).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
+                                thirdLevelAdress.Add(rowHeadRange.NextCell(Direct.Down, 1).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
                             }
-                            rowHeadRange = rowHeadRange.NextCell(Direct.下, 1);
+                            rowHeadRange = rowHeadRange.NextCell(Direct.Down, 1);
                         }
 
                         // Three empty spacer rows close each group and take the third-level style.
                         levelValueCollection.Add(string.Empty);
-                        thirdLevelAdress.Add(rowHeadRange.NextCell(Direct.下, 1).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
+                        thirdLevelAdress.Add(rowHeadRange.NextCell(Direct.Down, 1).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
                         levelValueCollection.Add(string.Empty);
-                        thirdLevelAdress.Add(rowHeadRange.NextCell(Direct.下, 2).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
+                        thirdLevelAdress.Add(rowHeadRange.NextCell(Direct.Down, 2).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
                         levelValueCollection.Add(string.Empty);
-                        thirdLevelAdress.Add(rowHeadRange.NextCell(Direct.下, 3).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
-                        rowHeadRange = rowHeadRange.NextCell(Direct.下, 3);
+                        thirdLevelAdress.Add(rowHeadRange.NextCell(Direct.Down, 3).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
+                        rowHeadRange = rowHeadRange.NextCell(Direct.Down, 3);
                         totalRows = totalRows + 3;
                     }
                 }
@@ -1208,8 +1208,8 @@ namespace RenreLin.UI.UserControls
                         {
                             totalRows = totalRows + 1;
                             levelValueCollection.Add(string.Format("{0}-{1}", item1.NodeShowName, item2.NodeShowName));
-                            firstLevelAdress.Add(rowHeadRange.NextCell(Direct.下, 1).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
-                            rowHeadRange = rowHeadRange.NextCell(Direct.下, 1);
+                            firstLevelAdress.Add(rowHeadRange.NextCell(Direct.Down, 1).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
+                            rowHeadRange = rowHeadRange.NextCell(Direct.Down, 1);
 
                             foreach (var item3 in item2.ChildrenNodes)
                             {
@@ -1217,21 +1217,21 @@ namespace RenreLin.UI.UserControls
                                 levelValueCollection.Add(item3.NodeShowName);
                                 if (item3.IsBold)
                                 {
-                                    secondLevelAdress.Add(rowHeadRange.NextCell(Direct.下, 1).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
+                                    secondLevelAdress.Add(rowHeadRange.NextCell(Direct.Down, 1).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
                                 }
                                 else
                                 {
-                                    thirdLevelAdress.Add(rowHeadRange.NextCell(Direct.下, 1).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
+                                    thirdLevelAdress.Add(rowHeadRange.NextCell(Direct.Down, 1).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
                                 }
-                                rowHeadRange = rowHeadRange.NextCell(Direct.下, 1);
+                                rowHeadRange = rowHeadRange.NextCell(Direct.Down, 1);
                             }
 
                             levelValueCollection.Add(string.Empty);
-                            thirdLevelAdress.Add(rowHeadRange.NextCell(Direct.下, 1).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
+                            thirdLevelAdress.Add(rowHeadRange.NextCell(Direct.Down, 1).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
                             levelValueCollection.Add(string.Empty);
-                            thirdLevelAdress.Add(rowHeadRange.NextCell(Direct.下, 2).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
+                            thirdLevelAdress.Add(rowHeadRange.NextCell(Direct.Down, 2).get_Address(false, false, XlReferenceStyle.xlA1, false, false));
                             levelValueCollection.Add(string.Empty);
-                            thirdLevelAdress.Add(rowHeadRange.NextCell(Direct.下, 3).get_Address(false, false, XlReferenceStyle.xlA1, false, false)); rowHeadRange = rowHeadRange.NextCell(Direct.下, 3);
+                            thirdLevelAdress.Add(rowHeadRange.NextCell(Direct.Down, 3).get_Address(false, false, XlReferenceStyle.xlA1, false, false)); rowHeadRange = rowHeadRange.NextCell(Direct.Down, 3);
                             totalRows = totalRows + 3;
                         }
                     }
@@ -1239,7 +1239,7 @@ namespace RenreLin.UI.UserControls
                 
             }
             Range labelRange = ExcelGlobals.CurrentWorkbook.Application.get_Range("A1");
-            Range labelRangeSecond = ExcelGlobals.CurrentWorkbook.Application.get_Range(labelRange.NextCell(Direct.下, 6), labelRange.NextCell(Direct.下, 6 + totalRows));
+            Range labelRangeSecond = ExcelGlobals.CurrentWorkbook.Application.get_Range(labelRange.NextCell(Direct.Down, 6), labelRange.NextCell(Direct.Down, 6 + totalRows));
             string[,] valueList = new string [totalRows,1];
             // levelValueCollection has one entry per row counted into totalRows.
             for (int i = 0; i < levelValueCollection.Count; i++)
@@ -1263,7 +1263,7 @@ namespace RenreLin.UI.UserControls
                 Range thirdLevelRange = ExcelHelper.GetRangeFromAddress(thirdLevelAdress);
                 RangeStylesOperator.SetRangeStyle(thirdLevelRange, RowTitleThirdlevelStyle);
             }
-            ExcelGlobals.CurrentWorkbook.Application.get_Range(labelRange.NextCell(Direct.下, 6), labelRange.NextCell(Direct.下, 6 + totalRows)).Columns.AutoFit();
+            ExcelGlobals.CurrentWorkbook.Application.get_Range(labelRange.NextCell(Direct.Down, 6), labelRange.NextCell(Direct.Down, 6 + totalRows)).Columns.AutoFit();
             
         }
         #endregion
@@ -1445,7 +1445,7 @@ namespace RenreLin.UI.UserControls
                     InitQueryDate(null);
                     ExcelGlobals.Application.ScreenUpdating = false;
                     Range firstRange = ExcelGlobals.CurrentWorkbook.Application.get_Range("A1");
-                    Range firstRow = firstRange.Application.get_Range(firstRange, firstRange.NextCell(Direct.下, 3));
+                    Range firstRow = firstRange.Application.get_Range(firstRange, firstRange.NextCell(Direct.Down, 3));
                     firstRow.FillRange(
                                 new object[,]
                             {
@@ -1455,16 +1455,16 @@ namespace RenreLin.UI.UserControls
                                 {"报表类型"}
                             });
 
-                    Range topTwoRow = ExcelGlobals.CurrentWorkbook.Application.get_Range(firstRange, firstRange.NextCell(Direct.下, 3));
+                    Range topTwoRow = ExcelGlobals.CurrentWorkbook.Application.get_Range(firstRange, firstRange.NextCell(Direct.Down, 3));
 
                     RangeStylesOperator.SetRangeStyle(topTwoRow, RowLefthead);
 
-                    RenreLin.Utils.ExcelGlobals.Application.get_Range("A1").NextCell(Direct.下, 4).NextCell(Direct.右, 1).Select();
+                    RenreLin.Utils.ExcelGlobals.Application.get_Range("A1").NextCell(Direct.Down, 4).NextCell(Direct.Right, 1).Select();
                     ExcelGlobals.Application.ActiveWindow.FreezePanes = true;
 
                     //    Insert selected index info
 
-                    rowHeadRange = firstRange.NextCell(Direct.下, 5);
+                    rowHeadRange = firstRange.NextCell(Direct.Down, 5);
 
                     InsertSheetRowHead();
 
@@ -1472,8 +1472,8 @@ namespace RenreLin.UI.UserControls
                     #region 配合公式部分
                     Range secuFirstRange = ExcelGlobals.CurrentWorkbook.Application.get_Range("B1");    //基础范围
                     Range secuCodeRange = secuFirstRange;
-                    Range secuNameRange = secuFirstRange.NextCell(Direct.下, 1);
-                    Range reportDateRange = secuFirstRange.NextCell(Direct.下, 2);
+                    Range secuNameRange = secuFirstRange.NextCell(Direct.Down, 1);
+                    Range reportDateRange = secuFirstRange.NextCell(Direct.Down, 2);
                     
                     string stockCode = secuCodeRange.get_Address(false, false, XlReferenceStyle.xlA1, false, false).Replace("$","");
                     RangeStylesOperator.SetRangeStyle(secuCodeRange, RowTitleCodeStyle);
@@ -1496,28 +1496,28 @@ namespace RenreLin.UI.UserControls
                         dtRange.NumberFormat = "yyyy-MM-dd";
                         RangeStylesOperator.SetRangeStyle(dtRange, RowTitleCodeStyle);
                         dtRange.FillRange(new object[,] { { dateTime } }, true);
-                        RangeStylesOperator.SetRangeStyle(dtRange.NextCell(Direct.下, 1), RowTitleSecondlevelStyle);
+                        RangeStylesOperator.SetRangeStyle(dtRange.NextCell(Direct.Down, 1), RowTitleSecondlevelStyle);
 
                         //报表类型
-                        dtRange.NextCell(Direct.下, 1).FillRange(
+                        dtRange.NextCell(Direct.Down, 1).FillRange(
                             new object[,]
                             {
                                 {selectedReportType}   //报表类型
                             });
-                        dtRange = dtRange.NextCell(Direct.右, 1);
+                        dtRange = dtRange.NextCell(Direct.Right, 1);
                     }
                     #endregion
                     ExcelGlobals.Application.ScreenUpdating = true;
 
 
                     //填充单元格
-                    Range cellRange = ExcelGlobals.CurrentWorkbook.Application.get_Range(secuFirstRange.NextCell(Direct.下, 5));
+                    Range cellRange = ExcelGlobals.CurrentWorkbook.Application.get_Range(secuFirstRange.NextCell(Direct.Down, 5));
 
                     ExcelGlobals.Application.Calculation = XlCalculation.xlCalculationManual;
                     bool beforeUpdate = ExcelGlobals.Application.ScreenUpdating;
                     ExcelGlobals.Application.ScreenUpdating = false;
                     string[,] resultAddresses = GetFunctionStringGroupByStockCode(selectedStockCodeAddress, selectedStockMarketType, selectedReportTypeInFunction, selectedDateTimeAddress);
-                    cellRange = ExcelGlobals.CurrentWorkbook.Application.get_Range(cellRange, cellRange.Application.get_Range(cellRange, cellRange.NextCell(Direct.下, resultAddresses.GetLength(0) - 1).NextCell(Direct.右, resultAddresses.GetLength(1) - 1)));
+                    cellRange = ExcelGlobals.CurrentWorkbook.Application.get_Range(cellRange, cellRange.Application.get_Range(cellRange, cellRange.NextCell(Direct.Down, resultAddresses.GetLength(0) - 1).NextCell(Direct.Right, resultAddresses.GetLength(1) - 1)));
                     cellRange = FormatRange(cellRange, false);
                     ExcelHelper.FillRange(cellRange, resultAddresses, null, false, true);
 
@@ -1576,7 +1576,7 @@ namespace RenreLin.UI.UserControls
             processForm.SetDisplayText("正在填充表头行头数据……");
             ExcelHelper.UpdateStatusBar(Messages.FinacialReprot_FilingTableHead);
             Range firstRange = ExcelGlobals.CurrentWorkbook.Application.get_Range("A1");
-            Range firstRow = firstRange.Application.get_Range(firstRange, firstRange.NextCell(Direct.下, 3));
+            Range firstRow = firstRange.Application.get_Range(firstRange, firstRange.NextCell(Direct.Down, 3));
             firstRow.FillRange(
                         new object[,]
                             {
@@ -1586,16 +1586,16 @@ namespace RenreLin.UI.UserControls
                                 {"报表类型"}
                             });
 
-            Range topTwoRow = ExcelGlobals.CurrentWorkbook.Application.get_Range(firstRange, firstRange.NextCell(Direct.下, 3));
+            Range topTwoRow = ExcelGlobals.CurrentWorkbook.Application.get_Range(firstRange, firstRange.NextCell(Direct.Down, 3));
 
             RangeStylesOperator.SetRangeStyle(topTwoRow, RowLefthead);
 
-            RenreLin.Utils.ExcelGlobals.Application.get_Range("A1").NextCell(Direct.下, 4).NextCell(Direct.右, 1).Select();
+            RenreLin.Utils.ExcelGlobals.Application.get_Range("A1").NextCell(Direct.Down, 4).NextCell(Direct.Right, 1).Select();
             ExcelGlobals.Application.ActiveWindow.FreezePanes = true;
 
             //    Insert selected index info
 
-            rowHeadRange = firstRange.NextCell(Direct.下, 5);
+            rowHeadRange = firstRange.NextCell(Direct.Down, 5);
 
             //获取报告日期
 
@@ -1611,8 +1611,8 @@ namespace RenreLin.UI.UserControls
 
             Range secuFirstRange = ExcelGlobals.CurrentWorkbook.Application.get_Range("B1");    //基础范围
             Range secuCodeRange = secuFirstRange;
-            Range secuNameRange = secuFirstRange.NextCell(Direct.下, 1);
-            Range reportDateRange = secuFirstRange.NextCell(Direct.下, 2);
+            Range secuNameRange = secuFirstRange.NextCell(Direct.Down, 1);
+            Range reportDateRange = secuFirstRange.NextCell(Direct.Down, 2);
 
 
             selectedStockCodeAddress.Clear();
@@ -1631,8 +1631,8 @@ namespace RenreLin.UI.UserControls
                     reportDateRange.NumberFormat = "yyyy-MM-dd";
                     RangeStylesOperator.SetRangeStyle(reportDateRange, RowTitleCodeStyle);
                     reportDateRange.FillRange(new object[,] { { reportDate } }, true);
-                    RangeStylesOperator.SetRangeStyle(reportDateRange.NextCell(Direct.下, 1), RowTitleSecondlevelStyle);
-                    reportDateRange.NextCell(Direct.下, 1).FillRange(
+                    RangeStylesOperator.SetRangeStyle(reportDateRange.NextCell(Direct.Down, 1), RowTitleSecondlevelStyle);
+                    reportDateRange.NextCell(Direct.Down, 1).FillRange(
                             new object[,]
                             {
                                 {selectedReportType}   //报表类型
@@ -1647,17 +1647,17 @@ namespace RenreLin.UI.UserControls
                     selectedStockCodeAddress.Add(stockCode);
                     selectedStockMarketType.Add(GetSecuType(secuCode, spSecuPool.SecuInfoContainMarketAndSecuType));
                     //每个报告参数循环证券代码
-                    reportDateRange = reportDateRange.NextCell(Direct.右, 1);
-                    secuCodeRange = secuCodeRange.NextCell(Direct.右, 1);
-                    secuNameRange = secuNameRange.NextCell(Direct.右, 1);
+                    reportDateRange = reportDateRange.NextCell(Direct.Right, 1);
+                    secuCodeRange = secuCodeRange.NextCell(Direct.Right, 1);
+                    secuNameRange = secuNameRange.NextCell(Direct.Right, 1);
                 }
 
                 //移动到下一个报告期
 
 
-                secuCodeRange = secuCodeRange.NextCell(Direct.右, 1);
-                secuNameRange = secuNameRange.NextCell(Direct.右, 1);
-                reportDateRange = reportDateRange.NextCell(Direct.右, 1);
+                secuCodeRange = secuCodeRange.NextCell(Direct.Right, 1);
+                secuNameRange = secuNameRange.NextCell(Direct.Right, 1);
+                reportDateRange = reportDateRange.NextCell(Direct.Right, 1);
             }
             #endregion
 
@@ -1668,7 +1668,7 @@ namespace RenreLin.UI.UserControls
 
             ExcelGlobals.Application.ScreenUpdating = true;
 
-            Range tableContentRange = secuCommonShet.Application.get_Range(secuFirstRange.NextCell(Direct.下, 5));
+            Range tableContentRange = secuCommonShet.Application.get_Range(secuFirstRange.NextCell(Direct.Down, 5));
 
             //填充单元格
             Range cellRange = ExcelGlobals.CurrentWorkbook.Application.get_Range(tableContentRange);
@@ -1678,7 +1678,7 @@ namespace RenreLin.UI.UserControls
             ExcelGlobals.Application.ScreenUpdating = false;
             // reportDates.Count lets the builder split the per-column lists into date groups.
             string[,] resultAddresses = GetFunctionStringGroupByReportDate(selectedStockCodeAddress, selectedStockMarketType,  selectedReportTypeInFunction, selectedDateTimeAddress,reportDates.Count);
-            cellRange = ExcelGlobals.CurrentWorkbook.Application.get_Range(cellRange, cellRange.Application.get_Range(cellRange, cellRange.NextCell(Direct.下, resultAddresses.GetLength(0) - 1).NextCell(Direct.右, resultAddresses.GetLength(1) - 1)));
+            cellRange = ExcelGlobals.CurrentWorkbook.Application.get_Range(cellRange, cellRange.Application.get_Range(cellRange, cellRange.NextCell(Direct.Down, resultAddresses.GetLength(0) - 1).NextCell(Direct.Right, resultAddresses.GetLength(1) - 1)));
             cellRange = FormatRange(cellRange, false);
             ExcelHelper.FillRange(cellRange, resultAddresses, null, false, true);
             ExcelGlobals.Application.ScreenUpdating = beforeUpdate;
@@ -1729,7 +1729,7 @@ namespace RenreLin.UI.UserControls
                 processForm.SetDisplayText("正在填充表头行头数据……");
                 ExcelHelper.UpdateStatusBar(Messages.FinacialReprot_FilingTableHead);
                 Range firstRange = ExcelGlobals.CurrentWorkbook.Application.get_Range("A1");
-                Range firstRow = firstRange.Application.get_Range(firstRange, firstRange.NextCell(Direct.下, 3));
+                Range firstRow = firstRange.Application.get_Range(firstRange, firstRange.NextCell(Direct.Down, 3));
                 firstRow.FillRange(
                             new object[,]
                                 {
@@ -1739,16 +1739,16 @@ namespace RenreLin.UI.UserControls
                                     {"报表类型"}
                                 });
 
-                Range topTwoRow = ExcelGlobals.CurrentWorkbook.Application.get_Range(firstRange, firstRange.NextCell(Direct.下, 3));
+                Range topTwoRow = ExcelGlobals.CurrentWorkbook.Application.get_Range(firstRange, firstRange.NextCell(Direct.Down, 3));
 
                 RangeStylesOperator.SetRangeStyle(topTwoRow, RowLefthead);
 
-                Utils.ExcelGlobals.Application.get_Range("A1").NextCell(Direct.下, 4).NextCell(Direct.右, 1).Select();
+                Utils.ExcelGlobals.Application.get_Range("A1").NextCell(Direct.Down, 4).NextCell(Direct.Right, 1).Select();
                 ExcelGlobals.Application.ActiveWindow.FreezePanes = true;
 
                 //    Insert selected index info
 
-                rowHeadRange = firstRange.NextCell(Direct.下, 5);
+                rowHeadRange = firstRange.NextCell(Direct.Down, 5);
 
                 //获取报告日期
 
@@ -1764,8 +1764,8 @@ namespace RenreLin.UI.UserControls
 
                 Range secuFirstRange = ExcelGlobals.CurrentWorkbook.Application.get_Range("B1");    //基础范围
                 Range secuCodeRange = secuFirstRange;
-                Range secuNameRange = secuFirstRange.NextCell(Direct.下, 1);
-                Range reportDateRange = secuFirstRange.NextCell(Direct.下, 2);
+                Range secuNameRange = secuFirstRange.NextCell(Direct.Down, 1);
+                Range reportDateRange = secuFirstRange.NextCell(Direct.Down, 2);
 
 
                 selectedStockCodeAddress.Clear();
@@ -1781,8 +1781,8 @@ namespace RenreLin.UI.UserControls
                         reportDateRange.NumberFormat = "yyyy-MM-dd";
                         RangeStylesOperator.SetRangeStyle(reportDateRange, RowTitleCodeStyle);
                         reportDateRange.FillRange(new object[,] { { reportDate } },true);
-                        RangeStylesOperator.SetRangeStyle(reportDateRange.NextCell(Direct.下, 1), RowTitleSecondlevelStyle);
-                        reportDateRange.NextCell(Direct.下, 1).FillRange(
+                        RangeStylesOperator.SetRangeStyle(reportDateRange.NextCell(Direct.Down, 1), RowTitleSecondlevelStyle);
+                        reportDateRange.NextCell(Direct.Down, 1).FillRange(
                                 new object[,]
                             {
                                 {selectedReportType}   //报表类型
@@ -1797,14 +1797,14 @@ namespace RenreLin.UI.UserControls
                         selectedStockCodeAddress.Add(stockCode);
                         selectedStockMarketType.Add(GetSecuType(secuCode, spSecuPool.SecuInfoContainMarketAndSecuType));
                         //每个报告参数循环证券代码
-                        reportDateRange = reportDateRange.NextCell(Direct.右, 1);
-                        secuCodeRange = secuCodeRange.NextCell(Direct.右, 1);
-                        secuNameRange = secuNameRange.NextCell(Direct.右, 1);
+                        reportDateRange = reportDateRange.NextCell(Direct.Right, 1);
+                        secuCodeRange = secuCodeRange.NextCell(Direct.Right, 1);
+                        secuNameRange = secuNameRange.NextCell(Direct.Right, 1);
                     }
                     //移动到下一个报告期
-                    secuCodeRange = secuCodeRange.NextCell(Direct.右, 1);
-                    secuNameRange = secuNameRange.NextCell(Direct.右, 1);
-                    reportDateRange = reportDateRange.NextCell(Direct.右, 1);
+                    secuCodeRange = secuCodeRange.NextCell(Direct.Right, 1);
+                    secuNameRange = secuNameRange.NextCell(Direct.Right, 1);
+                    reportDateRange = reportDateRange.NextCell(Direct.Right, 1);
                 }
                 #endregion
 
@@ -1815,7 +1815,7 @@ namespace RenreLin.UI.UserControls
 
                 ExcelGlobals.Application.ScreenUpdating = true;
 
-                Range tableContentRange = secuCommonShet.Application.get_Range(secuFirstRange.NextCell(Direct.下, 5));
+                Range tableContentRange = secuCommonShet.Application.get_Range(secuFirstRange.NextCell(Direct.Down, 5));
 
                 //填充单元格
                 Range cellRange = ExcelGlobals.CurrentWorkbook.Application.get_Range(tableContentRange);
@@ -1824,7 +1824,7 @@ namespace RenreLin.UI.UserControls
                 bool beforeUpdate = ExcelGlobals.Application.ScreenUpdating;
                 ExcelGlobals.Application.ScreenUpdating = false;
                 string[,] resultAddresses = GetFunctionStringGroupByReportDate(selectedStockCodeAddress, selectedStockMarketType, selectedReportTypeInFunction, selectedDateTimeAddress, reportDates.Count);
-                cellRange = ExcelGlobals.CurrentWorkbook.Application.get_Range(cellRange, cellRange.Application.get_Range(cellRange, cellRange.NextCell(Direct.下, resultAddresses.GetLength(0) - 1).NextCell(Direct.右, resultAddresses.GetLength(1) - 1)));
+                cellRange = ExcelGlobals.CurrentWorkbook.Application.get_Range(cellRange, cellRange.Application.get_Range(cellRange, cellRange.NextCell(Direct.Down, resultAddresses.GetLength(0) - 1).NextCell(Direct.Right, resultAddresses.GetLength(1) - 1)));
                 cellRange = FormatRange(cellRange, false);
                 ExcelHelper.FillRange(cellRange, resultAddresses, null, false, true);
                 ExcelGlobals.Application.ScreenUpdating = beforeUpdate;
@@ -1870,7 +1870,7 @@ namespace RenreLin.UI.UserControls
                 processForm.SetDisplayText("正在填充表头行头数据……");
                 ExcelHelper.UpdateStatusBar(Messages.FinacialReprot_FilingTableHead);
                 Range firstRange = ExcelGlobals.CurrentWorkbook.Application.get_Range("A1");
-                Range firstRow = firstRange.Application.get_Range(firstRange, firstRange.NextCell(Direct.下, 3));
+                Range firstRow = firstRange.Application.get_Range(firstRange, firstRange.NextCell(Direct.Down, 3));
                 firstRow.FillRange(
                             new object[,]
                                 {
@@ -1880,16 +1880,16 @@ namespace RenreLin.UI.UserControls
                                     {"报表类型"}
                                 });
 
-                Range topTwoRow = ExcelGlobals.CurrentWorkbook.Application.get_Range(firstRange, firstRange.NextCell(Direct.下, 3));
+                Range topTwoRow = ExcelGlobals.CurrentWorkbook.Application.get_Range(firstRange, firstRange.NextCell(Direct.Down, 3));
 
                 RangeStylesOperator.SetRangeStyle(topTwoRow, RowLefthead);
 
-                Utils.ExcelGlobals.Application.get_Range("A1").NextCell(Direct.下, 4).NextCell(Direct.右, 1).Select();
+                Utils.ExcelGlobals.Application.get_Range("A1").NextCell(Direct.Down, 4).NextCell(Direct.Right, 1).Select();
                 ExcelGlobals.Application.ActiveWindow.FreezePanes = true;
 
                 //    Insert selected index info
 
-                rowHeadRange = firstRange.NextCell(Direct.下, 5);
+                rowHeadRange = firstRange.NextCell(Direct.Down, 5);
 
                 //获取报告日期
 
@@ -1905,8 +1905,8 @@ namespace RenreLin.UI.UserControls
 
                 Range secuFirstRange = ExcelGlobals.CurrentWorkbook.Application.get_Range("B1");    //基础范围
                 Range secuCodeRange = secuFirstRange;
-                Range secuNameRange = secuFirstRange.NextCell(Direct.下, 1);
-                Range reportDateRange = secuFirstRange.NextCell(Direct.下, 2);
+                Range secuNameRange = secuFirstRange.NextCell(Direct.Down, 1);
+                Range reportDateRange = secuFirstRange.NextCell(Direct.Down, 2);
 
 
                 selectedStockCodeAddress.Clear();
@@ -1935,20 +1935,20 @@ namespace RenreLin.UI.UserControls
                         dtRange.NumberFormat = "yyyy-MM-dd";
                         RangeStylesOperator.SetRangeStyle(dtRange, RowTitleCodeStyle);
                         dtRange.FillRange(new object[,] { { reportDate } }, true);
-                        RangeStylesOperator.SetRangeStyle(dtRange.NextCell(Direct.下, 1), RowTitleSecondlevelStyle);
+                        RangeStylesOperator.SetRangeStyle(dtRange.NextCell(Direct.Down, 1), RowTitleSecondlevelStyle);
 
                         //报表类型
-                        dtRange.NextCell(Direct.下, 1).FillRange(
+                        dtRange.NextCell(Direct.Down, 1).FillRange(
                             new object[,]
                             {
                                 {selectedReportType}   //报表类型
                             });
-                        dtRange = dtRange.NextCell(Direct.右, 1);
+                        dtRange = dtRange.NextCell(Direct.Right, 1);
                     }
                     // Skips this security's date columns plus one blank column.
-                    secuCodeRange = secuCodeRange.NextCell(Direct.右, reportDates.Count + 1);
-                    secuNameRange = secuNameRange.NextCell(Direct.右, reportDates.Count + 1);
-                    reportDateRange = reportDateRange.NextCell(Direct.右, reportDates.Count + 1);
+                    secuCodeRange = secuCodeRange.NextCell(Direct.Right, reportDates.Count + 1);
+                    secuNameRange = secuNameRange.NextCell(Direct.Right, reportDates.Count + 1);
+                    reportDateRange = reportDateRange.NextCell(Direct.Right, reportDates.Count + 1);
                 }
                 #endregion
 
@@ -1959,7 +1959,7 @@ namespace RenreLin.UI.UserControls
 
                 ExcelGlobals.Application.ScreenUpdating = true;
 
-                Range tableContentRange = secuCommonShet.Application.get_Range(secuFirstRange.NextCell(Direct.下, 5));
+                Range tableContentRange = secuCommonShet.Application.get_Range(secuFirstRange.NextCell(Direct.Down, 5));
 
                 //填充单元格
                 Range cellRange = ExcelGlobals.CurrentWorkbook.Application.get_Range(tableContentRange);
@@ -1968,7 +1968,7 @@ namespace RenreLin.UI.UserControls
                 bool beforeUpdate = ExcelGlobals.Application.ScreenUpdating;
                 ExcelGlobals.Application.ScreenUpdating = false;
                 string[,] resultAddresses = GetFunctionStringGroupByStockCode(selectedStockCodeAddress,selectedStockMarketType, selectedReportTypeInFunction, selectedDateTimeAddress);
-                cellRange = ExcelGlobals.CurrentWorkbook.Application.get_Range(cellRange, cellRange.Application.get_Range(cellRange, cellRange.NextCell(Direct.下, resultAddresses.GetLength(0) - 1).NextCell(Direct.右, resultAddresses.GetLength(1) - 1)));
+                cellRange = ExcelGlobals.CurrentWorkbook.Application.get_Range(cellRange, cellRange.Application.get_Range(cellRange, cellRange.NextCell(Direct.Down, resultAddresses.GetLength(0) - 1).NextCell(Direct.Right, resultAddresses.GetLength(1) - 1)));
                 cellRange = FormatRange(cellRange, false);
                 ExcelHelper.FillRange(cellRange, resultAddresses, null, false, true);
                 ExcelGlobals.Application.ScreenUpdating = beforeUpdate;

@@ -13,11 +13,7 @@ using DevExpress.XtraTreeList.Nodes;
 
 using CyteRio = Microsoft.Office.Interop.Excel;
 using BrisaTia.Entity.FunctionLib;
-using BrisaTia.Globals;
-using GalraNix.Extensions;
 using GalraNix.Globals;
-using RenreLin.ExcelInterop;
-using BrisaTia.Extensions;
 using GaldaLix.OfficeData.DatabaseBLL;
 using DevExpress.XtraTreeList.Nodes;
 using RenreLin.UI.Forms;

@@ -7,11 +7,9 @@ using GaldaLix.ComponentUI.UserControls;
 using GalraNix.Helper;
 using PriroVel;
 using System.Data;
-using TalreRo.DataManager;
 using RenreLin.OfficeData;
 using GalraNix.Const;
 using RenreLin.Utils;
-using GaldaLix.Utils;
 
 namespace RenreLin.UI.UserControls
 {
@@ -83,9 +81,9 @@ namespace RenreLin.UI.UserControls
                 spSecuPool.InsertEvent += new EventHandler(spSecuPool_InsertEvent);
 
                 // Scrolls back to the top after ExpandAll while keeping the horizontal position.
-                WindowsAPI.SetTreeViewScrollPos(
+                RenreLin.Utils.WindowsAPI.SetTreeViewScrollPos(
                     threeStateOfficeTree1,
-                    new Point(WindowsAPI.GetTreeViewScrollPos(threeStateOfficeTree1).X, 0));
+                    new Point(RenreLin.Utils.WindowsAPI.GetTreeViewScrollPos(threeStateOfficeTree1).X, 0));
 
             }
             catch (Exception ex) {

@@ -12,10 +12,7 @@ using Microsoft.Win32;
 using System.Xml;
 using Microsoft.Office.Interop.Excel;
 using WellaNia.XtraEditors;
-using TorroVan.BlockBusiness;
 using TorroVan.BlockTreeList;
-using TorroVan.BlockStructurTreeList;
-using TorroVan.BlockPortfolioTreeList;
 using RenreLin.ST;
 using TalreRo.SpecialEntity.Entity;
 using GalraNix.Helper;
@@ -30,7 +27,6 @@ using CyriTo;
 using TalreRo.Data;
 using TalreRo.BaseControls;
 using TalreRo.Entity;
-using TalreRo.Util;
 
 namespace RenreLin.UI.UserControls
 {

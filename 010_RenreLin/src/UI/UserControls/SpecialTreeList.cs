@@ -4,10 +4,7 @@ using System.Windows.Forms;
 
 using TalreRo.Utrol;
 using DevExpress.XtraTreeList;
-using TalreRo.DataInfo;
 using CyriTo;
-using TalreRo.Result;
-using CalneLia;
 
 namespace RenreLin.UI.UserControls
 {

@@ -12,10 +12,12 @@ namespace RenreLin.Functions.IndicatorCls
     /// <summary>
     /// Computes a value from an indicator expression string.
     /// </summary>
+#if DUPLICATE_OF_010 // ICalculator is built from 010's ICalculator.cs
     interface ICalculator
     {
         object GetValue(string IndicatorExpress);
     }
+#endif
 
     /// <summary>
     /// Ways to estimate EPS or BPS: consensus, historical, or user-defined.

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using RenreLin.Matlab.MathFunctions;
 
 namespace RenreLin.Matlab.MatlabDepot
 {
@@ -163,7 +162,7 @@ namespace RenreLin.Matlab.MatlabDepot
         /// Returns the number of days in the coupon period that contains Settle, one value per
         /// bond.
         /// </summary>
-        public List<double> cpnpersz(object[] param)
+        public List<double> cpnpersz(params object[] param)
         {
             if (param.Length < 2)
             {
@@ -720,7 +719,7 @@ namespace RenreLin.Matlab.MatlabDepot
         /// Days between D1 and D2 under param[2] as the basis. D1 and D2 may be DateTime or serial
         /// doubles. param[2] must exist; bases outside 0 to 12 return 0.
         /// </summary>
-        public double daysdif(object[] param)
+        public double daysdif(params object[] param)
         {
             if (param.Length < 2)
             {
@@ -1680,7 +1679,7 @@ namespace RenreLin.Matlab.MatlabDepot
         /// Basis, EndMonthRule, IssueDate, FirstCouponDate, LastCouponDate, StartDate, Face. It
         /// returns a Hashtable of per-bond arrays keyed by those names.
         /// </summary>
-        public Hashtable Instargbond(object[] param)
+        public Hashtable Instargbond(params object[] param)
         {
             #region check param is valid
 
@@ -2702,7 +2701,7 @@ namespace RenreLin.Matlab.MatlabDepot
         /// Year fraction between two dates under Basis 0 to 12, with basis 0 as the default. Both
         /// dates must convert to DateTime.
         /// </summary>
-        public double Yearfrac(object[] param)
+        public double Yearfrac(params object[] param)
         {
             if (param.Length < 2)
             {

@@ -5,11 +5,8 @@ using GalraNix.Globals;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
-using GalraNix.Function;
 using RenreLin.UI.Forms;
 using GaldaLix.OfficeData.DatabaseBLL;
-using EmOfficeInterface.FunctionLib;
-using EmOfficeInterface.OfficeCallToExternal;
 
 namespace RenreLin.UI.Forms
 {
@@ -34,11 +31,9 @@ namespace RenreLin.UI.Forms
     }
 }
 
+#if DUPLICATE_OF_010 // FunctionsWizard is built from 010's UI/UserControls/FunctionsWizard.cs
 namespace RenreLin.UI.UserControls
 {
-    using BrisaTia.Entity.Function;
-    using BrisaTia.Entity.Govern;
-    using BrisaTia.Function;
     /// <summary>
     /// 金融函数对话框组件
     /// </summary>
@@ -535,3 +530,5 @@ namespace RenreLin.UI.UserControls
         }
     }
 }
+
+#endif

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using GalraNix.Common;
 using GaldaLix;
 using GaldaLix.OfficeData;
 using GaldaLix.OfficeData.DatabaseBLL;
 using GalraNix.Helper;
-using BrisaTia.Utility;
 using Microsoft.Office.Interop.Excel;
 using RenreLin.Utils;
 using System.Data;

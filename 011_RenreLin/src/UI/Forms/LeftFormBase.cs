@@ -67,7 +67,7 @@ namespace RenreLin.UI.Forms
         // 获取窗体图标
         private static Icon GetFormIcon()
         {
-            string iconFilePath = System.IO.Path.Combine(Singleton<PathHelper>.Instance.RootImagePath, @"Shell\favicon.ico");
+            string iconFilePath = System.IO.Path.Combine(GalraNix.Entity.Singleton<PathHelper>.Instance.RootImagePath, @"Shell\favicon.ico");
             if (!System.IO.File.Exists(iconFilePath))
             {
                 // A missing icon file leaves the form with the default icon instead of throwing.
@@ -78,10 +78,10 @@ namespace RenreLin.UI.Forms
 
         private static void ChangePosition(int _FormWidth)
         {
-            WindowsAPI.FormLeftMargin((IntPtr)ExcelGlobals.Application.Hwnd, _FormWidth);
+            RenreLin.Utils.WindowsAPI.FormLeftMargin((IntPtr)ExcelGlobals.Application.Hwnd, _FormWidth);
             // Placed one pixel inside the working area's top-left corner, at the full working-area
             // height.
-            WindowsAPI.SetFormPositionAndSize(_leftFormBase.Handle, _FormWidth, rectangle.Height, rectangle.X + 1, rectangle.Y + 1);
+            RenreLin.Utils.WindowsAPI.SetFormPositionAndSize(_leftFormBase.Handle, _FormWidth, rectangle.Height, rectangle.X + 1, rectangle.Y + 1);
             Excel.XlWindowState ps = ExcelGlobals.Application.WindowState;
         }
 
@@ -119,7 +119,7 @@ namespace RenreLin.UI.Forms
             // spreadsheet's left margin is reset to 0 so it reclaims the space.
             e.Cancel = true;
             this.Hide();
-            WindowsAPI.FormLeftMargin((IntPtr)ExcelGlobals.Application.Hwnd, 0);
+            RenreLin.Utils.WindowsAPI.FormLeftMargin((IntPtr)ExcelGlobals.Application.Hwnd, 0);
         }
 
         protected override void WndProc(ref Message m)
@@ -211,6 +211,7 @@ namespace RenreLin.UI.Forms
         #endregion
     }
 
+#if DUPLICATE_OF_010 // RECT is built from 010's UI/Forms/RECT.cs
     [StructLayout(LayoutKind.Sequential)]
     public struct RECT
     {
@@ -227,4 +228,5 @@ namespace RenreLin.UI.Forms
             Bottom = _bottom;
         }
     }
+#endif
 }
