@@ -9,7 +9,8 @@ namespace GaldaLix.ComponentUI.UserControls
     {
         public enum TriStateStyles
         {
-            Standard
+            Standard,
+            ActionCategoryTriState
         }
 
         private bool updating;

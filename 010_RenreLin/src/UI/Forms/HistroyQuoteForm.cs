@@ -248,10 +248,10 @@ namespace RenreLin.UI.Forms
                 importBK = new ImportByManualControl();
             }
             List<BlockTreeListCategory> categorys = new List<BlockTreeListCategory>();
-            categorys.Add(BlockTreeListCategory.CustomerBK);
-            categorys.Add(BlockTreeListCategory.DevelopCountryStockIndex);
-            categorys.Add(BlockTreeListCategory.SSEAnd3SAndCSIAndShenWan);
-            categorys.Add(BlockTreeListCategory.Block);
+            categorys.Add(BlockTreeListCategory.STOCK);
+            categorys.Add(BlockTreeListCategory.WORLDWIDESTOCK);
+            categorys.Add(BlockTreeListCategory.INDUSTRY);
+            categorys.Add(BlockTreeListCategory.BLOCK);
             importBK.LstBlockTreeListCategoryCodes = categorys;
             //设置WindowsForm界面中，“确定”信号量的可视状态
             importBK.VisibleOKAndClose = false;
@@ -1019,7 +1019,7 @@ namespace RenreLin.UI.Forms
                 // Widen the anchor cell to exactly the array's size: NextCell moves rows - 1 down
                 // and columns - 1 right. A 5 × 4 array written from A1 fills A1:D5.
                 rng = rng.Application.get_Range(rng, ExcelHelper.NextCell(ExcelHelper.NextCell(rng, Direct.Down, resultArray.GetLength(0) - 1), Direct.Right, resultArray.GetLength(1) - 1));
-                ExcelStockHelper.FormatRange(rng);
+                ExcelStockHelper.FormatRange(rng, false, false);
                 ExcelHelper.FillRange(rng, resultArray);
 
 

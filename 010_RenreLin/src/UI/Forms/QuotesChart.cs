@@ -1896,10 +1896,10 @@ namespace RenreLin.UI.Forms
             // securitiesPool1
             // 
             this.securitiesPool1.BlockCategoryList = null;
-            this.securitiesPool1.LoadSecuType = GaldaLix.ComponentUI.UserControls.SecuAsstLoadType.WholeShares;
+            this.securitiesPool1.LoadSecuType = GaldaLix.ComponentUI.UserControls.SecuAsstLoadType.全部证券;
             this.securitiesPool1.Location = new System.Drawing.Point(6, 31);
             this.securitiesPool1.Margin = new System.Windows.Forms.Padding(0);
-            this.securitiesPool1.ModuleSectorCategorys = GaldaLix.ComponentUI.UserControls.SectorCategorys.SelfSector;
+            this.securitiesPool1.ModuleSectorCategorys = GaldaLix.ComponentUI.UserControls.SectorCategorys.scDefined;
             this.securitiesPool1.Name = "securitiesPool1";
             this.securitiesPool1.OpenFlag = false;
             this.securitiesPool1.SecurityForm = null;
@@ -2525,10 +2525,10 @@ namespace RenreLin.UI.Forms
             // securitiesPool2
             // 
             this.securitiesPool2.BlockCategoryList = null;
-            this.securitiesPool2.LoadSecuType = GaldaLix.ComponentUI.UserControls.SecuAsstLoadType.Block;
+            this.securitiesPool2.LoadSecuType = GaldaLix.ComponentUI.UserControls.SecuAsstLoadType.指数;
             this.securitiesPool2.Location = new System.Drawing.Point(0, 64);
             this.securitiesPool2.Margin = new System.Windows.Forms.Padding(0);
-            this.securitiesPool2.ModuleSectorCategorys = GaldaLix.ComponentUI.UserControls.SectorCategorys.SelfSector;
+            this.securitiesPool2.ModuleSectorCategorys = GaldaLix.ComponentUI.UserControls.SectorCategorys.scDefined;
             this.securitiesPool2.Name = "securitiesPool2";
             this.securitiesPool2.OpenFlag = false;
             this.securitiesPool2.SecurityForm = null;

@@ -164,10 +164,10 @@ namespace RenreLin.UI.UserControls
             // 
             this.spSecuPool.BlockCategoryList = null;
             this.spSecuPool.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.spSecuPool.LoadSecuType = GaldaLix.ComponentUI.UserControls.SecuAsstLoadType.StockAndBond;
+            this.spSecuPool.LoadSecuType = GaldaLix.ComponentUI.UserControls.SecuAsstLoadType.沪深股票债券;
             this.spSecuPool.Location = new System.Drawing.Point(3, 17);
             this.spSecuPool.Margin = new System.Windows.Forms.Padding(0);
-            this.spSecuPool.ModuleSectorCategorys = GaldaLix.ComponentUI.UserControls.SectorCategorys.FinancialReport;
+            this.spSecuPool.ModuleSectorCategorys = GaldaLix.ComponentUI.UserControls.SectorCategorys.scStcok;
             this.spSecuPool.Name = "spSecuPool";
             this.spSecuPool.OpenFlag = false;
             this.spSecuPool.SecurityForm = null;

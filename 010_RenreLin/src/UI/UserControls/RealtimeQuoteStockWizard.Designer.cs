@@ -98,10 +98,10 @@ namespace RenreLin.UI.UserControls
             // 
             // spSecuPool
             // 
-            this.spSecuPool.LoadSecuType = GaldaLix.ComponentUI.UserControls.SecuAsstLoadType.Stock;
+            this.spSecuPool.LoadSecuType = GaldaLix.ComponentUI.UserControls.SecuAsstLoadType.沪深股票;
             this.spSecuPool.Location = new System.Drawing.Point(3, 21);
             this.spSecuPool.Margin = new System.Windows.Forms.Padding(0);
-            this.spSecuPool.ModuleSectorCategorys = GaldaLix.ComponentUI.UserControls.SectorCategorys.Null;
+            this.spSecuPool.ModuleSectorCategorys = GaldaLix.ComponentUI.UserControls.SectorCategorys.scAll;
             this.spSecuPool.Name = "spSecuPool";
             this.spSecuPool.OpenFlag = false;
             this.spSecuPool.SecurityForm = null;
