@@ -13,7 +13,6 @@ using GalraNix.Const;
 using GalraNix.Entity;
 using GalraNix.Helper;
 using GalraNix.Manager;
-using CyriTo.DraviNix.Event;
 using DraviNix;
 using System.Diagnostics;
 
@@ -333,10 +332,10 @@ namespace IxtaLio
                 mulitReqDict[QuoteInterfaceType.债券] = new List<RTDRequest>();
                 mulitReqDict[QuoteInterfaceType.基金] = new List<RTDRequest>();
                 mulitReqDict[QuoteInterfaceType.指数] = new List<RTDRequest>();
-                List<Security> lstSecuInfo = args.LstSecurityInfos;
+                List<LanraVel.Security> lstSecuInfo = args.LstSecurityInfos;
                 {
                     List<RTDRequest> list;
-                    foreach (Security security in lstSecuInfo)
+                    foreach (LanraVel.Security security in lstSecuInfo)
                     {
                         if (security == null || security.EmCode == null)
                         {
@@ -898,10 +897,10 @@ namespace IxtaLio
                 {
                     Thread.Sleep(500);
 
-                    // A user with cached data who is not in offline mode is logged on first, so
+                    // A user who is not logged in (and was not refused) is logged on first, so
                     // polling can move to online mode.
-                    if (UserManager.UserState == LoginStatues.有缓存数据 &&
-                        UserManager.UserState != LoginStatues.离线模式)
+                    if (UserManager.UserState == LoginStatues.NotLogined &&
+                        UserManager.UserState != LoginStatues.RefusedLogin)
                     {
                         UserManager.LoginOn();
                     }
@@ -910,7 +909,7 @@ namespace IxtaLio
 
                     // Offline polling blocks here until a login, a start or terminate, or a quote
                     // response sets the event.
-                    if (UserManager.UserState != LoginStatues.在线模式)
+                    if (UserManager.UserState != LoginStatues.AlreadyLogined)
                     {
                         _auotReset.WaitOne();
                     }

@@ -4,6 +4,7 @@
 //   --time     the minute of today (the last trade date of the data) the replay starts at (default 1000)
 //   --step     milliseconds per replayed minute (default 3000; 0 = the clock stands still)
 //   --data     the quote data folder (default <exe folder>/stubdata/quote, or EM_STUB_DATA/quote)
+//   --http     where the HTTP quote service listens (default 127.0.0.1:18521, the address in the Excel add-in's HttpQuoteConfig.json)
 using System;
 using System.Threading;
 
@@ -17,6 +18,7 @@ namespace QuoteServer
             string dir = MarketData.DefaultDir;
             int time = 1000;
             int step = 3000;
+            string http = "127.0.0.1:18521";
             for (int i = 0; i < args.Length; i++)
             {
                 switch (args[i])
@@ -24,6 +26,7 @@ namespace QuoteServer
                     case "--time": time = int.Parse(args[++i]); break;
                     case "--step": step = int.Parse(args[++i]); break;
                     case "--data": dir = args[++i]; break;
+                    case "--http": http = args[++i]; break;
                     default: address = args[i]; break;
                 }
             }
@@ -35,8 +38,10 @@ namespace QuoteServer
             }
             MarketData data = MarketData.Load(dir);
             using (Server server = new Server(data, point, step))
+            using (HttpQuote httpQuote = new HttpQuote(server.Market))
             {
                 int port = server.Listen(address);
+                Console.WriteLine("HTTP quote stand-in on {0}:{1}", http.Split(':')[0], httpQuote.Listen(http));
                 Console.WriteLine("quote stand-in on {0}:{1}, {2} securities, today {3} from {4:0000}", address.Split(':')[0], port, data.Securities.Count, data.Today, time);
                 Thread.Sleep(Timeout.Infinite);
             }
