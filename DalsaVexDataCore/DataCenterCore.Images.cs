@@ -161,7 +161,6 @@ namespace DalsaVexDataCore
         public Image TopBannerLeftArrow { get { return Placeholder("TopBannerLeftArrow"); } }
         public Image TopBannerLeftArrowMouseDown { get { return Placeholder("TopBannerLeftArrowMouseDown"); } }
         public Image TopBannerLeftArrowMouseOn { get { return Placeholder("TopBannerLeftArrowMouseOn"); } }
-        public Image TopBannerMenu { get { return Placeholder("TopBannerMenu"); } }
         public Image TopBannerMenuExpand { get { return Placeholder("TopBannerMenuExpand"); } }
         public Image TopBannerMenuExpandOn { get { return Placeholder("TopBannerMenuExpandOn"); } }
         public Image TopBannerRemoveUserStock { get { return Placeholder("TopBannerRemoveUserStock"); } }

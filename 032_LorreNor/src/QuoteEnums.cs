@@ -56,6 +56,7 @@ namespace LorreNor
         ConvertBondNewDetail = 7082,
         NonConvertBondDetail = 7083,
         OSFuturesLMEDeal = 7084,
+        DepthAnalyse = 7085,    //深度分析（财务比率、股东户数、盈利走势）
     }
 
     /// <summary>

@@ -331,7 +331,7 @@ namespace AlnoRa
                     return true;
                 case Keys.F9:
                     string url = string.Empty;
-                    string guid = F9Uitlity.GetPath(Code, ref url);
+                    string guid = F9Uitlity.GetPath(Code, out url);
                     if (!string.IsNullOrEmpty(guid))
                         AppControlBase.OpenPage(url, guid, false);
                     // F9 is reported as handled even when no page is found.

@@ -123,12 +123,14 @@ namespace AlnoRa
       case "quotestockview":
        viewControl = new QuoteStockContainerView();
        break;
+#if SOLVEZA_REPORTGRIDS // 行情首页和报价页要 SolveZa 的报表（issue SolveZa 2/2）
       case "quotemainview":
        viewControl = new QuoteMainView();
        break;
       case "quotereportformview_v2":
        viewControl = new QuoteReportsView_V2();
        break;
+#endif
       case "newslistview":
        viewControl = new QuoteNewsListView();
        break;

@@ -674,6 +674,7 @@ namespace SolveZa.Controls
                     case "test":
                         control = new CommonControls.TestControlBase();
                         break;
+#if SOLVEZA_REPORTGRIDS // 基金持仓、成分、期权关联等页签要 SimpleReportForm/ReportForm 的报表（issue SolveZa 2/2）
                     case "heavestock":
                         control = new SimpleReportForm.FundHeaveStockReport();
                         break;
@@ -697,6 +698,7 @@ namespace SolveZa.Controls
                         control = new SimpleReportForm.StockOwnerBlock();
                         break;
 
+#endif
                     case "transaction":
                         control = new Transactions.TransactionContainer();
                         break;
@@ -704,6 +706,7 @@ namespace SolveZa.Controls
                     case "orderqueue":
                         control = new OrderQueue.OrderQueueContainer();
                         break;
+#if SOLVEZA_REPORTGRIDS // 基金持仓、成分、期权关联等页签要 SimpleReportForm/ReportForm 的报表（issue SolveZa 2/2）
                     case "indexelement":
                         control = new SolveZa.SimpleReportForm.IndexElement();
                         break;
@@ -719,6 +722,7 @@ namespace SolveZa.Controls
                     case "optionRelationStock":
                         control = new SimpleReportForm.OptionRelationStock();
                         break;
+#endif
                     default:
                         break;
                 }

@@ -7,7 +7,6 @@ namespace SolveZa.InfoPanel
 
     using LorreNor;
     using SolveZa.Base;
-    using SolveZa.Common;
     using SolveZa.Service;
 
     using EmQTCP;

@@ -366,6 +366,12 @@ namespace SolveZa.KlineTinyComponent
             InvalidateAll();
         }
 
+        /// <summary>下次取数当作换了代码：清掉本地 K 线，重取历史</summary>
+        public void SetCodeChangeData()
+        {
+            ResetWindow();
+        }
+
         #endregion
     }
 }
