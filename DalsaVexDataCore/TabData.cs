@@ -8,5 +8,16 @@ namespace DalsaVexDataIO
         public string Id;
         public string Name;
         public int Index;
+
+        public TabData()
+        {
+        }
+
+        public TabData(int index, string id, string name)
+        {
+            Index = index;
+            Id = id;
+            Name = name;
+        }
     }
 }

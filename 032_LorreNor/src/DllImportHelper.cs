@@ -149,6 +149,7 @@ namespace LorreNor
             SetFieldData(code, FieldIndex.FIELD_TRADING_CODE, shortCode);
             SetFieldData(code, FieldIndex.Name, name);
             SetFieldData(code, FieldIndex.StockName, name);
+            SetFieldData(code, FieldIndex.StockCode, emCode);
             SetFieldData(code, FieldIndex.MarketType, typeCode);
             if (!string.IsNullOrEmpty(emCode))
             {

@@ -227,6 +227,9 @@ namespace LorreNor
         public FieldIndex BindIndex;
         /// <summary>列宽</summary>
         public int Width;
+        /// <summary>值的类型名（Single、Double、Int32 ...）与导出类型名</summary>
+        public string DataTypeStr;
+        public string ExportTypeStr;
 
         public override void SaveState(IMemento memento)
         {
@@ -244,6 +247,8 @@ namespace LorreNor
             BindIndex = Enum.TryParse(memento.GetString("BindIndex"), out field) ? field : FieldIndex.Na;
             int width;
             Width = int.TryParse(memento.GetString("Width"), out width) ? width : 80;
+            DataTypeStr = memento.GetString("DataType") ?? "String";
+            ExportTypeStr = memento.GetString("ExportType") ?? DataTypeStr;
         }
     }
 
@@ -304,5 +309,30 @@ namespace LorreNor
         public bool Frozen;
         /// <summary>列宽</summary>
         public int Width;
+        /// <summary>显示格式名（ReadFieldInfo / ReportFieldFormat.xml 的字段名）</summary>
+        public string Format;
+        /// <summary>列的像素宽度；WidthPx 大于 0 时为占表宽的百分数</summary>
+        public int ColumnWidth;
+        public int WidthPx;
+        public int ColumnHeight;
+        public int SubColumnsHeight;
+        public bool Display = true;
+        public bool Split;
+        public bool CanOrder = true;
+        public bool CanWidthChange = true;
+        public bool ExportFlag = true;
+        public bool ShowTip;
+        public bool CheckNull;
+        public string HelpButtonID;
+        public System.Drawing.StringAlignment Align = System.Drawing.StringAlignment.Far;
+        public System.Drawing.StringAlignment VAlign = System.Drawing.StringAlignment.Center;
+        /// <summary>表头左上角与左下角（绘制时定位）</summary>
+        public System.Drawing.Point HeadLocation;
+        public System.Drawing.Point BottomLocation;
+        public List<GridColumn> SubColumns = new List<GridColumn>();
+        public ReportField ReportFieldConfig;
+        public bool ContainSubColumns { get { return SubColumns != null && SubColumns.Count > 0; } }
+        /// <summary>导出列的类型（由字段配置的导出类型名得出）</summary>
+        public Type ExportType { get { Type t = ReportFieldConfig == null ? null : Type.GetType("System." + ReportFieldConfig.ExportTypeStr); return t ?? typeof(string); } }
     }
 }

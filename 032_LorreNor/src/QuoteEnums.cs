@@ -56,6 +56,23 @@ namespace LorreNor
         ConvertBondNewDetail = 7082,
         NonConvertBondDetail = 7083,
         OSFuturesLMEDeal = 7084,
+        // 报表网格：按板块（ID）或按代码列表（Custom）取报价、DDE、资金流、增减仓、盈利预测、财务字段
+        CustomReport = 7090,
+        DDEReport = 7091,
+        CustomDDEReport = 7092,
+        CapitalFlowReport = 7093,
+        CustomCapitalFlowReport = 7094,
+        NetInFlowReport = 7095,
+        CustomNetInFlowReport = 7096,
+        ProfitForecastReport = 7097,
+        CustomProfitForecastReport = 7098,
+        FinanceReport = 7099,
+        CustomFinanceStockReport = 7100,
+        StockPriceRatio = 7101,
+        RankOrg = 7102,
+        NetInflowRank = 7103,
+        FundManager = 7104,
+        FinanceManager = 7105,
     }
 
     /// <summary>
@@ -140,6 +157,11 @@ namespace LorreNor
         Weibi = 2037,
         UpLimit = 2038,
         DownLimit = 2039,
+        // 资金流、增减仓、财务与比价报表的字段
+        MainNetFlow = 2040, SuperNetInFlow = 2041, BigNetInFlow = 2042, MidNetInFlow = 2043, SmallNetInFlow = 2044,
+        ZengCangRange = 2045, DayInFlow = 2046, DayInFlow3 = 2047, DayInFlow5 = 2048, DayInFlow10 = 2049,
+        MGSY = 2050, MGJZC = 2051, ROE = 2052, JLR = 2053,
+        AB_PremiumRate = 2054, AB_StockPriceRatio = 2055, AH_PremiumRate = 2056, AH_StockPriceRatio = 2057,
     }
 
     /// <summary>
@@ -1199,6 +1221,8 @@ namespace LorreNor
         Asc = 0,
         Descend = 1,
         Null = 2,
+        // 报表各处沿用的写法：StorDown/RISE 为升序（↑），StorUp/DROP 为降序（↓）
+        ASC = Asc, DESC = Descend, Desc = Descend, None = Null, StorDown = Asc, StorUp = Descend, RISE = Asc, DROP = Descend, ORIGINAL = Null,
     }
 
     /// <summary>

@@ -278,5 +278,11 @@ namespace LorreNor
             }
             return typeof(SecurityAttribute).Assembly.GetType(request.Namespace + ".Res" + request.Name.Substring(3), false);
         }
+
+        /// <summary>是否系统市场或板块（非空、不是自选股 ".U" 板块）</summary>
+        public static bool CheckMarketOrSector(string sectorId)
+        {
+            return !string.IsNullOrEmpty(sectorId) && !sectorId.EndsWith(".U", StringComparison.OrdinalIgnoreCase);
+        }
     }
 }

@@ -792,7 +792,7 @@ namespace SolveZa.Base
         /// <summary>
         /// 当前鼠标在哪个QuoteChartBase里
         /// </summary>
-        protected QuoteControlBase CurrentControlBase
+        protected internal QuoteControlBase CurrentControlBase
         {
             get { return _currentControlBase; }
             set { _currentControlBase = value; }

@@ -18,6 +18,12 @@ namespace SolveZa.Base
     /// </summary>
     public class QuoteControlBase : QuoteChartBase
     {
+        /// <summary>宿主控件里当前（鼠标所在或锁定）的容器；宿主不是 CtrlCommon 时为 null</summary>
+        protected internal QuoteControlBase CurrentControlBase
+        {
+            get { CtrlCommon common = ParentControl as CtrlCommon; return common == null ? null : common.CurrentControlBase; }
+        }
+
         #region 定义
 
         public delegate void SafeDraw();

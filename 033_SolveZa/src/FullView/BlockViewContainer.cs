@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using LorreNor;
+using DalsaVexDataIO;
 using SolveZa.Base;
 using SolveZa.CommonControls;
 using SolveZa.ReportForm;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using LorreNor;
+using DalsaVexDataIO;
 using SolveZa.Base;
 using SolveZa.CommonControls;
 using SolveZa.FullView;

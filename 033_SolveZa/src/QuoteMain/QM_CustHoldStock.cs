@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Collections.Generic;
 
 using LorreNor;
+using DalsaVexDataIO;
 using DalsaVexDataCore;
 using SolveZa.CommonControls;
 using SolveZa.ReportForm;

@@ -6,6 +6,7 @@ using System.Drawing;
 using SolveZa.CommonControls;
 using System.Windows.Forms;
 using LorreNor;
+using DalsaVexDataIO;
 using EmQTCP;
 
 namespace SolveZa.QuoteMain

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using LorreNor;
+using DalsaVexDataIO;
 using SolveZa.Base;
 using SolveZa.CommonControls;
 using SolveZa.ReportForm;

@@ -7,6 +7,7 @@ using System.Drawing;
 using SolveZa.Base;
 using SolveZa.CommonControls;
 using LorreNor;
+using DalsaVexDataIO;
 using SolveZa.ReportForm;
 using SolveZa.Service;
 using DalsaVexDataCore;

@@ -46,7 +46,7 @@ namespace SolveZa.ReportForm
 
             if (DataCenterCore.IsCustomerBlock(this.SectorID))// 自选股请求方式
             {
-                Dc.GetBlockStockListOrg(this.SectorID, new DataCenterCore.RecBlockElementHandle(RequestCustBlockElementCallBack));
+                Dc.GetBlockStockListOrg(this.SectorID, new BlockStockListCallBack(RequestCustBlockElementCallBack));
                 return;
             }
             _reqDataPacket = new ReqCapitalFlowReportOrgDataPacket(this.SectorID);

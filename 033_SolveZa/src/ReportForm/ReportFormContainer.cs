@@ -67,6 +67,8 @@ namespace SolveZa.ReportForm
         protected SortMode _SortMode;
 
         protected int _TotalCount = 0;
+        // 最近一次信息地雷（新闻、公告）请求的 MsgId
+        private int NewsRequestMsgId;
 
         private string _SectorID;
 
@@ -666,7 +668,7 @@ namespace SolveZa.ReportForm
                     else
                     {
                         int hCode = 0;
-                        if (ABHRelationCache.CreateInstance().TryGetHStockIDByAStock(currentUnicode, ref hCode))
+                        if (ABHRelationCache.CreateInstance().TryGetHStockIDByAStock(currentUnicode, out hCode))
                         {
                             return hCode;
                         }
@@ -697,7 +699,7 @@ namespace SolveZa.ReportForm
                     else
                     {
                         int bCode = 0;
-                        if (ABHRelationCache.CreateInstance().TryGetBStockIDByAStock(currentUnicode, ref bCode))
+                        if (ABHRelationCache.CreateInstance().TryGetBStockIDByAStock(currentUnicode, out bCode))
                         {
                             return bCode;
                         }
@@ -1420,7 +1422,7 @@ namespace SolveZa.ReportForm
                 _Grid.BoldFont = QuoteFontManager.CurrentQuoteFont.Font10B;
                 _Grid.GridLocation = new Point(0, 0);
 
-                this._Grid.CodeSelectChanged += new CodeSelectChangedHandler(Grid_CodeSelectChanged);
+                this._Grid.CodeSelectChanged += new ReportGrid.CodeSelectChangedHandler(Grid_CodeSelectChanged);
                 this._Grid.ReportCaption = "报价";
             }
 
@@ -1519,6 +1521,14 @@ namespace SolveZa.ReportForm
                 _MenuHelper.MultiStock += new EventHandler(_MenuHelper_MultiStock);
             }
             _MenuItemList = _MenuHelper.GetReportFormMenu(0, menuModel);
+        }
+
+        /// <summary>网格当前的排序字段与方式</summary>
+        public void GetGridSortInfo(out FieldIndex sortField, out SortMode sortMode)
+        {
+            GetGridSortInfo();
+            sortField = _SortFieldIndex;
+            sortMode = _SortMode;
         }
 
         private void GetGridSortInfo()
@@ -1909,9 +1919,9 @@ namespace SolveZa.ReportForm
                             }
                         }
                     }
-                    if (list.ContainsKey(InfoMineOrg.CompanyNotice))
+                    if (list.ContainsKey(InfoMineOrg.LatestNotice))
                     {
-                        theInfoList = list[InfoMineOrg.CompanyNotice];
+                        theInfoList = list[InfoMineOrg.LatestNotice];
                         if (theInfoList != null && theInfoList.Count > 0)
                         {
                             for (int i = 0; i < theInfoList.Count; i++)
@@ -2441,9 +2451,9 @@ namespace SolveZa.ReportForm
                                     }
                                 }
                             }
-                            if (list.ContainsKey(InfoMineOrg.CompanyNotice))
+                            if (list.ContainsKey(InfoMineOrg.LatestNotice))
                             {
-                                theInfoList = list[InfoMineOrg.CompanyNotice];
+                                theInfoList = list[InfoMineOrg.LatestNotice];
                                 if (theInfoList != null && theInfoList.Count > 0)
                                 {
                                     for (int i = 0; i < theInfoList.Count; i++)
@@ -2558,9 +2568,9 @@ namespace SolveZa.ReportForm
                                     }
                                 }
                             }
-                            if (list.ContainsKey(InfoMineOrg.CompanyNotice))
+                            if (list.ContainsKey(InfoMineOrg.LatestNotice))
                             {
-                                theInfoList = list[InfoMineOrg.CompanyNotice];
+                                theInfoList = list[InfoMineOrg.LatestNotice];
                                 if (theInfoList != null && theInfoList.Count > 0)
                                 {
                                     for (int i = 0; i < theInfoList.Count; i++)
@@ -2745,7 +2755,7 @@ namespace SolveZa.ReportForm
 
                     packet = new ReqLatestNoticeVersionedDataPacket(false);
                     packet.CodeList = _CodesInCurrentPage;
-                    packet.InfoOrg = InfoMineOrg.CompanyNotice;
+                    packet.InfoOrg = InfoMineOrg.LatestNotice;
                     packet.StartDate = Dc.GetTradeDate(_CodesInCurrentPage);
                     packet.RecsCount = 500;
                     Cm.Request(packet);
@@ -2826,7 +2836,7 @@ namespace SolveZa.ReportForm
                             int hCode = 0;
                             foreach (int aCode in _Codes)
                             {
-                                if (ABHRelationCache.CreateInstance().TryGetHStockIDByAStock(aCode, ref hCode))
+                                if (ABHRelationCache.CreateInstance().TryGetHStockIDByAStock(aCode, out hCode))
                                 {
                                     unicodes.Add(hCode);
                                 }
@@ -2837,7 +2847,7 @@ namespace SolveZa.ReportForm
                             int bCode = 0;
                             foreach (int aCode in _Codes)
                             {
-                                if (ABHRelationCache.CreateInstance().TryGetBStockIDByAStock(aCode, ref bCode))
+                                if (ABHRelationCache.CreateInstance().TryGetBStockIDByAStock(aCode, out bCode))
                                 {
                                     unicodes.Add(bCode);
                                 }
@@ -3213,7 +3223,7 @@ namespace SolveZa.ReportForm
                 // This is cleared before the request and set again only when a matching callback
                 // arrives.
                 _BlockID_BlockStockListOrgCallBack = string.Empty;   // 初始化 standfor no call
-                Dc.GetBlockStockListOrg(_SectorID, new DataCenterCore.RecBlockElementHandle(GetBlockStockListOrgCallBack));
+                Dc.GetBlockStockListOrg(_SectorID, new BlockStockListCallBack(GetBlockStockListOrgCallBack));
             }
         }
 

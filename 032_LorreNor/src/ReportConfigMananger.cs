@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace LorreNor
+{
+    /// <summary>
+    /// 报表网格配置：按板块类型与报表类型从 Report\ReportGridConfig.xml 取列布局（ReportGridConfigAdapter），
+    /// 按市场取列的显示格式（ReportFieldFormat.xml）。板块类型逗号分隔可列多个；找不到板块类型时取同报表类型的第一个配置。
+    /// </summary>
+    public class ReportConfigMananger : PersistableObject
+    {
+        private static readonly string _ConfigFile = PathUtilities.CfgPath + @"Report\ReportGridConfig.xml";
+        private static ReportConfigMananger _Instance;
+        private static readonly object _Locker = new object();
+        private readonly List<IMemento> _Reports = new List<IMemento>();
+        // 已取出的列布局（板块类型_报表类型），各网格与栏目设置窗体共用同一对象
+        private readonly Dictionary<string, ReportGridConfigAdapter> _Adapters = new Dictionary<string, ReportGridConfigAdapter>();
+
+        private ReportConfigMananger()
+        {
+        }
+
+        public static ReportConfigMananger GetInstance()
+        {
+            lock (_Locker)
+            {
+                if (_Instance == null)
+                {
+                    _Instance = new ReportConfigMananger();
+                    _Instance.ReloadConfig();
+                }
+                return _Instance;
+            }
+        }
+
+        /// <summary>重读配置文件</summary>
+        public void ReloadConfig()
+        {
+            new XmlFileSerializer(_ConfigFile).Deserialization(this);
+        }
+
+        public override void SaveState(IMemento memento)
+        {
+        }
+
+        public override void LoadState(IMemento memento)
+        {
+            lock (_Reports)
+            {
+                _Reports.Clear();
+                _Adapters.Clear();
+                for (int i = 0; i < memento.ChildCount; i++)
+                {
+                    _Reports.Add(memento.GetChild(i));
+                }
+            }
+        }
+
+        /// <summary>板块类型与报表类型的列布局；没有这种报表类型返回 null。同一板块类型与报表类型返回同一对象。</summary>
+        public ReportGridConfigAdapter GetReportConfig(string sectorType, string reportType)
+        {
+            IMemento report = null;
+            lock (_Reports)
+            {
+                ReportGridConfigAdapter cached;
+                if (_Adapters.TryGetValue(sectorType + "_" + reportType, out cached))
+                {
+                    return cached;
+                }
+                foreach (IMemento m in _Reports)
+                {
+                    if (!string.Equals(m.GetString("Type"), reportType, StringComparison.OrdinalIgnoreCase))
+                    {
+                        continue;
+                    }
+                    if (report == null)
+                    {
+                        report = m;
+                    }
+                    if (Array.IndexOf((m.GetString("Sector") ?? string.Empty).Split(','), sectorType) >= 0)
+                    {
+                        report = m;
+                        break;
+                    }
+                }
+            }
+            if (report == null)
+            {
+                return null;
+            }
+            ReportGridConfigAdapter cfg = new ReportGridConfigAdapter(sectorType, reportType);
+            cfg.ReportCaption = report.GetString("Caption");
+            cfg.SortCol = report.GetString("SortCol");
+            EStorType storType;
+            cfg.StorType = Enum.TryParse(report.GetString("StorType"), out storType) ? storType : EStorType.Null;
+            cfg.ColumnSequenceCanChange = report.GetString("SequenceCanChange") != "false";
+            cfg.Localized = report.GetString("Localized") == "true";
+            for (int i = 0; i < report.ChildCount; i++)
+            {
+                IMemento child = report.GetChild(i);
+                GridColumn column = CreateColumn(child);
+                if (child.GetString("Hidden") == "true")
+                {
+                    cfg.ColExpand.Add(column);
+                }
+                else
+                {
+                    cfg.ColSelected.Add(column);
+                }
+            }
+            lock (_Reports)
+            {
+                _Adapters[sectorType + "_" + reportType] = cfg;
+            }
+            return cfg;
+        }
+
+        /// <summary>丢弃用户改动，重读文件后返回默认布局</summary>
+        public ReportGridConfigAdapter ResetReportConfig(string sectorType, string reportType)
+        {
+            ReloadConfig();
+            return GetReportConfig(sectorType, reportType);
+        }
+
+        /// <summary>市场下某格式名（列名）的显示格式；没有返回 null</summary>
+        public ReportColumnFormat GetReportColumnFormat(MarketType market, string format)
+        {
+            Dictionary<string, ReportColumnFormat> formats;
+            ReportColumnFormat fm;
+            if (format != null && ReportColumnFormatCollection.GetInstance().ColFormatCollection.TryGetValue(market, out formats)
+                && formats.TryGetValue(format, out fm))
+            {
+                return fm;
+            }
+            return null;
+        }
+
+        private static GridColumn CreateColumn(IMemento m)
+        {
+            ReportField field = new ReportField();
+            field.LoadState(m);
+            GridColumn column = new GridColumn();
+            column.Name = field.Name;
+            column.Caption = field.Caption;
+            column.BindIndex = field.BindIndex;
+            column.Width = field.Width;
+            column.ReportFieldConfig = field;
+            column.Format = m.GetString("Format") ?? field.Name;
+            column.ColumnWidth = QuoteFontManager.Caculate_Dpi_PX(field.Width);
+            int widthPx;
+            column.WidthPx = int.TryParse(m.GetString("WidthPx"), out widthPx) ? widthPx : 0;
+            column.Frozen = m.GetString("Frozen") == "true";
+            column.CanOrder = m.GetString("CanOrder") != "false";
+            column.CheckNull = m.GetString("CheckNull") == "true";
+            column.HelpButtonID = m.GetString("HelpButtonID");
+            StringAlignment align;
+            column.Align = Enum.TryParse(m.GetString("Align"), out align) ? align : StringAlignment.Far;
+            for (int i = 0; i < m.ChildCount; i++)
+            {
+                column.SubColumns.Add(CreateColumn(m.GetChild(i)));
+            }
+            return column;
+        }
+    }
+}
