@@ -221,11 +221,11 @@ namespace TorroVan.BlockTreeList
         }
 
         /// <summary>
-        /// 树绑定之后给搜索弹出框备好可搜索的数据.
+        /// 给搜索弹出框备好固定的可搜索数据(未给时搜索框每次输入经OnTreeListDataSearched取树的数据).
         /// </summary>
         public virtual void InitFilterData()
         {
-            filterForm1.TreeFilterForm.LstBindingType = EmFilterDataSource as List<TreeListBindData> ?? filterForm1_OnTreeListDataSearched();
+            filterForm1.TreeFilterForm.LstBindingType = EmFilterDataSource as List<TreeListBindData>;
         }
 
         #endregion

@@ -51,11 +51,16 @@ namespace Client.Tests.PelveNor
         [Fact]
         public void Browser_opens_with_its_first_sheet_and_trees()
         {
+            // the shell registers the block service before any page opens (else the browser polls for it)
+            if (ServiceHelper.GetService<IBlockService>() == null)
+                ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService());
             main.OpenPage("数据浏览器", "EM://AnalysisBrowser?modType=StockBrowser", true);
             AnalysisMainForm browser = Assert.IsType<AnalysisMainForm>(main.SelectedModule);
             App.Pump(10);
             Assert.Equal("Sheet1", browser.SelectedTabPage.Text);
             Assert.IsType<AnalysisMainControl>(browser.SelectedTabPage.Controls.Cast<Control>().Single());
+            AnalysisTree tree = App.Field<AnalysisTree>(browser, "AnalysisMainTree");
+            Until(() => HasIndicator(tree, "EM_STK_EPS"));
         }
 
         [Fact]
