@@ -78,6 +78,8 @@ namespace DevExpress.XtraBars
             controlHost = new ToolStripControlHost(this) { AutoSize = false, Size = size, Margin = Padding.Empty, Padding = Padding.Empty };
             dropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoClose = true };
             dropDown.Items.Add(controlHost);
+            // A form may take the container back (Controls.Add, Visible = false, Size) after the drop-down was made: it goes into the drop-down as it opens.
+            dropDown.Opening += (s, e) => { if (Parent != dropDown) { Parent?.Controls.Remove(this); dropDown.Controls.Add(this); } Location = Point.Empty; Visible = true; controlHost.Size = Size; };
             dropDown.Opened += (s, e) => Popup?.Invoke(this, EventArgs.Empty);
             dropDown.Closing += (s, e) =>
             {

@@ -184,6 +184,23 @@ namespace Client.Tests.WeltaTia
             Assert.Contains("范例电子|2025-12-31|2024-12-31|2023-12-31|2022-12-31|2021-12-31", all);
             Assert.Contains("净利润", all);
             Assert.Contains(expected, all);
+            // 工具栏的纵比分析：弹出框显示纵比分析的选项
+            var tool = AllControls(grid).OfType<System.Windows.Forms.ToolStrip>().SelectMany(t => t.Items.OfType<System.Windows.Forms.ToolStripDropDownItem>()).Single(t => t.Text == "纵比分析");
+            tool.ShowDropDown();
+            App.Pump(10);
+            var shown = AllControls(tool.DropDown).ToList();
+            Assert.Contains(grid.aspectRatioAnalysis, shown);
+            Assert.Contains(shown, c => c.Visible && c.Text == "增长率");
+            tool.HideDropDown();
+        }
+
+        static IEnumerable<System.Windows.Forms.Control> AllControls(System.Windows.Forms.Control c)
+        {
+            foreach (System.Windows.Forms.Control child in c.Controls)
+            {
+                yield return child;
+                foreach (var d in AllControls(child)) yield return d;
+            }
         }
 
         [Fact]
