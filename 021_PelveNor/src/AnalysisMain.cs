@@ -73,8 +73,10 @@ namespace PelveNor
         public void InitAnalysisTree()
         {
             analysisTree1.AnalysisUrlParameters = AnalysisUrlParameters;
+            analysisMainControl.AnalysisUrlParameters = AnalysisUrlParameters;
             analysisTree1.BindSysTreeList(AnalysisUrlParameters == null ? "" : AnalysisUrlParameters["modType"] as string);
             analysisMainControl.InitForQueue();
+            analysisMainControl.LoadStaticticsPanel();
         }
         public void InitEvents()
         {
@@ -98,7 +100,8 @@ namespace PelveNor
 
         private void FrmMainLoad(object sender, EventArgs e)
         {
-            //初始化树
+            //初始化树(取入口参数：LoadIn在Load之后才到)
+            AnalysisUrlParameters = this.Parameters;
             InitAnalysisTree();
             //初始化事件
             InitEvents();

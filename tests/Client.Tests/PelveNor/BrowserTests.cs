@@ -64,13 +64,33 @@ namespace Client.Tests.PelveNor
         }
 
         [Fact]
-        public void Simple_browser_binds_its_indicator_tree_beside_the_sheet()
+        public void Simple_browser_adds_a_double_clicked_indicator_as_a_column()
         {
             main.OpenPage("数据浏览器", "EM://AnalysisMain?modType=StockBrowser", true);
             AnalysisMain page = Assert.IsType<AnalysisMain>(main.SelectedModule);
             AnalysisTree tree = App.Field<AnalysisTree>(page, "analysisTree1");
             Until(() => HasIndicator(tree, "EM_STK_EPS"));
-            Assert.NotNull(App.Field<AnalysisMainControl>(page, "analysisMainControl"));
+            AnalysisMainControl sheet = App.Field<AnalysisMainControl>(page, "analysisMainControl");
+            DoubleClick(tree.treeList, tree.treeList.FindNodeByFieldValue("ID", "EM_STK_EPS"));
+            App.Pump(20);
+            Assert.Contains(App.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sheet, "gvStockPool").Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>(), c => c.Caption.Contains("每股收益"));
+        }
+
+        /// <summary>A double click on the node's text as the mouse gives it.</summary>
+        static void DoubleClick(DevExpress.XtraTreeList.TreeList list, DevExpress.XtraTreeList.Nodes.TreeListNode node)
+        {
+            for (var p = node.ParentNode; p != null; p = p.ParentNode) p.Expanded = true;
+            list.MakeNodeVisible(node);
+            App.Pump(5);
+            for (int y = 0; y < list.Height; y += 3)
+                for (int x = 0; x < list.Width; x += 10)
+                {
+                    var hi = list.CalcHitInfo(new System.Drawing.Point(x, y));
+                    if (hi.Node != node || hi.HitInfoType != DevExpress.XtraTreeList.HitInfoType.Cell) continue;
+                    App.Call(list, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, x, y, 0));
+                    return;
+                }
+            Assert.True(false, "node not shown");
         }
 
         [Fact]
