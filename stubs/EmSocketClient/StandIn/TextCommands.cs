@@ -185,7 +185,7 @@ namespace EmSocketClient.StandIn
             string columns;
             string[] fields = args.TryGetValue("columns", out columns) ? columns.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries) : null;
             int total;
-            DataTable rows = TableQuery.Run(table, fields, Filters(table, args), null, 0, 0, out total);
+            DataTable rows = ReportTrailers.Append(args["name"], TableQuery.Run(table, fields, Filters(table, args), null, 0, 0, out total));
             using (MemoryStream ms = new MemoryStream())
             using (BinaryWriter bw = new BinaryWriter(ms))
             {
