@@ -69,5 +69,37 @@ namespace Client.Tests.TalreRo
             Assert.Equal("100000000090011", saved.QuotoTemplateType);
             Assert.Equal("100", saved.ParentID);
         }
+        [Fact]
+        public void Toolbar_finds_filters_fits_and_exports_the_selected_grid()
+        {
+            using ControlBaseForm shell = TalreRoApp.Start(out string root);
+            IGridControl grid = OpenReport(shell, out SpecialManager page);
+            var view = (DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView;
+            App.Call(page, "barButtonItem_DataFind_ItemClick", null, null);
+            Assert.True(view.IsFindPanelVisible);
+            bool filter = view.OptionsCustomization.AllowFilter;
+            App.Call(page, "barButtonItem_AtuoFilter_ItemClick", null, null);
+            Assert.Equal(!filter, view.OptionsCustomization.AllowFilter);
+            // 自动列宽 fits the numeric columns (发行规模 is 100 wide in the layout), a second click gives the width back
+            var amount = view.Columns["ISSUEAMOUNT"];
+            App.Call(page, "barButtonItem_AtuoWith_ItemClick", null, null);
+            Assert.NotEqual(100, amount.Width);
+            App.Call(page, "barButtonItem_AtuoWith_ItemClick", null, null);
+            Assert.Equal(100, amount.Width);
+            string cwd = Environment.CurrentDirectory;
+            try
+            {
+                Environment.CurrentDirectory = root;
+                page.barButtonItem_ExportExcel_ItemClick(null, null);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+            }
+            // named after the topic and the page tab it sits in
+            string excel = File.ReadAllText(Path.Combine(root, "债券发行明细-债券专题报表.xls"));
+            Assert.Contains("<th>债券简称</th>", excel);
+            Assert.Contains((string)grid.SourceDataTable.Rows[0]["SECURITYSHORTNAME"], excel);
+        }
     }
 }
