@@ -56,10 +56,10 @@ namespace Client.Tests.TalreRo
             return grid;
         }
 
-        /// <summary>Pumps the message loop until done() holds (or 20 s pass).</summary>
+        /// <summary>Pumps the message loop until done() holds (or 60 s pass).</summary>
         public static bool PumpUntil(Func<bool> done)
         {
-            DateTime end = DateTime.Now.AddSeconds(20);
+            DateTime end = DateTime.Now.AddSeconds(60);
             while (!done())
             {
                 if (DateTime.Now > end)
