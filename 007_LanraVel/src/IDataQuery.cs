@@ -5,5 +5,9 @@ namespace LanraVel
     /// </summary>
     public interface IDataQuery
     {
+        /// <summary>
+        /// 实体列表(与实体类同名的数据表的全部行)
+        /// </summary>
+        System.Collections.Generic.IList<T> List<T>() where T : new();
     }
 }

@@ -1492,5 +1492,34 @@ namespace DorsaTec
             return str;
         }
         #endregion
+        /// <summary>
+        /// 实体列表：取与实体类同名的数据表的全部行，列值按属性名(不分大小写)填入实体
+        /// </summary>
+        public IList<T> List<T>() where T : new()
+        {
+            ResultData result = QueryStatics(new DataTransmission() { DataSource = typeof(T).Name });
+            List<T> list = new List<T>();
+            if (result == null || result.Data == null || result.Data.Tables.Count == 0)
+            {
+                return list;
+            }
+            DataTable table = result.Data.Tables[0];
+            foreach (DataRow row in table.Rows)
+            {
+                T item = new T();
+                foreach (System.Reflection.PropertyInfo property in typeof(T).GetProperties())
+                {
+                    int index = table.Columns.IndexOf(property.Name);
+                    if (index < 0 || !property.CanWrite || row.IsNull(index))
+                    {
+                        continue;
+                    }
+                    Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+                    property.SetValue(item, Convert.ChangeType(row[index], type), null);
+                }
+                list.Add(item);
+            }
+            return list;
+        }
     }
 }

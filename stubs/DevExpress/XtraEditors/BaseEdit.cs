@@ -15,7 +15,7 @@ namespace DevExpress.XtraEditors
     /// The input itself is a plain WinForms control put inside (SetInnerControl); its mouse and key events are
     /// passed on as this editor's events and as the Properties' events.
     /// </summary>
-    public class BaseEdit : Control
+    public class BaseEdit : BaseControl
     {
         static ErrorProvider errorProvider;
         RepositoryItem properties;
