@@ -47,7 +47,7 @@ namespace RenreLin.Cache
                     module = new ZalroVo.MacroIndustryView(key);
                     break;
                 case "StockFilter":
-                    module = new TorroVan.Components.Stock.StockFilterModules(new StockFilterZoneLogic());
+                    module = new IxreBex.Form.SckStockFilter();
                     break;
                 case "StockBrowser":
                     // The three browser screens share one view type. The "modType" entry must be

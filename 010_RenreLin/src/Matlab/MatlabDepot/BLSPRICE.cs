@@ -26,9 +26,8 @@ namespace RenreLin.Matlab.MatlabDepot
             }
             double d1 = (Math.Log(S / X) + (R - Q + SIG * SIG / 2) * T) / (SIG * Math.Sqrt(T));
             double d2 = d1 - SIG * Math.Sqrt(T);
-            InnerFunc func = new InnerFunc();
-            double call = S * Math.Exp(-Q * T) * func.normcdf(d1) - X * Math.Exp(-R * T) * func.normcdf(d2);
-            double put = X * Math.Exp(-R * T) * func.normcdf(-d2) - S * Math.Exp(-Q * T) * func.normcdf(-d1);
+            double call = S * Math.Exp(-Q * T) * NormalCdf.Of(d1) - X * Math.Exp(-R * T) * NormalCdf.Of(d2);
+            double put = X * Math.Exp(-R * T) * NormalCdf.Of(-d2) - S * Math.Exp(-Q * T) * NormalCdf.Of(-d1);
             return new Hashtable() { { "Call", call }, { "Put", put } };
         }
     }

@@ -26,9 +26,8 @@ namespace RenreLin.Matlab.MatlabDepot
             }
             double d1 = (Math.Log(S / X) + (R - Q + SIG * SIG / 2) * T) / (SIG * Math.Sqrt(T));
             double d2 = d1 - SIG * Math.Sqrt(T);
-            InnerFunc func = new InnerFunc();
-            double cr = X * T * Math.Exp(-R * T) * func.normcdf(d2);
-            double pr = -X * T * Math.Exp(-R * T) * func.normcdf(-d2);
+            double cr = X * T * Math.Exp(-R * T) * NormalCdf.Of(d2);
+            double pr = -X * T * Math.Exp(-R * T) * NormalCdf.Of(-d2);
             return new Hashtable() { { "CR", cr }, { "PR", pr } };
         }
     }

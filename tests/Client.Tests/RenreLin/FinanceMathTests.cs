@@ -1,0 +1,102 @@
+using System;
+using System.Collections;
+using RenreLin.Matlab.MatlabDepot;
+using Xunit;
+
+namespace Client.Tests.RenreLin
+{
+    /// <summary>
+    /// The finance library as IxtaLio's worksheet functions reach it: Factory.Create(name).Run(args) -> Hashtable.
+    /// </summary>
+    public class FinanceMathTests
+    {
+        static Hashtable Run(string name, params object[] args)
+        {
+            return Factory.Create(name).Run(args);
+        }
+
+        [Fact]
+        public void OptionPriceRhoAndImpliedVolatilityFollowBlackScholes()
+        {
+            // price 100, strike 95, rate 10%, 3 months, volatility 50%
+            Hashtable price = Run("BLSPRICE", 100.0, 95.0, 0.1, 0.25, 0.5, 0.0);
+            Assert.Equal(13.6953, (double)price["Call"], 4);
+            Assert.Equal(6.3497, (double)price["Put"], 4);
+            Hashtable rho = Run("BLSRHO", 50.0, 50.0, 0.12, 0.25, 0.3, 0.0);
+            Assert.Equal(6.6686, (double)rho["CR"], 4);
+            Assert.Equal(-5.4619, (double)rho["PR"], 4);
+            // the volatility that reproduces the call price, and the put price when Class says put
+            Hashtable call = Run("BLSIMPV", 100.0, 95.0, 0.1, 0.25, 13.6953, new object[] { 10.0, 0.0, 1e-6, true });
+            Assert.Equal(0.5, (double)call["Volatility"], 4);
+            Hashtable put = Run("BLSIMPV", 100.0, 95.0, 0.1, 0.25, 6.3497, new object[] { 10.0, 0.0, 1e-6, false });
+            Assert.Equal(0.5, (double)put["Volatility"], 4);
+        }
+
+        [Fact]
+        public void OptionFunctionsRejectMissingOrBadInputs()
+        {
+            Assert.Throws<Exception>(() => Run("BLSPRICE", 100.0, 95.0, 0.1, 0.25));
+            Assert.Throws<Exception>(() => Run("BLSRHO", 100.0, 95.0, 0.1, 0.0, 0.5));
+            // a value no volatility in [0, Limit] reaches gives NaN
+            Assert.True(double.IsNaN((double)Run("BLSIMPV", 100.0, 95.0, 0.1, 0.25, 500.0)["Volatility"]));
+            Assert.Null(Factory.Create("NOSUCHALGORITHM"));
+        }
+
+        [Fact]
+        public void BondDurationAndConvexityFromYieldAndFromPrice()
+        {
+            // 5% semi-annual coupon, settled 1997-01-20 (146 of 182 days before the next coupon), maturing 2002-06-15,
+            // yield 4%: Macaulay duration = sum(t * PV) / dirty price over the 11 flows at t = 0.8022 + k periods
+            DateTime settle = new DateTime(1997, 1, 20), maturity = new DateTime(2002, 6, 15);
+            Hashtable dur = Run("BNDDURY", 0.04, 0.05, settle, maturity, 2.0, 0.0, 1.0);
+            Assert.Equal(4.7009, ((double[,])dur["ModDuration"])[0, 0], 4);
+            Assert.Equal(4.7949, ((double[,])dur["YearDuration"])[0, 0], 4);
+            Assert.Equal(9.5898, ((double[,])dur["PerDuration"])[0, 0], 4);
+            Hashtable conv = Run("BNDCONVY", 0.04, 0.05, settle, maturity, 2.0, 0.0, 1.0);
+            double yearConvexity = ((double[,])conv["YearConvexity"])[0, 0];
+            Assert.Equal(4 * yearConvexity, ((double[,])conv["PerConvexity"])[0, 0], 6);
+            // the clean price at 4% gives back the same convexity through the price form
+            Hashtable flows = Run("CFAMOUNTS", new double[] { 0.05 }, new double[] { settle.ToOADate() }, new double[] { maturity.ToOADate() },
+                new object[] { new double[] { 2 }, new double[] { 0 }, new double[] { 1 }, null, null, null, null, new double[] { 100 } });
+            double?[,] amounts = (double?[,])flows["CFAmounts"], times = (double?[,])flows["CFTimes"];
+            Assert.Equal(12, amounts.GetLength(1)); // accrued interest + 11 coupons
+            Assert.Equal(0.0, times[0, 0]);
+            Assert.Equal(102.5, amounts[0, 11]);
+            double clean = 0;
+            for (int k = 0; k < amounts.GetLength(1); k++) clean += amounts[0, k].Value / Math.Pow(1.02, times[0, k].Value);
+            Hashtable fromPrice = Run("BNDCONVP", clean, 0.05, settle, maturity, 2.0, 0.0, 1.0);
+            Assert.Equal(yearConvexity, ((double[,])fromPrice["YearConvexity"])[0, 0], 4);
+            // settlement on or after maturity, or a period that is not 0/1/2/3/4/6/12, is refused
+            Assert.Throws<Exception>(() => Run("BNDDURY", 0.04, 0.05, maturity, settle, 2.0, 0.0, 1.0));
+            Assert.Throws<Exception>(() => Run("BNDCONVY", 0.04, 0.05, settle, maturity, 5.0, 0.0, 1.0));
+        }
+
+        [Fact]
+        public void MarketTimingRegressionSplitsDownAndUpMarkets()
+        {
+            double[] market = { -0.03, 0.02, 0.05, -0.01, 0.04, -0.02, 0.01 };
+            double[] portfolio = new double[market.Length];
+            for (int i = 0; i < market.Length; i++)
+                portfolio[i] = 0.001 + 0.01 + 0.6 * Math.Min(0, market[i] - 0.01) + 1.3 * Math.Max(0, market[i] - 0.01);
+            Hashtable cl = Run("CL", market, portfolio, 0.01);
+            Assert.Equal(0.001, Convert.ToDouble(cl["α"]), 6);
+            Assert.Equal(0.6, Convert.ToDouble(cl["β1"]), 6);
+            Assert.Equal(1.3, Convert.ToDouble(cl["β2"]), 6);
+        }
+
+        [Fact]
+        public void ExponentialWeightsFavourRecentReturns()
+        {
+            double[,] returns = { { 0.01, 0.02 }, { 0.03, -0.01 }, { 0.05, 0.00 } };
+            Hashtable equal = Run("EWSTATS", returns, null);
+            double[,] eRet = (double[,])equal["ERet"], eCov = (double[,])equal["ECov"];
+            Assert.Equal(0.03, eRet[0, 0], 10);
+            Assert.Equal(0.0008 / 3, eCov[0, 0], 10);
+            Assert.Equal(eCov[0, 1], eCov[1, 0], 12);
+            // with decay 0.5 the latest row weighs 4/7, the one before 2/7
+            double[,] decayed = (double[,])Run("EWSTATS", returns, 0.5)["ERet"];
+            Assert.Equal((0.01 + 2 * 0.03 + 4 * 0.05) / 7, decayed[0, 0], 10);
+            Assert.Throws<Exception>(() => Run("EWSTATS", returns, 1.5));
+        }
+    }
+}
