@@ -1,5 +1,4 @@
 using RenreLin;
-using RenreLin.UI.Class;
 using RenreLin.UI.UserControls;
 using System;
 using System.Collections.Generic;
@@ -8,9 +7,7 @@ using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Reflection;
 using TalvaTix.RibbonUtilities;
-using TalvaTix.RibbonXMLAttributes;
 using GalraNix.Helper;
-using GalraNix.UI;
 using Debug = System.Diagnostics.Debug;
 using Path = System.IO.Path;
 using File = System.IO.File;
@@ -96,7 +93,7 @@ namespace TalvaTix
                 LogHelper.Info("加载xla文件");
                 // The function library is loaded before any UI is built, so worksheet formulas can
                 // resolve its functions once the workbook opens.
-                ExcelGlobal.LoadUDFs(Singleton<PathHelper>.Instance.FenmeVanPath, true);
+                ExcelGlobal.LoadUDFs(GalraNix.Entity.Singleton<PathHelper>.Instance.FenmeVanPath, true);
 
                 // Excel 2003 reports version "11.0" and has no ribbon, so only that version gets
                 // the classic menu bar and toolbars built here. Every later version gets its UI
@@ -148,7 +145,7 @@ namespace TalvaTix
             bool[] ce = new bool[Wb.Worksheets.Count + 1];
 
             // Both paths are upper-cased so the name and folder checks below ignore case.
-            string _funcPath = Singleton<PathHelper>.Instance.FenmeVanPath.ToUpper();
+            string _funcPath = GalraNix.Entity.Singleton<PathHelper>.Instance.FenmeVanPath.ToUpper();
 
             string fileName = "FENMEVAN.XLA";
 
@@ -225,7 +222,7 @@ namespace TalvaTix
             // 1-based sheet indexes, so slot 0 is unused. See ChangeLink.
             bool[] ce = new bool[Wb.Worksheets.Count + 1];
 
-            string _funcPath = Singleton<PathHelper>.Instance.FenmeVanPath.ToUpper();
+            string _funcPath = GalraNix.Entity.Singleton<PathHelper>.Instance.FenmeVanPath.ToUpper();
 
             string fileName = "FENMEVAN.XLA";
 
@@ -1011,7 +1008,7 @@ namespace TalvaTix
                         break;
                 }
 
-                Image image = Singleton<AppGlobal>.Instance.GetExcelBtnImage(Singleton<PathHelper>.Instance.BtnIconPath, resLocation, size);
+                Image image = GalraNix.Entity.Singleton<AppGlobal>.Instance.GetExcelBtnImage(GalraNix.Entity.Singleton<PathHelper>.Instance.BtnIconPath, resLocation, size);
                 return image;
 
             }
@@ -1298,7 +1295,7 @@ namespace TalvaTix
             }
             catch (Exception exp)
             {
-                UserManager.UserState = LoginStatues.Unlogin;
+                UserManager.UserState = LoginStatues.NotLogined;
                 LogHelper.Error(exp);
                 return false;
             }

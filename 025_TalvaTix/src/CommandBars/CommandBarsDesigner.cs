@@ -2,21 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using TalvaTix.Model;
-using GaldaLix.ImageResource;
 using GalraNix.Entity;
 using GalraNix.Globals;
 using GalraNix.Helper;
 using GalraNix.Manager;
-using GalraNix.Properties;
-using ADDIN = GaldaLix.ADDIN;
 using Microsoft.Office.Core;
 using RenreLin.UI.Forms;
 using RenreLin.Initialize;
-using RenreLin.SelfStatic;
-using CyriTo.Win;
 using RenreLin.Utils;
-using BrisaTia.Download;
 using stdole;
 
 namespace TalvaTix.CommandBars
@@ -994,7 +987,7 @@ namespace TalvaTix.CommandBars
             // state check below.
             if (btnType == MenuEnum.Login)
             {
-                if (UserManager.UserState != LoginStatues.Login_Finished)
+                if (UserManager.UserState != LoginStatues.AlreadyLogined)
                 {
                     UserManager.LoginOn();
                 }
@@ -1006,14 +999,14 @@ namespace TalvaTix.CommandBars
 
             // Login is attempted at most once per click. The result reflects the state right after
             // LoginOn returns, so a login that finishes later reports false here.
-            if (UserManager.UserState != LoginStatues.Login_Finished)
+            if (UserManager.UserState != LoginStatues.AlreadyLogined)
             {
                 UserManager.LoginOn();
-                return UserManager.UserState == LoginStatues.Login_Finished;
+                return UserManager.UserState == LoginStatues.AlreadyLogined;
             }
             else
             {
-                return UserManager.UserState == LoginStatues.Login_Finished;
+                return UserManager.UserState == LoginStatues.AlreadyLogined;
             }
         }
         #endregion
@@ -1026,7 +1019,7 @@ namespace TalvaTix.CommandBars
             if (!UserManager.IsLogined)
             {
                 UserManager.LoginOn();
-                return UserManager.UserState == LoginStatues.Login_Finished;
+                return UserManager.UserState == LoginStatues.AlreadyLogined;
             }
             return true;
         }

@@ -11,7 +11,6 @@ using GalraNix.XmlConfigData;
 using GalraNix.Const;
 using GalraNix.Globals;
 using GalraNix.Manager;
-using RenreLin.Data;
 using RenreLin.CellParser;
 using RenreLin.Functions.Convertor;
 using RenreLin.Utils;
@@ -723,7 +722,7 @@ namespace TalvaTix.CommandBars
             List<string> resultList = new List<string>();
             // Conversion always targets the standard simplified-Chinese language and the standard
             // series category.
-            ConvertorBase cb = Singleton<ConvertorFactory>.Instance.Create(Language.标准简体.ToString());
+            ConvertorBase cb = GalraNix.Entity.Singleton<ConvertorFactory>.Instance.Create(Language.NorveLix.ToString());
             bool cantNotConvert = false;
             string functionName = string.Empty;
             foreach (Excel.Range range in RangeList)
@@ -744,7 +743,7 @@ namespace TalvaTix.CommandBars
                     // convert" apart from "all converted".
                     cantNotConvert = true;
                     functionName = cell.Formula.ToString();
-                    string function = cb.GenerateTargetFunction(functionName, Category.标准系列.ToString());
+                    string function = cb.GenerateTargetFunction(functionName, Category.PelriVex.ToString());
                     if (!string.IsNullOrEmpty(function))
                     {
                         // The converter returns the formula text without its leading "=", so one
@@ -1224,7 +1223,7 @@ namespace TalvaTix.CommandBars
         private static Icon GetFormIcon()
         {
             // Returns null when the icon file is absent, which leaves the form with a null icon.
-            string file = Path.Combine(Singleton<PathHelper>.Instance.RootImagePath, @"Shell\favicon.ico");
+            string file = Path.Combine(GalraNix.Entity.Singleton<PathHelper>.Instance.RootImagePath, @"Shell\favicon.ico");
             if (File.Exists(file))
             {
                 return Icon.ExtractAssociatedIcon(file);

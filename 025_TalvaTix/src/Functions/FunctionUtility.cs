@@ -18,10 +18,7 @@ using GalraNix.Entity;
 using IxtaLio.Entity;
 using RenreLin.ST;
 using RenreLin.Utils;
-using GalraNix.Helper.Implementations;
-using IxtaLio.Entity.Common;
 using RenreLin.UI.UserControls;
-using IxtaLio.Connection;
 using RenreLin.Functions;
 
 namespace TalvaTix.Functions
@@ -1218,7 +1215,7 @@ namespace TalvaTix.Functions
             // The context of the calling thread is kept in a static field, so the last caller on
             // any instance replaces it.
             _excelContext = SynchronizationContext.Current;
-            if (UserManager.UserState != LoginStatues.Online)
+            if (UserManager.UserState != LoginStatues.AlreadyLogined)
             {
                 // Queued under a rising index and replayed by UserManager_UserLoggedIn after
                 // sign-in; the return value is the fixed label, not data.
@@ -1254,7 +1251,7 @@ namespace TalvaTix.Functions
             _excelContext = SynchronizationContext.Current;
             // 若用户不在线 则不进行数据查询
 
-            if (UserManager.UserState != LoginStatues.Online)
+            if (UserManager.UserState != LoginStatues.AlreadyLogined)
             {
                 string info = string.Empty;
                 // While offline the request is only queued for replay after login; the cell gets

@@ -18,6 +18,9 @@ namespace ExcelHost
         /// <summary>The COM add-ins to load at start (ProgIds).</summary>
         public readonly List<string> AddIns = new List<string>();
 
+        /// <summary>Worksheet-function libraries (automation / XLL add-ins): classes whose public methods are worksheet functions.</summary>
+        public readonly List<KeyValuePair<string, string>> FunctionLibraries = new List<KeyValuePair<string, string>>();
+
         public ComRegistry(string file)
         {
             if (!File.Exists(file)) return;
@@ -26,6 +29,8 @@ namespace ExcelHost
                 classes.Add(new KeyValuePair<string, string>((string)e.Attribute("progId"), (string)e.Attribute("assembly")));
             foreach (XElement e in doc.Root.Elements("AddIn"))
                 AddIns.Add((string)e.Attribute("progId"));
+            foreach (XElement e in doc.Root.Elements("Functions"))
+                FunctionLibraries.Add(new KeyValuePair<string, string>((string)e.Attribute("type"), (string)e.Attribute("assembly")));
         }
 
         public static ComRegistry Default()

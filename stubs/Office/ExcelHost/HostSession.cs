@@ -30,6 +30,7 @@ namespace ExcelHost
         public readonly HostWindow Window;
         public readonly RtdHost Rtd;
         public readonly List<LoadedAddIn> AddIns = new List<LoadedAddIn>();
+        UdfLibrary udfs;
         bool closed;
 
         public HostSession(ComRegistry registry, string version)
@@ -52,6 +53,7 @@ namespace ExcelHost
             if (file != null) App.Workbooks.Open(file, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                 Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
             else App.Workbooks.Add(Type.Missing);
+            udfs = new UdfLibrary(registry, Window.ShowMessage);
             foreach (string progId in addIns ?? registry.AddIns) Load(progId);
             Window.RefreshView();
         }
@@ -111,6 +113,7 @@ namespace ExcelHost
                     if (args.Length < 2) return -2146826273;
                     return Rtd.Rtd(new object[] { "EM.RTQ", "", Scalar(args[0]), Scalar(args[1]) }, caller);
             }
+            if (udfs != null && udfs.Has(name)) return udfs.Call(name, args);
             return ApplicationClass.UnknownFunction;
         }
 
