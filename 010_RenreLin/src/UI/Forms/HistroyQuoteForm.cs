@@ -45,7 +45,7 @@ namespace RenreLin.UI.Forms
         /// Current wizard page, 1 to 4.
         /// </summary>
         public int Step = 1;
-        private string SecuTypeFilePath = PathHelper.Instance.DataPath + @"KeySprite\type";
+        private string SecuTypeFilePath = GalraNix.Helper.PathHelper.Instance.DataPath + @"KeySprite\type";
 
         /// <summary>
         /// Mirrors gv_2_Ind_Selected; Ids are unique.
@@ -79,7 +79,7 @@ namespace RenreLin.UI.Forms
         {
             // Each child of the QuoteInd root is a section named after a security type. Its list
             // goes into dicInd and, except for HKStock, into the matching checkbox's Tag.
-            string secuTypeInds = Path.Combine(PathHelper.Instance.RootPath, @"config\Office\Schema\QuoteInd.xml");
+            string secuTypeInds = Path.Combine(GalraNix.Helper.PathHelper.Instance.RootPath, @"config\Office\Schema\QuoteInd.xml");
             if (File.Exists(secuTypeInds))
             {
                 try
@@ -248,10 +248,10 @@ namespace RenreLin.UI.Forms
                 importBK = new ImportByManualControl();
             }
             List<BlockTreeListCategory> categorys = new List<BlockTreeListCategory>();
-            categorys.Add(BlockTreeListCategory.CustomerBK);
-            categorys.Add(BlockTreeListCategory.DevelopCountryStockIndex);
-            categorys.Add(BlockTreeListCategory.SSEAnd3SAndCSIAndShenWan);
-            categorys.Add(BlockTreeListCategory.Block);
+            categorys.Add(BlockTreeListCategory.STOCK);
+            categorys.Add(BlockTreeListCategory.WORLDWIDESTOCK);
+            categorys.Add(BlockTreeListCategory.INDUSTRY);
+            categorys.Add(BlockTreeListCategory.BLOCK);
             importBK.LstBlockTreeListCategoryCodes = categorys;
             //设置WindowsForm界面中，“确定”信号量的可视状态
             importBK.VisibleOKAndClose = false;
@@ -1019,7 +1019,7 @@ namespace RenreLin.UI.Forms
                 // Widen the anchor cell to exactly the array's size: NextCell moves rows - 1 down
                 // and columns - 1 right. A 5 × 4 array written from A1 fills A1:D5.
                 rng = rng.Application.get_Range(rng, ExcelHelper.NextCell(ExcelHelper.NextCell(rng, Direct.Down, resultArray.GetLength(0) - 1), Direct.Right, resultArray.GetLength(1) - 1));
-                ExcelStockHelper.FormatRange(rng);
+                ExcelStockHelper.FormatRange(rng, false, false);
                 ExcelHelper.FillRange(rng, resultArray);
 
 
@@ -2332,7 +2332,7 @@ namespace RenreLin.UI.Forms
             // Clears 股票, 基金 and 债券 and rechecks those the selection needs; each change rebuilds
             // the candidate grid. 通用 and 指数 are left as they are.
             ck_Stock.Checked = ck_Fund.Checked = ck_Band.Checked = false;
-            Dictionary<string, List<int>> dicType = LoadSecuTypesAll(PathHelper.Instance.DataPath + @"KeySprite\type");
+            Dictionary<string, List<int>> dicType = LoadSecuTypesAll(GalraNix.Helper.PathHelper.Instance.DataPath + @"KeySprite\type");
             foreach (DataRow dr in dtSelectCodes.Rows)
             {
                 int code = 0;
@@ -2401,7 +2401,7 @@ namespace RenreLin.UI.Forms
         {
             // Reads and parses the type file on every call. Returns the first type, in dictionary
             // order, whose list holds the code, or null when none does.
-            Dictionary<string, List<int>> dicTypes = LoadSecuTypesAll(PathHelper.Instance.DataPath + @"KeySprite\type");
+            Dictionary<string, List<int>> dicTypes = LoadSecuTypesAll(GalraNix.Helper.PathHelper.Instance.DataPath + @"KeySprite\type");
             foreach (string key in dicTypes.Keys)
             {
                 if (dicTypes[key].Contains(code))

@@ -461,7 +461,7 @@ namespace RenreLin.UI.Forms
                     // code itself, so each result table is named after its code.
                     content.Append(string.Format("$SecuCode={0},StartDate={1},EndDate={2},Period={3},DisPlay={4},AdjustFlag={5},DataType={6},PriceData={7},CprSecuCodeS={8},TableName={9}{10}", item, Array_DateTime[0].ToString("yyyy-MM-dd"), Array_DateTime[1].ToString("yyyy-MM-dd"), quoteType, DisplayType, AdjustFlag, DataType, TableNameType, AppendListToString(Array_QuoteIndexCode), item, Environment.NewLine));
                 }
-                DataSet backData = Globals.AppGlobal.App.DataQuery.QueryIndicate(content.ToString()) as DataSet;
+                DataSet backData = GalraNix.Globals.AppGlobal.App.DataQuery.QueryIndicate(content.ToString()) as DataSet;
                 processform.SetDisplayText("正在填充……");
                 processform.StepTo(2);
                 // An empty result set writes no worksheet. Only the query command is logged.
@@ -1896,10 +1896,10 @@ namespace RenreLin.UI.Forms
             // securitiesPool1
             // 
             this.securitiesPool1.BlockCategoryList = null;
-            this.securitiesPool1.LoadSecuType = GaldaLix.ComponentUI.UserControls.SecuAsstLoadType.WholeShares;
+            this.securitiesPool1.LoadSecuType = GaldaLix.ComponentUI.UserControls.SecuAsstLoadType.全部证券;
             this.securitiesPool1.Location = new System.Drawing.Point(6, 31);
             this.securitiesPool1.Margin = new System.Windows.Forms.Padding(0);
-            this.securitiesPool1.ModuleSectorCategorys = GaldaLix.ComponentUI.UserControls.SectorCategorys.SelfSector;
+            this.securitiesPool1.ModuleSectorCategorys = GaldaLix.ComponentUI.UserControls.SectorCategorys.scDefined;
             this.securitiesPool1.Name = "securitiesPool1";
             this.securitiesPool1.OpenFlag = false;
             this.securitiesPool1.SecurityForm = null;
@@ -2525,10 +2525,10 @@ namespace RenreLin.UI.Forms
             // securitiesPool2
             // 
             this.securitiesPool2.BlockCategoryList = null;
-            this.securitiesPool2.LoadSecuType = GaldaLix.ComponentUI.UserControls.SecuAsstLoadType.Block;
+            this.securitiesPool2.LoadSecuType = GaldaLix.ComponentUI.UserControls.SecuAsstLoadType.指数;
             this.securitiesPool2.Location = new System.Drawing.Point(0, 64);
             this.securitiesPool2.Margin = new System.Windows.Forms.Padding(0);
-            this.securitiesPool2.ModuleSectorCategorys = GaldaLix.ComponentUI.UserControls.SectorCategorys.SelfSector;
+            this.securitiesPool2.ModuleSectorCategorys = GaldaLix.ComponentUI.UserControls.SectorCategorys.scDefined;
             this.securitiesPool2.Name = "securitiesPool2";
             this.securitiesPool2.OpenFlag = false;
             this.securitiesPool2.SecurityForm = null;
