@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.IO;
+using ExcelHost;
+using Microsoft.Office.Interop.Excel;
+using Xunit;
+
+namespace Client.Tests.IxtaLio
+{
+    public class JalraDexTests
+    {
+        /// <summary>
+        /// The finance worksheet functions as cells of the Excel stand-in compute them (JalraDex over RenreLin's algorithms):
+        /// Black-Scholes for S=100, K=95, r=5%, T=0.5, sigma=20%; a text price is a #VALUE! cell.
+        /// </summary>
+        [Fact]
+        public void Job2_WorksheetFunctionsGiveTheBlackScholesValues()
+        {
+            string file = Path.Combine(TestFiles.NewDir(), "ComRegistry.xml");
+            File.WriteAllText(file, "<Registry><Functions type=\"IxtaLio.JalraDex\" assembly=\"IxtaLio\" /></Registry>");
+            var session = new HostSession(new ComRegistry(file), "14.0");
+            try
+            {
+                session.Start(null, new List<string>());
+                Worksheet sheet = (Worksheet)session.App.ActiveWorkbook.ActiveSheet;
+                Range cells = sheet.Range["A1", "A4"];
+                cells.Formula = new object[,] { { "=blsprice(100,95,0.05,0.5,0.2,0)" }, { "=BLSPRICE(100,95,0.05,0.5,0.2,1)" },
+                    { "=blsdelta(100,95,0.05,0.5,0.2,0)" }, { "=blsprice(\"abc\",95,0.05,0.5,0.2,0)" } };
+                object[,] values = (object[,])cells.Value2;
+                Assert.Equal(9.8727, (double)values[1, 1], 3);
+                Assert.Equal(2.5272, (double)values[2, 1], 3);
+                Assert.Equal(0.7291, (double)values[3, 1], 3);
+                Assert.Equal(-2146826273, values[4, 1]); // #VALUE!
+            }
+            finally
+            {
+                session.Window.Close();
+            }
+        }
+    }
+}
