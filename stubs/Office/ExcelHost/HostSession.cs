@@ -41,6 +41,7 @@ namespace ExcelHost
             App.Hwnd = Window.Handle.ToInt32();
             Rtd = new RtdHost(registry, App, Window);
             Rtd.Refreshed += delegate { Window.RefreshView(); };
+            Rtd.Failed += Window.ShowMessage;
             App.FunctionHandler = Function;
             App.MacroHandler = Macro;
             App.QuitRequested += delegate { if (!closed) Window.BeginInvoke((MethodInvoker)Window.Close); };

@@ -51,8 +51,22 @@ namespace ExcelHost
             heartbeat.Start();
         }
 
+        /// <summary>Raised when a server cannot be started or a topic connected (the cell shows #VALUE!).</summary>
+        public event Action<string> Failed;
+
         /// <summary>The worksheet function RTD(progId, server, topics...) for the calling cell.</summary>
         public object Rtd(object[] args, Range caller)
+        {
+            try { return Connect(args, caller); }
+            catch (Exception ex)
+            {
+                var h = Failed;
+                if (h != null) h("RTD: " + (ex.InnerException ?? ex).Message);
+                throw;
+            }
+        }
+
+        object Connect(object[] args, Range caller)
         {
             if (args.Length < 3 || !(args[0] is string)) return -2146826273; // #VALUE!
             var strings = args.Skip(2).Where(a => a != null && a != Type.Missing).Select(a => Convert.ToString(a)).ToArray();
