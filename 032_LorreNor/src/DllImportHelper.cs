@@ -137,6 +137,11 @@ namespace LorreNor
         /// </summary>
         public static void SetStockBasicField(int code, string emCode, int typeCode, string name)
         {
+            // 只给了内部代码（如 code=101 的页面地址）时保留已登记的字段
+            if (string.IsNullOrEmpty(emCode) && typeCode == 0 && string.IsNullOrEmpty(name))
+            {
+                return;
+            }
             ReqMarketType market;
             string shortCode;
             DataPacket.ParseCode(emCode, out market, out shortCode);

@@ -167,8 +167,8 @@ namespace AlnoRa
       Controls.Remove(_Views[oldViewId]);
      }
 
+     _CurrentViewId = newViewId;
     }
-    _CurrentViewId = newViewId;
 
    }
 

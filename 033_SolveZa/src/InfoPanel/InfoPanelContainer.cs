@@ -134,14 +134,14 @@ namespace SolveZa.InfoPanel
                 {
                     // Only SH and SZ markets have an index key. For other markets the trend widget
                     // is left on its previous code.
-                    if (Market == MarketType.SHLv1 || Market == MarketType.SHLv2 || Market == MarketType.SHBLev1 || Market == MarketType.SHBLev2 || Market == MarketType.SHFundLev1 || Market == MarketType.SHFundLev2)
+                    if (Market == MarketType.SHALev1 || Market == MarketType.SHALev2 || Market == MarketType.SHBLev1 || Market == MarketType.SHBLev2 || Market == MarketType.SHFundLev1 || Market == MarketType.SHFundLev2)
                     {
                         if (DetailData.EmCodeToUnicode.ContainsKey("000001.SH"))
                         {
                             item.SetCode(DetailData.EmCodeToUnicode["000001.SH"]);
                         }
                     }
-                    else if (Market == MarketType.SZLv1 || Market == MarketType.SZLv2 || Market == MarketType.SZBLev1 || Market == MarketType.SZBLev2 || Market == MarketType.SZFundLev1 || Market == MarketType.SZFundLev2)
+                    else if (Market == MarketType.SZALev1 || Market == MarketType.SZALev2 || Market == MarketType.SZBLev1 || Market == MarketType.SZBLev2 || Market == MarketType.SZFundLev1 || Market == MarketType.SZFundLev2)
                     {
                         if (DetailData.EmCodeToUnicode.ContainsKey("399001.SZ"))
                         {
@@ -290,16 +290,16 @@ namespace SolveZa.InfoPanel
             Dictionary<string, InfoPanelChart> charts = new Dictionary<string, InfoPanelChart>();
             switch (Market)
             {
-                case MarketType.SHLv1:
-                case MarketType.SZLv1:
+                case MarketType.SHALev1:
+                case MarketType.SZALev1:
                     InfoPanelCharts.TryGetValue("Level1", out charts);
                     break;
                 case MarketType.SHBLev1:
                 case MarketType.SZBLev1:
                     InfoPanelCharts.TryGetValue("BLevel1", out charts);
                     break;
-                case MarketType.SHLv2:
-                case MarketType.SZLv2:
+                case MarketType.SHALev2:
+                case MarketType.SZALev2:
                     InfoPanelCharts.TryGetValue("Level2", out charts);
                     break;
                 case MarketType.SHBLev2:
@@ -622,14 +622,14 @@ namespace SolveZa.InfoPanel
                     // SH-side markets show the SH key, and SZ-side markets show the SZ key. For
                     // other markets the widget keeps its previous code. The code is looked up only
                     // when the key exists in EmCodeToUnicode.
-                    if (Market == MarketType.SHLv1 || Market == MarketType.SHLv2 || Market == MarketType.SHBLev1 || Market == MarketType.SHBLev2 || Market == MarketType.SHFundLev1 || Market == MarketType.SHFundLev2)
+                    if (Market == MarketType.SHALev1 || Market == MarketType.SHALev2 || Market == MarketType.SHBLev1 || Market == MarketType.SHBLev2 || Market == MarketType.SHFundLev1 || Market == MarketType.SHFundLev2)
                     {
                         if (DetailData.EmCodeToUnicode.ContainsKey("000001.SH"))
                         {
                             control.SetCode(DetailData.EmCodeToUnicode["000001.SH"]);
                         }
                     }
-                    else if (Market == MarketType.SZLv1 || Market == MarketType.SZLv2 || Market == MarketType.SZBLev1 || Market == MarketType.SZBLev2 || Market == MarketType.SZFundLev1 || Market == MarketType.SZFundLev2)
+                    else if (Market == MarketType.SZALev1 || Market == MarketType.SZALev2 || Market == MarketType.SZBLev1 || Market == MarketType.SZBLev2 || Market == MarketType.SZFundLev1 || Market == MarketType.SZFundLev2)
                     {
                         if (DetailData.EmCodeToUnicode.ContainsKey("399001.SZ"))
                         {
@@ -1879,20 +1879,20 @@ namespace SolveZa.InfoPanel
             string tabId;
             switch (marketCode)
             {
-                case MarketType.SHLv1:
+                case MarketType.SHALev1:
                 case MarketType.SHBLev1:
                     // Basic (B) markets share the tab set of the matching level market.
                     tabId = "SHLv1";
                     break;
-                case MarketType.SHLv2:
+                case MarketType.SHALev2:
                 case MarketType.SHBLev2:
                     tabId = "SHLv2";
                     break;
-                case MarketType.SZLv1:
+                case MarketType.SZALev1:
                 case MarketType.SZBLev1:
                     tabId = "SZLv1";
                     break;
-                case MarketType.SZLv2:
+                case MarketType.SZALev2:
                 case MarketType.SZBLev2:
                     tabId = "SZLv2";
                     break;

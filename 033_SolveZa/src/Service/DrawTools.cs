@@ -1395,6 +1395,15 @@ namespace SolveZa.Service
         /// <param name="letterHeight">字体高.</param>
         private static void DrawText(Graphics g, string text, Color color, Rectangle rec, StringFormat format, string font, int letterWith, int letterHeight)
         {
+            // mono 下没有 gdi32：用 GDI+ 写字（GetHdc 之后的调用失败会让 g 一直被占住）
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                using (SolidBrush brush = new SolidBrush(color))
+                {
+                    g.DrawString(text, letterHeight <= 12 ? QuoteFontManager.CurrentQuoteFont.Font9 : QuoteFontManager.CurrentQuoteFont.Font10, brush, rec, format);
+                }
+                return;
+            }
             try
             {
                 System.Drawing.RectangleF t_clipRect = g.ClipBounds;

@@ -358,12 +358,12 @@ namespace SolveZa.TrendWidgetsUpdate
             }
 
             // Graphics.DrawLines throws when given fewer than two points, so a single point is
-            // drawn as a zero-length line instead.
+            // drawn as a zero-length line instead, and no point (no data yet) draws nothing.
             if (recCurrent.Count == 1 && !isCallAuction)
             {
                 g.DrawLine(QuoteDrawService.PenSame, recCurrent[0], recCurrent[0]);
             }
-            else if (!isCallAuction)
+            else if (!isCallAuction && recCurrent.Count > 1)
             {
                 g.DrawLines(QuoteDrawService.PenSame, recCurrent.ToArray());
             }

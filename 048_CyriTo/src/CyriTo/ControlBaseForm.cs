@@ -212,6 +212,8 @@ namespace CyriTo
                     module.Parameters = parameters;
                     if (moduleTabs.SelectedTabPage == page)
                     {
+                        // 已显示的页换参数：先 LoadOut 再 LoadIn，与切换标签页时一样成对
+                        module.OnLoadOut(module, EventArgs.Empty);
                         module.OnLoadIn(module, EventArgs.Empty);
                     }
                 }
