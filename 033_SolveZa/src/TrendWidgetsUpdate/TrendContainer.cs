@@ -722,6 +722,39 @@ namespace SolveZa.TrendWidgetsUpdate
             }
         }
         /// <summary>
+        /// 接收数据（网络线程）：本代码（RequestCode）的分时、历史分时、详细行情和心跳到达时重算各图数据，
+        /// 红绿柱到达时取红绿柱，然后重画；交易日变了重新请求
+        /// </summary>
+        public override void Cm_DoCMReceiveData(object sender, EmQTCP.CMRecvDataEventArgs e)
+        {
+            base.Cm_DoCMReceiveData(sender, e);
+            bool flag = false;
+            DataPacket packet = e.DataPacket;
+            if((packet is ResTrendOrgDataPacket && (packet as ResTrendOrgDataPacket).TrendData != null && (packet as ResTrendOrgDataPacket).TrendData.Code == RequestCode)
+                || (packet is ResStockTrendDataPacket && (packet as ResStockTrendDataPacket).TrendData != null && (packet as ResStockTrendDataPacket).TrendData.Code == RequestCode)
+                || (packet is ResHisTrendDataPacket && (packet as ResHisTrendDataPacket).TrendData != null && (packet as ResHisTrendDataPacket).TrendData.Code == RequestCode)
+                || (packet is ResStockDetailLev2DataPacket && (packet as ResStockDetailLev2DataPacket).Code == RequestCode)
+                || (packet is ResNOrderStockDetailLev2DataPacket && (packet as ResNOrderStockDetailLev2DataPacket).Codes != null && (packet as ResNOrderStockDetailLev2DataPacket).Codes.Contains(RequestCode))
+                || packet is ResHeartOrgDataPacket)
+            {
+                SetData();
+                flag = true;
+            }
+            if(packet is ResRedGreenDataPacket && (packet as ResRedGreenDataPacket).Code == RequestCode)
+            {
+                SetIndexGreenRedData();
+                flag = true;
+            }
+            if(packet is ResMarketTradeDateDataPacket)
+            {
+                RequestData();
+            }
+            if(flag)
+            {
+                SafeInvalidate(this);
+            }
+        }
+        /// <summary>
         /// 数据订阅接口
         /// </summary>
         public override void SubscribeData()
