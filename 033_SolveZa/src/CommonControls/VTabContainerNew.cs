@@ -70,7 +70,7 @@ namespace SolveZa.CommonControls
             base.DrawBackground(graphics);
             graphics.FillRectangle(QuoteDrawService.BrushColorBackGround, ClientRectangle);
             int h = ItemHeight;
-            using (StringFormat format = new StringFormat(StringFormatFlags.DirectionVertical))
+            using (StringFormat format = new StringFormat())
             {
                 format.Alignment = StringAlignment.Center;
                 format.LineAlignment = StringAlignment.Center;
@@ -78,7 +78,8 @@ namespace SolveZa.CommonControls
                 {
                     Rectangle rect = new Rectangle(ClientRectangle.X, ClientRectangle.Y + i * h, ClientRectangle.Width - 1, h - 1);
                     graphics.DrawRectangle(QuoteDrawService.PenBarBorderColor, rect);
-                    graphics.DrawString(_listTabString[i], QuoteFontManager.CurrentQuoteFont.Font10,
+                    // 竖写：每个字一行
+                    graphics.DrawString(string.Join("\n", Array.ConvertAll(_listTabString[i].ToCharArray(), c => c.ToString())), QuoteFontManager.CurrentQuoteFont.Font9,
                         i == _activeIndex ? QuoteDrawService.BrushColorHTabFontSelect : QuoteDrawService.BrushVTabTextNormalColor, rect, format);
                 }
             }
