@@ -121,6 +121,26 @@ namespace DalsaVexDataCore
             }
         }
 
+        /// <summary>
+        /// 一类板块的板块指数（内码）：代码表里以 ".BK" 结尾的证券，按板块代码前三位分类（行业 016、概念 007、地域 015），
+        /// BT_Unkown 为全部。代码表没有板块指数时为空表。
+        /// </summary>
+        public List<int> GetBlockItems(EnumBlockType type)
+        {
+            string prefix = type == EnumBlockType.BT_Industry ? "016" : type == EnumBlockType.BT_Concept ? "007" : type == EnumBlockType.BT_Region ? "015" : string.Empty;
+            lock (DetailData.EmCodeToUnicode)
+            {
+                return DetailData.EmCodeToUnicode.Where(kv => kv.Key.EndsWith(".BK", StringComparison.OrdinalIgnoreCase) && kv.Key.StartsWith(prefix))
+                    .OrderBy(kv => kv.Key).Select(kv => kv.Value).ToList();
+            }
+        }
+
+        /// <summary>板块成员的证券类型（多股同列按它选画面）：指数板块为上证指数类，其余为 A 股</summary>
+        public MarketType GetMarketByPublishCode(string blockId)
+        {
+            return SectorType(blockId) == ReportConfigDefines.ST_Index ? MarketType.SHINDEX : MarketType.AStock;
+        }
+
         /// <summary>板块的显示名：自选股取其名称，系统板块取 ID</summary>
         public string GetBlockPublishName(string blockId)
         {
@@ -198,7 +218,7 @@ namespace DalsaVexDataCore
         public BlockDataRec GetBlockData()
         {
             BlockDataRec rec = new BlockDataRec();
-            rec.SetBlockItems("custom", UserBlock);
+            rec.SetBlockItems("custom", UserBlock.ToDictionary(kv => kv.Key, kv => kv.Value));
             return rec;
         }
 

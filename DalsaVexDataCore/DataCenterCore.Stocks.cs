@@ -24,15 +24,15 @@ namespace DalsaVexDataCore
             return !string.IsNullOrEmpty(blockId) && blockId.EndsWith(".U", StringComparison.OrdinalIgnoreCase);
         }
 
-        /// <summary>自选股板块：代码 -> 名称</summary>
-        public Dictionary<string, string> UserBlock
+        /// <summary>自选股板块（按文件中的顺序）：代码 -> 名称</summary>
+        public List<KeyValuePair<string, string>> UserBlock
         {
             get
             {
                 lock (_sync)
                 {
                     LoadUserBlocks();
-                    return new Dictionary<string, string>(_userBlockNames);
+                    return _userBlockNames.ToList();
                 }
             }
         }

@@ -1049,5 +1049,6 @@ namespace LorreNor
         Wave,
         CurrentShare,
         BrisaLiaElementMergeId,
+        TradeTime,  //最近成交时间（多股同列按它排序）
     }
 }

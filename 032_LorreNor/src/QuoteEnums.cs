@@ -1174,6 +1174,13 @@ namespace LorreNor
         Amount = 7,
         WeiBiTop = 8,
         WeiBiBottom = 9,
+        SH_SZFocus = 10,   //沪深焦点（涨跌幅与 5 分钟涨跌幅的前后几名）
+        // 各排行画面沿用的写法
+        RiseRate = DiffRangeTop, Increase = DiffRangeTop, ForUP = DiffRangeTop, Differ = DiffRangeTop,
+        FallRate = DiffRangeBottom, Decrease = DiffRangeBottom, ForDown = DiffRangeBottom, Differ_ = DiffRangeBottom,
+        RiseRate5Minute = DiffRangeTop5Mint, Percent5MIncrease = DiffRangeTop5Mint, Differ5Mint = DiffRangeTop5Mint,
+        FallRate5Minute = DiffRangeBottom5Mint, Percent5MDecrease = DiffRangeBottom5Mint, Differ5Mint_ = DiffRangeBottom5Mint,
+        Amplitude = Delta, Volume = Amount, Weibi = WeiBiTop, WeiBi = WeiBiTop, NegativeWeibi = WeiBiBottom, WeiBi_ = WeiBiBottom,
     }
 
     /// <summary>

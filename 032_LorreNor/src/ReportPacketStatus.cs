@@ -18,6 +18,11 @@ namespace LorreNor
         public const byte FullPacket = FullData;
     }
 
+    public static class QTPacketStatus
+    {
+        public const byte MsgFinished = 1;
+    }
+
     public enum ResponsePacketStatus : byte
     {
         Incremental = 0,

@@ -24,6 +24,14 @@ namespace SolveZa.Base
             get { CtrlCommon common = ParentControl as CtrlCommon; return common == null ? null : common.CurrentControlBase; }
         }
 
+        /// <summary>最近一次 ContainerLoadIn 收到的页面参数</summary>
+        protected Hashtable _Param;
+
+        /// <summary>键盘精灵选中的代码交给多股同列页；不含多股同列的容器不处理</summary>
+        public virtual void SetMultiStockCodeFromKeyBoard(int code)
+        {
+        }
+
         #region 定义
 
         public delegate void SafeDraw();

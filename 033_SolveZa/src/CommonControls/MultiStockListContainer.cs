@@ -427,21 +427,21 @@ namespace SolveZa.CommonControls
             _showTrend = false;
             switch (_kLineCycleCount)
             {
-                case 0: return KLineCycle.Minute5;
-                case 1: return KLineCycle.Minute15;
-                case 2: return KLineCycle.Minute30;
-                case 3: return KLineCycle.Minute60;
-                case 5: return KLineCycle.Day;
-                case 6: return KLineCycle.Week;
-                case 7: return KLineCycle.Month;
-                case 8: return KLineCycle.Quarter;
-                case 9: return KLineCycle.Year;
-                case 10: return KLineCycle.Minute1;
-                case 11: return KLineCycle.Minute120;
+                case 0: return KLineCycle.CycleMint5;
+                case 1: return KLineCycle.CycleMint15;
+                case 2: return KLineCycle.CycleMint30;
+                case 3: return KLineCycle.CycleMint60;
+                case 5: return KLineCycle.CycleDay;
+                case 6: return KLineCycle.CycleWeek;
+                case 7: return KLineCycle.CycleMonth;
+                case 8: return KLineCycle.CycleSeason;
+                case 9: return KLineCycle.CycleYear;
+                case 10: return KLineCycle.CycleMint1;
+                case 11: return KLineCycle.CycleMint120;
                 default:
                     _kLineCycleCount = 10;
                     _showTrend = true;
-                    return KLineCycle.Minute120;
+                    return KLineCycle.CycleMint120;
             }
         }
         /// <summary>
@@ -1020,7 +1020,7 @@ namespace SolveZa.CommonControls
                 // The tick can come from a timer, so drawing is marshalled through
                 // ParentControl.Invoke. It is skipped while the parent has no window handle,
                 // because Invoke would throw then.
-                QuoteControlBase.SafeDrawChart safeDrawChart = ParentControl.InvalidateRegion;//区域刷新则为InvalidateRegion
+                QuoteControlBase.SafeDrawChart safeDrawChart = ((CtrlCommon)ParentControl).InvalidateRegion;//区域刷新则为InvalidateRegion
                 if (ParentControl.IsHandleCreated)
                 {
                     ParentControl.Invoke(safeDrawChart, this);
@@ -1033,7 +1033,7 @@ namespace SolveZa.CommonControls
                     if ((Charts[i] as QuoteControlBase).InvalidateOrNot)
                     {
                         (Charts[i]as QuoteControlBase).InvalidateOrNot = false;
-                        QuoteControlBase.SafeDrawChart safeDrawChart = ParentControl.InvalidateRegion;//区域刷新则为InvalidateRegion
+                        QuoteControlBase.SafeDrawChart safeDrawChart = ((CtrlCommon)ParentControl).InvalidateRegion;//区域刷新则为InvalidateRegion
                         if (ParentControl.IsHandleCreated)
                         {
                             ParentControl.Invoke(safeDrawChart, Charts[i]);

@@ -157,7 +157,7 @@ namespace SolveZa.QuoteMain
             _mTrendContainer = new TrendContainer[16];
             for (int i = 0; i < 16; i++)
             {
-                _mTrendContainer[i] = TrendWidgets.CreateTrendContainerInstance.CreateTrendInstance(MarketType.A股, TrendType.盘中走势, true, true, true, false, false, false, true, false);
+                _mTrendContainer[i] = TrendWidgets.CreateTrendContainerInstance.CreateTrendInstance(MarketType.SHA, 2, true, true, true, false, false, false, true, false);
                 _mTrendContainer[i].ParentControl = this.ParentControl;
                 _mTrendContainer[i].ConcentrateInvalidateFlag = true;
                 // Redraws are driven by this control, not by each chart when its size or code
@@ -175,7 +175,7 @@ namespace SolveZa.QuoteMain
             _kLineContainer = new TinyKlineContainerConstructor[16];
             for (int i = 0; i < 16; i++)
             {
-                _kLineContainer[i] = new TinyKlineContainerConstructor(TinyKlineType.多股列表K线);
+                _kLineContainer[i] = new TinyKlineContainerConstructor(2);
                 _kLineContainer[i].HasCoordinateX = true;
                 _kLineContainer[i].HasTitle = true;
                 _kLineContainer[i].HasCoordinateY = true;
@@ -894,23 +894,23 @@ namespace SolveZa.QuoteMain
 
             switch (_kLineCycleCount)
             {
-                case 0: return KLineCycle.Week;
-                case 1: return KLineCycle.Month;
-                case 2: return KLineCycle.Season;
-                case 3: return KLineCycle.Year;
-                case 5: return KLineCycle.M1;
-                case 6: return KLineCycle.M5;
-                case 7: return KLineCycle.M15;
-                case 8: return KLineCycle.M30;
-                case 9: return KLineCycle.M60;
-                case 10: return KLineCycle.M120;
-                case 11: return KLineCycle.Day;
+                case 0: return KLineCycle.CycleWeek;
+                case 1: return KLineCycle.CycleMonth;
+                case 2: return KLineCycle.CycleSeason;
+                case 3: return KLineCycle.CycleYear;
+                case 5: return KLineCycle.CycleMint1;
+                case 6: return KLineCycle.CycleMint5;
+                case 7: return KLineCycle.CycleMint15;
+                case 8: return KLineCycle.CycleMint30;
+                case 9: return KLineCycle.CycleMint60;
+                case 10: return KLineCycle.CycleMint120;
+                case 11: return KLineCycle.CycleDay;
                 // The returned Day value is not used as a cycle here, because the caller checks
                 // _showTrend first.
                 default:
                     _kLineCycleCount = 10;
                     _showTrend = true;
-                    return KLineCycle.Day;
+                    return KLineCycle.CycleDay;
             }
         }
 

@@ -1188,7 +1188,7 @@ namespace SolveZa.ReportForm
                     // rather than thrown.
                     if (ParentControl.IsHandleCreated)
                     {
-                        SafeDrawChart safeDrawChart = new SafeDrawChart(ParentControl.InvalidateRegion);
+                        SafeDrawChart safeDrawChart = new SafeDrawChart(((CtrlCommon)ParentControl).InvalidateRegion);
                         ParentControl.Invoke(safeDrawChart, this);
                     }
                     

@@ -177,7 +177,7 @@ namespace SolveZa.ReportForm
         }
 
         /// <summary>自定义板块报价：代码表由调用方填入 CustomCodeList</summary>
-        public static OrgDataPacket GetCustomBlockReportDataPacket(string sectorId)
+        public static ReqCustomReportOrgDataPacket GetCustomBlockReportDataPacket(string sectorId)
         {
             ReqCustomReportOrgDataPacket packet = new ReqCustomReportOrgDataPacket();
             packet.FieldFlag = 3;

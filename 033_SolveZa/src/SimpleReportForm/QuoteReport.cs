@@ -19,6 +19,16 @@ namespace SolveZa.SimpleReportForm
         /// 行情报价excel关联模式的样式
         /// </summary>
         ExcelGrid = 1,
+
+        /// <summary>
+        /// 深色终端样式（名称宋体、代码数字字体）
+        /// </summary>
+        Bloomberg = 2,
+
+        /// <summary>
+        /// 宏观指标监控（指标卡片）样式
+        /// </summary>
+        LightCardReport = 3,
     }
 
     /// <summary>

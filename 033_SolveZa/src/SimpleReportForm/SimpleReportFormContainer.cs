@@ -1258,7 +1258,7 @@ namespace SolveZa.SimpleReportForm
 				{
 					if (ParentControl.IsHandleCreated)
 					{
-						SafeDrawChart safedelegate = new SafeDrawChart(ParentControl.InvalidateRegion);
+						SafeDrawChart safedelegate = new SafeDrawChart(((CtrlCommon)ParentControl).InvalidateRegion);
 						ParentControl.Invoke(safedelegate, this);
 					}
 				}
