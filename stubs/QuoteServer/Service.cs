@@ -19,7 +19,7 @@ namespace QuoteServer
         public abstract void Push(Service service, Session session);
     }
 
-    public class Service
+    public partial class Service
     {
         private readonly Market market;
         private static readonly Encoding Gbk = Encoding.GetEncoding(936);
@@ -89,6 +89,18 @@ namespace QuoteServer
                 case FuncTypeOrg.BlockIndexReport:
                 case FuncTypeOrg.BrimeVikReport:
                 case FuncTypeOrg.GlobalIndexReport:
+                case FuncTypeOrg.DDEReport:
+                case FuncTypeOrg.CapitalFlowReport:
+                case FuncTypeOrg.NetInFlowReport:
+                case FuncTypeOrg.ProfitForecastReport:
+                case FuncTypeOrg.FinanceReport:
+                case FuncTypeOrg.CustomReport:
+                case FuncTypeOrg.CustomDDEReport:
+                case FuncTypeOrg.CustomCapitalFlowReport:
+                case FuncTypeOrg.CustomNetInFlowReport:
+                case FuncTypeOrg.CustomProfitForecastReport:
+                case FuncTypeOrg.CustomFinanceStockReport:
+                case FuncTypeOrg.StockPriceRatio:
                     BlockReport(session, request, func, br);
                     break;
             }
@@ -752,7 +764,13 @@ namespace QuoteServer
                 string id = br.ReadInt64().ToString();
                 Block block = id.StartsWith("91") ? market.Data.FindBlock(id.Substring(2)) : null;
                 if (block == null)
+                {
+                    // the code-list requests (ReqCustom*ReportOrg) send each security's Int64 org code
+                    Security one = market.Data.Find(ConvertCodeOrg.ConvertLongToCode(long.Parse(id)) ?? string.Empty);
+                    if (one != null && !stocks.Contains(one))
+                        stocks.Add(one);
                     continue;
+                }
                 foreach (string em in block.EmCodes)
                 {
                     Security s = market.Data.Find(em);
@@ -897,7 +915,7 @@ namespace QuoteServer
                     Security top = MembersOf(s).OrderByDescending(m => market.Quote(m).ChangeRatio).FirstOrDefault();
                     return top == null ? "" : top.EmCode;
             }
-            return 0;
+            return MoneyFlowValue(s, field.ToString());
         }
 
         /// <summary>The stocks an index stands for: every A share of its market.</summary>

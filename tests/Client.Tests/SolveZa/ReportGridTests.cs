@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using CyriTo;
+using LorreNor;
+using SolveZa.Base;
+using SolveZa.ReportForm;
+using Xunit;
+using Client.Tests.QuoteServer;
+
+namespace Client.Tests.SolveZa
+{
+    /// <summary>A quote screen (CtrlCommon) holding one container, as the report page holds its current grid.</summary>
+    internal class Host : CtrlCommon
+    {
+        public void Add(QuoteControlBase container)
+        {
+            ControlBases.Add(container);
+        }
+    }
+
+    /// <summary>The quote-list grid (沪深A股 001004) fed by the quote-server stand-in, hosted as the report page hosts it.</summary>
+    [Collection("WinForms")]
+    public class ReportGridTests : IClassFixture<QuoteServerFixture>
+    {
+        private readonly QuoteServerFixture f;
+
+        public ReportGridTests(QuoteServerFixture fixture)
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+            f = fixture;
+            if (!DetailData.EmCodeToUnicode.ContainsKey("600901.SH"))
+                Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
+            if (ServiceHelper.GetService<IBlockService>() == null)
+                ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService());
+        }
+
+        private static bool Pump(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(15);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return done();
+        }
+
+        private static float Value(int code, FieldIndex field)
+        {
+            return Convert.ToSingle(DllImportHelper.GetFieldData(code, field) ?? 0f);
+        }
+
+        [Fact]
+        public void MarketQuotation_ListsTheBlockSortedByTheClickedColumn()
+        {
+            using (Form form = new Form { ClientSize = new Size(900, 500) })
+            using (Host host = new Host { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(host);
+                form.Show();
+                MarketQuoteReportContainer grid = new MarketQuoteReportContainer(MarketType.AStock, ReportConfigDefines.Rep_MarketQuote, true, true);
+                grid.ParentControl = host;
+                grid.ClientRectangle = new Rectangle(0, 0, 900, 500);
+                host.Add(grid);
+                grid.SectorID = "001004";
+                host.Active = true;
+
+                // The first answer fills the grid with the block's ten members, ordered by the configured column (涨跌幅, descending).
+                // (GetCodes throws until the first answer has been ordered)
+                Assert.True(Pump(() => { try { return grid.GetCodes().Count == 10; } catch (ArgumentNullException) { return false; } }));
+                List<int> codes = grid.GetCodes();
+                Assert.Equal("DifferRange", grid.SortColumnName);
+                Assert.True(codes.Select(c => Value(c, FieldIndex.DifferRange)).Distinct().Count() > 5);
+                Assert.Equal(codes.OrderByDescending(c => Value(c, FieldIndex.DifferRange)).ToList(), codes);
+
+                // Sorting by 最新 ascending, as a click on its header does, reorders the same members.
+                grid.SetGridSortInfo("Now", SortMode.Mode_ASC);
+                Assert.True(Pump(() => grid.GetCodes().SequenceEqual(grid.GetCodes().OrderBy(c => Value(c, FieldIndex.Now)))));
+                Assert.Equal("ASC", grid.SortType);
+                Assert.Equal(10, grid.GetCodes().Count);
+                host.Active = false;
+            }
+        }
+    }
+}
