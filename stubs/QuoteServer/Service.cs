@@ -103,6 +103,9 @@ namespace QuoteServer
                 case FuncTypeOrg.StockPriceRatio:
                     BlockReport(session, request, func, br);
                     break;
+                case FuncTypeOrg.RankOrg:
+                    RankOrg(session, request, br);
+                    break;
             }
         }
 

@@ -2,7 +2,9 @@
 // (DDE, money flow, position change), computed from today's deals of the security up to the clock.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using LorreNor;
 
 namespace QuoteServer
 {
@@ -51,6 +53,82 @@ namespace QuoteServer
         {
             int until = market.Time * 100 + 59;
             return market.Deals(s).Where(d => d.Time <= until).ToList();
+        }
+    }
+}
+
+namespace QuoteServer
+{
+    public partial class Service
+    {
+        /// <summary>How many securities each rank list holds.</summary>
+        private const int RankSize = 10;
+
+        private static readonly RankType[] RankLists =
+        {
+            RankType.DiffRangeTop, RankType.DiffRangeBottom, RankType.DiffRangeTop5Mint, RankType.DiffRangeBottom5Mint,
+            RankType.Delta, RankType.VolumeRatio, RankType.Amount, RankType.WeiBiTop, RankType.WeiBiBottom,
+        };
+
+        /// <summary>
+        /// ReqRankOrgDataPacket: Int64 block id ("91" + id), Int32 rank type (SH_SZFocus or an unknown type: every list).
+        /// ResRankOrgDataPacket: byte error, Int32 total, byte status, Int64 block id, Int32 record count, then per record
+        /// Int32 rank type, Int64 org code, float price, double value; each list is the block's members ordered by the
+        /// list's field (the top lists descending, the bottom lists ascending), at most RankSize of them.
+        /// </summary>
+        private void RankOrg(Session session, Frame request, BinaryReader br)
+        {
+            long id = br.ReadInt64();
+            RankType wanted = (RankType)br.ReadInt32();
+            string text = id.ToString();
+            Block block = text.StartsWith("91") ? market.Data.FindBlock(text.Substring(2)) : null;
+            List<Security> members = block == null ? new List<Security>() : block.EmCodes.Select(market.Data.Find).Where(m => m != null).ToList();
+            RankType[] lists = Array.IndexOf(RankLists, wanted) >= 0 ? new[] { wanted } : RankLists;
+            BodyWriter records = new BodyWriter();
+            int count = 0;
+            foreach (RankType list in lists)
+            {
+                bool bottom = list == RankType.DiffRangeBottom || list == RankType.DiffRangeBottom5Mint || list == RankType.WeiBiBottom;
+                IEnumerable<Security> ordered = bottom ? members.OrderBy(m => RankValue(m, list)) : members.OrderByDescending(m => RankValue(m, list));
+                foreach (Security m in ordered.Take(RankSize))
+                {
+                    records.Write((int)list);
+                    records.Write(ConvertCodeOrg.ConvertCodeToLong(m.EmCode));
+                    records.Write((float)market.Quote(m).Now);
+                    records.Write(RankValue(m, list));
+                    count++;
+                }
+            }
+            BodyWriter bw = new BodyWriter();
+            bw.Write((byte)0);
+            bw.Write(count);
+            bw.Write(FullAnswer);
+            bw.Write(id);
+            bw.Write(count);
+            bw.Write(records.ToArray());
+            Send(session, request, FuncTypeOrg.RankOrg, bw.ToArray());
+        }
+
+        private double RankValue(Security s, RankType list)
+        {
+            Quote q = market.Quote(s);
+            switch (list)
+            {
+                case RankType.DiffRangeTop:
+                case RankType.DiffRangeBottom:
+                    return q.ChangeRatio;
+                case RankType.DiffRangeTop5Mint:
+                case RankType.DiffRangeBottom5Mint:
+                    return FiveMinuteChange(s, q);
+                case RankType.Delta:
+                    return q.Amplitude;
+                case RankType.VolumeRatio:
+                    return q.VolumeRatio;
+                case RankType.Amount:
+                    return q.Amount;
+                default:
+                    return Convert.ToDouble(FieldValue(s, q, FieldIndex.Weibi));
+            }
         }
     }
 }

@@ -37,7 +37,7 @@ namespace Client.Tests.SolveZa
                 ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService());
         }
 
-        private static bool Pump(Func<bool> done)
+        internal static bool Pump(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(15);
             while (!done() && DateTime.Now < end)
@@ -48,7 +48,7 @@ namespace Client.Tests.SolveZa
             return done();
         }
 
-        private static float Value(int code, FieldIndex field)
+        internal static float Value(int code, FieldIndex field)
         {
             return Convert.ToSingle(DllImportHelper.GetFieldData(code, field) ?? 0f);
         }
@@ -81,6 +81,65 @@ namespace Client.Tests.SolveZa
                 Assert.True(Pump(() => grid.GetCodes().SequenceEqual(grid.GetCodes().OrderBy(c => Value(c, FieldIndex.Now)))));
                 Assert.Equal("ASC", grid.SortType);
                 Assert.Equal(10, grid.GetCodes().Count);
+                host.Active = false;
+            }
+        }
+    }
+}
+
+namespace Client.Tests.SolveZa
+{
+    /// <summary>The market page's complex rank tab (综合排名 of QM_SHSZ) for 沪深A股, created by type name as the page does.</summary>
+    [Collection("WinForms")]
+    public class ComplexRankTests : IClassFixture<QuoteServerFixture>
+    {
+        private readonly QuoteServerFixture f;
+
+        public ComplexRankTests(QuoteServerFixture fixture)
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+            f = fixture;
+            if (!DetailData.EmCodeToUnicode.ContainsKey("600901.SH"))
+                Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
+            if (ServiceHelper.GetService<IBlockService>() == null)
+                ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService());
+        }
+
+        [Fact]
+        public void RankTab_ShowsTheBlocksGainersAndLosersInOrder()
+        {
+            using (Form form = new Form { ClientSize = new Size(900, 600) })
+            using (Host host = new Host { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(host);
+                form.Show();
+                Type type = Type.GetType("SolveZa.QuoteMain.QM_NewSysBlockComplexRank, SolveZa");
+                QuoteControlBase page = (QuoteControlBase)Activator.CreateInstance(type, true);
+                page.ParentControl = host;
+                page.ClientRectangle = new Rectangle(0, 0, 900, 600);
+                type.GetMethod("SetBlockId").Invoke(page, new object[] { "001004" });
+                host.Add(page);
+                host.Active = true;
+
+                DalsaVexDataCore.DataCenterCore dc = DalsaVexDataCore.DataCenterCore.CreateInstance();
+                Assert.True(ReportGridTests.Pump(() => dc.GetRankOrgData("001004") != null));
+                RankOrgDataRec rank = dc.GetRankOrgData("001004");
+                List<int> up = rank.RankData[RankType.DiffRangeTop], down = rank.RankData[RankType.DiffRangeBottom];
+                Assert.Equal(10, up.Count);
+                Assert.Equal(up.OrderByDescending(c => ReportGridTests.Value(c, FieldIndex.DifferRange)).ToList(), up);
+                Assert.Equal(Enumerable.Reverse(up).ToList(), down);
+
+                // The gainers cell (top left) draws its rows: more than the background and border colours.
+                using (Bitmap bmp = new Bitmap(900, 600))
+                {
+                    using (Graphics g = Graphics.FromImage(bmp))
+                        page.DrawBackground(g);
+                    HashSet<int> colours = new HashSet<int>();
+                    for (int x = 0; x < 300; x += 2)
+                        for (int y = 0; y < 200; y += 2)
+                            colours.Add(bmp.GetPixel(x, y).ToArgb());
+                    Assert.True(colours.Count > 3);
+                }
                 host.Active = false;
             }
         }
