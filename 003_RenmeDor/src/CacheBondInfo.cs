@@ -13,6 +13,15 @@ namespace RenmeDor
         public static Dictionary<string, BondPrimaryInfo> CacheBondPrimaryList;
 
         /// <summary>
+        /// 首个用到债券列表的界面读取时加载一次，再启动 Cacher 每小时刷新。
+        /// </summary>
+        static CacheBondInfo()
+        {
+            CacheBondPrimaryList = GetBondPrimayInfo() as Dictionary<string, BondPrimaryInfo>;
+            Cacher.Current.Start();
+        }
+
+        /// <summary>
         /// 查询全部债券的基本信息，按代码（不区分大小写）建立字典；查询失败返回 null。
         /// </summary>
         public static object GetBondPrimayInfo()

@@ -96,7 +96,7 @@ namespace RenmeDor
         protected void Query()
         {
             string code = textBondCode.Text.Trim();
-            PricingAnalysisHelper.QueryBondBaseInfo(BindBaseInfo, code, "emCode,name,bondType,couponRate,maturityDate");
+            PricingAnalysisHelper.QueryBondBaseInfo(BindBaseInfo, code, "emCode,bondName,bondType,couponRate,dueDate");
             PricingAnalysisHelper.QueryCashFlowData(BindCashFlow, code, null, CashFlowHeader == PricingAnalysisHelper.CashFlowHeader_FuXi);
         }
 

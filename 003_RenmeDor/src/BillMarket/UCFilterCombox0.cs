@@ -26,12 +26,6 @@ namespace RenmeDor.BillMarket
             cmbBillType = AddCombox("票据类型");
         }
 
-        /// <summary>历史页的列从 Column1 起（Column0 为成交时间）。</summary>
-        private string Col(int index)
-        {
-            return "Column" + (BlnShowDateControl ? index + 1 : index);
-        }
-
         protected override void FillChoices(DataTable dt)
         {
             FillDistinct(cmbBank, dt, Col(5));

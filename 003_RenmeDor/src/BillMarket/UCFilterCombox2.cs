@@ -16,11 +16,6 @@ namespace RenmeDor.BillMarket
             cmbTerm = AddCombox("期限");
         }
 
-        private string Col(int index)
-        {
-            return "Column" + (BlnShowDateControl ? index + 1 : index);
-        }
-
         protected override void FillChoices(DataTable dt)
         {
             FillDistinct(cmbOrg, dt, Col(1));

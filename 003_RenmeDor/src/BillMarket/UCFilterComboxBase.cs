@@ -75,6 +75,12 @@ namespace RenmeDor.BillMarket
             }
         }
 
+        /// <summary>历史页的列从 Column1 起（Column0 为成交时间）。</summary>
+        protected string Col(int index)
+        {
+            return "Column" + (BlnShowDateControl ? index + 1 : index);
+        }
+
         protected abstract void FillChoices(DataTable dt);
 
         protected abstract void ApplyFilter(DataTable dt);

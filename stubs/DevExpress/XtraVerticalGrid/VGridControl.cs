@@ -76,7 +76,7 @@ namespace DevExpress.XtraVerticalGrid
         public BaseRow FocusedRow
         {
             get { var c = view.CurrentCell; return c == null || c.RowIndex < 0 || c.RowIndex >= shownRows.Length ? null : shownRows[c.RowIndex]; }
-            set { int i = Array.IndexOf(shownRows, value); if (i >= 0 && view.ColumnCount > 1) view.CurrentCell = view[Math.Max(1, view.CurrentCell == null ? 1 : view.CurrentCell.ColumnIndex), i]; }
+            set { int i = Array.IndexOf(shownRows, value); if (i >= 0 && view.ColumnCount > 1 && (view.CurrentCell == null || view.CurrentCell.RowIndex != i)) view.CurrentCell = view[Math.Max(1, view.CurrentCell == null ? 1 : view.CurrentCell.ColumnIndex), i]; }
         }
 
         public int FocusedRecord

@@ -8,6 +8,7 @@
 //   cmd#cmd...                        several reports in one reply.
 //   fun name=<block function> ...     the per-user block members of the index service (see BlockFunctions).
 //   rpt name=TPAnalysis|TSAnalysis, fun name=CalIndexFun.CalIndex: computed by IndexService.
+//   bond terms, cash flows, accrued interest, net/dirty prices, market hours: computed by BondServer.
 //   $-fun / $name=T1,T2 / $secucode=c1,c2 / k=v,...   one table per name, rows of those security codes.
 //     $secucode=ALLS|ALLF|ALLB means all securities; lines carrying TableName= belong one to each name, in
 //     order: the table of that name is filtered by the line's k=v and answered under that TableName.
@@ -181,7 +182,7 @@ namespace EmSocketClient.StandIn
         /// <summary>Report body (version 1): version, Int32 row count, column type codes ended by Stop, rows.</summary>
         private static byte[] Report(Dictionary<string, string> args)
         {
-            DataTable table = IndexService.Serves(args) ? IndexService.Report(args) : StubData.LoadTable(args["name"]);
+            DataTable table = IndexService.Serves(args) ? IndexService.Report(args) : BondServer.Serves(args) ? BondServer.Report(args) : StubData.LoadTable(args["name"]);
             string columns;
             string[] fields = args.TryGetValue("columns", out columns) ? columns.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries) : null;
             int total;
@@ -213,7 +214,7 @@ namespace EmSocketClient.StandIn
                 return IndexService.Function(args);
             DataType blockType;
             List<object> blockValues;
-            if (BlockFunctions.TryAnswer(args, out blockType, out blockValues))
+            if (BlockFunctions.TryAnswer(args, out blockType, out blockValues) || BondServer.TryFunction(args, out blockType, out blockValues))
                 return Values(blockType, blockValues);
             DataTable functions = StubData.ReadCsv(StubData.PathOf("functions.csv"), "functions");
             DataRow f = functions.Rows.Cast<DataRow>().FirstOrDefault(r => string.Equals((string)r["NAME"], args["name"], StringComparison.OrdinalIgnoreCase));

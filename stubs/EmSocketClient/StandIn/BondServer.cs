@@ -1,0 +1,176 @@
+// Stand-in for the product's data-server transport (EmSocketClient), which cannot be had here.
+// The bond calculations the server did, computed from a bond's terms in <data>/tables/BasicInfo.csv
+// (couponRate % a year, frequency payments a year, startDate, dueDate, face value 100):
+//   rpt name=BasicInfo                       the terms, with remainDays/remainYears counted from today
+//   rpt name=CashFlow emCode=c [isFloat=1]   Column0 date, Column1 payment per 100 face (last with the
+//                                            face), Column2 coupon rate [, Column3 base rate, Column4 spread]
+//   rpt name=InvestCashFlow emCode startDate endDate volume   payments falling in (start, end]: date,
+//                                            amount = volume * payment / 100
+//   fun name=Calc.AccruedInterest emCode balanceDate          coupon of the running period * elapsed/period days
+//   fun name=Calc.NetDirtyPrice emCode tradeDate price isNetPrice   [net, dirty, accrued] (dirty = net + accrued)
+//   rpt name=HasMarket                      market, "1" when the time of day lies in MarketSession.csv's hours
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using LanraVel;
+using ZenraBex;
+
+namespace EmSocketClient.StandIn
+{
+    internal static class BondServer
+    {
+        private static readonly string[] Reports = { "BasicInfo", "CashFlow", "InvestCashFlow", "HasMarket" };
+
+        public static bool Serves(Dictionary<string, string> args)
+        {
+            return Reports.Contains(args["name"], StringComparer.OrdinalIgnoreCase);
+        }
+
+        public static DataTable Report(Dictionary<string, string> args)
+        {
+            switch (args["name"].ToLowerInvariant())
+            {
+                case "basicinfo":
+                    {
+                        DataTable terms = StubData.LoadTable("BasicInfo");
+                        foreach (DataRow r in terms.Rows)
+                        {
+                            int days = Math.Max(0, ((DateTime)r["dueDate"] - DateTime.Today).Days);
+                            r["remainDays"] = days;
+                            r["remainYears"] = Math.Round(days / 365.0, 4);
+                        }
+                        return terms;
+                    }
+                case "cashflow":
+                    {
+                        DataRow bond = Terms(args);
+                        bool isFloat = Arg(args, "isFloat") == "1";
+                        DataTable flows = new DataTable("CashFlow");
+                        flows.Columns.Add("Column0", typeof(string));
+                        flows.Columns.Add("Column1", typeof(double));
+                        flows.Columns.Add("Column2", typeof(double));
+                        if (isFloat)
+                        {
+                            flows.Columns.Add("Column3", typeof(double));
+                            flows.Columns.Add("Column4", typeof(double));
+                        }
+                        foreach (KeyValuePair<DateTime, double> f in Payments(bond))
+                        {
+                            DataRow row = flows.Rows.Add(f.Key.ToString("yyyy-MM-dd"), f.Value, bond["couponRate"]);
+                            if (isFloat)
+                            {
+                                row[3] = bond["baseRate"];
+                                row[4] = bond["benchSpread"];
+                            }
+                        }
+                        return flows;
+                    }
+                case "investcashflow":
+                    {
+                        DataRow bond = Terms(args);
+                        DateTime start = StubData.ParseDate(Required(args, "startDate")), end = StubData.ParseDate(Required(args, "endDate"));
+                        double volume = double.Parse(Required(args, "volume"), CultureInfo.InvariantCulture);
+                        DataTable flows = new DataTable("InvestCashFlow");
+                        flows.Columns.Add("date", typeof(string));
+                        flows.Columns.Add("amount", typeof(double));
+                        foreach (KeyValuePair<DateTime, double> f in Payments(bond).Where(p => p.Key > start && p.Key <= end))
+                            flows.Rows.Add(f.Key.ToString("yyyy-MM-dd"), Math.Round(volume * f.Value / 100, 6));
+                        return flows;
+                    }
+                default:
+                    {
+                        DataTable sessions = StubData.LoadTable("MarketSession");
+                        DataTable open = new DataTable("HasMarket");
+                        open.Columns.Add("market", typeof(string));
+                        open.Columns.Add("isOpen", typeof(string));
+                        TimeSpan now = DateTime.Now.TimeOfDay;
+                        foreach (DataRow s in sessions.Rows)
+                            open.Rows.Add(s["market"], now >= Time((string)s["openTime"]) && now < Time((string)s["closeTime"]) ? "1" : "0");
+                        return open;
+                    }
+            }
+        }
+
+        /// <summary>Calc.AccruedInterest and Calc.NetDirtyPrice; false for any other function.</summary>
+        public static bool TryFunction(Dictionary<string, string> args, out DataType type, out List<object> values)
+        {
+            type = DataType.Double;
+            values = null;
+            string name = args["name"];
+            if (name.Equals("Calc.AccruedInterest", StringComparison.OrdinalIgnoreCase))
+            {
+                values = new List<object> { Accrued(Terms(args), StubData.ParseDate(Required(args, "balanceDate"))) };
+                return true;
+            }
+            if (name.Equals("Calc.NetDirtyPrice", StringComparison.OrdinalIgnoreCase))
+            {
+                double accrued = Accrued(Terms(args), StubData.ParseDate(Required(args, "tradeDate")));
+                double price = double.Parse(Required(args, "price"), CultureInfo.InvariantCulture);
+                bool isNet = Arg(args, "isNetPrice") != "0";
+                values = new List<object> { isNet ? price : Math.Round(price - accrued, 8), isNet ? Math.Round(price + accrued, 8) : price, accrued };
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>Coupon dates from startDate every 12/frequency months to dueDate; the payment per 100 face.</summary>
+        private static List<KeyValuePair<DateTime, double>> Payments(DataRow bond)
+        {
+            DateTime start = (DateTime)bond["startDate"], due = (DateTime)bond["dueDate"];
+            int frequency = Math.Max(1, (int)bond["frequency"]);
+            double coupon = (double)bond["couponRate"] / frequency;
+            List<KeyValuePair<DateTime, double>> payments = new List<KeyValuePair<DateTime, double>>();
+            for (int k = 1; start.AddMonths(12 / frequency * k) <= due; k++)
+            {
+                DateTime date = start.AddMonths(12 / frequency * k);
+                payments.Add(new KeyValuePair<DateTime, double>(date, Math.Round(coupon + (date == due ? 100 : 0), 6)));
+            }
+            return payments;
+        }
+
+        /// <summary>Interest accrued per 100 face on date: zero before the start and from the due date on.</summary>
+        private static double Accrued(DataRow bond, DateTime date)
+        {
+            DateTime start = (DateTime)bond["startDate"], due = (DateTime)bond["dueDate"];
+            if (date <= start || date >= due)
+                return 0;
+            int frequency = Math.Max(1, (int)bond["frequency"]);
+            DateTime last = start;
+            while (last.AddMonths(12 / frequency) <= date)
+                last = last.AddMonths(12 / frequency);
+            DateTime next = last.AddMonths(12 / frequency);
+            return Math.Round((double)bond["couponRate"] / frequency * (date - last).Days / (next - last).Days, 6);
+        }
+
+        private static DataRow Terms(Dictionary<string, string> args)
+        {
+            string code = Required(args, "emCode");
+            DataRow bond = StubData.LoadTable("BasicInfo").Rows.Cast<DataRow>().FirstOrDefault(r => string.Equals((string)r["emCode"], code, StringComparison.OrdinalIgnoreCase));
+            if (bond == null)
+                throw new StandInException(EmErrorType.ENT_CONDITION_ERROR, "债券不存在: " + code);
+            return bond;
+        }
+
+        private static string Arg(Dictionary<string, string> args, string key)
+        {
+            string value;
+            return args.TryGetValue(key, out value) ? value : null;
+        }
+
+        private static string Required(Dictionary<string, string> args, string key)
+        {
+            string value = Arg(args, key);
+            if (string.IsNullOrEmpty(value))
+                throw new StandInException(EmErrorType.ENT_CONDITION_ERROR, "命令缺少" + key);
+            return value;
+        }
+
+        private static TimeSpan Time(string hhmm)
+        {
+            string[] p = hhmm.Split(':');
+            return new TimeSpan(int.Parse(p[0]), int.Parse(p[1]), 0);
+        }
+    }
+}
