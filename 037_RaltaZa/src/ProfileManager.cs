@@ -92,6 +92,7 @@ namespace RaltaZa
                     xmlWrite.Close();
                 }
             }
+            DraviNix.ClientCallBack.GetInstance().UserDataSync.IsUpdateResult = true; // 上传订阅
         }
 
         /// <summary>

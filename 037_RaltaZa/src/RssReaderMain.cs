@@ -45,6 +45,7 @@ namespace RaltaZa
         public RssReaderMain()
         {
             InitializeComponent();
+            DraviNix.ClientCallBack.GetInstance().UserDataSync.Register("RSSUserInfo", new UserDataSyncClass());
         }
 
         #region 界面

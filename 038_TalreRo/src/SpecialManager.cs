@@ -743,6 +743,7 @@ namespace TalreRo
             // This handler is called when user data sync finishes. Only the favorites tree is
             // rebuilt, through Invoke so the tree is changed on the UI thread.
             ClientCallBack.GetInstance().UserDataSync.UserDataSyncCompleted += new ClientUserDataSync.UserDataSyncCompletedHandler(UserDataSync_UserDataSyncCompleted);
+            ClientCallBack.GetInstance().UserDataSync.Register("SpecialFavorite", new FavoritesBussinessService());
         }
         private void UserDataSync_UserDataSyncCompleted(string response)
         {

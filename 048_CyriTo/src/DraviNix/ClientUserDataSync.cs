@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace DraviNix
 {
     /// <summary>
@@ -9,6 +12,7 @@ namespace DraviNix
 
         private const string Separater = "\r\n";
         private bool isUpdateResult;
+        private readonly Dictionary<string, object> commands = new Dictionary<string, object>();
 
         /// <summary>同步完成，参数为应答内容</summary>
         public event UserDataSyncCompletedHandler UserDataSyncCompleted;
@@ -25,13 +29,51 @@ namespace DraviNix
                     ProcessMessage message = new ProcessMessage();
                     message.RequestType = "USERDATAOPTIONS2";
                     ClientCallBack.GetInstance().Send(message);
+                    foreach (string typeId in Registered())
+                    {
+                        Sync(typeId, "1", string.Empty);
+                    }
                 }
+            }
+        }
+
+        /// <summary>
+        /// 登记一类用户数据的同步类(有 string GetCommand() 与 bool SetCommand(string))：上传时内容取自GetCommand，
+        /// 下载/合并的应答内容交给SetCommand写回本地，完成事件的参数即为类型名
+        /// </summary>
+        public void Register(string typeId, object command)
+        {
+            lock (commands)
+            {
+                commands[typeId] = command;
+            }
+        }
+
+        private string[] Registered()
+        {
+            lock (commands)
+            {
+                return new List<string>(commands.Keys).ToArray();
+            }
+        }
+
+        private object Command(string typeId)
+        {
+            object command;
+            lock (commands)
+            {
+                return commands.TryGetValue(typeId, out command) ? command : null;
             }
         }
 
         /// <summary>请求同步一类用户数据</summary>
         public void Sync(string typeId, string syncType, string content)
         {
+            object command = Command(typeId);
+            if (command != null && syncType != "2" && string.IsNullOrEmpty(content))
+            {
+                content = (string)command.GetType().GetMethod("GetCommand").Invoke(command, null);
+            }
             ProcessMessage message = new ProcessMessage();
             message.RequestType = "USERDATAOPTIONS";
             message.RequestString = typeId + Separater + syncType + Separater + content;
@@ -45,10 +87,18 @@ namespace DraviNix
                 return false;
             }
             isUpdateResult = false;
+            string response = message.RequestString;
+            string[] parts = response.Split(new string[] { Separater }, 3, StringSplitOptions.None);
+            object command = parts.Length == 3 && parts[1] != "1" ? Command(parts[0]) : null;
+            if (command != null)
+            {
+                command.GetType().GetMethod("SetCommand").Invoke(command, new object[] { parts[2] });
+                response = parts[0];
+            }
             UserDataSyncCompletedHandler handler = UserDataSyncCompleted;
             if (handler != null)
             {
-                handler(message.RequestString);
+                handler(response);
             }
             return true;
         }

@@ -141,7 +141,7 @@ namespace Client.Tests.RaltaZa
         }
     
         [Fact]
-        public void User_data_sync_packs_the_feed_files_and_writes_them_back_inside_the_folder_only()
+        public void User_data_sync_packs_the_feed_files_and_the_hosts_reply_writes_them_back_inside_the_folder_only()
         {
             using (var feeds = new UpdateServer.Server(TestFiles.BinPath("stubdata/rss")))
             {
@@ -157,7 +157,14 @@ namespace Client.Tests.RaltaZa
 
                     string packed = sync.GetCommand();
                     File.Delete(feedFile);
-                    Assert.True(sync.SetCommand(packed));
+                    // the host's download reply for the reader's registered type is written back by it
+                    string completed = null;
+                    global::DraviNix.ClientUserDataSync.UserDataSyncCompletedHandler done = r => completed = r;
+                    global::DraviNix.ClientCallBack.GetInstance().UserDataSync.UserDataSyncCompleted += done;
+                    global::DraviNix.ClientCallBack.GetInstance().Receive(new global::DraviNix.ProcessMessage { RequestType = "USERDATAOPTIONS", RequestString = "RSSUserInfo\r\n2\r\n" + packed });
+                    WaitFor(() => completed != null);
+                    global::DraviNix.ClientCallBack.GetInstance().UserDataSync.UserDataSyncCompleted -= done;
+                    Assert.Equal("RSSUserInfo", completed);
 
                     Assert.Contains("演示航空", File.ReadAllText(feedFile));
                     Assert.True(File.Exists(Path.Combine(dir, "RSSTreeNodeRelation.rss")));
