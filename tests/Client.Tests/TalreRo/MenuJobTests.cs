@@ -101,5 +101,25 @@ namespace Client.Tests.TalreRo
             Assert.Contains("<th>债券简称</th>", excel);
             Assert.Contains((string)grid.SourceDataTable.Rows[0]["SECURITYSHORTNAME"], excel);
         }
+        [Fact]
+        public void Favourites_sent_back_by_the_hosts_sync_replace_the_local_file()
+        {
+            using ControlBaseForm shell = TalreRoApp.Start(out _);
+            Authentication.UserID = "fav" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            CommonContant.FavoritesDir = null;
+            OpenReport(shell, out SpecialManager page);
+            var favourites = new FavoritesBussiness();
+            favourites.InitGetObject();
+            string completed = null;
+            global::DraviNix.ClientUserDataSync.UserDataSyncCompletedHandler done = r => completed = r;
+            global::DraviNix.ClientCallBack.GetInstance().UserDataSync.UserDataSyncCompleted += done;
+            global::DraviNix.ClientCallBack.GetInstance().Receive(new global::DraviNix.ProcessMessage { RequestType = "USERDATAOPTIONS",
+                RequestString = "SpecialFavorite\r\n2\r\n100,专题报表收藏夹,,1,,,0,|1000009,同步的收藏,100,0,,100000000090012,0," });
+            Assert.True(TalreRoApp.PumpUntil(() => completed != null));
+            global::DraviNix.ClientCallBack.GetInstance().UserDataSync.UserDataSyncCompleted -= done;
+            Assert.Equal("SpecialFavorite", completed);
+            favourites.InitGetObject();
+            Assert.Equal("100000000090012", favourites.BindingTypes.Single(b => b.Name == "同步的收藏").QuotoTemplateType);
+        }
     }
 }
