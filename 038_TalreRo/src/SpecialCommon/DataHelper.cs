@@ -151,15 +151,17 @@ namespace TalreRo.SpecialCommon
         }
 
         /// <summary>
-        /// Topics whose code or name contains the input, as "code,name" lines (data find).
+        /// The topics of the given codes (joined by '&amp;') as records ended by '}' with fields split on '◎':
+        /// version, code, show-block flag, important flag, category code (FavoritesBussiness.InitFacMod).
         /// </summary>
         public static string QuerySpecialCodeInfos(string input)
         {
             DataSet ds = QueryData("MOD_SPECIALTOPIC", null, null, new Dictionary<string, bool> { { "SPECIALTOPICCODE", true } }, null, false, null);
             if (ds == null || ds.Tables.Count == 0 || string.IsNullOrEmpty(input)) return string.Empty;
-            return string.Join("\r\n", ds.Tables[0].Rows.Cast<DataRow>()
-                .Where(r => Convert.ToString(r["SPECIALTOPICCODE"]).Contains(input) || Convert.ToString(r["SPECIALTOPICNAME"]).Contains(input))
-                .Select(r => r["SPECIALTOPICCODE"] + "," + r["SPECIALTOPICNAME"]));
+            var codes = new HashSet<string>(input.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries));
+            return string.Concat(ds.Tables[0].Rows.Cast<DataRow>()
+                .Where(r => codes.Contains(Convert.ToString(r["SPECIALTOPICCODE"])))
+                .Select(r => string.Join("◎", r["VERSION"], r["SPECIALTOPICCODE"], r["ISSHOWBLOCK"], r["IMPORTANT"], r["CATEGORYCODE"]) + "}"));
         }
     }
 }

@@ -121,5 +121,24 @@ namespace Client.Tests.TalreRo
             favourites.InitGetObject();
             Assert.Equal("100000000090012", favourites.BindingTypes.Single(b => b.Name == "同步的收藏").QuotoTemplateType);
         }
+        [Fact]
+        public void Favourites_page_lists_the_saved_reports_and_opens_one()
+        {
+            using ControlBaseForm shell = TalreRoApp.Start(out _);
+            Authentication.UserID = "fav" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            CommonContant.FavoritesDir = null;
+            var service = new global::TalreRo.BaseControls.Items.Favorites.FavoritesBussinessService();
+            new FavoritesBussiness().InitGetObject();
+            Assert.True(service.SetCommand("100,专题报表收藏夹,,1,,,0,|1000009,收藏的汇总,100,0,,100000000090012,0,"));
+            new global::DorsaTec.DataQuery();
+            global::DorsaTec.DataQuery.ServerSysTime = new DateTime(2024, 6, 28, 10, 0, 0);
+            shell.OpenPage("专题报表收藏夹", "EM://SpecialLayout?modType=Favorites", true);
+            var page = (SpecialManager)shell.SelectedModule;
+            var tree = App.Field<global::TalreRo.Utrol.SpecialTreeList>(page, "specialTreeList1");
+            Assert.True(TalreRoApp.PumpUntil(() => tree.EmListDataSource != null && tree.EmListDataSource.Count > 0));
+            Assert.Contains(tree.EmListDataSource, b => b.Name == "收藏的汇总");
+            page.ShowSpecialTopicForModSpecialtopic("100000000090012");
+            Assert.NotNull(TalreRoApp.Grid(page, g => g is SCBandGridControl && g.SourceDataTable != null));
+        }
     }
 }
