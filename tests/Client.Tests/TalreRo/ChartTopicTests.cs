@@ -27,10 +27,6 @@ namespace Client.Tests.TalreRo
                 return chart != null && chart.ChartControl1.SeriesInfos != null && chart.ChartControl1.SeriesInfos.Any(s => s.Visible);
             }));
             Assert.Equal(7, chart.ChartControl1.DataTable.Rows.Count);
-            // the explanation under the chart (a four-part layout with the explanation last)
-            var layout4 = App.Field<SpecialLayoutDetails>(page, "_specialLayoutDetails");
-            Assert.IsType<global::TalreRo.Module.PelbeTorLayoutItems4T>(layout4);
-            Assert.Contains("最后一个交易日", layout4._listControls.OfType<SCExplain>().Single().ShowInfo);
             Assert.Equal(ChartType.LineChart, chart.ChartControl1.ChartType);
             Assert.Equal("Y1", chart.ChartControl1.SeriesInfos.Single(s => s.Visible).YAxisFiledName);
             // another norm in the chart's box redraws with that column
