@@ -65,6 +65,7 @@ namespace ExcelHost
             Controls.Add(status);
             refresh.Tick += delegate { RefreshView(); };
             refresh.Start();
+            FormClosed += delegate { refresh.Stop(); refresh.Dispose(); };
         }
 
         internal static string ColumnName(int c)
@@ -161,6 +162,7 @@ namespace ExcelHost
         /// <summary>Follows what the add-in changed: workbooks, sheets, the active cell, the status bar and the cells.</summary>
         internal void RefreshView()
         {
+            if (IsDisposed) return;
             var list = new List<Workbook>();
             foreach (Workbook b in app.Workbooks) list.Add(b);
             if (!list.SequenceEqual(books.Items.Cast<Workbook>()))
@@ -228,7 +230,7 @@ namespace ExcelHost
         }
 
         /// <summary>The task panes shown now (titles).</summary>
-        internal IEnumerable<string> ShownPanes
+        public IEnumerable<string> ShownPanes
         {
             get { return left.Controls.Cast<Control>().Concat(right.Controls.Cast<Control>()).Select(c => c.Controls[1].Controls[0].Text); }
         }

@@ -34,15 +34,8 @@ namespace Client.Tests.IxtaLio
             global::GalraNix.Globals.ExcelGlobal._excelContext = new SynchronizationContext(); // the "Excel thread" the server posts UpdateNotify to
             var market = new QS.Market(QS.MarketData.Load(QS.MarketData.DefaultDir), 30);
             LoginStatues state = UserManager.UserState;
-            using (var http = new QS.HttpQuote(market))
+            using (RtdQuoteStandIn.Start(market))
             {
-                int port = http.Listen("127.0.0.1:0");
-                // the quote service's address is a setting (HttpQuoteConfig.json); here every interface points at the stand-in
-                var urls = new Dictionary<QuoteInterfaceType, CategoryUrlInfo>();
-                foreach (QuoteInterfaceType t in Enum.GetValues(typeof(QuoteInterfaceType)))
-                    urls[t] = new CategoryUrlInfo(t.ToString(), "http://127.0.0.1:" + port + "/quote/customStockIndex", new List<int>());
-                urls[QuoteInterfaceType.股票].CategoryCodeList.Add(1);
-                typeof(EmQuotRtd).GetField("_categoryUrlDict", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, urls);
                 UserManager.UserState = LoginStatues.AlreadyLogined;
                 try
                 {

@@ -1,0 +1,109 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Threading.Tasks;
+using DraviNix;
+using ExcelHost;
+using GalraNix.Entity;
+using GalraNix.Manager;
+using IxtaLio;
+using IxtaLio.Entity;
+using LanraVel;
+using Microsoft.Office.Core;
+using Microsoft.Office.Interop.Excel;
+using Xunit;
+using QS = QuoteServer;
+
+namespace Client.Tests.ExcelHost
+{
+    public class ExcelHostTests
+    {
+        static HostSession Open(string rows)
+        {
+            string file = Path.Combine(TestFiles.NewDir(), "ComRegistry.xml");
+            File.WriteAllText(file, "<Registry>" + rows + "</Registry>");
+            var session = new HostSession(new ComRegistry(file), "14.0");
+            session.Start(null, new List<string>());
+            return session;
+        }
+
+        /// <summary>The add-in's task pane is made from its ProgId (as registered) and shown beside the grid; an unregistered ProgId fails as in Excel.</summary>
+        [Fact]
+        public void Job3_TaskPaneOpensByItsProgIdBesideTheGrid()
+        {
+            const string rows = "<Class progId=\"RenreLin.UI.UserControls.ReportSelf\" assembly=\"TalvaTix\" />";
+            HostSession session = Open(rows);
+            try
+            {
+                var factory = new PaneFactory(new ComRegistry(Path.Combine(TestFiles.NewDir(), "none.xml")), session.Window);
+                Assert.Throws<COMException>(() => factory.CreateCTP("RenreLin.UI.UserControls.ReportSelf", "自助报表"));
+                string file = Path.Combine(TestFiles.NewDir(), "ComRegistry.xml");
+                File.WriteAllText(file, "<Registry>" + rows + "</Registry>");
+                factory = new PaneFactory(new ComRegistry(file), session.Window);
+                CustomTaskPane pane = factory.CreateCTP("RenreLin.UI.UserControls.ReportSelf", "自助报表");
+                Assert.Equal("TalvaTix.ReportSelf", pane.ContentControl.GetType().FullName);
+                pane.DockPosition = MsoCTPDockPosition.msoCTPDockPositionLeft;
+                pane.Visible = true;
+                Assert.Contains("自助报表", session.Window.ShownPanes);
+                pane.Visible = false;
+                Assert.DoesNotContain("自助报表", session.Window.ShownPanes);
+            }
+            finally
+            {
+                session.Window.Close();
+            }
+        }
+
+        /// <summary>
+        /// An =RTD("EM.RTQ",,code,field) cell shows the server's placeholder, and once the server notifies (after the security
+        /// lookup and the HTTP quote) the host refreshes the topic and the cell takes the last price.
+        /// </summary>
+        [Fact]
+        public void Job4_RtdCellTakesTheQuoteWhenTheServerNotifies()
+        {
+            Client.Tests.GalraNix.OfficeAddinApp.Use();
+            global::GalraNix.Globals.ExcelGlobal._excelContext = new SynchronizationContext();
+            var market = new QS.Market(QS.MarketData.Load(QS.MarketData.DefaultDir), 60);
+            LoginStatues state = UserManager.UserState;
+            using (Client.Tests.IxtaLio.RtdQuoteStandIn.Start(market))
+            {
+                UserManager.UserState = LoginStatues.AlreadyLogined;
+                HostSession session = Open("<Class progId=\"EM.RTQ\" assembly=\"IxtaLio\" />");
+                try
+                {
+                    Worksheet sheet = (Worksheet)session.App.ActiveWorkbook.ActiveSheet;
+                    Range cell = sheet.Range["B2"];
+                    cell.Formula = "=RTD(\"EM.RTQ\",,\"600902\",\"Now\")";
+                    Assert.Equal("0.0000", cell.Value2);
+                    ((Thread)typeof(EmQuotRtd).GetField("_requestThread", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).IsBackground = true;
+
+                    var reply = new ProcessMessage
+                    {
+                        RequestID = ClientCallBack.GetInstance().RequestID,
+                        RequestType = "SEARCHMULITSECUINFOS",
+                        RequestString = JSONHelper.SerializeObject(new SearchSecuInfosFromSecuCodeEventArgs(0,
+                            new List<global::LanraVel.Security> { new global::LanraVel.Security { EmCode = "600902.SH", StrTypeCode = "1" } }))
+                    };
+                    Task.Run(() => ClientCallBack.GetInstance().Receive(reply));
+                    double expected = market.Quote(market.Data.Find("600902.SH")).Now;
+                    DateTime until = DateTime.Now.AddSeconds(20);
+                    while (!(cell.Value2 is double) && DateTime.Now < until)
+                    {
+                        System.Windows.Forms.Application.DoEvents();
+                        Thread.Sleep(50);
+                    }
+                    Assert.Equal(expected, (double)cell.Value2);
+                }
+                finally
+                {
+                    UserManager.UserState = state;
+                    session.Window.Close();
+                }
+            }
+        }
+    }
+}
