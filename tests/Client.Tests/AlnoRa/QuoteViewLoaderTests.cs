@@ -113,6 +113,9 @@ namespace Client.Tests.AlnoRa
                 // A view the loader does not know leaves the page shown.
                 loader.GotoPage("EM://quoteloader?view=nosuchview", true);
                 Assert.Same(view, loader.Controls.OfType<QuoteBaseView>().Single());
+                // Leaving the page (as the shell does) stops its screens taking the connection's data.
+                loader.OnLoadOut(loader, EventArgs.Empty);
+                Application.DoEvents();
             }
             }
             finally

@@ -1,0 +1,33 @@
+using System.Linq;
+using DalsaVexDataCore;
+using LorreNor;
+using SolveZa.Base;
+using Xunit;
+
+namespace Client.Tests.SolveZa
+{
+    /// <summary>The stock page's right-hand information panel as its configuration lays it out.</summary>
+    public class StockPageConfigTests
+    {
+        [Fact]
+        public void InfoPanelLayout_IsSharedByItsMarkets_AndItsWidgetsAreMadeByName()
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+            DataCenterCore dc = DataCenterCore.CreateInstance();
+            InfoPanelLayout sh = dc.InfoPanelLayout[MarketType.SHALev1];
+            Assert.Same(sh, dc.InfoPanelLayout[MarketType.SZALev1]);
+            Assert.Equal(new[] { "stockname", "maimaidanglev1", "LineSplitter", "gaiyao" }, sh.Charts.Select(c => c.Name));
+            Assert.True(sh.Charts[2].IsSplitter);
+            // Charts inside the bottom tabs are tab charts; the tab names are the bottom tab ids of the market group.
+            InfoPanelLayoutTab detail = sh.BottomTab.Tabs.Single(t => t.Name == "mingxi");
+            Assert.Equal(InfoPanelLayoutChartLocation.BottomTabChart, detail.TabCharts[0].Location);
+            Assert.Equal(sh.BottomTab.Tabs.Select(t => t.Name), dc.GetInfoPanelBottomTabData()["SHLv1"].Select(t => t.Id));
+            Assert.Equal(6, dc.InfoPanelCharts["Level1"]["gaiyao"].Rows.Count);
+
+            // Layout names are widget names; a name no widget has gives nothing.
+            Assert.Equal("Gaiyao", ReflectService.GetService("gaiyao").GetType().Name);
+            Assert.Equal("LineSplitter", ReflectService.GetService("LineSplitter").GetType().Name);
+            Assert.Null(ReflectService.GetService("nosuchwidget"));
+        }
+    }
+}
