@@ -104,6 +104,10 @@ namespace QuoteServer
                 case FuncTypeRealTime.StockDetailLev2:
                     StockDetail(session, request, br);
                     break;
+                case FuncTypeRealTime.NOrderStockDetailLevel2:
+                case FuncTypeRealTime.AllOrderStockDetailLevel2:
+                    OrderDetail(session, request, func, br);
+                    break;
                 case FuncTypeRealTime.StockTrend:
                     StockTrend(session, request, br);
                     break;
@@ -504,6 +508,123 @@ namespace QuoteServer
             Send(session, request, FuncTypeRealTime.StockDetailLev2, DetailBody(s));
             if ((push || request.IsPush) && !market.Closed)
                 session.Subscriptions.Add(new DetailSubscription { MsgId = request.MsgId, Security = s, Time = market.Time });
+        }
+
+        private class OrderDetailSubscription : Subscription
+        {
+            public FuncTypeRealTime Func;
+            public List<Security> Securities;
+            public int Time;
+
+            public override void Push(Service service, Session session)
+            {
+                if (service.market.Time != Time)
+                {
+                    Time = service.market.Time;
+                    service.Send(session, MsgId, Func, true, service.OrderDetailBody(MsgId, 0, Securities));
+                }
+            }
+        }
+
+        /// <summary>Request (N-level order book with the detail): bool IsPush, byte count, Int32 packed code each.</summary>
+        private void OrderDetail(Session session, Frame request, FuncTypeRealTime func, BinaryReader br)
+        {
+            bool push = br.ReadBoolean();
+            int count = br.ReadByte();
+            List<Security> securities = new List<Security>();
+            for (int i = 0; i < count; i++)
+            {
+                int packed = br.ReadInt32();
+                Security s = market.Data.Securities.FirstOrDefault(x => Packed(x) == packed);
+                if (s != null)
+                    securities.Add(s);
+            }
+            if (securities.Count == 0)
+                return;
+            Send(session, request, func, OrderDetailBody(request.MsgId, 1, securities));
+            if ((push || request.IsPush) && !market.Closed)
+                session.Subscriptions.Add(new OrderDetailSubscription { MsgId = request.MsgId, Func = func, Securities = securities, Time = market.Time });
+        }
+
+        /// <summary>
+        /// ResNOrderStockDetailLev2DataPacket: UInt32 msgId, byte packet type (1 first answer, 0 push), byte record count;
+        /// each record UInt32 (unused), Int32 length and the deflated record: 4 bytes unused, byte market, Int32 time_t,
+        /// 7-byte code, 1 byte unused, float pre-close, open, high, low, now, double amount, Int64 volume, buy 1-20 (20 float
+        /// prices, 20 Int64 volumes, 20 Int32 order counts, 20 flag bytes), sell 1-20 alike, byte B/S flag, Int64 last,
+        /// active buy and active sell volume, Int64 pre open interest, float pre settlement, Int64 current and open
+        /// interest, float settlement, float volume ratio, Int64 5-day average volume, then float, Int64, Int16, Int32
+        /// for the buy side (average price, volume, orders, trades) and the same for the sell side.
+        /// </summary>
+        private byte[] OrderDetailBody(int msgId, byte packetType, List<Security> securities)
+        {
+            BodyWriter bw = new BodyWriter();
+            bw.Write((uint)msgId);
+            bw.Write(packetType);
+            bw.Write((byte)securities.Count);
+            foreach (Security s in securities)
+            {
+                Quote q = market.Quote(s);
+                BodyWriter rec = new BodyWriter();
+                rec.Write(0);
+                rec.Write((byte)MarketOf(s));
+                rec.Write(UnixTime(q.Date, q.Time));
+                rec.WriteCode7(s.ShortCode);
+                rec.Write((byte)0);
+                rec.Write((float)q.PreClose);
+                rec.Write((float)q.Open);
+                rec.Write((float)q.High);
+                rec.Write((float)q.Low);
+                rec.Write((float)q.Now);
+                rec.Write(q.Amount);
+                rec.Write(q.Volume);
+                foreach (bool buy in new[] { true, false })
+                {
+                    double[] prices = buy ? q.BuyPrices : q.SellPrices;
+                    long[] volumes = buy ? q.BuyVolumes : q.SellVolumes;
+                    for (int i = 0; i < 20; i++)
+                        rec.Write(i < prices.Length ? (float)prices[i] : 0f);
+                    for (int i = 0; i < 20; i++)
+                        rec.Write(i < volumes.Length ? volumes[i] : 0L);
+                    for (int i = 0; i < 20; i++)
+                        rec.Write(0);
+                    for (int i = 0; i < 20; i++)
+                        rec.Write((byte)0);
+                }
+                rec.Write((byte)0);
+                rec.Write(q.LastVolume);
+                rec.Write(q.BuyVolumeTotal);
+                rec.Write(q.SellVolumeTotal);
+                rec.Write(0L);
+                rec.Write(0f);
+                rec.Write(0L);
+                rec.Write(0L);
+                rec.Write(0f);
+                rec.Write((float)q.VolumeRatio);
+                rec.Write(q.Volume5DAvg);
+                rec.Write(0f);
+                rec.Write(q.BuyVolumeTotal);
+                rec.Write((short)0);
+                rec.Write(0);
+                rec.Write(0f);
+                rec.Write(q.SellVolumeTotal);
+                rec.Write((short)0);
+                rec.Write(0);
+                byte[] packed = Deflate(rec.ToArray());
+                bw.Write(0u);
+                bw.Write(packed.Length);
+                bw.Write(packed);
+            }
+            return bw.ToArray();
+        }
+
+        private static byte[] Deflate(byte[] data)
+        {
+            using (MemoryStream ms = new MemoryStream())
+            {
+                using (System.IO.Compression.DeflateStream ds = new System.IO.Compression.DeflateStream(ms, System.IO.Compression.CompressionMode.Compress, true))
+                    ds.Write(data, 0, data.Length);
+                return ms.ToArray();
+            }
         }
 
         private static int Packed(Security s)

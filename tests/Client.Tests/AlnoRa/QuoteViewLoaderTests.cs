@@ -14,22 +14,19 @@ using Client.Tests.QuoteServer;
 
 namespace Client.Tests.AlnoRa
 {
-    /// <summary>The quote page loader as the shell opens it (EM://quoteloader?...), fed by the quote-server stand-in.</summary>
+    /// <summary>
+    /// The quote page loader as the shell opens it (EM://quoteloader?...), fed by the quote-server stand-in. The page's
+    /// subscriptions stay with the quote connection for the rest of a program run, so the test runs in a new process
+    /// (mono's C# evaluator calls its body over the test folder).
+    /// </summary>
     [Collection("WinForms")]
-    public class QuoteViewLoaderTests : IClassFixture<QuoteServerFixture>
+    public class QuoteViewLoaderTests
     {
         private const int Bank = 101;
-        private readonly QuoteServerFixture f;
 
-        public QuoteViewLoaderTests(QuoteServerFixture fixture)
+        private static string Bin
         {
-            Client.Tests.LorreNor.QuoteFrames.Isolate();
-            f = fixture;
-            // The shell registers the block service the stock page's banner subscribes to.
-            if (global::CyriTo.ServiceHelper.GetService<global::CyriTo.IBlockService>() == null)
-                global::CyriTo.ServiceHelper.Register<global::CyriTo.IBlockService>(new global::TorroVan.Service.BlockService());
-            if (!DetailData.EmCodeToUnicode.ContainsKey("600901.SH"))
-                Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
+            get { return System.IO.Path.GetDirectoryName(new Uri(typeof(QuoteViewLoaderTests).Assembly.CodeBase).LocalPath); }
         }
 
         /// <summary>The shell's IApp as the views see it: the loader is the selected module (other members answer null).</summary>
@@ -67,6 +64,40 @@ namespace Client.Tests.AlnoRa
 
         [Fact]
         public void StockView_ShowsTrendThenKLine_BackAndF4Navigate_UnknownViewKeepsPage()
+        {
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("csharp", "-r:Client.Tests.dll -e \"Client.Tests.AlnoRa.QuoteViewLoaderTests.StockPage()\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                WorkingDirectory = Bin,
+            };
+            start.EnvironmentVariables["MONO_PATH"] = Bin;
+            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(start))
+            {
+                System.Threading.Tasks.Task<string> output = process.StandardOutput.ReadToEndAsync();
+                if (!process.WaitForExit(120000))
+                    process.Kill();
+                Assert.True(output.Result.Trim().EndsWith("true"), output.Result);
+            }
+        }
+
+        public static bool StockPage()
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+            string root = Bin + System.IO.Path.DirectorySeparatorChar;
+            global::CyriTo.ServiceHelper.Register<global::LanraVel.IPathHelper>(new global::LanraVel.PathHelper { AppDir = root });
+            PathUtilities.RootPath = root;
+            // The shell registers the block service the stock page's banner subscribes to.
+            global::CyriTo.ServiceHelper.Register<global::CyriTo.IBlockService>(new global::TorroVan.Service.BlockService());
+            using (QuoteServerFixture f = new QuoteServerFixture())
+            {
+                Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
+                OpenAndNavigate();
+            }
+            return true;
+        }
+
+        private static void OpenAndNavigate()
         {
             global::CyriTo.IApp before = global::CyriTo.ServiceHelper.GetService<global::CyriTo.IApp>();
             QuoteViewLoader loader = new QuoteViewLoader { Dock = DockStyle.Fill };
@@ -113,9 +144,7 @@ namespace Client.Tests.AlnoRa
                 // A view the loader does not know leaves the page shown.
                 loader.GotoPage("EM://quoteloader?view=nosuchview", true);
                 Assert.Same(view, loader.Controls.OfType<QuoteBaseView>().Single());
-                // Leaving the page (as the shell does) stops its screens taking the connection's data.
                 loader.OnLoadOut(loader, EventArgs.Empty);
-                Application.DoEvents();
             }
             }
             finally

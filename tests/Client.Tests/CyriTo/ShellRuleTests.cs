@@ -38,9 +38,10 @@ namespace Client.Tests.CyriTo
                 Assert.False(first.Parameters.ContainsKey("name"));
                 Assert.Equal("个股", main.ModuleTabs.SelectedTabPage.Text);
 
+                // re-opening the shown page took it out and in again (2 LoadIns); the new tab takes it out once more
                 main.OpenPage("资讯", "EM://page?view=newslistview", true);
                 Assert.Equal(2, main.ModuleTabs.TabPages.Count);
-                Assert.Equal(1, first.LoadOuts);
+                Assert.Equal(2, first.LoadOuts);
                 main.ModuleTabs.SelectedTabPageIndex = 0;
                 Assert.Equal(3, first.LoadIns);
             }

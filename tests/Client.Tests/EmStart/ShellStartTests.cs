@@ -145,8 +145,9 @@ namespace Client.Tests.EmStart
             StartIn();
             using (ControlBaseForm form = SignedInMainForm())
             {
-                // the quote pages' loader (AlnoRa's QuoteViewLoader) is not in the table: its entries are greyed
-                Assert.False(Menu(form, "行情", "个股行情").Enabled);
+                // the quote pages' loader (AlnoRa's QuoteViewLoader) is in the table: its entries are enabled and the
+                // home page's tab opens with the window
+                Assert.True(Menu(form, "行情", "个股行情").Enabled);
                 Menu(form, "股票", "指数分析").PerformClick();
 
                 Assert.Equal("指数分析", form.ModuleTabs.SelectedTabPage.Text);
@@ -155,7 +156,7 @@ namespace Client.Tests.EmStart
                 // the block manager is a dialog of the main window
                 Menu(form, "股票", "板块管理").PerformClick();
                 Assert.IsType<global::TorroVan.BlockDetails.BlockManageMainForm>(form.OwnedForms.Single());
-                Assert.Equal(1, form.ModuleTabs.TabPages.Count);
+                Assert.Equal(2, form.ModuleTabs.TabPages.Count);
             }
             return true;
         }
@@ -183,16 +184,19 @@ namespace Client.Tests.EmStart
                 Assert.Same(valuation, form.SelectedModule);
                 Assert.Equal("wacc", valuation.Parameters["modType"]);
                 Assert.Equal(2, valuation.LoadIns);
-                Assert.Equal(2, form.ModuleTabs.TabPages.Count);
+                // 行情首页 (opened with the window), DDM估值/WACC估值, 指数分析
+                Assert.Equal(3, form.ModuleTabs.TabPages.Count);
 
                 EMTabControl tabs = form.ModuleTabs;
                 int right = Enumerable.Range(0, tabs.Width).Last(x => tabs.GetTabPageByPoint(new System.Drawing.Point(x, 12)) == tabs.SelectedTabPage);
                 typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, right - 9, 12, 0) });
 
-                Assert.Equal(1, tabs.TabPages.Count);
+                Assert.Equal(2, tabs.TabPages.Count);
                 Assert.True(valuation.IsDisposed);
-                Assert.Same(analysis, form.SelectedModule);
+                // the page left of the closed one (the home page) is shown; 指数分析 stays open
+                Assert.IsType<global::AlnoRa.QuoteViewLoader>(form.SelectedModule);
+                Assert.False(analysis.IsDisposed);
             }
             return true;
         }
