@@ -148,6 +148,10 @@ namespace LorreNor
             column.ReportFieldConfig = field;
             column.Format = m.GetString("Format") ?? field.Name;
             column.ColumnWidth = QuoteFontManager.Caculate_Dpi_PX(field.Width);
+            // 表头高度（缺省 24）；有子列时子列表头占 SubHeight（缺省 20）
+            int height;
+            column.ColumnHeight = QuoteFontManager.Caculate_Dpi_PX(int.TryParse(m.GetString("Height"), out height) ? height : 24);
+            column.SubColumnsHeight = m.ChildCount > 0 ? QuoteFontManager.Caculate_Dpi_PX(int.TryParse(m.GetString("SubHeight"), out height) ? height : 20) : 0;
             int widthPx;
             column.WidthPx = int.TryParse(m.GetString("WidthPx"), out widthPx) ? widthPx : 0;
             column.Frozen = m.GetString("Frozen") == "true";

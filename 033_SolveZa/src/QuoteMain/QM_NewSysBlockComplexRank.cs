@@ -192,13 +192,25 @@ namespace SolveZa.QuoteMain
                         CreateImgGraphics();
                         // The composed background is copied into the saved image so later
                         // foreground redraws can restore it without repainting every cell.
+                        // Each device context taken is released also when a later step fails (no gdi32 or no
+                        // device context of the screen graphics under mono); the error is only logged.
                         IntPtr destDC = _imgGraphics.GetHdc();
-                        IntPtr srcDC = graphics.GetHdc();
-                        QuoteControlBase.BitBlt(destDC, 0, 0, Width, Height, srcDC, ClientRectangle.X, ClientRectangle.Y, SRCCOPY);
-                        _imgGraphics.ReleaseHdc(destDC);
-                        // Both device contexts are released only on success; if GetHdc throws, the
-                        // error is only logged.
-                        graphics.ReleaseHdc(srcDC);
+                        try
+                        {
+                            IntPtr srcDC = graphics.GetHdc();
+                            try
+                            {
+                                QuoteControlBase.BitBlt(destDC, 0, 0, Width, Height, srcDC, ClientRectangle.X, ClientRectangle.Y, SRCCOPY);
+                            }
+                            finally
+                            {
+                                graphics.ReleaseHdc(srcDC);
+                            }
+                        }
+                        finally
+                        {
+                            _imgGraphics.ReleaseHdc(destDC);
+                        }
                     }
                     catch (Exception e)
                     {

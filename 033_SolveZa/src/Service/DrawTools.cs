@@ -139,6 +139,22 @@ namespace SolveZa.Service
             );
 
 
+        /// <summary>gdi32 cannot be called (mono): text and lines go through GDI+</summary>
+        private static readonly bool NoGdi32 = !HasGdi32();
+
+        private static bool HasGdi32()
+        {
+            try
+            {
+                DeleteObject(IntPtr.Zero);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
         #region 画线(需要调用系统API)
         [DllImport("gdi32.dll")]
         //画线to 点
@@ -1397,6 +1413,16 @@ namespace SolveZa.Service
         {
             try
             {
+                // Without gdi32 (mono) the text is drawn through GDI+ in a font of the same width.
+                if (NoGdi32)
+                {
+                    using (Font f = new Font(font == "System" ? "Arial" : font, QuoteFontManager.Caculate_Dpi_PX(letterWith) * 1.3f, GraphicsUnit.Pixel))
+                    using (SolidBrush b = new SolidBrush(color))
+                    {
+                        g.DrawString(text, f, b, rec, format);
+                    }
+                    return;
+                }
                 System.Drawing.RectangleF t_clipRect = g.ClipBounds;
                 // The clip bounds are rounded to whole pixels with Convert.ToInt32, which rounds
                 // halves to even.
@@ -1753,6 +1779,14 @@ namespace SolveZa.Service
         /// <param name="endPosition">The end position.</param>
         public static void PaintLine(Graphics g, Color textColor, Point startPosition, Point endPosition)
         {
+            if (NoGdi32)
+            {
+                using (Pen pen = new Pen(textColor))
+                {
+                    g.DrawLine(pen, startPosition, endPosition);
+                }
+                return;
+            }
             IntPtr hdc = g.GetHdc();
 
             int width = 1;//线条粗细

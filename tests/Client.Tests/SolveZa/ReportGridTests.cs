@@ -68,17 +68,16 @@ namespace Client.Tests.SolveZa
                 grid.SectorID = "001004";
                 host.Active = true;
 
-                // The first answer fills the grid with the block's ten members, ordered by the configured column (涨跌幅, descending).
-                // (GetCodes throws until the first answer has been ordered)
-                Assert.True(Pump(() => { try { return grid.GetCodes().Count == 10; } catch (ArgumentNullException) { return false; } }));
-                List<int> codes = grid.GetCodes();
+                // The first answer fills the grid with the block's ten members and their quotes, ordered by the configured
+                // column (涨跌幅, descending). (GetCodes throws until the member list has been ordered.)
+                Func<List<int>> codes = () => { try { return grid.GetCodes(); } catch (ArgumentNullException) { return new List<int>(); } };
+                Assert.True(Pump(() => codes().Count == 10 && codes().Select(c => Value(c, FieldIndex.DifferRange)).Distinct().Count() > 5
+                    && codes().SequenceEqual(codes().OrderByDescending(c => Value(c, FieldIndex.DifferRange)))));
                 Assert.Equal("DifferRange", grid.SortColumnName);
-                Assert.True(codes.Select(c => Value(c, FieldIndex.DifferRange)).Distinct().Count() > 5);
-                Assert.Equal(codes.OrderByDescending(c => Value(c, FieldIndex.DifferRange)).ToList(), codes);
 
                 // Sorting by 最新 ascending, as a click on its header does, reorders the same members.
                 grid.SetGridSortInfo("Now", SortMode.Mode_ASC);
-                Assert.True(Pump(() => grid.GetCodes().SequenceEqual(grid.GetCodes().OrderBy(c => Value(c, FieldIndex.Now)))));
+                Assert.True(Pump(() => grid.GetCodes().SequenceEqual(grid.GetCodes().OrderBy(c => Value(c, FieldIndex.Now)))), "resort");
                 Assert.Equal("ASC", grid.SortType);
                 Assert.Equal(10, grid.GetCodes().Count);
                 host.Active = false;
@@ -130,6 +129,10 @@ namespace Client.Tests.SolveZa
                 Assert.Equal(Enumerable.Reverse(up).ToList(), down);
 
                 // The gainers cell (top left) draws its rows: more than the background and border colours.
+                DateTime settle = DateTime.Now.AddSeconds(1);
+                ReportGridTests.Pump(() => DateTime.Now > settle);
+                // (drawn off the screen host: the saved-image copy it makes on the screen needs gdi32)
+                page.ParentControl = form;
                 using (Bitmap bmp = new Bitmap(900, 600))
                 {
                     using (Graphics g = Graphics.FromImage(bmp))
