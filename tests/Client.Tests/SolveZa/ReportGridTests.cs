@@ -48,6 +48,15 @@ namespace Client.Tests.SolveZa
             return done();
         }
 
+        /// <summary>Leaves the screen as the program does (cancels its subscriptions) and lets answers still on their way
+        /// reach the window thread, so that none waits on a closed window.</summary>
+        internal static void Close(Host host)
+        {
+            host.Active = false;
+            DateTime settle = DateTime.Now.AddMilliseconds(500);
+            Pump(() => DateTime.Now > settle);
+        }
+
         internal static float Value(int code, FieldIndex field)
         {
             return Convert.ToSingle(DllImportHelper.GetFieldData(code, field) ?? 0f);
@@ -80,7 +89,8 @@ namespace Client.Tests.SolveZa
                 Assert.True(Pump(() => grid.GetCodes().SequenceEqual(grid.GetCodes().OrderBy(c => Value(c, FieldIndex.Now)))), "resort");
                 Assert.Equal("ASC", grid.SortType);
                 Assert.Equal(10, grid.GetCodes().Count);
-                host.Active = false;
+                Close(host);
+                grid.DestroyWorkThread();
             }
         }
     }
@@ -143,7 +153,7 @@ namespace Client.Tests.SolveZa
                             colours.Add(bmp.GetPixel(x, y).ToArgb());
                     Assert.True(colours.Count > 3);
                 }
-                host.Active = false;
+                ReportGridTests.Close(host);
             }
         }
     }
