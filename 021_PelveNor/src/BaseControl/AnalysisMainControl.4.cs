@@ -697,7 +697,7 @@ namespace PelveNor.BaseControl
         public EnumIndicatorCategory GetIndexType()
         {
             // This throws if the URL parameters have no modType entry.
-            return AnalysisStartService.GetIndexType(AnalysisUrlParameters["modType"].ToString());
+            return AnalysisStartService.GetIndexType((analysisMainForm != null ? analysisMainForm.AnalysisUrlParameters : AnalysisUrlParameters)["modType"].ToString());
         }
         #endregion
         #region 插入新列

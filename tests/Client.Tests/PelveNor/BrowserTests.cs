@@ -32,14 +32,14 @@ namespace Client.Tests.PelveNor
             main.Dispose();
         }
 
-        static void Until(Func<bool> done)
+        static void Until(Func<bool> done, string what = null)
         {
             for (int i = 0; i < 400 && !done(); i++)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(25);
             }
-            Assert.True(done());
+            Assert.True(done(), what);
         }
 
         static bool HasIndicator(AnalysisTree tree, string code)
@@ -61,6 +61,36 @@ namespace Client.Tests.PelveNor
             Assert.IsType<AnalysisMainControl>(browser.SelectedTabPage.Controls.Cast<Control>().Single());
             AnalysisTree tree = App.Field<AnalysisTree>(browser, "AnalysisMainTree");
             Until(() => HasIndicator(tree, "EM_STK_EPS"));
+        }
+
+        [Fact]
+        public void Sheet_takes_a_block_and_an_indicator_and_fetches_its_values()
+        {
+            if (ServiceHelper.GetService<IBlockService>() == null)
+                ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService());
+            main.OpenPage("数据浏览器", "EM://AnalysisBrowser?modType=StockBrowser", true);
+            AnalysisMainForm browser = Assert.IsType<AnalysisMainForm>(main.SelectedModule);
+            AnalysisTree tree = App.Field<AnalysisTree>(browser, "AnalysisMainTree");
+            Until(() => HasIndicator(tree, "EM_STK_CLOSE"));
+            // the block tree's answer for 上证A股 (its members), as the browser hands it to the sheet
+            DataTable members = new DataTable();
+            members.Columns.Add("SECURITYCODE");
+            members.Columns.Add("SECURITYSHORTNAME");
+            members.Rows.Add("600901.SH", "示例银行");
+            members.Rows.Add("600902.SH", "样本钢铁");
+            AnalysisMainControl sheet = browser.SelectedPageControl;
+            sheet.BlockTreeDoubleClick(members, new BlockSectorEntity { PublishCode = "001001", PublishName = "上证A股" });
+            Assert.Equal(2, sheet.GridBindingSource.Rows.Count);
+            // 收盘价 with the trade date as the parameter dialog hands it back (a fixed date; the catalogue's plain date means the latest day)
+            Indicator closePrice = Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_CLOSE");
+            closePrice.ParaMeters = closePrice.ParaMeters.Replace("2024-01-04", "2024-01-04 00:00:00");
+            sheet.TreeListDoubleClick(closePrice, false);
+            var view = App.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sheet, "gvStockPool");
+            var close = view.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Single(c => c.Caption.Contains("收盘价"));
+            App.Call(sheet, "BtnFetchDataItemClick", null, null);
+            // 提取数据: the closing price of the parameter's trade date (2024-01-04) for each stock of the block
+            Until(() => sheet.GridBindingSource.Columns.Contains(close.FieldName) && sheet.GridBindingSource.Select("SECURITYCODE = '600901.SH'")[0][close.FieldName] is double, "value");
+            Assert.Equal(5.12, (double)sheet.GridBindingSource.Select("SECURITYCODE = '600901.SH'")[0][close.FieldName], 2);
         }
 
         [Fact]
