@@ -1345,6 +1345,8 @@ namespace DraviNix
                 string userPath = string.Format("{0}{1}", dir.Parent.FullName, @"\user\login\");
                 string xmlfile = string.Format("{0}{1}{2}", userPath, UserId, @"\SecuAsst");
                 lstSecuAsstUserConfig = Utility.GetUserConfigData(xmlfile);
+                // 登录前(主窗体未建)读不到配置时，第一次检索再读
+                needUpdateSecuAsstCfgService = lstSecuAsstUserConfig.Count == 0;
                 Stopwatch stopw = new Stopwatch();
                 stopw.Start();
 

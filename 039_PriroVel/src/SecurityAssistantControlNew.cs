@@ -235,7 +235,10 @@ namespace PriroVel
             }
             if (_editor != null)
             {
-                this.Location = _editor.PointToScreen(new Point(0, _editor.Height));
+                // 输入框下方放不下时显示在输入框上方
+                Point below = _editor.PointToScreen(new Point(0, _editor.Height));
+                bool above = below.Y + this.Height > Screen.FromControl(_editor).WorkingArea.Bottom;
+                this.Location = above ? new Point(below.X, below.Y - _editor.Height - this.Height) : below;
             }
             if (!this.Visible)
             {

@@ -91,7 +91,7 @@ namespace PriroVel.Common
             }
             catch (Exception e)
             {
-                WelvaLor.Write("键盘精灵", "[键盘精灵]---所加载的（" + app.Resource.GetString("FM_SecuAsst_UserConfigFile") + "）文件不存在！", LogScope.Normal);
+                WelvaLor.Write("键盘精灵", "[键盘精灵]---所加载的（" + (app == null ? "" : app.Resource.GetString("FM_SecuAsst_UserConfigFile")) + "）文件不存在！", LogScope.Normal);
                 WelvaLor.Write("键盘精灵", e.Message, LogScope.Normal);
                 WelvaLor.Write("键盘精灵", e.StackTrace, LogScope.Normal);
                 return new List<SecuAsstUserConfig>();
