@@ -120,7 +120,7 @@ namespace Client.Tests.PelveNor
                     App.Call(list, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, x, y, 0));
                     return;
                 }
-            Assert.True(false, "node not shown");
+            Assert.Fail("node not shown");
         }
 
         [Fact]

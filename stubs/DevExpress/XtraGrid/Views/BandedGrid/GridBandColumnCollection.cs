@@ -23,7 +23,8 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
             }
         }
 
-        public void Add(BandedGridColumn column) { if (column != null) column.OwnerBand = band; }
+        /// <summary>Puts the column under the band; a column not yet in the band's view joins the view's columns.</summary>
+        public void Add(BandedGridColumn column) { if (column == null) return; column.OwnerBand = band; if (band.View != null) band.View.Columns.Add(column); }
         public void AddRange(BandedGridColumn[] columns) { foreach (BandedGridColumn c in columns) Add(c); }
         public void Remove(BandedGridColumn column) { if (column != null && column.OwnerBand == band) column.OwnerBand = null; }
         public bool Contains(BandedGridColumn column) { return InnerList.Contains(column); }
