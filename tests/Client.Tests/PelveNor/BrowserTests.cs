@@ -145,6 +145,42 @@ namespace Client.Tests.PelveNor
         }
 
         [Fact]
+        public void Block_comparison_sets_the_chosen_block_beside_the_two_benchmarks()
+        {
+            using (BlockAnalysisForm form = new BlockAnalysisForm())
+            {
+                form.Show();
+                App.Pump();
+                ResultListControl list = App.Field<ResultListControl>(form, "resultListControl1");
+                list.DataSource.Rows.Add("上证A股", "001001", "", "1", Guid.NewGuid().ToString(), "");
+                Indicator zdf = Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.BLOCK, "EM_BLK_ZDF");
+                list.InsertIndexIntoList(zdf, false, new BindingType(zdf.IndicatorCode, zdf.IndicatorName, "", "0", zdf, ""));
+                var tree = list.Controls.OfType<DevExpress.XtraTreeList.TreeList>().Single();
+                App.Pump();
+                tree.Selection.Add(tree.Nodes[0]);
+                string[] header = null;
+                DataTable table = null;
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (o, e) =>
+                {
+                    BlockComparison shown = Application.OpenForms.OfType<BlockComparison>().FirstOrDefault(f => f.Visible);
+                    if (shown == null) return;
+                    timer.Stop();
+                    header = App.Field<DevExpress.XtraGrid.Views.BandedGrid.BandedGridView>(shown, "bandedGridView1").Bands.Cast<DevExpress.XtraGrid.Views.BandedGrid.GridBand>().Select(b => b.Caption).ToArray();
+                    table = App.Field<DataTable>(shown, "dtSource");
+                    shown.BeginInvoke((Action)shown.Close);
+                };
+                timer.Start();
+                App.Call(form, "btnCompare_Click", form, EventArgs.Empty);
+                timer.Dispose();
+                Assert.Equal(new[] { "", "全部A股", "沪深300" }, header);
+                // one row per indicator: its caption, then the chosen block's column and the benchmarks' value/deviation columns
+                Assert.StartsWith("板块涨跌幅", (string)table.Rows.Cast<DataRow>().Single()["IndexName"]);
+                Assert.Equal(6, table.Columns.Count);
+            }
+        }
+
+        [Fact]
         public void Block_analysis_asks_for_blocks_then_indicators_before_it_fetches()
         {
             using (BlockAnalysisForm form = new BlockAnalysisForm())
