@@ -2204,7 +2204,6 @@ namespace RenmeDor
                 }
                 if (m_BondPrimaryInfoSource != null)
                 {
-                    m_BondPrimaryInfoSource.Clear();
                     m_BondPrimaryInfoSource = null;
                 }
                 if (m_CurrentBondInfoSource != null)

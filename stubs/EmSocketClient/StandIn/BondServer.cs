@@ -8,6 +8,9 @@
 //                                            amount = volume * payment / 100
 //   fun name=Calc.AccruedInterest emCode balanceDate          coupon of the running period * elapsed/period days
 //   fun name=Calc.NetDirtyPrice emCode tradeDate price isNetPrice   [net, dirty, accrued] (dirty = net + accrued)
+//   rpt name=BondInfoEx emCode=c            one row Column0..Column21: name, type, coupon, ratings, market, period,
+//                                            remaining years/days, dates, size, next coupon date and days to it,
+//                                            frequency, clause, dirty prices (BondMarket's net price + accrued), ytm
 //   rpt name=HasMarket                      market, "1" when the time of day lies in MarketSession.csv's hours
 using System;
 using System.Collections.Generic;
@@ -21,7 +24,7 @@ namespace EmSocketClient.StandIn
 {
     internal static class BondServer
     {
-        private static readonly string[] Reports = { "BasicInfo", "CashFlow", "InvestCashFlow", "HasMarket" };
+        private static readonly string[] Reports = { "BasicInfo", "BondInfoEx", "CashFlow", "InvestCashFlow", "HasMarket" };
 
         public static bool Serves(Dictionary<string, string> args)
         {
@@ -42,6 +45,25 @@ namespace EmSocketClient.StandIn
                             r["remainYears"] = Math.Round(days / 365.0, 4);
                         }
                         return terms;
+                    }
+                case "bondinfoex":
+                    {
+                        DataRow bond = Terms(args);
+                        DataTable info = new DataTable("BondInfoEx");
+                        for (int i = 0; i < 22; i++)
+                            info.Columns.Add("Column" + i, typeof(string));
+                        DateTime due = (DateTime)bond["dueDate"];
+                        int days = Math.Max(0, (due - DateTime.Today).Days);
+                        DateTime next = Payments(bond).Select(p => p.Key).Where(d => d > DateTime.Today).DefaultIfEmpty(due).First();
+                        DataRow market = StubData.LoadTable("BondMarket").Rows.Cast<DataRow>().FirstOrDefault(r => string.Equals((string)r["emCode"], (string)bond["emCode"], StringComparison.OrdinalIgnoreCase));
+                        double accrued = Accrued(bond, DateTime.Today);
+                        Func<DateTime, string> day = d => d.ToString("yyyy-MM-dd");
+                        info.Rows.Add(bond["bondName"], bond["bondType"], Num(bond["couponRate"]), bond["bondRating"], bond["bondRating"], bond["tradeMarket"],
+                            bond["issurePeriod"], Num(Math.Round(days / 365.0, 4)), days.ToString(), day((DateTime)bond["issureDate"]), day((DateTime)bond["marketDate"]),
+                            day((DateTime)bond["startDate"]), day(due), Num(bond["issureVolume"]), day(next), (next - DateTime.Today).Days.ToString(),
+                            bond["frequency"].ToString(), "无", market == null ? null : Num((double)market["netPrice"] - (double)market["netChg"] / 100 * (double)market["netPrice"] + accrued),
+                            market == null ? null : Num((double)market["netPrice"] + accrued), market == null ? null : Num(market["ytm"]), null);
+                        return info;
                     }
                 case "cashflow":
                     {
@@ -165,6 +187,11 @@ namespace EmSocketClient.StandIn
             if (string.IsNullOrEmpty(value))
                 throw new StandInException(EmErrorType.ENT_CONDITION_ERROR, "命令缺少" + key);
             return value;
+        }
+
+        private static string Num(object v)
+        {
+            return Convert.ToString(Math.Round(Convert.ToDouble(v), 4), CultureInfo.InvariantCulture);
         }
 
         private static TimeSpan Time(string hhmm)

@@ -74,7 +74,8 @@ namespace Client.Tests.RenmeDor
             {
                 BillMarketMain view = Assert.IsType<BillMarketMain>(ModuleHost.Open(main, "EM://BillMarketMain"));
                 CyriToApp.Field<EMTabControl>(view, "xtraTabControl1").SelectedTabPageIndex = 3;
-                CyriToApp.Pump();
+                // the page's own first query (the last month, no quotes) is answered before ours goes out
+                CyriToApp.Pump(50);
                 BillQuotationMainControl history = CyriToApp.Field<BillQuotationMainControl>(view, "BillControlPanel3");
                 Assert.True(history.IsInitComp);
                 CyriToApp.Call(view, "control_QueryDataEvent", history, new DateTime(2024, 1, 1), new DateTime(2024, 1, 31));

@@ -1,0 +1,174 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using CyriTo;
+using RenmeDor;
+using ZenraBex;
+using Client.Tests.CyriTo;
+using Client.Tests.PriviVio;
+using Xunit;
+
+namespace Client.Tests.RenmeDor
+{
+    /// <summary>The other bond screens as the shell's module table opens them, answered and computed by the data stand-in.</summary>
+    [Collection("WinForms")]
+    public class BondJobTests
+    {
+        static readonly string[] Keys =
+        {
+            "RenmeDor.FixedIncomePlatformNeeds", "RenmeDor.PledgedRepoMain", "RenmeDor.LendingQuotations", "RenmeDor.BondForward",
+            "RenmeDor.ComprehensiveAnalysisMain", "RenmeDor.PricingAnalysisMainForm", "RenmeDor.HoldingPeriodGainsAnalysisMain",
+            "RenmeDor.OutrightRepoSingleBondAnalysisMain", "RenmeDor.PledgedRepoAnalysisMain",
+        };
+
+        static ControlBaseForm Start()
+        {
+            string root;
+            ControlBaseForm main = CyriToApp.Start(out root);
+            File.WriteAllText(Path.Combine(root, "config", "ModuleTable.xml"), "<Modules>\n" + string.Concat(Keys.Select(t =>
+                "  <Module key=\"" + t.Substring(t.IndexOf('.') + 1) + "\" type=\"" + t + ", RenmeDor\" />\n")) + "</Modules>\n");
+            Copy(TestFiles.BinPath(Path.Combine("config", "CashBond")), Path.Combine(root, "config", "CashBond"));
+            Copy(TestFiles.BinPath(Path.Combine("data", "mdata", "BondData")), Path.Combine(root, "data", "mdata", "BondData"));
+            Authentication.IsDebtMember = true;
+            return main;
+        }
+
+        static void Copy(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string f in Directory.GetFiles(from))
+                File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+        }
+
+        static DataTable Shown(UCGridTableView grid)
+        {
+            return grid.GridControl.DataSource as DataTable;
+        }
+
+        static string[] Column(DataTable table, int column)
+        {
+            return table.Rows.Cast<DataRow>().Select(r => r[column].ToString()).ToArray();
+        }
+
+        [Fact]
+        public void FixedIncomePlatformShowsTodaysQuotesAndFillsTheFiltersFromTheServerTrailer()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                FixedIncomePlatformNeeds view = Assert.IsType<FixedIncomePlatformNeeds>(ModuleHost.Open(main, "EM://FixedIncomePlatformNeeds"));
+                UCGridTableView grid = CyriToApp.Field<UCGridTableView>(CyriToApp.Field<JinRiBaoJia>(view, "jinRiBaoJia"), "ucGridTableViewJinRiBaoJia");
+                ModuleHost.WaitFor(() => Shown(grid) != null);
+                // the trailer row (today's date and the initiator;type;coupon lists) is not a quote
+                Assert.Equal(new[] { "240903.SH", "240904.SZ" }, Column(Shown(grid), 0).OrderBy(c => c));
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
+        public void RepoAndLendingShowTheirOwnMarketsLatestRates()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                UCGridTableView repo = CyriToApp.Field<UCGridTableView>(CyriToApp.Field<LastestQuoControl>(ModuleHost.Open(main, "EM://PledgedRepoMain"), "lastestQuoControl"), "ucGridTableView1");
+                ModuleHost.WaitFor(() => Shown(repo) != null);
+                // type=9 is pledged repo: the outright OR007 (type 10) is not among them
+                Assert.Equal(new[] { "R001", "R007" }, Column(Shown(repo), 0).OrderBy(c => c));
+                UCGridTableView ibo = CyriToApp.Field<UCGridTableView>(CyriToApp.Field<LastestQuoControl>(ModuleHost.Open(main, "EM://LendingQuotations"), "lastestQuoControl"), "ucGridTableView1");
+                ModuleHost.WaitFor(() => Shown(ibo) != null);
+                Assert.Equal("1.7", Shown(ibo).Rows.Cast<DataRow>().Single(r => r[0].ToString() == "IBO001")[1].ToString());
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
+        public void BondForwardShowsTheLatestForwardPrices()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                BondForward view = Assert.IsType<BondForward>(ModuleHost.Open(main, "EM://BondForward"));
+                UCGridTableView grid = CyriToApp.Field<UCGridTableView>(CyriToApp.Field<BondForwardLastest>(view, "bondForwardLastest"), "ucGridTableView_Lastest");
+                ModuleHost.WaitFor(() => Shown(grid) != null);
+                Assert.Equal(new[] { "BF007", "BF030" }, Column(Shown(grid), 0).OrderBy(c => c));
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
+        public void BondListIsCachedOnFirstUseAndKeptFreshByTheCacher()
+        {
+            Assert.Equal(CouponKind.Float, CacheBondInfo.CacheBondPrimaryList["110313.ib"].BondType);
+            Assert.True(CyriToApp.Field<System.Threading.Thread>(Cacher.Current, "thread").IsAlive);
+        }
+
+        [Fact]
+        public void FixedBondCalculatorShowsTheCashFlowsComputedFromTheBondsTerms()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                ComprehensiveAnalysisMain view = Assert.IsType<ComprehensiveAnalysisMain>(ModuleHost.Open(main, "EM://ComprehensiveAnalysisMain"));
+                ComprehensiveAnalysisFixedBond fixedBond = CyriToApp.Field<ComprehensiveAnalysisFixedBond>(view, "analysisFixedBond");
+                CyriToApp.Field<EMTabControl>(fixedBond, "xtraTabBondInfo").SelectedTabPageIndex = 1;
+                ModuleHost.WaitFor(() => CyriToApp.Field<DataTable>(fixedBond, "m_CurrentBondCashFlowSource") != null);
+                DataTable flows = CyriToApp.Field<DataTable>(fixedBond, "m_CurrentBondCashFlowSource");
+                // 120014.IB: 3.36% yearly from 2012-07-12 to 2032-07-12, the face repaid with the last coupon
+                Assert.Equal(20, flows.Rows.Count);
+                Assert.Equal(new[] { "2032-07-12", "103.3600" }, flows.Rows[19].ItemArray.Take(2).Select(v => v.ToString()));
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
+        public void PricingAnalysisShowsTheDefaultBondsTermsAndCashFlows()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                PricingAnalysisMainForm view = Assert.IsType<PricingAnalysisMainForm>(ModuleHost.Open(main, "EM://PricingAnalysisMainForm"));
+                PricingAnalysisFixed fixedPage = CyriToApp.Field<PricingAnalysisFixed>(view, "pricingAnalysisFixed");
+                UCGridTableView flows = (UCGridTableView)typeof(PricingAnalysisFixed).GetField("ucGridCashFlow", CyriToApp.Private).GetValue(fixedPage);
+                ModuleHost.WaitFor(() => Shown(flows) != null);
+                Assert.Equal(10, Shown(flows).Rows.Count);
+                Assert.Equal("102.3500", Shown(flows).Rows[9][1].ToString());
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
+        public void HoldingPeriodAnalysisOpensAndShowsTheBondsComputedDetails()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                HoldingPeriodGainsAnalysisMain view = Assert.IsType<HoldingPeriodGainsAnalysisMain>(ModuleHost.Open(main, "EM://HoldingPeriodGainsAnalysisMain"));
+                UCGridKeyValue info = CyriToApp.Field<UCGridKeyValue>(view, "ucGridBondInfo");
+                ModuleHost.WaitFor(() => "08附息国债25".Equals(info.GridGetRowCellValue(0, 1)));
+                // next coupon date of a yearly coupon from 2008-11-13
+                DateTime next = new DateTime(DateTime.Today.Year, 11, 13);
+                Assert.Equal((next > DateTime.Today ? next : next.AddYears(1)).ToString("yyyy-MM-dd"), info.GridGetRowCellValue(4, 3));
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
+        public void OutrightRepoAnalysisTakesTheRepoDaysFromTheRepoCodeTree()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                OutrightRepoSingleBondAnalysisMain view = Assert.IsType<OutrightRepoSingleBondAnalysisMain>(ModuleHost.Open(main, "EM://OutrightRepoSingleBondAnalysisMain"));
+                Assert.Equal("7", CyriToApp.Field<DevExpress.XtraEditors.TextEdit>(view, "textRepperiod").Text);
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
+        public void PledgedRepoAnalysisShowsTheCollateralBond()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                PledgedRepoAnalysisMain view = Assert.IsType<PledgedRepoAnalysisMain>(ModuleHost.Open(main, "EM://PledgedRepoAnalysisMain"));
+                UCGridKeyValue info = CyriToApp.Field<UCGridKeyValue>(view, "ucGridBondInfo");
+                ModuleHost.WaitFor(() => "08国债25".Equals(info.GridGetRowCellValue(0, 1)));
+                CyriToApp.Pump(20);
+            }
+        }
+    }
+}
