@@ -11,6 +11,7 @@
 //   rpt name=BondInfoEx emCode=c            one row Column0..Column21: name, type, coupon, ratings, market, period,
 //                                            remaining years/days, dates, size, next coupon date and days to it,
 //                                            frequency, clause, dirty prices (BondMarket's net price + accrued), ytm
+//   rpt name=CbScatter date=d               the convertible-bond premiums of the last trading date on or before d
 //   rpt name=HasMarket                      market, "1" when the time of day lies in MarketSession.csv's hours
 using System;
 using System.Collections.Generic;
@@ -24,7 +25,7 @@ namespace EmSocketClient.StandIn
 {
     internal static class BondServer
     {
-        private static readonly string[] Reports = { "BasicInfo", "BondInfoEx", "CashFlow", "InvestCashFlow", "HasMarket" };
+        private static readonly string[] Reports = { "BasicInfo", "BondInfoEx", "CashFlow", "InvestCashFlow", "CbScatter", "HasMarket" };
 
         public static bool Serves(Dictionary<string, string> args)
         {
@@ -64,6 +65,18 @@ namespace EmSocketClient.StandIn
                             bond["frequency"].ToString(), "无", market == null ? null : Num((double)market["netPrice"] - (double)market["netChg"] / 100 * (double)market["netPrice"] + accrued),
                             market == null ? null : Num((double)market["netPrice"] + accrued), market == null ? null : Num(market["ytm"]), null);
                         return info;
+                    }
+                case "cbscatter":
+                    {
+                        DataTable premiums = StubData.LoadTable("CbScatter");
+                        DateTime asked = StubData.ParseDate(Required(args, "date"));
+                        DateTime[] dates = premiums.Rows.Cast<DataRow>().Select(r => (DateTime)r["date"]).Where(d => d <= asked).ToArray();
+                        DataTable latest = premiums.Clone();
+                        foreach (DataRow r in premiums.Rows)
+                            if (dates.Length > 0 && (DateTime)r["date"] == dates.Max())
+                                latest.ImportRow(r);
+                        args.Remove("date");
+                        return latest;
                     }
                 case "cashflow":
                     {

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using CyriTo;
 using RenmeDor;
 using ZenraBex;
@@ -20,6 +21,7 @@ namespace Client.Tests.RenmeDor
             "RenmeDor.FixedIncomePlatformNeeds", "RenmeDor.PledgedRepoMain", "RenmeDor.LendingQuotations", "RenmeDor.BondForward",
             "RenmeDor.ComprehensiveAnalysisMain", "RenmeDor.PricingAnalysisMainForm", "RenmeDor.HoldingPeriodGainsAnalysisMain",
             "RenmeDor.OutrightRepoSingleBondAnalysisMain", "RenmeDor.PledgedRepoAnalysisMain",
+            "RenmeDor.ConvertibleBondAnalysisScatter", "RenmeDor.ConvertibleBondAnalysisProvision",
         };
 
         static ControlBaseForm Start()
@@ -167,6 +169,19 @@ namespace Client.Tests.RenmeDor
                 PledgedRepoAnalysisMain view = Assert.IsType<PledgedRepoAnalysisMain>(ModuleHost.Open(main, "EM://PledgedRepoAnalysisMain"));
                 UCGridKeyValue info = CyriToApp.Field<UCGridKeyValue>(view, "ucGridBondInfo");
                 ModuleHost.WaitFor(() => "08国债25".Equals(info.GridGetRowCellValue(0, 1)));
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
+        public void ConvertibleBondScatterShowsTheLastTradingDatesPremiums()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                Control view = ModuleHost.Open(main, "EM://ConvertibleBondAnalysisScatter");
+                // today has no premiums yet: the server answers the last trading date before it
+                ModuleHost.WaitFor(() => CyriToApp.Field<DataTable>(view, "m_ScatterDataSource") != null);
+                Assert.Equal(new[] { "240903.SH", "240905.SZ", "240906.SH" }, Column(CyriToApp.Field<DataTable>(view, "m_ScatterDataSource"), 0).OrderBy(c => c));
                 CyriToApp.Pump(20);
             }
         }
