@@ -50,7 +50,7 @@ namespace RenmeDor
             top.Controls.Add(textBondCode);
             top.Controls.Add(buttonQuery);
             ucGridBaseInfo = new UCGridTableView { Dock = DockStyle.Top, Height = 80 };
-            ucGridBaseInfo.CreateGridControl(GridShowStyle.GridView, "Column0|债券代码,Column1|债券简称,Column2|债券类型,Column3|票面利率(%),Column4|到期日");
+            ucGridBaseInfo.CreateGridControl(GridShowStyle.GridView, "emCode|债券代码,bondName|债券简称,bondType|债券类型,couponRate|票面利率(%),dueDate|到期日");
             ucGridCashFlow = new UCGridTableView { Dock = DockStyle.Fill };
             ucGridCashFlow.CreateGridControl(GridShowStyle.GridView, CashFlowHeader);
             this.Controls.Add(ucGridCashFlow);
