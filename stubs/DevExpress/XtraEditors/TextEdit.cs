@@ -50,7 +50,7 @@ namespace DevExpress.XtraEditors
         public override string Text
         {
             get { return showingPrompt || maskBox == null ? string.Empty : maskBox.Text; }
-            set { EditValue = value; }
+            set { EditValue = Properties.Mask.MaskType == MaskType.DateTime ? Properties.Mask.Parse(value) : value; }
         }
 
         public int SelectionStart { get { return maskBox.SelectionStart; } set { maskBox.SelectionStart = value; } }
