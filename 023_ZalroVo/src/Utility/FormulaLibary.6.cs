@@ -140,6 +140,8 @@ namespace ZalroVo.Utility
             if (dataFrequency == originalValue.Indicator.CurrFrequency)
                 return originalValue;
 
+            // 年度 is the calendar year: its periods end in December (the window sets no end month for it).
+            if (frequency == OptionFrequency.Annual) endNo = 12;
             // StepSum sums each period's points; endNo is the number of records before the start
             // of the first period, reduced by one when the period end overlaps the start.
             originalValue = CommonDownFrequency(originalValue, frequency, DownFrequencyAction.StepSum, endNo, false, false, 1);

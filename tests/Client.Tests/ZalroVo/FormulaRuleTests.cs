@@ -43,6 +43,14 @@ namespace Client.Tests.ZalroVo
         }
 
         [Fact]
+        public void Region_sum_by_calendar_year_runs_up_within_each_year()
+        {
+            var yearly = new RegionSumFormula { Frequency = OptionFrequency.Annual }.GetCalculatedValue(Monthly());
+            Assert.Equal("01-31=1 02-28=3 03-31=6", Text(new MacroIndicatorValue { SeriesValues = yearly.SeriesValues.Take(3).ToList() }));
+            Assert.Equal("78", yearly.SeriesValues[11].Value);
+        }
+
+        [Fact]
         public void Index_rebases_on_the_base_date_and_needs_a_value_there()
         {
             var index = new IndexFormula { Basetime = new DateTime(2023, 3, 31), BasePoint = 100 };

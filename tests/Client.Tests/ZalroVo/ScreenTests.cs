@@ -24,7 +24,7 @@ namespace Client.Tests.ZalroVo
     {
         const string Cpi = "EMM00072301";
 
-        static ControlBaseForm Start()
+        internal static ControlBaseForm Start()
         {
             string root;
             ControlBaseForm main = App.Start(out root);
@@ -34,7 +34,7 @@ namespace Client.Tests.ZalroVo
         }
 
         /// <summary>Opens the China database from the shell and puts CPI (价格指数/CPI) into the indicator grid.</summary>
-        static MacroIndustryView OpenWithCpi(ControlBaseForm shell)
+        internal static MacroIndustryView OpenWithCpi(ControlBaseForm shell)
         {
             shell.OpenPage("中国宏观数据库", "EM://China?modType=China", true);
             App.Pump(20);

@@ -1,0 +1,88 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CyriTo;
+using Xunit;
+using ZalroVo;
+using ZalroVo.BLL;
+using ZalroVo.Entity;
+using ZalroVo.Model.Enum;
+using ZalroVo.Uctrol.PopupWindow;
+using ZalroVo.Utility;
+using App = Client.Tests.CyriTo.CyriToApp;
+
+namespace Client.Tests.ZalroVo
+{
+    /// <summary>Index window, templates and the user-data sync commands on the China database with CPI in the grid.</summary>
+    [Collection("WinForms")]
+    public class ToolTests
+    {
+        /// <summary>Runs open while a timer presses the first visible button named text on each new modal window.</summary>
+        static void Pressing(string text, Action open)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                ExtendXtraFrom window = top as ExtendXtraFrom;
+                Button button = top == null ? null : Controls(top).OfType<Button>().FirstOrDefault(b => b.Visible && b.Text.Replace(" ", "") == text);
+                if (window != null && window.BtnConfirm != null) { timer.Stop(); window.BtnConfirm.PerformClick(); }
+                else if (button != null) { timer.Stop(); button.PerformClick(); }
+            };
+            timer.Start();
+            open();
+            timer.Dispose();
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> Controls(Control c)
+        {
+            foreach (Control x in c.Controls) { yield return x; foreach (Control y in Controls(x)) yield return y; }
+        }
+
+        [Fact]
+        public void Index_window_bases_the_series_on_its_first_month()
+        {
+            using ControlBaseForm shell = ScreenTests.Start();
+            MacroIndustryView view = ScreenTests.OpenWithCpi(shell);
+            view.ExtratValueData();
+            Pressing("确定", () => view.PopCalculateWindow(new IndexWindow(view)));
+            view.ExtratValueData();
+            // 基期 defaults to the indicator's start (2022-01, in the month format of the date box)
+            Assert.Equal("CPI:当月同比(上年同月=100)[2022-01值设为100]", view.IndicatorGridDataSource[1].MacroName);
+            DataTable grid = App.Field<DataTable>(view, "_valueGridDataSource");
+            Assert.Equal(100, (double)grid.Rows[23][2], 6);
+            Assert.Equal(101.7 / 101.5 * 100, (double)grid.Rows[0][2], 4);
+        }
+
+        [Fact]
+        public void Saved_template_reads_back_and_travels_through_the_sync_commands()
+        {
+            using ControlBaseForm shell = ScreenTests.Start();
+            string images = TestFiles.BinPath(Path.Combine("data", "mdata", "Plugin", "Images"));
+            foreach (string file in Directory.GetFiles(images, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(shell.MdataDir, "Plugin", "Images", file.Substring(images.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target, true);
+            }
+            MacroIndustryView view = ScreenTests.OpenWithCpi(shell);
+            // 模板另存为 → 确定 writes the grid's indicators as a user template of the China tree
+            Pressing("确定", () => App.Call(view, "ToolStripMenuItemSavMod_Click", view, EventArgs.Empty));
+            string folder = Path.Combine(CsmDefineFloder.LocalStorageRootDir, "China");
+            string template = Directory.GetFiles(folder, "*.edb").Single();
+            Assert.Equal("EMM00072301", CsmDefineFloder.DeSerializeMacroIndicator(template, MacroDataType.China).Single().OldMacroID);
+
+            // upload packs the template files, download writes them back
+            var sync = new IndicatorsUserInfoService();
+            string command = sync.GetCommand();
+            byte[] saved = File.ReadAllBytes(template);
+            Directory.Delete(folder, true);
+            Assert.True(sync.SetCommand(command));
+            Assert.Equal(saved, File.ReadAllBytes(template));
+            Assert.False(sync.SetCommand("false"));
+            Assert.False(sync.SetCommand("a#b#c"));
+        }
+    }
+}
