@@ -54,6 +54,10 @@ namespace TorroVan.BlockTreeList
         /// </summary>
         protected List<string> _lstChildPublishCodes = new List<string>();
 
+        /// <summary>选中的叶子节点 / 其发布代码</summary>
+        public Hashtable CheckedChildNodes { get { return _checkedChildNodes; } }
+        public List<string> LstChildPublishCodes { get { return _lstChildPublishCodes; } }
+
         #endregion
 
         private IContainer components = null;

@@ -497,7 +497,7 @@ namespace RenreLin.ST
         /// </summary>
         protected virtual void QueryHandler(ResultData data)
         {
-            CommonContant.QueryThreadIds.Remove(data.ThreadId);
+            specialParamobject.ScommonContant?.QueryThreadIds.Remove(data.ThreadId);
             if (data.ErrCode != 0)
             {
                 return;
@@ -524,7 +524,7 @@ namespace RenreLin.ST
         protected virtual void QueryPageHandler(MessageEntity messageEntity)
         {
             string tag=messageEntity.Tag.ToString();
-            CommonContant.QueryThreadIds.Remove(tag);
+            specialParamobject.ScommonContant?.QueryThreadIds.Remove(tag);
             PagingData pr= messageEntity.MsgBody as PagingData;
             if (pr == null)
             {

@@ -163,5 +163,21 @@ namespace TalreRo.SpecialCommon
                 .Where(r => codes.Contains(Convert.ToString(r["SPECIALTOPICCODE"])))
                 .Select(r => string.Join("◎", r["VERSION"], r["SPECIALTOPICCODE"], r["ISSHOWBLOCK"], r["IMPORTANT"], r["CATEGORYCODE"]) + "}"));
         }
+
+        /// <summary>
+        /// Runs an indicator command ("$TableName=..,..") synchronously; the answer is a DataSet.
+        /// </summary>
+        public static object QueryIndicate(string cmd)
+        {
+            return Query.QueryIndicate(cmd);
+        }
+
+        /// <summary>
+        /// Runs a macro report command ("$-edbrpt\r\n$rpt(name=..|columns=..)") synchronously; the answer is a DataSet.
+        /// </summary>
+        public static object QueryRptIndicate(string cmd)
+        {
+            return Query.QueryMacroIndicate(cmd);
+        }
     }
 }

@@ -27,6 +27,7 @@ using CyriTo;
 using TalreRo.Data;
 using TalreRo.BaseControls;
 using TalreRo.Entity;
+using TorroVan.Utils;
 
 namespace RenreLin.UI.UserControls
 {
@@ -584,11 +585,11 @@ namespace RenreLin.UI.UserControls
             }
             return new ModSpecialtopic
             {
-                CateGoryCode = ConvertUtil.ParseString(dr["CATEGORYCODE"]),
-                SpecialTopicName = ConvertUtil.ParseString(dr["SPECIALTOPICNAME"]),
+                CateGoryCode = ConvertUtil.Parsestring(dr["CATEGORYCODE"]),
+                SpecialTopicName = ConvertUtil.Parsestring(dr["SPECIALTOPICNAME"]),
                 SpecialTopicCode = dr["SPECIALTOPICCODE"].ToString(),
                 SortCode = ConvertUtil.ParseInt(dr["SORTCODE"]),
-                ConfigFileName = ConvertUtil.ParseString(dr["CONFIGFILENAME"]),
+                ConfigFileName = ConvertUtil.Parsestring(dr["CONFIGFILENAME"]),
                 IsShowBlock = ConvertUtil.ParseInt(dr["ISSHOWBLOCK"]),
                 IsImportant = ConvertUtil.ParseInt(dr["IMPORTANT"])
             };

@@ -77,6 +77,8 @@ namespace TalreRo.SpecialEntity.Entity
         [XmlAttribute] public bool BlnNeedToTradingDay { get; set; }
         [XmlAttribute] public bool BlnNewReportMoren { get; set; }
         [XmlAttribute] public bool BlnSCItemDynamic { get; set; }
+        /// <summary>the filter's value goes into the band captions (Excel special statistics)</summary>
+        [XmlAttribute] public bool BlnControlCaption { get; set; }
         /// <summary>
         /// 联动数据源
         /// </summary>

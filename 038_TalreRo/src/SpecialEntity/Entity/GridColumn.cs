@@ -28,6 +28,21 @@ namespace TalreRo.SpecialEntity.Entity
         [XmlAttribute] public bool BlnColumnRank { get; set; }
         [XmlAttribute] public DevExpress.XtraGrid.Columns.FixedStyle FixedStyle { get; set; }
         public CustomDate CustomDate { get; set; }
+        /// <summary>
+        /// Excel special statistics: sort (OrderBy, IsAsc), grouping, the filter a column answers to (ResponseFilter,
+        /// ResponseFilterName, its operator ResponseColumnFilter, date text format), band caption from a filter, row keys.
+        /// </summary>
+        [XmlAttribute] public bool OrderBy { get; set; }
+        [XmlAttribute] public bool IsAsc { get; set; }
+        [XmlAttribute] public GROUPTYPE IsGroup { get; set; }
+        [XmlAttribute] public bool ResponseFilter { get; set; }
+        [XmlAttribute] public string ResponseFilterName { get; set; }
+        [XmlAttribute] public FILTER ResponseColumnFilter { get; set; }
+        [XmlAttribute] public string FilterDateValueFormat { get; set; }
+        [XmlAttribute] public string BandCaptionFormat { get; set; }
+        [XmlAttribute] public string BandCaptionFilterName { get; set; }
+        [XmlAttribute] public bool BlnRowGroup { get; set; }
+        [XmlAttribute] public bool BlnRowKey { get; set; }
 
         /// <summary>
         /// Copies every property except Name and BandName onto c, whose own name and band stay.

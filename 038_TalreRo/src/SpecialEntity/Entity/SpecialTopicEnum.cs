@@ -33,7 +33,9 @@ namespace TalreRo.SpecialEntity.Entity
     /// </summary>
     public enum GROUPTYPE
     {
-        DEFAULT, GROUP, MAX, SUM, MIN
+        DEFAULT, GROUP, MAX, SUM, MIN,
+        /// <summary>不分组 (the Excel statistics' name for DEFAULT)</summary>
+        NoGroup = DEFAULT
     }
     /// <summary>
     /// 专题统计统计类型。
@@ -52,7 +54,9 @@ namespace TalreRo.SpecialEntity.Entity
         /// Comparison operators for filters; the order gives their underlying values, which matters
         /// because the enum is serializable.
         /// </summary>
-        DEFAULT, DAYU, DENGYU, DAYUDENGYU, XIAOYU, XIAOYUDENGYU, BAOHANS, LIKE,OR,IN, NULL, UNKONW
+        DEFAULT, DAYU, DENGYU, DAYUDENGYU, XIAOYU, XIAOYUDENGYU, BAOHANS, LIKE,OR,IN, NULL, UNKONW,
+        /// <summary>the Excel statistics' name for DEFAULT (no own operator)</summary>
+        Default = DEFAULT
     }
     /// <summary>
     /// 专题统计值域类型。
@@ -73,7 +77,9 @@ namespace TalreRo.SpecialEntity.Entity
 
     public enum ClientType
     {
-        Client, Config, Office, SERVER
+        Client, Config, Office, SERVER,
+        /// <summary>the Excel special statistics (SCEXECL); Server is SERVER under the Excel statistics' name</summary>
+        SCEXECL, Server = SERVER
     }
 
     public enum MonthOrQuarter
