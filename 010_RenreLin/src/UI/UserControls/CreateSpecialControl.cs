@@ -127,8 +127,8 @@ namespace RenreLin.UI.UserControls
                 {
                     g.Deserialize(xn);
 
-                    // The Caption and BandName attributes are read without a null check, so every
-                    // GridColumns node that has attributes must carry both.
+                    // The Caption attribute is read without a null check, so every GridColumns
+                    // node that has attributes must carry it; BandName may be left out.
                     if (!columnname.ContainsKey(g.Name))
                     {
                         columnname.Add(g.Name, xn.Attributes["Caption"].Value);
@@ -145,7 +145,7 @@ namespace RenreLin.UI.UserControls
                     }
                     // Groups column names under their band name in document order. A blank or
                     // whitespace-only band name leaves the column out of every band.
-                    if (!string.IsNullOrEmpty(xn.Attributes["BandName"].Value.Trim()))
+                    if (!string.IsNullOrEmpty(xn.Attributes["BandName"]?.Value.Trim()))
                     {
                         if (!RenreLin.ST.SpecialStaticData.BandCaption.ContainsKey(xn.Attributes["BandName"].Value))
                         {
