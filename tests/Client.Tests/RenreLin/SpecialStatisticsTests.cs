@@ -2,40 +2,44 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using CyriTo;
+using RenreLin.ST;
 using RenreLin.UI.UserControls;
 using Xunit;
-using Xunit.Abstractions;
+using App = Client.Tests.CyriTo.CyriToApp;
 
 namespace Client.Tests.RenreLin
 {
+    /// <summary>
+    /// Special statistics (ribbon 债券专题统计, Code 109): the pane's topic tree, and the =EM_ST("topic") formula's
+    /// table through the part's own query path, against the data stand-in's bond topics.
+    /// </summary>
     [Collection("WinForms")]
     public class SpecialStatisticsTests
     {
-        private readonly ITestOutputHelper _out;
-        public SpecialStatisticsTests(ITestOutputHelper o) { _out = o; }
-
         [Fact]
-        public void Wizard_builds_the_bond_topic_tree_and_writes_the_topic_formula()
+        public void Bond_pane_lists_the_topics_and_a_topic_formula_gives_its_captioned_table()
         {
             Client.Tests.GalraNix.OfficeAddinApp.Use();
             using ControlBaseForm shell = Client.Tests.TalreRo.TalreRoApp.Start(out _);
             new global::DorsaTec.DataQuery();
             global::DorsaTec.DataQuery.ServerSysTime = new DateTime(2024, 6, 28, 10, 0, 0);
+            using var form = new Form();
             var wizard = new SpecialStatisticWizard { Code = "109" };
-            var form = new Form();
             form.Controls.Add(wizard);
             form.Show();
             wizard.InitTreeData();
-            var tree = Client.Tests.CyriTo.CyriToApp.Field<TreeView>(wizard, "treeView1");
-            Action<TreeNodeCollection, string> dump = null;
-            dump = (ns, ind) => { foreach (TreeNode n in ns) { _out.WriteLine(ind + n.Name + " " + n.Text + " " + n.Tag); dump(n.Nodes, ind + "  "); } };
-            dump(tree.Nodes, "");
-            TreeNode topic = tree.Nodes.Find("100000000090011", true).Single();
-            tree.SelectedNode = topic;
-            Application.DoEvents();
-            _out.WriteLine("formula: " + wizard.specialManager1.ConstructorString);
-            var arr = global::RenreLin.ST.SpecialTwoArray.ReturnTwoArray("100000000090011");
-            _out.WriteLine(arr == null ? "null" : arr.GetLength(0) + "x" + arr.GetLength(1));
+            // category 债券 > folders 债券发行 / 债券市场 > topics
+            TreeNode root = App.Field<TreeView>(wizard, "treeView1").Nodes.Cast<TreeNode>().Single();
+            Assert.Equal("债券", root.Text);
+            Assert.Equal(new[] { "债券发行", "债券市场" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(new[] { "债券发行明细", "债券发行分类汇总" }, root.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+
+            object[,] table = SpecialTwoArray.ReturnTwoArray("100000000090011");
+            // caption row in the layout's column order, then the 12 issues; codes kept as text
+            Assert.Equal(13, table.GetLength(0));
+            Assert.Equal(new object[] { "债券代码", "债券简称", "债券类型" }, new[] { table[0, 0], table[0, 1], table[0, 2] });
+            Assert.StartsWith("'", (string)table[1, 0]);
+            Assert.Null(SpecialTwoArray.ReturnTwoArray("999999999999999"));
         }
     }
 }
