@@ -33,8 +33,25 @@ namespace Client.Tests.SolveZa
             f = fixture;
             if (!DetailData.EmCodeToUnicode.ContainsKey("600901.SH"))
                 Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
-            if (ServiceHelper.GetService<IBlockService>() == null)
+        }
+
+        /// <summary>
+        /// A screen built with the shell's block service registered (it listens for custom block changes); the registration
+        /// is put back as it was, so later tests see the program state they expect.
+        /// </summary>
+        internal static Host NewHost()
+        {
+            IBlockService before = ServiceHelper.GetService<IBlockService>();
+            if (before == null)
                 ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService());
+            try
+            {
+                return new Host { Dock = DockStyle.Fill };
+            }
+            finally
+            {
+                ServiceHelper.Register<IBlockService>(before);
+            }
         }
 
         internal static bool Pump(Func<bool> done)
@@ -66,7 +83,7 @@ namespace Client.Tests.SolveZa
         public void MarketQuotation_ListsTheBlockSortedByTheClickedColumn()
         {
             using (Form form = new Form { ClientSize = new Size(900, 500) })
-            using (Host host = new Host { Dock = DockStyle.Fill })
+            using (Host host = ReportGridTests.NewHost())
             {
                 form.Controls.Add(host);
                 form.Show();
@@ -110,15 +127,13 @@ namespace Client.Tests.SolveZa
             f = fixture;
             if (!DetailData.EmCodeToUnicode.ContainsKey("600901.SH"))
                 Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
-            if (ServiceHelper.GetService<IBlockService>() == null)
-                ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService());
         }
 
         [Fact]
         public void RankTab_ShowsTheBlocksGainersAndLosersInOrder()
         {
             using (Form form = new Form { ClientSize = new Size(900, 600) })
-            using (Host host = new Host { Dock = DockStyle.Fill })
+            using (Host host = ReportGridTests.NewHost())
             {
                 form.Controls.Add(host);
                 form.Show();
