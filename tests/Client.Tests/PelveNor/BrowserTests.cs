@@ -91,6 +91,14 @@ namespace Client.Tests.PelveNor
             // 提取数据: the closing price of the parameter's trade date (2024-01-04) for each stock of the block
             Until(() => sheet.GridBindingSource.Columns.Contains(close.FieldName) && sheet.GridBindingSource.Select("SECURITYCODE = '600901.SH'")[0][close.FieldName] is double, "value");
             Assert.Equal(5.12, (double)sheet.GridBindingSource.Select("SECURITYCODE = '600901.SH'")[0][close.FieldName], 2);
+            // 导出Excel: the sheet's rows under their captions, written by the host's export service as <title>_<module>.xls
+            App.Pump(10);
+            foreach (string old in Directory.GetFiles(Environment.CurrentDirectory, "Sheet1_*.xls")) File.Delete(old);
+            App.Call(sheet, "AnalysisMainControl_ExportExcelHandler", null, EventArgs.Empty);
+            string xls = File.ReadAllText(Directory.GetFiles(Environment.CurrentDirectory, "Sheet1_*.xls").Single());
+            Assert.Contains("证券简称", xls);
+            Assert.Contains("样本钢铁", xls);
+            Assert.Contains("5.12", xls);
         }
 
         [Fact]
