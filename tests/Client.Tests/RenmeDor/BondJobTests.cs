@@ -33,6 +33,8 @@ namespace Client.Tests.RenmeDor
             Copy(TestFiles.BinPath(Path.Combine("config", "CashBond")), Path.Combine(root, "config", "CashBond"));
             Copy(TestFiles.BinPath(Path.Combine("data", "mdata", "BondData")), Path.Combine(root, "data", "mdata", "BondData"));
             Authentication.IsDebtMember = true;
+            // the bond list is loaded before a screen starts (in the program: since the first bond screen, kept by the Cacher)
+            Assert.NotNull(CacheBondInfo.CacheBondPrimaryList);
             return main;
         }
 
