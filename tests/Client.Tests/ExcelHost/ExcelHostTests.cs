@@ -100,8 +100,9 @@ namespace Client.Tests.ExcelHost
                 }
                 finally
                 {
+                    session.Window.Close(); // ServerTerminate
+                    Client.Tests.IxtaLio.RtdQuoteStandIn.StopPolling();
                     UserManager.UserState = state;
-                    session.Window.Close();
                 }
             }
         }

@@ -70,6 +70,7 @@ namespace Client.Tests.IxtaLio
                 }
                 finally
                 {
+                    Client.Tests.IxtaLio.RtdQuoteStandIn.StopPolling();
                     UserManager.UserState = state;
                 }
             }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Threading;
 using IxtaLio;
 using IxtaLio.Entity;
 using QS = QuoteServer;
@@ -28,6 +29,20 @@ namespace Client.Tests.IxtaLio
             ((IDictionary)typeof(EmQuotRtd).GetField("_quoteServerDict", statics).GetValue(null)).Clear();
             ((IDictionary)typeof(EmQuotRtd).GetField("_receivedDict", statics).GetValue(null)).Clear();
             return http;
+        }
+
+        /// <summary>
+        /// Ends the RTD server's polling thread (it loops for the life of the process and, once the test's signed-in state is
+        /// put back, would start a sign-in of its own); the next ServerStart starts a new one.
+        /// </summary>
+        public static void StopPolling()
+        {
+            FieldInfo field = typeof(EmQuotRtd).GetField("_requestThread", BindingFlags.NonPublic | BindingFlags.Static);
+            var thread = (Thread)field.GetValue(null);
+            if (thread == null) return;
+            thread.Abort();
+            thread.Join(5000);
+            field.SetValue(null, null);
         }
     }
 }
