@@ -674,31 +674,37 @@ namespace SolveZa.Controls
                     case "test":
                         control = new CommonControls.TestControlBase();
                         break;
-#if SOLVEZA_REPORTGRIDS // 基金持仓、成分、期权关联等页签要 SimpleReportForm/ReportForm 的报表（issue SolveZa 2/2）
+#if SOLVEZA_FUNDREPORTS // 这些报表不在第一次提交中或仍在构建外（见 SolveZa.csproj）
                     case "heavestock":
                         control = new SimpleReportForm.FundHeaveStockReport();
                         break;
 
+#endif
+#if SOLVEZA_FUNDREPORTS
                     case "heavehy":
                         control = new SimpleReportForm.FundHeaveIndustryReport();
                         break;
 
+#endif
+#if SOLVEZA_FUNDREPORTS
                     case "heavebond":
                         control = new SimpleReportForm.FundHeaveBondReport();
                         break;
 
+#endif
                     case "fundmanager":
                         control = new SimpleReportForm.FundManager();
                         break;
 
+#if SOLVEZA_FUNDREPORTS
                     case "heavefund":
                         control = new SimpleReportForm.HeaveFundReport();
                         break;
+#endif
                     case "ownerblock":
                         control = new SimpleReportForm.StockOwnerBlock();
                         break;
 
-#endif
                     case "transaction":
                         control = new Transactions.TransactionContainer();
                         break;
@@ -706,19 +712,23 @@ namespace SolveZa.Controls
                     case "orderqueue":
                         control = new OrderQueue.OrderQueueContainer();
                         break;
-#if SOLVEZA_REPORTGRIDS // 基金持仓、成分、期权关联等页签要 SimpleReportForm/ReportForm 的报表（issue SolveZa 2/2）
                     case "indexelement":
                         control = new SolveZa.SimpleReportForm.IndexElement();
                         break;
+#if SOLVEZA_FUNDREPORTS
                     case "marcoIndexMonitor":
                         control = new ReportForm.MacroIndexMonitorContainer();
                         break;
+#endif
                     case "composition":
                         control = new SimpleReportForm.StockOwnerBlock();
                         break;
+#if SOLVEZA_FUNDREPORTS
                     case "stockRelationOption":
                         control = new SimpleReportForm.StockRelationOption();
                         break;
+#endif
+#if SOLVEZA_FUNDREPORTS
                     case "optionRelationStock":
                         control = new SimpleReportForm.OptionRelationStock();
                         break;
