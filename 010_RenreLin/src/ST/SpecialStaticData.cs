@@ -16,6 +16,8 @@ namespace RenreLin.ST
         public static List<string> DisShowColumn = new List<string>();
 
         public static bool blnOverCaption = false;
+        // 专题表格写入单元格时是否带标题行（FunctionUtility 读取；无处设置，默认不带）
+        public static bool IsShowHeaderTitle = false;
         public static FilterMode _filterModeHideControl = null;
         
 
