@@ -31,6 +31,25 @@ namespace Client.Tests.ExcelHost
             return session;
         }
 
+        /// <summary>The host loads the add-in TalvaTix.Connect (Excel 14, so the ribbon path runs) and shows its ribbon's buttons.</summary>
+        [Fact]
+        public void Job1_HostLoadsTheAddInAndShowsItsRibbon()
+        {
+            HostSession session = Open("<Class progId=\"TalvaTix.Connect\" assembly=\"TalvaTix\" />");
+            try
+            {
+                HostSession.LoadedAddIn addIn = session.Load("TalvaTix.Connect");
+                Assert.Same(addIn, Assert.Single(session.AddIns));
+                Assert.Contains("btnHQWizard", addIn.Ribbon.ControlIds);
+                Assert.Contains("btnStockSpecialStatistics", addIn.Ribbon.ControlIds);
+            }
+            finally
+            {
+                session.Shutdown();
+                session.Window.Close();
+            }
+        }
+
         /// <summary>The add-in's task pane is made from its ProgId (as registered) and shown beside the grid; an unregistered ProgId fails as in Excel.</summary>
         [Fact]
         public void Job3_TaskPaneOpensByItsProgIdBesideTheGrid()
