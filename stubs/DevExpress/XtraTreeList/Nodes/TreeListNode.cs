@@ -72,7 +72,8 @@ namespace DevExpress.XtraTreeList.Nodes
         public bool Selected
         {
             get { return TreeList.Selection.Contains(this); }
-            set { if (value) TreeList.Selection.Add(this); else TreeList.Selection.Remove(this); }
+            // without multiple selection, selecting a node focuses it
+            set { if (value && !TreeList.OptionsSelection.MultiSelect) TreeList.FocusedNode = this; else if (value) TreeList.Selection.Add(this); else TreeList.Selection.Remove(this); }
         }
 
         /// <summary>Index of the image drawn from the tree's SelectImageList (a negative index draws none).</summary>
