@@ -371,6 +371,7 @@ namespace RenmeDor
             view.LineStyle.DashStyle = dash;
             view.LineMarkerOptions.Visible = false;
             series.View = view;
+            series.Label.Visible = false;
             series.DataSource = source;
             return series;
         }

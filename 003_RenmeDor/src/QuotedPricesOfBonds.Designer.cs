@@ -163,14 +163,14 @@ namespace RenmeDor
             // 
             // cmbJiaGeLeiXing
             // 
-            this.cmbJiaGeLeiXing.EditValue = "收益率";
+            this.cmbJiaGeLeiXing.EditValue = "净价";
             this.cmbJiaGeLeiXing.Location = new System.Drawing.Point(230, 5);
             this.cmbJiaGeLeiXing.Name = "cmbJiaGeLeiXing";
             this.cmbJiaGeLeiXing.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cmbJiaGeLeiXing.Properties.Items.AddRange(new object[] {
-            "收益率",
-            "净价"});
+            "净价",
+            "收益率"});
             this.cmbJiaGeLeiXing.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
             this.cmbJiaGeLeiXing.SelectedIndex = 0;
             this.cmbJiaGeLeiXing.Size = new System.Drawing.Size(80, 21);
@@ -578,9 +578,9 @@ namespace RenmeDor
             // ucGridTableView2_FangXiang
             // 
             this.ucGridTableView2_FangXiang.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.ucGridTableView2_FangXiang.Location = new System.Drawing.Point(2, 164);
+            this.ucGridTableView2_FangXiang.Location = new System.Drawing.Point(2, 246);
             this.ucGridTableView2_FangXiang.Name = "ucGridTableView2_FangXiang";
-            this.ucGridTableView2_FangXiang.Size = new System.Drawing.Size(258, 162);
+            this.ucGridTableView2_FangXiang.Size = new System.Drawing.Size(258, 80);
             this.ucGridTableView2_FangXiang.TabIndex = 17;
             // 
             // panelControl4

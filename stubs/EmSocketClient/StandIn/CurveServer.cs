@@ -92,8 +92,10 @@ namespace EmSocketClient.StandIn
                 double t1 = (double)sorted[i]["term"], y1 = (double)sorted[i]["yield"];
                 if (Math.Abs(t1 - term) < 1e-9)
                     return y1;
-                if (i > 0 && t1 > term)
+                if (t1 > term)
                 {
+                    if (i == 0)
+                        return double.NaN;
                     double t0 = (double)sorted[i - 1]["term"], y0 = (double)sorted[i - 1]["yield"];
                     return y0 + (y1 - y0) * (term - t0) / (t1 - t0);
                 }

@@ -9,7 +9,6 @@
 //   fun name=<block function> ...     the per-user block members of the index service (see BlockFunctions).
 //   rpt name=TPAnalysis|TSAnalysis, fun name=CalIndexFun.CalIndex: computed by IndexService.
 //   bond terms, cash flows, accrued interest, net/dirty prices, market hours: computed by BondServer.
-//   yield curves of a date and curve statistics over dates: computed by CurveServer.
 //   $-fun / $name=T1,T2 / $secucode=c1,c2 / k=v,...   one table per name, rows of those security codes.
 //     $secucode=ALLS|ALLF|ALLB means all securities; lines carrying TableName= belong one to each name, in
 //     order: the table of that name is filtered by the line's k=v and answered under that TableName.
