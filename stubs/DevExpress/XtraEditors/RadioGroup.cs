@@ -39,8 +39,20 @@ namespace DevExpress.XtraEditors
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public int SelectedIndex
         {
-            get { return Properties.Items.GetItemIndexByValue(EditValue); }
-            set { EditValue = value < 0 || value >= Properties.Items.Count ? null : Properties.Items[value].Value; }
+            get { return chosen >= 0 && chosen < Properties.Items.Count && Equals(Properties.Items[chosen].Value, EditValue) ? chosen : Properties.Items.GetItemIndexByValue(EditValue); }
+            set { Choose(value, false); }
+        }
+
+        // items may share a value (e.g. all null): the chosen index is kept beside EditValue
+        int chosen = -1;
+
+        void Choose(int index, bool fromUser)
+        {
+            object value = index < 0 || index >= Properties.Items.Count ? null : Properties.Items[index].Value;
+            chosen = index;
+            if (!Equals(value, EditValue)) { SetEditValue(value, fromUser); return; }
+            ShowSelection();
+            RaiseIndexChanged();
         }
 
         protected override void OnEditValueSet() { ShowSelection(); }
@@ -48,6 +60,11 @@ namespace DevExpress.XtraEditors
         protected override void OnEditValueChanged()
         {
             base.OnEditValueChanged();
+            RaiseIndexChanged();
+        }
+
+        void RaiseIndexChanged()
+        {
             int i = SelectedIndex;
             if (i == lastIndex) return;
             lastIndex = i;
@@ -99,7 +116,7 @@ namespace DevExpress.XtraEditors
         {
             if (Properties.ReadOnly) return;
             int i = buttons.IndexOf((RadioButton)sender);
-            if (i >= 0 && i != SelectedIndex) SetEditValue(Properties.Items[i].Value, true);
+            if (i >= 0 && i != SelectedIndex) Choose(i, true);
             ShowSelection();
         }
 

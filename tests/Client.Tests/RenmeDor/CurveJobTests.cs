@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using CyriTo;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTreeList;
+using LanraVel;
+using RenmeDor;
+using ZenraBex;
+using Client.Tests.CyriTo;
+using Client.Tests.PriviVio;
+using Xunit;
+
+namespace Client.Tests.RenmeDor
+{
+    /// <summary>The yield-curve screens (收益率曲线, 报价深度分析) as the shell opens them; the curves are computed by the data stand-in.</summary>
+    [Collection("WinForms")]
+    public class CurveJobTests
+    {
+        static ControlBaseForm Start()
+        {
+            string root;
+            ControlBaseForm main = CyriToApp.Start(out root);
+            File.WriteAllText(Path.Combine(root, "config", "ModuleTable.xml"),
+                "<Modules>\n" +
+                "  <Module key=\"TermStructureMain\" type=\"RenmeDor.TermStructureMain, RenmeDor\" />\n" +
+                "  <Module key=\"QuotedPricesOfBonds\" type=\"RenmeDor.QuotedPricesOfBonds, RenmeDor\" />\n" +
+                "</Modules>\n");
+            string bondData = Path.Combine(root, "data", "mdata", "BondData");
+            Directory.CreateDirectory(bondData);
+            foreach (string f in Directory.GetFiles(TestFiles.BinPath(Path.Combine("data", "mdata", "BondData"))))
+                File.Copy(f, Path.Combine(bondData, Path.GetFileName(f)));
+            Authentication.IsDebtMember = true;
+            return main;
+        }
+
+        static DataTable Shown(UCGridTableView grid)
+        {
+            return grid.GridControl.DataSource as DataTable;
+        }
+
+        [Fact]
+        public void TermStructureShowsTheFirstCurvesLastYieldsAndExportsWeeklyAverages()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                TermStructureMain view = Assert.IsType<TermStructureMain>(ModuleHost.Open(main, "EM://TermStructureMain"));
+                ModuleHost.WaitFor(() => CyriToApp.Field<DataTable>(view, "m_TermStructureDataSource") != null);
+                DataTable curve = CyriToApp.Field<DataTable>(view, "m_TermStructureDataSource");
+                // the first leaf of CurvesTreeList.dat, on the last data day on or before yesterday
+                Assert.Equal(new[] { 0.25, 0.5, 1, 2, 3, 5, 7, 10, 15, 20, 30 }, curve.Rows.Cast<DataRow>().Select(r => (double)r[0]));
+                DateTime shown = CyriToApp.Field<DateEdit>(view, "dateEdit").DateTime.Date;
+                Assert.True(shown < DateTime.Today && shown.DayOfWeek != DayOfWeek.Saturday && shown.DayOfWeek != DayOfWeek.Sunday);
+
+                // a day before the first curve date: 该日期没有数据
+                CyriToApp.Field<DateEdit>(view, "dateEdit").DateTime = new DateTime(2026, 1, 5);
+                List<string> messages = CyriToApp.WithDialogs(() => { CyriToApp.Call(view, "barButtonExtractData_ItemClick", null, null); CyriToApp.Pump(150); });
+                Assert.Contains(messages, m => m.Contains("该日期没有数据"));
+
+                // the history-data wizard: one curve, terms 1 and 2 years, weekly averages of two weeks
+                using (TermStructureHistoryData wizard = new TermStructureHistoryData(view))
+                {
+                    TreeList tree = CyriToApp.Field<global::TorroVan.BlockTreeList.TreeListBase>(view, "curvesTreeList").treeList;
+                    CyriToApp.Field<ListBoxControl>(wizard, "listBoxSelected").Items.Add(new CurveNode(tree.FindNodeByFieldValue("Code", "CBGZ01")));
+                    CyriToApp.Call(wizard, "SetCurves");
+                    CyriToApp.Field<DateEdit>(wizard, "dateEdit1").DateTime = new DateTime(2026, 11, 30);
+                    CyriToApp.Field<DateEdit>(wizard, "dateEdit2").DateTime = new DateTime(2026, 12, 11);
+                    CyriToApp.Field<SpinEdit>(wizard, "spinEdit1").Value = 1;
+                    CyriToApp.Field<SpinEdit>(wizard, "spinEdit2").Value = 2;
+                    CyriToApp.Field<ComboBoxEdit>(wizard, "comboBoxEdit1").SelectedIndex = 4;
+                    CyriToApp.Field<RadioGroup>(wizard, "radioGroup1").SelectedIndex = 1;
+                    CyriToApp.Field<RadioGroup>(wizard, "radioGroup2").SelectedIndex = 1;
+                    DataTable export = (DataTable)CyriToApp.Call(wizard, "TransferData", CyriToApp.Call(wizard, "GetDataSet"), false);
+                    Assert.Equal(new object[] { "银行间固定利率国债收益率曲线(到期) --单位: 年", "2026-12-11", "2026-12-04" }, export.Rows[0].ItemArray);
+                    Assert.Equal(new object[] { "1.00", "1.6963", "1.6834" }, export.Rows[1].ItemArray);
+                    Assert.Equal(new object[] { "2.00", "1.8787", "1.8572" }, export.Rows[2].ItemArray);
+                }
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
+        public void DeepAnalysisTicksTheFirstBondShowsItsQuotesOverTheCurveAndFindsBondsByCode()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                QuotedPricesOfBonds view = Assert.IsType<QuotedPricesOfBonds>(ModuleHost.Open(main, "EM://QuotedPricesOfBonds"));
+                UCGridTableView direction = CyriToApp.Field<UCGridTableView>(view, "ucGridTableView2_FangXiang");
+                ModuleHost.WaitFor(() => Shown(direction) != null && CyriToApp.Field<DataTable>(view, "m_TermStructureDataSource") != null);
+                DataTable bonds = Shown(CyriToApp.Field<UCGridTableView>(view, "ucGridTableView1"));
+                // the trailer row (the data date) is dropped; the first bond by code is ticked
+                Assert.Equal(10, bonds.Rows.Count);
+                Assert.Equal(new[] { "240001.IB" }, bonds.Select("isChecked = true").Select(r => r["emCode"].ToString()));
+                // its best buy and sell quotes from DeepAnalysisDetail
+                Assert.Equal(new[] { "示例银行A|买入|1.6363", "示例证券D|卖出|1.5663" },
+                    Shown(direction).Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + ((float)r[3]).ToString("f4")));
+                // the reference curve: the default curve's points, key terms as two-decimal years
+                Assert.Equal(11, CyriToApp.Field<DataTable>(view, "m_TermStructureDataSource").Rows.Count);
+                Assert.StartsWith("0.25,0.50,1.00,2.00", CyriToApp.Field<string>(view, "_keyYearValues"));
+
+                // a code not in the list is reported, a listed one is ticked and its quotes asked for
+                view.SecurityCallBack(new Security { EmCode = "999999.IB" });
+                Assert.True(CyriToApp.Field<LabelControl>(view, "lblShowNoCode").Visible);
+                view.SecurityCallBack(new Security { EmCode = "240010.IB" });
+                UCGridTableView detail = CyriToApp.Field<UCGridTableView>(view, "ucGridTableView3_MingXi");
+                ModuleHost.WaitFor(() => Shown(detail) != null && Shown(detail).Rows.Count == 2);
+                Assert.Equal(new[] { "240001.IB", "240010.IB" }, bonds.Select("isChecked = true").Select(r => r["emCode"].ToString()).OrderBy(c => c));
+                Assert.Equal("240010.IB", CyriToApp.Field<string>(view, "_currentBondCode"));
+
+                // an end year not above the start year is refused
+                CyriToApp.Field<SpinEdit>(view, "spStartNianXian").Value = 5;
+                List<string> messages = CyriToApp.WithDialogs(() => CyriToApp.Field<SpinEdit>(view, "spEndNianXian").Value = 5);
+                Assert.Equal(new[] { "结束年限小于等于开始年限" }, messages);
+                CyriToApp.Pump(20);
+            }
+        }
+    }
+}
