@@ -27,11 +27,16 @@ namespace Client.Tests.RenmeDor
                 "<Modules>\n" +
                 "  <Module key=\"TermStructureMain\" type=\"RenmeDor.TermStructureMain, RenmeDor\" />\n" +
                 "  <Module key=\"QuotedPricesOfBonds\" type=\"RenmeDor.QuotedPricesOfBonds, RenmeDor\" />\n" +
+                "  <Module key=\"CashBond\" type=\"RenmeDor.CashBond, RenmeDor\" />\n" +
                 "</Modules>\n");
             string bondData = Path.Combine(root, "data", "mdata", "BondData");
             Directory.CreateDirectory(bondData);
             foreach (string f in Directory.GetFiles(TestFiles.BinPath(Path.Combine("data", "mdata", "BondData"))))
                 File.Copy(f, Path.Combine(bondData, Path.GetFileName(f)));
+            string cashBond = Path.Combine(root, "config", "CashBond");
+            Directory.CreateDirectory(cashBond);
+            foreach (string f in Directory.GetFiles(TestFiles.BinPath(Path.Combine("config", "CashBond"))))
+                File.Copy(f, Path.Combine(cashBond, Path.GetFileName(f)));
             Authentication.IsDebtMember = true;
             return main;
         }
@@ -114,6 +119,29 @@ namespace Client.Tests.RenmeDor
                 List<string> messages = CyriToApp.WithDialogs(() => CyriToApp.Field<SpinEdit>(view, "spEndNianXian").Value = 5);
                 Assert.Equal(new[] { "结束年限小于等于开始年限" }, messages);
                 CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
+        public void HistoricQuotesShowTheIndicatorsOfLishibaojiaXmlForTheChosenDays()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                CashBond view = Assert.IsType<CashBond>(ModuleHost.Open(main, "EM://CashBond"));
+                CyriToApp.Field<EMTabControl>(view, "xtraTabControl1").SelectedTabPageIndex = 4;
+                LiShiBaoJia history = CyriToApp.Field<LiShiBaoJia>(view, "liShiBaoJia");
+                UCGridTableView grid = CyriToApp.Field<UCGridTableView>(history, "ucGridTableView1");
+                CyriToApp.Field<DateEdit>(history, "dateEditStart").DateTime = new DateTime(2026, 12, 1);
+                CyriToApp.Field<DateEdit>(history, "dateEditEnd").DateTime = new DateTime(2026, 12, 2);
+                CyriToApp.Call(history, "QueryData");
+                ModuleHost.WaitFor(() => Shown(grid) != null && Shown(grid).Rows.Count == 3);
+                Assert.Equal(new[] { "240901.IB", "240901.IB", "240902.IB" }, Shown(grid).Rows.Cast<DataRow>().Select(r => r["emCode"].ToString()).OrderBy(c => c));
+                // captions from the template; the unticked 剩余年限 is not shown
+                string[] captions = grid.GridView.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Where(c => c.Visible).Select(c => c.Caption).ToArray();
+                Assert.Contains("报价日期", captions);
+                Assert.Contains("收益率差(BP)", captions);
+                Assert.DoesNotContain("剩余年限", captions);
+                CyriToApp.Pump(100);
             }
         }
     }
