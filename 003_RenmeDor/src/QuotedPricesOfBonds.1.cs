@@ -341,6 +341,31 @@ namespace RenmeDor
                 if (xyDiagram != null)
                 {
                     xyDiagram.AxisX.Range.SetMinMaxValues(_startNian, _endNian);
+                    // 纵轴包含曲线和勾选债券的报价点
+                    double min = double.MaxValue, max = double.MinValue;
+                    foreach (DataRow dr in shown.Rows)
+                    {
+                        foreach (string column in band ? new string[] { "Column2", "Column3", "Column4" } : new string[] { "Column2" })
+                        {
+                            Widen(dr[column], ref min, ref max);
+                        }
+                    }
+                    foreach (DataRow dr in _allBaoJiaoInfoTable.Rows)
+                    {
+                        float year;
+                        if (float.TryParse(dr["remainYears"].ToString(), out year) && year >= _startNian && year <= _endNian)
+                        {
+                            foreach (string column in new string[] { "mairu", "maichu", "pingjunmairu", "pingjumaichu", "chengjiaojia" })
+                            {
+                                Widen(dr[column], ref min, ref max);
+                            }
+                        }
+                    }
+                    if (min <= max)
+                    {
+                        double pad = Math.Max(0.05, (max - min) * 0.05);
+                        xyDiagram.AxisY.Range.SetMinMaxValues(min - pad, max + pad);
+                    }
                     List<string> labels = new List<string>();
                     foreach (string item in _keyYearValues.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                     {
@@ -358,6 +383,17 @@ namespace RenmeDor
             {
                 LanraVel.WelvaLor.Write("债券报价深度分析", "绘制曲线出错：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
+        }
+
+        private void Widen(object value, ref double min, ref double max)
+        {
+            double result;
+            if (value == null || value == DBNull.Value || value.ToString() == _flaotMaxStr || !double.TryParse(value.ToString(), out result))
+            {
+                return;
+            }
+            min = Math.Min(min, result);
+            max = Math.Max(max, result);
         }
 
         private static Series NewLine(string name, DataTable source, string valueColumn, Color color, DashStyle dash)
