@@ -51,9 +51,9 @@ namespace Client.Tests.PelveNor
         [Fact]
         public void Browser_opens_with_its_first_sheet_and_trees()
         {
-            // the shell registers the block service before any page opens (else the browser polls for it)
+            // the shell registers the block service before any page opens (else the browser polls for it); no data host answers here, so a short wait
             if (ServiceHelper.GetService<IBlockService>() == null)
-                ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService());
+                ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService { Timeout = 1000 });
             main.OpenPage("数据浏览器", "EM://AnalysisBrowser?modType=StockBrowser", true);
             AnalysisMainForm browser = Assert.IsType<AnalysisMainForm>(main.SelectedModule);
             App.Pump(10);
@@ -67,7 +67,7 @@ namespace Client.Tests.PelveNor
         public void Sheet_takes_a_block_and_an_indicator_and_fetches_its_values()
         {
             if (ServiceHelper.GetService<IBlockService>() == null)
-                ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService());
+                ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService { Timeout = 1000 });
             main.OpenPage("数据浏览器", "EM://AnalysisBrowser?modType=StockBrowser", true);
             AnalysisMainForm browser = Assert.IsType<AnalysisMainForm>(main.SelectedModule);
             AnalysisTree tree = App.Field<AnalysisTree>(browser, "AnalysisMainTree");
