@@ -388,6 +388,10 @@ namespace DalsaVexDataCore
                     ResNetInflowRankDataPacket r = (ResNetInflowRankDataPacket)packet;
                     _latest[typeof(ResNetInflowRankDataPacket)] = r;
                 }
+                else
+                {
+                    StoreMainPages(packet);
+                }
             }
         }
 

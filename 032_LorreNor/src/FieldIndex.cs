@@ -1050,5 +1050,8 @@ namespace LorreNor
         CurrentShare,
         BrisaLiaElementMergeId,
         TradeTime,  //最近成交时间（多股同列按它排序）
+        // 宏观指标监测表：标识(指标ID)、资讯、关键(一键删除按钮列)、原值(指标行对象)；债券看板公开市场操作：票面利率、发行量、期限、操作类型
+        F_标识_, F_资讯_, F_关键_, F_原值_,
+        CouponRate, IssueVol, Period, OType,
     }
 }

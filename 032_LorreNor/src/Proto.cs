@@ -432,6 +432,7 @@ namespace LorreNor
         /// </summary>
         NewsReport = 1,   //新闻
         EmratingReport = 2, //研报
+        新闻 = NewsReport,
     }
 
     /// <summary>
@@ -554,6 +555,18 @@ namespace LorreNor
         GS = CompanyNews,
         GG = LatestNotice,
         YB = CompanyReport,
+        RALRAVEL = CompanyNews,
+        BELVOLIA_EM = CompanyNews,
+        公司资讯 = CompanyNews,
+        Bond = 公司资讯,
+        CNINFO = LatestNotice,
+        FUND = LatestNotice,
+        OSINFO = CompanyReport,
+        ANALYSIS = CompanyReport,
+        研究报告 = CompanyReport,
+        Comment = 研究报告,
+        paper = REPORT_THESIS,
+        paper_div = RATING_FORECASTALERT,
     }
     /// <summary>
     /// 请求飘字字段索引

@@ -74,6 +74,7 @@ namespace LorreNor
         NetInflowRank = 7103,
         FundManager = 7104,
         FinanceManager = 7105,
+        NewProfitForecast = 7106, //个股盈利预测（三年每股收益）
     }
 
     /// <summary>

@@ -861,6 +861,8 @@ namespace LorreNor
     {
         public int PredictYear;
         public float BasicEPS;
+        /// <summary>预测市盈率（现价 / 预测每股收益，取数时算）</summary>
+        public float PredictPe;
     }
 
     /// <summary>盈利预测（机构）</summary>

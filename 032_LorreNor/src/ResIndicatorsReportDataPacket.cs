@@ -5,9 +5,19 @@ using System.Data;
 namespace LorreNor
 {
     /// <summary>
+    /// 指标数据项（左右两表共用：是否自定义）
+    /// </summary>
+    public class StockIndicatorItem
+    {
+        /// <summary>
+        /// 是否自定义
+        /// </summary>
+        public bool IsCustomize;
+    }
+    /// <summary>
     /// 指标数据项
     /// </summary>
-    public class StockIndicatorLeftItem
+    public class StockIndicatorLeftItem : StockIndicatorItem
     {
         /// <summary>
         /// 宏观数据ID
@@ -45,15 +55,11 @@ namespace LorreNor
         /// 发布频率
         /// </summary>
         public DateFrequency Frequency;
-        /// <summary>
-        /// 是否自定义
-        /// </summary>
-        public bool IsCustomize;
     }
     /// <summary>
     /// 指标数据项
     /// </summary>
-    public class StockIndicatorRightItem
+    public class StockIndicatorRightItem : StockIndicatorItem
     {
         /// <summary>
         /// 宏观数据ID
@@ -87,10 +93,6 @@ namespace LorreNor
         /// 发布频率
         /// </summary>
         public DateFrequency Frequency;
-        /// <summary>
-        /// 是否自定义指标查询
-        /// </summary>
-        public bool IsCustomize;
     }
 
     /// <summary>

@@ -82,13 +82,13 @@ namespace SolveZa.ContribPoints
                         // The boolean chooses the stock list (true) or the sector list (false).
                         // The same market is used for both, so the two halves of the panel always
                         // show the same market.
-                        blockData = Dc.GetContributionData(ReqMarketType.Futures, false);
-                        stockData = Dc.GetContributionData(ReqMarketType.Futures, true);
+                        blockData = Dc.GetContributionData(ReqMarketType.MT_FUTURES, false);
+                        stockData = Dc.GetContributionData(ReqMarketType.MT_FUTURES, true);
                     }
                     else if (Market == MarketType.CNStockSubscribe)
                     {
-                        blockData = Dc.GetContributionData(ReqMarketType.China, false);
-                        stockData = Dc.GetContributionData(ReqMarketType.China, true);
+                        blockData = Dc.GetContributionData(ReqMarketType.MT_SH, false);
+                        stockData = Dc.GetContributionData(ReqMarketType.MT_SH, true);
                     }
                     if (stockData != null)
                     {

@@ -4,8 +4,8 @@ namespace SolveZa.Controls
     using LorreNor;
     using SolveZa.Base;
     using SolveZa.CommonControls;
-    using EmQDataIO;
-    using EmQDataCore;
+    using DalsaVexDataIO;
+    using DalsaVexDataCore;
     using EmQTCP;
     using System;
     using System.Collections.Generic;

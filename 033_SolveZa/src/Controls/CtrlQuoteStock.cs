@@ -723,16 +723,12 @@ namespace SolveZa.Controls
                     case "composition":
                         control = new SimpleReportForm.StockOwnerBlock();
                         break;
-#if SOLVEZA_FUNDREPORTS
                     case "stockRelationOption":
                         control = new SimpleReportForm.StockRelationOption();
                         break;
-#endif
-#if SOLVEZA_FUNDREPORTS
                     case "optionRelationStock":
                         control = new SimpleReportForm.OptionRelationStock();
                         break;
-#endif
                     default:
                         break;
                 }

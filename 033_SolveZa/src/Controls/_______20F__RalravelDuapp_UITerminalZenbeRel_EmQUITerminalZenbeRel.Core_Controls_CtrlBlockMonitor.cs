@@ -301,13 +301,13 @@ namespace SolveZa.Controls{
             hSpliterContainerStockNew.ActiveChangedHandle += new SolveZa.CommonControls.ActiveChanged(hSpliterContainerStockNew_ActiveChangedHandle);
 
             newsListViewLeft = new NewsListViewWithTitleContainer("公司新闻", true, false,
-                NewsListColumn.CreateTime, NewsListColumn.StockNameWithInfoType, NewsListColumn.Title);
+                NewsListColumn.DateTime, NewsListColumn.StockNameWithInfoType, NewsListColumn.Title);
             newsListViewLeft.InfoMineTypes = new List<InfoMineOrg>();
             newsListViewLeft.InfoMineTypes.Add(InfoMineOrg.RALRAVEL);
             newsListViewLeft.ParentControl = this;
 
             newsListViewRight = new NewsListViewWithTitleContainer("公告、研报", true, true,
-                NewsListColumn.CreateTime, NewsListColumn.StockNameWithInfoType, NewsListColumn.Title);
+                NewsListColumn.DateTime, NewsListColumn.StockNameWithInfoType, NewsListColumn.Title);
 
             newsListViewRight.InfoMineTypes = new List<InfoMineOrg>();
             newsListViewRight.InfoMineTypes.Add(InfoMineOrg.FUND);

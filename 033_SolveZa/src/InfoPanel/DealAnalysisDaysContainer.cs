@@ -14,10 +14,10 @@ namespace SolveZa.InfoPanel
     class DealAnalysisDaysContainer : QuoteControlBase
     {
         /// <summary>
-        /// The chart is a DealAnalysisDaysChart; its drawing code is not in this file, only its
+        /// The chart is a DealAnalysisChart; its drawing code is not in this file, only its
         /// BuyVolume and SellVolume arrays are filled here.
         /// </summary>
-        private DealAnalysisDaysChart _analysisChart;
+        private DealAnalysisChart _analysisChart;
         private HTabContainer _hTab;
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace SolveZa.InfoPanel
         /// </summary>
         public DealAnalysisDaysContainer()
         {
-            _analysisChart = new DealAnalysisDaysChart();
+            _analysisChart = new DealAnalysisChart();
             this.Charts.Add(_analysisChart);
 
             _hTab = new HTabContainer();

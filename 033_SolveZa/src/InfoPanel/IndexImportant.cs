@@ -1,4 +1,5 @@
 using LorreNor;
+using SolveZa.Base;
 using SolveZa.CommonControls;
 using SolveZa.Service;
 using DalsaVexDataCore;

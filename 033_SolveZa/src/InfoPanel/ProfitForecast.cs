@@ -113,7 +113,7 @@ namespace SolveZa.InfoPanel
             
             if (Code != 0)
             {
-                ProfitForecastOrg profitForecast = Dc.GetProfitForecastOrg(Code);
+                OneProfitForecastOrgDataRec profitForecast = Dc.GetProfitForecastOrg(Code);
                 // Only the first three entries are drawn, one per row below the title; an empty or
                 // missing list leaves just the headings.
                 if (profitForecast != null && profitForecast.ProfitForecastData.Count > 0)

@@ -29,7 +29,7 @@ namespace SolveZa.QuoteMain
 
         public QM_Test()
         {
-            _MarketQuoteReport = new CodeTopMarketQuoteReportContainer((MarketType)EmMarket.MKT_HSHARE,
+            _MarketQuoteReport = new CodeTopMarketQuoteReportContainer(MarketType.SHSZAStock,
                                                                        ReportConfigDefines.ST_AStock,
                                                                        ReportConfigDefines.Rep_MarketQuote,
                 true, true);

@@ -109,7 +109,7 @@ namespace SolveZa.QuoteMain
                 {
                     string futurePubCode = pubCode.FuturePubCode.ToString();
                     string stockPubCode = pubCode.StockPubCode.ToString();
-                    int futureCode = pubCode.FutureCode;
+                    int futureCode = (int)pubCode.FutureCode;
                     // The futures panel is reset and re-requested only when the sector actually
                     // changes. Requests are sent only when the parent is active, so hidden pages
                     // do not subscribe.
