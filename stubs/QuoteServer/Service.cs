@@ -139,6 +139,9 @@ namespace QuoteServer
                 case FuncTypeRealTime.MinKLine:
                     KLineRealTime(session, request, func, br);
                     break;
+                case FuncTypeRealTime.PriceStatus:
+                    PriceStatus(session, request, br);
+                    break;
             }
         }
 

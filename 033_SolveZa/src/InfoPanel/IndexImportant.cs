@@ -67,8 +67,8 @@ namespace SolveZa.InfoPanel
 
             List<Int16> fieldList = new List<Int16>(3);
 
-            fieldList.Add((short)(FieldIndex.Zxj));
-            fieldList.Add((short)(FieldIndex.Zdf));
+            fieldList.Add((short)(ReqFieldIndexOrg.Now));
+            fieldList.Add((short)(ReqFieldIndexOrg.DifferRange));
             fieldList.Add((short)(FieldIndex.PreClose));
             ReqCustomReportOrgDataPacket reqPacket = new ReqCustomReportOrgDataPacket();
             reqPacket.CustomCodeList = _resultItems;
