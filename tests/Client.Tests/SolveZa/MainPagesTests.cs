@@ -85,10 +85,9 @@ namespace Client.Tests.SolveZa
                 ReportFormContainer grid = Assert.IsAssignableFrom<ReportFormContainer>(Field<QuoteControlBase>(page, "_CurrentContainer"));
                 // 沪股通 (003001) lists its four members with their quotes.
                 Func<List<int>> codes = () => { try { return grid.GetCodes(); } catch (ArgumentNullException) { return new List<int>(); } };
-                Assert.True(ReportGridTests.Pump(() => codes().Count == 4));
+                Assert.True(ReportGridTests.Pump(() => codes().Count == 4 && codes().All(c => ReportGridTests.Value(c, FieldIndex.Now) > 0)));
                 Assert.Equal(new[] { "600901.SH", "600902.SH", "600903.SH", "600904.SH" },
                     codes().Select(c => DetailData.EmCodeToUnicode.Single(kv => kv.Value == c).Key).OrderBy(k => k));
-                Assert.All(codes(), c => Assert.True(ReportGridTests.Value(c, FieldIndex.Now) > 0));
 
                 // The sector bar's 沪港通总览 id switches the page to the overview of both connect lists.
                 Hashtable overview = Params("qm_sh_hk_circulation");
