@@ -27,7 +27,7 @@ namespace SolveZa.InfoPanel
             {
                 maxVolume = Math.Max(maxVolume, item.BuyVolume + item.SellVolume);
             }
-            float preClose = Dc.GetFieldDataSingle(Code, FieldIndex.PreClosePrice);
+            float preClose = Dc.GetFieldDataSingle(Code, FieldIndex.PreClose);
             string format = SecurityAttribute.GetPriceAccuracy(Code);
             Font font = QuoteFontManager.CurrentQuoteFont.Font9;
             int priceWidth = ClientRectangle.Width * 3 / 10;
