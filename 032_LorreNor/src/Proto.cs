@@ -565,8 +565,8 @@ namespace LorreNor
         ANALYSIS = CompanyReport,
         研究报告 = CompanyReport,
         Comment = 研究报告,
-        paper = REPORT_THESIS,
-        paper_div = RATING_FORECASTALERT,
+        paper = IndustryReport,
+        paper_div = RegularNotice,
     }
     /// <summary>
     /// 请求飘字字段索引
