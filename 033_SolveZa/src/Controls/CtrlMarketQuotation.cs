@@ -401,6 +401,17 @@ namespace SolveZa.Controls
 		}
 
         /// <summary>
+        /// 报价表的排序（多股同列沿用）：只在报价表显示的正是 sectorID 时给出，否则保留调用方的缺省。
+        /// </summary>
+        public void GetGridSortInfo(string sectorID, ref FieldIndex sortField, ref SortMode sortMode)
+        {
+            if (_ReportContainer != null && _ReportContainer.SectorID == sectorID)
+            {
+                _ReportContainer.GetGridSortInfo(out sortField, out sortMode);
+            }
+        }
+
+        /// <summary>
         /// Does nothing if the sector is unchanged. Otherwise the charts are cleared to code 0 and
         /// the table is redrawn. Data is requested only while active, because OnActive requests it
         /// on activation.
