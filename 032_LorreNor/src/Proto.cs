@@ -554,6 +554,9 @@ namespace LorreNor
         GS = CompanyNews,
         GG = LatestNotice,
         YB = CompanyReport,
+        CNINFO_ZIXUN = CompanyNews, CNINFO_GONGGAO = LatestNotice, CNINFO_YANBAO = CompanyReport,
+        Company_News = CompanyNews, Company_Notice = LatestNotice, Company_Research = CompanyReport,
+        SCSJ = CompanyNews, SCJT = LatestNotice, WarnMsg = ImoReminded,
     }
     /// <summary>
     /// 请求飘字字段索引

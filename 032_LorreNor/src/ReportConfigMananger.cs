@@ -109,6 +109,7 @@ namespace LorreNor
                     cfg.ColSelected.Add(column);
                 }
             }
+            ApplyCustomerLayout(cfg);
             lock (_Reports)
             {
                 _Adapters[sectorType + "_" + reportType] = cfg;
@@ -119,6 +120,7 @@ namespace LorreNor
         /// <summary>丢弃用户改动，重读文件后返回默认布局</summary>
         public ReportGridConfigAdapter ResetReportConfig(string sectorType, string reportType)
         {
+            CustomerLayouts.Remove(sectorType + "_" + reportType);
             ReloadConfig();
             return GetReportConfig(sectorType, reportType);
         }
@@ -165,6 +167,163 @@ namespace LorreNor
                 column.SubColumns.Add(CreateColumn(m.GetChild(i)));
             }
             return column;
+        }
+
+        private static string CustomerConfigFile
+        {
+            get { return PathUtilities.UserPath + @"Report\CustomerReportConfig.xml"; }
+        }
+
+        // 用户存过的列布局（板块类型_报表类型 -> Report 备忘录），首次用到时从用户目录读
+        private Dictionary<string, IMemento> _CustomerLayouts;
+        private Dictionary<string, IMemento> CustomerLayouts
+        {
+            get
+            {
+                if (_CustomerLayouts == null)
+                {
+                    CustomerConfig cc = new CustomerConfig();
+                    new XmlFileSerializer(CustomerConfigFile).Deserialization(cc);
+                    _CustomerLayouts = cc.Layouts;
+                }
+                return _CustomerLayouts;
+            }
+        }
+
+        /// <summary>
+        /// 保存用户的列布局（已取出的各报表：显示列的顺序和宽度、隐藏列、排序列）到用户目录 Report\CustomerReportConfig.xml，
+        /// 下次 GetReportConfig 取同一板块类型与报表类型时按它排列。
+        /// </summary>
+        public void SaveCustomerConfig()
+        {
+            CustomerConfig cc = new CustomerConfig();
+            lock (_Reports)
+            {
+                foreach (KeyValuePair<string, IMemento> pair in CustomerLayouts)
+                {
+                    cc.Layouts[pair.Key] = pair.Value;
+                }
+                foreach (KeyValuePair<string, ReportGridConfigAdapter> pair in _Adapters)
+                {
+                    Memento m = new Memento();
+                    m.Name = "Report";
+                    m.SetString("Key", pair.Key);
+                    m.SetString("SortCol", pair.Value.SortCol);
+                    m.SetString("StorType", pair.Value.StorType.ToString());
+                    foreach (GridColumn col in pair.Value.ColSelected)
+                    {
+                        IMemento c = m.CreateChild("Col");
+                        c.SetString("Name", col.Name);
+                        c.SetString("Width", col.ColumnWidth.ToString());
+                    }
+                    foreach (GridColumn col in pair.Value.ColExpand)
+                    {
+                        IMemento c = m.CreateChild("Col");
+                        c.SetString("Name", col.Name);
+                        c.SetString("Hidden", "true");
+                    }
+                    cc.Layouts[pair.Key] = m;
+                }
+                _CustomerLayouts = cc.Layouts;
+            }
+            try
+            {
+                new XmlFileSerializer(CustomerConfigFile).Serialization(cc);
+            }
+            catch (Exception ex)
+            {
+                LogUtilities.LogMessage("保存用户报表配置失败: " + ex.Message);
+            }
+        }
+
+        /// <summary>按用户布局排列：存过的显示列按存的顺序和宽度，存为隐藏的列移到隐藏列表；新加的配置列保持原位</summary>
+        private void ApplyCustomerLayout(ReportGridConfigAdapter cfg)
+        {
+            IMemento m;
+            if (!CustomerLayouts.TryGetValue(cfg.ReportIdentity, out m))
+            {
+                return;
+            }
+            List<GridColumn> all = new List<GridColumn>(cfg.ColSelected);
+            all.AddRange(cfg.ColExpand);
+            List<GridColumn> shown = new List<GridColumn>();
+            List<GridColumn> hidden = new List<GridColumn>();
+            for (int i = 0; i < m.ChildCount; i++)
+            {
+                IMemento c = m.GetChild(i);
+                GridColumn col = all.Find(x => x.Name == c.GetString("Name"));
+                if (col == null)
+                {
+                    continue;
+                }
+                all.Remove(col);
+                int width;
+                if (int.TryParse(c.GetString("Width"), out width) && width > 0)
+                {
+                    col.ColumnWidth = width;
+                }
+                (c.GetString("Hidden") == "true" ? hidden : shown).Add(col);
+            }
+            foreach (GridColumn col in all)
+            {
+                (cfg.ColSelected.Contains(col) ? shown : hidden).Add(col);
+            }
+            cfg.ColSelected.Clear();
+            cfg.ColSelected.AddRange(shown);
+            cfg.ColExpand.Clear();
+            cfg.ColExpand.AddRange(hidden);
+            if (!string.IsNullOrEmpty(m.GetString("SortCol")))
+            {
+                cfg.SortCol = m.GetString("SortCol");
+            }
+            EStorType storType;
+            if (Enum.TryParse(m.GetString("StorType"), out storType))
+            {
+                cfg.StorType = storType;
+            }
+        }
+
+        /// <summary>用户报表布局文件：根下每个 Report 一个报表</summary>
+        private class CustomerConfig : PersistableObject
+        {
+            public readonly Dictionary<string, IMemento> Layouts = new Dictionary<string, IMemento>();
+
+            public override void SaveState(IMemento memento)
+            {
+                memento.Name = "CustomerReportConfig";
+                foreach (IMemento m in Layouts.Values)
+                {
+                    IMemento r = memento.CreateChild("Report");
+                    CopyTo(m, r);
+                }
+            }
+
+            public override void LoadState(IMemento memento)
+            {
+                for (int i = 0; i < memento.ChildCount; i++)
+                {
+                    IMemento r = memento.GetChild(i);
+                    if (!string.IsNullOrEmpty(r.GetString("Key")))
+                    {
+                        Layouts[r.GetString("Key")] = r;
+                    }
+                }
+            }
+
+            private static void CopyTo(IMemento from, IMemento to)
+            {
+                foreach (string key in new[] { "Key", "SortCol", "StorType", "Name", "Width", "Hidden" })
+                {
+                    if (from.GetString(key) != null)
+                    {
+                        to.SetString(key, from.GetString(key));
+                    }
+                }
+                for (int i = 0; i < from.ChildCount; i++)
+                {
+                    CopyTo(from.GetChild(i), to.CreateChild(from.GetChild(i).Name));
+                }
+            }
         }
     }
 }

@@ -123,10 +123,10 @@ namespace AlnoRa
       case "quotestockview":
        viewControl = new QuoteStockContainerView();
        break;
-#if SOLVEZA_REPORTGRIDS // 行情首页和报价页要 SolveZa 的报表（issue SolveZa 2/2）
       case "quotemainview":
        viewControl = new QuoteMainView();
        break;
+#if SOLVEZA_REPORTGRIDS // 报价页要 SolveZa 的多股同列（issue SolveZa 2/2）
       case "quotereportformview_v2":
        viewControl = new QuoteReportsView_V2();
        break;

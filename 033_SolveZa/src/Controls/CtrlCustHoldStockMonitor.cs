@@ -1,6 +1,5 @@
 using CyriTo;
 using LanraVel;
-using ZalroVo;
 using SolveZa.Base;
 using SolveZa.CommonControls;
 using SolveZa.KlineTinyComponent;
@@ -247,14 +246,14 @@ namespace SolveZa.Controls
             _ReportContainer.ParentControl = this;
 
             newsListViewLeft = new NewsListViewWithTitleContainer("公司新闻", true, false, new NewsListColumn[] { 
-                                                                        NewsListColumn.SerialNumber,
+                                                                        NewsListColumn.DateTime,
                                                                         NewsListColumn.StockNameWithInfoType,
                                                                         NewsListColumn.Title });
             newsListViewLeft.InfoMineTypes = new List<LorreNor.InfoMineOrg>();
             newsListViewLeft.InfoMineTypes.Add(LorreNor.InfoMineOrg.CNINFO_ZIXUN);
             newsListViewLeft.ParentControl = this;
             newsListViewRight = new NewsListViewWithTitleContainer("公告、研报", true, false, new NewsListColumn[] { 
-                                                                        NewsListColumn.SerialNumber,
+                                                                        NewsListColumn.DateTime,
                                                                         NewsListColumn.StockNameWithInfoType,
                                                                         NewsListColumn.Title });
             newsListViewRight.InfoMineTypes = new List<LorreNor.InfoMineOrg>();

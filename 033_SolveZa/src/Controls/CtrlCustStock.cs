@@ -170,13 +170,13 @@ namespace SolveZa.Controls
             this.htabUserStockContainer.HideButtonClick += new HideButtonClickHandler(this.butContainer_HideButtonClick);
             this.htabUserStockContainer.ActiveChangedHandle += new ActiveChanged(this.htabUserStockContainer_ActiveChangedHandle);	//状态改变时触发
 
-            mTrendStockContainer = CreateTrendContainerInstance.CreateTrendInstance(MarketType.MarketStandard, (int)TrendTypeEnum.Trend, true, true, true, false, false, false, true, false);
+            mTrendStockContainer = CreateTrendContainerInstance.CreateTrendInstance(MarketType.MarketStandard, 2, true, true, true, false, false, false, true, false);
             mTrendStockContainer.ParentControl = this;
             ((TrendContainer)mTrendStockContainer).HasBorder = true;
             ((TrendContainer)mTrendStockContainer).HasFullBorder = false;
             ((TrendContainer)mTrendStockContainer).JumpAfterDoubleClick = true;
 
-            kLineStockContainer = new TinyKlineContainerConstructor((int)KLineTypeEnum.KDay);
+            kLineStockContainer = new TinyKlineContainerConstructor(2);
             kLineStockContainer.HasCoordinateX = true;
             kLineStockContainer.HasTitle = true;
             kLineStockContainer.HasCoordinateY = true;
@@ -200,10 +200,10 @@ namespace SolveZa.Controls
             _ReportContainer.Charts.Add(_initCustOrderBtn);
             _ReportContainer.ParentControl = this;
 
-            this.newsListViewLeft = new NewsListViewWithTitleContainer("公司新闻", true, false, NewsListColumn.JiJiTime, NewsListColumn.StockNameWithInfoType, NewsListColumn.Title);
+            this.newsListViewLeft = new NewsListViewWithTitleContainer("公司新闻", true, false, NewsListColumn.DateTime, NewsListColumn.StockNameWithInfoType, NewsListColumn.Title);
             this.newsListViewLeft.InfoMineTypes = new List<InfoMineOrg> { InfoMineOrg.Company_News };
             newsListViewLeft.ParentControl = this;
-            this.newsListViewRight = new NewsListViewWithTitleContainer("公告、研报", true, false, NewsListColumn.JiJiTime, NewsListColumn.StockNameWithInfoType, NewsListColumn.Title);
+            this.newsListViewRight = new NewsListViewWithTitleContainer("公告、研报", true, false, NewsListColumn.DateTime, NewsListColumn.StockNameWithInfoType, NewsListColumn.Title);
             newsListViewRight.InfoMineTypes = new List<InfoMineOrg> { InfoMineOrg.Company_Notice, InfoMineOrg.Company_Research };
             this.newsListViewRight.ParentControl = this;
 

@@ -9,6 +9,7 @@ using SolveZa.KlineTinyComponent;
 using SolveZa.TrendWidgets;
 using LorreNor;
 using SolveZa.NewsReport;
+using static SolveZa.Controls.CtrlQuoteStock;
 
 namespace SolveZa.QuoteMain
 {
@@ -186,14 +187,14 @@ namespace SolveZa.QuoteMain
             kLineStockContainer.HideLastData = true;
 
             NewsListColumn[] l_LeftNewColumns = {
-                NewsListColumn.Time, NewsListColumn.StockNameWithInfoType, NewsListColumn.Title };
+                NewsListColumn.DateTime, NewsListColumn.StockNameWithInfoType, NewsListColumn.Title };
             newsListViewLeft = new NewsListViewWithTitleContainer("新闻、提醒", true, false, l_LeftNewColumns);
             newsListViewLeft.InfoMineTypes = new List<InfoMineOrg>();
             newsListViewLeft.InfoMineTypes.Add(InfoMineOrg.News);
             newsListViewLeft.InfoMineTypes.Add(InfoMineOrg.WarnMsg);
 
             NewsListColumn[] l_RightNewColumns = {
-                NewsListColumn.Time, NewsListColumn.StockNameWithInfoType, NewsListColumn.Title };
+                NewsListColumn.DateTime, NewsListColumn.StockNameWithInfoType, NewsListColumn.Title };
             newsListViewRight = new NewsListViewWithTitleContainer("公告、研报", true, false, l_RightNewColumns);
             newsListViewRight.InfoMineTypes = new List<InfoMineOrg>();
             newsListViewRight.InfoMineTypes.Add(InfoMineOrg.Notice);
