@@ -205,7 +205,7 @@ namespace LorreNor
         EmptiedNumberIsMin = 4,
         // 报表、主页各处沿用的写法
         None = Mode_Code, ASC = Mode_ASC, DESC = Mode_DESC, Ascending = Mode_ASC, Descending = Mode_DESC, Desc = Mode_DESC,
-        Up = Mode_ASC, Down = Mode_DESC, Positive = Mode_ASC, Inverted = Mode_DESC, RadixAsc = Mode_ASC, RadixDesc = Mode_DESC,
+        Up = Mode_ASC, Down = Mode_DESC, Positive = Mode_ASC, Inverted = Mode_DESC, RadixAsc = Mode_ASC, RadixDesc = Mode_DESC, Asc = Mode_ASC, Descend = Mode_DESC,
     }
 
 

@@ -10,7 +10,6 @@ using SolveZa.Controls;
 using TorroVan.Data;
 using DalsaVexDataIO;
 using DalsaVexDataCore;
-using TorroVan.BlockTreeList.TreeListInterface;
 using LanraVel;
 using LorreNor;
 using SolveZa.ReportForm;
@@ -776,9 +775,9 @@ namespace AlnoRa
         {
             // Needs at least one tab and a valid ActiveIndex.
             string pageTitle = _HTabData[hTabControl.ActiveIndex].Name;
-            if (this.WinContainer != null)
+            if (this.AppControlBase != null)
             {
-                this.WinContainer.SetPageTitle(this.GetControlBaseHandle(), pageTitle);
+                this.AppControlBase.SetPageTitle(this.GetControlBaseHandle(), pageTitle);
             }
         }
         /// <summary>

@@ -260,7 +260,7 @@ namespace AlnoRa
                     {
                         if (dlt is CtrlReportForm_V2)
                         {
-                            ((CtrlReportForm_V2)dlt).GetGridSortInfo(ref _MS_SortFieldIndex, ref _MS_SortMode);
+                            ((CtrlReportForm_V2)dlt).GetGridSortInfo(out _MS_SortFieldIndex, out _MS_SortMode);
                         }
                         if (dlt is CtrlCommon)
                         {

@@ -137,6 +137,12 @@ namespace AlnoRa
       case "news24view":
        viewControl = new QuoteNewsView();
        break;
+      case "quotereportzhview":
+       viewControl = new QuoteReportZHView();
+       break;
+      case "quotecustholdstockmonitorview":
+       viewControl = new QuoteCustHoldStockMonitorView();
+       break;
       default:
        viewControl = null;
        break;

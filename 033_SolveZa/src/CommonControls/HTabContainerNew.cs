@@ -25,6 +25,7 @@ namespace SolveZa.CommonControls
             TAB_CERTAINSTYLE,
             TAB_NORMALSTYLE,
             TAB_WithBottomLine,
+            NORMAL = TAB_NORMALSTYLE,
         }
         private int _preActiveIndex;
         /// <summary>

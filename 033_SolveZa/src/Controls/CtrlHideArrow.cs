@@ -16,7 +16,9 @@ namespace SolveZa.Controls
         public enum DIRECTIONSTYLE
         {
             DS_LEFT = 0 ,
-            DS_RIGHT = 1 
+            DS_RIGHT = 1 ,
+            // 报价页的叫法
+            LEFT = DS_LEFT, RIGHT = DS_RIGHT, NORMAL = DS_LEFT, REVERSAL = DS_RIGHT
         }
 
         private System.ComponentModel.IContainer components = null;

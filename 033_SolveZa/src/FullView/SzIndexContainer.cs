@@ -8,13 +8,13 @@ using SolveZa.TrendWidgets;
 namespace SolveZa.FullView
 {
     /// <summary>
-    /// 首页深市指数格：ShIndexContainer 的深市版，标签切换深证成指、创业板指、中小板指、深证综指的分时，
-    /// 共用一个分时图，按东财代码查内码。
+    /// 深市指数页签（深证成指、创业板指、中小板指、深证B指），与 ShIndexContainer 相同：一个分时图，
+    /// 切换页签时用 SetCode 换代码。代码按交易所代码从 DetailData.EmCodeToUnicode 取，行情里没有的为 0。
     /// </summary>
     internal class SzIndexContainer : QuoteControlBase
     {
-        private static readonly string[] EmCodes = { "399001.SZ", "399006.SZ", "399005.SZ", "399106.SZ" };
-        private static readonly string[] Names = { "深证成指", "创业板指", "中小板指", "深证综指" };
+        private static readonly string[] EmCodes = { "399001.SZ", "399006.SZ", "399005.SZ", "399003.SZ" };
+        private static readonly string[] Names = { "深证成指", "创业板指", "中小板指", "深证B指" };
 
         HTabContainerNew _hTab;
         QuoteControlBase _currentControl;
@@ -40,17 +40,10 @@ namespace SolveZa.FullView
             Charts.Add(_currentControl);
         }
 
-        /// <summary>
-        /// 0 when the code table does not hold the index.
-        /// </summary>
-        static int GetCode(int index)
+        private static int GetCode(int index)
         {
             int code;
-            if (DetailData.EmCodeToUnicode != null && DetailData.EmCodeToUnicode.TryGetValue(EmCodes[index], out code))
-            {
-                return code;
-            }
-            return 0;
+            return DetailData.EmCodeToUnicode != null && DetailData.EmCodeToUnicode.TryGetValue(EmCodes[index], out code) ? code : 0;
         }
 
         protected override void OnSizeChanged(System.EventArgs e)

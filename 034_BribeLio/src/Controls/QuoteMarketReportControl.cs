@@ -6,7 +6,6 @@ using SolveZa.ReportForm;
 
 
 using LorreNor;
-using SolveZa.BaseQuoteForm;
 using SolveZa.Base;
 using DalsaVexDataCore;
 

@@ -787,7 +787,7 @@ namespace BribeLio.Data
                     }
                     else
                     {
-                        ReadFieldInfo.GetFieldInfo(code, ReadFieldInfo.GetDecimalDigitCount(col.Format), ref gridItem, ref sbrush);
+                        ReadFieldInfo.GetFieldInfo(code, col.Format, out gridItem, out sbrush);
                     }
                 }
                 catch (Exception)
