@@ -143,6 +143,9 @@ namespace AlnoRa
       case "quotecustholdstockmonitorview":
        viewControl = new QuoteCustHoldStockMonitorView();
        break;
+      case "quotecustholdstockmonitorview2":
+       viewControl = new QuoteCustHoldStockMonitorView2();
+       break;
       default:
        viewControl = null;
        break;

@@ -7,7 +7,6 @@ using SolveZa.ReportForm;
 using SolveZa.CommonControls;
 using System.ComponentModel;
 using CyriTo;
-using ZalroVo;
 using EmQTCP;
 
 namespace SolveZa.Controls
