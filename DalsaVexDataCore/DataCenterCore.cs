@@ -712,7 +712,14 @@ namespace DalsaVexDataCore
             bool request = false;
             lock (_sync)
             {
-                if (_blockStocks.TryGetValue(blockId, out stocks))
+                List<int> userCodes;
+                if (IsCustomerBlock(blockId))
+                {
+                    // 自选股板块的成分在本地（UserBlock.txt），不向服务器要
+                    LoadUserBlocks();
+                    stocks = _userBlockCodes.TryGetValue(blockId, out userCodes) ? new List<int>(userCodes) : new List<int>();
+                }
+                else if (_blockStocks.TryGetValue(blockId, out stocks))
                 {
                     stocks = new List<int>(stocks);
                 }
