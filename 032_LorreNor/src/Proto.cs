@@ -567,6 +567,9 @@ namespace LorreNor
         Comment = 研究报告,
         paper = IndustryReport,
         paper_div = RegularNotice,
+        CNINFO_ZIXUN = CompanyNews, CNINFO_GONGGAO = LatestNotice, CNINFO_YANBAO = CompanyReport,
+        Company_News = CompanyNews, Company_Notice = LatestNotice, Company_Research = CompanyReport,
+        SCSJ = CompanyNews, SCJT = LatestNotice, WarnMsg = ImoReminded,
     }
     /// <summary>
     /// 请求飘字字段索引
