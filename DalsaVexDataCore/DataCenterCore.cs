@@ -152,6 +152,7 @@ namespace DalsaVexDataCore
                 if (heart.Date > 0)
                 {
                     _serverDate = heart.Date;
+                    TimeUtilities.ServerTime = heart.Time;
                 }
             }
             else if (packet is ResInitOrgDataPacket)

@@ -154,6 +154,8 @@ namespace LorreNor
             SetFieldData(code, FieldIndex.FIELD_TRADING_CODE, shortCode);
             SetFieldData(code, FieldIndex.Name, name);
             SetFieldData(code, FieldIndex.StockName, name);
+            SetFieldData(code, FieldIndex.Quote_Name, name);
+            SetFieldData(code, FieldIndex.SecurityCode, shortCode);
             SetFieldData(code, FieldIndex.StockCode, emCode);
             SetFieldData(code, FieldIndex.MarketType, typeCode);
             if (!string.IsNullOrEmpty(emCode))

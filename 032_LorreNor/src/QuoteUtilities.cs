@@ -122,6 +122,29 @@ namespace LorreNor
     /// </summary>
     public static class TimeUtilities
     {
+        private static int _serverTime;
+        private static DateTime _serverTimeAt;
+
+        /// <summary>行情服务器的时间（HHmmss，心跳带回）；没有收到时为本机时间</summary>
+        public static int ServerTime
+        {
+            get
+            {
+                if (_serverTime == 0)
+                {
+                    DateTime now = DateTime.Now;
+                    return now.Hour * 10000 + now.Minute * 100 + now.Second;
+                }
+                int seconds = _serverTime / 10000 * 3600 + _serverTime / 100 % 100 * 60 + _serverTime % 100 + (int)(DateTime.Now - _serverTimeAt).TotalSeconds;
+                return seconds / 3600 % 24 * 10000 + seconds / 60 % 60 * 100 + seconds % 60;
+            }
+            set
+            {
+                _serverTime = value;
+                _serverTimeAt = DateTime.Now;
+            }
+        }
+
         private static readonly Dictionary<TypeCode, byte> _summerFlags = new Dictionary<TypeCode, byte>();
 
         /// <summary>市场交易时间表</summary>
@@ -241,8 +264,7 @@ namespace LorreNor
         /// <summary>当前时间所在的分时点（开盘前为 0）</summary>
         public static int GetPointFromTime(int code)
         {
-            DateTime now = DateTime.Now;
-            int time = now.Hour * 10000 + now.Minute * 100 + now.Second;
+            int time = ServerTime;
             MarketTime mt = GetMarketTime(code);
             if (time < mt.TrendTimeList[0].Open && mt.TrendTimeList[mt.TrendTimeList.Count - 1].Close > 240000)
             {
@@ -366,8 +388,7 @@ namespace LorreNor
             {
                 return false;
             }
-            DateTime now = DateTime.Now;
-            int time = now.Hour * 10000 + now.Minute * 100 + now.Second;
+            int time = ServerTime;
             return time >= mt.CallAuctionTime && time < mt.TrendTimeList[0].Open && time <= lastTradeTime;
         }
 

@@ -64,11 +64,29 @@ namespace SolveZa.TopBanner
                 this.ClientRectangle.X + this.ClientRectangle.Width, this.ClientRectangle.Y + this.ClientRectangle.Height);
         }
 
+        protected override void OnMarketChanged()
+        {
+            base.OnMarketChanged();
+            // The page sets the banner's Market directly; the name and the menu lay out by it.
+            _stockName.Market = this.Market;
+            _menu.Market = this.Market;
+        }
+
         protected override void OnCodeChanged()
         {
             base.OnCodeChanged();
             // A new stock changes the name text, so the whole banner is repainted.
             this.InvalidateRegion(this);
+        }
+
+        public override void Cm_DoCMReceiveData(object sender, EmQTCP.CMRecvDataEventArgs e)
+        {
+            base.Cm_DoCMReceiveData(sender, e);
+            // Price and change come with the page's real-time packets, so the banner is repainted with them.
+            if (Code != 0 && e.DataPacket is RealTimeDataPacket)
+            {
+                this.InvalidateRegion(this);
+            }
         }
 
         public override bool OnMouseWheel(object sender, MouseEventArgs e)

@@ -19,14 +19,14 @@ namespace Client.Tests.SolveZa
             const int code = 990417;
             DllImportHelper.SetFieldData(code, FieldIndex.Zuoshoujia, 10f);
             DllImportHelper.SetFieldData(code, FieldIndex.Now, 9.5f);
-            DllImportHelper.SetFieldData(code, FieldIndex.DifferRange, -5f);
+            DllImportHelper.SetFieldData(code, FieldIndex.DifferRange, -0.05f);
             string text;
             SolidBrush brush;
 
             ReadFieldInfo.GetFieldInfo(code, "Now", out text, out brush);
             Assert.Equal("9.50", text);
             Assert.Same(QuoteDrawService.BrushColorDown, brush);
-            // "Detail" names the same field in the panels; a change rate carries a percent sign.
+            // "Detail" names the same field in the panels; a change rate (stored as a fraction) shows in percent.
             ReadFieldInfo.GetFieldInfo(code, "DifferRangeDetail", out text, out brush);
             Assert.Equal("-5.00%", text);
             Assert.Same(QuoteDrawService.BrushColorDown, brush);
