@@ -151,7 +151,7 @@ namespace EmSocketClient.StandIn
         }
 
         /// <summary>Coupon dates from startDate every 12/frequency months to dueDate; the payment per 100 face.</summary>
-        private static List<KeyValuePair<DateTime, double>> Payments(DataRow bond)
+        internal static List<KeyValuePair<DateTime, double>> Payments(DataRow bond)
         {
             DateTime start = (DateTime)bond["startDate"], due = (DateTime)bond["dueDate"];
             int frequency = Math.Max(1, (int)bond["frequency"]);
@@ -166,7 +166,7 @@ namespace EmSocketClient.StandIn
         }
 
         /// <summary>Interest accrued per 100 face on date: zero before the start and from the due date on.</summary>
-        private static double Accrued(DataRow bond, DateTime date)
+        internal static double Accrued(DataRow bond, DateTime date)
         {
             DateTime start = (DateTime)bond["startDate"], due = (DateTime)bond["dueDate"];
             if (date <= start || date >= due)
@@ -179,7 +179,7 @@ namespace EmSocketClient.StandIn
             return Math.Round((double)bond["couponRate"] / frequency * (date - last).Days / (next - last).Days, 6);
         }
 
-        private static DataRow Terms(Dictionary<string, string> args)
+        internal static DataRow Terms(Dictionary<string, string> args)
         {
             string code = Required(args, "emCode");
             DataRow bond = StubData.LoadTable("BasicInfo").Rows.Cast<DataRow>().FirstOrDefault(r => string.Equals((string)r["emCode"], code, StringComparison.OrdinalIgnoreCase));

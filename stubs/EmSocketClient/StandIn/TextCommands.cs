@@ -8,7 +8,8 @@
 //   cmd#cmd...                        several reports in one reply.
 //   fun name=<block function> ...     the per-user block members of the index service (see BlockFunctions).
 //   rpt name=TPAnalysis|TSAnalysis, fun name=CalIndexFun.CalIndex: computed by IndexService.
-//   bond terms, cash flows, accrued interest, net/dirty prices, market hours: computed by BondServer.
+//   bond terms, cash flows, accrued interest, net/dirty prices, market hours: computed by BondServer;
+//   bond calculator, holding-period and repo analyses: computed by BondAnalysis.
 //   $-fun / $name=T1,T2 / $secucode=c1,c2 / k=v,...   one table per name, rows of those security codes.
 //     $secucode=ALLS|ALLF|ALLB means all securities; lines carrying TableName= belong one to each name, in
 //     order: the table of that name is filtered by the line's k=v and answered under that TableName.
@@ -182,7 +183,7 @@ namespace EmSocketClient.StandIn
         /// <summary>Report body (version 1): version, Int32 row count, column type codes ended by Stop, rows.</summary>
         private static byte[] Report(Dictionary<string, string> args)
         {
-            DataTable table = IndexService.Serves(args) ? IndexService.Report(args) : BondServer.Serves(args) ? BondServer.Report(args) : StubData.LoadTable(args["name"]);
+            DataTable table = IndexService.Serves(args) ? IndexService.Report(args) : BondServer.Serves(args) ? BondServer.Report(args) : BondAnalysis.Serves(args) ? BondAnalysis.Report(args) : StubData.LoadTable(args["name"]);
             string columns;
             string[] fields = args.TryGetValue("columns", out columns) ? columns.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries) : null;
             int total;
