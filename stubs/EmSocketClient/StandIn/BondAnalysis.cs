@@ -5,7 +5,7 @@
 // (PledgeRatio.csv). Settlement = trade date + tradeManner days; times in years are days/365; yields (%) are
 // compounded frequency times a year over the remaining cash flows.
 //   rpt name=InitAnalysis emCode type=0|1|2      four rows (中债估值 and close of yesterday, latest and
-//                                                simulation of today) in the layout of FixedSlim/FloatSlim/ExerciseSlim
+//                                                simulation of today; type 2: 中债估值 to maturity and to the option) in the layout of FixedSlim/FloatSlim/ExerciseSlim
 //   rpt name=FixedSlimAnalysis|FloatSlimAnalysis|ExerciseSlimAnalysis emCode mode=0|1|2 tradeManner [date] [price]
 //                                                mode 0 valuation price, 1 the given net price (0: close),
 //                                                2 the given full price (0: latest net + accrued)
@@ -61,6 +61,8 @@ namespace EmSocketClient.StandIn
                         DateTime yesterday = DateTime.Today.AddDays(-1), today = DateTime.Today;
                         DataTable rows = Table(type == 1 ? 14 : type == 2 ? 12 : 11);
                         Add(rows, type, bond, null, yesterday, yesterday, Price(bond, yesterday, "valuation"));
+                        if (type == 2)
+                            Add(rows, type, bond, null, yesterday, yesterday, Price(bond, yesterday, "valuation"));
                         Add(rows, type, bond, null, yesterday, yesterday.AddDays(1), Price(bond, yesterday, "close"));
                         Add(rows, type, bond, null, today, today.AddDays(1), Price(bond, today, "latest"));
                         Add(rows, type, bond, null, today, today.AddDays(1), Price(bond, today, "latest"));

@@ -5,7 +5,7 @@
 //   rpt name=CashFlow emCode=c [isFloat=1]   Column0 date, Column1 payment per 100 face (last with the
 //                                            face), Column2 coupon rate [, Column3 base rate, Column4 spread]
 //   rpt name=InvestCashFlow emCode startDate endDate volume   payments falling in (start, end]: date,
-//                                            amount = volume * payment / 100
+//                                            amount in yuan = volume (10,000 yuan face) * 10000 * payment / 100
 //   fun name=Calc.AccruedInterest emCode balanceDate          coupon of the running period * elapsed/period days
 //   fun name=Calc.NetDirtyPrice emCode tradeDate price isNetPrice   [net, dirty, accrued] (dirty = net + accrued)
 //   rpt name=BondInfoEx emCode=c            one row Column0..Column21: name, type, coupon, ratings, market, period,
@@ -111,7 +111,7 @@ namespace EmSocketClient.StandIn
                         flows.Columns.Add("date", typeof(string));
                         flows.Columns.Add("amount", typeof(double));
                         foreach (KeyValuePair<DateTime, double> f in Payments(bond).Where(p => p.Key > start && p.Key <= end))
-                            flows.Rows.Add(f.Key.ToString("yyyy-MM-dd"), Math.Round(volume * f.Value / 100, 6));
+                            flows.Rows.Add(f.Key.ToString("yyyy-MM-dd"), Math.Round(volume * 10000 * f.Value / 100, 6));
                         return flows;
                     }
                 default:

@@ -100,12 +100,14 @@ namespace DevExpress.XtraEditors.Repository
             var state = CheckStateFromValue(value);
             int size = Math.Min(13, Math.Min(bounds.Width, bounds.Height));
             if (size <= 0) return;
-            int x = glyphAlignment == HorzAlignment.Near ? bounds.X + 2 : glyphAlignment == HorzAlignment.Far ? bounds.Right - size - 2 : bounds.X + (bounds.Width - size) / 2;
+            int x = glyphAlignment == HorzAlignment.Near || (caption.Length > 0 && glyphAlignment == HorzAlignment.Default) ? bounds.X + 2 : glyphAlignment == HorzAlignment.Far ? bounds.Right - size - 2 : bounds.X + (bounds.Width - size) / 2;
             var r = new Rectangle(x, bounds.Y + (bounds.Height - size) / 2, size, size);
             var bs = checkStyle == CheckStyles.Radio ? ButtonState.Normal : state == CheckState.Checked ? ButtonState.Checked : state == CheckState.Indeterminate ? ButtonState.Checked | ButtonState.Inactive : ButtonState.Normal;
             if (ReadOnly) bs |= ButtonState.Flat;
             if (checkStyle == CheckStyles.Radio) ControlPaint.DrawRadioButton(cache.Graphics, r, state == CheckState.Checked ? ButtonState.Checked : ButtonState.Normal);
             else ControlPaint.DrawCheckBox(cache.Graphics, r, bs);
+            if (caption.Length > 0 && glyphAlignment != HorzAlignment.Far)
+                TextRenderer.DrawText(cache.Graphics, caption, cellAppearance != null && cellAppearance.Font != null ? cellAppearance.Font : Control.DefaultFont, new Rectangle(r.Right + 3, bounds.Y, Math.Max(0, bounds.Right - r.Right - 3), bounds.Height), Color.Black, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
         }
 
         internal void RaiseCheckedChanged(object sender, EventArgs e) { var h = CheckedChanged; if (h != null) h(sender, e); }
