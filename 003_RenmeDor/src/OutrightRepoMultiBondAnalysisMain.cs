@@ -9,12 +9,15 @@ namespace RenmeDor
     /// <summary>
     /// 买断式回购多券分析：“添加债券”打开 OutrightRepoMultiBondAdd 逐只录入买断式回购交易，
     /// 录入结果（每券一行：首次/到期交易的净价、全价、收益率，期间买卖）列在表中。
+    /// 回购代码从 AppDir\data\mdata\BondData\OutrightRepoCode.xml 选（与单券分析同一棵代码树），其天数即回购期限。
     /// </summary>
     public class OutrightRepoMultiBondAnalysisMain : ControlBase
     {
         private readonly Panel panelTop;
         private readonly Button buttonAdd;
         private readonly UCGridTableView ucGridBonds;
+        private readonly ComboBox comboRepoCode;
+        private DataTable m_RepoCodes;
 
         public OutrightRepoMultiBondAnalysisMain()
         {
@@ -22,16 +25,43 @@ namespace RenmeDor
             buttonAdd = new Button { Text = "添加债券", Location = new Point(8, 5), Size = new Size(90, 24) };
             buttonAdd.Click += new EventHandler(buttonAdd_Click);
             panelTop.Controls.Add(buttonAdd);
+            panelTop.Controls.Add(new Label { Text = "回购代码", Location = new Point(110, 9), AutoSize = true });
+            comboRepoCode = new ComboBox { Location = new Point(170, 6), Size = new Size(150, 22), DropDownStyle = ComboBoxStyle.DropDownList };
+            panelTop.Controls.Add(comboRepoCode);
             ucGridBonds = new UCGridTableView { Dock = DockStyle.Fill };
             ucGridBonds.CreateGridControl(GridShowStyle.GridView, "col2|债券代码,col3|债券简称,col4|券面总额(万元),col5|期间利息收入(元),col6|首次交易净价(元),col7|首次应计利息(元),col8|首次交易全价(元),col9|首次交易收益率(%),col10|到期交易净价(元),col11|到期应计利息(元),col12|到期交易全价(元),col13|到期交易收益率(%),col14|税费设定,col15|期间卖出,col16|卖出日期,col17|卖出净价(元),col18|卖出全价(元),col19|卖出手续费(元),col20|买入日期,col21|买入净价(元),col22|买入全价(元),col23|买入手续费(元)");
             this.Controls.Add(ucGridBonds);
             this.Controls.Add(panelTop);
         }
 
+        public override void OnLoadIn(object sender, EventArgs e)
+        {
+            base.OnLoadIn(sender, e);
+            if (m_RepoCodes == null)
+            {
+                DataSet codes = new DataSet();
+                codes.ReadXml(App.AppDir + @"\data\mdata\BondData\OutrightRepoCode.xml");
+                m_RepoCodes = codes.Tables[0];
+                foreach (DataRow row in m_RepoCodes.Rows)
+                {
+                    if (row["parentCode"].ToString().Length > 0)
+                    {
+                        comboRepoCode.Items.Add(row["code"].ToString());
+                    }
+                }
+                comboRepoCode.SelectedItem = "OR007.IB";
+            }
+        }
+
         private void buttonAdd_Click(object sender, EventArgs e)
         {
             using (OutrightRepoMultiBondAdd form = new OutrightRepoMultiBondAdd(this))
             {
+                if (m_RepoCodes != null && comboRepoCode.SelectedItem != null)
+                {
+                    form.RepoCode = comboRepoCode.SelectedItem.ToString();
+                    form.RepoDays = int.Parse(m_RepoCodes.Select("code='" + form.RepoCode + "'")[0]["days"].ToString());
+                }
                 form.ShowDialog(this);
                 if (form.ResultFlag && form.OutrightRepoBondDataSource != null)
                 {
