@@ -22,7 +22,7 @@ namespace RenmeDor
         public OutrightRepoMultiBondAnalysisMain()
         {
             panelTop = new Panel { Dock = DockStyle.Top, Height = 34 };
-            buttonAdd = new Button { Text = "添加债券", Location = new Point(8, 5), Size = new Size(90, 24) };
+            buttonAdd = new Button { Text = "添加债券", Location = new Point(8, 3), Size = new Size(90, 28) };
             buttonAdd.Click += new EventHandler(buttonAdd_Click);
             panelTop.Controls.Add(buttonAdd);
             panelTop.Controls.Add(new Label { Text = "回购代码", Location = new Point(110, 9), AutoSize = true });
