@@ -1,0 +1,104 @@
+using System;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using CyriTo;
+using LanraVel;
+using RenmeDor;
+using Client.Tests.CyriTo;
+using Client.Tests.PriviVio;
+using Xunit;
+
+namespace Client.Tests.RenmeDor
+{
+    /// <summary>The calculators, repo analyses and swap quotes with the results the data stand-in computes from the bonds' terms and prices.</summary>
+    [Collection("WinForms")]
+    public class BondAnalysisTests
+    {
+        static ControlBaseForm Start(params string[] types)
+        {
+            string root;
+            ControlBaseForm main = CyriToApp.Start(out root);
+            File.WriteAllText(Path.Combine(root, "config", "ModuleTable.xml"), "<Modules>\n" + string.Concat(types.Select(t =>
+                "  <Module key=\"" + t + "\" type=\"RenmeDor." + t + ", RenmeDor\" />\n")) + "</Modules>\n");
+            foreach (string dir in new[] { Path.Combine("config", "CashBond"), Path.Combine("data", "mdata", "BondData") })
+            {
+                Directory.CreateDirectory(Path.Combine(root, dir));
+                foreach (string f in Directory.GetFiles(TestFiles.BinPath(dir)))
+                    File.Copy(f, Path.Combine(root, dir, Path.GetFileName(f)));
+            }
+            Authentication.IsDebtMember = true;
+            Assert.NotNull(CacheBondInfo.CacheBondPrimaryList);
+            return main;
+        }
+
+        static double Num(object v)
+        {
+            return double.Parse(v.ToString(), CultureInfo.InvariantCulture);
+        }
+
+        [Fact]
+        public void CalculatorsAnalyseTheLatestPriceAndGiveTheOptionBondsYieldToItsExerciseDate()
+        {
+            using (ControlBaseForm main = Start("ComprehensiveAnalysisMain"))
+            {
+                ComprehensiveAnalysisMain view = Assert.IsType<ComprehensiveAnalysisMain>(ModuleHost.Open(main, "EM://ComprehensiveAnalysisMain"));
+                ComprehensiveAnalysisFixedBond fixedBond = CyriToApp.Field<ComprehensiveAnalysisFixedBond>(view, "analysisFixedBond");
+                DataTable analyses = null;
+                ModuleHost.WaitFor(() => (analyses = CyriToApp.Field<DataTable>(fixedBond, "m_FixedBondDataSource")) != null && analyses.Rows[2]["yield"].ToString() != "--");
+                // 即时分析 of 120014.IB: the latest net price, its accrued interest and the yield of that full price
+                DataRow instant = analyses.Rows[2];
+                Assert.Equal("106.8698", instant["netPrice"]);
+                Assert.Equal(Num(instant["netPrice"]) + Num(instant["interest"]), Num(instant["fullPrice"]), 3);
+                Assert.True(Num(instant["modifiedDuration"]) < Num(instant["MecDuration"]));
+                // 080218.IB (含期权债券): 4.95% yearly to 2028-11-20, put at 102 on 2027-11-20
+                CyriToApp.Field<EMTabControl>(view, "tabControlBond").SelectedTabPage = CyriToApp.Field<EMTabPage>(view, "tabPageIncludingBond");
+                ComprehensiveAnalysisIncludingBond option = CyriToApp.Field<ComprehensiveAnalysisIncludingBond>(view, "analysisIncludingBond");
+                ModuleHost.WaitFor(() => (analyses = CyriToApp.Field<DataTable>(option, "m_IncludingBondDataSource")) != null && analyses.Rows[0]["saleYield"].ToString() != "--");
+                DataRow valuation = analyses.Rows[0];
+                Assert.Equal((new DateTime(2027, 11, 20) - DateTime.Parse(valuation["balanceDate"].ToString())).Days / 365.0, Num(valuation["execDueYears"]), 3);
+                // 106.95 (coupon and 102) within the year against a full price near 105: a lower yield than to maturity
+                Assert.True(Num(valuation["saleYield"]) < Num(valuation["yield"]));
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
+        public void MultiBondOutrightRepoAddsABondWithBothLegsAtTheRepoRate()
+        {
+            using (ControlBaseForm main = Start("OutrightRepoMultiBondAnalysisMain"))
+            {
+                OutrightRepoMultiBondAnalysisMain view = Assert.IsType<OutrightRepoMultiBondAnalysisMain>(ModuleHost.Open(main, "EM://OutrightRepoMultiBondAnalysisMain"));
+                using (OutrightRepoMultiBondAdd add = new OutrightRepoMultiBondAdd(view) { RepoCode = "OR007.IB", RepoDays = 7 })
+                {
+                    add.Show();
+                    add.SecurityCallBack(new Security { EmCode = "080225.IB", Chinese = "08国债25" });
+                    UCGridVertical legs = CyriToApp.Field<UCGridVertical>(add, "ucGridTradeInfo");
+                    ModuleHost.WaitFor(() => CommonHelper.JudgeStringValidity(legs.GridGetRowCell(3, 1)));
+                    // the maturity full price grows from the first one at OR007's 2.10% for 7 days
+                    double first = Num(legs.GridGetRowCell(3, 0)), second = Num(legs.GridGetRowCell(3, 1));
+                    Assert.Equal(2.10, (second / first - 1) * 365 / 7 * 100, 1);
+                    // 保存并继续添加 hands the row to the analysis table
+                    typeof(OutrightRepoMultiBondAdd).GetMethod("buttonSave_Click", CyriToApp.Private).Invoke(add, new object[] { null, EventArgs.Empty });
+                }
+                DataTable shown = CyriToApp.Field<UCGridTableView>(view, "ucGridBonds").GridControl.DataSource as DataTable;
+                Assert.Equal("080225.IB", shown.Rows[0]["col2"]);
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
+        public void InterestRateSwapShowsTheLatestFixedRates()
+        {
+            using (ControlBaseForm main = Start("InterestRateSwapLastest"))
+            {
+                InterestRateSwapLastest view = Assert.IsType<InterestRateSwapLastest>(ModuleHost.Open(main, "EM://InterestRateSwapLastest"));
+                UCGridTableView grid = CyriToApp.Field<UCGridTableView>(view, "ucGridTableView_Lastest");
+                ModuleHost.WaitFor(() => grid.GridControl != null && grid.GridControl.DataSource is DataTable);
+                Assert.Contains("FR007", ((DataTable)grid.GridControl.DataSource).Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+                CyriToApp.Pump(20);
+            }
+        }
+    }
+}
