@@ -89,6 +89,24 @@ namespace Client.Tests.RenmeDor
         }
 
         [Fact]
+        public void ConvertibleBondProvisionShowsTheBondsAndItsStocksTrend()
+        {
+            using (ControlBaseForm main = Start("ConvertibleBondProvisionMain"))
+            {
+                // the shell registers the block service the trend charts subscribe to
+                if (ServiceHelper.GetService<IBlockService>() == null)
+                    ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService());
+                ConvertibleBondProvisionMain view = Assert.IsType<ConvertibleBondProvisionMain>(ModuleHost.Open(main, "EM://ConvertibleBondProvisionMain?bondCode=240905"));
+                ConvertibleBondAnalysisProvision provision = CyriToApp.Field<ConvertibleBondAnalysisProvision>(view, "provision");
+                CyriToApp.Field<EMTabControl>(provision, "tabControlProvision").SelectedTabPage = CyriToApp.Field<EMTabPage>(provision, "xtraTabPageBondStock");
+                // 240905.SZ converts into 000901.SZ (quote code 105, from the bond-stock links)
+                ModuleHost.WaitFor(() => CyriToApp.Field<global::BribeLio.Controls.QuoteTrendControl>(provision, "m_StockQuoteTrend").Code == 105);
+                Assert.Equal(240905, CyriToApp.Field<global::BribeLio.Controls.QuoteTrendControl>(provision, "m_BondQuoteTrend").Code);
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
         public void InterestRateSwapShowsTheLatestFixedRates()
         {
             using (ControlBaseForm main = Start("InterestRateSwapLastest"))
