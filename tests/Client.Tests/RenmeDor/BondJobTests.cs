@@ -148,6 +148,10 @@ namespace Client.Tests.RenmeDor
                 // next coupon date of a yearly coupon from 2008-11-13
                 DateTime next = new DateTime(DateTime.Today.Year, 11, 13);
                 Assert.Equal((next > DateTime.Today ? next : next.AddYears(1)).ToString("yyyy-MM-dd"), info.GridGetRowCellValue(4, 3));
+                // bought at the latest net price, sold a year later at the same yield (TradeSet computed from the bond's terms)
+                DataTable trades = CyriToApp.Field<DataTable>(view, "m_TradeSettingDataSource");
+                Assert.Equal("102.48600000", trades.Rows[0][5]);
+                Assert.Equal(DateTime.Today.AddYears(1).ToString("yyyy-MM-dd"), trades.Rows[1][1]);
                 CyriToApp.Pump(20);
             }
         }
@@ -159,6 +163,10 @@ namespace Client.Tests.RenmeDor
             {
                 OutrightRepoSingleBondAnalysisMain view = Assert.IsType<OutrightRepoSingleBondAnalysisMain>(ModuleHost.Open(main, "EM://OutrightRepoSingleBondAnalysisMain"));
                 Assert.Equal("7", CyriToApp.Field<DevExpress.XtraEditors.TextEdit>(view, "textRepperiod").Text);
+                // both legs priced at OR007's last rate (2.10%): the rate the screen derives from them
+                DataTable legs = null;
+                ModuleHost.WaitFor(() => (legs = CyriToApp.Field<DataTable>(view, "m_TradeInfoDataSource")) != null && legs.Rows[0][9].ToString() != "--");
+                Assert.Equal(2.10, double.Parse(legs.Rows[0][9].ToString(), System.Globalization.CultureInfo.InvariantCulture), 1);
                 CyriToApp.Pump(20);
             }
         }
@@ -171,6 +179,11 @@ namespace Client.Tests.RenmeDor
                 PledgedRepoAnalysisMain view = Assert.IsType<PledgedRepoAnalysisMain>(ModuleHost.Open(main, "EM://PledgedRepoAnalysisMain"));
                 UCGridKeyValue info = CyriToApp.Field<UCGridKeyValue>(view, "ucGridBondInfo");
                 ModuleHost.WaitFor(() => "08国债25".Equals(info.GridGetRowCellValue(0, 1)));
+                // a government bond pledged at 100%: 1000万 face finances 10,000,000 for R007's 7 days
+                DataTable trade = null;
+                ModuleHost.WaitFor(() => (trade = CyriToApp.Field<DataTable>(view, "m_TradeInfoDataSource")) != null && trade.Rows[0][12].ToString() != "--");
+                Assert.Equal("100.0000", trade.Rows[0][1]);
+                Assert.Equal("10000000.0000", trade.Rows[0][12]);
                 CyriToApp.Pump(20);
             }
         }
