@@ -52,6 +52,12 @@ namespace Client.Tests.RenmeDor
                 Assert.Equal("106.8698", instant["netPrice"]);
                 Assert.Equal(Num(instant["netPrice"]) + Num(instant["interest"]), Num(instant["fullPrice"]), 3);
                 Assert.True(Num(instant["modifiedDuration"]) < Num(instant["MecDuration"]));
+                // 模拟分析: settle on 2027-06-30 at the same net price and 计算 (FixedMock): 353 of 365 days of the 3.36% coupon accrued
+                analyses.Rows[3]["balanceDate"] = "2027-06-30";
+                CyriToApp.Call(fixedBond, "buttonCalculate_Click", null, EventArgs.Empty);
+                ModuleHost.WaitFor(() => analyses.Rows[3]["interest"].ToString() != instant["interest"].ToString());
+                Assert.Equal(3.36 * 353 / 365, Num(analyses.Rows[3]["interest"]), 4);
+                Assert.Equal("106.8698", analyses.Rows[3]["netPrice"]);
                 // 080218.IB (含期权债券): 4.95% yearly to 2028-11-20, put at 102 on 2027-11-20
                 CyriToApp.Field<EMTabControl>(view, "tabControlBond").SelectedTabPage = CyriToApp.Field<EMTabPage>(view, "tabPageIncludingBond");
                 ComprehensiveAnalysisIncludingBond option = CyriToApp.Field<ComprehensiveAnalysisIncludingBond>(view, "analysisIncludingBond");
