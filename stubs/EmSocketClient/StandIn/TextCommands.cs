@@ -183,7 +183,7 @@ namespace EmSocketClient.StandIn
         /// <summary>Report body (version 1): version, Int32 row count, column type codes ended by Stop, rows.</summary>
         private static byte[] Report(Dictionary<string, string> args)
         {
-            DataTable table = IndexService.Serves(args) ? IndexService.Report(args) : BondServer.Serves(args) ? BondServer.Report(args) : BondAnalysis.Serves(args) ? BondAnalysis.Report(args) : StubData.LoadTable(args["name"]);
+            DataTable table = IndexService.Serves(args) ? IndexService.Report(args) : BondServer.Serves(args) ? BondServer.Report(args) : BondAnalysis.Serves(args) ? BondAnalysis.Report(args) : CurveServer.Serves(args) ? CurveServer.Report(args) : StubData.LoadTable(args["name"]);
             string columns;
             string[] fields = args.TryGetValue("columns", out columns) ? columns.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries) : null;
             int total;
