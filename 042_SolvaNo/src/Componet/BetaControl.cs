@@ -222,7 +222,8 @@ namespace SolvaNo.Componet
             form.ShowDialog(this);
             if (form.Result == DialogResult.OK && !string.IsNullOrEmpty(form.IndexCode))
             {
-                _indexCode = form.IndexCode;
+                // 指数树的代码不带市场后缀时补上(399开头为深市，其余为沪市)，行情按带后缀的代码取
+                _indexCode = form.IndexCode.Contains(".") ? form.IndexCode : form.IndexCode + (form.IndexCode.StartsWith("399") ? ".SZ" : ".SH");
                 _indexName = form.IndexNm;
                 txtIndexCode.Text = _indexCode;
                 lblIndexName.Text = _indexName;
@@ -257,7 +258,7 @@ namespace SolvaNo.Componet
             ExcelOutputData output = new ExcelOutputData();
             output.Data = _dtResult;
             output.AdjustType = AdjustColumnWidthType.CONTENT;
-            ExportExcelHelper.Instance.ExportToExcel(new List<ExcelOutputData> { output }, "Beta计算_" + _securityCode);
+            ExportExcelHelper.Instance.ExportToExcel(new List<ExcelOutputData> { output }, "Beta计算_" + _securityCode + ".xls");
         }
 
         private void btnHelp_Click(object sender, EventArgs e)

@@ -240,7 +240,7 @@ namespace SolvaNo.Componet
             ExcelOutputData output = new ExcelOutputData();
             output.Data = _dtResult;
             output.AdjustType = AdjustColumnWidthType.CONTENT;
-            ExportExcelHelper.Instance.ExportToExcel(new List<ExcelOutputData> { output }, "WACC计算_" + _securityCode);
+            ExportExcelHelper.Instance.ExportToExcel(new List<ExcelOutputData> { output }, "WACC计算_" + _securityCode + ".xls");
         }
 
         private void btnHelp_Click(object sender, EventArgs e)

@@ -154,9 +154,7 @@ namespace SolvaNo.DialogBox
                 _lstStockCd.Clear();
                 foreach (DataRow dr in dt.Rows)
                 {
-                    // Codes are cut to their first six characters here, unlike the double-click
-                    // path; a code shorter than six characters throws ArgumentOutOfRangeException.
-                    _lstStockCd.Add(dr[0].ToString().Substring(0, 6));
+                    _lstStockCd.Add(dr[0].ToString());
                     _lstStockNm.Add(dr[1].ToString());
                 }
                 _result = DialogResult.OK;

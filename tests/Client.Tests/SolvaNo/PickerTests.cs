@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CyriTo;
+using LanraVel;
+using Client.Tests.DraviNix;
+using Client.Tests.TorroVan;
+using DevExpress.XtraTreeList.Nodes;
+using global::TorroVan.BlockTreeList;
+using SolvaNo;
+using SolvaNo.Componet;
+using Xunit;
+using App = Client.Tests.CyriTo.CyriToApp;
+
+namespace Client.Tests.SolvaNo
+{
+    /// <summary>The Beta screen's pickers as a user answers them: 行业Beta (TorroVan's block tree over the data host's blocks), 选择指数 (QualaFen's index tree), and 导出到excel.</summary>
+    [Collection("DraviNix")]
+    public class PickerTests
+    {
+        private readonly HostFixture host;
+
+        public PickerTests(HostFixture host)
+        {
+            this.host = host;
+            BlockHost.Ready(host);
+            BlockHost.OnWindowThread();
+        }
+
+        /// <summary>Answers a picker once answer holds; a picker that never gets there is closed after a while.</summary>
+        static Func<Form, bool> Within(Func<Form, bool> answer)
+        {
+            int ticks = 0;
+            return f =>
+            {
+                if (answer(f)) return true;
+                if (++ticks < 300) return false;
+                f.Close();
+                return true;
+            };
+        }
+
+        static string Row(DataTable result, string name)
+        {
+            return (string)result.Select("项目='" + name + "'")[0]["值"];
+        }
+
+        [Fact]
+        public void Block_and_index_pickers_feed_the_beta_and_export_writes_the_result()
+        {
+            string root;
+            using (ControlBaseForm main = App.Start(out root))
+            {
+                File.Copy(TestFiles.BinPath(Path.Combine("config", "ModuleTable.xml")), Path.Combine(root, "config", "ModuleTable.xml"), true);
+                main.OpenPage("估值", "EM://Valuation?modType=beta&StockCode=600902.SH&StockName=样本钢铁", true);
+                BetaControl beta = Assert.IsType<BetaControl>(Assert.IsType<ValuationMain>(main.SelectedModule).Controls.Cast<Control>().Single());
+
+                // 行业板块/钢铁 clicked, then 确定: its members' betas averaged (its one member is 600902.SH itself)
+                Dialogs.Answer(() => App.Call(beta, "btnBlock_Click", beta, EventArgs.Empty), Within(picker =>
+                {
+                    BlockTreeList tree = Dialogs.Field<BlockTreeList>(picker, "_blockTree");
+                    BindingType steel = (tree.treeList.DataSource as List<BindingType> ?? new List<BindingType>()).FirstOrDefault(b => b.Name == "钢铁");
+                    if (steel == null) return false;
+                    Dialogs.Call(tree, "GetSelectBlockData", tree.treeList, null, steel, "one");
+                    return Dialogs.Click(picker, "BtnConfirm");
+                }));
+                Assert.True(Dialogs.PumpUntil(() => App.Field<DataTable>(beta, "_dtResult") != null));
+                DataTable result = App.Field<DataTable>(beta, "_dtResult");
+                Assert.Equal("钢铁", Row(result, "行业"));
+                Assert.Equal("1", Row(result, "参与计算的公司数"));
+                Assert.Equal(Row(result, "原始Beta"), Row(result, "加权原始Beta"));
+                double industry = double.Parse(Row(result, "加权原始Beta"));
+                Assert.Equal(0.67 * industry + 0.33, double.Parse(Row(result, "加权调整Beta")), 3);
+
+                string dir = TestFiles.NewDir(), current = Environment.CurrentDirectory;
+                Environment.CurrentDirectory = dir;
+                try { App.Call(beta, "btnExcel_Click", beta, EventArgs.Empty); }
+                finally { Environment.CurrentDirectory = current; }
+                Assert.Contains(Row(result, "加权原始Beta"), File.ReadAllText(Path.Combine(dir, "Beta计算_600902.SH.xls")));
+
+                // 沪深300 double-clicked in the index tree (its code comes without the market); the tree is read from the
+                // global data package, as downloaded at sign-in, in the folder the index tree reads from
+                string trees = (string)typeof(global::QualaFen.Utility.LocalDataRetriver).GetField("LocalStorageRootDir", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+                Directory.CreateDirectory(trees);
+                File.Copy(host.Sdata("NecessaryData", "ISPE_BLOCKTREE"), Path.Combine(trees, "ISPE_BLOCKTREE"), true);
+                Dialogs.Answer(() => App.Call(beta, "btnIndex_Click", beta, EventArgs.Empty), Within(picker =>
+                {
+                    var tree = picker.Controls.OfType<global::QualaFen.CustomControls.Controls.IndexTree>().Single();
+                    TreeListNode hs300 = tree.treeList.FindNodeByFieldValue("Name", "沪深300");
+                    if (hs300 == null) return false;
+                    tree.treeList.FocusedNode = hs300;
+                    Dialogs.Call(picker, "treeList_MouseDoubleClick", tree.treeList, null);
+                    return true;
+                }));
+                App.Field<DataTable>(beta, "_dtResult").Clear();
+                App.Call(beta, "btnCalculate_Click", beta, EventArgs.Empty);
+                Assert.True(Dialogs.PumpUntil(() => App.Field<DataTable>(beta, "_dtResult").Rows.Count > 0));
+                result = App.Field<DataTable>(beta, "_dtResult");
+                Assert.Equal("000300.SH 沪深300", Row(result, "基准指数"));
+                Assert.Equal("40", Row(result, "观察值点数"));
+            }
+        }
+    }
+}
