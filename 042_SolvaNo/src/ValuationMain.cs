@@ -27,8 +27,8 @@ namespace SolvaNo
         //初始化UserControl
         private void fromLoad(object sender, EventArgs e)
         {
-            //是否是第一次载入
-            if (isFirstLoadIn)
+            //是否是第一次载入；同一页换了测算类型或股票(壳程序按模块键复用页面)时也重建
+            if (isFirstLoadIn || !Equals(this.Parameters[DataConst.ModType], UrlParameters[DataConst.ModType]) || !Equals(this.Parameters[DataConst.StockCode], UrlParameters[DataConst.StockCode]))
             {
                 // Missing or non-string entries come through as null and are passed on to the
                 // calculator unchanged.
@@ -68,8 +68,7 @@ namespace SolvaNo
                     
 
             }
-            // Cleared after any load, so later LoadIn events never rebuild or replace the
-            // calculator, even if the parameters change.
+            // Cleared after any load; a later LoadIn (tab switch) rebuilds only for new parameters.
             isFirstLoadIn = false;
         }
 

@@ -53,6 +53,14 @@ namespace Client.Tests.SolvaNo
         }
 
         [Fact]
+        public void One_valuation_page_changes_calculator_when_another_entry_is_chosen()
+        {
+            main.OpenPage("DDM估值", "EM://Valuation?modType=ddm", false);
+            main.OpenPage("WACC估值", "EM://Valuation?modType=wacc", false);
+            Assert.IsType<WACCControl>(Assert.IsType<ValuationMain>(main.SelectedModule).Controls.Cast<Control>().Single());
+        }
+
+        [Fact]
         public void Ddm_zero_growth_prices_the_stock_from_its_dividend_and_capm_cost()
         {
             DDMControl ddm = Open<DDMControl>("ddm", "600902.SH");

@@ -95,14 +95,13 @@ namespace SolvaNo.Calculate.DDM
                     }
                     return resultData.YearProfitPerShare / lastestClosedPrice;
                 case IncreaseType.StableIncreasement:
-                    // The denominator adds the price and the growth rate; when it is 0, the method
-                    // returns 0.
-                    d = lastestClosedPrice + condition.ExpBebefitIncRate;
+                    // 稳定增长：内部收益率 = 下一年红利 / 最新收盘价 + 增长率；收盘价为0时返回0
+                    d = lastestClosedPrice;
                     if (d.Equals(0))
                     {
                         return 0;
                     }
-                    return resultData.YearProfitPerShare * (1 + condition.ExpBebefitIncRate) / d;
+                    return resultData.YearProfitPerShare * (1 + condition.ExpBebefitIncRate) / d + condition.ExpBebefitIncRate;
                 case IncreaseType.StageIncreasement:
                     return CalLevelInternelProfitRate(condition, resultData, lastestClosedPrice, lastestYearDps);
             }
