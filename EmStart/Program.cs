@@ -28,6 +28,12 @@ namespace EmStart
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Start(AppDomain.CurrentDomain.BaseDirectory);
+            // Excel插件启动("-h <Excel窗口句柄>")：数据进程服务窗口以AppHost.OfficeTargetClient为名，插件经它收发消息
+            if (Array.IndexOf(args, "-h") >= 0)
+            {
+                SeverCallBack.GetInstance().ServerCallBackFrm.HostName = AppHost.OfficeTargetClient;
+                IntPtr handle = SeverCallBack.GetInstance().ServerCallBackFrm.Handle;
+            }
             using (LoginForm loginForm = new LoginForm(Login))
             {
                 if (loginForm.ShowDialog() != DialogResult.OK)

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Threading;
+using User32StandIn;
 
 namespace DraviNix
 {
@@ -23,6 +24,7 @@ namespace DraviNix
             // FindWindow can locate.
             this.Location = new System.Drawing.Point(-1000000, -1000000);
             this.Load += new EventHandler(ServerCallBackFrm_Load);
+            WindowMessages.Register(this);
         }
 
         /// <summary>
@@ -251,7 +253,7 @@ namespace DraviNix
         /// <param name="lParam">参数2</param>
         /// <returns>是否发送成功</returns>
         [DllImport("User32.dll", EntryPoint = "SendMessageA")]
-        private static extern int SendMessage(int hWnd, // handle to destination window 
+        private static extern int SendMessageUser32(int hWnd, // handle to destination window 
             int Msg, // message 
             int wParam, // first message parameter 
             ref COPYDATASTRUCT lParam  // second message parameter 
@@ -275,7 +277,9 @@ namespace DraviNix
         /// <param name="lpWindowName"></param>
         /// <returns></returns>
         [DllImport("User32.dll", EntryPoint = "FindWindow")]
-        private static extern int FindWindow(string lpClassName, string lpWindowName);
+        private static extern int FindWindowUser32(string lpClassName, string lpWindowName);
+        private static int FindWindow(string lpClassName, string lpWindowName) { return WindowMessages.Active ? WindowMessages.FindWindow(lpClassName, lpWindowName) : FindWindowUser32(lpClassName, lpWindowName); }
+        private static int SendMessage(int hWnd, int Msg, int wParam, ref COPYDATASTRUCT lParam) { return WindowMessages.Active ? WindowMessages.SendMessage(hWnd, Msg, wParam, ref lParam) : SendMessageUser32(hWnd, Msg, wParam, ref lParam); }
 
         /// <summary>
         /// 委托:进程间消息回调函数

@@ -412,11 +412,11 @@ namespace DraviNix
         }
 
         /// <summary>
-        /// 获取登录服务
+        /// 获取登录服务(Excel插件进程没有Start，插件设代理时在此建)
         /// </summary>
         public ServerLoginService LoginService
         {
-            get { return loginService; }
+            get { return loginService ?? (loginService = new ServerLoginService()); }
         }
 
         public ServerSecuAsstService SecuAsstService

@@ -66,11 +66,9 @@ namespace GalraNix.Helper
                 if (string.IsNullOrEmpty(_RootPath))
                 {
                     DirectoryInfo currentDir = new DirectoryInfo(Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath));
-                    // The path must contain "bin": the root is everything before its first match.
-                    // For example, C:\App\bin\Debug gives C:\App\. With no match IndexOf returns
-                    // -1 and Substring throws.
-                    int pos = currentDir.FullName.IndexOf("bin");
-                    _RootPath = currentDir.FullName.Substring(0, pos);
+                    // As installed the add-in sits in <root>\bin\ (C:\App\bin gives C:\App\); elsewhere its own folder
+                    // is the root (the build copies Config\ beside it), as for AppHost's AppDir.
+                    _RootPath = (currentDir.Name.Equals("bin", StringComparison.OrdinalIgnoreCase) ? currentDir.Parent : currentDir).FullName + Path.DirectorySeparatorChar;
                 }
                 return _RootPath;
             }

@@ -79,6 +79,8 @@ namespace GalraNix.Manager
                 var application = AppGlobal.App;
 
                 ExcelContext = new SynchronizationContext();
+                // The add-in's message windows (ClientCallBack) are made on Excel's thread, which pumps their messages.
+                ExcelGlobal.SendActionBackToExcel(delegate { Singleton<AppGlobal>.Instance.DraviNixStart(); });
 
                 // When the launcher is not running it gets started first; otherwise only polling
                 // for the login is needed.
@@ -105,7 +107,7 @@ namespace GalraNix.Manager
                 // The Excel window handle is passed to the launcher as "-h <hwnd>".
                 var handleId = ExcelGlobal.Application.Hwnd;
 
-                System.Diagnostics.Process.Start(Path.Combine(application.BinDir, "EmStart.exe"), "-h " + handleId);
+                System.Diagnostics.Process.Start(Path.Combine(application.BinDir.Replace('\\', Path.DirectorySeparatorChar), "EmStart.exe"), "-h " + handleId);
 
                 // The exit watcher starts before the login poll, so closing the launcher is
                 // noticed even while the poll is still waiting.
@@ -246,7 +248,7 @@ namespace GalraNix.Manager
             for (int i = 0; i < arrayProcess.Length; i++)
             {
 
-                if (arrayProcess[i].ProcessName == "EmStart")
+                if (User32StandIn.WindowMessages.ProcessName(arrayProcess[i]) == "EmStart")
                 {
                     return true;
                 }

@@ -20,7 +20,7 @@ namespace CyriTo
         public static string ClientName = "EmStart_" + pid;
         /// <summary>同步消息窗口名</summary>
         public static string ClientSyncName = "EmStart_Sync_" + pid;
-        /// <summary>Office模式下代为转发宿主消息的客户端窗口</summary>
+        /// <summary>Office模式下代为转发宿主消息的客户端窗口(EmStart "-h"：数据进程服务在EmStart进程内，其服务窗口用此名)</summary>
         public static string OfficeTargetClient = "EmStart";
         /// <summary>程序正在退出</summary>
         public static volatile bool IsExit = false;
@@ -28,7 +28,7 @@ namespace CyriTo
         public static bool IsOffice = false;
 
         /// <summary>
-        /// Excel插件启动：换用插件的窗口名，宿主为独立的数据进程；登记不带主窗体的IApp
+        /// Excel插件启动：换用插件的窗口名，宿主为另一进程(EmStart "-h")的服务窗口；登记不带主窗体的IApp
         /// </summary>
         public static void InitializeForOffice()
         {
@@ -37,7 +37,7 @@ namespace CyriTo
                 return;
             }
             IsOffice = true;
-            HostName = "EmHost";
+            HostName = OfficeTargetClient;
             ClientName = "EmOffice_" + pid;
             ClientSyncName = "EmOffice_Sync_" + pid;
             if (ServiceHelper._pathHelper == null)

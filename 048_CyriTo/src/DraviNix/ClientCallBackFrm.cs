@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Runtime.InteropServices;
 using CyriTo;
+using User32StandIn;
 
 namespace DraviNix
 {
@@ -28,9 +29,11 @@ namespace DraviNix
         public static extern bool ChangeWindowMessageFilter(uint msg, ChangeWindowMessageFilterFlags flags);
 
         [DllImport("User32.dll", EntryPoint = "FindWindow")]
-        private static extern int FindWindow(string lpClassName, string lpWindowName);
+        private static extern int FindWindowUser32(string lpClassName, string lpWindowName);
+        private static int FindWindow(string lpClassName, string lpWindowName) { return WindowMessages.Active ? WindowMessages.FindWindow(lpClassName, lpWindowName) : FindWindowUser32(lpClassName, lpWindowName); }
+        private static int SendMessage(int hWnd, int Msg, int wParam, ref COPYDATASTRUCT lParam) { return WindowMessages.Active ? WindowMessages.SendMessage(hWnd, Msg, wParam, ref lParam) : SendMessageUser32(hWnd, Msg, wParam, ref lParam); }
         [DllImport("User32.dll", EntryPoint = "SendMessageA")]
-        private static extern int SendMessage(
+        private static extern int SendMessageUser32(
             int hWnd,			// handle to destination window 
             int Msg,			// message 
             int wParam,		// first message parameter 
@@ -58,6 +61,7 @@ namespace DraviNix
             this.Size = new Size(1, 1);
             this.Location = new Point(-1000000, -1000000);
             this.Text = this.clientName;
+            WindowMessages.Register(this);
 
             this.Load += new EventHandler(ClientCallBackFrm_Load);
         }

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DraviNix;
 using CyriTo;
+using User32StandIn;
 
 namespace DraviNix
 {
@@ -19,9 +20,11 @@ namespace DraviNix
         }
 
         [System.Runtime.InteropServices.DllImport("User32.dll", EntryPoint = "FindWindow")]
-        private static extern int FindWindow(string lpClassName, string lpWindowName);
+        private static extern int FindWindowUser32(string lpClassName, string lpWindowName);
+        private static int FindWindow(string lpClassName, string lpWindowName) { return WindowMessages.Active ? WindowMessages.FindWindow(lpClassName, lpWindowName) : FindWindowUser32(lpClassName, lpWindowName); }
+        private static int SendMessage(int hWnd, int Msg, int wParam, ref COPYDATASTRUCT lParam) { return WindowMessages.Active ? WindowMessages.SendMessage(hWnd, Msg, wParam, ref lParam) : SendMessageUser32(hWnd, Msg, wParam, ref lParam); }
         [System.Runtime.InteropServices.DllImport("User32.dll", EntryPoint = "SendMessageA")]
-        private static extern int SendMessage(
+        private static extern int SendMessageUser32(
             int hWnd,			// handle to destination window 
             int Msg,			// message 
             int wParam,		// first message parameter 
@@ -36,6 +39,7 @@ namespace DraviNix
             this.formName = AppHost.ClientSyncName;
             this.StartPosition = FormStartPosition.Manual;
             this.Location = new Point(-1000, -1000);
+            WindowMessages.Register(this);
         }
 
         private void InitializeComponent()
