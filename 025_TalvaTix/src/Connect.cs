@@ -1203,7 +1203,7 @@ namespace TalvaTix
             try
             {
                 //如果操作未知，currentRibbonCtrl为空，这种情况出现在重复点击、多次重复点击问题
-                if (CommandBarsDesigner.IsLoginOn(MenuEnum.Login) && currentRibbonCtrl != null)
+                if (CommandBarsDesigner.IsLoginOn(MenuEnum.OpenCenterFunctionWizard) && currentRibbonCtrl != null)
                 {
 
                     switch (control.Id)
