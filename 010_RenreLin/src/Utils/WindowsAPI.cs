@@ -93,17 +93,25 @@ namespace RenreLin.Utils
         }
         public static Point GetTreeViewScrollPos(TreeView treeView)
         {
-            return new Point(
-                WindowsAPI.GetScrollPos((int)treeView.Handle, WindowsAPI.SB_HORZ),
-                WindowsAPI.GetScrollPos((int)treeView.Handle, WindowsAPI.SB_VERT));
+            try
+            {
+                return new Point(
+                    WindowsAPI.GetScrollPos((int)treeView.Handle, WindowsAPI.SB_HORZ),
+                    WindowsAPI.GetScrollPos((int)treeView.Handle, WindowsAPI.SB_VERT));
+            }
+            catch (EntryPointNotFoundException) { return Point.Empty; } // no user32 scroll bars (mono)
         }
         /// <summary>
         /// Horizontal bar first, then vertical; passing true redraws each bar as it is set.
         /// </summary>
         public static void SetTreeViewScrollPos(TreeView treeView, Point scrollPosition)
         {
-            WindowsAPI.SetScrollPos(treeView.Handle, WindowsAPI.SB_HORZ, scrollPosition.X, true);
-            WindowsAPI.SetScrollPos(treeView.Handle, WindowsAPI.SB_VERT, scrollPosition.Y, true);
+            try
+            {
+                WindowsAPI.SetScrollPos(treeView.Handle, WindowsAPI.SB_HORZ, scrollPosition.X, true);
+                WindowsAPI.SetScrollPos(treeView.Handle, WindowsAPI.SB_VERT, scrollPosition.Y, true);
+            }
+            catch (EntryPointNotFoundException) { } // no user32 scroll bars (mono)
         }
     }
 }
