@@ -113,8 +113,23 @@ namespace ExcelHost
                     // the VBA add-in's real-time quote function: =RTD("EM.RTQ",,code,field)
                     if (args.Length < 2) return -2146826273;
                     return Rtd.Rtd(new object[] { "EM.RTQ", "", Scalar(args[0]), Scalar(args[1]) }, caller);
+                case "EM_ST":
+                    // the VBA add-in's special-topic function: the add-in's COM object fills the topic's table below the cell
+                    return CallAddInObject("QuerySpecialTopic", caller, Array.ConvertAll(args, Scalar));
             }
             if (udfs != null && udfs.Has(name)) return udfs.Call(name, args);
+            return ApplicationClass.UnknownFunction;
+        }
+
+        /// <summary>A method of a loaded add-in's COM object (COMAddIn.Object), called late-bound as VBA does.</summary>
+        object CallAddInObject(string method, params object[] args)
+        {
+            foreach (LoadedAddIn a in AddIns)
+            {
+                object o = a.Record.Object;
+                if (o != null && o.GetType().GetMethod(method) != null)
+                    return o.GetType().InvokeMember(method, BindingFlags.InvokeMethod, null, o, args);
+            }
             return ApplicationClass.UnknownFunction;
         }
 

@@ -28,6 +28,8 @@ namespace RenreLin.UI.UserControls
 
         public SpecialStatisticWizard()
         {
+            // the topics' parameter bar (layout type SCCompanyLnszie) is the Excel variant here
+            TalreRo.SpecialCommon.CommonService.ControlTypes["SCCompanyLnszie"] = typeof(SCCompanyLnszieE);
             InitializeComponent();
             specialManager1.LoadSpecialData = specialTreeData.LoadSpecialData;
             specialManager1.CommonContant = specialTreeData.CommonContant;
