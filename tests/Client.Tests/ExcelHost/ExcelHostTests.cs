@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -47,6 +48,49 @@ namespace Client.Tests.ExcelHost
             {
                 session.Shutdown();
                 session.Window.Close();
+            }
+        }
+
+        /// <summary>
+        /// Signed in, a ribbon click runs the add-in's command on the in-memory workbook: 插入日期's dialog, confirmed,
+        /// writes the data stand-in's trading days down from the active cell. The add-in runs a click only once it has
+        /// recorded a control, so the very first click records it and writes nothing.
+        /// </summary>
+        [Fact]
+        public void Job2_RibbonClickRunsTheCommandOnTheWorkbook()
+        {
+            Client.Tests.GalraNix.OfficeAddinApp.Use();
+            LoginStatues state = UserManager.UserState;
+            UserManager.UserState = LoginStatues.AlreadyLogined;
+            global::TalvaTix.Connect.currentRibbonCtrl = null;
+            HostSession session = Open("<Class progId=\"TalvaTix.Connect\" assembly=\"TalvaTix\" />");
+            var confirm = new System.Windows.Forms.Timer { Interval = 100 };
+            confirm.Tick += delegate
+            {
+                var dialog = System.Windows.Forms.Application.OpenForms.OfType<global::RenreLin.UI.Forms.InsertCodeDate>().FirstOrDefault();
+                if (dialog == null) return;
+                confirm.Stop();
+                ((System.Windows.Forms.Button)dialog.Controls.Find("sbSubmit", true)[0]).PerformClick();
+            };
+            try
+            {
+                session.Load("TalvaTix.Connect");
+                Worksheet sheet = (Worksheet)session.App.ActiveWorkbook.ActiveSheet;
+                sheet.get_Range("B2", Type.Missing).Select();
+                Assert.True(session.Click("btnInsertDate"));
+                Assert.Null(sheet.get_Range("B2", Type.Missing).Value2);
+                confirm.Start();
+                Assert.True(session.Click("btnInsertDate"));
+                Assert.Equal(new DateTime(2024, 1, 2).ToOADate(), (double)sheet.get_Range("B2", Type.Missing).Value2);
+                Assert.Equal(new DateTime(2024, 1, 9).ToOADate(), (double)sheet.get_Range("B7", Type.Missing).Value2);
+                Assert.Null(sheet.get_Range("B8", Type.Missing).Value2);
+            }
+            finally
+            {
+                confirm.Dispose();
+                session.Shutdown();
+                session.Window.Close();
+                UserManager.UserState = state;
             }
         }
 
