@@ -106,7 +106,8 @@ namespace RenmeDor
         private static object ToSingle(object value)
         {
             float result;
-            if (value == null || value == DBNull.Value || !float.TryParse(value.ToString(), out result))
+            // 无报价时服务器给最大值
+            if (value == null || value == DBNull.Value || !float.TryParse(value.ToString(), out result) || float.IsInfinity(result) || result >= float.MaxValue)
             {
                 return DBNull.Value;
             }
@@ -168,7 +169,7 @@ namespace RenmeDor
         {
             point = Point.Empty;
             float result;
-            if (value == null || value == DBNull.Value || value.ToString() == _flaotMaxStr || !float.TryParse(value.ToString(), out result))
+            if (value == null || value == DBNull.Value || value.ToString() == _flaotMaxStr || !float.TryParse(value.ToString(), out result) || float.IsInfinity(result) || result >= float.MaxValue)
             {
                 return false;
             }

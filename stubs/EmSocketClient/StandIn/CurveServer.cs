@@ -7,6 +7,11 @@
 //                                                   yields at the terms a, a+s, ... b (linear between the curve's
 //                                                   points) per day (1), week (2) or month (3) of [d1, d2]: the last
 //                                                   day of the period (type 1) or the period's average (type 2)
+//   rpt name=DeepAnalysis date=d mode=1|2 spread=1|2   per bond of DeepAnalysisBonds.csv: the average buy and sell
+//                                                   quotes of BondQuotes.csv (mode 1 plain, 2 weighted by amount), their
+//                                                   spreads over the valuation (spread 1) or the last deal (spread 2),
+//                                                   the buy-sell difference, valuation and last deal; no quote: null
+//   rpt name=DeepAnalysisDetail emCode=c1,c2        the best buy (highest price) and best sell (lowest price) quote
 // The other form of CurveData (curveName=..., the Matlab service) stays the plain table.
 using System;
 using System.Collections.Generic;
@@ -23,11 +28,14 @@ namespace EmSocketClient.StandIn
         {
             string name = args["name"];
             return (name.Equals("CurveData", StringComparison.OrdinalIgnoreCase) && args.ContainsKey("code"))
-                || name.Equals("CurveDataStats", StringComparison.OrdinalIgnoreCase);
+                || name.Equals("CurveDataStats", StringComparison.OrdinalIgnoreCase)
+                || name.Equals("DeepAnalysis", StringComparison.OrdinalIgnoreCase) || name.Equals("DeepAnalysisDetail", StringComparison.OrdinalIgnoreCase);
         }
 
         public static DataTable Report(Dictionary<string, string> args)
         {
+            if (args["name"].StartsWith("DeepAnalysis", StringComparison.OrdinalIgnoreCase))
+                return DeepAnalysis(args);
             string code = Required(args, "code");
             List<DataRow> points = StubData.LoadTable("CurvePoints").Rows.Cast<DataRow>()
                 .Where(r => string.Equals((string)r["code"], code, StringComparison.OrdinalIgnoreCase)).ToList();
@@ -71,6 +79,65 @@ namespace EmSocketClient.StandIn
                 }
             }
             return result;
+        }
+
+        /// <summary>The quotes of the day (the quote table holds one day) compared per bond.</summary>
+        private static DataTable DeepAnalysis(Dictionary<string, string> args)
+        {
+            args.Remove("date");
+            bool weighted = Arg(args, "mode") == "2", dealBasis = Arg(args, "spread") == "2";
+            List<DataRow> quotes = StubData.LoadTable("BondQuotes").Rows.Cast<DataRow>().ToList();
+            DataTable result = new DataTable(args["name"]);
+            bool detail = args["name"].Equals("DeepAnalysisDetail", StringComparison.OrdinalIgnoreCase);
+            string[] columns = detail
+                ? new[] { "emCode", "bondName", "remainYears:d", "cnbYtm:d", "buyInitiator", "buyAmount:d", "buyNetPrice:d", "buyYtm:d", "sellYtm:d", "sellNetPrice:d", "sellAmount:d", "sellInitiator" }
+                : new[] { "emCode", "Name", "remainYears:d", "buyPrice:d", "buyPriceSpread:d", "sellPrice:d", "sellPriceSpread:d", "deltaPrice:d", "cnbPrice:d", "buyYtm:d", "buyYtmSpread:d",
+                    "sellYtm:d", "sellYtmSpread:d", "deltaYtm:d", "cnbYtm:d", "Price:d", "Ytm:d", "Amount:d", "Date:t", "bondTypeCode:i", "couponKind" };
+            foreach (string c in columns)
+                result.Columns.Add(c.Split(':')[0], c.EndsWith(":d") ? typeof(double) : c.EndsWith(":t") ? typeof(DateTime) : c.EndsWith(":i") ? typeof(int) : typeof(string));
+            foreach (DataRow bond in StubData.LoadTable("DeepAnalysisBonds").Rows)
+            {
+                string code = (string)bond["emCode"];
+                List<DataRow> buys = quotes.Where(q => (string)q["emCode"] == code && (string)q["side"] == "buy").ToList();
+                List<DataRow> sells = quotes.Where(q => (string)q["emCode"] == code && (string)q["side"] == "sell").ToList();
+                if (detail)
+                {
+                    DataRow buy = buys.OrderByDescending(q => (double)q["netPrice"]).FirstOrDefault(), sell = sells.OrderBy(q => (double)q["netPrice"]).FirstOrDefault();
+                    result.Rows.Add(code, bond["Name"], bond["remainYears"], bond["cnbYtm"],
+                        Of(buy, "initiator"), Of(buy, "amount"), Of(buy, "netPrice"), Of(buy, "ytm"), Of(sell, "ytm"), Of(sell, "netPrice"), Of(sell, "amount"), Of(sell, "initiator"));
+                    continue;
+                }
+                double? buyPrice = Average(buys, "netPrice", weighted), sellPrice = Average(sells, "netPrice", weighted);
+                double? buyYtm = Average(buys, "ytm", weighted), sellYtm = Average(sells, "ytm", weighted);
+                double? basisPrice = Value(bond[dealBasis ? "dealPrice" : "cnbPrice"]), basisYtm = Value(bond[dealBasis ? "dealYtm" : "cnbYtm"]);
+                result.Rows.Add(code, bond["Name"], bond["remainYears"], Db(buyPrice), Db(buyPrice - basisPrice), Db(sellPrice), Db(sellPrice - basisPrice), Db(sellPrice - buyPrice),
+                    bond["cnbPrice"], Db(buyYtm), Db((buyYtm - basisYtm) * 100), Db(sellYtm), Db((sellYtm - basisYtm) * 100), Db((buyYtm - sellYtm) * 100), bond["cnbYtm"],
+                    bond["dealPrice"], bond["dealYtm"], bond["dealAmount"], bond["dealDate"], bond["bondTypeCode"], bond["couponKind"]);
+            }
+            return result;
+        }
+
+        private static double? Average(List<DataRow> quotes, string column, bool weighted)
+        {
+            if (quotes.Count == 0)
+                return null;
+            double amount = quotes.Sum(q => (double)q["amount"]);
+            return weighted && amount > 0 ? quotes.Sum(q => (double)q[column] * (double)q["amount"]) / amount : quotes.Average(q => (double)q[column]);
+        }
+
+        private static double? Value(object v)
+        {
+            return v == null || v == DBNull.Value ? (double?)null : Convert.ToDouble(v);
+        }
+
+        private static object Db(double? v)
+        {
+            return v.HasValue ? (object)Math.Round(v.Value, 4) : DBNull.Value;
+        }
+
+        private static object Of(DataRow quote, string column)
+        {
+            return quote == null ? DBNull.Value : quote[column];
         }
 
         /// <summary>Key of the day's period: the day, the Monday of its week, or its month.</summary>

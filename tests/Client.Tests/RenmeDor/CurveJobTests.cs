@@ -98,9 +98,10 @@ namespace Client.Tests.RenmeDor
                 // the trailer row (the data date) is dropped; the first bond by code is ticked
                 Assert.Equal(10, bonds.Rows.Count);
                 Assert.Equal(new[] { "240001.IB" }, bonds.Select("isChecked = true").Select(r => r["emCode"].ToString()));
-                // its best buy and sell quotes from DeepAnalysisDetail
-                Assert.Equal(new[] { "示例银行A|买入|1.6363", "示例证券D|卖出|1.5663" },
+                // its best buy (highest price) and best sell (lowest price) quotes; plain averages of its two buy quotes
+                Assert.Equal(new[] { "示例银行A|买入|1.6163", "示例证券C|卖出|1.5813" },
                     Shown(direction).Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + ((float)r[3]).ToString("f4")));
+                Assert.Equal("1.6213", ((double)bonds.Rows.Find("240001.IB")["buyYtm"]).ToString("f4"));
                 // the reference curve: the default curve's points, key terms as two-decimal years
                 Assert.Equal(11, CyriToApp.Field<DataTable>(view, "m_TermStructureDataSource").Rows.Count);
                 Assert.StartsWith("0.25,0.50,1.00,2.00", CyriToApp.Field<string>(view, "_keyYearValues"));
@@ -113,6 +114,12 @@ namespace Client.Tests.RenmeDor
                 ModuleHost.WaitFor(() => Shown(detail) != null && Shown(detail).Rows.Count == 2);
                 Assert.Equal(new[] { "240001.IB", "240010.IB" }, bonds.Select("isChecked = true").Select(r => r["emCode"].ToString()).OrderBy(c => c));
                 Assert.Equal("240010.IB", CyriToApp.Field<string>(view, "_currentBondCode"));
+
+                // averages weighted by the quoted amounts (1000 at 1.6163, 2000 at 1.6263)
+                CyriToApp.Field<ComboBoxEdit>(view, "cmbJunJiaJiSuanFangShi").SelectedIndex = 1;
+                UCGridTableView list = CyriToApp.Field<UCGridTableView>(view, "ucGridTableView1");
+                ModuleHost.WaitFor(() => Shown(list) != bonds);
+                Assert.Equal("1.6230", ((double)Shown(list).Rows.Find("240001.IB")["buyYtm"]).ToString("f4"));
 
                 // an end year not above the start year is refused
                 CyriToApp.Field<SpinEdit>(view, "spStartNianXian").Value = 5;
