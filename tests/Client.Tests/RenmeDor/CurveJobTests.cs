@@ -138,6 +138,8 @@ namespace Client.Tests.RenmeDor
                 CyriToApp.Field<EMTabControl>(view, "xtraTabControl1").SelectedTabPageIndex = 4;
                 LiShiBaoJia history = CyriToApp.Field<LiShiBaoJia>(view, "liShiBaoJia");
                 UCGridTableView grid = CyriToApp.Field<UCGridTableView>(history, "ucGridTableView1");
+                // the tab first asks for the last week
+                ModuleHost.WaitFor(() => Shown(grid) != null);
                 CyriToApp.Field<DateEdit>(history, "dateEditStart").DateTime = new DateTime(2026, 12, 1);
                 CyriToApp.Field<DateEdit>(history, "dateEditEnd").DateTime = new DateTime(2026, 12, 2);
                 CyriToApp.Call(history, "QueryData");
