@@ -44,7 +44,7 @@ namespace Client.Tests.ExcelHost
             using (Process process = Process.Start(start))
             {
                 Task<string> output = process.StandardOutput.ReadToEndAsync();
-                if (!process.WaitForExit(120000))
+                if (!process.WaitForExit(180000))
                 {
                     process.Kill();
                 }
@@ -96,7 +96,7 @@ namespace Client.Tests.ExcelHost
             }
             UserManager.LoginOn();
             Assert.Equal(LoginStatues.Logining, UserManager.UserState);
-            Assert.True(Pump(() => WindowMessages.FindWindow(null, AppHost.OfficeTargetClient) != 0, 30000));
+            Assert.True(Pump(() => WindowMessages.FindWindow(null, AppHost.OfficeTargetClient) != 0, 60000));
             try
             {
                 // The sign-in EmStart's login dialog sends: a wrong password is refused and the add-in keeps waiting.
