@@ -157,11 +157,20 @@ namespace User32StandIn
 
         /// <summary>
         /// The process's name as Windows gives it: mono names every managed program "mono"/"mono-sgen", Windows by its
-        /// exe (EmStart.exe -> "EmStart").
+        /// exe (EmStart.exe -> "EmStart"); a process that has exited meanwhile has none.
         /// </summary>
         public static string ProcessName(Process process)
         {
-            string name = process.ProcessName;
+            string name;
+            try
+            {
+                name = process.ProcessName;
+            }
+            catch (InvalidOperationException)
+            {
+                // Exited since the listing (Windows takes the names with the listing, so they don't go missing).
+                return string.Empty;
+            }
             if (!Active || !name.StartsWith("mono", StringComparison.Ordinal))
             {
                 return name;
