@@ -168,8 +168,8 @@ namespace TalreRo.SpecialCommon
             var component = instance as TalreRo.BaseControls.IMainForm;
             var page = owner as TalreRo.BaseControls.IForm;
             if (component != null && page != null) component.MainForm = page;
-            // the component is placed on its page (a control), where it finds its form
-            if (owner is Control && instance is Control) ((Control)owner).Controls.Add((Control)instance);
+            // a parameter bar is placed on its page (a control), where it finds its form
+            if (owner is Control && instance is TalreRo.Controls.IUserControl) ((Control)owner).Controls.Add((Control)instance);
             return instance;
         }
 
