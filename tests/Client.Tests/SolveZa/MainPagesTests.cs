@@ -140,5 +140,38 @@ namespace Client.Tests.SolveZa
                 ReportGridTests.Close(host);
             }
         }
+
+        [Fact]
+        public void ReportPage_MultiStockListTab_ShowsTheBlocksMembersByTheChosenOrder()
+        {
+            using (Form form = new Form { ClientSize = new Size(1000, 700) })
+            {
+                IBlockService before = ServiceHelper.GetService<IBlockService>();
+                if (before == null)
+                    ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService());
+                CtrlCommon list;
+                try
+                {
+                    // The report page makes its 多股同列 tab by the tab id.
+                    list = Assert.IsAssignableFrom<CtrlCommon>(ReflectService.GetService("multiStockList"));
+                }
+                finally
+                {
+                    ServiceHelper.Register<IBlockService>(before);
+                }
+                list.Dock = DockStyle.Fill;
+                form.Controls.Add(list);
+                form.Show();
+                list.Active = true;
+                list.GetType().GetMethod("SetSector").Invoke(list, new object[] { "001004", FieldIndex.Code, SortMode.Mode_ASC, true });
+                List<int> codes = null;
+                Assert.True(ReportGridTests.Pump(() => (codes = Field<List<int>>(Field<object>(list, "_multiStockListContainer"), "_codes")).Count == 10));
+                // The members come in code order as asked (the block lists them unordered).
+                Func<int, string> em = c => DetailData.EmCodeToUnicode.Single(kv => kv.Value == c).Key;
+                Assert.Equal(codes.Select(em).OrderBy(k => k, StringComparer.Ordinal), codes.Select(em));
+                list.Active = false;
+                list.Dispose();
+            }
+        }
     }
 }
