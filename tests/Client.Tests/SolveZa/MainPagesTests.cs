@@ -94,6 +94,9 @@ namespace Client.Tests.SolveZa
                 overview["blockid"] = "sys_sh_hk_circulation_fullview";
                 main.CtrlLoadIn(overview);
                 Assert.Equal("SH_HK_CirculationFullView", Field<QuoteControlBase>(page, "_CurrentContainer").GetType().Name);
+                // A page name the navigation doesn't have leaves the current page in place.
+                main.CtrlLoadIn(new Hashtable { { "container", "qm_nosuchpage" } });
+                Assert.Same(page, Field<QuoteControlBase>(main, "_CurrentContainer"));
                 main.Active = false;
                 DateTime settle = DateTime.Now.AddMilliseconds(500);
                 ReportGridTests.Pump(() => DateTime.Now > settle);
