@@ -172,7 +172,10 @@ namespace Client.Tests.SolveZa
                 // The members come in code order as asked (the block lists them unordered).
                 Func<int, string> em = c => DetailData.EmCodeToUnicode.Single(kv => kv.Value == c).Key;
                 Assert.Equal(codes.Select(em).OrderBy(k => k, StringComparer.Ordinal), codes.Select(em));
+                // Left as the program leaves it: subscriptions cancelled, answers on their way let through.
                 list.Active = false;
+                DateTime settle = DateTime.Now.AddMilliseconds(500);
+                ReportGridTests.Pump(() => DateTime.Now > settle);
                 list.Dispose();
             }
         }
