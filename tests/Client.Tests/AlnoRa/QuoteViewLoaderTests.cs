@@ -153,6 +153,116 @@ namespace Client.Tests.AlnoRa
             }
         }
 
+        private static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                System.Reflection.FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (fi != null)
+                    return fi.GetValue(o);
+            }
+            throw new MissingFieldException(o.GetType().Name, name);
+        }
+
+        private static int RowCount(object grid)
+        {
+            // (the grid holds no code list before its first answer)
+            try { return ((global::SolveZa.ReportForm.ReportFormContainer)grid).GetCodes().Count; }
+            catch (ArgumentNullException) { return 0; }
+        }
+
+        [Fact]
+        public void MainPages_HomeDashboard_MarketList_Ranking_AndTheCustomerMonitors()
+        {
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("csharp", "-r:Client.Tests.dll -e \"Client.Tests.AlnoRa.QuoteViewLoaderTests.MainPages()\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                WorkingDirectory = Bin,
+            };
+            start.EnvironmentVariables["MONO_PATH"] = Bin;
+            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(start))
+            {
+                System.Threading.Tasks.Task<string> output = process.StandardOutput.ReadToEndAsync();
+                if (!process.WaitForExit(180000))
+                    process.Kill();
+                Assert.True(output.Result.Trim().EndsWith("true"), output.Result);
+            }
+        }
+
+        public static bool MainPages()
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+            string root = Bin + System.IO.Path.DirectorySeparatorChar;
+            global::CyriTo.ServiceHelper.Register<global::LanraVel.IPathHelper>(new global::LanraVel.PathHelper { AppDir = root });
+            PathUtilities.RootPath = root;
+            global::CyriTo.ServiceHelper.Register<global::CyriTo.IBlockService>(new global::TorroVan.Service.BlockService());
+            // A user of its own whose 自选股 holds the bank and the estate company.
+            global::CyriTo.Authentication.UserID = "alnora_" + Guid.NewGuid().ToString("N");
+            string user = global::CyriTo.Authentication.UserInfoDir;
+            System.IO.File.WriteAllText(System.IO.Path.Combine(user, "UserBlock.txt"), "0.U|自选股|101,105\n");
+            try
+            {
+                using (QuoteServerFixture f = new QuoteServerFixture())
+                {
+                    Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
+                    OpenMainPages(user);
+                }
+            }
+            finally
+            {
+                System.IO.Directory.Delete(user, true);
+            }
+            return true;
+        }
+
+        private static void OpenMainPages(string user)
+        {
+            QuoteViewLoader loader = new QuoteViewLoader { Dock = DockStyle.Fill };
+            global::CyriTo.ServiceHelper.Register<global::CyriTo.IApp>((global::CyriTo.IApp)new ShellApp(loader).GetTransparentProxy());
+            using (Form form = new Form { Size = new Size(1200, 800) })
+            {
+                form.Controls.Add(loader);
+                form.Show();
+                // The shell's home page: the market main view with the dashboard, whose SZ index cell asks for its minutes.
+                loader.GotoPage("EM://quoteloader?view=quotemainview&container=qm_defaultview", true);
+                QuoteBaseView mainView = loader.Controls.OfType<QuoteBaseView>().Single();
+                global::SolveZa.QuoteMain.CtrlQuoteMain main = mainView.Controls.OfType<global::SolveZa.QuoteMain.CtrlQuoteMain>().Single();
+                object home = Field(main, "_CurrentContainer");
+                Assert.Equal("QM_DefaultView", home.GetType().Name);
+                Assert.Equal("StockFullViewContainer", Field(home, "_CurrentContainer").GetType().Name);
+                int szIndex = DetailData.EmCodeToUnicode["399001.SZ"];
+                Assert.True(WaitFor(() => Dc.GetLastTrendPoint(szIndex), p => p > 0) > 0);
+
+                // 沪深行情 lists the block's ten shares; an unknown page name keeps it.
+                loader.GotoPage("EM://quoteloader?view=quotemainview&container=qm_shsz&blockid=001004&reporttype=marketQuotation", true);
+                object shsz = Field(main, "_CurrentContainer");
+                Assert.Equal("QM_SHSZ", shsz.GetType().Name);
+                Assert.Equal(10, WaitFor(() => RowCount(Field(shsz, "_CurrentContainer")), n => n == 10));
+                loader.GotoPage("EM://quoteloader?view=quotemainview&container=qm_nosuch", true);
+                Assert.Same(shsz, Field(main, "_CurrentContainer"));
+
+                // 综合排名: the nine rankings of 沪深A股; leaving the main view saved the user's column layouts.
+                loader.GotoPage("EM://quoteloader?view=quotereportzhview", true);
+                Assert.IsType<QuoteReportZHView>(loader.Controls.OfType<QuoteBaseView>().Single());
+                Assert.NotNull(WaitFor(() => Dc.GetRankOrgData("001004"), r => r != null));
+                Assert.True(System.IO.File.Exists(System.IO.Path.Combine(user, "Report", "CustomerReportConfig.xml")));
+
+                // The customer-holding monitors list the user's 自选股.
+                loader.GotoPage("EM://quoteloader?view=quotecustholdstockmonitorview", true);
+                CtrlCommon monitor = loader.Controls.OfType<QuoteCustHoldStockMonitorView>().Single().Controls.OfType<CtrlCommon>().Single();
+                Assert.Equal(2, WaitFor(() => RowCount(Field(monitor, "_ReportContainer")), n => n == 2));
+                loader.GotoPage("EM://quoteloader?view=quotecustholdstockmonitorview2", true);
+                CtrlCommon monitor2 = loader.Controls.OfType<QuoteCustHoldStockMonitorView2>().Single().Controls.OfType<CtrlCommon>().Single();
+                Assert.Equal(2, WaitFor(() => RowCount(Field(monitor2, "_ReportContainer")), n => n == 2));
+
+                // Backspace goes back to the first monitor.
+                Assert.True(loader.ProcessGlobeCmdKey(Keys.Back));
+                Assert.IsType<QuoteCustHoldStockMonitorView>(loader.Controls.OfType<QuoteBaseView>().Single());
+                loader.OnLoadOut(loader, EventArgs.Empty);
+            }
+        }
+
         private static DalsaVexDataCore.DataCenterCore Dc
         {
             get { return DalsaVexDataCore.DataCenterCore.CreateInstance(); }
