@@ -5,7 +5,7 @@
 //   rpt name=CashFlow emCode=c [isFloat=1]   Column0 date, Column1 payment per 100 face (last with the
 //                                            face), Column2 coupon rate [, Column3 base rate, Column4 spread]
 //   rpt name=InvestCashFlow emCode startDate endDate volume   payments falling in (start, end]: date,
-//                                            amount = volume * payment / 100
+//                                            amount in yuan = volume (10,000 yuan face) * 10000 * payment / 100
 //   fun name=Calc.AccruedInterest emCode balanceDate          coupon of the running period * elapsed/period days
 //   fun name=Calc.NetDirtyPrice emCode tradeDate price isNetPrice   [net, dirty, accrued] (dirty = net + accrued)
 //   rpt name=BondInfoEx emCode=c            one row Column0..Column21: name, type, coupon, ratings, market, period,
@@ -111,7 +111,7 @@ namespace EmSocketClient.StandIn
                         flows.Columns.Add("date", typeof(string));
                         flows.Columns.Add("amount", typeof(double));
                         foreach (KeyValuePair<DateTime, double> f in Payments(bond).Where(p => p.Key > start && p.Key <= end))
-                            flows.Rows.Add(f.Key.ToString("yyyy-MM-dd"), Math.Round(volume * f.Value / 100, 6));
+                            flows.Rows.Add(f.Key.ToString("yyyy-MM-dd"), Math.Round(volume * 10000 * f.Value / 100, 6));
                         return flows;
                     }
                 default:
@@ -151,7 +151,7 @@ namespace EmSocketClient.StandIn
         }
 
         /// <summary>Coupon dates from startDate every 12/frequency months to dueDate; the payment per 100 face.</summary>
-        private static List<KeyValuePair<DateTime, double>> Payments(DataRow bond)
+        internal static List<KeyValuePair<DateTime, double>> Payments(DataRow bond)
         {
             DateTime start = (DateTime)bond["startDate"], due = (DateTime)bond["dueDate"];
             int frequency = Math.Max(1, (int)bond["frequency"]);
@@ -166,7 +166,7 @@ namespace EmSocketClient.StandIn
         }
 
         /// <summary>Interest accrued per 100 face on date: zero before the start and from the due date on.</summary>
-        private static double Accrued(DataRow bond, DateTime date)
+        internal static double Accrued(DataRow bond, DateTime date)
         {
             DateTime start = (DateTime)bond["startDate"], due = (DateTime)bond["dueDate"];
             if (date <= start || date >= due)
@@ -179,7 +179,7 @@ namespace EmSocketClient.StandIn
             return Math.Round((double)bond["couponRate"] / frequency * (date - last).Days / (next - last).Days, 6);
         }
 
-        private static DataRow Terms(Dictionary<string, string> args)
+        internal static DataRow Terms(Dictionary<string, string> args)
         {
             string code = Required(args, "emCode");
             DataRow bond = StubData.LoadTable("BasicInfo").Rows.Cast<DataRow>().FirstOrDefault(r => string.Equals((string)r["emCode"], code, StringComparison.OrdinalIgnoreCase));
