@@ -497,7 +497,6 @@ namespace AlnoRa
                     Focus();
                     SetPageTitle();
                 }
-#if SOLVEZA_REPORTGRIDS // 报价器和主界面要 SolveZa 的报表（issue SolveZa 2/2）
                 // 报价器
                 else if (this is QuoteReportsView)
                 {
@@ -544,7 +543,6 @@ namespace AlnoRa
                     }
                     Focus();
                 }
-#endif
                 //其他
                 else
                 {

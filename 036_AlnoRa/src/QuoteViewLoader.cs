@@ -126,11 +126,9 @@ namespace AlnoRa
       case "quotemainview":
        viewControl = new QuoteMainView();
        break;
-#if SOLVEZA_REPORTGRIDS // 报价页要 SolveZa 的多股同列（issue SolveZa 2/2）
       case "quotereportformview_v2":
        viewControl = new QuoteReportsView_V2();
        break;
-#endif
       case "newslistview":
        viewControl = new QuoteNewsListView();
        break;

@@ -77,7 +77,6 @@ namespace SolveZa.QuoteMain
                             newContainer.ParentControl = ParentControl;
                             _Containers[newId] = newContainer;
                             break;
-#if SOLVEZA_QMPAGES // 美股、股指期货、国债期货、期权页在 issue SolveZa 2/2 的另一半里接入
                         case "sys_usa":
                             newContainer = new QM_USAMainView();
                             //init
@@ -102,14 +101,12 @@ namespace SolveZa.QuoteMain
                             newContainer.ParentControl = ParentControl;
                             _Containers[newId] = newContainer;
                             break;
-#endif
                         case "sys_future":
                             newContainer = new QM_FutureMainView();
                             //init
                             newContainer.ParentControl = ParentControl;
                             _Containers[newId] = newContainer;
                             break;
-#if SOLVEZA_QMPAGES
                         case "sys_sh_hk_circulation_fullview":
                             newContainer = new SH_HK_CirculationFullView();
                             //init
@@ -126,7 +123,6 @@ namespace SolveZa.QuoteMain
                             newContainer.ParentControl = ParentControl;
                             _Containers[newId] = newContainer;
                             break;
-#endif
                     }
                 }
                 catch (Exception ex1)

@@ -393,22 +393,18 @@ namespace SolveZa.QuoteMain
             _Containers.TryGetValue(mainViewName, out qc);
             if (qc == null)
             {
-#if SOLVEZA_QMPAGES // 美股、股指期货、国债期货、期权、比价页在 issue SolveZa 2/2 的另一半里接入
                 if (mainViewName.StartsWith("sys_usa"))
                 {
                     qc = new QM_USAMainView();
                     qc.ParentControl = ParentControl;
                     _Containers[mainViewName] = qc;
                 }
-                else
-#endif
-                if(mainViewName.StartsWith("sys_future"))
+                else if(mainViewName.StartsWith("sys_future"))
                 {
                     qc = new QM_FutureMainView();
                     qc.ParentControl = ParentControl;
                     _Containers[mainViewName] = qc;
                 }
-#if SOLVEZA_QMPAGES
                 else if(mainViewName.StartsWith("sys_stockindexfuture"))
                 {
                     qc = new QM_StockIndexFutureMainView();
@@ -439,7 +435,6 @@ namespace SolveZa.QuoteMain
                     qc.ParentControl = ParentControl;
                     _Containers[mainViewName] = qc;
                 }
-#endif
             }
             if (qc != null)
             {
