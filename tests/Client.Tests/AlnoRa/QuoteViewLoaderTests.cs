@@ -65,19 +65,39 @@ namespace Client.Tests.AlnoRa
         [Fact]
         public void StockView_ShowsTrendThenKLine_BackAndF4Navigate_UnknownViewKeepsPage()
         {
-            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("csharp", "-r:Client.Tests.dll -e \"Client.Tests.AlnoRa.QuoteViewLoaderTests.StockPage()\"")
+            RunBody("StockPage");
+        }
+
+        /// <summary>
+        /// Runs a test body in a new process and waits for its answer; the process is ended then (the pages' quote
+        /// threads would keep it running).
+        /// </summary>
+        private static void RunBody(string body)
+        {
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("csharp", "-r:Client.Tests.dll -e \"Client.Tests.AlnoRa.QuoteViewLoaderTests." + body + "()\"")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
                 WorkingDirectory = Bin,
             };
             start.EnvironmentVariables["MONO_PATH"] = Bin;
+            System.Text.StringBuilder output = new System.Text.StringBuilder();
+            using (System.Threading.ManualResetEventSlim answered = new System.Threading.ManualResetEventSlim())
             using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(start))
             {
-                System.Threading.Tasks.Task<string> output = process.StandardOutput.ReadToEndAsync();
-                if (!process.WaitForExit(120000))
+                process.OutputDataReceived += (s, e) =>
+                {
+                    lock (output)
+                        output.AppendLine(e.Data);
+                    if (e.Data == null || e.Data.Trim() == "true")
+                        answered.Set();
+                };
+                process.BeginOutputReadLine();
+                answered.Wait(180000);
+                if (!process.HasExited)
                     process.Kill();
-                Assert.True(output.Result.Trim().EndsWith("true"), output.Result);
+                lock (output)
+                    Assert.True(output.ToString().Trim().EndsWith("true"), output.ToString());
             }
         }
 
@@ -164,6 +184,16 @@ namespace Client.Tests.AlnoRa
             throw new MissingFieldException(o.GetType().Name, name);
         }
 
+        private static System.Collections.Generic.IEnumerable<Control> Controls(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                yield return child;
+                foreach (Control inner in Controls(child))
+                    yield return inner;
+            }
+        }
+
         private static int RowCount(object grid)
         {
             // (the grid holds no code list before its first answer)
@@ -174,20 +204,7 @@ namespace Client.Tests.AlnoRa
         [Fact]
         public void MainPages_HomeDashboard_MarketList_Ranking_AndTheCustomerMonitors()
         {
-            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("csharp", "-r:Client.Tests.dll -e \"Client.Tests.AlnoRa.QuoteViewLoaderTests.MainPages()\"")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                WorkingDirectory = Bin,
-            };
-            start.EnvironmentVariables["MONO_PATH"] = Bin;
-            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(start))
-            {
-                System.Threading.Tasks.Task<string> output = process.StandardOutput.ReadToEndAsync();
-                if (!process.WaitForExit(180000))
-                    process.Kill();
-                Assert.True(output.Result.Trim().EndsWith("true"), output.Result);
-            }
+            RunBody("MainPages");
         }
 
         public static bool MainPages()
@@ -247,6 +264,13 @@ namespace Client.Tests.AlnoRa
                 Assert.IsType<QuoteReportZHView>(loader.Controls.OfType<QuoteBaseView>().Single());
                 Assert.NotNull(WaitFor(() => Dc.GetRankOrgData("001004"), r => r != null));
                 Assert.True(System.IO.File.Exists(System.IO.Path.Combine(user, "Report", "CustomerReportConfig.xml")));
+
+                // The report view: the block tree beside the report of the chosen block (沪深A股).
+                loader.GotoPage("EM://quoteloader?view=quotereportformview_v2&sectorid=001004&reporttype=marketQuotation", true);
+                QuoteReportsView_V2 reports = loader.Controls.OfType<QuoteReportsView_V2>().Single();
+                Assert.Single(Controls(reports).OfType<global::TorroVan.BlockTreeList.BlockTreeList>());
+                global::SolveZa.ReportForm.CtrlReportForm_V2 form2 = Controls(reports).OfType<global::SolveZa.ReportForm.CtrlReportForm_V2>().Single();
+                Assert.Equal(10, WaitFor(() => RowCount(Field(form2, "_CurrentReportFormContainer")), n => n == 10));
 
                 // The customer-holding monitors list the user's 自选股.
                 loader.GotoPage("EM://quoteloader?view=quotecustholdstockmonitorview", true);
