@@ -149,7 +149,7 @@ namespace TalreRo.SpecialCommon
 
         /// <summary>
         /// Creates a component from its type name (the XML "type" key, see FindType). The owning layout, when
-        /// given, becomes the component's page (IMainForm.MainForm) and holds it, or is passed to a constructor that takes it.
+        /// given, becomes the component's page (IMainForm.MainForm), or is passed to a constructor that takes it.
         /// </summary>
         public static object CreateControlInstance(string typeName, params object[] args)
         {
@@ -168,8 +168,6 @@ namespace TalreRo.SpecialCommon
             var component = instance as TalreRo.BaseControls.IMainForm;
             var page = owner as TalreRo.BaseControls.IForm;
             if (component != null && page != null) component.MainForm = page;
-            // the component is placed on its page (a control), where it finds its form
-            if (owner is Control && instance is Control) ((Control)owner).Controls.Add((Control)instance);
             return instance;
         }
 

@@ -94,6 +94,51 @@ namespace Client.Tests.ExcelHost
             }
         }
 
+        /// <summary>
+        /// The VBA add-in's =EM_ST("topic") is answered through the add-in's COM object: with the topics' pane open
+        /// (债券专题统计), FunctionUtility queues the topic query and fills its captioned table below the cell (the bond-issue
+        /// topic of the data stand-in: 12 issues).
+        /// </summary>
+        [Fact]
+        public void EmStCellIsFilledBelowThroughTheAddInsComObject()
+        {
+            Client.Tests.GalraNix.OfficeAddinApp.Use();
+            using var shell = Client.Tests.TalreRo.TalreRoApp.Start(out _);
+            new global::DorsaTec.DataQuery();
+            global::DorsaTec.DataQuery.ServerSysTime = new DateTime(2024, 6, 28, 10, 0, 0);
+            global::GalraNix.Globals.ExcelGlobal._excelContext = new SynchronizationContext();
+            LoginStatues state = UserManager.UserState;
+            UserManager.UserState = LoginStatues.AlreadyLogined;
+            HostSession session = Open("<Class progId=\"TalvaTix.Connect\" assembly=\"TalvaTix\" />"
+                + "<Class progId=\"RenreLin.UI.UserControls.*\" assembly=\"RenreLin\" />");
+            try
+            {
+                session.Load("TalvaTix.Connect");
+                global::TalvaTix.Connect.currentRibbonCtrl = null;
+                session.Click("btnBondSpecialStatistics");
+                session.Click("btnBondSpecialStatistics");
+                Worksheet sheet = (Worksheet)session.App.ActiveWorkbook.ActiveSheet;
+                sheet.get_Range("A1", Type.Missing).Formula = "=EM_ST(\"100000000090011\")";
+                Assert.IsType<string>(sheet.get_Range("A1", Type.Missing).Value2); // calculated: the query is queued, the cell shows the topic label
+                DateTime until = DateTime.Now.AddSeconds(20);
+                while (sheet.get_Range("A14", Type.Missing).Value2 == null && DateTime.Now < until)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+                Assert.Equal("债券代码", sheet.get_Range("A2", Type.Missing).Value2);
+                Assert.Equal("230001.IB", sheet.get_Range("A3", Type.Missing).Value2); // kept as text
+                Assert.NotNull(sheet.get_Range("A14", Type.Missing).Value2);
+                Assert.Null(sheet.get_Range("A15", Type.Missing).Value2);
+            }
+            finally
+            {
+                session.Shutdown();
+                session.Window.Close();
+                UserManager.UserState = state;
+            }
+        }
+
         /// <summary>The add-in's task pane is made from its ProgId (as registered) and shown beside the grid; an unregistered ProgId fails as in Excel.</summary>
         [Fact]
         public void Job3_TaskPaneOpensByItsProgIdBesideTheGrid()

@@ -41,5 +41,33 @@ namespace Client.Tests.RenreLin
             Assert.StartsWith("'", (string)table[1, 0]);
             Assert.Null(SpecialTwoArray.ReturnTwoArray("999999999999999"));
         }
+
+        /// <summary>Selecting a topic shows its parameter bar (the Excel variant of the layout's SCCompanyLnszie) with the layout's filters.</summary>
+        [Fact]
+        public void Selecting_a_topic_shows_its_parameter_bar()
+        {
+            Client.Tests.GalraNix.OfficeAddinApp.Use();
+            using ControlBaseForm shell = Client.Tests.TalreRo.TalreRoApp.Start(out _);
+            new global::DorsaTec.DataQuery();
+            using var form = new Form();
+            var wizard = new SpecialStatisticWizard { Code = "109" };
+            form.Controls.Add(wizard);
+            form.Show();
+            wizard.InitTreeData();
+            TreeView tree = App.Field<TreeView>(wizard, "treeView1");
+            tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0]; // 债券发行明细
+            SCCompanyLnszieE bar = All(wizard.specialManager1).OfType<SCCompanyLnszieE>().Single();
+            Assert.Equal(new[] { "发行日期", "至", "债券类型", "确定" }, bar.ScItemControl.Select(i => i.TextInfo));
+            Assert.True(bar.Visible && bar.ScItemControl.All(i => i.Parent == bar));
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                yield return child;
+                foreach (Control d in All(child)) yield return d;
+            }
+        }
     }
 }
