@@ -1,0 +1,41 @@
+using System;
+using System.Windows.Forms;
+using RenreLin.UI.Forms;
+using RenreLin.Utils;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+using ApplicationClass = Microsoft.Office.Interop.Excel.ApplicationClass;
+
+namespace Client.Tests.RenreLin
+{
+    /// <summary>
+    /// The financial toolbox's parameter dialog (FunctionParameterWizard): a function's parameters come from the data
+    /// stand-in's function table (MOD_FF), and the confirmed values become the function's formula in the active cell.
+    /// </summary>
+    [Collection("WinForms")]
+    public class FunctionWizardTests
+    {
+        [Fact]
+        public void Parameter_dialog_writes_the_function_formula_into_the_active_cell()
+        {
+            Client.Tests.GalraNix.OfficeAddinApp.Use();
+            new global::DorsaTec.DataQuery();
+            using var excel = new Form();
+            var app = new ApplicationClass();
+            app.Hwnd = excel.Handle.ToInt32();
+            ExcelGlobals.Init(app);
+            ExcelGlobals.Workbooks.Add(Type.Missing);
+            Excel.Worksheet sheet = ExcelGlobals.CurrentWorksheet;
+            sheet.get_Range("C3", Type.Missing).Select();
+            using var wizard = new FunctionParameterWizard();
+            // a name the table lacks opens nothing
+            Assert.False(wizard.LoadFunctionPara("nosuchfunction", null));
+            wizard.SingleShow("blsprice", new[] { "100", "95", "0.05", "0.5", "0.2", "0" });
+            Assert.True(wizard.Visible);
+            // the optional yield left empty is dropped from the argument list
+            ((Button)wizard.Controls.Find("btnConfirm", true)[0]).PerformClick();
+            Assert.Equal("=blsprice(100,95,0.05,0.5,0.2,0)", sheet.get_Range("C3", Type.Missing).Formula);
+            Assert.False(wizard.Visible);
+        }
+    }
+}
