@@ -147,7 +147,7 @@ namespace GalraNix.Globals
         {
             get
             {
-                return App.ResourceDir+ @"Images\";
+                return System.IO.Path.Combine(App.ResourceDir, "Images") + System.IO.Path.DirectorySeparatorChar;
             }
         }
 

@@ -37,7 +37,7 @@ namespace GalraNix.Helper
         {
             get
             {
-                return Path.Combine(AppGlobal.Instance.ImageDir, "Shell\\ExcelMenuIcon.png");
+                return Path.Combine(AppGlobal.Instance.ImageDir, "Shell", "ExcelMenuIcon.png");
             }
         }
         
@@ -48,7 +48,7 @@ namespace GalraNix.Helper
         {
             get
             {
-                return Path.Combine(AppGlobal.Instance.ImageDir, "Shell\\ExcelMenuIcon_Mask.png");
+                return Path.Combine(AppGlobal.Instance.ImageDir, "Shell", "ExcelMenuIcon_Mask.png");
             }
         }
 
