@@ -152,6 +152,7 @@ namespace DalsaVexDataCore
                 if (heart.Date > 0)
                 {
                     _serverDate = heart.Date;
+                    TimeUtilities.ServerTime = heart.Time;
                 }
             }
             else if (packet is ResInitOrgDataPacket)
@@ -387,6 +388,10 @@ namespace DalsaVexDataCore
                 {
                     ResNetInflowRankDataPacket r = (ResNetInflowRankDataPacket)packet;
                     _latest[typeof(ResNetInflowRankDataPacket)] = r;
+                }
+                else
+                {
+                    StoreMainPages(packet);
                 }
             }
         }
@@ -712,7 +717,14 @@ namespace DalsaVexDataCore
             bool request = false;
             lock (_sync)
             {
-                if (_blockStocks.TryGetValue(blockId, out stocks))
+                List<int> userCodes;
+                if (IsCustomerBlock(blockId))
+                {
+                    // 自选股板块的成分在本地（UserBlock.txt），不向服务器要
+                    LoadUserBlocks();
+                    stocks = _userBlockCodes.TryGetValue(blockId, out userCodes) ? new List<int>(userCodes) : new List<int>();
+                }
+                else if (_blockStocks.TryGetValue(blockId, out stocks))
                 {
                     stocks = new List<int>(stocks);
                 }
