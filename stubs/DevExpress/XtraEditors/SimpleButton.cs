@@ -73,5 +73,13 @@ namespace DevExpress.XtraEditors
                 TextAlign = h == HorzAlignment.Near ? ContentAlignment.MiddleLeft : h == HorzAlignment.Far ? ContentAlignment.MiddleRight : ContentAlignment.MiddleCenter;
             }
         }
+
+        /// <summary>Mono's Button leaves the caption out below about 24 pixels of height: such captions are drawn unclipped here.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (ClientSize.Height < 24 && !string.IsNullOrEmpty(Text) && Image == null && Type.GetType("Mono.Runtime") != null)
+                TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoClipping | TextFormatFlags.SingleLine);
+        }
     }
 }
