@@ -113,7 +113,7 @@ namespace Client.Tests.RenmeDor
         }
 
         [Fact]
-        public void InterestRateSwapShowsTheLatestFixedRates()
+        public void InterestRateSwapShowsTheLatestFixedRatesAndIsTheOneRefreshed()
         {
             using (ControlBaseForm main = Start("InterestRateSwapLastest"))
             {
@@ -121,6 +121,8 @@ namespace Client.Tests.RenmeDor
                 UCGridTableView grid = CyriToApp.Field<UCGridTableView>(view, "ucGridTableView_Lastest");
                 ModuleHost.WaitFor(() => grid.GridControl != null && grid.GridControl.DataSource is DataTable);
                 Assert.Contains("FR007", ((DataTable)grid.GridControl.DataSource).Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+                // the shown quotes are the ones the 30-second refresh (ImmediatelyServer) queries again
+                Assert.Same(view, ImmediatelyServer.CurrentQuery);
                 CyriToApp.Pump(20);
             }
         }
