@@ -94,6 +94,9 @@ namespace Client.Tests.SolveZa
                 overview["blockid"] = "sys_sh_hk_circulation_fullview";
                 main.CtrlLoadIn(overview);
                 Assert.Equal("SH_HK_CirculationFullView", Field<QuoteControlBase>(page, "_CurrentContainer").GetType().Name);
+                // A page name the navigation doesn't have leaves the current page in place.
+                main.CtrlLoadIn(new Hashtable { { "container", "qm_nosuchpage" } });
+                Assert.Same(page, Field<QuoteControlBase>(main, "_CurrentContainer"));
                 main.Active = false;
                 DateTime settle = DateTime.Now.AddMilliseconds(500);
                 ReportGridTests.Pump(() => DateTime.Now > settle);
@@ -138,6 +141,42 @@ namespace Client.Tests.SolveZa
                 Assert.Equal(new[] { DetailData.EmCodeToUnicode["000001.SH"], DetailData.EmCodeToUnicode["399001.SZ"] }, codes);
                 Assert.True(ReportGridTests.Pump(() => codes.All(c => ReportGridTests.Value(c, FieldIndex.Now) > 0)));
                 ReportGridTests.Close(host);
+            }
+        }
+
+        [Fact]
+        public void ReportPage_MultiStockListTab_ShowsTheBlocksMembersByTheChosenOrder()
+        {
+            using (Form form = new Form { ClientSize = new Size(1000, 700) })
+            {
+                IBlockService before = ServiceHelper.GetService<IBlockService>();
+                if (before == null)
+                    ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService());
+                CtrlCommon list;
+                try
+                {
+                    // The report page makes its 多股同列 tab by the tab id.
+                    list = Assert.IsAssignableFrom<CtrlCommon>(ReflectService.GetService("multiStockList"));
+                }
+                finally
+                {
+                    ServiceHelper.Register<IBlockService>(before);
+                }
+                list.Dock = DockStyle.Fill;
+                form.Controls.Add(list);
+                form.Show();
+                list.Active = true;
+                list.GetType().GetMethod("SetSector").Invoke(list, new object[] { "001004", FieldIndex.Code, SortMode.Mode_ASC, true });
+                List<int> codes = null;
+                Assert.True(ReportGridTests.Pump(() => (codes = Field<List<int>>(Field<object>(list, "_multiStockListContainer"), "_codes")).Count == 10));
+                // The members come in code order as asked (the block lists them unordered).
+                Func<int, string> em = c => DetailData.EmCodeToUnicode.Single(kv => kv.Value == c).Key;
+                Assert.Equal(codes.Select(em).OrderBy(k => k, StringComparer.Ordinal), codes.Select(em));
+                // Left as the program leaves it: subscriptions cancelled, answers on their way let through.
+                list.Active = false;
+                DateTime settle = DateTime.Now.AddMilliseconds(500);
+                ReportGridTests.Pump(() => DateTime.Now > settle);
+                list.Dispose();
             }
         }
     }
