@@ -56,10 +56,9 @@ namespace Client.Tests.ZalroVo
             Assert.Equal(101.7 / 101.5 * 100, (double)grid.Rows[0][2], 4);
         }
 
-        [Fact]
-        public void Saved_template_reads_back_and_travels_through_the_sync_commands()
+        /// <summary>The shell's images (the template windows take their icon from them).</summary>
+        static void ShipImages(ControlBaseForm shell)
         {
-            using ControlBaseForm shell = ScreenTests.Start();
             string images = TestFiles.BinPath(Path.Combine("data", "mdata", "Plugin", "Images"));
             foreach (string file in Directory.GetFiles(images, "*", SearchOption.AllDirectories))
             {
@@ -67,6 +66,46 @@ namespace Client.Tests.ZalroVo
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(file, target, true);
             }
+        }
+
+        [Fact]
+        public void Opened_template_is_appended_to_the_grid_after_the_user_chooses_so()
+        {
+            using ControlBaseForm shell = ScreenTests.Start();
+            ShipImages(shell);
+            // the user templates of the China tree start empty (a template of the same name would be asked about)
+            string folder = Path.Combine(CsmDefineFloder.LocalStorageRootDir, "China");
+            if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            MacroIndustryView view = ScreenTests.OpenWithCpi(shell);
+            Pressing("确定", () => App.Call(view, "ToolStripMenuItemSavMod_Click", view, EventArgs.Empty));
+            // 打开模板: double-click 我的模板, then the template; 追加模板 → 暂不记住
+            int ticks = 0;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (top is BeforeOpenTemplateWindow before) { before.btnNoSaveConfig_Click(null, null); return; }
+                if (!(top is global::ZalroVo.Uctrol.SaveTemplateList.OpenTempForm) || ++ticks > 300) { top?.Close(); return; }
+                var files = App.Field<global::TorroVan.BlockTreeList.TreeListBase>(top, "fileTreeList").treeList;
+                var node = files.FindNodeByFieldValue("Name", "中国宏观数据库") ?? files.FindNodeByFieldValue("Name", "我的模板");
+                if (node == null) return;
+                files.FocusedNode = node;
+                App.Call(top, "fileTreeList_MouseDoubleClick", files, null);
+            };
+            timer.Start();
+            App.Call(view, "barOpenTemplateItem_ItemClick", view, null);
+            for (int i = 0; i < 200 && view.IndicatorGridDataSource.Count < 2; i++) App.Pump(1);
+            timer.Dispose();
+            Directory.Delete(folder, true);
+            Assert.Equal(new[] { "EMM00072301", "EMM00072301" }, view.IndicatorGridDataSource.Select(m => m.OldMacroID));
+        }
+
+        [Fact]
+        public void Saved_template_reads_back_and_travels_through_the_sync_commands()
+        {
+            using ControlBaseForm shell = ScreenTests.Start();
+            ShipImages(shell);
+            if (Directory.Exists(Path.Combine(CsmDefineFloder.LocalStorageRootDir, "China"))) Directory.Delete(Path.Combine(CsmDefineFloder.LocalStorageRootDir, "China"), true);
             MacroIndustryView view = ScreenTests.OpenWithCpi(shell);
             // 模板另存为 → 确定 writes the grid's indicators as a user template of the China tree
             Pressing("确定", () => App.Call(view, "ToolStripMenuItemSavMod_Click", view, EventArgs.Empty));
