@@ -7,8 +7,10 @@
 //   StockBlockDataCombine/BlockDetailTotalIndex  "id$start$length}" per block (character positions)
 //   StockBlockData/<id>                       members of the blocks with source 0
 //   KeySprite/type                            "category$typecode|count,...}"
-//   KeySprite/<typecode>                      securities "code$name$spell$shortcode$type text}"
-//   KeySprite/Url                             "code$EM://quoteloader?view=quotestockview&type=trend&code=<code>}"
+//   KeySprite/<typecode>                      securities "code$name$spell$shortcode$user define}": the user
+//                                             define is the quote code (quote/securities.csv) the quote page
+//                                             loads by, else the third column of the table
+//   KeySprite/Url                             "code$EM://quoteloader?view=quotestockview&type=trend&code=<quote code>}"
 //   NecessaryData/<file>                      the files of globaldata/NecessaryData as they are
 // A block's or type's members are the first two columns (code, name) of the rows of TABLE that
 // match FILTER ("COL=v;COL=v1|v2": every column given, any of the values). The subscription
@@ -45,6 +47,7 @@ namespace EmSocketClient.StandIn
                     List<string> files = Directory.GetFiles(StubData.PathOf("globaldata"), "*.csv").OrderBy(f => f, StringComparer.Ordinal).ToList();
                     files.AddRange(SourceTables().Select(t => StubData.PathOf("tables", t + ".csv")));
                     files.AddRange(NecessaryFiles());
+                    files.Add(StubData.PathOf("quote", "securities.csv"));
                     byte[] all = files.SelectMany(f => Encoding.UTF8.GetBytes(Path.GetFileName(f)).Concat(File.ReadAllBytes(f))).ToArray();
                     int version = BitConverter.ToInt32(md5.ComputeHash(all), 0) & 0x7FFFFFFF;
                     return Math.Max(version, 1).ToString();
@@ -131,6 +134,8 @@ namespace EmSocketClient.StandIn
                 .ToDictionary(r => Field(r, "CODE"), r => Field(r, "SPELL"));
             List<KeyValuePair<string, List<string>>> categories = new List<KeyValuePair<string, List<string>>>();
             StringBuilder urls = new StringBuilder();
+            Dictionary<string, string> quoteCodes = StubData.ReadCsv(StubData.PathOf("quote", "securities.csv"), "securities").Rows.Cast<DataRow>()
+                .ToDictionary(r => Field(r, "emCode"), r => Field(r, "code"));
             foreach (DataRow type in types.Rows)
             {
                 string category = Field(type, "CATEGORY"), code = Field(type, "TYPECODE");
@@ -140,8 +145,10 @@ namespace EmSocketClient.StandIn
                 {
                     string spell;
                     spells.TryGetValue(s[0], out spell);
-                    records.AppendFormat("{0}${1}${2}${3}${4}}}", s[0], s[1], spell ?? "", s[0].Split('.')[0], s[2]);
-                    urls.AppendFormat("{0}$EM://quoteloader?view=quotestockview&type=trend&code={0}}}", s[0]);
+                    string quoteCode;
+                    quoteCodes.TryGetValue(s[0], out quoteCode);
+                    records.AppendFormat("{0}${1}${2}${3}${4}}}", s[0], s[1], spell ?? "", s[0].Split('.')[0], quoteCode ?? s[2]);
+                    urls.AppendFormat("{0}$EM://quoteloader?view=quotestockview&type=trend&code={1}}}", s[0], quoteCode ?? s[0]);
                 }
                 Add(zip, "KeySprite/" + code, records.ToString());
                 int at = categories.FindIndex(c => c.Key == category);

@@ -51,7 +51,8 @@ namespace Client.Tests.DraviNix
             Assert.True(HostFixture.WaitUntil(() => File.Exists(host.Sdata("packVersion722.txt"))));
             Assert.Equal(new WebClient().DownloadString(PublicPath.Instance.UriVer), File.ReadAllText(host.Sdata("packVersion722.txt")).Trim());
             Assert.Contains("016001$银行$016$", File.ReadAllText(host.Sdata("NecessaryData", "BLK_BLOCKTREE")));
-            Assert.Contains("600901.SH$示例银行$SLYH$600901$A股}", File.ReadAllText(host.Sdata("KeySprite", "1")));
+            // 自定义 = the quote code the quote page loads by (101)
+            Assert.Contains("600901.SH$示例银行$SLYH$600901$101}", File.ReadAllText(host.Sdata("KeySprite", "1")));
 
             // 数据已是最新：行情重连只通知客户端重载(RELOADQUOTO 2)
             host.ClearPushed();
