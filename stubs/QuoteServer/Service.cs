@@ -139,6 +139,9 @@ namespace QuoteServer
                 case FuncTypeRealTime.MinKLine:
                     KLineRealTime(session, request, func, br);
                     break;
+                case FuncTypeRealTime.ReqF10:
+                    F10(session, request, br);
+                    break;
             }
         }
 

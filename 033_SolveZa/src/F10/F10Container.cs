@@ -352,10 +352,10 @@ namespace SolveZa.F10
             base.OnMarketChanged();
             switch (Market)
             {
-                case MarketType.ShangHaiA:
-                case MarketType.ShenZhenA:
-                case MarketType.ShangHaiB:
-                case MarketType.ShenZhenB:
+                case MarketType.SHALev1:
+                case MarketType.SZALev1:
+                case MarketType.SHBLev1:
+                case MarketType.SZBLev1:
                 case MarketType.Sme:
                 case MarketType.Gem:
                 case MarketType.ShangHai:
