@@ -115,6 +115,34 @@ namespace SolveZa.Base
             set { au = value; }
         }
 
+        /// <summary>所在容器未激活（页面上被别的视图盖住）</summary>
+        private bool _hostInactive;
+
+        /// <summary>是否激活：所在容器未激活时也不算激活（自己请求的重绘不画、不接鼠标）</summary>
+        public override bool Active
+        {
+            get { return base.Active && !_hostInactive; }
+            set { base.Active = value; }
+        }
+
+        public override void OnActive()
+        {
+            base.OnActive();
+            ForEachContainer(c => c.SetHostInactive(false));
+        }
+
+        public override void OnDeactive()
+        {
+            base.OnDeactive();
+            ForEachContainer(c => c.SetHostInactive(true));
+        }
+
+        private void SetHostInactive(bool value)
+        {
+            _hostInactive = value;
+            ForEachContainer(c => c.SetHostInactive(value));
+        }
+
         /// <summary>K 线画线工具是否处于选中（画线）状态</summary>
         public bool DrawToolsSelected { get; set; }
 

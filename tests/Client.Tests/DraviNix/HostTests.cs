@@ -109,7 +109,7 @@ namespace Client.Tests.DraviNix
             Assert.Equal(new[] { "样本钢铁", "24示例国债01" }, many.LstSecurityInfos.ConvertAll(s => s.Chinese).ToArray());
 
             // 拼音简称，指定页签(沪深股票)
-            Assert.Equal(new[] { "600903.SH$演示航空$A股$1" }, JSONHelper.DeserializeObject<MatchSecuAsstReceiveEventArgs>(host.Request("MATCHSECUASST", "YSHK`tabHS").RequestString).MatchedLstSecuAsstData);
+            Assert.Equal(new[] { "600903.SH$演示航空$103$1" }, JSONHelper.DeserializeObject<MatchSecuAsstReceiveEventArgs>(host.Request("MATCHSECUASST", "YSHK`tabHS").RequestString).MatchedLstSecuAsstData);
             FindSecuAsstReceiveEventArgs found = JSONHelper.DeserializeObject<FindSecuAsstReceiveEventArgs>(host.Request("FINDONESECUASST", "k1`399900`tabZS").RequestString);
             Assert.Equal("k1", found.FilterCode);
             Assert.Equal(new[] { "399900.SZ$示例成份指数$指数$5" }, found.MatchedLstSecuAsstData);
@@ -188,7 +188,7 @@ namespace Client.Tests.DraviNix
             host.Send("UPDATESTOCKINFO2", "600902.SH~新钢铁$XGT}");
             Assert.Equal("1}016002}016002}600902.SH$新钢铁}", host.Request("FILTERBLOCK", "1}016002").RequestString);
             Assert.Equal("新钢铁", JSONHelper.DeserializeObject<SearchSecuInfoFromSecuCodeEventArgs>(host.Request("FILTERONESECUSYNC", "600902.SH").RequestString).SecurityInfo.Chinese);
-            Assert.Equal(new[] { "600902.SH$新钢铁$A股$1" }, JSONHelper.DeserializeObject<MatchSecuAsstReceiveEventArgs>(host.Request("MATCHSECUASST", "XGT`").RequestString).MatchedLstSecuAsstData);
+            Assert.Equal(new[] { "600902.SH$新钢铁$102$1" }, JSONHelper.DeserializeObject<MatchSecuAsstReceiveEventArgs>(host.Request("MATCHSECUASST", "XGT`").RequestString).MatchedLstSecuAsstData);
         }
 
         [Fact]

@@ -250,6 +250,21 @@ namespace Client.Tests.QuoteServer
         }
 
         [Fact]
+        public void F10_ShareStructureFromTheSecuritiesTable_TopicsWithoutDataShowNothing()
+        {
+            QS.Security s = f.Data.Find("600901.SH");
+            ResF10DataPacket res = f.Ask<ResF10DataPacket>(new ReqF10DataPacket { Code = Bank, F10Field = 3 });
+            string text = res.F10Data.F10FieldData[3].Context;
+            Assert.Contains(string.Format("总股本    {0:N2} 万股", s.TotalShares / 10000.0), text);
+            Assert.Contains(string.Format("({0:F2}%)", 100.0 * s.FloatShares / s.TotalShares), text);
+
+            // An empty answer decodes to nothing, so the page keeps showing 暂无数据.
+            var empty = new ReqF10DataPacket { Code = Bank, F10Field = 7 };
+            Assert.NotNull(f.Ask<ResHeartOrgDataPacket>(false, null, empty, new ReqHeartOrgDataPacket()));
+            Assert.DoesNotContain(f.Received, p => p.MsgId == empty.MsgId);
+        }
+
+        [Fact]
         public void RequestsForUnknownCodesAreLeftUnanswered()
         {
             var unknown = new ReqHisKLineOrgDataPacket { Code = 999 };
