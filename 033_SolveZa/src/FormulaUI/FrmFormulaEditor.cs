@@ -1023,7 +1023,7 @@ namespace SolveZa.FormulaUI
                 for(int i = 0; i < paraList.Count; i++)
                 {
                     Marshal.StructureToPtr(paraList[i], p, true);
-                    p = new IntPtr(p.ToInt32() + Marshal.SizeOf(typeof(FormulaPara)));
+                    p = new IntPtr(p.ToInt64() + Marshal.SizeOf(typeof(FormulaPara)));
                 }
                 _formula.para = ptr;
                 _formula.paracount = paraList.Count;

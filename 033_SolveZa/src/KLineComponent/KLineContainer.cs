@@ -468,6 +468,32 @@ namespace SolveZa.KLineComponent
             }
         }
 
+        /// <summary>鼠标移动：标题栏按钮（改参数、加指标、换指标、关闭）的停留状态</summary>
+        public override void OnMouseMove(object sender, MouseEventArgs e)
+        {
+            base.OnMouseMove(sender, e);
+            foreach (KLineQuoteChartBase chart in ShowChartList.ToArray())
+            {
+                if (chart.ChartButtonContainer != null)
+                {
+                    chart.ChartButtonContainer.ButOnMouseMove(this, e);
+                }
+            }
+        }
+
+        /// <summary>鼠标单击：交给各图标题栏的按钮（点中的按钮响应）</summary>
+        public override void OnMouseClick(object sender, MouseEventArgs e)
+        {
+            base.OnMouseClick(sender, e);
+            foreach (KLineQuoteChartBase chart in ShowChartList.ToArray())
+            {
+                if (chart.ChartButtonContainer != null)
+                {
+                    chart.ChartButtonContainer.ButOnMouseClick(this, e);
+                }
+            }
+        }
+
         /// <summary>周期名称</summary>
         public string GetCycle()
         {

@@ -608,7 +608,7 @@ namespace SolveZa.KLineComponent
             // 将数组元素逐个复制到分配的内存空间中
             for (int i = 0; i < tempPara.Length; i++)
             {
-                IntPtr addr = new IntPtr(((IntPtr)this.bufferIntPtr).ToInt32() + i * size);
+                IntPtr addr = new IntPtr(((IntPtr)this.bufferIntPtr).ToInt64() + i * size);
                 Marshal.StructureToPtr(tempPara[i], addr, false);
             }
             // The formula gets the raw pointer and the element count. Both must describe the same
