@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.IO;
+using LorreNor;
+using SolveZa.KLineDrawTools;
+using Xunit;
+
+namespace Client.Tests.SolveZa
+{
+    /// <summary>K-line drawing tools: the drawn objects of a code and cycle are kept in the user's Kline/DrawToolCfg.xml.</summary>
+    public class DrawToolsTests
+    {
+        static DrawToolsTests()
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+        }
+
+        [Fact]
+        public void DrawnTrendLineIsSavedToDrawToolCfgAndReadBackPerCodeAndCycle()
+        {
+            const int code = 990419;
+            LineShape line = new LineShape(ToolType.TrendLine, Color.Red, DashStyle.Dash, 2);
+            line.Pointers = new List<PointerParameter> { new PointerParameter(20240102, 0, 5.12f), new PointerParameter(20240110, 0, 5.33f) };
+            DrawToolCfg.SetLineShapes(code, KLineCycle.CycleDay, new List<LineShape> { line });
+
+            string file = Path.Combine(PathUtilities.UserPath, "Kline", "DrawToolCfg.xml");
+            Assert.Contains("990419", File.ReadAllText(file));
+            List<LineShape> shapes;
+            Assert.True(DrawToolCfg.TryGetLineShapes(code, KLineCycle.CycleDay, out shapes));
+            LineShape read = Assert.Single(shapes);
+            Assert.Equal(ToolType.TrendLine, read.LineShapeType);
+            Assert.Equal(DashStyle.Dash, read.DashStyle);
+            Assert.Equal(5.33f, read.Pointers[1].Price);
+            // Another cycle of the same code has no drawings.
+            Assert.False(DrawToolCfg.TryGetLineShapes(code, KLineCycle.CycleWeek, out shapes));
+        }
+    }
+}
