@@ -142,6 +142,9 @@ namespace QuoteServer
                 case FuncTypeRealTime.ReqF10:
                     F10(session, request, br);
                     break;
+                case FuncTypeRealTime.PriceStatus:
+                    PriceStatus(session, request, br);
+                    break;
             }
         }
 

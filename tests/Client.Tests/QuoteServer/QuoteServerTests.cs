@@ -265,6 +265,19 @@ namespace Client.Tests.QuoteServer
         }
 
         [Fact]
+        public void PriceTable_DealtVolumeByPriceAddsUpToTheDaysVolume()
+        {
+            QS.Bar[] today = Minutes("600901.SH", 20240110).Take(f.Server.Market.Point + 1).ToArray();
+            var req = new ReqPriceStatusDataPacket { Code = Bank, IsPush = false };
+            ResPriceStatusDataPacket res = f.Ask<ResPriceStatusDataPacket>(req);
+
+            List<OnePriceStatus> rows = res.PriceStatusData.PriceStatusList;
+            Assert.Equal(today.Sum(b => b.Volume), rows.Sum(r => r.BuyVolume + r.SellVolume));
+            Assert.All(rows, r => Assert.InRange(r.Price, (float)today.Min(b => b.Low) - 0.001f, (float)today.Max(b => b.High) + 0.001f));
+            Assert.True(rows.First().Price > rows.Last().Price);
+        }
+
+        [Fact]
         public void RequestsForUnknownCodesAreLeftUnanswered()
         {
             var unknown = new ReqHisKLineOrgDataPacket { Code = 999 };
