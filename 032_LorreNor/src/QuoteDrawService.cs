@@ -9,7 +9,7 @@ namespace LorreNor
     public static class QuoteDrawService
     {
         public static readonly SolidBrush BruDealDetailTextColor = new SolidBrush(Color.FromArgb(200, 200, 200));
-        public static readonly SolidBrush BruMultiTrendBgColor = new SolidBrush(Color.FromArgb(200, 200, 200));
+        public static readonly SolidBrush BruMultiTrendBgColor = new SolidBrush(Color.FromArgb(24, 24, 24));
         public static readonly SolidBrush BrushBBSButtonCaption = new SolidBrush(Color.FromArgb(200, 200, 200));
         public static readonly SolidBrush BrushBBSButtonCaptionMouseOn = new SolidBrush(Color.FromArgb(200, 200, 200));
         public static readonly SolidBrush BrushBBSTitle = new SolidBrush(Color.FromArgb(230, 230, 230));

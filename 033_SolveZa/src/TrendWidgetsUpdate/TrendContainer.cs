@@ -573,6 +573,8 @@ namespace SolveZa.TrendWidgetsUpdate
                 if(chart is TrendChartBase)
                 {
                     (chart as TrendChartBase).SetChartData();
+                    // History days arrive after the day count changed; the past-days set is rebuilt with them.
+                    (chart as TrendChartBase).SetHisChartData();
                 }
             }
             // Charts[0] is ChartPrice because InitialCharts adds it first.
