@@ -51,7 +51,8 @@ namespace Client.Tests.DraviNix
             Assert.True(HostFixture.WaitUntil(() => File.Exists(host.Sdata("packVersion722.txt"))));
             Assert.Equal(new WebClient().DownloadString(PublicPath.Instance.UriVer), File.ReadAllText(host.Sdata("packVersion722.txt")).Trim());
             Assert.Contains("016001$银行$016$", File.ReadAllText(host.Sdata("NecessaryData", "BLK_BLOCKTREE")));
-            Assert.Contains("600901.SH$示例银行$SLYH$600901$A股}", File.ReadAllText(host.Sdata("KeySprite", "1")));
+            // 自定义 = the quote code the quote page loads by (101)
+            Assert.Contains("600901.SH$示例银行$SLYH$600901$101}", File.ReadAllText(host.Sdata("KeySprite", "1")));
 
             // 数据已是最新：行情重连只通知客户端重载(RELOADQUOTO 2)
             host.ClearPushed();
@@ -108,7 +109,7 @@ namespace Client.Tests.DraviNix
             Assert.Equal(new[] { "样本钢铁", "24示例国债01" }, many.LstSecurityInfos.ConvertAll(s => s.Chinese).ToArray());
 
             // 拼音简称，指定页签(沪深股票)
-            Assert.Equal(new[] { "600903.SH$演示航空$A股$1" }, JSONHelper.DeserializeObject<MatchSecuAsstReceiveEventArgs>(host.Request("MATCHSECUASST", "YSHK`tabHS").RequestString).MatchedLstSecuAsstData);
+            Assert.Equal(new[] { "600903.SH$演示航空$103$1" }, JSONHelper.DeserializeObject<MatchSecuAsstReceiveEventArgs>(host.Request("MATCHSECUASST", "YSHK`tabHS").RequestString).MatchedLstSecuAsstData);
             FindSecuAsstReceiveEventArgs found = JSONHelper.DeserializeObject<FindSecuAsstReceiveEventArgs>(host.Request("FINDONESECUASST", "k1`399900`tabZS").RequestString);
             Assert.Equal("k1", found.FilterCode);
             Assert.Equal(new[] { "399900.SZ$示例成份指数$指数$5" }, found.MatchedLstSecuAsstData);
@@ -187,7 +188,7 @@ namespace Client.Tests.DraviNix
             host.Send("UPDATESTOCKINFO2", "600902.SH~新钢铁$XGT}");
             Assert.Equal("1}016002}016002}600902.SH$新钢铁}", host.Request("FILTERBLOCK", "1}016002").RequestString);
             Assert.Equal("新钢铁", JSONHelper.DeserializeObject<SearchSecuInfoFromSecuCodeEventArgs>(host.Request("FILTERONESECUSYNC", "600902.SH").RequestString).SecurityInfo.Chinese);
-            Assert.Equal(new[] { "600902.SH$新钢铁$A股$1" }, JSONHelper.DeserializeObject<MatchSecuAsstReceiveEventArgs>(host.Request("MATCHSECUASST", "XGT`").RequestString).MatchedLstSecuAsstData);
+            Assert.Equal(new[] { "600902.SH$新钢铁$102$1" }, JSONHelper.DeserializeObject<MatchSecuAsstReceiveEventArgs>(host.Request("MATCHSECUASST", "XGT`").RequestString).MatchedLstSecuAsstData);
         }
 
         [Fact]

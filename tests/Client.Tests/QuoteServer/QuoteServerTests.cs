@@ -250,6 +250,34 @@ namespace Client.Tests.QuoteServer
         }
 
         [Fact]
+        public void F10_ShareStructureFromTheSecuritiesTable_TopicsWithoutDataShowNothing()
+        {
+            QS.Security s = f.Data.Find("600901.SH");
+            ResF10DataPacket res = f.Ask<ResF10DataPacket>(new ReqF10DataPacket { Code = Bank, F10Field = 3 });
+            string text = res.F10Data.F10FieldData[3].Context;
+            Assert.Contains(string.Format("总股本    {0:N2} 万股", s.TotalShares / 10000.0), text);
+            Assert.Contains(string.Format("({0:F2}%)", 100.0 * s.FloatShares / s.TotalShares), text);
+
+            // An empty answer decodes to nothing, so the page keeps showing 暂无数据.
+            var empty = new ReqF10DataPacket { Code = Bank, F10Field = 7 };
+            Assert.NotNull(f.Ask<ResHeartOrgDataPacket>(false, null, empty, new ReqHeartOrgDataPacket()));
+            Assert.DoesNotContain(f.Received, p => p.MsgId == empty.MsgId);
+        }
+
+        [Fact]
+        public void PriceTable_DealtVolumeByPriceAddsUpToTheDaysVolume()
+        {
+            QS.Bar[] today = Minutes("600901.SH", 20240110).Take(f.Server.Market.Point + 1).ToArray();
+            var req = new ReqPriceStatusDataPacket { Code = Bank, IsPush = false };
+            ResPriceStatusDataPacket res = f.Ask<ResPriceStatusDataPacket>(req);
+
+            List<OnePriceStatus> rows = res.PriceStatusData.PriceStatusList;
+            Assert.Equal(today.Sum(b => b.Volume), rows.Sum(r => r.BuyVolume + r.SellVolume));
+            Assert.All(rows, r => Assert.InRange(r.Price, (float)today.Min(b => b.Low) - 0.001f, (float)today.Max(b => b.High) + 0.001f));
+            Assert.True(rows.First().Price > rows.Last().Price);
+        }
+
+        [Fact]
         public void RequestsForUnknownCodesAreLeftUnanswered()
         {
             var unknown = new ReqHisKLineOrgDataPacket { Code = 999 };

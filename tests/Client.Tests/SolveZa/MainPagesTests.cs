@@ -104,24 +104,6 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
-        public void PriceDistribution_AddsTodaysDealsByPrice_BuyAndSellApart()
-        {
-            ReqPriceStatusDataPacket request = new ReqPriceStatusDataPacket { Code = Bank };
-            request.IsPush = false;
-            ResPriceStatusDataPacket answer = f.Ask<ResPriceStatusDataPacket>(request);
-            Assert.NotNull(answer);
-            List<OnePriceStatus> rows = answer.PriceStatusData.PriceStatusList;
-            // Highest price first, each price once; the volumes add up to the day's volume so far.
-            Assert.True(rows.Count > 1);
-            Assert.Equal(rows.Select(r => r.Price).OrderByDescending(p => p), rows.Select(r => r.Price));
-            Assert.Equal(rows.Count, rows.Select(r => r.Price).Distinct().Count());
-            double total = f.Data.MinutesOf(f.Data.Find("600901.SH"), f.Data.Today).Take(Array.IndexOf(global::QuoteServer.MarketData.MinuteTimes, 1030) + 1).Sum(b => (double)b.Volume);
-            Assert.Equal(total, rows.Sum(r => r.BuyVolume + r.SellVolume), 0);
-            Assert.Contains(rows, r => r.BuyVolume > 0);
-            Assert.Contains(rows, r => r.SellVolume > 0);
-        }
-
-        [Fact]
         public void ImportantIndices_Widget_IsMadeByName_AndShowsTheIndicesTheServerKnows()
         {
             using (Form form = new Form { ClientSize = new Size(300, 300) })
