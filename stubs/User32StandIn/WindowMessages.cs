@@ -93,7 +93,12 @@ namespace User32StandIn
             foreach (string file in Directory.GetFiles(registryDir, "*.wnd"))
             {
                 string[] entry = ReadEntry(file);
-                if (entry != null && string.Equals(entry[2], windowName, StringComparison.OrdinalIgnoreCase))
+                if (entry != null && !Directory.Exists("/proc/" + entry[0]))
+                {
+                    // its process has ended without removing the entry
+                    File.Delete(file);
+                }
+                else if (entry != null && string.Equals(entry[2], windowName, StringComparison.OrdinalIgnoreCase))
                 {
                     int handle = int.Parse(Path.GetFileNameWithoutExtension(file));
                     if (Send(int.Parse(entry[1]), handle, 0, 0, 0, new byte[0]) == 1)
@@ -122,6 +127,17 @@ namespace User32StandIn
             int cbData = (int)typeof(T).GetField("cbData").GetValue(data);
             byte[] bytes = new byte[cbData];
             Marshal.Copy((IntPtr)typeof(T).GetField("lpData").GetValue(data), bytes, 0, cbData);
+            Control local;
+            lock (windows)
+            {
+                windows.TryGetValue(hWnd, out local);
+            }
+            if (local != null)
+            {
+                // a window of this process: its WndProc is called directly on its own thread, as Windows does
+                Func<int> call = delegate { return WndProc(local, msg, wParam, dwData.ToInt64(), bytes); };
+                return local.InvokeRequired ? (int)local.Invoke(call) : call();
+            }
             return Math.Max(Send(int.Parse(entry[1]), hWnd, msg, wParam, dwData.ToInt64(), bytes), 0);
         }
 
