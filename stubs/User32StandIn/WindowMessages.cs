@@ -136,7 +136,7 @@ namespace User32StandIn
             {
                 // a window of this process: its WndProc is called directly on its own thread, as Windows does
                 Func<int> call = delegate { return WndProc(local, msg, wParam, dwData.ToInt64(), bytes); };
-                return local.InvokeRequired ? (int)local.Invoke(call) : call();
+                return local.InvokeRequired ? OnItsThread(local, call) : call();
             }
             return Math.Max(Send(int.Parse(entry[1]), hWnd, msg, wParam, dwData.ToInt64(), bytes), 0);
         }
@@ -149,6 +149,7 @@ namespace User32StandIn
                 using (TcpClient client = new TcpClient())
                 {
                     client.Connect(IPAddress.Loopback, port);
+                    client.ReceiveTimeout = ReplyTimeout;
                     NetworkStream stream = client.GetStream();
                     BinaryWriter writer = new BinaryWriter(stream);
                     writer.Write(hWnd);
@@ -306,7 +307,7 @@ namespace User32StandIn
                     }
                     else if (window != null)
                     {
-                        result = (int)window.Invoke(new Func<int>(delegate { return WndProc(window, msg, wParam, dwData, bytes); }));
+                        result = OnItsThread(window, delegate { return WndProc(window, msg, wParam, dwData, bytes); });
                     }
                     new BinaryWriter(stream).Write(result);
                 }
@@ -315,6 +316,19 @@ namespace User32StandIn
                     Trace.WriteLine("User32StandIn: " + ex.Message);
                 }
             }
+        }
+
+        /// <summary>
+        /// How long a sender waits for the window's thread (milliseconds): a window whose thread no longer takes messages
+        /// (a test's form left behind, a process busy in a dialog) would hold the sender for good otherwise.
+        /// </summary>
+        private const int ReplyTimeout = 30000;
+
+        /// <summary>Runs the call on the window's UI thread and waits for it; 0 when the thread doesn't take it in time.</summary>
+        private static int OnItsThread(Control window, Func<int> call)
+        {
+            IAsyncResult pending = window.BeginInvoke(call);
+            return pending.AsyncWaitHandle.WaitOne(ReplyTimeout) ? (int)window.EndInvoke(pending) : 0;
         }
 
         private static int WndProc(Control window, int msg, int wParam, long dwData, byte[] bytes)
