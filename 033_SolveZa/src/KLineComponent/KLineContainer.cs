@@ -6,6 +6,7 @@ using DalsaVexInd;
 using EmQTCP;
 using LorreNor;
 using SolveZa.Base;
+using SolveZa.KLineDrawTools;
 
 namespace SolveZa.KLineComponent
 {
@@ -117,6 +118,8 @@ namespace SolveZa.KLineComponent
         private static readonly string[] DefaultSubIndicators = { "VOL", "MACD", "KDJ", "VOL", "MACD" };
         private KLineCycle _kLineCycle = KLineCycle.CycleDay;
         private int _hNumPanels;
+        private ContextMenuStrip _rightMenu;
+        private DrawToolsBoxForm _drawToolsBoxForm;
 
         #endregion
 
@@ -472,6 +475,11 @@ namespace SolveZa.KLineComponent
         public override void OnMouseMove(object sender, MouseEventArgs e)
         {
             base.OnMouseMove(sender, e);
+            if (ChartMain.GList != null && (ChartMain.GList.MouseButtonPressed || ChartMain.GList.ActiveTool != ToolType.Pointer))
+            {
+                ChartMain.GList.MouseMove(sender, e);
+                InvokeInvalidate();
+            }
             foreach (KLineQuoteChartBase chart in ShowChartList.ToArray())
             {
                 if (chart.ChartButtonContainer != null)
@@ -498,6 +506,94 @@ namespace SolveZa.KLineComponent
         public string GetCycle()
         {
             return _kLineCycle.ToString();
+        }
+
+        /// <summary>键盘上下键：放大（每根加宽、根数减少）与缩小，窗口右端不动，根数不够时按新窗口重新请求</summary>
+        public override bool OnKeyDown(object sender, KeyEventArgs e)
+        {
+            if (ChartMain.GList != null && ChartMain.GList.OnKeyDown(sender, e))
+            {
+                InvokeInvalidate();
+                return true;
+            }
+            if (e.KeyCode != Keys.Up && e.KeyCode != Keys.Down)
+            {
+                return base.OnKeyDown(sender, e);
+            }
+            BarWidth = e.KeyCode == Keys.Up ? Math.Min(MaxBarWidth, BarWidth * 1.5f) : Math.Max(1f, BarWidth / 1.5f);
+            FlagCheckBarWidth = true;
+            LayoutCharts();
+            ResetDrawTools();
+            CancelSubscribeData();
+            RequestData();
+            SubscribeData();
+            RefreshData();
+            return true;
+        }
+
+        /// <summary>画线：主图数据区里的鼠标交给主图的画线列表</summary>
+        public override void OnMouseDown(object sender, MouseEventArgs e)
+        {
+            base.OnMouseDown(sender, e);
+            if (ChartMain.GList != null && ChartMain.DataArea.Contains(e.Location))
+            {
+                ChartMain.GList.KLineList = KData;
+                ChartMain.GList.MouseDown(sender, e);
+                InvokeInvalidate();
+            }
+        }
+
+        public override void OnMouseUp(object sender, MouseEventArgs e)
+        {
+            base.OnMouseUp(sender, e);
+            if (ChartMain.GList != null)
+            {
+                ChartMain.GList.MouseUp(sender, e);
+                ChartMain.GList.SaveDrawList();
+                InvokeInvalidate();
+            }
+            if (e.Button == MouseButtons.Right && ParentControl != null)
+            {
+                GetRightMenu().Show(ParentControl, e.Location);
+            }
+        }
+
+        /// <summary>右键菜单：坐标类型与画线工具</summary>
+        private ContextMenuStrip GetRightMenu()
+        {
+            if (_rightMenu == null)
+            {
+                _rightMenu = new ContextMenuStrip();
+                MenuItemSubNormal.Click += delegate { SetMainCoordType(CoordType.Normal); };
+                MenuItemSubLogarithmic.Click += delegate { SetMainCoordType(CoordType.Logarithmic); };
+                MenuItemSubPercentage.Click += delegate { SetMainCoordType(CoordType.Percentage); };
+                _rightMenu.Items.Add(MenuItemCoordType);
+                _rightMenu.Items.Add(new ToolStripMenuItem("画线工具", null, delegate { ShowDrawToolsBox(); }));
+            }
+            return _rightMenu;
+        }
+
+        private void SetMainCoordType(CoordType type)
+        {
+            ChartMain.CorType = type;
+            RefreshData();
+        }
+
+        /// <summary>打开画线工具箱；选中的工具交给主图的画线列表（读出本代码本周期已存的画线）</summary>
+        public void ShowDrawToolsBox()
+        {
+            if (ChartMain.GList == null)
+            {
+                ChartMain.GList = new GraphicsList { ParentControl = ChartMain, ParentContainer = this, KLineList = KData, DrawToolCycle = _kLineCycle, ClientRectangle = ChartMain.DataArea };
+                ChartMain.GList.GetDrawListFromLineShapeList(Code, _kLineCycle);
+                ChartMain.ResetPointsFlag = true;
+            }
+            if (_drawToolsBoxForm == null || _drawToolsBoxForm.IsDisposed)
+            {
+                _drawToolsBoxForm = new DrawToolsBoxForm();
+                _drawToolsBoxForm.stbox.PicButtonClick += delegate(ToolType tool) { ChartMain.GList.ActiveTool = tool; };
+            }
+            _drawToolsBoxForm.Show();
         }
 
         /// <summary>键盘左移：窗口往旧的方向移 step 根</summary>
