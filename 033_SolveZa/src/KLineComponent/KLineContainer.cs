@@ -508,7 +508,7 @@ namespace SolveZa.KLineComponent
             return _kLineCycle.ToString();
         }
 
-        /// <summary>键盘上下键：放大（每根加宽、根数减少）与缩小，窗口右端不动，根数不够时按新窗口重新请求</summary>
+        /// <summary>键盘上下键：放大（根数减为 2/3，每根加宽）与缩小，窗口右端不动，根数不够时按新窗口重新请求</summary>
         public override bool OnKeyDown(object sender, KeyEventArgs e)
         {
             if (ChartMain.GList != null && ChartMain.GList.OnKeyDown(sender, e))
@@ -520,7 +520,7 @@ namespace SolveZa.KLineComponent
             {
                 return base.OnKeyDown(sender, e);
             }
-            BarWidth = e.KeyCode == Keys.Up ? Math.Min(MaxBarWidth, BarWidth * 1.5f) : Math.Max(1f, BarWidth / 1.5f);
+            CurrentNumber = e.KeyCode == Keys.Up ? Math.Max(10, CurrentNumber * 2 / 3) : CurrentNumber * 3 / 2 + 1;
             FlagCheckBarWidth = true;
             LayoutCharts();
             ResetDrawTools();

@@ -64,5 +64,34 @@ namespace Client.Tests.SolveZa
                 Assert.True(drawn);
             }
         }
+
+        [Fact]
+        public void UpKeyZoomsIn_AndALineFromTheRightMenusToolBoxIsSavedToDrawToolCfg()
+        {
+            Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
+            using (Panel host = new Panel())
+            {
+                KlineContainerConstructor screen = new KlineContainerConstructor(2) { ParentControl = host };
+                screen.SetMarket(DllImportHelper.GetMarketType(Bank));
+                screen.SetCode(Bank, false);
+                screen.Active = true;
+                screen.ClientRectangle = new Rectangle(0, 0, 800, 600);
+                KLineContainer k = screen.CurrentKlineContainer;
+                k.GetAndDealKData();
+                int shown = k.CurrentNumber;
+                Assert.True(k.OnKeyDown(k, new KeyEventArgs(Keys.Up)));
+                Assert.True(k.CurrentNumber < shown);
+
+                k.ShowDrawToolsBox();
+                k.ChartMain.GList.ActiveTool = global::SolveZa.KLineDrawTools.ToolType.TrendLine;
+                Rectangle area = k.ChartMain.DataArea;
+                k.OnMouseDown(k, new MouseEventArgs(MouseButtons.Left, 1, area.Left + 100, area.Top + 100, 0));
+                k.OnMouseMove(k, new MouseEventArgs(MouseButtons.Left, 0, area.Left + 300, area.Top + 50, 0));
+                k.OnMouseUp(k, new MouseEventArgs(MouseButtons.Left, 1, area.Left + 300, area.Top + 50, 0));
+                List<global::SolveZa.KLineDrawTools.LineShape> shapes;
+                Assert.True(global::SolveZa.KLineDrawTools.DrawToolCfg.TryGetLineShapes(Bank, KLineCycle.CycleDay, out shapes));
+                Assert.Contains(shapes, l => l.LineShapeType == global::SolveZa.KLineDrawTools.ToolType.TrendLine);
+            }
+        }
     }
 }
