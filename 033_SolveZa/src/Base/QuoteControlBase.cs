@@ -799,6 +799,15 @@ namespace SolveZa.Base
         /// </summary>
         public virtual bool OnKeyDown(object sender, KeyEventArgs e)
         {
+            // 容器自己不处理的键交给其中显示着的子容器（如 K 线构造器中的 K 线容器）
+            foreach (QuoteChartBase chart in Charts)
+            {
+                QuoteControlBase child = chart as QuoteControlBase;
+                if (child != null && child.Active && child.OnKeyDown(sender, e))
+                {
+                    return true;
+                }
+            }
             return false;
         }
 
