@@ -84,8 +84,8 @@ namespace SolveZa.KlineTinyComponent
         public List<KLineQuoteChartBase> ShowChartList = new List<KLineQuoteChartBase>();
         public KLineCoordX KlineCoordX;
 
-        /// <summary>K 线本身（主图中的 "KLine" 指标）</summary>
-        public Indicator IndiKline = new Indicator(Formulatype.Type_Block, "KLine") { PicLoc = PicLocationType.plmain };
+        /// <summary>K 线本身（主图中的 "KLine" 指标；小 K 线绘制时先清空其点选区域，故带一个空区域）</summary>
+        public Indicator IndiKline = new Indicator(Formulatype.Type_Block, "KLine") { PicLoc = PicLocationType.plmain, IndicatorRegion = new Region() };
 
         private const int MaxPanels = 6;
         private static readonly string[] DefaultSubIndicators = { "VOL", "MACD", "KDJ", "VOL", "MACD" };
