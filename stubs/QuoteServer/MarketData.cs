@@ -57,7 +57,7 @@ namespace QuoteServer
         public List<string> EmCodes = new List<string>();
     }
 
-    public class MarketData
+    public partial class MarketData
     {
         /// <summary>Environment variable naming the data folder (the one holding quote/), as for the data-server stand-in.</summary>
         public const string DataDirVariable = "EM_STUB_DATA";
@@ -146,6 +146,7 @@ namespace QuoteServer
             foreach (List<int> dates in data.TradeDates.Values)
                 dates.Sort();
             data.Today = data.TradeDates.Values.Max(d => d[d.Count - 1]);
+            data.LoadNews(dir);
             return data;
         }
 

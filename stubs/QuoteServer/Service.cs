@@ -47,6 +47,8 @@ namespace QuoteServer
                     HandleOrg(session, request, (FuncTypeOrg)request.Function, br);
                 else if (request.Family == DataPacket.FamilyRealTime)
                     HandleRealTime(session, request, (FuncTypeRealTime)request.Function, br);
+                else if (request.Family == DataPacket.FamilyInfoOrg && request.Function >= (int)FuncTypeInfoOrg.CompanyNews_Version && request.Function <= (int)FuncTypeInfoOrg.ImportantTrade_Version)
+                    InfoOrg(session, request, (FuncTypeInfoOrg)request.Function, br);
             }
             catch (EndOfStreamException)
             {

@@ -278,6 +278,18 @@ namespace Client.Tests.QuoteServer
         }
 
         [Fact]
+        public void NewsList_ACodesNewsNewestFirst_LimitedToTheAskedCount()
+        {
+            List<QS.NewsItem> rows = f.Data.News.Where(n => n.Type == "news" && n.Codes.Contains(Bank)).OrderByDescending(n => n.Date * 1000000L + n.Time).ToList();
+            ResCompanyNewsVersionedDataPacket res = f.Ask<ResCompanyNewsVersionedDataPacket>(new ReqCompanyNewsVersionedDataPacket { CodeList = new List<int> { Bank }, RecsCount = 3 });
+
+            List<OneInfoMineOrgDataRec> news = res.Data[Bank][InfoMineOrg.CompanyNews];
+            Assert.Equal(rows.Take(3).Select(n => n.Title), news.Select(n => n.Title));
+            Assert.Equal(rows[0].Source, news[0].MediaName);
+            Assert.Equal(new[] { Bank }, res.Data.Keys);
+        }
+
+        [Fact]
         public void RequestsForUnknownCodesAreLeftUnanswered()
         {
             var unknown = new ReqHisKLineOrgDataPacket { Code = 999 };
