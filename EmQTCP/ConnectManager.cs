@@ -471,6 +471,12 @@ namespace EmQTCP
                 {
                     return null;
                 }
+                // 一批资讯请求共用一个 MsgId（登记的是最后一个）：功能号与登记的请求不同时按功能号定应答类型
+                InfoOrgBaseDataPacket info = request as InfoOrgBaseDataPacket;
+                if (info != null && family == DataPacket.FamilyInfoOrg && (int)info.RequestId != func)
+                {
+                    request = null;
+                }
                 Type type = request != null ? GetResponseType(request) : GetResponseType(family, func);
                 if (type == null)
                 {
@@ -560,6 +566,20 @@ namespace EmQTCP
                     case FuncTypeOrg.IncrementFactorHK: return typeof(ResIncrementFactorHKOrgDataPacket);
                     case FuncTypeOrg.IncrementFinance: return typeof(ResIncrementFinanceOrgDataPacket);
                     case FuncTypeOrg.IncrementPrice: return typeof(ResIncrementPriceOrgDataPacket);
+                }
+            }
+            else if (family == DataPacket.FamilyInfoOrg)
+            {
+                switch ((FuncTypeInfoOrg)func)
+                {
+                    case FuncTypeInfoOrg.CompanyNews_Version: return typeof(ResCompanyNewsVersionedDataPacket);
+                    case FuncTypeInfoOrg.IndustryNews_Version: return typeof(ResIndustryNewsVersionedDataPacket);
+                    case FuncTypeInfoOrg.LatestNotice_Version: return typeof(ResLatestNoticeVersionedDataPacket);
+                    case FuncTypeInfoOrg.RegularNotice_Version: return typeof(ResRegularNoticeVersionedDataPacket);
+                    case FuncTypeInfoOrg.CompanyReport_Version: return typeof(ResCompanyReportVersionedDataPacket);
+                    case FuncTypeInfoOrg.IndustryReport_Version: return typeof(ResIndustryReportVersionedDataPacket);
+                    case FuncTypeInfoOrg.ImportantEvent_Version: return typeof(ResImportantEventVesionedDataPacket);
+                    case FuncTypeInfoOrg.ImportantTrade_Version: return typeof(ResImportantTradeVersionedDataPacket);
                 }
             }
             else if (family == DataPacket.FamilyRealTime)

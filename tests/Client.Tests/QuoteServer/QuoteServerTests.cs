@@ -278,15 +278,20 @@ namespace Client.Tests.QuoteServer
         }
 
         [Fact]
-        public void NewsList_ACodesNewsNewestFirst_LimitedToTheAskedCount()
+        public void NewsList_ACodesNewsNewestFirst_AndABatchSharingOneMsgIdDecodesEachKind()
         {
             List<QS.NewsItem> rows = f.Data.News.Where(n => n.Type == "news" && n.Codes.Contains(Bank)).OrderByDescending(n => n.Date * 1000000L + n.Time).ToList();
-            ResCompanyNewsVersionedDataPacket res = f.Ask<ResCompanyNewsVersionedDataPacket>(new ReqCompanyNewsVersionedDataPacket { CodeList = new List<int> { Bank }, RecsCount = 3 });
+            var newsReq = new ReqCompanyNewsVersionedDataPacket { CodeList = new List<int> { Bank }, RecsCount = 3 };
+            // The news lists send their kinds in one batch under the first packet's MsgId.
+            var noticeReq = new ReqLatestNoticeVersionedDataPacket { CodeList = new List<int> { Bank }, RecsCount = 30, MsgId = newsReq.MsgId };
+            ResLatestNoticeVersionedDataPacket notices = f.Ask<ResLatestNoticeVersionedDataPacket>(false, null, newsReq, noticeReq);
+            ResCompanyNewsVersionedDataPacket res = f.Received.OfType<ResCompanyNewsVersionedDataPacket>().Single();
 
             List<OneInfoMineOrgDataRec> news = res.Data[Bank][InfoMineOrg.CompanyNews];
             Assert.Equal(rows.Take(3).Select(n => n.Title), news.Select(n => n.Title));
             Assert.Equal(rows[0].Source, news[0].MediaName);
             Assert.Equal(new[] { Bank }, res.Data.Keys);
+            Assert.Equal(f.Data.News.Count(n => n.Type == "notice" && n.Codes.Contains(Bank)), notices.Data[Bank][InfoMineOrg.LatestNotice].Count);
         }
 
         [Fact]
