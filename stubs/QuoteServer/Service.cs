@@ -49,6 +49,8 @@ namespace QuoteServer
                     HandleRealTime(session, request, (FuncTypeRealTime)request.Function, br);
                 else if (request.Family == DataPacket.FamilyInfoOrg && request.Function >= (int)FuncTypeInfoOrg.CompanyNews_Version && request.Function <= (int)FuncTypeInfoOrg.ImportantTrade_Version)
                     InfoOrg(session, request, (FuncTypeInfoOrg)request.Function, br);
+                else if (request.Family == DataPacket.FamilyInfoOrg && request.Function >= (int)FuncTypeInfoOrg.News24H && request.Function <= (int)FuncTypeInfoOrg.ResearchReport)
+                    InfoOrgList(session, request, (FuncTypeInfoOrg)request.Function, br);
             }
             catch (EndOfStreamException)
             {

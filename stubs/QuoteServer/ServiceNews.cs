@@ -1,6 +1,7 @@
 // Stand-in for the product's quote server (see Service.cs): the info lists (news, notices, research reports, events,
 // trade notes) that the client asks for with the versioned InfoOrg requests (ReqVersionedInfoDataPacket and its
-// kinds, FuncTypeInfoOrg 19..26), computed from the made-up table quote/news.csv.
+// kinds, FuncTypeInfoOrg 19..26) and the home page's rolling lists (24H, important news, flash, research reports:
+// FuncTypeInfoOrg 4..7), computed from the made-up table quote/news.csv.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -110,7 +111,7 @@ namespace QuoteServer
                 NewsItem item = f.Value;
                 bw.Write(f.Key);
                 bw.Write(item.Id);
-                WriteUtf8(bw, item.Type.Substring(0, 1).ToUpperInvariant() + item.Date + item.Id.ToString("000000"));
+                WriteUtf8(bw, InfoCodeOf(item));
                 WriteUtf8(bw, item.Title);
                 bw.Write(item.Date);
                 bw.Write(item.Time);
@@ -125,6 +126,63 @@ namespace QuoteServer
                     WriteUtf8(bw, item.Source);
             }
             session.Send(new Frame { Family = DataPacket.FamilyInfoOrg, Function = (int)func, MsgId = request.MsgId, Body = bw.ToArray() });
+        }
+
+        /// <summary>
+        /// The home page's rolling lists. ReqNews24HOrgDataPacket (and its ImportantNews/NewsFlash kinds): byte request
+        /// id, UInt16 max count, Int32 date and Int32 time of the newest item the client holds (0: none). Answer
+        /// (ResNews24HOrgDataPacket): UInt16 count, per item Int16+UTF-8 info code, title, Int32 date, Int32 time,
+        /// Int16+UTF-8 source; the items after the given moment, newest first. 24H lists all news, important news the
+        /// market-wide items, the flash the company items.
+        /// ReqResearchReportOrgDataPacket: byte request id, UInt16 count, Int32 start date, Int32 start time. Answer
+        /// (ResResearchReportOrgDataPacket): UInt16 count, per report Int16+UTF-8 info code, security code, security
+        /// name, Int32 client code, byte rating, Int16+UTF-8 institution, Int32 date, Int32 time.
+        /// </summary>
+        private void InfoOrgList(Session session, Frame request, FuncTypeInfoOrg func, BinaryReader br)
+        {
+            br.ReadByte();
+            int max = br.ReadUInt16();
+            long after = br.ReadInt32() * 1000000L + br.ReadInt32();
+            bool reports = func == FuncTypeInfoOrg.ResearchReport;
+            List<NewsItem> found = market.Data.News
+                .Where(n => reports ? n.Type == "research" : n.Type == "news" && (func == FuncTypeInfoOrg.News24H || (func == FuncTypeInfoOrg.ImportantNews) == (n.Codes.Count == 0)))
+                .Where(n => n.Date * 1000000L + n.Time > after)
+                .OrderByDescending(n => n.Date).ThenByDescending(n => n.Time).ThenByDescending(n => n.Id).ToList();
+            if (max > 0 && found.Count > max)
+                found = found.Take(max).ToList();
+
+            BodyWriter bw = new BodyWriter();
+            bw.Write((ushort)found.Count);
+            foreach (NewsItem item in found)
+            {
+                WriteUtf8(bw, InfoCodeOf(item));
+                if (reports)
+                {
+                    Security s;
+                    market.Data.ByCode.TryGetValue(item.Codes.Count > 0 ? item.Codes[0] : 0, out s);
+                    WriteUtf8(bw, s == null ? "" : s.EmCode);
+                    WriteUtf8(bw, s == null ? "" : s.Name);
+                    bw.Write(s == null ? 0 : s.Code);
+                    bw.Write((byte)RatingOf(item));
+                    WriteUtf8(bw, item.Source);
+                    bw.Write(item.Date);
+                    bw.Write(item.Time);
+                }
+                else
+                {
+                    WriteUtf8(bw, item.Title);
+                    bw.Write(item.Date);
+                    bw.Write(item.Time);
+                    WriteUtf8(bw, item.Source);
+                }
+            }
+            session.Send(new Frame { Family = DataPacket.FamilyInfoOrg, Function = (int)func, MsgId = request.MsgId, Body = bw.ToArray() });
+        }
+
+        /// <summary>The info code of a row (the last part of its page address).</summary>
+        private static string InfoCodeOf(NewsItem item)
+        {
+            return item.Type.Substring(0, 1).ToUpperInvariant() + item.Date + item.Id.ToString("000000");
         }
 
         private static bool IsIndustry(FuncTypeInfoOrg func)
