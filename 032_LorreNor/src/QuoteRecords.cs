@@ -20,9 +20,9 @@ namespace LorreNor
     }
 
     /// <summary>
-    /// 机构资讯一条
+    /// 机构资讯一条（排序：新的在前）
     /// </summary>
-    public class OneInfoMineOrgDataRec
+    public class OneInfoMineOrgDataRec : IComparable<OneInfoMineOrgDataRec>
     {
         public int Code;
         public InfoMineOrg InfoType;
@@ -35,6 +35,14 @@ namespace LorreNor
         public byte Star;
         public EmratingValue EmratingValue;
         public bool IsTop;
+
+        public int CompareTo(OneInfoMineOrgDataRec other)
+        {
+            if (other == null)
+                return -1;
+            int c = other.PublishDate.CompareTo(PublishDate);
+            return c != 0 ? c : other.PublishTime.CompareTo(PublishTime);
+        }
     }
 
     /// <summary>

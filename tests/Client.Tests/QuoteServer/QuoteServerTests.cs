@@ -290,6 +290,10 @@ namespace Client.Tests.QuoteServer
             List<OneInfoMineOrgDataRec> news = res.Data[Bank][InfoMineOrg.CompanyNews];
             Assert.Equal(rows.Take(3).Select(n => n.Title), news.Select(n => n.Title));
             Assert.Equal(rows[0].Source, news[0].MediaName);
+            // The lists merge kinds and codes and sort with the record's own order: newest first.
+            List<OneInfoMineOrgDataRec> merged = news.AsEnumerable().Reverse().ToList();
+            merged.Sort();
+            Assert.Equal(news, merged);
             Assert.Equal(new[] { Bank }, res.Data.Keys);
             Assert.Equal(f.Data.News.Count(n => n.Type == "notice" && n.Codes.Contains(Bank)), notices.Data[Bank][InfoMineOrg.LatestNotice].Count);
         }
