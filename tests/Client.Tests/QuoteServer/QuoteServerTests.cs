@@ -296,6 +296,12 @@ namespace Client.Tests.QuoteServer
             Assert.Equal(news, merged);
             Assert.Equal(new[] { Bank }, res.Data.Keys);
             Assert.Equal(f.Data.News.Count(n => n.Type == "notice" && n.Codes.Contains(Bank)), notices.Data[Bank][InfoMineOrg.LatestNotice].Count);
+
+            // The home page's 24-hour list: every news item, newest first; asked again with the newest one held, nothing.
+            ResNews24HOrgDataPacket all = f.Ask<ResNews24HOrgDataPacket>(new ReqNews24HOrgDataPacket { MaxCount = 500 });
+            Assert.Equal(f.Data.News.Where(n => n.Type == "news").OrderByDescending(n => n.Date * 1000000L + n.Time).Select(n => n.Title), all.News24HData.Select(n => n.Title));
+            OneNews24HOrgDataRec newest = all.News24HData[0];
+            Assert.Empty(f.Ask<ResNews24HOrgDataPacket>(new ReqNews24HOrgDataPacket { MaxCount = 500, LastDate = newest.PublishDate, LastTime = newest.PublishTime }).News24HData);
         }
 
         [Fact]
