@@ -259,7 +259,15 @@ namespace DalsaVexDataCore
                 }
                 else if (packet is ResNews24HOrgDataPacket)
                 {
-                    _latest[packet.GetType()] = ((ResNews24HOrgDataPacket)packet).News24HData;
+                    // 定时请求只带回比已有最新一条更新的资讯：新的放在已有的前面（同一 InfoCode 只留新的）
+                    List<OneNews24HOrgDataRec> fresh = ((ResNews24HOrgDataPacket)packet).News24HData ?? new List<OneNews24HOrgDataRec>();
+                    object held;
+                    if (_latest.TryGetValue(packet.GetType(), out held) && held is List<OneNews24HOrgDataRec>)
+                    {
+                        fresh = new List<OneNews24HOrgDataRec>(fresh);
+                        fresh.AddRange(((List<OneNews24HOrgDataRec>)held).FindAll(h => !fresh.Exists(n => n.InfoCode == h.InfoCode)));
+                    }
+                    _latest[packet.GetType()] = fresh;
                 }
                 else if (packet is ResNews24DataPacket)
                 {
