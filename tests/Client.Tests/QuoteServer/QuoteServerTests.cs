@@ -278,6 +278,33 @@ namespace Client.Tests.QuoteServer
         }
 
         [Fact]
+        public void NewsList_ACodesNewsNewestFirst_AndABatchSharingOneMsgIdDecodesEachKind()
+        {
+            List<QS.NewsItem> rows = f.Data.News.Where(n => n.Type == "news" && n.Codes.Contains(Bank)).OrderByDescending(n => n.Date * 1000000L + n.Time).ToList();
+            var newsReq = new ReqCompanyNewsVersionedDataPacket { CodeList = new List<int> { Bank }, RecsCount = 3 };
+            // The news lists send their kinds in one batch under the first packet's MsgId.
+            var noticeReq = new ReqLatestNoticeVersionedDataPacket { CodeList = new List<int> { Bank }, RecsCount = 30, MsgId = newsReq.MsgId };
+            ResLatestNoticeVersionedDataPacket notices = f.Ask<ResLatestNoticeVersionedDataPacket>(false, null, newsReq, noticeReq);
+            ResCompanyNewsVersionedDataPacket res = f.Received.OfType<ResCompanyNewsVersionedDataPacket>().Single();
+
+            List<OneInfoMineOrgDataRec> news = res.Data[Bank][InfoMineOrg.CompanyNews];
+            Assert.Equal(rows.Take(3).Select(n => n.Title), news.Select(n => n.Title));
+            Assert.Equal(rows[0].Source, news[0].MediaName);
+            // The lists merge kinds and codes and sort with the record's own order: newest first.
+            List<OneInfoMineOrgDataRec> merged = news.AsEnumerable().Reverse().ToList();
+            merged.Sort();
+            Assert.Equal(news, merged);
+            Assert.Equal(new[] { Bank }, res.Data.Keys);
+            Assert.Equal(f.Data.News.Count(n => n.Type == "notice" && n.Codes.Contains(Bank)), notices.Data[Bank][InfoMineOrg.LatestNotice].Count);
+
+            // The home page's 24-hour list: every news item, newest first; asked again with the newest one held, nothing.
+            ResNews24HOrgDataPacket all = f.Ask<ResNews24HOrgDataPacket>(new ReqNews24HOrgDataPacket { MaxCount = 500 });
+            Assert.Equal(f.Data.News.Where(n => n.Type == "news").OrderByDescending(n => n.Date * 1000000L + n.Time).Select(n => n.Title), all.News24HData.Select(n => n.Title));
+            OneNews24HOrgDataRec newest = all.News24HData[0];
+            Assert.Empty(f.Ask<ResNews24HOrgDataPacket>(new ReqNews24HOrgDataPacket { MaxCount = 500, LastDate = newest.PublishDate, LastTime = newest.PublishTime }).News24HData);
+        }
+
+        [Fact]
         public void RequestsForUnknownCodesAreLeftUnanswered()
         {
             var unknown = new ReqHisKLineOrgDataPacket { Code = 999 };
