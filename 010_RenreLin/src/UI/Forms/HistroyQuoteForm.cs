@@ -245,6 +245,8 @@ namespace RenreLin.UI.Forms
             // importBK is reused if it exists, but it is added to the panel on every call.
             if (importBK == null)
             {
+                // 板块树用的板块服务：插件进程里没有主程序替它登记
+                if (CyriTo.ServiceHelper.GetService<CyriTo.IBlockService>() == null) CyriTo.ServiceHelper.Register<CyriTo.IBlockService>(new TorroVan.Service.BlockService());
                 importBK = new ImportByManualControl();
             }
             List<BlockTreeListCategory> categorys = new List<BlockTreeListCategory>();
