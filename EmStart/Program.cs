@@ -31,6 +31,7 @@ namespace EmStart
             // Excel插件启动("-h <Excel窗口句柄>")：数据进程服务窗口以AppHost.OfficeTargetClient为名，插件经它收发消息
             if (Array.IndexOf(args, "-h") >= 0)
             {
+                User32StandIn.WindowMessages.Enable();
                 SeverCallBack.GetInstance().ServerCallBackFrm.HostName = AppHost.OfficeTargetClient;
                 IntPtr handle = SeverCallBack.GetInstance().ServerCallBackFrm.Handle;
             }

@@ -24,7 +24,15 @@ namespace User32StandIn
         public const int WM_COPYDATA = 0x4A;
 
         /// <summary>Running on mono on Linux, where user32 is missing.</summary>
-        public static readonly bool Active = Type.GetType("Mono.Runtime") != null && Environment.OSVersion.Platform == PlatformID.Unix;
+        private static readonly bool available = Type.GetType("Mono.Runtime") != null && Environment.OSVersion.Platform == PlatformID.Unix;
+
+        /// <summary>
+        /// In use: on mono on Linux, in a process that talks to another one by window messages (the add-in and EmStart
+        /// started by it, see Enable); the desktop program keeps its in-process path.
+        /// </summary>
+        public static bool Active { get; private set; }
+
+        private static readonly List<EventHandler> listings = new List<EventHandler>();
 
         private static readonly string registryDir = Path.Combine(Path.GetTempPath(), "user32standin-" + Environment.UserName);
         private static readonly Dictionary<int, Control> windows = new Dictionary<int, Control>();
@@ -42,7 +50,7 @@ namespace User32StandIn
         /// <summary>Lists the window under its title while it has a handle (title changes follow).</summary>
         public static void Register(Control window)
         {
-            if (!Active)
+            if (!available)
             {
                 return;
             }
@@ -51,7 +59,7 @@ namespace User32StandIn
             {
                 lock (windows)
                 {
-                    if (!window.IsHandleCreated || window.IsDisposed)
+                    if (!Active || !window.IsHandleCreated || window.IsDisposed)
                     {
                         return;
                     }
@@ -63,6 +71,10 @@ namespace User32StandIn
                     File.WriteAllText(EntryFile(handle), Process.GetCurrentProcess().Id + "\n" + ((IPEndPoint)listener.LocalEndpoint).Port + "\n" + window.Text);
                 }
             };
+            lock (listings)
+            {
+                listings.Add(update);
+            }
             window.HandleCreated += update;
             window.TextChanged += update;
             window.HandleDestroyed += delegate
@@ -80,6 +92,25 @@ namespace User32StandIn
             if (window.IsHandleCreated)
             {
                 update(window, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Puts the stand-in in use for this process (the add-in's sign-in, EmStart "-h"); the windows made before are listed now.</summary>
+        public static void Enable()
+        {
+            if (!available || Active)
+            {
+                return;
+            }
+            Active = true;
+            EventHandler[] all;
+            lock (listings)
+            {
+                all = listings.ToArray();
+            }
+            foreach (EventHandler update in all)
+            {
+                update(null, EventArgs.Empty);
             }
         }
 
@@ -188,7 +219,7 @@ namespace User32StandIn
                 // Exited since the listing (Windows takes the names with the listing, so they don't go missing).
                 return string.Empty;
             }
-            if (!Active || !name.StartsWith("mono", StringComparison.Ordinal))
+            if (!available || !name.StartsWith("mono", StringComparison.Ordinal))
             {
                 return name;
             }

@@ -80,6 +80,7 @@ namespace GalraNix.Manager
 
                 ExcelContext = new SynchronizationContext();
                 // The add-in's message windows (ClientCallBack) are made on Excel's thread, which pumps their messages.
+                User32StandIn.WindowMessages.Enable();
                 ExcelGlobal.SendActionBackToExcel(delegate { Singleton<AppGlobal>.Instance.DraviNixStart(); });
 
                 // When the launcher is not running it gets started first; otherwise only polling
