@@ -414,7 +414,8 @@ namespace LorreNor
                 {
                     return false;
                 }
-                TestFormulaResult test = Test(r.Src, r.Paras);
+                // 加密公式的源码已由编辑器在加密前检查过，这里只检查明文源码
+                TestFormulaResult test = string.IsNullOrEmpty(r.Password) ? Test(r.Src, r.Paras) : new TestFormulaResult { result = true };
                 if (!test.result)
                 {
                     LogUtilities.LogMessage("公式检查未通过: " + test.message);

@@ -1,5 +1,12 @@
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using DalsaVexDataCore;
+using DalsaVexDataIO;
+using LorreNor;
+using ScintillaNET;
 using SolveZa.FormulaUI;
 using Xunit;
 
@@ -30,6 +37,51 @@ namespace Client.Tests.SolveZa
                 TreeView user = (TreeView)list.Controls.Find("tvUserFormulas", true).Single();
                 Assert.DoesNotContain(user.Nodes.Cast<TreeNode>().SelectMany(t => t.Nodes.Cast<TreeNode>()).SelectMany(s => s.Nodes.Cast<TreeNode>()), n => (string)n.Tag == "MA");
             }
+        }
+
+        [Fact]
+        public void PasswordFormulaStaysProtectedThroughExportAndImport()
+        {
+            // The editor saves a protected user formula (password and source encrypted).
+            using (FrmFormulaEditor editor = new FrmFormulaEditor())
+            {
+                editor.SetScintilla(new Scintilla { Text = "X:MA(CLOSE,3);" });
+                editor.SetFormulaType(DataCenterCore.CreateInstance().FormulaDict.FormulaTypes.Single(t => t.Id == 1));
+                Field<TextBox>(editor, "txtFormulaName").Text = "PWD1";
+                Field<CheckBox>(editor, "cbSecrect").Checked = true;
+                Field<TextBox>(editor, "txtPassword").Text = "abc";
+                Field<ComboBox>(editor, "cbbCategory").SelectedIndex = 0;
+                typeof(FrmFormulaEditor).GetMethod("btnOk_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { null, null });
+                Assert.Equal(DialogResult.OK, editor.DialogResult);
+            }
+            Formula saved = new Formula();
+            Assert.True(DllImportHelper.GetDbFormulaByName(1, "PWD1", ref saved));
+            string file = Path.Combine(TestFiles.NewDir(), "PWD1.fml");
+            Assert.True(DllImportHelper.ExportFormula(ref saved, file, string.Empty));
+            Assert.DoesNotContain("MA(CLOSE", File.ReadAllText(file));
+            Assert.True(DllImportHelper.DeleteFormulaFromDB(saved.fid));
+            string err = string.Empty;
+            Assert.True(DllImportHelper.ImportFormula(file, ref err));
+
+            Formula imported = new Formula();
+            Assert.True(DllImportHelper.GetDbFormulaByName(1, "PWD1", ref imported));
+            FrmCheckPassword check = new FrmCheckPassword { SecretText = Marshal.PtrToStringAnsi(imported.password) };
+            Assert.False(check.CheckPassword("abd"));
+            Assert.True(check.CheckPassword("abc"));
+            using (FrmFormulaEditor editor = new FrmFormulaEditor())
+            {
+                Scintilla source = new Scintilla();
+                editor.SetScintilla(source);
+                editor.SetFormulaType(DataCenterCore.CreateInstance().FormulaDict.FormulaTypes.Single(t => t.Id == 1));
+                editor.SetFormula(imported);
+                Assert.Equal("X:MA(CLOSE,3);", source.Text);
+            }
+            DllImportHelper.DeleteFormulaFromDB(imported.fid);
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
         }
     }
 }
