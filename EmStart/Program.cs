@@ -27,7 +27,9 @@ namespace EmStart
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Start(AppDomain.CurrentDomain.BaseDirectory);
+            // 安装时EmStart在<程序根目录>\bin下(插件以<根>\bin\EmStart.exe -h启动)，根目录为bin的上级，与插件共用<根>\data、<根>\config
+            DirectoryInfo exeDir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            Start(exeDir.Name.Equals("bin", StringComparison.OrdinalIgnoreCase) ? exeDir.Parent.FullName : exeDir.FullName);
             // Excel插件启动("-h <Excel窗口句柄>")：数据进程服务窗口以AppHost.OfficeTargetClient为名，插件经它收发消息
             if (Array.IndexOf(args, "-h") >= 0)
             {
