@@ -24,7 +24,8 @@ namespace Client.Tests.SolveZa
             line.Pointers = new List<PointerParameter> { new PointerParameter(20240102, 0, 5.12f), new PointerParameter(20240110, 0, 5.33f) };
             DrawToolCfg.SetLineShapes(code, KLineCycle.CycleDay, new List<LineShape> { line });
 
-            string file = Path.Combine(PathUtilities.UserPath, "Kline", "DrawToolCfg.xml");
+            // the file of the user the drawings were first loaded for (DrawToolCfg keeps its path from then on)
+            string file = (string)typeof(DrawToolCfg).GetField("FilePath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
             Assert.Contains("990419", File.ReadAllText(file));
             List<LineShape> shapes;
             Assert.True(DrawToolCfg.TryGetLineShapes(code, KLineCycle.CycleDay, out shapes));
