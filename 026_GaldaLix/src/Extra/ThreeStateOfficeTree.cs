@@ -17,6 +17,8 @@ namespace GaldaLix.ComponentUI.UserControls
 
         public ThreeStateOfficeTree()
         {
+            // 默认显示勾选框（设计器只在不显示时写 IsShowCheckBox1 = false）
+            CheckBoxes = true;
         }
 
         public ThreeStateOfficeTree(bool isShowCheckBox)
@@ -29,6 +31,7 @@ namespace GaldaLix.ComponentUI.UserControls
         /// <summary>
         /// 是否显示勾选框
         /// </summary>
+        [System.ComponentModel.DefaultValue(true)]
         public bool IsShowCheckBox1
         {
             get { return CheckBoxes; }
