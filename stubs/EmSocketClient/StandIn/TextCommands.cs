@@ -13,6 +13,7 @@
 //   $-fun / $name=T1,T2 / $secucode=c1,c2 / k=v,...   one table per name, rows of those security codes.
 //     $secucode=ALLS|ALLF|ALLB means all securities; lines carrying TableName= belong one to each name, in
 //     order: the table of that name is filtered by the line's k=v and answered under that TableName.
+//   $-rpt / $name=FinancialBatchReport / ...          statement items by security and report date: see FinancialReports.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -87,6 +88,8 @@ namespace EmSocketClient.StandIn
         public static List<DataTable> AnswerIndicators(string command)
         {
             string[] lines = command.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            if (lines.Length > 0 && lines[0].Trim().Equals("$-rpt", StringComparison.OrdinalIgnoreCase))
+                return FinancialReports.Answer(lines);
             if (lines.Length == 0 || !lines[0].Trim().Equals("$-fun", StringComparison.OrdinalIgnoreCase))
                 throw new StandInException(EmErrorType.TcpRequestIllegal, "不支持的指标命令: " + (lines.Length == 0 ? "" : lines[0]));
             string[] names = new string[0], codes = null;

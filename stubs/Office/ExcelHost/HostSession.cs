@@ -117,6 +117,9 @@ namespace ExcelHost
                     // the VBA add-in's special-topic function: the add-in's COM object fills the topic's table below the cell
                     return CallAddInObject("QuerySpecialTopic", caller, Array.ConvertAll(args, Scalar));
             }
+            if (IxtaLio.EmFinancialFunction.Has(name))
+                // the VBA add-in's statement functions (=EM_S_BALANCESTATEMENT(code,item,date,type) ...): the add-in's EM function engine
+                return IxtaLio.EmFinancialFunction.Evaluate(name, Array.ConvertAll(args, a => a is Range ? ((Range)a).get_Value(Type.Missing) : a)) ?? (object)-2146826246;
             if (udfs != null && udfs.Has(name)) return udfs.Call(name, args);
             return ApplicationClass.UnknownFunction;
         }
