@@ -3,7 +3,8 @@
 // downloads into data\sdata, computed from the stand-in's tables and globaldata/*.csv:
 //   newest.txt                                version (a checksum of the source files)
 //   NecessaryData/BLK_BLOCKTREE               block tree, one "id$name$parent$order$$category$0$source}" per block
-//   StockBlockDataCombine/BlockDetailTotal    members "id}code$name}...~" of the blocks with source 1,
+//   StockBlockDataCombine/BlockDetailTotal    members "id}code$name$quote code$type code}...~" of the blocks with source 1
+//                                             (quote code as below, 0 if none; type code: the first KeySprite type holding it, 0 if none),
 //   StockBlockDataCombine/BlockDetailTotalIndex  "id$start$length}" per block (character positions)
 //   StockBlockData/<id>                       members of the blocks with source 0
 //   KeySprite/type                            "category$typecode|count,...}"
@@ -106,13 +107,18 @@ namespace EmSocketClient.StandIn
             DataTable blocks = StubData.ReadCsv(StubData.PathOf("globaldata", "blocks.csv"), "blocks");
             StringBuilder tree = new StringBuilder(), total = new StringBuilder(), index = new StringBuilder();
             int order = 0;
+            // 成分记录 "代码$名称$发行代码$类型}" (TorroVan Utility.SplitBlockElement): 发行代码 = 行情代码, 类型 = 证券助手收录它的类型
+            Dictionary<string, string> quoteCodes = QuoteCodes(), types = new Dictionary<string, string>();
+            foreach (DataRow type in StubData.ReadCsv(StubData.PathOf("globaldata", "keysprite.csv"), "keysprite").Rows)
+                foreach (string[] s in Members(Field(type, "TABLE"), Field(type, "FILTER")).Where(s => !types.ContainsKey(s[0])))
+                    types[s[0]] = Field(type, "TYPECODE");
             foreach (DataRow block in blocks.Rows)
             {
                 string id = Field(block, "BLOCKID"), source = Field(block, "SOURCE");
                 tree.AppendFormat("{0}${1}${2}${3}$${4}$0${5}}}", id, Field(block, "NAME"), Field(block, "PARENTID"), ++order, Field(block, "CATEGORY"), source);
                 if (Field(block, "TABLE").Length == 0)
                     continue;
-                string members = string.Concat(Members(Field(block, "TABLE"), Field(block, "FILTER")).Select(m => m[0] + "$" + m[1] + "}"));
+                string members = string.Concat(Members(Field(block, "TABLE"), Field(block, "FILTER")).Select(m => m[0] + "$" + m[1] + "$" + (quoteCodes.ContainsKey(m[0]) ? quoteCodes[m[0]] : "0") + "$" + (types.ContainsKey(m[0]) ? types[m[0]] : "0") + "}"));
                 if (source == "0")
                 {
                     Add(zip, "StockBlockData/" + id, members);
@@ -134,8 +140,7 @@ namespace EmSocketClient.StandIn
                 .ToDictionary(r => Field(r, "CODE"), r => Field(r, "SPELL"));
             List<KeyValuePair<string, List<string>>> categories = new List<KeyValuePair<string, List<string>>>();
             StringBuilder urls = new StringBuilder();
-            Dictionary<string, string> quoteCodes = StubData.ReadCsv(StubData.PathOf("quote", "securities.csv"), "securities").Rows.Cast<DataRow>()
-                .ToDictionary(r => Field(r, "emCode"), r => Field(r, "code"));
+            Dictionary<string, string> quoteCodes = QuoteCodes();
             foreach (DataRow type in types.Rows)
             {
                 string category = Field(type, "CATEGORY"), code = Field(type, "TYPECODE");
@@ -158,6 +163,13 @@ namespace EmSocketClient.StandIn
             }
             Add(zip, "KeySprite/type", string.Concat(categories.Select(c => c.Key + "$" + string.Join(",", c.Value) + "}")));
             Add(zip, "KeySprite/Url", urls.ToString());
+        }
+
+        /// <summary>emCode -> the quote server's integer code (quote/securities.csv).</summary>
+        private static Dictionary<string, string> QuoteCodes()
+        {
+            return StubData.ReadCsv(StubData.PathOf("quote", "securities.csv"), "securities").Rows.Cast<DataRow>()
+                .ToDictionary(r => Field(r, "emCode"), r => Field(r, "code"));
         }
 
         /// <summary>Code, name and third column of the rows of table matching filter.</summary>

@@ -13,6 +13,10 @@
 //   $-fun / $name=T1,T2 / $secucode=c1,c2 / k=v,...   one table per name, rows of those security codes.
 //     $secucode=ALLS|ALLF|ALLB means all securities; lines carrying TableName= belong one to each name, in
 //     order: the table of that name is filtered by the line's k=v and answered under that TableName.
+//   $-quote / $name=I1,I2 / $secucode=c1,c2 / TableName=I1,TradeDate=a~b,...   history quotes: per name the
+//     catalogue's indicator (globaldata/NecessaryData/MOD_INDICATOR_N, INDICATORCODE): rows (code, date, value) of
+//     its DATASOURCEENGNAME table (first column the code, first date column the date) and FIELDNAME, dates a..b;
+//     AdjustFlag changes nothing (the made-up quotes have no adjusted prices).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -22,6 +26,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using LanraVel;
+using Newtonsoft.Json.Linq;
 using ZenraBex;
 
 namespace EmSocketClient.StandIn
@@ -87,7 +92,8 @@ namespace EmSocketClient.StandIn
         public static List<DataTable> AnswerIndicators(string command)
         {
             string[] lines = command.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
-            if (lines.Length == 0 || !lines[0].Trim().Equals("$-fun", StringComparison.OrdinalIgnoreCase))
+            bool quote = lines.Length > 0 && lines[0].Trim().Equals("$-quote", StringComparison.OrdinalIgnoreCase);
+            if (lines.Length == 0 || !quote && !lines[0].Trim().Equals("$-fun", StringComparison.OrdinalIgnoreCase))
                 throw new StandInException(EmErrorType.TcpRequestIllegal, "不支持的指标命令: " + (lines.Length == 0 ? "" : lines[0]));
             string[] names = new string[0], codes = null;
             Dictionary<string, string> pairs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
@@ -123,11 +129,16 @@ namespace EmSocketClient.StandIn
             List<DataTable> result = new List<DataTable>();
             for (int i = 0; i < names.Length; i++)
             {
-                DataTable table = StubData.LoadTable(names[i]);
                 Dictionary<string, string> args = new Dictionary<string, string>(pairs, StringComparer.OrdinalIgnoreCase);
                 if (perTable.Count > 0)
                     foreach (KeyValuePair<string, string> a in perTable[i])
                         args[a.Key] = a.Value;
+                if (quote)
+                {
+                    result.Add(QuoteRows(names[i], codes, args));
+                    continue;
+                }
+                DataTable table = StubData.LoadTable(names[i]);
                 List<Expression> filters = Filters(table, args);
                 if (codes != null && table.Columns.Contains("SECUCODE"))
                     filters.Add(Expression.In("SECUCODE", codes));
@@ -138,6 +149,30 @@ namespace EmSocketClient.StandIn
                 result.Add(rows);
             }
             return result;
+        }
+
+        /// <summary>"$-quote" table of one catalogue indicator: (code, date, value) rows of its source table, answered under TableName.</summary>
+        private static DataTable QuoteRows(string indicator, string[] codes, Dictionary<string, string> args)
+        {
+            JToken ind = JObject.Parse(File.ReadAllText(StubData.PathOf("globaldata", "NecessaryData", "MOD_INDICATOR_N")))["MOD_INDICATOR_N"]
+                .FirstOrDefault(r => string.Equals((string)r["INDICATORCODE"], indicator, StringComparison.OrdinalIgnoreCase));
+            if (ind == null)
+                throw new StandInException(EmErrorType.ENT_CONDITION_ERROR, "指标不存在: " + indicator);
+            DataTable table = StubData.LoadTable((string)ind["DATASOURCEENGNAME"]);
+            string code = table.Columns[0].ColumnName, date = table.Columns.Cast<DataColumn>().First(c => c.DataType == typeof(DateTime)).ColumnName;
+            List<Expression> filters = new List<Expression>();
+            if (codes != null)
+                filters.Add(Expression.In(code, codes));
+            string range;
+            if (args.TryGetValue("TradeDate", out range))
+            {
+                filters.Add(Expression.Ge(date, range.Split('~')[0]));
+                filters.Add(Expression.Le(date, range.Split('~').Last()));
+            }
+            int total;
+            DataTable rows = TableQuery.Run(table, new[] { code, date, TableQuery.Column(table, (string)ind["FIELDNAME"]).ColumnName }, filters, null, 0, 0, out total);
+            rows.TableName = args.ContainsKey("TableName") ? args["TableName"] : indicator;
+            return rows;
         }
 
         /// <summary>verb, name, columns and the k=v arguments of one command.</summary>

@@ -81,7 +81,7 @@ namespace Client.Tests.DraviNix
             Assert.StartsWith("0.U$我的自选股$-100.U$", trees[2]);
 
             // 成分来源1取自存储，0(资金板块)取自StockBlockData下的文件
-            Assert.Equal("9}016003$306001}016003}000902.SZ$范例电子}688901.SH$拟态芯片}~306001}600901.SH$示例银行}600902.SH$样本钢铁}000901.SZ$模拟地产}",
+            Assert.Equal("9}016003$306001}016003}000902.SZ$范例电子$106$1}688901.SH$拟态芯片$110$3}~306001}600901.SH$示例银行$101$1}600902.SH$样本钢铁$102$1}000901.SZ$模拟地产$105$1}",
                 host.Request("FILTERBLOCK", "9}016003$306001").RequestString);
 
             host.ClearPushed();
@@ -164,7 +164,7 @@ namespace Client.Tests.DraviNix
             Assert.Equal("4?False", host.Request("ADDELEMENT2USERELEMENT", "4?0.U?999999").RequestString);
             Assert.Equal("600901.SH$示例银行}600903.SH$演示航空}", File.ReadAllText(UserFile("CustomBlock", "0.U")));
 
-            Assert.Equal("5?600901.SH}600901.SH$示例银行}", host.Request("FINDFIRSTBLOCKELEMENTS", "5?016002,016001?600901.SH").RequestString);
+            Assert.Equal("5?600901.SH}600901.SH$示例银行$101$1}", host.Request("FINDFIRSTBLOCKELEMENTS", "5?016002,016001?600901.SH").RequestString);
             Assert.Equal("6?016}016001$银行}016002$钢铁}016003$电子}016004$医药生物}~", host.Request("FINDBLOCKIDANDNAMEBYBLOCKID", "6?016$6").RequestString);
 
             Assert.Equal("7}True", host.Request("SORTBLOCKELEMENTS", "7?0.U?600903.SH$600901.SH").RequestString);
@@ -186,7 +186,7 @@ namespace Client.Tests.DraviNix
 
             host.Send("UPDATESTOCKINFO", "600902.SH~新钢铁}");
             host.Send("UPDATESTOCKINFO2", "600902.SH~新钢铁$XGT}");
-            Assert.Equal("1}016002}016002}600902.SH$新钢铁}", host.Request("FILTERBLOCK", "1}016002").RequestString);
+            Assert.Equal("1}016002}016002}600902.SH$新钢铁$102$1}", host.Request("FILTERBLOCK", "1}016002").RequestString);
             Assert.Equal("新钢铁", JSONHelper.DeserializeObject<SearchSecuInfoFromSecuCodeEventArgs>(host.Request("FILTERONESECUSYNC", "600902.SH").RequestString).SecurityInfo.Chinese);
             Assert.Equal(new[] { "600902.SH$新钢铁$102$1" }, JSONHelper.DeserializeObject<MatchSecuAsstReceiveEventArgs>(host.Request("MATCHSECUASST", "XGT`").RequestString).MatchedLstSecuAsstData);
         }
@@ -202,7 +202,7 @@ namespace Client.Tests.DraviNix
                 host.ClearPushed();
                 host.Send("RELOADKEYSPIRITANDBLOCK", "");
                 Assert.NotNull(host.WaitPushed("RELOADBLOCKSUCCESS"));
-                Assert.Equal("2}016001}016001}600901.SH$示例银行}", host.Request("FILTERBLOCK", "2}016001").RequestString);
+                Assert.Equal("2}016001}016001}600901.SH$示例银行$101$1}", host.Request("FILTERBLOCK", "2}016001").RequestString);
             }
             finally
             {
@@ -236,7 +236,7 @@ namespace Client.Tests.DraviNix
 
             // 全局数据服务的心跳(10秒)发现新版本并推送，数据进程下载、替换文件后重新加载板块
             Assert.NotNull(host.WaitPushed("RELOADBLOCKSUCCESS", 60000));
-            Assert.Equal("3}016005}016005}000901.SZ$模拟地产}", host.Request("FILTERBLOCK", "3}016005").RequestString);
+            Assert.Equal("3}016005}016005}000901.SZ$模拟地产$105$1}", host.Request("FILTERBLOCK", "3}016005").RequestString);
             Assert.Equal(new WebClient().DownloadString(PublicPath.Instance.UriVer), File.ReadAllText(host.Sdata("packVersion722.txt")).Trim());
         }
 
