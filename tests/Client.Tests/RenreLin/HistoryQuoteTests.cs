@@ -1,0 +1,85 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Client.Tests.DraviNix;
+using Client.Tests.TorroVan;
+using GalraNix.Globals;
+using GalraNix.Manager;
+using RenreLin.UI.Forms;
+using RenreLin.UI.UserControls;
+using RenreLin.Utils;
+using global::TorroVan.BlockDetails;
+using global::TorroVan.BlockTreeList;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+using ApplicationClass = Microsoft.Office.Interop.Excel.ApplicationClass;
+
+namespace Client.Tests.RenreLin
+{
+    /// <summary>
+    /// History quotes to the sheet (ribbon 历史行情, HistroyQuoteForm) after sign-in: a stock from the block tree, the
+    /// indicators of its type (config/Office/Schema/QuoteInd.xml over the catalogue), a date range, then a new sheet
+    /// with the quotes the data stand-in serves for the $-quote request.
+    /// </summary>
+    [Collection("DraviNix")]
+    public class HistoryQuoteTests
+    {
+        private readonly HostFixture host;
+
+        public HistoryQuoteTests(HostFixture host)
+        {
+            this.host = host;
+        }
+
+        [Fact]
+        public void Job1_quotes_of_the_chosen_stock_go_to_a_new_sheet()
+        {
+            Client.Tests.GalraNix.OfficeAddinApp.Use();
+            BlockHost.Ready(host);
+            BlockHost.OnWindowThread();
+            // the add-in's indicator cache over the signed-in program's catalogue
+            CacheManager.Instance.LoadAllCache();
+            using var excel = new Form();
+            var app = new ApplicationClass();
+            app.Hwnd = excel.Handle.ToInt32();
+            ExcelGlobals.Init(app);
+            ExcelGlobal.Init(app);
+            ExcelGlobals.Workbooks.Add(Type.Missing);
+            using var form = new HistroyQuoteForm();
+            form.Show();
+            Dialogs.Pump();
+
+            ImportByManualControl picker = Dialogs.Field<ImportByManualControl>(form, "importBK");
+            BlockTreeList tree = Dialogs.Field<BlockTreeList>(picker, "systellaRia");
+            tree.TreeListItemSelected(tree.treeList, tree.SearchSpecifyTreeListNode("001001")); // 上证A股
+            Assert.True(Dialogs.PumpUntil(() => Dialogs.Field<DevExpress.XtraGrid.Views.Grid.GridView>(picker, "gridView1").RowCount > 0));
+            Dialogs.Call(picker, "btnAddOne_Click", null, EventArgs.Empty); // > 600901.SH
+            Dialogs.Call(form, "btnNext_Click", null, EventArgs.Empty);
+            // the stock's type is ticked: 通用 and 股票 list the quote indicators; none chosen yet
+            Assert.True(Dialogs.Field<CheckBox>(form, "ck_Stock").Checked);
+            DataGridView candidates = Dialogs.Field<DataGridView>(form, "gv_2_Ind");
+            Assert.Equal(new[] { "开盘价", "收盘价", "成交量" }, candidates.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[2].Value));
+            Assert.Equal(new[] { "请选择指标" }, Dialogs.Answer(() => Dialogs.Call(form, "btnNext_Click", null, EventArgs.Empty)));
+            candidates.SelectAll();
+            Dialogs.Call(form, "btn_2_IndSeleted_Click", null, EventArgs.Empty);
+            Dialogs.Call(form, "btnNext_Click", null, EventArgs.Empty);
+            Control_DateRange range = Dialogs.Field<Control_DateRange>(form, "control_DateRange1");
+            range.rbtnCheckedIndex = 3;
+            Dialogs.Field<DateTimePicker>(range, "txt_Date31").Value = new DateTime(2024, 1, 3);
+            Dialogs.Field<DateTimePicker>(range, "txt_Date32").Value = new DateTime(2024, 1, 8);
+            Dialogs.Call(form, "btnNext_Click", null, EventArgs.Empty);
+            // 完成: the progress window only, no failure message
+            Assert.Single(Dialogs.Answer(() => Dialogs.Call(form, "btnFin_Click", null, EventArgs.Empty), progress => true));
+
+            Excel.Worksheet sheet = ExcelGlobals.CurrentWorksheet;
+            Assert.Equal("历史行情", sheet.Name);
+            Func<string, object> cell = a => sheet.get_Range(a, Type.Missing).Value2;
+            Assert.Equal(new object[] { "600901.SH", "示例银行", "开盘价", "收盘价", "成交量" }, new[] { cell("B1"), cell("B2"), cell("B3"), cell("C3"), cell("D3") });
+            // 2024-01-03 … 2024-01-08: four trade days, ascending
+            Assert.Equal(new object[] { 5.16, 5.09, 98400000.0 }, new[] { cell("B4"), cell("C4"), cell("D4") }.Select(Convert.ToDouble).Cast<object>().ToArray());
+            Assert.Equal(new object[] { 5.24, 5.21, 101200000.0 }, new[] { cell("B7"), cell("C7"), cell("D7") }.Select(Convert.ToDouble).Cast<object>().ToArray());
+            Assert.Equal(new DateTime(2024, 1, 8).ToOADate(), Convert.ToDouble(cell("A7")));
+            Assert.Null(cell("B8"));
+        }
+    }
+}
