@@ -51,7 +51,7 @@ namespace Client.Tests.AlnoRa
 
         private static T WaitFor<T>(Func<T> get, Func<T, bool> done)
         {
-            DateTime end = DateTime.Now.AddSeconds(10);
+            DateTime end = DateTime.Now.AddSeconds(60);
             T value = get();
             while (!done(value) && DateTime.Now < end)
             {

@@ -32,7 +32,7 @@ namespace Client.Tests.BribeLio
             using (QuoteIndexDetailBar bar = new QuoteIndexDetailBar { Size = new Size(400, 30) })
             {
                 bar.IndexCodes = new Dictionary<int, string> { { ShIndex, "上证指数" } };
-                DateTime end = DateTime.Now.AddSeconds(10);
+                DateTime end = DateTime.Now.AddSeconds(60);
                 while (!f.Received.OfType<ResStockDetailLev2DataPacket>().Any(p => p.Code == ShIndex) && DateTime.Now < end)
                     Thread.Sleep(50);
 

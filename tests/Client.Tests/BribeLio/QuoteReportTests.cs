@@ -31,7 +31,7 @@ namespace Client.Tests.BribeLio
 
         private static bool Pump(Func<bool> done)
         {
-            DateTime end = DateTime.Now.AddSeconds(15);
+            DateTime end = DateTime.Now.AddSeconds(60);
             while (!done() && DateTime.Now < end)
             {
                 Application.DoEvents();

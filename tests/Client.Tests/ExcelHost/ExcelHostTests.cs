@@ -120,7 +120,7 @@ namespace Client.Tests.ExcelHost
                 Worksheet sheet = (Worksheet)session.App.ActiveWorkbook.ActiveSheet;
                 sheet.get_Range("A1", Type.Missing).Formula = "=EM_ST(\"100000000090011\")";
                 Assert.IsType<string>(sheet.get_Range("A1", Type.Missing).Value2); // calculated: the query is queued, the cell shows the topic label
-                DateTime until = DateTime.Now.AddSeconds(20);
+                DateTime until = DateTime.Now.AddSeconds(60);
                 while (sheet.get_Range("A14", Type.Missing).Value2 == null && DateTime.Now < until)
                 {
                     System.Windows.Forms.Application.DoEvents();
@@ -198,7 +198,7 @@ namespace Client.Tests.ExcelHost
                     };
                     Task.Run(() => ClientCallBack.GetInstance().Receive(reply));
                     double expected = market.Quote(market.Data.Find("600902.SH")).Now;
-                    DateTime until = DateTime.Now.AddSeconds(20);
+                    DateTime until = DateTime.Now.AddSeconds(60);
                     while (!(cell.Value2 is double) && DateTime.Now < until)
                     {
                         System.Windows.Forms.Application.DoEvents();

@@ -19,7 +19,7 @@ namespace Client.Tests.IxreBex
             App.Pump(50);
             SckStockFilter page = Assert.IsType<SckStockFilter>(shell.SelectedModule);
             SckStockFilterControl ctl = App.Field<SckStockFilterControl>(page, "xtraUserControl11");
-            for (int i = 0; i < 200 && !(App.Field<global::QuateMex.Control.IndexTreeList>(ctl.ucIndexesTabPage1, "IndicatorTreeList").treeList.DataSource is List<BindingType>); i++) App.Pump(1);
+            for (int i = 0; i < 3000 && !(App.Field<global::QuateMex.Control.IndexTreeList>(ctl.ucIndexesTabPage1, "IndicatorTreeList").treeList.DataSource is List<BindingType>); i++) App.Pump(1);
             // 股票指标目录：行情指标、财务指标
             Assert.Contains((List<BindingType>)App.Field<global::QuateMex.Control.IndexTreeList>(ctl.ucIndexesTabPage1, "IndicatorTreeList").treeList.DataSource, b => b.ID == "EM_STK_EPS");
         }

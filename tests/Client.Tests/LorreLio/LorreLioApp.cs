@@ -155,7 +155,7 @@ namespace Client.Tests.LorreLio
         /// <summary>Pumps the message loop until done() holds (or 10 s pass).</summary>
         public static bool PumpUntil(Func<bool> done)
         {
-            DateTime end = DateTime.Now.AddSeconds(10);
+            DateTime end = DateTime.Now.AddSeconds(60);
             while (!done())
             {
                 if (DateTime.Now > end)

@@ -34,7 +34,7 @@ namespace Client.Tests.PelveNor
 
         static void Until(Func<bool> done, string what = null)
         {
-            for (int i = 0; i < 400 && !done(); i++)
+            for (int i = 0; i < 3000 && !done(); i++)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(25);

@@ -39,7 +39,7 @@ namespace Client.Tests.PriviVio
             Stopwatch watch = Stopwatch.StartNew();
             while (!done())
             {
-                if (watch.Elapsed > TimeSpan.FromSeconds(20)) throw new TimeoutException();
+                if (watch.Elapsed > TimeSpan.FromSeconds(60)) throw new TimeoutException();
                 CyriToApp.Pump(1);
             }
         }

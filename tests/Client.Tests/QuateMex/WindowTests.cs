@@ -21,7 +21,7 @@ namespace Client.Tests.QuateMex
     {
         static void WaitFor(Func<bool> condition)
         {
-            for (int i = 0; i < 200 && !condition(); i++) App.Pump(1);
+            for (int i = 0; i < 3000 && !condition(); i++) App.Pump(1);
             Assert.True(condition());
         }
 

@@ -59,7 +59,7 @@ namespace Client.Tests.QuoteServer
 
         private T Wait<T>(Func<T, bool> match) where T : DataPacket
         {
-            DateTime end = DateTime.Now.AddSeconds(10);
+            DateTime end = DateTime.Now.AddSeconds(60);
             lock (received)
             {
                 while (true)

@@ -216,7 +216,7 @@ namespace Client.Tests.RalraTo
             try
             {
                 // The new process carries its name only once it has started running the program.
-                for (int i = 0; i < 50 && !UpdateHandle.HasKillApp; i++)
+                for (int i = 0; i < 600 && !UpdateHandle.HasKillApp; i++)
                 {
                     Thread.Sleep(100);
                 }

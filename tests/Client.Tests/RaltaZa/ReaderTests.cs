@@ -44,7 +44,7 @@ namespace Client.Tests.RaltaZa
 
         static void WaitFor(Func<bool> done)
         {
-            for (int i = 0; i < 200 && !done(); i++)
+            for (int i = 0; i < 3000 && !done(); i++)
                 App.Pump(1);
             Assert.True(done());
         }

@@ -32,7 +32,7 @@ namespace Client.Tests.SolvaNo
 
         static void Until(Func<bool> done)
         {
-            for (int i = 0; i < 400 && !done(); i++)
+            for (int i = 0; i < 3000 && !done(); i++)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(25);

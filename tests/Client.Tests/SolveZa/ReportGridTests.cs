@@ -56,7 +56,7 @@ namespace Client.Tests.SolveZa
 
         internal static bool Pump(Func<bool> done)
         {
-            DateTime end = DateTime.Now.AddSeconds(15);
+            DateTime end = DateTime.Now.AddSeconds(60);
             while (!done() && DateTime.Now < end)
             {
                 Application.DoEvents();

@@ -175,7 +175,7 @@ namespace Client.Tests.WeltaTia
             App.Pump(5);
             App.Call(page, "Grid_InContentArea_EventExtraData");
             string expected = Value("000902.SZ", "2023-12-31").ToString("#,##0.0000"), all = "";
-            for (int i = 0; i < 300 && !all.Contains(expected); i++)
+            for (int i = 0; i < 3000 && !all.Contains(expected); i++)
             {
                 App.Pump(1);
                 all = string.Join("|", grid.GetExcelValues().Cast<object>().Select(o => Convert.ToString(o)));

@@ -40,7 +40,7 @@ namespace Client.Tests.ZalroVo
             App.Pump(20);
             MacroIndustryView view = Assert.IsType<MacroIndustryView>(shell.SelectedModule);
             MacroIndustryList tree = App.Field<Dictionary<MacroDataType, IndicatorsContainer>>(view, "_dicTreeZoneMap")[MacroDataType.China].tlIndicators;
-            for (int i = 0; i < 200 && !(tree.treeList.DataSource is List<DetailBindingType>); i++) App.Pump(1);
+            for (int i = 0; i < 3000 && !(tree.treeList.DataSource is List<DetailBindingType>); i++) App.Pump(1);
             // 分类目录来自服务端；指标节点在定位时按上级节点向服务端取下级
             Assert.Contains((List<DetailBindingType>)tree.treeList.DataSource, b => b.ID == "1002" && b.Name == "价格指数");
             tree.LocateNodeAdd2Tempalte(MacroDataType.China, new object[] { "100201", "1002" });

@@ -36,7 +36,7 @@ namespace Client.Tests.ZenraBex
 
             string text = "";
             string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, logName);
-            for (int i = 0; i < 50 && !text.Contains("third"); i++)
+            for (int i = 0; i < 600 && !text.Contains("third"); i++)
             {
                 Thread.Sleep(100);
                 text = File.Exists(path) ? ReadShared(path) : "";

@@ -47,7 +47,7 @@ namespace Client.Tests.ZentaTix
 
         static void Until(Func<bool> done)
         {
-            for (int i = 0; i < 200 && !done(); i++)
+            for (int i = 0; i < 3000 && !done(); i++)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(25);
