@@ -19,6 +19,16 @@ namespace TalvaTix
             {
                 module.Dock = DockStyle.Fill;
                 Controls.Add(module);
+                // 插入Excel：把模块提取的数据（ControlBase.ExcelValues，含表头）写到当前单元格起
+                Button insert = new Button { Text = "插入Excel", Dock = DockStyle.Bottom, Height = 28 };
+                insert.Click += delegate
+                {
+                    object[,] values = module is CyriTo.ControlBase ? ((CyriTo.ControlBase)module).ExcelValues : null;
+                    if (values == null) { MessageBox.Show("请先提取数据", Text); return; }
+                    RenreLin.Utils.ExcelHelper.FillRange(RenreLin.Utils.ExcelHelper.CreateActivateSingleCell(), values, true);
+                    Close();
+                };
+                Controls.Add(insert);
             }
             else
             {
