@@ -15,7 +15,7 @@ namespace GaldaLix.ComponentUI.UserControls
 
         private bool updating;
 
-        public ThreeStateOfficeTree()
+        public ThreeStateOfficeTree() : this(true)
         {
         }
 
