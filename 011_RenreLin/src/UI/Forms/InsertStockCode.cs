@@ -24,6 +24,8 @@ namespace RenreLin.UI.Forms
 
         public InsertStockCode()
         {
+            // 板块树用的板块服务：插件进程里没有主程序替它登记
+            if (CyriTo.ServiceHelper.GetService<CyriTo.IBlockService>() == null) CyriTo.ServiceHelper.Register<CyriTo.IBlockService>(new TorroVan.Service.BlockService());
             InitializeComponent();
             Text = "插入代码";
             SetBlockCategory();
