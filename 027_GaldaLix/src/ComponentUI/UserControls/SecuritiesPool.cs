@@ -343,8 +343,6 @@ namespace GaldaLix.ComponentUI.UserControls
         /// </summary>
         private void ShowMoreSelect()
         {
-            // 板块树用的板块服务：插件进程里没有主程序替它登记
-            if (CyriTo.ServiceHelper.GetService<CyriTo.IBlockService>() == null) CyriTo.ServiceHelper.Register<CyriTo.IBlockService>(new TorroVan.Service.BlockService());
             using (ImportByManual manualForm = new ImportByManual())
             {
                 manualForm.StartPosition = FormStartPosition.CenterScreen;
