@@ -15,10 +15,8 @@ namespace GaldaLix.ComponentUI.UserControls
 
         private bool updating;
 
-        public ThreeStateOfficeTree()
+        public ThreeStateOfficeTree() : this(true)
         {
-            // 默认显示勾选框（设计器只在不显示时写 IsShowCheckBox1 = false）
-            CheckBoxes = true;
         }
 
         public ThreeStateOfficeTree(bool isShowCheckBox)
@@ -31,7 +29,6 @@ namespace GaldaLix.ComponentUI.UserControls
         /// <summary>
         /// 是否显示勾选框
         /// </summary>
-        [System.ComponentModel.DefaultValue(true)]
         public bool IsShowCheckBox1
         {
             get { return CheckBoxes; }
