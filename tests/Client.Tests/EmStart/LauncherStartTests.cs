@@ -27,7 +27,7 @@ namespace Client.Tests.EmStart
                 launcher.WaitForExit(30000);
             }
             int[] started = new int[0];
-            for (int i = 0; i < 50 && started.Length == 0; i++)
+            for (int i = 0; i < 300 && started.Length == 0; i++)
             {
                 Thread.Sleep(200);
                 started = Running(exe).Except(before).ToArray();

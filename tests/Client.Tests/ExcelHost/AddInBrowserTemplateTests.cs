@@ -100,6 +100,11 @@ namespace Client.Tests.ExcelHost
             LoginStatues state = UserManager.UserState;
             UserManager.UserState = LoginStatues.AlreadyLogined;
             HostSession session = Open();
+            // the add-in's program folder is the first program root this test process took: the templates ship there
+            string installed = Path.Combine(global::GalraNix.Globals.AppGlobal.App.AppDir, "Office", "Template", "Excel");
+            Directory.CreateDirectory(installed);
+            foreach (string file in Directory.GetFiles(TestFiles.BinPath(Path.Combine("Office", "Template", "Excel"))))
+                if (Path.GetFullPath(Path.GetDirectoryName(file)) != Path.GetFullPath(installed)) File.Copy(file, Path.Combine(installed, Path.GetFileName(file)), true);
             try
             {
                 session.Click("btnAppTemplate");

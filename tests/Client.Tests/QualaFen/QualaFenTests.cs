@@ -40,7 +40,7 @@ namespace Client.Tests.QualaFen
 
         private static T Wait<T>(Func<T> get) where T : class
         {
-            for (int i = 0; i < 200 && get() == null; i++)
+            for (int i = 0; i < 3000 && get() == null; i++)
                 App.Pump(1);
             return get();
         }

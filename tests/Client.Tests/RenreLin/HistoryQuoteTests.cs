@@ -18,7 +18,7 @@ namespace Client.Tests.RenreLin
 {
     /// <summary>
     /// History quotes to the sheet (ribbon 历史行情, HistroyQuoteForm) after sign-in: a stock from the block tree, the
-    /// indicators of its type (config/Office/Schema/QuoteInd.xml over the catalogue), a date range, then a new sheet
+    /// indicators of its type (Config/Office/Schema/QuoteInd.xml over the catalogue), a date range, then a new sheet
     /// with the quotes the data stand-in serves for the $-quote request.
     /// </summary>
     [Collection("DraviNix")]

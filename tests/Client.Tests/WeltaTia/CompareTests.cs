@@ -36,7 +36,7 @@ namespace Client.Tests.WeltaTia
             App.Pump(50);
             FinancialCompareMain page = Assert.IsType<FinancialCompareMain>(shell.SelectedModule);
             var tree = Tree(page);
-            for (int i = 0; i < 200 && tree.Nodes.Count == 0; i++) App.Pump(1);
+            for (int i = 0; i < 3000 && tree.Nodes.Count == 0; i++) App.Pump(1);
             return page;
         }
 

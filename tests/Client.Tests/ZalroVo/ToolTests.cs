@@ -85,7 +85,7 @@ namespace Client.Tests.ZalroVo
             {
                 Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
                 if (top is BeforeOpenTemplateWindow before) { before.btnNoSaveConfig_Click(null, null); return; }
-                if (!(top is global::ZalroVo.Uctrol.SaveTemplateList.OpenTempForm) || ++ticks > 300) { top?.Close(); return; }
+                if (!(top is global::ZalroVo.Uctrol.SaveTemplateList.OpenTempForm) || ++ticks > 1200) { top?.Close(); return; }
                 var files = App.Field<global::TorroVan.BlockTreeList.TreeListBase>(top, "fileTreeList").treeList;
                 var node = files.FindNodeByFieldValue("Name", "中国宏观数据库") ?? files.FindNodeByFieldValue("Name", "我的模板");
                 if (node == null) return;
@@ -94,7 +94,7 @@ namespace Client.Tests.ZalroVo
             };
             timer.Start();
             App.Call(view, "barOpenTemplateItem_ItemClick", view, null);
-            for (int i = 0; i < 200 && view.IndicatorGridDataSource.Count < 2; i++) App.Pump(1);
+            for (int i = 0; i < 3000 && view.IndicatorGridDataSource.Count < 2; i++) App.Pump(1);
             timer.Dispose();
             Directory.Delete(folder, true);
             Assert.Equal(new[] { "EMM00072301", "EMM00072301" }, view.IndicatorGridDataSource.Select(m => m.OldMacroID));

@@ -79,7 +79,7 @@ namespace RenreLin.UI.Forms
         {
             // Each child of the QuoteInd root is a section named after a security type. Its list
             // goes into dicInd and, except for HKStock, into the matching checkbox's Tag.
-            string secuTypeInds = Path.Combine(GalraNix.Helper.PathHelper.Instance.RootPath, @"config\Office\Schema\QuoteInd.xml");
+            string secuTypeInds = Path.Combine(GalraNix.Helper.PathHelper.Instance.RootPath, @"Config\Office\Schema\QuoteInd.xml");
             if (File.Exists(secuTypeInds))
             {
                 try
