@@ -10,7 +10,8 @@
 //   rpt name=TPAnalysis|TSAnalysis, fun name=CalIndexFun.CalIndex: computed by IndexService.
 //   bond terms, cash flows, accrued interest, net/dirty prices, market hours: computed by BondServer;
 //   bond calculator, holding-period and repo analyses: computed by BondAnalysis.
-//   $-fun / $name=T1,T2 / $secucode=c1,c2 / k=v,...   one table per name, rows of those security codes.
+//   $-fun / $name=T1,T2 / $secucode=c1,c2 / k=v,...   one table per name, rows of those security codes (a code
+//     without market suffix, 600901, stands for the security's code with it, 600901.SH).
 //     $secucode=ALLS|ALLF|ALLB means all securities; lines carrying TableName= belong one to each name, in
 //     order: the table of that name is filtered by the line's k=v and answered under that TableName.
 using System;
@@ -130,7 +131,7 @@ namespace EmSocketClient.StandIn
                         args[a.Key] = a.Value;
                 List<Expression> filters = Filters(table, args);
                 if (codes != null && table.Columns.Contains("SECUCODE"))
-                    filters.Add(Expression.In("SECUCODE", codes));
+                    filters.Add(Expression.In("SECUCODE", WithMarket(table, codes)));
                 int total;
                 DataTable rows = TableQuery.Run(table, null, filters, null, 0, 0, out total);
                 if (perTable.Count > 0)
@@ -138,6 +139,14 @@ namespace EmSocketClient.StandIn
                 result.Add(rows);
             }
             return result;
+        }
+
+        /// <summary>The codes, and for a code without market suffix (600901) the table's codes of that security (600901.SH).</summary>
+        private static string[] WithMarket(DataTable table, string[] codes)
+        {
+            HashSet<string> bare = new HashSet<string>(codes.Where(c => c.IndexOf('.') < 0), StringComparer.OrdinalIgnoreCase);
+            return codes.Concat(table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["SECUCODE"]))
+                .Where(c => c.IndexOf('.') > 0 && bare.Contains(c.Substring(0, c.IndexOf('.'))))).Distinct().ToArray();
         }
 
         /// <summary>verb, name, columns and the k=v arguments of one command.</summary>

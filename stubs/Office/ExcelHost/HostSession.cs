@@ -117,6 +117,9 @@ namespace ExcelHost
                     // the VBA add-in's special-topic function: the add-in's COM object fills the topic's table below the cell
                     return CallAddInObject("QuerySpecialTopic", caller, Array.ConvertAll(args, Scalar));
             }
+            if (name.StartsWith("EM_", StringComparison.OrdinalIgnoreCase) && IxtaLio.EmIndicatorFunction.Has(name))
+                // the VBA add-in's indicator functions (=EM_CLOSE(code,date) ...): the add-in's EM function engine fetches the value
+                return IxtaLio.EmIndicatorFunction.Evaluate(name, Array.ConvertAll(args, Scalar)) ?? (object)-2146826246;
             if (udfs != null && udfs.Has(name)) return udfs.Call(name, args);
             return ApplicationClass.UnknownFunction;
         }

@@ -411,9 +411,15 @@ namespace GaldaLix.ComponentUI.UserControls
             {
                 // This runs on the loading thread, and Invoke needs the tree's window handle, so
                 // it waits here until the handle exists.
+                // Under mono the handle can be recreated while the dialog opens (Invoke then throws): wait again.
+                for (bool added = false; !added; )
+                {
                 do
                 {
+                    if (this.tree.IsDisposed) return;
                 } while (!this.tree.IsHandleCreated);
+                try
+                {
                 tree.Invoke(new MethodInvoker(() =>
                 {
                     this.tree.Nodes.AddRange(this.NodeAll);
@@ -421,6 +427,12 @@ namespace GaldaLix.ComponentUI.UserControls
                     // stays false.
                     isLoadComplete = true;
                 }));
+                added = true;
+                }
+                catch (InvalidOperationException)
+                {
+                }
+                }
             }
             // The loading panel is hidden whether or not any nodes were loaded.
             panel_loading.Invoke(new MethodInvoker(() =>
