@@ -74,7 +74,10 @@ namespace Client.Tests.ExcelHost
                     Find<Button>(search, "btnSearchFuncName").PerformClick();
                     DataGridView grid = Find<DataGridView>(search, "gv_Function");
                     Assert.True(Pump(() => grid.Rows.Count > 0));
-                    Assert.Equal("收盘价", Assert.Single(grid.Rows.Cast<DataGridViewRow>()).Cells[0].Value);
+                    DataGridViewRow close = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[1].Value.ToString().StartsWith("EM_CLOSE("));
+                    Assert.Equal("收盘价", close.Cells[0].Value);
+                    grid.ClearSelection();
+                    close.Selected = true;
                     Find<Button>(search, "button1").PerformClick();
                 }
 
