@@ -1,3 +1,4 @@
+using System.IO;
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -45,6 +46,11 @@ namespace Client.Tests.RenreLin
             ExcelGlobals.Init(app);
             ExcelGlobal.Init(app);
             ExcelGlobals.Workbooks.Add(Type.Missing);
+            // the add-in's program root is the first root this test process took: the indicator lists ship there
+            string schema = Path.Combine(global::GalraNix.Helper.PathHelper.Instance.RootPath, "Config", "Office", "Schema");
+            Directory.CreateDirectory(schema);
+            if (!File.Exists(Path.Combine(schema, "QuoteInd.xml")))
+                File.Copy(TestFiles.BinPath(Path.Combine("Config", "Office", "Schema", "QuoteInd.xml")), Path.Combine(schema, "QuoteInd.xml"));
             using var form = new HistroyQuoteForm();
             form.Show();
             Dialogs.Pump();
