@@ -13,6 +13,7 @@
 //   $-fun / $name=T1,T2 / $secucode=c1,c2 / k=v,...   one table per name, rows of those security codes.
 //     $secucode=ALLS|ALLF|ALLB means all securities; lines carrying TableName= belong one to each name, in
 //     order: the table of that name is filtered by the line's k=v and answered under that TableName.
+//     100000000006711 (PE/PB bands of ClsPEPBBands): computed per line by ValuationBands.
 //   $-quote / $name=I1,I2 / $secucode=c1,c2 / TableName=I1,TradeDate=a~b,...   history quotes: per name the
 //     catalogue's indicator (globaldata/NecessaryData/MOD_INDICATOR_N, INDICATORCODE): rows (code, date, value) of
 //     its DATASOURCEENGNAME table (first column the code, first date column the date) and FIELDNAME, dates a..b;
@@ -136,6 +137,11 @@ namespace EmSocketClient.StandIn
                 if (quote)
                 {
                     result.Add(QuoteRows(names[i], codes, args));
+                    continue;
+                }
+                if (names[i] == ValuationBands.Indicator)
+                {
+                    result.Add(ValuationBands.Answer(args));
                     continue;
                 }
                 DataTable table = StubData.LoadTable(names[i]);
