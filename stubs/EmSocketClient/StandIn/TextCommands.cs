@@ -105,7 +105,7 @@ namespace EmSocketClient.StandIn
                 string rest = line.Substring(line.IndexOf('=') + 1);
                 if (line.StartsWith("name=", StringComparison.OrdinalIgnoreCase))
                     names = rest.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).ToArray();
-                else if (line.StartsWith("secucode=", StringComparison.OrdinalIgnoreCase))
+                else if (line.StartsWith("secucode=", StringComparison.OrdinalIgnoreCase) && line.IndexOf("TableName=", StringComparison.OrdinalIgnoreCase) < 0)
                     codes = rest.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).ToArray();
                 else
                 {
