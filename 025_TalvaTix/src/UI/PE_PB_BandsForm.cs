@@ -68,7 +68,8 @@ namespace TalvaTix
             spSecuPool.HideInsertButton();
             spSecuPool.HideOpenPanelBtn();
 
-            TableLayoutPanel settings = new TableLayoutPanel { Location = new System.Drawing.Point(280, 14), Size = new Size(272, 320), ColumnCount = 2 };
+            TableLayoutPanel settings = new TableLayoutPanel { Location = new System.Drawing.Point(280, 14), Size = new Size(272, 320), ColumnCount = 2, RowCount = 9 };
+            for (int i = 0; i < settings.RowCount; i++) settings.RowStyles.Add(new RowStyle(SizeType.Absolute, 34));
             AddRow(settings, "通道类型", ddlType);
             AddRow(settings, "EPS/BPS取值", ddlYCFS);
             AddRow(settings, "", btnInput);
