@@ -126,13 +126,15 @@ namespace TalvaTix
         private void ImportSecus()
         {
             PE_PBBandsForm_Import.IsUpload = false;
+            int max;
             using (PE_PBBandsForm_Import form = new PE_PBBandsForm_Import())
             {
                 form.ShowDialog(this);
+                max = form.MaxSecuCodeCount;
             }
             if (!PE_PBBandsForm_Import.IsUpload)
                 return;
-            foreach (Security security in PE_PBBandsForm_Import.SecuInfoList.Take(new PE_PBBandsForm_Import().MaxSecuCodeCount))
+            foreach (Security security in PE_PBBandsForm_Import.SecuInfoList.Take(max))
                 spSecuPool.SecurityCallBack(security);
         }
 
