@@ -10,7 +10,8 @@
 //   rpt name=TPAnalysis|TSAnalysis, fun name=CalIndexFun.CalIndex: computed by IndexService.
 //   bond terms, cash flows, accrued interest, net/dirty prices, market hours: computed by BondServer;
 //   bond calculator, holding-period and repo analyses: computed by BondAnalysis.
-//   $-fun / $name=T1,T2 / $secucode=c1,c2 / k=v,...   one table per name, rows of those security codes.
+//   $-fun / $name=T1,T2 / $secucode=c1,c2 / k=v,...   one table per name, rows of those security codes (a code
+//     without market suffix, 600901, stands for the security's code with it, 600901.SH).
 //     $secucode=ALLS|ALLF|ALLB means all securities; lines carrying TableName= belong one to each name, in
 //     order: the table of that name is filtered by the line's k=v and answered under that TableName.
 //     100000000006711 (PE/PB bands of ClsPEPBBands): computed per line by ValuationBands.
@@ -18,6 +19,7 @@
 //     catalogue's indicator (globaldata/NecessaryData/MOD_INDICATOR_N, INDICATORCODE): rows (code, date, value) of
 //     its DATASOURCEENGNAME table (first column the code, first date column the date) and FIELDNAME, dates a..b;
 //     AdjustFlag changes nothing (the made-up quotes have no adjusted prices).
+//   $-rpt / $name=FinancialBatchReport / ...          statement items by security and report date: see FinancialReports.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -93,6 +95,8 @@ namespace EmSocketClient.StandIn
         public static List<DataTable> AnswerIndicators(string command)
         {
             string[] lines = command.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            if (lines.Length > 0 && lines[0].Trim().Equals("$-rpt", StringComparison.OrdinalIgnoreCase))
+                return FinancialReports.Answer(lines);
             bool quote = lines.Length > 0 && lines[0].Trim().Equals("$-quote", StringComparison.OrdinalIgnoreCase);
             if (lines.Length == 0 || !quote && !lines[0].Trim().Equals("$-fun", StringComparison.OrdinalIgnoreCase))
                 throw new StandInException(EmErrorType.TcpRequestIllegal, "不支持的指标命令: " + (lines.Length == 0 ? "" : lines[0]));
@@ -147,7 +151,7 @@ namespace EmSocketClient.StandIn
                 DataTable table = StubData.LoadTable(names[i]);
                 List<Expression> filters = Filters(table, args);
                 if (codes != null && table.Columns.Contains("SECUCODE"))
-                    filters.Add(Expression.In("SECUCODE", codes));
+                    filters.Add(Expression.In("SECUCODE", WithMarket(table, codes)));
                 int total;
                 DataTable rows = TableQuery.Run(table, null, filters, null, 0, 0, out total);
                 if (perTable.Count > 0)
@@ -155,6 +159,14 @@ namespace EmSocketClient.StandIn
                 result.Add(rows);
             }
             return result;
+        }
+
+        /// <summary>The codes, and for a code without market suffix (600901) the table's codes of that security (600901.SH).</summary>
+        private static string[] WithMarket(DataTable table, string[] codes)
+        {
+            HashSet<string> bare = new HashSet<string>(codes.Where(c => c.IndexOf('.') < 0), StringComparer.OrdinalIgnoreCase);
+            return codes.Concat(table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["SECUCODE"]))
+                .Where(c => c.IndexOf('.') > 0 && bare.Contains(c.Substring(0, c.IndexOf('.'))))).Distinct().ToArray();
         }
 
         /// <summary>"$-quote" table of one catalogue indicator: (code, date, value) rows of its source table, answered under TableName.</summary>
