@@ -85,7 +85,6 @@ namespace TalvaTix
             ok.Click += delegate { InsertBands(); };
             cancel.Click += delegate { Close(); };
             Controls.AddRange(new Control[] { secuBox, import, settings, ok, cancel });
-            AcceptButton = ok;
             CancelButton = cancel;
         }
 
