@@ -15,6 +15,8 @@ namespace GaldaLix.ComponentUI.UserControls
 
         public BKImportForm()
         {
+            // 板块树用的板块服务：插件进程里没有主程序替它登记
+            if (CyriTo.ServiceHelper.GetService<CyriTo.IBlockService>() == null) CyriTo.ServiceHelper.Register<CyriTo.IBlockService>(new TorroVan.Service.BlockService());
             importControl = new ImportByManualControl();
             importControl.Dock = DockStyle.Fill;
             importControl.Name = "importControl";

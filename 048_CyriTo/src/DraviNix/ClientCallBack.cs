@@ -231,7 +231,9 @@ namespace DraviNix
                     return null;
                 }
                 // 插件(已与EmStart以窗口消息往来)在Excel界面线程上同步请求时，应答经本线程的同步窗口送到：如Windows的等待那样处理送来的消息
-                if (AppHost.IsOffice && User32StandIn.WindowMessages.Active && System.Windows.Forms.Application.MessageLoop) System.Windows.Forms.Application.DoEvents();
+                // (按窗口所在线程判断：mono在一个模态对话框关闭后Application.MessageLoop即为false，其后的同步请求都要等到超时)
+                ClientCallBackFrm window = ClientCallBack.GetInstance().ClientCallBackFrm;
+                if (AppHost.IsOffice && User32StandIn.WindowMessages.Active && window != null && !window.InvokeRequired) System.Windows.Forms.Application.DoEvents();
                 // 同步窗口直接写Messages时不会唤醒，所以最多等100毫秒再看
                 lock (signal)
                 {
