@@ -557,7 +557,8 @@ namespace DraviNix
                 if (newFiles.ContainsKey(f.Key))
                 {
                     // A file counts as unchanged only if it still exists and its write time is
-                    // identical to the tick.
+                    // identical to the tick. Files that exist only in the new snapshot are never
+                    // reported, so newly added files do not appear.
                     if ((f.Value - newFiles[f.Key]).Ticks == 0)
                     {
                         continue;
@@ -565,8 +566,6 @@ namespace DraviNix
                 }
                 changeFile.Add(f.Key);
             }
-            // 新增的文件(如第一次下载的数据包)也算变化，下载后即重新加载
-            foreach (string name in newFiles.Keys) { if (!oldFiles.ContainsKey(name)) changeFile.Add(name); }
 
             return changeFile;
         }
