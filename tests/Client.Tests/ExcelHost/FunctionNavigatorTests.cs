@@ -73,7 +73,7 @@ namespace Client.Tests.ExcelHost
                     Assert.True(Pump(() => Find<ListView>(search, "lvTip1").Items.Count > 0));
                     Find<Button>(search, "btnSearchFuncName").PerformClick();
                     DataGridView grid = Find<DataGridView>(search, "gv_Function");
-                    Assert.True(Pump(() => grid.Rows.Count > 0));
+                    Assert.True(Pump(() => grid.Rows.Cast<DataGridViewRow>().Any(r => Convert.ToString(r.Cells[1].Value).StartsWith("EM_CLOSE("))));
                     DataGridViewRow close = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[1].Value.ToString().StartsWith("EM_CLOSE("));
                     Assert.Equal("收盘价", close.Cells[0].Value);
                     grid.ClearSelection();
