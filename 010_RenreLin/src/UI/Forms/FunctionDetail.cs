@@ -100,12 +100,6 @@ namespace RenreLin.UI.Forms
                 MessageBox.Show("请先选择单元格和函数");
                 return;
             }
-            // 第一个参数（东财代码）必填
-            if (parameters.Count > 0 && Convert.ToString(parameters[0].DefaultValue).Trim().Length == 0)
-            {
-                MessageBox.Show("请输入东财代码");
-                return;
-            }
             range.Formula = txtExpress.Text;
             this.Close();
         }
