@@ -32,5 +32,27 @@ namespace Client.Tests.GaldaLix
             Assert.IsType<AuthenticateInitializer>(Singleton<InitializerFactory>.Instance.Create(InitializerType.Authenticate));
             Assert.Null(Singleton<InitializerFactory>.Instance.Create(InitializerType.Castle));
         }
+
+        [Fact]
+        public void CommandsAreTakenFromTheAssemblyHoldingRenreLinCommand()
+        {
+            Assert.IsType<global::RenreLin.Command.Common>(global::GaldaLix.Factory.CommandInstance.CommonCommand);
+            Assert.IsType<global::RenreLin.Command.Initialize>(global::GaldaLix.Factory.CommandInstance.InitializeCommand);
+        }
+
+        [Fact]
+        public void ParameterAliasesConvertBetweenValueAndDisplayName()
+        {
+            // the shipped ParameterAliasDisplay.xml (under the add-in's root) has no aliases
+            string target = System.IO.Path.Combine(Singleton<global::GalraNix.Helper.PathHelper>.Instance.RootPath, "data/mdata/ParameterType/ParameterAliasDisplay.xml");
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(target));
+            if (!System.IO.File.Exists(target)) System.IO.File.Copy(TestFiles.BinPath("data/mdata/ParameterType/ParameterAliasDisplay.xml"), target);
+            Assert.Null(global::GaldaLix.OfficeData.ParameterAliasHelper.FindKeyValue("2", "EM_CLOSE"));
+
+            var alias = new global::BrisaTia.Entity.ParameterAlias { TypeCode = "2", FuncName = "EM_CLOSE", Conversion = new System.Collections.Generic.List<ExcelKeyValueType<string, string>> { new ExcelKeyValueType<string, string>("1", "合并报表") } };
+            Assert.Equal("1", global::GaldaLix.OfficeData.ParameterAliasHelper.ConvertAliasToName(alias, "合并报表"));
+            Assert.Equal("合并报表", global::GaldaLix.OfficeData.ParameterAliasHelper.ConvertNameToAlias(alias, "1"));
+            Assert.Equal(string.Empty, global::GaldaLix.OfficeData.ParameterAliasHelper.ConvertNameToAlias(alias, "9"));
+        }
     }
 }
