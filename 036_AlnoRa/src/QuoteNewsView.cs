@@ -13,6 +13,7 @@ namespace AlnoRa
     public class QuoteNewsView : QuoteBaseView
     {
         private readonly CtrlNewsListView _newsListView;
+        private readonly News24HourList _news24HourList;
         private readonly List<InfoMineOrg> _InfoTypes = new List<InfoMineOrg>();
         private string _Title = string.Empty;
 
@@ -21,6 +22,29 @@ namespace AlnoRa
             _newsListView = new CtrlNewsListView();
             _newsListView.Dock = DockStyle.Fill;
             this.Controls.Add(_newsListView);
+            _news24HourList = new News24HourList();
+            _news24HourList.Dock = DockStyle.Fill;
+            this.Controls.Add(_news24HourList);
+        }
+
+        /// <summary>24小时滚动资讯列表(SolveZa 的 NewsList24HourViewContainer，按名字建)</summary>
+        private class News24HourList : SolveZa.Base.CtrlCommon
+        {
+            public News24HourList()
+            {
+                SolveZa.Base.QuoteControlBase list = (SolveZa.Base.QuoteControlBase)SolveZa.Base.ReflectService.GetService("NewsList24HourViewContainer");
+                list.ParentControl = this;
+                ControlBases.Add(list);
+                CurrentControlBase = list;
+            }
+
+            protected override void OnSizeChanged(System.EventArgs e)
+            {
+                if (ClientRectangle.Width == 0 || ClientRectangle.Height == 0 || ControlBases.Count == 0)
+                    return;
+                ControlBases[0].ClientRectangle = ClientRectangle;
+                base.OnSizeChanged(e);
+            }
         }
 
         public override void OnViewLoadIn(Hashtable parameters)
@@ -42,7 +66,9 @@ namespace AlnoRa
                 }
             }
             _Title = parameters.ContainsKey("title") ? parameters["title"].ToString() : "24小时滚动新闻";
-            // 24小时滚动：不限代码
+            // 24小时滚动：不限代码，显示滚动资讯列表；否则为该代码的新闻列表
+            _news24HourList.Visible = is24Hour;
+            _newsListView.Visible = !is24Hour;
             _newsListView.SetCode(is24Hour ? 0 : code, _InfoTypes);
             base.OnViewLoadIn(parameters);
         }
