@@ -117,6 +117,7 @@ namespace EmStart
             ControlBaseForm form = new ControlBaseForm();
             ModuleTable table = new ModuleTable(Path.Combine(form.ConfigDir, "ModuleTable.xml"));
             ShellMenu.Build(form, Authentication.ModuleXml, table);
+            KeyboardWizard.Attach(form);
             if (table.Has("quoteloader"))
             {
                 form.Shown += delegate { form.OpenPage("行情首页", HomeUrl, true); };
