@@ -589,6 +589,7 @@ namespace EmQTCP
                     case FuncTypeRealTime.StockDict: return typeof(ResStockDictDataPacket);
                     case FuncTypeRealTime.StockTrend: return typeof(ResStockTrendDataPacket);
                     case FuncTypeRealTime.StockDetailLev2: return typeof(ResStockDetailLev2DataPacket);
+                    case FuncTypeRealTime.ShortLineStrategy: return typeof(ResShortLineStragedytDataPacket);
                 }
             }
             return null;

@@ -149,6 +149,9 @@ namespace QuoteServer
                 case FuncTypeRealTime.PriceStatus:
                     PriceStatus(session, request, br);
                     break;
+                case FuncTypeRealTime.ShortLineStrategy:
+                    ShortLineStrategy(session, request, br);
+                    break;
             }
         }
 

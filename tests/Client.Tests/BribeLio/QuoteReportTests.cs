@@ -66,6 +66,38 @@ namespace Client.Tests.BribeLio
         }
 
         [Fact]
+        public void AlertWindow_ListsTheDaysAlertsOfTheUsersTypes()
+        {
+            DalsaVexDataCore.DataCenterCore dc = DalsaVexDataCore.DataCenterCore.CreateInstance();
+            IList<ShortLineType> kept = dc.UserShortLineTypes;
+            dc.UserShortLineTypes = new List<ShortLineType> { ShortLineType.RocketLaunch };
+            global::CyriTo.IBlockService before = global::CyriTo.ServiceHelper.GetService<global::CyriTo.IBlockService>();
+            if (before == null)
+                global::CyriTo.ServiceHelper.Register<global::CyriTo.IBlockService>(new global::TorroVan.Service.BlockService());
+            frmTransaction created = new frmTransaction();
+            global::CyriTo.ServiceHelper.Register<global::CyriTo.IBlockService>(before);
+            try
+            {
+                using (frmTransaction form = created)
+                {
+                    form.Show();
+                    form.IsActive = true;
+                    CtrlTransactionSingleShow show = form.Controls.OfType<CtrlTransactionSingleShow>().Single();
+                    object container = typeof(CtrlTransactionSingleShow).GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(show);
+                    System.Reflection.FieldInfo data = container.GetType().GetField("_data", BindingFlags.Instance | BindingFlags.NonPublic);
+                    // Only the user's kind (火箭发射) is listed.
+                    Assert.True(Pump(() => ((List<OneShortLineDataRec>)data.GetValue(container)).Count > 0));
+                    Assert.All((List<OneShortLineDataRec>)data.GetValue(container), l => Assert.Equal(ShortLineType.RocketLaunch, l.SlType));
+                    form.IsActive = false;
+                }
+            }
+            finally
+            {
+                dc.UserShortLineTypes = kept;
+            }
+        }
+
+        [Fact]
         public void CustomQuotes_AnswerRequestStrings_WithFormattedRowsAndOrder()
         {
             using (CustQuoteReportData data = new CustQuoteReportData())

@@ -250,6 +250,23 @@ namespace Client.Tests.QuoteServer
         }
 
         [Fact]
+        public void ShortLines_RocketAndDivingAgainstTheCloseFiveMinutesBefore_NewestFirst()
+        {
+            var req = new ReqShortLineStrategyDataPacket { IsPush = 1 };
+            List<OneShortLineDataRec> lines = f.Ask<ResShortLineStragedytDataPacket>(false, null, req).ShortLineData;
+            Assert.NotEmpty(lines);
+            Assert.Equal(lines.Select(l => l.Time).OrderByDescending(t => t), lines.Select(l => l.Time));
+            foreach (OneShortLineDataRec l in lines.Where(x => x.SlType == ShortLineType.RocketLaunch || x.SlType == ShortLineType.HighDiving))
+            {
+                QS.Bar[] day = Minutes(f.Data.Find(l.Code).EmCode, 20240110);
+                int i = Array.FindIndex(day, b => b.Time * 100 == l.Time);
+                double change = day[i].Close / day[Math.Max(0, i - 5)].Close;
+                Assert.True(l.SlType == ShortLineType.RocketLaunch ? change >= 1.01 : change <= 0.99);
+            }
+            f.Cm.Request(new ReqShortLineStrategyDataPacket { MsgId = req.MsgId, IsPush = 0 });
+        }
+
+        [Fact]
         public void F10_ShareStructureFromTheSecuritiesTable_TopicsWithoutDataShowNothing()
         {
             QS.Security s = f.Data.Find("600901.SH");
