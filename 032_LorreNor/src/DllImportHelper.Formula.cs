@@ -151,6 +151,11 @@ namespace LorreNor
             r.Src = src;
             r.Flag = "[S]";
             r.Paras.AddRange(paras);
+            // 参数提示：每个参数一行 "#序号名称"（KLineBase.GetParaDataBy 按此格式取名称，FormSetPara 显示）
+            for (int i = 0; i < paras.Length; i++)
+            {
+                r.ParamTip += "#" + (i + 1) + paras[i].name + "\r\n";
+            }
             return r;
         }
 
@@ -611,7 +616,8 @@ namespace LorreNor
             List<FormulaEngine.OutputLine> lines;
             try
             {
-                lines = new FormulaEngine(bars, values).Run(r.Src);
+                // 加密公式的源码按编辑器的方式（GalraNix AESHelper）解开后计算，不外露
+                lines = new FormulaEngine(bars, values).Run(string.IsNullOrEmpty(r.Password) ? r.Src : GalraNix.Helper.AESHelper.Decrypt(r.Src));
             }
             catch (FormatException ex)
             {

@@ -168,7 +168,7 @@ namespace SolveZa.KLineComponent
             button1.Text = "恢复默认";
             // Buttons sit below the last row, e.g. at 115 for 3 parameters.
             button1.Location = new System.Drawing.Point(110, IndicatorList[IndicatorIndex].ParaCount * 25 + 40);
-            button1.Size = new System.Drawing.Size(70, 20);
+            button1.Size = new System.Drawing.Size(70, 23);
             // This adds the handlers subscribed at this moment; subscribers added after Load never
             // reach the buttons.
             button1.Click += this.ButRestoreDefaultClick;
@@ -177,7 +177,7 @@ namespace SolveZa.KLineComponent
             Button button2 = new Button();
             button2.Text = "确认";
             button2.Location = new System.Drawing.Point(180, IndicatorList[IndicatorIndex].ParaCount * 25 + 40);
-            button2.Size = new System.Drawing.Size(70, 20);
+            button2.Size = new System.Drawing.Size(70, 23);
             button2.Click += this.ButConfirmClick;
             this.Controls.Add(button2);
         }

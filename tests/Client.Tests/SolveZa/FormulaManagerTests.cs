@@ -76,6 +76,11 @@ namespace Client.Tests.SolveZa
                 editor.SetFormula(imported);
                 Assert.Equal("X:MA(CLOSE,3);", source.Text);
             }
+            // Drawn as an indicator, the protected formula gives its output line.
+            FmFormulaOutput output = new FmFormulaOutput();
+            DllImportHelper.ExecuteFormula(1, "PWD1", 101, KLineCycle.CycleDay, IsDivideRightType.Non, ref output);
+            Assert.Equal(1, output.nOutputCount);
+            DllImportHelper.FreeFormulaOutput(ref output);
             DllImportHelper.DeleteFormulaFromDB(imported.fid);
         }
 
