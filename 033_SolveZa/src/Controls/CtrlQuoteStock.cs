@@ -1414,7 +1414,7 @@ namespace SolveZa.Controls
                 frm = null;
             }
             if (System.Windows.Forms.Control.ModifierKeys == System.Windows.Forms.Keys.Control
-                && e.KeyValue == 39
+                && (int)e.KeyCode == 39
                 && _currentStockCtrlId == "kline")
             {
                 KLineComponent.KlineContainerConstructor container = _stockControls[_currentStockCtrlId] as KLineComponent.KlineContainerConstructor;
@@ -1426,7 +1426,7 @@ namespace SolveZa.Controls
                 }
             }
             if (System.Windows.Forms.Control.ModifierKeys == System.Windows.Forms.Keys.Control
-                && e.KeyValue == 37
+                && (int)e.KeyCode == 37
                 && _currentStockCtrlId == "kline")
             {
                 KLineComponent.KlineContainerConstructor container = _stockControls[_currentStockCtrlId] as KLineComponent.KlineContainerConstructor;

@@ -419,7 +419,95 @@ namespace SolveZa.KLineComponent
                 KlineCoordX.DrawBackground(graphics);
                 KlineCoordX.DrawForeground(graphics);
             }
+            if (DrawCross)
+            {
+                KLineCross cross = new KLineCross { ParentControl = this, ClientRectangle = new Rectangle(ClientRectangle.X, ChartMain.DataArea.Y, ClientRectangle.Width, KlineCoordX.ClientRectangle.Y - ChartMain.DataArea.Y) };
+                cross.SetChartRect();
+                cross.DrawCross(graphics, _crossPoint.X, _crossPoint.Y);
+            }
         }
+
+        #region 十字光标、数据窗口与历史分时
+
+        private Point _crossPoint;
+        private KlineLabelForm _labelForm;
+
+        /// <summary>十字光标移到鼠标所在的 K 线（按画 K 线的位置反算序号），数据窗口随之刷新</summary>
+        private void SetCross(Point p)
+        {
+            int count = Math.Min(CurrentNumber, KData.Count - CurrentIndex);
+            if (count <= 0)
+            {
+                return;
+            }
+            int index = Math.Max(0, Math.Min(count - 1, Convert.ToInt32((p.X - BarWidth - ChartMain.DataArea.X) / (1.5 * BarWidth))));
+            CurrentKeyIndex = CurrentIndex + index;
+            _crossPoint = new Point(Convert.ToInt32(Math.Floor(index * 1.5 * BarWidth + 1.75 * BarWidth + ChartMain.DataArea.X)), p.Y);
+            if (_labelForm == null || _labelForm.IsDisposed)
+            {
+                _labelForm = new KlineLabelForm(this);
+            }
+            if (!_labelForm.Visible && ParentControl != null)
+            {
+                _labelForm.Location = ParentControl.PointToScreen(new Point(ClientRectangle.X + 2, ChartMain.DataArea.Y));
+                _labelForm.Show(ParentControl.FindForm());
+                // 浮窗不抢键盘：Esc/回车仍交给 K 线
+                ParentControl.FindForm().Activate();
+                ParentControl.Focus();
+            }
+            _labelForm.Controls[0].Invalidate();
+            InvokeInvalidate();
+        }
+
+        /// <summary>关掉十字光标与数据窗口</summary>
+        public void HideCross()
+        {
+            DrawCross = false;
+            CurrentKeyIndex = -1;
+            if (_labelForm != null && !_labelForm.IsDisposed)
+            {
+                _labelForm.Hide();
+            }
+            InvokeInvalidate();
+        }
+
+        /// <summary>打开十字光标所在日 K 线那一天的历史分时窗口</summary>
+        public SolveZa.Controls.FormHistoryTrend ShowHistoryTrend()
+        {
+            if (!DrawCross || _kLineCycle != KLineCycle.CycleDay || CurrentKeyIndex < 0 || CurrentKeyIndex >= KData.Count)
+            {
+                return null;
+            }
+            OneKLineDataRec bar = KData[CurrentKeyIndex];
+            SolveZa.Controls.FormHistoryTrend form = new SolveZa.Controls.FormHistoryTrend(Code, Market) { Size = new Size(640, 420) };
+            form.CtrlHistoryTrend.HistoryTradeDate = SolveZa.Service.KlineAndTrendCommonTool.CombineKlineDataDate(bar);
+            form.CtrlHistoryTrend.PreClose = CurrentKeyIndex > 0 ? KData[CurrentKeyIndex - 1].Close : bar.Open;
+            form.CtrlHistoryTrend.High = bar.High;
+            form.CtrlHistoryTrend.Low = bar.Low;
+            form.CtrlHistoryTrend.Volume = bar.Volume;
+            form.CtrlHistoryTrend.TrendContainer.RequestData();
+            form.Show(ParentControl == null ? null : ParentControl.FindForm());
+            return form;
+        }
+
+        /// <summary>双击图表：打开或关闭十字光标（画线时不响应）</summary>
+        public override void OnMouseDoubleClick(object sender, MouseEventArgs e)
+        {
+            base.OnMouseDoubleClick(sender, e);
+            if (ChartMain.GList != null && ChartMain.GList.ActiveTool != ToolType.Pointer)
+            {
+                return;
+            }
+            if (DrawCross)
+            {
+                HideCross();
+                return;
+            }
+            DrawCross = true;
+            SetCross(e.Location);
+        }
+
+        #endregion
 
         /// <summary>重画整个容器</summary>
         public void InvokeInvalidate()
@@ -475,6 +563,10 @@ namespace SolveZa.KLineComponent
         public override void OnMouseMove(object sender, MouseEventArgs e)
         {
             base.OnMouseMove(sender, e);
+            if (DrawCross)
+            {
+                SetCross(e.Location);
+            }
             if (ChartMain.GList != null && (ChartMain.GList.MouseButtonPressed || ChartMain.GList.ActiveTool != ToolType.Pointer))
             {
                 ChartMain.GList.MouseMove(sender, e);
@@ -514,6 +606,18 @@ namespace SolveZa.KLineComponent
             if (ChartMain.GList != null && ChartMain.GList.OnKeyDown(sender, e))
             {
                 InvokeInvalidate();
+                return true;
+            }
+            if (DrawCross && (e.KeyCode == Keys.Escape || e.KeyCode == Keys.Enter))
+            {
+                if (e.KeyCode == Keys.Escape)
+                {
+                    HideCross();
+                }
+                else
+                {
+                    ShowHistoryTrend();
+                }
                 return true;
             }
             if (e.KeyCode != Keys.Up && e.KeyCode != Keys.Down)

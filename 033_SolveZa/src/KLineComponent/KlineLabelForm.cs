@@ -44,6 +44,11 @@ namespace SolveZa.KLineComponent
             ClientSize = new Size(_labelWidth + 1, _rowHeight * (_titleList.Count * 2 + 2) + 1);
         }
 
+        protected override bool ShowWithoutActivation
+        {
+            get { return true; }
+        }
+
         /// <summary>浮窗里的行情控件，只放一个统计容器</summary>
         private class LabelHost : CtrlCommon
         {
@@ -54,12 +59,15 @@ namespace SolveZa.KLineComponent
                 _content = content;
                 ControlBases.Add(content);
                 content.ParentControl = this;
+                content.Active = true;
+                IsInstanceCreated = true;
             }
 
             protected override void OnSizeChanged(System.EventArgs e)
             {
                 base.OnSizeChanged(e);
-                _content.ClientRectangle = new Rectangle(0, 0, Width, Height);
+                if (_content != null)
+                    _content.ClientRectangle = new Rectangle(0, 0, Width, Height);
             }
         }
     }

@@ -66,6 +66,36 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
+        public void DoubleClickShowsTheCrosshairBarsData_AndEnterOpensThatDaysHistoryTrend()
+        {
+            Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
+            using (Form host = new Form { Size = new Size(820, 640) })
+            {
+                KlineContainerConstructor screen = new KlineContainerConstructor(2) { ParentControl = host };
+                screen.SetMarket(DllImportHelper.GetMarketType(Bank));
+                screen.SetCode(Bank, false);
+                screen.Active = true;
+                screen.ClientRectangle = new Rectangle(0, 0, 800, 600);
+                KLineContainer k = screen.CurrentKlineContainer;
+                k.GetAndDealKData();
+                host.Show();
+                Rectangle area = k.ChartMain.DataArea;
+                // The crosshair lands on the bar under the mouse: the window's first bar at the left edge.
+                k.OnMouseDoubleClick(k, new MouseEventArgs(MouseButtons.Left, 2, area.Left + 2, area.Top + 50, 0));
+                Assert.True(k.DrawCross);
+                Assert.Equal(k.CurrentIndex, k.CurrentKeyIndex);
+                KlineLabelForm label = host.OwnedForms.OfType<KlineLabelForm>().Single();
+                Assert.True(label.Visible);
+                // Enter opens the history trend of the crossed day, asking the server for that date.
+                global::SolveZa.Controls.FormHistoryTrend history = k.ShowHistoryTrend();
+                Assert.Equal(global::SolveZa.Service.KlineAndTrendCommonTool.CombineKlineDataDate(k.KData[k.CurrentKeyIndex]), history.CtrlHistoryTrend.HistoryTradeDate);
+                history.Close();
+                Assert.True(k.OnKeyDown(k, new KeyEventArgs(Keys.Escape)));
+                Assert.False(k.DrawCross || label.Visible);
+            }
+        }
+
+        [Fact]
         public void UpKeyZoomsIn_AndALineFromTheRightMenusToolBoxIsSavedToDrawToolCfg()
         {
             Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
