@@ -485,7 +485,10 @@ namespace SolveZa.KLineComponent
             form.CtrlHistoryTrend.High = bar.High;
             form.CtrlHistoryTrend.Low = bar.Low;
             form.CtrlHistoryTrend.Volume = bar.Volume;
-            form.CtrlHistoryTrend.TrendContainer.RequestData();
+            // 激活后控件订阅应答并请求该日分时；关窗时停止
+            form.CtrlHistoryTrend.TrendContainer.Active = true;
+            form.CtrlHistoryTrend.Active = true;
+            form.FormClosed += delegate { form.CtrlHistoryTrend.Active = false; };
             form.Show(ParentControl == null ? null : ParentControl.FindForm());
             return form;
         }

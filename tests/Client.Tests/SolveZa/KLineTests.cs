@@ -68,6 +68,8 @@ namespace Client.Tests.SolveZa
         [Fact]
         public void DoubleClickShowsTheCrosshairBarsData_AndEnterOpensThatDaysHistoryTrend()
         {
+            // The shell registers the block service every quote screen subscribes to.
+            global::CyriTo.ServiceHelper.Register<global::CyriTo.IBlockService>(new global::TorroVan.Service.BlockService());
             Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
             using (Form host = new Form { Size = new Size(820, 640) })
             {
@@ -86,9 +88,25 @@ namespace Client.Tests.SolveZa
                 Assert.Equal(k.CurrentIndex, k.CurrentKeyIndex);
                 KlineLabelForm label = host.OwnedForms.OfType<KlineLabelForm>().Single();
                 Assert.True(label.Visible);
-                // Enter opens the history trend of the crossed day, asking the server for that date.
+                // Enter opens the history trend of the crossed day (the day before the last), asking the server for that date.
+                int day = k.KData.Count - 2 - k.CurrentIndex;
+                k.OnMouseMove(k, new MouseEventArgs(MouseButtons.None, 0, (int)(area.Left + day * 1.5 * k.BarWidth + 1.75 * k.BarWidth), area.Top + 50, 0));
+                Assert.Equal(k.KData.Count - 2, k.CurrentKeyIndex);
                 global::SolveZa.Controls.FormHistoryTrend history = k.ShowHistoryTrend();
-                Assert.Equal(global::SolveZa.Service.KlineAndTrendCommonTool.CombineKlineDataDate(k.KData[k.CurrentKeyIndex]), history.CtrlHistoryTrend.HistoryTradeDate);
+                int date = global::SolveZa.Service.KlineAndTrendCommonTool.CombineKlineDataDate(k.KData[k.CurrentKeyIndex]);
+                Assert.Equal(date, history.CtrlHistoryTrend.HistoryTradeDate);
+                System.Func<float> first = () =>
+                {
+                    global::LorreNor.OneDayTrendDataRec t = global::DalsaVexDataCore.DataCenterCore.CreateInstance().GetTrendData(Bank, date);
+                    return t == null || t.MintDatas == null || t.MintDatas.Length == 0 ? 0 : t.MintDatas[0].Price;
+                };
+                System.DateTime end = System.DateTime.Now.AddSeconds(60);
+                while (first() <= 0 && System.DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.True(first() > 0);
                 history.Close();
                 Assert.True(k.OnKeyDown(k, new KeyEventArgs(Keys.Escape)));
                 Assert.False(k.DrawCross || label.Visible);
