@@ -66,6 +66,54 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
+        public void DoubleClickShowsTheCrosshairBarsData_AndEnterOpensThatDaysHistoryTrend()
+        {
+            // The shell registers the block service every quote screen subscribes to.
+            global::CyriTo.ServiceHelper.Register<global::CyriTo.IBlockService>(new global::TorroVan.Service.BlockService());
+            Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
+            using (Form host = new Form { Size = new Size(820, 640) })
+            {
+                KlineContainerConstructor screen = new KlineContainerConstructor(2) { ParentControl = host };
+                screen.SetMarket(DllImportHelper.GetMarketType(Bank));
+                screen.SetCode(Bank, false);
+                screen.Active = true;
+                screen.ClientRectangle = new Rectangle(0, 0, 800, 600);
+                KLineContainer k = screen.CurrentKlineContainer;
+                k.GetAndDealKData();
+                host.Show();
+                Rectangle area = k.ChartMain.DataArea;
+                // The crosshair lands on the bar under the mouse: the window's first bar at the left edge.
+                k.OnMouseDoubleClick(k, new MouseEventArgs(MouseButtons.Left, 2, area.Left + 2, area.Top + 50, 0));
+                Assert.True(k.DrawCross);
+                Assert.Equal(k.CurrentIndex, k.CurrentKeyIndex);
+                KlineLabelForm label = host.OwnedForms.OfType<KlineLabelForm>().Single();
+                Assert.True(label.Visible);
+                // Enter opens the history trend of the crossed day (the day before the last), asking the server for that date.
+                int day = k.KData.Count - 2 - k.CurrentIndex;
+                k.OnMouseMove(k, new MouseEventArgs(MouseButtons.None, 0, (int)(area.Left + day * 1.5 * k.BarWidth + 1.75 * k.BarWidth), area.Top + 50, 0));
+                Assert.Equal(k.KData.Count - 2, k.CurrentKeyIndex);
+                global::SolveZa.Controls.FormHistoryTrend history = k.ShowHistoryTrend();
+                int date = global::SolveZa.Service.KlineAndTrendCommonTool.CombineKlineDataDate(k.KData[k.CurrentKeyIndex]);
+                Assert.Equal(date, history.CtrlHistoryTrend.HistoryTradeDate);
+                System.Func<float> first = () =>
+                {
+                    global::LorreNor.OneDayTrendDataRec t = global::DalsaVexDataCore.DataCenterCore.CreateInstance().GetTrendData(Bank, date);
+                    return t == null || t.MintDatas == null || t.MintDatas.Length == 0 ? 0 : t.MintDatas[0].Price;
+                };
+                System.DateTime end = System.DateTime.Now.AddSeconds(60);
+                while (first() <= 0 && System.DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.True(first() > 0);
+                history.Close();
+                Assert.True(k.OnKeyDown(k, new KeyEventArgs(Keys.Escape)));
+                Assert.False(k.DrawCross || label.Visible);
+            }
+        }
+
+        [Fact]
         public void UpKeyZoomsIn_AndALineFromTheRightMenusToolBoxIsSavedToDrawToolCfg()
         {
             Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
