@@ -67,8 +67,10 @@ namespace DalsaVexDataCore
             }
             double number = Convert.ToDouble(value);
             string name = field.ToString();
-            bool isRate = name.Contains("Range") || name.Contains("Rate") || name.Contains("Ratio") || name.Contains("Zdf");
-            bool isAmount = name.Contains("Volume") || name.Contains("Amount") || name.Contains("SZ") || name.Contains("Flow") || name.Contains("Turnover");
+            // 换手、振幅是小数，显示为百分比；量比是倍数
+            bool isPercent = name.Contains("Range") || field == FieldIndex.Turnover || field == FieldIndex.Delta;
+            bool isRate = isPercent || name.Contains("Rate") || (name.Contains("Ratio") && field != FieldIndex.VolumeRatio) || name.Contains("Zdf");
+            bool isAmount = !isRate && field != FieldIndex.VolumeRatio && (name.Contains("Volume") || name.Contains("Amount") || name.Contains("SZ") || name.Contains("Flow"));
             if (isAmount)
             {
                 text = FormatAmount(number);
@@ -81,14 +83,19 @@ namespace DalsaVexDataCore
                 {
                     return;
                 }
-                // 涨跌幅类（…Range）在字段库里是小数（解码按 (现价-昨收)/昨收 写入），显示乘 100
-                string num = (name.Contains("Range") ? number * 100 : number).ToString(isRate ? "0.00" : SecurityAttribute.GetPriceAccuracy(code));
+                // 涨跌幅类（…Range）、换手、振幅在字段库里是小数（解码按 (现价-昨收)/昨收 写入），显示乘 100
+                string num = (isPercent ? number * 100 : number).ToString(isRate ? "0.00" : SecurityAttribute.GetPriceAccuracy(code));
                 text = (number > 0 && format.EndsWith("Lead1", StringComparison.Ordinal) ? "+" : string.Empty) + num + (isRate ? "%" : string.Empty);
                 brush = SignBrush(number);
                 return;
             }
             if (DllImportHelper.EqualZero(number))
             {
+                return;
+            }
+            if (field == FieldIndex.VolumeRatio)
+            {
+                text = number.ToString("0.00");
                 return;
             }
             text = number.ToString(SecurityAttribute.GetPriceAccuracy(code));

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
@@ -21,7 +21,18 @@ namespace SolveZa.Base
         /// <summary>宿主控件里当前（鼠标所在或锁定）的容器；宿主不是 CtrlCommon 时为 null</summary>
         protected internal QuoteControlBase CurrentControlBase
         {
-            get { CtrlCommon common = ParentControl as CtrlCommon; return common == null ? null : common.CurrentControlBase; }
+            get { CtrlCommon common = ParentControl as CtrlCommon; QuoteControlBase cur = common == null ? null : common.CurrentControlBase; return cur != null && cur != this && cur.Holds(this) ? this : cur; }
+        }
+
+        /// <summary>c 是否是本容器（经子容器）包含的容器：嵌套容器的鼠标消息经包含它的当前容器转来</summary>
+        private bool Holds(QuoteControlBase c)
+        {
+            foreach (QuoteChartBase chart in _charts)
+            {
+                QuoteControlBase q = chart as QuoteControlBase;
+                if (q != null && q != this && (q == c || q.Holds(c))) return true;
+            }
+            return false;
         }
 
         /// <summary>最近一次 ContainerLoadIn 收到的页面参数</summary>

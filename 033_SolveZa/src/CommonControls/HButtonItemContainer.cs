@@ -31,5 +31,15 @@ namespace SolveZa.CommonControls
                 }
             }
         }
+
+        /// <summary>可用的按钮在鼠标下显示手形：页签容器只在非默认光标时处理点击</summary>
+        public override void OnMouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            base.OnMouseMove(sender, e);
+            if (this.ParentControl != null)
+            {
+                this.ParentControl.Cursor = this._enable ? System.Windows.Forms.Cursors.Hand : System.Windows.Forms.Cursors.Default;
+            }
+        }
     }
 }

@@ -30,6 +30,11 @@ namespace Client.Tests.SolveZa
             ReadFieldInfo.GetFieldInfo(code, "DifferRangeDetail", out text, out brush);
             Assert.Equal("-5.00%", text);
             Assert.Same(QuoteDrawService.BrushColorDown, brush);
+            // Turnover is a fraction shown in percent (not an amount); the volume ratio is a plain multiple.
+            DllImportHelper.SetFieldData(code, FieldIndex.Turnover, 0.0162f);
+            DllImportHelper.SetFieldData(code, FieldIndex.VolumeRatio, 0.8f);
+            Assert.Equal("1.62%", ReadFieldInfo.GetFieldValue(code, "Turnover"));
+            Assert.Equal("0.80", ReadFieldInfo.GetFieldValue(code, "VolumeRatio"));
             // An unknown format name shows the empty mark instead of failing.
             ReadFieldInfo.GetFieldInfo(code, "NoSuchField", out text, out brush);
             Assert.Equal(ZeroRule.HorStr, text);
