@@ -125,6 +125,9 @@ namespace ZalroVo
                 InitializeComponent();
 
                 LoadIn += MacroIndustryView_LoadIn;
+                // 模板与自定义指标随用户数据同步（上传取 GetCommand，下载应答交 SetCommand 写回）
+                DraviNix.ClientCallBack.GetInstance().UserDataSync.Register("IndicatorsUserInfoService", new BLL.IndicatorsUserInfoService());
+                DraviNix.ClientCallBack.GetInstance().UserDataSync.Register("UserIndicatorsService", new BLL.UserIndicatorsService());
 
                 // Double buffering stops the chart from flickering while a selection is dragged.
                 DoubleBuffered = true;

@@ -205,13 +205,13 @@ namespace ZalroVo
         private List<MacroIndicatorValue> GenerateValueDataSourceContainsEmpty(List<MacroIndicatorValue> indicatorValues)
         {
             var retList = new List<MacroIndicatorValue>(1);
-            // A single indicator returns straight after AddUp. It skips both the date merge and
-            // the time-range cut, and _oriValueDateList is left untouched.
+            // A single indicator skips the date merge after AddUp, and _oriValueDateList is left
+            // untouched; the time-range cut still applies.
             if (indicatorValues.Count == 1)
             {//目前只处理只针对当前的单指标添加空行的情况
                 MacroIndicatorValue tempMv = UtilityDataHelp.AddUp(indicatorValues[0]);
                 retList.Add(tempMv);
-                return retList;
+                return IndicatorsValueBLL.CutValueListByTimeSetting(retList, _timeSettingResult);
             }
             else
             {

@@ -24,7 +24,6 @@ namespace TalvaTix
                 insert.Click += delegate
                 {
                     object[,] values = module is CyriTo.ControlBase ? ((CyriTo.ControlBase)module).ExcelValues : null;
-                    if (values == null) { MessageBox.Show("请先提取数据", Text); return; }
                     RenreLin.Utils.ExcelHelper.FillRange(RenreLin.Utils.ExcelHelper.CreateActivateSingleCell(), values, true);
                     Close();
                 };

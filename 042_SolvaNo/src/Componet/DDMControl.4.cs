@@ -88,6 +88,14 @@ namespace SolvaNo.Componet
                 return;
             }
             this.lblTip.Text = "";
+            if (code == this._securityCode && this._ddmCalculateResultData != null)
+            {
+                // 同一证券已取过数：按界面上默认、情景1、情景2的条件重新计算
+                this._conditionData = GetDdmCalculateConditionData();
+                this._ddmCalculateResultData = DdmCalculateResultData.FormatData(this._conditionData);
+                DisplayCalculateData(this._ddmCalculateResultData);
+                return;
+            }
             if (code != this._securityCode)
             {
                 this._securityCode = code;

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 namespace DevExpress.Utils
 {
     /// <summary>A list of images (like ImageList, but keeps the images as given).</summary>
-    public class ImageCollection : Component
+    public class ImageCollection : Component, ISupportInitialize
     {
         readonly Images images;
 
@@ -55,5 +55,7 @@ namespace DevExpress.Utils
             foreach (Image i in images) list.Images.Add(i);
             return list;
         }
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 }

@@ -73,6 +73,31 @@ namespace Client.Tests.SolvaNo
         }
     
         [Fact]
+        public void Ddm_stage_growth_reprices_an_edited_scene_and_exports_the_result()
+        {
+            DDMControl ddm = Open<DDMControl>("ddm", "600902.SH");
+            Until(() => App.Field<object>(ddm, "_ddmCalculateResultData") != null);
+            App.Call(ddm, "btnStageIncrease_ItemClick", ddm, null);
+            App.Field<Control>(ddm, "securityCodeButtonEdit").Text = "600902.SH";
+            App.Call(ddm, "startRunButton_Click", ddm, EventArgs.Empty);
+            Until(() => App.Field<object>(ddm, "_ddmCalculateResultData") != null);
+            // 情景1 with twice the dividend: 重新计算 prices the scenes from the inputs on the screen
+            App.Field<TextEdit>(ddm, "txtYearProfitPerShareSceneEdit1").Text = "0.36";
+            App.Call(ddm, "startRunButton_Click", ddm, EventArgs.Empty);
+            object r = App.Field<object>(ddm, "_ddmCalculateResultData");
+            double price = P(P(r, "DefaultResultData"), "TheoreticalPrice");
+            Assert.True(price > 0);
+            Assert.Equal(2 * price, P(P(r, "Scene1ResultData"), "TheoreticalPrice"), 6);
+            Assert.Equal(price, P(P(r, "Scene2ResultData"), "TheoreticalPrice"), 6);
+
+            string dir = TestFiles.NewDir(), current = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir;
+            try { App.Call(ddm, "excelButton_ItemClick", ddm, null); }
+            finally { Environment.CurrentDirectory = current; }
+            Assert.Single(Directory.GetFiles(dir, "*600902.SH.xls"));
+        }
+
+        [Fact]
         public void Beta_regresses_the_stock_on_the_index_and_refuses_a_short_code()
         {
             BetaControl beta = Open<BetaControl>("beta", "600902.SH");

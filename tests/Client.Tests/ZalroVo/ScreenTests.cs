@@ -59,6 +59,21 @@ namespace Client.Tests.ZalroVo
         }
 
         [Fact]
+        public void Indicator_search_finds_by_name_and_locates_the_indicator_into_the_grid()
+        {
+            using ControlBaseForm shell = Start();
+            MacroIndustryView view = OpenWithCpi(shell);
+            // 指标查找 searches the China, Industry and Global catalogues (the China module's search codes)
+            DataRow m2 = Assert.Single(global::ZalroVo.Uctrol.CustomUserControl.SearchIndicatorTextBox.Search(
+                global::ZalroVo.Model.Constant.MongoDBConstant.DictSearchType[MacroDataType.China], "M2"));
+            Assert.Empty(global::ZalroVo.Uctrol.CustomUserControl.SearchIndicatorTextBox.Search(
+                global::ZalroVo.Model.Constant.MongoDBConstant.DictSearchType[MacroDataType.China], "没有的指标"));
+            view.LocateNodeGetIndicatorData(MacroDataType.China, m2, true);
+            for (int i = 0; i < 3000 && view.IndicatorGridDataSource.Count < 2; i++) App.Pump(1);
+            Assert.Equal("EMM00634721", view.IndicatorGridDataSource[1].OldMacroID);
+        }
+
+        [Fact]
         public void Extracting_data_fills_the_value_grid_newest_first()
         {
             using ControlBaseForm shell = Start();

@@ -101,6 +101,34 @@ namespace Client.Tests.ZalroVo
         }
 
         [Fact]
+        public void Time_set_to_the_last_six_observations_keeps_six_rows()
+        {
+            using ControlBaseForm shell = ScreenTests.Start();
+            MacroIndustryView view = ScreenTests.OpenWithCpi(shell);
+            view.ExtratValueData();
+            // 设置日期 works on the selected indicators
+            var indicators = App.Field<DevExpress.XtraGrid.Views.Grid.GridView>(view, "gvIndicators");
+            indicators.FocusedRowHandle = 0;
+            indicators.SelectRow(0);
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                TimeSetWindow window = Application.OpenForms.OfType<TimeSetWindow>().FirstOrDefault(f => f.Visible);
+                if (window == null) return;
+                timer.Stop();
+                App.Field<DevExpress.XtraEditors.CheckEdit>(window, "rbtnTimeTypeLast").Checked = true;
+                App.Field<DevExpress.XtraEditors.SpinEdit>(window, "spinLast").Value = 6;
+                App.Call(window, "btnConfirm_Click", window, EventArgs.Empty);
+            };
+            timer.Start();
+            App.Call(view, "btnSetTime_ItemClick", view, null);
+            timer.Dispose();
+            DataTable grid = App.Field<DataTable>(view, "_valueGridDataSource");
+            Assert.Equal(6, grid.Rows.Count);
+            Assert.Equal("2023-12", grid.Rows[0][0]);
+        }
+
+        [Fact]
         public void Saved_template_reads_back_and_travels_through_the_sync_commands()
         {
             using ControlBaseForm shell = ScreenTests.Start();
@@ -112,13 +140,26 @@ namespace Client.Tests.ZalroVo
             string folder = Path.Combine(CsmDefineFloder.LocalStorageRootDir, "China");
             string template = Directory.GetFiles(folder, "*.edb").Single();
             Assert.Equal("EMM00072301", CsmDefineFloder.DeSerializeMacroIndicator(template, MacroDataType.China).Single().OldMacroID);
+            // the same file served as a system template (SdataDir\China with its Templates.xml) is listed for the system tab
+            string system = Path.Combine(ConstValues.App.SdataDir, "China");
+            Directory.CreateDirectory(system);
+            File.Copy(template, Path.Combine(system, "1.edb"), true);
+            File.WriteAllText(Path.Combine(system, "Templates.xml"), "<Root><Templates name=\"宏观精选\"><Template name=\"物价\" path=\"1.edb\"/></Templates></Root>");
+            Assert.Contains(global::ZalroVo.DAL.TallaLioRetriver.GetTemplateData(MacroDataType.China, ETempleteType.System), b => b.Name == "物价");
+            Directory.Delete(system, true);
 
-            // upload packs the template files, download writes them back
+            // upload packs the template files; the host's download reply for the type the view registered writes them back
             var sync = new IndicatorsUserInfoService();
             string command = sync.GetCommand();
             byte[] saved = File.ReadAllBytes(template);
             Directory.Delete(folder, true);
-            Assert.True(sync.SetCommand(command));
+            string completed = null;
+            global::DraviNix.ClientUserDataSync.UserDataSyncCompletedHandler done = r => completed = r;
+            global::DraviNix.ClientCallBack.GetInstance().UserDataSync.UserDataSyncCompleted += done;
+            global::DraviNix.ClientCallBack.GetInstance().Receive(new global::DraviNix.ProcessMessage { RequestType = "USERDATAOPTIONS", RequestString = "IndicatorsUserInfoService\r\n2\r\n" + command });
+            for (int i = 0; i < 3000 && completed == null; i++) App.Pump(1);
+            global::DraviNix.ClientCallBack.GetInstance().UserDataSync.UserDataSyncCompleted -= done;
+            Assert.Equal("IndicatorsUserInfoService", completed);
             Assert.Equal(saved, File.ReadAllBytes(template));
             Assert.False(sync.SetCommand("false"));
             Assert.False(sync.SetCommand("a#b#c"));

@@ -70,6 +70,11 @@ namespace ZalroVo.Uctrol.CustomUserControl
             menu.Show(this, new System.Drawing.Point(0, this.Height));
         }
 
+        private static readonly Dictionary<string, MacroDataType> EdbSearchTypes = new Dictionary<string, MacroDataType>
+        {
+            { "008001001", MacroDataType.China }, { "008001002", MacroDataType.Global }, { "008001003", MacroDataType.Industry }
+        };
+
         /// <summary>
         /// 关键字为空时无结果
         /// </summary>
@@ -79,8 +84,10 @@ namespace ZalroVo.Uctrol.CustomUserControl
             if (string.IsNullOrEmpty(keyword) || string.IsNullOrEmpty(searchType)) return result;
             foreach (string code in searchType.Split(','))
             {
-                // 单一模块的搜索代码对应该模块的指标目录
-                var types = MongoDBConstant.DictSearchType.Where(x => x.Value == code.Trim()).Select(x => x.Key).Take(1).ToList();
+                // 单一模块的搜索代码对应该模块的指标目录（中国、全球、行业三库的模块都用三者合起来的搜索代码）
+                MacroDataType edb;
+                var types = EdbSearchTypes.TryGetValue(code.Trim(), out edb) ? new List<MacroDataType> { edb }
+                    : MongoDBConstant.DictSearchType.Where(x => x.Value == code.Trim()).Select(x => x.Key).Take(1).ToList();
                 foreach (MacroDataType type in types)
                 {
                     DataTransmission req = new DataTransmission();

@@ -397,12 +397,14 @@ namespace ZalroVo.Uctrol.PopupWindow
         }
 
         /// <summary>
-        /// Closing is cancelled and the form only hides, so Close() in confirm and cancel keeps the
-        /// instance and its chosen state alive for the next time it is shown. Disposal must happen
-        /// elsewhere.
+        /// Shown modeless, closing is cancelled and the form only hides, so Close() in confirm and
+        /// cancel keeps the instance and its chosen state alive for the next time it is shown. A
+        /// modal window closes (a cancelled close would reset its DialogResult). Disposal must
+        /// happen elsewhere.
         /// </summary>
         protected override void OnClosing(CancelEventArgs e)
         {
+            if (Modal) { base.OnClosing(e); return; }
             e.Cancel = true;
             Hide();
         }
