@@ -13,6 +13,8 @@
 //                                            frequency, clause, dirty prices (BondMarket's net price + accrued), ytm
 //   rpt name=CbScatter date=d               the convertible-bond premiums of the last trading date on or before d
 //   rpt name=HasMarket                      market, "1" when the time of day lies in MarketSession.csv's hours
+//   rpt name=BondMarketHistory type=1        the intraday deals of past days: BondMarketDetail with its date before the time
+//   rpt name=IboRepoHistory detail=1 type=t   the same of lending (t=1, IboMarketDetail) or repo (RepoMarketDetail): code, date, time, ...
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -25,7 +27,7 @@ namespace EmSocketClient.StandIn
 {
     internal static class BondServer
     {
-        private static readonly string[] Reports = { "BasicInfo", "BondInfoEx", "CashFlow", "InvestCashFlow", "CbScatter", "HasMarket" };
+        private static readonly string[] Reports = { "BasicInfo", "BondInfoEx", "CashFlow", "InvestCashFlow", "CbScatter", "HasMarket", "BondMarketHistory", "IboRepoHistory" };
 
         public static bool Serves(Dictionary<string, string> args)
         {
@@ -36,6 +38,24 @@ namespace EmSocketClient.StandIn
         {
             switch (args["name"].ToLowerInvariant())
             {
+                case "bondmarkethistory":
+                    {
+                        string type;
+                        if (!args.TryGetValue("type", out type) || type != "1")
+                            return StubData.LoadTable("BondMarketHistory");
+                        DataTable deals = StubData.LoadTable("BondMarketDetail");
+                        deals.Columns["date"].SetOrdinal(3);
+                        return deals;
+                    }
+                case "iborepohistory":
+                    {
+                        string detail, type;
+                        if (!args.TryGetValue("detail", out detail) || detail != "1")
+                            return StubData.LoadTable("IboRepoHistory");
+                        DataTable deals = StubData.LoadTable(args.TryGetValue("type", out type) && type == "1" ? "IboMarketDetail" : "RepoMarketDetail");
+                        deals.Columns["date"].SetOrdinal(1);
+                        return deals;
+                    }
                 case "basicinfo":
                     {
                         DataTable terms = StubData.LoadTable("BasicInfo");

@@ -65,6 +65,10 @@ namespace Client.Tests.RenmeDor
                 ModuleHost.WaitFor(() => Shown(grid) != null);
                 // the trailer row (today's date and the initiator;type;coupon lists) is not a quote
                 Assert.Equal(new[] { "240903.SH", "240904.SZ" }, Column(Shown(grid), 0).OrderBy(c => c));
+                // the deals pane below fills too (the coupon-kind list of the trailer names CouponKind members)
+                UCGridTableView deals = CyriToApp.Field<UCGridTableView>(CyriToApp.Field<JinRiBaoJia>(view, "jinRiBaoJia"), "ucGridTableViewChengJiaoHangQing");
+                ModuleHost.WaitFor(() => Shown(deals) != null);
+                Assert.Equal(2, Shown(deals).Rows.Count);
                 CyriToApp.Pump(20);
             }
         }
