@@ -2398,9 +2398,10 @@ namespace RenmeDor
                 barButtonExportGraph.Enabled = false;
                 // The grid control is attached to its tab lazily, on the first switch to the data
                 // tab.
-                if (xtraTabPage4.Controls.Count == 0)
+                if (!xtraTabPage4.Controls.Contains(ucGridTermStructure))
                 {
                     xtraTabPage4.Controls.Add(ucGridTermStructure);
+                    ucGridTermStructure.BringToFront();
                 }
             }
         }

@@ -120,10 +120,15 @@ namespace DevExpress.XtraVerticalGrid
             foreach (var r in rows) if (r.Visible) list.Add(r);
             shownRows = list.ToArray();
             int recordColumns = layoutStyle == LayoutViewStyle.SingleRecordView ? Math.Min(1, records.Count) : records.Count;
-            view.Columns.Clear();
-            view.Columns.Add(new DataGridViewTextBoxColumn { Width = RowHeaderWidth, ReadOnly = true, DefaultCellStyle = { BackColor = SystemColors.Control } });
-            for (int i = 0; i < recordColumns; i++) view.Columns.Add(new DataGridViewTextBoxColumn { Width = RecordWidth, SortMode = DataGridViewColumnSortMode.NotSortable });
-            view.RowCount = shownRows.Length;
+            // the columns stay when their number does not change (a refresh while a cell's editor opens keeps that cell)
+            if (view.Columns.Count != recordColumns + 1)
+            {
+                view.Columns.Clear();
+                view.Columns.Add(new DataGridViewTextBoxColumn { Width = RowHeaderWidth, ReadOnly = true, DefaultCellStyle = { BackColor = SystemColors.Control } });
+                for (int i = 0; i < recordColumns; i++) view.Columns.Add(new DataGridViewTextBoxColumn { Width = RecordWidth, SortMode = DataGridViewColumnSortMode.NotSortable });
+            }
+            for (int i = 0; i < view.Columns.Count; i++) view.Columns[i].Width = i == 0 ? RowHeaderWidth : RecordWidth;
+            if (view.RowCount != shownRows.Length) view.RowCount = shownRows.Length;
             for (int i = 0; i < shownRows.Length; i++) if (shownRows[i].Height > 0) view.Rows[i].Height = shownRows[i].Height;
             view.Invalidate();
         }

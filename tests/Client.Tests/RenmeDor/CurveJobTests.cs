@@ -58,6 +58,9 @@ namespace Client.Tests.RenmeDor
                 Assert.Equal(new[] { 0.25, 0.5, 1, 2, 3, 5, 7, 10, 15, 20, 30 }, curve.Rows.Cast<DataRow>().Select(r => (double)r[0]));
                 DateTime shown = CyriToApp.Field<DateEdit>(view, "dateEdit").DateTime.Date;
                 Assert.True(shown < DateTime.Today && shown.DayOfWeek != DayOfWeek.Saturday && shown.DayOfWeek != DayOfWeek.Sunday);
+                // the 数据 tab shows the grid below its key-year bar
+                CyriToApp.Field<EMTabControl>(view, "xtraTabChart").SelectedTabPageIndex = 1;
+                Assert.Same(CyriToApp.Field<EMTabPage>(view, "xtraTabPage4"), CyriToApp.Field<UCGridTableView>(view, "ucGridTermStructure").Parent);
 
                 // a day before the first curve date: 该日期没有数据
                 CyriToApp.Field<DateEdit>(view, "dateEdit").DateTime = new DateTime(2026, 1, 5);
