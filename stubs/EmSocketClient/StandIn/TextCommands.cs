@@ -15,6 +15,7 @@
 //     $secucode=ALLS|ALLF|ALLB means all securities; lines carrying TableName= belong one to each name, in
 //     order: the table of that name is filtered by the line's k=v and answered under that TableName.
 //     100000000006711 (PE/PB bands of ClsPEPBBands): computed per line by ValuationBands.
+//     100000000006690 (QuotesChart's bars with overlay indices): computed per line by QuoteChartBars.
 //   $-quote / $name=I1,I2 / $secucode=c1,c2 / TableName=I1,TradeDate=a~b,...   history quotes: per name the
 //     catalogue's indicator (globaldata/NecessaryData/MOD_INDICATOR_N, INDICATORCODE): rows (code, date, value) of
 //     its DATASOURCEENGNAME table (first column the code, first date column the date) and FIELDNAME, dates a..b;
@@ -114,11 +115,14 @@ namespace EmSocketClient.StandIn
                 else
                 {
                     Dictionary<string, string> lineArgs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                    string last = null;
                     foreach (string pair in line.Split(','))
                     {
                         int eq = pair.IndexOf('=');
                         if (eq > 0)
-                            lineArgs[pair.Substring(0, eq).Trim().TrimStart('$')] = pair.Substring(eq + 1).Trim();
+                            lineArgs[last = pair.Substring(0, eq).Trim().TrimStart('$')] = pair.Substring(eq + 1).Trim();
+                        else if (last != null && pair.Trim().Length > 0)
+                            lineArgs[last] += "," + pair.Trim(); // a list value: k=v1,v2
                     }
                     if (lineArgs.ContainsKey("TableName"))
                         perTable.Add(lineArgs);
@@ -146,6 +150,11 @@ namespace EmSocketClient.StandIn
                 if (names[i] == ValuationBands.Indicator)
                 {
                     result.Add(ValuationBands.Answer(args));
+                    continue;
+                }
+                if (names[i] == QuoteChartBars.Indicator)
+                {
+                    result.Add(QuoteChartBars.Answer(args));
                     continue;
                 }
                 DataTable table = StubData.LoadTable(names[i]);
