@@ -3,6 +3,7 @@
 //   update/patchlist.xml, update/<patch>.zip   (RalraTo UpdateSettings.UpdatePath)
 //   GloabData/newest.txt, GloabData/<ver>/full.zip   (RalraTo UpdateSettings.RepairPath)
 //   reset.html   (RalraTo UpdateSettings.DownLoadPath)
+//   Help/<manual>.pdf   (the add-in's 帮助 button, OfficeSettings HelpAddress; a blank placeholder page)
 // By hand: UpdateServer.exe <folder> <port> [delay ms per 64 KB sent]; in tests: new Server(folder) takes a free port.
 using System;
 using System.IO;
@@ -102,6 +103,7 @@ namespace UpdateServer
                 case ".html": return "text/html; charset=utf-8";
                 case ".xml": return "text/xml; charset=utf-8";
                 case ".txt": return "text/plain; charset=utf-8";
+                case ".pdf": return "application/pdf";
                 default: return "application/octet-stream";
             }
         }

@@ -176,9 +176,12 @@ namespace TalvaTix.CommandBars
         /// </summary>
         public static void btnHelp_Click()
         {
-            string helpUrl = "http://help.vendor.example/Help/Choice用户手册V1.0.pdf";
+            // 用户手册的地址取自本地设置(OfficeSettings.xml的HelpAddress)，没有设置时为本机的手册服务
+            string helpUrl = "http://127.0.0.1:8765/Help/Choice用户手册V1.0.pdf";
             try
             {
+                ConfigurationAdd helpSetting = OfficeSettingsOperator.DefaultInstance.GetConfiguration("HelpAddress");
+                if (helpSetting != null && !string.IsNullOrEmpty(helpSetting.Value)) helpUrl = helpSetting.Value;
                 Process.Start(helpUrl);
             }
             catch (Exception ex)

@@ -243,7 +243,10 @@ namespace RenreLin.UI.Forms
         {
             // Closing is cancelled and the form is only hidden. The instance stays alive with its
             // selections for the next InstanceQuotesChart call, and its controls stay readable by
-            // the worker thread started on export.
+            // the worker thread started on export. A modal one (the ribbon's ShowDialog) is only
+            // hidden by closing anyway; cancelling it left Excel disabled under mono once the
+            // progress dialog had run.
+            if (Modal) return;
             e.Cancel = true;
             this.Hide();
         }
