@@ -42,7 +42,7 @@ namespace Client.Tests.RenreLin
             Assert.Null(SpecialTwoArray.ReturnTwoArray("999999999999999"));
         }
 
-        /// <summary>Selecting a topic shows its parameter bar (the Excel variant of the layout's SCCompanyLnszie) with the layout's filters.</summary>
+        /// <summary>插入 without a topic asks for one; selecting a topic shows its parameter bar (the Excel variant of the layout's SCCompanyLnszie) with the layout's filters.</summary>
         [Fact]
         public void Selecting_a_topic_shows_its_parameter_bar()
         {
@@ -54,6 +54,9 @@ namespace Client.Tests.RenreLin
             form.Controls.Add(wizard);
             form.Show();
             wizard.InitTreeData();
+            // 插入 before a topic is chosen only asks for one
+            Button add = Client.Tests.TorroVan.Dialogs.Field<Button>(wizard.specialManager1, "btnadd");
+            Assert.Equal(new[] { "请选择专题!" }, Client.Tests.TorroVan.Dialogs.Answer(add.PerformClick));
             TreeView tree = App.Field<TreeView>(wizard, "treeView1");
             tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0]; // 债券发行明细
             SCCompanyLnszieE bar = All(wizard.specialManager1).OfType<SCCompanyLnszieE>().Single();

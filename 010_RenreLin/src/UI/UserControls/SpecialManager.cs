@@ -634,7 +634,7 @@ namespace RenreLin.UI.UserControls
         /// <param name="e"></param>
         private void btnadd_Click(object sender, EventArgs e)
         {
-            if (string.IsNullOrEmpty(_specialLayoutDetails.ModSpecialtopic.SpecialTopicCode))
+            if (_specialLayoutDetails.ModSpecialtopic == null || string.IsNullOrEmpty(_specialLayoutDetails.ModSpecialtopic.SpecialTopicCode))
             {
                 IApp app = ServiceHelper.GetService<IApp>();
                 app.ShowMessageBox("错误", "请选择专题!", MessageBoxButtonType.OK, MessageBoxFormType.Information);
