@@ -194,6 +194,42 @@ namespace Client.Tests.TalvaTix
             }
         }
 
+        /// <summary>
+        /// 快照保存工作表: the name picked in Save As gets a copy of the workbook with the active sheet only, its formulas
+        /// turned into their values; the workbook keeps its formulas and sheets.
+        /// </summary>
+        [Fact]
+        public void SnapshotOfTheActiveSheetKeepsValuesOnly()
+        {
+            HostSession session = Open(out LoginStatues state);
+            string file = Path.Combine(TestFiles.NewDir(), "snap.xls");
+            try
+            {
+                Worksheet sheet = (Worksheet)session.App.ActiveWorkbook.ActiveSheet;
+                sheet.get_Range("A1", Type.Missing).Value2 = 2.0;
+                sheet.get_Range("A2", Type.Missing).Formula = "=A1*3";
+                var save = Play<Form>(dialog =>
+                {
+                    All(dialog).OfType<ComboBox>().First(c => c.Text.StartsWith("Copy of")).Text = file;
+                    All(dialog).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                });
+                session.Click("btnSaveCurrentWorksheet");
+                session.Click("btnSaveCurrentWorksheet");
+                save.Dispose();
+                Assert.True(File.Exists(file));
+                var snapshot = System.Xml.Linq.XDocument.Load(file).Root.Elements("sheet").ToList();
+                System.Xml.Linq.XElement a2 = Assert.Single(snapshot).Elements("cell").Single(c => (string)c.Attribute("r") == "2");
+                Assert.Null(a2.Attribute("f"));
+                Assert.Equal("6", a2.Element("v").Value);
+                Assert.Equal("=A1*3", sheet.get_Range("A2", Type.Missing).Formula);
+                Assert.Equal(3, session.App.ActiveWorkbook.Worksheets.Count);
+            }
+            finally
+            {
+                Close(session, state);
+            }
+        }
+
         /// <summary>设置: the dialog saves the changed refresh interval and the add-in reads it back; 取消 saves nothing.</summary>
         [Fact]
         public void SettingDialogSavesWhatIsReadBack()
