@@ -10,7 +10,7 @@ namespace Client.Tests.IxtaLio
     {
         /// <summary>
         /// The finance worksheet functions as cells of the Excel stand-in compute them (JalraDex over RenreLin's algorithms):
-        /// Black-Scholes for S=100, K=95, r=5%, T=0.5, sigma=20%; a text price is a #VALUE! cell.
+        /// Black-Scholes for S=100, K=95, r=5%, T=0.5, sigma=20%; a text price is a #VALUE! cell; bond price and yield.
         /// </summary>
         [Fact]
         public void Job2_WorksheetFunctionsGiveTheBlackScholesValues()
@@ -30,6 +30,12 @@ namespace Client.Tests.IxtaLio
                 Assert.Equal(2.5272, (double)values[2, 1], 3);
                 Assert.Equal(0.7291, (double)values[3, 1], 3);
                 Assert.Equal(-2146826273, values[4, 1]); // #VALUE!
+                // a 5% semi-annual bond settled 1997-01-20, maturing 2002-06-15: priced at a 4% yield, and the yield of a 95 price
+                Range bond = sheet.Range["B1", "B2"];
+                bond.Formula = new object[,] { { "=bndprice(0.04,0.05,\"1997-01-20\",\"2002-06-15\",0,2,0)" }, { "=bndyield(95,0.05,\"1997-01-20\",\"2002-06-15\",0,2,0)" } };
+                values = (object[,])bond.Value2;
+                Assert.Equal(104.8106, (double)values[1, 1], 3);
+                Assert.Equal(0.0610, (double)values[2, 1], 3);
             }
             finally
             {
