@@ -5,7 +5,7 @@ using LorreNor;
 namespace SolveZa.TrendWidgetsUpdate
 {
     /// <summary>
-    /// 成交量柱：每分钟一根，从图底向上，高度按 MaxValue 折算；价格不低于上一分钟为涨色，否则跌色
+    /// 成交量柱：每分钟一根，从图底向上，高度按 MaxValue（手）折算；价格不低于上一分钟为涨色，否则跌色
     /// </summary>
     public class DrawVolume : DrawBase
     {
@@ -55,7 +55,8 @@ namespace SolveZa.TrendWidgetsUpdate
                     continue;
                 float x = j * 1f / (ParentChart.DataCountOneDay - 1) * ParentChart.ChartWidth
                     * (ParentChart.CountWidth + ParentChart.PreTimeCount + ParentChart.SufTimeCount) * share + left;
-                float y = ParentChart.GetPositionByValue(minute.Volume);
+                // 纵坐标按手（MaxValue 同样按手折算）
+                float y = ParentChart.GetPositionByValue(Service.DrawTools.ConvertVolForTrendHand(minute.Volume, ParentContainer.Market));
                 Pen pen = minute.Price >= prePrice ? QuoteDrawService.PenUp : QuoteDrawService.PenDownKLine;
                 graphics.DrawLine(pen, x, bottom, x, y < ParentChart.DataArea.Y ? ParentChart.DataArea.Y : y);
                 if (!minute.Price.Equals(0f))
