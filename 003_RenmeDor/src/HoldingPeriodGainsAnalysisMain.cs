@@ -1610,10 +1610,11 @@ namespace RenmeDor
             _comprenhensDetail.AddEvent += new ComprenhensDetail.AddEventdelegate(AddEvent);
             splitContainerControl1.Panel2.Controls.Add(_comprenhensDetail);
 
-            // Bond list loading runs on a worker thread. BindingLoader below polls up to three
-            // times, 500 ms apart, for the current bond.
+            // Bond list loading runs on a worker thread. Loader requests the current bond's data,
+            // so it waits for that thread.
             Thread sourceThread = new Thread(SourceLoader);
             sourceThread.Start();
+            sourceThread.Join();
             Invoke(new LayoutProcess(Loader));
             #endregion
         }
