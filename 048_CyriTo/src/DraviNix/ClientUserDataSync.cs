@@ -31,7 +31,9 @@ namespace DraviNix
                     ClientCallBack.GetInstance().Send(message);
                     foreach (string typeId in Registered())
                     {
-                        Sync(typeId, "1", string.Empty);
+                        // 本地还没有可上传内容的类型(其GetCommand失败)不上传，其余照常上传
+                        try { Sync(typeId, "1", string.Empty); }
+                        catch (System.Reflection.TargetInvocationException) { }
                     }
                 }
             }
