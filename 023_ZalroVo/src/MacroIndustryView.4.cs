@@ -272,6 +272,8 @@ namespace ZalroVo
             gcIndicators.DragOver += GcIndicatorsDragOver;
             gvIndicatorsValues.CellValueChanged += gvIndicatorsValues_CellValueChanged;
             InitIndicatorItems();
+            // 外壳在载入前给出 modType：按它显示对应的指标树
+            _currTreeType = GetInitTreeType();
             // The tree is located at the requested indicator only when both pcode and code are
             // present. Otherwise the default tree is loaded.
             if (Parameters != null && Parameters["pcode"] != null && Parameters["code"] != null)

@@ -49,6 +49,21 @@ namespace Client.Tests.ZalroVo
         }
 
         [Fact]
+        public void A_database_opened_by_its_menu_key_shows_its_own_catalogue()
+        {
+            using ControlBaseForm shell = Start();
+            File.WriteAllText(Path.Combine(shell.ConfigDir, "ModuleTable.xml"),
+                "<Modules><Module key=\"WorldBank\" type=\"ZalroVo.MacroIndustryView, ZalroVo\" /></Modules>");
+            shell.OpenPage("世界银行数据库", "EM://WorldBank?modType=WorldBank", true);
+            App.Pump(20);
+            MacroIndustryView view = Assert.IsType<MacroIndustryView>(shell.SelectedModule);
+            IndicatorsContainer zone = Assert.Single(App.Field<Dictionary<MacroDataType, IndicatorsContainer>>(view, "_dicTreeZoneMap")).Value;
+            MacroIndustryList tree = zone.tlIndicators;
+            for (int i = 0; i < 3000 && !(tree.treeList.DataSource is List<DetailBindingType>); i++) App.Pump(1);
+            Assert.Contains((List<DetailBindingType>)tree.treeList.DataSource, b => b.Name == "世界银行");
+        }
+
+        [Fact]
         public void Catalogue_node_located_in_the_tree_puts_its_indicator_in_the_grid()
         {
             using ControlBaseForm shell = Start();
