@@ -3,7 +3,7 @@
 // the tables in <data>/tables:
 //   $-<module> / [$]indicatetree(name=CODE|columns=a,b[|treetype=n])   the catalogue rows whose STR_PARENTCODE is CODE,
 //       from the module's tree tables (edb: EDB_MACRO/INDUSTRY/GLOBAL_INDICATOR_TEST, futurenew:
-//       EDB_FUTURE_INDICATOR_TEST_NEW, wordblank: EDB_WBGEN_INDICATOR_TEST), only the named columns.
+//       EDB_FUTURE_INDICATOR_TEST_NEW, wordblank: EDB_WBGEN_INDICATOR_TEST, steel: EDB_STEEL_TEST), only the named columns.
 //   $-<module> / $indicate(name=ID1,ID2) or $indicateupdate(name=...)  one table per indicator id (named by the id)
 //       with its observations (Date, Result) in date order, from the value tables
 //       EDB_MACRO/INDUSTRY/GLOBAL_INDICATOR_VALUE (indicator ids are unique across modules).
@@ -55,7 +55,8 @@ namespace EmSocketClient.StandIn
         {
             { "edb", new[] { "EDB_MACRO_INDICATOR_TEST", "EDB_INDUSTRY_INDICATOR_TEST", "EDB_GLOBAL_INDICATOR_TEST" } },
             { "futurenew", new[] { "EDB_FUTURE_INDICATOR_TEST_NEW" } },
-            { "wordblank", new[] { "EDB_WBGEN_INDICATOR_TEST" } }
+            { "wordblank", new[] { "EDB_WBGEN_INDICATOR_TEST" } },
+            { "steel", new[] { "EDB_STEEL_TEST" } }
         };
 
         private static readonly string[] ValueTables = { "EDB_MACRO_INDICATOR_VALUE", "EDB_INDUSTRY_INDICATOR_VALUE", "EDB_GLOBAL_INDICATOR_VALUE" };

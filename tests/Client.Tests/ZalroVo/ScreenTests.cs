@@ -49,18 +49,25 @@ namespace Client.Tests.ZalroVo
         }
 
         [Fact]
-        public void A_database_opened_by_its_menu_key_shows_its_own_catalogue()
+        public void A_commodity_database_opened_by_its_menu_key_shows_its_own_catalogue_and_values()
         {
             using ControlBaseForm shell = Start();
             File.WriteAllText(Path.Combine(shell.ConfigDir, "ModuleTable.xml"),
-                "<Modules><Module key=\"WorldBank\" type=\"ZalroVo.MacroIndustryView, ZalroVo\" /></Modules>");
-            shell.OpenPage("世界银行数据库", "EM://WorldBank?modType=WorldBank", true);
+                "<Modules><Module key=\"Steel\" type=\"ZalroVo.MacroIndustryView, ZalroVo\" /></Modules>");
+            shell.OpenPage("钢铁产业链数据库", "EM://Steel?modType=Steel", true);
             App.Pump(20);
             MacroIndustryView view = Assert.IsType<MacroIndustryView>(shell.SelectedModule);
             IndicatorsContainer zone = Assert.Single(App.Field<Dictionary<MacroDataType, IndicatorsContainer>>(view, "_dicTreeZoneMap")).Value;
             MacroIndustryList tree = zone.tlIndicators;
             for (int i = 0; i < 3000 && !(tree.treeList.DataSource is List<DetailBindingType>); i++) App.Pump(1);
-            Assert.Contains((List<DetailBindingType>)tree.treeList.DataSource, b => b.Name == "世界银行");
+            Assert.Contains((List<DetailBindingType>)tree.treeList.DataSource, b => b.Name == "钢铁产业链");
+            // 粗钢:产量:当月值 under 生产, through the steel module's own commands ($-steel)
+            tree.LocateNodeAdd2Tempalte(MacroDataType.Steel, new object[] { "600101", "6001" });
+            App.Pump(5);
+            view.ExtratValueData();
+            DataTable grid = App.Field<DataTable>(view, "_valueGridDataSource");
+            Assert.Equal(12, grid.Rows.Count);
+            Assert.Equal(6744, (double)grid.Rows[0][1], 6);
         }
 
         [Fact]
