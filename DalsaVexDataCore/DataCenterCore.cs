@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using EmQTCP;
 using LorreNor;
 using TypeCode = LorreNor.TypeCode;
@@ -188,6 +189,10 @@ namespace DalsaVexDataCore
             else if (packet is ResDealRequestDataPacket)
             {
                 StoreDeals(((ResDealRequestDataPacket)packet).OneStockDealDatas);
+            }
+            else if (packet is ResDealSubscribeDataPacket)
+            {
+                StoreDeals(((ResDealSubscribeDataPacket)packet).OneStockDealDatas);
             }
             else if (packet is ResTickDataPacket)
             {
@@ -540,7 +545,9 @@ namespace DalsaVexDataCore
                     list = new List<OneDealDataRec>();
                     _deals[deals.Code] = list;
                 }
-                list.AddRange(deals.DealDatas);
+                // 成交明细请求与信息面板的成交订阅都送逐笔成交（两处同开时同一笔到两次）：只接比已有最后一笔晚的
+                int last = list.Count == 0 ? -1 : list[list.Count - 1].Hour * 3600 + list[list.Count - 1].Mint * 60 + list[list.Count - 1].Second;
+                list.AddRange(deals.DealDatas.Where(d => d.Hour * 3600 + d.Mint * 60 + d.Second > last));
             }
         }
 

@@ -86,7 +86,7 @@ namespace DalsaVexDataCore
                 // 涨跌幅类（…Range）、换手、振幅在字段库里是小数（解码按 (现价-昨收)/昨收 写入），显示乘 100
                 string num = (isPercent ? number * 100 : number).ToString(isRate ? "0.00" : SecurityAttribute.GetPriceAccuracy(code));
                 text = (number > 0 && format.EndsWith("Lead1", StringComparison.Ordinal) ? "+" : string.Empty) + num + (isRate ? "%" : string.Empty);
-                brush = SignBrush(number);
+                brush = field == FieldIndex.Turnover || field == FieldIndex.Delta ? QuoteDrawService.BrushColorEqual : SignBrush(number);
                 return;
             }
             if (DllImportHelper.EqualZero(number))

@@ -110,6 +110,9 @@ namespace QuoteServer
                 case FuncTypeOrg.RankOrg:
                     RankOrg(session, request, br);
                     break;
+                case FuncTypeOrg.NetInflowRank:
+                    NetInflowRank(session, request, br);
+                    break;
             }
         }
 
@@ -138,6 +141,9 @@ namespace QuoteServer
                     break;
                 case FuncTypeRealTime.DealRequest:
                     DealList(session, request, br);
+                    break;
+                case FuncTypeRealTime.DealSubscribe:
+                    DealSubscribe(session, request, br);
                     break;
                 case FuncTypeRealTime.HisKLine:
                 case FuncTypeRealTime.MinKLine:
@@ -791,13 +797,18 @@ namespace QuoteServer
         {
             public Security Security;
             public int Sent;
+            /// <summary>Pushes of a DealSubscribe request (its own answer layout) rather than of a DealRequest.</summary>
+            public bool Subscribe;
 
             public override void Push(Service service, Session session)
             {
                 List<Deal> deals = service.market.Deals(Security);
                 if (deals.Count > Sent)
                 {
-                    service.Send(session, MsgId, FuncTypeRealTime.DealRequest, true, service.DealBody(Security, deals, Sent));
+                    if (Subscribe)
+                        service.Send(session, MsgId, FuncTypeRealTime.DealSubscribe, true, service.DealSubscribeBody(Security, deals, Sent));
+                    else
+                        service.Send(session, MsgId, FuncTypeRealTime.DealRequest, true, service.DealBody(Security, deals, Sent));
                     Sent = deals.Count;
                 }
             }
@@ -816,6 +827,31 @@ namespace QuoteServer
             Send(session, request, FuncTypeRealTime.DealRequest, DealBody(s, deals, 0));
             if (request.IsPush && !market.Closed)
                 session.Subscriptions.Add(new DealSubscription { MsgId = request.MsgId, Security = s, Sent = deals.Count });
+        }
+
+        /// <summary>
+        /// Request (the info panel's deal list): byte market, ASCII short code, byte push type (0: no pushes), Int32 count.
+        /// Answer: all of today's deals (at least the count asked for), then the new ones while the market is open.
+        /// </summary>
+        private void DealSubscribe(Session session, Frame request, BinaryReader br)
+        {
+            Security s = ReadMarketCode(br, request.Body.Length - 1 - 1 - 4);
+            if (s == null)
+                return;
+            byte push = br.ReadByte();
+            br.ReadInt32(); // the count asked for: every deal of the day is sent
+            List<Deal> deals = market.Deals(s);
+            Send(session, request, FuncTypeRealTime.DealSubscribe, DealSubscribeBody(s, deals, 0));
+            if (push != 0 && !market.Closed)
+                session.Subscriptions.Add(new DealSubscription { MsgId = request.MsgId, Security = s, Sent = deals.Count, Subscribe = true });
+        }
+
+        /// <summary>ResDealSubscribeDataPacket: byte market, 7-byte code, Int32 n, per deal as in DealBody.</summary>
+        private byte[] DealSubscribeBody(Security s, List<Deal> deals, int from)
+        {
+            byte[] body = DealBody(s, deals, from);
+            // DealBody: Int32 date, Int32 time, market and code (8 bytes), Int32 first index, then n and the deals
+            return body.Skip(8).Take(8).Concat(body.Skip(20)).ToArray();
         }
 
         /// <summary>

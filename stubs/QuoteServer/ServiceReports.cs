@@ -109,6 +109,49 @@ namespace QuoteServer
             Send(session, request, FuncTypeOrg.RankOrg, bw.ToArray());
         }
 
+        /// <summary>
+        /// ReqNetInflowRankDataPacket: Int64 block id ("91" + id). ResNetInflowRankDataPacket: byte error, Int32 total, byte
+        /// status, Int64 block id, Int32 record count, byte n + n Int16 (none), then per record Int64 (0), Int64 org code,
+        /// Int64 big buy, big sell, super buy, super sell (yuan), float ZengCangRange, 3-day and 5-day (0: no history);
+        /// the first half are the block's members with the largest main net inflow, the second half those with the smallest.
+        /// </summary>
+        private void NetInflowRank(Session session, Frame request, BinaryReader br)
+        {
+            long id = br.ReadInt64();
+            string text = id.ToString();
+            Block block = text.StartsWith("91") ? market.Data.FindBlock(text.Substring(2)) : null;
+            List<Security> members = block == null ? new List<Security>() : block.EmCodes.Select(market.Data.Find).Where(m => m != null && !m.IsIndex).ToList();
+            int half = Math.Min(RankSize / 2, members.Count / 2);
+            List<Security> ordered = members.OrderByDescending(m => NetInflow(m, a => a >= BigAmount)).ToList();
+            List<Security> listed = ordered.Take(half).Concat(ordered.Skip(ordered.Count - half).Reverse()).ToList();
+            BodyWriter bw = new BodyWriter();
+            bw.Write((byte)0);
+            bw.Write(listed.Count);
+            bw.Write(FullAnswer);
+            bw.Write(id);
+            bw.Write(listed.Count);
+            bw.Write((byte)0);
+            foreach (Security m in listed)
+            {
+                bw.Write(0L);
+                bw.Write(ConvertCodeOrg.ConvertCodeToLong(m.EmCode));
+                bw.Write(SideAmount(m, 0, a => a >= BigAmount && a < SuperAmount));
+                bw.Write(SideAmount(m, 1, a => a >= BigAmount && a < SuperAmount));
+                bw.Write(SideAmount(m, 0, a => a >= SuperAmount));
+                bw.Write(SideAmount(m, 1, a => a >= SuperAmount));
+                bw.Write(Convert.ToSingle(MoneyFlowValue(m, "ZengCangRange")));
+                bw.Write(0f);
+                bw.Write(0f);
+            }
+            Send(session, request, FuncTypeOrg.NetInflowRank, bw.ToArray());
+        }
+
+        /// <summary>Today's amount (yuan) of the active buys (flag 0) or sells (flag 1) of a deal size.</summary>
+        private long SideAmount(Security s, byte flag, Func<double, bool> size)
+        {
+            return (long)Deals(s).Where(d => (d.Flag == 0) == (flag == 0) && size(d.Price * d.Volume)).Sum(d => d.Price * d.Volume);
+        }
+
         private double RankValue(Security s, RankType list)
         {
             Quote q = market.Quote(s);

@@ -656,6 +656,11 @@ namespace SolveZa.InfoPanel
                 if (control != null)
                 {
                     control.ParentControl = ParentControl;
+                    if (control is InfoPanelChartBase)
+                    {
+                        // 部件按市场选请求与画法（如分时成交），取面板的当前市场
+                        control.Market = Market;
+                    }
                     control.LayoutRowIndex = layoutChart.RowIndex;
                     control.LayoutColIndex = layoutChart.ColIndex;
                     control.LayoutRowHeight = layoutChart.Height;

@@ -180,6 +180,7 @@ namespace SolveZa.InfoPanel
             //分市场
             switch (Market)
             {
+                case MarketType.SHALev1: case MarketType.SHALev2: case MarketType.SZALev1: case MarketType.SZALev2: // 沪深A股（行情层的市场名）
                 case MarketType.SHSEK:
                 case MarketType.SHSEK2:
                 case MarketType.SHSEB:
@@ -252,6 +253,7 @@ namespace SolveZa.InfoPanel
             bool receiveFlag = false;
             switch (Market)
             {
+                case MarketType.SHALev1: case MarketType.SHALev2: case MarketType.SZALev1: case MarketType.SZALev2: // 沪深A股（行情层的市场名）
                 case MarketType.SHSEK:
                 case MarketType.SHSEK2:
                 case MarketType.SHSEB:
@@ -389,6 +391,7 @@ namespace SolveZa.InfoPanel
                         DrawTools.DrawNumber(graphics, data[j].Hour.ToString("D2") + ":" + data[j].Mint.ToString("D2"), QuoteDrawService.BrushColorNormal.Color, rectTime, QuoteDrawService.StringFormat_VCenter_HLeft);
                         switch (Market)
                         {
+                            case MarketType.SHALev1: case MarketType.SHALev2: case MarketType.SZALev1: case MarketType.SZALev2:
                             case MarketType.SHSEK:
                             case MarketType.SZSEK:
                             case MarketType.HGT:

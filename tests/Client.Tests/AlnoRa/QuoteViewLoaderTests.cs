@@ -250,6 +250,8 @@ namespace Client.Tests.AlnoRa
                 Assert.Equal("StockFullViewContainer", Field(home, "_CurrentContainer").GetType().Name);
                 int szIndex = DetailData.EmCodeToUnicode["399001.SZ"];
                 Assert.True(WaitFor(() => Dc.GetLastTrendPoint(szIndex), p => p > 0) > 0);
+                // Its SH index cell asks for 上证指数 by its fixed internal code, which the stand-in's 000001.SH carries.
+                Assert.True(WaitFor(() => Dc.GetLastTrendPoint(DetailData.EmCodeToUnicode["000001.SH"]), p => p > 0) > 0);
 
                 // 沪深行情 lists the block's ten shares; an unknown page name keeps it.
                 loader.GotoPage("EM://quoteloader?view=quotemainview&container=qm_shsz&blockid=001004&reporttype=marketQuotation", true);

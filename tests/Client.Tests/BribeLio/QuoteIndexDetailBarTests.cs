@@ -15,7 +15,7 @@ namespace Client.Tests.BribeLio
     [Collection("WinForms")]
     public class QuoteIndexDetailBarTests : IClassFixture<QuoteServerFixture>
     {
-        private const int ShIndex = 111;
+        private const int ShIndex = 1000158679;
         private readonly QuoteServerFixture f;
 
         public QuoteIndexDetailBarTests(QuoteServerFixture fixture)

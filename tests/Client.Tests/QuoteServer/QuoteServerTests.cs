@@ -84,7 +84,7 @@ namespace Client.Tests.QuoteServer
 
     public class QuoteServerTests : IClassFixture<QuoteServerFixture>
     {
-        private const int Bank = 101, Electronics = 106, ShIndex = 111;
+        private const int Bank = 101, Electronics = 106, ShIndex = 1000158679;
         private readonly QuoteServerFixture f;
 
         public QuoteServerTests(QuoteServerFixture fixture)

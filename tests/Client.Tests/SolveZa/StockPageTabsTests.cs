@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LorreNor;
+using SolveZa.Base;
+using Xunit;
+using Client.Tests.QuoteServer;
+
+namespace Client.Tests.SolveZa
+{
+    /// <summary>The stock page's deals, F10 and research tabs and the home page's dashboard widgets, each hosted as its page
+    /// hosts it and fed by the quote-server stand-in.</summary>
+    [Collection("WinForms")]
+    public class StockPageTabsTests : IClassFixture<QuoteServerFixture>
+    {
+        private const int Bank = 101;
+        private readonly QuoteServerFixture f;
+
+        public StockPageTabsTests(QuoteServerFixture fixture)
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+            f = fixture;
+            if (!DetailData.EmCodeToUnicode.ContainsKey("600901.SH"))
+                Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                System.Reflection.FieldInfo fi = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (fi != null)
+                    return (T)fi.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        /// <summary>Shows the container alone on a screen for the bank, runs check, then leaves the screen.</summary>
+        private static void Show(QuoteControlBase container, Func<bool> done)
+        {
+            using (Form form = new Form { ClientSize = new Size(800, 500) })
+            using (Host host = ReportGridTests.NewHost())
+            {
+                form.Controls.Add(host);
+                form.Show();
+                container.ParentControl = host;
+                container.SetCode(Bank, false);
+                container.ClientRectangle = new Rectangle(0, 0, 800, 500);
+                host.Add(container);
+                host.Active = true;
+                bool ok = ReportGridTests.Pump(done);
+                ReportGridTests.Close(host);
+                Assert.True(ok);
+            }
+        }
+
+        private static DalsaVexDataCore.DataCenterCore Dc
+        {
+            get { return DalsaVexDataCore.DataCenterCore.CreateInstance(); }
+        }
+
+        [Fact]
+        public void DealsTab_ReceivesTodaysDeals()
+        {
+            Show(new global::SolveZa.DealDetail.FenShiZhuBiContainer(), () => (Dc.GetDealData(Bank) ?? new List<OneDealDataRec>()).Count > 0);
+            Assert.All(Dc.GetDealData(Bank), d => Assert.InRange(d.Price, 4f, 7f));
+        }
+
+        [Fact]
+        public void F10Tab_ShowsTheLatestSection_ForTheCode()
+        {
+            global::SolveZa.F10.F10ControlsContainer f10 = new global::SolveZa.F10.F10ControlsContainer();
+            Show(f10, () => (Field<string[]>(f10, "_content") ?? new string[0]).Any(l => l.Contains("示例银行(600901.SH)")));
+            Assert.StartsWith("【最新动态】", Field<string[]>(f10, "_content")[0]);
+        }
+
+        [Fact]
+        public void ResearchTab_ListsTheStocksReports()
+        {
+            QuoteControlBase reports = (QuoteControlBase)Activator.CreateInstance(typeof(QuoteControlBase).Assembly.GetType("SolveZa.NewsReport.ReportInfoContainer"), true);
+            object companyList = Field<object>(reports, "_left");
+            Show(reports, () => (Field<List<OneInfoMineOrgDataRec>>(companyList, "_data") ?? new List<OneInfoMineOrgDataRec>()).Count > 0);
+            Assert.Contains(Field<List<OneInfoMineOrgDataRec>>(companyList, "_data"), r => r.Title.Contains("示例银行"));
+        }
+
+        [Fact]
+        public void Dashboard_IndustryBlocksAndCapitalFlow_ListWhatTheServerComputes()
+        {
+            // 行业板块 lists the made-up industry block indices (016xxx.BK) with their quotes.
+            Assembly solveZa = typeof(QuoteControlBase).Assembly;
+            QuoteControlBase blocks = (QuoteControlBase)Activator.CreateInstance(solveZa.GetType("SolveZa.FullView.BlockViewContainer"), true);
+            int[] industry = DetailData.EmCodeToUnicode.Where(kv => kv.Key.StartsWith("016") && kv.Key.EndsWith(".BK")).Select(kv => kv.Value).ToArray();
+            Assert.Equal(4, industry.Length);
+            blocks.GetType().GetMethod("SetContainerCodes").Invoke(blocks, new object[] { false });
+            Show(blocks, () => industry.All(c => ReportGridTests.Value(c, FieldIndex.Now) > 0));
+
+            // 资金流向: the members of 沪深A股 with the largest and smallest main net inflow, named.
+            QuoteControlBase flow = (QuoteControlBase)Activator.CreateInstance(solveZa.GetType("SolveZa.FullView.CapitalFlowContainer"), true);
+            Show(flow, () => Dc.GetNetInflowData(true).Count == 5 && Dc.GetNetInflowData(false).Count == 5);
+            List<int> top = Dc.GetNetInflowData(true);
+            Assert.True(Dc.GetFieldDataDouble(top[0], FieldIndex.MainNetFlow) >= Dc.GetFieldDataDouble(top[4], FieldIndex.MainNetFlow));
+            Assert.Equal("示例银行", Dc.GetFieldDataString(Bank, FieldIndex.C_Name));
+        }
+    }
+}
