@@ -580,6 +580,8 @@ namespace SolveZa.NewsReport
                     else
                     {
                         req = VersionRequestPacketFactory.GetVersionRequestPacket(imo);
+                        if (req == null)
+                            continue; // 没有版本请求的资讯类型（如 survey）不请求
                         req.CodeList = _Codes;
                         req.RecsCount = _NewsListMaxCount;
                         req.InfoOrg = imo;
