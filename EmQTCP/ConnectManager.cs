@@ -64,6 +64,8 @@ namespace EmQTCP
         public static string ServerHost = "127.0.0.1";
         /// <summary>服务器端口（config/quote/QuoteServer.xml 的 Port）</summary>
         public static int ServerPort = 18520;
+        /// <summary>股吧服务器地址，以 / 结尾（config/quote/QuoteServer.xml 的 Forum）</summary>
+        public static string ForumUrl = "http://127.0.0.1:8767/";
         /// <summary>心跳间隔（秒）</summary>
         public static int HeartSeconds = 30;
 
@@ -124,6 +126,10 @@ namespace EmQTCP
                 if (!string.IsNullOrEmpty(host))
                 {
                     ServerHost = host;
+                }
+                if (doc.DocumentElement.HasAttribute("Forum"))
+                {
+                    ForumUrl = doc.DocumentElement.GetAttribute("Forum");
                 }
                 if (int.TryParse(doc.DocumentElement.GetAttribute("Port"), out port))
                 {

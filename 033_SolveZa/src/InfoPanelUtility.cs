@@ -133,12 +133,12 @@ namespace SolveZa
 				virtualFormSize.Width = 600;
 				virtualFormSize.Height = 310;
 			}
-			else if (url.StartsWith("http://forum.example/softpost"))
+			else if (url.StartsWith(EmQTCP.ConnectManager.ForumUrl + "softpost"))
 			{
 				virtualFormSize.Width = 602;
 				virtualFormSize.Height = 273;
 			}
-			else if (url.StartsWith("http://forum.example/forumpc/gudong.html"))
+			else if (url.StartsWith(EmQTCP.ConnectManager.ForumUrl + "forumpc/gudong.html"))
 			{
 				virtualFormSize.Width = 635;
 				virtualFormSize.Height = 365;

@@ -4,6 +4,7 @@
 //   GloabData/newest.txt, GloabData/<ver>/full.zip   (RalraTo UpdateSettings.RepairPath)
 //   reset.html   (RalraTo UpdateSettings.DownLoadPath)
 //   Help/<manual>.pdf   (the add-in's 帮助 button, OfficeSettings HelpAddress; a blank placeholder page)
+//   get_code_by_json.aspx?code=...   (the forum's post lists, computed by Forum.cs from posts.csv)
 // By hand: UpdateServer.exe <folder> <port> [delay ms per 64 KB sent]; in tests: new Server(folder) takes a free port.
 using System;
 using System.IO;
@@ -73,8 +74,9 @@ namespace UpdateServer
                     }
                     string path = request.Length > 1 ? Uri.UnescapeDataString(request[1].Split('?')[0]).TrimStart('/') : "";
                     string file = Path.GetFullPath(Path.Combine(root, path));
-                    bool found = file.StartsWith(root + Path.DirectorySeparatorChar) && File.Exists(file);
-                    byte[] body = found ? File.ReadAllBytes(file) : Encoding.ASCII.GetBytes("not found");
+                    byte[] forum = request.Length > 1 ? Forum.Answer(root, path, request[1].Contains("?") ? request[1].Substring(request[1].IndexOf('?') + 1) : "") : null;
+                    bool found = forum != null || file.StartsWith(root + Path.DirectorySeparatorChar) && File.Exists(file);
+                    byte[] body = forum ?? (found ? File.ReadAllBytes(file) : Encoding.ASCII.GetBytes("not found"));
                     string head = (found ? "HTTP/1.0 200 OK" : "HTTP/1.0 404 Not Found") + "\r\nContent-Type: " + ContentType(file)
                         + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
                     byte[] headBytes = Encoding.ASCII.GetBytes(head);

@@ -45,7 +45,7 @@ namespace SolveZa.BBS
             _shareholdermenu = new ContextMenuStrip();
             _holderDetailItem = new ToolStripMenuItem("查看详情", null, (a, b) =>
             {
-                InfoPanelUtility.ShowWebContent("升级成股东", "http://forum.example/gubapc/gudong.html");
+                InfoPanelUtility.ShowWebContent("升级成股东", EmQTCP.ConnectManager.ForumUrl + "gubapc/gudong.html");
             }, "detail");
             // Hides the menu as soon as the mouse leaves it, so it does not stay open over the
             // panel.
@@ -307,13 +307,13 @@ namespace SolveZa.BBS
                         case MarketType.沪指:
                         case MarketType.深指:
                             // Index codes need the market name in lowercase before the code.
-                            url = string.Format("http://forum.example/news_soft.aspx?code={0}{1}&id={2}",this.Market.ToString().ToLower(), linkints[linkints.Length - 2], linkints[linkints.Length - 1].Trim(htmlEnd));
+                            url = string.Format(EmQTCP.ConnectManager.ForumUrl + "news_soft.aspx?code={0}{1}&id={2}",this.Market.ToString().ToLower(), linkints[linkints.Length - 2], linkints[linkints.Length - 1].Trim(htmlEnd));
                             break;
                         default:
                             // Trim removes any of the characters '.', 'h', 't', 'm', 'l' from both
                             // ends, not the ".html" suffix as a whole, so an id ending in those
                             // letters loses them.
-                            url = string.Format("http://forum.example/news_soft.aspx?code={0}&id={1}", linkints[linkints.Length - 2], linkints[linkints.Length - 1].Trim(htmlEnd));
+                            url = string.Format(EmQTCP.ConnectManager.ForumUrl + "news_soft.aspx?code={0}&id={1}", linkints[linkints.Length - 2], linkints[linkints.Length - 1].Trim(htmlEnd));
                             break;
                     }
                     
@@ -330,10 +330,10 @@ namespace SolveZa.BBS
                 {
                     case MarketType.沪指:
                     case MarketType.深指:
-                        tit = string.Format("http://forum.example/softpost.html?code={0}{1}", Market.ToString().ToLower(), code.ToString().ToLower());
+                        tit = string.Format(EmQTCP.ConnectManager.ForumUrl + "softpost.html?code={0}{1}", Market.ToString().ToLower(), code.ToString().ToLower());
                         break;
                     default:
-                        tit = string.Format("http://forum.example/softpost.html?code={0}", code);
+                        tit = string.Format(EmQTCP.ConnectManager.ForumUrl + "softpost.html?code={0}", code);
                         break;
                 }
 
@@ -345,7 +345,7 @@ namespace SolveZa.BBS
             {
                 string code = Dc.GetFieldDataString(Code, FieldIndex.CODE);
                 // Markets not listed below open the forum home page.
-                string gupaUrl = "http://forum.example/";
+                string gupaUrl = EmQTCP.ConnectManager.ForumUrl;
 
                 switch (Market)
                 {
@@ -361,11 +361,11 @@ namespace SolveZa.BBS
                     case MarketType.美国指数:
                     case MarketType.美国期货:
                     case MarketType.美国期权:
-                        gupaUrl = string.Format("http://forum.example/topic,{0}.html", code);
+                        gupaUrl = string.Format(EmQTCP.ConnectManager.ForumUrl + "topic,{0}.html", code);
                         break;
                     case MarketType.沪指:
                     case MarketType.深指:
-                        gupaUrl = string.Format("http://forum.example/topic,{0}{1}.html", Market, code);
+                        gupaUrl = string.Format(EmQTCP.ConnectManager.ForumUrl + "topic,{0}{1}.html", Market, code);
                         break;
                 }
 

@@ -73,10 +73,10 @@ namespace SolveZa.BBS
                 MarketType market = DataCenterCore.CreateInstance().GetMarketType(code);
                 string strCode = DataCenterCore.CreateInstance().GetFieldDataString(code,FieldIndex.CODE_STR);
                 //拼接Url
-                string strUrl = string.Format("http://forum.example/get_code_by_xml.aspx?code={0}", strCode);
+                string strUrl = string.Format(EmQTCP.ConnectManager.ForumUrl + "get_code_by_xml.aspx?code={0}", strCode);
                 if (market == MarketType.BIGCOING || market == MarketType.SHANGHAI)//指数市场特殊处理
                 {
-                    strUrl = "http://forum.example/get_type_by_xml.aspx?id=zblist";
+                    strUrl = EmQTCP.ConnectManager.ForumUrl + "get_type_by_xml.aspx?id=zblist";
                 }
                 WebRequest webRequest = WebRequest.Create(strUrl);
                 webRequest.Proxy = null;
@@ -174,15 +174,15 @@ namespace SolveZa.BBS
                     case MarketType.FUTURE:
                     case MarketType.FUTUREOPTION:
                         //期货和期权代码组成为交易所+ 合约代码
-                        strUrl = string.Format("http://forum.example/get_code_by_json.aspx?code={0}{1}",market.ToString().ToLower(), strCode.ToLower());
+                        strUrl = string.Format(EmQTCP.ConnectManager.ForumUrl + "get_code_by_json.aspx?code={0}{1}",market.ToString().ToLower(), strCode.ToLower());
                         break;
                     case MarketType.BIGCOING:
                     case MarketType.SHANGHAI:
                         //指数市场特殊处理
-                        strUrl = "http://forum.example/get_type_by_json.aspx?id=zblist";
+                        strUrl = EmQTCP.ConnectManager.ForumUrl + "get_type_by_json.aspx?id=zblist";
                         break;
                     default:
-                        strUrl = string.Format("http://forum.example/get_code_by_json.aspx?code={0}", strCode);
+                        strUrl = string.Format(EmQTCP.ConnectManager.ForumUrl + "get_code_by_json.aspx?code={0}", strCode);
                         break;
                 }
                 WebRequest webRequest = WebRequest.Create(strUrl);
@@ -230,7 +230,7 @@ namespace SolveZa.BBS
                 {
                     BBSItem bbsItem = new BBSItem();
                     bbsItem.Title = item.Tt;
-                    bbsItem.Link = string.Format("http://forum.example/news,{0},{1}.html", item.Cd, item.Id);
+                    bbsItem.Link = string.Format(EmQTCP.ConnectManager.ForumUrl + "news,{0},{1}.html", item.Cd, item.Id);
                     bbsItem.Author = item.Nc;//昵称
                     bbsItem.Click = item.Nm.ToString();
                     bbsItem.Answer = item.Pm.ToString();
@@ -493,7 +493,7 @@ namespace SolveZa.BBS
             try
             {
                 //拼接Url
-                string strUrl = string.Format("http://forum.example/gzhengwen.aspx?code={0}&id={1}&page={2}", code, postid, pageindex);
+                string strUrl = string.Format(EmQTCP.ConnectManager.ForumUrl + "gzhengwen.aspx?code={0}&id={1}&page={2}", code, postid, pageindex);
                 WebRequest webRequest = WebRequest.Create(strUrl);
                 webRequest.Proxy = null;
                 webRequest.Credentials = CredentialCache.DefaultCredentials;
