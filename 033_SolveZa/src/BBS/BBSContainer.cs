@@ -202,7 +202,7 @@ namespace SolveZa.BBS
             }
 
             //绘制 进入股吧按钮
-            string gupabTitle = string.Format("进入{0}吧", Dc.GetFieldDataString(Code, FieldIndex.STOCKNAME));
+            string gupabTitle = string.Format("进入{0}吧", Dc.GetFieldDataString(Code, FieldIndex.StockName));
             // The link width follows the measured text of the stock name, so _gubalink is rebuilt
             // on every paint and mouse tests use the last painted size.
             int gupabTitleWidth =Convert.ToInt32( graphics.MeasureString(gupabTitle, QuoteFontManager.CurrentQuoteFont.Font8).Width);

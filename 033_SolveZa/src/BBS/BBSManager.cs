@@ -71,7 +71,7 @@ namespace SolveZa.BBS
             try
             {
                 MarketType market = DataCenterCore.CreateInstance().GetMarketType(code);
-                string strCode = DataCenterCore.CreateInstance().GetFieldDataString(code,FieldIndex.CODE_STR);
+                string strCode = DataCenterCore.CreateInstance().GetFieldDataString(code,FieldIndex.CODE);
                 //拼接Url
                 string strUrl = string.Format(EmQTCP.ConnectManager.ForumUrl + "get_code_by_xml.aspx?code={0}", strCode);
                 if (market == MarketType.BIGCOING || market == MarketType.SHANGHAI)//指数市场特殊处理
@@ -166,7 +166,7 @@ namespace SolveZa.BBS
             try
             {
                 MarketType market = DataCenterCore.CreateInstance().GetMarketType(code);
-                string strCode = DataCenterCore.CreateInstance().GetFieldDataString(code, FieldIndex.CODE_STR);
+                string strCode = DataCenterCore.CreateInstance().GetFieldDataString(code, FieldIndex.CODE);
                 //拼接Url
                 string strUrl = string.Empty;
                 switch (market)
