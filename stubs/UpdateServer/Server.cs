@@ -102,7 +102,8 @@ namespace UpdateServer
         {
             switch (Path.GetExtension(file).ToLowerInvariant())
             {
-                case ".html": return "text/html; charset=utf-8";
+                case ".html":
+                case ".aspx": return "text/html; charset=utf-8";
                 case ".xml": return "text/xml; charset=utf-8";
                 case ".txt": return "text/plain; charset=utf-8";
                 case ".pdf": return "application/pdf";
