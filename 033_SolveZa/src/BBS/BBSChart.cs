@@ -18,7 +18,7 @@ namespace SolveZa.BBS
             for (int i = 0; i < count && start + i < items.Count; i++)
             {
                 BBSItem item = items[start + i];
-                int y = ClientRectangle.Y + rowHeight * (i + 1);
+                int y = ClientRectangle.Y + rowHeight * i; // 图表区已在表头下方
                 Brush brush = i == mouseIndex ? QuoteDrawService.BrushBBSButtonCaptionMouseOn : QuoteDrawService.BrushBBSTitle;
                 graphics.DrawString(item.Click + "/" + item.Answer, QuoteFontManager.CurrentQuoteFont.Font8, QuoteDrawService.BrushBBSButtonCaption, ClientRectangle.X + 5, y + 2);
                 string mark = item.Fixed ? "[置顶]" : (item.ShareHolder == 2 ? "[股东]" : (item.HasImg ? "[图]" : string.Empty));
