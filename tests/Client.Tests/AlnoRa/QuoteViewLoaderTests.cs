@@ -160,6 +160,15 @@ namespace Client.Tests.AlnoRa
                 Assert.Equal("trend", page.CurrentStockCtrlId);
                 Assert.True(loader.ProcessGlobeCmdKey(Keys.F4));
                 Assert.Equal(DetailData.EmCodeToUnicode["399001.SZ"], page.Code);
+                // F6: the 自选股 page; F7: the 24-hour rolling news list (news24view).
+                Assert.True(loader.ProcessGlobeCmdKey(Keys.F6));
+                Assert.IsType<QuoteMainView>(loader.Controls.OfType<QuoteBaseView>().Single());
+                Assert.True(loader.ProcessGlobeCmdKey(Keys.F7));
+                Assert.IsType<QuoteNewsView>(loader.Controls.OfType<QuoteBaseView>().Single());
+                Assert.NotEmpty(WaitFor(() => Dc.GetNews24HOrgData(), n => n != null && n.Count > 0));
+                Assert.True(loader.ProcessGlobeCmdKey(Keys.Back));
+                Assert.True(loader.ProcessGlobeCmdKey(Keys.Back));
+                Assert.Same(view, loader.Controls.OfType<QuoteBaseView>().Single());
 
                 // A view the loader does not know leaves the page shown.
                 loader.GotoPage("EM://quoteloader?view=nosuchview", true);
