@@ -289,6 +289,13 @@ namespace Client.Tests.AlnoRa
                 CtrlCommon monitor2 = loader.Controls.OfType<QuoteCustHoldStockMonitorView2>().Single().Controls.OfType<CtrlCommon>().Single();
                 Assert.Equal(2, WaitFor(() => RowCount(Field(monitor2, "_ReportContainer")), n => n == 2));
 
+                // The bank's news list: its news, notices and reports.
+                loader.GotoPage("EM://quoteloader?view=newslistview&code=101&infotype=CompanyNews|LatestNotice|CompanyReport", true);
+                CtrlNewsListView news = loader.Controls.OfType<QuoteNewsListView>().Single().Controls.OfType<CtrlNewsListView>().Single();
+                object newsList = Field(news, "_NewsListMoreViewContainer");
+                Assert.True(WaitFor(() => (int)Field(newsList, "_NewsCount"), n => n > 0) > 0);
+                Assert.True(loader.ProcessGlobeCmdKey(Keys.Back));
+
                 // Backspace goes back to the first monitor.
                 Assert.True(loader.ProcessGlobeCmdKey(Keys.Back));
                 Assert.IsType<QuoteCustHoldStockMonitorView>(loader.Controls.OfType<QuoteBaseView>().Single());
