@@ -227,6 +227,43 @@ namespace Client.Tests.EmStart
         }
 
         [Fact]
+        public void TypingACodeInTheMainWindowAndChoosingItOpensItsTrend()
+        {
+            InNewProgram(nameof(KeyboardWizard));
+        }
+
+        public static bool KeyboardWizard()
+        {
+            StartIn();
+            using (ControlBaseForm form = SignedInMainForm())
+            {
+                Application.DoEvents();
+                // the first character opens the wizard's box (focus on no input box) and the security assistant under it
+                form.ActiveControl = null;
+                typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { new KeyPressEventArgs('6') });
+                TextBoxBase box = form.Controls.OfType<TextBoxBase>().Single(c => c.Visible);
+                box.AppendText("00902");
+                Application.DoEvents();
+                Assert.True(global::PriroVel.SecuAsstAPI.Form.Visible);
+                // (a fresh program folder has no security index yet: the choice is handed to the wizard as the popup would)
+                global::PriroVel.ISecurityCallBack wizard = (global::PriroVel.ISecurityCallBack)typeof(global::PriroVel.SecurityAssistantControlNew)
+                    .GetField("_callBack", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(global::PriroVel.SecuAsstAPI.Form);
+                wizard.SecurityCallBack(new global::LanraVel.Security { Type = "A股", EmCode = "600902.SH", UserDefine = "102", StrTypeCode = "1", Chinese = "样本钢铁" });
+                Control loader = form.SelectedModule;
+                Assert.IsType<global::AlnoRa.QuoteViewLoader>(loader);
+                for (DateTime end = DateTime.Now.AddSeconds(30); !loader.Controls.OfType<global::AlnoRa.QuoteStockContainerView>().Any() && DateTime.Now < end; )
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                global::SolveZa.Controls.CtrlQuoteStock page = loader.Controls.OfType<global::AlnoRa.QuoteStockContainerView>().Single().Controls.OfType<global::SolveZa.Controls.CtrlQuoteStock>().Single();
+                Assert.Equal(102, page.Code);
+                Assert.False(box.Visible);
+            }
+            return true;
+        }
+
+        [Fact]
         public void ExpiredAccountIsRefusedWithTheExpiryMessage()
         {
             InNewProgram(nameof(Expired));

@@ -30,6 +30,15 @@ namespace Client.Tests.SolveZa
             ReadFieldInfo.GetFieldInfo(code, "DifferRangeDetail", out text, out brush);
             Assert.Equal("-5.00%", text);
             Assert.Same(QuoteDrawService.BrushColorDown, brush);
+            // Amplitude and turnover are fractions too, shown in percent without a rise/fall colour; the volume ratio is plain.
+            DllImportHelper.SetFieldData(code, FieldIndex.Delta, 0.0248f);
+            DllImportHelper.SetFieldData(code, FieldIndex.Turnover, 0.0217f);
+            DllImportHelper.SetFieldData(code, FieldIndex.VolumeRatio, 1.24f);
+            ReadFieldInfo.GetFieldInfo(code, "Delta", out text, out brush);
+            Assert.Equal("2.48%", text);
+            Assert.Same(QuoteDrawService.BrushColorEqual, brush);
+            Assert.Equal("2.17%", ReadFieldInfo.GetFieldValue(code, "Turnover"));
+            Assert.Equal("1.24", ReadFieldInfo.GetFieldValue(code, "VolumeRatio"));
             // An unknown format name shows the empty mark instead of failing.
             ReadFieldInfo.GetFieldInfo(code, "NoSuchField", out text, out brush);
             Assert.Equal(ZeroRule.HorStr, text);
