@@ -58,11 +58,14 @@ namespace EmStart
         /// <summary>焦点在可输入的控件上(文本框、下拉框)</summary>
         private static bool Editing(Control control)
         {
-            while (control is ContainerControl && ((ContainerControl)control).ActiveControl != null)
+            foreach (Control child in control.Controls)
             {
-                control = ((ContainerControl)control).ActiveControl;
+                if (child.ContainsFocus)
+                {
+                    return child.Focused ? child is TextBoxBase || child is ComboBox || child is UpDownBase : Editing(child);
+                }
             }
-            return control is TextBoxBase || control is ComboBox || control is UpDownBase;
+            return false;
         }
 
         private void Close()
