@@ -160,6 +160,15 @@ namespace Client.Tests.AlnoRa
                 Assert.Equal("trend", page.CurrentStockCtrlId);
                 Assert.True(loader.ProcessGlobeCmdKey(Keys.F4));
                 Assert.Equal(DetailData.EmCodeToUnicode["399001.SZ"], page.Code);
+                // F6: the 自选股 page; F7: the 24-hour rolling news list (news24view).
+                Assert.True(loader.ProcessGlobeCmdKey(Keys.F6));
+                Assert.IsType<QuoteMainView>(loader.Controls.OfType<QuoteBaseView>().Single());
+                Assert.True(loader.ProcessGlobeCmdKey(Keys.F7));
+                Assert.IsType<QuoteNewsView>(loader.Controls.OfType<QuoteBaseView>().Single());
+                Assert.NotEmpty(WaitFor(() => Dc.GetNews24HOrgData(), n => n != null && n.Count > 0));
+                Assert.True(loader.ProcessGlobeCmdKey(Keys.Back));
+                Assert.True(loader.ProcessGlobeCmdKey(Keys.Back));
+                Assert.Same(view, loader.Controls.OfType<QuoteBaseView>().Single());
 
                 // A view the loader does not know leaves the page shown.
                 loader.GotoPage("EM://quoteloader?view=nosuchview", true);
@@ -281,6 +290,13 @@ namespace Client.Tests.AlnoRa
                 loader.GotoPage("EM://quoteloader?view=quotecustholdstockmonitorview2", true);
                 CtrlCommon monitor2 = loader.Controls.OfType<QuoteCustHoldStockMonitorView2>().Single().Controls.OfType<CtrlCommon>().Single();
                 Assert.Equal(2, WaitFor(() => RowCount(Field(monitor2, "_ReportContainer")), n => n == 2));
+
+                // The bank's news list: its news, notices and reports.
+                loader.GotoPage("EM://quoteloader?view=newslistview&code=101&infotype=CompanyNews|LatestNotice|CompanyReport", true);
+                CtrlNewsListView news = loader.Controls.OfType<QuoteNewsListView>().Single().Controls.OfType<CtrlNewsListView>().Single();
+                object newsList = Field(news, "_NewsListMoreViewContainer");
+                Assert.True(WaitFor(() => (int)Field(newsList, "_NewsCount"), n => n > 0) > 0);
+                Assert.True(loader.ProcessGlobeCmdKey(Keys.Back));
 
                 // Backspace goes back to the first monitor.
                 Assert.True(loader.ProcessGlobeCmdKey(Keys.Back));

@@ -35,6 +35,11 @@ namespace Client.Tests.SolveZa
             DllImportHelper.SetFieldData(code, FieldIndex.VolumeRatio, 0.8f);
             Assert.Equal("1.62%", ReadFieldInfo.GetFieldValue(code, "Turnover"));
             Assert.Equal("0.80", ReadFieldInfo.GetFieldValue(code, "VolumeRatio"));
+            // The amplitude is a fraction too, shown in percent without a rise/fall colour.
+            DllImportHelper.SetFieldData(code, FieldIndex.Delta, 0.0248f);
+            ReadFieldInfo.GetFieldInfo(code, "Delta", out text, out brush);
+            Assert.Equal("2.48%", text);
+            Assert.Same(QuoteDrawService.BrushColorEqual, brush);
             // An unknown format name shows the empty mark instead of failing.
             ReadFieldInfo.GetFieldInfo(code, "NoSuchField", out text, out brush);
             Assert.Equal(ZeroRule.HorStr, text);
