@@ -98,11 +98,6 @@ namespace DalsaVexDataCore
             {
                 return;
             }
-            if (field == FieldIndex.VolumeRatio)
-            {
-                text = number.ToString("0.00");
-                return;
-            }
             text = number.ToString(SecurityAttribute.GetPriceAccuracy(code));
             float preClose = DllImportHelper.GetFieldDataSingle(code, FieldIndex.Zuoshoujia);
             brush = preClose.Equals(0f) ? QuoteDrawService.BrushColorEqual : SignBrush(number - preClose);
