@@ -90,10 +90,13 @@ namespace Client.Tests.ExcelHost
 
             // LoginOn starts <BinDir>/EmStart.exe "-h 4711"; where another EmStart runs on this machine it only waits for the
             // sign-in (its branch for a running EmStart), so the test starts EmStart as the add-in would.
-            if (Process.GetProcesses().Any(p => WindowMessages.ProcessName(p) == "EmStart"))
+            bool shared = Process.GetProcesses().Any(p => WindowMessages.ProcessName(p) == "EmStart");
+            if (shared)
             {
                 Process.Start(Path.Combine(bin, "EmStart.exe"), "-h 4711");
             }
+            bool loggedOff = false;
+            UserManager.UserLoggedOff += delegate { loggedOff = true; };
             UserManager.LoginOn();
             Assert.Equal(LoginStatues.Logining, UserManager.UserState);
             Assert.True(Pump(() => WindowMessages.FindWindow(null, AppHost.OfficeTargetClient) != 0, 60000));
@@ -107,6 +110,7 @@ namespace Client.Tests.ExcelHost
                 Assert.Equal("100", SignInAsHost("demo", "demo123").Split('|')[2]);
                 Assert.True(Pump(() => loggedIn, 30000));
                 Assert.True(UserManager.IsLogined);
+                Assert.False(loggedOff);
             }
             finally
             {
@@ -124,6 +128,8 @@ namespace Client.Tests.ExcelHost
                     }
                 }
             }
+            // The add-in logs off once the EmStart it started exits (the watcher sees no EmStart on this machine).
+            Assert.True(shared || Pump(() => loggedOff && !UserManager.IsLogined, 30000));
             return true;
         }
     }
