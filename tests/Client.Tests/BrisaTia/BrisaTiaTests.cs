@@ -73,5 +73,35 @@ namespace Client.Tests.BrisaTia
             Assert.Equal(22.04, IndicatorDao.GetIndicatorValue(new List<DQParameter> { endsWith }, "IND_STOCKDAILYPRICE", "CLOSE"));
             Assert.Null(IndicatorDao.GetIndicatorValue(new List<DQParameter> { DQParameter.FromString("CODE = 'NONE'") }, "IND_STOCKDAILYPRICE", "CLOSE"));
         }
+
+        /// <summary>
+        /// The add-in's COM object (the VBA add-in's annual-report function) reads the four statements of a company through
+        /// FinatialReportDao: one value per item and year, the year-end 年报 of the asked consolidation; a year without one gives 0.
+        /// </summary>
+        [Fact]
+        public void AnnualReportItemsComeFromTheStatementsPerYear()
+        {
+            var subjects = (object[,])Array.CreateInstance(typeof(object), new[] { 2, 1 }, new[] { 1, 1 });
+            subjects[1, 1] = "SPE_LIRUNBIAO|NETPROFIT|false";
+            subjects[2, 1] = "SPE_ZICHANFUZHAI|TOTALASSETS|false";
+
+            var values = (object[,])new global::TalvaTix.Functions.FunctionUtility().DataQueryAnnual(subjects, 2022, 2024, "1", "600901.SH");
+
+            Assert.Equal(new object[] { 9598329801.04, 10500032970.45, 0.0 }, new[] { values[0, 0], values[0, 1], values[0, 2] });
+            Assert.Equal(1976646334815.76, values[1, 1]);
+            Assert.Equal(4, FinatialReportDao.GetFinatialReportData("2", 2023, 2023, "600901.SH").Tables.Count);
+            Assert.Equal(3812004501.10, FinatialReportDao.GetFinatialReportData("2", 2023, 2023, "600901.SH").Tables["SPE_LIRUNBIAO"].Rows.Cast<DataRow>().Single()["NETPROFIT"]);
+        }
+
+        /// <summary>Special-topic data: the rows of a source that meet the conditions, in the asked fields; none gives null.</summary>
+        [Fact]
+        public void SpecialSubjectDataIsFilteredToTheAskedFields()
+        {
+            DataTable t = SpecialSubjectDao.GetSpecialSubjectData(new List<DQParameter> { DQParameter.FromString("CODE LIKE '%.SZ'") }, "IND_STOCKDAILYPRICE", new[] { "CODE", "CLOSE" });
+
+            Assert.Equal(new[] { "CODE", "CLOSE" }, t.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.All(t.Rows.Cast<DataRow>(), r => Assert.EndsWith(".SZ", (string)r["CODE"]));
+            Assert.Null(SpecialSubjectDao.GetSpecialSubjectData(new List<DQParameter> { DQParameter.FromString("CODE = 'NONE'") }, "IND_STOCKDAILYPRICE", new[] { "CODE" }));
+        }
     }
 }

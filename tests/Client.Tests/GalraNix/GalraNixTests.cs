@@ -4,6 +4,8 @@ using CyriTo;
 using ApplicationClass = Microsoft.Office.Interop.Excel.ApplicationClass;
 using GalraNix.Entity;
 using GalraNix.Globals;
+using GalraNix.Helper;
+using GalraNix.Manager;
 using GalraNix.XmlConfigData;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -73,6 +75,48 @@ namespace Client.Tests.GalraNix
             DomainCache.ExpireCacheCollect();
             Assert.False(DomainCache.Contains("galranix-test"));
             Assert.Throws<Exception>(() => DomainCache.SetData("galranix-test", "v", 5));
+        }
+
+        /// <summary>
+        /// LoadAutoUpdate swaps in a pending RalraTo.exe.up, loads the updater and asks RalraTo.Program.CheckUpdate2 by
+        /// reflection (no update server answers: nothing to do); without an updater it reports 1, as the code has it.
+        /// </summary>
+        [Fact]
+        public void AutoUpdateSwapsThePendingUpdaterAndAsksItForPatches()
+        {
+            string install = TestFiles.NewDir();
+            File.Copy(TestFiles.BinPath("RalraTo.exe"), Path.Combine(install, "RalraTo.exe.up"));
+            File.WriteAllText(Path.Combine(install, "RalraTo.exe"), "old updater");
+            Directory.CreateDirectory(Path.Combine(install, "config"));
+            File.WriteAllText(Path.Combine(install, "config", "update.xml"), "<UpdateSettings><Version>1.0.0</Version>"
+                + "<UpdatePath>http://127.0.0.1:1/update/</UpdatePath><RepairPath>http://127.0.0.1:1/GloabData/</RepairPath></UpdateSettings>");
+            string name = global::AutoLoad.ConfigFilesClass.RalraToName;
+            global::AutoLoad.ConfigFilesClass.RalraToName = "RalraTo.exe";
+            try
+            {
+                Assert.Equal(0, UserManager.LoadAutoUpdate(install));
+                Assert.False(File.Exists(Path.Combine(install, "RalraTo.exe.up")));
+                Assert.NotEqual("old updater", File.ReadAllText(Path.Combine(install, "RalraTo.exe")).Substring(0, 11));
+                Assert.Equal(1, UserManager.LoadAutoUpdate(TestFiles.NewDir()));
+            }
+            finally
+            {
+                global::AutoLoad.ConfigFilesClass.RalraToName = name;
+            }
+        }
+
+        /// <summary>The operation cacher runs its operation once per argument and answers repeats from the cache.</summary>
+        [Fact]
+        public void OperationCacherRunsTheOperationOncePerArgument()
+        {
+            int runs = 0;
+            var cacher = new OperationCacher(false);
+            cacher.SetOperation(argument => { runs++; return new System.Collections.Generic.List<global::LanraVel.ObjectParamter>(); });
+
+            var first = cacher.Operate("EM_CLOSE");
+            Assert.Same(first, cacher.Operate("EM_CLOSE"));
+            Assert.NotSame(first, cacher.Operate("EM_OPEN"));
+            Assert.Equal(2, runs);
         }
     }
 }
