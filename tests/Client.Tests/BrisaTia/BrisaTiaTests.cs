@@ -103,5 +103,27 @@ namespace Client.Tests.BrisaTia
             Assert.All(t.Rows.Cast<DataRow>(), r => Assert.EndsWith(".SZ", (string)r["CODE"]));
             Assert.Null(SpecialSubjectDao.GetSpecialSubjectData(new List<DQParameter> { DQParameter.FromString("CODE = 'NONE'") }, "IND_STOCKDAILYPRICE", new[] { "CODE" }));
         }
+
+        /// <summary>
+        /// Template catalogue: the list with each template's category name, one template by id (an unknown id gives null),
+        /// by file name, and the categories with their templates in one query. WordComponentDao's given SQL needs a database
+        /// named in OfficeSettings (EntityDaoProvider/EntityDaoConnectionString); without one it says so.
+        /// </summary>
+        [Fact]
+        public void TemplatesAreListedWithTheirCategoriesAndFoundByIdOrName()
+        {
+            DataTable list = OfficeTemplateDao.GetTemplateList(null);
+            Assert.Equal(new[] { "估值模型", "估值模型", "估值模型" }, list.Rows.Cast<DataRow>().Select(r => (string)r["categoryname"]));
+
+            OfficeTemplateInfo wacc = OfficeTemplateDao.SelectTemplateInfoById("2");
+            Assert.Equal("WACC计算器", wacc.ChiName);
+            Assert.Equal(2, wacc.TempType);
+            Assert.Null(OfficeTemplateDao.SelectTemplateInfoById("99"));
+            Assert.Equal("Excel/DDM计算器.xls", OfficeTemplateDao.GetTemplateByName("Excel", "DDM").Tables[0].Rows.Cast<DataRow>().Single()["RELATIVEPATH"]);
+            DataSet both = OfficeTemplateDao.GetCategoryAndTemplateInfo("Excel");
+            Assert.Equal(new[] { 1, 3 }, both.Tables.Cast<DataTable>().Select(t => t.Rows.Count));
+
+            Assert.Throws<InvalidOperationException>(() => new WordComponentDao().Load(null));
+        }
     }
 }
