@@ -604,9 +604,9 @@ namespace DorsaTec
 
         /// <summary>
         /// Enforces the request rules: the list must not be empty, every request needs a
-        /// DataSource, and the result tables' names must be distinct (a request without DataTableName
-        /// names its table after its DataSource, as the results are named). Requests before a
-        /// failing one have already been modified.
+        /// DataSource, and DataTableName values must be distinct. Null counts as a name, so two
+        /// requests that both leave DataTableName unset are rejected, while null and "" count as
+        /// different names. Requests before a failing one have already been modified.
         /// </summary>
         private void CheckTransmission(ref List<DataTransmission> dtList, string cmdType, bool isPaging)
         {
@@ -626,12 +626,11 @@ namespace DorsaTec
                     {
                         throw new EmQueryException(EmErrorType.ENT_CONDITION_ERROR, "并不是所有的请求都指定了数据源名称！");
                     }
-                    string tabName = string.IsNullOrEmpty(dt.DataTableName) ? dt.DataSource : dt.DataTableName;
-                    if (tabNames.Contains(tabName))
+                    if (tabNames.Contains(dt.DataTableName))
                     {
                         throw new EmQueryException(EmErrorType.ENT_CONDITION_ERROR, "返回的数据结果集有重名的，请设定DataTableName属性！");
                     }
-                    tabNames.Add(tabName);
+                    tabNames.Add(dt.DataTableName);
                 }
             }
             catch

@@ -63,9 +63,12 @@ namespace BrisaTia.Dao
             // statement.
             List<DataTransmission> dataQueries = new List<DataTransmission>();
 
+            // Each result table is named after its source: DataQuery refuses several requests without DataTableName, and
+            // the readers look the tables up by source name.
             DataTransmission lirunbiaoData = new DataTransmission()
             {
                 DataSource = "SPE_LIRUNBIAO",
+                DataTableName = "SPE_LIRUNBIAO",
                 Selector = lstExp
             };
             dataQueries.Add(lirunbiaoData);
@@ -74,6 +77,7 @@ namespace BrisaTia.Dao
             DataTransmission zichanfuzhaiData = new DataTransmission()
             {
                 DataSource = "SPE_ZICHANFUZHAI",
+                DataTableName = "SPE_ZICHANFUZHAI",
                 Selector = lstExp
             };
             dataQueries.Add(zichanfuzhaiData);
@@ -81,6 +85,7 @@ namespace BrisaTia.Dao
             DataTransmission xianjinliuliangdanData = new DataTransmission()
             {
                 DataSource = "SPE_XIANJINLIULIANG",
+                DataTableName = "SPE_XIANJINLIULIANG",
                 Selector = lstExp
             };
             dataQueries.Add(xianjinliuliangdanData);
@@ -88,6 +93,7 @@ namespace BrisaTia.Dao
             DataTransmission buchognziliaoData = new DataTransmission()
             {
                 DataSource = "SPE_BUCHOGNZILIAO",
+                DataTableName = "SPE_BUCHOGNZILIAO",
                 Selector = lstExp
             };
             dataQueries.Add(buchognziliaoData);
@@ -180,6 +186,7 @@ namespace BrisaTia.Dao
             DataTransmission lirunbiaoData = new DataTransmission()
             {
                 DataSource = "SPE_LIRUNDAN",
+                DataTableName = "SPE_LIRUNDAN",
                 Selector = lstExp
             };
             dataQueries.Add(lirunbiaoData);
@@ -188,6 +195,7 @@ namespace BrisaTia.Dao
             DataTransmission zichanfuzhaiData = new DataTransmission()
             {
                 DataSource = "SPE_ZICHANFUZHAI",
+                DataTableName = "SPE_ZICHANFUZHAI",
                 Selector = lstExp
             };
             dataQueries.Add(zichanfuzhaiData);
@@ -195,6 +203,7 @@ namespace BrisaTia.Dao
             DataTransmission xianjinliuliangdanData = new DataTransmission()
             {
                 DataSource = "SPE_XIANJINLLDAN",
+                DataTableName = "SPE_XIANJINLLDAN",
                 Selector = lstExp
             };
             dataQueries.Add(xianjinliuliangdanData);

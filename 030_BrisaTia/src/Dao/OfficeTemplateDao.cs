@@ -255,9 +255,11 @@ namespace BrisaTia.Dao
         {
             DataTransmission dt = new DataTransmission();
             dt.DataSource = "OFF_TEMPLATETYPE_S";
+            dt.DataTableName = dt.DataSource;
 
             DataTransmission dt1 = new DataTransmission();
             dt1.DataSource = "OFF_TEMPLATEINFORMATION_S";
+            dt1.DataTableName = dt1.DataSource;
             if (officeType == "Word")
             {
                 dt.Filters.Add(Expression.Like("CATEGORYCODE", "001%"));

@@ -102,7 +102,7 @@ namespace Client.Tests.DorsaTec
             List<DataTransmission> twins = new List<DataTransmission>
             {
                 new DataTransmission { DataSource = "IND_SECUINFO" },
-                new DataTransmission { DataSource = "MOD_TRADEDATE", DataTableName = "IND_SECUINFO" },
+                new DataTransmission { DataSource = "MOD_TRADEDATE" },
             };
 
             Assert.Equal(EmErrorType.ENT_CONDITION_ERROR, Assert.Throws<EmQueryException>(() => new DataQuery().Query(twins)).ErrorType);
