@@ -140,12 +140,12 @@ namespace Client.Tests.ZalroVo
             string folder = Path.Combine(CsmDefineFloder.LocalStorageRootDir, "China");
             string template = Directory.GetFiles(folder, "*.edb").Single();
             Assert.Equal("EMM00072301", CsmDefineFloder.DeSerializeMacroIndicator(template, MacroDataType.China).Single().OldMacroID);
-            // the same file served as a system template (SdataDir\China with its Templates.xml) is listed for the system tab
+            // the shipped system template (data\sdata\China: Templates.xml naming 1.edb) is listed for the Choice模板 tab
             string system = Path.Combine(ConstValues.App.SdataDir, "China");
             Directory.CreateDirectory(system);
-            File.Copy(template, Path.Combine(system, "1.edb"), true);
-            File.WriteAllText(Path.Combine(system, "Templates.xml"), "<Root><Templates name=\"宏观精选\"><Template name=\"物价\" path=\"1.edb\"/></Templates></Root>");
-            Assert.Contains(global::ZalroVo.DAL.TallaLioRetriver.GetTemplateData(MacroDataType.China, ETempleteType.System), b => b.Name == "物价");
+            foreach (string file in Directory.GetFiles(TestFiles.BinPath(Path.Combine("data", "sdata", "China")))) File.Copy(file, Path.Combine(system, Path.GetFileName(file)), true);
+            var shipped = Assert.Single(global::ZalroVo.DAL.TallaLioRetriver.GetTemplateData(MacroDataType.China, ETempleteType.System), b => b.Name == "CPI与M2");
+            Assert.Equal(new[] { "EMM00072301", "EMM00634721" }, CsmDefineFloder.DeSerializeMacroIndicator((string)shipped.Entity, MacroDataType.China).Select(i => i.OldMacroID));
             Directory.Delete(system, true);
 
             // upload packs the template files; the host's download reply for the type the view registered writes them back
