@@ -47,6 +47,15 @@ namespace Client.Tests.BrisaTia
             Assert.Equal(3, ds.Tables["000902.SZ_1"].Rows.Count);
         }
 
+        /// <summary>Index quotes (GaldaLix IndexBLL over IndexDao): the day table ISPE_ZSHQXLRI, one table per code, by date.</summary>
+        [Fact]
+        public void IndexQuoteGivesTheDayClosesOfTheIndexWithinTheDates()
+        {
+            DataSet ds = global::GaldaLix.Initialize.IndexBLL.GetIndexQuote(new[] { "000001.SH" }, new DateTime(2024, 1, 3), new DateTime(2024, 1, 5), null);
+
+            Assert.Equal(new[] { 3305.42, 3297.78, 3349.38 }, ds.Tables["000001.SH_0"].Rows.Cast<DataRow>().Select(r => (double)r["CLOSE"]));
+        }
+
         [Fact]
         public void UrlQueryTurnsKeysIntoConditions()
         {
