@@ -32,15 +32,15 @@ namespace Client.Tests.RenreLin
             this.host = host;
         }
 
-        [Fact]
-        public void Job1_quotes_of_the_chosen_stock_go_to_a_new_sheet()
+        /// <summary>Signs in, opens a workbook and shows the wizard (the indicator lists copied to the add-in's root).</summary>
+        private HistroyQuoteForm Open(out Form excel)
         {
             Client.Tests.GalraNix.OfficeAddinApp.Use();
             BlockHost.Ready(host);
             BlockHost.OnWindowThread();
             // the add-in's indicator cache over the signed-in program's catalogue
             CacheManager.Instance.LoadAllCache();
-            using var excel = new Form();
+            excel = new Form();
             var app = new ApplicationClass();
             app.Hwnd = excel.Handle.ToInt32();
             ExcelGlobals.Init(app);
@@ -49,11 +49,18 @@ namespace Client.Tests.RenreLin
             // the add-in's program root is the first root this test process took: the indicator lists ship there
             string schema = Path.Combine(global::GalraNix.Helper.PathHelper.Instance.RootPath, "Config", "Office", "Schema");
             Directory.CreateDirectory(schema);
-            if (!File.Exists(Path.Combine(schema, "QuoteInd.xml")))
-                File.Copy(TestFiles.BinPath(Path.Combine("Config", "Office", "Schema", "QuoteInd.xml")), Path.Combine(schema, "QuoteInd.xml"));
-            using var form = new HistroyQuoteForm();
+            File.Copy(TestFiles.BinPath(Path.Combine("Config", "Office", "Schema", "QuoteInd.xml")), Path.Combine(schema, "QuoteInd.xml"), true);
+            var form = new HistroyQuoteForm();
             form.Show();
             Dialogs.Pump();
+            return form;
+        }
+
+        [Fact]
+        public void Job1_quotes_of_the_chosen_stock_go_to_a_new_sheet()
+        {
+            using var form = Open(out Form excel);
+            using var owner = excel;
 
             ImportByManualControl picker = Dialogs.Field<ImportByManualControl>(form, "importBK");
             BlockTreeList tree = Dialogs.Field<BlockTreeList>(picker, "systellaRia");
@@ -86,6 +93,37 @@ namespace Client.Tests.RenreLin
             Assert.Equal(new object[] { 5.24, 5.21, 101200000.0 }, new[] { cell("B7"), cell("C7"), cell("D7") }.Select(Convert.ToDouble).Cast<object>().ToArray());
             Assert.Equal(new DateTime(2024, 1, 8).ToOADate(), Convert.ToDouble(cell("A7")));
             Assert.Null(cell("B8"));
+        }
+
+        [Fact]
+        public void Job1_closes_of_a_chosen_index_go_to_a_new_sheet()
+        {
+            using var form = Open(out Form excel);
+            using var owner = excel;
+            ImportByManualControl picker = Dialogs.Field<ImportByManualControl>(form, "importBK");
+            BlockTreeList tree = Dialogs.Field<BlockTreeList>(picker, "systellaRia");
+            tree.TreeListItemSelected(tree.treeList, tree.SearchSpecifyTreeListNode("001000")); // 沪深指数
+            Assert.True(Dialogs.PumpUntil(() => Dialogs.Field<DevExpress.XtraGrid.Views.Grid.GridView>(picker, "gridView1").RowCount > 0));
+            Dialogs.Call(picker, "btnAddOne_Click", null, EventArgs.Empty); // > 000900.SH (示例综合指数)
+            Dialogs.Call(form, "btnNext_Click", null, EventArgs.Empty);
+            DataGridView candidates = Dialogs.Field<DataGridView>(form, "gv_2_Ind");
+            candidates.ClearSelection();
+            candidates.Rows[1].Selected = true; // 收盘价
+            Dialogs.Call(form, "btn_2_IndSeleted_Click", null, EventArgs.Empty);
+            Dialogs.Call(form, "btnNext_Click", null, EventArgs.Empty);
+            Control_DateRange range = Dialogs.Field<Control_DateRange>(form, "control_DateRange1");
+            range.rbtnCheckedIndex = 3;
+            Dialogs.Field<DateTimePicker>(range, "txt_Date31").Value = new DateTime(2024, 1, 3);
+            Dialogs.Field<DateTimePicker>(range, "txt_Date32").Value = new DateTime(2024, 1, 8);
+            Dialogs.Call(form, "btnNext_Click", null, EventArgs.Empty);
+            // 完成: no failure message (the progress window may close before it is seen)
+            Assert.DoesNotContain("查询失败", Dialogs.Answer(() => Dialogs.Call(form, "btnFin_Click", null, EventArgs.Empty), progress => true, failure => true));
+
+            Excel.Worksheet sheet = ExcelGlobals.CurrentWorksheet;
+            Func<string, object> cell = a => sheet.get_Range(a, Type.Missing).Value2;
+            Assert.Equal(new object[] { "000900.SH", "指数收盘价" }, new[] { cell("B1"), cell("B3") });
+            // the index day table ISPE_ZSHQXLRI, 2024-01-03 … 2024-01-08
+            Assert.Equal(new[] { 3305.42, 3297.78, 3349.38, 3200.33 }, new[] { cell("B4"), cell("B5"), cell("B6"), cell("B7") }.Select(Convert.ToDouble));
         }
     }
 }

@@ -804,6 +804,8 @@ namespace RenreLin.UI.Forms
                     return em_SecuType.Fund;
                 case "债券":
                     return em_SecuType.Band;
+                case "指数":
+                    return em_SecuType.Index;
             }
             return em_SecuType.General;
         }

@@ -21,7 +21,8 @@ namespace RenreLin.UI.Forms
         General,
         Stock,
         Fund,
-        Band
+        Band,
+        Index
     }
         
     public enum em_Type
