@@ -6,8 +6,26 @@ using Xunit;
 // Window tests drawing text at once on several threads crash mono's graphics library: run tests one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+namespace System.Runtime.CompilerServices
+{
+    internal sealed class ModuleInitializerAttribute : Attribute { }
+}
+
 namespace Client.Tests
 {
+    internal static class TestHost
+    {
+        /// <summary>
+        /// Mono's thread pool starts with one worker per core and adds more slowly; on a 2-core machine the program's
+        /// blocking pool work (data waits, refresh loops) left loopback HTTP replies unhandled until their 100-s timeout.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Init()
+        {
+            System.Threading.ThreadPool.SetMinThreads(64, 64);
+        }
+    }
+
     /// <summary>Temp folders and program runs shared by the tests.</summary>
     public static class TestFiles
     {
