@@ -132,7 +132,8 @@ namespace PriviVio.BaseControls
         {
             // The table takes the indicator name with full-width colons already removed.
             dataTable.TableName = this.indexName;
-            while (!this.IsHandleCreated) ;
+            // A grid closed before its data came never gets a handle: stop waiting then (BeginInvoke throws, the caller logs it).
+            while (!this.IsHandleCreated && !this.IsDisposed) ;
             // The callback arrives off the UI thread, so the binding is marshalled through
             // BeginInvoke.
             this.BeginInvoke(new MethodInvoker(() =>
