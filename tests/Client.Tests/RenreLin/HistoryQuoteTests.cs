@@ -49,7 +49,9 @@ namespace Client.Tests.RenreLin
             // the add-in's program root is the first root this test process took: the indicator lists ship there
             string schema = Path.Combine(global::GalraNix.Helper.PathHelper.Instance.RootPath, "Config", "Office", "Schema");
             Directory.CreateDirectory(schema);
-            File.Copy(TestFiles.BinPath(Path.Combine("Config", "Office", "Schema", "QuoteInd.xml")), Path.Combine(schema, "QuoteInd.xml"), true);
+            string shipped = TestFiles.BinPath(Path.Combine("Config", "Office", "Schema", "QuoteInd.xml"));
+            if (Path.GetFullPath(shipped) != Path.GetFullPath(Path.Combine(schema, "QuoteInd.xml")))
+                File.Copy(shipped, Path.Combine(schema, "QuoteInd.xml"), true);
             var form = new HistroyQuoteForm();
             form.Show();
             Dialogs.Pump();
