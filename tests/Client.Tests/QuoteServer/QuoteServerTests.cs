@@ -22,6 +22,8 @@ namespace Client.Tests.QuoteServer
             Server = new QS.Server(Data, Array.IndexOf(QS.MarketData.MinuteTimes, 1030));
             int port = Server.Listen("127.0.0.1:0");
             Cm = ConnectManager.CreateInstance();
+            // A connection an earlier test left open would still take the requests meant for this server.
+            Cm.Close();
             ConnectManager.ServerHost = "127.0.0.1";
             ConnectManager.ServerPort = port;
             Cm.DoCMReceiveData += (s, e) => { lock (received) { received.Add(e.DataPacket); Monitor.PulseAll(received); } };
