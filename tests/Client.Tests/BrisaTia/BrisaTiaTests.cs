@@ -115,8 +115,7 @@ namespace Client.Tests.BrisaTia
 
         /// <summary>
         /// Template catalogue: the list with each template's category name, one template by id (an unknown id gives null),
-        /// by file name, and the categories with their templates in one query. WordComponentDao's given SQL needs a database
-        /// named in OfficeSettings (EntityDaoProvider/EntityDaoConnectionString); without one it says so.
+        /// by file name, and the categories with their templates in one query.
         /// </summary>
         [Fact]
         public void TemplatesAreListedWithTheirCategoriesAndFoundByIdOrName()
@@ -131,8 +130,30 @@ namespace Client.Tests.BrisaTia
             Assert.Equal("Excel/DDM计算器.xls", OfficeTemplateDao.GetTemplateByName("Excel", "DDM").Tables[0].Rows.Cast<DataRow>().Single()["RELATIVEPATH"]);
             DataSet both = OfficeTemplateDao.GetCategoryAndTemplateInfo("Excel");
             Assert.Equal(new[] { 1, 3 }, both.Tables.Cast<DataTable>().Select(t => t.Rows.Count));
+        }
 
-            Assert.Throws<InvalidOperationException>(() => new WordComponentDao().Load(null));
+        /// <summary>Report components: WordComponentDao's given SQL over the database OfficeSettings names, made from the shipped WordComponent.sql.</summary>
+        [Fact]
+        public void WordComponentsAreReadWithTheirCategoryFromTheSettingsDatabase()
+        {
+            var settings = global::GalraNix.XmlConfigData.OfficeSettingsOperator.DefaultInstance;
+            var factory = System.Data.Common.DbProviderFactories.GetFactory(settings.GetConfiguration("EntityDaoProvider").Value);
+            System.IO.File.Delete(TestFiles.BinPath("Config/Office/Schema/WordComponent.db"));
+            using (var conn = factory.CreateConnection())
+            using (var cmd = conn.CreateCommand())
+            {
+                conn.ConnectionString = settings.GetConfiguration("EntityDaoConnectionString").Value;
+                conn.Open();
+                cmd.CommandText = System.IO.File.ReadAllText(TestFiles.BinPath("Config/Office/Schema/WordComponent.sql"));
+                cmd.ExecuteNonQuery();
+            }
+
+            var dao = new WordComponentDao();
+            dao.Load(null);
+            var rows = new List<List<string>>();
+            while (dao.MoveNext()) rows.Add(dao.Current());
+
+            Assert.Equal(new[] { "收盘价|行情", "开盘价|行情", "每股收益|每股指标" }, rows.Select(r => r[1] + "|" + r[14]));
         }
     }
 }
