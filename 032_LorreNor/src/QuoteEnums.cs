@@ -75,6 +75,13 @@ namespace LorreNor
         FundManager = 7104,
         FinanceManager = 7105,
         NewProfitForecast = 7106, //个股盈利预测（三年每股收益）
+        FundHeaveStock = 7107,    //基金重仓股
+        FinanceHeaveStock = 7108, //理财产品重仓股
+        FundHY = 7109,            //基金行业配置
+        FinanceHY = 7110,         //理财产品行业配置
+        KeyBond = 7111,           //基金重仓债券
+        FinanceKeyBond = 7112,    //理财产品重仓债券
+        HeaveFund = 7113,         //持有个股的基金
     }
 
     /// <summary>

@@ -35,6 +35,10 @@ namespace LorreNor
         public const string Rep_A_B_StockPriceRatio = "A_B_StockPriceRatio";
         public const string Rep_A_H_StockPriceRatio = "A_H_StockPriceRatio";
         public const string Rep_FundManager = "FundManager";
+        public const string Rep_FundHeaveStock = "FundHeaveStock";
+        public const string Rep_FundHeaveIndustry = "FundHeaveIndustry";
+        public const string Rep_FundHeaveBond = "FundHeaveBond";
+        public const string Rep_HeaveFund = "HeaveFund";
         public const string Rep_ResearchReport = "ResearchReport";
         public const string Rep_BondFuturePublicOperate = "BondFuturePublicOperate";
         #endregion

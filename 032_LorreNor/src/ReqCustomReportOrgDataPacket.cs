@@ -170,4 +170,43 @@ namespace LorreNor
             RequestType = FuncTypeOrg.FinanceManager;
         }
     }
+
+    /// <summary>基金重仓股：同 ReqFundManager（Int64 机构统一码），应答 ResFundHeaveStockReport</summary>
+    public class ReqFundHeaveStockReport : ReqFundManager
+    {
+        public ReqFundHeaveStockReport() { RequestType = FuncTypeOrg.FundHeaveStock; }
+    }
+
+    public class ReqFinanceHeaveStockReport : ReqFundManager
+    {
+        public ReqFinanceHeaveStockReport() { RequestType = FuncTypeOrg.FinanceHeaveStock; }
+    }
+
+    /// <summary>基金行业配置，应答 ResFundHYReport</summary>
+    public class ReqFundHYReport : ReqFundManager
+    {
+        public ReqFundHYReport() { RequestType = FuncTypeOrg.FundHY; }
+    }
+
+    public class ReqFinanceHYReport : ReqFundManager
+    {
+        public ReqFinanceHYReport() { RequestType = FuncTypeOrg.FinanceHY; }
+    }
+
+    /// <summary>基金重仓债券，应答 ResKeyBondReport</summary>
+    public class ReqKeyBondReport : ReqFundManager
+    {
+        public ReqKeyBondReport() { RequestType = FuncTypeOrg.KeyBond; }
+    }
+
+    public class ReqFinanceKeyBondReport : ReqFundManager
+    {
+        public ReqFinanceKeyBondReport() { RequestType = FuncTypeOrg.FinanceKeyBond; }
+    }
+
+    /// <summary>持有个股（Code）的基金，应答 ResFinanceHeaveFundReprotDataPacket</summary>
+    public class ReqFinanceHeaveFundReprotDataPacket : ReqFundManager
+    {
+        public ReqFinanceHeaveFundReprotDataPacket() { RequestType = FuncTypeOrg.HeaveFund; }
+    }
 }

@@ -113,6 +113,17 @@ namespace QuoteServer
                 case FuncTypeOrg.NetInflowRank:
                     NetInflowRank(session, request, br);
                     break;
+                case FuncTypeOrg.FundManager:
+                case FuncTypeOrg.FinanceManager:
+                case FuncTypeOrg.FundHeaveStock:
+                case FuncTypeOrg.FinanceHeaveStock:
+                case FuncTypeOrg.FundHY:
+                case FuncTypeOrg.FinanceHY:
+                case FuncTypeOrg.KeyBond:
+                case FuncTypeOrg.FinanceKeyBond:
+                case FuncTypeOrg.HeaveFund:
+                    Funds(session, request, func, br);
+                    break;
             }
         }
 
@@ -199,6 +210,8 @@ namespace QuoteServer
         {
             if (s.IsIndex)
                 return s.Market == "SH" ? MarketType.SHINDEX : MarketType.SZINDEX;
+            if (s.Type == "基金")
+                return s.Market == "SH" ? MarketType.SHFundLev1 : MarketType.SZFundLev1;
             return s.Market == "SH" ? MarketType.SHALev1 : MarketType.SZALev1;
         }
 

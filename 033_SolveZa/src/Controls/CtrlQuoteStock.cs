@@ -674,33 +674,25 @@ namespace SolveZa.Controls
                     case "test":
                         control = new CommonControls.TestControlBase();
                         break;
-#if SOLVEZA_FUNDREPORTS // 这些报表不在第一次提交中或仍在构建外（见 SolveZa.csproj）
                     case "heavestock":
                         control = new SimpleReportForm.FundHeaveStockReport();
                         break;
 
-#endif
-#if SOLVEZA_FUNDREPORTS
                     case "heavehy":
                         control = new SimpleReportForm.FundHeaveIndustryReport();
                         break;
 
-#endif
-#if SOLVEZA_FUNDREPORTS
                     case "heavebond":
                         control = new SimpleReportForm.FundHeaveBondReport();
                         break;
 
-#endif
                     case "fundmanager":
                         control = new SimpleReportForm.FundManager();
                         break;
 
-#if SOLVEZA_FUNDREPORTS
                     case "heavefund":
                         control = new SimpleReportForm.HeaveFundReport();
                         break;
-#endif
                     case "ownerblock":
                         control = new SimpleReportForm.StockOwnerBlock();
                         break;
@@ -1284,6 +1276,8 @@ namespace SolveZa.Controls
             // share a key; HongKong and US both use "HK", and anything unlisted uses "Common".
             switch (marketCode)
             {
+                case MarketType.SHFundLev1: // 场内基金（行情服务器的证券类型）同 ShangHai_Fund_Sell
+                case MarketType.SZFundLev1:
                 case MarketType.ShangHai_Fund_Sell1:
                 case MarketType.ShenZheng_Fund_Buy1:
                 case MarketType.ShangHai_Fund_Sell:
