@@ -42,6 +42,32 @@ namespace Client.Tests.RenreLin
             Assert.Null(SpecialTwoArray.ReturnTwoArray("999999999999999"));
         }
 
+        /// <summary>股票专题统计 (Code 102) and 基金专题统计 (107) list their categories' topics; the stock topic's formula gives the listings.</summary>
+        [Fact]
+        public void Stock_and_fund_panes_list_their_topics_and_the_stock_topic_gives_its_table()
+        {
+            Client.Tests.GalraNix.OfficeAddinApp.Use();
+            using ControlBaseForm shell = Client.Tests.TalreRo.TalreRoApp.Start(out _);
+            new global::DorsaTec.DataQuery();
+            using var form = new Form();
+            var stock = new SpecialStatisticWizard { Code = "102" };
+            var fund = new SpecialStatisticWizard { Code = "107" };
+            form.Controls.Add(stock);
+            form.Controls.Add(fund);
+            form.Show();
+            stock.InitTreeData();
+            fund.InitTreeData();
+            TreeNode root = App.Field<TreeView>(stock, "treeView1").Nodes.Cast<TreeNode>().Single();
+            Assert.Equal("股票 > 股票发行 > 首发上市明细", root.Text + " > " + root.Nodes[0].Text + " > " + root.Nodes[0].Nodes[0].Text);
+            root = App.Field<TreeView>(fund, "treeView1").Nodes.Cast<TreeNode>().Single();
+            Assert.Equal("基金 > 基金概况 > 基金一览", root.Text + " > " + root.Nodes[0].Text + " > " + root.Nodes[0].Nodes[0].Text);
+
+            object[,] table = SpecialTwoArray.ReturnTwoArray("100000000020011");
+            Assert.Equal(11, table.GetLength(0)); // captions + the ten stand-in A shares
+            Assert.Equal(new object[] { "股票代码", "股票简称" }, new[] { table[0, 0], table[0, 1] });
+            Assert.Equal("'600901.SH", Enumerable.Range(1, 10).Select(i => table[i, 0]).Single(c => Equals(c, "'600901.SH")));
+        }
+
         /// <summary>插入 without a topic asks for one; selecting a topic shows its parameter bar (the Excel variant of the layout's SCCompanyLnszie) with the layout's filters.</summary>
         [Fact]
         public void Selecting_a_topic_shows_its_parameter_bar()
