@@ -106,8 +106,8 @@ namespace DevExpress.XtraEditors
                 if (empty && p.NullValuePrompt.Length > 0) { text = p.NullValuePrompt; prompt = true; }
                 else text = DisplayText;
             }
+            showingPrompt = prompt; // before the box's TextChanged: the prompt is no text
             SetBoxText(text);
-            showingPrompt = prompt;
             maskBox.ForeColor = prompt ? SystemColors.GrayText : (p.Appearance.Options.UseForeColor && !p.Appearance.ForeColor.IsEmpty ? p.Appearance.ForeColor : ForeColor);
         }
 

@@ -62,7 +62,13 @@ namespace Client.Tests.RenreLin
             root = App.Field<TreeView>(fund, "treeView1").Nodes.Cast<TreeNode>().Single();
             Assert.Equal("基金 > 基金概况 > 基金一览", root.Text + " > " + root.Nodes[0].Text + " > " + root.Nodes[0].Nodes[0].Text);
 
-            object[,] table = SpecialTwoArray.ReturnTwoArray("100000000020011");
+            // the pane's formula with the parameter bar as shown (行业 left empty: its prompt is no filter)
+            TreeView tree = App.Field<TreeView>(stock, "treeView1");
+            tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0];
+            string formula = stock.specialManager1.CombinationString();
+            Assert.StartsWith("=EM_ST(\"100000000020011\",", formula);
+            Assert.DoesNotContain("如: 银行", formula);
+            object[,] table = SpecialTwoArray.ReturnTwoArray(formula.Substring(8, formula.Length - 10).Split(new[] { "\",\"" }, StringSplitOptions.None));
             Assert.Equal(11, table.GetLength(0)); // captions + the ten stand-in A shares
             Assert.Equal(new object[] { "股票代码", "股票简称" }, new[] { table[0, 0], table[0, 1] });
             Assert.Equal("'600901.SH", Enumerable.Range(1, 10).Select(i => table[i, 0]).Single(c => Equals(c, "'600901.SH")));
