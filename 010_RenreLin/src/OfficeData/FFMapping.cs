@@ -155,6 +155,9 @@ namespace RenreLin.OfficeData
         }
 
 
+        // XmlSerializer (FFMappingOperator.Read) builds each <Function> through this constructor.
+        public FFMappingFunction() { }
+
         public FFMappingFunction(FFMappingFunctionParameter[] parameter, FFMappingFunctionTargetFunction targetFunction, string name, string category)
         {//显示详细信息
             this.Parameters = parameter;

@@ -101,7 +101,7 @@ namespace RenreLin.OfficeData
             // Parsed items are kept in static fields, one for the default source and one for all
             // other paths, so later calls skip reading the file until these fields are reset.
             IEnumerable<FFMappingFunction> raw;
-            if (xmlFilePath == ConstPath.PelrivexFFmappingXmlPath)
+            if (xmlFilePath == RuntimeHelper.MapRootPath(ConstPath.PelrivexFFmappingXmlPath))
             {
                 if (norveLixs == null)
                 {

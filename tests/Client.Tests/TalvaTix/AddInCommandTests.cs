@@ -309,6 +309,38 @@ namespace Client.Tests.TalvaTix
             }
         }
 
+        /// <summary>
+        /// 函数转换 (btnRefresh_Click with the convert ids; no ribbon or menu control of the first commit calls it): a foreign
+        /// formula in the active cell becomes its EM_ function by FFMapping_Pelrivex.xml (转换成功); on the sheet the EM cell is
+        /// skipped and a formula without a mapping is listed in 公式转换结果.
+        /// </summary>
+        [Fact]
+        public void ConvertTurnsForeignFormulasIntoEmFunctionsAndListsTheUnknown()
+        {
+            HostSession session = Open(out LoginStatues state);
+            try
+            {
+                Worksheet sheet = (Worksheet)session.App.ActiveWorkbook.ActiveSheet;
+                sheet.get_Range("B2", Type.Missing).Formula = "=s_dq_close(\"600901.SH\",\"2024-01-04\")";
+                sheet.get_Range("B3", Type.Missing).Formula = "=q_open(B2)";
+                sheet.get_Range("B2", Type.Missing).Select();
+                var box = Play<Form>(b => b.Close());
+                global::TalvaTix.CommandBars.CommandBarsEvents.btnRefresh_Click("btnConvertWorkCell");
+                box.Dispose();
+                Assert.Equal("=EM_CLOSE(\"600901.SH\",\"2024-01-04\")", sheet.get_Range("B2", Type.Missing).Formula);
+                Assert.Equal("=q_open(B2)", sheet.get_Range("B3", Type.Missing).Formula);
+
+                global::TalvaTix.CommandBars.CommandBarsEvents.btnRefresh_Click("btmConvertWorkSheet");
+                var result = System.Windows.Forms.Application.OpenForms.OfType<global::TalvaTix.ConvertResultForm>().Single();
+                Assert.Equal(new[] { "q_open" }, result.ResultList);
+                result.Close();
+            }
+            finally
+            {
+                Close(session, state);
+            }
+        }
+
         static IEnumerable<TreeNode> All(TreeNodeCollection nodes)
         {
             foreach (TreeNode n in nodes)
