@@ -102,6 +102,7 @@ namespace DalsaVexDataCore
             List<DataPacket> packets = new List<DataPacket>();
             packets.Add(new ReqStockDictDataPacket());
             packets.Add(new ReqMarketTradeDateDataPacket());
+            packets.Add(new ReqABHRelationDataPacket());
             OrgDataPacket init = new OrgDataPacket();
             init.RequestType = FuncTypeOrg.Init;
             packets.Add(init);

@@ -147,6 +147,7 @@ namespace QuoteServer
                 dates.Sort();
             data.Today = data.TradeDates.Values.Max(d => d[d.Count - 1]);
             data.LoadNews(dir);
+            data.LoadPairs(dir);
             return data;
         }
 

@@ -113,6 +113,9 @@ namespace QuoteServer
                 case FuncTypeOrg.NetInflowRank:
                     NetInflowRank(session, request, br);
                     break;
+                case FuncTypeOrg.ABHRelation:
+                    Send(session, request, func, ABHRelation());
+                    break;
             }
         }
 
@@ -199,6 +202,9 @@ namespace QuoteServer
         {
             if (s.IsIndex)
                 return s.Market == "SH" ? MarketType.SHINDEX : MarketType.SZINDEX;
+            MarketType other;
+            if (OtherMarketType(s, out other))
+                return other;
             return s.Market == "SH" ? MarketType.SHALev1 : MarketType.SZALev1;
         }
 
@@ -1084,6 +1090,7 @@ namespace QuoteServer
                 case "UpNum": return MembersOf(s).Count(m => market.Quote(m).Change > 0);
                 case "DownNum": return MembersOf(s).Count(m => market.Quote(m).Change < 0);
                 case "EqualNum": return MembersOf(s).Count(m => market.Quote(m).Change == 0);
+                case "HKDToRMB": return ToRmb(s);
                 case "TopStock":
                     Security top = MembersOf(s).OrderByDescending(m => market.Quote(m).ChangeRatio).FirstOrDefault();
                     return top == null ? "" : top.EmCode;
@@ -1096,7 +1103,7 @@ namespace QuoteServer
         {
             if (!s.IsIndex)
                 return new List<Security>();
-            return market.Data.Securities.Where(m => !m.IsIndex && m.Market == s.Market).ToList();
+            return market.Data.Securities.Where(m => !m.IsIndex && m.Market == s.Market && !OtherMarketType(m, out _)).ToList();
         }
 
         private double FiveMinuteChange(Security s, Quote q)
@@ -1118,7 +1125,7 @@ namespace QuoteServer
         #region 帧
         private static ReqMarketType MarketOf(Security s)
         {
-            return s.Market == "SH" ? ReqMarketType.MT_SH : ReqMarketType.MT_SZ;
+            return s.Market == "SH" ? ReqMarketType.MT_SH : s.Market == "SZ" ? ReqMarketType.MT_SZ : OtherMarketOf(s);
         }
 
         private void WriteMarketCode(BodyWriter bw, Security s)

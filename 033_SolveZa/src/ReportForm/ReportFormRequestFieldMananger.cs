@@ -105,23 +105,25 @@ namespace SolveZa.ReportForm
             }
         }
 
-        /// <summary>A/B 股比价</summary>
+        /// <summary>A/B 股比价（昨收、汇率、金额：ResStockPriceRatioOrgDataPacket 由它们算比价、溢价率）</summary>
         public static List<short> ReqABStockPriceRatioFields
         {
             get
             {
                 return Fields(ReqFieldIndexOrg.Code, ReqFieldIndexOrg.Name, ReqFieldIndexOrg.Now, ReqFieldIndexOrg.DifferRange,
-                    ReqFieldIndexOrg.AB_StockPriceRatio, ReqFieldIndexOrg.AB_PremiumRate);
+                    ReqFieldIndexOrg.AB_StockPriceRatio, ReqFieldIndexOrg.AB_PremiumRate,
+                    ReqFieldIndexOrg.PreClose, ReqFieldIndexOrg.HKDToRMB, ReqFieldIndexOrg.Amount);
             }
         }
 
-        /// <summary>A/H 股比价</summary>
+        /// <summary>A/H 股比价（同上）</summary>
         public static List<short> ReqAHStockPriceRatioFields
         {
             get
             {
                 return Fields(ReqFieldIndexOrg.Code, ReqFieldIndexOrg.Name, ReqFieldIndexOrg.Now, ReqFieldIndexOrg.DifferRange,
-                    ReqFieldIndexOrg.AH_StockPriceRatio, ReqFieldIndexOrg.AH_PremiumRate);
+                    ReqFieldIndexOrg.AH_StockPriceRatio, ReqFieldIndexOrg.AH_PremiumRate,
+                    ReqFieldIndexOrg.PreClose, ReqFieldIndexOrg.HKDToRMB, ReqFieldIndexOrg.Amount);
             }
         }
 

@@ -1,0 +1,86 @@
+// Stand-in for the product's quote server (see Service.cs): the securities of other markets in securities.csv (B and H
+// shares, ...) and the A/B/H relation, from quote/pairs.csv: emCode (a B or H share), aShare (the A share of the same
+// company), toRmb (yuan per unit of its trading currency, sent as the HKDToRMB field the price-ratio grids multiply by).
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using LorreNor;
+
+namespace QuoteServer
+{
+    public partial class MarketData
+    {
+        /// <summary>B/H share emCode -> (A share emCode, yuan per unit of its currency).</summary>
+        public readonly Dictionary<string, KeyValuePair<string, double>> Pairs = new Dictionary<string, KeyValuePair<string, double>>();
+
+        private void LoadPairs(string dir)
+        {
+            string file = Path.Combine(dir, "pairs.csv");
+            if (!File.Exists(file))
+                return;
+            foreach (Dictionary<string, string> row in ReadCsv(file))
+                Pairs[row["emCode"]] = new KeyValuePair<string, double>(row["aShare"], Dbl(row["toRmb"]));
+        }
+    }
+
+    public partial class Service
+    {
+        /// <summary>The client's security type of a row that is no A share or SH/SZ index: B股, H股.</summary>
+        private static bool OtherMarketType(Security s, out MarketType type)
+        {
+            type = MarketType.Null;
+            if (s.Type == "B股")
+                type = s.Market == "SH" ? MarketType.SHBLev1 : MarketType.SZBLev1;
+            else if (s.Type == "H股")
+                type = MarketType.HK;
+            return type != MarketType.Null;
+        }
+
+        /// <summary>The request market of a security outside SH/SZ, from its emCode's suffix (02903.HK: MT_HK).</summary>
+        private static ReqMarketType OtherMarketOf(Security s)
+        {
+            ReqMarketType m;
+            string code;
+            DataPacket.ParseCode(s.EmCode, out m, out code);
+            return m;
+        }
+
+        /// <summary>Yuan per unit of the security's trading currency: its pairs.csv rate, 1 for the rest.</summary>
+        private double ToRmb(Security s)
+        {
+            KeyValuePair<string, double> pair;
+            return market.Data.Pairs.TryGetValue(s.EmCode, out pair) ? pair.Value : 1.0;
+        }
+
+        /// <summary>
+        /// ResABHRelationDataPacket: Int32 count of A shares with a B or H share; per A share Int64 code, byte B count,
+        /// Int64 per B share, byte H count, per H share Int64 code, byte+GBK emCode, byte+GBK name, Int16 type.
+        /// </summary>
+        private byte[] ABHRelation()
+        {
+            List<Security> aShares = market.Data.Pairs.Values.Select(p => market.Data.Find(p.Key)).Where(a => a != null).Distinct().ToList();
+            BodyWriter bw = new BodyWriter();
+            bw.Write(aShares.Count);
+            foreach (Security a in aShares)
+            {
+                List<Security> partners = market.Data.Pairs.Where(p => p.Value.Key == a.EmCode).Select(p => market.Data.Find(p.Key)).Where(x => x != null).ToList();
+                List<Security> b = partners.Where(x => x.Type == "B股").ToList();
+                List<Security> h = partners.Where(x => x.Type == "H股").ToList();
+                bw.Write((long)a.Code);
+                bw.Write((byte)b.Count);
+                foreach (Security x in b)
+                    bw.Write((long)x.Code);
+                bw.Write((byte)h.Count);
+                foreach (Security x in h)
+                {
+                    bw.Write((long)x.Code);
+                    WriteBytes(bw, Gbk.GetBytes(x.EmCode));
+                    WriteBytes(bw, Gbk.GetBytes(x.Name));
+                    bw.Write((short)TypeOf(x));
+                }
+            }
+            return bw.ToArray();
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LorreNor;
+using SolveZa.Base;
+using SolveZa.QuoteMain;
+using SolveZa.ReportForm;
+using Xunit;
+using Client.Tests.QuoteServer;
+
+namespace Client.Tests.SolveZa
+{
+    /// <summary>The A/B and A/H price-ratio pages of the home page (A/B比价, A/H比价), fed by the quote-server stand-in.</summary>
+    [Collection("WinForms")]
+    public class PriceRatioTests : IClassFixture<QuoteServerFixture>
+    {
+        private readonly QuoteServerFixture f;
+
+        public PriceRatioTests(QuoteServerFixture fixture)
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+            f = fixture;
+            if (!DetailData.EmCodeToUnicode.ContainsKey("900901.SH"))
+                Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
+            // As the data center's start does: the A/B/H relation of the securities.
+            Assert.NotNull(f.Ask<ResABHRelationDataPacket>(new ReqABHRelationDataPacket()));
+        }
+
+        [Theory]
+        [InlineData(typeof(QM_ABStockPriceRatio), "600901.SH", "900901.SH", FieldIndex.AB_StockPriceRatio, FieldIndex.AB_PremiumRate)]
+        [InlineData(typeof(QM_AHStockPriceRatio), "600903.SH", "02903.HK", FieldIndex.AH_StockPriceRatio, FieldIndex.AH_PremiumRate)]
+        public void RatioPage_ListsTheAShareWithItsPartner_AndTheRatioInYuan(Type pageType, string aShare, string partner, FieldIndex ratioField, FieldIndex premiumField)
+        {
+            using (Form form = new Form { ClientSize = new Size(900, 600) })
+            using (Host host = ReportGridTests.NewHost())
+            {
+                form.Controls.Add(host);
+                form.Show();
+                QM_BaseMainView page = (QM_BaseMainView)Activator.CreateInstance(pageType);
+                page.ParentControl = host;
+                page.ClientRectangle = new Rectangle(0, 0, 900, 600);
+                host.Add(page);
+                page.SetDefault();
+                host.Active = true;
+
+                ReportFormContainer grid = (ReportFormContainer)pageType.GetField("_ReportContainer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+                int a = DetailData.EmCodeToUnicode[aShare], p = DetailData.EmCodeToUnicode[partner];
+                Func<List<int>> codes = () => { try { return grid.GetCodes(); } catch (ArgumentNullException) { return new List<int>(); } };
+                // Only the A share with a partner is a row; its ratio is its price over the partner's in yuan
+                // (HKDToRMB: yuan per unit of the partner's currency), the premium how far above that the A share trades.
+                Assert.True(ReportGridTests.Pump(() => codes().SequenceEqual(new[] { a }) && ReportGridTests.Value(a, ratioField) > 0));
+                float aNow = ReportGridTests.Value(a, FieldIndex.Now), pNow = ReportGridTests.Value(p, FieldIndex.Now);
+                float inYuan = pNow * ReportGridTests.Value(p, FieldIndex.HKDToRMB);
+                Assert.True(inYuan > 0 && inYuan != pNow);
+                Assert.Equal(aNow / inYuan, ReportGridTests.Value(a, ratioField), 4);
+                Assert.Equal((aNow - inYuan) / aNow, ReportGridTests.Value(a, premiumField), 4);
+                ReportGridTests.Close(host);
+                grid.DestroyWorkThread();
+            }
+        }
+    }
+}
