@@ -148,6 +148,7 @@ namespace QuoteServer
             data.Today = data.TradeDates.Values.Max(d => d[d.Count - 1]);
             data.LoadNews(dir);
             data.LoadFunds(dir);
+            data.LoadPairs(dir);
             return data;
         }
 

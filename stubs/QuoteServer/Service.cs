@@ -124,6 +124,9 @@ namespace QuoteServer
                 case FuncTypeOrg.HeaveFund:
                     Funds(session, request, func, br);
                     break;
+                case FuncTypeOrg.ABHRelation:
+                    Send(session, request, func, ABHRelation());
+                    break;
             }
         }
 
@@ -212,6 +215,9 @@ namespace QuoteServer
                 return s.Market == "SH" ? MarketType.SHINDEX : MarketType.SZINDEX;
             if (s.Type == "基金")
                 return s.Market == "SH" ? MarketType.SHFundLev1 : MarketType.SZFundLev1;
+            MarketType other;
+            if (OtherMarketType(s, out other))
+                return other;
             return s.Market == "SH" ? MarketType.SHALev1 : MarketType.SZALev1;
         }
 
@@ -1097,6 +1103,7 @@ namespace QuoteServer
                 case "UpNum": return MembersOf(s).Count(m => market.Quote(m).Change > 0);
                 case "DownNum": return MembersOf(s).Count(m => market.Quote(m).Change < 0);
                 case "EqualNum": return MembersOf(s).Count(m => market.Quote(m).Change == 0);
+                case "HKDToRMB": return ToRmb(s);
                 case "TopStock":
                     Security top = MembersOf(s).OrderByDescending(m => market.Quote(m).ChangeRatio).FirstOrDefault();
                     return top == null ? "" : top.EmCode;
@@ -1109,7 +1116,7 @@ namespace QuoteServer
         {
             if (!s.IsIndex)
                 return new List<Security>();
-            return market.Data.Securities.Where(m => !m.IsIndex && m.Market == s.Market).ToList();
+            return market.Data.Securities.Where(m => !m.IsIndex && m.Market == s.Market && !OtherMarketType(m, out _)).ToList();
         }
 
         private double FiveMinuteChange(Security s, Quote q)
@@ -1131,7 +1138,7 @@ namespace QuoteServer
         #region 帧
         private static ReqMarketType MarketOf(Security s)
         {
-            return s.Market == "SH" ? ReqMarketType.MT_SH : ReqMarketType.MT_SZ;
+            return s.Market == "SH" ? ReqMarketType.MT_SH : s.Market == "SZ" ? ReqMarketType.MT_SZ : OtherMarketOf(s);
         }
 
         private void WriteMarketCode(BodyWriter bw, Security s)
