@@ -1,5 +1,3 @@
-using RenreLin.OfficeData;
-
 namespace RenreLin.Functions.Parser
 {
     /// <summary>
