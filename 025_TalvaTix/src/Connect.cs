@@ -1162,6 +1162,11 @@ namespace TalvaTix
                         case "btnAutoAdjustWidth":
                             CommandBarsEvents.btnRefresh_Click("btnAutoAdjustWidth");
                             break;
+                        case "btnConvertWorkCell":
+                        case "btmConvertWorkSheet":
+                        case "btnConvertWorkBook":
+                            CommandBarsEvents.btnRefresh_Click(control.Id);
+                            break;
                         case "btnRefreshSettings":
                             break;
                         case "sbInsertCode__btn":
