@@ -62,18 +62,19 @@ namespace Client.Tests.QuoteServer
         private T Wait<T>(Func<T, bool> match) where T : DataPacket
         {
             DateTime end = DateTime.Now.AddSeconds(60);
-            lock (received)
+            while (true)
             {
-                while (true)
+                lock (received)
                 {
                     T found = received.OfType<T>().FirstOrDefault(match);
                     if (found != null)
                         return found;
-                    TimeSpan left = end - DateTime.Now;
-                    if (left <= TimeSpan.Zero)
+                    if (DateTime.Now >= end)
                         return null;
-                    Monitor.Wait(received, left);
+                    Monitor.Wait(received, 50);
                 }
+                // A screen an earlier test left open hands its copy of the reply to this thread (Control.Invoke) before ours comes.
+                System.Windows.Forms.Application.DoEvents();
             }
         }
 
