@@ -14,7 +14,7 @@ namespace RenreLin.UI.Forms
     /// <summary>
     /// 我的收藏夹管理
     /// </summary>
-    internal partial class AppContentManage : Form
+    public partial class AppContentManage : Form
     {
         public TreeNode SelectNode;
         private object[] nodeTag;
