@@ -7,6 +7,8 @@ using ExcelHost;
 using GalraNix.Entity;
 using GalraNix.Manager;
 using Microsoft.Office.Interop.Excel;
+using GaldaLix.OfficeTemplate;
+using Dialogs = Client.Tests.TorroVan.Dialogs;
 using Xunit;
 using Application = System.Windows.Forms.Application;
 using ZalroVo;
@@ -41,6 +43,15 @@ namespace Client.Tests.ExcelHost
         {
             session.Shutdown();
             session.Window.Close();
+        }
+
+        /// <summary>The add-in's program folder is the first program root this test process took: the templates ship there.</summary>
+        static void InstallTemplates()
+        {
+            string installed = Path.Combine(global::GalraNix.Globals.AppGlobal.App.AppDir, "Office", "Template", "Excel");
+            Directory.CreateDirectory(installed);
+            foreach (string file in Directory.GetFiles(TestFiles.BinPath(Path.Combine("Office", "Template", "Excel"))))
+                if (Path.GetFullPath(Path.GetDirectoryName(file)) != Path.GetFullPath(installed)) File.Copy(file, Path.Combine(installed, Path.GetFileName(file)), true);
         }
 
         /// <summary>
@@ -100,11 +111,7 @@ namespace Client.Tests.ExcelHost
             LoginStatues state = UserManager.UserState;
             UserManager.UserState = LoginStatues.AlreadyLogined;
             HostSession session = Open();
-            // the add-in's program folder is the first program root this test process took: the templates ship there
-            string installed = Path.Combine(global::GalraNix.Globals.AppGlobal.App.AppDir, "Office", "Template", "Excel");
-            Directory.CreateDirectory(installed);
-            foreach (string file in Directory.GetFiles(TestFiles.BinPath(Path.Combine("Office", "Template", "Excel"))))
-                if (Path.GetFullPath(Path.GetDirectoryName(file)) != Path.GetFullPath(installed)) File.Copy(file, Path.Combine(installed, Path.GetFileName(file)), true);
+            InstallTemplates();
             try
             {
                 session.Click("btnAppTemplate");
@@ -129,6 +136,66 @@ namespace Client.Tests.ExcelHost
                 Close(session);
                 UserManager.UserState = state;
             }
+        }
+
+        /// <summary>
+        /// 应用模型 → 添加到我的收藏夹 (AppContentManage with the server's record of the template) downloads it through the
+        /// FTP stand-in into 我的模板; 管理我的收藏夹 lists it and will not delete the root.
+        /// </summary>
+        [Fact]
+        public void FavouriteTemplateIsDownloadedIntoMyTemplates()
+        {
+            LoginStatues state = UserManager.UserState;
+            UserManager.UserState = LoginStatues.AlreadyLogined;
+            HostSession session = Open();
+            InstallTemplates();
+            string server = TestFiles.NewDir();
+            Directory.CreateDirectory(Path.Combine(server, "OfficeTemplate", "Excel"));
+            File.WriteAllText(Path.Combine(server, "OfficeTemplate", "Excel", "DDM计算器.xls"), "ddm v1");
+            string mine = Path.Combine(global::GalraNix.Helper.RuntimeHelper.MapRootPath(""), global::GalraNix.Const.ConstPath.OfficeUserTemplate.Replace('\\', '/'), "DDM计算器.xls");
+            File.Delete(mine);
+            string[] account = { JobConst.FTPAddress, JobConst.ftpUserID, JobConst.ftpPassword };
+            try
+            {
+                using (var ftp = new global::FtpServer.FtpStandIn(server, 0, "tpl", "pw"))
+                {
+                    JobConst.FTPAddress = "ftp://127.0.0.1:" + ftp.Port + "/OfficeTemplate/";
+                    JobConst.ftpUserID = "tpl";
+                    JobConst.ftpPassword = "pw";
+                    session.Click("btnAppTemplate");
+                    session.Click("btnAppTemplate");
+                    var form = Application.OpenForms.OfType<global::TalvaTix.AppTemplateForm_New>().Single();
+                    form.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Single(i => i.Text == "DDM计算器.xls").Selected = true;
+                    Button[] buttons = form.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().ToArray();
+                    // 确定 into the selected root 我的模板; the progress window closes itself when the download ends
+                    Dialogs.Answer(buttons[0].PerformClick, f => Press(f, "确定"), f => false);
+                    Assert.Equal("ddm v1", File.ReadAllText(mine));
+
+                    string[] listed = null;
+                    var texts = Dialogs.Answer(buttons[1].PerformClick, f => { listed = Dialogs.Field<TreeView>(f, "treeView1").Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray(); return Press(f, "删除"); });
+                    Assert.Contains("DDM计算器.xls", listed);
+                    Assert.Equal(new[] { "我的收藏", "根目录不能删除。", "我的收藏" }, texts);
+                    form.Close();
+                }
+            }
+            finally
+            {
+                JobConst.FTPAddress = account[0];
+                JobConst.ftpUserID = account[1];
+                JobConst.ftpPassword = account[2];
+                Close(session);
+                UserManager.UserState = state;
+            }
+        }
+
+        /// <summary>Selects the favourites tree's root node of the window and posts a click on its button of that caption.</summary>
+        static bool Press(Form f, string caption)
+        {
+            TreeView tree = Dialogs.Field<TreeView>(f, "treeView1");
+            tree.SelectedNode = tree.Nodes[0];
+            Button button = f.Controls.OfType<Button>().Single(b => b.Text == caption);
+            f.BeginInvoke((System.Action)button.PerformClick);
+            return true;
         }
     }
 }
