@@ -325,12 +325,13 @@ namespace Client.Tests.TalvaTix
                 sheet.get_Range("B3", Type.Missing).Formula = "=q_open(B2)";
                 sheet.get_Range("B2", Type.Missing).Select();
                 var box = Play<Form>(b => b.Close());
-                global::TalvaTix.CommandBars.CommandBarsEvents.btnRefresh_Click("btnConvertWorkCell");
+                session.Click("btnConvertWorkCell"); // the first click only arms the ribbon (first-commit rule)
+                session.Click("btnConvertWorkCell");
                 box.Dispose();
                 Assert.Equal("=EM_CLOSE(\"600901.SH\",\"2024-01-04\")", sheet.get_Range("B2", Type.Missing).Formula);
                 Assert.Equal("=q_open(B2)", sheet.get_Range("B3", Type.Missing).Formula);
 
-                global::TalvaTix.CommandBars.CommandBarsEvents.btnRefresh_Click("btmConvertWorkSheet");
+                session.Click("btmConvertWorkSheet");
                 var result = System.Windows.Forms.Application.OpenForms.OfType<global::TalvaTix.ConvertResultForm>().Single();
                 Assert.Equal(new[] { "q_open" }, result.ResultList);
                 result.Close();
