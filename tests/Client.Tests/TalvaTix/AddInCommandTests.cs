@@ -310,7 +310,7 @@ namespace Client.Tests.TalvaTix
         }
 
         /// <summary>
-        /// 函数转换 (btnRefresh_Click with the convert ids; no ribbon or menu control of the first commit calls it): a foreign
+        /// 函数转换 (the ribbon menu menuFunctionConvert, handed to btnRefresh_Click): a foreign
         /// formula in the active cell becomes its EM_ function by FFMapping_Pelrivex.xml (转换成功); on the sheet the EM cell is
         /// skipped and a formula without a mapping is listed in 公式转换结果.
         /// </summary>
