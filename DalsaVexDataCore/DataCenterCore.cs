@@ -103,6 +103,7 @@ namespace DalsaVexDataCore
             packets.Add(new ReqStockDictDataPacket());
             packets.Add(new ReqMarketTradeDateDataPacket());
             packets.Add(new ReqABHRelationDataPacket());
+            packets.Add(new ReqCFERelationDataPacket());
             OrgDataPacket init = new OrgDataPacket();
             init.RequestType = FuncTypeOrg.Init;
             packets.Add(init);

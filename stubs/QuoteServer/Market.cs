@@ -280,7 +280,8 @@ namespace QuoteServer
         public List<int> TradeDates(Security s)
         {
             List<int> dates;
-            return Data.TradeDates.TryGetValue(s.Market, out dates) ? dates.Where(d => d <= Today).ToList() : new List<int>();
+            // a market without its own dates (HK, CFE) trades on the SH dates
+            return Data.TradeDates.TryGetValue(s.Market, out dates) || Data.TradeDates.TryGetValue("SH", out dates) ? dates.Where(d => d <= Today).ToList() : new List<int>();
         }
 
         public Quote Quote(Security s)

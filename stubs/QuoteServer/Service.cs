@@ -116,6 +116,9 @@ namespace QuoteServer
                 case FuncTypeOrg.ABHRelation:
                     Send(session, request, func, ABHRelation());
                     break;
+                case FuncTypeOrg.CFERelation:
+                    Send(session, request, func, CFERelation());
+                    break;
             }
         }
 

@@ -1,6 +1,8 @@
 // Stand-in for the product's quote server (see Service.cs): the securities of other markets in securities.csv (B and H
 // shares, ...) and the A/B/H relation, from quote/pairs.csv: emCode (a B or H share), aShare (the A share of the same
-// company), toRmb (yuan per unit of its trading currency, sent as the HKDToRMB field the price-ratio grids multiply by).
+// company), toRmb (yuan per unit of its trading currency, sent as the HKDToRMB field the price-ratio grids multiply by);
+// and the financial-futures relation, from quote/cfe.csv: index (an index emCode), stockBlock (the block of its stocks),
+// futureBlock (the block of its futures), future (the emCode of its main contract).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -14,8 +16,17 @@ namespace QuoteServer
         /// <summary>B/H share emCode -> (A share emCode, yuan per unit of its currency).</summary>
         public readonly Dictionary<string, KeyValuePair<string, double>> Pairs = new Dictionary<string, KeyValuePair<string, double>>();
 
+        /// <summary>cfe.csv rows: index emCode, stock block id, futures block id, main contract emCode.</summary>
+        public readonly List<string[]> FutureRelations = new List<string[]>();
+
         private void LoadPairs(string dir)
         {
+            string cfe = Path.Combine(dir, "cfe.csv");
+            if (File.Exists(cfe))
+            {
+                foreach (Dictionary<string, string> row in ReadCsv(cfe))
+                    FutureRelations.Add(new[] { row["index"], row["stockBlock"], row["futureBlock"], row["future"] });
+            }
             string file = Path.Combine(dir, "pairs.csv");
             if (!File.Exists(file))
                 return;
@@ -26,7 +37,7 @@ namespace QuoteServer
 
     public partial class Service
     {
-        /// <summary>The client's security type of a row that is no A share or SH/SZ index: B股, H股.</summary>
+        /// <summary>The client's security type of a row that is no A share or SH/SZ index: B股, H股, 股指期货, 国债期货, 美股.</summary>
         private static bool OtherMarketType(Security s, out MarketType type)
         {
             type = MarketType.Null;
@@ -34,6 +45,12 @@ namespace QuoteServer
                 type = s.Market == "SH" ? MarketType.SHBLev1 : MarketType.SZBLev1;
             else if (s.Type == "H股")
                 type = MarketType.HK;
+            else if (s.Type == "股指期货")
+                type = MarketType.IF;
+            else if (s.Type == "国债期货")
+                type = MarketType.GoverFutures;
+            else if (s.Type == "美股")
+                type = MarketType.US;
             return type != MarketType.Null;
         }
 
@@ -51,6 +68,30 @@ namespace QuoteServer
         {
             KeyValuePair<string, double> pair;
             return market.Data.Pairs.TryGetValue(s.EmCode, out pair) ? pair.Value : 1.0;
+        }
+
+        /// <summary>
+        /// ResCFERelationDataPacket: Int32 count; per index Int64 code, byte+GBK emCode, byte+GBK name, Int16 type, byte+GBK
+        /// stock block id, byte+GBK futures block id, Int64 code of the main contract.
+        /// </summary>
+        private byte[] CFERelation()
+        {
+            List<string[]> rows = market.Data.FutureRelations.Where(r => market.Data.Find(r[0]) != null).ToList();
+            BodyWriter bw = new BodyWriter();
+            bw.Write(rows.Count);
+            foreach (string[] r in rows)
+            {
+                Security index = market.Data.Find(r[0]);
+                Security future = market.Data.Find(r[3]);
+                bw.Write((long)index.Code);
+                WriteBytes(bw, Gbk.GetBytes(index.EmCode));
+                WriteBytes(bw, Gbk.GetBytes(index.Name));
+                bw.Write((short)TypeOf(index));
+                WriteBytes(bw, Gbk.GetBytes(r[1]));
+                WriteBytes(bw, Gbk.GetBytes(r[2]));
+                bw.Write(future == null ? 0L : future.Code);
+            }
+            return bw.ToArray();
         }
 
         /// <summary>

@@ -62,4 +62,47 @@ namespace Client.Tests.SolveZa
             }
         }
     }
+    /// <summary>The home page's 股指期货 page: the indices with a financial-futures relation, the futures of the chosen one
+    /// and its stocks, fed by the quote-server stand-in.</summary>
+    [Collection("WinForms")]
+    public class IndexFuturePageTests : IClassFixture<QuoteServerFixture>
+    {
+        public IndexFuturePageTests(QuoteServerFixture f)
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+            if (!DetailData.EmCodeToUnicode.ContainsKey("IF2401.CFE"))
+                Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
+            DalsaVexDataCore.DataCenterCore.CreateInstance();
+            // As the data center's start does: which index the futures and stocks belong to.
+            Assert.NotNull(f.Ask<ResCFERelationDataPacket>(new ReqCFERelationDataPacket()));
+        }
+
+        [Fact]
+        public void StockIndexFuturePage_ListsTheIndex_ItsFutures_AndItsStocks()
+        {
+            using (Form form = new Form { ClientSize = new Size(1000, 700) })
+            using (Host host = ReportGridTests.NewHost())
+            {
+                form.Controls.Add(host);
+                form.Show();
+                QM_StockIndexFutureMainView page = new QM_StockIndexFutureMainView();
+                page.ParentControl = host;
+                page.ClientRectangle = new Rectangle(0, 0, 1000, 700);
+                host.Add(page);
+                host.Active = true;
+
+                Func<string, ReportFormContainer> grid = name => (ReportFormContainer)typeof(QM_StockIndexFutureMainView).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+                Func<string, List<int>> codes = name => { try { return grid(name).GetCodes(); } catch (ArgumentNullException) { return new List<int>(); } };
+                int index = DetailData.EmCodeToUnicode["000001.SH"], future = DetailData.EmCodeToUnicode["IF2401.CFE"];
+                // The first index is chosen; its futures block and its stocks (上证A股) follow with their quotes.
+                Assert.True(ReportGridTests.Pump(() => codes("_IndexMarketQuote").SequenceEqual(new[] { index })
+                    && codes("_FutureMarketQuote").SequenceEqual(new[] { future }) && codes("_StockMarketQuote").Count == 5
+                    && ReportGridTests.Value(future, FieldIndex.Now) > 0));
+                Assert.Equal(MarketType.IF, DllImportHelper.GetMarketType(future));
+                ReportGridTests.Close(host);
+                foreach (string name in new[] { "_IndexMarketQuote", "_FutureMarketQuote", "_StockMarketQuote" })
+                    grid(name).DestroyWorkThread();
+            }
+        }
+    }
 }
