@@ -127,6 +127,9 @@ namespace QuoteServer
                 case FuncTypeOrg.ABHRelation:
                     Send(session, request, func, ABHRelation());
                     break;
+                case FuncTypeOrg.CFERelation:
+                    Send(session, request, func, CFERelation());
+                    break;
             }
         }
 
