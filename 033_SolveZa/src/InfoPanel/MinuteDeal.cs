@@ -180,7 +180,7 @@ namespace SolveZa.InfoPanel
             //分市场
             switch (Market)
             {
-                case MarketType.SHALev1: case MarketType.SHALev2: case MarketType.SZALev1: case MarketType.SZALev2: // 沪深A股（行情层的市场名）
+                case MarketType.SHALev1: case MarketType.SHALev2: case MarketType.SZALev1: case MarketType.SZALev2: case MarketType.SHFundLev1: case MarketType.SZFundLev1: // 沪深A股、场内基金（行情层的市场名）
                 case MarketType.SHSEK:
                 case MarketType.SHSEK2:
                 case MarketType.SHSEB:
@@ -253,7 +253,7 @@ namespace SolveZa.InfoPanel
             bool receiveFlag = false;
             switch (Market)
             {
-                case MarketType.SHALev1: case MarketType.SHALev2: case MarketType.SZALev1: case MarketType.SZALev2: // 沪深A股（行情层的市场名）
+                case MarketType.SHALev1: case MarketType.SHALev2: case MarketType.SZALev1: case MarketType.SZALev2: case MarketType.SHFundLev1: case MarketType.SZFundLev1: // 沪深A股、场内基金（行情层的市场名）
                 case MarketType.SHSEK:
                 case MarketType.SHSEK2:
                 case MarketType.SHSEB:

@@ -29,5 +29,19 @@ namespace Client.Tests.SolveZa
             Assert.Equal("LineSplitter", ReflectService.GetService("LineSplitter").GetType().Name);
             Assert.Null(ReflectService.GetService("nosuchwidget"));
         }
+
+        [Fact]
+        public void FundMarket_GetsTheStockPanel_AndAsksForTheFundsQuoteAndDeals()
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+            // an exchange fund (the quote server's SHFundLev1) is laid out like an A share, with its own chart group
+            global::SolveZa.InfoPanel.InfoPanelContainer panel = new global::SolveZa.InfoPanel.InfoPanelContainer();
+            panel.Market = MarketType.SHFundLev1;
+            panel.SetCode(301, false);
+            Assert.Contains(panel.Charts, c => c.GetType().Name == "Gaiyao");
+            System.Collections.Generic.List<DataPacket> packets = panel.AddSubscribePacket();
+            Assert.Contains(packets, p => p is ReqNOrderStockDetailLevel2DataPacket);
+            Assert.Equal(301, packets.OfType<ReqDealSubscribeDataPacket>().Single().Code);
+        }
     }
 }
