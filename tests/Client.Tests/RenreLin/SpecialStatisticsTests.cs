@@ -74,6 +74,29 @@ namespace Client.Tests.RenreLin
             Assert.Equal("'600901.SH", Enumerable.Range(1, 10).Select(i => table[i, 0]).Single(c => Equals(c, "'600901.SH")));
         }
 
+        /// <summary>行业 (117), 宏观 (120:119, here only 120 国际专题宏观 has topics) and 商品 (113) list their topic; the commodity topic gives its table.</summary>
+        [Fact]
+        public void Industry_macro_and_commodity_panes_list_their_topic()
+        {
+            Client.Tests.GalraNix.OfficeAddinApp.Use();
+            using ControlBaseForm shell = Client.Tests.TalreRo.TalreRoApp.Start(out _);
+            new global::DorsaTec.DataQuery();
+            using var form = new Form();
+            var paths = new System.Collections.Generic.List<string>();
+            foreach (string code in new[] { "117", "120:119", "113" })
+            {
+                var wizard = new SpecialStatisticWizard { Code = code };
+                form.Controls.Add(wizard);
+                wizard.InitTreeData();
+                TreeNode root = App.Field<TreeView>(wizard, "treeView1").Nodes.Cast<TreeNode>().Single();
+                paths.Add(root.Text + " > " + root.Nodes[0].Text + " > " + root.Nodes[0].Nodes[0].Text);
+            }
+            Assert.Equal(new[] { "行业 > 行业公司 > 行业公司一览", "国际专题宏观 > 宏观指标 > 宏观指标数据", "商品 > 商品期货 > 期货收盘价" }, paths);
+            object[,] table = SpecialTwoArray.ReturnTwoArray("100000000130011");
+            Assert.Equal(13, table.GetLength(0)); // captions + 螺纹钢/原油 six months each
+            Assert.Equal(new object[] { "品种", "日期", "收盘价" }, new[] { table[0, 0], table[0, 1], table[0, 2] });
+        }
+
         /// <summary>插入 without a topic asks for one; selecting a topic shows its parameter bar (the Excel variant of the layout's SCCompanyLnszie) with the layout's filters.</summary>
         [Fact]
         public void Selecting_a_topic_shows_its_parameter_bar()
