@@ -432,7 +432,8 @@ namespace QuoteServer
                 return;
             List<Bar> all = market.KLine(s, ToCycle(cycle));
             Send(session, request, func, KLineBody(s, cycle, Market.Select(all, range, start, end, size)));
-            if (request.IsPush && !market.Closed)
+            // a security without minute bars (futures, B/H and US shares) has no minute K-line to push
+            if (request.IsPush && !market.Closed && all.Count > 0)
                 session.Subscriptions.Add(new KLineSubscription { MsgId = request.MsgId, Func = func, Security = s, Cycle = cycle, Count = all.Count, Last = all[all.Count - 1] });
         }
 
