@@ -6,7 +6,7 @@ namespace DalsaVexDataCore
 {
     /// <summary>
     /// 按显示格式名取字段的显示文本与颜色。格式名为字段名（FieldIndex），可带后缀：
-    /// Detail（明细面板用，同字段）、Lead1（前导一位符号）；DifferRange/Difference 类带 % 或正负号（…Range、振幅 Delta、换手率 Turnover… 为小数，显示乘 100；量比两位小数）；
+    /// Detail（明细面板用，同字段）、Lead1（前导一位符号）；DifferRange/Difference 类带 % 或正负号（…Range、振幅 Delta、换手率 Turnover…、A/B A/H 溢价率 …PremiumRate 为小数，显示乘 100；量比与比价 …StockPriceRatio 两位小数）；
     /// 价格类按证券小数位数，量额类按万/亿缩写。颜色：与昨收比较的涨跌色，量额与名称为平盘色。
     /// </summary>
     public static class ReadFieldInfo
@@ -67,12 +67,13 @@ namespace DalsaVexDataCore
             }
             double number = Convert.ToDouble(value);
             string name = field.ToString();
-            if (name == "VolumeRatio")
+            // 量比与 A/B、A/H 比价是倍数
+            if (name == "VolumeRatio" || name.EndsWith("StockPriceRatio", StringComparison.Ordinal))
             {
                 text = number.ToString("0.00");
                 return;
             }
-            bool isFraction = name.Contains("Range") || name == "Delta" || name.StartsWith("Turnover", StringComparison.Ordinal);
+            bool isFraction = name.Contains("Range") || name == "Delta" || name.StartsWith("Turnover", StringComparison.Ordinal) || name.EndsWith("PremiumRate", StringComparison.Ordinal);
             bool isRate = name.Contains("Rate") || name.Contains("Ratio") || name.Contains("Zdf") || isFraction;
             bool isAmount = name.Contains("Volume") || name.Contains("Amount") || name.Contains("SZ") || name.Contains("Flow");
             if (isAmount)
@@ -91,7 +92,7 @@ namespace DalsaVexDataCore
                 string num = (isFraction ? number * 100 : number).ToString(isRate ? "0.00" : SecurityAttribute.GetPriceAccuracy(code));
                 text = (number > 0 && format.EndsWith("Lead1", StringComparison.Ordinal) ? "+" : string.Empty) + num + (isRate ? "%" : string.Empty);
                 // 振幅、换手率不分涨跌，为平盘色
-                brush = isFraction && !name.Contains("Range") ? QuoteDrawService.BrushColorEqual : SignBrush(number);
+                brush = isFraction && !name.Contains("Range") && !name.EndsWith("PremiumRate", StringComparison.Ordinal) ? QuoteDrawService.BrushColorEqual : SignBrush(number);
                 return;
             }
             if (DllImportHelper.EqualZero(number))

@@ -57,6 +57,9 @@ namespace Client.Tests.SolveZa
                 Assert.True(inYuan > 0 && inYuan != pNow);
                 Assert.Equal(aNow / inYuan, ReportGridTests.Value(a, ratioField), 4);
                 Assert.Equal((aNow - inYuan) / aNow, ReportGridTests.Value(a, premiumField), 4);
+                // shown as a multiple and a percentage
+                Assert.Equal((aNow / inYuan).ToString("0.00"), DalsaVexDataCore.ReadFieldInfo.GetFieldValue(a, ratioField.ToString()));
+                Assert.Equal(((aNow - inYuan) / aNow * 100).ToString("0.00") + "%", DalsaVexDataCore.ReadFieldInfo.GetFieldValue(a, premiumField.ToString()));
                 ReportGridTests.Close(host);
                 grid.DestroyWorkThread();
             }
