@@ -69,6 +69,7 @@ namespace Client.Tests.SolveZa
         public void DoubleClickShowsTheCrosshairBarsData_AndEnterOpensThatDaysHistoryTrend()
         {
             // The shell registers the block service every quote screen subscribes to.
+            global::CyriTo.IBlockService before = global::CyriTo.ServiceHelper.GetService<global::CyriTo.IBlockService>();
             global::CyriTo.ServiceHelper.Register<global::CyriTo.IBlockService>(new global::TorroVan.Service.BlockService());
             Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
             using (Form host = new Form { Size = new Size(820, 640) })
@@ -111,6 +112,8 @@ namespace Client.Tests.SolveZa
                 Assert.True(k.OnKeyDown(k, new KeyEventArgs(Keys.Escape)));
                 Assert.False(k.DrawCross || label.Visible);
             }
+            // later tests' shells run without it (it waits for a block host that is not there)
+            global::CyriTo.ServiceHelper.Register<global::CyriTo.IBlockService>(before);
         }
 
         [Fact]
