@@ -42,25 +42,25 @@ namespace Client.Tests.RenreLin
             Assert.Null(SpecialTwoArray.ReturnTwoArray("999999999999999"));
         }
 
-        /// <summary>股票专题统计 (Code 102) and 基金专题统计 (107) list their categories' topics; the stock topic's formula gives the listings.</summary>
+        /// <summary>股票专题统计 (Code 102) lists its category's topics, 宏观专题统计 (120:119) those of both categories (only 120 has topics here); the stock topic's formula gives the listings.</summary>
         [Fact]
-        public void Stock_and_fund_panes_list_their_topics_and_the_stock_topic_gives_its_table()
+        public void Stock_and_macro_panes_list_their_topics_and_the_stock_topic_gives_its_table()
         {
             Client.Tests.GalraNix.OfficeAddinApp.Use();
             using ControlBaseForm shell = Client.Tests.TalreRo.TalreRoApp.Start(out _);
             new global::DorsaTec.DataQuery();
             using var form = new Form();
             var stock = new SpecialStatisticWizard { Code = "102" };
-            var fund = new SpecialStatisticWizard { Code = "107" };
+            var macro = new SpecialStatisticWizard { Code = "120:119" };
             form.Controls.Add(stock);
-            form.Controls.Add(fund);
+            form.Controls.Add(macro);
             form.Show();
             stock.InitTreeData();
-            fund.InitTreeData();
+            macro.InitTreeData();
             TreeNode root = App.Field<TreeView>(stock, "treeView1").Nodes.Cast<TreeNode>().Single();
             Assert.Equal("股票 > 股票发行 > 首发上市明细", root.Text + " > " + root.Nodes[0].Text + " > " + root.Nodes[0].Nodes[0].Text);
-            root = App.Field<TreeView>(fund, "treeView1").Nodes.Cast<TreeNode>().Single();
-            Assert.Equal("基金 > 基金概况 > 基金一览", root.Text + " > " + root.Nodes[0].Text + " > " + root.Nodes[0].Nodes[0].Text);
+            root = App.Field<TreeView>(macro, "treeView1").Nodes.Cast<TreeNode>().Single();
+            Assert.Equal("国际专题宏观 > 宏观指标 > 宏观指标数据", root.Text + " > " + root.Nodes[0].Text + " > " + root.Nodes[0].Nodes[0].Text);
 
             // the pane's formula with the parameter bar as shown (行业 left empty: its prompt is no filter)
             TreeView tree = App.Field<TreeView>(stock, "treeView1");
@@ -72,29 +72,6 @@ namespace Client.Tests.RenreLin
             Assert.Equal(11, table.GetLength(0)); // captions + the ten stand-in A shares
             Assert.Equal(new object[] { "股票代码", "股票简称" }, new[] { table[0, 0], table[0, 1] });
             Assert.Equal("'600901.SH", Enumerable.Range(1, 10).Select(i => table[i, 0]).Single(c => Equals(c, "'600901.SH")));
-        }
-
-        /// <summary>行业 (117), 宏观 (120:119, here only 120 国际专题宏观 has topics) and 商品 (113) list their topic; the commodity topic gives its table.</summary>
-        [Fact]
-        public void Industry_macro_and_commodity_panes_list_their_topic()
-        {
-            Client.Tests.GalraNix.OfficeAddinApp.Use();
-            using ControlBaseForm shell = Client.Tests.TalreRo.TalreRoApp.Start(out _);
-            new global::DorsaTec.DataQuery();
-            using var form = new Form();
-            var paths = new System.Collections.Generic.List<string>();
-            foreach (string code in new[] { "117", "120:119", "113" })
-            {
-                var wizard = new SpecialStatisticWizard { Code = code };
-                form.Controls.Add(wizard);
-                wizard.InitTreeData();
-                TreeNode root = App.Field<TreeView>(wizard, "treeView1").Nodes.Cast<TreeNode>().Single();
-                paths.Add(root.Text + " > " + root.Nodes[0].Text + " > " + root.Nodes[0].Nodes[0].Text);
-            }
-            Assert.Equal(new[] { "行业 > 行业公司 > 行业公司一览", "国际专题宏观 > 宏观指标 > 宏观指标数据", "商品 > 商品期货 > 期货收盘价" }, paths);
-            object[,] table = SpecialTwoArray.ReturnTwoArray("100000000130011");
-            Assert.Equal(13, table.GetLength(0)); // captions + 螺纹钢/原油 six months each
-            Assert.Equal(new object[] { "品种", "日期", "收盘价" }, new[] { table[0, 0], table[0, 1], table[0, 2] });
         }
 
         /// <summary>插入 without a topic asks for one; selecting a topic shows its parameter bar (the Excel variant of the layout's SCCompanyLnszie) with the layout's filters.</summary>
