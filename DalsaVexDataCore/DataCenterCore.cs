@@ -104,6 +104,7 @@ namespace DalsaVexDataCore
             packets.Add(new ReqMarketTradeDateDataPacket());
             packets.Add(new ReqABHRelationDataPacket());
             packets.Add(new ReqCFERelationDataPacket());
+            packets.Add(new ReqOptionBlockDataPacket(1, new byte[] { (byte)OptionBlockType.StockOption }));
             OrgDataPacket init = new OrgDataPacket();
             init.RequestType = FuncTypeOrg.Init;
             packets.Add(init);

@@ -171,6 +171,8 @@ namespace LorreNor
         ZengCangRange = 2045, DayInFlow = 2046, DayInFlow3 = 2047, DayInFlow5 = 2048, DayInFlow10 = 2049,
         MGSY = 2050, MGJZC = 2051, ROE = 2052, JLR = 2053,
         AB_PremiumRate = 2054, AB_StockPriceRatio = 2055, AH_PremiumRate = 2056, AH_StockPriceRatio = 2057,
+        // 期权的行权价
+        ExercisePrice = 2058,
     }
 
     /// <summary>

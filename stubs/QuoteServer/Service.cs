@@ -105,6 +105,7 @@ namespace QuoteServer
                 case FuncTypeOrg.CustomProfitForecastReport:
                 case FuncTypeOrg.CustomFinanceStockReport:
                 case FuncTypeOrg.StockPriceRatio:
+                case FuncTypeOrg.OptionReport:
                     BlockReport(session, request, func, br);
                     break;
                 case FuncTypeOrg.RankOrg:
@@ -129,6 +130,9 @@ namespace QuoteServer
                     break;
                 case FuncTypeOrg.CFERelation:
                     Send(session, request, func, CFERelation());
+                    break;
+                case FuncTypeOrg.OptionBlock:
+                    Send(session, request, func, OptionBlocks(br));
                     break;
             }
         }
@@ -1108,6 +1112,7 @@ namespace QuoteServer
                 case "DownNum": return MembersOf(s).Count(m => market.Quote(m).Change < 0);
                 case "EqualNum": return MembersOf(s).Count(m => market.Quote(m).Change == 0);
                 case "HKDToRMB": return ToRmb(s);
+                case "ExercisePrice": return market.Data.Strikes.TryGetValue(s.EmCode, out double strike) ? strike : 0;
                 case "TopStock":
                     Security top = MembersOf(s).OrderByDescending(m => market.Quote(m).ChangeRatio).FirstOrDefault();
                     return top == null ? "" : top.EmCode;

@@ -2,7 +2,10 @@
 // shares, ...) and the A/B/H relation, from quote/pairs.csv: emCode (a B or H share), aShare (the A share of the same
 // company), toRmb (yuan per unit of its trading currency, sent as the HKDToRMB field the price-ratio grids multiply by);
 // and the financial-futures relation, from quote/cfe.csv: index (an index emCode), stockBlock (the block of its stocks),
-// futureBlock (the block of its futures), future (the emCode of its main contract).
+// futureBlock (the block of its futures), future (the emCode of its main contract); and the option blocks, from
+// quote/options.csv, one row per option (a 认购 or 认沽 row of securities.csv): emCode, underlying (an emCode), blockType
+// (1 股票期权, 2 股指期权), month (expiry month yyyyMM, nearest first), block (the numeric id of the block of the month's
+// options of the underlying, served like a block of blocks.csv), strike (sent as the ExercisePrice field).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -19,8 +22,28 @@ namespace QuoteServer
         /// <summary>cfe.csv rows: index emCode, stock block id, futures block id, main contract emCode.</summary>
         public readonly List<string[]> FutureRelations = new List<string[]>();
 
+        /// <summary>options.csv rows: underlying emCode, option block type, expiry month, month block id.</summary>
+        public readonly List<string[]> OptionMonths = new List<string[]>();
+
+        /// <summary>Option emCode -> strike.</summary>
+        public readonly Dictionary<string, double> Strikes = new Dictionary<string, double>();
+
         private void LoadPairs(string dir)
         {
+            string options = Path.Combine(dir, "options.csv");
+            if (File.Exists(options))
+            {
+                foreach (Dictionary<string, string> row in ReadCsv(options))
+                {
+                    if (FindBlock(row["block"]) == null)
+                    {
+                        OptionMonths.Add(new[] { row["underlying"], row["blockType"], row["month"], row["block"] });
+                        Blocks.Add(new Block { Id = row["block"], Name = row["month"] });
+                    }
+                    FindBlock(row["block"]).EmCodes.Add(row["emCode"]);
+                    Strikes[row["emCode"]] = Dbl(row["strike"]);
+                }
+            }
             string cfe = Path.Combine(dir, "cfe.csv");
             if (File.Exists(cfe))
             {
@@ -37,7 +60,7 @@ namespace QuoteServer
 
     public partial class Service
     {
-        /// <summary>The client's security type of a row that is no A share or SH/SZ index: B股, H股, 股指期货, 国债期货, 美股.</summary>
+        /// <summary>The client's security type of a row that is no A share or SH/SZ index: B股, H股, 股指期货, 国债期货, 美股, 认购/认沽 (SH options).</summary>
         private static bool OtherMarketType(Security s, out MarketType type)
         {
             type = MarketType.Null;
@@ -51,6 +74,8 @@ namespace QuoteServer
                 type = MarketType.GoverFutures;
             else if (s.Type == "美股")
                 type = MarketType.US;
+            else if (s.Type == "认购" || s.Type == "认沽")
+                type = s.Type == "认购" ? MarketType.OptionSHCall : MarketType.OptionSHPut;
             return type != MarketType.Null;
         }
 
@@ -90,6 +115,43 @@ namespace QuoteServer
                 WriteBytes(bw, Gbk.GetBytes(r[1]));
                 WriteBytes(bw, Gbk.GetBytes(r[2]));
                 bw.Write(future == null ? 0L : future.Code);
+            }
+            return bw.ToArray();
+        }
+
+        /// <summary>
+        /// Request: byte count, the option block types asked. ResOptionBlockDataPacket: byte count of the types answered;
+        /// per type byte type, Int32 count of underlyings; per underlying Int64 code, byte+GBK emCode, byte+GBK name,
+        /// Int16 type, then four (Int32 expiry month, Int64 block id) for 当月, 下月, 下季, 隔季 (0 when it has fewer
+        /// months) and Int64 the id of a block of all its options (0: none kept).
+        /// </summary>
+        private byte[] OptionBlocks(BinaryReader br)
+        {
+            int count = br.ReadByte();
+            List<string> asked = br.ReadBytes(count).Select(t => t.ToString()).ToList();
+            List<IGrouping<string, string[]>> types = market.Data.OptionMonths.Where(r => asked.Contains(r[1]) && market.Data.Find(r[0]) != null).GroupBy(r => r[1]).ToList();
+            BodyWriter bw = new BodyWriter();
+            bw.Write((byte)types.Count);
+            foreach (IGrouping<string, string[]> type in types)
+            {
+                List<IGrouping<string, string[]>> underlyings = type.GroupBy(r => r[0]).ToList();
+                bw.Write(byte.Parse(type.Key));
+                bw.Write(underlyings.Count);
+                foreach (IGrouping<string, string[]> u in underlyings)
+                {
+                    Security s = market.Data.Find(u.Key);
+                    bw.Write((long)s.Code);
+                    WriteBytes(bw, Gbk.GetBytes(s.EmCode));
+                    WriteBytes(bw, Gbk.GetBytes(s.Name));
+                    bw.Write((short)TypeOf(s));
+                    List<string[]> months = u.Take(4).ToList();
+                    for (int i = 0; i < 4; i++)
+                    {
+                        bw.Write(i < months.Count ? int.Parse(months[i][2]) : 0);
+                        bw.Write(i < months.Count ? long.Parse(months[i][3]) : 0L);
+                    }
+                    bw.Write(0L);
+                }
             }
             return bw.ToArray();
         }

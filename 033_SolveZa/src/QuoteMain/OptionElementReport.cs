@@ -1295,15 +1295,15 @@ namespace SolveZa.QuoteMain
 
                     MarketType marketType = DllImportHelper.GetMarketType(sectorElements[i]);
 
-                    // Members are split by market type. The first two option types fill the left
-                    // list and the other two fill the right list. Any other type is dropped.
+                    // Members are split by market type. Calls fill the left (认购) list and puts
+                    // fill the right (认沽) list. Any other type is dropped.
                     switch (marketType)
                     {
                         case MarketType.OptionCnCall:
-                        case MarketType.OptionCnPut:
+                        case MarketType.OptionSHCall:
                             _LeftCodes.Add(sectorElements[i]);
                             break;
-                        case MarketType.OptionSHCall:
+                        case MarketType.OptionCnPut:
                         case MarketType.OptionSHPut:
                             _RightCodes.Add(sectorElements[i]);
                             break;

@@ -144,8 +144,8 @@ namespace SolveZa.ReportForm
             get
             {
                 return Fields(ReqFieldIndexOrg.Code, ReqFieldIndexOrg.Name, ReqFieldIndexOrg.Now, ReqFieldIndexOrg.Difference,
-                    ReqFieldIndexOrg.DifferRange, ReqFieldIndexOrg.BuyPrice1, ReqFieldIndexOrg.SellPrice1, ReqFieldIndexOrg.Volume,
-                    ReqFieldIndexOrg.OpenInterest);
+                    ReqFieldIndexOrg.DifferRange, ReqFieldIndexOrg.BuyPrice1, ReqFieldIndexOrg.SellPrice1, ReqFieldIndexOrg.BuyVolume1,
+                    ReqFieldIndexOrg.SellVolume1, ReqFieldIndexOrg.Volume, ReqFieldIndexOrg.OpenInterest, ReqFieldIndexOrg.ExercisePrice);
             }
         }
 
@@ -155,7 +155,7 @@ namespace SolveZa.ReportForm
             get
             {
                 return Fields(ReqFieldIndexOrg.Code, ReqFieldIndexOrg.Name, ReqFieldIndexOrg.Now, ReqFieldIndexOrg.PreSettlementPrice,
-                    ReqFieldIndexOrg.SettlementPrice, ReqFieldIndexOrg.DifferRange);
+                    ReqFieldIndexOrg.SettlementPrice, ReqFieldIndexOrg.DifferRange, ReqFieldIndexOrg.OpenInterest, ReqFieldIndexOrg.ExercisePrice);
             }
         }
 
@@ -165,7 +165,7 @@ namespace SolveZa.ReportForm
             get
             {
                 return Fields(ReqFieldIndexOrg.Code, ReqFieldIndexOrg.Name, ReqFieldIndexOrg.Now, ReqFieldIndexOrg.Delta,
-                    ReqFieldIndexOrg.DifferRange, ReqFieldIndexOrg.OpenInterest);
+                    ReqFieldIndexOrg.DifferRange, ReqFieldIndexOrg.OpenInterest, ReqFieldIndexOrg.ExercisePrice);
             }
         }
 
