@@ -108,4 +108,51 @@ namespace Client.Tests.SolveZa
             }
         }
     }
+    /// <summary>The home page's 期权 page: the underlyings of the option blocks and the chosen one's calls and puts of
+    /// the nearest month by strike, fed by the quote-server stand-in.</summary>
+    [Collection("WinForms")]
+    public class OptionPageTests : IClassFixture<QuoteServerFixture>
+    {
+        public OptionPageTests(QuoteServerFixture f)
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+            if (!DetailData.EmCodeToUnicode.ContainsKey("10000901.SH"))
+                Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
+            DalsaVexDataCore.DataCenterCore.CreateInstance();
+            // As the data center's start does: the underlyings of the stock options and their months.
+            Assert.NotNull(f.Ask<ResOptionBlockDataPacket>(new ReqOptionBlockDataPacket(1, new byte[] { (byte)OptionBlockType.StockOption })));
+        }
+
+        [Fact]
+        public void OptionPage_ListsTheUnderlying_AndItsCallsLeftPutsRightByStrike()
+        {
+            using (Form form = new Form { ClientSize = new Size(1000, 700) })
+            using (Host host = ReportGridTests.NewHost())
+            {
+                form.Controls.Add(host);
+                form.Show();
+                QM_OptionMainView page = new QM_OptionMainView();
+                page.ParentControl = host;
+                page.ClientRectangle = new Rectangle(0, 0, 1000, 700);
+                host.Add(page);
+                host.Active = true;
+                page.SetDefault();
+
+                Func<string, object> field = name => typeof(QM_OptionMainView).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+                OptionElementReport report = (OptionElementReport)field("_CurrentOptionElementReport");
+                Func<string, object> reportField = name => typeof(OptionElementReport).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(report);
+                Func<string[], List<int>> codes = ems => ems.Select(em => DetailData.EmCodeToUnicode[em]).ToList();
+                List<int> calls = codes(new[] { "10000901.SH", "10000902.SH", "10000903.SH" }), puts = codes(new[] { "10000904.SH", "10000905.SH", "10000906.SH" });
+                Func<List<string>> strikes = () => ((List<GridDataElement_New>)reportField("_CenterDataSet")).Select(e => e.DataContent).ToList();
+                // The underlying 510901.SH is listed and chosen; its first month (202401) gives the T quote.
+                Assert.True(ReportGridTests.Pump(() => ((List<int>)reportField("_LeftCodes")).SequenceEqual(calls)
+                    && ((List<int>)reportField("_RightCodes")).SequenceEqual(puts) && strikes().SequenceEqual(new[] { "1.00", "1.05", "1.10" })));
+                Assert.Equal("202401", reportField("_SelectedText"));
+                Assert.True(ReportGridTests.Value(calls[0], FieldIndex.Now) > ReportGridTests.Value(puts[0], FieldIndex.Now));
+                ReportGridTests.Close(host);
+                ((ReportFormContainer)field("_quoteReport")).DestroyWorkThread();
+                report.DestroyWorkThread();
+            }
+        }
+    }
 }
