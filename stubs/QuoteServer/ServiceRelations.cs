@@ -37,7 +37,7 @@ namespace QuoteServer
 
     public partial class Service
     {
-        /// <summary>The client's security type of a row that is no A share or SH/SZ index: B股, H股, 股指期货, 国债期货, 美股.</summary>
+        /// <summary>The client's security type of a row that is no A share or SH/SZ index: B股, H股, 股指期货, 国债期货, 美股, 商品期货.</summary>
         private static bool OtherMarketType(Security s, out MarketType type)
         {
             type = MarketType.Null;
@@ -51,6 +51,8 @@ namespace QuoteServer
                 type = MarketType.GoverFutures;
             else if (s.Type == "美股")
                 type = MarketType.US;
+            else if (s.Type == "商品期货")
+                type = s.Market == "DCE" ? MarketType.DCE : s.Market == "CZC" ? MarketType.CZC : MarketType.SHF;
             return type != MarketType.Null;
         }
 

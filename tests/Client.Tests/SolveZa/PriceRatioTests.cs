@@ -66,7 +66,7 @@ namespace Client.Tests.SolveZa
         }
     }
     /// <summary>The home page's 股指期货 page: the indices with a financial-futures relation, the futures of the chosen one
-    /// and its stocks, fed by the quote-server stand-in.</summary>
+    /// and its stocks; and its 商品期货 page; fed by the quote-server stand-in.</summary>
     [Collection("WinForms")]
     public class IndexFuturePageTests : IClassFixture<QuoteServerFixture>
     {
@@ -104,6 +104,33 @@ namespace Client.Tests.SolveZa
                 Assert.Equal(MarketType.IF, DllImportHelper.GetMarketType(future));
                 ReportGridTests.Close(host);
                 foreach (string name in new[] { "_IndexMarketQuote", "_FutureMarketQuote", "_StockMarketQuote" })
+                    grid(name).DestroyWorkThread();
+            }
+        }
+
+        [Fact]
+        public void CommodityFuturePage_ListsTheContractsOfItsFourSectors()
+        {
+            using (Form form = new Form { ClientSize = new Size(1000, 700) })
+            using (Host host = ReportGridTests.NewHost())
+            {
+                form.Controls.Add(host);
+                form.Show();
+                QM_FutureMainView page = new QM_FutureMainView { ParentControl = host, ClientRectangle = new Rectangle(0, 0, 1000, 700) };
+                host.Add(page);
+                page.SetDefault();
+                host.Active = true;
+
+                Func<string, ReportFormContainer> grid = name => (ReportFormContainer)typeof(QM_FutureMainView).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+                Func<string, List<string>> names = name => { try { return grid(name).GetCodes().Select(c => DllImportHelper.GetFieldData(c, FieldIndex.StockName) as string).OrderBy(n => n, StringComparer.Ordinal).ToList(); } catch (ArgumentNullException) { return new List<string>(); } };
+                int gold = DetailData.EmCodeToUnicode["AU2406.SHF"];
+                // 农产品 top left (718001002), 能源化工 top right, 基本金属 bottom left, 贵金属 bottom right, each with its quotes.
+                Assert.True(ReportGridTests.Pump(() => names("_TLQRep").SequenceEqual(new[] { "示例白糖405", "示例豆粕2405" })
+                    && names("_TRQRep").SequenceEqual(new[] { "示例化纤405", "示例橡胶2405" }) && names("_BLQRep").SequenceEqual(new[] { "示例沪铜2402", "示例沪铝2402" })
+                    && names("_BRQRep").SequenceEqual(new[] { "示例沪金2406", "示例沪银2406" }) && ReportGridTests.Value(gold, FieldIndex.Now) > 0));
+                Assert.Equal(MarketType.SHF, DllImportHelper.GetMarketType(gold));
+                ReportGridTests.Close(host);
+                foreach (string name in new[] { "_TLQRep", "_TRQRep", "_BLQRep", "_BRQRep" })
                     grid(name).DestroyWorkThread();
             }
         }
