@@ -60,7 +60,7 @@ namespace QuoteServer
 
     public partial class Service
     {
-        /// <summary>The client's security type of a row that is no A share or SH/SZ index: B股, H股, 股指期货, 国债期货, 美股, 认购/认沽 (SH options).</summary>
+        /// <summary>The client's security type of a row that is no A share or SH/SZ index: B股, H股, 股指期货, 国债期货, 美股, 商品期货, 认购/认沽 (SH options).</summary>
         private static bool OtherMarketType(Security s, out MarketType type)
         {
             type = MarketType.Null;
@@ -76,6 +76,8 @@ namespace QuoteServer
                 type = MarketType.US;
             else if (s.Type == "认购" || s.Type == "认沽")
                 type = s.Type == "认购" ? MarketType.OptionSHCall : MarketType.OptionSHPut;
+            else if (s.Type == "商品期货")
+                type = s.Market == "DCE" ? MarketType.DCE : s.Market == "CZC" ? MarketType.CZC : MarketType.SHF;
             return type != MarketType.Null;
         }
 
