@@ -150,6 +150,12 @@ namespace EmQTCP
             {
                 return;
             }
+            if (packet is ReqIndicatorsReportDataPacket)
+            {
+                // 经济数据库的指标报表命令经数据服务（DorsaTec）查询，应答同行情应答一样交出
+                ThreadPool.QueueUserWorkItem(delegate { RequestIndicators((ReqIndicatorsReportDataPacket)packet); });
+                return;
+            }
             if (packet is InfoDataPacket || packet is IndicatorDataPacket)
             {
                 LogUtilities.LogMessage("行情连接不发送旧资讯/指标命令包: " + packet.GetType().Name);
@@ -182,6 +188,34 @@ namespace EmQTCP
                 _unsent.Add(payload);
             }
             Connect();
+        }
+
+        private DorsaTec.DataQuery _dataQuery;
+
+        private void RequestIndicators(ReqIndicatorsReportDataPacket request)
+        {
+            ResIndicatorsReportDataPacket res = new ResIndicatorsReportDataPacket(request.TableKeyCode);
+            res.MsgId = request.MsgId;
+            res.RequestId = request.RequestId;
+            res.IsResult = true;
+            try
+            {
+                lock (_sync)
+                {
+                    if (_dataQuery == null)
+                    {
+                        _dataQuery = new DorsaTec.DataQuery();
+                    }
+                }
+                System.Data.DataSet ds = _dataQuery.QueryMacroIndicate(request.CreateCommand()) as System.Data.DataSet;
+                res.Decoding(ds != null && ds.Tables.Count > 0 ? ds.Tables[0] : null);
+            }
+            catch (Exception ex)
+            {
+                LogUtilities.LogMessage("指标报表请求失败 " + request.Cmd + ": " + ex.Message);
+                return;
+            }
+            OnReceive(res, request);
         }
 
         /// <summary>发送一组请求包</summary>

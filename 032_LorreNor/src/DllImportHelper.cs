@@ -160,6 +160,8 @@ namespace LorreNor
             SetFieldData(code, FieldIndex.SecurityCode, shortCode);
             SetFieldData(code, FieldIndex.StockCode, emCode);
             SetFieldData(code, FieldIndex.MarketType, typeCode);
+            // 经济数据库里个股关联指标表（宏观监控）以证券代码为键
+            SetFieldData(code, FieldIndex.nameRowKey, emCode);
             if (!string.IsNullOrEmpty(emCode))
             {
                 lock (DetailData.EmCodeToUnicode)

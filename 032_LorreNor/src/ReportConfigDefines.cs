@@ -14,6 +14,7 @@ namespace LorreNor
         public const string ST_IndexFutures = "IndexFutures";
         public const string ST_Option = "Option";
         public const string ST_FundHeave = "FundHeave";
+        public const string ST_MacroIndex = "MacroIndex";
         #endregion
 
         #region 报表类型
@@ -39,6 +40,8 @@ namespace LorreNor
         public const string Rep_FundHeaveIndustry = "FundHeaveIndustry";
         public const string Rep_FundHeaveBond = "FundHeaveBond";
         public const string Rep_HeaveFund = "HeaveFund";
+        public const string Rep_MacroIndexLeft = "MacroIndexLeft";
+        public const string Rep_MacroIndexRight = "MacroIndexRight";
         public const string Rep_ResearchReport = "ResearchReport";
         public const string Rep_BondFuturePublicOperate = "BondFuturePublicOperate";
         #endregion

@@ -707,11 +707,9 @@ namespace SolveZa.Controls
                     case "indexelement":
                         control = new SolveZa.SimpleReportForm.IndexElement();
                         break;
-#if SOLVEZA_FUNDREPORTS
                     case "marcoIndexMonitor":
                         control = new ReportForm.MacroIndexMonitorContainer();
                         break;
-#endif
                     case "composition":
                         control = new SimpleReportForm.StockOwnerBlock();
                         break;

@@ -8,6 +8,11 @@
 //       with its observations (Date, Result) in date order, from the value tables
 //       EDB_MACRO/INDUSTRY/GLOBAL_INDICATOR_VALUE (indicator ids are unique across modules).
 //   $-edb / $indicatedetaile(name=ID1,ID2|columns=...)   the catalogue rows of those indicator ids.
+//   $-edbrpt / $stockrise(name=KEY|reporttype=1|2[|MACROIDS=ID1,ID2])   the stock page's macro monitor: the indicators
+//       EDB_STOCK_MACRO links to the stock key KEY for that report type (or the MACROIDS given; an id the key does not
+//       link is marked custom), each computed from its observations: type 1 (id, name, date, current, % change over
+//       5/20/60 days and since the year began, frequency, custom), type 2 (id, name, date, current, previous, median,
+//       current - previous, frequency, custom); the frequency (DateFrequency) follows the spacing of the observations.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -46,6 +51,11 @@ namespace EmSocketClient.StandIn
                 case "indicate":
                 case "indicateupdate":
                     return Values(module, names);
+                case "stockrise":
+                    string reportType, ids;
+                    args.TryGetValue("reporttype", out reportType);
+                    args.TryGetValue("MACROIDS", out ids);
+                    return new List<DataTable> { StockRise(name, reportType, ids) };
                 default:
                     throw new StandInException(EmErrorType.TcpRequestIllegal, "不支持的经济数据库命令: " + m.Groups["verb"].Value);
             }
@@ -59,7 +69,7 @@ namespace EmSocketClient.StandIn
             { "steel", new[] { "EDB_STEEL_TEST" } }
         };
 
-        private static readonly string[] ValueTables = { "EDB_MACRO_INDICATOR_VALUE", "EDB_INDUSTRY_INDICATOR_VALUE", "EDB_GLOBAL_INDICATOR_VALUE" };
+        private static readonly string[] ValueTables = { "EDB_MACRO_INDICATOR_VALUE", "EDB_INDUSTRY_INDICATOR_VALUE", "EDB_GLOBAL_INDICATOR_VALUE", "EDB_DAILY_INDICATOR_VALUE" };
 
         private static IEnumerable<string> TreeTables(string module)
         {
@@ -110,6 +120,70 @@ namespace EmSocketClient.StandIn
                 result.Add(one);
             }
             return result;
+        }
+
+        private static DataTable StockRise(string key, string reportType, string macroIds)
+        {
+            bool left = reportType == "1";
+            if (!left && reportType != "2")
+                throw new StandInException(EmErrorType.ENT_CONDITION_ERROR, "stockrise的reporttype应为1或2: " + reportType);
+            List<DataRow> links = StubData.LoadTable("EDB_STOCK_MACRO").Rows.Cast<DataRow>().ToList();
+            string[] linked = links.Where(r => (string)r["STR_KEY"] == key && Convert.ToString(r["INT_REPORTTYPE"]) == reportType)
+                .Select(r => (string)r["STR_MACROID"]).ToArray();
+            string[] ids = string.IsNullOrEmpty(macroIds) ? linked : macroIds.Split(',').Select(s => s.Trim()).Where(s => s.Length > 0).Distinct().ToArray();
+            Dictionary<string, string> names = TreeTables("edb").SelectMany(t => StubData.LoadTable(t).Rows.Cast<DataRow>())
+                .Concat(links).Where(r => r["STR_MACROID"] != DBNull.Value)
+                .GroupBy(r => (string)r["STR_MACROID"]).ToDictionary(g => g.Key, g => (string)g.Last()["STR_MACRONAME"]);
+            Dictionary<string, DataTable> values = Values("edb", ids).ToDictionary(t => t.TableName);
+            DataTable result = new DataTable("STOCKRISE");
+            foreach (string col in left ? new[] { "MACROID", "NAME", "DATE", "CURRENT", "DAY5", "DAY20", "DAY60", "YTD", "FREQUENCY", "CUSTOM" }
+                : new[] { "MACROID", "NAME", "DATE", "CURRENT", "PREVIOUS", "CENTRAL", "COMPARE", "FREQUENCY", "CUSTOM" })
+                result.Columns.Add(col, typeof(string));
+            foreach (string id in ids)
+            {
+                List<KeyValuePair<DateTime, double>> obs = values[id].Rows.Cast<DataRow>().Where(r => r["Result"] != DBNull.Value)
+                    .Select(r => new KeyValuePair<DateTime, double>((DateTime)r["Date"], Convert.ToDouble(r["Result"]))).ToList();
+                if (obs.Count == 0)
+                    continue;
+                KeyValuePair<DateTime, double> last = obs[obs.Count - 1];
+                List<object> row = new List<object> { id, names.ContainsKey(id) ? names[id] : id, last.Key.ToString("yyyy-MM-dd"), Num(last.Value) };
+                if (left)
+                {
+                    // 区间涨跌幅(%)：最新值较该日期之前（含）最后一个观测值
+                    Func<DateTime, object> change = since =>
+                    {
+                        List<KeyValuePair<DateTime, double>> before = obs.Where(o => o.Key <= since).ToList();
+                        return before.Count == 0 || before[before.Count - 1].Value == 0 ? "" : Num((last.Value / before[before.Count - 1].Value - 1) * 100);
+                    };
+                    row.AddRange(new[] { change(last.Key.AddDays(-5)), change(last.Key.AddDays(-20)), change(last.Key.AddDays(-60)), change(new DateTime(last.Key.Year, 1, 1).AddDays(-1)) });
+                }
+                else
+                {
+                    double previous = obs.Count > 1 ? obs[obs.Count - 2].Value : last.Value;
+                    List<double> sorted = obs.Select(o => o.Value).OrderBy(v => v).ToList();
+                    double median = (sorted[(sorted.Count - 1) / 2] + sorted[sorted.Count / 2]) / 2;
+                    row.AddRange(new object[] { Num(previous), Num(median), Num(last.Value - previous) });
+                }
+                row.Add(((int)Frequency(obs.Select(o => o.Key).ToList())).ToString());
+                row.Add((!linked.Contains(id)).ToString());
+                result.Rows.Add(row.ToArray());
+            }
+            return result;
+        }
+
+        private static string Num(double value)
+        {
+            return Math.Round(value, 4).ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>DateFrequency of the client (1 day .. 7 year) by the median gap between observations.</summary>
+        private static int Frequency(List<DateTime> dates)
+        {
+            if (dates.Count < 2)
+                return 0;
+            List<double> gaps = dates.Skip(1).Select((d, i) => (d - dates[i]).TotalDays).OrderBy(g => g).ToList();
+            double gap = gaps[gaps.Count / 2];
+            return gap <= 4 ? 1 : gap <= 8 ? 2 : gap <= 16 ? 3 : gap <= 40 ? 4 : gap <= 100 ? 5 : gap <= 200 ? 6 : 7;
         }
     }
 }

@@ -103,6 +103,45 @@ namespace Client.Tests.SolveZa
             Assert.Equal(0, rows[0][FieldIndex.FM_EndDate]);
         }
 
+        /// <summary>宏观监控 (MacroIndexMonitorContainer): the bank's linked indicators through the data stand-in's $-edbrpt
+        /// answer, the ranges computed from each indicator's observations.</summary>
+        [Fact]
+        public void MacroMonitorTab_ListsTheStocksIndicators_WithTheirRangesAndPreviousValues()
+        {
+            QuoteControlBase tab = (QuoteControlBase)Activator.CreateInstance(typeof(QuoteControlBase).Assembly.GetType("SolveZa.ReportForm.MacroIndexMonitorContainer"), true);
+            Func<string, List<Dictionary<FieldIndex, object>>> rows = name =>
+            {
+                object grid = tab.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tab);
+                return (List<Dictionary<FieldIndex, object>>)grid.GetType().GetProperty("DataSource").GetValue(grid);
+            };
+            using (Form form = new Form { ClientSize = new Size(800, 130) })
+            using (Host host = ReportGridTests.NewHost())
+            {
+                form.Controls.Add(host);
+                form.Show();
+                tab.ParentControl = host;
+                tab.SetCode(Bank, false);
+                tab.ClientRectangle = new Rectangle(0, 0, 800, 130);
+                host.Add(tab);
+                host.Active = true;
+                ReportGridTests.Pump(() => rows("_LeftGridContainer") != null && rows("_RightGridContainer") != null);
+                ReportGridTests.Close(host);
+            }
+            Func<string, string, List<double>> values = (table, id) => System.IO.File.ReadAllLines(TestFiles.BinPath("stubdata/tables/" + table + ".csv"))
+                .Where(l => l.StartsWith(id + ",")).Select(l => double.Parse(l.Split(',')[2], System.Globalization.CultureInfo.InvariantCulture)).ToList();
+            Dictionary<FieldIndex, object> bond = rows("_LeftGridContainer").Single(r => (string)r[FieldIndex.MineCode] == "EMM01000101");
+            List<double> yields = values("EDB_DAILY_INDICATOR_VALUE", "EMM01000101"); // 2023-11-01 .. 2024-01-31, the last 23 in 2024
+            Assert.Equal("20240131", bond[FieldIndex.ShortDate]);
+            Assert.Equal((yields.Last() / yields[yields.Count - 24] - 1) * 100, (float)bond[FieldIndex.UpDownRangeYear], 2);
+            Assert.Equal(DateFrequency.DAILY, bond[FieldIndex.DateFrequency]);
+            Dictionary<FieldIndex, object> cpi = rows("_RightGridContainer").Single(r => (string)r[FieldIndex.CnName] == "CPI:当月同比(上年同月=100)");
+            List<double> cpis = values("EDB_MACRO_INDICATOR_VALUE", "EMM00072301");
+            Assert.Equal(cpis[cpis.Count - 2], (float)cpi[FieldIndex.PreClosePrice], 3);
+            Assert.Equal(cpis.Last() - cpis[cpis.Count - 2], (float)cpi[FieldIndex.UpDownAmount], 3);
+            Assert.Equal(DateFrequency.MONTHLY, cpi[FieldIndex.DateFrequency]);
+            Assert.Equal(3, rows("_RightGridContainer").Count);
+        }
+
         [Fact]
         public void HoldingFundsTab_ListsTheFundsHoldingTheStock_AndNoneForAStockNoFundHolds()
         {
