@@ -6,8 +6,8 @@ namespace DalsaVexDataCore
 {
     /// <summary>
     /// 按显示格式名取字段的显示文本与颜色。格式名为字段名（FieldIndex），可带后缀：
-    /// Detail（明细面板用，同字段）、Lead1（前导一位符号）；DifferRange/Difference 类带 % 或正负号（…Range、振幅 Delta、换手率 Turnover…、A/B A/H 溢价率 …PremiumRate 为小数，显示乘 100；量比与比价 …StockPriceRatio 两位小数）；
-    /// 价格类按证券小数位数，量额类按万/亿缩写。颜色：与昨收比较的涨跌色，量额与名称为平盘色。
+    /// Detail（明细面板用，同字段）、Lead1（前导一位符号）；DifferRange/Difference 类带 % 或正负号（…Range、振幅 Delta、换手率 Turnover…、A/B A/H 溢价率 …PremiumRate、期权溢价率 OptionYJL 与隐含波动率 ImpliedVolatility 为小数，显示乘 100；量比与比价 …StockPriceRatio 两位小数）；
+    /// 价格类按证券小数位数，量额类（含持仓量 OpenInterest）按万/亿缩写。颜色：与昨收比较的涨跌色，量额与名称为平盘色。
     /// </summary>
     public static class ReadFieldInfo
     {
@@ -73,9 +73,10 @@ namespace DalsaVexDataCore
                 text = number.ToString("0.00");
                 return;
             }
-            bool isFraction = name.Contains("Range") || name == "Delta" || name.StartsWith("Turnover", StringComparison.Ordinal) || name.EndsWith("PremiumRate", StringComparison.Ordinal);
+            bool isFraction = name.Contains("Range") || name == "Delta" || name.StartsWith("Turnover", StringComparison.Ordinal) || name.EndsWith("PremiumRate", StringComparison.Ordinal)
+                || name == "OptionYJL" || name == "ImpliedVolatility";
             bool isRate = name.Contains("Rate") || name.Contains("Ratio") || name.Contains("Zdf") || isFraction;
-            bool isAmount = name.Contains("Volume") || name.Contains("Amount") || name.Contains("SZ") || name.Contains("Flow");
+            bool isAmount = name.Contains("Volume") || name.Contains("Amount") || name.Contains("SZ") || name.Contains("Flow") || name == "OpenInterest";
             if (isAmount)
             {
                 text = FormatAmount(number);

@@ -1053,5 +1053,7 @@ namespace LorreNor
         // 宏观指标监测表：标识(指标ID)、资讯、关键(一键删除按钮列)、原值(指标行对象)；债券看板公开市场操作：票面利率、发行量、期限、操作类型
         F_标识_, F_资讯_, F_关键_, F_原值_,
         CouponRate, IssueVol, Period, OType,
+        // 期权溢价率（期权 T 型报价价值页）
+        OptionYJL,
     }
 }

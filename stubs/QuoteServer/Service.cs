@@ -1113,6 +1113,9 @@ namespace QuoteServer
                 case "EqualNum": return MembersOf(s).Count(m => market.Quote(m).Change == 0);
                 case "HKDToRMB": return ToRmb(s);
                 case "ExercisePrice": return market.Data.Strikes.TryGetValue(s.EmCode, out double strike) ? strike : 0;
+                case "OpenInterest": case "InnerValue": case "TimedValue": case "OptionYJL": case "Factor": case "ActualFactor":
+                case "ImpliedVolatility": case "OptionDelta": case "Gamma": case "Theta": case "Vega": case "Rho":
+                    return OptionValue(s, q, field.ToString());
                 case "TopStock":
                     Security top = MembersOf(s).OrderByDescending(m => market.Quote(m).ChangeRatio).FirstOrDefault();
                     return top == null ? "" : top.EmCode;

@@ -42,6 +42,7 @@ namespace QuoteServer
                     }
                     FindBlock(row["block"]).EmCodes.Add(row["emCode"]);
                     Strikes[row["emCode"]] = Dbl(row["strike"]);
+                    Options[row["emCode"]] = row;
                 }
             }
             string cfe = Path.Combine(dir, "cfe.csv");

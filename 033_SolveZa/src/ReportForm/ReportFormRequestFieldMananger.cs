@@ -155,7 +155,8 @@ namespace SolveZa.ReportForm
             get
             {
                 return Fields(ReqFieldIndexOrg.Code, ReqFieldIndexOrg.Name, ReqFieldIndexOrg.Now, ReqFieldIndexOrg.PreSettlementPrice,
-                    ReqFieldIndexOrg.SettlementPrice, ReqFieldIndexOrg.DifferRange, ReqFieldIndexOrg.OpenInterest, ReqFieldIndexOrg.ExercisePrice);
+                    ReqFieldIndexOrg.SettlementPrice, ReqFieldIndexOrg.DifferRange, ReqFieldIndexOrg.OpenInterest, ReqFieldIndexOrg.ExercisePrice,
+                    ReqFieldIndexOrg.ActualFactor, ReqFieldIndexOrg.Factor, ReqFieldIndexOrg.OptionYJL, ReqFieldIndexOrg.TimedValue, ReqFieldIndexOrg.InnerValue);
             }
         }
 
@@ -165,7 +166,8 @@ namespace SolveZa.ReportForm
             get
             {
                 return Fields(ReqFieldIndexOrg.Code, ReqFieldIndexOrg.Name, ReqFieldIndexOrg.Now, ReqFieldIndexOrg.Delta,
-                    ReqFieldIndexOrg.DifferRange, ReqFieldIndexOrg.OpenInterest, ReqFieldIndexOrg.ExercisePrice);
+                    ReqFieldIndexOrg.DifferRange, ReqFieldIndexOrg.OpenInterest, ReqFieldIndexOrg.ExercisePrice, ReqFieldIndexOrg.Rho,
+                    ReqFieldIndexOrg.Vega, ReqFieldIndexOrg.Gamma, ReqFieldIndexOrg.Theta, ReqFieldIndexOrg.OptionDelta, ReqFieldIndexOrg.ImpliedVolatility);
             }
         }
 

@@ -176,9 +176,27 @@ namespace Client.Tests.SolveZa
                     && ((List<int>)reportField("_RightCodes")).SequenceEqual(puts) && strikes().SequenceEqual(new[] { "1.00", "1.05", "1.10" })));
                 Assert.Equal("202401", reportField("_SelectedText"));
                 Assert.True(ReportGridTests.Value(calls[0], FieldIndex.Now) > ReportGridTests.Value(puts[0], FieldIndex.Now));
+
+                // 价值 and 风险, hand-computed at the fixture's 10:30 (510901.SH at 1.061, expiry 2024-01-24 = 14 days, r = 2%):
+                // 溢价率 of the 1.000 call at 0.0712 = (1.000 + 0.0712 - 1.061) / 1.061; the 1.100 put at 0.0530 has the implied
+                // volatility 35.75% and Delta N(d1) - 1 = -0.68.
+                MethodInfo tab = typeof(QM_OptionMainView).GetMethod("_hTab2_ActiveChangedHandle", BindingFlags.NonPublic | BindingFlags.Instance);
+                Func<string, string, int, FieldIndex, string> cell = (type, side, code, column) =>
+                {
+                    OptionElementReport r = ((Dictionary<string, OptionElementReport>)field("_OptionElementReports"))[type];
+                    var set = (Dictionary<int, Dictionary<FieldIndex, GridDataElement_New>>)typeof(OptionElementReport).GetField(side, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(r);
+                    // The report's draw thread rebuilds the set; a read that meets a rebuild is tried again.
+                    try { return set[code][column].DataContent; } catch (Exception) { return null; }
+                };
+                tab.Invoke(page, new object[] { 0, 1 });
+                Assert.True(ReportGridTests.Pump(() => cell("value", "_LeftReprotDataSet", calls[0], FieldIndex.FIELD_INDEX_OptionYJL) == "0.96%"));
+                tab.Invoke(page, new object[] { 1, 2 });
+                Assert.True(ReportGridTests.Pump(() => cell("venture", "_RightReprotDataSet", puts[2], FieldIndex.FIELD_INDEX_OptionDelta) == "-0.68"
+                    && cell("venture", "_RightReprotDataSet", puts[2], FieldIndex.FIELD_INDEX_OptionWACHL) == "35.75%"));
                 ReportGridTests.Close(host);
                 ((ReportFormContainer)field("_quoteReport")).DestroyWorkThread();
-                report.DestroyWorkThread();
+                foreach (OptionElementReport r in ((Dictionary<string, OptionElementReport>)field("_OptionElementReports")).Values)
+                    r.DestroyWorkThread();
             }
         }
     }
