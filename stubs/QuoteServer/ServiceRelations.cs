@@ -5,7 +5,8 @@
 // futureBlock (the block of its futures), future (the emCode of its main contract); and the option blocks, from
 // quote/options.csv, one row per option (a 认购 or 认沽 row of securities.csv): emCode, underlying (an emCode), blockType
 // (1 股票期权, 2 股指期权), month (expiry month yyyyMM, nearest first), block (the numeric id of the block of the month's
-// options of the underlying, served like a block of blocks.csv), strike (sent as the ExercisePrice field).
+// options of the underlying, served like a block of blocks.csv), strike (sent as the ExercisePrice field), openInterest
+// (the OpenInterest field; this and the value/risk fields in ServiceOptions.cs).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
