@@ -38,7 +38,7 @@ namespace DalsaVexDataCore
         private readonly Dictionary<Type, object> _latest = new Dictionary<Type, object>();
         private readonly Dictionary<string, object> _perCode = new Dictionary<string, object>();
         private readonly List<OneShortLineDataRec> _shortLines = new List<OneShortLineDataRec>();
-        private IList<ShortLineType> _userShortLineTypes = new List<ShortLineType>();
+        private IList<ShortLineType> _userShortLineTypes = ((ShortLineType[])Enum.GetValues(typeof(ShortLineType))).Where(t => t != ShortLineType.None).ToList(); // 未设置时关注全部类型
         private bool _initialized;
         private bool _connectedOnce;
 
