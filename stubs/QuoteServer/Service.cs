@@ -179,6 +179,9 @@ namespace QuoteServer
                 case FuncTypeRealTime.ShortLineStrategy:
                     ShortLineStrategy(session, request, br);
                     break;
+                case FuncTypeRealTime.OrderQueue:
+                    OrderQueue(session, request, br);
+                    break;
             }
         }
 

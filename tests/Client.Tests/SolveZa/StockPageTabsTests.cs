@@ -70,6 +70,13 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
+        public void OrderQueueTab_ReceivesBothQueuesAtTheBestPrices()
+        {
+            Show(new global::SolveZa.OrderQueue.OrderQueueContainer(), () => Dc.GetOrderQueueData(Bank, true) != null && Dc.GetOrderQueueData(Bank, false) != null);
+            Assert.All(new[] { Dc.GetOrderQueueData(Bank, true), Dc.GetOrderQueueData(Bank, false) }, q => Assert.Equal(q.TotalOrderNum, q.ItemDatas.Count));
+        }
+
+        [Fact]
         public void F10Tab_ShowsTheLatestSection_ForTheCode()
         {
             global::SolveZa.F10.F10ControlsContainer f10 = new global::SolveZa.F10.F10ControlsContainer();
