@@ -1,6 +1,7 @@
 // Stand-in for CefSharp's WinForms browser control (CefSharp is not available here and mono's WebBrowser has no
-// engine): it fetches the page (http(s) or file address) on a worker thread and shows its title and text, the HTML
-// reduced to lines; scripts and styles are dropped, nothing runs. Keys typed in it go to the KeyboardHandler.
+// engine): a page of this machine (file, 127.0.0.1/localhost address) is fetched on a worker thread and shown as its
+// title and text, the HTML reduced to lines; scripts and styles are dropped, nothing runs. Any other address is only
+// shown, nothing is loaded from the network. Keys typed in it go to the KeyboardHandler.
 using System;
 using System.IO;
 using System.Net;
@@ -38,6 +39,12 @@ namespace CefSharp.WinForms
         public void Load(string url)
         {
             int number = Interlocked.Increment(ref loadNumber);
+            Uri uri;
+            if (Uri.TryCreate(url, UriKind.Absolute, out uri) && !uri.IsFile && !uri.IsLoopback)
+            {
+                view.Text = url;
+                return;
+            }
             view.Text = url + Environment.NewLine + Environment.NewLine + "正在打开…";
             ThreadPool.QueueUserWorkItem(delegate
             {

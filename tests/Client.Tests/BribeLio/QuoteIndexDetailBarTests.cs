@@ -37,6 +37,8 @@ namespace Client.Tests.BribeLio
                     Thread.Sleep(50);
 
                 Assert.True(DllImportHelper.GetFieldDataSingle(ShIndex, FieldIndex.Now) > 0);
+                // An index's 涨跌 is its price less the pre-close (CaculateIndexStaticData reads the pre-close as Close).
+                Assert.Equal(DllImportHelper.GetFieldDataSingle(ShIndex, FieldIndex.Now) - DllImportHelper.GetFieldDataSingle(ShIndex, FieldIndex.PreClose), DllImportHelper.GetFieldDataSingle(ShIndex, FieldIndex.Difference), 2);
                 using (Bitmap bmp = new Bitmap(400, 30))
                 {
                     bar.DrawToBitmap(bmp, new Rectangle(0, 0, 400, 30));
