@@ -9,7 +9,8 @@ namespace DalsaVexDataCore
 {
     /// <summary>
     /// 自选股板块（代码以 ".U" 结尾，"0.U" 为默认的自选股）与股票标记。
-    /// 自选股存 UserPath/UserBlock.txt：每行 "板块代码|名称|代码,代码,..."；标记存在字段 STOCK_TAG / STOCK_TAGTEXT。
+    /// 自选股与板块管理同存 user/login/&lt;用户ID&gt;/CustomBlock/：板块树 UserBlocks.dat（"代码$名称$上级$...$类型}"），
+    /// 每板块一个成分文件（"EmCode$名称}..."），每次都重读以见板块管理的改动；标记存在字段 STOCK_TAG / STOCK_TAGTEXT。
     /// 另有按证券取的资讯列表、机构评级、布尔字段与板块发布代码。
     /// </summary>
     public partial class DataCenterCore
@@ -135,38 +136,38 @@ namespace DalsaVexDataCore
             return value != null && Convert.ToBoolean(value);
         }
 
-        private static string UserBlockFile
+        private static string UserBlockDir
         {
-            get { return Path.Combine(PathUtilities.UserPath, "UserBlock.txt"); }
+            get { return Path.Combine(PathUtilities.RootPath, "user", "login", CyriTo.Authentication.UserID, "CustomBlock"); }
         }
 
         private void LoadUserBlocks()
         {
-            if (_userBlockNames != null)
-            {
-                return;
-            }
             _userBlockNames = new Dictionary<string, string>();
             _userBlockCodes = new Dictionary<string, List<int>>();
-            if (File.Exists(UserBlockFile))
+            string tree = Path.Combine(UserBlockDir, "UserBlocks.dat");
+            foreach (string record in File.Exists(tree) ? File.ReadAllText(tree).Split(new[] { '}' }, StringSplitOptions.RemoveEmptyEntries) : new string[0])
             {
-                foreach (string line in File.ReadAllLines(UserBlockFile))
+                string[] parts = record.Split('$');
+                if (parts.Length < 8 || !IsCustomerBlock(parts[0]) || parts[7] == "2")
                 {
-                    string[] parts = line.Split('|');
-                    if (parts.Length < 3 || !IsCustomerBlock(parts[0]))
-                    {
-                        continue;
-                    }
-                    _userBlockNames[parts[0]] = parts[1];
-                    int code;
-                    _userBlockCodes[parts[0]] = parts[2].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
-                        .Where(s => int.TryParse(s, out code)).Select(int.Parse).ToList();
+                    continue;
                 }
+                _userBlockNames[parts[0]] = parts[1];
             }
             if (!_userBlockNames.ContainsKey(DefaultUserBlock))
             {
                 _userBlockNames[DefaultUserBlock] = "自选股";
-                _userBlockCodes[DefaultUserBlock] = new List<int>();
+            }
+            foreach (string blockId in _userBlockNames.Keys)
+            {
+                string file = Path.Combine(UserBlockDir, blockId);
+                int code;
+                lock (DetailData.EmCodeToUnicode)
+                {
+                    _userBlockCodes[blockId] = (File.Exists(file) ? File.ReadAllText(file) : "").Split(new[] { '}' }, StringSplitOptions.RemoveEmptyEntries)
+                        .Select(e => DetailData.EmCodeToUnicode.TryGetValue(e.Split('$')[0], out code) ? code : 0).Where(c => c != 0).ToList();
+                }
             }
         }
 
@@ -174,8 +175,16 @@ namespace DalsaVexDataCore
         {
             try
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(UserBlockFile));
-                File.WriteAllLines(UserBlockFile, _userBlockNames.Select(b => b.Key + "|" + b.Value + "|" + string.Join(",", _userBlockCodes[b.Key])));
+                Directory.CreateDirectory(UserBlockDir);
+                Dictionary<int, string> emCodes;
+                lock (DetailData.EmCodeToUnicode)
+                {
+                    emCodes = DetailData.EmCodeToUnicode.GroupBy(kv => kv.Value).ToDictionary(g => g.Key, g => g.First().Key);
+                }
+                foreach (KeyValuePair<string, List<int>> block in _userBlockCodes)
+                {
+                    File.WriteAllText(Path.Combine(UserBlockDir, block.Key), string.Concat(block.Value.Where(emCodes.ContainsKey).Select(c => emCodes[c] + "$" + GetFieldDataString(c, FieldIndex.Name) + "}")));
+                }
             }
             catch (IOException ex)
             {

@@ -738,7 +738,7 @@ namespace DalsaVexDataCore
                 List<int> userCodes;
                 if (IsCustomerBlock(blockId))
                 {
-                    // 自选股板块的成分在本地（UserBlock.txt），不向服务器要
+                    // 自选股板块的成分在本地（与板块管理同存 CustomBlock/），不向服务器要
                     LoadUserBlocks();
                     stocks = _userBlockCodes.TryGetValue(blockId, out userCodes) ? new List<int>(userCodes) : new List<int>();
                 }

@@ -226,7 +226,10 @@ namespace Client.Tests.AlnoRa
             // A user of its own whose 自选股 holds the bank and the estate company.
             global::CyriTo.Authentication.UserID = "alnora_" + Guid.NewGuid().ToString("N");
             string user = global::CyriTo.Authentication.UserInfoDir;
-            System.IO.File.WriteAllText(System.IO.Path.Combine(user, "UserBlock.txt"), "0.U|自选股|101,105\n");
+            string blocks = System.IO.Path.Combine(root, "user", "login", global::CyriTo.Authentication.UserID, "CustomBlock");
+            System.IO.Directory.CreateDirectory(blocks);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(blocks, "UserBlocks.dat"), "0.U$我的自选股$-100.U$0$$AStock$0$1}");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(blocks, "0.U"), "600901.SH$示例银行}000901.SZ$模拟地产}");
             try
             {
                 using (QuoteServerFixture f = new QuoteServerFixture())
@@ -238,6 +241,7 @@ namespace Client.Tests.AlnoRa
             finally
             {
                 System.IO.Directory.Delete(user, true);
+                System.IO.Directory.Delete(System.IO.Path.GetDirectoryName(blocks), true);
             }
             return true;
         }

@@ -50,6 +50,7 @@ namespace Client.Tests.SolveZa
         {
             DataCenterCore dc = DataCenterCore.CreateInstance();
             const int code = 990418;
+            lock (DetailData.EmCodeToUnicode) DetailData.EmCodeToUnicode["990418.SH"] = code;
             dc.DeleteUserSecurity("0.U", code);
             Assert.True(DataCenterCore.IsCustomerBlock("0.U"));
             Assert.False(DataCenterCore.IsCustomerBlock("001004"));
