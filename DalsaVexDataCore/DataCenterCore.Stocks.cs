@@ -185,6 +185,8 @@ namespace DalsaVexDataCore
                 {
                     File.WriteAllText(Path.Combine(UserBlockDir, block.Key), string.Concat(block.Value.Where(emCodes.ContainsKey).Select(c => emCodes[c] + "$" + GetFieldDataString(c, FieldIndex.Name) + "}")));
                 }
+                // 数据进程的板块服务按文件重新加载自选板块（板块管理由它取成分）
+                DraviNix.ClientCallBack.GetInstance().Send(new DraviNix.ProcessMessage { RequestType = "LOADBLOCKDATA" });
             }
             catch (IOException ex)
             {
