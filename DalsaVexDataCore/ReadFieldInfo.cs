@@ -76,7 +76,8 @@ namespace DalsaVexDataCore
             bool isFraction = name.Contains("Range") || name == "Delta" || name.StartsWith("Turnover", StringComparison.Ordinal) || name.EndsWith("PremiumRate", StringComparison.Ordinal)
                 || name == "OptionYJL" || name == "ImpliedVolatility";
             bool isRate = name.Contains("Rate") || name.Contains("Ratio") || name.Contains("Zdf") || isFraction;
-            bool isAmount = name.Contains("Volume") || name.Contains("Amount") || name.Contains("SZ") || name.Contains("Flow") || name == "OpenInterest";
+            bool isAmount = name.Contains("Volume") || name.Contains("Amount") || name.Contains("SZ") || name.Contains("Flow") || name == "OpenInterest"
+                || name == "ZGB" || name == "Ltg" || name == "JLR";
             if (isAmount)
             {
                 text = FormatAmount(number);

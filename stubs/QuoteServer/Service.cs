@@ -5,6 +5,7 @@
 // cancels it. Everything sent is computed from the market (Market.cs).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -1116,11 +1117,32 @@ namespace QuoteServer
                 case "OpenInterest": case "InnerValue": case "TimedValue": case "OptionYJL": case "Factor": case "ActualFactor":
                 case "ImpliedVolatility": case "OptionDelta": case "Gamma": case "Theta": case "Vega": case "Rho":
                     return OptionValue(s, q, field.ToString());
+                case "MGSY": case "MGJZC": case "ROE": case "JLR": case "PE": case "PB":
+                    return FinanceValue(s, q, field.ToString());
                 case "TopStock":
                     Security top = MembersOf(s).OrderByDescending(m => market.Quote(m).ChangeRatio).FirstOrDefault();
                     return top == null ? "" : top.EmCode;
             }
             return MoneyFlowValue(s, field.ToString());
+        }
+
+        /// <summary>Finance fields from the latest report (finance.csv): per-share profit and net assets over the total shares,
+        /// ROE in percent, net profit in yuan, PE and PB at the price; 0 where the data has nothing (no report, loss for PE).</summary>
+        private object FinanceValue(Security s, Quote q, string field)
+        {
+            if (!market.Data.Finance.TryGetValue(s.EmCode, out Dictionary<string, string> row) || s.TotalShares <= 0)
+                return 0;
+            double profit = double.Parse(row["netProfit"], CultureInfo.InvariantCulture), assets = double.Parse(row["netAssets"], CultureInfo.InvariantCulture);
+            double eps = profit / s.TotalShares, bps = assets / s.TotalShares;
+            switch (field)
+            {
+                case "MGSY": return eps;
+                case "MGJZC": return bps;
+                case "ROE": return assets == 0 ? 0 : profit / assets * 100;
+                case "JLR": return profit;
+                case "PE": return eps <= 0 ? 0 : q.Now / eps;
+                default: return bps <= 0 ? 0 : q.Now / bps;
+            }
         }
 
         /// <summary>The stocks an index stands for: every A share of its market.</summary>

@@ -1,7 +1,8 @@
 // Stand-in for the product's quote server (see Service.cs): the stock page's F10 text (ReqF10DataPacket), written
-// from the securities table and the bars at the clock. Fields the data has nothing for are answered empty.
+// from the securities table, the bars at the clock and the latest report (finance.csv). Fields the data has nothing for are answered empty.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -12,7 +13,7 @@ namespace QuoteServer
     public partial class Service
     {
         /// <summary>F10 field ids (1-based, tab n of the stock page) that the data can fill.</summary>
-        private const byte F10Latest = 1, F10Company = 2, F10Shares = 3;
+        private const byte F10Latest = 1, F10Company = 2, F10Shares = 3, F10Finance = 7;
 
         /// <summary>
         /// ReqF10DataPacket: byte market, the ASCII short code (no length: the rest of the body less 9 bytes), byte field,
@@ -66,6 +67,17 @@ namespace QuoteServer
                     lines.Add(string.Format("流通股本  {0:N2} 万股 ({1:F2}%)", s.FloatShares / 10000.0, 100.0 * s.FloatShares / s.TotalShares));
                     lines.Add(string.Format("总市值    {0:N2} 亿元", q.Now * s.TotalShares / 1e8));
                     lines.Add(string.Format("流通市值  {0:N2} 亿元", q.Now * s.FloatShares / 1e8));
+                    break;
+                case F10Finance:
+                    if (!market.Data.Finance.TryGetValue(s.EmCode, out Dictionary<string, string> row) || s.TotalShares <= 0)
+                        break;
+                    double revenue = double.Parse(row["revenue"], CultureInfo.InvariantCulture), profit = double.Parse(row["netProfit"], CultureInfo.InvariantCulture);
+                    double assets = double.Parse(row["netAssets"], CultureInfo.InvariantCulture);
+                    lines.Add(string.Format("【财务分析】报告期 {0:yyyy-MM-dd}", DateOf(int.Parse(row["reportDate"]))));
+                    lines.Add(string.Format("营业收入  {0:N2} 亿元", revenue / 1e8));
+                    lines.Add(string.Format("净利润    {0:N2} 亿元  (净利率 {1:F2}%)", profit / 1e8, revenue == 0 ? 0 : 100 * profit / revenue));
+                    lines.Add(string.Format("净资产    {0:N2} 亿元  (净资产收益率 {1:F2}%)", assets / 1e8, assets == 0 ? 0 : 100 * profit / assets));
+                    lines.Add(string.Format("每股收益  {0:F3} 元  每股净资产 {1:F3} 元", profit / s.TotalShares, assets / s.TotalShares));
                     break;
             }
             return string.Join("\r\n", lines);

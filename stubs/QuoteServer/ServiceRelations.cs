@@ -6,7 +6,8 @@
 // quote/options.csv, one row per option (a 认购 or 认沽 row of securities.csv): emCode, underlying (an emCode), blockType
 // (1 股票期权, 2 股指期权), month (expiry month yyyyMM, nearest first), block (the numeric id of the block of the month's
 // options of the underlying, served like a block of blocks.csv), strike (sent as the ExercisePrice field), openInterest
-// (the OpenInterest field; this and the value/risk fields in ServiceOptions.cs).
+// (the OpenInterest field; this and the value/risk fields in ServiceOptions.cs); and the latest report of each A share,
+// from quote/finance.csv: emCode, reportDate, revenue, netProfit, netAssets (yuan; the finance fields are computed from them).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -29,8 +30,17 @@ namespace QuoteServer
         /// <summary>Option emCode -> strike.</summary>
         public readonly Dictionary<string, double> Strikes = new Dictionary<string, double>();
 
+        /// <summary>finance.csv rows by emCode.</summary>
+        public readonly Dictionary<string, Dictionary<string, string>> Finance = new Dictionary<string, Dictionary<string, string>>();
+
         private void LoadPairs(string dir)
         {
+            string finance = Path.Combine(dir, "finance.csv");
+            if (File.Exists(finance))
+            {
+                foreach (Dictionary<string, string> row in ReadCsv(finance))
+                    Finance[row["emCode"]] = row;
+            }
             string options = Path.Combine(dir, "options.csv");
             if (File.Exists(options))
             {
