@@ -525,11 +525,35 @@ namespace DalsaVexDataCore
                     _blockCallBacks.Remove(blockId);
                 }
             }
+            StoreBlockOwner(blockId, codes);
             if (callBacks != null)
             {
                 foreach (BlockStockListCallBack cb in callBacks)
                 {
                     cb(blockId, new List<int>(codes));
+                }
+            }
+        }
+
+        /// <summary>板块指数（blockId + ".BK"）的成分到齐时：成分股的所属板块（RelateIndexCode）添上该指数，指数记下成分数</summary>
+        private static void StoreBlockOwner(string blockId, List<int> codes)
+        {
+            int index;
+            lock (DetailData.EmCodeToUnicode)
+            {
+                if (!DetailData.EmCodeToUnicode.TryGetValue(blockId + ".BK", out index))
+                {
+                    return;
+                }
+            }
+            DllImportHelper.SetFieldData(index, FieldIndex.TotalStockNumber, codes.Count);
+            foreach (int code in codes)
+            {
+                List<int> owners = DllImportHelper.GetFieldDataListInt(code, FieldIndex.RelateIndexCode) ?? new List<int>();
+                if (!owners.Contains(index))
+                {
+                    owners.Add(index);
+                    DllImportHelper.SetFieldDataListInt(code, FieldIndex.RelateIndexCode, owners);
                 }
             }
         }

@@ -35,8 +35,8 @@ namespace LorreNor
         /// <summary>读一个字段，没有返回 null</summary>
         public static object GetFieldData(int code, FieldIndex field)
         {
-            // C_Name（中文名称）与 StockName 是同一字段
-            field = field == FieldIndex.C_Name ? FieldIndex.StockName : field;
+            // C_Name、CnName（中文名称）与 StockName 是同一字段
+            field = field == FieldIndex.C_Name || field == FieldIndex.CnName ? FieldIndex.StockName : field;
             lock (_sync)
             {
                 Dictionary<FieldIndex, object> row;

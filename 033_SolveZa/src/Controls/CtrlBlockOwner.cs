@@ -114,7 +114,7 @@ namespace SolveZa.Controls
             DataGridViewColumn column1 = new DataGridViewColumn();
             column1.HeaderText = "Id";
             column1.Visible = false;
-            column1.Width = 0;
+            column1.Width = column1.MinimumWidth; // 隐藏列；宽度不能小于 MinimumWidth（0 会抛 ArgumentOutOfRangeException）
             //此处需要对应对象的属性方法名称
             column1.DataPropertyName = "BlockId";
             //设定单元格内容存储类型
