@@ -82,6 +82,8 @@ namespace Client.Tests.LorreNor
             List<int> received = null;
             dc.GetBlockStockListOrg("BK0999", (block, stocks) => received = stocks);   // not a numeric id: nothing is sent
             dc.GetBlockStockListOrg("001099", (block, stocks) => received = stocks);
+            lock (DetailData.EmCodeToUnicode)
+                DetailData.EmCodeToUnicode["001099.BK"] = 700099;   // the block's index
             int msgId = new DataPacket().MsgId - 1;
             Assert.Null(received);
 
@@ -94,6 +96,9 @@ namespace Client.Tests.LorreNor
             }), null);
 
             Assert.Equal(new List<int> { 700071, 700072 }, received);
+            // The members' 所属板块 (RelateIndexCode) gain the block's index, which counts them.
+            Assert.Equal(new List<int> { 700099 }, DllImportHelper.GetFieldDataListInt(700071, FieldIndex.RelateIndexCode));
+            Assert.Equal(2, DllImportHelper.GetFieldDataInt32(700099, FieldIndex.TotalStockNumber));
             List<int> again = null;
             dc.GetBlockStockListOrg("001099", (block, stocks) => again = stocks);
             Assert.Equal(received, again);

@@ -270,7 +270,7 @@ namespace Client.Tests.QuoteServer
         }
 
         [Fact]
-        public void F10_ShareStructureFromTheSecuritiesTable_TopicsWithoutDataShowNothing()
+        public void F10_ShareStructureAndFinanceFromTheTables_TopicsWithoutDataShowNothing()
         {
             QS.Security s = f.Data.Find("600901.SH");
             ResF10DataPacket res = f.Ask<ResF10DataPacket>(new ReqF10DataPacket { Code = Bank, F10Field = 3 });
@@ -278,8 +278,21 @@ namespace Client.Tests.QuoteServer
             Assert.Contains(string.Format("总股本    {0:N2} 万股", s.TotalShares / 10000.0), text);
             Assert.Contains(string.Format("({0:F2}%)", 100.0 * s.FloatShares / s.TotalShares), text);
 
+            // 财务分析 (topic 7) and the 财务数据 report fields come from the latest report in finance.csv.
+            Dictionary<string, string> report = f.Data.Finance[s.EmCode];
+            double profit = double.Parse(report["netProfit"]), assets = double.Parse(report["netAssets"]);
+            text = f.Ask<ResF10DataPacket>(new ReqF10DataPacket { Code = Bank, F10Field = 7 }).F10Data.F10FieldData[7].Context;
+            Assert.Contains(string.Format("每股收益  {0:F3} 元", profit / s.TotalShares), text);
+            var finance = new ReqFinanceReportOrgDataPacket("001004") { IsPush = false, FieldIndexList = new List<short> { (short)ReqFieldIndexOrg.Now, (short)ReqFieldIndexOrg.MGSY, (short)ReqFieldIndexOrg.ROE, (short)ReqFieldIndexOrg.PE } };
+            Assert.NotNull(f.Ask<ResFinanceReportOrgDataPacket>(finance));
+            Assert.Equal((float)(profit / s.TotalShares), DllImportHelper.GetFieldDataSingle(Bank, FieldIndex.MGSY), 5);
+            Assert.Equal((float)(profit / assets * 100), DllImportHelper.GetFieldDataSingle(Bank, FieldIndex.ROE), 3);
+            Assert.Equal(DllImportHelper.GetFieldDataSingle(Bank, FieldIndex.Now) / (float)(profit / s.TotalShares), DllImportHelper.GetFieldDataSingle(Bank, FieldIndex.PE), 3);
+            // A loss gives no PE.
+            Assert.Equal(0f, DllImportHelper.GetFieldDataSingle(f.Data.Find("000901.SZ").Code, FieldIndex.PE));
+
             // An empty answer decodes to nothing, so the page keeps showing 暂无数据.
-            var empty = new ReqF10DataPacket { Code = Bank, F10Field = 7 };
+            var empty = new ReqF10DataPacket { Code = Bank, F10Field = 8 };
             Assert.NotNull(f.Ask<ResHeartOrgDataPacket>(false, null, empty, new ReqHeartOrgDataPacket()));
             Assert.DoesNotContain(f.Received, p => p.MsgId == empty.MsgId);
         }

@@ -40,6 +40,9 @@ namespace Client.Tests.SolveZa
             ReadFieldInfo.GetFieldInfo(code, "Delta", out text, out brush);
             Assert.Equal("2.48%", text);
             Assert.Same(QuoteDrawService.BrushColorEqual, brush);
+            // Share counts and net profit are abbreviated like amounts.
+            DllImportHelper.SetFieldData(code, FieldIndex.ZGB, 8800000000L);
+            Assert.Equal("88.00亿", ReadFieldInfo.GetFieldValue(code, "ZGB"));
             // An unknown format name shows the empty mark instead of failing.
             ReadFieldInfo.GetFieldInfo(code, "NoSuchField", out text, out brush);
             Assert.Equal(ZeroRule.HorStr, text);
