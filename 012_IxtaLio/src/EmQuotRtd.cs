@@ -454,9 +454,10 @@ namespace IxtaLio
                         sw.Stop();
                         LogHelper.InfoDebug("构造请求命令耗时," + sw.ElapsedMilliseconds);
                         dataServer.Connect(dict, HttpRequestMethod.POST);
-                        // Blocks until the response handler or a login sets the event; a request
-                        // that never completes leaves this thread waiting while holding the lock.
-                        _auotReset.WaitOne();
+                        // Waits for the response handler (or a login) to set the event, at most as long as the
+                        // request itself may take: the polling thread shares the event (its Reset or offline wait
+                        // can take the signal), and an endless wait here would keep the lock for the process.
+                        _auotReset.WaitOne(15000);
                     }
                 }
 
