@@ -47,6 +47,8 @@ namespace Client.Tests.TalvaTix
             Exception ex = failure;
             failure = null;
             session.Window.Close();
+            // the RTD server's polling thread ends before the signed-out state is back (it would sign in itself)
+            Client.Tests.IxtaLio.RtdQuoteStandIn.StopPolling();
             UserManager.UserState = state;
             if (ex != null) throw new Exception("in the dialog", ex);
         }
@@ -150,7 +152,6 @@ namespace Client.Tests.TalvaTix
                 finally
                 {
                     Close(session, state);
-                    Client.Tests.IxtaLio.RtdQuoteStandIn.StopPolling();
                 }
             }
         }
@@ -189,7 +190,6 @@ namespace Client.Tests.TalvaTix
                 {
                     session.App.Calculation = XlCalculation.xlCalculationAutomatic;
                     Close(session, state);
-                    Client.Tests.IxtaLio.RtdQuoteStandIn.StopPolling();
                 }
             }
         }
@@ -272,6 +272,8 @@ namespace Client.Tests.TalvaTix
         [Fact]
         public void RealtimeWizardAddsASheetOfRealtimeQuoteCells()
         {
+            // the cells connect to the RTD server: its quote requests go to a stand-in of this test, not to a fixed port
+            using var quotes = Client.Tests.IxtaLio.RtdQuoteStandIn.Start(new QS.Market(QS.MarketData.Load(QS.MarketData.DefaultDir), 60));
             HostSession session = Open(out LoginStatues state);
             var asked = new List<string>();
             try
@@ -305,7 +307,6 @@ namespace Client.Tests.TalvaTix
             finally
             {
                 Close(session, state);
-                Client.Tests.IxtaLio.RtdQuoteStandIn.StopPolling();
             }
         }
 
