@@ -129,6 +129,9 @@ namespace AlnoRa
       case "quotereportformview_v2":
        viewControl = new QuoteReportsView_V2();
        break;
+      case "quotereportformview":
+       viewControl = new QuoteReportsView();
+       break;
       case "newslistview":
        viewControl = new QuoteNewsListView();
        break;
