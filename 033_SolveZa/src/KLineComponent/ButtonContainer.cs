@@ -10,7 +10,7 @@ namespace SolveZa.KLineComponent
     /// 图表标题栏上的一排按钮：左边的按钮从左往右排，右边的按钮从右往左排；
     /// 负责按钮的位置、绘制、鼠标经过和点击的分发
     /// </summary>
-    public class ButtonContainer : SolveZa.Base.QuoteChartBase
+    public class ButtonContainer : SolveZa.Base.QuoteControlBase
     {
         private List<TitleButton> _leftButtonList = new List<TitleButton>();
         private List<TitleButton> _rightButtonList = new List<TitleButton>();
