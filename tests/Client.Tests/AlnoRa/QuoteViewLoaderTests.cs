@@ -286,6 +286,11 @@ namespace Client.Tests.AlnoRa
                 Assert.Single(Controls(reports).OfType<global::TorroVan.BlockTreeList.BlockTreeList>());
                 global::SolveZa.ReportForm.CtrlReportForm_V2 form2 = Controls(reports).OfType<global::SolveZa.ReportForm.CtrlReportForm_V2>().Single();
                 Assert.Equal(10, WaitFor(() => RowCount(Field(form2, "_CurrentReportFormContainer")), n => n == 10));
+                // The old report view (报价表) by its name: its 行情报价 is CtrlReportForm with the block's ten shares.
+                loader.GotoPage("EM://quoteloader?view=quotereportformview&sectorid=001004&reporttype=marketQuotation", true);
+                QuoteReportsView oldReports = loader.Controls.OfType<QuoteReportsView>().Single();
+                global::SolveZa.ReportForm.CtrlReportForm form1 = Controls(oldReports).OfType<global::SolveZa.ReportForm.CtrlReportForm>().Single();
+                Assert.Equal(10, WaitFor(() => RowCount(Field(form1, "_CurrentReportFormContainer")), n => n == 10));
 
                 // The customer-holding monitors list the user's 自选股.
                 loader.GotoPage("EM://quoteloader?view=quotecustholdstockmonitorview", true);
