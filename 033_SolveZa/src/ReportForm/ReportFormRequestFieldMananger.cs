@@ -165,8 +165,8 @@ namespace SolveZa.ReportForm
         {
             get
             {
-                return Fields(ReqFieldIndexOrg.Code, ReqFieldIndexOrg.Name, ReqFieldIndexOrg.Now, ReqFieldIndexOrg.Delta,
-                    ReqFieldIndexOrg.DifferRange, ReqFieldIndexOrg.OpenInterest, ReqFieldIndexOrg.ExercisePrice, ReqFieldIndexOrg.Rho,
+                return Fields(ReqFieldIndexOrg.Code, ReqFieldIndexOrg.Name, ReqFieldIndexOrg.Now, ReqFieldIndexOrg.DifferRange,
+                    ReqFieldIndexOrg.OpenInterest, ReqFieldIndexOrg.ExercisePrice, ReqFieldIndexOrg.Rho,
                     ReqFieldIndexOrg.Vega, ReqFieldIndexOrg.Gamma, ReqFieldIndexOrg.Theta, ReqFieldIndexOrg.OptionDelta, ReqFieldIndexOrg.ImpliedVolatility);
             }
         }
