@@ -150,11 +150,14 @@ namespace Client.Tests.CyriTo
             using (ControlBaseForm main = CyriToApp.Start(out root))
             {
                 Authentication.UserName = "demo";
+                // the report's 本地地址 asks two public hosts once and keeps the answer: the test gives it first
+                typeof(global::DorsaTec.SocketStatusReport).GetField("localIP", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, "127.0.0.1");
                 NetStateData data = new NetStateData();
                 data.GetLocInfo();
                 data.SocketStatusReportInfo.ProxyPassWord = "secret";
                 string report = data.ToString();
                 Assert.Contains("用户名:demo\r\n", report);
+                Assert.Contains("本地地址:127.0.0.1\r\n", report);
                 Assert.Contains("代理密码:******\r\n", report);
                 Assert.DoesNotContain("secret", report);
 
