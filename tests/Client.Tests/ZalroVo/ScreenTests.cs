@@ -28,6 +28,8 @@ namespace Client.Tests.ZalroVo
         {
             string root;
             ControlBaseForm main = App.Start(out root);
+            // ZalroVo's dialogs are owned by the main window it keeps from its first use (one per program): this test's
+            typeof(ConstValues).GetField("CurrForm").SetValue(null, main);
             File.WriteAllText(Path.Combine(main.ConfigDir, "ModuleTable.xml"),
                 "<Modules><Module key=\"China\" type=\"ZalroVo.MacroIndustryView, ZalroVo\" /></Modules>");
             return main;
