@@ -747,14 +747,13 @@ namespace PelveNor
                 {
                     return;
                 }
-                // Here the dictionary is keyed by EngName, but InsertIndexIntoList keys it by NO.
-                // The replaced entry is added under EngName, and ModifyParameter's lookup by
-                // FieldName (NO) keeps finding the old one.
-                if (this._selectecIndicator.ContainsKey(ind.EngName))
+                // The dictionary is keyed by NO, as in InsertIndexIntoList; the changed copy keeps
+                // the column's NO and replaces the old entry.
+                if (this._selectecIndicator.ContainsKey(ind.NO))
                 {
-                    this._selectecIndicator.Remove(ind.EngName);
+                    this._selectecIndicator.Remove(ind.NO);
                 }
-                this._selectecIndicator.Add(indicator.EngName, indicator);
+                this._selectecIndicator.Add(indicator.NO, indicator);
                 this.ModifyListControl(_currentIndexColumn, indicator);
             }
         }

@@ -152,15 +152,20 @@ namespace Client.Tests.PelveNor
             Assert.Empty(AnalysisModuleXmlHandle.GetFromXml(file));
         }
 
+        static IEnumerable<Control> All(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+        }
+
         [Fact]
-        public void Block_comparison_sets_the_chosen_block_beside_the_two_benchmarks()
+        public void Block_comparison_after_a_changed_date_sets_the_chosen_block_beside_the_two_benchmarks()
         {
             using (BlockAnalysisForm form = new BlockAnalysisForm())
             {
                 form.Show();
                 App.Pump();
                 ResultListControl list = App.Field<ResultListControl>(form, "resultListControl1");
-                list.DataSource.Rows.Add("上证A股", "001001", "", "1", Guid.NewGuid().ToString(), "");
+                list.DataSource.Rows.Add("银行", "016001", "", "1", Guid.NewGuid().ToString(), "");
                 Indicator zdf = Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.BLOCK, "EM_BLK_ZDF");
                 list.InsertIndexIntoList(zdf, false, new BindingType(zdf.IndicatorCode, zdf.IndicatorName, "", "0", zdf, ""));
                 var tree = list.Controls.OfType<DevExpress.XtraTreeList.TreeList>().Single();
@@ -171,6 +176,14 @@ namespace Client.Tests.PelveNor
                 var timer = new Timer { Interval = 100 };
                 timer.Tick += (o, e) =>
                 {
+                    // 修改参数: the date 2024-01-04 in the parameter dialog, then 确定
+                    global::LordeRex.ParameterForm.DataParamFrm param = Application.OpenForms.OfType<global::LordeRex.ParameterForm.DataParamFrm>().FirstOrDefault(f => f.Visible);
+                    if (param != null)
+                    {
+                        App.Field<DateTimePicker>(All(param).OfType<global::LordeRex.ParameterForm.StartDateParaFrm>().Single(), "datePickerBox").Value = new DateTime(2024, 1, 4);
+                        App.Call(param, "confirmFrm_OnSaveParameter", param, EventArgs.Empty);
+                        return;
+                    }
                     BlockComparison shown = Application.OpenForms.OfType<BlockComparison>().FirstOrDefault(f => f.Visible);
                     if (shown == null) return;
                     timer.Stop();
@@ -179,6 +192,12 @@ namespace Client.Tests.PelveNor
                     shown.BeginInvoke((Action)shown.Close);
                 };
                 timer.Start();
+                App.Call(form, "btnModifyParam_Click", form, EventArgs.Empty);
+                // the changed column stays one indicator; 计算 fetches the block's change on that date
+                string no = list.SelectecIndicator.Values.Single().NO;
+                App.Call(form, "btnCalculate_Click", form, EventArgs.Empty);
+                Until(() => list.DataSource.Columns.Contains(no) && list.DataSource.Rows[0][no] != DBNull.Value, "板块涨跌幅 of 银行");
+                Assert.Equal(0.59, Convert.ToDouble(list.DataSource.Rows[0][no]), 2);
                 App.Call(form, "btnCompare_Click", form, EventArgs.Empty);
                 timer.Dispose();
                 Assert.Equal(new[] { "", "全部A股", "沪深300" }, header);
