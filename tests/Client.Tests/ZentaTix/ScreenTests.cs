@@ -151,6 +151,10 @@ namespace Client.Tests.ZentaTix
         [Fact]
         public void SeriesShownMonthlyKeepsEachMonthsLastWeeklyPointNewestFirst()
         {
+            // ticks left from a point-in-time analysis do not join the one index selected for the series
+            Analysis("时点时段分析", "收益特征");
+            Pick("上证指数");
+            Pick("深证成指");
             Analysis("时间序列分析", "风险收益比");
             Pick("沪深300");
             RightPartControlBase panel = screen.CurrRightControl;
@@ -161,6 +165,7 @@ namespace Client.Tests.ZentaTix
             Fetch();
             Until(() => panel.ParentData != null);
 
+            Assert.Equal(new[] { "000300" }, panel.ParamCodes);
             Assert.Equal(new[] { End, new DateTime(2024, 5, 31), new DateTime(2024, 4, 30), new DateTime(2024, 3, 29) },
                 panel.ParentData.Rows.Cast<DataRow>().Select(r => Convert.ToDateTime(r["TNDATE"]).Date));
         }

@@ -23,14 +23,15 @@ namespace ZentaTix.Custom.CustomControls
 
         /// <summary>
         /// Only nodes whose column 5 reads "0" count. Without checkboxes, the first selected node
-        /// replaces the whole list whichever node is visited, and an empty selection throws.
+        /// replaces the whole list whichever node is visited (ticks left from the checkbox mode
+        /// count no more), and an empty selection throws.
         /// </summary>
         public override void Execute(TreeListNode node)
 		{
             if(node.GetValue(5).ToString().Equals("0"))
             {
                 // 如果Checkboxes属性为True，那么代表Checked状态；否则代表Selected状态
-                if (node.CheckState == CheckState.Checked)
+                if (node.TreeList.OptionsView.ShowCheckBoxes && node.CheckState == CheckState.Checked)
                     CheckedNodes.Add(node);
                 else if (!node.TreeList.OptionsView.ShowCheckBoxes)
                 {
