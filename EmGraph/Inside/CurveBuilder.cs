@@ -157,6 +157,7 @@ namespace EmGraph.Inside
             {
                 axis.Title.FontSpec.Size = 11f;
                 axis.Scale.FontSpec.Size = 10f;
+                axis.Scale.MagAuto = false; // 刻度写原值：ZedGraph 的数量级(10^3)只写在常隐藏的轴标题里
             }
         }
 
