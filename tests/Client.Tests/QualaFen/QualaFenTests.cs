@@ -107,7 +107,7 @@ namespace Client.Tests.QualaFen
             main.Controls.Add(panel);
             App.Pump();
             string file = Path.Combine(root, "members.txt");
-            File.WriteAllLines(file, new[] { "600901.SH", "000902.SZ" });
+            File.WriteAllLines(file, new[] { "600901.SH,40", "000902.SZ,60" });
             Assert.Equal("请输入指数名称和指数代码", App.Call(panel, "SaveIndex"));
             App.Field<TextBox>(panel, "txtName").Text = "我的指数";
             App.Field<TextBox>(panel, "txtCode").Text = "MY001";
@@ -116,6 +116,9 @@ namespace Client.Tests.QualaFen
             Assert.Equal("", App.Call(panel, "SaveIndex"));
             var saved = (WeightNumIndex)new CustomIndexTradeService(Const.SavePath).LoadCustomIndices().Single();
             Assert.Equal(new[] { "600901.SH", "000902.SZ" }, saved.IndexIngredients);
+            // the saved index is listed and shown again, its members with the imported weights
+            var shown = (DataTable)App.Field<DataGridView>(panel, "gridVarieties").DataSource;
+            Assert.Equal(new[] { "40", "60" }, shown.Rows.Cast<DataRow>().Select(r => r["Weight"]).ToArray());
 
             // Edit: the listed index is selected after saving; change its rule and save again.
             ((WeightNumRuleZone)Const.DicIndexRuleControl[IndexCategory.WeightNumIndex]).WeightNumRule = WeightNumRuleType.SamePercentageShare;

@@ -137,10 +137,11 @@ namespace QualaFen.PanelMag
             var percentIndex = index as WeightPercentIndex;
             if (percentIndex != null)
                 ((WeightPercentRuleZone)_ruleControl).WeightPerRule = percentIndex.WeightPerRule;
-            ShowVarieties((index.IndexIngredients ?? new string[0]).Select(code => new InOutRecord
+            string[] weights = _service.LoadWeights(index);
+            ShowVarieties((index.IndexIngredients ?? new string[0]).Select((code, i) => new InOutRecord
             {
                 CurrentVarietyInfo = DataRetriverHelper.GetLatestVarietyDynamicInfoByCode(code),
-                Weight = "--",
+                Weight = i < weights.Length ? weights[i] : "--",
                 Operate = OperateType.BringInto,
                 OperateDate = index.CreateDate
             }).ToList());
@@ -271,6 +272,7 @@ namespace QualaFen.PanelMag
             bool done = modify ? _service.ModifyCustomIndex(index) : _service.SaveCustomIndex(index);
             if (!done)
                 return modify ? "指数不存在：" + index.IndexCode : "指数代码已存在：" + index.IndexCode;
+            _service.SaveWeights(index, _records.Select(r => r.Weight));
             RefreshIndexList(index.IndexCode);
             return string.Empty;
         }

@@ -127,7 +127,28 @@ namespace QualaFen.Utility
             if (string.IsNullOrEmpty(newIndex.IndexCode) || !File.Exists(PathOf(newIndex)))
                 return false;
             File.Delete(PathOf(newIndex));
+            File.Delete(WeightsPathOf(newIndex));
             return true;
+        }
+
+        /// <summary>
+        /// 成份权重，与 IndexIngredients 同序（无权重为"--"）。CustomIndex 只带成份代码，权重随纳入记录(InOutRecord.Weight，
+        /// 服务器上为 ISPE_JINCHUJL/ISPE_LISHICFQZ)保存：这里存于指数定义旁的"代码.weights"，每行一个
+        /// </summary>
+        public void SaveWeights(CustomIndex index, IEnumerable<string> weights)
+        {
+            File.WriteAllLines(WeightsPathOf(index), weights);
+        }
+
+        public string[] LoadWeights(CustomIndex index)
+        {
+            string path = WeightsPathOf(index);
+            return File.Exists(path) ? File.ReadAllLines(path) : new string[0];
+        }
+
+        private string WeightsPathOf(CustomIndex index)
+        {
+            return Path.ChangeExtension(PathOf(index), ".weights");
         }
 
         private string PathOf(CustomIndex index)
