@@ -435,6 +435,24 @@ namespace CyriTo
             }
         }
 
+        protected override Control.ControlCollection CreateControlsInstance()
+        {
+            return new PageControls(this);
+        }
+
+        /// <summary>把页移到最前(Controls.SetChildIndex(page, 0)，如无标签头的财务纵比切换样式页)即切到该页</summary>
+        private class PageControls : Control.ControlCollection
+        {
+            public PageControls(EMTabControl owner) : base(owner) { }
+
+            public override void SetChildIndex(Control child, int newIndex)
+            {
+                base.SetChildIndex(child, newIndex);
+                if (newIndex == 0 && child is EMTabPage)
+                    ((EMTabControl)Owner).Select((EMTabPage)child);
+            }
+        }
+
         private void Select(EMTabPage page)
         {
             if (page == selectedTabPage || (page != null && !tabPages.Contains(page)))

@@ -192,6 +192,14 @@ namespace Client.Tests.WeltaTia
             Assert.Contains(grid.aspectRatioAnalysis, shown);
             Assert.Contains(shown, c => c.Visible && c.Text == "增长率");
             tool.HideDropDown();
+            // 两只股票：多股票的表(M1)移到最前，即显示的表
+            App.Field<ToolBox>(page, "toolBox").StockList.SecurityCallBack(new Security { EmCode = "600901.SH", Chinese = "示例银行" });
+            App.Pump(5);
+            App.Call(page, "Grid_InContentArea_EventExtraData");
+            EMTabControl styles = App.Field<EMTabControl>(grid, "TBCStyle");
+            EMTabPage m1 = App.Field<EMTabPage>(grid, "pageM1");
+            for (int i = 0; i < 3000 && styles.SelectedTabPage != m1; i++) App.Pump(1);
+            Assert.Same(m1, styles.SelectedTabPage);
         }
 
         static IEnumerable<System.Windows.Forms.Control> AllControls(System.Windows.Forms.Control c)
