@@ -846,7 +846,7 @@ namespace SolveZa.KLineComponent
             // Day and longer cycles use daily history; every other cycle goes through the minute
             // path.
             if (container.KLineCycle == KLineCycle.CycleDay
-                || container.KLineCycle == KLineCycle.KLINE_CYCLE_7DAY
+                || container.KLineCycle == KLineCycle.CycleWeek
                 || container.KLineCycle == KLineCycle.CycleMonth ||
                 container.KLineCycle == KLineCycle.CycleSeason
                 || container.KLineCycle == KLineCycle.CycleYear)
@@ -1193,7 +1193,7 @@ namespace SolveZa.KLineComponent
             int result = count;
             switch (cycle)
             {
-                case KLineCycle.KLINE_CYCLE_7DAY:
+                case KLineCycle.CycleWeek:
                     // Convert a count of week, month, season or year bars into an approximate
                     // number of daily bars, because these cycles are requested as daily data. The
                     // factors are 5 per week, 23 per month, 69 per season and 276 per year. For
@@ -2031,7 +2031,7 @@ namespace SolveZa.KLineComponent
                 case KLineCycle.CycleDay:
                     strCycle = "日线";
                     break;
-                case KLineCycle.KLINE_CYCLE_7DAY:
+                case KLineCycle.CycleWeek:
                     strCycle = "周线";
                     break;
                 case KLineCycle.CycleMonth:

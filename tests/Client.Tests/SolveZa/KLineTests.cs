@@ -62,6 +62,10 @@ namespace Client.Tests.SolveZa
                     for (int y = main.Top; y < main.Bottom && !drawn; y++)
                         drawn = bmp.GetPixel(x, y).ToArgb() == up.ToArgb();
                 Assert.True(drawn);
+
+                // 周 (CycleWeek, as the trend page's cycle row sends it) is a long cycle: one history request, no minute request.
+                k.KLineCycle = KLineCycle.CycleWeek;
+                Assert.Equal(KLineCycle.CycleWeek, ((ReqHisKLineOrgDataPacket)k.ChartMain.AddRequestPacket().Single()).Cycle);
             }
         }
 
