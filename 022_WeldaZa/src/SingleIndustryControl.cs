@@ -160,7 +160,11 @@ namespace WeldaZa
         internal void FillTree(DataTable industries)
         {
             this.treeIndustry.BeginUpdate();
+            // 先取消选择：删去选中的行业时树会改选另一行业(如旧标准下选中新标准的N03)
+            this.treeIndustry.SelectedNode = null;
             this.treeIndustry.Nodes.Clear();
+            this.gridValue.DataSource = null;
+            this.lblTitle.Text = "请选择行业";
             Dictionary<string, TreeNode> nodes = new Dictionary<string, TreeNode>();
             foreach (DataRow dr in industries.Rows)
             {

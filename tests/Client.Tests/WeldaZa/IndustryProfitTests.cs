@@ -33,6 +33,12 @@ namespace Client.Tests.WeldaZa
                 DataTable values = single.ValueTable;
                 Assert.Equal(new[] { "指标名称", "202303", "202306", "202309" }, values.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
                 Assert.Equal(new[] { "利润总额(亿元)", "主营业务收入(亿元)", "销售利润率(%)" }, values.Rows.Cast<DataRow>().Select(r => r[0]));
+                // 新标准 refills the tree and shows no industry until one is chosen (the selected 采掘业 was replaced by another)
+                tree.SelectedNode = tree.Nodes[0];
+                CyriToApp.Field<RadioButton>(single, "rbNew").Checked = true;
+                ModuleHost.WaitFor(() => tree.Nodes.Count > 0 && tree.Nodes[0].Text == "采矿业");
+                Assert.Null(single.ValueTable);
+                Assert.Equal("请选择行业", CyriToApp.Field<Label>(single, "lblTitle").Text);
                 main.Close();
             }
         }
