@@ -143,6 +143,8 @@ namespace EmGraph.Inside
             pane.XAxis.Scale.Format = kind == XKind.Date ? dateFormat : kind == XKind.Number && !string.IsNullOrEmpty(xFormat) ? xFormat : pane.XAxis.Scale.Format;
             pane.XAxis.ScaleFormatEvent -= chart.FormatXLabel;
             pane.XAxis.ScaleFormatEvent += chart.FormatXLabel;
+            pane.AxisChangeEvent -= CoarsenDateTicks;
+            pane.AxisChangeEvent += CoarsenDateTicks;
             SetTitle(pane.XAxis, chart.XAxisColumnName, chart.IsShowXAxisTile);
             SetTitle(pane.YAxis, chart.YAxisColumnName, chart.IsShowYAxisTile);
             SetTitle(pane.Y2Axis, chart.Y2AxisColumnName, chart.IsShowY2AxisTitle);
@@ -174,6 +176,27 @@ namespace EmGraph.Inside
                 return XDate.ToString(val, scale.Format);
             }
             return val.ToString(scale.Format);
+        }
+
+        /// <summary>
+        /// 日期轴的刻度不细于刻度格式：格式不含日(yyyy-MM)时按月、不含月(yyyy)时按年取刻度。ZedGraph 在数据跨度
+        /// 不到 300/730 天时按天/月取刻度，同一月/年会标两次。AxisChange 每次重取刻度后调用。
+        /// </summary>
+        private static void CoarsenDateTicks(GraphPane pane)
+        {
+            Scale scale = pane.XAxis.Scale;
+            if (pane.XAxis.Type != ZAxisType.Date || !IsDateFormat(scale.Format))
+            {
+                return;
+            }
+            DateUnit least = !scale.Format.Contains("M") ? DateUnit.Year : !scale.Format.Contains("d") ? DateUnit.Month : DateUnit.Millisecond;
+            if (scale.MajorUnit <= least)
+            {
+                return;
+            }
+            scale.MajorUnit = scale.MinorUnit = least;
+            scale.MajorStep = Math.Max(1, Math.Ceiling((scale.Max - scale.Min) / (least == DateUnit.Year ? 365.25 : 30.44) / Scale.Default.TargetXSteps));
+            scale.MinorStep = 1;
         }
 
         private static void SetLegend(GraphPane pane, EmGraph.EMChart.EMChart chart)

@@ -416,7 +416,6 @@ namespace ZalroVo.Uctrol
             this.treeList.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
             this.treeList.StateImageList = this.imageCollection1;
             this.treeList.GetStateImage += new DevExpress.XtraTreeList.GetStateImageEventHandler(this.treeList_GetStateImage);
-            this.treeList.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.treeList_MouseDoubleClick);
             this.treeList.MouseDown += new System.Windows.Forms.MouseEventHandler(this.treeList_MouseDown);
             if (IsUsePopMenu)
             {

@@ -126,6 +126,11 @@ namespace Client.Tests.ZalroVo
             DataTable grid = App.Field<DataTable>(view, "_valueGridDataSource");
             Assert.Equal(6, grid.Rows.Count);
             Assert.Equal("2023-12", grid.Rows[0][0]);
+            // the chart of the six months ticks its yyyy-MM axis by month (ticked by day it showed 2023-07 twice)
+            App.Field<EMTabControl>(view, "xtraTabControl2").SelectedTabPageIndex = 1;
+            App.Pump(5);
+            var chart = App.Field<global::EmGraph.EMChart.EMChart>(view.PaintChartControl, "EMChart_Chart");
+            Assert.Equal(ZedGraph.DateUnit.Month, App.Field<ZedGraph.ZedGraphControl>(chart, "_zed").GraphPane.XAxis.Scale.MajorUnit);
         }
 
         [Fact]
@@ -146,6 +151,16 @@ namespace Client.Tests.ZalroVo
             foreach (string file in Directory.GetFiles(TestFiles.BinPath(Path.Combine("data", "sdata", "China")))) File.Copy(file, Path.Combine(system, Path.GetFileName(file)), true);
             var shipped = Assert.Single(global::ZalroVo.DAL.TallaLioRetriver.GetTemplateData(MacroDataType.China, ETempleteType.System), b => b.Name == "CPI与M2");
             Assert.Equal(new[] { "EMM00072301", "EMM00634721" }, CsmDefineFloder.DeSerializeMacroIndicator((string)shipped.Entity, MacroDataType.China).Select(i => i.OldMacroID));
+            // a double-click on it in the Choice模板 tab opens it once (twice asked 追加模板/替换模板 twice)
+            var zone = App.Field<System.Collections.Generic.Dictionary<MacroDataType, global::ZalroVo.Uctrol.IndicatorsContainer>>(view, "_dicTreeZoneMap")[MacroDataType.China];
+            zone.xtraTabControl1.SelectedTabPageIndex = 3;
+            var list = zone.TlGaoModel.treeList;
+            for (int i = 0; i < 3000 && list.FindNodeByFieldValue("Name", "CPI与M2") == null; i++) App.Pump(1);
+            int opened = 0;
+            zone.TlGaoModel.GetIndicators = node => opened++;
+            list.FocusedNode = list.FindNodeByFieldValue("Name", "CPI与M2");
+            App.Call(list, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
+            Assert.Equal(1, opened);
             Directory.Delete(system, true);
 
             // upload packs the template files; the host's download reply for the type the view registered writes them back
