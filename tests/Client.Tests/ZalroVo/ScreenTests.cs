@@ -155,6 +155,9 @@ namespace Client.Tests.ZalroVo
             using ExportFileWindow window = new ExportFileWindow("中国宏观数据库", view);
             window.Show();
             App.Pump(5);
+            // 确定 shows whole: its panel sits in the table's last row (in row 7, 13 px high, it was cut off)
+            var ok = App.Field<DevExpress.XtraEditors.SimpleButton>(window, "btnExportConfirm");
+            Assert.True(ok.Parent.ClientRectangle.Contains(ok.Bounds) && window.ClientRectangle.Contains(ok.Parent.Bounds), ok.Bounds + " in " + ok.Parent.Bounds);
             App.Field<DevExpress.XtraEditors.TextEdit>(window, "txtSavedFilePath").Text = file;
             // xls with the chosen header rows (the other choice writes the Excel add-in's =EM_EDB() formula)
             App.Field<DevExpress.XtraEditors.CheckEdit>(window, "ckExcelFuc").Checked = false;

@@ -607,7 +607,8 @@ namespace ZalroVo.Uctrol.PopupWindow
             // panelControl2
             // 
             this.panelControl2.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.tableLayoutPanel1.SetColumnSpan(this.panelControl2, 1); // in the last column: a span of 2 overflows the table (mono refuses it)
+            this.tableLayoutPanel1.SetCellPosition(this.panelControl2, new System.Windows.Forms.TableLayoutPanelCellPosition(0, 8)); // .NET moves the span of 2 that overflows at column 1 to the next row (row 8, the 43 px style); mono refuses the overflow
+            this.tableLayoutPanel1.SetColumnSpan(this.panelControl2, 2);
             this.panelControl2.Controls.Add(this.btnExportCancel);
             this.panelControl2.Controls.Add(this.btnExportConfirm);
             this.panelControl2.Dock = System.Windows.Forms.DockStyle.Bottom;
