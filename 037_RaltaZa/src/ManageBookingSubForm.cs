@@ -61,7 +61,7 @@ namespace RaltaZa
         /// <summary>
         /// 节点是否仍在订阅树中(已删除或合并掉的目录、订阅的行不再显示)
         /// </summary>
-        private static bool IsInTree(NodeBase node)
+        internal static bool IsInTree(NodeBase node)
         {
             while (node != null && node.Parent != null)
             {

@@ -308,6 +308,12 @@ namespace RaltaZa
         void item_mergeFeedDelegate(ManageBookingNodeBase node)
         {
             this.nodeBase = node;
+            // 菜单按目录的当前名称列出，已删除或合并掉的目录不再列出(菜单在窗口打开时建成)
+            foreach (ToolStripItem entry in menuDropDownStrip.Items)
+            {
+                entry.Text = ((ManageBookingNodeBase)entry.Tag).DisplayName;
+                entry.Visible = ManageBookingSubForm.IsInTree(((ManageBookingNodeBase)entry.Tag).NodeTag);
+            }
             menuDropDownStrip.Show(base.Controls["manageBookingSubForm"],
                 node.BtnSecondRectangle.X, node.BtnSecondRectangle.Y + node.BtnSecondRectangle.Height);
         }

@@ -125,10 +125,31 @@ namespace Client.Tests.RaltaZa
                     {
                         ManageBookingSubForm rows = App.Field<ManageBookingSubForm>(manage, "manageBookingSubForm");
                         Assert.Equal(4, rows.allObjects.Count);
+                        // 重命名 a folder, then 删除目录 it: the 移动到 menu (built when the window opens) follows both
+                        manage.Show();
+                        App.Pump(5);
+                        ManageBookingNodeBase row = rows.allObjects.Single(o => o.NodeTag == folder);
+                        var timer = new Timer { Interval = 50 };
+                        timer.Tick += (s, e) =>
+                        {
+                            RenameForm rename = Application.OpenForms.OfType<RenameForm>().FirstOrDefault(f => f.Visible);
+                            if (rename == null) return;
+                            timer.Stop();
+                            rename.newFeedName.Text = "自选要闻";
+                            rename.DialogResult = DialogResult.OK;
+                        };
+                        timer.Start();
+                        row.DoRename();
+                        timer.Dispose();
+                        ToolStripDropDown menu = App.Field<ToolStripDropDown>(manage, "menuDropDownStrip");
+                        App.Call(manage, "item_mergeFeedDelegate", rows.allObjects[0]);
+                        Assert.Equal(new[] { "我的订阅", "自选要闻" }, menu.Items.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Text));
+                        row.DoDelete();
+                        App.Call(manage, "item_mergeFeedDelegate", rows.allObjects[0]);
+                        Assert.Equal(new[] { "我的订阅" }, menu.Items.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Text));
+                        menu.Hide();
                     }
-
-                    reader.DeleteFeeds(folder);
-                    Assert.Null(Find(tree.Nodes, "自选资讯"));
+                    Assert.Null(Find(tree.Nodes, "自选要闻"));
 
                     // the saved tree, read again as at the next start: the deleted folder and its feed are gone
                     ProfileManager saved = new ProfileManager();
