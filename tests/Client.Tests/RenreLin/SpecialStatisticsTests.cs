@@ -42,7 +42,7 @@ namespace Client.Tests.RenreLin
             Assert.Null(SpecialTwoArray.ReturnTwoArray("999999999999999"));
         }
 
-        /// <summary>股票专题统计 (Code 102) lists its category's topics, 宏观专题统计 (120:119) those of both categories (only 120 has topics here); the stock topic's formula gives the listings.</summary>
+        /// <summary>股票专题统计 (Code 102) lists its category's topics, 宏观专题统计 (120:119) those of both categories; the stock topic's formula gives the listings.</summary>
         [Fact]
         public void Stock_and_macro_panes_list_their_topics_and_the_stock_topic_gives_its_table()
         {
@@ -59,8 +59,8 @@ namespace Client.Tests.RenreLin
             macro.InitTreeData();
             TreeNode root = App.Field<TreeView>(stock, "treeView1").Nodes.Cast<TreeNode>().Single();
             Assert.Equal("股票 > 股票发行 > 首发上市明细", root.Text + " > " + root.Nodes[0].Text + " > " + root.Nodes[0].Nodes[0].Text);
-            root = App.Field<TreeView>(macro, "treeView1").Nodes.Cast<TreeNode>().Single();
-            Assert.Equal("国际专题宏观 > 宏观指标 > 宏观指标数据", root.Text + " > " + root.Nodes[0].Text + " > " + root.Nodes[0].Nodes[0].Text);
+            Assert.Equal(new[] { "国际专题宏观 > 宏观指标 > 宏观指标数据", "行业热点专题 > 行业热点 > 行业经济指标数据" },
+                App.Field<TreeView>(macro, "treeView1").Nodes.Cast<TreeNode>().Select(r => r.Text + " > " + r.Nodes[0].Text + " > " + r.Nodes[0].Nodes[0].Text));
 
             // the pane's formula with the parameter bar as shown (行业 left empty: its prompt is no filter)
             TreeView tree = App.Field<TreeView>(stock, "treeView1");
