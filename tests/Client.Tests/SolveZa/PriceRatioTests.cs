@@ -60,6 +60,13 @@ namespace Client.Tests.SolveZa
                 // shown as a multiple and a percentage
                 Assert.Equal((aNow / inYuan).ToString("0.00"), DalsaVexDataCore.ReadFieldInfo.GetFieldValue(a, ratioField.ToString()));
                 Assert.Equal(((aNow - inYuan) / aNow * 100).ToString("0.00") + "%", DalsaVexDataCore.ReadFieldInfo.GetFieldValue(a, premiumField.ToString()));
+                if (pageType == typeof(QM_AHStockPriceRatio))
+                {
+                    // the H share's trend below, its summary panel laid out for its market
+                    object hTrend = pageType.GetField("_trendWithInfo2", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+                    object summary = hTrend.GetType().GetField("_hkGaiyaoChart", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(hTrend);
+                    Assert.True(ReportGridTests.Pump(() => ((QuoteControlBase)hTrend).Code == p && summary.GetType().GetProperty("Chart").GetValue(summary) != null));
+                }
                 ReportGridTests.Close(host);
                 grid.DestroyWorkThread();
             }
