@@ -21,9 +21,9 @@ namespace SolveZa.SimpleReportForm
         ExcelGrid = 1,
 
         /// <summary>
-        /// 深色终端样式（名称宋体、代码数字字体）
+        /// 深色终端样式（名称宋体、代码数字字体）：SimpleReportGrid 以此名画行情报价样式的格子文字
         /// </summary>
-        Bloomberg = 2,
+        Bloomberg = QuoteReport,
 
         /// <summary>
         /// 宏观指标监控（指标卡片）样式
