@@ -70,16 +70,48 @@ namespace QuoteServer
             RankType.Delta, RankType.VolumeRatio, RankType.Amount, RankType.WeiBiTop, RankType.WeiBiBottom,
         };
 
+        /// <summary>A pushed rank request: the whole answer again on each clock step that changes it.</summary>
+        private class RankSubscription : Subscription
+        {
+            public FuncTypeOrg Func;
+            public Func<byte[]> Answer;
+            public byte[] Last;
+
+            public override void Push(Service service, Session session)
+            {
+                byte[] now = Answer();
+                if (now.SequenceEqual(Last))
+                    return;
+                Last = now;
+                service.Send(session, MsgId, Func, true, now);
+            }
+        }
+
+        /// <summary>Answers a rank request and, while pushed, keeps it subscribed.</summary>
+        private void SendRank(Session session, Frame request, FuncTypeOrg func, Func<byte[]> answer)
+        {
+            byte[] body = answer();
+            Send(session, request, func, body);
+            if (request.IsPush && !market.Closed)
+                session.Subscriptions.Add(new RankSubscription { MsgId = request.MsgId, Func = func, Answer = answer, Last = body });
+        }
+
         /// <summary>
         /// ReqRankOrgDataPacket: Int64 block id ("91" + id), Int32 rank type (SH_SZFocus or an unknown type: every list).
         /// ResRankOrgDataPacket: byte error, Int32 total, byte status, Int64 block id, Int32 record count, then per record
         /// Int32 rank type, Int64 org code, float price, double value; each list is the block's members ordered by the
-        /// list's field (the top lists descending, the bottom lists ascending), at most RankSize of them.
+        /// list's field (the top lists descending, the bottom lists ascending), at most RankSize of them. Pushed again
+        /// on every clock step that changes it.
         /// </summary>
         private void RankOrg(Session session, Frame request, BinaryReader br)
         {
             long id = br.ReadInt64();
             RankType wanted = (RankType)br.ReadInt32();
+            SendRank(session, request, FuncTypeOrg.RankOrg, () => RankBody(id, wanted));
+        }
+
+        private byte[] RankBody(long id, RankType wanted)
+        {
             string text = id.ToString();
             Block block = text.StartsWith("91") ? market.Data.FindBlock(text.Substring(2)) : null;
             List<Security> members = block == null ? new List<Security>() : block.EmCodes.Select(market.Data.Find).Where(m => m != null).ToList();
@@ -106,7 +138,7 @@ namespace QuoteServer
             bw.Write(id);
             bw.Write(count);
             bw.Write(records.ToArray());
-            Send(session, request, FuncTypeOrg.RankOrg, bw.ToArray());
+            return bw.ToArray();
         }
 
         /// <summary>
@@ -114,10 +146,16 @@ namespace QuoteServer
         /// status, Int64 block id, Int32 record count, byte n + n Int16 (none), then per record Int64 (0), Int64 org code,
         /// Int64 big buy, big sell, super buy, super sell (yuan), float ZengCangRange, 3-day and 5-day (0: no history);
         /// the first half are the block's members with the largest main net inflow, the second half those with the smallest.
+        /// Pushed again on every clock step that changes it.
         /// </summary>
         private void NetInflowRank(Session session, Frame request, BinaryReader br)
         {
             long id = br.ReadInt64();
+            SendRank(session, request, FuncTypeOrg.NetInflowRank, () => NetInflowBody(id));
+        }
+
+        private byte[] NetInflowBody(long id)
+        {
             string text = id.ToString();
             Block block = text.StartsWith("91") ? market.Data.FindBlock(text.Substring(2)) : null;
             List<Security> members = block == null ? new List<Security>() : block.EmCodes.Select(market.Data.Find).Where(m => m != null && !m.IsIndex).ToList();
@@ -143,7 +181,7 @@ namespace QuoteServer
                 bw.Write(0f);
                 bw.Write(0f);
             }
-            Send(session, request, FuncTypeOrg.NetInflowRank, bw.ToArray());
+            return bw.ToArray();
         }
 
         /// <summary>Today's amount (yuan) of the active buys (flag 0) or sells (flag 1) of a deal size.</summary>

@@ -45,7 +45,7 @@ namespace Client.Tests.IxreBex
             BaseEdit value = App.Field<RepositoryItemComboBox>(grid, "ricbNumValue").CreateEditor();
             value.EditValue = "0.5";
             Assert.Equal("#1", grid.ExpressionText());
-            Assert.NotNull(ctl.specialblockTreeList.SetSpeicalNodeCheckState("001001")); // 上证A股
+            Assert.NotNull(ctl.specialblockTreeList.SetSpeicalNodeCheckState("001005")); // 上证A股
             App.Pump(5);
 
             App.Call(grid, "btnFilterBar_ItemClick", null, null); // 执行筛选
@@ -64,7 +64,7 @@ namespace Client.Tests.IxreBex
             List<string> said = App.WithDialogs(() => { Assert.False(ctl.ExecutiveDataFilter()); App.Pump(20); });
             Assert.Contains("请选择板块！", said);
 
-            ctl.specialblockTreeList.SetSpeicalNodeCheckState("001001");
+            ctl.specialblockTreeList.SetSpeicalNodeCheckState("001005");
             grid.tbExpression.Text = "#1 AND";
             said = App.WithDialogs(() => { Assert.False(ctl.ExecutiveDataFilter()); App.Pump(20); });
             Assert.Contains(said, m => m.Contains("AND 之后没有有效表达式"));

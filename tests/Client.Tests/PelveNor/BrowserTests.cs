@@ -79,7 +79,7 @@ namespace Client.Tests.PelveNor
             members.Rows.Add("600901.SH", "示例银行");
             members.Rows.Add("600902.SH", "样本钢铁");
             AnalysisMainControl sheet = browser.SelectedPageControl;
-            sheet.BlockTreeDoubleClick(members, new BlockSectorEntity { PublishCode = "001001", PublishName = "上证A股" });
+            sheet.BlockTreeDoubleClick(members, new BlockSectorEntity { PublishCode = "001005", PublishName = "上证A股" });
             Assert.Equal(2, sheet.GridBindingSource.Rows.Count);
             // 收盘价 with the trade date as the parameter dialog hands it back (a fixed date; the catalogue's plain date means the latest day)
             Indicator closePrice = Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_CLOSE");
@@ -160,7 +160,7 @@ namespace Client.Tests.PelveNor
                 form.Show();
                 App.Pump();
                 ResultListControl list = App.Field<ResultListControl>(form, "resultListControl1");
-                list.DataSource.Rows.Add("上证A股", "001001", "", "1", Guid.NewGuid().ToString(), "");
+                list.DataSource.Rows.Add("上证A股", "001005", "", "1", Guid.NewGuid().ToString(), "");
                 Indicator zdf = Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.BLOCK, "EM_BLK_ZDF");
                 list.InsertIndexIntoList(zdf, false, new BindingType(zdf.IndicatorCode, zdf.IndicatorName, "", "0", zdf, ""));
                 var tree = list.Controls.OfType<DevExpress.XtraTreeList.TreeList>().Single();

@@ -66,7 +66,7 @@ namespace Client.Tests.RenreLin
 
             ImportByManualControl picker = Dialogs.Field<ImportByManualControl>(form, "importBK");
             BlockTreeList tree = Dialogs.Field<BlockTreeList>(picker, "systellaRia");
-            tree.TreeListItemSelected(tree.treeList, tree.SearchSpecifyTreeListNode("001001")); // 上证A股
+            tree.TreeListItemSelected(tree.treeList, tree.SearchSpecifyTreeListNode("001005")); // 上证A股
             Assert.True(Dialogs.PumpUntil(() => Dialogs.Field<DevExpress.XtraGrid.Views.Grid.GridView>(picker, "gridView1").RowCount > 0));
             Dialogs.Call(picker, "btnAddOne_Click", null, EventArgs.Empty); // > 600901.SH
             Dialogs.Call(form, "btnNext_Click", null, EventArgs.Empty);

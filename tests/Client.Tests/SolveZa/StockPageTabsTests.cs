@@ -110,6 +110,37 @@ namespace Client.Tests.SolveZa
             List<int> top = Dc.GetNetInflowData(true);
             Assert.True(Dc.GetFieldDataDouble(top[0], FieldIndex.MainNetFlow) >= Dc.GetFieldDataDouble(top[4], FieldIndex.MainNetFlow));
             Assert.Equal("示例银行", Dc.GetFieldDataString(Bank, FieldIndex.C_Name));
+
+            // 沪A涨跌 and 深A涨跌 (blocks 001005, 001006): the Shanghai and the Shenzhen A shares, listed again as the clock moves.
+            QuoteControlBase ranks = (QuoteControlBase)Activator.CreateInstance(solveZa.GetType("SolveZa.FullView.StockRankContainer"), true);
+            RankOrgDataRec first = null;
+            Show(ranks, () =>
+            {
+                RankOrgDataRec sz = Dc.GetRankOrgData("001006");
+                if (first == null && sz != null && Dc.GetRankOrgData("001005") != null)
+                {
+                    first = sz;
+                    f.Server.Tick();
+                }
+                return first != null && sz != first;
+            });
+            Func<int, string> emCode = c => DetailData.EmCodeToUnicode.First(kv => kv.Value == c).Key;
+            Assert.All(Dc.GetRankOrgData("001005").RankData[RankType.DiffRangeTop], c => Assert.EndsWith(".SH", emCode(c)));
+            Assert.All(Dc.GetRankOrgData("001006").RankData[RankType.DiffRangeTop], c => Assert.EndsWith(".SZ", emCode(c)));
+
+            // 研究报告: the research reports, their rows drawn (more than the background and the lines).
+            QuoteControlBase research = (QuoteControlBase)Activator.CreateInstance(solveZa.GetType("SolveZa.FullView.ResarchContainer"), true);
+            Show(research, () => (Field<List<ResearchReportItem>>(research, "_ReportSet") ?? new List<ResearchReportItem>()).Count > 0);
+            using (Bitmap bmp = new Bitmap(800, 500))
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                    research.DrawBackground(g);
+                HashSet<int> colours = new HashSet<int>();
+                for (int x = 0; x < 300; x += 2)
+                    for (int y = 50; y < 200; y += 2)
+                        colours.Add(bmp.GetPixel(x, y).ToArgb());
+                Assert.True(colours.Count > 3);
+            }
         }
     }
 }
