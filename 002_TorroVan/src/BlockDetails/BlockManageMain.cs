@@ -191,6 +191,9 @@ namespace TorroVan.BlockDetails
             using (AddBlockCategoryForm form = new AddBlockCategoryForm())
             {
                 form.List = new List<BindingType>(_list);
+                // 上级分类先取所选的分类(所选是板块时取它所在的分类)；对话框里另选的为准
+                TreeListNode category = blockTreeList.treeList.FocusedNode;
+                form.SelectedTreeNode = category != null && Convert.ToString(category.GetValue("Category")) != "1" ? category.ParentNode : category;
                 BindingType added = null;
                 form.OnLeftTreeFlash += delegate (List<BindingType> list) { added = list[list.Count - 1]; };
                 form.ShowDialog(this.FindForm());

@@ -162,7 +162,7 @@ namespace CyriTo
         }
 
         /// <summary>
-        /// 打开页面：http(s):// 开网页窗口；EM://模块?k=v 按模块表建模块(不开新页时复用同模块的页)，填参数，切入
+        /// 打开页面：http(s):// 开网页窗口；EM://模块?k=v 按模块表建模块(不开新页时复用同模块同 modType 的页)，填参数，切入
         /// </summary>
         public void OpenPage(string title, string url, bool newTab)
         {
@@ -188,12 +188,14 @@ namespace CyriTo
                 ShowMessageBox("提示", "无法打开页面:" + url, MessageBoxButtonType.OK, MessageBoxFormType.Warning);
                 return;
             }
+            // 同一模块的不同 modType(条件选股/基金筛选/债券筛选、专题报表/收藏夹)各是一页：模块只在首次载入时读 modType
+            string pageKey = key + "?modType=" + parameters["modType"];
             EMTabPage page = null;
             if (!newTab)
             {
                 foreach (KeyValuePair<EMTabPage, string> pair in pageKeys)
                 {
-                    if (string.Equals(pair.Value, key, StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals(pair.Value, pageKey, StringComparison.OrdinalIgnoreCase))
                     {
                         page = pair.Key;
                         break;
@@ -242,7 +244,7 @@ namespace CyriTo
             control.Dock = DockStyle.Fill;
             page = new EMTabPage(string.IsNullOrEmpty(title) ? key : title);
             page.Controls.Add(control);
-            pageKeys[page] = key;
+            pageKeys[page] = pageKey;
             moduleTabs.TabPages.Add(page);
             moduleTabs.SelectedTabPage = page;
             if (newModule != null)

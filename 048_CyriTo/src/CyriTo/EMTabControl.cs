@@ -224,6 +224,7 @@ namespace CyriTo
         private const int HeaderHeight = 24;
         private const int HeaderWidth = 100;
         private const int CloseSize = 12;
+        private const int ArrowWidth = 16;
 
         private readonly EMTabPageCollection tabPages;
         private EMTabPage selectedTabPage;
@@ -240,6 +241,7 @@ namespace CyriTo
         private bool adding;
         private readonly ToolTip toolTip = new ToolTip();
         private EMTabPage toolTipPage;
+        private int firstTab; // 标签头放不下时从这一页画起(同 TabControl 单行时右端的左右箭头翻动)
 
         /// <summary>当前页改变</summary>
         public event EMTabPageChangedHandler TabPageSelectionChanged;
@@ -421,6 +423,7 @@ namespace CyriTo
                 selectedTabPage = null;
                 Select(tabPages.Count > 0 ? tabPages[0] : null);
             }
+            ScrollToSelected();
             Invalidate();
         }
 
@@ -504,6 +507,7 @@ namespace CyriTo
             {
                 page.Bounds = bounds;
             }
+            ScrollToSelected();
             Invalidate();
         }
 
@@ -522,9 +526,10 @@ namespace CyriTo
                 return rects;
             }
             int offset = 0;
+            bool horizontal = headerPosition == TabHeaderPosition.Top || headerPosition == TabHeaderPosition.Bottom;
             foreach (EMTabPage page in tabPages)
             {
-                if (!page.IsDrawn)
+                if (!page.IsDrawn || (horizontal && tabPages.IndexOf(page) < firstTab))
                 {
                     continue;
                 }
@@ -550,6 +555,35 @@ namespace CyriTo
         private static Rectangle CloseRect(Rectangle header)
         {
             return new Rectangle(header.Right - CloseSize - 4, header.Top + (header.Height - CloseSize) / 2, CloseSize, CloseSize);
+        }
+
+        /// <summary>标签头放不下(或已翻过)时右端的左、右箭头；放得下时为空</summary>
+        private Rectangle[] ScrollArrows(List<KeyValuePair<EMTabPage, Rectangle>> rects)
+        {
+            if (headerPosition == TabHeaderPosition.Left || headerPosition == TabHeaderPosition.Right
+                || (firstTab == 0 && (rects.Count == 0 || rects[rects.Count - 1].Value.Right <= this.ClientSize.Width)))
+            {
+                return new Rectangle[0];
+            }
+            int y = headerPosition == TabHeaderPosition.Top ? 0 : this.ClientSize.Height - HeaderHeight;
+            return new Rectangle[] { new Rectangle(this.ClientSize.Width - 2 * ArrowWidth, y, ArrowWidth, HeaderHeight), new Rectangle(this.ClientSize.Width - ArrowWidth, y, ArrowWidth, HeaderHeight) };
+        }
+
+        /// <summary>翻到当前页的标签头整个看得见</summary>
+        private void ScrollToSelected()
+        {
+            int index = tabPages.IndexOf(selectedTabPage);
+            firstTab = Math.Max(0, Math.Min(firstTab, index));
+            while (firstTab < index)
+            {
+                List<KeyValuePair<EMTabPage, Rectangle>> rects = HeaderRects();
+                Rectangle[] arrows = ScrollArrows(rects);
+                if (arrows.Length == 0 || rects.Find(p => p.Key == selectedTabPage).Value.Right <= arrows[0].Left)
+                {
+                    break;
+                }
+                firstTab++;
+            }
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -608,6 +642,17 @@ namespace CyriTo
                 TextRenderer.DrawText(g, pair.Key.Text, this.Font, textRect, selected ? Color.Black : Color.FromArgb(84, 84, 84),
                     TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
             }
+            Rectangle[] scroll = ScrollArrows(HeaderRects());
+            for (int i = 0; i < scroll.Length; i++)
+            {
+                Rectangle r = scroll[i];
+                using (SolidBrush brush = new SolidBrush(headerBack))
+                {
+                    g.FillRectangle(brush, r);
+                }
+                int cx = r.X + r.Width / 2, cy = r.Y + r.Height / 2, d = i == 0 ? -1 : 1;
+                g.FillPolygon(Brushes.DimGray, new Point[] { new Point(cx - 3 * d, cy - 5), new Point(cx - 3 * d, cy + 5), new Point(cx + 3 * d, cy) });
+            }
             if (showBorder)
             {
                 Rectangle border = PageBounds;
@@ -619,7 +664,18 @@ namespace CyriTo
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
-            foreach (KeyValuePair<EMTabPage, Rectangle> pair in HeaderRects())
+            List<KeyValuePair<EMTabPage, Rectangle>> rects = HeaderRects();
+            Rectangle[] scroll = ScrollArrows(rects);
+            if (scroll.Length > 0 && Rectangle.Union(scroll[0], scroll[1]).Contains(e.Location))
+            {
+                if (scroll[0].Contains(e.Location) ? firstTab > 0 : rects.Count > 1 && rects[rects.Count - 1].Value.Right > scroll[0].Left)
+                {
+                    firstTab += scroll[0].Contains(e.Location) ? -1 : 1;
+                    Invalidate();
+                }
+                return;
+            }
+            foreach (KeyValuePair<EMTabPage, Rectangle> pair in rects)
             {
                 if (!pair.Value.Contains(e.Location))
                 {

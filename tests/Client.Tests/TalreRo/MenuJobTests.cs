@@ -130,9 +130,9 @@ namespace Client.Tests.TalreRo
             var service = new global::TalreRo.BaseControls.Items.Favorites.FavoritesBussinessService();
             new FavoritesBussiness().InitGetObject();
             Assert.True(service.SetCommand("100,专题报表收藏夹,,1,,,0,|1000009,收藏的汇总,100,0,,100000000090012,0,"));
-            new global::DorsaTec.DataQuery();
-            global::DorsaTec.DataQuery.ServerSysTime = new DateTime(2024, 6, 28, 10, 0, 0);
-            shell.OpenPage("专题报表收藏夹", "EM://SpecialLayout?modType=Favorites", true);
+            TalreRoApp.Open(shell);
+            // 从已开的专题报表页再选收藏夹：同一模块键，但收藏夹另是一页
+            shell.OpenPage("专题报表收藏夹", "EM://SpecialLayout?modType=Favorites", false);
             var page = (SpecialManager)shell.SelectedModule;
             var tree = App.Field<global::TalreRo.Utrol.SpecialTreeList>(page, "specialTreeList1");
             Assert.True(TalreRoApp.PumpUntil(() => tree.EmListDataSource != null && tree.EmListDataSource.Count > 0));
