@@ -27,7 +27,7 @@ namespace SolvaNo
         //初始化UserControl
         private void fromLoad(object sender, EventArgs e)
         {
-            //是否是第一次载入；同一页换了测算类型或股票(壳程序按模块键复用页面)时也重建
+            //是否是第一次载入；同一页换了测算类型或股票(壳程序按模块键和 modType 复用页面)时也重建
             if (isFirstLoadIn || !Equals(this.Parameters[DataConst.ModType], UrlParameters[DataConst.ModType]) || !Equals(this.Parameters[DataConst.StockCode], UrlParameters[DataConst.StockCode]))
             {
                 // Missing or non-string entries come through as null and are passed on to the

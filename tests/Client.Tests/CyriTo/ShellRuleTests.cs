@@ -186,6 +186,27 @@ namespace Client.Tests.CyriTo
         }
 
         [Fact]
+        public void TabsPastTheRightEdgeAreReachedByTheArrowsAndTheSelectedOneIsShown()
+        {
+            using (EMTabControl tabs = new EMTabControl { Width = 300, Height = 100 })
+            {
+                for (int i = 0; i < 10; i++)
+                {
+                    tabs.TabPages.Add(new EMTabPage("第" + i + "页"));
+                }
+                tabs.SelectedTabPage = tabs.TabPages[9];
+                // 当前页的标签头翻到左右箭头之左
+                Assert.Contains(tabs.TabPages[9], Enumerable.Range(0, 300 - 2 * 16).Select(x => tabs.GetTabPageByPoint(new System.Drawing.Point(x, 10))));
+                for (int i = 0; i < 9; i++)
+                {
+                    CyriToApp.Call(tabs, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 300 - 16 - 8, 10, 0));
+                }
+                CyriToApp.Call(tabs, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 10, 0));
+                Assert.Same(tabs.TabPages[0], tabs.SelectedTabPage);
+            }
+        }
+
+        [Fact]
         public void RemovingTheSelectedTabSelectsTheFirstAndReportsTheChange()
         {
             using (EMTabControl tabs = new EMTabControl())

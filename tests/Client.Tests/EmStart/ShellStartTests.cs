@@ -169,22 +169,22 @@ namespace Client.Tests.EmStart
 
         public static bool NavigateAndClose()
         {
-            StartIn("Valuation");
+            StartIn("IndustryProfitIndex");
             using (ControlBaseForm form = SignedInMainForm())
             {
-                Menu(form, "估值", "DDM估值").PerformClick();
-                ProbeModule valuation = (ProbeModule)form.SelectedModule;
-                Assert.Equal("ddm", valuation.Parameters["modType"]);
+                Menu(form, "行业", "行业效益指标").PerformClick();
+                ProbeModule industry = (ProbeModule)form.SelectedModule;
+                Assert.False(industry.Parameters.ContainsKey("treeType"));
                 Menu(form, "股票", "指数分析").PerformClick();
                 Control analysis = form.SelectedModule;
-                Assert.Equal(1, valuation.LoadOuts);
+                Assert.Equal(1, industry.LoadOuts);
 
-                // the same module's entry navigates its page instead of opening another
-                Menu(form, "估值", "WACC估值").PerformClick();
-                Assert.Same(valuation, form.SelectedModule);
-                Assert.Equal("wacc", valuation.Parameters["modType"]);
-                Assert.Equal(2, valuation.LoadIns);
-                // 行情首页 (opened with the window), DDM估值/WACC估值, 指数分析
+                // the same module's entry (of the same modType) navigates its page instead of opening another
+                Menu(form, "行业", "行业效益指标(旧标准)").PerformClick();
+                Assert.Same(industry, form.SelectedModule);
+                Assert.Equal("1", industry.Parameters["treeType"]);
+                Assert.Equal(2, industry.LoadIns);
+                // 行情首页 (opened with the window), 行业效益指标/(旧标准), 指数分析
                 Assert.Equal(3, form.ModuleTabs.TabPages.Count);
 
                 EMTabControl tabs = form.ModuleTabs;
@@ -193,7 +193,7 @@ namespace Client.Tests.EmStart
                     .Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, right - 9, 12, 0) });
 
                 Assert.Equal(2, tabs.TabPages.Count);
-                Assert.True(valuation.IsDisposed);
+                Assert.True(industry.IsDisposed);
                 // the page left of the closed one (the home page) is shown; 指数分析 stays open
                 Assert.IsType<global::AlnoRa.QuoteViewLoader>(form.SelectedModule);
                 Assert.False(analysis.IsDisposed);

@@ -53,7 +53,7 @@ namespace Client.Tests.SolvaNo
         }
 
         [Fact]
-        public void One_valuation_page_changes_calculator_when_another_entry_is_chosen()
+        public void Another_valuation_entry_shows_its_calculator()
         {
             main.OpenPage("DDM估值", "EM://Valuation?modType=ddm", false);
             main.OpenPage("WACC估值", "EM://Valuation?modType=wacc", false);

@@ -106,6 +106,14 @@ namespace Client.Tests.TorroVan
                 BindingType category = main.Blocks.Single(b => b.Name == name + "分类");
                 Assert.Equal("1", category.Category);
                 Assert.Equal(BlockService.USER_ROOT_ID, category.ParentID);
+
+                // 对话框里不选上级：挂在管理器所选的分类(刚加的)下
+                texts = Dialogs.Answer(main.AddCategory, f =>
+                {
+                    Dialogs.Field<Control>(f, "dalbeRix1").Text = name + "子类";
+                    return Dialogs.Click(f, "btnOK");
+                });
+                Assert.Equal(category.ID, main.Blocks.Single(b => b.Name == name + "子类").ParentID);
             }
             finally
             {
