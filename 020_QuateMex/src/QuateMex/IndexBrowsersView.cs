@@ -23,6 +23,7 @@ namespace QuateMex
         private readonly List<Indicator> indicators = new List<Indicator>();
         private DataTable indexData = new DataTable();
         private readonly object dataLock = new object();
+        private readonly List<Indicator> waitingForRows = new List<Indicator>();
 
         public IndexBrowsersView()
         {
@@ -108,12 +109,38 @@ namespace QuateMex
                 return;
             }
             indicator.NO = StringContainsKey.Analyticalexpression(indicator.IndicatorName, GetColumnNames());
+            if (indicator.FieldName == null)
+            {
+                indicator.FieldName = indicator.NO;    //自定义指标的计算结果放在以NO为名的列
+            }
             indicators.Add(indicator);
+            List<DataTransPara> paras = new List<DataTransPara>();
+            lock (dataLock)
+            {
+                if (indicator.DefineIndicator != null && indexData.Rows.Count == 0)
+                {
+                    //自定义指标按表格已有的证券行计算：表格还没有行时先取它引用的指标（只用来列出证券），行到了再计算
+                    waitingForRows.Add(indicator);
+                    foreach (Indicator sub in indicator.DefineIndicator.IdList)
+                    {
+                        paras.Add(ParaOf(sub));
+                    }
+                }
+                else
+                {
+                    paras.Add(ParaOf(indicator));
+                }
+            }
+            List<int> requests = new List<int>();
+            IndexDataService.GetIndexData(paras, this, indexType, true, ref requests);
+        }
+
+        private static DataTransPara ParaOf(Indicator indicator)
+        {
             DataTransPara para = new DataTransPara();
             para.DataSourceEngName = indicator.DataSourceEngName;
             para.IndicatorList.Add(indicator);
-            List<int> requests = new List<int>();
-            IndexDataService.GetIndexData(new List<DataTransPara> { para }, this, indexType, true, ref requests);
+            return para;
         }
 
         private string GetColumnNames()
@@ -131,6 +158,7 @@ namespace QuateMex
             indicators.Clear();
             lock (dataLock)
             {
+                waitingForRows.Clear();
                 indexData = new DataTable("IndexBrowser");
                 indexData.Columns.Add(KeyField, typeof(string));
                 indexData.PrimaryKey = new DataColumn[] { indexData.Columns[KeyField] };
@@ -158,6 +186,7 @@ namespace QuateMex
             {
                 return;
             }
+            List<Indicator> waiting = new List<Indicator>();
             lock (dataLock)
             {
                 DataTable merged = indexData.Copy();
@@ -173,7 +202,8 @@ namespace QuateMex
                         {
                             continue;
                         }
-                        if (!merged.Columns.Contains(unit.ColumnNO))
+                        bool shown = indicators.Exists(ix => ix.NO == unit.ColumnNO);    //否则是自定义指标引用的指标，只取证券行
+                        if (shown && !merged.Columns.Contains(unit.ColumnNO))
                         {
                             merged.Columns.Add(unit.ColumnNO, table.Columns[unit.FieldName].DataType);
                         }
@@ -187,13 +217,26 @@ namespace QuateMex
                                 target[KeyField] = code;
                                 merged.Rows.Add(target);
                             }
-                            target[unit.ColumnNO] = source[unit.FieldName];
+                            if (shown)
+                            {
+                                target[unit.ColumnNO] = source[unit.FieldName];
+                            }
                         }
                     }
                 }
                 indexData = merged;
+                if (merged.Rows.Count > 0)
+                {
+                    waiting = new List<Indicator>(waitingForRows);
+                    waitingForRows.Clear();
+                }
             }
             ShowData();
+            foreach (Indicator indicator in waiting)
+            {
+                List<int> requests = new List<int>();
+                IndexDataService.GetIndexData(new List<DataTransPara> { ParaOf(indicator) }, this, indexType, true, ref requests);
+            }
         }
 
         private static List<GridColumnUnit> ColumnsOf(GridBindingData gbd, DataTable table)

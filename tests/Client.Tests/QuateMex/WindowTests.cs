@@ -9,6 +9,7 @@ using DevExpress.XtraBars;
 using LanraVel;
 using QuateMex;
 using QuateMex.Control;
+using QuateMex.Domain;
 using QuateMex.Entity;
 using QuateMex.Util;
 using Xunit;
@@ -93,11 +94,18 @@ namespace Client.Tests.QuateMex
                 view.OnLoadIn(view, EventArgs.Empty);
                 IndexTreeList tree = App.Field<IndexTreeList>(view, "indexTreeList");
                 WaitFor(() => tree.treeList.DataSource is List<BindingType>);
+                // 我的指标：表格还没有证券行时先取公式引用的指标列出证券，再按公式计算
+                Indicator sub = QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_EPS");
+                sub.NO = "{每股收益_1}";
+                view.AddIndicator(new BindingType { Entity = new DefineIndicator { IndicatorCode = "ZDYEPS2", IndicatorName = "两倍收益", CategoryCode = "101",
+                    IndexType = (int)EnumIndicatorCategory.STOCK, DefaultValue = "{每股收益_1}*2", IdList = new List<Indicator> { sub }, IndicatorPara = new List<ParameterObj>() } });
+                WaitFor(() => view.IndexData.Columns.Contains("两倍收益_1"));
                 BindingType eps = ((List<BindingType>)tree.treeList.DataSource).Single(b => b.ID == "EM_STK_EPS");
                 view.AddIndicator(eps);
                 WaitFor(() => view.IndexData.Columns.Contains("每股收益_1"));
                 App.Pump();
                 Assert.Equal(1.25, Convert.ToDouble(view.IndexData.Rows.Find("600901.SH")["每股收益_1"]));
+                Assert.Equal(2.5, Convert.ToDouble(view.IndexData.Rows.Find("600901.SH")["两倍收益_1"]), 6);
                 Assert.Equal(4, view.IndexData.Rows.Count);
             }
         }
