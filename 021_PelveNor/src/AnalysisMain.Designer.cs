@@ -79,6 +79,7 @@ namespace PelveNor
             this.analysisMainControl.AnalysisModuleList = null;
             this.analysisMainControl.AnalysisUrlParameters = null;
             this.analysisMainControl.CalcGridAllData = null;
+            this.analysisMainControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.analysisMainControl.IsCalculation = false;
             this.analysisMainControl.Location = new System.Drawing.Point(1, 0);
             this.analysisMainControl.Margin = new System.Windows.Forms.Padding(0);

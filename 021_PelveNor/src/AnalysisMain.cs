@@ -54,6 +54,15 @@ namespace PelveNor
             //获取传入的参数
             AnalysisUrlParameters = this.Parameters;
         } 
+
+        /// <summary>
+        /// 键盘精灵选中的证券加入表格
+        /// </summary>
+        public override bool SecuAsstCallBack(Security security)
+        {
+            analysisMainControl.AddSecurityCode(security.EmCode, security.Chinese, security.UserDefine, security.StrTypeCode);
+            return true;
+        }
         #endregion
 
         #region 异步数据

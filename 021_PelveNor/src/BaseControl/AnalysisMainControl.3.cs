@@ -619,8 +619,9 @@ namespace PelveNor.BaseControl
             try
             {
                 // On a Sheet tab with a bound but empty row source, the user is asked to pick a
-                // block before anything else is checked.
-                if (analysisMainForm.emXtraTabControl3.SelectedTabPage.Text.IndexOf("Sheet") != -1 && this.GridBindingSource != null && this.GridBindingSource.Rows.Count == 0)
+                // block before anything else is checked. The simple browser (AnalysisMain) has no
+                // tabs and no AnalysisMainForm.
+                if (analysisMainForm != null && analysisMainForm.emXtraTabControl3.SelectedTabPage.Text.IndexOf("Sheet") != -1 && this.GridBindingSource != null && this.GridBindingSource.Rows.Count == 0)
                 {
                     App.ShowMessageBox("提示", "请选择板块!", MessageBoxButtonType.OK, MessageBoxFormType.InformationMessageBox);
                 }

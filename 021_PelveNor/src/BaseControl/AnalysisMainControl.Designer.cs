@@ -318,7 +318,7 @@ namespace PelveNor.BaseControl
             this.tbPanel.Name = "tbPanel";
             this.tbPanel.RowCount = 2;
             this.tbPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tbPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 67F));
+            this.tbPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tbPanel.Size = new System.Drawing.Size(994, 621);
             this.tbPanel.TabIndex = 0;
             // 

@@ -109,9 +109,19 @@ namespace Client.Tests.PelveNor
             AnalysisTree tree = App.Field<AnalysisTree>(page, "analysisTree1");
             Until(() => HasIndicator(tree, "EM_STK_EPS"));
             AnalysisMainControl sheet = App.Field<AnalysisMainControl>(page, "analysisMainControl");
+            // the keyboard wizard hands the chosen security to the page (ControlBase.SecuAsstCallBack): a row of the sheet
+            Assert.True(page.SecuAsstCallBack(new Security { EmCode = "600901.SH", Chinese = "示例银行" }));
             DoubleClick(tree.treeList, tree.treeList.FindNodeByFieldValue("ID", "EM_STK_EPS"));
             App.Pump(20);
             Assert.Contains(App.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sheet, "gvStockPool").Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>(), c => c.Caption.Contains("每股收益"));
+            // 提取数据 fetches the columns for the sheet's securities (收盘价 of a fixed trade date)
+            Indicator closePrice = Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_CLOSE");
+            closePrice.ParaMeters = closePrice.ParaMeters.Replace("2024-01-04", "2024-01-04 00:00:00");
+            sheet.TreeListDoubleClick(closePrice, false);
+            string close = App.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sheet, "gvStockPool").Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Single(c => c.Caption.Contains("收盘价")).FieldName;
+            App.Call(sheet, "BtnFetchDataItemClick", null, null);
+            Until(() => sheet.GridBindingSource.Columns.Contains(close) && sheet.GridBindingSource.Rows[0][close] is double, "value");
+            Assert.Equal(5.12, (double)sheet.GridBindingSource.Rows[0][close], 2);
         }
 
         /// <summary>A double click on the node's text as the mouse gives it.</summary>
