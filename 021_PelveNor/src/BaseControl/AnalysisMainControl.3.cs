@@ -278,9 +278,10 @@ namespace PelveNor.BaseControl
         private void AnalysisMainControl_ExportExcelHandler(object sender, EventArgs e)
         {
             string modType = "";
-            if (analysisMainForm.AnalysisUrlParameters != null && analysisMainForm.AnalysisUrlParameters.ContainsKey("modType"))
+            Hashtable urlParameters = analysisMainForm != null ? analysisMainForm.AnalysisUrlParameters : AnalysisUrlParameters;    //简版(AnalysisMain)没有AnalysisMainForm
+            if (urlParameters != null && urlParameters.ContainsKey("modType"))
             {
-                modType = analysisMainForm.AnalysisUrlParameters["modType"] as string;
+                modType = urlParameters["modType"] as string;
             }
             // GridDataView is never read again in this method.
             DataView GridDataView = this.gvStockPool.DataSource as DataView;

@@ -122,6 +122,11 @@ namespace Client.Tests.PelveNor
             App.Call(sheet, "BtnFetchDataItemClick", null, null);
             Until(() => sheet.GridBindingSource.Columns.Contains(close) && sheet.GridBindingSource.Rows[0][close] is double, "value");
             Assert.Equal(5.12, (double)sheet.GridBindingSource.Rows[0][close], 2);
+            // 导出Excel: no sheet tab here, so the file is _<module>.xls
+            App.Pump(10);
+            foreach (string old in Directory.GetFiles(Environment.CurrentDirectory, "_*.xls")) File.Delete(old);
+            App.Call(sheet, "AnalysisMainControl_ExportExcelHandler", null, EventArgs.Empty);
+            Assert.Contains("5.12", File.ReadAllText(Directory.GetFiles(Environment.CurrentDirectory, "_*.xls").Single()));
         }
 
         /// <summary>A double click on the node's text as the mouse gives it.</summary>
