@@ -278,9 +278,10 @@ namespace PelveNor.BaseControl
         private void AnalysisMainControl_ExportExcelHandler(object sender, EventArgs e)
         {
             string modType = "";
-            if (analysisMainForm.AnalysisUrlParameters != null && analysisMainForm.AnalysisUrlParameters.ContainsKey("modType"))
+            Hashtable urlParameters = analysisMainForm != null ? analysisMainForm.AnalysisUrlParameters : AnalysisUrlParameters;    //简版(AnalysisMain)没有AnalysisMainForm
+            if (urlParameters != null && urlParameters.ContainsKey("modType"))
             {
-                modType = analysisMainForm.AnalysisUrlParameters["modType"] as string;
+                modType = urlParameters["modType"] as string;
             }
             // GridDataView is never read again in this method.
             DataView GridDataView = this.gvStockPool.DataSource as DataView;
@@ -619,8 +620,9 @@ namespace PelveNor.BaseControl
             try
             {
                 // On a Sheet tab with a bound but empty row source, the user is asked to pick a
-                // block before anything else is checked.
-                if (analysisMainForm.emXtraTabControl3.SelectedTabPage.Text.IndexOf("Sheet") != -1 && this.GridBindingSource != null && this.GridBindingSource.Rows.Count == 0)
+                // block before anything else is checked. The simple browser (AnalysisMain) has no
+                // tabs and no AnalysisMainForm.
+                if (analysisMainForm != null && analysisMainForm.emXtraTabControl3.SelectedTabPage.Text.IndexOf("Sheet") != -1 && this.GridBindingSource != null && this.GridBindingSource.Rows.Count == 0)
                 {
                     App.ShowMessageBox("提示", "请选择板块!", MessageBoxButtonType.OK, MessageBoxFormType.InformationMessageBox);
                 }
