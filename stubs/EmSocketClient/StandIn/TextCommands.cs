@@ -11,7 +11,8 @@
 //   bond terms, cash flows, accrued interest, net/dirty prices, market hours: computed by BondServer;
 //   bond calculator, holding-period and repo analyses: computed by BondAnalysis.
 //   $-fun / $name=T1,T2 / $secucode=c1,c2 / k=v,...   one table per name, rows of those security codes (a code
-//     without market suffix, 600901, stands for the security's code with it, 600901.SH).
+//     without market suffix, 600901, stands for the security's code with it, 600901.SH); the columns k=v names are
+//     left out of the reply (code first, then the values).
 //     $secucode=ALLS|ALLF|ALLB means all securities; lines carrying TableName= belong one to each name, in
 //     order: the table of that name is filtered by the line's k=v and answered under that TableName.
 //     100000000006711 (PE/PB bands of ClsPEPBBands): computed per line by ValuationBands.
@@ -161,8 +162,10 @@ namespace EmSocketClient.StandIn
                 List<Expression> filters = Filters(table, args);
                 if (codes != null && table.Columns.Contains("SECUCODE"))
                     filters.Add(Expression.In("SECUCODE", WithMarket(table, codes)));
+                // the reply holds the code and the values: a column the request fixes by k=v is a parameter, not answered
+                string[] answered = table.Columns.Cast<DataColumn>().Where(c => c.Ordinal == 0 || !args.ContainsKey(c.ColumnName)).Select(c => c.ColumnName).ToArray();
                 int total;
-                DataTable rows = TableQuery.Run(table, null, filters, null, 0, 0, out total);
+                DataTable rows = TableQuery.Run(table, answered, filters, null, 0, 0, out total);
                 if (perTable.Count > 0)
                     rows.TableName = perTable[i]["TableName"];
                 result.Add(rows);
