@@ -173,6 +173,7 @@ namespace Client.Tests.PelveNor
                 tree.Selection.Add(tree.Nodes[0]);
                 string[] header = null;
                 DataTable table = null;
+                int ticks = 0;
                 var timer = new Timer { Interval = 100 };
                 timer.Tick += (o, e) =>
                 {
@@ -186,9 +187,11 @@ namespace Client.Tests.PelveNor
                     }
                     BlockComparison shown = Application.OpenForms.OfType<BlockComparison>().FirstOrDefault(f => f.Visible);
                     if (shown == null) return;
+                    // the benchmarks' values arrive after the window shows (at most 10 s)
+                    table = App.Field<DataTable>(shown, "dtSource");
+                    if (table.Rows.Count == 1 && table.Rows[0][4] == DBNull.Value && ++ticks < 100) return;
                     timer.Stop();
                     header = App.Field<DevExpress.XtraGrid.Views.BandedGrid.BandedGridView>(shown, "bandedGridView1").Bands.Cast<DevExpress.XtraGrid.Views.BandedGrid.GridBand>().Select(b => b.Caption).ToArray();
-                    table = App.Field<DataTable>(shown, "dtSource");
                     shown.BeginInvoke((Action)shown.Close);
                 };
                 timer.Start();
@@ -204,6 +207,8 @@ namespace Client.Tests.PelveNor
                 // one row per indicator: its caption, then the chosen block's column and the benchmarks' value/deviation columns
                 Assert.StartsWith("板块涨跌幅", (string)table.Rows.Cast<DataRow>().Single()["IndexName"]);
                 Assert.Equal(6, table.Columns.Count);
+                // 全部A股 and 沪深300 on 2024-01-04 and the block's deviation from each: (0.59 - v) / v × 100
+                Assert.Equal(new[] { 0.59, 0.50, 18.0, -1.87, -131.55 }, table.Rows[0].ItemArray.Skip(1).Select(v => Math.Round(Convert.ToDouble(v), 2)));
             }
         }
 
