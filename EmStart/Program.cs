@@ -17,9 +17,6 @@ namespace EmStart
         /// <summary>首页(行情模块在模块表中时打开)</summary>
         public const string HomeUrl = "EM://quoteloader?view=quotemainview&container=qm_defaultview";
 
-        /// <summary>不设代理，电信线路</summary>
-        private const string NoProxy = ",,NoSetProxy,,0,,电信";
-
         private static string loginPassword = string.Empty;
 
         [STAThread]
@@ -37,6 +34,8 @@ namespace EmStart
                 SeverCallBack.GetInstance().ServerCallBackFrm.HostName = AppHost.OfficeTargetClient;
                 IntPtr handle = SeverCallBack.GetInstance().ServerCallBackFrm.Handle;
             }
+            // 主窗体先建好(登记为IApp)：登录框的网络设置(NSPForm、代理设置)要用IApp的目录
+            ControlBaseForm mainForm = new ControlBaseForm();
             using (LoginForm loginForm = new LoginForm(Login))
             {
                 if (loginForm.ShowDialog() != DialogResult.OK)
@@ -45,7 +44,7 @@ namespace EmStart
                     return;
                 }
             }
-            Application.Run(OpenMainForm());
+            Application.Run(OpenMainForm(mainForm));
             AppHost.IsExit = true;
         }
 
@@ -74,7 +73,7 @@ namespace EmStart
         {
             ProcessMessage proxy = new ProcessMessage();
             proxy.RequestType = "SETPROXY";
-            proxy.RequestString = NoProxy;
+            proxy.RequestString = ProxyRequest();
             ClientCallBack.GetInstance().SendSync(proxy, ClientCallBack.GetInstance().LoginService.Timeout);
             string reply = ClientCallBack.GetInstance().LoginService.Login(userName, password);
             if (reply == null)
@@ -93,9 +92,31 @@ namespace EmStart
         }
 
         /// <summary>
+        /// SETPROXY "代理用户名,密码,代理类型,代理地址,代理端口,域,电信|网通"：按网络设置 temp\ServerTest.txt
+        /// (NSPForm写主站序号和网络服务商，代理设置写代理)；没有时不设代理，电信线路
+        /// </summary>
+        public static string ProxyRequest()
+        {
+            NetModel net = new NetModel();
+            string file = Path.Combine(ServiceHelper._pathHelper.TempDir, "ServerTest.txt");
+            if (File.Exists(file))
+            {
+                net.ToClass(File.ReadAllText(file));
+            }
+            string netType = net.ServiceName == EmSocketClient.EmNetType.Netcom.ToString() ? "网通" : "电信";
+            return string.Join(",", new string[] { net.UserName, net.UserPassWord, net.ProxyType.ToString(), net.ProxyIP, net.ProxyPort, net.ProxyDomain, netType });
+        }
+
+        /// <summary>
         /// 登录之后：LOGINED(全局数据)、GETMODULES(权限菜单)、LOGINCOMPLETED，建主窗体和它的菜单
         /// </summary>
         public static ControlBaseForm OpenMainForm()
+        {
+            // 主窗体登记为IApp并设为MainFormFactory.MainForm(见其构造)
+            return OpenMainForm(new ControlBaseForm());
+        }
+
+        public static ControlBaseForm OpenMainForm(ControlBaseForm form)
         {
             ClientCallBack client = ClientCallBack.GetInstance();
             ProcessMessage logined = new ProcessMessage();
@@ -113,11 +134,10 @@ namespace EmStart
             completed.RequestType = "LOGINCOMPLETED";
             client.Send(completed);
 
-            // 主窗体登记为IApp并设为MainFormFactory.MainForm(见其构造)
-            ControlBaseForm form = new ControlBaseForm();
             ModuleTable table = new ModuleTable(Path.Combine(form.ConfigDir, "ModuleTable.xml"));
             ShellMenu.Build(form, Authentication.ModuleXml, table);
             KeyboardWizard.Attach(form);
+            Reconnecting.Attach(form);
             if (table.Has("quoteloader"))
             {
                 form.Shown += delegate { form.OpenPage("行情首页", HomeUrl, true); };

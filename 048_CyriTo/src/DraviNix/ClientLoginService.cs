@@ -83,6 +83,10 @@ namespace DraviNix
                 case "ISLOGINED":
                     Raise(IsLoginedReply(message.RequestString) ? LoginSuccessCallBack : LoginFaileCallBack);
                     return true;
+                case "ISCONNECTDATAQUERY":
+                    // 数据进程的数据连接断开(等客户端发ReConnectDataQuery重连)
+                    Authentication.OnConnectStateChanged(1);
+                    return true;
                 case "ISCONNECTDATAQUERYRESULT":
                     // "true|" 重连成功，"false|原因" 断开
                     Authentication.OnConnectStateChanged(message.RequestString.StartsWith("true", StringComparison.OrdinalIgnoreCase) ? 2 : 1);

@@ -39,7 +39,7 @@ namespace Client.Tests.AlnoRa
             public override IMessage Invoke(IMessage msg)
             {
                 IMethodCallMessage call = (IMethodCallMessage)msg;
-                return new ReturnMessage(call.MethodName == "get_SelectedModule" ? module : null, null, 0, call.LogicalCallContext, call);
+                return new ReturnMessage(call.MethodName == "get_SelectedModule" ? module : call.MethodName == "get_IsShowSecuAsst" ? (object)true : null, null, 0, call.LogicalCallContext, call);
             }
         }
 
@@ -291,6 +291,22 @@ namespace Client.Tests.AlnoRa
                 QuoteReportsView oldReports = loader.Controls.OfType<QuoteReportsView>().Single();
                 global::SolveZa.ReportForm.CtrlReportForm form1 = Controls(oldReports).OfType<global::SolveZa.ReportForm.CtrlReportForm>().Single();
                 Assert.Equal(10, WaitFor(() => RowCount(Field(form1, "_CurrentReportFormContainer")), n => n == 10));
+
+                // 自选股: the watch-list page's 同步自选股 opens 终端设置 on its 自选股同步 page.
+                loader.GotoPage("EM://quoteloader?view=quotemainview&container=qm_custholdstock&blockid=0.U&reporttype=marketQuotation", true);
+                object cust = Field(main, "_CurrentContainer");
+                int sync = ((System.Collections.Generic.List<global::DalsaVexDataIO.TabData>)Field(cust, "_HButtonData")).FindIndex(b => b.Id == "syncCustBlock");
+                string page = null;
+                Timer close = new Timer { Interval = 50 };
+                close.Tick += delegate
+                {
+                    global::CyriTo.TerminalSettingForm setting = Application.OpenForms.OfType<global::CyriTo.TerminalSettingForm>().FirstOrDefault();
+                    if (setting != null) { close.Stop(); page = setting.SelectedPage; setting.Close(); }
+                };
+                close.Start();
+                cust.GetType().GetMethod("_HButtonContainer_ButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cust, new object[] { new global::SolveZa.CommonControls.HButtonItemContainer { Index = sync }, null });
+                close.Dispose();
+                Assert.Equal("UserDataSync", page);
 
                 // The customer-holding monitors list the user's 自选股.
                 loader.GotoPage("EM://quoteloader?view=quotecustholdstockmonitorview", true);

@@ -102,6 +102,8 @@ namespace Client.Tests.EmStart
         public static bool SignIn()
         {
             StartIn();
+            // as Main: the main window (IApp) exists before the sign-in dialog
+            ControlBaseForm main = new ControlBaseForm();
             using (LoginForm login = new LoginForm(Program.Login))
             {
                 login.Show();
@@ -113,13 +115,32 @@ namespace Client.Tests.EmStart
                 Assert.Contains("您的用户名密码错误", login.Message);
                 Assert.Equal(DialogResult.None, login.DialogResult);
 
+                // 网络设置 opens the provider picker (NSPForm); 网通 chosen there is the line the sign-in connects on
+                LinkLabel netSetting = login.Controls.OfType<LinkLabel>().Single(l => l.Text == "网络设置");
+                Timer pick = new Timer { Interval = 50 };
+                pick.Tick += delegate
+                {
+                    NSPForm nsp = Application.OpenForms.OfType<NSPForm>().FirstOrDefault(f => f.Visible);
+                    if (nsp != null)
+                    {
+                        pick.Stop();
+                        DataGridView view = Client.Tests.CyriTo.CyriToApp.Field<DataGridView>(nsp, "view");
+                        view.CurrentCell = view.Rows[1].Cells[0];
+                        Client.Tests.CyriTo.CyriToApp.Call(nsp, "confirm_Click", null, null);
+                    }
+                };
+                pick.Start();
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(netSetting, new object[] { new LinkLabelLinkClickedEventArgs(netSetting.Links[0]) });
+                pick.Dispose();
+
                 boxes[1].Text = "demo123";
                 signIn.PerformClick();
                 Assert.Equal(DialogResult.OK, login.DialogResult);
             }
             Assert.Equal("10001", Authentication.UserID);
+            Assert.Equal(21, Type.GetType("DorsaTec.EmSocketClientFactory, DorsaTec").GetProperty("Net").GetValue(null));
 
-            using (ControlBaseForm form = Program.OpenMainForm())
+            using (ControlBaseForm form = Program.OpenMainForm(main))
             {
                 Assert.Same(form, MainFormFactory.MainForm);
                 Assert.Same(form, ServiceHelper.GetService<IApp>());
@@ -259,6 +280,43 @@ namespace Client.Tests.EmStart
                 global::SolveZa.Controls.CtrlQuoteStock page = loader.Controls.OfType<global::AlnoRa.QuoteStockContainerView>().Single().Controls.OfType<global::SolveZa.Controls.CtrlQuoteStock>().Single();
                 Assert.Equal(102, page.Code);
                 Assert.False(box.Visible);
+            }
+            return true;
+        }
+
+        [Fact]
+        public void ADataConnectionLossOpensTheReconnectWindowThatClosesOnceReconnected()
+        {
+            InNewProgram(nameof(Reconnect));
+        }
+
+        public static bool Reconnect()
+        {
+            StartIn();
+            using (ControlBaseForm form = SignedInMainForm())
+            {
+                // the host's connection-loss handling logs the data connection out and tells the clients (isConnectDataQuery)
+                global::DraviNix.ClientCallBack.GetInstance().Send(new global::DraviNix.ProcessMessage { RequestType = "ConnectError" });
+                ReconnectingForm reconnect = null;
+                for (DateTime end = DateTime.Now.AddSeconds(20); reconnect == null && DateTime.Now < end; System.Threading.Thread.Sleep(50))
+                {
+                    Application.DoEvents();
+                    reconnect = Application.OpenForms.OfType<ReconnectingForm>().FirstOrDefault();
+                }
+                Assert.Same(form, reconnect.Owner);
+
+                // (the stand-in's stopped clients answer again only after ReLogin) 重新连接: the host reconnects and answers true
+                global::DraviNix.SeverCallBack.GetInstance().LoginService.DataQuery.ReLogin();
+                MouseEventArgs press = new MouseEventArgs(MouseButtons.Left, 1, reconnect.reconnectingButton.Rectangle.X + 1, reconnect.reconnectingButton.Rectangle.Y + 1, 0);
+                foreach (string step in new[] { "DoMouseDown", "DoMouseUp" })
+                {
+                    typeof(KControlBase).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(reconnect.reconnectingButton, new object[] { press });
+                }
+                for (DateTime end = DateTime.Now.AddSeconds(20); !reconnect.IsDisposed && DateTime.Now < end; System.Threading.Thread.Sleep(50))
+                {
+                    Application.DoEvents();
+                }
+                Assert.True(reconnect.IsDisposed);
             }
             return true;
         }

@@ -55,8 +55,20 @@ namespace CyriTo.Login
             cancelButton.Location = new Point(240, 165);
             cancelButton.Size = new Size(75, 30);
             cancelButton.DialogResult = DialogResult.Cancel;
+            // 网络设置：主站(网络服务商)选择，选择写入temp\ServerTest.txt，登录时按它设代理和线路
+            LinkLabel netSettingLink = new LinkLabel();
+            netSettingLink.Text = "网络设置";
+            netSettingLink.AutoSize = true;
+            netSettingLink.Location = new Point(40, 172);
+            netSettingLink.LinkClicked += delegate
+            {
+                using (NSPForm form = new NSPForm())
+                {
+                    form.ShowDialog(this);
+                }
+            };
 
-            this.Controls.AddRange(new Control[] { userNameLabel, userNameBox, passwordLabel, passwordBox, messageLabel, loginButton, cancelButton });
+            this.Controls.AddRange(new Control[] { userNameLabel, userNameBox, passwordLabel, passwordBox, messageLabel, loginButton, cancelButton, netSettingLink });
             this.AcceptButton = loginButton;
             this.CancelButton = cancelButton;
         }
