@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using CyriTo;
@@ -15,6 +16,8 @@ namespace EmStart
     {
         private readonly ControlBaseForm form;
         private readonly TextBox box = new WizardBox { Width = 160, Visible = false, Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
+        /// <summary>输入框弹出前有焦点的控件</summary>
+        private Control returnFocus;
 
         private KeyboardWizard(ControlBaseForm form)
         {
@@ -26,6 +29,7 @@ namespace EmStart
             form.KeyPress += new KeyPressEventHandler(Form_KeyPress);
             box.TextChanged += delegate { SecuAsstAPI.Show(box, form, this); };
             box.KeyDown += new KeyEventHandler(Box_KeyDown);
+            box.LostFocus += new EventHandler(Box_LostFocus);
         }
 
         public static void Attach(ControlBaseForm form)
@@ -35,10 +39,13 @@ namespace EmStart
 
         private void Form_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (box.Focused || !form.IsShowSecuAsst || !char.IsLetterOrDigit(e.KeyChar) || Editing(form))
+            Control focused = FocusedControl(form);
+            if (box.Focused || !form.IsShowSecuAsst || !char.IsLetterOrDigit(e.KeyChar)
+                || focused is TextBoxBase || focused is ComboBox || focused is UpDownBase || focused is DateTimePicker)
             {
                 return;
             }
+            returnFocus = focused;
             box.Visible = true;
             box.Focus();
             box.Text = e.KeyChar.ToString();
@@ -55,21 +62,35 @@ namespace EmStart
             }
         }
 
-        /// <summary>焦点在可输入的控件上(文本框、下拉框)</summary>
-        private static bool Editing(Control control)
+        /// <summary>点到别处时关闭(焦点到了精灵窗口不算)</summary>
+        private void Box_LostFocus(object sender, EventArgs e)
+        {
+            if (!SecuAsstAPI.Form.ContainsFocus)
+            {
+                Close();
+            }
+        }
+
+        /// <summary>有焦点的控件(焦点在可输入的控件上时不弹出：文本框、下拉框、数字框、日期框)；没有时null</summary>
+        private static Control FocusedControl(Control control)
         {
             foreach (Control child in control.Controls)
             {
                 if (child.ContainsFocus)
                 {
-                    return child.Focused ? child is TextBoxBase || child is ComboBox || child is UpDownBase : Editing(child);
+                    return child.Focused ? child : FocusedControl(child);
                 }
             }
-            return false;
+            return null;
         }
 
         private void Close()
         {
+            // 隐藏的输入框在mono下仍留着焦点(之后的按键进了看不见的输入框)：焦点还给弹出前的控件
+            if (box.Focused)
+            {
+                (returnFocus ?? form).Focus();
+            }
             box.Visible = false;
             box.Text = string.Empty;
         }
@@ -90,6 +111,11 @@ namespace EmStart
             if (module == null || !module.SecuAsstCallBack(security))
             {
                 AlnoRa.SecurityManager.ProcessSecurityChanged(security);
+            }
+            // 模块换了视图时焦点可能落在已移走的旧视图上(mono)，按键便不再到主窗口：交给当前页
+            if (FocusedControl(form) == null)
+            {
+                form.SelectedModule.Focus();
             }
         }
     }

@@ -10,7 +10,7 @@
 //   KeySprite/type                            "category$typecode|count,...}"
 //   KeySprite/<typecode>                      securities "code$name$spell$shortcode$user define}": the user
 //                                             define is the quote code (quote/securities.csv) the quote page
-//                                             loads by, else the third column of the table
+//                                             loads by (an integer for every kind of security), 0 if none
 //   KeySprite/Url                             "code$EM://quoteloader?view=quotestockview&type=trend&code=<quote code>}"
 //   NecessaryData/<file>                      the files of globaldata/NecessaryData as they are
 // A block's or type's members are the first two columns (code, name) of the rows of TABLE that
@@ -152,7 +152,7 @@ namespace EmSocketClient.StandIn
                     spells.TryGetValue(s[0], out spell);
                     string quoteCode;
                     quoteCodes.TryGetValue(s[0], out quoteCode);
-                    records.AppendFormat("{0}${1}${2}${3}${4}}}", s[0], s[1], spell ?? "", s[0].Split('.')[0], quoteCode ?? s[2]);
+                    records.AppendFormat("{0}${1}${2}${3}${4}}}", s[0], s[1], spell ?? "", s[0].Split('.')[0], quoteCode ?? "0");
                     urls.AppendFormat("{0}$EM://quoteloader?view=quotestockview&type=trend&code={1}}}", s[0], quoteCode ?? s[0]);
                 }
                 Add(zip, "KeySprite/" + code, records.ToString());

@@ -304,7 +304,15 @@ namespace Client.Tests.AlnoRa
                 loader.GotoPage("EM://quoteloader?view=newslistview&code=101&infotype=CompanyNews|LatestNotice|CompanyReport", true);
                 CtrlNewsListView news = loader.Controls.OfType<QuoteNewsListView>().Single().Controls.OfType<CtrlNewsListView>().Single();
                 object newsList = Field(news, "_NewsListMoreViewContainer");
-                Assert.True(WaitFor(() => (int)Field(newsList, "_NewsCount"), n => n > 0) > 0);
+                int bankNews = WaitFor(() => (int)Field(newsList, "_NewsCount"), n => n > 0);
+                Assert.True(bankNews > 0);
+                Assert.True(loader.ProcessGlobeCmdKey(Keys.Back));
+                // The menu's plain 资讯 entry: the rolling news of 沪深A股's shares, more than the bank's alone.
+                System.Xml.XmlDocument menu = new System.Xml.XmlDocument();
+                menu.Load(System.IO.Path.Combine(Bin, "stubdata", "menu.xml"));
+                loader.GotoPage(((System.Xml.XmlElement)menu.SelectSingleNode("//Item[@title='资讯' and @url]")).GetAttribute("url"), true);
+                newsList = Field(loader.Controls.OfType<QuoteNewsListView>().Single().Controls.OfType<CtrlNewsListView>().Single(), "_NewsListMoreViewContainer");
+                Assert.True(WaitFor(() => (int)Field(newsList, "_NewsCount"), n => n > bankNews) > bankNews);
                 Assert.True(loader.ProcessGlobeCmdKey(Keys.Back));
 
                 // Backspace goes back to the first monitor.

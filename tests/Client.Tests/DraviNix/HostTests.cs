@@ -112,7 +112,8 @@ namespace Client.Tests.DraviNix
             Assert.Equal(new[] { "600903.SH$演示航空$103$1" }, JSONHelper.DeserializeObject<MatchSecuAsstReceiveEventArgs>(host.Request("MATCHSECUASST", "YSHK`tabHS").RequestString).MatchedLstSecuAsstData);
             FindSecuAsstReceiveEventArgs found = JSONHelper.DeserializeObject<FindSecuAsstReceiveEventArgs>(host.Request("FINDONESECUASST", "k1`399900`tabZS").RequestString);
             Assert.Equal("k1", found.FilterCode);
-            Assert.Equal(new[] { "399900.SZ$示例成份指数$指数$5" }, found.MatchedLstSecuAsstData);
+            // 自定义 is the quote code for every kind of security (an index the quote server does not carry: 0)
+            Assert.Equal(new[] { "399900.SZ$示例成份指数$0$5" }, found.MatchedLstSecuAsstData);
         }
 
         [Fact]

@@ -259,6 +259,9 @@ namespace Client.Tests.EmStart
                 global::SolveZa.Controls.CtrlQuoteStock page = loader.Controls.OfType<global::AlnoRa.QuoteStockContainerView>().Single().Controls.OfType<global::SolveZa.Controls.CtrlQuoteStock>().Single();
                 Assert.Equal(102, page.Code);
                 Assert.False(box.Visible);
+                // the closed box keeps no focus: the next key opens it again
+                typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { new KeyPressEventArgs('6') });
+                Assert.True(box.Visible);
             }
             return true;
         }
