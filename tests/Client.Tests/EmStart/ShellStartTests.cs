@@ -259,8 +259,12 @@ namespace Client.Tests.EmStart
                 global::SolveZa.Controls.CtrlQuoteStock page = loader.Controls.OfType<global::AlnoRa.QuoteStockContainerView>().Single().Controls.OfType<global::SolveZa.Controls.CtrlQuoteStock>().Single();
                 Assert.Equal(102, page.Code);
                 Assert.False(box.Visible);
-                // the closed box keeps no focus: the next key opens it again
-                typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { new KeyPressEventArgs('6') });
+                // Esc closes the box, which keeps no focus: the next key opens it again
+                MethodInfo onKeyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
+                onKeyPress.Invoke(form, new object[] { new KeyPressEventArgs('6') });
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new KeyEventArgs(Keys.Escape) });
+                Assert.False(box.Visible);
+                onKeyPress.Invoke(form, new object[] { new KeyPressEventArgs('6') });
                 Assert.True(box.Visible);
             }
             return true;
