@@ -29,7 +29,9 @@ namespace RenmeDor
             {
                 return;
             }
+            this.buttonBondCode.EditValueChanged -= buttonBondCode_EditValueChanged;
             this.buttonBondCode.Text = security.EmCode;
+            this.buttonBondCode.EditValueChanged += buttonBondCode_EditValueChanged;
             for (int i = 0; i < this.ucGridTableView1.GridView.RowCount; i++)
             {
                 DataRow row = this.ucGridTableView1.GridView.GetDataRow(i);
@@ -52,6 +54,14 @@ namespace RenmeDor
         }
 
         private void buttonBondCode_ButtonClick(object sender, ButtonPressedEventArgs e)
+        {
+            SecuAsstAPI.Show(this.buttonBondCode, this, this, PriroVel.Data.SecuAsstBlockType.Bond);
+        }
+
+        /// <summary>
+        /// 输入代码/简称时打开键盘精灵
+        /// </summary>
+        private void buttonBondCode_EditValueChanged(object sender, EventArgs e)
         {
             SecuAsstAPI.Show(this.buttonBondCode, this, this, PriroVel.Data.SecuAsstBlockType.Bond);
         }

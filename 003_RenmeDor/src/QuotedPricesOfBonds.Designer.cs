@@ -285,6 +285,7 @@ namespace RenmeDor
             this.buttonBondCode.Size = new System.Drawing.Size(118, 21);
             this.buttonBondCode.TabIndex = 13;
             this.buttonBondCode.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.buttonBondCode_ButtonClick);
+            this.buttonBondCode.EditValueChanged += new System.EventHandler(this.buttonBondCode_EditValueChanged);
             this.buttonBondCode.KeyDown += new System.Windows.Forms.KeyEventHandler(this.buttonBondCode_KeyDown);
             // 
             // lblShowNoCode

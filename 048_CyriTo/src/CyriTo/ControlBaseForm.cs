@@ -389,11 +389,11 @@ namespace CyriTo
             }));
         }
 
-        /// <summary>全局快捷键先交给当前模块</summary>
+        /// <summary>全局快捷键先交给当前模块(输入框里的按键留给输入框)</summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             ControlBase module = SelectedModule as ControlBase;
-            if (module != null && module.ProcessGlobeCmdKey(keyData))
+            if (module != null && !(Control.FromHandle(msg.HWnd) is TextBoxBase) && module.ProcessGlobeCmdKey(keyData))
             {
                 return true;
             }

@@ -92,11 +92,12 @@ namespace DevExpress.XtraEditors
         protected override void OnEditValueUnchanged(bool cancelled) { if (!typing || cancelled) ShowValue(); }
 
         /// <summary>Shows EditValue in the box: edit text while focused, display text (or the null prompt) otherwise.</summary>
-        protected void ShowValue()
+        protected void ShowValue() { ShowValue(ContainsFocus); }
+
+        void ShowValue(bool focused)
         {
             if (maskBox == null) return;
             var p = Properties;
-            bool focused = ContainsFocus;
             string text;
             bool prompt = false;
             if (focused) text = GetEditText();
@@ -173,7 +174,7 @@ namespace DevExpress.XtraEditors
         protected override void OnEnter(EventArgs e)
         {
             base.OnEnter(e);
-            ShowValue();
+            ShowValue(true); // under mono a click into the box raises Enter before the box has the focus
             maskBox.ForeColor = Properties.Appearance.Options.UseForeColor && !Properties.Appearance.ForeColor.IsEmpty ? Properties.Appearance.ForeColor : ForeColor;
         }
 
