@@ -1,4 +1,5 @@
 // Stand-in for DevExpress (not available here), written from the callers in the first commit.
+using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
@@ -18,6 +19,13 @@ namespace DevExpress.XtraEditors
                 if (appearance.Options.UseFont) Font = appearance.Font;
             };
         }
+        bool scaled;
+        /// <summary>
+        /// Mono scales an autoscaling user control's own size before its children, so a child that a Resize handler
+        /// sized to the control (PopupControl's editor) is scaled once more past it: Resize is raised again after scaling.
+        /// </summary>
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified) { base.ScaleControl(factor, specified); scaled = true; }
+        protected override void OnLayout(LayoutEventArgs e) { base.OnLayout(e); if (scaled) { scaled = false; OnResize(System.EventArgs.Empty); } }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
         public AppearanceObject Appearance { get { return appearance; } }
     }
