@@ -109,6 +109,10 @@ namespace Client.Tests.RenmeDor
                 Assert.Equal(11, CyriToApp.Field<DataTable>(view, "m_TermStructureDataSource").Rows.Count);
                 Assert.StartsWith("0.25,0.50,1.00,2.00", CyriToApp.Field<string>(view, "_keyYearValues"));
 
+                // keys typed into the code box stay in the box (the page takes every other key as its own)
+                ButtonEdit code = CyriToApp.Field<ButtonEdit>(view, "buttonBondCode");
+                System.Windows.Forms.Message key = System.Windows.Forms.Message.Create(code.MaskBox.Handle, 0x100, (IntPtr)(int)System.Windows.Forms.Keys.D9, IntPtr.Zero);
+                Assert.False(code.MaskBox.PreProcessMessage(ref key));
                 // a code not in the list is reported, a listed one is ticked and its quotes asked for
                 view.SecurityCallBack(new Security { EmCode = "999999.IB" });
                 Assert.True(CyriToApp.Field<LabelControl>(view, "lblShowNoCode").Visible);
