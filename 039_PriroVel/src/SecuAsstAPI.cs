@@ -22,6 +22,13 @@ namespace PriroVel
         /// <param name="blockType">检索范围</param>
         public static void Show(Control editor, Control parent, ISecurityCallBack callBack, SecuAsstBlockType blockType = SecuAsstBlockType.ALL)
         {
+            Form owner = (parent ?? editor).FindForm();
+            if (form != null && !form.IsDisposed && owner != null && form.Owner != owner)
+            {
+                // 精灵窗口换了所属窗体再显示时，mono把它放在隐藏的父窗口下而看不见(添加债券对话框里、关掉对话框后的主窗口里)：
+                // 换一个窗体就新建一个
+                form.Dispose();
+            }
             if (form == null || form.IsDisposed)
             {
                 form = new SecurityAssistantControlNew();

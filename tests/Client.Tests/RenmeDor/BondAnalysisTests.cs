@@ -3,7 +3,9 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using CyriTo;
+using DevExpress.XtraEditors;
 using LanraVel;
 using RenmeDor;
 using Client.Tests.CyriTo;
@@ -90,6 +92,31 @@ namespace Client.Tests.RenmeDor
                 }
                 DataTable shown = CyriToApp.Field<UCGridTableView>(view, "ucGridBonds").GridControl.DataSource as DataTable;
                 Assert.Equal("080225.IB", shown.Rows[0]["col2"]);
+                // 添加债券 with 120014 typed and 保存并计算: both bonds are summed at OR007's 2.10% for its 7 days
+                Timer timer = new Timer { Interval = 50 };
+                timer.Tick += delegate
+                {
+                    OutrightRepoMultiBondAdd add = Application.OpenForms.OfType<OutrightRepoMultiBondAdd>().FirstOrDefault();
+                    ButtonEdit code = add == null ? null : CyriToApp.Field<ButtonEdit>(add, "buttonBondCode");
+                    if (code != null && code.Text.Length == 0)
+                    {
+                        code.Text = "120014";
+                        add.SecurityCallBack(new Security { EmCode = "120014.IB", Chinese = "12附息国债14" });
+                    }
+                    else if (code != null && CommonHelper.JudgeStringValidity(CyriToApp.Field<UCGridVertical>(add, "ucGridTradeInfo").GridGetRowCell(3, 1)))
+                    {
+                        timer.Stop();
+                        CyriToApp.Call(add, "buttonCalculation_Click", null, EventArgs.Empty);
+                    }
+                };
+                timer.Start();
+                CyriToApp.Call(view, "buttonAdd_Click", null, EventArgs.Empty);
+                DataTable result = CyriToApp.Field<UCGridTableView>(view, "ucGridResult").GridControl.DataSource as DataTable;
+                Assert.Equal(2, shown.Rows.Count);
+                double amount = shown.Rows.Cast<DataRow>().Sum(r => Num(r["col4"]) * 100 * Num(r["col8"]));
+                Assert.Equal(amount, Num(result.Rows[0]["col2"]), 1);
+                Assert.Equal(2.10, Num(result.Rows[1]["col8"]), 1);
+                Assert.Equal(Num(result.Rows[1]["col3"]) - amount, Num(result.Rows[1]["col7"]), 1);
                 CyriToApp.Pump(20);
             }
         }
@@ -121,6 +148,9 @@ namespace Client.Tests.RenmeDor
                 UCGridTableView grid = CyriToApp.Field<UCGridTableView>(view, "ucGridTableView_Lastest");
                 ModuleHost.WaitFor(() => grid.GridControl != null && grid.GridControl.DataSource is DataTable);
                 Assert.Contains("FR007", ((DataTable)grid.GridControl.DataSource).Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+                // the 参考利率 filter's editor (and its drop button) is as wide as the filter, after the page's scaling
+                PopupControl rates = CyriToApp.Field<PopupControl>(view, "pcLiLv_Lastest");
+                Assert.Equal(rates.Width, CyriToApp.Field<Control>(rates, "popupContainerEdit1").Width);
                 // the shown quotes are the ones the 30-second refresh (ImmediatelyServer) queries again
                 Assert.Same(view, ImmediatelyServer.CurrentQuery);
                 CyriToApp.Pump(20);
