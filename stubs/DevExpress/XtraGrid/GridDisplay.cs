@@ -346,12 +346,36 @@ namespace DevExpress.XtraGrid
             if (view == null || e.Cancel) return;
             GridColumn c = ColumnOf(e.ColumnIndex);
             if (c == null || !view.IsColumnEditable(c) || !view.RaiseShowingEditor()) { e.Cancel = true; return; }
-            RepositoryItem item = view.GetCellEditor(e.RowIndex, c, true);
+            RepositoryItem item = restartItem;
+            restartItem = null;
+            if (item == null)
+            {
+                object source = owner.DataSource;
+                item = view.GetCellEditor(e.RowIndex, c, true);
+                if (owner.DataSource != source && item != null)
+                {
+                    // the editor event rebound the grid (a new data source moves the focus to the first row and rebuilds
+                    // the columns): the editor it chose opens on the same cell once the grid has followed
+                    e.Cancel = true;
+                    restartItem = item;
+                    int row = e.RowIndex;
+                    BeginInvoke(new MethodInvoker(delegate
+                    {
+                        EnsureSynced();
+                        view.FocusedRowHandle = row;
+                        view.FocusedColumn = c;
+                        MoveCurrentCell(row, c);
+                        if (!BeginEdit(true)) restartItem = null;
+                    }));
+                    return;
+                }
+            }
             if (Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn || item == null || item is RepositoryItemCheckEdit || item.GetType() == typeof(RepositoryItemTextEdit)) return;
             e.Cancel = true;
             ShowInplaceEditor(item, e.RowIndex, c, e.ColumnIndex);
         }
 
+        RepositoryItem restartItem;
         BaseEdit inplace;
         int inplaceRow;
         GridColumn inplaceColumn;

@@ -360,6 +360,9 @@ namespace EmSocketClient.StandIn
             if (code.StartsWith("R", StringComparison.OrdinalIgnoreCase) || code.StartsWith("OR", StringComparison.OrdinalIgnoreCase))
                 if (int.TryParse(digits, out days))
                     return days;
+            // 上交所国债回购 204xxx: the last three digits are the days (204007 = 7 days)
+            if (digits.Length == 6 && digits.StartsWith("204"))
+                return int.Parse(digits.Substring(3));
             throw new StandInException(EmErrorType.ENT_CONDITION_ERROR, "回购代码无期限: " + code);
         }
 

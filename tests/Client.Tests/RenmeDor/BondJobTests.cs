@@ -81,7 +81,7 @@ namespace Client.Tests.RenmeDor
                 UCGridTableView repo = CyriToApp.Field<UCGridTableView>(CyriToApp.Field<LastestQuoControl>(ModuleHost.Open(main, "EM://PledgedRepoMain"), "lastestQuoControl"), "ucGridTableView1");
                 ModuleHost.WaitFor(() => Shown(repo) != null);
                 // type=9 is pledged repo: the outright OR007 (type 10) is not among them
-                Assert.Equal(new[] { "R001", "R007" }, Column(Shown(repo), 0).OrderBy(c => c));
+                Assert.Equal(new[] { "204001.SH", "204007.SH", "R001", "R007", "R014", "R021" }, Column(Shown(repo), 0).OrderBy(c => c, StringComparer.Ordinal));
                 UCGridTableView ibo = CyriToApp.Field<UCGridTableView>(CyriToApp.Field<LastestQuoControl>(ModuleHost.Open(main, "EM://LendingQuotations"), "lastestQuoControl"), "ucGridTableView1");
                 ModuleHost.WaitFor(() => Shown(ibo) != null);
                 Assert.Equal("1.7", Shown(ibo).Rows.Cast<DataRow>().Single(r => r[0].ToString() == "IBO001")[1].ToString());
@@ -188,6 +188,17 @@ namespace Client.Tests.RenmeDor
                 ModuleHost.WaitFor(() => (trade = CyriToApp.Field<DataTable>(view, "m_TradeInfoDataSource")) != null && trade.Rows[0][12].ToString() != "--");
                 Assert.Equal("100.0000", trade.Rows[0][1]);
                 Assert.Equal("10000000.0000", trade.Rows[0][12]);
+                // a click on the focused 回购券面额 cell edits it (its editor event rebinds the grid first): 2000万 finances twice as much
+                DataGridView cells = CyriToApp.Field<Control>(CyriToApp.Field<UCGridKeyValue>(view, "ucGridTradeInfo"), "m_GridControl").Controls.OfType<DataGridView>().First();
+                cells.Focus();
+                cells.CurrentCell = cells[1, 0];
+                CyriToApp.Pump();
+                cells.BeginEdit(true);
+                CyriToApp.Pump();
+                Assert.True(cells.IsCurrentCellInEditMode);
+                cells.EditingControl.Text = "2000";
+                cells.EndEdit();
+                ModuleHost.WaitFor(() => trade.Rows[0][12].ToString() == "20000000.0000");
                 CyriToApp.Pump(20);
             }
         }
