@@ -101,7 +101,7 @@ namespace ZentaTix.Utility
                     string str = drBase[0].ToString();
 
                     //找到当前交易数据所对应的聚类数据
-                    DataRow drIndex = dtCalIndex.Select(dtCalIndexPKField + "=" + str)[0];
+                    DataRow drIndex = dtCalIndex.Select(dtCalIndexPKField + "='" + str + "'")[0];
                     double tmpVal;
 
                     // 拷贝基本数据行中的每一列

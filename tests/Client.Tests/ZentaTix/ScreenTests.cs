@@ -139,13 +139,15 @@ namespace Client.Tests.ZentaTix
             Analysis("时点时段分析", "风险收益比");
             Pick("上证指数");
             Pick("深证成指");
+            Pick("深证系列指数"); // 系统指数's group: 399901.SZ, a code with a suffix
             RightPartControlBase panel = screen.CurrRightControl;
             panel.TxtEnd.DateTime = End;
 
             Fetch();
-            Until(() => panel.TimePointChart.CurrChart.SeriesInfos != null && panel.TimePointChart.CurrChart.SeriesInfos.Count == 2);
+            Until(() => panel.TimePointChart.CurrChart.SeriesInfos != null && panel.TimePointChart.CurrChart.SeriesInfos.Count == 3);
 
             Assert.Equal(1.0, (double)panel.ParentData.Select("INDEXCODE='000001'").Single()[CustomQueryHelper.Constant.ColBeta], 9);
+            Assert.Equal("示例成份指数", panel.ParentData.Select("INDEXCODE='399901.SZ'").Single()["INDEXNAME"]);
         }
 
         [Fact]
