@@ -15,7 +15,7 @@ namespace EmStart
     internal class KeyboardWizard : ISecurityCallBack
     {
         private readonly ControlBaseForm form;
-        private readonly TextBox box = new WizardBox { Width = 160, Visible = false, Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
+        private readonly TextBox box = new TextBox { Width = 160, Visible = false, Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
         /// <summary>输入框弹出前有焦点的控件</summary>
         private Control returnFocus;
 
@@ -93,15 +93,6 @@ namespace EmStart
             }
             box.Visible = false;
             box.Text = string.Empty;
-        }
-
-        /// <summary>输入框的按键不作为模块的全局快捷键(退格不后退)</summary>
-        private class WizardBox : TextBox
-        {
-            protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
-            {
-                return false;
-            }
         }
 
         public void SecurityCallBack(Security security)

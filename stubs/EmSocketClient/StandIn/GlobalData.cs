@@ -172,7 +172,7 @@ namespace EmSocketClient.StandIn
                 .ToDictionary(r => Field(r, "emCode"), r => Field(r, "code"));
         }
 
-        /// <summary>Code, name and third column of the rows of table matching filter.</summary>
+        /// <summary>Code and name of the rows of table matching filter.</summary>
         private static List<string[]> Members(string table, string filter)
         {
             DataTable rows = StubData.LoadTable(table);
@@ -186,7 +186,7 @@ namespace EmSocketClient.StandIn
             }
             return rows.Rows.Cast<DataRow>()
                 .Where(r => conditions.All(c => c.Value.Contains(Convert.ToString(r[c.Key]))))
-                .Select(r => new[] { Convert.ToString(r[0]), Convert.ToString(r[1]), rows.Columns.Count > 2 ? Convert.ToString(r[2]) : "" })
+                .Select(r => new[] { Convert.ToString(r[0]), Convert.ToString(r[1]) })
                 .ToList();
         }
 
