@@ -106,6 +106,11 @@ namespace Client.Tests.QualaFen
             var panel = new CustomIndexPanel();
             main.Controls.Add(panel);
             App.Pump();
+            // Shorter than its page (the window's first size), the panel scrolls to its buttons.
+            panel.Size = new System.Drawing.Size(780, 560);
+            var save = App.Field<Button>(panel, "btnSave");
+            panel.ScrollControlIntoView(save);
+            Assert.InRange(save.Bottom, 0, panel.ClientSize.Height);
             string file = Path.Combine(root, "members.txt");
             File.WriteAllLines(file, new[] { "600901.SH,40", "000902.SZ,60" });
             Assert.Equal("请输入指数名称和指数代码", App.Call(panel, "SaveIndex"));
@@ -187,6 +192,9 @@ namespace Client.Tests.QualaFen
             DataTable history = service.GetCustomIndexHistory("000900.SH", new DateTime(2024, 1, 9));
             Assert.Equal(3, history.Rows.Count);
             Assert.Equal(3, DataRetriveHelper.GetIndexTreeData().Select("CODE <> ''").Length);
+            // every index the tree offers has members for 取勾选指数成份
+            foreach (Index index in BLL.GetIndexTreeSource().Select(n => (Index)n.Entity).Where(i => i.INDEXCODE.Length > 0))
+                Assert.True(DataRetriveHelper.GetSysLastestVarieryBaseData(index.INDEXCODE).Select("SECURITYCODE <> ''").Length > 0, index.INDEXCODE);
             Assert.Equal(new[] { 20240108, 20240109, 20240110 }, service.GetCustomIndexTradeData("000900.SH").Select(k => k.Date).ToArray());
         }
     }

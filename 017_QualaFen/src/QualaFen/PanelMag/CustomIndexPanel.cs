@@ -88,6 +88,7 @@ namespace QualaFen.PanelMag
                 listIndices, indexTree, btnFromIndex, txtName, txtCode, dtBase, numBasePoints, cmbCategory, txtDesc,
                 lblCategoryDesc, panelRule, gridVarieties, btnImport, btnNew, btnSave, btnDelete });
             this.Name = "CustomIndexPanel";
+            this.AutoScroll = true;
             this.Size = new Size(860, 650);
             this.ResumeLayout(false);
         }
