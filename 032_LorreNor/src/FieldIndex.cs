@@ -444,7 +444,7 @@ namespace LorreNor
         EM_STOCK_NAME_INDEX,
         EMGrade,
         EMRATING,
-        EmRating,
+        EmRating = EMRATING,
         EndDate,
         EpsQMTB,
         EpsQMTBY,

@@ -81,8 +81,8 @@ namespace Client.Tests.DraviNix
             Assert.StartsWith("0.U$我的自选股$-100.U$", trees[2]);
 
             // 成分来源1取自存储，0(资金板块)取自StockBlockData下的文件
-            Assert.Equal("9}016003$306001}016003}000902.SZ$范例电子$106$1}688901.SH$拟态芯片$110$3}~306001}600901.SH$示例银行$101$1}600902.SH$样本钢铁$102$1}000901.SZ$模拟地产$105$1}",
-                host.Request("FILTERBLOCK", "9}016003$306001").RequestString);
+            Assert.Equal("9}016006$306001}016006}000902.SZ$范例电子$106$1}688901.SH$拟态芯片$110$3}~306001}600901.SH$示例银行$101$1}600902.SH$样本钢铁$102$1}000901.SZ$模拟地产$105$1}",
+                host.Request("FILTERBLOCK", "9}016006$306001").RequestString);
 
             host.ClearPushed();
             Assert.Equal("5}True", host.Request("ADDUSERONESECURITY", "5?0.U?600903.SH?600903.SH$演示航空").RequestString);
@@ -166,7 +166,7 @@ namespace Client.Tests.DraviNix
             Assert.Equal("600901.SH$示例银行}600903.SH$演示航空}", File.ReadAllText(UserFile("CustomBlock", "0.U")));
 
             Assert.Equal("5?600901.SH}600901.SH$示例银行$101$1}", host.Request("FINDFIRSTBLOCKELEMENTS", "5?016002,016001?600901.SH").RequestString);
-            Assert.Equal("6?016}016001$银行}016002$钢铁}016003$电子}016004$医药生物}~", host.Request("FINDBLOCKIDANDNAMEBYBLOCKID", "6?016$6").RequestString);
+            Assert.Equal("6?016}016001$银行}016002$钢铁}016003$交通运输}016004$医药生物}016005$房地产}016006$电子}016007$食品饮料}016008$计算机}016009$电气设备}~", host.Request("FINDBLOCKIDANDNAMEBYBLOCKID", "6?016$6").RequestString);
 
             Assert.Equal("7}True", host.Request("SORTBLOCKELEMENTS", "7?0.U?600903.SH$600901.SH").RequestString);
             Assert.Equal("600903.SH$演示航空}600901.SH$示例银行}", File.ReadAllText(UserFile("CustomBlock", "0.U")));
@@ -233,11 +233,11 @@ namespace Client.Tests.DraviNix
         public void Rules6_ANewPackageOnTheServerIsPushedDownloadedAndLoaded()
         {
             host.ClearPushed();
-            File.AppendAllText(Path.Combine(host.Root, "stubdata", "globaldata", "blocks.csv"), "016005,房地产,016,AStock,1,IND_SECUINFO,INDUSTRY=房地产\n");
+            File.AppendAllText(Path.Combine(host.Root, "stubdata", "globaldata", "blocks.csv"), "016010,地产开发,016,AStock,1,IND_SECUINFO,INDUSTRY=房地产\n");
 
             // 全局数据服务的心跳(10秒)发现新版本并推送，数据进程下载、替换文件后重新加载板块
             Assert.NotNull(host.WaitPushed("RELOADBLOCKSUCCESS", 60000));
-            Assert.Equal("3}016005}016005}000901.SZ$模拟地产$105$1}", host.Request("FILTERBLOCK", "3}016005").RequestString);
+            Assert.Equal("3}016010}016010}000901.SZ$模拟地产$105$1}", host.Request("FILTERBLOCK", "3}016010").RequestString);
             Assert.Equal(new WebClient().DownloadString(PublicPath.Instance.UriVer), File.ReadAllText(host.Sdata("packVersion722.txt")).Trim());
         }
 

@@ -100,7 +100,7 @@ namespace Client.Tests.SolveZa
             Assembly solveZa = typeof(QuoteControlBase).Assembly;
             QuoteControlBase blocks = (QuoteControlBase)Activator.CreateInstance(solveZa.GetType("SolveZa.FullView.BlockViewContainer"), true);
             int[] industry = DetailData.EmCodeToUnicode.Where(kv => kv.Key.StartsWith("016") && kv.Key.EndsWith(".BK")).Select(kv => kv.Value).ToArray();
-            Assert.Equal(4, industry.Length);
+            Assert.Equal(9, industry.Length);
             blocks.GetType().GetMethod("SetContainerCodes").Invoke(blocks, new object[] { false });
             Show(blocks, () => industry.All(c => ReportGridTests.Value(c, FieldIndex.Now) > 0));
 
@@ -141,6 +141,10 @@ namespace Client.Tests.SolveZa
                         colours.Add(bmp.GetPixel(x, y).ToArgb());
                 Assert.True(colours.Count > 3);
             }
+            // 评级: the grid's rating column reads what the rows hold.
+            object grid = Field<object>(research, "_ResearchContainer");
+            GridColumn rating = Field<List<GridColumn>>(Field<object>(grid, "_Grid"), "_Columns").Single(c => c.Caption == "评级");
+            Assert.All(Field<List<Dictionary<FieldIndex, object>>>(grid, "_DataSource"), r => Assert.IsType<EmratingValue>(r[rating.BindIndex]));
         }
     }
 }

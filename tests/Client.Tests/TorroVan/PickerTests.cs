@@ -51,7 +51,7 @@ namespace Client.Tests.TorroVan
                 object members = null;
                 tree.OnGetBlockElements += (code, data) => members = data;
                 tree.BindSysTreeList(BlockTreeListCategory.ALL);
-                tree.TreeListItemSelected(tree.treeList, tree.SearchSpecifyTreeListNode("016003"));
+                tree.TreeListItemSelected(tree.treeList, tree.SearchSpecifyTreeListNode("016006"));
                 Assert.True(Dialogs.PumpUntil(() => members != null));
                 Assert.Equal(new[] { "000902.SZ|范例电子", "688901.SH|拟态芯片" },
                     ((DataTable)members).Rows.Cast<DataRow>().Select(r => r["SECURITYCODE"] + "|" + r["SECURITYSHORTNAME"]));
