@@ -207,7 +207,7 @@ namespace RaltaZa
         }
 
         /// <summary>
-        /// 列出节点的文章(只看未读时去掉已读的)，按时间倒序
+        /// 列出节点的文章(只看未读时去掉已读的)，按时间倒序；我的收藏列全部收藏(它的各标签收着同一篇文章)
         /// </summary>
         private void ShowArticles(NodeBase node)
         {
@@ -216,7 +216,7 @@ namespace RaltaZa
             txtDetail.Text = "";
             if (node != null)
             {
-                List<EssayBase> articles = node.GetArticles();
+                List<EssayBase> articles = node is FavoriteGroup ? ((FavoriteGroup)node).AllFavoriteTag.GetArticles() : node.GetArticles();
                 articles.Sort(delegate(EssayBase a, EssayBase b) { return b.PubDate.CompareTo(a.PubDate); });
                 foreach (EssayBase article in articles)
                 {

@@ -11,7 +11,8 @@ namespace RenreLin.ST
 {
     /// <summary>
     /// 专题统计公式 =EM_ST("topic code","filter 1",...,"filter n"[,"block codes$"]): builds the topic's layout in the
-    /// shared SpecialManager, puts the formula's values into its filters (in the order CombinationString wrote them)
+    /// shared SpecialManager, puts the formula's values into its filters (in the order CombinationString wrote them,
+    /// empty text boxes included)
     /// and runs the query (GetSpecialData), banded when the layout asks for it.
     /// </summary>
     public class SpecialFunction
@@ -46,6 +47,7 @@ namespace RenreLin.ST
             {
                 filters[i].Value = ToFilterValue(filters[i].Value, Convert.ToString(topicParameters[i + 1]));
             }
+            filters.RemoveAll(f => "".Equals(f.Value)); // an empty text box (written as "") filters nothing
             if (topicParameters.Length > filters.Count + 1)
             {
                 obj.Keys = Convert.ToString(topicParameters[filters.Count + 1]).Split(new[] { '$' }, StringSplitOptions.RemoveEmptyEntries);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using CyriTo;
 using DorsaTec;
 using LanraVel;
@@ -26,7 +27,7 @@ namespace DraviNix
             return ds == null || ds.Tables.Count == 0 ? new DataTable() : ds.Tables[0];
         }
 
-        /// <summary>全部无风险利率：利率名 -&gt; 按日期排的 "日期,利率"</summary>
+        /// <summary>全部无风险利率：利率名 -&gt; 按日期排的 "日期,利率"(每次给调用者一份自己的副本)</summary>
         public Dictionary<string, List<string>> QueryAllRfinRate()
         {
             if (rfinRates == null)
@@ -45,7 +46,7 @@ namespace DraviNix
                 }
                 rfinRates = result;
             }
-            return rfinRates;
+            return rfinRates.ToDictionary(p => p.Key, p => new List<string>(p.Value));
         }
 
         /// <summary>某利率的最新值；没有时0</summary>

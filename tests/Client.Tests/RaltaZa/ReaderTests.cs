@@ -72,6 +72,10 @@ namespace Client.Tests.RaltaZa
                     // the fetched articles are kept in the feed's file under the user's folder
                     EssayGroupBase feed = (EssayGroupBase)Find(tree.Nodes, "示例财经快讯").Tag;
                     Assert.Contains("央行公开市场", File.ReadAllText(Path.Combine(Authentication.UserInfoDir, "RSSUserInfo", feed.LeafBaseKey + ".rss")));
+                    // 加入收藏: 我的收藏 lists the article once (全部收藏 and 无标签 both hold it)
+                    App.Field<ToolStripButton>(reader, "btnFavorite").PerformClick();
+                    tree.SelectedNode = Find(tree.Nodes, "我的收藏");
+                    Assert.Single(list.Items);
                 }
             }
         }

@@ -70,5 +70,30 @@ namespace Client.Tests.RenreLin
             Assert.Equal(Excel.XlAxisGroup.xlSecondary, (Excel.XlAxisGroup)chart.SeriesCollection(3).AxisGroup);
             Assert.Throws<System.Runtime.InteropServices.COMException>(() => chart.SeriesCollection(4));
         }
+
+        /// <summary>实时行情 (RealtimeQuoteStockWizard): 插入数据 always adds 更新时间, asked of the RTD server as the quote field Time (8103).</summary>
+        [Fact]
+        public void Job6_realtime_table_asks_the_update_time_as_the_time_field()
+        {
+            Client.Tests.GalraNix.OfficeAddinApp.Use();
+            BlockHost.Ready(host);
+            BlockHost.OnWindowThread();
+            using var excel = new Form();
+            var app = new ApplicationClass();
+            app.Hwnd = excel.Handle.ToInt32();
+            ExcelGlobals.Init(app);
+            ExcelGlobal.Init(app);
+            ExcelGlobals.Workbooks.Add(Type.Missing);
+            using var form = new Form();
+            var wizard = new RealtimeQuoteStockWizard();
+            form.Controls.Add(wizard);
+            form.Show();
+            var pool = Dialogs.Field<global::GaldaLix.ComponentUI.UserControls.SecuritiesPool>(wizard, "spSecuPool");
+            pool.SecurityCallBack(new global::LanraVel.Security { SecurityCode = "600901", EmCode = "600901.SH", Chinese = "示例银行", StrTypeCode = "1" });
+            Dialogs.Answer(() => Dialogs.Call(wizard, "spSecuPool_InsertEvent", pool, EventArgs.Empty), progress => true);
+            Excel.Range time = ExcelGlobals.CurrentWorksheet.get_Range("C3", Type.Missing);
+            Assert.Equal("更新时间", ExcelGlobals.CurrentWorksheet.get_Range("C2", Type.Missing).Value2);
+            Assert.Contains("\"Time\"", (string)time.Formula);
+        }
     }
 }

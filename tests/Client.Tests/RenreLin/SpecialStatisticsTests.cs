@@ -42,7 +42,7 @@ namespace Client.Tests.RenreLin
             Assert.Null(SpecialTwoArray.ReturnTwoArray("999999999999999"));
         }
 
-        /// <summary>股票专题统计 (Code 102) lists its category's topics, 宏观专题统计 (120:119) those of both categories; the stock topic's formula gives the listings.</summary>
+        /// <summary>股票专题统计 (Code 102) lists its category's topics, 宏观专题统计 (120:119) those of both categories; the stock topic's formula gives the listings, the macro one's with 指标ID that indicator's rows.</summary>
         [Fact]
         public void Stock_and_macro_panes_list_their_topics_and_the_stock_topic_gives_its_table()
         {
@@ -72,6 +72,15 @@ namespace Client.Tests.RenreLin
             Assert.Equal(11, table.GetLength(0)); // captions + the ten stand-in A shares
             Assert.Equal(new object[] { "股票代码", "股票简称" }, new[] { table[0, 0], table[0, 1] });
             Assert.Equal("'600901.SH", Enumerable.Range(1, 10).Select(i => table[i, 0]).Single(c => Equals(c, "'600901.SH")));
+
+            // 行业经济指标数据 with 指标ID typed: the formula's rows are that indicator's only
+            tree = App.Field<TreeView>(macro, "treeView1");
+            tree.SelectedNode = tree.Nodes[1].Nodes[0].Nodes[0];
+            All(macro.specialManager1).OfType<global::TalreRo.Controls.SCText>().Single().txtInfo.Text = "EMI00110001";
+            formula = macro.specialManager1.CombinationString();
+            table = SpecialTwoArray.ReturnTwoArray(formula.Substring(8, formula.Length - 10).Split(new[] { "\",\"" }, StringSplitOptions.None));
+            Assert.True(table.GetLength(0) > 2);
+            Assert.All(Enumerable.Range(1, table.GetLength(0) - 1), i => Assert.Contains("EMI00110001", (string)table[i, 0]));
         }
 
         /// <summary>插入 without a topic asks for one; selecting a topic shows its parameter bar (the Excel variant of the layout's SCCompanyLnszie) with the layout's filters.</summary>

@@ -58,6 +58,10 @@ namespace Client.Tests.SolvaNo
             main.OpenPage("DDM估值", "EM://Valuation?modType=ddm", false);
             main.OpenPage("WACC估值", "EM://Valuation?modType=wacc", false);
             Assert.IsType<WACCControl>(Assert.IsType<ValuationMain>(main.SelectedModule).Controls.Cast<Control>().Single());
+            // a screen reading the rates does not empty them for the next one (一年期国债收益率 2.05 in the stand-in)
+            var names = new System.Collections.Generic.List<string>();
+            global::SolvaNo.Common.Utility.GetNoRiskRate(ref names);
+            Assert.Equal(2.05, global::SolvaNo.Common.Utility.GetNoRiskRate(ref names)[names.IndexOf("一年期国债收益率")]);
         }
 
         [Fact]

@@ -42,7 +42,7 @@ namespace RenreLin.UI.UserControls
             }
 
             //更新时间默认添加
-            KeyValuePair<string, string> dateTimeIndex = new KeyValuePair<string, string>("DateTime", "更新时间(DateTime)");
+            KeyValuePair<string, string> dateTimeIndex = new KeyValuePair<string, string>("Time", "更新时间(Time)");
             // The update-time entry is added before the tree is read, so on a first insert it
             // leads the list.
             if (!selectedIndex.Contains(dateTimeIndex))

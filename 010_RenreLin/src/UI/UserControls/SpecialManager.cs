@@ -1035,6 +1035,8 @@ namespace RenreLin.UI.UserControls
             {
                 SCCompanyLnszieE ll = panel1.Controls[0].Controls[0] as SCCompanyLnszieE;
                 List<FilterMode> filterModes = ll.GetParameters();
+                // 空的文本框也占一个位置(值"")，=EM_ST 的参数和 SpecialFunction 读回的筛选按位置对得上
+                filterModes.AddRange(ll.ScItemControl.FindAll(c => c is TalreRo.Controls.SCText && c.GetFilterValues() == null).ConvertAll(c => { FilterMode f = (FilterMode)c.FilterModeItem.Clone(); f.Value = ""; return f; }));
                 // Sorting by BindParam fixes the order in which filter values appear as formula
                 // arguments.
                 filterModes.Sort((FilterMode a, FilterMode b) => { return a.BindParam.CompareTo(b.BindParam); });
