@@ -810,11 +810,11 @@ namespace RenmeDor
             string tradeCodes = pcTradeType_History.ValueString;
             if (tradeCodes != "全部")
             {
-                ucGridTableView_History.GridGetColumns()[0].FilterInfo = new ColumnFilterInfo(ColumnFilterType.Value, null, "[Column0] in (" + tradeCodes + ")");
+                ucGridTableView_History.GridGetColumns()[3].FilterInfo = new ColumnFilterInfo(ColumnFilterType.Value, null, "[Column3] in (" + tradeCodes + ")");
             }
             else
             {
-                ucGridTableView_History.GridGetColumns()[0].FilterInfo = new ColumnFilterInfo(ColumnFilterType.None, string.Empty);
+                ucGridTableView_History.GridGetColumns()[3].FilterInfo = new ColumnFilterInfo(ColumnFilterType.None, string.Empty);
             }
         }
 

@@ -51,10 +51,13 @@ namespace DevExpress.XtraEditors
             {
                 var b = buttonControls[i];
                 var eb = list[i];
-                if (b.Tag != eb || b.Visible != (eb.Visible && Properties.ShowButtons) || b.Enabled != eb.Enabled || b.AccessibleName != ButtonText(eb) || b.Image != eb.Image) return true;
+                if (b.Tag != eb || b.Visible != Shows(eb) || b.Enabled != eb.Enabled || b.AccessibleName != ButtonText(eb) || b.Image != eb.Image) return true;
             }
             return false;
         }
+
+        /// <summary>Whether a button shows by its settings (a Button's Visible is false while a parent is hidden, e.g. a tab page not shown yet).</summary>
+        bool Shows(EditorButton eb) { return eb.Visible && Properties.ShowButtons; }
 
         /// <summary>Without a typed text (TextEditStyle not Standard) the shown text stays while focused.</summary>
         protected override string GetEditText() { return Properties.TextEditStyle != TextEditStyles.Standard ? DisplayText : base.GetEditText(); }
@@ -145,7 +148,7 @@ namespace DevExpress.XtraEditors
             for (int i = buttonControls.Count - 1; i >= 0; i--)
             {
                 var b = buttonControls[i]; var eb = (EditorButton)b.Tag;
-                if (!b.Visible || eb.IsLeft) continue;
+                if (!Shows(eb) || eb.IsLeft) continue;
                 int w = Properties.TextEditStyle == TextEditStyles.HideTextEditor && buttonControls.Count == 1 ? r.Width : ButtonWidth(eb, r.Height);
                 right -= w;
                 b.Bounds = new Rectangle(right, r.Y, w, r.Height);
@@ -153,7 +156,7 @@ namespace DevExpress.XtraEditors
             foreach (var b in buttonControls)
             {
                 var eb = (EditorButton)b.Tag;
-                if (!b.Visible || !eb.IsLeft) continue;
+                if (!Shows(eb) || !eb.IsLeft) continue;
                 int w = ButtonWidth(eb, r.Height);
                 b.Bounds = new Rectangle(left, r.Y, w, r.Height);
                 left += w;

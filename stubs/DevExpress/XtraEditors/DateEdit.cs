@@ -45,8 +45,11 @@ namespace DevExpress.XtraEditors
         {
             var v = base.ParseBoxText(text);
             if (v is DateTime) return Properties.Clamp((DateTime)v);
-            return text.Length == 0 ? null : EditValue;
+            return text.Length == 0 && Properties.AllowNullInput == DevExpress.Utils.DefaultBoolean.True ? null : EditValue;
         }
+
+        /// <summary>Typed text is taken when validated (Enter, leaving the box); in a grid cell the cell's editor takes it on closing.</summary>
+        protected override bool CommitsOnValidate { get { return !InplaceMode; } }
 
         protected override void OnEditValueChanged()
         {

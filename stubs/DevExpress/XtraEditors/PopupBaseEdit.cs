@@ -21,6 +21,8 @@ namespace DevExpress.XtraEditors
         public PopupBaseEdit()
         {
             MaskBox.MouseDown += OnMaskBoxMouseDown;
+            // Alt+Down is the editor's key (mono's dialog-key handling would move the focus as for Down)
+            MaskBox.PreviewKeyDown += (s, e) => { if (e.KeyCode == Keys.Down && e.Alt) e.IsInputKey = true; };
         }
 
         public event CancelEventHandler QueryPopUp;

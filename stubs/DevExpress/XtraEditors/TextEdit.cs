@@ -18,7 +18,7 @@ namespace DevExpress.XtraEditors
     {
         readonly TextBox maskBox;
         int updatingText;
-        bool typing, showingPrompt;
+        bool typing, showingPrompt, uncommitted;
 
         public TextEdit()
         {
@@ -69,6 +69,9 @@ namespace DevExpress.XtraEditors
         /// <summary>False while the text box may not be typed in (read-only, or a subclass hides the text).</summary>
         protected virtual bool TextEditable { get { return !Properties.ReadOnly; } }
 
+        /// <summary>True when typed text becomes EditValue only when it is validated (Enter, leaving the box), as in a date editor.</summary>
+        protected virtual bool CommitsOnValidate { get { return false; } }
+
         protected override void OnPropertiesChanged()
         {
             base.OnPropertiesChanged();
@@ -108,6 +111,7 @@ namespace DevExpress.XtraEditors
                 else text = DisplayText;
             }
             showingPrompt = prompt; // before the box's TextChanged: the prompt is no text
+            uncommitted = false;
             SetBoxText(text);
             maskBox.ForeColor = prompt ? SystemColors.GrayText : (p.Appearance.Options.UseForeColor && !p.Appearance.ForeColor.IsEmpty ? p.Appearance.ForeColor : ForeColor);
         }
@@ -126,9 +130,13 @@ namespace DevExpress.XtraEditors
         {
             if (updatingText > 0) return;
             showingPrompt = false;
-            typing = true;
-            try { SetEditValue(ParseBoxText(maskBox.Text), true); }
-            finally { typing = false; }
+            uncommitted = CommitsOnValidate;
+            if (!uncommitted)
+            {
+                typing = true;
+                try { SetEditValue(ParseBoxText(maskBox.Text), true); }
+                finally { typing = false; }
+            }
             base.OnTextChanged(EventArgs.Empty);
         }
 
@@ -155,8 +163,9 @@ namespace DevExpress.XtraEditors
         void OnMaskBoxKeyDown(object sender, KeyEventArgs e)
         {
             if (e.Handled) return;
+            if (e.KeyCode == Keys.Enter && uncommitted) AcceptText();
             if (e.KeyCode == Keys.Enter && Properties.ValidateOnEnterKey) { AcceptText(); e.Handled = true; }
-            else if (e.KeyCode == Keys.Escape && IsModified) { ShowValue(); }
+            else if (e.KeyCode == Keys.Escape && (IsModified || uncommitted)) { ShowValue(); }
         }
 
         /// <summary>Checks the typed text against the mask; invalid text is replaced by the last valid value.</summary>
@@ -168,6 +177,7 @@ namespace DevExpress.XtraEditors
                 ShowValue();
                 return;
             }
+            if (uncommitted) SetEditValue(ParseBoxText(maskBox.Text), true);
             DoValidate();
         }
 
