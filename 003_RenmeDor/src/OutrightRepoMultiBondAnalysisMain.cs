@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -20,6 +21,8 @@ namespace RenmeDor
         private readonly UCGridTableView ucGridResult;
         private readonly ComboBox comboRepoCode;
         private DataTable m_RepoCodes;
+        /// <summary>每只债券录入时所选回购代码的天数（按债券代码）。</summary>
+        private readonly Dictionary<string, int> m_RepoDays = new Dictionary<string, int>();
 
         public OutrightRepoMultiBondAnalysisMain()
         {
@@ -65,15 +68,21 @@ namespace RenmeDor
                 if (m_RepoCodes != null && comboRepoCode.SelectedItem != null)
                 {
                     form.RepoCode = comboRepoCode.SelectedItem.ToString();
-                    form.RepoDays = int.Parse(m_RepoCodes.Select("code='" + form.RepoCode + "'")[0]["days"].ToString());
+                    form.RepoDays = SelectedRepoDays();
                 }
                 form.ShowDialog(this);
                 if (form.ResultFlag && form.OutrightRepoBondDataSource != null)
                 {
                     RefreshOutrightRepoMultiBond(form.OutrightRepoBondDataSource);
-                    CalculateResult(form.RepoDays);
+                    CalculateResult();
                 }
             }
+        }
+
+        /// <summary>所选回购代码的天数（录入窗口打开期间回购代码不变）。</summary>
+        private int SelectedRepoDays()
+        {
+            return m_RepoCodes == null || comboRepoCode.SelectedItem == null ? 0 : int.Parse(m_RepoCodes.Select("code='" + comboRepoCode.SelectedItem + "'")[0]["days"].ToString());
         }
 
         /// <summary>
@@ -93,18 +102,19 @@ namespace RenmeDor
                     shown.Rows.Remove(old);
                 }
                 shown.ImportRow(row);
+                m_RepoDays[row["col2"].ToString()] = SelectedRepoDays();
             }
             ucGridBonds.GridRefreshDataSource(shown);
         }
 
         /// <summary>
         /// 按表中全部债券计算：金额 = 券面总额(万元) × 全价 × 100；正回购方付回购利息，逆回购方另得期间利息收入和期间买卖损益
-        /// （卖出全价 − 买入全价，减两次手续费）；回购利率 = (到期还款 + 期间利息收入 − 首次成交) / 首次成交 × 365 / 回购天数。
+        /// （卖出全价 − 买入全价，减两次手续费）；回购利率 = Σ(到期还款 + 期间利息收入 − 首次成交) × 365 / 该券回购天数 / Σ首次成交。
         /// </summary>
-        private void CalculateResult(int repoDays)
+        private void CalculateResult()
         {
             DataTable shown = ucGridBonds.GridControl.DataSource as DataTable;
-            double first = 0, second = 0, income = 0, trading = 0;
+            double first = 0, second = 0, income = 0, trading = 0, yearly = 0;
             foreach (DataRow row in shown.Rows)
             {
                 // 没有券面总额、两次全价的债券（"--"）不计入
@@ -113,9 +123,15 @@ namespace RenmeDor
                     continue;
                 }
                 double face = double.Parse(row["col4"].ToString()) * 100d;
-                first += face * double.Parse(row["col8"].ToString());
-                second += face * double.Parse(row["col12"].ToString());
-                income += double.Parse(row["col5"].ToString());
+                double f = face * double.Parse(row["col8"].ToString()), s = face * double.Parse(row["col12"].ToString()), inc = double.Parse(row["col5"].ToString());
+                first += f;
+                second += s;
+                income += inc;
+                int days;
+                if (m_RepoDays.TryGetValue(row["col2"].ToString(), out days) && days > 0)
+                {
+                    yearly += (s + inc - f) * 365d / days;
+                }
                 if (row["col15"].ToString() == "是" && CommonHelper.JudgeStringValidity(row["col18"], row["col19"], row["col22"], row["col23"]))
                 {
                     trading += (double.Parse(row["col18"].ToString()) - double.Parse(row["col22"].ToString())) * face - double.Parse(row["col19"].ToString()) - double.Parse(row["col23"].ToString());
@@ -126,7 +142,7 @@ namespace RenmeDor
             {
                 result.Columns.Add("col" + i);
             }
-            string rate = (first > 0 && repoDays > 0 ? (second + income - first) / first * 365d / repoDays * 100d : 0d).ToString("f4");
+            string rate = (first > 0 ? yearly / first * 100d : 0d).ToString("f4");
             result.Rows.Add("正回购方", first.ToString("f2"), second.ToString("f2"), (first - second).ToString("f2"), "0.00", "0.00", (first - second).ToString("f2"), rate);
             result.Rows.Add("逆回购方", first.ToString("f2"), second.ToString("f2"), (second - first).ToString("f2"), income.ToString("f2"), trading.ToString("f2"), (second - first + income + trading).ToString("f2"), rate);
             ucGridResult.GridRefreshDataSource(result);

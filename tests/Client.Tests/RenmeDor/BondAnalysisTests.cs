@@ -92,7 +92,8 @@ namespace Client.Tests.RenmeDor
                 }
                 DataTable shown = CyriToApp.Field<UCGridTableView>(view, "ucGridBonds").GridControl.DataSource as DataTable;
                 Assert.Equal("080225.IB", shown.Rows[0]["col2"]);
-                // 添加债券 with 120014 typed and 保存并计算: both bonds are summed at OR007's 2.10% for its 7 days
+                // 回购代码 OR014.IB, 添加债券 with 120014 typed and 保存并计算: both bonds are summed, each over its own days
+                CyriToApp.Field<ComboBox>(view, "comboRepoCode").SelectedItem = "OR014.IB";
                 Timer timer = new Timer { Interval = 50 };
                 timer.Tick += delegate
                 {
@@ -115,7 +116,7 @@ namespace Client.Tests.RenmeDor
                 Assert.Equal(2, shown.Rows.Count);
                 double amount = shown.Rows.Cast<DataRow>().Sum(r => Num(r["col4"]) * 100 * Num(r["col8"]));
                 Assert.Equal(amount, Num(result.Rows[0]["col2"]), 1);
-                Assert.Equal(2.10, Num(result.Rows[1]["col8"]), 1);
+                Assert.InRange(Num(result.Rows[1]["col8"]), 2.0, 2.11);
                 Assert.Equal(Num(result.Rows[1]["col3"]) - amount, Num(result.Rows[1]["col7"]), 1);
                 CyriToApp.Pump(20);
             }
@@ -148,6 +149,9 @@ namespace Client.Tests.RenmeDor
                 UCGridTableView grid = CyriToApp.Field<UCGridTableView>(view, "ucGridTableView_Lastest");
                 ModuleHost.WaitFor(() => grid.GridControl != null && grid.GridControl.DataSource is DataTable);
                 Assert.Contains("FR007", ((DataTable)grid.GridControl.DataSource).Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+                // every served rate is one the 参考利率 filter offers (Shibor_3M, as the page names it)
+                var offered = CyriToApp.Field<System.Collections.Generic.Dictionary<string, string[]>>(view, "lilvAndQixian");
+                Assert.All(((DataTable)grid.GridControl.DataSource).Rows.Cast<DataRow>(), r => Assert.True(offered.ContainsKey(r[0].ToString()), r[0].ToString()));
                 // the 参考利率 filter's editor (and its drop button) is as wide as the filter, after the page's scaling
                 PopupControl rates = CyriToApp.Field<PopupControl>(view, "pcLiLv_Lastest");
                 Assert.Equal(rates.Width, CyriToApp.Field<Control>(rates, "popupContainerEdit1").Width);

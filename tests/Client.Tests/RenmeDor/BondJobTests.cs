@@ -97,7 +97,21 @@ namespace Client.Tests.RenmeDor
                 BondForward view = Assert.IsType<BondForward>(ModuleHost.Open(main, "EM://BondForward"));
                 UCGridTableView grid = CyriToApp.Field<UCGridTableView>(CyriToApp.Field<BondForwardLastest>(view, "bondForwardLastest"), "ucGridTableView_Lastest");
                 ModuleHost.WaitFor(() => Shown(grid) != null);
-                Assert.Equal(new[] { "BF007", "BF030" }, Column(Shown(grid), 0).OrderBy(c => c));
+                Assert.Equal(new[] { "BFD0007", "BFD1M" }, Column(Shown(grid), 0).OrderBy(c => c));
+                // 历史行情查询: the editors' drop buttons are beside the text (laid out while the page was hidden)
+                CyriToApp.Field<EMTabControl>(view, "xtraTabControl1").SelectedTabPageIndex = 1;
+                foreach (string name in new[] { "cmbQuoteType_Histroy", "dateEditStart", "dateEditEnd" })
+                {
+                    Control edit = CyriToApp.Field<Control>(view, name);
+                    Assert.True(edit.Controls.OfType<TextBox>().Single().Right <= edit.Controls.OfType<Button>().Single().Left, name);
+                }
+                // BFD0007 from 2026-12-01: its three days, 涨跌幅 from the previous day's close
+                UCGridTableView history = CyriToApp.Field<UCGridTableView>(view, "ucGridTableView_History");
+                CyriToApp.Field<PopupControl>(view, "pcTradeType_History").ValueString = "'BFD0007'";
+                CyriToApp.Field<DevExpress.XtraEditors.DateEdit>(view, "dateEditStart").DateTime = new DateTime(2026, 12, 1);
+                CyriToApp.Call(view, "QueryLiShiHangqing");
+                ModuleHost.WaitFor(() => Shown(history) != null && Shown(history).Rows.Count == 6);
+                Assert.Equal(new[] { "0.0397", "0.0795", "0.2992" }, Enumerable.Range(0, history.GridView.RowCount).Select(i => history.GridView.GetRowCellValue(i, "Column9").ToString()).OrderBy(v => v));
                 CyriToApp.Pump(20);
             }
         }

@@ -157,6 +157,14 @@ namespace Client.Tests.RenmeDor
                 Assert.Contains("报价日期", captions);
                 Assert.Contains("收益率差(BP)", captions);
                 Assert.DoesNotContain("剩余年限", captions);
+                // typed text in 截至日期 is taken on Enter: emptying the box or a partial date changes nothing before
+                DateEdit end = CyriToApp.Field<DateEdit>(history, "dateEditEnd");
+                end.MaskBox.Text = string.Empty;
+                end.MaskBox.Text = "2026-12-1";
+                Assert.Equal(new DateTime(2026, 12, 2), end.DateTime);
+                CyriToApp.Call(end.MaskBox, "OnKeyDown", new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Enter));
+                Assert.Equal(new DateTime(2026, 12, 1), end.DateTime);
+                Assert.Equal(new DateTime(2026, 12, 1), CyriToApp.Field<DateEdit>(history, "dateEditStart").DateTime);
                 CyriToApp.Pump(100);
             }
         }
