@@ -80,7 +80,8 @@ namespace DalsaVexDataCore
                 || name == "ZGB" || name == "Ltg" || name == "JLR";
             if (isAmount)
             {
-                text = FormatAmount(number);
+                // 总手：字段库里的成交量是股，按手（100 股）显示
+                text = FormatAmount(name == "Volume" ? number / 100 : number);
                 brush = name.Contains("Flow") ? SignBrush(number) : QuoteDrawService.BrushColorEqual;
                 return;
             }

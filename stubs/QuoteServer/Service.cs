@@ -204,7 +204,8 @@ namespace QuoteServer
             return bw.ToArray();
         }
 
-        /// <summary>ResStockDictDataPacket: Int32 count; per security Int64 code, byte+GBK emCode, byte+GBK name, Int16 type.</summary>
+        /// <summary>ResStockDictDataPacket: Int32 count; per security Int64 code, byte+GBK emCode, byte+GBK name, Int16 type,
+        /// Int64 total shares, Int64 float shares.</summary>
         private byte[] StockDict()
         {
             BodyWriter bw = new BodyWriter();
@@ -215,6 +216,8 @@ namespace QuoteServer
                 WriteBytes(bw, Gbk.GetBytes(s.EmCode));
                 WriteBytes(bw, Gbk.GetBytes(s.Name));
                 bw.Write((short)TypeOf(s));
+                bw.Write(s.TotalShares);
+                bw.Write(s.FloatShares);
             }
             return bw.ToArray();
         }
@@ -466,10 +469,13 @@ namespace QuoteServer
         /// <summary>
         /// ResHisKLineOrgDataPacket / ResMintKLineOrgDataPacket: Int64 code, Int16 cycle, Int32 n, per bar Int32 date,
         /// Int32 time HHmmss (0 for day and longer), float high/open/low/close, Int64 volume, double amount, then
-        /// Int64, Int64, float the client skips.
+        /// Int64, Int64, float the client skips. SH/SZ volumes of cycles above 60 minutes are in 10,000 shares
+        /// (rounded), as the client's DrawTools.GetRealVoumeByMarket reads them; the rest in shares.
         /// </summary>
         private byte[] KLineBody(Security s, KLineCycleOrg cycle, List<Bar> bars)
         {
+            MarketType type = TypeOf(s);
+            long unit = cycle > KLineCycleOrg.CycleMint60 && (SecurityAttribute.SHL1MarketType.ContainsKey(type) || SecurityAttribute.SZL1MarketType.ContainsKey(type)) ? 10000 : 1;
             BodyWriter bw = new BodyWriter();
             bw.Write((long)s.Code);
             bw.Write((short)cycle);
@@ -482,7 +488,7 @@ namespace QuoteServer
                 bw.Write((float)b.Open);
                 bw.Write((float)b.Low);
                 bw.Write((float)b.Close);
-                bw.Write(b.Volume);
+                bw.Write((long)Math.Round((double)b.Volume / unit));
                 bw.Write(b.Amount);
                 bw.Write(0L);
                 bw.Write(0L);
@@ -733,7 +739,7 @@ namespace QuoteServer
             bw.Write((float)q.ChangeRatio);
             bw.Write((float)(q.Amplitude * 100));
             bw.Write(0f);
-            bw.Write(0f);
+            bw.Write(Convert.ToSingle(FinanceValue(s, q, "PE")));
             bw.Write((float)q.VolumeRatio);
             bw.Write((int)q.Volume5DAvg);
             bw.Write((int)q.LastVolume);

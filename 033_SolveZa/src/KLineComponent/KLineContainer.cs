@@ -484,7 +484,7 @@ namespace SolveZa.KLineComponent
             form.CtrlHistoryTrend.PreClose = CurrentKeyIndex > 0 ? KData[CurrentKeyIndex - 1].Close : bar.Open;
             form.CtrlHistoryTrend.High = bar.High;
             form.CtrlHistoryTrend.Low = bar.Low;
-            form.CtrlHistoryTrend.Volume = bar.Volume;
+            form.CtrlHistoryTrend.Volume = SolveZa.Service.DrawTools.ConvertVolForKlineHand(bar.Volume, Market, _kLineCycle);
             // 激活后控件订阅应答并请求该日分时；关窗时停止
             form.CtrlHistoryTrend.TrendContainer.Active = true;
             form.CtrlHistoryTrend.Active = true;
