@@ -81,7 +81,7 @@ namespace Client.Tests.DraviNix
             Assert.StartsWith("0.U$我的自选股$-100.U$", trees[2]);
 
             // 成分来源1取自存储，0(资金板块)取自StockBlockData下的文件
-            Assert.Equal("9}016003$306001}016003}000902.SZ$范例电子$106$1}688901.SH$拟态芯片$110$3}~306001}600901.SH$示例银行$101$1}600902.SH$样本钢铁$102$1}000901.SZ$模拟地产$105$1}",
+            Assert.Equal("9}016003$306001}016003}000902.SZ$范例电子$106$3}688901.SH$拟态芯片$110$1}~306001}600901.SH$示例银行$101$1}600902.SH$样本钢铁$102$1}000901.SZ$模拟地产$105$3}",
                 host.Request("FILTERBLOCK", "9}016003$306001").RequestString);
 
             host.ClearPushed();
@@ -103,7 +103,9 @@ namespace Client.Tests.DraviNix
             Assert.Contains("600901.SH¶示例银行", lines);
 
             Security security = JSONHelper.DeserializeObject<SearchSecuInfoFromSecuCodeEventArgs>(host.Request("FILTERONESECUSYNC", "000902.SZ").RequestString).SecurityInfo;
-            Assert.Equal(new[] { "000902.SZ", "000902", "范例电子", "沪深股票", "1" }, new[] { security.EmCode, security.SecurityCode, security.Chinese, security.Type, security.StrTypeCode });
+            Assert.Equal(new[] { "000902.SZ", "000902", "范例电子", "沪深股票", "3" }, new[] { security.EmCode, security.SecurityCode, security.Chinese, security.Type, security.StrTypeCode });
+            // 类型码是行情的证券类型：创业板是深 A（SZALev1），科创板是沪 A（SHALev1）
+            Assert.Equal(((int)global::LorreNor.MarketType.SZALev1).ToString(), JSONHelper.DeserializeObject<SearchSecuInfoFromSecuCodeEventArgs>(host.Request("FILTERONESECUSYNC", "300901.SZ").RequestString).SecurityInfo.StrTypeCode);
 
             SearchSecuInfosFromSecuCodeEventArgs many = JSONHelper.DeserializeObject<SearchSecuInfosFromSecuCodeEventArgs>(host.Request("SEARCHMULITSECUINFOS", "600902.SH,nosuch,240901.IB").RequestString);
             Assert.Equal(new[] { "样本钢铁", "24示例国债01" }, many.LstSecurityInfos.ConvertAll(s => s.Chinese).ToArray());
@@ -237,7 +239,7 @@ namespace Client.Tests.DraviNix
 
             // 全局数据服务的心跳(10秒)发现新版本并推送，数据进程下载、替换文件后重新加载板块
             Assert.NotNull(host.WaitPushed("RELOADBLOCKSUCCESS", 60000));
-            Assert.Equal("3}016005}016005}000901.SZ$模拟地产$105$1}", host.Request("FILTERBLOCK", "3}016005").RequestString);
+            Assert.Equal("3}016005}016005}000901.SZ$模拟地产$105$3}", host.Request("FILTERBLOCK", "3}016005").RequestString);
             Assert.Equal(new WebClient().DownloadString(PublicPath.Instance.UriVer), File.ReadAllText(host.Sdata("packVersion722.txt")).Trim());
         }
 

@@ -180,7 +180,8 @@ namespace Client.Tests.QuoteServer
             Assert.Equal((float)days.Last().Close, week.Close);
             Assert.Equal((float)days.Max(d => d.High), week.High);
             Assert.Equal((float)days.Min(d => d.Low), week.Low);
-            Assert.Equal(days.Sum(d => d.Volume), week.Volume);
+            // SH/SZ volumes above 60 minutes go in 10,000 shares, as the client reads them
+            Assert.Equal((long)Math.Round(days.Sum(d => d.Volume) / 10000.0), week.Volume);
         }
 
         [Fact]

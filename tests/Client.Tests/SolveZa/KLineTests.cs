@@ -100,6 +100,8 @@ namespace Client.Tests.SolveZa
                 global::SolveZa.Controls.FormHistoryTrend history = k.ShowHistoryTrend();
                 int date = global::SolveZa.Service.KlineAndTrendCommonTool.CombineKlineDataDate(k.KData[k.CurrentKeyIndex]);
                 Assert.Equal(date, history.CtrlHistoryTrend.HistoryTradeDate);
+                // that day's volume in hands (600901 trades about a million hands a day)
+                Assert.InRange(history.CtrlHistoryTrend.Volume, 100000, 10000000);
                 System.Func<float> first = () =>
                 {
                     global::LorreNor.OneDayTrendDataRec t = global::DalsaVexDataCore.DataCenterCore.CreateInstance().GetTrendData(Bank, date);

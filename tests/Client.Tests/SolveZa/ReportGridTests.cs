@@ -35,6 +35,20 @@ namespace Client.Tests.SolveZa
                 Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
         }
 
+        [Fact]
+        public void TheSelectedRowsDetailPackets_KeepItsPEAndMarketValues()
+        {
+            // the lower trend's detail and order-detail answers for 600903 and 000903 recompute 市值 from the share counts
+            foreach (int code in new[] { 103, 107 })
+            {
+                Assert.NotNull(f.Ask<ResStockDetailLev2DataPacket>(new ReqStockDetailLev2DataPacket { Code = code }));
+                Assert.NotNull(f.Ask<ResNOrderStockDetailLev2DataPacket>(new ReqNOrderStockDetailLevel2DataPacket { Code = code }));
+                Assert.True(DllImportHelper.GetFieldDataSingle(code, FieldIndex.PE) > 0);
+                Assert.True(DllImportHelper.GetFieldDataDouble(code, FieldIndex.ZSZ) > DllImportHelper.GetFieldDataDouble(code, FieldIndex.LTSZ));
+                Assert.True(DllImportHelper.GetFieldDataDouble(code, FieldIndex.LTSZ) > 0);
+            }
+        }
+
         /// <summary>
         /// A screen built with the shell's block service registered (it listens for custom block changes); the registration
         /// is put back as it was, so later tests see the program state they expect.
