@@ -331,7 +331,9 @@ namespace DevExpress.XtraTreeList
 
         object StateKey(TreeListNode n)
         {
-            var pd = n.Record != null ? FindProperty(keyFieldName) : null;
+            // a row its table has just dropped has no values left: it keeps no state
+            var row = n.Record as System.Data.DataRowView;
+            var pd = n.Record != null && (row == null || (row.Row.RowState & (System.Data.DataRowState.Detached | System.Data.DataRowState.Deleted)) == 0) ? FindProperty(keyFieldName) : null;
             if (pd != null) { var k = KeyText(pd.GetValue(n.Record)); if (k != null) return k; }
             return n.Record ?? (object)n;
         }
