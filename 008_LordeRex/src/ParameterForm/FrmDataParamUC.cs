@@ -17,7 +17,7 @@ namespace LordeRex.ParameterForm
     public class FrmDataParamUC : UserControl
     {
         /// <summary>
-        /// 报告期
+        /// 报告期（285 也是报告期：取数与列标题按 100/285 解析报告期）
         /// </summary>
         public const string ReportDateType = "118";
 
@@ -39,7 +39,7 @@ namespace LordeRex.ParameterForm
         /// <summary>
         /// 日期类参数：区间日期、截止日期、交易日期
         /// </summary>
-        public static readonly List<string> DateTypes = new List<string> { "100", "101", "102", "119", "121", "260", "264", "265", "266", "267", "272", "273", "283", "284", "285", "310" };
+        public static readonly List<string> DateTypes = new List<string> { "100", "101", "102", "119", "121", "260", "264", "265", "266", "267", "272", "273", "283", "284", "310" };
 
         private Panel pnlScroll;
         private TableLayoutPanel tlpParams;
@@ -167,7 +167,7 @@ namespace LordeRex.ParameterForm
             {
                 p.DefaultValue = string.Empty;
             }
-            if (type == ReportDateType)
+            if (type == ReportDateType || type == "285")
             {
                 ReportDateParaFrm frm = new ReportDateParaFrm();
                 frm.InitializeData(p);

@@ -63,7 +63,13 @@ namespace DevExpress.XtraEditors
             }
             Properties.RaiseSelectedValueChanged(this, EventArgs.Empty);
             var v = SelectedValueChanged; if (v != null) v(this, EventArgs.Empty);
+            if (ShowsTextOnButton) foreach (var b in ButtonControls) { b.AccessibleName = ButtonText((EditorButton)b.Tag); b.Invalidate(); }
         }
+
+        /// <summary>Without its text box (HideTextEditor) the stretched drop-down button shows the chosen item.</summary>
+        bool ShowsTextOnButton { get { return Properties.TextEditStyle == TextEditStyles.HideTextEditor && Properties.Buttons.Count == 1; } }
+
+        protected override string ButtonText(EditorButton button) { return ShowsTextOnButton ? DisplayText : base.ButtonText(button); }
 
         protected override Control CreatePopupControl()
         {

@@ -13,6 +13,7 @@
 //   $-fun / $name=T1,T2 / $secucode=c1,c2 / k=v,...   one table per name, rows of those security codes (a code
 //     without market suffix, 600901, stands for the security's code with it, 600901.SH); the columns k=v names are
 //     left out of the reply (code first, then the values).
+//     k=LordeRex.TimeParameter.GetLatestPhase (最新一期, MRQ): each security's row of the latest k up to today.
 //     $secucode=ALLS|ALLF|ALLB means all securities; lines carrying TableName= belong one to each name, in
 //     order: the table of that name is filtered by the line's k=v and answered under that TableName.
 //     100000000006711 (PE/PB bands of ClsPEPBBands): computed per line by ValuationBands.
@@ -159,7 +160,11 @@ namespace EmSocketClient.StandIn
                     continue;
                 }
                 DataTable table = StubData.LoadTable(names[i]);
-                List<Expression> filters = Filters(table, args);
+                // 最新一期 (MRQ) names no date: each security's latest row up to today
+                string mrq = args.Where(a => a.Value == LatestPhase && table.Columns.Contains(a.Key)).Select(a => a.Key).FirstOrDefault();
+                if (mrq != null)
+                    table = LatestRows(table, mrq);
+                List<Expression> filters = Filters(table, mrq == null ? args : args.Where(a => a.Key != mrq).ToDictionary(a => a.Key, a => a.Value, StringComparer.OrdinalIgnoreCase));
                 if (codes != null && table.Columns.Contains("SECUCODE"))
                     filters.Add(Expression.In("SECUCODE", WithMarket(table, codes)));
                 // the reply holds the code and the values: a column the request fixes by k=v is a parameter, not answered
@@ -171,6 +176,18 @@ namespace EmSocketClient.StandIn
                 result.Add(rows);
             }
             return result;
+        }
+
+        private const string LatestPhase = "LordeRex.TimeParameter.GetLatestPhase";
+
+        /// <summary>Per security (the first column) its row of the latest date in dateColumn up to today.</summary>
+        private static DataTable LatestRows(DataTable table, string dateColumn)
+        {
+            DataTable latest = table.Clone();
+            Func<DataRow, DateTime> date = r => r[dateColumn] is DateTime ? (DateTime)r[dateColumn] : StubData.ParseDate(Convert.ToString(r[dateColumn], CultureInfo.InvariantCulture));
+            foreach (IGrouping<object, DataRow> rows in table.Rows.Cast<DataRow>().Where(r => r[dateColumn] != DBNull.Value && date(r) <= DateTime.Today).GroupBy(r => r[0]))
+                latest.ImportRow(rows.OrderBy(date).Last());
+            return latest;
         }
 
         /// <summary>The codes, and for a code without market suffix (600901) the table's codes of that security (600901.SH).</summary>

@@ -102,6 +102,56 @@ namespace Client.Tests.PelveNor
         }
 
         [Fact]
+        public void A_report_period_set_in_the_parameter_dialog_names_the_column_and_its_values()
+        {
+            if (ServiceHelper.GetService<IBlockService>() == null)
+                ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService { Timeout = 1000 });
+            main.OpenPage("数据浏览器", "EM://AnalysisBrowser?modType=StockBrowser", true);
+            AnalysisMainForm browser = Assert.IsType<AnalysisMainForm>(main.SelectedModule);
+            Until(() => HasIndicator(App.Field<AnalysisTree>(browser, "AnalysisMainTree"), "EM_STK_EPS"));
+            DataTable members = new DataTable();
+            members.Columns.Add("SECURITYCODE");
+            members.Columns.Add("SECURITYSHORTNAME");
+            members.Rows.Add("000902.SZ", "范例电子");
+            AnalysisMainControl sheet = browser.SelectedPageControl;
+            sheet.BlockTreeDoubleClick(members, new BlockSectorEntity { PublishCode = "001006", PublishName = "深证A股" });
+            sheet.TreeListDoubleClick(Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_EPS"), false);
+            var view = App.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sheet, "gvStockPool");
+            // 修改参数: the custom period 2022 年报, then 最新一期 (MRQ: the latest report of each stock)
+            foreach (string choice in new[] { "2022", "radioButton2" })
+            {
+                view.FocusedColumn = view.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Single(c => c.Caption.Contains("每股收益"));
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (o, e) =>
+                {
+                    global::LordeRex.ParameterForm.ParamsSettingFrm dialog = Application.OpenForms.OfType<global::LordeRex.ParameterForm.ParamsSettingFrm>().FirstOrDefault(f => f.Visible);
+                    if (dialog == null) return;
+                    timer.Stop();
+                    var period = All(dialog).OfType<global::LordeRex.ParameterForm.ReportDateParaFrm>().Single();
+                    if (choice == "2022")
+                    {
+                        var year = App.Field<DevExpress.XtraEditors.ComboBoxEdit>(period, "comboBoxYear1");
+                        year.SelectedIndex = year.Properties.Items.IndexOf(2022);
+                    }
+                    else
+                    {
+                        App.Field<RadioButton>(period, choice).Checked = true;
+                        App.Call(period, "radioButton_Click", App.Field<RadioButton>(period, choice), EventArgs.Empty);
+                    }
+                    App.Call(dialog, "btnConfirm_Click", dialog, EventArgs.Empty);
+                };
+                timer.Start();
+                App.Call(sheet, "ModifyAllParameters");
+                timer.Dispose();
+                var eps = view.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Single(c => c.Caption.Contains("每股收益"));
+                Assert.EndsWith(choice == "2022" ? "[报告期] 2022-12-31" : "[报告期] 最新一期", eps.Caption.TrimEnd());
+                App.Call(sheet, "BtnFetchDataItemClick", null, null);
+                Until(() => sheet.GridBindingSource.Columns.Contains(eps.FieldName) && sheet.GridBindingSource.Rows[0][eps.FieldName] != DBNull.Value, choice);
+                Assert.Equal(choice == "2022" ? 0.88 : 0.96, Convert.ToDouble(sheet.GridBindingSource.Rows[0][eps.FieldName]), 2);
+            }
+        }
+
+        [Fact]
         public void Simple_browser_adds_a_double_clicked_indicator_as_a_column()
         {
             main.OpenPage("数据浏览器", "EM://AnalysisMain?modType=StockBrowser", true);
@@ -224,6 +274,27 @@ namespace Client.Tests.PelveNor
                 Assert.Equal(6, table.Columns.Count);
                 // 全部A股 and 沪深300 on 2024-01-04 and the block's deviation from each: (0.59 - v) / v × 100
                 Assert.Equal(new[] { 0.59, 0.50, 18.0, -1.87, -131.55 }, table.Rows[0].ItemArray.Skip(1).Select(v => Math.Round(Convert.ToDouble(v), 2)));
+            }
+        }
+
+        [Fact]
+        public void Block_analysis_deletes_the_selected_block_then_clears_the_rest()
+        {
+            using (BlockAnalysisForm form = new BlockAnalysisForm())
+            {
+                form.Show();
+                App.Pump();
+                ResultListControl list = App.Field<ResultListControl>(form, "resultListControl1");
+                list.DataSource.Rows.Add("银行", "016001", "", "1", Guid.NewGuid().ToString(), "");
+                list.DataSource.Rows.Add("钢铁", "016002", "", "1", Guid.NewGuid().ToString(), "");
+                var tree = list.Controls.OfType<DevExpress.XtraTreeList.TreeList>().Single();
+                App.Pump();
+                tree.Selection.Clear();
+                tree.Selection.Add(tree.Nodes[1]);
+                list.DeleteBlock(null, null);
+                Assert.Equal(new object[] { "银行" }, tree.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetValue(0)));
+                list.ClearBlock(null, null);
+                Assert.Empty(tree.Nodes);
             }
         }
 
