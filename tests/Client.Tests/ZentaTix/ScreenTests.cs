@@ -148,6 +148,11 @@ namespace Client.Tests.ZentaTix
 
             Assert.Equal(1.0, (double)panel.ParentData.Select("INDEXCODE='000001'").Single()[CustomQueryHelper.Constant.ColBeta], 9);
             Assert.Equal("示例成份指数", panel.ParentData.Select("INDEXCODE='399901.SZ'").Single()["INDEXNAME"]);
+            // another end date brings as many rows: the chart is drawn again from them
+            DataTable drawn = panel.TimePointChart.CurrChart.DataTable;
+            panel.TxtEnd.DateTime = new DateTime(2024, 4, 30);
+            Fetch();
+            Until(() => panel.TimePointChart.CurrChart.DataTable != drawn);
         }
 
         [Fact]

@@ -187,6 +187,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             rowsDirty = true;
             rows = new List<int>();
+            if (list != null) lastRowCount = -1; // rows rebuilt from a new source raise RowCountChanged even at the same count
             focusedRowHandle = GridControl.InvalidRowHandle;
             RaiseDataSourceChanged();
             LayoutChangedCore();
