@@ -74,7 +74,7 @@ namespace DevExpress.XtraEditors
             OnPopupShowing(popupControl);
             if (dropDown == null)
             {
-                dropDown = new ToolStripDropDown { AutoSize = false, Padding = Padding.Empty, Margin = Padding.Empty, DropShadowEnabled = false };
+                dropDown = new PopupDropDown(this) { AutoSize = false, Padding = Padding.Empty, Margin = Padding.Empty, DropShadowEnabled = false };
                 dropDown.Closed += OnDropDownClosed;
             }
             popupControl.Size = GetPopupSize(popupControl);
@@ -166,6 +166,13 @@ namespace DevExpress.XtraEditors
             else if (IsPopupOpen) { OnPopupKeyDown(e); }
         }
 
+        // Alt+Down from the editor, its text box or its button (the focus with HideTextEditor): parents get command keys
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData != (Keys.Down | Keys.Alt)) return base.ProcessCmdKey(ref msg, keyData);
+            OnKeyDown(new KeyEventArgs(keyData)); return true;
+        }
+
         /// <summary>Keys typed while the popup is open (Up/Down move in a list...).</summary>
         protected virtual void OnPopupKeyDown(KeyEventArgs e) { }
 
@@ -181,5 +188,18 @@ namespace DevExpress.XtraEditors
 
         /// <summary>False when the popup control belongs to the form (PopupContainerEdit).</summary>
         protected virtual bool OwnsPopupControl { get { return true; } }
+
+        /// <summary>Under mono the open drop-down takes the keys meant for the editor: unless the focus is in the popup, the editor gets them first.</summary>
+        class PopupDropDown : ToolStripDropDown
+        {
+            readonly PopupBaseEdit edit;
+            public PopupDropDown(PopupBaseEdit edit) { this.edit = edit; }
+            protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+            {
+                var e = new KeyEventArgs(keyData);
+                if (!ContainsFocus) edit.OnKeyDown(e);
+                return e.Handled || base.ProcessCmdKey(ref msg, keyData);
+            }
+        }
     }
 }

@@ -171,6 +171,31 @@ namespace Client.Tests.LordeRex
         }
 
         [Fact]
+        public void ReportYearListTakesTheKeyboard()
+        {
+            LordeRexApp.Use();
+            using (var frm = new DataParamFrm())
+            {
+                frm.InitParamFrmSetting(Params("报告期", "118", "2019-06-30"), null);
+                var result = ShowModal(frm, f =>
+                {
+                    var year = Field<DevExpress.XtraEditors.ComboBoxEdit>(All(f).OfType<ReportDateParaFrm>().Single(), "comboBoxYear1");
+                    year.ShowPopup();
+                    // under mono the open drop-down holds the keyboard: the main loop hands it the keys (Down, Down, Enter)
+                    var popup = (Control)typeof(DevExpress.XtraEditors.PopupBaseEdit).GetField("dropDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(year);
+                    foreach (Keys k in new[] { Keys.Down, Keys.Down, Keys.Enter })
+                    {
+                        var m = Message.Create(popup.Handle, 0x100, (IntPtr)k, IntPtr.Zero);
+                        popup.PreProcessMessage(ref m);
+                    }
+                    All(f).OfType<Button>().First(b => b.Text == "确定").PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal("2017-06-30", frm.CurrentList[0].DefaultValue);
+            }
+        }
+
+        [Fact]
         public void CancelReturnsNothing()
         {
             LordeRexApp.Use();
