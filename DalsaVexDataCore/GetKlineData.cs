@@ -65,7 +65,8 @@ namespace DalsaVexDataCore
             List<float> data = new List<float>(count);
             foreach (double value in values)
             {
-                data.Add(Convert.ToSingle(value));
+                // 无值点（引擎的 NaN，如周期不足的 MA）给成无穷大：K 线标题跳过无穷大的点，只有 MA 标题把 NaN 显示为 ----
+                data.Add(double.IsNaN(value) && indicator.IndicatorName != "MA" ? float.PositiveInfinity : Convert.ToSingle(value));
             }
             dataStru.QuoteDataList = data;
             indicator.QuoteData.Add(dataStru);

@@ -54,6 +54,12 @@ namespace Client.Tests.SolveZa
                 int last = k.KData.Count - 1;
                 float mean = k.KData.Skip(last - 4).Take(5).Average(b => b.Close);
                 Assert.Equal(mean, ma.QuoteData[0].QuoteDataList[last], 2);
+                // A mean over fewer bars than its period has no value: MA's title shows NaN as ----, the VOL title skips
+                // only infinite points (NaN printed its MA1/MA2 as -9223372036854775808).
+                Assert.True(float.IsNaN(ma.QuoteData[0].QuoteDataList[0]));
+                Indicator vol = k.ShowChartList.SelectMany(c => c.Data).First(i => i.IndicatorName == "VOL");
+                Assert.True(float.IsInfinity(vol.QuoteData[2].QuoteDataList[0]));
+                Assert.False(float.IsInfinity(vol.QuoteData[2].QuoteDataList[last]));
                 // Rising bars are drawn in the rise colour inside the main chart.
                 Rectangle main = k.ChartMain.DataArea;
                 Color up = ColorThemeManager.CurrentColorTheme.ColorUp;
