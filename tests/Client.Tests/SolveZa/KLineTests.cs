@@ -55,11 +55,15 @@ namespace Client.Tests.SolveZa
                 float mean = k.KData.Skip(last - 4).Take(5).Average(b => b.Close);
                 Assert.Equal(mean, ma.QuoteData[0].QuoteDataList[last], 2);
                 // A mean over fewer bars than its period has no value: MA's title shows NaN as ----, the VOL title skips
-                // only infinite points (NaN printed its MA1/MA2 as -9223372036854775808).
+                // only infinite points (NaN printed its MAVOL1/MAVOL2 as -9223372036854775808).
                 Assert.True(float.IsNaN(ma.QuoteData[0].QuoteDataList[0]));
                 Indicator vol = k.ShowChartList.SelectMany(c => c.Data).First(i => i.IndicatorName == "VOL");
                 Assert.True(float.IsInfinity(vol.QuoteData[2].QuoteDataList[0]));
                 Assert.False(float.IsInfinity(vol.QuoteData[2].QuoteDataList[last]));
+                // VOL's averages are drawn in hands, at the bars' scale, inside the VOL pane.
+                Rectangle va = k.ShowChartList.First(c => c.Data.Contains(vol)).DataArea;
+                int avg = vol.QuoteData[1].QuoteColor.ToArgb();
+                Assert.Contains(avg, Enumerable.Range(va.Top + 20, va.Height - 20).Select(y => bmp.GetPixel(va.Left + va.Width / 2, y).ToArgb()));
                 // Rising bars are drawn in the rise colour inside the main chart.
                 Rectangle main = k.ChartMain.DataArea;
                 Color up = ColorThemeManager.CurrentColorTheme.ColorUp;
