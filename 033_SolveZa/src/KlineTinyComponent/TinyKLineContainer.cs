@@ -192,6 +192,8 @@ namespace SolveZa.KlineTinyComponent
         protected override void OnCodeChanged()
         {
             ResetWindow();
+            // 市场随代码（信息栏里的小 K 线不经 SetMarket），成交量按市场换算
+            SetMarket(Dc.GetMarketType(Code));
             base.OnCodeChanged();
         }
 

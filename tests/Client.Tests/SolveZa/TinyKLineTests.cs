@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using LorreNor;
 using SolveZa.KlineTinyComponent;
@@ -42,6 +43,29 @@ namespace Client.Tests.SolveZa
                 // The window ends on the newest bar: its first bar is CurrentNumber bars before the end.
                 Assert.True(k.KData.Count > 0 && k.CurrentNumber > 0);
                 Assert.Equal(System.Math.Max(0, k.KData.Count - k.CurrentNumber), k.CurrentIndex);
+            }
+        }
+
+        [Fact]
+        public void IndexDayVolumeAxis_InHandsWithoutSetMarket()
+        {
+            // 分时页信息栏里的小 K 线只收到代码（不经 SetMarket）：日线量以万股为单位，轴顶应为窗口最大量的手数
+            const int Index = 1000158679;
+            Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Index, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
+            using (Panel host = new Panel())
+            using (Bitmap bmp = new Bitmap(400, 300))
+            {
+                TinyKlineContainerConstructor screen = new TinyKlineContainerConstructor(2) { ParentControl = host };
+                screen.SetCode(Index, false);
+                screen.Active = true;
+                screen.ClientRectangle = new Rectangle(0, 0, 400, 300);
+                TinyKLineContainer k = screen.CurrentKlineContainer;
+                k.GetAndDealKData();
+                using (Graphics g = Graphics.FromImage(bmp))
+                    screen.DrawBackground(g);
+                long top = k.KData.GetRange(k.CurrentIndex, k.CurrentNumber).Max(b => b.Volume) * 10000 / 100;
+                float axis = k.Charts.OfType<KLineQuoteChartBase>().Max(c => c.AllMaxQuota);
+                Assert.InRange(axis, top * 0.999f, top * 1.001f);
             }
         }
     }
