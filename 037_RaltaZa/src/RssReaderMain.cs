@@ -12,7 +12,7 @@ namespace RaltaZa
 {
     /// <summary>
     /// RSS阅读器主界面：左侧为收藏、系统订阅、我的订阅的树，右侧为所选节点的文章列表和文章内容。
-    /// 工具栏：添加订阅、新建目录、管理订阅、刷新、属性、加入收藏、标签、只看未读。
+    /// 工具栏：添加订阅、新建目录、管理订阅、刷新、属性、加入收藏、删除收藏、标签、只看未读。
     /// </summary>
     public class RssReaderMain : ControlBase
     {
@@ -32,6 +32,7 @@ namespace RaltaZa
         private ToolStripButton btnRefresh;
         private ToolStripButton btnProperty;
         private ToolStripButton btnFavorite;
+        private ToolStripButton btnUnfavorite;
         private ToolStripButton btnTag;
         private ToolStripButton btnUnread;
         private SplitContainer splitMain;
@@ -59,6 +60,7 @@ namespace RaltaZa
             this.btnRefresh = new ToolStripButton("刷新");
             this.btnProperty = new ToolStripButton("属性");
             this.btnFavorite = new ToolStripButton("加入收藏");
+            this.btnUnfavorite = new ToolStripButton("删除收藏");
             this.btnTag = new ToolStripButton("标签");
             this.btnUnread = new ToolStripButton("只看未读");
             this.splitMain = new SplitContainer();
@@ -71,7 +73,7 @@ namespace RaltaZa
             this.SuspendLayout();
 
             this.toolStrip.Items.AddRange(new ToolStripItem[] { btnAddFeed, btnAddGroup, btnManage, new ToolStripSeparator(), btnRefresh, btnProperty,
-                new ToolStripSeparator(), btnFavorite, btnTag, btnUnread });
+                new ToolStripSeparator(), btnFavorite, btnUnfavorite, btnTag, btnUnread });
             this.toolStrip.GripStyle = ToolStripGripStyle.Hidden;
             this.btnUnread.CheckOnClick = true;
             this.btnAddFeed.Click += new EventHandler(btnAddFeed_Click);
@@ -80,6 +82,7 @@ namespace RaltaZa
             this.btnRefresh.Click += new EventHandler(btnRefresh_Click);
             this.btnProperty.Click += new EventHandler(btnProperty_Click);
             this.btnFavorite.Click += new EventHandler(btnFavorite_Click);
+            this.btnUnfavorite.Click += new EventHandler(btnUnfavorite_Click);
             this.btnTag.Click += new EventHandler(btnTag_Click);
             this.btnUnread.Click += new EventHandler(btnUnread_Click);
 
@@ -525,6 +528,24 @@ namespace RaltaZa
             if (article.FeedParent != null)
                 _profileManager.Save(article.FeedParent);
             SetStatus("已收藏“" + article.Title + "”");
+        }
+
+        private void btnUnfavorite_Click(object sender, EventArgs e)
+        {
+            EssayBase article = SelectedArticle;
+            if (article == null)
+            {
+                SetStatus("请先选择一篇文章");
+                return;
+            }
+            article.RemoveAllRelateTag();
+            _profileManager.Root.FavoriteTag.ClearTag();
+            if (article.FeedParent != null)
+                _profileManager.Save(article.FeedParent);
+            _profileManager.SaveTreeNodeRelation();
+            RebuildTree();
+            ShowArticles(SelectedNode);
+            SetStatus("已删除收藏“" + article.Title + "”");
         }
 
         private void btnTag_Click(object sender, EventArgs e)

@@ -81,6 +81,31 @@ namespace Client.Tests.RaltaZa
         }
 
         [Fact]
+        public void A_favourite_is_removed_with_删除收藏_and_stays_removed_at_the_next_start()
+        {
+            using (var feeds = new UpdateServer.Server(TestFiles.BinPath("stubdata/rss")))
+            {
+                RssReaderMain reader;
+                using (ControlBaseForm shell = Start(feeds, out reader))
+                {
+                    TreeView tree = App.Field<TreeView>(reader, "treeFeeds");
+                    ListView list = App.Field<ListView>(reader, "listArticles");
+                    tree.SelectedNode = Find(tree.Nodes, "示例财经快讯");
+                    WaitFor(() => list.Items.Count == 4);
+                    list.Items[0].Selected = true;
+                    App.Field<ToolStripButton>(reader, "btnFavorite").PerformClick();
+                    tree.SelectedNode = Find(tree.Nodes, "全部收藏");
+                    list.Items[0].Selected = true;
+                    App.Field<ToolStripButton>(reader, "btnUnfavorite").PerformClick();
+                    Assert.Empty(list.Items);
+                    ProfileManager saved = new ProfileManager();
+                    saved.Load();
+                    Assert.Empty(saved.Root.FavoriteTag.AllFavoriteTag.GetArticles());
+                }
+            }
+        }
+
+        [Fact]
         public void Only_an_rss_document_is_accepted_as_a_new_feed()
         {
             using (var feeds = new UpdateServer.Server(TestFiles.BinPath("stubdata/rss")))
