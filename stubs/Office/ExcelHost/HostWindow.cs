@@ -107,7 +107,8 @@ namespace ExcelHost
             try
             {
                 Range r = CellAt(e.RowIndex, e.ColumnIndex);
-                e.Value = r == null ? "" : CellText(r);
+                bool editing = Grid.IsCurrentCellInEditMode && Grid.CurrentCell.RowIndex == e.RowIndex && Grid.CurrentCell.ColumnIndex == e.ColumnIndex;
+                e.Value = r == null ? "" : editing ? Convert.ToString(r.Formula) : CellText(r); // the in-cell editor shows the formula, as in Excel
             }
             catch (Exception ex) { e.Value = "#ERR " + ex.Message; }
         }

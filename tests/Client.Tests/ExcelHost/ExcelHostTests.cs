@@ -166,6 +166,29 @@ namespace Client.Tests.ExcelHost
             }
         }
 
+        /// <summary>Editing a formula cell in the grid shows its formula, and leaving it unchanged keeps the formula (not its shown value).</summary>
+        [Fact]
+        public void EditingAFormulaCellShowsAndKeepsTheFormula()
+        {
+            HostSession session = Open("");
+            try
+            {
+                Range cell = ((Worksheet)session.App.ActiveWorkbook.ActiveSheet).get_Range("A1", Type.Missing);
+                cell.Formula = "=1+2";
+                session.Window.Show();
+                var grid = session.Window.Controls.OfType<System.Windows.Forms.DataGridView>().Single();
+                grid.CurrentCell = grid[0, 0];
+                Assert.True(grid.BeginEdit(true));
+                Assert.Equal("=1+2", grid.EditingControl.Text);
+                grid.EndEdit();
+                Assert.Equal("=1+2", cell.Formula);
+            }
+            finally
+            {
+                session.Window.Close();
+            }
+        }
+
         /// <summary>
         /// An =RTD("EM.RTQ",,code,field) cell shows the server's placeholder, and once the server notifies (after the security
         /// lookup and the HTTP quote) the host refreshes the topic and the cell takes the last price.
