@@ -68,7 +68,7 @@ namespace IxtaLio
             {
                 try
                 {
-                    target.get_Offset(1, 0).get_Resize(values.GetLength(0), values.GetLength(1)).Value2 = values;
+                    target.get_Offset(1, 0).get_Resize(values.GetLength(0), values.GetLength(1)).Value = values; // Value, as FillBackValues writes: DateTime cells take a date format (Value2 leaves serial numbers)
                 }
                 catch (Exception ex)
                 {

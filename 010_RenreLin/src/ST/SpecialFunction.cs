@@ -29,6 +29,7 @@ namespace RenreLin.ST
                 return null;
             }
             string code = topicParameters[0].ToString();
+            TalreRo.SpecialCommon.CommonService.ControlTypes["SCCompanyLnszie"] = typeof(SCCompanyLnszieE); // the parameter bar GetFilterMode reads, as in the pane
             SpecialManager.InitStaticSpecialManager();
             SpecialManager manager = SpecialManager.StaticSpecialManager;
             ModSpecialtopic mod = manager.GetModSpecialtopicFromDataRow(code);

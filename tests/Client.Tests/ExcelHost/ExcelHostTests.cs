@@ -128,6 +128,8 @@ namespace Client.Tests.ExcelHost
                 }
                 Assert.Equal("债券代码", sheet.get_Range("A2", Type.Missing).Value2);
                 Assert.Equal("230001.IB", sheet.get_Range("A3", Type.Missing).Value2); // kept as text
+                int issued = Enumerable.Range(1, 8).First(c => "发行日期".Equals(((Range)sheet.Cells[2, c]).Value2));
+                Assert.Equal((object)new DateTime(2023, 1, 12), (object)((Range)sheet.Cells[3, issued]).Value); // a date, not its serial number
                 Assert.NotNull(sheet.get_Range("A14", Type.Missing).Value2);
                 Assert.Null(sheet.get_Range("A15", Type.Missing).Value2);
             }

@@ -83,6 +83,20 @@ namespace Client.Tests.RenreLin
             Assert.All(Enumerable.Range(1, table.GetLength(0) - 1), i => Assert.Contains("EMI00110001", (string)table[i, 0]));
         }
 
+        /// <summary>=EM_ST in a session where no 专题统计 pane was opened (issue 66): the formula's layout reads its filters from the Excel parameter bar as the pane's does.</summary>
+        [Fact]
+        public void Topic_formula_runs_without_a_pane_opened_first()
+        {
+            Client.Tests.GalraNix.OfficeAddinApp.Use();
+            using ControlBaseForm shell = Client.Tests.TalreRo.TalreRoApp.Start(out _);
+            new global::DorsaTec.DataQuery();
+            // as at a fresh start: the parameter bar type as TalreRo registers it, no shared manager yet
+            global::TalreRo.SpecialCommon.CommonService.ControlTypes["SCCompanyLnszie"] = typeof(global::TalreRo.CustomControls.SCCompanyLnszie);
+            SpecialManager.StaticSpecialManager = null;
+            object[,] table = SpecialTwoArray.ReturnTwoArray("100000000190011", "2023-01-01", "2023-03-31", "EMI00110002");
+            Assert.Equal(4, table.GetLength(0)); // captions + January to March
+        }
+
         /// <summary>插入 without a topic asks for one; selecting a topic shows its parameter bar (the Excel variant of the layout's SCCompanyLnszie) with the layout's filters.</summary>
         [Fact]
         public void Selecting_a_topic_shows_its_parameter_bar()
