@@ -2,6 +2,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
 
@@ -48,8 +49,8 @@ namespace DevExpress.XtraEditors
             return text.Length == 0 && Properties.AllowNullInput == DevExpress.Utils.DefaultBoolean.True ? null : EditValue;
         }
 
-        /// <summary>Typed text is taken when validated (Enter, leaving the box); in a grid cell the cell's editor takes it on closing.</summary>
-        protected override bool CommitsOnValidate { get { return !InplaceMode; } }
+        /// <summary>Typed text is taken as soon as it is a whole date of the mask, else when validated (Enter, leaving the box); in a grid cell the cell's editor takes it on closing.</summary>
+        protected override bool CommitsOnValidate { get { DateTime d; return !InplaceMode && !DateTime.TryParseExact(MaskBox.Text, Properties.Mask.EditMask, CultureInfo.CurrentCulture, DateTimeStyles.None, out d); } }
 
         protected override void OnEditValueChanged()
         {
@@ -74,6 +75,16 @@ namespace DevExpress.XtraEditors
         }
 
         protected override Size GetPopupSize(Control popup) { return popup.Size; }
+
+        /// <summary>Arrow keys move the day in the open calendar (Left/Right a day, Up/Down a week); Enter takes it.</summary>
+        protected override void OnPopupKeyDown(KeyEventArgs e)
+        {
+            var cal = PopupControl as DateEditCalendar;
+            int days = e.KeyCode == Keys.Left ? -1 : e.KeyCode == Keys.Right ? 1 : e.KeyCode == Keys.Up ? -7 : e.KeyCode == Keys.Down ? 7 : 0;
+            if (cal == null || days == 0 || e.Modifiers != Keys.None) return;
+            cal.SetDate(Properties.Clamp(cal.SelectionStart.AddDays(days)));
+            e.Handled = true;
+        }
 
         protected override object GetPopupEditValue()
         {

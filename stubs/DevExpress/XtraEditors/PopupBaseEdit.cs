@@ -158,12 +158,17 @@ namespace DevExpress.XtraEditors
 
         protected override void OnKeyDown(KeyEventArgs e)
         {
+            // the open popup takes its keys before the editor's KeyDown handlers (an Enter that closes it is not theirs)
+            if (IsPopupOpen && !e.Handled && !e.Alt && e.KeyCode != Keys.F4)
+            {
+                if (e.KeyCode == Keys.Escape) { CancelPopup(); e.Handled = true; }
+                else if (e.KeyCode == Keys.Enter) { ClosePopup(); e.Handled = true; }
+                else OnPopupKeyDown(e);
+                if (e.Handled) return;
+            }
             base.OnKeyDown(e);
             if (e.Handled) return;
             if ((e.KeyCode == Keys.Down && e.Alt) || e.KeyCode == Keys.F4) { if (IsPopupOpen) ClosePopup(); else ShowPopup(); e.Handled = true; }
-            else if (IsPopupOpen && e.KeyCode == Keys.Escape) { CancelPopup(); e.Handled = true; }
-            else if (IsPopupOpen && e.KeyCode == Keys.Enter) { ClosePopup(); e.Handled = true; }
-            else if (IsPopupOpen) { OnPopupKeyDown(e); }
         }
 
         // Alt+Down from the editor, its text box or its button (the focus with HideTextEditor): parents get command keys

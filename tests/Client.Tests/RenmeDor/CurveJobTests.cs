@@ -58,6 +58,18 @@ namespace Client.Tests.RenmeDor
                 Assert.Equal(new[] { 0.25, 0.5, 1, 2, 3, 5, 7, 10, 15, 20, 30 }, curve.Rows.Cast<DataRow>().Select(r => (double)r[0]));
                 DateTime shown = CyriToApp.Field<DateEdit>(view, "dateEdit").DateTime.Date;
                 Assert.True(shown < DateTime.Today && shown.DayOfWeek != DayOfWeek.Saturday && shown.DayOfWeek != DayOfWeek.Sunday);
+                // the open calendar moves by the arrow keys (Up a week back, Right a day on); Enter takes the day
+                // (the page's own Enter, 提取数据, does not run then with the old date, whose answer would reset the box)
+                DateEdit date = CyriToApp.Field<DateEdit>(view, "dateEdit");
+                date.ShowPopup();
+                var popup = (System.Windows.Forms.Control)typeof(PopupBaseEdit).GetField("dropDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(date);
+                foreach (System.Windows.Forms.Keys k in new[] { System.Windows.Forms.Keys.Up, System.Windows.Forms.Keys.Right, System.Windows.Forms.Keys.Enter })
+                {
+                    System.Windows.Forms.Message m = System.Windows.Forms.Message.Create(popup.Handle, 0x100, (IntPtr)(int)k, IntPtr.Zero);
+                    popup.PreProcessMessage(ref m);
+                }
+                CyriToApp.Pump(50);
+                Assert.Equal(shown.AddDays(-6), date.DateTime.Date);
                 // the 数据 tab shows the grid below its key-year bar
                 CyriToApp.Field<EMTabControl>(view, "xtraTabChart").SelectedTabPageIndex = 1;
                 Assert.Same(CyriToApp.Field<EMTabPage>(view, "xtraTabPage4"), CyriToApp.Field<UCGridTableView>(view, "ucGridTermStructure").Parent);
@@ -165,6 +177,9 @@ namespace Client.Tests.RenmeDor
                 CyriToApp.Call(end.MaskBox, "OnKeyDown", new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Enter));
                 Assert.Equal(new DateTime(2026, 12, 1), end.DateTime);
                 Assert.Equal(new DateTime(2026, 12, 1), CyriToApp.Field<DateEdit>(history, "dateEditStart").DateTime);
+                // a whole date is taken as typed (提取数据 reads the box without Enter)
+                end.MaskBox.Text = "2026-12-03";
+                Assert.Equal(new DateTime(2026, 12, 3), end.DateTime);
                 CyriToApp.Pump(100);
             }
         }
