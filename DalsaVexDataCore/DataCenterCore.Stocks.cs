@@ -77,8 +77,19 @@ namespace DalsaVexDataCore
                     return false;
                 }
                 SaveUserBlocks();
-                return true;
             }
+            // 打开着的自选股列表(自选股监控、首页自选股、自选股页)按板块服务的成分变化通知重取成分
+            CyriTo.IBlockService blockService = CyriTo.ServiceHelper.GetService<CyriTo.IBlockService>();
+            if (blockService != null)
+            {
+                List<string> deleted;
+                lock (DetailData.EmCodeToUnicode)
+                {
+                    deleted = DetailData.EmCodeToUnicode.Where(kv => kv.Value == code).Select(kv => kv.Key).Take(1).ToList();
+                }
+                blockService.RaiseElementUpdated(blockId, null, deleted);
+            }
+            return true;
         }
 
         /// <summary>标记股票（数字标记或文本标记 S10 及其文本）</summary>

@@ -235,8 +235,9 @@ namespace PriroVel
             }
             if (_editor != null)
             {
-                // 输入框下方放不下时显示在输入框上方
+                // 输入框下方放不下时显示在输入框上方；右边放不下时左移到屏幕内
                 Point below = _editor.PointToScreen(new Point(0, _editor.Height));
+                below.X = Math.Min(below.X, Screen.FromControl(_editor).WorkingArea.Right - this.Width);
                 bool above = below.Y + this.Height > Screen.FromControl(_editor).WorkingArea.Bottom;
                 this.Location = above ? new Point(below.X, below.Y - _editor.Height - this.Height) : below;
             }

@@ -639,7 +639,7 @@ namespace TorroVan.Service
             }
         }
 
-        private void RaiseElementUpdated(string blockId, List<string> updated, List<string> deleted)
+        public void RaiseElementUpdated(string blockId, List<string> updated, List<string> deleted)
         {
             BlockElementUpdateEventHandle handler = OnBlockElementUpdated;
             if (handler != null)

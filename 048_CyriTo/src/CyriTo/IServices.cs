@@ -60,5 +60,7 @@ namespace CyriTo
         List<UserBlockData> GetUserBlocks(string guid);
         /// <summary>证券加入板块</summary>
         void AddBlockElementsForSpecial(string blockCode, List<string> codes);
+        /// <summary>别处改了自选板块成分(如数据中心的从自选股删除)：发 OnBlockElementUpdated</summary>
+        void RaiseElementUpdated(string blockId, List<string> updated, List<string> deleted);
     }
 }

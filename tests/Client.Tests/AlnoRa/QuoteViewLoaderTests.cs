@@ -312,9 +312,12 @@ namespace Client.Tests.AlnoRa
                 loader.GotoPage("EM://quoteloader?view=quotecustholdstockmonitorview", true);
                 CtrlCommon monitor = loader.Controls.OfType<QuoteCustHoldStockMonitorView>().Single().Controls.OfType<CtrlCommon>().Single();
                 Assert.Equal(2, WaitFor(() => RowCount(Field(monitor, "_ReportContainer")), n => n == 2));
+                // 从自选股删除 takes the row out of the open list at once.
+                Assert.True(Dc.DeleteUserSecurity("0.U", DetailData.EmCodeToUnicode["600901.SH"]));
+                Assert.Equal(1, WaitFor(() => RowCount(Field(monitor, "_ReportContainer")), n => n == 1));
                 loader.GotoPage("EM://quoteloader?view=quotecustholdstockmonitorview2", true);
                 CtrlCommon monitor2 = loader.Controls.OfType<QuoteCustHoldStockMonitorView2>().Single().Controls.OfType<CtrlCommon>().Single();
-                Assert.Equal(2, WaitFor(() => RowCount(Field(monitor2, "_ReportContainer")), n => n == 2));
+                Assert.Equal(1, WaitFor(() => RowCount(Field(monitor2, "_ReportContainer")), n => n == 1));
 
                 // The bank's news list: its news, notices and reports.
                 loader.GotoPage("EM://quoteloader?view=newslistview&code=101&infotype=CompanyNews|LatestNotice|CompanyReport", true);

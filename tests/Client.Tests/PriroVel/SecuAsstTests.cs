@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -205,6 +206,17 @@ namespace Client.Tests.PriroVel
             Assert.False(SecuAsstAPI.Form.Visible);
             Key(Keys.Enter);
             Assert.Empty(screen.Picked);
+        }
+
+        [Fact]
+        public void ABoxAtTheScreensRightEdgeKeepsTheListOnTheScreen()
+        {
+            // like the main window's keyboard wizard box: at the right of a window at the right of the screen
+            Rectangle area = System.Windows.Forms.Screen.FromControl(screen).WorkingArea;
+            screen.Location = new Point(area.Right - screen.Width, area.Top);
+            screen.Box.Left = screen.ClientSize.Width - screen.Box.Width;
+            Type("60");
+            Assert.True(SecuAsstAPI.Form.Right <= area.Right, SecuAsstAPI.Form.Bounds + " " + area);
         }
 
         [Fact]
