@@ -160,5 +160,32 @@ namespace Client.Tests.SolveZa
                 Assert.Contains(shapes, l => l.LineShapeType == global::SolveZa.KLineDrawTools.ToolType.TrendLine);
             }
         }
+
+        [Fact]
+        public void DayKLine_SubscribesItsLastBar_WhichFollowsTheClock()
+        {
+            Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
+            using (Panel host = new Panel())
+            {
+                KlineContainerConstructor screen = new KlineContainerConstructor(2) { ParentControl = host };
+                screen.SetMarket(DllImportHelper.GetMarketType(Bank));
+                screen.SetCode(Bank, false);
+                screen.ClientRectangle = new Rectangle(0, 0, 800, 600);
+                KLineContainer k = screen.CurrentKlineContainer;
+                k.GetAndDealKData();
+                OneKLineDataRec before = k.KData[k.KData.Count - 1];
+                // subscribed as QuoteControlBase.SubscribeData does; the next minute pushes today's bar
+                DataPacket live = k.AddSubscribePacket().Single();
+                live.IsPush = true;
+                Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(false, null, live));
+                Assert.NotNull(f.Tick<ResHisKLineOrgDataPacket>(live.MsgId));
+                k.GetAndDealKData();
+                OneKLineDataRec after = k.KData[k.KData.Count - 1];
+                Assert.Equal(before.DateTimeKey, after.DateTimeKey);
+                Assert.True(after.Volume > before.Volume);
+                live.IsPush = false;
+                f.Cm.Request(live);
+            }
+        }
     }
 }
