@@ -61,8 +61,9 @@ namespace DalsaVexDataCore
                 }
                 codes.Add(code);
                 SaveUserBlocks();
-                return true;
             }
+            RaiseUserBlockChanged(blockId, code, false);
+            return true;
         }
 
         /// <summary>从自选股删除；不在其中返回 false</summary>
@@ -78,18 +79,23 @@ namespace DalsaVexDataCore
                 }
                 SaveUserBlocks();
             }
-            // 打开着的自选股列表(自选股监控、首页自选股、自选股页)按板块服务的成分变化通知重取成分
+            RaiseUserBlockChanged(blockId, code, true);
+            return true;
+        }
+
+        /// <summary>打开着的自选股列表(自选股监控、首页自选股、自选股页)按板块服务的成分变化通知重取成分</summary>
+        private static void RaiseUserBlockChanged(string blockId, int code, bool deleted)
+        {
             CyriTo.IBlockService blockService = CyriTo.ServiceHelper.GetService<CyriTo.IBlockService>();
             if (blockService != null)
             {
-                List<string> deleted;
+                List<string> changed;
                 lock (DetailData.EmCodeToUnicode)
                 {
-                    deleted = DetailData.EmCodeToUnicode.Where(kv => kv.Value == code).Select(kv => kv.Key).Take(1).ToList();
+                    changed = DetailData.EmCodeToUnicode.Where(kv => kv.Value == code).Select(kv => kv.Key).Take(1).ToList();
                 }
-                blockService.RaiseElementUpdated(blockId, null, deleted);
+                blockService.RaiseElementUpdated(blockId, deleted ? null : changed, deleted ? changed : null);
             }
-            return true;
         }
 
         /// <summary>标记股票（数字标记或文本标记 S10 及其文本）</summary>

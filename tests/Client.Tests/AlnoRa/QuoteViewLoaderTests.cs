@@ -318,6 +318,9 @@ namespace Client.Tests.AlnoRa
                 loader.GotoPage("EM://quoteloader?view=quotecustholdstockmonitorview2", true);
                 CtrlCommon monitor2 = loader.Controls.OfType<QuoteCustHoldStockMonitorView2>().Single().Controls.OfType<CtrlCommon>().Single();
                 Assert.Equal(1, WaitFor(() => RowCount(Field(monitor2, "_ReportContainer")), n => n == 1));
+                // 加入自选股 shows it there at once too.
+                Assert.True(Dc.AddUserSecurity("0.U", DetailData.EmCodeToUnicode["600901.SH"]));
+                Assert.Equal(2, WaitFor(() => RowCount(Field(monitor2, "_ReportContainer")), n => n == 2));
 
                 // The bank's news list: its news, notices and reports.
                 loader.GotoPage("EM://quoteloader?view=newslistview&code=101&infotype=CompanyNews|LatestNotice|CompanyReport", true);
