@@ -8,10 +8,11 @@
 //                                                   points) per day (1), week (2) or month (3) of [d1, d2]: the last
 //                                                   day of the period (type 1) or the period's average (type 2)
 //   rpt name=DeepAnalysis date=d mode=1|2 spread=1|2   per bond of DeepAnalysisBonds.csv: the average buy and sell
-//                                                   quotes of BondQuotes.csv (mode 1 plain, 2 weighted by amount), their
-//                                                   spreads over the valuation (spread 1) or the last deal (spread 2),
-//                                                   the buy-sell difference, valuation and last deal; no quote: null
-//   rpt name=DeepAnalysisDetail emCode=c1,c2        the best buy (highest price) and best sell (lowest price) quote
+//                                                   quotes of BondQuotes.csv on its last day on or before d (mode 1
+//                                                   plain, 2 weighted by amount), their spreads over the valuation
+//                                                   (spread 1) or the last deal (spread 2), the buy-sell difference,
+//                                                   valuation and last deal; no quote: null; the trailer row carries d
+//   rpt name=DeepAnalysisDetail emCode=c1,c2 date=d the best buy (highest price) and best sell (lowest price) quote
 // The other form of CurveData (curveName=..., the Matlab service) stays the plain table.
 using System;
 using System.Collections.Generic;
@@ -81,12 +82,14 @@ namespace EmSocketClient.StandIn
             return result;
         }
 
-        /// <summary>The quotes of the day (the quote table holds one day) compared per bond.</summary>
+        /// <summary>The quotes of the last quote day on or before the asked date compared per bond.</summary>
         private static DataTable DeepAnalysis(Dictionary<string, string> args)
         {
+            DateTime asked = StubData.ParseDate(Required(args, "date"));
             args.Remove("date");
             bool weighted = Arg(args, "mode") == "2", dealBasis = Arg(args, "spread") == "2";
-            List<DataRow> quotes = StubData.LoadTable("BondQuotes").Rows.Cast<DataRow>().ToList();
+            List<DataRow> quotes = StubData.LoadTable("BondQuotes").Rows.Cast<DataRow>().Where(q => (DateTime)q["date"] <= asked).ToList();
+            quotes = quotes.Where(q => (DateTime)q["date"] == quotes.Max(d => (DateTime)d["date"])).ToList();
             DataTable result = new DataTable(args["name"]);
             bool detail = args["name"].Equals("DeepAnalysisDetail", StringComparison.OrdinalIgnoreCase);
             string[] columns = detail

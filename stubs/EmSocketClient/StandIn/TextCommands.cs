@@ -265,11 +265,13 @@ namespace EmSocketClient.StandIn
         /// <summary>Report body (version 1): version, Int32 row count, column type codes ended by Stop, rows.</summary>
         private static byte[] Report(Dictionary<string, string> args)
         {
+            string date;
+            args.TryGetValue("date", out date);
             DataTable table = IndexService.Serves(args) ? IndexService.Report(args) : BondServer.Serves(args) ? BondServer.Report(args) : BondAnalysis.Serves(args) ? BondAnalysis.Report(args) : CurveServer.Serves(args) ? CurveServer.Report(args) : StubData.LoadTable(args["name"]);
             string columns;
             string[] fields = args.TryGetValue("columns", out columns) ? columns.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries) : null;
             int total;
-            DataTable rows = ReportTrailers.Append(args["name"], TableQuery.Run(table, fields, Filters(table, args), null, 0, 0, out total));
+            DataTable rows = ReportTrailers.Append(args["name"], TableQuery.Run(table, fields, Filters(table, args), null, 0, 0, out total), date);
             using (MemoryStream ms = new MemoryStream())
             using (BinaryWriter bw = new BinaryWriter(ms))
             {

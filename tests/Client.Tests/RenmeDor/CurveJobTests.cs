@@ -137,6 +137,26 @@ namespace Client.Tests.RenmeDor
         }
 
         [Fact]
+        public void DeepAnalysisAnswersForTheAskedDateAndTheDateBoxKeepsIt()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                QuotedPricesOfBonds view = Assert.IsType<QuotedPricesOfBonds>(ModuleHost.Open(main, "EM://QuotedPricesOfBonds"));
+                UCGridTableView list = CyriToApp.Field<UCGridTableView>(view, "ucGridTableView1");
+                ModuleHost.WaitFor(() => Shown(list) != null);
+                DataTable first = Shown(list);
+                // 提取数据 for a day before the quote day (2026-12-14): the box keeps the day, the bonds have no quotes (sent as the largest value)
+                DateEdit date = CyriToApp.Field<DateEdit>(view, "dateEdit1");
+                date.DateTime = new DateTime(2026, 12, 10);
+                CyriToApp.Call(view, "btn_GetData_Click", null, EventArgs.Empty);
+                ModuleHost.WaitFor(() => Shown(list) != first);
+                Assert.Equal(new DateTime(2026, 12, 10), date.DateTime.Date);
+                Assert.Equal(double.MaxValue, Shown(list).Rows.Find("240001.IB")["buyYtm"]);
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
         public void HistoricQuotesShowTheIndicatorsOfLishibaojiaXmlForTheChosenDays()
         {
             using (ControlBaseForm main = Start())

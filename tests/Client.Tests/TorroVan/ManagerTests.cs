@@ -96,6 +96,9 @@ namespace Client.Tests.TorroVan
                 // 新分类挂在"自定义板块"下
                 texts = Dialogs.Answer(main.AddCategory, f =>
                 {
+                    // 所属板块分类 drops down with the dialog's font (a larger one leaves 选定/取消 without captions under mono)
+                    Dialogs.Field<DevExpress.XtraEditors.DropDownButton>(f, "emDropDownButton").ShowDropDown();
+                    Assert.Equal(f.Font, Dialogs.Field<Control>(f, "lanreVia1").Font);
                     BlockTreeList tree = Dialogs.Field<BlockTreeList>(f, "blockTreeList1");
                     tree.treeList.SetFocusedNode(tree.SearchSpecifyTreeListNode(BlockService.USER_ROOT_ID));
                     Dialogs.Call(f, "LanreVia1Click", null, EventArgs.Empty);
