@@ -59,8 +59,8 @@ namespace LorreNor
         {
             switch (value)
             {
-                case EmratingValue.MRatingStrongBuy: return "强烈推荐";
-                case EmratingValue.MRatingBuy: return "买入";
+                case EmratingValue.MRatingStrongBuy: return "买入";
+                case EmratingValue.MRatingBuy: return "增持";
                 case EmratingValue.MRatingHolding: return "持有";
                 case EmratingValue.MRatingReduce: return "减持";
                 case EmratingValue.MRatingSell: return "卖出";

@@ -154,7 +154,7 @@ namespace LorreNor
         UpNum = 2025,
         DownNum = 2026,
         EqualNum = 2027,
-        TopStock = 2028,
+        LeadStockCode = 2028,
         DifferRange5Mint = 2029,
         PE = 2030,
         PB = 2031,

@@ -539,7 +539,7 @@ namespace LorreNor
                 case ReqFieldIndexOrg.Code:
                 case ReqFieldIndexOrg.Name:
                     return ReqFieldIndexType.FT_STRINGORG;
-                case ReqFieldIndexOrg.TopStock:
+                case ReqFieldIndexOrg.LeadStockCode:
                     return ReqFieldIndexType.FT_TOPCODE;
                 case ReqFieldIndexOrg.Amount:
                     return ReqFieldIndexType.FT_DOUBLE;

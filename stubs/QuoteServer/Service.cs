@@ -1128,8 +1128,11 @@ namespace QuoteServer
                     return OptionValue(s, q, field.ToString());
                 case "MGSY": case "MGJZC": case "ROE": case "JLR": case "PE": case "PB":
                     return FinanceValue(s, q, field.ToString());
-                case "TopStock":
-                    Security top = MembersOf(s).OrderByDescending(m => market.Quote(m).ChangeRatio).FirstOrDefault();
+                case "LeadStockCode":
+                    // a block index (016003.BK) is led by the block's own members
+                    Block block = s.EmCode.EndsWith(".BK") ? market.Data.FindBlock(s.ShortCode) : null;
+                    IEnumerable<Security> members = block == null ? MembersOf(s) : block.EmCodes.Select(e => market.Data.Find(e)).Where(m => m != null);
+                    Security top = members.OrderByDescending(m => market.Quote(m).ChangeRatio).FirstOrDefault();
                     return top == null ? "" : top.EmCode;
             }
             return MoneyFlowValue(s, field.ToString());

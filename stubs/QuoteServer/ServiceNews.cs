@@ -119,7 +119,7 @@ namespace QuoteServer
                 {
                     WriteUtf8(bw, item.Source);
                     EmratingValue rating = RatingOf(item);
-                    bw.Write((byte)(rating == EmratingValue.MRatingBuy ? 5 : rating == EmratingValue.MRatingHolding ? 4 : 3));
+                    bw.Write((byte)(rating == EmratingValue.MRatingStrongBuy ? 5 : rating == EmratingValue.MRatingBuy ? 4 : 3));
                     bw.Write((byte)rating);
                 }
                 else if (item.Type != "notice")
@@ -213,9 +213,9 @@ namespace QuoteServer
         {
             string words = item.Title + item.Text;
             if (words.Contains("买入"))
-                return EmratingValue.MRatingBuy;
+                return EmratingValue.MRatingStrongBuy;
             if (words.Contains("增持"))
-                return EmratingValue.MRatingHolding;
+                return EmratingValue.MRatingBuy;
             return EmratingValue.MRatingNeutral;
         }
 

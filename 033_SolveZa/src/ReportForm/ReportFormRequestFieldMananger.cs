@@ -37,7 +37,7 @@ namespace SolveZa.ReportForm
             {
                 return Fields(ReqFieldIndexOrg.Code, ReqFieldIndexOrg.Name, ReqFieldIndexOrg.Now, ReqFieldIndexOrg.PreClose,
                     ReqFieldIndexOrg.Difference, ReqFieldIndexOrg.DifferRange, ReqFieldIndexOrg.Amount, ReqFieldIndexOrg.Volume,
-                    ReqFieldIndexOrg.UpNum, ReqFieldIndexOrg.DownNum, ReqFieldIndexOrg.EqualNum, ReqFieldIndexOrg.TopStock);
+                    ReqFieldIndexOrg.UpNum, ReqFieldIndexOrg.DownNum, ReqFieldIndexOrg.EqualNum, ReqFieldIndexOrg.LeadStockCode);
             }
         }
 

@@ -1,6 +1,9 @@
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DalsaVexDataCore;
+using EmQTCP;
 using LorreNor;
 using SolveZa.Controls;
 
@@ -12,6 +15,9 @@ namespace SolveZa.Service
     public class frmBlockOwner : Form
     {
         private readonly CtrlBlockOwner _ctrlBlockOwner;
+        private readonly ConnectManager _cm = ConnectManager.CreateInstance();
+        /// <summary>所属各板块指数的报价订阅（涨跌幅、领涨股）</summary>
+        private ReqCustomReportOrgDataPacket _quotes;
 
         public frmBlockOwner()
         {
@@ -21,7 +27,13 @@ namespace SolveZa.Service
             Size = new Size(QuoteFontManager.Caculate_Dpi_PX(560), QuoteFontManager.Caculate_Dpi_PX(320));
             _ctrlBlockOwner = new CtrlBlockOwner { Dock = DockStyle.Fill };
             Controls.Add(_ctrlBlockOwner);
-            Shown += (sender, e) => _ctrlBlockOwner.GetData();
+            Shown += (sender, e) => Reread();
+            _cm.DoCMReceiveData += Cm_DoCMReceiveData;
+            FormClosed += (sender, e) =>
+            {
+                _cm.DoCMReceiveData -= Cm_DoCMReceiveData;
+                Subscribe(null);
+            };
         }
 
         /// <summary>显示某证券的所属板块</summary>
@@ -35,9 +47,43 @@ namespace SolveZa.Service
                 dc.GetBlockStockListOrg(dc.GetBrimeVikPublishCode(index), (blockId, codes) =>
                 {
                     if (IsHandleCreated && !IsDisposed)
-                        BeginInvoke(new MethodInvoker(_ctrlBlockOwner.GetData));
+                        BeginInvoke(new MethodInvoker(Reread));
                 });
             }
+        }
+
+        /// <summary>重读各板块，并订阅其板块指数的报价：推送到来时重读，涨跌幅与领涨股随行情走</summary>
+        private void Reread()
+        {
+            _ctrlBlockOwner.GetData();
+            List<int> blocks = DllImportHelper.GetFieldDataListInt(_ctrlBlockOwner.CurrentCode, FieldIndex.RelateIndexCode) ?? new List<int>();
+            if (_quotes == null || !_quotes.CustomCodeList.SequenceEqual(blocks))
+                Subscribe(blocks);
+        }
+
+        /// <summary>退掉旧的订阅，订阅这些板块指数（null 或空：只退订）</summary>
+        private void Subscribe(List<int> blocks)
+        {
+            if (_quotes != null)
+            {
+                _quotes.IsPush = false;
+                _cm.Request(_quotes);
+                _quotes = null;
+            }
+            if (blocks == null || blocks.Count == 0)
+                return;
+            _quotes = new ReqCustomReportOrgDataPacket { CustomCodeList = blocks };
+            // 涨跌幅由数据中心按最新价与昨收算出（CalculateFieldData），两者一起要
+            _quotes.FieldIndexList = new List<short> { (short)ReqFieldIndexOrg.Code, (short)ReqFieldIndexOrg.Now, (short)ReqFieldIndexOrg.PreClose,
+                (short)ReqFieldIndexOrg.DifferRange, (short)ReqFieldIndexOrg.LeadStockCode };
+            _cm.Request(_quotes);
+        }
+
+        private void Cm_DoCMReceiveData(object sender, CMRecvDataEventArgs e)
+        {
+            ReqCustomReportOrgDataPacket quotes = _quotes;
+            if (quotes != null && e.DataPacket != null && e.DataPacket.MsgId == quotes.MsgId && IsHandleCreated && !IsDisposed)
+                BeginInvoke(new MethodInvoker(_ctrlBlockOwner.GetData));
         }
     }
 }

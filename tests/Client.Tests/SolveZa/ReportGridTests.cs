@@ -124,6 +124,29 @@ namespace Client.Tests.SolveZa
                 grid.DestroyWorkThread();
             }
         }
+
+        [Fact]
+        public void BlockOwnerWindow_ShowsEachBlocksChangeAndLeader_AtTheClock()
+        {
+            // 所属板块 (a report row's menu) of 演示航空 600903: 交通运输 (016003.BK) at the stand-in's clock, led by its member
+            // 600903.SH; a minute on, the change moves with the clock.
+            global::QuoteServer.Security block = f.Data.Find("016003.BK");
+            Func<string> change = () => ((double)(float)f.Server.Market.Quote(block).ChangeRatio * 100).ToString("0.00") + "%";
+            using (global::SolveZa.Service.frmBlockOwner form = new global::SolveZa.Service.frmBlockOwner())
+            {
+                form.SetCode(103);
+                form.Show();
+                DataGridView grid = (DataGridView)typeof(global::SolveZa.Controls.CtrlBlockOwner).GetField("gvItems", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form.Controls[0]);
+                Func<int, string> cell = c => grid.Rows.Cast<DataGridViewRow>().Where(r => Equals(r.Cells[1].Value, "交通运输")).Select(r => Convert.ToString(r.Cells[c].Value)).FirstOrDefault();
+                Assert.True(Pump(() => cell(5) == "600903.SH" && cell(4) == change()), cell(4) + " " + cell(5));
+                string before = cell(4);
+                while (change() == before && f.Server.Tick())
+                {
+                }
+                Assert.True(Pump(() => cell(4) == change()), before + " -> " + cell(4));
+                form.Close();
+            }
+        }
     }
 }
 

@@ -145,6 +145,12 @@ namespace Client.Tests.SolveZa
             object grid = Field<object>(research, "_ResearchContainer");
             GridColumn rating = Field<List<GridColumn>>(Field<object>(grid, "_Grid"), "_Columns").Single(c => c.Caption == "评级");
             Assert.All(Field<List<Dictionary<FieldIndex, object>>>(grid, "_DataSource"), r => Assert.IsType<EmratingValue>(r[rating.BindIndex]));
+            // and shows the rating the report gives: 拟态芯片's 买入, 模拟地产's 增持.
+            MethodInfo text = solveZa.GetType("SolveZa.Service.SimpleReportGridDrawTools").GetMethod("ConvertToString");
+            Func<string, object> shown = secu => text.Invoke(null, new object[] { rating.BindIndex,
+                Field<List<Dictionary<FieldIndex, object>>>(grid, "_DataSource").First(r => (string)r[FieldIndex.SECUCODE] == secu)[rating.BindIndex], null });
+            Assert.Equal("买入", shown("688901.SH"));
+            Assert.Equal("增持", shown("000901.SZ"));
         }
     }
 }
