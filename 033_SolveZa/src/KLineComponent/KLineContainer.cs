@@ -321,13 +321,15 @@ namespace SolveZa.KLineComponent
         /// <summary>订阅本周期最新的一根 K 线：它一变服务器就推送（新一根开始时连同完成的上一根），到后重新取数重画</summary>
         public override List<DataPacket> AddSubscribePacket()
         {
-            if (Code == 0)
-            {
-                return null;
-            }
-            ReqHisKLineOrgDataPacket live = _kLineCycle < KLineCycle.CycleDay ? new ReqMintKLineOrgDataPacket() : new ReqHisKLineOrgDataPacket();
-            live.Code = Code;
-            live.Cycle = _kLineCycle;
+            return Code == 0 ? null : NewestBarPacket(Code, _kLineCycle);
+        }
+
+        /// <summary>某证券某周期最新一根 K 线的订阅请求（分钟周期用分钟 K 线请求）</summary>
+        internal static List<DataPacket> NewestBarPacket(int code, KLineCycle cycle)
+        {
+            ReqHisKLineOrgDataPacket live = cycle < KLineCycle.CycleDay ? new ReqMintKLineOrgDataPacket() : new ReqHisKLineOrgDataPacket();
+            live.Code = code;
+            live.Cycle = cycle;
             live.ApplySize = 1;
             live.DataRange = ReqKLineDataRange.SizeToNow;
             return new List<DataPacket> { live };

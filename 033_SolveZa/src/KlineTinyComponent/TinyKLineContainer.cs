@@ -262,16 +262,7 @@ namespace SolveZa.KlineTinyComponent
         /// <summary>订阅本周期最新的一根 K 线：它一变服务器就推送（新一根开始时连同完成的上一根），到后重新取数重画</summary>
         public override List<DataPacket> AddSubscribePacket()
         {
-            if (Code == 0 || !FlagSubscribeData)
-            {
-                return null;
-            }
-            ReqHisKLineOrgDataPacket live = _kLineCycle < KLineCycle.CycleDay ? new ReqMintKLineOrgDataPacket() : new ReqHisKLineOrgDataPacket();
-            live.Code = Code;
-            live.Cycle = _kLineCycle;
-            live.ApplySize = 1;
-            live.DataRange = ReqKLineDataRange.SizeToNow;
-            return new List<DataPacket> { live };
+            return Code == 0 || !FlagSubscribeData ? null : KLineContainer.NewestBarPacket(Code, _kLineCycle);
         }
 
         private static bool TryGetKLineAnswer(CMRecvDataEventArgs e, out int code, out KLineCycle cycle)
