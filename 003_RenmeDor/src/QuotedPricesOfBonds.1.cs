@@ -399,7 +399,7 @@ namespace RenmeDor
         private void Widen(object value, ref double min, ref double max)
         {
             double result;
-            if (value == null || value == DBNull.Value || value.ToString() == _flaotMaxStr || !double.TryParse(value.ToString(), out result) || double.IsInfinity(result))
+            if (value == null || value == DBNull.Value || value.ToString() == _flaotMaxStr || !double.TryParse(value.ToString(), out result))
             {
                 return;
             }

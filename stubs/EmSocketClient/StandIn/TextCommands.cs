@@ -351,6 +351,7 @@ namespace EmSocketClient.StandIn
             if (type == typeof(int)) return DataType.Int;
             if (type == typeof(long)) return DataType.Long;
             if (type == typeof(double)) return DataType.Double;
+            if (type == typeof(float)) return DataType.Float;
             if (type == typeof(bool)) return DataType.Bool;
             if (type == typeof(DateTime)) return DataType.UshortDate;
             return DataType.String;
@@ -365,6 +366,7 @@ namespace EmSocketClient.StandIn
                 case DataType.Int: bw.Write(isNull ? int.MaxValue : Convert.ToInt32(v)); break;
                 case DataType.Long: bw.Write(isNull ? long.MaxValue : Convert.ToInt64(v)); break;
                 case DataType.Double: bw.Write(isNull ? double.MaxValue : Convert.ToDouble(v)); break;
+                case DataType.Float: bw.Write(isNull ? float.MaxValue : Convert.ToSingle(v)); break;
                 case DataType.Bool: bw.Write(!isNull && (bool)v); break;
                 case DataType.UshortDate: bw.Write(isNull ? ushort.MaxValue : (ushort)((DateTime)v).ToOADate()); break;
                 default:

@@ -155,15 +155,19 @@ namespace Client.Tests.RenmeDor
             {
                 QuotedPricesOfBonds view = Assert.IsType<QuotedPricesOfBonds>(ModuleHost.Open(main, "EM://QuotedPricesOfBonds"));
                 UCGridTableView list = CyriToApp.Field<UCGridTableView>(view, "ucGridTableView1");
-                ModuleHost.WaitFor(() => Shown(list) != null);
-                DataTable first = Shown(list);
+                UCGridTableView direction = CyriToApp.Field<UCGridTableView>(view, "ucGridTableView2_FangXiang");
+                ModuleHost.WaitFor(() => Shown(list) != null && Shown(direction) != null);
+                DataTable first = Shown(list), firstDirection = Shown(direction);
                 // 提取数据 for a day before the quote day (2026-12-14): the box keeps the day, the bonds have no quotes (sent as the largest value)
                 DateEdit date = CyriToApp.Field<DateEdit>(view, "dateEdit1");
                 date.DateTime = new DateTime(2026, 12, 10);
                 CyriToApp.Call(view, "btn_GetData_Click", null, EventArgs.Empty);
-                ModuleHost.WaitFor(() => Shown(list) != first);
+                ModuleHost.WaitFor(() => Shown(list) != first && Shown(direction) != firstDirection);
                 Assert.Equal(new DateTime(2026, 12, 10), date.DateTime.Date);
                 Assert.Equal(double.MaxValue, Shown(list).Rows.Find("240001.IB")["buyYtm"]);
+                // the 买入/卖出 panel keeps the detail's Float no-quote value (shown as --), not +∞
+                Assert.Equal(new object[] { float.MaxValue, float.MaxValue, float.MaxValue, float.MaxValue },
+                    Shown(direction).Rows.Cast<DataRow>().SelectMany(r => new[] { r[2], r[3] }));
                 CyriToApp.Pump(20);
             }
         }
