@@ -93,7 +93,8 @@ namespace Client.Tests.RenreLin
             // 2024-01-03 … 2024-01-08: four trade days, ascending
             Assert.Equal(new object[] { 5.16, 5.09, 98400000.0 }, new[] { cell("B4"), cell("C4"), cell("D4") }.Select(Convert.ToDouble).Cast<object>().ToArray());
             Assert.Equal(new object[] { 5.24, 5.21, 101200000.0 }, new[] { cell("B7"), cell("C7"), cell("D7") }.Select(Convert.ToDouble).Cast<object>().ToArray());
-            Assert.Equal(new DateTime(2024, 1, 8).ToOADate(), Convert.ToDouble(cell("A7")));
+            // the date is a date in the sheet (Value hands out a DateTime for a date-formatted cell)
+            Assert.Equal<object>(new DateTime(2024, 1, 8), sheet.get_Range("A7", Type.Missing).Value);
             Assert.Null(cell("B8"));
         }
 

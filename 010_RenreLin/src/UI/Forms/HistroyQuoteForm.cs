@@ -1023,7 +1023,7 @@ namespace RenreLin.UI.Forms
                 // Widen the anchor cell to exactly the array's size: NextCell moves rows - 1 down
                 // and columns - 1 right. A 5 × 4 array written from A1 fills A1:D5.
                 rng = rng.Application.get_Range(rng, ExcelHelper.NextCell(ExcelHelper.NextCell(rng, Direct.Down, resultArray.GetLength(0) - 1), Direct.Right, resultArray.GetLength(1) - 1));
-                ExcelStockHelper.FormatRange(rng, false, false);
+                ExcelStockHelper.FormatRange(rng, false, false, ExcelStockHelper.DataType.None);
                 ExcelHelper.FillRange(rng, resultArray);
 
 
