@@ -234,6 +234,7 @@ namespace RaltaZa
                 SetStatus(node.DisplayName + "：" + listArticles.Items.Count + "篇文章");
             }
             listArticles.EndUpdate();
+            listArticles_SelectedIndexChanged(listArticles, EventArgs.Empty);
         }
 
         #endregion
@@ -405,6 +406,9 @@ namespace RaltaZa
         private void listArticles_SelectedIndexChanged(object sender, EventArgs e)
         {
             EssayBase article = SelectedArticle;
+            // 加入收藏/删除收藏 按所选文章是否已收藏，只开其一
+            btnFavorite.Enabled = article == null || !article.IsFavoritedArticle;
+            btnUnfavorite.Enabled = article == null || article.IsFavoritedArticle;
             if (article == null)
                 return;
             string description = Regex.Replace(article.Description ?? "", "<[^>]*>", "");
@@ -527,6 +531,7 @@ namespace RaltaZa
             _profileManager.Root.FavoriteTag.FavoriteArticle(article);
             if (article.FeedParent != null)
                 _profileManager.Save(article.FeedParent);
+            listArticles_SelectedIndexChanged(listArticles, EventArgs.Empty);
             SetStatus("已收藏“" + article.Title + "”");
         }
 

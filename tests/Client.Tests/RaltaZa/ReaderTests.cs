@@ -93,7 +93,12 @@ namespace Client.Tests.RaltaZa
                     tree.SelectedNode = Find(tree.Nodes, "示例财经快讯");
                     WaitFor(() => list.Items.Count == 4);
                     list.Items[0].Selected = true;
-                    App.Field<ToolStripButton>(reader, "btnFavorite").PerformClick();
+                    // only the button that applies to the selected article is enabled
+                    ToolStripButton favorite = App.Field<ToolStripButton>(reader, "btnFavorite");
+                    ToolStripButton unfavorite = App.Field<ToolStripButton>(reader, "btnUnfavorite");
+                    Assert.Equal(new[] { true, false }, new[] { favorite.Enabled, unfavorite.Enabled });
+                    favorite.PerformClick();
+                    Assert.Equal(new[] { false, true }, new[] { favorite.Enabled, unfavorite.Enabled });
                     tree.SelectedNode = Find(tree.Nodes, "全部收藏");
                     list.Items[0].Selected = true;
                     App.Field<ToolStripButton>(reader, "btnUnfavorite").PerformClick();
