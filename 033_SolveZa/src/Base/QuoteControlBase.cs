@@ -129,11 +129,11 @@ namespace SolveZa.Base
         /// <summary>所在容器未激活（页面上被别的视图盖住）</summary>
         private bool _hostInactive;
 
-        /// <summary>是否激活：所在容器未激活时也不算激活（自己请求的重绘不画、不接鼠标）</summary>
+        /// <summary>是否激活：所在容器未激活时也不算激活（自己请求的重绘不画、不接鼠标）；由未激活转为激活（页面换回）时整块重画，大小未变的区域不会因 ClientRectangle 重画</summary>
         public override bool Active
         {
             get { return base.Active && !_hostInactive; }
-            set { base.Active = value; }
+            set { bool shown = value && !au; base.Active = value; if (shown) InvalidateRegion(this); }
         }
 
         public override void OnActive()

@@ -104,6 +104,31 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
+        public void NavigationColumn_APageShownAgainAtTheSameSize_IsDrawnWhole()
+        {
+            using (Form form = new Form { ClientSize = new Size(1000, 700) })
+            using (CtrlQuoteMain main = NewQuoteMain())
+            {
+                form.Controls.Add(main);
+                form.Show();
+                main.CtrlLoadIn(Params("qm_sh_hk_circulation"));
+                main.Active = true;
+                QuoteControlBase page = Field<QuoteControlBase>(main, "_CurrentContainer");
+                // Another page from the left column, drawn; then back to the cached page, whose rectangle is unchanged.
+                main.CtrlLoadIn(Params("qm_shsz"));
+                List<PaintObject> queued = Field<List<PaintObject>>(Field<PaintManager>(main, "_paintMgr"), "_queuePaintObject");
+                Assert.True(ReportGridTests.Pump(() => queued.Count == 0));
+                main.CtrlLoadIn(Params("qm_sh_hk_circulation"));
+                Assert.Same(page, Field<QuoteControlBase>(main, "_CurrentContainer"));
+                // The page is queued for a whole redraw, not only the navigation column.
+                Assert.Contains(queued, p => p.ChartPaintType == PaintType.All || (p.ChartPaintType == PaintType.SingleChart && p.Chart == page));
+                main.Active = false;
+                DateTime settle = DateTime.Now.AddMilliseconds(500);
+                ReportGridTests.Pump(() => DateTime.Now > settle);
+            }
+        }
+
+        [Fact]
         public void ImportantIndices_Widget_IsMadeByName_AndShowsTheIndicesTheServerKnows()
         {
             using (Form form = new Form { ClientSize = new Size(300, 300) })
