@@ -1184,7 +1184,8 @@ namespace QuoteServer
         #region 帧
         private static ReqMarketType MarketOf(Security s)
         {
-            return s.Market == "SH" ? ReqMarketType.MT_SH : s.Market == "SZ" ? ReqMarketType.MT_SZ : OtherMarketOf(s);
+            // a block index (016007.BK, market SH in the data) goes by its suffix: MT_Plate
+            return s.Market == "SH" && !s.EmCode.EndsWith(".BK") ? ReqMarketType.MT_SH : s.Market == "SZ" ? ReqMarketType.MT_SZ : OtherMarketOf(s);
         }
 
         private void WriteMarketCode(BodyWriter bw, Security s)

@@ -38,8 +38,8 @@ namespace Client.Tests.SolveZa
             throw new MissingFieldException(name);
         }
 
-        /// <summary>Shows the container alone on a screen for the bank, runs check, then leaves the screen.</summary>
-        private static void Show(QuoteControlBase container, Func<bool> done)
+        /// <summary>Shows the container alone on a screen for the bank (or the code), runs check, then leaves the screen.</summary>
+        private static void Show(QuoteControlBase container, Func<bool> done, int code = Bank)
         {
             using (Form form = new Form { ClientSize = new Size(800, 500) })
             using (Host host = ReportGridTests.NewHost())
@@ -47,7 +47,7 @@ namespace Client.Tests.SolveZa
                 form.Controls.Add(host);
                 form.Show();
                 container.ParentControl = host;
-                container.SetCode(Bank, false);
+                container.SetCode(code, false);
                 container.ClientRectangle = new Rectangle(0, 0, 800, 500);
                 host.Add(container);
                 host.Active = true;
@@ -67,6 +67,26 @@ namespace Client.Tests.SolveZa
         {
             Show(new global::SolveZa.DealDetail.FenShiZhuBiContainer(), () => (Dc.GetDealData(Bank) ?? new List<OneDealDataRec>()).Count > 0);
             Assert.All(Dc.GetDealData(Bank), d => Assert.InRange(d.Price, 4f, 7f));
+        }
+
+        [Fact]
+        public void BoardPageSummary_FollowsTheBoardIndexAtTheClock()
+        {
+            // 板块监测 → a board's page: its info panel (and banner) read the board index's detail (016007.BK 食品饮料).
+            int board = DetailData.EmCodeToUnicode["016007.BK"];
+            global::QuoteServer.Bar[] today = f.Data.MinuteBars["016007.BK"][f.Data.Today];
+            int point = -1;
+            QuoteControlBase summary = (QuoteControlBase)Activator.CreateInstance(typeof(QuoteControlBase).Assembly.GetType("SolveZa.InfoPanel.IndexGaiyao"), true);
+            Show(summary, () =>
+            {
+                if (point < 0)
+                {
+                    f.Server.Tick();
+                    point = f.Server.Market.Point;
+                }
+                return ReportGridTests.Value(board, FieldIndex.Now) == (float)today[point].Close
+                    && ReportGridTests.Value(board, FieldIndex.High) == (float)today.Take(point + 1).Max(b => b.High);
+            }, board);
         }
 
         [Fact]
