@@ -6,12 +6,12 @@ namespace DalsaVexDataCore
 {
     /// <summary>
     /// 按显示格式名取字段的显示文本与颜色。格式名为字段名（FieldIndex），可带后缀：
-    /// Detail（明细面板用，同字段）、Lead1（前导一位符号）；DifferRange/Difference 类带 % 或正负号（…Range、振幅 Delta、换手率 Turnover…、A/B A/H 溢价率 …PremiumRate、期权溢价率 OptionYJL 与隐含波动率 ImpliedVolatility 为小数，显示乘 100；量比与比价 …StockPriceRatio 两位小数）；
+    /// Detail（明细面板用，同字段）；板块的领涨股涨跌幅 DifferRangeLead1 是板块自己的字段，带正号；DifferRange/Difference 类带 % 或正负号（…Range、振幅 Delta、换手率 Turnover…、A/B A/H 溢价率 …PremiumRate、期权溢价率 OptionYJL 与隐含波动率 ImpliedVolatility 为小数，显示乘 100；量比与比价 …StockPriceRatio 两位小数）；
     /// 价格类按证券小数位数，量额类（含持仓量 OpenInterest）按万/亿缩写。颜色：与昨收比较的涨跌色，量额与名称为平盘色。
     /// </summary>
     public static class ReadFieldInfo
     {
-        private static readonly string[] Suffixes = { "Detail", "Lead1" };
+        private static readonly string[] Suffixes = { "Detail" };
 
         /// <summary>格式名对应的字段；找不到返回 false</summary>
         public static bool TryGetField(string format, out FieldIndex field)

@@ -1055,5 +1055,7 @@ namespace LorreNor
         CouponRate, IssueVol, Period, OType,
         // 期权溢价率（期权 T 型报价价值页）
         OptionYJL,
+        // 板块领涨股的涨跌幅（所属板块）
+        DifferRangeLead1,
     }
 }

@@ -176,6 +176,8 @@ namespace LorreNor
         // 期权 T 型报价价值页（实际杠杆、杠杆、溢价率、时间价值、内在价值）与风险页（隐含波动率、Delta、Gamma、Theta、Vega、Rho）
         ActualFactor = 2059, Factor = 2060, OptionYJL = 2061, TimedValue = 2062, InnerValue = 2063,
         ImpliedVolatility = 2064, OptionDelta = 2065, Gamma = 2066, Theta = 2067, Vega = 2068, Rho = 2069,
+        // 板块领涨股（LeadStockCode）的涨跌幅
+        DifferRangeLead1 = 2070,
     }
 
     /// <summary>

@@ -1129,11 +1129,11 @@ namespace QuoteServer
                 case "MGSY": case "MGJZC": case "ROE": case "JLR": case "PE": case "PB":
                     return FinanceValue(s, q, field.ToString());
                 case "LeadStockCode":
-                    // a block index (016003.BK) is led by the block's own members
-                    Block block = s.EmCode.EndsWith(".BK") ? market.Data.FindBlock(s.ShortCode) : null;
-                    IEnumerable<Security> members = block == null ? MembersOf(s) : block.EmCodes.Select(e => market.Data.Find(e)).Where(m => m != null);
-                    Security top = members.OrderByDescending(m => market.Quote(m).ChangeRatio).FirstOrDefault();
+                    Security top = Leader(s);
                     return top == null ? "" : top.EmCode;
+                case "DifferRangeLead1":
+                    Security lead = Leader(s);
+                    return lead == null ? 0 : market.Quote(lead).ChangeRatio;
             }
             return MoneyFlowValue(s, field.ToString());
         }
@@ -1155,6 +1155,14 @@ namespace QuoteServer
                 case "PE": return eps <= 0 ? 0 : q.Now / eps;
                 default: return bps <= 0 ? 0 : q.Now / bps;
             }
+        }
+
+        /// <summary>The member with the largest change; a block index (016003.BK) is led by the block's own members.</summary>
+        private Security Leader(Security s)
+        {
+            Block block = s.EmCode.EndsWith(".BK") ? market.Data.FindBlock(s.ShortCode) : null;
+            IEnumerable<Security> members = block == null ? MembersOf(s) : block.EmCodes.Select(e => market.Data.Find(e)).Where(m => m != null);
+            return members.OrderByDescending(m => market.Quote(m).ChangeRatio).FirstOrDefault();
         }
 
         /// <summary>The stocks an index stands for: every A share of its market.</summary>

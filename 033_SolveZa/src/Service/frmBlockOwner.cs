@@ -16,7 +16,7 @@ namespace SolveZa.Service
     {
         private readonly CtrlBlockOwner _ctrlBlockOwner;
         private readonly ConnectManager _cm = ConnectManager.CreateInstance();
-        /// <summary>所属各板块指数的报价订阅（涨跌幅、领涨股）</summary>
+        /// <summary>所属各板块指数的报价订阅（涨跌幅、领涨股及其涨跌幅）</summary>
         private ReqCustomReportOrgDataPacket _quotes;
 
         public frmBlockOwner()
@@ -75,7 +75,7 @@ namespace SolveZa.Service
             _quotes = new ReqCustomReportOrgDataPacket { CustomCodeList = blocks };
             // 涨跌幅由数据中心按最新价与昨收算出（CalculateFieldData），两者一起要
             _quotes.FieldIndexList = new List<short> { (short)ReqFieldIndexOrg.Code, (short)ReqFieldIndexOrg.Now, (short)ReqFieldIndexOrg.PreClose,
-                (short)ReqFieldIndexOrg.DifferRange, (short)ReqFieldIndexOrg.LeadStockCode };
+                (short)ReqFieldIndexOrg.DifferRange, (short)ReqFieldIndexOrg.LeadStockCode, (short)ReqFieldIndexOrg.DifferRangeLead1 };
             _cm.Request(_quotes);
         }
 

@@ -128,17 +128,19 @@ namespace Client.Tests.SolveZa
         [Fact]
         public void BlockOwnerWindow_ShowsEachBlocksChangeAndLeader_AtTheClock()
         {
-            // 所属板块 (a report row's menu) of 演示航空 600903: 交通运输 (016003.BK) at the stand-in's clock, led by its member
-            // 600903.SH; a minute on, the change moves with the clock.
-            global::QuoteServer.Security block = f.Data.Find("016003.BK");
-            Func<string> change = () => ((double)(float)f.Server.Market.Quote(block).ChangeRatio * 100).ToString("0.00") + "%";
+            // 所属板块 (a report row's menu) of 范例电子 000902: 电子 (016006.BK) at the stand-in's clock, led by the member with
+            // the larger change (000902.SZ, 688901.SH), whose own change is 领涨股涨跌幅; a minute on, the change moves with the clock.
+            global::QuoteServer.Security block = f.Data.Find("016006.BK");
+            Func<global::QuoteServer.Security, string> changeOf = s => ((double)(float)f.Server.Market.Quote(s).ChangeRatio * 100).ToString("0.00") + "%";
+            Func<string> change = () => changeOf(block);
+            Func<global::QuoteServer.Security> leader = () => f.Data.FindBlock("016006").EmCodes.Select(f.Data.Find).OrderByDescending(m => f.Server.Market.Quote(m).ChangeRatio).First();
             using (global::SolveZa.Service.frmBlockOwner form = new global::SolveZa.Service.frmBlockOwner())
             {
-                form.SetCode(103);
+                form.SetCode(106);
                 form.Show();
                 DataGridView grid = (DataGridView)typeof(global::SolveZa.Controls.CtrlBlockOwner).GetField("gvItems", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form.Controls[0]);
-                Func<int, string> cell = c => grid.Rows.Cast<DataGridViewRow>().Where(r => Equals(r.Cells[1].Value, "交通运输")).Select(r => Convert.ToString(r.Cells[c].Value)).FirstOrDefault();
-                Assert.True(Pump(() => cell(5) == "600903.SH" && cell(4) == change()), cell(4) + " " + cell(5));
+                Func<int, string> cell = c => grid.Rows.Cast<DataGridViewRow>().Where(r => Equals(r.Cells[1].Value, "电子")).Select(r => Convert.ToString(r.Cells[c].Value)).FirstOrDefault();
+                Assert.True(Pump(() => cell(5) == leader().EmCode && cell(4) == change() && cell(6).TrimStart('+') == changeOf(leader())), cell(4) + " " + cell(5) + " " + cell(6));
                 string before = cell(4);
                 while (change() == before && f.Server.Tick())
                 {
