@@ -455,7 +455,6 @@ namespace LorreNor
         public ReqTrendOrgDataPacket()
         {
             RequestType = FuncTypeOrg.TrendOrg;
-            IsPush = true;
         }
 
         public override void Coding(BinaryWriter bw)

@@ -287,6 +287,11 @@ namespace SolveZa.Base
         public override void SetCode(int code, bool isRequest)
         {
             bool changed = code != Code;
+            if (changed)
+            {
+                // 旧代码的订阅随代码一起退订（调用方随后只请求、订阅新代码）
+                CancelSubscribeData();
+            }
             base.SetCode(code, isRequest);
             foreach (QuoteChartBase chart in _charts)
             {

@@ -772,6 +772,11 @@ namespace SolveZa.TrendWidgetsUpdate
                 DataSubscribe();
             }
             SuperposedDataSubscribe();
+            // 当天分时订阅一份，服务器随时钟推送新的分钟；包留在 PushDataPacketList，离开页面或换代码时退订
+            List<DataPacket> trend = ChartPrice.AddRequestPacket();
+            trend.ForEach(p => p.IsPush = true);
+            PushDataPacketList.AddRange(trend);
+            Cm.Request(trend);
         }
 
         public override void CancelSubscribeData()

@@ -145,7 +145,7 @@ namespace Client.Tests.QuoteServer
         {
             QS.Bar[] today = Minutes("600901.SH", 20240110);
             int point = f.Server.Market.Point;
-            var req = new ReqTrendOrgDataPacket { Code = Bank };
+            var req = new ReqTrendOrgDataPacket { Code = Bank, IsPush = true };
             ResTrendOrgDataPacket res = f.Ask<ResTrendOrgDataPacket>(req);
 
             Assert.Equal(point + 1, res.MinNum);

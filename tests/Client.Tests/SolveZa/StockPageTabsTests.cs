@@ -152,5 +152,52 @@ namespace Client.Tests.SolveZa
             Assert.Equal("买入", shown("688901.SH"));
             Assert.Equal("增持", shown("000901.SZ"));
         }
+
+        /// <summary>Moves the clock a minute on and counts the trend pushes of code it brings.</summary>
+        private int TrendPushesPerMinute(int code)
+        {
+            // A subscription made last is pushed last: once its push is in, so are the minute's other pushes.
+            ReqTrendOrgDataPacket last = new ReqTrendOrgDataPacket { Code = 103, IsPush = true };
+            Assert.NotNull(f.Ask<ResTrendOrgDataPacket>(last));
+            Assert.NotNull(f.Tick<ResTrendOrgDataPacket>(last.MsgId));
+            last.IsPush = false;
+            f.Cm.Request(last);
+            return f.Received.OfType<ResTrendOrgDataPacket>().Count(p => p.IsPush && p.TrendData.Code == code);
+        }
+
+        [Fact]
+        public void Trends_FollowTheClockWithOneSubscriptionPerShownCode_EndedWithTheCodeAndThePage()
+        {
+            const int Electronics = 106;
+            // The stock page's 分时 (no detail subscription of its own there) and the report page's lower trend, which polls.
+            using (global::SolveZa.TrendWidgetsUpdate.TrendContainer page = new global::SolveZa.TrendWidgetsUpdate.TrendContainer(2, true, MarketType.SHA) { FlagSubscribeData = false })
+            using (global::SolveZa.TrendWidgets.TrendContainer lower = global::SolveZa.TrendWidgets.CreateTrendContainerInstance.CreateTrendInstance(MarketType.SHA, 2, true, true, true, false, false, false, true, false))
+            using (Form form = new Form { ClientSize = new Size(800, 500) })
+            using (Host host = ReportGridTests.NewHost())
+            {
+                form.Controls.Add(host);
+                form.Show();
+                page.ParentControl = lower.ParentControl = host;
+                page.ClientRectangle = new Rectangle(0, 0, 800, 250);
+                lower.ClientRectangle = new Rectangle(0, 250, 800, 250);
+                host.Add(page);
+                host.Add(lower);
+                host.SetMarket(DllImportHelper.GetMarketType(Bank));
+                host.SetCode(Bank, false);
+                host.Active = true;
+                // the lower trend asks every 3 s (RedGreenTimerElapsed does as RequestData)
+                lower.RequestData();
+                lower.RequestData();
+                Assert.Equal(1, TrendPushesPerMinute(Bank));
+
+                host.SetMarket(DllImportHelper.GetMarketType(Electronics));
+                host.SetCode(Electronics);
+                Assert.Equal(0, TrendPushesPerMinute(Bank));
+                Assert.Equal(1, TrendPushesPerMinute(Electronics));
+
+                ReportGridTests.Close(host);
+                Assert.Equal(0, TrendPushesPerMinute(Electronics));
+            }
+        }
     }
 }
