@@ -5,6 +5,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using DevExpress.Utils;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors.Controls;
 
@@ -65,7 +66,7 @@ namespace DevExpress.XtraBars
 
         public void HidePopup()
         {
-            dropDown?.Close(ToolStripDropDownCloseReason.CloseCalled);
+            if (dropDown != null) DropDownCloser.Close(dropDown, ToolStripDropDownCloseReason.CloseCalled);
         }
 
         private ToolStripDropDown GetDropDown()

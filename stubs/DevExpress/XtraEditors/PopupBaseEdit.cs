@@ -103,7 +103,7 @@ namespace DevExpress.XtraEditors
             closing = true;
             try
             {
-                dropDown.Close(ToolStripDropDownCloseReason.CloseCalled);
+                DevExpress.Utils.DropDownCloser.Close(dropDown, ToolStripDropDownCloseReason.CloseCalled);
                 FinishClose(mode, accept);
             }
             finally { closing = false; }

@@ -133,9 +133,11 @@ namespace DevExpress.XtraEditors
             uncommitted = CommitsOnValidate;
             if (!uncommitted)
             {
+                object typed = ParseBoxText(maskBox.Text);
                 typing = true;
-                try { SetEditValue(ParseBoxText(maskBox.Text), true); }
+                try { SetEditValue(typed, true); }
                 finally { typing = false; }
+                if (!Equals(EditValue, typed)) ShowValue(); // a value set while the change was handled (a screen's reset) is shown
             }
             base.OnTextChanged(EventArgs.Empty);
         }

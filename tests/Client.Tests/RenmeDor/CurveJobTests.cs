@@ -70,6 +70,8 @@ namespace Client.Tests.RenmeDor
                 }
                 CyriToApp.Pump(50);
                 Assert.Equal(shown.AddDays(-6), date.DateTime.Date);
+                // and lets go of mono's keyboard capture: the box takes the next keys (the page's Enter)
+                Assert.Null(typeof(System.Windows.Forms.Application).GetProperty("KeyboardCapture", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null));
                 // the 数据 tab shows the grid below its key-year bar
                 CyriToApp.Field<EMTabControl>(view, "xtraTabChart").SelectedTabPageIndex = 1;
                 Assert.Same(CyriToApp.Field<EMTabPage>(view, "xtraTabPage4"), CyriToApp.Field<UCGridTableView>(view, "ucGridTermStructure").Parent);
@@ -200,6 +202,10 @@ namespace Client.Tests.RenmeDor
                 // a whole date is taken as typed (提取数据 reads the box without Enter)
                 end.MaskBox.Text = "2026-12-03";
                 Assert.Equal(new DateTime(2026, 12, 3), end.DateTime);
+                // a whole date that the page resets (an end from today on becomes yesterday) shows the page's date
+                end.MaskBox.Text = DateTime.Today.AddDays(5).ToString("yyyy-MM-dd");
+                Assert.Equal(DateTime.Today.AddDays(-1), end.DateTime.Date);
+                Assert.Equal(DateTime.Today.AddDays(-1), DateTime.Parse(end.MaskBox.Text));
                 CyriToApp.Pump(100);
             }
         }

@@ -102,6 +102,8 @@ namespace Client.Tests.TorroVan
                     BlockTreeList tree = Dialogs.Field<BlockTreeList>(f, "blockTreeList1");
                     tree.treeList.SetFocusedNode(tree.SearchSpecifyTreeListNode(BlockService.USER_ROOT_ID));
                     Dialogs.Call(f, "LanreVia1Click", null, EventArgs.Empty);
+                    // 选定 closes the drop-down and lets go of mono's keyboard capture (kept, the disposed drop-down ended the program at the next click)
+                    Assert.Null(typeof(Application).GetProperty("KeyboardCapture", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null));
                     Dialogs.Field<Control>(f, "dalbeRix1").Text = name + "分类";
                     return Dialogs.Click(f, "btnOK");
                 });
