@@ -118,6 +118,7 @@ namespace Client.Tests.PelveNor
             sheet.TreeListDoubleClick(Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_EPS"), false);
             var view = App.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sheet, "gvStockPool");
             // 修改参数: the custom period 2022 年报, then 最新一期 (MRQ: the latest report of each stock)
+            object left = DBNull.Value;
             foreach (string choice in new[] { "2022", "radioButton2" })
             {
                 view.FocusedColumn = view.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Single(c => c.Caption.Contains("每股收益"));
@@ -146,7 +147,9 @@ namespace Client.Tests.PelveNor
                 var eps = view.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Single(c => c.Caption.Contains("每股收益"));
                 Assert.EndsWith(choice == "2022" ? "[报告期] 2022-12-31" : "[报告期] 最新一期", eps.Caption.TrimEnd());
                 App.Call(sheet, "BtnFetchDataItemClick", null, null);
-                Until(() => sheet.GridBindingSource.Columns.Contains(eps.FieldName) && sheet.GridBindingSource.Rows[0][eps.FieldName] != DBNull.Value, choice);
+                // the fetch's own value, not the one the last fetch left in the column
+                Until(() => sheet.GridBindingSource.Columns.Contains(eps.FieldName) && !Equals(sheet.GridBindingSource.Rows[0][eps.FieldName], left), choice);
+                left = sheet.GridBindingSource.Rows[0][eps.FieldName];
                 Assert.Equal(choice == "2022" ? 0.88 : 0.96, Convert.ToDouble(sheet.GridBindingSource.Rows[0][eps.FieldName]), 2);
             }
         }
