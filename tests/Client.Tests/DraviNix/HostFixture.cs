@@ -122,6 +122,8 @@ namespace Client.Tests.DraviNix
         {
             AppDomain.CurrentDomain.SetData("appdir", null);
             Environment.SetEnvironmentVariable("EM_STUB_DATA", null);
+            // the block service BlockHost registered asks this host; later tests' shells run without it
+            ServiceHelper.Register<IBlockService>(null);
         }
     }
 

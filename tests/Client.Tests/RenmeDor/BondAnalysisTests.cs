@@ -127,12 +127,14 @@ namespace Client.Tests.RenmeDor
         {
             using (ControlBaseForm main = Start("ConvertibleBondProvisionMain"))
             {
-                // the shell registers the block service the trend charts subscribe to
-                if (ServiceHelper.GetService<IBlockService>() == null)
+                // the shell registers the block service the trend charts subscribe to (later tests' shells run without it: no block host answers there)
+                IBlockService before = ServiceHelper.GetService<IBlockService>();
+                if (before == null)
                     ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService());
                 ConvertibleBondProvisionMain view = Assert.IsType<ConvertibleBondProvisionMain>(ModuleHost.Open(main, "EM://ConvertibleBondProvisionMain?bondCode=240905"));
                 ConvertibleBondAnalysisProvision provision = CyriToApp.Field<ConvertibleBondAnalysisProvision>(view, "provision");
                 CyriToApp.Field<EMTabControl>(provision, "tabControlProvision").SelectedTabPage = CyriToApp.Field<EMTabPage>(provision, "xtraTabPageBondStock");
+                ServiceHelper.Register<IBlockService>(before);
                 // 240905.SZ converts into 000901.SZ (quote code 105, from the bond-stock links)
                 ModuleHost.WaitFor(() => CyriToApp.Field<global::BribeLio.Controls.QuoteTrendControl>(provision, "m_StockQuoteTrend").Code == 105);
                 Assert.Equal(240905, CyriToApp.Field<global::BribeLio.Controls.QuoteTrendControl>(provision, "m_BondQuoteTrend").Code);
