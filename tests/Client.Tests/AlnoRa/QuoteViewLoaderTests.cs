@@ -222,7 +222,8 @@ namespace Client.Tests.AlnoRa
             string root = Bin + System.IO.Path.DirectorySeparatorChar;
             global::CyriTo.ServiceHelper.Register<global::LanraVel.IPathHelper>(new global::LanraVel.PathHelper { AppDir = root });
             PathUtilities.RootPath = root;
-            global::CyriTo.ServiceHelper.Register<global::CyriTo.IBlockService>(new global::TorroVan.Service.BlockService());
+            // no data host answers here (the report view's block tree asks it twice), so a short wait
+            global::CyriTo.ServiceHelper.Register<global::CyriTo.IBlockService>(new global::TorroVan.Service.BlockService { Timeout = 1000 });
             // A user of its own whose 自选股 holds the bank and the estate company.
             global::CyriTo.Authentication.UserID = "alnora_" + Guid.NewGuid().ToString("N");
             string user = global::CyriTo.Authentication.UserInfoDir;
