@@ -150,6 +150,8 @@ namespace Client.Tests.SolveZa
                 Assert.True(k.CurrentNumber < shown);
 
                 k.ShowDrawToolsBox();
+                // the tool box is a window of its own: closed with the screen's host
+                using Form box = Application.OpenForms.OfType<global::SolveZa.KLineDrawTools.DrawToolsBoxForm>().Single();
                 k.ChartMain.GList.ActiveTool = global::SolveZa.KLineDrawTools.ToolType.TrendLine;
                 Rectangle area = k.ChartMain.DataArea;
                 k.OnMouseDown(k, new MouseEventArgs(MouseButtons.Left, 1, area.Left + 100, area.Top + 100, 0));
