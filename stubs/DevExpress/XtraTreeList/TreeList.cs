@@ -269,7 +269,8 @@ namespace DevExpress.XtraTreeList
         /// <summary>Builds the nodes from the data source when it changed since the last build.</summary>
         void EnsureNodes()
         {
-            if (!dataDirty) return;
+            // a source cleared while the tree is locked (BeginUpdate) is mostly followed by the next one: the focus waits for EndUpdate
+            if (!dataDirty || (dataSource == null && updateCount > 0)) return;
             dataDirty = false;
             if (dataSource == null) { LayoutChanged(); if (focusedNode != null && nodes.Count == 0) SetFocusedNodeCore(null, true); return; }
 
@@ -682,7 +683,7 @@ namespace DevExpress.XtraTreeList
         public void EndUpdate()
         {
             if (updateCount > 0) updateCount--;
-            if (updateCount == 0) LayoutChanged();
+            if (updateCount == 0) { EnsureNodes(); LayoutChanged(); }
         }
 
         public void BeginInit() { BeginUpdate(); }

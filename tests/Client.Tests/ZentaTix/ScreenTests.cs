@@ -156,6 +156,32 @@ namespace Client.Tests.ZentaTix
         }
 
         [Fact]
+        public void ABenchmarkPickedInTheDropDownTreeIsTheOneTheBetaIsTakenAgainst()
+        {
+            Analysis("时点时段分析", "风险收益比");
+            Pick("上证指数");
+            Pick("深证成指");
+            RightPartControlBase panel = screen.CurrRightControl;
+            panel.TxtEnd.DateTime = End;
+            TreeLookupEdit lookup = CyriToApp.Field<TreeLookupEdit>(panel, "treeLookupEdit");
+            var edit = CyriToApp.Field<DevExpress.XtraEditors.PopupContainerEdit>(lookup, "popupContainerEdit1");
+            TreeList tree = CyriToApp.Field<IndexTree>(lookup, "blockTreeList1").treeList;
+            Until(() => tree.Nodes.Count > 0);
+            TreeListNode first = tree.Nodes[0];
+
+            // the tree binds again as the drop-down first shows it (its Load)
+            edit.ShowPopup();
+            Until(() => tree.Nodes.Count > 0 && tree.Nodes[0] != first);
+            tree.FocusedNode = tree.Nodes.Cast<TreeListNode>().SelectMany(n => n.Nodes.Cast<TreeListNode>()).Single(n => (string)n.GetValue("Name") == "深证成指");
+
+            Assert.False(edit.IsPopupOpen);
+            Assert.Equal("深证成指", edit.Text);
+            Fetch();
+            Until(() => panel.ParentData != null);
+            Assert.Equal(1.0, (double)panel.ParentData.Select("INDEXNAME='深证成指'").Single()[CustomQueryHelper.Constant.ColBeta], 9);
+        }
+
+        [Fact]
         public void SeriesShownMonthlyKeepsEachMonthsLastWeeklyPointNewestFirst()
         {
             // ticks left from a point-in-time analysis do not join the one index selected for the series
