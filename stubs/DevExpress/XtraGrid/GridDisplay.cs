@@ -379,6 +379,7 @@ namespace DevExpress.XtraGrid
         BaseEdit inplace;
         int inplaceRow;
         GridColumn inplaceColumn;
+        object inplaceValue; // the editor's value as it opened
 
         internal bool IsInplaceEditing { get { return inplace != null; } }
         internal BaseEdit InplaceEditor { get { return inplace; } }
@@ -390,6 +391,7 @@ namespace DevExpress.XtraGrid
             BaseEdit ed = item.CreateEditor();
             ed.InplaceMode = true;
             ed.EditValue = view.GetRowCellValue(row, c);
+            inplaceValue = ed.EditValue;
             ed.Bounds = GetCellDisplayRectangle(col, row, false);
             inplace = ed; inplaceRow = row; inplaceColumn = c;
             Controls.Add(ed);
@@ -403,7 +405,7 @@ namespace DevExpress.XtraGrid
             view.RaiseShownEditor();
         }
 
-        /// <summary>Closes the in-place editor, writing its value to the cell when commit is set and it changed.</summary>
+        /// <summary>Closes the in-place editor, writing its value to the cell when commit is set and the user changed it (a value the program set meanwhile stays).</summary>
         internal void CloseInplaceEditor(bool commit)
         {
             BaseEdit ed = inplace;
@@ -415,7 +417,7 @@ namespace DevExpress.XtraGrid
                 if (commit && view != null && inplaceRow < view.RowCount)
                 {
                     object old = view.GetRowCellValue(inplaceRow, inplaceColumn), value = ed.EditValue;
-                    if (!Equals(old, value) && !(value == null && old is DBNull))
+                    if (!Equals(old, value) && !Equals(inplaceValue, value) && !(value == null && old is DBNull))
                     {
                         try { view.SetRowCellValue(inplaceRow, inplaceColumn, value); }
                         catch (FormatException) { }

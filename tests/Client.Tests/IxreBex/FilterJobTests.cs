@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using CyriTo;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
@@ -54,6 +55,41 @@ namespace Client.Tests.IxreBex
             // 上证A股 600901..600903: EPS 1.25, 0.42, -0.18 -> only 600901.SH
             Assert.Equal(1, result.RowCount);
             Assert.Equal("600901.SH", result.GetRowCellDisplayText(0, result.VisibleColumns[0]));
+        }
+
+        [Fact]
+        public void A_parameter_changed_through_the_cells_button_stays_in_the_cell()
+        {
+            using ControlBaseForm shell = IxreBexApp.Start();
+            SckStockFilterControl ctl = OpenWithEpsCondition(shell, out ucFilterParamsGrid grid);
+            App.Call(ctl, "AddNewIndicatorToFilterGrid", Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_CLOSE"), false, false);
+            var view = grid.ParamsGridView;
+            view.FocusedRowHandle = 1;
+            view.FocusedColumn = view.Columns["ShowParameter"];
+            Assert.Equal("最新交易日", view.GetRowCellValue(1, "ShowParameter"));
+            view.ShowEditor();
+            App.Pump(5);
+            ButtonEdit cell = AllControls(grid).OfType<ButtonEdit>().Single(e => e.InplaceMode);
+
+            // the cell's "…" opens the parameter dialog: 前一交易日, 确定
+            Client.Tests.TorroVan.Dialogs.Answer(() => cell.PerformClick(cell.Properties.Buttons[0]), f =>
+            {
+                AllControls(f).OfType<System.Windows.Forms.RadioButton>().Single(r => r.Text == "前一交易日").Checked = true;
+                App.Call(AllControls(f).Single(c => c.Text == "确定"), "OnClick", System.EventArgs.Empty);
+                return true;
+            });
+            view.CloseEditor(); // the user leaves the cell
+
+            Assert.Equal("前一交易日", view.GetRowCellValue(1, "ShowParameter"));
+        }
+
+        static IEnumerable<System.Windows.Forms.Control> AllControls(System.Windows.Forms.Control c)
+        {
+            foreach (System.Windows.Forms.Control child in c.Controls)
+            {
+                yield return child;
+                foreach (var d in AllControls(child)) yield return d;
+            }
         }
 
         [Fact]
