@@ -72,13 +72,13 @@ namespace DevExpress.XtraBars
         {
             if (dropDown != null) return dropDown;
             var size = Size;
-            var font = Font;
+            // The controls keep the form's font: under the drop-down's larger one (a bar button's drop-down takes the button's) mono's buttons drop captions that no longer fit.
+            Font = Font;
             Parent?.Controls.Remove(this);
             Visible = true;
             Location = Point.Empty; // its place on the form it was designed on does not carry into the drop-down
             controlHost = new ToolStripControlHost(this) { AutoSize = false, Size = size, Margin = Padding.Empty, Padding = Padding.Empty };
-            // The controls keep the form's font: under the drop-down's larger one mono's buttons drop captions that no longer fit.
-            dropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoClose = true, Font = font };
+            dropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoClose = true };
             dropDown.Items.Add(controlHost);
             // A form may take the container back (Controls.Add, Visible = false, Size) after the drop-down was made: it goes into the drop-down as it opens.
             dropDown.Opening += (s, e) => { if (Parent != dropDown) { Parent?.Controls.Remove(this); dropDown.Controls.Add(this); } Location = Point.Empty; Visible = true; controlHost.Size = Size; };

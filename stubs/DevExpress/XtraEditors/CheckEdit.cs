@@ -55,7 +55,6 @@ namespace DevExpress.XtraEditors
             ButtonBase b;
             if (radio) b = new RadioButton { AutoCheck = false };
             else b = new CheckBox { AutoCheck = false, ThreeState = true };
-            b.Dock = DockStyle.Fill;
             ColorHelper.SetBackColor(b, Color.Transparent);
             b.Click += OnBoxClick;
             var old = box;
@@ -63,6 +62,16 @@ namespace DevExpress.XtraEditors
             SetInnerControl(b);
             if (old != null) { old.Click -= OnBoxClick; old.Dispose(); }
             ShowState();
+        }
+
+        // The box fills the editor; mono draws no caption line that does not fit, so in an editor shorter than its caption
+        // (a 14-pixel table cell) the box keeps the caption's height, centred, and the editor clips it.
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            if (box == null) return;
+            int h = Math.Max(Height, TextRenderer.MeasureText(box.Text, box.Font).Height);
+            box.SetBounds(0, (Height - h) / 2, Width, h);
         }
 
         void OnBoxClick(object sender, EventArgs e) { Toggle(); }

@@ -74,7 +74,8 @@ namespace DevExpress.XtraEditors
             OnPopupShowing(popupControl);
             if (dropDown == null)
             {
-                dropDown = new PopupDropDown(this) { AutoSize = false, Padding = Padding.Empty, Margin = Padding.Empty, DropShadowEnabled = false };
+                // the popup's controls take the editor's font, not the drop-down's larger one (mono's buttons drop captions that no longer fit)
+                dropDown = new PopupDropDown(this) { AutoSize = false, Padding = Padding.Empty, Margin = Padding.Empty, DropShadowEnabled = false, Font = Font };
                 dropDown.Closed += OnDropDownClosed;
             }
             popupControl.Size = GetPopupSize(popupControl);

@@ -154,6 +154,16 @@ namespace Client.Tests.WeltaTia
             FinancialCompareMain page = Open(shell);
             GridInContentArea grid = App.Field<ContentArea>(page, "ContentArea").Grid_InContentArea;
             PeriodSelector selector = grid.periodSelector;
+            // 工具栏的选择报告期：弹出框里的控件用表格的字体 (the button's larger one left captions out under mono)
+            var tool = AllControls(grid).OfType<System.Windows.Forms.ToolStrip>().SelectMany(t => t.Items.OfType<System.Windows.Forms.ToolStripDropDownItem>()).Single(t => t.Text == "选择报告期");
+            tool.ShowDropDown();
+            App.Pump(10);
+            Assert.Contains(selector, AllControls(tool.DropDown));
+            Assert.Equal(grid.Font, selector.Font);
+            // 一季 in its 14-pixel table cell: mono draws a caption only in a box as tall as its line
+            var firstQuarter = App.Field<DevExpress.XtraEditors.CheckEdit>(selector, "emCheckEdit_FirstQuarter");
+            Assert.True(firstQuarter.Controls[0].Height >= System.Windows.Forms.TextRenderer.MeasureText("一季", firstQuarter.Font).Height);
+            tool.HideDropDown();
             App.Field<DevExpress.XtraEditors.SpinEdit>(selector, "spinEdit_StartYear").Value = 2022;
             App.Field<DevExpress.XtraEditors.SpinEdit>(selector, "spinEdit_EndYear").Value = 2023;
             App.Pump(5);

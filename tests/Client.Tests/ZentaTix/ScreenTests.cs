@@ -172,6 +172,7 @@ namespace Client.Tests.ZentaTix
             // the tree binds again as the drop-down first shows it (its Load)
             edit.ShowPopup();
             Until(() => tree.Nodes.Count > 0 && tree.Nodes[0] != first);
+            Assert.Equal(lookup.Font, tree.Font); // not the drop-down's larger one
             tree.FocusedNode = tree.Nodes.Cast<TreeListNode>().SelectMany(n => n.Nodes.Cast<TreeListNode>()).Single(n => (string)n.GetValue("Name") == "深证成指");
 
             Assert.False(edit.IsPopupOpen);
