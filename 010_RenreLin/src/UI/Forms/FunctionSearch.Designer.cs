@@ -42,7 +42,7 @@ namespace RenreLin.UI.Forms
             this.button2 = new System.Windows.Forms.Button();
             this.btnSearchFuncName = new System.Windows.Forms.Button();
             this.txtlikeName = new System.Windows.Forms.TextBox();
-            this.tvTreeView = new GaldaLix.ComponentUI.UserControls.CybeRio_Indicator();
+            this.tvTreeView = new GaldaLix.ComponentUI.UserControls.CybeRio_Indicator(false, false, true);
             ((System.ComponentModel.ISupportInitialize)(this.gv_Function)).BeginInit();
             this.panel1.SuspendLayout();
             this.groupBox1.SuspendLayout();
