@@ -34,6 +34,9 @@ namespace GaldaLix.ComponentUI.Event
         // 文本框输入改变事件被触发
         public void Change(string changedValue)
         {
+            // 开启信号传输
+            s_Trigger.Set();
+
             // Ordinal compare. A repeated value still sets the trigger but leaves NeedRepickup as
             // it was.
             if (string.CompareOrdinal(WorkingValue, changedValue) != 0)
@@ -41,9 +44,6 @@ namespace GaldaLix.ComponentUI.Event
                 WorkingValue = changedValue;
                 NeedRepickup = true;
             }
-
-            // 开启信号传输
-            s_Trigger.Set();
         }
 
         // 释放资源
