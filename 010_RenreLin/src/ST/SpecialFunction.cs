@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Threading;
 using LanraVel;
 using TalreRo.Entity;
 using TalreRo.SpecialEntity.Entity;
@@ -20,9 +21,24 @@ namespace RenreLin.ST
         private GridColumn[] _gridColumns = new GridColumn[0];
 
         /// <summary>
-        /// The topic's data; null when the topic is unknown or has no data source.
+        /// The topic's data; null when the topic is unknown or has no data source. The add-in runs it on a pool thread
+        /// (FunctionUtility's batch): the controls it makes there leave mono's WinForms synchronization context on that
+        /// thread, and socket I/O later completed on it would post to a queue no one pumps, so the thread's own is put back.
         /// </summary>
         public DataTable Run(params object[] topicParameters)
+        {
+            SynchronizationContext context = SynchronizationContext.Current;
+            try
+            {
+                return Query(topicParameters);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
+        private DataTable Query(object[] topicParameters)
         {
             if (topicParameters == null || topicParameters.Length == 0 || topicParameters[0] == null)
             {

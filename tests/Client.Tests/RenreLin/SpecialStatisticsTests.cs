@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using CyriTo;
 using RenreLin.ST;
@@ -34,7 +36,11 @@ namespace Client.Tests.RenreLin
             Assert.Equal(new[] { "债券发行", "债券市场" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
             Assert.Equal(new[] { "债券发行明细", "债券发行分类汇总" }, root.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
 
-            object[,] table = SpecialTwoArray.ReturnTwoArray("100000000090011");
+            // the add-in answers =EM_ST off the Excel thread (FunctionUtility's batch on a pool thread): the topic's controls
+            // made there must leave that thread without mono's WinForms context, or socket I/O later completed on it stalls
+            var run = Task.Factory.StartNew(() => Tuple.Create(SpecialTwoArray.ReturnTwoArray("100000000090011"), SynchronizationContext.Current), TaskCreationOptions.LongRunning);
+            object[,] table = run.Result.Item1;
+            Assert.Null(run.Result.Item2);
             // caption row in the layout's column order, then the 12 issues; codes kept as text
             Assert.Equal(13, table.GetLength(0));
             Assert.Equal(new object[] { "债券代码", "债券简称", "债券类型" }, new[] { table[0, 0], table[0, 1], table[0, 2] });
