@@ -59,7 +59,8 @@ namespace Client.Tests.EmStart
                 {
                     process.Kill();
                 }
-                Assert.True(output.Result.Trim().EndsWith("true"), output.Result);
+                // the body's result line: mono may still crash while the ended program's threads shut down after it
+                Assert.True(output.Result.Split('\n').Any(line => line.Trim() == "true"), output.Result);
             }
         }
 
