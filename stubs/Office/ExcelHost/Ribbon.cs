@@ -1,5 +1,6 @@
 // Stand-in for Excel's ribbon: reads the add-in's customUI XML (GetCustomUI) and builds a tab per <tab>, a box per
-// <group> and a button per button/toggleButton (menus and split buttons are flattened into their group). Callbacks
+// <group> (groups that don't fit the width go to a next row, the ribbon grows to show every row) and a button per
+// button/toggleButton, three a column (menus and split buttons are flattened into their group). Callbacks
 // named in the XML (onLoad, onAction, getLabel, getImage, getPressed, getEnabled, getVisible) are called on the add-in
 // object by name, as Excel calls them through IDispatch.
 using System;
@@ -58,21 +59,36 @@ namespace ExcelHost
             {
                 if ((string)tab.Attribute("visible") == "false") continue;
                 var page = new TabPage(Label(tab));
-                var flow = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, WrapContents = false };
+                var flow = new FlowLayoutPanel { Dock = DockStyle.Fill };
                 page.Controls.Add(flow);
                 foreach (XElement group in tab.Elements().Where(e => e.Name.LocalName == "group"))
                 {
-                    var box = new GroupBox { Text = Label(group), AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Padding = new Padding(3) };
-                    var inner = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, FlowDirection = FlowDirection.TopDown, WrapContents = true, MaximumSize = new Size(0, 84) };
+                    var box = new GroupBox { Text = Label(group), Padding = new Padding(3) };
+                    var inner = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false };
                     box.Controls.Add(inner);
+                    FlowLayoutPanel column = null; // three buttons a column, as Excel's small buttons
                     foreach (XElement c in group.Descendants().Where(e => (e.Name.LocalName == "button" || e.Name.LocalName == "toggleButton") && e.Attribute("id") != null))
-                        inner.Controls.Add(Build(c));
+                    {
+                        if (column == null || column.Controls.Count == 3) inner.Controls.Add(column = new FlowLayoutPanel { AutoSize = true, FlowDirection = FlowDirection.TopDown, WrapContents = false, Margin = Padding.Empty });
+                        column.Controls.Add(Build(c));
+                    }
+                    box.Size = inner.GetPreferredSize(Size.Empty) + box.Size - box.DisplayRectangle.Size; // mono's GroupBox does not size itself to its buttons
                     flow.Controls.Add(box);
                 }
                 tabs.TabPages.Add(page);
             }
+            tabs.SizeChanged += delegate { Fit(); };
+            Fit();
             string onLoad = (string)root.Attribute("onLoad");
             if (onLoad != null) Call(onLoad, this);
+        }
+
+        /// <summary>Makes the ribbon as tall as the rows of groups of its tallest tab, so that every button shows.</summary>
+        void Fit()
+        {
+            if (tabs.TabPages.Count == 0) return;
+            int need = tabs.TabPages.Cast<TabPage>().Max(p => p.Controls[0].GetPreferredSize(new Size(tabs.DisplayRectangle.Width, 0)).Height);
+            if (need != tabs.DisplayRectangle.Height) tabs.Height += need - tabs.DisplayRectangle.Height;
         }
 
         Control Build(XElement c)
