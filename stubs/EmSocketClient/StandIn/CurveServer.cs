@@ -11,7 +11,7 @@
 //                                                   quotes of BondQuotes.csv on its last day on or before d (mode 1
 //                                                   plain, 2 weighted by amount), their spreads over the valuation
 //                                                   (spread 1) or the last deal (spread 2), the buy-sell difference,
-//                                                   valuation and last deal; no quote: null; the trailer row carries d
+//                                                   valuation and last deal, as Float (no quote: null); the trailer row carries d
 //   rpt name=DeepAnalysisDetail emCode=c1,c2 date=d the best buy (highest price) and best sell (lowest price) quote;
 //                                                   their net prices and yields go as Float (no quote: null)
 // The other form of CurveData (curveName=..., the Matlab service) stays the plain table.
@@ -95,8 +95,8 @@ namespace EmSocketClient.StandIn
             bool detail = args["name"].Equals("DeepAnalysisDetail", StringComparison.OrdinalIgnoreCase);
             string[] columns = detail
                 ? new[] { "emCode", "bondName", "remainYears:d", "cnbYtm:d", "buyInitiator", "buyAmount:d", "buyNetPrice:f", "buyYtm:f", "sellYtm:f", "sellNetPrice:f", "sellAmount:d", "sellInitiator" }
-                : new[] { "emCode", "Name", "remainYears:d", "buyPrice:d", "buyPriceSpread:d", "sellPrice:d", "sellPriceSpread:d", "deltaPrice:d", "cnbPrice:d", "buyYtm:d", "buyYtmSpread:d",
-                    "sellYtm:d", "sellYtmSpread:d", "deltaYtm:d", "cnbYtm:d", "Price:d", "Ytm:d", "Amount:d", "Date:t", "bondTypeCode:i", "couponKind" };
+                : new[] { "emCode", "Name", "remainYears:f", "buyPrice:f", "buyPriceSpread:f", "sellPrice:f", "sellPriceSpread:f", "deltaPrice:f", "cnbPrice:f", "buyYtm:f", "buyYtmSpread:f",
+                    "sellYtm:f", "sellYtmSpread:f", "deltaYtm:f", "cnbYtm:f", "Price:f", "Ytm:f", "Amount:f", "Date:t", "bondTypeCode:i", "couponKind" };
             foreach (string c in columns)
                 result.Columns.Add(c.Split(':')[0], c.EndsWith(":d") ? typeof(double) : c.EndsWith(":f") ? typeof(float) : c.EndsWith(":t") ? typeof(DateTime) : c.EndsWith(":i") ? typeof(int) : typeof(string));
             foreach (DataRow bond in StubData.LoadTable("DeepAnalysisBonds").Rows)

@@ -105,5 +105,35 @@ namespace Client.Tests.RenmeDor
                 Settle();
             }
         }
+
+        [Fact]
+        public void CashBondFiltersTheBestBidsByTheChosenTypeCouponRatingAndGuarantee()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                CashBond view = Assert.IsType<CashBond>(ModuleHost.Open(main, "EM://CashBond"));
+                ZuiYouBaoJia best = CyriToApp.Field<ZuiYouBaoJia>(view, "zuiYouBaoJia");
+                UCGridTableView grid = CyriToApp.Field<UCGridTableView>(best, "ucGridTableView1");
+                ModuleHost.WaitFor(() => Shown(grid) != null);
+                Func<string[]> rows = () => Enumerable.Range(0, grid.GridView.RowCount).Select(i => grid.GridView.GetDataRow(i)["emCode"].ToString()).OrderBy(c => c).ToArray();
+                // a drop-down closed unchanged (全部) keeps every quote
+                CyriToApp.Call(best, "FilterDataForSelectData");
+                Assert.Equal(new[] { "240901.IB", "240902.IB", "240911.IB" }, rows());
+                CyriToApp.Field<PopupControl>(best, "pcZhaiQuanLeiXing").ValueString = "'617004','617007'";
+                CyriToApp.Call(best, "FilterDataForSelectData");
+                Assert.Equal(new[] { "240902.IB", "240911.IB" }, rows());
+                CyriToApp.Field<PopupControl>(best, "pcZhaiQuanPingJi").ValueString = "'AAA'";
+                CyriToApp.Field<PopupControl>(best, "pcXiPiaoLeiBie").ValueString = "'0'";
+                CyriToApp.Call(best, "FilterDataForSelectData");
+                Assert.Equal(new[] { "240902.IB" }, rows());
+                CyriToApp.Field<PopupControl>(best, "pcZhaiQuanPingJi").ValueString = "全部";
+                CyriToApp.Field<PopupControl>(best, "pcXiPiaoLeiBie").ValueString = "全部";
+                CyriToApp.Field<PopupControl>(best, "pcZhuTiPingJi").ValueString = "'AA'";
+                CyriToApp.Field<DevExpress.XtraEditors.ComboBoxEdit>(best, "cmbDanBaoFangShi").SelectedIndex = 1;
+                CyriToApp.Call(best, "FilterDataForSelectData");
+                Assert.Equal(new[] { "240911.IB" }, rows());
+                Settle();
+            }
+        }
     }
 }

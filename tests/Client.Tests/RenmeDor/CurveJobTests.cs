@@ -118,7 +118,7 @@ namespace Client.Tests.RenmeDor
                 // its best buy (highest price) and best sell (lowest price) quotes; plain averages of its two buy quotes
                 Assert.Equal(new[] { "示例银行A|买入|1.6163", "示例证券C|卖出|1.5813" },
                     Shown(direction).Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + ((float)r[3]).ToString("f4")));
-                Assert.Equal("1.6213", ((double)bonds.Rows.Find("240001.IB")["buyYtm"]).ToString("f4"));
+                Assert.Equal("1.6213", ((float)bonds.Rows.Find("240001.IB")["buyYtm"]).ToString("f4"));
                 // the reference curve: the default curve's points, key terms as two-decimal years
                 Assert.Equal(11, CyriToApp.Field<DataTable>(view, "m_TermStructureDataSource").Rows.Count);
                 Assert.StartsWith("0.25,0.50,1.00,2.00", CyriToApp.Field<string>(view, "_keyYearValues"));
@@ -140,7 +140,7 @@ namespace Client.Tests.RenmeDor
                 CyriToApp.Field<ComboBoxEdit>(view, "cmbJunJiaJiSuanFangShi").SelectedIndex = 1;
                 UCGridTableView list = CyriToApp.Field<UCGridTableView>(view, "ucGridTableView1");
                 ModuleHost.WaitFor(() => Shown(list) != bonds);
-                Assert.Equal("1.6230", ((double)Shown(list).Rows.Find("240001.IB")["buyYtm"]).ToString("f4"));
+                Assert.Equal("1.6230", ((float)Shown(list).Rows.Find("240001.IB")["buyYtm"]).ToString("f4"));
 
                 // an end year not above the start year is refused
                 CyriToApp.Field<SpinEdit>(view, "spStartNianXian").Value = 5;
@@ -160,16 +160,30 @@ namespace Client.Tests.RenmeDor
                 UCGridTableView direction = CyriToApp.Field<UCGridTableView>(view, "ucGridTableView2_FangXiang");
                 ModuleHost.WaitFor(() => Shown(list) != null && Shown(direction) != null);
                 DataTable first = Shown(list), firstDirection = Shown(direction);
-                // 提取数据 for a day before the quote day (2026-12-14): the box keeps the day, the bonds have no quotes (sent as the largest value)
+                // 提取数据 for a day before the quote day (2026-12-14): the box keeps the day, the bonds have no quotes (sent as the largest Float)
                 DateEdit date = CyriToApp.Field<DateEdit>(view, "dateEdit1");
                 date.DateTime = new DateTime(2026, 12, 10);
                 CyriToApp.Call(view, "btn_GetData_Click", null, EventArgs.Empty);
                 ModuleHost.WaitFor(() => Shown(list) != first && Shown(direction) != firstDirection);
                 Assert.Equal(new DateTime(2026, 12, 10), date.DateTime.Date);
-                Assert.Equal(double.MaxValue, Shown(list).Rows.Find("240001.IB")["buyYtm"]);
+                Assert.Equal(float.MaxValue, Shown(list).Rows.Find("240001.IB")["buyYtm"]);
                 // the 买入/卖出 panel keeps the detail's Float no-quote value (shown as --), not +∞
                 Assert.Equal(new object[] { float.MaxValue, float.MaxValue, float.MaxValue, float.MaxValue },
                     Shown(direction).Rows.Cast<DataRow>().SelectMany(r => new[] { r[2], r[3] }));
+                // 导出 writes -- for the no-quote cells and for 240010's missing last deal, as the screen shows
+                string file = Path.GetFullPath("深度分析.xls");
+                File.Delete(file);
+                try
+                {
+                    CyriToApp.Call(view, "btn_Export_Click", null, EventArgs.Empty);
+                    string html = File.ReadAllText(file);
+                    Assert.Contains("<td>240001.IB</td><td>24附息国债01</td><td>0.6000</td><td>--</td><td>--</td><td>--</td><td>--</td><td>--</td><td>100.8895</td>", html);
+                    Assert.Contains("<td>2.4247</td><td>--</td><td>--</td><td>--</td><td>--</td></tr>", html);
+                }
+                finally
+                {
+                    File.Delete(file);
+                }
                 CyriToApp.Pump(20);
             }
         }
