@@ -288,7 +288,9 @@ namespace RenmeDor
             {
                 // 0x42 asks for read/write access with exclusive sharing, so a file held open by
                 // another process returns -1 here. A file that does not exist counts as not open.
-                IntPtr vHandle = _lopen(filePath, 0x42);
+                IntPtr vHandle;
+                try { vHandle = _lopen(filePath, 0x42); }
+                catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException) { try { File.Open(filePath, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose(); return false; } catch (IOException) { return true; } } // kernel32 absent under mono
                 if (vHandle == new System.IntPtr(-1))
                 {                
                     return true;

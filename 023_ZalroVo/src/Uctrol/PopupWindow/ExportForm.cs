@@ -1187,7 +1187,9 @@ namespace ZalroVo.Uctrol.PopupWindow
                 // handle (-1) is taken to mean another process holds the file, while any
                 // successful handle is closed at once so the check itself never keeps the file
                 // locked.
-                IntPtr handle = _lopen(filePath, 0x42); //读写方式(0x02), 不限制共享(0x40)
+                IntPtr handle;
+                try { handle = _lopen(filePath, 0x42); } //读写方式(0x02), 不限制共享(0x40)
+                catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException) { try { File.Open(filePath, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose(); return false; } catch (IOException) { return true; } } // kernel32 absent under mono
                 if (handle == new IntPtr(-1))
                 {
                     return true;
