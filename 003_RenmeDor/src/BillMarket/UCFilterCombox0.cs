@@ -21,6 +21,7 @@ namespace RenmeDor.BillMarket
                 cmbTerm.Items.Add(term.Replace('，', '-'));
             }
             cmbTerm.Items.RemoveAt(cmbTerm.Items.Count - 1);
+            cmbTerm.Items.RemoveAt(1); // BillTerm 自带的“全部”：选项序号与 BillTerm 的区间序号一致
             cmbTerm.SelectedIndex = 0;
             cmbBank = AddCombox("承兑行类型");
             cmbBillType = AddCombox("票据类型");

@@ -59,6 +59,13 @@ namespace Client.Tests.RenmeDor
                 // rpt name=BillMarketDetail type=33: the four rediscount quotes, not the repo ones (34)
                 Assert.Equal(new[] { "09:35", "09:42", "10:05", "10:16" }, Shown(panel.GridTableView).Rows.Cast<DataRow>().Select(r => r["Column0"].ToString()));
 
+                // each 期限 choice keeps the days of its own range (BillTerm), terms 7/30/90/180
+                ComboBox term = ((Control)panel.ComboxFilterPanel).Controls.OfType<ComboBox>().ElementAt(0);
+                term.SelectedItem = "21-30天";
+                Assert.Equal(new[] { "09:42" }, Shown(panel.GridTableView).Rows.Cast<DataRow>().Select(r => r["Column0"].ToString()));
+                term.SelectedItem = "-180天";
+                Assert.Equal(4, Shown(panel.GridTableView).Rows.Count);
+
                 ComboBox bank = ((Control)panel.ComboxFilterPanel).Controls.OfType<ComboBox>().ElementAt(1);
                 Assert.Equal(new object[] { "全部", "国股", "城商", "农商" }, bank.Items.Cast<object>());
                 bank.SelectedItem = "国股";
@@ -87,6 +94,17 @@ namespace Client.Tests.RenmeDor
                 ModuleHost.WaitFor(() => Shown(history.GridTableView) == null);
                 Settle();
             }
+        }
+
+        [Fact]
+        public void AnExportToAnExistingFileKeepsItsNameUnlessTheFileIsHeldOpen()
+        {
+            // the exports (历史报价.xls ...) ask CommonHelper.ReName for a free name; mono has no kernel32 _lopen
+            string file = Path.Combine(TestFiles.NewDir(), "历史报价.xls");
+            File.WriteAllText(file, "");
+            Assert.Equal(file, CommonHelper.ReName(file));
+            using (File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                Assert.Equal(Path.Combine(Path.GetDirectoryName(file), "历史报价(0).xls"), CommonHelper.ReName(file));
         }
 
         [Fact]
