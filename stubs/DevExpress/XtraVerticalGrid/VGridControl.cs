@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
+using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraVerticalGrid.Events;
 using DevExpress.XtraVerticalGrid.Rows;
@@ -234,9 +235,49 @@ namespace DevExpress.XtraVerticalGrid
         void OnCellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             var row = e.RowIndex < shownRows.Length ? shownRows[e.RowIndex] : null;
-            if (row == null || e.ColumnIndex == 0 || row is CategoryRow || !Editable || row.Properties.ReadOnly) { e.Cancel = true; return; }
-            var item = GetRecordCellEdit(row, RecordOf(e.ColumnIndex), true);
-            if (item != null && (item.ReadOnly || !(item is RepositoryItemTextEdit))) e.Cancel = true;
+            var item = row == null || e.ColumnIndex == 0 ? null : GetRecordCellEdit(row, RecordOf(e.ColumnIndex), true);
+            if (row == null || e.ColumnIndex == 0 || row is CategoryRow || !Editable || row.Properties.ReadOnly) e.Cancel = true;
+            else if (item != null && (item.ReadOnly || !(item is RepositoryItemTextEdit))) e.Cancel = true;
+            // ShowingEditor decides last (RenmeDor's UCGridVertical, not editable by default, opens its cells there)
+            var h = showingEditor; if (h != null) { var a = new CancelEventArgs(); h(this, a); e.Cancel = a.Cancel; }
+            if (e.Cancel || !(item is RepositoryItemTextEdit) || item.GetType() == typeof(RepositoryItemTextEdit)) return;
+            // a date, combo box, button edit ... item edits in its own editor over the cell, as the grid's columns do
+            e.Cancel = true;
+            ShowInplaceEditor(item, row, RecordOf(e.ColumnIndex), view.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false));
+        }
+
+        BaseEdit inplace; BaseRow inplaceRow; int inplaceRecord; object inplaceValue;
+
+        void ShowInplaceEditor(RepositoryItem item, BaseRow row, int record, Rectangle bounds)
+        {
+            CloseInplaceEditor(true);
+            BaseEdit ed = item.CreateEditor();
+            ed.InplaceMode = true;
+            ed.EditValue = inplaceValue = GetCellValue(row, record);
+            ed.Bounds = bounds;
+            inplace = ed; inplaceRow = row; inplaceRecord = record;
+            view.Controls.Add(ed);
+            ed.PreviewKeyDown += (s, k) => { if (k.KeyCode == Keys.Enter || k.KeyCode == Keys.Escape) k.IsInputKey = true; }; // not the grid's dialog keys
+            ed.KeyDown += (s, k) => { if (k.KeyCode == Keys.Enter || k.KeyCode == Keys.Escape) { k.Handled = true; CloseInplaceEditor(k.KeyCode == Keys.Enter); } };
+            ed.Leave += delegate { if (inplace == ed) BeginInvoke(new MethodInvoker(delegate { if (inplace == ed && !ed.ContainsFocus) CloseInplaceEditor(true); })); };
+            ed.Focus();
+        }
+
+        /// <summary>Closes the in-place editor, writing its value to the cell when commit is set and the user changed it.</summary>
+        void CloseInplaceEditor(bool commit)
+        {
+            BaseEdit ed = inplace;
+            if (ed == null) return;
+            inplace = null;
+            bool hadFocus = ed.ContainsFocus;
+            try { if (commit && !Equals(ed.EditValue, inplaceValue)) SetCellValue(inplaceRow, inplaceRecord, ed.EditValue); }
+            finally
+            {
+                view.Controls.Remove(ed);
+                ed.Dispose();
+                var h = hiddenEditor; if (h != null) h(this, EventArgs.Empty);
+                if (hadFocus) view.Focus();
+            }
         }
 
         void OnCellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
@@ -266,7 +307,7 @@ namespace DevExpress.XtraVerticalGrid
         /// <summary>Before a cell's editor opens (Cancel keeps it closed).</summary>
         public event CancelEventHandler ShowingEditor
         {
-            add { if (showingEditor == null) view.CellBeginEdit += (s, e) => { var a = new CancelEventArgs(); var h = showingEditor; if (h != null) h(this, a); e.Cancel = a.Cancel; }; showingEditor += value; }
+            add { showingEditor += value; }
             remove { showingEditor -= value; }
         }
         /// <summary>After a cell's editor closed.</summary>
