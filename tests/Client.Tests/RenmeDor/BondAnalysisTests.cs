@@ -73,6 +73,37 @@ namespace Client.Tests.RenmeDor
         }
 
         [Fact]
+        public void CalculatorDateAndClearingSpeedCellsEditInTheirOwnEditors()
+        {
+            using (ControlBaseForm main = Start("ComprehensiveAnalysisMain"))
+            {
+                ComprehensiveAnalysisMain view = Assert.IsType<ComprehensiveAnalysisMain>(ModuleHost.Open(main, "EM://ComprehensiveAnalysisMain"));
+                ComprehensiveAnalysisFixedBond fixedBond = CyriToApp.Field<ComprehensiveAnalysisFixedBond>(view, "analysisFixedBond");
+                DataTable analyses = null;
+                ModuleHost.WaitFor(() => (analyses = CyriToApp.Field<DataTable>(fixedBond, "m_FixedBondDataSource")) != null && analyses.Rows[1]["yield"].ToString() != "--");
+                DataGridView cells = CyriToApp.Field<UCGridVertical>(fixedBond, "ucGridVerticalBond").GridControl.Controls.OfType<DataGridView>().Single();
+                // 历史分析's 交易日期 (row 1, record 1) opens a calendar editor; Enter takes its day and the analysis follows
+                cells.CurrentCell = cells[2, 1];
+                cells.BeginEdit(true);
+                DateEdit date = Assert.Single(cells.Controls.OfType<DateEdit>());
+                date.EditValue = new DateTime(2026, 12, 10);
+                CyriToApp.Call(date, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                Assert.Empty(cells.Controls.OfType<DateEdit>());
+                ModuleHost.WaitFor(() => analyses.Rows[1]["balanceDate"].ToString() == "2026-12-11");
+                Assert.Equal("2026-12-10", analyses.Rows[1]["tradeDate"]);
+                // its 清算速度 offers T+1/T+0: T+0 settles on the trade day
+                cells.CurrentCell = cells[2, 2];
+                cells.BeginEdit(true);
+                ComboBoxEdit speed = Assert.Single(cells.Controls.OfType<ComboBoxEdit>());
+                Assert.Equal(new object[] { "T+1", "T+0" }, speed.Properties.Items.Cast<object>());
+                speed.EditValue = "T+0";
+                CyriToApp.Call(speed, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                ModuleHost.WaitFor(() => analyses.Rows[1]["balanceDate"].ToString() == "2026-12-10");
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
         public void MultiBondOutrightRepoAddsABondWithBothLegsAtTheRepoRate()
         {
             using (ControlBaseForm main = Start("OutrightRepoMultiBondAnalysisMain"))
