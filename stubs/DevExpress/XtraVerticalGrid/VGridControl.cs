@@ -18,7 +18,8 @@ namespace DevExpress.XtraVerticalGrid
     /// <summary>
     /// A vertical grid: each row is a field, each record of DataSource a column (only the focused record in
     /// SingleRecordView). Shown by a WinForms DataGridView in virtual mode: cell text comes from the cell's
-    /// repository item, check-box items toggle on click, other cells are typed in and written back to the record.
+    /// repository item, check-box items toggle on click, plain text cells are typed in, date, combo box ... cells edit
+    /// in their item's own editor over the cell, and the value is written back to the record.
     /// </summary>
     public class VGridControl : Control, ISupportInitialize
     {
