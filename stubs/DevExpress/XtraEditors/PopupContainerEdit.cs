@@ -25,6 +25,7 @@ namespace DevExpress.XtraEditors
             pc.OwnerEdit = this;
             if (pc.Parent != null && !(pc.Parent is ToolStripDropDown)) pc.Parent.Controls.Remove(pc);
             pc.Visible = true;
+            pc.Location = Point.Empty; // the drop-down shows it at its top-left, not where the form's designer placed it
             base.ShowPopup();
         }
 
