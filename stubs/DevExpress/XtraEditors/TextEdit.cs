@@ -27,6 +27,8 @@ namespace DevExpress.XtraEditors
             maskBox.TextChanged += OnMaskBoxTextChanged;
             maskBox.KeyPress += OnMaskBoxKeyPress;
             maskBox.KeyDown += OnMaskBoxKeyDown;
+            // Enter takes the typed text before the editor's PreviewKeyDown handlers (attached next) run
+            maskBox.PreviewKeyDown += (s, e) => { if (e.KeyCode == Keys.Enter && uncommitted) AcceptText(); };
             SetInnerControl(maskBox);
             base.BackColor = SystemColors.Window;
             ColorHelper.SetBackColor(maskBox, SystemColors.Window);
