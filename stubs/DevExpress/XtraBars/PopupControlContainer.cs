@@ -17,6 +17,7 @@ namespace DevExpress.XtraBars
         private ToolStripDropDown dropDown;
         private ToolStripControlHost controlHost;
         private BorderStyles borderStyle = BorderStyles.Default;
+        private Control owner;
 
         public PopupControlContainer()
         {
@@ -84,9 +85,11 @@ namespace DevExpress.XtraBars
             // A form may take the container back (Controls.Add, Visible = false, Size) after the drop-down was made: it goes into the drop-down as it opens.
             dropDown.Opening += (s, e) => { if (Parent != dropDown) { Parent?.Controls.Remove(this); dropDown.Controls.Add(this); } Location = Point.Empty; Visible = true; controlHost.Size = Size; };
             dropDown.Opened += (s, e) => Popup?.Invoke(this, EventArgs.Empty);
+            // A left click on the control that dropped it down (a DropDownButton) is left to that control, which closes it.
             dropDown.Closing += (s, e) =>
             {
-                if (!CloseOnOuterMouseClick && e.CloseReason == ToolStripDropDownCloseReason.AppClicked) e.Cancel = true;
+                if (e.CloseReason == ToolStripDropDownCloseReason.AppClicked && (!CloseOnOuterMouseClick
+                    || (owner != null && MouseButtons == MouseButtons.Left && owner.RectangleToScreen(owner.ClientRectangle).Contains(MousePosition)))) e.Cancel = true;
             };
             dropDown.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
             return dropDown;
@@ -95,6 +98,7 @@ namespace DevExpress.XtraBars
         void IDXDropDownControl.Show(IDXMenuManager manager, Control control, Point pos)
         {
             ShowPopup(control != null ? control.PointToScreen(pos) : pos);
+            owner = control;
         }
 
         void IDXDropDownControl.Hide()

@@ -25,7 +25,8 @@ namespace DevExpress.XtraEditors
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left && ShowArrowButton && (ActAsDropDown || e.X >= Width - ArrowWidth) && ClientRectangle.Contains(e.Location))
+            if (e.Button == MouseButtons.Left && IsOpened) HideDropDown(); // its drop-down leaves a click on the button to the button
+            else if (e.Button == MouseButtons.Left && ShowArrowButton && (ActAsDropDown || e.X >= Width - ArrowWidth) && ClientRectangle.Contains(e.Location))
             {
                 var h = ArrowButtonClick; if (h != null) h(this, EventArgs.Empty);
                 ShowDropDown();

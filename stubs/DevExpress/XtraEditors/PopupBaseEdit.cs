@@ -77,6 +77,7 @@ namespace DevExpress.XtraEditors
                 // the popup's controls take the editor's font, not the drop-down's larger one (mono's buttons drop captions that no longer fit)
                 dropDown = new PopupDropDown(this) { AutoSize = false, Padding = Padding.Empty, Margin = Padding.Empty, DropShadowEnabled = false, Font = Font };
                 dropDown.Closed += OnDropDownClosed;
+                dropDown.Closing += OnDropDownClosing;
             }
             popupControl.Size = GetPopupSize(popupControl);
             dropDown.Items.Clear();
@@ -116,6 +117,13 @@ namespace DevExpress.XtraEditors
             closing = true;
             try { FinishClose(PopupCloseMode.Normal, e.CloseReason != ToolStripDropDownCloseReason.Keyboard); }
             finally { closing = false; }
+        }
+
+        // a click on the editor's own drop-down button leaves the drop-down to that button, which closes it (OnButtonPressed)
+        void OnDropDownClosing(object sender, ToolStripDropDownClosingEventArgs e)
+        {
+            foreach (var b in ButtonControls)
+                if (e.CloseReason == ToolStripDropDownCloseReason.AppClicked && MouseButtons == MouseButtons.Left && IsActionButton((EditorButton)b.Tag) && b.RectangleToScreen(b.ClientRectangle).Contains(MousePosition)) e.Cancel = true;
         }
 
         void FinishClose(PopupCloseMode mode, bool accept)
