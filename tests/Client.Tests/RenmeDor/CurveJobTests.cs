@@ -151,6 +151,26 @@ namespace Client.Tests.RenmeDor
         }
 
         [Fact]
+        public void DeepAnalysisTakesAPartialDateTypedWithEnter()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                QuotedPricesOfBonds view = Assert.IsType<QuotedPricesOfBonds>(ModuleHost.Open(main, "EM://QuotedPricesOfBonds"));
+                UCGridTableView list = CyriToApp.Field<UCGridTableView>(view, "ucGridTableView1");
+                ModuleHost.WaitFor(() => Shown(list) != null);
+                DataTable first = Shown(list);
+                // "12/10" and Enter (the page reloads on the date box's PreviewKeyDown): the day of this year is asked for and kept
+                DateEdit date = CyriToApp.Field<DateEdit>(view, "dateEdit1");
+                date.MaskBox.Text = "12/10";
+                System.Windows.Forms.Message enter = System.Windows.Forms.Message.Create(date.MaskBox.Handle, 0x100, (IntPtr)(int)System.Windows.Forms.Keys.Enter, IntPtr.Zero);
+                date.MaskBox.PreProcessControlMessage(ref enter);
+                ModuleHost.WaitFor(() => Shown(list) != first);
+                CyriToApp.Pump(20);
+                Assert.Equal(new DateTime(DateTime.Today.Year, 12, 10), date.DateTime.Date);
+            }
+        }
+
+        [Fact]
         public void DeepAnalysisAnswersForTheAskedDateAndTheDateBoxKeepsIt()
         {
             using (ControlBaseForm main = Start())
