@@ -103,7 +103,7 @@ namespace Client.Tests.ExcelHost
 
         /// <summary>
         /// 应用模型 lists the installed templates (Office\Template\Excel); the WACC计算器 button opens its template as a new
-        /// workbook whose formula computes; a template name that is not installed opens nothing.
+        /// workbook whose formula shows its value also under manual calculation; a template name that is not installed opens nothing.
         /// </summary>
         [Fact]
         public void TemplatesAreListedAndOpenAsANewWorkbook()
@@ -121,6 +121,8 @@ namespace Client.Tests.ExcelHost
                 Assert.Equal(new[] { "DDM计算器.xls", "WACC计算器.xls", "beta计算器.xls" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t, StringComparer.Ordinal));
                 form.Close();
 
+                // sign-in sets manual calculation: the template's saved value shows
+                session.App.Calculation = XlCalculation.xlCalculationManual;
                 session.Click("btnValueVacc");
                 Workbook book = session.App.ActiveWorkbook;
                 Assert.Equal("WACC计算器1", book.Name);

@@ -119,8 +119,10 @@ namespace Client.Tests.RenreLin
             Dialogs.Field<DateTimePicker>(range, "txt_Date31").Value = new DateTime(2024, 1, 3);
             Dialogs.Field<DateTimePicker>(range, "txt_Date32").Value = new DateTime(2024, 1, 8);
             Dialogs.Call(form, "btnNext_Click", null, EventArgs.Empty);
-            // 完成: no failure message (the progress window may close before it is seen)
-            Assert.DoesNotContain("查询失败", Dialogs.Answer(() => Dialogs.Call(form, "btnFin_Click", null, EventArgs.Empty), progress => true, failure => true));
+            Dialogs.Field<RadioButton>(form, "rbtn_Fmat_yyyyMMdd").Checked = true; // 输出时间格式 YYYYMMDD
+            // 完成: no failure message (the progress window may close before it is seen; a failure box is closed)
+            Func<Form, bool> answer = f => { if (Dialogs.Text(f) == "查询失败") f.Close(); return true; };
+            Assert.DoesNotContain("查询失败", Dialogs.Answer(() => Dialogs.Call(form, "btnFin_Click", null, EventArgs.Empty), answer, answer));
 
             Excel.Worksheet sheet = ExcelGlobals.CurrentWorksheet;
             Func<string, object> cell = a => sheet.get_Range(a, Type.Missing).Value2;

@@ -1750,7 +1750,7 @@ namespace RenreLin.UI.Forms
         private string GetValueFromDic(string day, string secuCode, string indCode, Dictionary<string, string> dicResult)
         {
             var str = string.Empty;
-            var key = string.Format("{0}|{1}|{2}", indCode, FormatDateTime(DateTime.Parse(day)), secuCode);
+            var key = string.Format("{0}|{1}|{2}", indCode, day, secuCode);
             dicResult.TryGetValue(key, out str);
             return str;
         }
