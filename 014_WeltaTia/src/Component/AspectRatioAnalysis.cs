@@ -240,9 +240,9 @@ namespace WeltaTia.Component
 
         private void emComboBoxEdit_StatementsPeriod_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The whole item text is stored, label included, for example "0930(三季)". Readers of
-            // StatementsPeriod get that full text, not just the four-digit date.
-            this.AspectRatioAnalysisConfig.StatementsPeriod = this.emComboBoxEdit_StatementsPeriod.EditValue.ToString();
+            // Only the four-digit date of the item text is stored, for example "0930" of "0930(三季)",
+            // the form that FixedStatementsPeriod switches on.
+            this.AspectRatioAnalysisConfig.StatementsPeriod = this.emComboBoxEdit_StatementsPeriod.EditValue.ToString().Substring(0, 4);
             OnAspectRatioAnalysisChanged();
         }
 

@@ -241,10 +241,11 @@ namespace WeltaTia.Tools
                     queryDates.Add(date);
                 }
                 // Extra dates are fetched so every chosen period has its comparison bases
-                // available: three months back, twelve months back and the base date. This list is
+                // available: the previous quarter's end (06-30 -> 03-31, the date the 环比 lookup
+                // reads), twelve months back and the base date. This list is
                 // deduplicated, which GetData relies on, because its row cache throws on a
                 // repeated stock and date.
-                DateTime lastQuarterDate = date.AddMonths(-3);
+                DateTime lastQuarterDate = date.AddDays(1).AddMonths(-3).AddDays(-1);
                 if (!queryDates.Contains(lastQuarterDate))
                 {
                     queryDates.Add(lastQuarterDate);

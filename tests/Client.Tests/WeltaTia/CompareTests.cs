@@ -108,6 +108,31 @@ namespace Client.Tests.WeltaTia
             Assert.Equal("净利润(元)", rows[0]["NAME"]);
         }
 
+        [Fact]
+        public void Half_year_columns_grow_against_the_previous_quarter_and_the_chosen_base_period()
+        {
+            using ControlBaseForm shell = Start();
+            FinancialCompareMain page = Open(shell);
+            // 纵比分析: 分析基期 2021 0630(中报); 报告期: the 中报 of 2022 and 2023 only
+            AspectRatioAnalysis analysis = App.Field<ContentArea>(page, "ContentArea").Grid_InContentArea.aspectRatioAnalysis;
+            App.Field<DevExpress.XtraEditors.SpinEdit>(analysis, "emSpinEdit_FixedYear").Value = 2021;
+            App.Field<DevExpress.XtraEditors.ComboBoxEdit>(analysis, "emComboBoxEdit_StatementsPeriod").SelectedIndex = 2;
+            CustomerConfig cc = page.custConf;
+            cc.IndicatorAdapter.Indicators.Add(Catalogue().Single(i => i._CNName == "净利润"));
+            cc.StocksAdatper.Stocks.Add(new Stock { Code = "600901.SH", CodeWithSuffix = "600901.SH", CNName = "示例银行" });
+            cc.periodAddapter = YearEnds(2022, 2023);
+            foreach (StatementsPeriod p in cc.periodAddapter.Periods)
+                p.IsChecked = p.IsCategory == "0" && p.PeriodName == "0630" ? "1" : "0";
+            DataTable dt = new FinancialCompareData().GetFinancialCompareData(cc);
+            foreach (int y in new[] { 2022, 2023 })
+            {
+                DataRow row = dt.Select("ENNAME = 'NETPROFIT'").Single(r => (DateTime)r["REPORTDATE"] == new DateTime(y, 6, 30));
+                double v = Value("600901.SH", y + "-06-30");
+                Assert.Equal(v - Value("600901.SH", y + "-03-31"), Convert.ToDouble(row["HBZZ"]), 2);
+                Assert.Equal(v - Value("600901.SH", "2021-06-30"), Convert.ToDouble(row["DJZZ"]), 2);
+            }
+        }
+
         static double Value(string code, string date)
         {
             foreach (string line in File.ReadAllLines(TestFiles.BinPath(Path.Combine("stubdata", "tables", "FC_STK_NETPROFIT.csv"))))
