@@ -83,6 +83,40 @@ namespace Client.Tests.IxreBex
             Assert.Equal("前一交易日", view.GetRowCellValue(1, "ShowParameter"));
         }
 
+        [Fact]
+        public void Fund_screening_with_a_relative_date_finishes()
+        {
+            using ControlBaseForm shell = IxreBexApp.Start();
+            shell.OpenPage("基金筛选", "EM://SckStockFilterManager?modType=fund", true);
+            App.Pump(50);
+            SckStockFilterControl ctl = App.Field<SckStockFilterControl>(Assert.IsType<SckStockFilter>(shell.SelectedModule), "xtraUserControl11");
+            App.Call(ctl, "AddNewIndicatorToFilterGrid", Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.FUND, "EM_FND_NAV"), false, false);
+            ucFilterParamsGrid grid = App.Field<ucFilterParamsGrid>(ctl, "ucFilterParamsGrid1");
+            var view = grid.ParamsGridView;
+            view.FocusedRowHandle = 0;
+            view.FocusedColumn = view.Columns["ShowParameter"];
+            view.ShowEditor();
+            App.Pump(5);
+            ButtonEdit cell = AllControls(ctl).OfType<ButtonEdit>().Single(e => e.InplaceMode);
+            // 参数 … → 1月前, 确定
+            Client.Tests.TorroVan.Dialogs.Answer(() => cell.PerformClick(cell.Properties.Buttons[0]), f =>
+            {
+                AllControls(f).OfType<System.Windows.Forms.RadioButton>().Single(r => r.Text == "1月前").Checked = true;
+                App.Call(AllControls(f).Single(c => c.Text == "确定"), "OnClick", System.EventArgs.Empty);
+                return true;
+            });
+            view.CloseEditor();
+            Assert.NotNull(ctl.specialblockTreeList.SetSpeicalNodeCheckState("005")); // 基金
+            App.Pump(100); // the column's own fetch ends first
+
+            App.Call(grid, "btnFilterBar_ItemClick", null, null); // 执行筛选
+            for (int i = 0; i < 500 && grid.IsWork; i++) App.Pump(1);
+            Assert.False(grid.IsWork); // back to 执行筛选
+            var found = (System.Data.DataTable)App.Field<ucFilterResult>(ctl, "ucFilterResult1").gcSelectedStock.DataSource;
+            Assert.Equal(4, found.Rows.Count); // the 4 funds (no condition value) with the column of #1 (no NAV a month back)
+            Assert.Contains(found.Columns.Cast<System.Data.DataColumn>(), c => c.ColumnName == "#1");
+        }
+
         static IEnumerable<System.Windows.Forms.Control> AllControls(System.Windows.Forms.Control c)
         {
             foreach (System.Windows.Forms.Control child in c.Controls)
