@@ -231,8 +231,9 @@ namespace CyriTo
             Form dialog = instance as Form;
             if (dialog != null)
             {
-                // 对话框式的模块(如板块管理)不进标签页
-                dialog.Show(this);
+                // 对话框式的模块(如板块管理)不进标签页，模态显示(同第一版的调用处)
+                dialog.ShowDialog(this);
+                dialog.Dispose();
                 return;
             }
             Control control = (Control)instance;

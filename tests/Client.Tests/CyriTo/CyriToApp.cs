@@ -82,5 +82,44 @@ namespace Client.Tests.CyriTo
             }
             return messages;
         }
+
+        /// <summary>
+        /// Runs open, which shows a modal window of type T (as the shell shows its dialog-type modules); body gets the
+        /// window while it is open (from a timer, stopped first), then the window is closed. Returns the window, null
+        /// when open showed none modally.
+        /// </summary>
+        public static T WhileOpen<T>(Action open, Action<T> body) where T : Form
+        {
+            T shown = null;
+            Exception error = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Modal && f.Visible);
+                if (form == null)
+                {
+                    return;
+                }
+                timer.Stop();
+                shown = form;
+                try { body(form); }
+                catch (Exception ex) { error = ex; }
+                finally { if (!form.IsDisposed && form.Visible && form.DialogResult == DialogResult.None) form.Close(); }
+            };
+            timer.Start();
+            try
+            {
+                open();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            if (error != null)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
+            }
+            return shown;
+        }
     }
 }

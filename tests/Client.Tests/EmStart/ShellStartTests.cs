@@ -175,9 +175,9 @@ namespace Client.Tests.EmStart
                 Assert.Equal("指数分析", form.ModuleTabs.SelectedTabPage.Text);
                 Assert.IsType<global::ZentaTix.IndexAnalysisMain>(form.SelectedModule);
 
-                // the block manager is a dialog of the main window
-                Menu(form, "股票", "板块管理").PerformClick();
-                Assert.IsType<global::TorroVan.BlockDetails.BlockManageMainForm>(form.OwnedForms.Single());
+                // the block manager is a modal dialog of the main window (a second request can't open another)
+                Assert.NotNull(Client.Tests.CyriTo.CyriToApp.WhileOpen<global::TorroVan.BlockDetails.BlockManageMainForm>(() => Menu(form, "股票", "板块管理").PerformClick(),
+                    manager => Assert.Same(form, manager.Owner)));
                 Assert.Equal(2, form.ModuleTabs.TabPages.Count);
             }
             return true;

@@ -167,30 +167,30 @@ namespace Client.Tests.LorreLio
             {
                 Commons.DicMenuList.Clear();
                 // 收藏夹管理：新建两个文件夹，改名一个，删除另一个
-                main.OpenPage("收藏夹管理", "EM://FavMenuManage", false);
-                FavMenuManageForm manage = Application.OpenForms.OfType<FavMenuManageForm>().Single();
-                MenuTreeList tree = LorreLioApp.Field<MenuTreeList>(manage, "tree");
-                Assert.True(LorreLioApp.PumpUntil(() => Names(tree).Length == 2));
-                foreach (string name in new[] { "银行研究", "临时" })
+                Assert.NotNull(Client.Tests.CyriTo.CyriToApp.WhileOpen<FavMenuManageForm>(() => main.OpenPage("收藏夹管理", "EM://FavMenuManage", false), manage =>
                 {
-                    LorreLioApp.Answering(f =>
+                    MenuTreeList tree = LorreLioApp.Field<MenuTreeList>(manage, "tree");
+                    Assert.True(LorreLioApp.PumpUntil(() => Names(tree).Length == 2));
+                    foreach (string name in new[] { "银行研究", "临时" })
                     {
-                        LorreLioApp.Field<TextBox>(f, "txtName").Text = name;
-                        LorreLioApp.Field<Button>(f, "btnOK").PerformClick();
-                        return true;
-                    }, () => LorreLioApp.Call(manage, "btnAdd_Click", null, EventArgs.Empty));
-                }
-                Assert.Equal(new[] { "资讯收藏夹", "我的资讯收藏", "银行研究", "临时" }, Names(tree));
-                tree.treeList.FocusedNode = tree.treeList.Nodes[0].Nodes[1];
-                LorreLioApp.Call(manage, "btnRename_Click", null, EventArgs.Empty);
-                LorreLioApp.All(tree.treeList).OfType<TextBox>().Single().Text = "银行业研究";
-                tree.treeList.CloseEditor();
-                tree.treeList.FocusedNode = tree.treeList.Nodes[0].Nodes[2];
-                string question = null;
-                LorreLioApp.Answering(box => (question = LorreLioApp.Confirm(box)) != null, () => LorreLioApp.Call(manage, "btnDel_Click", null, EventArgs.Empty));
-                Assert.Equal("确定要删除该目录吗？", question);
-                Assert.Equal(new[] { "资讯收藏夹", "我的资讯收藏", "银行业研究" }, Names(tree));
-                manage.Close();
+                        LorreLioApp.Answering(f =>
+                        {
+                            LorreLioApp.Field<TextBox>(f, "txtName").Text = name;
+                            LorreLioApp.Field<Button>(f, "btnOK").PerformClick();
+                            return true;
+                        }, () => LorreLioApp.Call(manage, "btnAdd_Click", null, EventArgs.Empty));
+                    }
+                    Assert.Equal(new[] { "资讯收藏夹", "我的资讯收藏", "银行研究", "临时" }, Names(tree));
+                    tree.treeList.FocusedNode = tree.treeList.Nodes[0].Nodes[1];
+                    LorreLioApp.Call(manage, "btnRename_Click", null, EventArgs.Empty);
+                    LorreLioApp.All(tree.treeList).OfType<TextBox>().Single().Text = "银行业研究";
+                    tree.treeList.CloseEditor();
+                    tree.treeList.FocusedNode = tree.treeList.Nodes[0].Nodes[2];
+                    string question = null;
+                    LorreLioApp.Answering(box => (question = LorreLioApp.Confirm(box)) != null, () => LorreLioApp.Call(manage, "btnDel_Click", null, EventArgs.Empty));
+                    Assert.Equal("确定要删除该目录吗？", question);
+                    Assert.Equal(new[] { "资讯收藏夹", "我的资讯收藏", "银行业研究" }, Names(tree));
+                }));
 
                 // 搜索结果中的一条收藏到默认文件夹
                 main.OpenPage("研报搜索", "EM://InfoSearch?type=researchReport", false);
@@ -249,25 +249,26 @@ namespace Client.Tests.LorreLio
             string root;
             using (ControlBaseForm main = LorreLioApp.StartShell(out root))
             {
-                main.OpenPage("指标设置", "EM://FundIndicator", false);
-                IndicatorSettingForm setting = Application.OpenForms.OfType<IndicatorSettingForm>().Single();
-                IndicatorTree tree = LorreLioApp.Field<IndicatorTree>(setting, "tree");
-                Assert.True(LorreLioApp.PumpUntil(() => tree.treeList.Nodes.Count == 2));
-                tree.treeList.Nodes[0].Nodes[2].Checked = true;
-                tree.treeList.Nodes[1].Nodes[0].Checked = false;
-                LorreLioApp.Call(setting, "btnOK_Click", null, EventArgs.Empty);
-                Assert.Equal(DialogResult.OK, setting.DialogResult);
-                Assert.Equal(new[] { "100", "101" }, setting.SelectedIndicators);
-                Assert.Equal(new[] { "102" }, setting.SelectedCharts);
+                IndicatorSettingForm setting = Client.Tests.CyriTo.CyriToApp.WhileOpen<IndicatorSettingForm>(() => main.OpenPage("指标设置", "EM://FundIndicator", false), shown =>
+                {
+                    IndicatorTree tree = LorreLioApp.Field<IndicatorTree>(shown, "tree");
+                    Assert.True(LorreLioApp.PumpUntil(() => tree.treeList.Nodes.Count == 2));
+                    tree.treeList.Nodes[0].Nodes[2].Checked = true;
+                    tree.treeList.Nodes[1].Nodes[0].Checked = false;
+                    LorreLioApp.Call(shown, "btnOK_Click", null, EventArgs.Empty);
+                    Assert.Equal(DialogResult.OK, shown.DialogResult);
+                    Assert.Equal(new[] { "100", "101" }, shown.SelectedIndicators);
+                    Assert.Equal(new[] { "102" }, shown.SelectedCharts);
+                });
                 Assert.True(setting.IsDisposed);
 
-                main.OpenPage("指标设置", "EM://FundIndicator", false);
-                setting = Application.OpenForms.OfType<IndicatorSettingForm>().Single();
-                tree = LorreLioApp.Field<IndicatorTree>(setting, "tree");
-                Assert.True(LorreLioApp.PumpUntil(() => tree.treeList.Nodes.Count == 2));
-                Assert.True(tree.treeList.Nodes[0].Nodes[2].Checked);
-                Assert.False(tree.treeList.Nodes[1].Nodes[0].Checked);
-                setting.Close();
+                Assert.NotNull(Client.Tests.CyriTo.CyriToApp.WhileOpen<IndicatorSettingForm>(() => main.OpenPage("指标设置", "EM://FundIndicator", false), shown =>
+                {
+                    IndicatorTree tree = LorreLioApp.Field<IndicatorTree>(shown, "tree");
+                    Assert.True(LorreLioApp.PumpUntil(() => tree.treeList.Nodes.Count == 2));
+                    Assert.True(tree.treeList.Nodes[0].Nodes[2].Checked);
+                    Assert.False(tree.treeList.Nodes[1].Nodes[0].Checked);
+                }));
 
                 main.OpenPage("新闻搜索", "EM://InfoSearch?type=news", false);
                 InfoSearchPage page = (InfoSearchPage)main.SelectedModule;

@@ -194,12 +194,14 @@ namespace Client.Tests.LorreLio
         public static void Answering(Func<Form, bool> answer, Action action)
         {
             HashSet<Form> answered = new HashSet<Form>();
+            // a modal window open before the action (a dialog-type module the shell shows) is not one of its windows
+            HashSet<Form> before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             Dictionary<Form, DateTime> seen = new Dictionary<Form, DateTime>();
             List<string> stuck = new List<string>();
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !before.Contains(f)).ToList())
                 {
                     if (!seen.ContainsKey(form))
                         seen[form] = DateTime.Now;
@@ -210,7 +212,7 @@ namespace Client.Tests.LorreLio
                         return;
                     }
                 }
-                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !answered.Contains(f));
+                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !answered.Contains(f) && !before.Contains(f));
                 if (top == null)
                     return;
                 try

@@ -23,10 +23,12 @@ namespace Client.Tests.TorroVan
             Form current = null;
             bool answered = false;
             Func<Form, bool> answer = null;
+            // a modal window open before the action (the block manager itself) is not one of its windows
+            HashSet<Form> before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !before.Contains(f));
                 if (top == null)
                 {
                     return;

@@ -29,13 +29,15 @@ namespace Client.Tests.TorroVan
             service = BlockHost.Ready(host);
         }
 
-        /// <summary>The manager as the shell opens it from its menu.</summary>
-        private BlockManageMain OpenManager()
+        /// <summary>The manager as the shell opens it from its menu (modal, as the first commit shows it: a second request can't open another); body runs while it is open.</summary>
+        private void WithManager(Action<BlockManageMain> body)
         {
-            host.MainForm.OpenPage("设置自选", "EM://BlockManager", true);
-            BlockManageMainForm form = Application.OpenForms.OfType<BlockManageMainForm>().Last();
-            Dialogs.Pump();
-            return form.Controls.OfType<BlockManageMain>().Single();
+            BlockManageMainForm form = global::Client.Tests.CyriTo.CyriToApp.WhileOpen<BlockManageMainForm>(() => host.MainForm.OpenPage("设置自选", "EM://BlockManager", true), f =>
+            {
+                Dialogs.Pump();
+                body(f.Controls.OfType<BlockManageMain>().Single());
+            });
+            Assert.NotNull(form);
         }
 
         /// <summary>A user block of this test's own (the default block 0.U belongs to other tests).</summary>
@@ -50,24 +52,18 @@ namespace Client.Tests.TorroVan
         [Fact]
         public void Job1_ShellMenuOpensTheManagerWithTheUserBlocks()
         {
-            BlockManageMain main = OpenManager();
-            try
+            WithManager(main =>
             {
                 Assert.Equal(new[] { BlockService.USER_ROOT_ID, "0.U" }, main.Blocks.Take(2).Select(b => b.ID));
                 Assert.Equal("我的自选股", main.CurrentBlock.Name);
                 Assert.Equal(service.SynGetBlockElementsByBindingType(main.CurrentBlock).Rows.Count, main.Elements.Rows.Count);
-            }
-            finally
-            {
-                main.FindForm().Close();
-            }
+            });
         }
 
         [Fact]
         public void Job2_UserBlockIsCreatedRenamedAndACategoryAdded()
         {
-            BlockManageMain main = OpenManager();
-            try
+            WithManager(main =>
             {
                 string name = "测试" + DateTime.Now.Ticks % 100000;
                 Func<Form, bool> typeName = f =>
@@ -119,11 +115,7 @@ namespace Client.Tests.TorroVan
                     return Dialogs.Click(f, "btnOK");
                 });
                 Assert.Equal(category.ID, main.Blocks.Single(b => b.Name == name + "子类").ParentID);
-            }
-            finally
-            {
-                main.FindForm().Close();
-            }
+            });
         }
 
         [Fact]
@@ -131,8 +123,7 @@ namespace Client.Tests.TorroVan
         {
             BindingType block = NewBlock("导入" + DateTime.Now.Ticks % 100000);
             BlockHost.ShipFrames();
-            BlockManageMain main = OpenManager();
-            try
+            WithManager(main =>
             {
                 main.LoadBlocks(block.ID);
                 bool matching = false;
@@ -153,11 +144,7 @@ namespace Client.Tests.TorroVan
                 Assert.StartsWith("导入板块成分 -> [导入", texts[0]);
                 Assert.Equal(new[] { "600901.SH", "600902.SH" }, main.Elements.Rows.Cast<DataRow>().Select(r => (string)r["SECURITYCODE"]));
                 Assert.Equal(new[] { "600901.SH", "600902.SH" }, service.SynGetBlockElementsByBindingType(block).Rows.Cast<DataRow>().Select(r => (string)r["SECURITYCODE"]));
-            }
-            finally
-            {
-                main.FindForm().Close();
-            }
+            });
         }
     }
 }
