@@ -74,11 +74,11 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        /// <summary>Mono's Button leaves the caption out below about 24 pixels of height: such captions are drawn unclipped here.</summary>
+        /// <summary>Mono's Button leaves the caption out when it is less than 8 pixels taller than the caption's line (below 23 pixels for the default font): such captions are drawn unclipped here.</summary>
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            if (ClientSize.Height < 24 && !string.IsNullOrEmpty(Text) && Image == null && Type.GetType("Mono.Runtime") != null)
+            if (ClientSize.Height - 8 < TextRenderer.MeasureText(Text, Font).Height && !string.IsNullOrEmpty(Text) && Image == null && Type.GetType("Mono.Runtime") != null)
                 TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoClipping | TextFormatFlags.SingleLine);
         }
     }

@@ -98,6 +98,19 @@ namespace Client.Tests.QualaFen
             Assert.Equal("样本钢铁", record.CurrentVarietyInfo.CurrentVariety.VarietyName);
         }
 
+        // 指数类别's drop-down rows are taller than their text in the shell's tab pages' font (mono draws no text in a shorter row).
+        [Fact]
+        public void CategoryListRowsFitTheirNames()
+        {
+            var page = new Panel { Font = new System.Drawing.Font("宋体", 9f) };
+            var panel = new CustomIndexPanel();
+            page.Controls.Add(panel);
+            main.Controls.Add(page);
+            var category = App.Field<ComboBox>(panel, "cmbCategory");
+            Assert.Equal("权数类指数", category.GetItemText(IndexCategory.WeightNumIndex));
+            Assert.True(category.ItemHeight > TextRenderer.MeasureText(category.GetItemText(category.Items[0]), category.Font).Height);
+        }
+
         // Job 3: the panel creates, edits and deletes a custom index through the service.
         [Fact]
         public void PanelCreatesEditsAndDeletesAnIndex()

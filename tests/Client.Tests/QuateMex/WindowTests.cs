@@ -111,6 +111,29 @@ namespace Client.Tests.QuateMex
         }
 
         [Fact]
+        public void Stock_browser_clear_button_shows_its_caption_in_the_shell_font()
+        {
+            using ControlBaseForm shell = QuateMexApp.Start();
+            // the shell's tab pages' font (EMTabControl): under mono a 24-pixel button's own caption is left out
+            using (Form form = new Form { Font = new System.Drawing.Font("宋体", 9f) })
+            {
+                IndexBrowsersView view = new IndexBrowsersView { Dock = DockStyle.Fill };
+                form.Controls.Add(view);
+                form.Show();
+                Control clear = App.Field<Control>(view, "btnClear");
+                using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(clear.Width, clear.Height))
+                {
+                    clear.DrawToBitmap(shot, new System.Drawing.Rectangle(0, 0, shot.Width, shot.Height));
+                    int dark = 0;
+                    for (int x = 4; x < shot.Width - 4; x++)
+                        for (int y = 4; y < shot.Height - 4; y++)
+                            if (shot.GetPixel(x, y).GetBrightness() < 0.4f) dark++;
+                    Assert.True(dark > 20, "caption pixels: " + dark);
+                }
+            }
+        }
+
+        [Fact]
         public void Shell_opens_the_bond_browser_from_its_menu_address()
         {
             using ControlBaseForm shell = QuateMexApp.Start();

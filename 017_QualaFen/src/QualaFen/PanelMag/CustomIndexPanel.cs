@@ -66,7 +66,8 @@ namespace QualaFen.PanelMag
             this.txtCode = new TextBox { Location = new Point(540, 8), Size = new Size(120, 21) };
             this.dtBase = new DateTimePicker { Location = new Point(300, 36), Size = new Size(160, 21), Format = DateTimePickerFormat.Short };
             this.numBasePoints = new NumericUpDown { Location = new Point(540, 36), Size = new Size(120, 21), Maximum = 100000, Minimum = 1, DecimalPlaces = 2, Value = 1000 };
-            this.cmbCategory = new ComboBox { Location = new Point(300, 64), Size = new Size(160, 21), DropDownStyle = ComboBoxStyle.DropDownList, FormattingEnabled = true };
+            // mono 的下拉列表行高(字高+2)比宋体的行矮时不画条目文字
+            this.cmbCategory = new ComboBox { Location = new Point(300, 64), Size = new Size(160, 21), DropDownStyle = ComboBoxStyle.DropDownList, FormattingEnabled = true, ItemHeight = 18 };
             this.txtDesc = new TextBox { Location = new Point(540, 64), Size = new Size(300, 21) };
             this.lblCategoryDesc = new Label { Location = new Point(230, 92), Size = new Size(620, 32), ForeColor = Color.DimGray };
             this.panelRule = new Panel { Location = new Point(230, 128), Size = new Size(620, 330) };
