@@ -153,5 +153,44 @@ namespace Client.Tests.RenmeDor
                 Settle();
             }
         }
+
+        [Fact]
+        public void CashBondFiltersTheLatestAndHistoricMarketByTheChosenTypeCouponAndGuarantee()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                CashBond view = Assert.IsType<CashBond>(ModuleHost.Open(main, "EM://CashBond"));
+                EMTabControl tabs = CyriToApp.Field<EMTabControl>(view, "xtraTabControl1");
+                // 最新行情 (rpt BondMarket) and 历史行情 (rpt BondMarketHistory type=0, 2024-01-01 to 2024-03-01)
+                tabs.SelectedTabPageIndex = 2;
+                ZuiXinHangQing latest = CyriToApp.Field<ZuiXinHangQing>(view, "zuiXinHangQing");
+                UCGridTableView latestGrid = CyriToApp.Field<UCGridTableView>(latest, "ucGridTableView1");
+                ModuleHost.WaitFor(() => Shown(latestGrid) != null);
+                tabs.SelectedTabPageIndex = 5;
+                CyriToApp.Pump(50);
+                LiShiBaoJia history = CyriToApp.Field<LiShiBaoJia>(view, "liShHangQing");
+                UCGridTableView historyGrid = CyriToApp.Field<UCGridTableView>(history, "ucGridTableView1");
+                CyriToApp.Field<DevExpress.XtraEditors.DateEdit>(history, "dateEditStart").DateTime = new DateTime(2024, 1, 1);
+                CyriToApp.Call(history, "QueryData");
+                ModuleHost.WaitFor(() => Shown(historyGrid) != null && Shown(historyGrid).Rows.Count > 0);
+                Func<UCGridTableView, string[]> rows = g => Enumerable.Range(0, g.GridView.RowCount).Select(i => g.GridView.GetDataRow(i)[0].ToString()).Distinct().OrderBy(c => c).ToArray();
+                foreach (Control screen in new Control[] { latest, history })
+                {
+                    CyriToApp.Field<PopupControl>(screen, "pcZhaiQuanLeiXing").ValueString = "'617001','617006','617012'";
+                    CyriToApp.Field<PopupControl>(screen, "pcXiPiaoLeiBie").ValueString = "'0'";
+                    CyriToApp.Field<PopupControl>(screen, "pcZhaiQuanPingJi").ValueString = "'AAA','AA+'";
+                }
+                CyriToApp.Field<DevExpress.XtraEditors.ComboBoxEdit>(latest, "cmbDanBao").SelectedIndex = 2;
+                CyriToApp.Call(latest, "FilterDataBySelectType");
+                Assert.Equal(new[] { "240901.IB", "240904.SZ" }, rows(latestGrid));
+                CyriToApp.Field<DevExpress.XtraEditors.ComboBoxEdit>(history, "cmbDanBaoFangShi").SelectedIndex = 2;
+                CyriToApp.Call(history, "FilterDataBySelectedData");
+                Assert.Equal(new[] { "240901.IB" }, rows(historyGrid));
+                CyriToApp.Field<DevExpress.XtraEditors.ComboBoxEdit>(history, "cmbDanBaoFangShi").SelectedIndex = 1;
+                CyriToApp.Call(history, "FilterDataBySelectedData");
+                Assert.Empty(rows(historyGrid));
+                Settle();
+            }
+        }
     }
 }
