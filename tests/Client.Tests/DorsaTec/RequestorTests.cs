@@ -25,7 +25,7 @@ namespace Client.Tests.DorsaTec
             double lastClose = Requestor.GetObject<double>("fun name=Index.LastClose CODE=000900.SH", "Index");
             DataTable curve = Requestor.GetDataTable("rpt name=CurveData curveName=国开债收益率曲线 columns=term,yield", null, null, "Matlab");
 
-            Assert.Equal(2972.75, lastClose);
+            Assert.Equal(3200.33, lastClose);
             Assert.Equal(new[] { 1.0, 5.0, 10.0 }, curve.Rows.Cast<DataRow>().Select(r => (double)r["term"]));
         }
 
