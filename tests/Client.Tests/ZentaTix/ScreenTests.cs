@@ -203,5 +203,23 @@ namespace Client.Tests.ZentaTix
             Assert.Equal(new[] { End, new DateTime(2024, 5, 31), new DateTime(2024, 4, 30), new DateTime(2024, 3, 29) },
                 panel.ParentData.Rows.Cast<DataRow>().Select(r => Convert.ToDateTime(r["TNDATE"]).Date));
         }
+
+        [Fact]
+        public void WeeklyTradeSeriesClosesOnTheQuotesClose()
+        {
+            Analysis("时间序列分析", "交易特征");
+            Pick("上证指数");
+            RightPartControlBase panel = screen.CurrRightControl;
+            panel.TxtBegin.DateTime = new DateTime(2024, 1, 1);
+            panel.TxtEnd.DateTime = new DateTime(2024, 1, 31);
+            CyriToApp.Field<DevExpress.XtraEditors.ComboBoxEdit>(panel, "comboBoxEdit2").SelectedIndex = 1;
+
+            Fetch();
+            Until(() => panel.ParentData != null);
+
+            // the quote's day bar of 2024-01-05 (K线, 历史行情) closes at 3349.38: one close per security and day
+            DataRow week = panel.ParentData.Rows.Cast<DataRow>().Single(r => Convert.ToDateTime(r["ENDDATE"]).Date == new DateTime(2024, 1, 5));
+            Assert.Equal(3349.38, Convert.ToDouble(week["NEW"]), 2);
+        }
     }
 }
