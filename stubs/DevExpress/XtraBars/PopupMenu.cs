@@ -16,16 +16,29 @@ namespace DevExpress.XtraBars
 
         private readonly ContextMenuStrip menu = new ContextMenuStrip();
         private readonly LinkHost host;
+        private Control owner;
+        private bool closedOnEntry;
 
         public PopupMenu()
         {
             host = new LinkHost(this, menu, true);
             menu.Opening += (s, e) =>
             {
+                // mono's menu entry opens its closed drop-down on the press that has just closed it: that press keeps it closed
+                bool reopen = closedOnEntry && Control.MouseButtons == MouseButtons.Left;
+                closedOnEntry = false;
+                if (reopen) { e.Cancel = true; return; }
                 var args = new CancelEventArgs();
                 BeforePopup?.Invoke(this, args);
                 e.Cancel = args.Cancel || host.Links.Count == 0;
                 if (!e.Cancel) Popup?.Invoke(this, EventArgs.Empty);
+            };
+            // A left click on what dropped it down is left to that: a DropDownButton closes it, its entry in a menu has closed it.
+            menu.Closing += (s, e) =>
+            {
+                if (e.CloseReason != ToolStripDropDownCloseReason.AppClicked || Control.MouseButtons != MouseButtons.Left) return;
+                if (owner != null && owner.RectangleToScreen(owner.ClientRectangle).Contains(Control.MousePosition)) e.Cancel = true;
+                else closedOnEntry = menu.OwnerItem?.Owner != null && menu.OwnerItem.Owner.RectangleToScreen(menu.OwnerItem.Bounds).Contains(Control.MousePosition);
             };
             menu.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
         }
@@ -105,6 +118,7 @@ namespace DevExpress.XtraBars
         void IDXDropDownControl.Show(IDXMenuManager manager, Control control, Point pos)
         {
             ShowPopup(control != null ? control.PointToScreen(pos) : pos);
+            owner = control;
         }
 
         void IDXDropDownControl.Hide()
