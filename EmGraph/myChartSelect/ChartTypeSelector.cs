@@ -27,6 +27,8 @@ namespace EmGraph.myChartSelect
                 item.Click += ItemClick;
                 DropDownItems.Add(item);
             }
+            // mono 先以 AppClicked 关闭已打开的下拉，本按钮再把它打开：按在本按钮上的左键留给按钮，由它关闭下拉
+            DropDown.Closing += (s, e) => { if (e.CloseReason == ToolStripDropDownCloseReason.AppClicked && Control.MouseButtons == MouseButtons.Left && Owner != null && Owner.RectangleToScreen(Bounds).Contains(Control.MousePosition)) e.Cancel = true; };
         }
 
         public event EventHandler SelectedTypeChanged;

@@ -17,5 +17,16 @@ namespace DevExpress.Utils
         {
             if (dismiss != null) dismiss.Invoke(dropDown, new object[] { reason }); else dropDown.Close(reason);
         }
+
+        /// <summary>
+        /// Under mono a press outside the open drop-down closes it first (AppClicked), and the bar's drop-down button that was
+        /// pressed then finds it closed and opens it again: a left press on that button is left to the button, which closes it.
+        /// </summary>
+        public static void LeaveToOwnerButton(object sender, ToolStripDropDownClosingEventArgs e)
+        {
+            var button = ((ToolStripDropDown)sender).OwnerItem as ToolStripDropDownButton;
+            if (e.CloseReason == ToolStripDropDownCloseReason.AppClicked && Control.MouseButtons == MouseButtons.Left && button?.Owner != null
+                && button.Owner.RectangleToScreen(button.Bounds).Contains(Control.MousePosition)) e.Cancel = true;
+        }
     }
 }

@@ -16,6 +16,7 @@ namespace DevExpress.XtraBars
             host = new LinkHost(this, dropDown, true);
             dropDown.Opening += (s, e) => Popup?.Invoke(this, EventArgs.Empty);
             dropDown.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
+            dropDown.Closing += DevExpress.Utils.DropDownCloser.LeaveToOwnerButton;
         }
 
         public BarSubItem(BarManager barManager, string caption)

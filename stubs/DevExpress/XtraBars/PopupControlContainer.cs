@@ -85,7 +85,8 @@ namespace DevExpress.XtraBars
             // A form may take the container back (Controls.Add, Visible = false, Size) after the drop-down was made: it goes into the drop-down as it opens.
             dropDown.Opening += (s, e) => { if (Parent != dropDown) { Parent?.Controls.Remove(this); dropDown.Controls.Add(this); } Location = Point.Empty; Visible = true; controlHost.Size = Size; };
             dropDown.Opened += (s, e) => Popup?.Invoke(this, EventArgs.Empty);
-            // A left click on the control that dropped it down (a DropDownButton) is left to that control, which closes it.
+            // A left click on the control that dropped it down (a DropDownButton, a bar's drop-down button) is left to that control, which closes it.
+            dropDown.Closing += DropDownCloser.LeaveToOwnerButton;
             dropDown.Closing += (s, e) =>
             {
                 if (e.CloseReason == ToolStripDropDownCloseReason.AppClicked && (!CloseOnOuterMouseClick

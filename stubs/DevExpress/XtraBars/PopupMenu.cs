@@ -33,12 +33,14 @@ namespace DevExpress.XtraBars
                 e.Cancel = args.Cancel || host.Links.Count == 0;
                 if (!e.Cancel) Popup?.Invoke(this, EventArgs.Empty);
             };
-            // A left click on what dropped it down is left to that: a DropDownButton closes it, its entry in a menu has closed it.
+            // A left click on what dropped it down is left to that: a DropDownButton or a bar's drop-down button closes it, its entry in a menu has closed it.
+            menu.Closing += DevExpress.Utils.DropDownCloser.LeaveToOwnerButton;
             menu.Closing += (s, e) =>
             {
-                if (e.CloseReason != ToolStripDropDownCloseReason.AppClicked || Control.MouseButtons != MouseButtons.Left) return;
+                if (e.Cancel || e.CloseReason != ToolStripDropDownCloseReason.AppClicked || Control.MouseButtons != MouseButtons.Left) return;
+                var entry = menu.OwnerItem;
                 if (owner != null && owner.RectangleToScreen(owner.ClientRectangle).Contains(Control.MousePosition)) e.Cancel = true;
-                else closedOnEntry = menu.OwnerItem?.Owner != null && menu.OwnerItem.Owner.RectangleToScreen(menu.OwnerItem.Bounds).Contains(Control.MousePosition);
+                else closedOnEntry = entry != null && entry.IsOnDropDown && entry.Owner.RectangleToScreen(entry.Bounds).Contains(Control.MousePosition);
             };
             menu.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
         }

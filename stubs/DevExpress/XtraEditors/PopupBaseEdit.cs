@@ -119,11 +119,13 @@ namespace DevExpress.XtraEditors
             finally { closing = false; }
         }
 
-        // a click on the editor's own drop-down button leaves the drop-down to that button, which closes it (OnButtonPressed)
+        // a click on the editor's own drop-down button leaves the drop-down to that button, which closes it (OnButtonPressed);
+        // so does a click on the text that is not typed in (DisableTextEditor), which opens and closes it (OnMaskBoxMouseDown)
         void OnDropDownClosing(object sender, ToolStripDropDownClosingEventArgs e)
         {
             foreach (var b in ButtonControls)
                 if (e.CloseReason == ToolStripDropDownCloseReason.AppClicked && MouseButtons == MouseButtons.Left && IsActionButton((EditorButton)b.Tag) && b.RectangleToScreen(b.ClientRectangle).Contains(MousePosition)) e.Cancel = true;
+            if (e.CloseReason == ToolStripDropDownCloseReason.AppClicked && MouseButtons == MouseButtons.Left && OpensOnText && MaskBox.Visible && MaskBox.RectangleToScreen(MaskBox.ClientRectangle).Contains(MousePosition)) e.Cancel = true;
         }
 
         void FinishClose(PopupCloseMode mode, bool accept)
@@ -153,10 +155,14 @@ namespace DevExpress.XtraEditors
                 || Properties.Buttons.IndexOf(button) == Properties.ActionButtonIndex;
         }
 
+        bool OpensOnText { get { return Properties.TextEditStyle != TextEditStyles.Standard && Properties.ShowDropDown != ShowDropDown.Never; } }
+
         void OnMaskBoxMouseDown(object sender, MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left && Properties.TextEditStyle != TextEditStyles.Standard && Properties.ShowDropDown != ShowDropDown.Never && !IsPopupOpen)
-                BeginInvoke(new MethodInvoker(ShowPopup));
+            if (e.Button == MouseButtons.Left && OpensOnText)
+            {
+                if (IsPopupOpen) ClosePopup(); else BeginInvoke(new MethodInvoker(ShowPopup));
+            }
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
