@@ -61,6 +61,26 @@ namespace Client.Tests.PelveNor
             Assert.IsType<AnalysisMainControl>(browser.SelectedTabPage.Controls.Cast<Control>().Single());
             AnalysisTree tree = App.Field<AnalysisTree>(browser, "AnalysisMainTree");
             Until(() => HasIndicator(tree, "EM_STK_EPS"));
+            // the sheet's menu: a left click on 加入自选股 while its list is open closes the list (mono's loop first tells the open list of the click outside it)
+            var gridMenu = App.Field<DevExpress.XtraBars.PopupMenu>(browser, "pmuGridMenu");
+            var blocks = App.Field<DevExpress.XtraBars.PopupMenu>(browser, "subUserBlockMenu");
+            gridMenu.ShowPopup(browser.PointToScreen(System.Drawing.Point.Empty));
+            blocks.AddItem(new DevExpress.XtraBars.BarButtonItem { Caption = "我的自选股" });
+            ContextMenuStrip strip = App.Field<ContextMenuStrip>(gridMenu, "menu");
+            var entry = (ToolStripMenuItem)strip.Items.Cast<ToolStripItem>().Single(i => i.Text == "加入自选股");
+            entry.ShowDropDown();
+            Assert.True(blocks.Visible);
+            Cursor.Position = strip.PointToScreen(new System.Drawing.Point(entry.Bounds.X + 10, entry.Bounds.Y + entry.Height / 2));
+            var mouse = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("MouseState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            mouse.SetValue(null, MouseButtons.Left);
+            try
+            {
+                typeof(ToolStripManager).GetMethod("FireAppClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+                App.Call(entry, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 5, 0));
+            }
+            finally { mouse.SetValue(null, MouseButtons.None); }
+            Assert.False(blocks.Visible);
+            gridMenu.HidePopup();
         }
 
         [Fact]

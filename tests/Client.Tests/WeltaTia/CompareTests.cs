@@ -163,7 +163,13 @@ namespace Client.Tests.WeltaTia
             // 一季 in its 14-pixel table cell: mono draws a caption only in a box as tall as its line
             var firstQuarter = App.Field<DevExpress.XtraEditors.CheckEdit>(selector, "emCheckEdit_FirstQuarter");
             Assert.True(firstQuarter.Controls[0].Height >= System.Windows.Forms.TextRenderer.MeasureText("一季", firstQuarter.Font).Height);
-            tool.HideDropDown();
+            // a press on the open drop-down's button closes it (so does one on the chart's 图表类型)
+            Press(tool);
+            Assert.False(tool.DropDown.Visible);
+            var chartType = AllControls(page).OfType<System.Windows.Forms.ToolStrip>().SelectMany(t => t.Items.OfType<global::EmGraph.myChartSelect.ChartTypeSelector>()).Single();
+            chartType.ShowDropDown();
+            Press(chartType);
+            Assert.False(chartType.DropDown.Visible);
             App.Field<DevExpress.XtraEditors.SpinEdit>(selector, "spinEdit_StartYear").Value = 2022;
             App.Field<DevExpress.XtraEditors.SpinEdit>(selector, "spinEdit_EndYear").Value = 2023;
             App.Pump(5);
@@ -210,6 +216,20 @@ namespace Client.Tests.WeltaTia
             EMTabPage m1 = App.Field<EMTabPage>(grid, "pageM1");
             for (int i = 0; i < 3000 && styles.SelectedTabPage != m1; i++) App.Pump(1);
             Assert.Same(m1, styles.SelectedTabPage);
+        }
+
+        /// <summary>A left press on a toolbar button as mono hands it on: its loop first tells the open drop-down of the click outside it.</summary>
+        static void Press(System.Windows.Forms.ToolStripItem item)
+        {
+            System.Windows.Forms.Cursor.Position = item.Owner.PointToScreen(new System.Drawing.Point(item.Bounds.X + item.Width / 2, item.Bounds.Y + item.Height / 2));
+            var mouse = typeof(System.Windows.Forms.Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("MouseState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            mouse.SetValue(null, System.Windows.Forms.MouseButtons.Left);
+            try
+            {
+                typeof(System.Windows.Forms.ToolStripManager).GetMethod("FireAppClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+                App.Call(item, "OnMouseDown", new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, item.Width / 2, item.Height / 2, 0));
+            }
+            finally { mouse.SetValue(null, System.Windows.Forms.MouseButtons.None); }
         }
 
         static IEnumerable<System.Windows.Forms.Control> AllControls(System.Windows.Forms.Control c)
