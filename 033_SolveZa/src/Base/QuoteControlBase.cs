@@ -139,7 +139,8 @@ namespace SolveZa.Base
         public override void OnActive()
         {
             base.OnActive();
-            ForEachContainer(c => c.SetHostInactive(false));
+            // 本容器未激活时加入并随之置为未激活的子容器（如信息面板换市场后的各栏），随本容器一起激活
+            ForEachContainer(c => { c.SetHostInactive(false); if (!c.au) c.Active = true; });
         }
 
         public override void OnDeactive()

@@ -43,5 +43,23 @@ namespace Client.Tests.SolveZa
             Assert.Contains(packets, p => p is ReqNOrderStockDetailLevel2DataPacket);
             Assert.Equal(301, packets.OfType<ReqDealSubscribeDataPacket>().Single().Code);
         }
+
+        [Fact]
+        public void WidgetsLaidOutWhileThePanelIsCovered_AreShownWithThePanel()
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+            global::SolveZa.InfoPanel.InfoPanelContainer panel = new global::SolveZa.InfoPanel.InfoPanelContainer();
+            panel.Active = true;
+            panel.Market = MarketType.SHALev1;
+            // 多周期 covers the panel; the next security's market lays out new widgets, which take the panel's state
+            panel.Active = false;
+            panel.Market = MarketType.SHFundLev1;
+            Assert.All(panel.Charts, c => Assert.False(c.Active));
+            // back on 分时 the widgets are active again: a widget's own redraw (new data) skips an inactive one
+            panel.Active = true;
+            Assert.All(panel.Charts, c => Assert.True(c.Active));
+            // a market without a layout stops and drops the widgets (their timers)
+            panel.Market = MarketType.Null;
+        }
     }
 }
