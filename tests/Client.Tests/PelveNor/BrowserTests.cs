@@ -238,7 +238,6 @@ namespace Client.Tests.PelveNor
                 list.InsertIndexIntoList(zdf, false, new BindingType(zdf.IndicatorCode, zdf.IndicatorName, "", "0", zdf, ""));
                 var tree = list.Controls.OfType<DevExpress.XtraTreeList.TreeList>().Single();
                 App.Pump();
-                tree.Selection.Add(tree.Nodes[0]);
                 string[] header = null;
                 DataTable table = null;
                 int ticks = 0;
@@ -254,7 +253,13 @@ namespace Client.Tests.PelveNor
                         return;
                     }
                     BlockComparison shown = Application.OpenForms.OfType<BlockComparison>().FirstOrDefault(f => f.Visible);
-                    if (shown == null) return;
+                    if (shown == null)
+                    {
+                        // a message box in its place (请选择板块和指标!) is closed, not waited on
+                        Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                        if (box != null) box.BeginInvoke((Action)box.Close);
+                        return;
+                    }
                     // the benchmarks' values arrive after the window shows (at most 10 s)
                     table = App.Field<DataTable>(shown, "dtSource");
                     if (table.Rows.Count == 1 && table.Rows[0][4] == DBNull.Value && ++ticks < 100) return;
@@ -266,9 +271,11 @@ namespace Client.Tests.PelveNor
                 App.Call(form, "btnModifyParam_Click", form, EventArgs.Empty);
                 // the changed column stays one indicator; 计算 fetches the block's change on that date
                 string no = list.SelectecIndicator.Values.Single().NO;
-                App.Call(form, "btnCalculate_Click", form, EventArgs.Empty);
-                Until(() => list.DataSource.Columns.Contains(no) && list.DataSource.Rows[0][no] != DBNull.Value, "板块涨跌幅 of 银行");
+                Assert.Empty(App.WithDialogs(() => App.Call(form, "btnCalculate_Click", form, EventArgs.Empty)));
+                Until(() => tree.Nodes.Count == 1 && tree.Nodes[0].GetDisplayText(no) != "", "板块涨跌幅 of 银行");
                 Assert.Equal(0.59, Convert.ToDouble(list.DataSource.Rows[0][no]), 2);
+                // the block's row is chosen as it shows now, then 对比
+                tree.Selection.Add(tree.Nodes[0]);
                 App.Call(form, "btnCompare_Click", form, EventArgs.Empty);
                 timer.Dispose();
                 Assert.Equal(new[] { "", "全部A股", "沪深300" }, header);
