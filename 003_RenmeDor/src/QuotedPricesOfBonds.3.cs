@@ -126,6 +126,11 @@ namespace RenmeDor
             readyExport.Columns.Remove(selectColumnFieldName);
             readyExport.Columns.Remove("bondTypeCode");
             readyExport.Columns.Remove("couponKind");
+            //数据列按表头(各分组下的列)的顺序排，与GetTableHtml写的列标题对齐
+            int ordinal = 0;
+            foreach (GridBand band in view.Bands)
+                foreach (BandedGridColumn col in band.Columns)
+                    if (readyExport.Columns.Contains(col.FieldName)) readyExport.Columns[col.FieldName].SetOrdinal(ordinal++);
             // A row is kept only if its emCode appears among the rows the grid view currently
             // shows. Rows hidden by grid filters are therefore dropped from the export. The i--
             // after RemoveAt makes sure the row that slides into slot i is checked too. This is
