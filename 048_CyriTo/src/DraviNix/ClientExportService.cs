@@ -187,12 +187,12 @@ namespace DraviNix
             WriteExcel(fileName, html.ToString(), images);
         }
 
-        /// <summary>视图写成Excel：header为表头html(可空)，其后是视图的列名和各行</summary>
+        /// <summary>视图写成Excel：header为表头html(含列标题)，其后是视图的各行；header为空时先写视图的列名</summary>
         public void ExportDataViewToExcel(DataView view, string header, string fileName)
         {
             StringBuilder html = new StringBuilder();
             html.Append(header ?? string.Empty);
-            AppendTable(html, view, true, null);
+            AppendTable(html, view, string.IsNullOrEmpty(header), null);
             ExportHtmlTableToExcel(fileName, html.ToString());
         }
 

@@ -215,6 +215,8 @@ namespace Client.Tests.RenmeDor
                     Assert.Contains("<td>剩余年限</td><td>平均买入报价</td><td>利差</td><td>平均买入报价</td><td>利差</td><td>平均卖出报价</td><td>利差</td><td>平均卖出报价</td><td>利差</td><td>买卖报价差</td><td>中债净价估值</td><td>买卖报价差</td><td>中债净价估值</td>", html);
                     Assert.Contains("<td>240001.IB</td><td>24附息国债01</td><td>0.6000</td>" + string.Concat(Enumerable.Repeat("<td>--</td>", 9)) + "<td>100.8895</td><td>--</td><td>1.5963</td>", html);
                     Assert.Contains("<td>2.4247</td><td>--</td><td>--</td><td>--</td><td>--</td></tr>", html);
+                    // the captions are the only header: no row of the table's own column names under them
+                    Assert.DoesNotContain("<th>buyPrice</th>", html);
                 }
                 finally
                 {
