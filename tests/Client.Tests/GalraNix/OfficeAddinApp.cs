@@ -19,6 +19,8 @@ namespace Client.Tests.GalraNix
             if (ServiceHelper.GetService<IApp>() == null) new ControlBaseForm();
             ServiceHelper._pathHelper = new PathHelper { AppDir = TestFiles.BinPath("") };
             IApp app = AppGlobal.App;
+            // the add-in's root is fixed at its first use: the test output with the shipped files (ParameterAliasDisplay.xml is read once), not a test's temp folder
+            string root = global::GalraNix.Helper.PathHelper.Instance.RootPath;
             AppHost.IsOffice = office;
             AppHost.HostName = host;
             AppHost.ClientName = client;

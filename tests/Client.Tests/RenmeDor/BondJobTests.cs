@@ -100,6 +100,8 @@ namespace Client.Tests.RenmeDor
                 Assert.Equal(new[] { "BFD0007", "BFD1M" }, Column(Shown(grid), 0).OrderBy(c => c));
                 // 历史行情查询: the editors' drop buttons are beside the text (laid out while the page was hidden)
                 CyriToApp.Field<EMTabControl>(view, "xtraTabControl1").SelectedTabPageIndex = 1;
+                // the page's own first query (the last week) answers first: a later answer would replace the one asked below
+                ModuleHost.WaitFor(() => CyriToApp.Field<DevExpress.XtraBars.BarButtonItem>(view, "btn_GetData").Enabled);
                 foreach (string name in new[] { "cmbQuoteType_Histroy", "dateEditStart", "dateEditEnd" })
                 {
                     Control edit = CyriToApp.Field<Control>(view, name);
