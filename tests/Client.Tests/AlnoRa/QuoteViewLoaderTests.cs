@@ -69,12 +69,12 @@ namespace Client.Tests.AlnoRa
         }
 
         /// <summary>
-        /// Runs a test body in a new process and waits for its answer; the process is ended then (the pages' quote
-        /// threads would keep it running).
+        /// Runs a test body in a new process and waits for its answer, a line (the evaluator prints a value without a line end,
+        /// which is read only when the process ends); the process is ended then (the pages' quote threads would keep it running).
         /// </summary>
         private static void RunBody(string body)
         {
-            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("csharp", "-r:Client.Tests.dll -e \"Client.Tests.AlnoRa.QuoteViewLoaderTests." + body + "()\"")
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("csharp", "-r:Client.Tests.dll -e \"System.Console.WriteLine(Client.Tests.AlnoRa.QuoteViewLoaderTests." + body + "().ToString().ToLower())\"")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
