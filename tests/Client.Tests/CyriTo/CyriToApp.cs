@@ -84,6 +84,23 @@ namespace Client.Tests.CyriTo
         }
 
         /// <summary>
+        /// A left press at a point of the screen as mono hands it on: its loop first tells an open drop-down of the click
+        /// outside it (AppClicked), then the pressed control gets it (press, may be null).
+        /// </summary>
+        public static void PressAsMono(System.Drawing.Point screen, Action press)
+        {
+            Cursor.Position = screen;
+            FieldInfo mouse = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("MouseState", BindingFlags.NonPublic | BindingFlags.Static);
+            mouse.SetValue(null, MouseButtons.Left);
+            try
+            {
+                typeof(ToolStripManager).GetMethod("FireAppClicked", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                press?.Invoke();
+            }
+            finally { mouse.SetValue(null, MouseButtons.None); }
+        }
+
+        /// <summary>
         /// Runs open, which shows a modal window of type T (as the shell shows its dialog-type modules); body gets the
         /// window while it is open (from a timer, stopped first), then the window is closed. Returns the window, null
         /// when open showed none modally.

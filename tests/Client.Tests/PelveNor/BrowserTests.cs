@@ -70,15 +70,8 @@ namespace Client.Tests.PelveNor
             var entry = (ToolStripMenuItem)strip.Items.Cast<ToolStripItem>().Single(i => i.Text == "加入自选股");
             entry.ShowDropDown();
             Assert.True(blocks.Visible);
-            Cursor.Position = strip.PointToScreen(new System.Drawing.Point(entry.Bounds.X + 10, entry.Bounds.Y + entry.Height / 2));
-            var mouse = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("MouseState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            mouse.SetValue(null, MouseButtons.Left);
-            try
-            {
-                typeof(ToolStripManager).GetMethod("FireAppClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
-                App.Call(entry, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 5, 0));
-            }
-            finally { mouse.SetValue(null, MouseButtons.None); }
+            App.PressAsMono(strip.PointToScreen(new System.Drawing.Point(entry.Bounds.X + 10, entry.Bounds.Y + entry.Height / 2)),
+                () => App.Call(entry, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 5, 0)));
             Assert.False(blocks.Visible);
             gridMenu.HidePopup();
         }

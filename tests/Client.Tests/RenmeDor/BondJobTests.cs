@@ -194,15 +194,8 @@ namespace Client.Tests.RenmeDor
                 Assert.Equal(System.Drawing.Point.Empty, CyriToApp.Field<Control>(view, "popupContainerControl1").Location);
                 // a left click on its ▼ while it is open closes it (mono's loop first tells the open drop-down of the click outside it)
                 Button arrow = repoCode.Controls.OfType<Button>().Single();
-                Cursor.Position = arrow.PointToScreen(new System.Drawing.Point(arrow.Width / 2, arrow.Height / 2));
-                var mouse = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("MouseState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-                mouse.SetValue(null, MouseButtons.Left);
-                try
-                {
-                    typeof(ToolStripManager).GetMethod("FireAppClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
-                    CyriToApp.Call(arrow, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
-                }
-                finally { mouse.SetValue(null, MouseButtons.None); }
+                CyriToApp.PressAsMono(arrow.PointToScreen(new System.Drawing.Point(arrow.Width / 2, arrow.Height / 2)),
+                    () => CyriToApp.Call(arrow, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0)));
                 Assert.False(repoCode.IsPopupOpen);
                 Assert.Null(typeof(Application).GetProperty("KeyboardCapture", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null));
                 CyriToApp.Pump(20);

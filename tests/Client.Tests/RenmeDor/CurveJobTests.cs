@@ -170,15 +170,8 @@ namespace Client.Tests.RenmeDor
                 // 价格类型's text (not typed in) clicked while its list is open closes the list (mono's loop first tells the open list of the click outside it)
                 ComboBoxEdit priceType = CyriToApp.Field<ComboBoxEdit>(view, "cmbJiaGeLeiXing");
                 priceType.ShowPopup();
-                System.Windows.Forms.Cursor.Position = priceType.MaskBox.PointToScreen(new System.Drawing.Point(5, 5));
-                var mouse = typeof(System.Windows.Forms.Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("MouseState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-                mouse.SetValue(null, System.Windows.Forms.MouseButtons.Left);
-                try
-                {
-                    typeof(System.Windows.Forms.ToolStripManager).GetMethod("FireAppClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
-                    CyriToApp.Call(priceType.MaskBox, "OnMouseDown", new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 5, 5, 0));
-                }
-                finally { mouse.SetValue(null, System.Windows.Forms.MouseButtons.None); }
+                CyriToApp.PressAsMono(priceType.MaskBox.PointToScreen(new System.Drawing.Point(5, 5)),
+                    () => CyriToApp.Call(priceType.MaskBox, "OnMouseDown", new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 5, 5, 0)));
                 CyriToApp.Pump(5);
                 Assert.False(priceType.IsPopupOpen);
             }

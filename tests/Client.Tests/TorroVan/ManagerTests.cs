@@ -98,11 +98,7 @@ namespace Client.Tests.TorroVan
                     // a left click on its ▼ while it is open closes it (mono's loop first tells the open drop-down of the click outside it)
                     var drop = Dialogs.Field<DevExpress.XtraEditors.DropDownButton>(f, "emDropDownButton");
                     var arrowAt = new System.Drawing.Point(drop.Width - 8, drop.Height / 2);
-                    Cursor.Position = drop.PointToScreen(arrowAt);
-                    var mouse = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("MouseState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-                    mouse.SetValue(null, MouseButtons.Left);
-                    try { typeof(ToolStripManager).GetMethod("FireAppClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null); }
-                    finally { mouse.SetValue(null, MouseButtons.None); }
+                    global::Client.Tests.CyriTo.CyriToApp.PressAsMono(drop.PointToScreen(arrowAt), null);
                     Dialogs.Call(drop, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, arrowAt.X, arrowAt.Y, 0));
                     Assert.False(drop.IsOpened);
                     drop.ShowDropDown();

@@ -246,15 +246,8 @@ namespace Client.Tests.WeltaTia
         /// <summary>A left press on a toolbar button as mono hands it on: its loop first tells the open drop-down of the click outside it.</summary>
         static void Press(System.Windows.Forms.ToolStripItem item)
         {
-            System.Windows.Forms.Cursor.Position = item.Owner.PointToScreen(new System.Drawing.Point(item.Bounds.X + item.Width / 2, item.Bounds.Y + item.Height / 2));
-            var mouse = typeof(System.Windows.Forms.Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("MouseState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            mouse.SetValue(null, System.Windows.Forms.MouseButtons.Left);
-            try
-            {
-                typeof(System.Windows.Forms.ToolStripManager).GetMethod("FireAppClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
-                App.Call(item, "OnMouseDown", new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, item.Width / 2, item.Height / 2, 0));
-            }
-            finally { mouse.SetValue(null, System.Windows.Forms.MouseButtons.None); }
+            App.PressAsMono(item.Owner.PointToScreen(new System.Drawing.Point(item.Bounds.X + item.Width / 2, item.Bounds.Y + item.Height / 2)),
+                () => App.Call(item, "OnMouseDown", new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, item.Width / 2, item.Height / 2, 0)));
         }
 
         static IEnumerable<System.Windows.Forms.Control> AllControls(System.Windows.Forms.Control c)
