@@ -239,11 +239,11 @@ namespace DraviNix
             ExportHtmlTableToExcel(fileName, html.ToString());
         }
 
-        /// <summary>header为html(HTML)或纯文本标题</summary>
+        /// <summary>header为含列标题的html(HTML，为空时写列名)或纯文本标题</summary>
         public void ExportGridViewToExcel(GridView view, string header, enumExcelValueType headerType, string fileName)
         {
             string html = headerType == enumExcelValueType.HTML ? header : "<p>" + HttpUtility.HtmlEncode(header) + "</p>";
-            ExportGridViewToExcel(view, html, 0, fileName);
+            ExportGridViewToExcel(view, html, headerType == enumExcelValueType.HTML && !string.IsNullOrEmpty(header) ? 1 : 0, fileName);
         }
 
         /// <summary>fixCount为冻结列数(html表格无冻结，按普通列写)</summary>

@@ -55,6 +55,16 @@ namespace Client.Tests.IxreBex
             // 上证A股 600901..600903: EPS 1.25, 0.42, -0.18 -> only 600901.SH
             Assert.Equal(1, result.RowCount);
             Assert.Equal("600901.SH", result.GetRowCellDisplayText(0, result.VisibleColumns[0]));
+
+            // Excel导出 writes the page's caption row once, then the row
+            string file = System.IO.Path.GetFullPath("条件选股.xls");
+            App.Call(ctl, "ucFilterParamsGrid1_BtnExportExcelClick", null, System.EventArgs.Empty);
+            string html = System.IO.File.ReadAllText(file);
+            System.IO.File.Delete(file);
+            string caption = ">" + result.VisibleColumns[0].Caption + "</t";
+            Assert.Contains(caption, html);
+            Assert.Equal(html.IndexOf(caption), html.LastIndexOf(caption));
+            Assert.Contains(">600901.SH</td>", html);
         }
 
         [Fact]
