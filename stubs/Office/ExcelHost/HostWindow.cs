@@ -30,6 +30,7 @@ namespace ExcelHost
         readonly Timer refresh = new Timer { Interval = 700 };
         string message = "就绪";
         string shownTabs;
+        Workbook shownBook;
 
         public HostWindow(ApplicationClass app)
         {
@@ -177,9 +178,10 @@ namespace ExcelHost
             if (book != null)
                 foreach (Worksheet s in book.Worksheets)
                     if (s.Visible == XlSheetVisibility.xlSheetVisible) tabsNow += s.Name + (ReferenceEquals(s, (object)book.ActiveSheet) ? "*" : "") + "|";
-            if (tabsNow != shownTabs)
+            if (tabsNow != shownTabs || book != shownBook)
             {
                 shownTabs = tabsNow;
+                shownBook = book;
                 sheetTabs.Items.Clear();
                 if (book != null)
                     foreach (Worksheet s in book.Worksheets)

@@ -264,7 +264,9 @@ namespace ExcelStandIn
                     string path = (string)Template;
                     if (!File.Exists(path)) throw new COMException("Sorry, we couldn't find " + path + ".", unchecked((int)0x800A03EC));
                     b = WorkbookFile.Load(app, path);
-                    b.BookName = Path.GetFileNameWithoutExtension(path) + "1";
+                    int n = 1;
+                    while (app.Books.Any(x => string.Equals(x.BookName, Path.GetFileNameWithoutExtension(path) + n, StringComparison.OrdinalIgnoreCase))) n++;
+                    b.BookName = Path.GetFileNameWithoutExtension(path) + n;
                     b.FullPath = null;
                 }
                 else

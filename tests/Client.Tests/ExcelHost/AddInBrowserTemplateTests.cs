@@ -103,7 +103,8 @@ namespace Client.Tests.ExcelHost
 
         /// <summary>
         /// 应用模型 lists the installed templates (Office\Template\Excel); the WACC计算器 button opens its template as a new
-        /// workbook whose formula shows its value also under manual calculation; a template name that is not installed opens nothing.
+        /// workbook whose formula shows its value also under manual calculation, a second copy as the next number with its own
+        /// sheet tabs; a template name that is not installed opens nothing.
         /// </summary>
         [Fact]
         public void TemplatesAreListedAndOpenAsANewWorkbook()
@@ -128,6 +129,15 @@ namespace Client.Tests.ExcelHost
                 Assert.Equal("WACC计算器1", book.Name);
                 Worksheet sheet = (Worksheet)book.ActiveSheet;
                 Assert.Equal(0.075, (double)sheet.get_Range("B9", Type.Missing).Value2, 9);
+
+                // a second copy is numbered 2, and the sheet tabs shown are its own
+                App.Call(session.Window, "RefreshView");
+                session.Click("btnValueVacc");
+                Workbook copy = session.App.ActiveWorkbook;
+                Assert.Equal("WACC计算器2", copy.Name);
+                App.Call(session.Window, "RefreshView");
+                App.Field<ToolStrip>(session.Window, "sheetTabs").Items[0].PerformClick();
+                Assert.Same(copy, session.App.ActiveWorkbook);
 
                 int count = session.App.Workbooks.Count;
                 global::TalvaTix.CommandBars.CommandBarsEvents.btnExcelTemplate_Click("不存在的模板.xls");
