@@ -12,7 +12,7 @@ namespace IxtaLio
     public static class TalvaTro
     {
         /// <summary>
-        /// queryCodes 为单元格公式解析引用后去掉引号、反斜杠和等号的查询代码（与刷新命令收集时相同）；返回重新计算的单元格数
+        /// queryCodes 为单元格公式按当前工作表解析引用后去掉引号、反斜杠和等号的查询代码（与刷新命令收集时相同）；返回重新计算的单元格数
         /// </summary>
         public static int ManualRefresh(params string[] queryCodes)
         {
@@ -32,7 +32,7 @@ namespace IxtaLio
                         continue;
                     }
                     string formula = cell.Formula.ToString();
-                    string code = CellParserBase.ParseCellReferencedValue(sheet, formula).Replace("\"", "").Replace("\\", "").Replace("=", "");
+                    string code = CellParserBase.ParseCellReferencedValue(ExcelGlobal.CurrentWorksheet, formula).Replace("\"", "").Replace("\\", "").Replace("=", "");
                     if (codes.Contains(code))
                     {
                         // 重新输入公式即重新计算

@@ -195,6 +195,40 @@ namespace Client.Tests.TalvaTix
         }
 
         /// <summary>
+        /// 刷新工作簿 on Sheet1 under manual calculation: the =EM_CLOSE(A1,…) of every sheet is entered again, Sheet2's too (its
+        /// references are resolved against the active sheet, as the command collects them).
+        /// </summary>
+        [Fact]
+        public void RefreshWorkbookRecalculatesTheEmFormulasOfEverySheet()
+        {
+            HostSession session = Open(out LoginStatues state);
+            using var shell = Client.Tests.QuateMex.QuateMexApp.Start(); // the indicator catalogue for EM_CLOSE
+            new global::DorsaTec.DataQuery();
+            try
+            {
+                Worksheet[] sheets = session.App.ActiveWorkbook.Worksheets.Cast<Worksheet>().ToArray();
+                sheets[0].get_Range("A1", Type.Missing).Value2 = "600902.SH";
+                sheets[1].get_Range("A1", Type.Missing).Value2 = "600903.SH";
+                foreach (Worksheet s in sheets.Take(2)) s.get_Range("A2", Type.Missing).Formula = "=EM_CLOSE(A1,\"2024-01-03\")";
+                Assert.Equal(13.61, sheets[1].get_Range("A2", Type.Missing).Value2);
+                session.App.Calculation = XlCalculation.xlCalculationManual;
+                sheets[1].get_Range("A1", Type.Missing).Value2 = "600901.SH";
+                sheets[0].get_Range("A1", Type.Missing).Value2 = "000902.SZ";
+                sheets[0].Activate();
+
+                session.Click("btnRefreshCurrentFile");
+                session.Click("btnRefreshCurrentFile");
+                Assert.Equal(21.88, sheets[0].get_Range("A2", Type.Missing).Value2);
+                Assert.Equal(5.09, sheets[1].get_Range("A2", Type.Missing).Value2);
+            }
+            finally
+            {
+                session.App.Calculation = XlCalculation.xlCalculationAutomatic;
+                Close(session, state);
+            }
+        }
+
+        /// <summary>
         /// 快照保存工作表: the name picked in Save As gets a copy of the workbook with the active sheet only, its formulas
         /// turned into their values; the workbook keeps its formulas and sheets.
         /// </summary>
