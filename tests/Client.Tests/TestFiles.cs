@@ -41,7 +41,10 @@ namespace Client.Tests
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file);
         }
 
-        /// <summary>Runs a .NET exe under the current runtime (mono here) and returns all it printed.</summary>
+        /// <summary>
+        /// Runs a .NET exe under the current runtime (mono here) on an X server of its own (the updater shows its window and
+        /// kills itself; AutoLoad starts any program) and returns all it printed.
+        /// </summary>
         public static string RunExe(string exe, string args, string workDir = null)
         {
             bool mono = Type.GetType("Mono.Runtime") != null;
@@ -51,12 +54,53 @@ namespace Client.Tests
                 RedirectStandardOutput = true,
                 WorkingDirectory = workDir ?? Path.GetDirectoryName(exe),
             };
+            using (new OwnDisplay(psi))
             using (var p = Process.Start(psi))
             {
                 string output = p.StandardOutput.ReadToEnd();
                 p.WaitForExit(60000);
                 return output;
             }
+        }
+    }
+
+    /// <summary>
+    /// An X server (Xvfb) of a program's own, for a test that starts a program that may open windows: DISPLAY in its start
+    /// info (the programs it starts inherit it); Dispose ends the server and with it every window still on it. Mono's pointer
+    /// query (Control.MousePosition, Form.CenterToScreen) grabs the display and walks down the windows under the pointer
+    /// ignoring each step's failure: a window of another program that is gone meanwhile (that program killed or ending)
+    /// makes it loop for good with the display grabbed. On the test host's display only its own windows are then walked.
+    /// </summary>
+    public sealed class OwnDisplay : IDisposable
+    {
+        private readonly Process server;
+
+        public OwnDisplay(ProcessStartInfo program)
+        {
+            server = Process.Start(new ProcessStartInfo("Xvfb", "-displayfd 1 -nolisten tcp -screen 0 1280x1024x24")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            });
+            server.ErrorDataReceived += delegate { };
+            server.BeginErrorReadLine();
+            // the display number it chose among the free ones, once it accepts clients
+            program.EnvironmentVariables["DISPLAY"] = ":" + server.StandardOutput.ReadLine();
+        }
+
+        [System.Runtime.InteropServices.DllImport("libc")]
+        private static extern int kill(int pid, int signal);
+
+        /// <summary>Ends the server by SIGTERM (Process.Kill's SIGKILL would leave its lock file and socket in /tmp).</summary>
+        public void Dispose()
+        {
+            if (!server.HasExited)
+            {
+                kill(server.Id, 15);
+            }
+            server.WaitForExit();
+            server.Dispose();
         }
     }
 }

@@ -69,8 +69,9 @@ namespace Client.Tests.AlnoRa
         }
 
         /// <summary>
-        /// Runs a test body in a new process and waits for its answer, a line (the evaluator prints a value without a line end,
-        /// which is read only when the process ends); the process is ended then (the pages' quote threads would keep it running).
+        /// Runs a test body in a new process on an X server of its own and waits for its answer, a line (the evaluator prints a
+        /// value without a line end, which is read only when the process ends); the process is ended then (the pages' quote
+        /// threads would keep it running): its windows, gone at once, were never on the test host's display.
         /// </summary>
         private static void RunBody(string body)
         {
@@ -83,6 +84,7 @@ namespace Client.Tests.AlnoRa
             start.EnvironmentVariables["MONO_PATH"] = Bin;
             System.Text.StringBuilder output = new System.Text.StringBuilder();
             using (System.Threading.ManualResetEventSlim answered = new System.Threading.ManualResetEventSlim())
+            using (new OwnDisplay(start))
             using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(start))
             {
                 process.OutputDataReceived += (s, e) =>
@@ -96,6 +98,7 @@ namespace Client.Tests.AlnoRa
                 answered.Wait(180000);
                 if (!process.HasExited)
                     process.Kill();
+                process.WaitForExit();
                 lock (output)
                     Assert.True(output.ToString().Trim().EndsWith("true"), output.ToString());
             }

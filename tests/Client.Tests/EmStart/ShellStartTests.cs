@@ -42,7 +42,10 @@ namespace Client.Tests.EmStart
             get { return Path.GetDirectoryName(new Uri(typeof(ShellStartTests).Assembly.CodeBase).LocalPath); }
         }
 
-        /// <summary>Runs the named public static bool method of this class in a new process; it answers true when all its checks held.</summary>
+        /// <summary>
+        /// Runs the named public static bool method of this class in a new process on an X server of its own (its windows, gone
+        /// when it ends, are never on the test host's display); it answers true when all its checks held.
+        /// </summary>
         private static void InNewProgram(string body)
         {
             ProcessStartInfo start = new ProcessStartInfo("csharp", "-r:Client.Tests.dll -e \"Client.Tests.EmStart.ShellStartTests." + body + "()\"")
@@ -52,12 +55,14 @@ namespace Client.Tests.EmStart
                 WorkingDirectory = Bin,
             };
             start.EnvironmentVariables["MONO_PATH"] = Bin;
+            using (new OwnDisplay(start))
             using (Process process = Process.Start(start))
             {
                 Task<string> output = process.StandardOutput.ReadToEndAsync();
                 if (!process.WaitForExit(120000))
                 {
                     process.Kill();
+                    process.WaitForExit();
                 }
                 // the body's result line: mono may still crash while the ended program's threads shut down after it
                 Assert.True(output.Result.Split('\n').Any(line => line.Trim() == "true"), output.Result);

@@ -41,15 +41,21 @@ namespace Client.Tests.ExcelHost
             };
             start.EnvironmentVariables["MONO_PATH"] = Bin;
             start.EnvironmentVariables["EM_STUB_DATA"] = Path.Combine(Bin, "stubdata");
+            // An X server of its own for it and the EmStart it starts (inheriting DISPLAY; they talk by loopback, the user32
+            // stand-in): their windows, gone when they end, are never on the test host's display. Ending the server also ends
+            // an EmStart left by a killed body (it holds the output open).
+            Task<string> output;
+            using (new OwnDisplay(start))
             using (Process process = Process.Start(start))
             {
-                Task<string> output = process.StandardOutput.ReadToEndAsync();
+                output = process.StandardOutput.ReadToEndAsync();
                 if (!process.WaitForExit(180000))
                 {
                     process.Kill();
+                    process.WaitForExit();
                 }
-                Assert.True(output.Result.Trim().EndsWith("true"), output.Result);
             }
+            Assert.True(output.Result.Trim().EndsWith("true"), output.Result);
         }
 
         /// <summary>Pumps this (Excel's) thread's messages until the condition holds or the time is up.</summary>

@@ -140,11 +140,18 @@ namespace Client.Tests.RalraTo
 
             bool mono = Type.GetType("Mono.Runtime") != null;
             string exe = Path.Combine(install, "RalraTo.exe");
-            Process updater = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "-startupdate") { UseShellExecute = false });
-            bool ended = updater.WaitForExit(6000);
-            if (!ended)
+            ProcessStartInfo start = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "-startupdate") { UseShellExecute = false };
+            bool ended;
+            // on an X server of its own: the reset page, gone when the test ends the updater, is never on the test host's display
+            using (new OwnDisplay(start))
+            using (Process updater = Process.Start(start))
             {
-                updater.Kill();
+                ended = updater.WaitForExit(6000);
+                if (!ended)
+                {
+                    updater.Kill();
+                    updater.WaitForExit();
+                }
             }
 
             Assert.False(ended);
