@@ -18,11 +18,18 @@ namespace Client.Tests
         /// <summary>
         /// Mono's thread pool starts with one worker per core and adds more slowly; on a 2-core machine the program's
         /// blocking pool work (data waits, refresh loops) left loopback HTTP replies unhandled until their 100-s timeout.
+        /// Mono's file dialogs open in the folder that <c>~/.mono/mwf_config</c> remembers (FileDialog/LastFolder, written at
+        /// the exit of every program on the machine that showed one, this test host too); a remembered folder that is gone
+        /// sends them to the desktop folder (<c>XDG_DESKTOP_DIR</c>, else <c>~/Desktop</c>), and where that is missing too
+        /// the dialog refuses any name, a full path too, with a message box that no test answers. The run and the programs
+        /// it starts have a desktop folder of their own, so a dialog opens in a folder that exists whatever the home folder
+        /// holds or an earlier test of the run left remembered.
         /// </summary>
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Init()
         {
             System.Threading.ThreadPool.SetMinThreads(64, 64);
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", TestFiles.NewDir());
         }
     }
 
