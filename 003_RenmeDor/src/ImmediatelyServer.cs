@@ -14,21 +14,22 @@ namespace RenmeDor
         //线程执行队列是否继续执行
         static bool IsContinue = true;
         /// <summary>
-        /// 当前要查询的项目；设置时如线程已停止则重新启动服务
+        /// 当前要查询的项目；设置时如线程已停止则重新启动服务（属性锁不用项目本身：刷新线程锁住项目时同步调回界面线程）
         /// </summary>
         static ThreadQueryClass _currentQuery = new ThreadQueryClass();
+        static readonly object currentQueryLock = new object();
         public static ThreadQueryClass CurrentQuery
         {
             get
             {
-                lock (_currentQuery)
+                lock (currentQueryLock)
                 {
                     return _currentQuery;
                 }
             }
             set
             {
-                lock (_currentQuery)
+                lock (currentQueryLock)
                 {
                     _currentQuery = value;
                     //当线程没有继续执行时，重新开始执行
