@@ -835,6 +835,8 @@ namespace DevExpress.XtraGrid
 
         protected override void OnScroll(ScrollEventArgs e)
         {
+            // Fill columns leave nothing to scroll sideways, but mono's grid scrolls to a current cell that they pass by a pixel: back to the first column
+            if (e.ScrollOrientation == ScrollOrientation.HorizontalScroll && e.NewValue != 0 && AutoSizeColumnsMode == DataGridViewAutoSizeColumnsMode.Fill) { HorizontalScrollBar.Value = 0; OnResize(EventArgs.Empty); return; }
             CloseInplaceEditor(true);
             base.OnScroll(e);
             if (view == null) return;

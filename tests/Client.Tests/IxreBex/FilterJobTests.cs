@@ -38,6 +38,7 @@ namespace Client.Tests.IxreBex
         public void A_condition_on_the_ticked_block_keeps_the_members_that_meet_it()
         {
             using ControlBaseForm shell = IxreBexApp.Start();
+            shell.ClientSize = new System.Drawing.Size(1600, 1000); // maximised on a 1600x1000 screen
             SckStockFilterControl ctl = OpenWithEpsCondition(shell, out ucFilterParamsGrid grid);
             // 运算符 chosen in the cell's combo box (the grid's in-place editor over ritbOpsign), then the value
             grid.ParamsGridView.FocusedRowHandle = 0;
@@ -55,6 +56,7 @@ namespace Client.Tests.IxreBex
             // 上证A股 600901..600903: EPS 1.25, 0.42, -0.18 -> only 600901.SH
             Assert.Equal(1, result.RowCount);
             Assert.Equal("600901.SH", result.GetRowCellDisplayText(0, result.VisibleColumns[0]));
+            Assert.Equal(0, result.LeftCoord); // the columns fill the width: 代码 shows from the left, not scrolled to the focused #1
 
             // Excel导出 writes the page's caption row once, then the row
             string file = System.IO.Path.GetFullPath("条件选股.xls");
