@@ -367,11 +367,11 @@ namespace ZenraBex
                 {
                     header.compressType = CompressType.None;
                 }
-                if (WelvaLor.enable && header.compressType != CompressType.None)
+                if (Logger.enable && header.compressType != CompressType.None)
                 {
                     // The ratio is original over compressed size, so 20000 bytes compressed to
                     // 5000 logs 4.
-                    WelvaLor.Write(string.Format("采用{0}, 压缩耗时：{1}(ms), 原始长度{2}(b),压缩后大小{3}(b),压缩比为{4}", header.compressType.ToString(), DateTime.Now.Subtract(dt).TotalMilliseconds, startLength.ToString(), sourceBytes.Length.ToString(), startLength * 1.0 / sourceBytes.Length), "Bond");
+                    Logger.Write(string.Format("采用{0}, 压缩耗时：{1}(ms), 原始长度{2}(b),压缩后大小{3}(b),压缩比为{4}", header.compressType.ToString(), DateTime.Now.Subtract(dt).TotalMilliseconds, startLength.ToString(), sourceBytes.Length.ToString(), startLength * 1.0 / sourceBytes.Length), "Bond");
                 }
                 // Set after compression so size describes the bytes actually sent.
                 header.size = sourceBytes.Length;
@@ -405,9 +405,9 @@ namespace ZenraBex
                 case CompressType.UnDecompressGzip:
                     break;
             }
-            if (WelvaLor.enable)
+            if (Logger.enable)
             {
-                WelvaLor.Write(string.Format("采用{0}, 解压缩耗时：{1}(ms)", type.ToString(), DateTime.Now.Subtract(dt).TotalMilliseconds), "Bond");
+                Logger.Write(string.Format("采用{0}, 解压缩耗时：{1}(ms)", type.ToString(), DateTime.Now.Subtract(dt).TotalMilliseconds), "Bond");
             }
             // The stream branches convert to an array here and release the stream.
             if (ms != null)

@@ -45,7 +45,7 @@ namespace ZenraBex
                 catch (Exception ex)
                 {
                     messge = ex.Message;
-                    WelvaLor.Write(ex, "Bond");
+                    Logger.Write(ex, "Bond");
                 }
             }
         }
@@ -131,7 +131,7 @@ namespace ZenraBex
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write(ex, "Bond");
+                    Logger.Write(ex, "Bond");
                 }
                 if (dt == null)
                     dt = new DataTable();

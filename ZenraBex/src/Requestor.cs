@@ -205,16 +205,16 @@ namespace ZenraBex
                 }
                 // The timing log is written only when no exception occurred. Errors are logged
                 // separately in the catch block.
-                if (WelvaLor.enable)
+                if (Logger.enable)
                 {
-                    WelvaLor.Write(logStr.ToString(), "Bond");
+                    Logger.Write(logStr.ToString(), "Bond");
                 }
             }
             catch (Exception ex)
             {
-                if (WelvaLor.enable)
+                if (Logger.enable)
                 {
-                    WelvaLor.Write(ex, "Bond");
+                    Logger.Write(ex, "Bond");
                 }
                 if (throwError)
                 {
@@ -317,9 +317,9 @@ namespace ZenraBex
             }
             catch (Exception ex)
             {
-                if (WelvaLor.enable)
+                if (Logger.enable)
                 {
-                    WelvaLor.Write(ex, groupName);
+                    Logger.Write(ex, groupName);
                 }
 
                 if (throwExeception)
@@ -464,9 +464,9 @@ namespace ZenraBex
                             logStr.AppendFormat(",采用{0}解压后大小：{1}(b), 耗时：{2}(ms)，压缩比：{3}",
                                 responseHeader.compressType.ToString(), oldSize.ToString(), stopwatch.ElapsedMilliseconds.ToString(), (oldSize * 1.0 / size).ToString());
                         }
-                        if (WelvaLor.enable)
+                        if (Logger.enable)
                         {
-                            WelvaLor.Write(logStr.ToString(), "Bond");
+                            Logger.Write(logStr.ToString(), "Bond");
                         }
                         response.ResponseBytes = dataContent;
                     }
@@ -552,7 +552,7 @@ namespace ZenraBex
             where T : IConvertible
         {
             // Returns null when the response is not an IndicatorResponse, or when an error occurs
-            // and throwError is false. Errors are logged even when WelvaLor.enable is off.
+            // and throwError is false. Errors are logged even when Logger.enable is off.
             T[] data = null;
             try
             {
@@ -568,7 +568,7 @@ namespace ZenraBex
             }
             catch (Exception ex)
             {
-                WelvaLor.Write(ex, groupName);
+                Logger.Write(ex, groupName);
                 if (throwError)
                 {
                     throw ex;
@@ -604,7 +604,7 @@ namespace ZenraBex
             }
             catch (Exception ex)
             {
-                WelvaLor.Write(ex, groupName);
+                Logger.Write(ex, groupName);
                 throw ex;
             }
             return value;

@@ -41,7 +41,7 @@ namespace ZenraBex
                 // A static constructor that throws surfaces as TypeInitializationException, and
                 // the type stays unusable for the rest of the AppDomain. The error is logged first
                 // so the cause is recorded.
-                WelvaLor.Write(ex, "Bond");
+                Logger.Write(ex, "Bond");
                 throw ex;
             }
         }

@@ -120,7 +120,7 @@ namespace ZenraBex
                 }
                 catch
                 {
-                    WelvaLor.Write(string.Format("连接失败，第{0}次尝试重新连接...", retryTime++), "Bond");
+                    Logger.Write(string.Format("连接失败，第{0}次尝试重新连接...", retryTime++), "Bond");
                     if (retryTime > RetryTimes)
                         throw new Exception("无法建立与服务器的连接，请检查网络设置！");
                     System.Threading.Thread.Sleep(100);

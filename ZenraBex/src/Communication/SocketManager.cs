@@ -118,7 +118,7 @@ namespace ZenraBex.Communication
             {
                 // The failure is logged under the bond module before it is rethrown, so the caller
                 // still sees the exception.
-                WelvaLor.Write("建立连接出错", ex, DataConst.ModuleBond);
+                Logger.Write("建立连接出错", ex, DataConst.ModuleBond);
                 throw ex;
             }
         }

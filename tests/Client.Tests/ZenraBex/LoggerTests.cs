@@ -48,10 +48,10 @@ namespace Client.Tests.ZenraBex
 
         private static void WriteEntries()
         {
-            WelvaLor.Write("first", "Bond");
-            WelvaLor.Write("second", Level.Debug, "Bond");
-            WelvaLor.Write("third", "Bond");
-            WelvaLor.Write("fourth", "Bond");
+            Logger.Write("first", "Bond");
+            Logger.Write("second", Level.Debug, "Bond");
+            Logger.Write("third", "Bond");
+            Logger.Write("fourth", "Bond");
             Thread.Sleep(500);
         }
 

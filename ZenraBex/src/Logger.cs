@@ -3,7 +3,7 @@ using System.Diagnostics;
 
 namespace ZenraBex
 {
-    public static class WelvaLor
+    public static class Logger
     {
         private static ILog log;
         private static string source;
@@ -15,7 +15,7 @@ namespace ZenraBex
         /// Touching InternalLogger.Current first runs the logger's static setup, so the section is
         /// loaded before Source and enable are read.
         /// </summary>
-        static WelvaLor()
+        static Logger()
         {
             log = InternalLogger.Current;
 
