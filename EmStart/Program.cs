@@ -54,7 +54,7 @@ namespace EmStart
         public static void Start(string appDir)
         {
             AppDomain.CurrentDomain.SetData("appdir", appDir);
-            WelvaLor.Configure(Path.Combine(appDir, "config", "Log", "log4start.xml"));
+            LogWriter.Configure(Path.Combine(appDir, "config", "Log", "log4start.xml"));
             foreach (string dir in new string[] { "data/mdata", "data/sdata", "temp", "user", "log" })
             {
                 Directory.CreateDirectory(Path.Combine(appDir, dir));
@@ -63,7 +63,7 @@ namespace EmStart
             SeverCallBack.GetInstance().Start();
             ClientCallBack.GetInstance().BeginSever();
             ServiceHelper.Register<IBlockService>(new BlockService());
-            WelvaLor.Write("EmStart", "启动:" + appDir, LogScope.Info);
+            LogWriter.Write("EmStart", "启动:" + appDir, LogScope.Info);
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace EmStart
             string[] parts = reply.Split(new char[] { '|' }, 5);
             if (parts.Length < 5 || parts[2] != "100")
             {
-                WelvaLor.Write("EmStart", "登录被拒绝:" + userName + " " + (parts.Length > 2 ? parts[2] : reply), LogScope.Info);
+                LogWriter.Write("EmStart", "登录被拒绝:" + userName + " " + (parts.Length > 2 ? parts[2] : reply), LogScope.Info);
                 return parts.Length > 3 && parts[3].Length > 0 ? parts[3] : "登录失败";
             }
             loginPassword = password;

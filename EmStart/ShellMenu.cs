@@ -23,7 +23,7 @@ namespace EmStart
             }
             catch (XmlException ex)
             {
-                WelvaLor.Write("EmStart", "菜单XML无法解析:" + ex.Message, LogScope.Error);
+                LogWriter.Write("EmStart", "菜单XML无法解析:" + ex.Message, LogScope.Error);
                 return;
             }
             XmlNode menu = doc.SelectSingleNode("//Menu");

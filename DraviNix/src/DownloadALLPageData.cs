@@ -104,15 +104,15 @@ namespace DraviNix
                         }
                 }
             } catch (Exception err) {
-                WelvaLor.Write("数据进程", string.Format("获取HTTP版本号错误：{0}",err.ToString()), LogScope.Debug);
+                LogWriter.Write("数据进程", string.Format("获取HTTP版本号错误：{0}",err.ToString()), LogScope.Debug);
                 return 0;
             }
 			try {
 				int httpver=Convert.ToInt32(text.Trim());
 				int locver=Convert.ToInt32(File.ReadAllText(PublicPath.Instance.DataVer).Replace(" ",""));
 				int ver=httpver-locver;
-				WelvaLor.Write("数据进程", string.Format("获取系统版本号：{0}",locver), LogScope.Debug);
-				WelvaLor.Write("数据进程", string.Format("获取HTTP版本号：{0}",httpver), LogScope.Debug);
+				LogWriter.Write("数据进程", string.Format("获取系统版本号：{0}",locver), LogScope.Debug);
+				LogWriter.Write("数据进程", string.Format("获取HTTP版本号：{0}",httpver), LogScope.Debug);
 				switch(ver) {
 					case 0:{
 						return 0;
@@ -218,7 +218,7 @@ namespace DraviNix
 				}
 				return string.Empty;
 			} catch(Exception err) {
-				WelvaLor.Write("数据进程", string.Format("下载文件异常。{0}",err.ToString()), LogScope.Debug);
+				LogWriter.Write("数据进程", string.Format("下载文件异常。{0}",err.ToString()), LogScope.Debug);
 				return string.Empty;
 			}
 		}
@@ -296,7 +296,7 @@ namespace DraviNix
 						break;
 				}
 			} catch(Exception err) {
-				WelvaLor.Write("数据进程", string.Format("下载文件异常。{0}",err.ToString()), LogScope.Debug);
+				LogWriter.Write("数据进程", string.Format("下载文件异常。{0}",err.ToString()), LogScope.Debug);
 				return false;
 			}
 			return true;

@@ -179,11 +179,11 @@ namespace DraviNix
         /// </summary>
         void UserDataSync_UserBlockDataRefreshEvent()
         {
-            WelvaLor.Write("用户板块数据更新", string.Format("开始用户板块数据更新。", new object[0]), LogScope.c20debugInfo);
+            LogWriter.Write("用户板块数据更新", string.Format("开始用户板块数据更新。", new object[0]), LogScope.c20debugInfo);
 
             string msg = "用户板块数据更新";
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write(msg, string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write(msg, string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
             // Taken before CheckBlockLoad, like the message handler does. The background loader
@@ -191,30 +191,30 @@ namespace DraviNix
             lock (SeverCallBack.secuLock)
             {
                 CheckBlockLoad();
-                WelvaLor.Write("数据进程", string.Format("开始加载用户板块数据", new object[0]), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("开始加载用户板块数据", new object[0]), LogScope.c20debugInfo);
                 try
                 {
                     // A return of 0 means success. Any other code is only logged, and clients are
                     // not notified.
                     if (EMGInitUserBlock(userBlockDir, userBlockTreeFile) == 0)
                     {
-                        WelvaLor.Write("数据进程", string.Format("更新用户板块数据成功", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("更新用户板块数据成功", new object[0]), LogScope.c20debugInfo);
                     }
                     else
                     {
-                        WelvaLor.Write("数据进程", string.Format("更新用户板块数据失败", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("更新用户板块数据失败", new object[0]), LogScope.c20debugInfo);
                     }
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据进程", string.Format("更新用户板块数据失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("更新用户板块数据失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
             }
-            WelvaLor.Write("用户板块数据更新", string.Format("重新加载用户板块数据结束。", new object[0]), LogScope.c20debugInfo);
+            LogWriter.Write("用户板块数据更新", string.Format("重新加载用户板块数据结束。", new object[0]), LogScope.c20debugInfo);
             string strEndTime = DateTime.Now.ToString("HH:mm:ss:fff");
-            WelvaLor.Write("用户板块数据更新", string.Format("结束时间：{0}。", strEndTime), LogScope.c20debugInfo);
+            LogWriter.Write("用户板块数据更新", string.Format("结束时间：{0}。", strEndTime), LogScope.c20debugInfo);
             sw.Stop();
-            WelvaLor.Write("用户板块数据更新", string.Format("重新加载用户板块数据(UserDataSync_UserBlockDataRefreshEvent)耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+            LogWriter.Write("用户板块数据更新", string.Format("重新加载用户板块数据(UserDataSync_UserBlockDataRefreshEvent)耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
         }
 
         /// <summary>
@@ -225,9 +225,9 @@ namespace DraviNix
         /// </summary>
         private void ReloadKeySpiritAndBlockOld(bool isNeedUpdate)
         {
-            if (WelvaLor.DebugMode)
+            if (LogWriter.DebugMode)
             {
-                WelvaLor.Write("数据进程", string.Format("开始重新加载板块数据。", new object[0]), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("开始重新加载板块数据。", new object[0]), LogScope.c20debugInfo);
             }
             // False means there is nothing to reload. It returns before touching _blockIsLoaded,
             // so waiters are unaffected.
@@ -247,22 +247,22 @@ namespace DraviNix
                     {
                         if (!File.Exists(_comDescBlockFile) || !File.Exists(_comDescBlockIndexFile))
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("板块大文件不存在，生成板块大文件和索引。C++", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("板块大文件不存在，生成板块大文件和索引。C++", new object[0]), LogScope.c20debugInfo);
                             }
                             if (EMGCombineBlockDetail(_blockTreeFile, _initialBlockDir, _comDescBlockFile, _comDescBlockIndexFile) == 0)
                             {
-                                if (WelvaLor.DebugMode)
+                                if (LogWriter.DebugMode)
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("板块大文件不存在，生成板块大文件和索引成功。C++", new object[0]), LogScope.c20debugInfo);
+                                    LogWriter.Write("数据进程", string.Format("板块大文件不存在，生成板块大文件和索引成功。C++", new object[0]), LogScope.c20debugInfo);
                                 }
                             }
                             else
                             {
-                                if (WelvaLor.DebugMode)
+                                if (LogWriter.DebugMode)
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("板块大文件不存在，生成板块大文件和索引失败。C++", new object[0]), LogScope.c20debugInfo);
+                                    LogWriter.Write("数据进程", string.Format("板块大文件不存在，生成板块大文件和索引失败。C++", new object[0]), LogScope.c20debugInfo);
                                 }
                                 isExit = true;
                             }
@@ -270,40 +270,40 @@ namespace DraviNix
                     }
                     catch (Exception ex)
                     {
-                        WelvaLor.Write("数据进程", string.Format("板块大文件不存在，生成板块大文件和索引失败。", new object[0]), LogScope.c20debugInfo);
-                        WelvaLor.Write("数据进程", ex.Message, LogScope.c20debugInfo);
-                        WelvaLor.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("板块大文件不存在，生成板块大文件和索引失败。", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", ex.Message, LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
                         isExit = true;
                     }
                     try
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程", string.Format("开始更新板块树。C++", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("开始更新板块树。C++", new object[0]), LogScope.c20debugInfo);
                         }
                         if (EMGUpdateSystemBlockTree(_blockTreeFile) == 0)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("更新板块树成功。C++", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("更新板块树成功。C++", new object[0]), LogScope.c20debugInfo);
                             }
                         }
                         else
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("更新板块树失败。C++", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("更新板块树失败。C++", new object[0]), LogScope.c20debugInfo);
                             }
                             isExit = true;
                         }
                     }
                     catch (Exception ex)
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程", string.Format("更新板块树失败。C++", new object[0]), LogScope.c20debugInfo);
-                            WelvaLor.Write("数据进程", ex.Message, LogScope.c20debugInfo);
-                            WelvaLor.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("更新板块树失败。C++", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", ex.Message, LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
                         }
                         isExit = true;
                     }
@@ -317,22 +317,22 @@ namespace DraviNix
                     {
                         try
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("开始更新板块明细。C++", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("开始更新板块明细。C++", new object[0]), LogScope.c20debugInfo);
                             }
                             if (EMGUpdateSystemBlockDetail(_initialBlockDir, _comDescBlockFile, _comDescBlockIndexFile) == 0)
                             {
-                                if (WelvaLor.DebugMode)
+                                if (LogWriter.DebugMode)
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("更新板块明细成功。C++", new object[0]), LogScope.c20debugInfo);
+                                    LogWriter.Write("数据进程", string.Format("更新板块明细成功。C++", new object[0]), LogScope.c20debugInfo);
                                 }
                             }
                             else
                             {
-                                if (WelvaLor.DebugMode)
+                                if (LogWriter.DebugMode)
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("更新板块明细失败。C++", new object[0]), LogScope.c20debugInfo);
+                                    LogWriter.Write("数据进程", string.Format("更新板块明细失败。C++", new object[0]), LogScope.c20debugInfo);
                                 }
 
                                 isExit = true;
@@ -340,11 +340,11 @@ namespace DraviNix
                         }
                         catch (Exception ex)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("更新板块明细失败。C++", new object[0]), LogScope.c20debugInfo);
-                                WelvaLor.Write("数据进程", ex.Message, LogScope.c20debugInfo);
-                                WelvaLor.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("更新板块明细失败。C++", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", ex.Message, LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
                             }
 
                             isExit = true;
@@ -358,36 +358,36 @@ namespace DraviNix
                         {
                             try
                             {
-                                if (WelvaLor.DebugMode)
+                                if (LogWriter.DebugMode)
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("板块树盘中更新成功后，板块树正式数据结构的更新。C++", new object[0]), LogScope.c20debugInfo);
+                                    LogWriter.Write("数据进程", string.Format("板块树盘中更新成功后，板块树正式数据结构的更新。C++", new object[0]), LogScope.c20debugInfo);
                                 }
                                 // The update calls above write into staging structures. These Copy
                                 // calls make them current, so the tree copy must follow a
                                 // successful tree update.
                                 if (CopySystemBlockTreeForUpdate() == 0)
                                 {
-                                    if (WelvaLor.DebugMode)
+                                    if (LogWriter.DebugMode)
                                     {
-                                        WelvaLor.Write("数据进程", string.Format("板块树盘中更新成功后，板块树正式数据结构的更新,更新板块树成功。C++", new object[0]), LogScope.c20debugInfo);
+                                        LogWriter.Write("数据进程", string.Format("板块树盘中更新成功后，板块树正式数据结构的更新,更新板块树成功。C++", new object[0]), LogScope.c20debugInfo);
                                     }
                                 }
                                 else
                                 {
-                                    if (WelvaLor.DebugMode)
+                                    if (LogWriter.DebugMode)
                                     {
-                                        WelvaLor.Write("数据进程", string.Format("板块树盘中更新成功后，板块树正式数据结构的更新, 更新板块树失败。C++", new object[0]), LogScope.c20debugInfo);
+                                        LogWriter.Write("数据进程", string.Format("板块树盘中更新成功后，板块树正式数据结构的更新, 更新板块树失败。C++", new object[0]), LogScope.c20debugInfo);
                                     }
                                     isExit = true;
                                 }
                             }
                             catch (Exception ex)
                             {
-                                if (WelvaLor.DebugMode)
+                                if (LogWriter.DebugMode)
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("板块树盘中更新成功后，板块树正式数据结构的更新, 更新板块树失败。C++", new object[0]), LogScope.c20debugInfo);
-                                    WelvaLor.Write("数据进程", ex.Message, LogScope.c20debugInfo);
-                                    WelvaLor.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
+                                    LogWriter.Write("数据进程", string.Format("板块树盘中更新成功后，板块树正式数据结构的更新, 更新板块树失败。C++", new object[0]), LogScope.c20debugInfo);
+                                    LogWriter.Write("数据进程", ex.Message, LogScope.c20debugInfo);
+                                    LogWriter.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
                                 }
                                 isExit = true;
                             }
@@ -399,33 +399,33 @@ namespace DraviNix
                             {
                                 try
                                 {
-                                    if (WelvaLor.DebugMode)
+                                    if (LogWriter.DebugMode)
                                     {
-                                        WelvaLor.Write("数据进程", string.Format("板块明细盘中更新成功后，板块明细正式数据结构的更新。C++", new object[0]), LogScope.c20debugInfo);
+                                        LogWriter.Write("数据进程", string.Format("板块明细盘中更新成功后，板块明细正式数据结构的更新。C++", new object[0]), LogScope.c20debugInfo);
                                     }
                                     if (CopySystemBlockDetailForUpdate() == 0)
                                     {
-                                        if (WelvaLor.DebugMode)
+                                        if (LogWriter.DebugMode)
                                         {
-                                            WelvaLor.Write("数据进程", string.Format("板块明细盘中更新成功后，板块明细正式数据结构的更新,更新板块树成功。C++", new object[0]), LogScope.c20debugInfo);
+                                            LogWriter.Write("数据进程", string.Format("板块明细盘中更新成功后，板块明细正式数据结构的更新,更新板块树成功。C++", new object[0]), LogScope.c20debugInfo);
                                         }
                                     }
                                     else
                                     {
-                                        if (WelvaLor.DebugMode)
+                                        if (LogWriter.DebugMode)
                                         {
-                                            WelvaLor.Write("数据进程", string.Format("板块明细盘中更新成功后，板块明细正式数据结构的更新, 更新板块树失败。C++", new object[0]), LogScope.c20debugInfo);
+                                            LogWriter.Write("数据进程", string.Format("板块明细盘中更新成功后，板块明细正式数据结构的更新, 更新板块树失败。C++", new object[0]), LogScope.c20debugInfo);
                                         }
                                         isExit = true;
                                     }
                                 }
                                 catch (Exception ex)
                                 {
-                                    if (WelvaLor.DebugMode)
+                                    if (LogWriter.DebugMode)
                                     {
-                                        WelvaLor.Write("数据进程", string.Format("板块明细盘中更新成功后，板块明细正式数据结构的更新, 更新板块树失败。C++", new object[0]), LogScope.c20debugInfo);
-                                        WelvaLor.Write("数据进程", ex.Message, LogScope.c20debugInfo);
-                                        WelvaLor.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
+                                        LogWriter.Write("数据进程", string.Format("板块明细盘中更新成功后，板块明细正式数据结构的更新, 更新板块树失败。C++", new object[0]), LogScope.c20debugInfo);
+                                        LogWriter.Write("数据进程", ex.Message, LogScope.c20debugInfo);
+                                        LogWriter.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
                                     }
                                     isExit = true;
                                 }
@@ -436,9 +436,9 @@ namespace DraviNix
                 }
                 catch (Exception ex)
                 {
-                    if (WelvaLor.DebugMode)
+                    if (LogWriter.DebugMode)
                     {
-                        WelvaLor.Write("数据进程", string.Format("ReloadKeySpiritAndBlock（更新板块数据）发生错误! \r\n 错误信息为：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("ReloadKeySpiritAndBlock（更新板块数据）发生错误! \r\n 错误信息为：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                     }
                     isExit = true;
                 }
@@ -453,58 +453,58 @@ namespace DraviNix
             // 将内存数据写到文件里面
             try
             {
-                if (WelvaLor.DebugMode)
+                if (LogWriter.DebugMode)
                 {
-                    WelvaLor.Write("数据进程", string.Format("开始将内存数据写到文件里面。C++", new object[0]), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("开始将内存数据写到文件里面。C++", new object[0]), LogScope.c20debugInfo);
                 }
                 // The in-memory merged data is persisted first. EMGDeleteFile is called only after
                 // a successful save.
                 if (EMGSaveBlockAndIndexFile(_comDescBlockFile, _comDescBlockIndexFile) == 0)
                 {
-                    if (WelvaLor.DebugMode)
+                    if (LogWriter.DebugMode)
                     {
-                        WelvaLor.Write("数据进程", string.Format("内存数据写到文件成功。C++", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("内存数据写到文件成功。C++", new object[0]), LogScope.c20debugInfo);
                     }
-                    if (WelvaLor.DebugMode)
+                    if (LogWriter.DebugMode)
                     {
-                        WelvaLor.Write("数据进程", string.Format("开始删除文件。C++", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("开始删除文件。C++", new object[0]), LogScope.c20debugInfo);
                     }
                     if (EMGDeleteFile() == 0)
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程", string.Format("删除文件成功。C++", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("删除文件成功。C++", new object[0]), LogScope.c20debugInfo);
                         }
                     }
                     else
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程", string.Format("删除文件失败。C++", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("删除文件失败。C++", new object[0]), LogScope.c20debugInfo);
                         }
                     }
                 }
                 else
                 {
-                    if (WelvaLor.DebugMode)
+                    if (LogWriter.DebugMode)
                     {
-                        WelvaLor.Write("数据进程", string.Format("内存数据写到文件失败。C++", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("内存数据写到文件失败。C++", new object[0]), LogScope.c20debugInfo);
                     }
                 }
             }
             catch (Exception ex)
             {
-                if (WelvaLor.DebugMode)
+                if (LogWriter.DebugMode)
                 {
-                    WelvaLor.Write("数据进程", string.Format("EMGSaveBlockAndIndexFile（内存数据写到文件里面）发生错误! \r\n 错误信息为：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("EMGSaveBlockAndIndexFile（内存数据写到文件里面）发生错误! \r\n 错误信息为：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
             }
 
             SendReloadBlockSuccess();
 
-            if (WelvaLor.DebugMode)
+            if (LogWriter.DebugMode)
             {
-                WelvaLor.Write("数据进程", string.Format("重新加载板块数据结束。", new object[0]), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("重新加载板块数据结束。", new object[0]), LogScope.c20debugInfo);
             }
         }
 
@@ -523,45 +523,45 @@ namespace DraviNix
             {
                 try
                 {
-                    if (WelvaLor.DebugMode)
+                    if (LogWriter.DebugMode)
                     {
-                        WelvaLor.Write("数据进程", string.Format("板块中设置EMGData的日志文件完毕", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("板块中设置EMGData的日志文件完毕", new object[0]), LogScope.c20debugInfo);
                     }
                     // 当前阳光线板块文件中没有内融合板块数据，合并板块明细文件
                     if (!File.Exists(_comDescBlockFile) || !File.Exists(_comDescBlockIndexFile))
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程", string.Format("板块大文件不存在，生成板块大文件和索引。", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("板块大文件不存在，生成板块大文件和索引。", new object[0]), LogScope.c20debugInfo);
                         }
                         if (!File.Exists(_blockTreeFile))
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("板块树文件不存在， 路径：{0}。", _blockTreeFile), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("板块树文件不存在， 路径：{0}。", _blockTreeFile), LogScope.c20debugInfo);
                             }
                         }
                         if (EMGCombineBlockDetail(_blockTreeFile, _initialBlockDir, _comDescBlockFile, _comDescBlockIndexFile) == 0)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("板块大文件不存在，生成板块大文件和索引成功。", new object[0]), LogScope.c20debugInfo);
-                                WelvaLor.Write("数据进程", string.Format("开始删除文件。C++", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("板块大文件不存在，生成板块大文件和索引成功。", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("开始删除文件。C++", new object[0]), LogScope.c20debugInfo);
                                 if (EMGDeleteFile() == 0)
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("删除文件成功。C++", new object[0]), LogScope.c20debugInfo);
+                                    LogWriter.Write("数据进程", string.Format("删除文件成功。C++", new object[0]), LogScope.c20debugInfo);
                                 }
                                 else
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("删除文件失败。C++", new object[0]), LogScope.c20debugInfo);
+                                    LogWriter.Write("数据进程", string.Format("删除文件失败。C++", new object[0]), LogScope.c20debugInfo);
                                 }
                             }
                         }
                         else
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("板块大文件不存在，生成板块大文件和索引失败。", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("板块大文件不存在，生成板块大文件和索引失败。", new object[0]), LogScope.c20debugInfo);
                             }
 
                             isExit = true;
@@ -575,11 +575,11 @@ namespace DraviNix
                 catch (Exception ex)
                 {
                     isExit = true;
-                    if (WelvaLor.DebugMode)
+                    if (LogWriter.DebugMode)
                     {
-                        WelvaLor.Write("数据进程", string.Format("板块大文件不存在，生成板块大文件和索引失败。", new object[0]), LogScope.c20debugInfo);
-                        WelvaLor.Write("数据进程", ex.Message, LogScope.c20debugInfo);
-                        WelvaLor.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("板块大文件不存在，生成板块大文件和索引失败。", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", ex.Message, LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
                     }
                 }
 
@@ -596,30 +596,30 @@ namespace DraviNix
                 // 加载板块数据
                 try
                 {
-                    if (WelvaLor.DebugMode)
+                    if (LogWriter.DebugMode)
                     {
-                        WelvaLor.Write("数据进程", string.Format("开始加载系统板块树和板块明细", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("开始加载系统板块树和板块明细", new object[0]), LogScope.c20debugInfo);
                     }
                     if (!File.Exists(_blockTreeFile))
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程", string.Format("板块树文件不存在， 路径：{0}。", _blockTreeFile), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("板块树文件不存在， 路径：{0}。", _blockTreeFile), LogScope.c20debugInfo);
                         }
                     }
 
                     if (EMGInitSystemBlockBlockTreeDetail(_blockTreeFile, _initialBlockDir, _comDescBlockFile, _comDescBlockIndexFile) == 0)
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程", string.Format("加载系统板块树和板块明细成功。", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("加载系统板块树和板块明细成功。", new object[0]), LogScope.c20debugInfo);
                         }
                     }
                     else
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程", string.Format("加载系统板块树和板块明细失败。", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("加载系统板块树和板块明细失败。", new object[0]), LogScope.c20debugInfo);
                         }
                         isExit = true;
                     }
@@ -627,11 +627,11 @@ namespace DraviNix
                 catch (Exception ex)
                 {
                     isExit = true;
-                    if (WelvaLor.DebugMode)
+                    if (LogWriter.DebugMode)
                     {
-                        WelvaLor.Write("数据进程", string.Format("加载系统板块树和板块明细失败。", new object[0]), LogScope.c20debugInfo);
-                        WelvaLor.Write("数据进程", ex.Message, LogScope.c20debugInfo);
-                        WelvaLor.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("加载系统板块树和板块明细失败。", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", ex.Message, LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
                     }
                 }
 
@@ -646,22 +646,22 @@ namespace DraviNix
                 {
                     try
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程", string.Format("开始更新板块明细。C++", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("开始更新板块明细。C++", new object[0]), LogScope.c20debugInfo);
                         }
                         if (EMGUpdateSystemBlockDetail(_initialBlockDir, _comDescBlockFile, _comDescBlockIndexFile) == 0)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("更新板块明细成功。C++", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("更新板块明细成功。C++", new object[0]), LogScope.c20debugInfo);
                             }
                         }
                         else
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("更新板块明细失败。C++", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("更新板块明细失败。C++", new object[0]), LogScope.c20debugInfo);
                             }
 
                             isExit = true;
@@ -670,11 +670,11 @@ namespace DraviNix
                     catch (Exception ex)
                     {
                         isExit = true;
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程", string.Format("EMGInitSystemBlock发生错误! \r\n 错误信息为：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
-                            WelvaLor.Write("数据进程", ex.Message, LogScope.c20debugInfo);
-                            WelvaLor.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("EMGInitSystemBlock发生错误! \r\n 错误信息为：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", ex.Message, LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
                         }
                     }
 
@@ -687,33 +687,33 @@ namespace DraviNix
                     {
                         try
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("板块明细盘中更新成功后，板块明细正式数据结构的更新。C++", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("板块明细盘中更新成功后，板块明细正式数据结构的更新。C++", new object[0]), LogScope.c20debugInfo);
                             }
                             if (CopySystemBlockDetailForUpdate() == 0)
                             {
-                                if (WelvaLor.DebugMode)
+                                if (LogWriter.DebugMode)
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("板块明细盘中更新成功后，板块明细正式数据结构的更新,更新板块树成功。C++", new object[0]), LogScope.c20debugInfo);
+                                    LogWriter.Write("数据进程", string.Format("板块明细盘中更新成功后，板块明细正式数据结构的更新,更新板块树成功。C++", new object[0]), LogScope.c20debugInfo);
                                 }
                             }
                             else
                             {
-                                if (WelvaLor.DebugMode)
+                                if (LogWriter.DebugMode)
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("板块明细盘中更新成功后，板块明细正式数据结构的更新, 更新板块树失败。C++", new object[0]), LogScope.c20debugInfo);
+                                    LogWriter.Write("数据进程", string.Format("板块明细盘中更新成功后，板块明细正式数据结构的更新, 更新板块树失败。C++", new object[0]), LogScope.c20debugInfo);
                                 }
                                 isExit = true;
                             }
                         }
                         catch (Exception ex)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("板块明细盘中更新成功后，板块明细正式数据结构的更新, 更新板块树失败。C++", new object[0]), LogScope.c20debugInfo);
-                                WelvaLor.Write("数据进程", ex.Message, LogScope.c20debugInfo);
-                                WelvaLor.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("板块明细盘中更新成功后，板块明细正式数据结构的更新, 更新板块树失败。C++", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", ex.Message, LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
                             }
                             isExit = true;
                         }
@@ -721,9 +721,9 @@ namespace DraviNix
                 }
                 _blockIsLoaded = true;
                 // 系统板块加载完毕
-                if (WelvaLor.DebugMode)
+                if (LogWriter.DebugMode)
                 {
-                    WelvaLor.Write("数据进程", string.Format("系统板块加载完毕", new object[0]), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("系统板块加载完毕", new object[0]), LogScope.c20debugInfo);
                 }
             }
             if (isExit)
@@ -735,50 +735,50 @@ namespace DraviNix
             {
                 try
                 {
-                    if (WelvaLor.DebugMode)
+                    if (LogWriter.DebugMode)
                     {
-                        WelvaLor.Write("数据进程", string.Format("开始将内存数据写到文件里面。C++", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("开始将内存数据写到文件里面。C++", new object[0]), LogScope.c20debugInfo);
                     }
                     if (EMGSaveBlockAndIndexFile(_comDescBlockFile, _comDescBlockIndexFile) == 0)
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程", string.Format("内存数据写到文件成功。C++", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("内存数据写到文件成功。C++", new object[0]), LogScope.c20debugInfo);
                         }
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程", string.Format("开始删除文件。C++", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("开始删除文件。C++", new object[0]), LogScope.c20debugInfo);
                         }
                         if (EMGDeleteFile() == 0)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("删除文件成功。C++", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("删除文件成功。C++", new object[0]), LogScope.c20debugInfo);
                             }
                         }
                         else
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("删除文件失败。C++", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("删除文件失败。C++", new object[0]), LogScope.c20debugInfo);
                             }
                         }
                     }
                     else
                     {
                         isExit = true;
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程", string.Format("内存数据写到文件失败。C++", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("内存数据写到文件失败。C++", new object[0]), LogScope.c20debugInfo);
                         }
                     }
                 }
                 catch (Exception ex)
                 {
                     isExit = true;
-                    if (WelvaLor.DebugMode)
+                    if (LogWriter.DebugMode)
                     {
-                        WelvaLor.Write("数据进程", string.Format("EMGSaveBlockAndIndexFile（内存数据写到文件里面）发生错误! \r\n 错误信息为：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("EMGSaveBlockAndIndexFile（内存数据写到文件里面）发生错误! \r\n 错误信息为：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                     }
                 }
             }
@@ -791,13 +791,13 @@ namespace DraviNix
         /// </summary>
         private void ReloadKeySpiritAndBlock(bool isNeedUpdate)
         {
-            if (WelvaLor.DebugMode)
+            if (LogWriter.DebugMode)
             {
-                WelvaLor.Write("数据进程重新加载板块数据", string.Format("开始重新加载板块数据。", new object[0]), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程重新加载板块数据", string.Format("开始重新加载板块数据。", new object[0]), LogScope.c20debugInfo);
             }
             string msg = "数据进程重新加载板块数据";
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write(msg, string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write(msg, string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
             // When isNeedUpdate is false, it returns after logging the start time, and the
@@ -820,34 +820,34 @@ namespace DraviNix
                     // _blockIsLoaded, but the early return skips both client notifications.
                     if (!File.Exists(_blockTreeFile))
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程重新加载板块数据", string.Format("板块树文件不存在， 路径：{0}。", _blockTreeFile), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程重新加载板块数据", string.Format("板块树文件不存在， 路径：{0}。", _blockTreeFile), LogScope.c20debugInfo);
                         }
                         return;
                     }
 
                     if (!Directory.Exists(_initialBlockDir))
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程重新加载板块数据", string.Format("板块明细目录不存在， 路径：{0}。", _initialBlockDir), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程重新加载板块数据", string.Format("板块明细目录不存在， 路径：{0}。", _initialBlockDir), LogScope.c20debugInfo);
                         }
                         isDetailExit = false;
                     }
                     if (!File.Exists(_comDescBlockFile))
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程重新加载板块数据", string.Format("板块文件不存在， 路径：{0}。", _comDescBlockFile), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程重新加载板块数据", string.Format("板块文件不存在， 路径：{0}。", _comDescBlockFile), LogScope.c20debugInfo);
                         }
                         isDetailExit = false;
                     }
                     if (!File.Exists(_comDescBlockIndexFile))
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程重新加载板块数据", string.Format("板块文件不存在， 路径：{0}。", _comDescBlockIndexFile), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程重新加载板块数据", string.Format("板块文件不存在， 路径：{0}。", _comDescBlockIndexFile), LogScope.c20debugInfo);
                         }
                         isDetailExit = false;
                     }
@@ -860,30 +860,30 @@ namespace DraviNix
                         result = EMGUpdateSystemBlockBlockTreeDetail(_blockTreeFile, _initialBlockDir, _comDescBlockFile, _comDescBlockIndexFile);
                         if (result == 0)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程重新加载板块数据", string.Format("更新板块数据成功。", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程重新加载板块数据", string.Format("更新板块数据成功。", new object[0]), LogScope.c20debugInfo);
                             }
                         }
                         else if (result == 2)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程重新加载板块数据", string.Format("加载板块数据失败，板块树文件损坏。", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程重新加载板块数据", string.Format("加载板块数据失败，板块树文件损坏。", new object[0]), LogScope.c20debugInfo);
                             }
                         }
                         else if (result == 3)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程重新加载板块数据", string.Format("加载板块数据失败，板块索引文件损坏。", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程重新加载板块数据", string.Format("加载板块数据失败，板块索引文件损坏。", new object[0]), LogScope.c20debugInfo);
                             }
                         }
                         else if (result == 4)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程重新加载板块数据", string.Format("加载板块数据失败，板块大文件损坏。", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程重新加载板块数据", string.Format("加载板块数据失败，板块大文件损坏。", new object[0]), LogScope.c20debugInfo);
                             }
                         }
                     }
@@ -892,16 +892,16 @@ namespace DraviNix
                         result = EMGOnlyUpdateSystemBlockTree(_blockTreeFile);
                         if (result == 0)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程重新加载板块数据", string.Format("只更新板块树成功。", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程重新加载板块数据", string.Format("只更新板块树成功。", new object[0]), LogScope.c20debugInfo);
                             }
                         }
                         else if (result == 2)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程重新加载板块数据", string.Format("只更新板块树失败，板块树文件损坏。", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程重新加载板块数据", string.Format("只更新板块树失败，板块树文件损坏。", new object[0]), LogScope.c20debugInfo);
                             }
                         }
                     }
@@ -912,19 +912,19 @@ namespace DraviNix
                     // UPDATESTOCKINFO.
                     if (newStockInfo != null && newStockInfo.Length > 0)
                     {
-                        WelvaLor.Write("数据进程", string.Format("更新板块股票信息。\r\n更新内容：{0}", newStockInfo), LogScope.c1general);
+                        LogWriter.Write("数据进程", string.Format("更新板块股票信息。\r\n更新内容：{0}", newStockInfo), LogScope.c1general);
                         if (EMGUpdateBlockDetailInfo(newStockInfo) == 0)
                         {
-                            WelvaLor.Write("数据进程", string.Format("更新板块股票信息成功。\r\n更新内容：{0}", newStockInfo), LogScope.c1general);
+                            LogWriter.Write("数据进程", string.Format("更新板块股票信息成功。\r\n更新内容：{0}", newStockInfo), LogScope.c1general);
                         }
-                        WelvaLor.Write("数据进程", string.Format("更新股板块票信息完成。\r\n更新内容：{0}", newStockInfo), LogScope.c1general);
+                        LogWriter.Write("数据进程", string.Format("更新股板块票信息完成。\r\n更新内容：{0}", newStockInfo), LogScope.c1general);
                     }
                 }
                 catch (Exception ex)
                 {
-                    if (WelvaLor.DebugMode)
+                    if (LogWriter.DebugMode)
                     {
-                        WelvaLor.Write("数据进程重新加载板块数据", string.Format("ReloadKeySpiritAndBlock（更新板块数据）发生错误! \r\n 错误信息为：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程重新加载板块数据", string.Format("ReloadKeySpiritAndBlock（更新板块数据）发生错误! \r\n 错误信息为：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                     }
                     isExit = true;
                 }
@@ -943,19 +943,19 @@ namespace DraviNix
 
                 SeverCallBack.GetInstance().GlobalDataService.SendReloadQuoto(1);
 
-                if (WelvaLor.DebugMode)
+                if (LogWriter.DebugMode)
                 {
-                    WelvaLor.Write("数据进程重新加载板块数据", string.Format("发送板块改变消息,板块中！", new object[0]), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程重新加载板块数据", string.Format("发送板块改变消息,板块中！", new object[0]), LogScope.c20debugInfo);
                 }
             }
-            if (WelvaLor.DebugMode)
+            if (LogWriter.DebugMode)
             {
-                WelvaLor.Write("数据进程重新加载板块数据", string.Format("重新加载板块数据结束。", new object[0]), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程重新加载板块数据", string.Format("重新加载板块数据结束。", new object[0]), LogScope.c20debugInfo);
             }
             string strEndTime = DateTime.Now.ToString("HH:mm:ss:fff");
-            WelvaLor.Write("数据进程重新加载板块数据", string.Format("结束时间：{0}。", strEndTime), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程重新加载板块数据", string.Format("结束时间：{0}。", strEndTime), LogScope.c20debugInfo);
             sw.Stop();
-            WelvaLor.Write("数据进程重新加载板块数据", string.Format("重新加载板块数据(ReloadKeySpiritAndBlock)耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程重新加载板块数据", string.Format("重新加载板块数据(ReloadKeySpiritAndBlock)耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
         }
 
         /// <summary>
@@ -983,18 +983,18 @@ namespace DraviNix
             {
                 try
                 {
-                    if (WelvaLor.DebugMode)
+                    if (LogWriter.DebugMode)
                     {
-                        WelvaLor.Write("数据进程", string.Format("加载板块数据开始", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("加载板块数据开始", new object[0]), LogScope.c20debugInfo);
                     }
                     // From here on, isExit means "all detail inputs are present". Any missing
                     // directory or file below clears it.
                     isExit = true;
                     if (!File.Exists(_blockTreeFile))
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程", string.Format("板块树文件不存在， 路径：{0}。", _blockTreeFile), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("板块树文件不存在， 路径：{0}。", _blockTreeFile), LogScope.c20debugInfo);
                         }
                         // Without a tree file nothing is loaded. The finally still flips
                         // _blockIsLoaded, so handlers then run against an empty native store.
@@ -1003,25 +1003,25 @@ namespace DraviNix
 
                     if (!Directory.Exists(_initialBlockDir))
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程", string.Format("板块明细目录不存在， 路径：{0}。", _initialBlockDir), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("板块明细目录不存在， 路径：{0}。", _initialBlockDir), LogScope.c20debugInfo);
                         }
                         isExit = false;
                     }
                     if (!File.Exists(_comDescBlockFile))
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程", string.Format("板块文件不存在， 路径：{0}。", _comDescBlockFile), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("板块文件不存在， 路径：{0}。", _comDescBlockFile), LogScope.c20debugInfo);
                         }
                         isExit = false;
                     }
                     if (!File.Exists(_comDescBlockIndexFile))
                     {
-                        if (WelvaLor.DebugMode)
+                        if (LogWriter.DebugMode)
                         {
-                            WelvaLor.Write("数据进程", string.Format("板块文件不存在， 路径：{0}。", _comDescBlockIndexFile), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("板块文件不存在， 路径：{0}。", _comDescBlockIndexFile), LogScope.c20debugInfo);
                         }
                         isExit = false;
                     }
@@ -1034,30 +1034,30 @@ namespace DraviNix
                         result = EMGInitSystemBlockBlockTreeDetail(_blockTreeFile, _initialBlockDir, _comDescBlockFile, _comDescBlockIndexFile);
                         if (result == 0)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("加载板块数据成功。", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("加载板块数据成功。", new object[0]), LogScope.c20debugInfo);
                             }
                         }
                         else if (result == 2)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("加载板块数据失败，板块树文件损坏。", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("加载板块数据失败，板块树文件损坏。", new object[0]), LogScope.c20debugInfo);
                             }
                         }
                         else if (result == 3)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("加载板块数据失败，板块索引文件损坏。", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("加载板块数据失败，板块索引文件损坏。", new object[0]), LogScope.c20debugInfo);
                             }
                         }
                         else if (result == 4)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("加载板块数据失败，板块大文件损坏。", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("加载板块数据失败，板块大文件损坏。", new object[0]), LogScope.c20debugInfo);
                             }
                         }
                     }
@@ -1068,27 +1068,27 @@ namespace DraviNix
                         result = EMGInitSystemBlockTree(_blockTreeFile);
                         if (result == 0)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("只加载板块树成功。", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("只加载板块树成功。", new object[0]), LogScope.c20debugInfo);
                             }
                         }
                         else if (result == 2)
                         {
-                            if (WelvaLor.DebugMode)
+                            if (LogWriter.DebugMode)
                             {
-                                WelvaLor.Write("数据进程", string.Format("只加载板块树失败，板块树文件损坏。", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("只加载板块树失败，板块树文件损坏。", new object[0]), LogScope.c20debugInfo);
                             }
                         }
                     }
                 }
                 catch (Exception ex)
                 {
-                    if (WelvaLor.DebugMode)
+                    if (LogWriter.DebugMode)
                     {
-                        WelvaLor.Write("数据进程", string.Format("EMGSaveBlockAndIndexFile（加载板块数据）发生错误! \r\n 错误信息为：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
-                        WelvaLor.Write("数据进程", ex.Message, LogScope.c20debugInfo);
-                        WelvaLor.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("EMGSaveBlockAndIndexFile（加载板块数据）发生错误! \r\n 错误信息为：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", ex.Message, LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", ex.StackTrace, LogScope.c20debugInfo);
                     }
                 }
                 finally
@@ -1125,7 +1125,7 @@ namespace DraviNix
 
                 try
                 {
-                    WelvaLor.Write("数据进程", string.Format("合并板块文件。", new object[0]), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("合并板块文件。", new object[0]), LogScope.c20debugInfo);
 
 
                     // 删除原板块文件
@@ -1148,7 +1148,7 @@ namespace DraviNix
                         elements = new StringBuilder();
                         fileToWrite = initialBlockDirMoney + blockCode + "_TOTAL";
 
-                        WelvaLor.Write("数据进程", string.Format("合并板块文件。板块Code：{0}; 合并后的文件名：{1}", blockCode, fileToWrite), LogScope.c1general);
+                        LogWriter.Write("数据进程", string.Format("合并板块文件。板块Code：{0}; 合并后的文件名：{1}", blockCode, fileToWrite), LogScope.c1general);
                         try
                         {
                             // Prefix match on the file name. For example, code "305001" picks up
@@ -1209,11 +1209,11 @@ namespace DraviNix
                     }
 
 
-                    WelvaLor.Write("数据进程", string.Format("合并板块文件结束。", new object[0]), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("合并板块文件结束。", new object[0]), LogScope.c20debugInfo);
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据进程", string.Format("合并板块文件,发生错误! \r\n 错误信息为：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("合并板块文件,发生错误! \r\n 错误信息为：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
             }
         }
@@ -1484,13 +1484,13 @@ namespace DraviNix
                                 newStockInfo = db.RequestString;
                                 if (newStockInfo != "")
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("更新板块股票信息。\r\n更新内容：{0}", newStockInfo), LogScope.c1general);
+                                    LogWriter.Write("数据进程", string.Format("更新板块股票信息。\r\n更新内容：{0}", newStockInfo), LogScope.c1general);
                                     if (EMGUpdateBlockDetailInfo(newStockInfo) == 0)
                                     {
-                                        WelvaLor.Write("数据进程", string.Format("更新板块股票信息成功。\r\n更新内容：{0}", newStockInfo), LogScope.c1general);
+                                        LogWriter.Write("数据进程", string.Format("更新板块股票信息成功。\r\n更新内容：{0}", newStockInfo), LogScope.c1general);
                                     }
 
-                                    WelvaLor.Write("数据进程", string.Format("更新股板块票信息完成。\r\n更新内容：{0}", newStockInfo), LogScope.c1general);
+                                    LogWriter.Write("数据进程", string.Format("更新股板块票信息完成。\r\n更新内容：{0}", newStockInfo), LogScope.c1general);
                                 }
                                 break;
                             }
@@ -1498,7 +1498,7 @@ namespace DraviNix
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("DraviNix", string.Format("收到的信息解析：失败\r\n错误：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("DraviNix", string.Format("收到的信息解析：失败\r\n错误：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
             }
         }
@@ -1510,9 +1510,9 @@ namespace DraviNix
         /// </summary>
         private void FindBlockIDAndNameByBlockIdStartWithAndLength(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始：根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块名称。\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始：根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块名称。\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
 
@@ -1526,12 +1526,12 @@ namespace DraviNix
                 infos = db.RequestString.Split("?".ToCharArray());
                 try
                 {
-                    WelvaLor.Write("数据进程", string.Format("开始：根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块名称++", new object[0]), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("开始：根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块名称++", new object[0]), LogScope.c20debugInfo);
                     resultBlockIDAndName = FindBlockIDAndNameByBlockIdStartWithAndLength(infos);
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据进程", string.Format("根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块名称：失败++。{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块名称：失败++。{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
 
                 outputMessage.RequestType = "FINDBLOCKIDANDNAMEBYBLOCKID";
@@ -1542,13 +1542,13 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块名称：失败。{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块名称：失败。{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("根据给定的blockID的起始，以及blockID的宽度，查找所有匹配上的板块及板块名称,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("根据给定的blockID的起始，以及blockID的宽度，查找所有匹配上的板块及板块名称,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
 
                 sw = null;
                 infos = null;
@@ -1566,9 +1566,9 @@ namespace DraviNix
         /// </summary>
         private void FindBlockDetailsByBlockIdStartWithAndLength(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始：根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块成分。\r\n命令格式：{0}", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始：根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块成分。\r\n命令格式：{0}", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
 
@@ -1586,7 +1586,7 @@ namespace DraviNix
                 infos = db.RequestString.Split("?".ToCharArray());
                 try
                 {
-                    WelvaLor.Write("数据进程", string.Format("开始：根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块成分++。", new object[0]), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("开始：根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块成分++。", new object[0]), LogScope.c20debugInfo);
                     resultBlockIDAndName = FindBlockIDAndNameByBlockIdStartWithAndLength(infos);
                     string strResult = resultBlockIDAndName.ToString();
                     // Only the last '~' is stripped. With more than one prefix pair, the inner '~'
@@ -1622,7 +1622,7 @@ namespace DraviNix
                                     }
                                     strID = strID.Substring(0, index);
                                 }
-                                WelvaLor.Write("数据进程", string.Format("开始：根据板块ID查找板块明细++。", new object[0]), LogScope.c1general);
+                                LogWriter.Write("数据进程", string.Format("开始：根据板块ID查找板块明细++。", new object[0]), LogScope.c1general);
                                 if (EMGFindBlockDetail(strID, blockDetail) == 0)
                                 {
                                     resultBlockDetails.Append(strID);
@@ -1638,7 +1638,7 @@ namespace DraviNix
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据进程", string.Format("根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块成分：失败。{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块成分：失败。{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
 
                 outputMessage.RequestType = "FINDBLOCKDETAILSBYBLOCKID";
@@ -1647,13 +1647,13 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块成分：失败。{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块成分：失败。{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块成分。,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("根据给定的blockID的起始以及blockID的宽度查找所有匹配上的板块及板块成分。,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
 
                 sw = null;
                 infos = null;
@@ -1674,9 +1674,9 @@ namespace DraviNix
         /// </summary>
         private void AddBlockElementOnlyCode(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始：添加用户成分信息2\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始：添加用户成分信息2\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
             ProcessMessage outputMessage = db.Response();
@@ -1697,20 +1697,20 @@ namespace DraviNix
                 {   // 用户板块ID 证券ID
                     try
                     {
-                        WelvaLor.Write("数据进程", string.Format("开始：判断某一个成分是否是自定义板块里面的成分2++", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("开始：判断某一个成分是否是自定义板块里面的成分2++", new object[0]), LogScope.c20debugInfo);
                         if (EMGElementsIsUserElement(infos[1], infos[2]) == 0)
                         {
-                            WelvaLor.Write("数据进程", string.Format("是自选股2++。", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("是自选股2++。", new object[0]), LogScope.c20debugInfo);
                             // Computed before the native add. An id that resolves outside the user
                             // directory throws here, before memory is changed.
                             fileName = GetUserBlockFileName(infos[1]);
 
-                            WelvaLor.Write("数据进程", string.Format("开始：更新板块树内存信息2++。", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("开始：更新板块树内存信息2++。", new object[0]), LogScope.c20debugInfo);
                             if (EMGAddElement2UserBlock(infos[1], infos[2], blockDetails) == 0)
                             {
-                                WelvaLor.Write("数据进程", string.Format("开始：更新板块树内存信息2：成功++。", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("开始：更新板块树内存信息2：成功++。", new object[0]), LogScope.c20debugInfo);
                                 strBlockDetails = blockDetails.ToString(0, blockDetails.ToString().IndexOf(SEPARATER_4));
-                                WelvaLor.Write("数据进程", string.Format("更新板块树内存信息，成分内容：{0}。", strBlockDetails), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("更新板块树内存信息，成分内容：{0}。", strBlockDetails), LogScope.c20debugInfo);
                                 if (strBlockDetails != "")
                                 {
                                     // The native result starts with "blockId}". Everything up to
@@ -1736,10 +1736,10 @@ namespace DraviNix
                     }
                     catch (Exception ex)
                     {
-                        WelvaLor.Write("数据进程", string.Format("添加用户成分信息2：失败++。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("添加用户成分信息2：失败++。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                     }
                 }
-                WelvaLor.Write("数据进程", string.Format("添加用户成分信息2，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("添加用户成分信息2，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
                 outputMessage.RequestType = "ADDELEMENT2USERELEMENT";
                 outputMessage.RequestString = string.Format("{0}{1}{2}", infos[0], "?", returnValue.ToString());
 
@@ -1747,13 +1747,13 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("添加用户成分信息2：失败。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("添加用户成分信息2：失败。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("添加用户成分信息,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("添加用户成分信息,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
 
                 sw = null;
                 outputMessage = null;
@@ -1771,9 +1771,9 @@ namespace DraviNix
         /// </summary>
         private void FindFirstBlockContainsGivingElements(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("在给定的板块ID中,查找包含输入成分的第一个板块的详情。\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("在给定的板块ID中,查找包含输入成分的第一个板块的详情。\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
 
@@ -1797,11 +1797,11 @@ namespace DraviNix
                             string resBlockDetails = "";
                             foreach (string strBlockID in lstBlockId)
                             {
-                                WelvaLor.Write("数据进程", string.Format("开始查找板块数据成分类型", new object[0]), LogScope.c1general);
+                                LogWriter.Write("数据进程", string.Format("开始查找板块数据成分类型", new object[0]), LogScope.c1general);
                                 if (EMGQueryBlockTreeType(strBlockID, blockType) == 0)
                                 {
                                     string BlockType = blockType.ToString(0, blockType.ToString().IndexOf(SEPARATER_4));
-                                    WelvaLor.Write("数据进程", string.Format("获取类型成功，类型为：{0}。", BlockType), LogScope.c1general);
+                                    LogWriter.Write("数据进程", string.Format("获取类型成功，类型为：{0}。", BlockType), LogScope.c1general);
 
                                     string fileName = string.Empty;
 
@@ -1810,12 +1810,12 @@ namespace DraviNix
                                     // types are skipped.
                                     if (BlockType.Equals("1") || string.IsNullOrEmpty(BlockType))
                                     {
-                                        WelvaLor.Write("数据进程", string.Format("走内存。", new object[0]), LogScope.c1general);
+                                        LogWriter.Write("数据进程", string.Format("走内存。", new object[0]), LogScope.c1general);
 
-                                        WelvaLor.Write("数据进程", string.Format("查找板块数据成分。", new object[0]), LogScope.c1general);
+                                        LogWriter.Write("数据进程", string.Format("查找板块数据成分。", new object[0]), LogScope.c1general);
                                         if (EMGFindFirstBlockContainsGivingElements(strBlockID, infos[2], result) == 0)
                                         {
-                                            WelvaLor.Write("数据进程", string.Format("在给定的板块ID中,查找包含输入成分的第一个板块的详情：成功++。", new object[0]), LogScope.c1general);
+                                            LogWriter.Write("数据进程", string.Format("在给定的板块ID中,查找包含输入成分的第一个板块的详情：成功++。", new object[0]), LogScope.c1general);
                                             resBlockDetails = result.ToString(0, result.ToString().IndexOf(SEPARATER_4));
                                             if (resBlockDetails != "")
                                             {
@@ -1829,7 +1829,7 @@ namespace DraviNix
                                     }
                                     else if (BlockType.Equals("0"))
                                     {
-                                        WelvaLor.Write("数据进程", string.Format("走本地文件。", new object[0]), LogScope.c20debugInfo);
+                                        LogWriter.Write("数据进程", string.Format("走本地文件。", new object[0]), LogScope.c20debugInfo);
 
                                         string fileNameBlockDetail = "";
                                         string strNewBlockDetails = "";
@@ -1851,7 +1851,7 @@ namespace DraviNix
                                                     // returned, not just the matching entry.
                                                     if (strNewBlockDetails != "" && strNewBlockDetails.Contains(string.Format("{0}{1}", infos[2], SEPARATER_2)))
                                                     {
-                                                        WelvaLor.Write("数据进程", string.Format("在给定的板块ID中,查找包含输入成分的第一个板块的详情：成功。", new object[0]), LogScope.c1general);
+                                                        LogWriter.Write("数据进程", string.Format("在给定的板块ID中,查找包含输入成分的第一个板块的详情：成功。", new object[0]), LogScope.c1general);
 
                                                         isExit = true;
                                                         resultMessage.Append(infos[2]);
@@ -1875,23 +1875,23 @@ namespace DraviNix
                     }
                     catch (Exception ex)
                     {
-                        WelvaLor.Write("数据进程", string.Format("在给定的板块ID中,查找包含输入成分的第一个板块的详情：失败++。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("在给定的板块ID中,查找包含输入成分的第一个板块的详情：失败++。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                     }
                 }
-                WelvaLor.Write("数据进程", string.Format("在给定的板块ID中,查找包含输入成分的第一个板块的详情，返回结果：{0}。", resultMessage.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("在给定的板块ID中,查找包含输入成分的第一个板块的详情，返回结果：{0}。", resultMessage.ToString()), LogScope.c20debugInfo);
                 outputMessage.RequestType = "FINDFIRSTBLOCKELEMENTS";
                 outputMessage.RequestString = string.Format("{0}{1}{2}", infos[0], "?", resultMessage.ToString());
                 SeverCallBack.GetInstance().Send(outputMessage);
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("在给定的板块ID中,查找包含输入成分的第一个板块的详情：失败。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("在给定的板块ID中,查找包含输入成分的第一个板块的详情：失败。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("在给定的板块ID中,查找包含输入成分的第一个板块的详情。,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("在给定的板块ID中,查找包含输入成分的第一个板块的详情。,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
 
                 sw = null;
                 outputMessage = null;
@@ -1911,9 +1911,9 @@ namespace DraviNix
         /// </summary>
         private void DeleteUserElements(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始删除用户成分信息。\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始删除用户成分信息。\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
 
@@ -1981,10 +1981,10 @@ namespace DraviNix
                             {
                                 File.Delete(fileName);
                             }
-                            WelvaLor.Write("数据进程", string.Format("开始删除用户成分信息++", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("开始删除用户成分信息++", new object[0]), LogScope.c20debugInfo);
                             if (EMGUpdateBlockDetail(infos[1], userSecurityBlockDetails) == 0)
                             {
-                                WelvaLor.Write("数据进程", string.Format("删除用户成分信息成功++。", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("删除用户成分信息成功++。", new object[0]), LogScope.c20debugInfo);
 
                                 // An emptied block has its file deleted rather than left as an
                                 // empty file.
@@ -2003,7 +2003,7 @@ namespace DraviNix
                     }
 
                 }
-                WelvaLor.Write("数据进程", string.Format("删除用户成分信息，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("删除用户成分信息，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
 
                 outputMessage.RequestType = "DELETEUSERONESECURITYS";
                 outputMessage.RequestString = string.Format("{0}{1}{2}", infos[0], SEPARATER_1, returnValue.ToString());
@@ -2011,13 +2011,13 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("添加用户成分信息失败。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("添加用户成分信息失败。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("删除用户成分信息,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("删除用户成分信息,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
                 sw = null;
                 outputMessage = null;
                 finalBlockDetail = null;
@@ -2037,9 +2037,9 @@ namespace DraviNix
         /// </summary>
         private void DeleteUserElemet(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始删除用户成分信息。\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始删除用户成分信息。\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
 
@@ -2060,10 +2060,10 @@ namespace DraviNix
                 {   // 用户板块ID 证券ID
                     try
                     {
-                        WelvaLor.Write("数据进程", string.Format("开始判断某一只成分是否是用户自定义板块++。", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("开始判断某一只成分是否是用户自定义板块++。", new object[0]), LogScope.c20debugInfo);
                         if (EMGElementsIsUserElement(infos[1], infos[2]) == 1)
                         {
-                            WelvaLor.Write("数据进程", string.Format("自选股++。", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("自选股++。", new object[0]), LogScope.c20debugInfo);
                             userSecurityBlockDetails = "";
                             fileName = GetUserBlockFileName(infos[1]);
                             if (File.Exists(fileName))
@@ -2093,10 +2093,10 @@ namespace DraviNix
 
                                     userSecurityBlockDetails = finalBlockDetail.ToString();
 
-                                    WelvaLor.Write("数据进程", string.Format("开始删除用户成分信息++", new object[0]), LogScope.c20debugInfo);
+                                    LogWriter.Write("数据进程", string.Format("开始删除用户成分信息++", new object[0]), LogScope.c20debugInfo);
                                     if (EMGUpdateBlockDetail(infos[1], userSecurityBlockDetails) == 0)
                                     {
-                                        WelvaLor.Write("数据进程", string.Format("删除用户成分信息成功++。", new object[0]), LogScope.c20debugInfo);
+                                        LogWriter.Write("数据进程", string.Format("删除用户成分信息成功++。", new object[0]), LogScope.c20debugInfo);
 
                                         if ("" == userSecurityBlockDetails)
                                         {
@@ -2116,23 +2116,23 @@ namespace DraviNix
                     }
                     catch (Exception ex)
                     {
-                        WelvaLor.Write("数据进程", string.Format("添加用户成分信息失败++。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("添加用户成分信息失败++。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                     }
                 }
-                WelvaLor.Write("数据进程", string.Format("删除用户成分信息，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("删除用户成分信息，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
                 outputMessage.RequestType = "DELETEUSERONESECURITY";
                 outputMessage.RequestString = string.Format("{0}{1}{2}", infos[0], SEPARATER_1, returnValue.ToString());
                 SeverCallBack.GetInstance().Send(outputMessage);
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("添加用户成分信息失败。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("添加用户成分信息失败。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("删除用户成分信息,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("删除用户成分信息,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
                 sw = null;
                 outputMessage = null;
                 finalBlockDetail = null;
@@ -2148,9 +2148,9 @@ namespace DraviNix
         /// </summary>
         private void AddUserElements(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始添加用户成分信息。\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始添加用户成分信息。\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
             ProcessMessage outputMessage = db.Response();
@@ -2198,30 +2198,30 @@ namespace DraviNix
                                 securityId = securityString.Split(SEPARATER_2.ToCharArray());
                                 if (securityId != null && securityId.Length > 0)
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("判断某一个成分是否是自定义板块里面的成分：{0}++。", securityId[0]), LogScope.c1general);
+                                    LogWriter.Write("数据进程", string.Format("判断某一个成分是否是自定义板块里面的成分：{0}++。", securityId[0]), LogScope.c1general);
                                     if (EMGElementsIsUserElement(blockID, securityId[0]) == 0)
                                     {
-                                        WelvaLor.Write("数据进程", string.Format("不是自选股++", new object[0]), LogScope.c1general);
+                                        LogWriter.Write("数据进程", string.Format("不是自选股++", new object[0]), LogScope.c1general);
                                         securityDetails = string.Format("{0}{1}{2}", securityString, SEPARATER_1, securityDetails);
                                     }
                                 }
                             }
-                            WelvaLor.Write("数据进程", string.Format("更新板块树内存信息++。", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("更新板块树内存信息++。", new object[0]), LogScope.c20debugInfo);
                             if (EMGUpdateBlockDetail(blockID, securityDetails) == 0)
                             {
                                 returnValue = true;
                             }
-                            WelvaLor.Write("数据进程", string.Format("更新板块树内存信息成功++。", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("更新板块树内存信息成功++。", new object[0]), LogScope.c20debugInfo);
 
                             File.WriteAllText(fileName, securityDetails);
                         }
                     }
                     catch (Exception ex)
                     {
-                        WelvaLor.Write("数据进程", string.Format("添加用户成分信息失败++。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("添加用户成分信息失败++。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                     }
                 }
-                WelvaLor.Write("数据进程", string.Format("添加用户成分信息，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("添加用户成分信息，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
 
                 outputMessage.RequestType = "ADDUSERBLOCKELEMENTS";
                 outputMessage.RequestString = string.Format("{0}{1}{2}", infos[0], SEPARATER_1, returnValue.ToString());
@@ -2229,13 +2229,13 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("添加用户成分信息失败。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("添加用户成分信息失败。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程", string.Format("添加用户成分信息,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("添加用户成分信息,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
                 sw = null;
                 outputMessage = null;
                 infos = null;
@@ -2250,9 +2250,9 @@ namespace DraviNix
         /// </summary>
         private void AddUserElement(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始添加用户成分信息。\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始添加用户成分信息。\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
             ProcessMessage outputMessage = db.Response();
@@ -2272,10 +2272,10 @@ namespace DraviNix
                 {   // 用户板块ID 证券ID 成分详情  
                     try
                     {
-                        WelvaLor.Write("数据进程", string.Format("判断某一个成分是否是自定义板块里面的成分++。", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("判断某一个成分是否是自定义板块里面的成分++。", new object[0]), LogScope.c20debugInfo);
                         if (EMGElementsIsUserElement(infos[1], infos[2]) == 0)
                         {
-                            WelvaLor.Write("数据进程", string.Format("不自选股++。", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("不自选股++。", new object[0]), LogScope.c20debugInfo);
                             securityDetails = "";
                             fileName = GetUserBlockFileName(infos[1]);
                             if (File.Exists(fileName))
@@ -2294,35 +2294,35 @@ namespace DraviNix
                             {
                                 securityDetails = string.Format("{0}{1}{2}", infos[3], SEPARATER_1, securityDetails);
                             }
-                            WelvaLor.Write("数据进程", string.Format("用户成分信息。{0}", securityDetails), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("用户成分信息。{0}", securityDetails), LogScope.c20debugInfo);
                             File.WriteAllText(fileName, securityDetails);
-                            WelvaLor.Write("数据进程", string.Format("更新板块树内存信息++", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("更新板块树内存信息++", new object[0]), LogScope.c20debugInfo);
                             if (EMGUpdateBlockDetail(infos[1], securityDetails) == 0)
                             {
                                 returnValue = true;
                             }
-                            WelvaLor.Write("数据进程", string.Format("更新板块树内存信息成功", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("更新板块树内存信息成功", new object[0]), LogScope.c20debugInfo);
                         }
                     }
                     catch (Exception ex)
                     {
-                        WelvaLor.Write("数据进程", string.Format("添加用户成分信息失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("添加用户成分信息失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                     }
                 }
-                WelvaLor.Write("数据进程", string.Format("添加用户成分信息，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("添加用户成分信息，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
                 outputMessage.RequestType = "ADDUSERONESECURITY";
                 outputMessage.RequestString = string.Format("{0}{1}{2}", infos[0], SEPARATER_1, returnValue.ToString());
                 SeverCallBack.GetInstance().Send(outputMessage);
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("添加用户成分信息失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("添加用户成分信息失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("添加用户成分信息,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("添加用户成分信息,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
                 sw = null;
                 outputMessage = null;
                 infos = null;
@@ -2337,9 +2337,9 @@ namespace DraviNix
         /// </summary>
         private void IsUserElement(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始判断某一只成分是否是用户自定义板块\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始判断某一只成分是否是用户自定义板块\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
             ProcessMessage outputMessage = db.Response();
@@ -2355,28 +2355,28 @@ namespace DraviNix
                 {   // 用户板块ID 证券ID
                     try
                     {
-                        WelvaLor.Write("数据进程", string.Format("开始判断某一只成分是否是用户自定义板块", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("开始判断某一只成分是否是用户自定义板块", new object[0]), LogScope.c20debugInfo);
                         isUserElement = EMGElementsIsUserElement(infos[1], infos[2]) == 1 ? true : false;
                     }
                     catch (Exception ex)
                     {
-                        WelvaLor.Write("数据进程", string.Format("判断某一只成分是否是用户自定义板块失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("判断某一只成分是否是用户自定义板块失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                     }
                 }
-                WelvaLor.Write("数据进程", string.Format("判断某一只成分是否是用户自定义板块，返回结果：{0}", isUserElement.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("判断某一只成分是否是用户自定义板块，返回结果：{0}", isUserElement.ToString()), LogScope.c20debugInfo);
                 outputMessage.RequestType = "QUERYELEMENTIDISUSERBLOCK";
                 outputMessage.RequestString = string.Format("{0}{1}{2}", infos[0], SEPARATER_1, isUserElement.ToString());
                 SeverCallBack.GetInstance().Send(outputMessage);
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("判断某一只成分是否是用户自定义板块失败\r\n{0}\r\n", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("判断某一只成分是否是用户自定义板块失败\r\n{0}\r\n", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("判断某一只成分是否是用户自定义板块,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("判断某一只成分是否是用户自定义板块,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
                 sw = null;
                 outputMessage = null;
                 infos = null;
@@ -2391,9 +2391,9 @@ namespace DraviNix
         /// </summary>
         private void DeleteBlockElement(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始删除用户板块成分\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始删除用户板块成分\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
             ProcessMessage outputMessage = db.Response();
@@ -2416,7 +2416,7 @@ namespace DraviNix
                 {
                     if (EMGDeleteUserBlockIds(userBlockIds) == 0)
                     {
-                        WelvaLor.Write("数据进程", string.Format("删除用户板块成分成功", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("删除用户板块成分成功", new object[0]), LogScope.c20debugInfo);
                         foreach (string blockId in userBlockIds.Split(",".ToCharArray()))
                         {
                             // Empty pieces from leading, trailing or doubled commas are skipped,
@@ -2436,23 +2436,23 @@ namespace DraviNix
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据进程", string.Format("删除用户板块成分失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("删除用户板块成分失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
 
-                WelvaLor.Write("数据进程", string.Format("删除用户板块成分，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("删除用户板块成分，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
                 outputMessage.RequestType = "DELETEBLOCKS";
                 outputMessage.RequestString = string.Format("{0}{1}{2}", userBlockUnionId, SEPARATER_1, returnValue.ToString());
                 SeverCallBack.GetInstance().Send(outputMessage);
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("删除用户板块成分失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("删除用户板块成分失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("删除用户板块成分,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("删除用户板块成分,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
                 sw = null;
                 outputMessage = null;
                 infos = null;
@@ -2468,9 +2468,9 @@ namespace DraviNix
         /// </summary>
         private void SortBlockElements(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始对板块成分进行排序。\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始对板块成分进行排序。\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
 
@@ -2512,10 +2512,10 @@ namespace DraviNix
                     stockCodes = strCodes.Split("$".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                     if (stockCodes != null && stockCodes.Length > 0)
                     {
-                        WelvaLor.Write("数据进程", string.Format("查找板块数据成分", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("查找板块数据成分", new object[0]), LogScope.c20debugInfo);
                         if (EMGFindBlockDetail(stockBlockId, blockDetail) == 0)
                         {
-                            WelvaLor.Write("数据进程", string.Format("查找板块数据成分成功。", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("查找板块数据成分成功。", new object[0]), LogScope.c20debugInfo);
                             strCodes = null;
                             strCodes = blockDetail.ToString();
                             strCodes = strCodes.Substring(0, strCodes.IndexOf(SEPARATER_4));
@@ -2549,10 +2549,10 @@ namespace DraviNix
                             // reply is False.
                             if (strCodes.Length > 0)
                             {
-                                WelvaLor.Write("数据进程", string.Format("开始更新用户板块成分", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("开始更新用户板块成分", new object[0]), LogScope.c20debugInfo);
                                 if (EMGUpdateBlockDetail(stockBlockId, strCodes) == 0)
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("更新用户板块成分成功", new object[0]), LogScope.c20debugInfo);
+                                    LogWriter.Write("数据进程", string.Format("更新用户板块成分成功", new object[0]), LogScope.c20debugInfo);
                                     string fileName = GetUserBlockFileName(stockBlockId);
                                     if (File.Exists(fileName))
                                     {
@@ -2573,22 +2573,22 @@ namespace DraviNix
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据进程", string.Format("对板块成分进行排序失败。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("对板块成分进行排序失败。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
-                WelvaLor.Write("数据进程", string.Format("对板块成分进行排序，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("对板块成分进行排序，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
                 outputMessage.RequestType = "SORTBLOCKELEMENTS";
                 outputMessage.RequestString = string.Format("{0}{1}{2}", customBlockId, SEPARATER_1, returnValue.ToString());
                 SeverCallBack.GetInstance().Send(outputMessage);
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("对板块成分进行排序失败。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("对板块成分进行排序失败。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("对板块成分进行排序,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("对板块成分进行排序,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
 
                 sw = null;
                 customBlockId = null;
@@ -2610,9 +2610,9 @@ namespace DraviNix
         /// </summary>
         private void UpdateUserBlockDetails(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始更新用户板块成分\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始更新用户板块成分\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
 
@@ -2644,10 +2644,10 @@ namespace DraviNix
                 returnValue = false;
                 try
                 {
-                    WelvaLor.Write("数据进程", string.Format("开始更新用户板块成分", new object[0]), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("开始更新用户板块成分", new object[0]), LogScope.c20debugInfo);
                     if (EMGUpdateBlockDetail(userBlockId, userBlockDetails) == 0)
                     {
-                        WelvaLor.Write("数据进程", string.Format("更新用户板块成分成功", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("更新用户板块成分成功", new object[0]), LogScope.c20debugInfo);
                         fileName = GetUserBlockFileName(userBlockId);
                         if (File.Exists(fileName))
                         {
@@ -2663,10 +2663,10 @@ namespace DraviNix
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据进程", string.Format("更新用户板块成分失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("更新用户板块成分失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
 
-                WelvaLor.Write("数据进程", string.Format("更新用户板块成分，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("更新用户板块成分，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
                 outputMessage.RequestType = "UPDATEUSERBLOCKELEMENTS";
                 outputMessage.RequestString = string.Format("{0}{1}{2}", userBlockUnioId, SEPARATER_1, returnValue.ToString());
 
@@ -2674,13 +2674,13 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("更新用户板块成分失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("更新用户板块成分失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("更新用户板块成分,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("更新用户板块成分,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
 
                 sw = null;
                 outputMessage = null;
@@ -2698,9 +2698,9 @@ namespace DraviNix
         /// </summary>
         private void UpdateUserBlockTree(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始更新用户板块树\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始更新用户板块树\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
 
@@ -2725,10 +2725,10 @@ namespace DraviNix
                 returnValue = false;
                 try
                 {
-                    WelvaLor.Write("数据进程", string.Format("开始更新用户板块树", new object[0]), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("开始更新用户板块树", new object[0]), LogScope.c20debugInfo);
                     if (EMGUpdateUserBlockTree(userBlockTree) == 0)
                     {
-                        WelvaLor.Write("数据进程", string.Format("更新用户板块树成功", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("更新用户板块树成功", new object[0]), LogScope.c20debugInfo);
                         // The tree file is written only after the native update succeeds, so disk
                         // never holds a tree that memory rejected.
                         File.WriteAllText(userBlockTreeFile, userBlockTree);
@@ -2745,10 +2745,10 @@ namespace DraviNix
                                     continue;
                                 }
 
-                                WelvaLor.Write("数据进程", string.Format("开始更新用户板块成分", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("开始更新用户板块成分", new object[0]), LogScope.c20debugInfo);
                                 if (EMGUpdateBlockDetail(blockId, "") == 0)
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("更新用户板块成分成功", new object[0]), LogScope.c20debugInfo);
+                                    LogWriter.Write("数据进程", string.Format("更新用户板块成分成功", new object[0]), LogScope.c20debugInfo);
                                     string fileName = GetUserBlockFileName(blockId);
                                     if (File.Exists(fileName))
                                     {
@@ -2761,11 +2761,11 @@ namespace DraviNix
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据进程", string.Format("更新用户板块树失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("更新用户板块树失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
 
 
-                WelvaLor.Write("数据进程", string.Format("更新用户板块树，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("更新用户板块树，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
                 outputMessage.RequestType = "UPDATEUSERBLOCKTREE";
                 outputMessage.RequestString = string.Format("{0}{1}{2}", userBlockUnionId, SEPARATER_1, returnValue.ToString());
 
@@ -2773,13 +2773,13 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("更新用户板块树失败。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("更新用户板块树失败。\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("更新用户板块树,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("更新用户板块树,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
 
                 sw = null;
                 outputMessage = null;
@@ -2798,8 +2798,8 @@ namespace DraviNix
         /// </summary>
         private void AddUserBlockTreeElements(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-            WelvaLor.Write("数据进程板块", string.Format("开始添加用户板块树和明细\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始添加用户板块树和明细\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
 
@@ -2825,20 +2825,20 @@ namespace DraviNix
 
                 try
                 {
-                    WelvaLor.Write("数据进程", string.Format("开始添加用户板块树", new object[0]), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("开始添加用户板块树", new object[0]), LogScope.c20debugInfo);
                     if (EMGUpdateUserBlockTree(userBlockTree) == 0)
                     {
-                        WelvaLor.Write("数据进程", string.Format("添加用户板块树成功", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("添加用户板块树成功", new object[0]), LogScope.c20debugInfo);
                         File.WriteAllText(userBlockTreeFile, userBlockTree);
                         returnValue = false;
                         // An empty block id leaves the reply False even though the tree was
                         // already saved.
                         if (userBlockId != "")
                         {
-                            WelvaLor.Write("数据进程", string.Format("开始添加用户板块成分", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("开始添加用户板块成分", new object[0]), LogScope.c20debugInfo);
                             if (EMGUpdateBlockDetail(userBlockId, userBlockDetail) == 0)
                             {
-                                WelvaLor.Write("数据进程", string.Format("添加用户板块成分成功", new object[0]), LogScope.c20debugInfo);
+                                LogWriter.Write("数据进程", string.Format("添加用户板块成分成功", new object[0]), LogScope.c20debugInfo);
                                 string fileName = GetUserBlockFileName(userBlockId);
                                 File.WriteAllText(fileName, userBlockDetail);
                                 returnValue = true;
@@ -2848,10 +2848,10 @@ namespace DraviNix
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据进程", string.Format("添加用户板块树和明细\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("添加用户板块树和明细\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
 
-                WelvaLor.Write("数据进程", string.Format("添加用户板块树和明细，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("添加用户板块树和明细，返回结果：{0}。", returnValue.ToString()), LogScope.c20debugInfo);
                 outputMessage.RequestType = "ADDUSERBLOCKTREEELEMENTS";
                 outputMessage.RequestString = string.Format("{0}{1}{2}", userBlockUnionId, SEPARATER_1, returnValue.ToString());
 
@@ -2859,13 +2859,13 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("添加用户板块树和明细\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("添加用户板块树和明细\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("添加用户板块树和明细,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("添加用户板块树和明细,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
 
                 sw = null;
                 outputMessage = null;
@@ -2881,9 +2881,9 @@ namespace DraviNix
         /// </summary>
         private void FilterBlock(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始查找板块数据成分\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始查找板块数据成分\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
 
@@ -2927,28 +2927,28 @@ namespace DraviNix
 
                 try
                 {
-                    WelvaLor.Write("数据进程", string.Format("开始查找板块数据成分", new object[0]), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("开始查找板块数据成分", new object[0]), LogScope.c20debugInfo);
                     foreach (string blockCode in lstBlockIds)
                     {
-                        WelvaLor.Write("数据进程", string.Format("开始查找板块数据成分类型", new object[0]), LogScope.c1general);
+                        LogWriter.Write("数据进程", string.Format("开始查找板块数据成分类型", new object[0]), LogScope.c1general);
 
                         if (EMGQueryBlockTreeType(blockCode, blockType) == 0)
                         {
-                            WelvaLor.Write("数据进程", string.Format("获取类型成功", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("获取类型成功", new object[0]), LogScope.c20debugInfo);
 
                             // Same type rule as FindFirstBlockContainsGivingElements: "1" or empty
                             // reads native memory, "0" reads the money directory files.
                             string BlockType = blockType.ToString(0, blockType.ToString().IndexOf(SEPARATER_4));
-                            WelvaLor.Write("数据进程", string.Format("获取类型成功，类型为：{0}。", BlockType), LogScope.c1general);
+                            LogWriter.Write("数据进程", string.Format("获取类型成功，类型为：{0}。", BlockType), LogScope.c1general);
 
                             string type = string.Empty;
 
                             if (BlockType.Equals("1") || string.IsNullOrEmpty(BlockType))
                             {
-                                WelvaLor.Write("数据进程", string.Format("查找板块数据成分", new object[0]), LogScope.c1general);
+                                LogWriter.Write("数据进程", string.Format("查找板块数据成分", new object[0]), LogScope.c1general);
                                 if (EMGFindBlockDetail(blockCode, blockDetails) == 0)
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("查找板块数据成分成功", new object[0]), LogScope.c1general);
+                                    LogWriter.Write("数据进程", string.Format("查找板块数据成分成功", new object[0]), LogScope.c1general);
 
                                     sw.Stop();
 
@@ -2984,7 +2984,7 @@ namespace DraviNix
                                     {
                                         fileNameBlockDetail = string.Format("{0}{1}{2}", _initialBlockDirMoney, blockCode, "_TOTAL");
 
-                                        WelvaLor.Write("数据进程", string.Format("读取合并后的文件，文件名：{0}", fileNameBlockDetail), LogScope.c1general);
+                                        LogWriter.Write("数据进程", string.Format("读取合并后的文件，文件名：{0}", fileNameBlockDetail), LogScope.c1general);
                                         if (File.Exists(fileNameBlockDetail))
                                         {
                                             outputSubBlockDetail.Append(File.ReadAllText(fileNameBlockDetail));
@@ -3051,7 +3051,7 @@ namespace DraviNix
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据进程", string.Format("查找板块数据成分失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("查找板块数据成分失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
 
                 outputMessage.RequestType = "FILTERBLOCK";
@@ -3063,14 +3063,14 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("查找板块数据成分失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("查找板块数据成分失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 blockDetails = null;
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("查找板块数据成分,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("查找板块数据成分,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
 
                 sw = null;
                 outputMessage = null;
@@ -3090,9 +3090,9 @@ namespace DraviNix
         /// </summary>
         private void FindBlockDetail(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始获取板块树\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始获取板块树\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
 
@@ -3107,19 +3107,19 @@ namespace DraviNix
             {
                 CheckBlockLoad();
                 newMessage = string.Empty;
-                WelvaLor.Write("数据进程", string.Format("开始获取板块树", new object[0]), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("开始获取板块树", new object[0]), LogScope.c20debugInfo);
                 try
                 {
                     if (EMGFindBlockTree(systemTree, userTree) == 0)
                     {
-                        WelvaLor.Write("数据进程", string.Format("获取板块树成功", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("获取板块树成功", new object[0]), LogScope.c20debugInfo);
                         sw.Stop();
 
 
                         strSystemTree = systemTree.ToString();
                         strUserTree = userTree.ToString();
 
-                        WelvaLor.Write("数据进程", string.Format("系统板块树长度：\r\n{0}\r\n{1}", strSystemTree.Length.ToString(), strUserTree.Length.ToString()), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("系统板块树长度：\r\n{0}\r\n{1}", strSystemTree.Length.ToString(), strUserTree.Length.ToString()), LogScope.c20debugInfo);
 
                         // Each tree is cut at its end marker. An empty system tree with a
                         // non-empty user tree still keeps both '?' so clients can split by
@@ -3136,12 +3136,12 @@ namespace DraviNix
                         {
                             newMessage = string.Format("{0}{1}{2}{3}{4}", db.RequestString, "?", strSystemTree.Substring(0, strSystemTree.IndexOf(SEPARATER_4)), "?", strUserTree.Substring(0, strUserTree.IndexOf(SEPARATER_4)));
                         }
-                        WelvaLor.Write("数据进程", string.Format("查询板块树, 耗时：{0}", sw.ElapsedMilliseconds), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("查询板块树, 耗时：{0}", sw.ElapsedMilliseconds), LogScope.c20debugInfo);
                     }
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据进程", string.Format("获取板块树失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("获取板块树失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
                 outputMessage.RequestType = "GETBLOCKTREE";
                 outputMessage.RequestString = newMessage;
@@ -3149,13 +3149,13 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("获取板块树失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("获取板块树失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("获取板块树(FindBlockDetail)耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("获取板块树(FindBlockDetail)耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
 
                 sw = null;
                 outputMessage = null;
@@ -3173,9 +3173,9 @@ namespace DraviNix
         /// </summary>
         private void FindUserBlockDetail(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始获取板块树\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始获取板块树\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
 
@@ -3190,19 +3190,19 @@ namespace DraviNix
             {
                 CheckBlockLoad();
                 newMessage = string.Empty;
-                WelvaLor.Write("数据进程", string.Format("开始获取板块树", new object[0]), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("开始获取板块树", new object[0]), LogScope.c20debugInfo);
                 try
                 {
                     if (EMGFindBlockTree(systemTree, userTree) == 0)
                     {
-                        WelvaLor.Write("数据进程", string.Format("获取板块树成功", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("获取板块树成功", new object[0]), LogScope.c20debugInfo);
                         sw.Stop();
 
 
                         strSystemTree = systemTree.ToString();
                         strUserTree = userTree.ToString();
 
-                        WelvaLor.Write("数据进程", string.Format("系统板块树长度：\r\n{0}\r\n{1}", strSystemTree.Length.ToString(), strUserTree.Length.ToString()), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("系统板块树长度：\r\n{0}\r\n{1}", strSystemTree.Length.ToString(), strUserTree.Length.ToString()), LogScope.c20debugInfo);
 
                         if (strUserTree.Length == 0)
                         {
@@ -3212,12 +3212,12 @@ namespace DraviNix
                         {
                             newMessage = string.Format("{0}{1}{2}", db.RequestString, "?", strUserTree.Substring(0, strUserTree.IndexOf(SEPARATER_4)));
                         }
-                        WelvaLor.Write("数据进程", string.Format("查询板块树, 耗时：{0}", sw.ElapsedMilliseconds), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("查询板块树, 耗时：{0}", sw.ElapsedMilliseconds), LogScope.c20debugInfo);
                     }
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据进程", string.Format("获取板块树失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("获取板块树失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
                 outputMessage.RequestType = "GETUSERBLOCKTREE";
                 outputMessage.RequestString = newMessage;
@@ -3226,13 +3226,13 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("获取板块树失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("获取板块树失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("获取板块树(FindUserBlockDetail)耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("获取板块树(FindUserBlockDetail)耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
 
                 sw = null;
                 outputMessage = null;
@@ -3249,9 +3249,9 @@ namespace DraviNix
         /// </summary>
         private void FindBlockDetailForQuoto(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始获取板块树(行情用)\r\n命令格式(行情用)：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始获取板块树(行情用)\r\n命令格式(行情用)：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
 
@@ -3266,19 +3266,19 @@ namespace DraviNix
             {
                 CheckBlockLoad();
                 newMessage = string.Empty;
-                WelvaLor.Write("数据进程", string.Format("开始获取板块树(行情用)", new object[0]), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("开始获取板块树(行情用)", new object[0]), LogScope.c20debugInfo);
                 try
                 {
                     if (EMGFindBlockTree(systemTree, userTree) == 0)
                     {
-                        WelvaLor.Write("数据进程", string.Format("获取板块树成功(行情用)", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("获取板块树成功(行情用)", new object[0]), LogScope.c20debugInfo);
                         sw.Stop();
 
 
                         strSystemTree = systemTree.ToString();
                         strUserTree = userTree.ToString();
 
-                        WelvaLor.Write("数据进程", string.Format("系统板块树长度(行情用)：{0}\r\n用户板块树长度(行情用)：{1}", strSystemTree.Length.ToString(), strUserTree.Length.ToString()), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("系统板块树长度(行情用)：{0}\r\n用户板块树长度(行情用)：{1}", strSystemTree.Length.ToString(), strUserTree.Length.ToString()), LogScope.c20debugInfo);
 
                         if (strSystemTree.Length == 0 && strUserTree.Length == 0)
                         {
@@ -3292,12 +3292,12 @@ namespace DraviNix
                         {
                             newMessage = string.Format("{0}{1}{2}{3}{4}", db.RequestString, "?", strSystemTree.Substring(0, strSystemTree.IndexOf(SEPARATER_4)), "?", strUserTree.Substring(0, strUserTree.IndexOf(SEPARATER_4)));
                         }
-                        WelvaLor.Write("数据进程", string.Format("(行情用)查询板块树, 耗时：{0}", sw.ElapsedMilliseconds), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("(行情用)查询板块树, 耗时：{0}", sw.ElapsedMilliseconds), LogScope.c20debugInfo);
                     }
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据进程", string.Format("获取板块树失败(行情用)\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("获取板块树失败(行情用)\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
                 outputMessage.RequestType = "GETBLOCKTREEFORQUOTO";
                 outputMessage.RequestString = newMessage;
@@ -3306,13 +3306,13 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("获取板块树失败(行情用)\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("获取板块树失败(行情用)\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("获取板块树(行情用)(FindBlockDetailForQuoto)耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("获取板块树(行情用)(FindBlockDetailForQuoto)耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
                 sw = null;
                 outputMessage = null;
                 systemTree = null;
@@ -3335,7 +3335,7 @@ namespace DraviNix
             ProcessMessage outPutMessage = db.Response();
             try
             {
-                WelvaLor.Write("数据进程", string.Format("开始加载用户板块数据", new object[0]), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("开始加载用户板块数据", new object[0]), LogScope.c20debugInfo);
                 CheckBlockLoad();
                 // The user id and "\CustomBlock\" are appended only once. Later calls keep the
                 // first user's directory even if UserId has changed.
@@ -3359,28 +3359,28 @@ namespace DraviNix
                 }
                 sw.Start();
                 string result = "";
-                WelvaLor.Write("数据进程", string.Format("开始加载用户板块数据", new object[0]), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("开始加载用户板块数据", new object[0]), LogScope.c20debugInfo);
                 try
                 {
                     if (EMGInitUserBlock(userBlockDir, userBlockTreeFile) == 0)
                     {
                         result = "初始化板块数据成功。";
-                        WelvaLor.Write("数据进程", string.Format("初始化板块数据成功", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("初始化板块数据成功", new object[0]), LogScope.c20debugInfo);
                     }
                     else
                     {
                         result = "初始化板块数据失败。";
-                        WelvaLor.Write("数据进程", string.Format("初始化板块数据失败", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("初始化板块数据失败", new object[0]), LogScope.c20debugInfo);
                     }
 
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据进程", string.Format("初始化板块数据失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("初始化板块数据失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
                 sw.Stop();
                 Trace.WriteLine(string.Format("加载板块数据耗时{0}：", sw.ElapsedMilliseconds));
-                WelvaLor.Write("数据进程", string.Format("加载板块数据耗时{0}：", sw.ElapsedMilliseconds), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("加载板块数据耗时{0}：", sw.ElapsedMilliseconds), LogScope.c20debugInfo);
                 // The result is an empty string when the native call threw, and the client
                 // receives that in the JSON.
                 m_Para = new LoadBlockResultReceiveEventArgs(result);
@@ -3392,13 +3392,13 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("初始化板块数据失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("初始化板块数据失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程", string.Format("查找板块数据成分,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("查找板块数据成分,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
                 outPutMessage = null;
                 sw = null;
                 m_Para = null;
@@ -3414,9 +3414,9 @@ namespace DraviNix
         /// <param name="db"></param>
         private void AddBlockTreeElementCodesForSpecial(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("添加用户板块树和明细\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("添加用户板块树和明细\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
             ProcessMessage outputMessage = db.Response();
@@ -3449,25 +3449,25 @@ namespace DraviNix
                 {
                     userBlockDetailField = new StringBuilder(1024 * 300);
                     unicodeField = new StringBuilder(1024);
-                    WelvaLor.Write("数据进程", string.Format("开始更新自定义板块树 C++", new object[0]), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("开始更新自定义板块树 C++", new object[0]), LogScope.c20debugInfo);
                     if (EMGUpdateUserBlockTree(userBlockTree) == 0)
                     {
-                        WelvaLor.Write("数据进程", string.Format("更新自定义板块树成功 C++", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("更新自定义板块树成功 C++", new object[0]), LogScope.c20debugInfo);
                         File.WriteAllText(userBlockTreeFile, userBlockTree);
                         addElements = userBlockDetail.Split(SEPARATER_2.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                         if (addElements != null && addElements.Length > 0)
                         {
-                            WelvaLor.Write("数据进程", string.Format("开始添加用户板块成分 C++", new object[0]), LogScope.c20debugInfo);
+                            LogWriter.Write("数据进程", string.Format("开始添加用户板块成分 C++", new object[0]), LogScope.c20debugInfo);
                             for (int i = 0; i < addElements.Length; i++)
                             {
                                 elementUnicode = addElements[i];
-                                WelvaLor.Write("数据进程", string.Format("判断某一个成分【{0}】是否是自定义板块【{1}】里面的成分 C++", elementUnicode, userBlockId), LogScope.c1general);
+                                LogWriter.Write("数据进程", string.Format("判断某一个成分【{0}】是否是自定义板块【{1}】里面的成分 C++", elementUnicode, userBlockId), LogScope.c1general);
                                 if (EMGElementsIsUserElement(userBlockId, elementUnicode) == 0)
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("【{0}】不是自定义板块【{1}】里面的成分 C++", elementUnicode, userBlockId), LogScope.c1general);
+                                    LogWriter.Write("数据进程", string.Format("【{0}】不是自定义板块【{1}】里面的成分 C++", elementUnicode, userBlockId), LogScope.c1general);
                                     if (EMGAddElementUserBlockByCode(userBlockId, elementUnicode, userBlockDetailField, unicodeField) == 0)
                                     {
-                                        WelvaLor.Write("数据进程", string.Format("添加用户板块成分【{0}】成功 C++", elementUnicode), LogScope.c1general);
+                                        LogWriter.Write("数据进程", string.Format("添加用户板块成分【{0}】成功 C++", elementUnicode), LogScope.c1general);
                                         exceptUnicode = unicodeField.ToString(0, unicodeField.ToString().IndexOf(SEPARATER_4));
                                         if (exceptUnicode != "")
                                         {
@@ -3503,27 +3503,27 @@ namespace DraviNix
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据进程", string.Format("添加用户板块树和明细\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("添加用户板块树和明细\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
                 finally
                 {
                     userBlockDetailField = null;
                     unicodeField = null;
                 }
-                WelvaLor.Write("数据进程", string.Format("添加用户板块树和明细，返回内码结果：{0}。", result.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("添加用户板块树和明细，返回内码结果：{0}。", result.ToString()), LogScope.c20debugInfo);
                 outputMessage.RequestType = "ADDBLOCKTREEELEMENTCODES";
                 outputMessage.RequestString = string.Format("{0}{1}{2}", userBlockUnionId, SEPARATER_1, result.ToString());
                 SeverCallBack.GetInstance().Send(outputMessage);
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("添加用户板块树和明细\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("添加用户板块树和明细\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("添加用户板块树和明细,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("添加用户板块树和明细,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
 
                 sw = null;
                 outputMessage = null;
@@ -3540,9 +3540,9 @@ namespace DraviNix
         /// </summary>
         private void AddBlockElementsForSpecial(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始更新板块成分\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始更新板块成分\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
             ProcessMessage outputMessage = db.Response();
@@ -3573,21 +3573,21 @@ namespace DraviNix
                 {
                     userBlockDetailField = new StringBuilder(1024 * 300);
                     unicodeField = new StringBuilder(1024);
-                    WelvaLor.Write("数据进程", string.Format("开始更新自定义板块树 C++", new object[0]), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("开始更新自定义板块树 C++", new object[0]), LogScope.c20debugInfo);
                     addElements = userBlockDetail.Split(SEPARATER_2.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                     if (addElements != null && addElements.Length > 0)
                     {
-                        WelvaLor.Write("数据进程", string.Format("开始添加用户板块成分 C++", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("开始添加用户板块成分 C++", new object[0]), LogScope.c20debugInfo);
                         for (int i = 0; i < addElements.Length; i++)
                         {
                             elementUnicode = addElements[i];
-                            WelvaLor.Write("数据进程", string.Format("判断某一个成分【{0}】是否是自定义板块【{1}】里面的成分 C++", elementUnicode, userBlockId), LogScope.c1general);
+                            LogWriter.Write("数据进程", string.Format("判断某一个成分【{0}】是否是自定义板块【{1}】里面的成分 C++", elementUnicode, userBlockId), LogScope.c1general);
                             if (EMGElementsIsUserElement(userBlockId, elementUnicode) == 0)
                             {
-                                WelvaLor.Write("数据进程", string.Format("【{0}】不是自定义板块【{1}】里面的成分 C++", elementUnicode, userBlockId), LogScope.c1general);
+                                LogWriter.Write("数据进程", string.Format("【{0}】不是自定义板块【{1}】里面的成分 C++", elementUnicode, userBlockId), LogScope.c1general);
                                 if (EMGAddElementUserBlockByCode(userBlockId, elementUnicode, userBlockDetailField, unicodeField) == 0)
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("添加用户板块成分【{0}】成功 C++", elementUnicode), LogScope.c1general);
+                                    LogWriter.Write("数据进程", string.Format("添加用户板块成分【{0}】成功 C++", elementUnicode), LogScope.c1general);
                                     exceptUnicode = unicodeField.ToString(0, unicodeField.ToString().IndexOf(SEPARATER_4));
                                     if (exceptUnicode != "")
                                     {
@@ -3618,27 +3618,27 @@ namespace DraviNix
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据进程", string.Format("添加用户板块树和明细\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("添加用户板块树和明细\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
                 finally
                 {
                     userBlockDetailField = null;
                     unicodeField = null;
                 }
-                WelvaLor.Write("数据进程", string.Format("添加用户板块树和明细，返回内码结果：{0}。", result.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("添加用户板块树和明细，返回内码结果：{0}。", result.ToString()), LogScope.c20debugInfo);
                 outputMessage.RequestType = "ADDBLOCKELEMENTS";
                 outputMessage.RequestString = string.Format("{0}{1}{2}", userBlockUnionId, SEPARATER_1, result.ToString());
                 SeverCallBack.GetInstance().Send(outputMessage);
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("添加用户板块树和明细\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("添加用户板块树和明细\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("更新板块成分,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("更新板块成分,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
 
                 sw = null;
                 outputMessage = null;
@@ -3654,9 +3654,9 @@ namespace DraviNix
         /// <param name="db"></param>
         private void GetStockInfoByCodeForSpecial(ProcessMessage db)
         {
-            WelvaLor.Write("数据进程板块", string.Format("开始根据证券Code返回证券信息\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format("开始根据证券Code返回证券信息\r\n命令格式：{0}。", db.RequestString), LogScope.c20debugInfo);
             string strBeginTime = "开始时间：{0}。";
-            WelvaLor.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+            LogWriter.Write("数据进程板块", string.Format(strBeginTime, DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
             Stopwatch sw = Stopwatch.StartNew();
             sw.Start();
             ProcessMessage outputMessage = db.Response();
@@ -3683,7 +3683,7 @@ namespace DraviNix
                     elementInfoField = new StringBuilder();
                     if (stockCode.Length > 0)
                     {
-                        WelvaLor.Write("数据进程", string.Format("开始获取成分的详细信息", new object[0]), LogScope.c20debugInfo);
+                        LogWriter.Write("数据进程", string.Format("开始获取成分的详细信息", new object[0]), LogScope.c20debugInfo);
                         stockCodes = stockCode.Split(SEPARATER_2.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                         foreach (string code in stockCodes)
                         {
@@ -3691,7 +3691,7 @@ namespace DraviNix
                             if (EMGGetStockInfoByCode(stockInfo, elementInfoField) == 0)
                             {
                                 resultStockInfo = elementInfoField.ToString(0, elementInfoField.ToString().IndexOf(SEPARATER_4));
-                                WelvaLor.Write("数据进程", string.Format("获取成分的详细信息成功。内容：[{0}]", resultStockInfo), LogScope.c1general);
+                                LogWriter.Write("数据进程", string.Format("获取成分的详细信息成功。内容：[{0}]", resultStockInfo), LogScope.c1general);
                                 result.Append(resultStockInfo);
                             }
                         }
@@ -3699,26 +3699,26 @@ namespace DraviNix
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据进程", string.Format("添加用户板块树和明细\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                    LogWriter.Write("数据进程", string.Format("添加用户板块树和明细\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
                 }
                 finally
                 {
                     elementInfoField = null;
                 }
-                WelvaLor.Write("数据进程", string.Format("添加用户板块树和明细，返回结果：{0}。", result.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("添加用户板块树和明细，返回结果：{0}。", result.ToString()), LogScope.c20debugInfo);
                 outputMessage.RequestType = "GETSTOCKINFOBYCODE";
                 outputMessage.RequestString = string.Format("{0}{1}{2}", userBlockUnionId, SEPARATER_1, result.ToString());
                 SeverCallBack.GetInstance().Send(outputMessage);
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("添加用户板块树和明细\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("添加用户板块树和明细\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.c20debugInfo);
             }
             finally
             {
                 sw.Stop();
-                WelvaLor.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
-                WelvaLor.Write("数据进程板块", string.Format("根据证券Code返回证券信息,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程板块", string.Format("根据证券Code返回证券信息,耗时：{0}。", sw.ElapsedMilliseconds.ToString()), LogScope.c20debugInfo);
 
                 sw = null;
                 outputMessage = null;
@@ -3818,7 +3818,7 @@ namespace DraviNix
             string tmpSecuritys = "";
             try
             {
-                WelvaLor.Write("数据进程", string.Format("读取文件。\r\n文件路径：{0}", fileName), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("读取文件。\r\n文件路径：{0}", fileName), LogScope.c20debugInfo);
                 if (ReadFileContent(fileName, sortSecuritys) == 0)
                 {
                     string strResult = sortSecuritys.ToString();
@@ -3843,7 +3843,7 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("读取文件失败。\r\n{0}\r\n{1}r\n文件路径：{2}", ex.Message, ex.StackTrace, fileName), LogScope.c20debugInfo);
+                LogWriter.Write("数据进程", string.Format("读取文件失败。\r\n{0}\r\n{1}r\n文件路径：{2}", ex.Message, ex.StackTrace, fileName), LogScope.c20debugInfo);
             }
             finally
             {

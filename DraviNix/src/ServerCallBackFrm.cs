@@ -95,7 +95,7 @@ namespace DraviNix
                 // without a log entry.
                 if (wParent != 0)
                 {
-                    LanraVel.WelvaLor.Write("数据进程","向EmStart发送进程间消息:" + message.RequestType, LanraVel.LogScope.Info);
+                    LanraVel.LogWriter.Write("数据进程","向EmStart发送进程间消息:" + message.RequestType, LanraVel.LogScope.Info);
                     //分配内存存储字串并返回地址 这个地址在COPYDATASTRUCT返回自定义类型消息给接受方了。
                     IntPtr stringPointer = Marshal.StringToHGlobalUni(tmpRequestStr);
                     COPYDATASTRUCT copyData = new COPYDATASTRUCT();
@@ -107,7 +107,7 @@ namespace DraviNix
                     // SendMessage blocks until the target window has handled WM_COPYDATA, so the
                     // buffer must be freed only after this call returns.
                     SendMessage(wParent, WM_COPYDATA, 0, ref copyData);
-                    LanraVel.WelvaLor.Write("数据进程", "向EmStart发送进程间消息结束:" + message.RequestType, LanraVel.LogScope.Info);
+                    LanraVel.LogWriter.Write("数据进程", "向EmStart发送进程间消息结束:" + message.RequestType, LanraVel.LogScope.Info);
                     //发送完成后，释放内存
                     Marshal.FreeHGlobal(stringPointer);
                 }
@@ -115,7 +115,7 @@ namespace DraviNix
             catch (Exception ex)
             {
                 // Errors are only logged, so the caller gets no failure signal.
-                LanraVel.WelvaLor.Write("数据进程", "向EmStart发送进程间消息发生错误:\r\n"+ex.Message+"\r\n"+ex.StackTrace, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("数据进程", "向EmStart发送进程间消息发生错误:\r\n"+ex.Message+"\r\n"+ex.StackTrace, LanraVel.LogScope.Error);
             }
         }
 
@@ -138,7 +138,7 @@ namespace DraviNix
                         // case-insensitively.
                         if (message.RequestType.ToLower() != "testmessage".ToLower())
                         {
-                            LanraVel.WelvaLor.Write("数据进程", "收到EmStart进程间消息:" + message.RequestType, LanraVel.LogScope.Info);
+                            LanraVel.LogWriter.Write("数据进程", "收到EmStart进程间消息:" + message.RequestType, LanraVel.LogScope.Info);
                         }
                         // This runs on a background thread. Subscribers must marshal any UI work
                         // back to the form's thread.
@@ -148,7 +148,7 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("数据进程", "处理EmStart进程间消息时发生错误:\r\n"+ex.Message+"\r\n"+ex.StackTrace, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("数据进程", "处理EmStart进程间消息时发生错误:\r\n"+ex.Message+"\r\n"+ex.StackTrace, LanraVel.LogScope.Error);
             }
         }
 
@@ -184,7 +184,7 @@ namespace DraviNix
                 }
                 catch (Exception ex)
                 {
-                    LanraVel.WelvaLor.Write("数据进程", "收到EmStart进程间消息时发生错误:\r\n" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Error);
+                    LanraVel.LogWriter.Write("数据进程", "收到EmStart进程间消息时发生错误:\r\n" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Error);
                 }
             }
             else

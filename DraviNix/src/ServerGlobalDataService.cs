@@ -218,7 +218,7 @@ namespace DraviNix
                         //可以重连
                         if (ReConnect(out message))
                         {
-                            LanraVel.WelvaLor.Write("数据进程", String.Format("重连身份验证通过:/r/n"), LanraVel.LogScope.Debug);
+                            LanraVel.LogWriter.Write("数据进程", String.Format("重连身份验证通过:/r/n"), LanraVel.LogScope.Debug);
                             //调用重新登录
                             SeverCallBack.GetInstance().LoginService.DataQuery.ReLogin();
                             //请求拉取最新数据包
@@ -230,7 +230,7 @@ namespace DraviNix
                         //不能重连
                         else
                         {
-                            LanraVel.WelvaLor.Write("数据进程", String.Format("重连身份验证不通过:/r/n"), LanraVel.LogScope.Debug);
+                            LanraVel.LogWriter.Write("数据进程", String.Format("重连身份验证不通过:/r/n"), LanraVel.LogScope.Debug);
                             // The flag is set to true just before the failure notice and then back
                             // to false below.
                             isConnectDataQuerying = true;
@@ -240,7 +240,7 @@ namespace DraviNix
                     //与服务端的通讯出现异常
                     catch (Exception ex)
                     {
-                        LanraVel.WelvaLor.Write("数据进程", String.Format(" SeverCallBack.GetInstance().LoginService.DataQuery.ReLogin()方法异常:/r/n{0}", ex.ToString()), LanraVel.LogScope.Debug);
+                        LanraVel.LogWriter.Write("数据进程", String.Format(" SeverCallBack.GetInstance().LoginService.DataQuery.ReLogin()方法异常:/r/n{0}", ex.ToString()), LanraVel.LogScope.Debug);
                         isConnectDataQuerying = true;
                         LoginOut();
                         ReConnectError(ResultToMessage("99"));
@@ -252,7 +252,7 @@ namespace DraviNix
                 //处理重连消息：两种情况（1：dataquery连接中。2：dataquery连接成功后）
                 if (rs.RequestType.ToUpper() == "ConnectError".ToUpper())
                 {
-                    LanraVel.WelvaLor.Write("数据进程", String.Format("收到客户端断线重连消息！:/r/n"), LanraVel.LogScope.Debug);
+                    LanraVel.LogWriter.Write("数据进程", String.Format("收到客户端断线重连消息！:/r/n"), LanraVel.LogScope.Debug);
                     //回掉重连处理函数
                     ConnectError(null);
                 }
@@ -261,7 +261,7 @@ namespace DraviNix
                 //处理客户端消息拉取最新数据包的请求
                 if (rs.RequestType.ToUpper() == "DownloadGlobalData".ToUpper())
                 {
-                    LanraVel.WelvaLor.Write("数据进程", String.Format("收到客户端消息下载最新数据包:/r/n"), LanraVel.LogScope.Debug);
+                    LanraVel.LogWriter.Write("数据进程", String.Format("收到客户端消息下载最新数据包:/r/n"), LanraVel.LogScope.Debug);
                     ThreadDownload();
                 }
 
@@ -272,7 +272,7 @@ namespace DraviNix
                     try
                     {
                         //在服务端断开dataQuery连接
-                        LanraVel.WelvaLor.Write("数据进程", String.Format("收到客户端消息断开服务端DataQuery连接:/r/n"), LanraVel.LogScope.Debug);
+                        LanraVel.LogWriter.Write("数据进程", String.Format("收到客户端消息断开服务端DataQuery连接:/r/n"), LanraVel.LogScope.Debug);
                         SeverCallBack.GetInstance().LoginService.DataQuery.LoginOut("");
                         // loginoutFlag is set only by a state-2 push, so a client logout request
                         // shuts down the host only after the server has forced a logout.
@@ -285,7 +285,7 @@ namespace DraviNix
                     }
                     catch (Exception ex)
                     {
-                        LanraVel.WelvaLor.Write("DraviNix", String.Format("[IxmeVio]LoginOut异常！\r\n{0}", ex.ToString()), LanraVel.LogScope.Debug);
+                        LanraVel.LogWriter.Write("DraviNix", String.Format("[IxmeVio]LoginOut异常！\r\n{0}", ex.ToString()), LanraVel.LogScope.Debug);
                     }
                 }
                 //处理客户端消息行情重连消息：两种情况（1：price连接中。2：price连接成功后）
@@ -293,12 +293,12 @@ namespace DraviNix
                 {
                     try
                     {
-                        LanraVel.WelvaLor.Write("数据进程", String.Format("收到客户端消息行情重连消息:/r/n"), LanraVel.LogScope.Debug);
+                        LanraVel.LogWriter.Write("数据进程", String.Format("收到客户端消息行情重连消息:/r/n"), LanraVel.LogScope.Debug);
                         PriceReConnect(null);
                     }
                     catch (Exception ex)
                     {
-                        LanraVel.WelvaLor.Write("DraviNix", String.Format("[IxmeVio]异常！\r\n{0}", ex.ToString()), LanraVel.LogScope.Debug);
+                        LanraVel.LogWriter.Write("DraviNix", String.Format("[IxmeVio]异常！\r\n{0}", ex.ToString()), LanraVel.LogScope.Debug);
                     }
                 }
 
@@ -364,7 +364,7 @@ namespace DraviNix
         /// <returns></returns>
         private bool ReConnect(out string message)
         {
-            LanraVel.WelvaLor.Write("数据进程", String.Format("重新创建登录对象。/r/n"), LanraVel.LogScope.Debug);
+            LanraVel.LogWriter.Write("数据进程", String.Format("重新创建登录对象。/r/n"), LanraVel.LogScope.Debug);
             //创建身份验证库对象
             LanraVel.AuthEntity AE = new LanraVel.AuthEntity(SeverCallBack.GetInstance().LoginService.Entity.UserID, string.Empty, "YOUR_SYS_ID", "ReConnection");
             string result = "";
@@ -381,7 +381,7 @@ namespace DraviNix
                 result = "99";//网络异常
             }
             message = ResultToMessage(result);
-            LanraVel.WelvaLor.Write("数据进程", String.Format("重连结果：{0}。/r/n", result), LanraVel.LogScope.Debug);
+            LanraVel.LogWriter.Write("数据进程", String.Format("重连结果：{0}。/r/n", result), LanraVel.LogScope.Debug);
             //过滤显示的信息
             if (message.Trim() == "")
             {
@@ -442,7 +442,7 @@ namespace DraviNix
         /// <param name="message">信息</param>
         private void ReConnectError(string message)
         {
-            LanraVel.WelvaLor.Write("数据进程", String.Format("连接失败结果：{0}。/r/n", message), LanraVel.LogScope.Debug);
+            LanraVel.LogWriter.Write("数据进程", String.Format("连接失败结果：{0}。/r/n", message), LanraVel.LogScope.Debug);
             foreach (KeyValuePair<string, int> client in SeverCallBack.GetInstance().Client)
             {
                 ProcessMessage msg = new ProcessMessage();
@@ -470,7 +470,7 @@ namespace DraviNix
                 Thread.Sleep(500);
             }
 
-            LanraVel.WelvaLor.Write("数据进程", String.Format("注册框消息触发。"), LanraVel.LogScope.Every);
+            LanraVel.LogWriter.Write("数据进程", String.Format("注册框消息触发。"), LanraVel.LogScope.Every);
             //创建身份验证库对象
             LanraVel.AuthEntity AE = new LanraVel.AuthEntity(SeverCallBack.GetInstance().LoginService.Entity.UserID, string.Empty, "YOUR_SYS_ID", "AdListbyUserId");
             string result = "";
@@ -482,7 +482,7 @@ namespace DraviNix
             {
                 result = SeverCallBack.GetInstance().LoginService.DataQuery.QueryUserAuth(AE).ToString();
 
-                LanraVel.WelvaLor.Write("数据进程", String.Format("注册框消息。{0}", result), LanraVel.LogScope.Every);
+                LanraVel.LogWriter.Write("数据进程", String.Format("注册框消息。{0}", result), LanraVel.LogScope.Every);
                 foreach (KeyValuePair<string, int> client in SeverCallBack.GetInstance().Client)
                 {
                     ProcessMessage msg = new ProcessMessage();
@@ -490,12 +490,12 @@ namespace DraviNix
                     msg.RequestString = string.Format("{0}", result);
                     msg.RequestType = "RemindRegister";
                     SeverCallBack.GetInstance().Send(msg);
-                    LanraVel.WelvaLor.Write("数据进程", String.Format("注册框消息，发送完成！"), LanraVel.LogScope.Every);
+                    LanraVel.LogWriter.Write("数据进程", String.Format("注册框消息，发送完成！"), LanraVel.LogScope.Every);
                 }
             }
             catch
             {
-                LanraVel.WelvaLor.Write("数据进程", String.Format("注册框消息异常。"), LanraVel.LogScope.Every);
+                LanraVel.LogWriter.Write("数据进程", String.Format("注册框消息异常。"), LanraVel.LogScope.Every);
             }
         }
 
@@ -510,9 +510,9 @@ namespace DraviNix
             if (isConnectDataQuerying && DownloadALLPageData.IsNewVer(out message) == 0)
             {
                 SendReloadQuoto(2);
-                LanraVel.WelvaLor.Write("数据进程", String.Format("发送板块变化消息，全局服务中，重连成功后发送，只有当当前版本号为最时发送！"), LanraVel.LogScope.Debug);
+                LanraVel.LogWriter.Write("数据进程", String.Format("发送板块变化消息，全局服务中，重连成功后发送，只有当当前版本号为最时发送！"), LanraVel.LogScope.Debug);
             }
-            LanraVel.WelvaLor.Write("数据进程", String.Format("发送连接成功结果！"), LanraVel.LogScope.Debug);
+            LanraVel.LogWriter.Write("数据进程", String.Format("发送连接成功结果！"), LanraVel.LogScope.Debug);
 
             foreach (KeyValuePair<string, int> client in SeverCallBack.GetInstance().Client)
             {
@@ -634,7 +634,7 @@ namespace DraviNix
                 {
                     LanraVel.AuthEntity au = obj as LanraVel.AuthEntity;
                     userID = au.UserID;
-                    LanraVel.WelvaLor.Write("数据进程", String.Format("全局数据申请"), LanraVel.LogScope.Debug);
+                    LanraVel.LogWriter.Write("数据进程", String.Format("全局数据申请"), LanraVel.LogScope.Debug);
                     SeverCallBack.GetInstance().LoginService.DataQuery.QueryGlobalData(userID, GetVer(), PushDataHandle);
                     // The connection error callback is registered only once, even if the package
                     // is requested more than once.
@@ -649,7 +649,7 @@ namespace DraviNix
             //客户端中断连接时触发ConnectError
             catch (System.Exception)
             {
-                LanraVel.WelvaLor.Write("数据进程", String.Format("全局数据申请发生错误"), LanraVel.LogScope.Debug);
+                LanraVel.LogWriter.Write("数据进程", String.Format("全局数据申请发生错误"), LanraVel.LogScope.Debug);
             }
         }
 
@@ -665,12 +665,12 @@ namespace DraviNix
             {
                 isConnectDataQuerying = true;
 
-                LanraVel.WelvaLor.Write("数据进程", String.Format("触发服务端重连委托！"), LanraVel.LogScope.Debug);
+                LanraVel.LogWriter.Write("数据进程", String.Format("触发服务端重连委托！"), LanraVel.LogScope.Debug);
                 //在服务端断开所有连接
-                LanraVel.WelvaLor.Write("数据进程", String.Format("断开所有连接！"), LanraVel.LogScope.Debug);
+                LanraVel.LogWriter.Write("数据进程", String.Format("断开所有连接！"), LanraVel.LogScope.Debug);
                 LoginOut();
                 //通知客户端dataquery连接已断开
-                LanraVel.WelvaLor.Write("数据进程", String.Format("向客户端发送重连消息！"), LanraVel.LogScope.Debug);
+                LanraVel.LogWriter.Write("数据进程", String.Format("向客户端发送重连消息！"), LanraVel.LogScope.Debug);
                 foreach (KeyValuePair<string, int> client in SeverCallBack.GetInstance().Client)
                 {
                     ProcessMessage msg = new ProcessMessage();
@@ -693,7 +693,7 @@ namespace DraviNix
             // is recorded only when a request is handled.
             if (lastPriceConnectDate.AddSeconds(10) < DateTime.Now)
             {
-                LanraVel.WelvaLor.Write("数据进程", String.Format("触发服务端行情重连委托！"), LanraVel.LogScope.Debug);
+                LanraVel.LogWriter.Write("数据进程", String.Format("触发服务端行情重连委托！"), LanraVel.LogScope.Debug);
                 string message;
                 // IsNewVer is called twice, so the second call may see a different result; when
                 // neither test matches, nothing is sent.
@@ -702,12 +702,12 @@ namespace DraviNix
 
 
                     AddDownloadGlobalData();
-                    LanraVel.WelvaLor.Write("数据进程", String.Format("有新版本拉取最新数据包！"), LanraVel.LogScope.Debug);
+                    LanraVel.LogWriter.Write("数据进程", String.Format("有新版本拉取最新数据包！"), LanraVel.LogScope.Debug);
                 }
                 else if (DownloadALLPageData.IsNewVer(out message) == 0)
                 {
                     SendReloadQuoto(2);
-                    LanraVel.WelvaLor.Write("数据进程", String.Format("无新版本不拉取最新数据包！"), LanraVel.LogScope.Debug);
+                    LanraVel.LogWriter.Write("数据进程", String.Format("无新版本不拉取最新数据包！"), LanraVel.LogScope.Debug);
                 }
 
                 lastPriceConnectDate = DateTime.Now;
@@ -721,7 +721,7 @@ namespace DraviNix
         {
             try
             {
-                LanraVel.WelvaLor.Write("DraviNix", String.Format("dataquery下线！"), LanraVel.LogScope.Debug);
+                LanraVel.LogWriter.Write("DraviNix", String.Format("dataquery下线！"), LanraVel.LogScope.Debug);
                 SeverCallBack.GetInstance().LoginService.DataQuery.LoginOut("");
                 //发送客户端 断开连接消息，关掉IxmeVio
                 foreach (KeyValuePair<string, int> client in SeverCallBack.GetInstance().Client)
@@ -736,7 +736,7 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("DraviNix", String.Format("[IxmeVio]LoginOut异常！\r\n{0}", ex.ToString()), LanraVel.LogScope.Debug);
+                LanraVel.LogWriter.Write("DraviNix", String.Format("[IxmeVio]LoginOut异常！\r\n{0}", ex.ToString()), LanraVel.LogScope.Debug);
             }
 
         }
@@ -746,7 +746,7 @@ namespace DraviNix
         /// </summary>
         private void CloseIxmeVio()
         {
-            LanraVel.WelvaLor.Write("DraviNix", String.Format("关闭IxmeVio消息！"), LanraVel.LogScope.Debug);
+            LanraVel.LogWriter.Write("DraviNix", String.Format("关闭IxmeVio消息！"), LanraVel.LogScope.Debug);
             foreach (KeyValuePair<string, int> client in SeverCallBack.GetInstance().Client)
             {
 
@@ -1021,7 +1021,7 @@ namespace DraviNix
             catch (Exception ex)
             {
                 //异常恢复
-                LanraVel.WelvaLor.Write("数据进程", string.Format("文件复制失败，错误位置SetFiles，错误：{0}", ex.Message), LanraVel.LogScope.Debug);
+                LanraVel.LogWriter.Write("数据进程", string.Format("文件复制失败，错误位置SetFiles，错误：{0}", ex.Message), LanraVel.LogScope.Debug);
                 Recover(backupsList.ToArray());
                 return false;
             }
@@ -1046,7 +1046,7 @@ namespace DraviNix
                             string localZipFileName = terminalDataInfos.Peek();
 
                             //变化前文件
-                            LanraVel.WelvaLor.Write("数据进程", string.Format("获取旧文件列表开始。"), LanraVel.LogScope.Debug);
+                            LanraVel.LogWriter.Write("数据进程", string.Format("获取旧文件列表开始。"), LanraVel.LogScope.Debug);
                             // The snapshots are taken before applying so that files whose last
                             // write time changes can be reported to listeners afterwards.
                             Dictionary<string, DateTime> oldNecessaryDataFile = GetDirectoryFileDateTime(necessaryDataFileName);
@@ -1054,9 +1054,9 @@ namespace DraviNix
                             Dictionary<string, DateTime> oldStockBlockDataFile = GetDirectoryFileDateTime(PublicPath.Instance.StockBlockDataDir);
                             Dictionary<string, DateTime> oldSpecialComboxDataFile = GetDirectoryFileDateTime(PublicPath.Instance.SpecialComboxDir);
                             Dictionary<string, DateTime> oldStockBlockDataCombineFile = GetDirectoryFileDateTime(PublicPath.Instance.StockBlockDataCombineDir);
-                            LanraVel.WelvaLor.Write("数据进程", string.Format("获取旧文件列表结束。"), LanraVel.LogScope.Debug);
+                            LanraVel.LogWriter.Write("数据进程", string.Format("获取旧文件列表结束。"), LanraVel.LogScope.Debug);
 
-                            LanraVel.WelvaLor.Write("数据进程", string.Format("处理推送文件开始。"), LanraVel.LogScope.Debug);
+                            LanraVel.LogWriter.Write("数据进程", string.Format("处理推送文件开始。"), LanraVel.LogScope.Debug);
                             // An empty tempDataPath means no unpacked package is pending, so the
                             // zip is unpacked first; a non-empty one means an earlier apply failed
                             // after unpacking, so it is applied again without unpacking.
@@ -1081,18 +1081,18 @@ namespace DraviNix
                                 }
                             }
 
-                            LanraVel.WelvaLor.Write("数据进程", string.Format("处理推送文件结束。"), LanraVel.LogScope.Debug);
+                            LanraVel.LogWriter.Write("数据进程", string.Format("处理推送文件结束。"), LanraVel.LogScope.Debug);
 
                             //变化后文件
-                            LanraVel.WelvaLor.Write("数据进程", string.Format("获取新文件列表开始。"), LanraVel.LogScope.Debug);
+                            LanraVel.LogWriter.Write("数据进程", string.Format("获取新文件列表开始。"), LanraVel.LogScope.Debug);
                             Dictionary<string, DateTime> newNecessaryDataFile = GetDirectoryFileDateTime(necessaryDataFileName);
                             Dictionary<string, DateTime> newKeySpriteDataFile = GetDirectoryFileDateTime(PublicPath.Instance.KeySpriteDir);
                             Dictionary<string, DateTime> newStockBlockDataFile = GetDirectoryFileDateTime(PublicPath.Instance.StockBlockDataDir);
                             Dictionary<string, DateTime> newSpecialComboxDataFile = GetDirectoryFileDateTime(PublicPath.Instance.SpecialComboxDir);
                             Dictionary<string, DateTime> newStockBlockDataCombineFile = GetDirectoryFileDateTime(PublicPath.Instance.StockBlockDataCombineDir);
-                            LanraVel.WelvaLor.Write("数据进程", string.Format("获取新文件列表结束。"), LanraVel.LogScope.Debug);
+                            LanraVel.LogWriter.Write("数据进程", string.Format("获取新文件列表结束。"), LanraVel.LogScope.Debug);
 
-                            LanraVel.WelvaLor.Write("数据进程", string.Format("获取改变文件列表。"), LanraVel.LogScope.Debug);
+                            LanraVel.LogWriter.Write("数据进程", string.Format("获取改变文件列表。"), LanraVel.LogScope.Debug);
                             //变化的文件
                             List<string> changeNecessaryDataFile = GetDirectoryFileDateTimeChange(oldNecessaryDataFile, newNecessaryDataFile);
                             List<string> changeKeySpriteDataFile = GetDirectoryFileDateTimeChange(oldKeySpriteDataFile, newKeySpriteDataFile);
@@ -1103,26 +1103,26 @@ namespace DraviNix
 
                             foreach (string f in changeNecessaryDataFile)
                             {
-                                LanraVel.WelvaLor.Write("数据进程", string.Format("necessaryData改变的文件:" + f), LanraVel.LogScope.Debug);
+                                LanraVel.LogWriter.Write("数据进程", string.Format("necessaryData改变的文件:" + f), LanraVel.LogScope.Debug);
                             }
 
                             foreach (string f in changeKeySpriteDataFile)
                             {
-                                LanraVel.WelvaLor.Write("数据进程", string.Format("KeySprite改变的文件:" + f), LanraVel.LogScope.Debug);
+                                LanraVel.LogWriter.Write("数据进程", string.Format("KeySprite改变的文件:" + f), LanraVel.LogScope.Debug);
                             }
                             foreach (string f in changeStockBlockDataFile)
                             {
-                                LanraVel.WelvaLor.Write("数据进程", string.Format("StockBlockData改变的文件:" + f), LanraVel.LogScope.Debug);
+                                LanraVel.LogWriter.Write("数据进程", string.Format("StockBlockData改变的文件:" + f), LanraVel.LogScope.Debug);
                             }
                             foreach (string f in changeSpecialComboxDataFile)
                             {
-                                LanraVel.WelvaLor.Write("数据进程", string.Format("SpecialCombox改变的文件:" + f), LanraVel.LogScope.Debug);
+                                LanraVel.LogWriter.Write("数据进程", string.Format("SpecialCombox改变的文件:" + f), LanraVel.LogScope.Debug);
                             }
                             foreach (string f in changeStockBlockDataCombineFile)
                             {
-                                LanraVel.WelvaLor.Write("数据进程", string.Format("StockBlockDataCombine改变的文件:" + f), LanraVel.LogScope.Debug);
+                                LanraVel.LogWriter.Write("数据进程", string.Format("StockBlockDataCombine改变的文件:" + f), LanraVel.LogScope.Debug);
                             }
-                            LanraVel.WelvaLor.Write("数据进程", string.Format("获取新文件列表结束。"), LanraVel.LogScope.Debug);
+                            LanraVel.LogWriter.Write("数据进程", string.Format("获取新文件列表结束。"), LanraVel.LogScope.Debug);
 
 
                             if (IsChangeData != null)
@@ -1130,12 +1130,12 @@ namespace DraviNix
                                 if (changeNecessaryDataFile.Count > 0)
                                 {
                                     IsChangeData(changeNecessaryDataFile);//消息发送
-                                    LanraVel.WelvaLor.Write("数据进程", string.Format("发送necessaryData文件夹中内容变化消息。"), LanraVel.LogScope.Debug);
+                                    LanraVel.LogWriter.Write("数据进程", string.Format("发送necessaryData文件夹中内容变化消息。"), LanraVel.LogScope.Debug);
                                 }
                                 if (changeSpecialComboxDataFile.Count > 0)
                                 {
                                     IsChangeData(changeSpecialComboxDataFile);
-                                    LanraVel.WelvaLor.Write("数据进程", string.Format("发送SpecialCombox文件夹中内容变化消息。"), LanraVel.LogScope.Debug);
+                                    LanraVel.LogWriter.Write("数据进程", string.Format("发送SpecialCombox文件夹中内容变化消息。"), LanraVel.LogScope.Debug);
                                 }
 
 
@@ -1147,7 +1147,7 @@ namespace DraviNix
                             {
                                 //发送请求文件
                                 DownLoadEvent(true);
-                                LanraVel.WelvaLor.Write("数据进程", string.Format("手动拉取解压全量包成功。"), LanraVel.LogScope.Debug);
+                                LanraVel.LogWriter.Write("数据进程", string.Format("手动拉取解压全量包成功。"), LanraVel.LogScope.Debug);
                             }
                             else
                             {
@@ -1157,7 +1157,7 @@ namespace DraviNix
                                 if (IsChangeKeySpriteAndStockBlockData != null && (changeKeySpriteDataFile.Count > 0 || changeStockBlockDataFile.Count > 0 || changeStockBlockDataCombineFile.Count > 0 || changeNecessaryDataFile.Contains(BLK_BLOCKTREE)))
                                 {
                                     IsChangeKeySpriteAndStockBlockData(true);
-                                    LanraVel.WelvaLor.Write("数据进程", string.Format("发送KeySprite,StockBlockDataCombine和StockBlockData文件夹中内容变化消息。"), LanraVel.LogScope.Debug);
+                                    LanraVel.LogWriter.Write("数据进程", string.Format("发送KeySprite,StockBlockDataCombine和StockBlockData文件夹中内容变化消息。"), LanraVel.LogScope.Debug);
                                 }
                             }
 
@@ -1165,7 +1165,7 @@ namespace DraviNix
                         }
                         catch (Exception ex)
                         {
-                            LanraVel.WelvaLor.Write("数据进程", string.Format("处理推送文件异常。{0}", ex.ToString()), LanraVel.LogScope.Debug);
+                            LanraVel.LogWriter.Write("数据进程", string.Format("处理推送文件异常。{0}", ex.ToString()), LanraVel.LogScope.Debug);
                             // After a failure the loop waits about 5 s, plus the 1 s below, still
                             // holding the queue lock during the first wait.
                             Thread.Sleep(5000);
@@ -1184,7 +1184,7 @@ namespace DraviNix
             msg.RequestType = "RELOADQUOTO";
             msg.RequestString = state.ToString();
             SeverCallBack.GetInstance().Send(msg);
-            LanraVel.WelvaLor.Write("数据进程", string.Format("发送板块改变消息RELOADQUOTO:{0}", state), LanraVel.LogScope.Debug);
+            LanraVel.LogWriter.Write("数据进程", string.Format("发送板块改变消息RELOADQUOTO:{0}", state), LanraVel.LogScope.Debug);
         }
 
         /// <summary>
@@ -1197,7 +1197,7 @@ namespace DraviNix
         {
             try
             {
-                LanraVel.WelvaLor.Write("数据进程", string.Format("推送最新的状态：cmdType:{0},dataType:{1}", cmdType, dataType), LanraVel.LogScope.Debug);
+                LanraVel.LogWriter.Write("数据进程", string.Format("推送最新的状态：cmdType:{0},dataType:{1}", cmdType, dataType), LanraVel.LogScope.Debug);
                 // Only dataType 2 is handled. Its first byte is the state: 1 means a new package,
                 // 2 means a forced logout. Empty data counts as state 0 and is ignored.
                 if (dataType == 2)
@@ -1207,7 +1207,7 @@ namespace DraviNix
                     {
                         state = data[0];
                     }
-                    LanraVel.WelvaLor.Write("数据进程", string.Format("推送最新的状态：状态位:{0}", state), LanraVel.LogScope.Debug);
+                    LanraVel.LogWriter.Write("数据进程", string.Format("推送最新的状态：状态位:{0}", state), LanraVel.LogScope.Debug);
                     //发送新数据包更新消息
                     if (state == 1)
                     {
@@ -1215,7 +1215,7 @@ namespace DraviNix
                         if (DownloadALLPageData.IsNewVer(out message) == 0)
                         {
                             SendReloadQuoto(2);
-                            LanraVel.WelvaLor.Write("数据进程", String.Format("发送板块变化消息，全局服务中，重连成功后发送，只有当当前版本号为最时发送！"), LanraVel.LogScope.Debug);
+                            LanraVel.LogWriter.Write("数据进程", String.Format("发送板块变化消息，全局服务中，重连成功后发送，只有当当前版本号为最时发送！"), LanraVel.LogScope.Debug);
                         }
                         AddDownloadGlobalData();//推送消息
                     }
@@ -1230,7 +1230,7 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("数据进程", string.Format("推送失败，错误位置PushDataHandle，错误：{0}", ex.Message), LanraVel.LogScope.Debug);
+                LanraVel.LogWriter.Write("数据进程", string.Format("推送失败，错误位置PushDataHandle，错误：{0}", ex.Message), LanraVel.LogScope.Debug);
             }
 
 
@@ -1257,7 +1257,7 @@ namespace DraviNix
         /// </summary>
         private void DownloadGlobalData()
         {
-            LanraVel.WelvaLor.Write("数据进程", "DownloadGlobalData开始", LanraVel.LogScope.Debug);
+            LanraVel.LogWriter.Write("数据进程", "DownloadGlobalData开始", LanraVel.LogScope.Debug);
 
             while (threadIsRuning)
             {
@@ -1282,7 +1282,7 @@ namespace DraviNix
                 Thread.Sleep(1000);
             }
 
-            LanraVel.WelvaLor.Write("数据进程", "DownloadGlobalData结束", LanraVel.LogScope.Debug);
+            LanraVel.LogWriter.Write("数据进程", "DownloadGlobalData结束", LanraVel.LogScope.Debug);
         }
 
         /// <summary>
@@ -1295,7 +1295,7 @@ namespace DraviNix
                 lock (terminalDataInfos)
                 {
 
-                    LanraVel.WelvaLor.Write("数据进程", string.Format("手动拉取数据包开始！"), LanraVel.LogScope.Debug);
+                    LanraVel.LogWriter.Write("数据进程", string.Format("手动拉取数据包开始！"), LanraVel.LogScope.Debug);
                     terminalDataInfos.Clear();
                     // Wiping tempPath clears every earlier downloaded package, so only the newest
                     // download is ever waiting; the queue is cleared first so no stale entry
@@ -1311,12 +1311,12 @@ namespace DraviNix
                     DownloadALLPageData.Download(fileName);
 
                     terminalDataInfos.Enqueue(fileName);
-                    LanraVel.WelvaLor.Write("数据进程", string.Format("手动拉取数据包结束！"), LanraVel.LogScope.Debug);
+                    LanraVel.LogWriter.Write("数据进程", string.Format("手动拉取数据包结束！"), LanraVel.LogScope.Debug);
                 }
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("数据进程", string.Format("手动拉取数据包错误：{0}", ex.ToString()), LanraVel.LogScope.Debug);
+                LanraVel.LogWriter.Write("数据进程", string.Format("手动拉取数据包错误：{0}", ex.ToString()), LanraVel.LogScope.Debug);
             }
         }
 
@@ -1332,7 +1332,7 @@ namespace DraviNix
             {
                 if (!File.Exists(localZipFileName))
                 {
-                    LanraVel.WelvaLor.Write("数据进程", string.Format("无解压数据！"), LanraVel.LogScope.Debug);
+                    LanraVel.LogWriter.Write("数据进程", string.Format("无解压数据！"), LanraVel.LogScope.Debug);
                     // A missing zip counts as success, so SetData still runs on whatever is in
                     // tempDataPath and the queue entry is removed.
                     return true;
@@ -1344,12 +1344,12 @@ namespace DraviNix
                 // SharpZipLib unpacks into targetDir with an empty password; false is passed as
                 // the last argument.
                 bool result = ICSharpCode.SharpZipLib.Zip.Compression.Zip.DeCompress(localZipFileName, targetDir, "", false);
-                LanraVel.WelvaLor.Write("数据进程", string.Format("推送数据解压成功！"), LanraVel.LogScope.Debug);
+                LanraVel.LogWriter.Write("数据进程", string.Format("推送数据解压成功！"), LanraVel.LogScope.Debug);
                 return result;
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("数据进程", string.Format("解压失败，错误位置DeCompressLocal，错误：{0}", ex.Message), LanraVel.LogScope.Debug);
+                LanraVel.LogWriter.Write("数据进程", string.Format("解压失败，错误位置DeCompressLocal，错误：{0}", ex.Message), LanraVel.LogScope.Debug);
             }
             return false;
         }
@@ -1386,7 +1386,7 @@ namespace DraviNix
                 }
                 catch (Exception ex)
                 {
-                    LanraVel.WelvaLor.Write("数据进程", string.Format("恢复文件失败，错误位置Recover，错误：{0}", ex.Message), LanraVel.LogScope.Debug);
+                    LanraVel.LogWriter.Write("数据进程", string.Format("恢复文件失败，错误位置Recover，错误：{0}", ex.Message), LanraVel.LogScope.Debug);
                 }
             }
         }
@@ -1406,7 +1406,7 @@ namespace DraviNix
                 }
                 catch (Exception ex)
                 {
-                    LanraVel.WelvaLor.Write("数据进程", string.Format("恢复文件失败，错误位置Backups，错误：{0}", ex.Message), LanraVel.LogScope.Debug);
+                    LanraVel.LogWriter.Write("数据进程", string.Format("恢复文件失败，错误位置Backups，错误：{0}", ex.Message), LanraVel.LogScope.Debug);
                 }
             }
         }
@@ -1441,7 +1441,7 @@ namespace DraviNix
                 }
                 catch (Exception ex)
                 {
-                    LanraVel.WelvaLor.Write("数据进程", string.Format("删除备份文件失败，错误位置DeleteBackups，错误：{0}", ex.Message), LanraVel.LogScope.Debug);
+                    LanraVel.LogWriter.Write("数据进程", string.Format("删除备份文件失败，错误位置DeleteBackups，错误：{0}", ex.Message), LanraVel.LogScope.Debug);
                 }
             }
         }

@@ -150,12 +150,12 @@ namespace DraviNix
                 moduleData = dataQuery.QueryUserAuth(entity);
                 if (moduleData == null || moduleData.ToString().Trim() == "")
                 {
-                    WelvaLor.Write("数据进程", string.Format("userModule为空"), LogScope.Info);
+                    LogWriter.Write("数据进程", string.Format("userModule为空"), LogScope.Info);
                 }
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("userModule获取异常\r\n{0}", ex.ToString()), LogScope.Info);
+                LogWriter.Write("数据进程", string.Format("userModule获取异常\r\n{0}", ex.ToString()), LogScope.Info);
                 moduleData = string.Empty;
             }
 
@@ -194,7 +194,7 @@ namespace DraviNix
                 {
                     result = (dataQuery.QueryUserAuth(entity)).ToString();
                     
-                    WelvaLor.Write("数据进程", string.Format("dataQuery.QueryUserAuth获取的数据\r\n{0}", result), LogScope.Debug);
+                    LogWriter.Write("数据进程", string.Format("dataQuery.QueryUserAuth获取的数据\r\n{0}", result), LogScope.Debug);
                 }
                 else
                 {
@@ -296,7 +296,7 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("读取网络设置发生错误:{0}", ex.Message), LogScope.Info);
+                LogWriter.Write("数据进程", string.Format("读取网络设置发生错误:{0}", ex.Message), LogScope.Info);
             }
             int proxyPort;
             Int32.TryParse(proxy.ProxyPort, out proxyPort);
@@ -327,12 +327,12 @@ namespace DraviNix
             {
                 if (SeverCallBack.GetInstance().MustRepair)
                 {
-                    WelvaLor.Write("数据进程", string.Format("因需要修复,EmHost屏蔽LOGIN消息"), LogScope.Debug);
+                    LogWriter.Write("数据进程", string.Format("因需要修复,EmHost屏蔽LOGIN消息"), LogScope.Debug);
                     StartRepair();
                     return;
                 }
         
-                WelvaLor.Write("数据进程", string.Format("收到EmStart登录消息"), LogScope.Info);
+                LogWriter.Write("数据进程", string.Format("收到EmStart登录消息"), LogScope.Info);
                 ProcessMessage result = db.Response();
                 string[] login = db.RequestString.Split(',');//分隔用户名与密码
                 string userName = login[0];
@@ -340,7 +340,7 @@ namespace DraviNix
                 string s = string.Empty;
                 string msg = string.Empty;
                 string modeule = string.Empty;
-                WelvaLor.Write("数据进程", string.Format("尝试使用通道进程登录"), LogScope.Info);
+                LogWriter.Write("数据进程", string.Format("尝试使用通道进程登录"), LogScope.Info);
                 
                 //存储EmStart发送的验证信息，是服务器向数据服务器发送验证请求的依据。
                 Login(userName, passWord, out s, out msg, out modeule);
@@ -348,7 +348,7 @@ namespace DraviNix
                 SeverCallBack.GetInstance().Send(result);
                 //缓存布局菜单
                 File.WriteAllText(Path.Combine(PublicPath.Instance.TempDir, "LayoutMenuCache.xml"), modeule, System.Text.Encoding.UTF8);
-                WelvaLor.Write("数据进程", string.Format("完成登录，并向客户端发送登录状态消息"), LogScope.Info);
+                LogWriter.Write("数据进程", string.Format("完成登录，并向客户端发送登录状态消息"), LogScope.Info);
             }
             else if (db.RequestType.ToUpper() == "SETPROXY")
             {
@@ -358,7 +358,7 @@ namespace DraviNix
                     return;
                 }
 
-                WelvaLor.Write("数据进程", string.Format("收到EmStart设置代理消息"), LogScope.Info);
+                LogWriter.Write("数据进程", string.Format("收到EmStart设置代理消息"), LogScope.Info);
 
                 ProcessMessage result = db.Response();
                 try
@@ -388,7 +388,7 @@ namespace DraviNix
                     }
                     catch (Exception ex)
                     {
-                        WelvaLor.Write("数据进程", string.Format("设置代理发生错误:{0}", ex.Message), LogScope.Info);
+                        LogWriter.Write("数据进程", string.Format("设置代理发生错误:{0}", ex.Message), LogScope.Info);
                         result.RequestString = "false";
                     }
                     SeverCallBack.GetInstance().Send(result);
@@ -398,7 +398,7 @@ namespace DraviNix
                     result.RequestString = "false";
                     SeverCallBack.GetInstance().Send(result);
                 }
-                WelvaLor.Write("数据进程", string.Format("向EmStart返回设置代理消息"), LogScope.Info);
+                LogWriter.Write("数据进程", string.Format("向EmStart返回设置代理消息"), LogScope.Info);
             }
             else if (db.RequestType.ToUpper() == "GETMODULES")//获取权限菜单
             {
@@ -408,20 +408,20 @@ namespace DraviNix
                     return;
                 }
 
-                WelvaLor.Write("数据进程", string.Format("收到获取权限菜单消息"), LogScope.Info);
+                LogWriter.Write("数据进程", string.Format("收到获取权限菜单消息"), LogScope.Info);
                 ProcessMessage result = db.Response();
 
                 string[] login = db.RequestString.Split(',');
                 string passWord = login[1];
 
-                WelvaLor.Write("数据进程", string.Format("申请权限菜单用户名:{0}",userID), LogScope.Info);
+                LogWriter.Write("数据进程", string.Format("申请权限菜单用户名:{0}",userID), LogScope.Info);
 
-                WelvaLor.Write("数据进程", string.Format("尝试获取权限菜单消息"), LogScope.Info);
+                LogWriter.Write("数据进程", string.Format("尝试获取权限菜单消息"), LogScope.Info);
 
                 object moduleData = GetModules(userID, passWord);//获取权限菜单
                 if (moduleData.ToString() == "" || moduleData.ToString() == "\0")
                 {
-                    WelvaLor.Write("数据进程", string.Format("权限菜单为空,获取失败！"), LogScope.Info);
+                    LogWriter.Write("数据进程", string.Format("权限菜单为空,获取失败！"), LogScope.Info);
                     moduleData = "false";
                 }
                 string result_str= moduleData.ToString();
@@ -433,7 +433,7 @@ namespace DraviNix
                 result_str = null;
                 GC.Collect();
                 
-                WelvaLor.Write("数据进程", string.Format("完成权限菜单获取，向EmStart返回权限菜单消息"), LogScope.Info);
+                LogWriter.Write("数据进程", string.Format("完成权限菜单获取，向EmStart返回权限菜单消息"), LogScope.Info);
             }
             else if (db.RequestType.ToUpper() == "ISLOGINED")
             {
@@ -452,7 +452,7 @@ namespace DraviNix
             else if (db.RequestType.ToUpper() == "LOGINCOMPLETED")
             {
                 loginCompleted = true;
-                WelvaLor.Write("数据进程", string.Format("收到LOGINCOMPLETED消息！"), LogScope.Info);
+                LogWriter.Write("数据进程", string.Format("收到LOGINCOMPLETED消息！"), LogScope.Info);
             } 
         }
 

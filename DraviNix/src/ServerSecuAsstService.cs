@@ -222,22 +222,22 @@ namespace DraviNix
                         if (EMGLoadSpecifyTypeSecu(type, specifyFilePath) == 0)
                         {
                             secuDataIsLoaded = true;
-                            WelvaLor.Write("数据进程", string.Format("系统功能的键盘精灵数据加载完毕。"), LogScope.Detail);
+                            LogWriter.Write("数据进程", string.Format("系统功能的键盘精灵数据加载完毕。"), LogScope.Detail);
                         }
                         else
                         {
-                            WelvaLor.Write("数据进程", string.Format("系统功能的键盘精灵数据加载失败。"), LogScope.Detail);
+                            LogWriter.Write("数据进程", string.Format("系统功能的键盘精灵数据加载失败。"), LogScope.Detail);
                         }
 
                         // The type is registered with a "0" argument after its data loads; both
                         // calls are made whenever the file exists.
                         if (EMGInsertSecuSpecifyType(type.ToString(), "0") == 0)
                         {
-                            WelvaLor.Write("数据进程", string.Format("加载的键盘精灵指定类型完毕。"), LogScope.Detail);
+                            LogWriter.Write("数据进程", string.Format("加载的键盘精灵指定类型完毕。"), LogScope.Detail);
                         }
                         else
                         {
-                            WelvaLor.Write("数据进程", string.Format("加载的键盘精灵指定类型失败。"), LogScope.Detail);
+                            LogWriter.Write("数据进程", string.Format("加载的键盘精灵指定类型失败。"), LogScope.Detail);
                         }
                     }
                     //存储菜单跳转的键值对信息。把菜单的跳转路径也加载到内存中。
@@ -270,7 +270,7 @@ namespace DraviNix
                 }
                 catch (Exception e)
                 {
-                    WelvaLor.Write("数据进程", string.Format("LoadFunctionSecu（系统功能的键盘精灵数据加载）发生错误! \r\n 错误信息为：{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
+                    LogWriter.Write("数据进程", string.Format("LoadFunctionSecu（系统功能的键盘精灵数据加载）发生错误! \r\n 错误信息为：{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
                 }
                 finally
                 {
@@ -296,7 +296,7 @@ namespace DraviNix
                 Stopwatch stopwatch = Stopwatch.StartNew();
                 stopwatch.Start();
                 DateTime start = DateTime.Now;
-                WelvaLor.Write("数据进程加载键盘精灵数据", string.Format("开始时间：{0}。", start.ToString("HH:mm:ss:fff")), LogScope.Detail);
+                LogWriter.Write("数据进程加载键盘精灵数据", string.Format("开始时间：{0}。", start.ToString("HH:mm:ss:fff")), LogScope.Detail);
                 // This holds the same lock as the message handler, so searches queue behind the
                 // reload. LoadFunctionSecu takes the lock again, which works because Monitor locks
                 // are reentrant.
@@ -305,49 +305,49 @@ namespace DraviNix
                     secuDataIsLoaded = false;
                     try
                     {
-                        WelvaLor.Write("数据进程加载键盘精灵数据", string.Format("键盘精灵中设置EMGData的日志文件完毕\r\n开始加载系统键盘精灵"), LogScope.Normal);
+                        LogWriter.Write("数据进程加载键盘精灵数据", string.Format("键盘精灵中设置EMGData的日志文件完毕\r\n开始加载系统键盘精灵"), LogScope.Normal);
                         // LoadSecuData adds to allSearchBaseCategory and allSecuUrl without
                         // clearing them, so each reload appends the same categories again.
                         returnMsg = LoadSecuData();
                         if (returnMsg != null && returnMsg.Length > 0)
-                            WelvaLor.Write("数据进程加载键盘精灵数据", string.Format("系统键盘精灵数据加载状态：{0}", returnMsg), LogScope.Normal);
-                        WelvaLor.Write("数据进程加载键盘精灵数据", string.Format("读取键盘精灵类型文件。"), LogScope.Normal);
+                            LogWriter.Write("数据进程加载键盘精灵数据", string.Format("系统键盘精灵数据加载状态：{0}", returnMsg), LogScope.Normal);
+                        LogWriter.Write("数据进程加载键盘精灵数据", string.Format("读取键盘精灵类型文件。"), LogScope.Normal);
                         string sharePath = PublicPath.Instance.SdataDir;
                         string typeFile = sharePath + "KeySprite\\type";
                         int returnThree = EMGSetSecuType(typeFile);
                         if (returnThree == 0)
                         {
-                            WelvaLor.Write("数据进程加载键盘精灵数据", string.Format("读取键盘精灵类型文件成功。"), LogScope.Normal);
+                            LogWriter.Write("数据进程加载键盘精灵数据", string.Format("读取键盘精灵类型文件成功。"), LogScope.Normal);
                         }
                         else
                         {
-                            WelvaLor.Write("数据进程加载键盘精灵数据", string.Format("读取键盘精灵类型文件失败。"), LogScope.Normal);
+                            LogWriter.Write("数据进程加载键盘精灵数据", string.Format("读取键盘精灵类型文件失败。"), LogScope.Normal);
                         }
-                        WelvaLor.Write("数据进程加载键盘精灵数据", string.Format("加载功能的键盘精灵数据"), LogScope.Normal);
+                        LogWriter.Write("数据进程加载键盘精灵数据", string.Format("加载功能的键盘精灵数据"), LogScope.Normal);
                         LoadFunctionSecu(USER_MENU_TYPE);
                         // The flag is set even when the steps above failed, so waiting requests go
                         // ahead whatever the outcome.
                         secuDataIsLoaded = true;
-                        WelvaLor.Write("数据进程加载键盘精灵数据", string.Format("系统键盘精灵加载完毕"), LogScope.Normal);
+                        LogWriter.Write("数据进程加载键盘精灵数据", string.Format("系统键盘精灵加载完毕"), LogScope.Normal);
                         //把通过EMGUpdateSecuAsstInfo插入的股票信息重新更新
                         if ((newStockInfo != null) && (newStockInfo.Length > 0))
                         {
-                            WelvaLor.Write("数据进程", string.Format("更新键盘精灵股票信息。\r\n更新内容：{0}", newStockInfo), LogScope.Normal);
+                            LogWriter.Write("数据进程", string.Format("更新键盘精灵股票信息。\r\n更新内容：{0}", newStockInfo), LogScope.Normal);
                             if (EMGUpdateSecuAsstInfo(newStockInfo) == 0)
                             {
-                                WelvaLor.Write("数据进程", string.Format("更新键盘精灵股票信息成功。\r\n更新内容：{0}", newStockInfo), LogScope.Normal);
+                                LogWriter.Write("数据进程", string.Format("更新键盘精灵股票信息成功。\r\n更新内容：{0}", newStockInfo), LogScope.Normal);
                             }
-                            WelvaLor.Write("数据进程", string.Format("更新键盘精灵股票信息完成。\r\n更新内容：{0}", newStockInfo), LogScope.Normal);
+                            LogWriter.Write("数据进程", string.Format("更新键盘精灵股票信息完成。\r\n更新内容：{0}", newStockInfo), LogScope.Normal);
                         }
                     }
                     catch (Exception ex)
                     {
-                        WelvaLor.Write("数据进程加载键盘精灵数据", string.Format("ReloadKeySpirit（更新板块数据）发生错误! \r\n 错误信息为：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.Detail);
+                        LogWriter.Write("数据进程加载键盘精灵数据", string.Format("ReloadKeySpirit（更新板块数据）发生错误! \r\n 错误信息为：{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.Detail);
                     }
                 }
-                WelvaLor.Write("数据进程加载键盘精灵数据", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.Normal);
+                LogWriter.Write("数据进程加载键盘精灵数据", string.Format("结束时间：{0}。", DateTime.Now.ToString("HH:mm:ss:fff")), LogScope.Normal);
                 stopwatch.Stop();
-                WelvaLor.Write("数据进程加载键盘精灵数据", string.Format("重新加载键盘精灵数据，耗时;{0}", stopwatch.ElapsedMilliseconds.ToString()), LogScope.Normal);
+                LogWriter.Write("数据进程加载键盘精灵数据", string.Format("重新加载键盘精灵数据，耗时;{0}", stopwatch.ElapsedMilliseconds.ToString()), LogScope.Normal);
                 //计时结束
             }
         }
@@ -371,31 +371,31 @@ namespace DraviNix
             string typeFile = SharePath + "KeySprite\\type";
             try
             {
-                WelvaLor.Write("数据进程", string.Format("键盘精灵中初始化设置EMGData的日志文件"), LogScope.Normal);
+                LogWriter.Write("数据进程", string.Format("键盘精灵中初始化设置EMGData的日志文件"), LogScope.Normal);
                 int returnInt = EMGInitLogFileName(logFile);
                 // Only a positive return is logged as an error; zero and negative values pass.
                 if (returnInt > 0)
                 {
-                    WelvaLor.Write("数据进程", string.Format("键盘精灵中设置EMGData的日志文件 出错，设置的路径为：{0}EMGData.log", PublicPath.Instance.LogDir), LogScope.Normal);
+                    LogWriter.Write("数据进程", string.Format("键盘精灵中设置EMGData的日志文件 出错，设置的路径为：{0}EMGData.log", PublicPath.Instance.LogDir), LogScope.Normal);
                 }
-                WelvaLor.Write("数据进程", string.Format("键盘精灵中设置EMGData的日志文件完毕\r\n开始加载系统键盘精灵"), LogScope.Normal);
+                LogWriter.Write("数据进程", string.Format("键盘精灵中设置EMGData的日志文件完毕\r\n开始加载系统键盘精灵"), LogScope.Normal);
                 returnMsg = LoadSecuData();
                 if (returnMsg != null && returnMsg.Length > 0)
-                    WelvaLor.Write("数据进程", string.Format("系统键盘精灵数据加载状态：{0}",returnMsg ), LogScope.Normal);
-                WelvaLor.Write("数据进程", string.Format("读取键盘精灵类型文件。"), LogScope.Normal);
+                    LogWriter.Write("数据进程", string.Format("系统键盘精灵数据加载状态：{0}",returnMsg ), LogScope.Normal);
+                LogWriter.Write("数据进程", string.Format("读取键盘精灵类型文件。"), LogScope.Normal);
                 int returnThree = EMGSetSecuType(typeFile);
                 if (returnThree == 0)
                 {
-                    WelvaLor.Write("数据进程", string.Format("读取键盘精灵类型文件成功。"), LogScope.Normal);
+                    LogWriter.Write("数据进程", string.Format("读取键盘精灵类型文件成功。"), LogScope.Normal);
                 }
                 else
                 {
-                    WelvaLor.Write("数据进程", string.Format("读取键盘精灵类型文件失败。"), LogScope.Normal);
+                    LogWriter.Write("数据进程", string.Format("读取键盘精灵类型文件失败。"), LogScope.Normal);
                 }
                 // secuDataIsLoaded is set here even if the type file failed, but not if an
                 // exception was thrown, in which case waiting requests block until a reload.
                 secuDataIsLoaded = true;
-                WelvaLor.Write("数据进程", string.Format("系统键盘精灵加载完毕"), LogScope.Normal);
+                LogWriter.Write("数据进程", string.Format("系统键盘精灵加载完毕"), LogScope.Normal);
             }
             catch
             {
@@ -519,9 +519,9 @@ namespace DraviNix
                                 // categories do not reset the library each time.
                                 if (!newSearchOrder.Equals(lastSearchOrder))
                                 {
-                                    WelvaLor.Write("数据进程", string.Format("开始设置键盘精灵查询的顺序 EMGSetSecuOrder，循序为：{0}", newSearchOrder), LogScope.Normal);
+                                    LogWriter.Write("数据进程", string.Format("开始设置键盘精灵查询的顺序 EMGSetSecuOrder，循序为：{0}", newSearchOrder), LogScope.Normal);
                                     EMGSetSecuOrder(newSearchOrder);
-                                    WelvaLor.Write("数据进程", string.Format("设置键盘精灵查询的顺序 EMGSetSecuOrder 结束，循序为{0}：", newSearchOrder), LogScope.Normal);
+                                    LogWriter.Write("数据进程", string.Format("设置键盘精灵查询的顺序 EMGSetSecuOrder 结束，循序为{0}：", newSearchOrder), LogScope.Normal);
                                     lastSearchOrder = newSearchOrder;
                                 }
                                 sb = null;
@@ -546,7 +546,7 @@ namespace DraviNix
                                         // pair is kept, so a result without it throws here and the
                                         // request goes to the catch below.
                                         string repeatShieldResult = searchResult.Substring(0, searchResult.IndexOf(SEPARATER_4));
-                                        WelvaLor.Write("数据进程", string.Format("键盘精灵检索结果 EMGFindSecu 匹配的关键字：【{0}】，结果：【{1}】", requestFilterCode, repeatShieldResult), LogScope.Normal);
+                                        LogWriter.Write("数据进程", string.Format("键盘精灵检索结果 EMGFindSecu 匹配的关键字：【{0}】，结果：【{1}】", requestFilterCode, repeatShieldResult), LogScope.Normal);
                                         resultAll = ConvertToFormatedResult(requestFilterCode, repeatShieldResult, secuTypePrioritySequence);
                                     }
                                     _EnterTag = 0;
@@ -570,7 +570,7 @@ namespace DraviNix
                             returnProcessMessage.RequestString = sbContent.ToString();
                             stopwatch.Stop();
                             System.Diagnostics.Trace.WriteLine(string.Format("query:{0} time:{1}", requestFilterCode, stopwatch.ElapsedMilliseconds));
-                            WelvaLor.Write("数据进程", String.Format("键盘精灵检索结果 EMGFindSecu 匹配的关键字：【{0}】，耗时：【{1}】", requestFilterCode, stopwatch.ElapsedMilliseconds), LogScope.Normal);
+                            LogWriter.Write("数据进程", String.Format("键盘精灵检索结果 EMGFindSecu 匹配的关键字：【{0}】，耗时：【{1}】", requestFilterCode, stopwatch.ElapsedMilliseconds), LogScope.Normal);
                             SeverCallBack.GetInstance().Send(returnProcessMessage);
                         }
                         catch (Exception ex)
@@ -780,7 +780,7 @@ namespace DraviNix
                     }
                     catch (System.Exception e)
                     {
-                        WelvaLor.Write("数据进程", string.Format("FILTERSECUASST发生错误!\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
+                        LogWriter.Write("数据进程", string.Format("FILTERSECUASST发生错误!\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
                     }
                 }
                 else if (db.RequestType.ToUpper() == "FILTERONESECU")
@@ -804,7 +804,7 @@ namespace DraviNix
                     }
                     catch (Exception e)
                     {
-                        WelvaLor.Write("数据进程", string.Format("FILTERONESECU发生错误!\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
+                        LogWriter.Write("数据进程", string.Format("FILTERONESECU发生错误!\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
                     }
                 }
                 else if (db.RequestType.ToUpper() == "SEARCHMULITSECUINFOS")
@@ -853,7 +853,7 @@ namespace DraviNix
                     }
                     catch (Exception e)
                     {
-                        WelvaLor.Write("数据进程", string.Format("FILTERONESECU发生错误!\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
+                        LogWriter.Write("数据进程", string.Format("FILTERONESECU发生错误!\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
                     }
                 }
                 else if (db.RequestType.ToUpper() == "FILTERONESECUSYNC")
@@ -877,7 +877,7 @@ namespace DraviNix
                     }
                     catch (Exception e)
                     {
-                        WelvaLor.Write("数据进程", string.Format("FILTERONESECUSYNC发生错误\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
+                        LogWriter.Write("数据进程", string.Format("FILTERONESECUSYNC发生错误\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
                     }
                 }
                 else if (db.RequestType.ToUpper() == "LOADSECUDATA")
@@ -896,7 +896,7 @@ namespace DraviNix
                     catch (System.Exception)
                     {
                         Log.WriteLog("[DraviNix]LOADSECUDATA发生错误!");
-                        WelvaLor.Write("数据进程", string.Format("LOADSECUDATA发生错误"), LogScope.Detail);
+                        LogWriter.Write("数据进程", string.Format("LOADSECUDATA发生错误"), LogScope.Detail);
                     }
                 }
                 else if (db.RequestType.ToUpper() == "UPDATESECUCFG")
@@ -944,7 +944,7 @@ namespace DraviNix
                     }
                     catch (Exception e)
                     {
-                        WelvaLor.Write("数据进程", string.Format("MATCHSECUASST发生错误!\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
+                        LogWriter.Write("数据进程", string.Format("MATCHSECUASST发生错误!\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
                     }
                 }
                 else if (db.RequestType.ToUpper().Equals("FINDONESECUASST"))
@@ -984,12 +984,12 @@ namespace DraviNix
                     }
                     catch (Exception e)
                     {
-                        WelvaLor.Write("数据进程", string.Format("MATCHSECUASST发生错误!\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
+                        LogWriter.Write("数据进程", string.Format("MATCHSECUASST发生错误!\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
                     }
                 }
                 else if (db.RequestType.ToUpper().Equals("LOADMENUCOMPLETE"))//加载菜单完毕
                 {
-                    WelvaLor.Write("数据进程", string.Format("加载功能的键盘精灵数据"), LogScope.Normal);
+                    LogWriter.Write("数据进程", string.Format("加载功能的键盘精灵数据"), LogScope.Normal);
                     CheckSecuDataLoad();
                     // Menu entries are loaded only after the client reports that its menus are
                     // ready, because the type 999 file and the URL file are produced from them.
@@ -1002,12 +1002,12 @@ namespace DraviNix
                     newStockInfo = db.RequestString;
                     if (newStockInfo != "")
                     {
-                        WelvaLor.Write("数据进程", string.Format("更新键盘精灵股票信息。\r\n更新内容：{0}", newStockInfo), LogScope.Normal);
+                        LogWriter.Write("数据进程", string.Format("更新键盘精灵股票信息。\r\n更新内容：{0}", newStockInfo), LogScope.Normal);
                         if (EMGUpdateSecuAsstInfo(newStockInfo) == 0)
                         {
-                            WelvaLor.Write("数据进程", string.Format("更新键盘精灵股票信息成功。\r\n更新内容：{0}", newStockInfo), LogScope.Normal);
+                            LogWriter.Write("数据进程", string.Format("更新键盘精灵股票信息成功。\r\n更新内容：{0}", newStockInfo), LogScope.Normal);
                         }
-                        WelvaLor.Write("数据进程", string.Format("更新键盘精灵股票信息完成。\r\n更新内容：{0}", newStockInfo), LogScope.Normal);
+                        LogWriter.Write("数据进程", string.Format("更新键盘精灵股票信息完成。\r\n更新内容：{0}", newStockInfo), LogScope.Normal);
                     }
                 }
             }
@@ -1191,11 +1191,11 @@ namespace DraviNix
             System.Text.StringBuilder menuBuilder = new System.Text.StringBuilder();
             System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
 
-            WelvaLor.Write("数据进程", string.Format("如果Type文件中不含有菜单的配置信息，则添加。"), LogScope.Normal);
+            LogWriter.Write("数据进程", string.Format("如果Type文件中不含有菜单的配置信息，则添加。"), LogScope.Normal);
 
             try
             {
-                WelvaLor.Write("数据进程", string.Format("菜单的配置信息添加开始。"), LogScope.Normal);
+                LogWriter.Write("数据进程", string.Format("菜单的配置信息添加开始。"), LogScope.Normal);
                 if (!File.Exists(typeFilePath))
                 {
                     return;
@@ -1243,11 +1243,11 @@ namespace DraviNix
                 // The file is written as UTF-8, which may differ from the encoding it was read
                 // with.
                 File.WriteAllText(typeFilePath, stringBuilder.ToString(), Encoding.UTF8);
-                WelvaLor.Write("数据进程", string.Format("菜单的配置信息添加成功。"), LogScope.Normal);
+                LogWriter.Write("数据进程", string.Format("菜单的配置信息添加成功。"), LogScope.Normal);
             }
             catch (Exception e)
             {
-                WelvaLor.Write("数据进程", string.Format("菜单的配置信息添加发生错误!\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
+                LogWriter.Write("数据进程", string.Format("菜单的配置信息添加发生错误!\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
             }
             finally
             {
@@ -1279,7 +1279,7 @@ namespace DraviNix
 
                 if (File.Exists(typeFile))
                 {
-                    WelvaLor.Write("数据进程", string.Format("初始化键盘精灵的类型匹配关系。"), LogScope.Normal);
+                    LogWriter.Write("数据进程", string.Format("初始化键盘精灵的类型匹配关系。"), LogScope.Normal);
                     // The type file holds records ending in "}", each
                     // "category$code|count,code|count,…". Only the code before each "|" is kept.
                     records = File.ReadAllText(typeFile).Split("}".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
@@ -1315,12 +1315,12 @@ namespace DraviNix
                         }
                     }
                     #endregion
-                    WelvaLor.Write("数据进程", string.Format("初始化键盘精灵的类型匹配关系成功。"), LogScope.Normal);
+                    LogWriter.Write("数据进程", string.Format("初始化键盘精灵的类型匹配关系成功。"), LogScope.Normal);
                 }
 
                 if (File.Exists(UrlFile))
                 {
-                    WelvaLor.Write("数据进程", string.Format("存储菜单跳转的键值对信息。"), LogScope.Normal);
+                    LogWriter.Write("数据进程", string.Format("存储菜单跳转的键值对信息。"), LogScope.Normal);
                     records = File.ReadAllText(UrlFile).Split(SEPARATER_1.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                     if (records != null)
                     {
@@ -1336,7 +1336,7 @@ namespace DraviNix
                             value = null;
                         }
                     }
-                    WelvaLor.Write("数据进程", string.Format("存储菜单跳转的键值对信息成功。"), LogScope.Normal);
+                    LogWriter.Write("数据进程", string.Format("存储菜单跳转的键值对信息成功。"), LogScope.Normal);
                 }
 
                 //用户配置
@@ -1356,12 +1356,12 @@ namespace DraviNix
 
                 if (returnValue == 0)
                 {
-                    WelvaLor.Write("数据进程", string.Format("初始化键盘精灵数据成功"), LogScope.Normal);
+                    LogWriter.Write("数据进程", string.Format("初始化键盘精灵数据成功"), LogScope.Normal);
                     Trace.WriteLine("初始化键盘精灵数据成功!");
                 }
                 else
                 {
-                    WelvaLor.Write("数据进程", string.Format("初始化键盘精灵数据失败"), LogScope.Normal);
+                    LogWriter.Write("数据进程", string.Format("初始化键盘精灵数据失败"), LogScope.Normal);
                     Trace.WriteLine("初始化键盘精灵数据失败!");
                 }
 
@@ -1370,7 +1370,7 @@ namespace DraviNix
             }
             catch (Exception e)
             {
-                WelvaLor.Write("数据进程", string.Format("初始化键盘精灵数据失败!\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
+                LogWriter.Write("数据进程", string.Format("初始化键盘精灵数据失败!\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
             }
             finally
             {
@@ -1948,7 +1948,7 @@ namespace DraviNix
             }
             catch (Exception e)
             {
-                WelvaLor.Write("数据进程", string.Format("SearchSecuFromCode5发生错误!\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
+                LogWriter.Write("数据进程", string.Format("SearchSecuFromCode5发生错误!\r\n{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Detail);
             }
             return security;
         }
@@ -2079,12 +2079,12 @@ namespace DraviNix
                 sb.AppendFormat("{0},", blockType);
             }
             string strRequestBlockTypes = sb.ToString().TrimEnd(",".ToCharArray());
-            WelvaLor.Write("数据进程", string.Format("开始设置键盘精灵查询的顺序 EMGSetSecuOrder，循序为：{0}", strRequestBlockTypes), LogScope.Normal);
+            LogWriter.Write("数据进程", string.Format("开始设置键盘精灵查询的顺序 EMGSetSecuOrder，循序为：{0}", strRequestBlockTypes), LogScope.Normal);
             // The native order is set on every call and kept in lastSearchOrder, so the next
             // keyword search sets its own order again.
             EMGSetSecuOrder(strRequestBlockTypes);
             lastSearchOrder = strRequestBlockTypes;
-            WelvaLor.Write("数据进程", string.Format("设置键盘精灵查询的顺序 EMGSetSecuOrder 结束，循序为：{0}", strRequestBlockTypes), LogScope.Normal);
+            LogWriter.Write("数据进程", string.Format("设置键盘精灵查询的顺序 EMGSetSecuOrder 结束，循序为：{0}", strRequestBlockTypes), LogScope.Normal);
             //search security.
             StringBuilder strResult = new StringBuilder(4096);
 

@@ -163,7 +163,7 @@ namespace DraviNix
             }
             catch (Exception e)
             {
-                WelvaLor.Write("DraviNix", string.Format("收到的信息解析：失败\r\n错误：{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
+                LogWriter.Write("DraviNix", string.Format("收到的信息解析：失败\r\n错误：{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
             }
         }
 
@@ -276,7 +276,7 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("上传用户自定义板块数据，获取用户自定义板块的信息失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.Error);
+                LogWriter.Write("数据进程", string.Format("上传用户自定义板块数据，获取用户自定义板块的信息失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.Error);
                 return "";
             }
             finally
@@ -363,7 +363,7 @@ namespace DraviNix
                 {
                     // A failure here is only logged; writing continues into whatever folder state
                     // remains.
-                    WelvaLor.Write("数据进程", string.Format("上传用户自定义板块数据，获取用户自定义板块的信息失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.Error);
+                    LogWriter.Write("数据进程", string.Format("上传用户自定义板块数据，获取用户自定义板块的信息失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.Error);
                 }
 
 
@@ -444,7 +444,7 @@ namespace DraviNix
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据进程", string.Format("上传用户自定义板块数据，获取用户自定义板块的信息失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.Error);
+                LogWriter.Write("数据进程", string.Format("上传用户自定义板块数据，获取用户自定义板块的信息失败\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), LogScope.Error);
                 return false;
             }
             finally
@@ -506,16 +506,16 @@ namespace DraviNix
                     {
 
                         case ("1"):
-                            WelvaLor.Write("DraviNix", "客户端上传最新数据", LogScope.Debug);
+                            LogWriter.Write("DraviNix", "客户端上传最新数据", LogScope.Debug);
                             cbi.SyncType = "1";// "客户端上传最新数据";
                             cbi.Command = GetLocalUserBlockInfo();
                             break;
                         case ("2"):
-                            WelvaLor.Write("DraviNix", "服务端拉取最新数据", LogScope.Debug);
+                            LogWriter.Write("DraviNix", "服务端拉取最新数据", LogScope.Debug);
                             cbi.SyncType = "2";// "服务端拉取最新数据";
                             break;
                         case ("3"):
-                            WelvaLor.Write("DraviNix", "客户端服务端合并数据", LogScope.Debug);
+                            LogWriter.Write("DraviNix", "客户端服务端合并数据", LogScope.Debug);
                             cbi.SyncType = "3";//"客户端服务端合并数据";
                             cbi.Command = GetLocalUserBlockInfo();
                             break;
@@ -555,7 +555,7 @@ namespace DraviNix
                     }
                     catch (Exception e)
                     {
-                        WelvaLor.Write("DraviNix", string.Format("调用服务端程序：失败\r\n错误：{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
+                        LogWriter.Write("DraviNix", string.Format("调用服务端程序：失败\r\n错误：{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
                     }
 
                     #endregion
@@ -563,7 +563,7 @@ namespace DraviNix
                 }
                 catch (Exception e)
                 {
-                    WelvaLor.Write("DraviNix", string.Format("用户自定义板块上传失败：失败\r\n错误：{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
+                    LogWriter.Write("DraviNix", string.Format("用户自定义板块上传失败：失败\r\n错误：{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
                 }
             }
             message.RequestType = "USERDATAOPTIONS";
@@ -618,17 +618,17 @@ namespace DraviNix
             }
             catch (Exception e)
             {
-                WelvaLor.Write("DraviNix", string.Format("调用服务端程序：失败\r\n错误：{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
+                LogWriter.Write("DraviNix", string.Format("调用服务端程序：失败\r\n错误：{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
             }
 
             if (cbo.Command != null && cbo.Command.Length > 0)
             {
-                WelvaLor.Write("DraviNix", "获取" + name + "版本成功：" + cbo, LogScope.Error);
+                LogWriter.Write("DraviNix", "获取" + name + "版本成功：" + cbo, LogScope.Error);
                 return cbo.Command;
             }
             else
             {
-                WelvaLor.Write("DraviNix", "获取" + name + "版本成功失败", LogScope.Error);
+                LogWriter.Write("DraviNix", "获取" + name + "版本成功失败", LogScope.Error);
                 return string.Empty;
             }
         }
@@ -658,7 +658,7 @@ namespace DraviNix
                 }
                 catch (Exception e)
                 {
-                    WelvaLor.Write("数据进程", string.Format("{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
+                    LogWriter.Write("数据进程", string.Format("{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
                 }
             }
             return false;
@@ -694,7 +694,7 @@ namespace DraviNix
             }
             catch (Exception e)
             {
-                WelvaLor.Write("数据进程", string.Format("{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
+                LogWriter.Write("数据进程", string.Format("{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
             }
         }
 
@@ -774,7 +774,7 @@ namespace DraviNix
                                             {
                                                 if (value != null && value.Length > 0)
                                                 {
-                                                    WelvaLor.Write("DraviNix", "服务端GUID:" + value + " 客户端GUID:" + localVersion + " 因此需要拉取" + name + "的最新用户数据!", LogScope.Error);
+                                                    LogWriter.Write("DraviNix", "服务端GUID:" + value + " 客户端GUID:" + localVersion + " 因此需要拉取" + name + "的最新用户数据!", LogScope.Error);
                                                 }
 
                                             }
@@ -816,7 +816,7 @@ namespace DraviNix
             }
             catch (Exception e)
             {
-                WelvaLor.Write("数据进程", string.Format("{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
+                LogWriter.Write("数据进程", string.Format("{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
             }
             return false;
         }
@@ -845,7 +845,7 @@ namespace DraviNix
             }
             catch (Exception e)
             {
-                WelvaLor.Write("DraviNix", string.Format("调用服务端程序：失败\r\n错误：{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
+                LogWriter.Write("DraviNix", string.Format("调用服务端程序：失败\r\n错误：{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
             }
 
             if (cbo != null)
@@ -878,11 +878,11 @@ namespace DraviNix
                 DataQuery dataQuery = new DataQuery();
                 cbo.StringToClass(dataQuery.QueryUserInfo(cbi.ClassToString()).ToString());
                 stopWatch.Stop();
-                WelvaLor.Write("DraviNix", string.Format("用户自定义板块同步成功，用户名:{0}. 耗时：{1}", cbi.UserID, stopWatch.ElapsedMilliseconds), LogScope.Debug);
+                LogWriter.Write("DraviNix", string.Format("用户自定义板块同步成功，用户名:{0}. 耗时：{1}", cbi.UserID, stopWatch.ElapsedMilliseconds), LogScope.Debug);
             }
             catch (Exception e)
             {
-                WelvaLor.Write("DraviNix", string.Format("调用服务端程序：失败\r\n错误：{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
+                LogWriter.Write("DraviNix", string.Format("调用服务端程序：失败\r\n错误：{0}\r\n{1}", e.Message, e.StackTrace), LogScope.Error);
             }
         }
 

@@ -35,13 +35,13 @@ namespace DraviNix
             try
             {
                 userInfo = SeverCallBack.GetInstance().LoginService.DataQuery.QueryUserAuth(entity).ToString();
-                WelvaLor.Write("数据进程",string.Format("dataQuery.QueryUserAuth获取用户数据数据\r\n{0}",userInfo),LogScope.Error);
+                LogWriter.Write("数据进程",string.Format("dataQuery.QueryUserAuth获取用户数据数据\r\n{0}",userInfo),LogScope.Error);
             }
             catch (Exception ex)
             {
                 // On failure the client receives "99" instead of user data.
                 userInfo = "99";
-                WelvaLor.Write("数据进程", string.Format("dataQuery.QueryUserAuth获取用户数据数据异常\r\n{0}", ex.ToString()), LogScope.Error);
+                LogWriter.Write("数据进程", string.Format("dataQuery.QueryUserAuth获取用户数据数据异常\r\n{0}", ex.ToString()), LogScope.Error);
             }
             return userInfo;
         }
@@ -53,16 +53,16 @@ namespace DraviNix
                 ProcessMessage message = db.Response();
                 string userName = db.RequestString.Trim();
 
-                WelvaLor.Write("数据进程", string.Format("收到EmStart获取用户数据信息消息，用户名为{0}", userName), LogScope.Error);
+                LogWriter.Write("数据进程", string.Format("收到EmStart获取用户数据信息消息，用户名为{0}", userName), LogScope.Error);
 
                 string bcl = GetUserInfo(userName);
 
-                WelvaLor.Write("数据进程", string.Format("获取的用户信息为{0}", bcl), LogScope.Error);
+                LogWriter.Write("数据进程", string.Format("获取的用户信息为{0}", bcl), LogScope.Error);
 
                 message.RequestString = bcl;
                 SeverCallBack.GetInstance().Send(message);
 
-                WelvaLor.Write("数据进程", string.Format("完成登录，并向客户端发送用户信息"), LogScope.Error);
+                LogWriter.Write("数据进程", string.Format("完成登录，并向客户端发送用户信息"), LogScope.Error);
             }
         }
 
@@ -99,7 +99,7 @@ namespace DraviNix
             string typeDir = string.Format("{0}\\{1}\\", userBaseDir, type.ToString());
             if (!Directory.Exists(typeDir))
             {
-                WelvaLor.Write("数据进程", string.Format("创建目录，目录：{0}。", typeDir), LogScope.Debug);
+                LogWriter.Write("数据进程", string.Format("创建目录，目录：{0}。", typeDir), LogScope.Debug);
                 Directory.CreateDirectory(typeDir);
             }
 

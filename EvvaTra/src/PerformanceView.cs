@@ -130,7 +130,7 @@ namespace EvvaTra
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("企业绩效评价", ex.Message, LogScope.Error);
+                LogWriter.Write("企业绩效评价", ex.Message, LogScope.Error);
             }
             _bll.SetParameters(_standardParameter, _contrastParameter, dates);
             _standardParameter.StartDate = _bll.StartDate;
@@ -227,7 +227,7 @@ namespace EvvaTra
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("企业绩效评价", ex.Message, LogScope.Error);
+                LogWriter.Write("企业绩效评价", ex.Message, LogScope.Error);
                 this.lblStandard.Text = "数据获取失败";
             }
         }
@@ -272,7 +272,7 @@ namespace EvvaTra
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("企业绩效评价", ex.Message, LogScope.Error);
+                LogWriter.Write("企业绩效评价", ex.Message, LogScope.Error);
                 this.lblContrast.Text = "数据获取失败";
             }
             BuildContrastBands(p);

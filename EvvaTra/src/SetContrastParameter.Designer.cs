@@ -86,7 +86,7 @@ namespace EvvaTra
             }
             catch (System.Exception ex)
             {
-                LanraVel.WelvaLor.Write("企业绩效评价：dispose--", ex.Message + System.Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Debug);
+                LanraVel.LogWriter.Write("企业绩效评价：dispose--", ex.Message + System.Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Debug);
             }
             if (disposing && (components != null))
             {

@@ -1,7 +1,7 @@
 namespace LanraVel
 {
     /// <summary>
-    /// 日志范围。WelvaLor.Write drops Debug under &lt;scope&gt;Release&lt;/scope&gt; and keeps only Publish under &lt;scope&gt;Publish&lt;/scope&gt;; every other member is an ordinary category that callers name.
+    /// 日志范围。LogWriter.Write drops Debug under &lt;scope&gt;Release&lt;/scope&gt; and keeps only Publish under &lt;scope&gt;Publish&lt;/scope&gt;; every other member is an ordinary category that callers name.
     /// </summary>
     public enum LogScope
     {

@@ -34,7 +34,7 @@ namespace LordeRex
                     catch (Exception ex)
                     {
                         ParameterTypeHelper.ParamTypeList = null;
-                        WelvaLor.Write("读取参数类型失败", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                        LogWriter.Write("读取参数类型失败", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
                     }
                     paramType = dict;
                 }

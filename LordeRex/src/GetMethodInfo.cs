@@ -63,7 +63,7 @@ namespace LordeRex
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("工具方法取值失败：" + methodFullName, ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                    LogWriter.Write("工具方法取值失败：" + methodFullName, ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
                     return methodFullName;
                 }
             }

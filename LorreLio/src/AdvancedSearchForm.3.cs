@@ -346,7 +346,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("高级搜索", "读取高级搜索新闻行业数据出现异常,异常信息:" + ex.ToString(), LogScope.Error); 
+                LogWriter.Write("高级搜索", "读取高级搜索新闻行业数据出现异常,异常信息:" + ex.ToString(), LogScope.Error); 
             }
             #endregion
 
@@ -399,7 +399,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("高级搜索", "读取高级搜索新闻类型数据出现异常,异常信息:" + ex.ToString(), LogScope.Error); 
+                LogWriter.Write("高级搜索", "读取高级搜索新闻类型数据出现异常,异常信息:" + ex.ToString(), LogScope.Error); 
             }
             #endregion
         }
@@ -607,7 +607,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("高级搜索", "读取高级搜索法律法规数据出现异常,异常信息:" + ex.ToString(), LogScope.Error); 
+                LogWriter.Write("高级搜索", "读取高级搜索法律法规数据出现异常,异常信息:" + ex.ToString(), LogScope.Error); 
             }       
         }
 
@@ -810,7 +810,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("高级搜索", "读取高级搜索公告类型数据出现异常,异常信息:" + ex.ToString(), LogScope.Error); 
+                LogWriter.Write("高级搜索", "读取高级搜索公告类型数据出现异常,异常信息:" + ex.ToString(), LogScope.Error); 
             }
         }
 

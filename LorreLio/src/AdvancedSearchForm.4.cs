@@ -153,7 +153,7 @@ namespace LorreLio
             }
             catch (Exception exception)
             {
-                WelvaLor.Write("高级搜索", "执行QueryIndex查询所有收藏条件时出现异常,异常信息:" + exception.ToString(), LogScope.Error);
+                LogWriter.Write("高级搜索", "执行QueryIndex查询所有收藏条件时出现异常,异常信息:" + exception.ToString(), LogScope.Error);
             }
         }
 
@@ -301,7 +301,7 @@ namespace LorreLio
             }
             catch (Exception exception)
             {
-                WelvaLor.Write("高级搜素", "执行QueryIndex查询最近一次搜索数据时出现异常,异常信息:" + exception.ToString(), LogScope.Error);
+                LogWriter.Write("高级搜素", "执行QueryIndex查询最近一次搜索数据时出现异常,异常信息:" + exception.ToString(), LogScope.Error);
             }
             // If the query failed, lastSearch keeps its old value, and may be null. OperateString
             // returns its input unchanged when it cannot trim it.
@@ -343,7 +343,7 @@ namespace LorreLio
             }
             catch (Exception exception)
             {
-                WelvaLor.Write("高级搜索", "执行QueryIndex查询收藏条件数据时出现异常,异常信息:" + exception.ToString(), LogScope.Error);
+                LogWriter.Write("高级搜索", "执行QueryIndex查询收藏条件数据时出现异常,异常信息:" + exception.ToString(), LogScope.Error);
             }
             this.favorteDisplayDataList = JSONHelper.DeserializeObject<AllFavorteDataClassList>(jsonData);
             KImage control = null;

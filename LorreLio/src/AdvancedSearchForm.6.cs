@@ -792,7 +792,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("高级搜索", "执行QueryIndex保存收藏条件时出现异常,异常信息:" + ex.ToString(), LogScope.Error);
+                LogWriter.Write("高级搜索", "执行QueryIndex保存收藏条件时出现异常,异常信息:" + ex.ToString(), LogScope.Error);
             }
         }
 
@@ -831,7 +831,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("高级搜索", "执行QueryIndex保存收藏条件时出现异常,异常信息:" + ex.ToString(), LogScope.Error);
+                LogWriter.Write("高级搜索", "执行QueryIndex保存收藏条件时出现异常,异常信息:" + ex.ToString(), LogScope.Error);
             }
         }
 
@@ -868,7 +868,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("高级搜索", "执行QueryIndex保存收藏条件时出现异常,异常信息:" + ex.ToString(), LogScope.Error);
+                LogWriter.Write("高级搜索", "执行QueryIndex保存收藏条件时出现异常,异常信息:" + ex.ToString(), LogScope.Error);
             }
         }
 

@@ -543,7 +543,7 @@ namespace LorreLio
             {
                 // Failures are logged at trace scope with message and stack trace, and are not
                 // rethrown, so disposal always reaches base.Dispose.
-                WelvaLor.Write("高级搜索AdvancedSearchForm", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Trace);
+                LogWriter.Write("高级搜索AdvancedSearchForm", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Trace);
             }
             // The designer's components container is disposed only on explicit disposal, following
             // the standard Windows Forms pattern.

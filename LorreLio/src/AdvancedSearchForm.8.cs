@@ -492,7 +492,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("高级搜索", "读取高级搜索研报数据出现异常,异常信息:" + ex.ToString(), LogScope.Error);
+                LogWriter.Write("高级搜索", "读取高级搜索研报数据出现异常,异常信息:" + ex.ToString(), LogScope.Error);
             }
         }
 
@@ -618,7 +618,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("高级搜索", "保存关闭时的搜索条件出现异常,异常信息:" + ex.ToString(), LogScope.Error);
+                LogWriter.Write("高级搜索", "保存关闭时的搜索条件出现异常,异常信息:" + ex.ToString(), LogScope.Error);
             }
         }
 
@@ -637,7 +637,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("高级搜索", "读取关闭时的搜索条件出现异常,异常信息:" + ex.ToString(), LogScope.Error);
+                LogWriter.Write("高级搜索", "读取关闭时的搜索条件出现异常,异常信息:" + ex.ToString(), LogScope.Error);
             }
         }
 

@@ -192,7 +192,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("高级搜索AlertForm", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Note);
+                LogWriter.Write("高级搜索AlertForm", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Note);
             }
             if (disposing && (components != null))
             {

@@ -78,7 +78,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("高级搜索EMDownLoader", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.BusinessLogic);
+                LanraVel.LogWriter.Write("高级搜索EMDownLoader", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.BusinessLogic);
             }
 
             if (disposing && (components != null))

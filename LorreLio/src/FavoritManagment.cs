@@ -142,7 +142,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("高级搜索", "执行QueryIndex查询全部搜索条件时出现异常,异常信息:" + ex.ToString(), LogScope.ErrorNotice);
+                LogWriter.Write("高级搜索", "执行QueryIndex查询全部搜索条件时出现异常,异常信息:" + ex.ToString(), LogScope.ErrorNotice);
             }            
         }
 
@@ -360,7 +360,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("高级搜索FavoritManagment", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.ByError);
+                LogWriter.Write("高级搜索FavoritManagment", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.ByError);
             }
             if (disposing && (components != null))
             {

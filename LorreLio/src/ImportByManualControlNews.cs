@@ -174,7 +174,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("高级搜索ImportByManualControlNews", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Exception);
+                LogWriter.Write("高级搜索ImportByManualControlNews", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Exception);
             }
 
             if (disposing && components != null)

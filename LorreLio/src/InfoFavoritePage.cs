@@ -116,7 +116,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("资讯收藏", "读取收藏的资讯出现异常:" + ex.Message, LogScope.Error);
+                LogWriter.Write("资讯收藏", "读取收藏的资讯出现异常:" + ex.Message, LogScope.Error);
             }
         }
 

@@ -233,7 +233,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("资讯搜索", "检索出现异常:" + ex.Message, LogScope.Error);
+                LogWriter.Write("资讯搜索", "检索出现异常:" + ex.Message, LogScope.Error);
                 lblResult.Text = "检索失败:" + ex.Message;
             }
         }

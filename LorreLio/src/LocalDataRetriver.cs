@@ -57,7 +57,7 @@ namespace LorreLio
                 string path = Path.Combine(Path.Combine(app.SdataDir, NecessaryData), MongoDBRetriver.SourceName);
                 if (!File.Exists(path))
                 {
-                    WelvaLor.Write("基金指标", "指标设置文件不存在:" + path, LogScope.Error);
+                    LogWriter.Write("基金指标", "指标设置文件不存在:" + path, LogScope.Error);
                     return false;
                 }
                 DataSet ds = JSONHelper.DeserializeObject<DataSet>(File.ReadAllText(path));
@@ -65,7 +65,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("基金指标", "读取指标设置出现异常:" + ex.Message, LogScope.Error);
+                LogWriter.Write("基金指标", "读取指标设置出现异常:" + ex.Message, LogScope.Error);
                 dt = null;
             }
             return dt != null;
@@ -97,7 +97,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("LorreLio", "读取用户数据" + path + "出现异常:" + ex.Message, LogScope.Error);
+                LogWriter.Write("LorreLio", "读取用户数据" + path + "出现异常:" + ex.Message, LogScope.Error);
                 return null;
             }
         }
@@ -111,7 +111,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("LorreLio", "保存用户数据" + path + "出现异常:" + ex.Message, LogScope.Error);
+                LogWriter.Write("LorreLio", "保存用户数据" + path + "出现异常:" + ex.Message, LogScope.Error);
             }
         }
     }

@@ -67,7 +67,7 @@ namespace LorreLio
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("高级搜索", "执行QueryIndex查询全部订阅时出现异常,异常信息:" + ex.ToString(), LogScope.Error);
+                LogWriter.Write("高级搜索", "执行QueryIndex查询全部订阅时出现异常,异常信息:" + ex.ToString(), LogScope.Error);
             }
             listFavorit.Items.Clear();
             if (records != null && records.records != null)

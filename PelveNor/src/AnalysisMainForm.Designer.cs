@@ -134,7 +134,7 @@ namespace PelveNor
             }
             catch (Exception e)
             {
-                WelvaLor.Write("数据浏览器：dispose--", e.Message + Environment.NewLine + e.StackTrace, LogScope.HardError);
+                LogWriter.Write("数据浏览器：dispose--", e.Message + Environment.NewLine + e.StackTrace, LogScope.HardError);
             }
 
             if (disposing && (components != null))

@@ -376,8 +376,8 @@ namespace PelveNor
                             }
                             catch (Exception ex)
                             {
-                                WelvaLor.Write("数据浏览器", ex.Message, LogScope.异常);
-                                WelvaLor.Write("数据浏览器", ex.StackTrace, LogScope.异常);
+                                LogWriter.Write("数据浏览器", ex.Message, LogScope.异常);
+                                LogWriter.Write("数据浏览器", ex.StackTrace, LogScope.异常);
                             }
                         }
                     }
@@ -665,8 +665,8 @@ namespace PelveNor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据浏览器", ex.Message, LogScope.异常);
-                WelvaLor.Write("数据浏览器", ex.StackTrace, LogScope.异常);
+                LogWriter.Write("数据浏览器", ex.Message, LogScope.异常);
+                LogWriter.Write("数据浏览器", ex.StackTrace, LogScope.异常);
             }
             return null;
         }

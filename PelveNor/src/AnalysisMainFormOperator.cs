@@ -45,7 +45,7 @@ namespace PelveNor
             }
             catch (Exception e)
             {
-                WelvaLor.Write("数据浏览器：", e.Message + Environment.NewLine + e.StackTrace, LogScope.警告);
+                LogWriter.Write("数据浏览器：", e.Message + Environment.NewLine + e.StackTrace, LogScope.警告);
             }
         }
         #endregion
@@ -84,7 +84,7 @@ namespace PelveNor
             }
             catch (Exception e)
             {
-                WelvaLor.Write("数据浏览器：", e.Message + Environment.NewLine + e.StackTrace, LogScope.警告);
+                LogWriter.Write("数据浏览器：", e.Message + Environment.NewLine + e.StackTrace, LogScope.警告);
             }
         }
 

@@ -231,7 +231,7 @@ namespace PelveNor
             {
                 // Errors are logged and swallowed, so callers cannot tell a broken file from an
                 // empty one.
-                LanraVel.WelvaLor.Write("数据浏览器", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.LogFile);
+                LanraVel.LogWriter.Write("数据浏览器", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.LogFile);
             }
             return allList;
         }

@@ -264,7 +264,7 @@ namespace PelveNor
 
         public void ShowIndexDataError(string msg, int requestID)
         {
-            WelvaLor.Write("板块指标分析", msg, LogScope.Error);
+            LogWriter.Write("板块指标分析", msg, LogScope.Error);
         }
         #endregion
     }

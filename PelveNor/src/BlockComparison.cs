@@ -588,7 +588,7 @@ namespace PelveNor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块数据浏览器获取数据：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Special);
+                LogWriter.Write("板块数据浏览器获取数据：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Special);
             }
 
         }
@@ -709,7 +709,7 @@ namespace PelveNor
                         }
                         catch (Exception ex)
                         {
-                            WelvaLor.Write("板块对比：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Special);
+                            LogWriter.Write("板块对比：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Special);
                             // If reading the column list fails, the method returns here, so the
                             // progress entry for this request stays in requests.
                             return;

@@ -59,7 +59,7 @@ namespace PelveNor
                     {
                         // Logs message and stack trace at display scope, unlike the block variant,
                         // which logs only the message at error scope.
-                        WelvaLor.Write("数据浏览器", exception.Message + Environment.NewLine + exception.StackTrace, LogScope.显示日志);
+                        LogWriter.Write("数据浏览器", exception.Message + Environment.NewLine + exception.StackTrace, LogScope.显示日志);
                     }
                 }
             }
@@ -82,7 +82,7 @@ namespace PelveNor
                     }
                     catch (Exception exception)
                     {
-                        WelvaLor.Write("数据浏览器", exception.Message + Environment.NewLine, LogScope.错误日志);
+                        LogWriter.Write("数据浏览器", exception.Message + Environment.NewLine, LogScope.错误日志);
                     }
                 }
             }

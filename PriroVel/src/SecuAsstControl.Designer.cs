@@ -10,7 +10,7 @@ namespace PriroVel
             }
             catch (System.Exception exc)
             {
-                LanraVel.WelvaLor.Write("键盘精灵", "销毁资源发生错误：" + exc.Message + "\r\n" + exc.StackTrace, LanraVel.LogScope.LOCAL);
+                LanraVel.LogWriter.Write("键盘精灵", "销毁资源发生错误：" + exc.Message + "\r\n" + exc.StackTrace, LanraVel.LogScope.LOCAL);
             }
 
             if (disposing && (components != null))

@@ -382,7 +382,7 @@ namespace PriroVel
             Security security = ClientCallBack.GetInstance().SecuAsstService.SearchOneSecuInfoSync(data.StockCode);
             if (security == null)
             {
-                WelvaLor.Write("键盘精灵", "[键盘精灵]---没有取到证券信息：" + data.StockCode, LogScope.Normal);
+                LogWriter.Write("键盘精灵", "[键盘精灵]---没有取到证券信息：" + data.StockCode, LogScope.Normal);
                 return;
             }
             if (_callBack != null)

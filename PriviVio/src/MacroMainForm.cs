@@ -60,7 +60,7 @@ namespace PriviVio
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("宏观预测： Dispose--", ex.Message + Environment.NewLine + ex.StackTrace,
+                LanraVel.LogWriter.Write("宏观预测： Dispose--", ex.Message + Environment.NewLine + ex.StackTrace,
                     LanraVel.LogScope.System);
             }
         }

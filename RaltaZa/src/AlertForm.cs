@@ -156,7 +156,7 @@ namespace RaltaZa
 			}
 			catch (Exception ex)
 			{
-				LanraVel.WelvaLor.Write("阅读器AlertForm", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Dev);
+				LanraVel.LogWriter.Write("阅读器AlertForm", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Dev);
 			}
 			if (disposing && (components != null))
 			{

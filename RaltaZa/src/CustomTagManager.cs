@@ -428,7 +428,7 @@ namespace RaltaZa
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("阅读器CustomTagManager", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Local);
+                LogWriter.Write("阅读器CustomTagManager", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Local);
             }
             if (disposing && (components != null))
             {

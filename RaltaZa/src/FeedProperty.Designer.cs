@@ -147,7 +147,7 @@ namespace RaltaZa
             }
             catch (System.Exception ex)
             {
-                LanraVel.WelvaLor.Write("阅读器FeedProperty", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.appException);
+                LanraVel.LogWriter.Write("阅读器FeedProperty", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.appException);
             }
             if (disposing && (components != null))
             {

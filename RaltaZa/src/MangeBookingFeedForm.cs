@@ -366,7 +366,7 @@ namespace RaltaZa
             }
             catch (Exception SubFormEx)
             {
-                WelvaLor.Write("阅读器MangeBookingFeedForm", 
+                LogWriter.Write("阅读器MangeBookingFeedForm", 
                     "销毁资源发生错误：" + SubFormEx.Message + "\r\n" + SubFormEx.StackTrace, LogScope.Error);
             }
 

@@ -54,7 +54,7 @@ namespace RaltaZa
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("阅读器NewNodeForm", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("阅读器NewNodeForm", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Error);
             }
             if (disposing && (components != null))
             {

@@ -69,7 +69,7 @@ namespace RaltaZa
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("阅读器PageSelecter", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.ClientBusiness);
+                LogWriter.Write("阅读器PageSelecter", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.ClientBusiness);
             }
             if (disposing && (components != null))
             {

@@ -566,7 +566,7 @@ namespace RaltaZa
             }
             catch (System.Exception ex)
             {
-                WelvaLor.Write("阅读器RSSComboboxMainBody", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("阅读器RSSComboboxMainBody", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
             if (disposing && (this.components != null))
                 this.components.Dispose();

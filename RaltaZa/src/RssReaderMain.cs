@@ -146,7 +146,7 @@ namespace RaltaZa
             }
             catch (Exception ex)
             {
-                WelvaLor.Write(LOG_TITLE, "加载订阅失败：" + ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write(LOG_TITLE, "加载订阅失败：" + ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
                 SetStatus("加载订阅失败：" + ex.Message);
             }
         }
@@ -256,7 +256,7 @@ namespace RaltaZa
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write(LOG_TITLE, "抓取订阅失败：" + ex.Message, LogScope.Error);
+                    LogWriter.Write(LOG_TITLE, "抓取订阅失败：" + ex.Message, LogScope.Error);
                 }
                 if (IsHandleCreated && !IsDisposed)
                     BeginInvoke(new MethodInvoker(delegate { FetchCompleted(node, fetched); }));

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Data;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using ZenraBex;
 
 namespace RenmeDor
@@ -35,7 +35,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券行情", "获取数据回调发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("债券行情", "获取数据回调发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
             // Posted even after a failure, so updateUI must accept a null DataTable. Post does not
             // wait for the UI thread.
@@ -62,7 +62,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券行情", "获取数据回调发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("债券行情", "获取数据回调发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
             // updateUI receives null here when the fetch threw.
             context.Post(updateUI, ds);

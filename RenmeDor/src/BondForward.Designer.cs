@@ -8,7 +8,7 @@ using ZenraBex;
 using System.Text;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 namespace RenmeDor
 {
     public class BondForward : CyriTo.ControlBase
@@ -157,7 +157,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Error);
+                LogWriter.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Error);
             }
         }
 

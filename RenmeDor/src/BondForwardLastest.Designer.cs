@@ -58,7 +58,7 @@ namespace RenmeDor
             }
             catch (Exception err)
             {
-                LanraVel.WelvaLor.Write("债券", "初始化错误：" + err.Message + "\r\n" + err.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("债券", "初始化错误：" + err.Message + "\r\n" + err.StackTrace, LogScope.Error);
             }
         }
 

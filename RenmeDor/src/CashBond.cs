@@ -360,7 +360,7 @@ namespace RenmeDor
             {
                 // Exceptions from disposal are logged under the "债券" category and are not
                 // rethrown.
-                LanraVel.WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
         #endregion

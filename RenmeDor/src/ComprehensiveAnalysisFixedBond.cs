@@ -10,7 +10,7 @@ using CyriTo;
 using TorroVan.BlockDetails;
 using RenmeDor.Properties;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using PriroVel;
 using PriroVel.Data;
 using DevExpress.XtraVerticalGrid;
@@ -229,13 +229,13 @@ namespace RenmeDor
             {
                 if (dtResult == null || dtResult.Rows.Count == 0)
                 {
-                    WelvaLor.Write("综合分析固息债", "债券基本资料为空", LogScope.Normal);
+                    LogWriter.Write("综合分析固息债", "债券基本资料为空", LogScope.Normal);
                     dtResult = m_CurrentBondInfoSource;
                 }
                 else
                 {
                     m_CurrentBondInfoSource = dtResult;
-                    WelvaLor.Write("综合分析固息债", "更新债券基本资料", LogScope.Normal);
+                    LogWriter.Write("综合分析固息债", "更新债券基本资料", LogScope.Normal);
                 }
 
                 if (m_CurrentBondInfoSource != null)
@@ -332,7 +332,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券行情", "固息债绑定债券基本资料发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("债券行情", "固息债绑定债券基本资料发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -553,7 +553,7 @@ namespace RenmeDor
 
                 Requestor.AsyncBindDataSource<DataTable>(rpt, BindataForGridBondBaseInfo, "Bond", null, "--", "f4");
             }
-            WelvaLor.Write("综合分析固息债", "取债券基本资料：" + strCommand, LogScope.Normal);
+            LogWriter.Write("综合分析固息债", "取债券基本资料：" + strCommand, LogScope.Normal);
         }
 
         private void DataBindGridBondCashFlow(BondPrimaryInfo bondInfo)
@@ -891,7 +891,7 @@ namespace RenmeDor
         {
             if (!string.IsNullOrEmpty(this.buttonBondCode.Text.Trim()))
             {
-                WelvaLor.Write("综合分析固息债", "键盘精灵回调债券代码：" + this.buttonBondCode.Text.Trim(), LogScope.Normal);
+                LogWriter.Write("综合分析固息债", "键盘精灵回调债券代码：" + this.buttonBondCode.Text.Trim(), LogScope.Normal);
                 BondPrimaryInfo bondInfo;
                 if (m_BondPrimaryInfoSource != null && m_BondPrimaryInfoSource.TryGetValue(this.buttonBondCode.Text.Trim(), out bondInfo))
                 {
@@ -936,15 +936,15 @@ namespace RenmeDor
                 {
                     if (m_BondPrimaryInfoSource == null)
                     {
-                        WelvaLor.Write("综合分析固息债", "债券信息为空", LogScope.Normal);
+                        LogWriter.Write("综合分析固息债", "债券信息为空", LogScope.Normal);
                         return;
                     }
-                    WelvaLor.Write("综合分析固息债", "债券信息不包含此债券：" + this.buttonBondCode.Text.Trim() + ",债券总数：" + m_BondPrimaryInfoSource.Count, LogScope.Normal);
+                    LogWriter.Write("综合分析固息债", "债券信息不包含此债券：" + this.buttonBondCode.Text.Trim() + ",债券总数：" + m_BondPrimaryInfoSource.Count, LogScope.Normal);
                 }
             }
             else
             {
-                WelvaLor.Write("综合分析固息债", "键盘精灵回调债券代码为空", LogScope.Normal);
+                LogWriter.Write("综合分析固息债", "键盘精灵回调债券代码为空", LogScope.Normal);
             }
         }
         /// <summary>
@@ -2144,7 +2144,7 @@ namespace RenmeDor
         /// <param name="security"></param>
         public void SecurityCallBack(Security security)
         {
-            WelvaLor.Write("综合分析固息债", "键盘精灵回调", LogScope.Normal);
+            LogWriter.Write("综合分析固息债", "键盘精灵回调", LogScope.Normal);
 
             // The handler is detached while the chosen code is written, so the assistant callback
             // does not reopen itself.
@@ -2167,7 +2167,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
         string oldValue = string.Empty;
@@ -2422,7 +2422,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
 

@@ -252,7 +252,7 @@ namespace RenmeDor
             }
             catch (System.Exception ex)
             {
-                LanraVel.WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.System);
+                LanraVel.LogWriter.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.System);
             }
         }
 

@@ -25,7 +25,7 @@ using System.Windows;
 using CyriTo;
 using System.Diagnostics;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 
 using ZenraBex;
 using DevExpress.XtraGrid.Columns;
@@ -394,7 +394,7 @@ namespace RenmeDor
                 strGenesis = "rpt name=BasicInfo emCode=110313.IB columns=emCode,issurePeriod,issureDate,bondName,issureVolume,marketDate,bondType,issurePrice,startDate,tradeMarket,couponRate,dueDate,frequency,guarantor,remainYears,bondRating,guarantyWay,remainDays,benchSpread,rateTermDay,benchRateDes";
                 Requestor.AsyncBindDataSource<DataTable>(strGenesis, BindataForGridBondBaseInfo, "Bond", null, "--", "f4");
             }
-            WelvaLor.Write("综合分析浮息债", "取债券基本资料：" + strGenesis, LogScope.System);
+            LogWriter.Write("综合分析浮息债", "取债券基本资料：" + strGenesis, LogScope.System);
         }
         private void BindataForGridBondBaseInfo(DataTable dtResult)
         {
@@ -409,13 +409,13 @@ namespace RenmeDor
                 // grid. The formatting below then runs again on the cached table.
                 if (dtResult == null || dtResult.Rows.Count == 0)
                 {
-                    WelvaLor.Write("综合分析浮息债", "债券基本资料为空", LogScope.System);
+                    LogWriter.Write("综合分析浮息债", "债券基本资料为空", LogScope.System);
                     dtResult = m_CurrentBondInfoSource;
                 }
                 else
                 {
                     m_CurrentBondInfoSource = dtResult;
-                    WelvaLor.Write("综合分析浮息债", "更新债券基本资料", LogScope.System);
+                    LogWriter.Write("综合分析浮息债", "更新债券基本资料", LogScope.System);
                 }
                 #region
                 // Row 0 of the basic-info table holds one bond. The column indexes follow the
@@ -513,7 +513,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券行情", "浮息债绑定债券基本资料发生错误：" + ex.Message + "\r\n" + ex.StackTrace,
+                LogWriter.Write("债券行情", "浮息债绑定债券基本资料发生错误：" + ex.Message + "\r\n" + ex.StackTrace,
                     LogScope.System);
             }
         }
@@ -871,11 +871,11 @@ namespace RenmeDor
                 {
                     if (m_BondPrimaryInfoSource == null)
                     {
-                        WelvaLor.Write("综合分析浮息债", "债券信息为空", LogScope.System);
+                        LogWriter.Write("综合分析浮息债", "债券信息为空", LogScope.System);
                     }
                     else
                     {
-                        WelvaLor.Write("综合分析浮息债", "债券信息不包含此债券：" + buttonBondCode.Text.Trim() + ",债券总数：" + m_BondPrimaryInfoSource.Count, LogScope.System);
+                        LogWriter.Write("综合分析浮息债", "债券信息不包含此债券：" + buttonBondCode.Text.Trim() + ",债券总数：" + m_BondPrimaryInfoSource.Count, LogScope.System);
                     }
                 }
                 if (bondInfo != null)
@@ -939,7 +939,7 @@ namespace RenmeDor
             }
             else
             {
-                WelvaLor.Write("综合分析浮息债", "键盘精灵回调债券代码为空", LogScope.System);
+                LogWriter.Write("综合分析浮息债", "键盘精灵回调债券代码为空", LogScope.System);
             }
         }
         /// <summary>
@@ -2520,7 +2520,7 @@ namespace RenmeDor
         /// <param name="security"></param>
         public void SecurityCallBack(LanraVel.Security security)
         {
-            LanraVel.WelvaLor.Write("综合分析浮息债", "键盘精灵回调", LanraVel.LogScope.System);
+            LanraVel.LogWriter.Write("综合分析浮息债", "键盘精灵回调", LanraVel.LogScope.System);
             // The picker's choice is written without re-triggering the picker.
             buttonBondCode.EditValueChanged -= buttonBondCode_EditValueChanged;
             buttonBondCode.Text = security.EmCode;
@@ -2543,7 +2543,7 @@ namespace RenmeDor
             }
             catch (System.Exception ex)
             {
-                WelvaLor.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.System);
+                LogWriter.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.System);
             }
         }
 

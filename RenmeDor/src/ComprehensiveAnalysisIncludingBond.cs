@@ -6,7 +6,7 @@ using CyriTo;
 using TorroVan;
 using TorroVan.BlockDetails;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using PriroVel;
 using PriroVel.Data;
 using ZenraBex;
@@ -518,7 +518,7 @@ namespace RenmeDor {
                 command = rpName + " " + condation + " " + "columns=emCode,issurePeriod,issureDate,bondName,issureVolume,marketDate,bondType,issurePrice,startDate,tradeMarket,couponRate,dueDate,frequency,guarantor,remainYears,bondRating,guarantyWay,remainDays";
                 Requestor.AsyncBindDataSource<DataTable>(command, BindataForGridBondBaseInfo, "Bond", null, "--", "f4");
             }
-            WelvaLor.Write("综合分析含期权债券", "取债券基本资料：" + command, LogScope.block_20080601);
+            LogWriter.Write("综合分析含期权债券", "取债券基本资料：" + command, LogScope.block_20080601);
         }
 
 
@@ -666,17 +666,17 @@ namespace RenmeDor {
         private void UpdateBondInfo(DataTable dtResult) {
             try {
                 if (dtResult == null || dtResult.Rows.Count == 0) {
-                    WelvaLor.Write("综合分析含期权债券", "债券基本资料为空", LogScope.block_20080601);
+                    LogWriter.Write("综合分析含期权债券", "债券基本资料为空", LogScope.block_20080601);
                     dtResult = this.m_CurrentBondInfoSource;
                 } else {
                     m_CurrentBondInfoSource = dtResult;
-                    WelvaLor.Write("综合分析含期权债券", "更新债券基本资料", LogScope.block_20080601);
+                    LogWriter.Write("综合分析含期权债券", "更新债券基本资料", LogScope.block_20080601);
                 }
                 int count = this.m_CurrentBondInfoSource.Columns.Count;
                 BondPrimaryInfo bondInfo = null;
                 if (this.m_BondPrimaryInfoSource == null
                   || !this.m_BondPrimaryInfoSource.TryGetValue(this.buttonBondCode.Text.Trim(), out bondInfo)) {
-                    WelvaLor.Write("综合分析含期权债券", "债券基本资料为空", LogScope.block_20080601);
+                    LogWriter.Write("综合分析含期权债券", "债券基本资料为空", LogScope.block_20080601);
                     return;
                 }
                 //含权固定利率
@@ -691,7 +691,7 @@ namespace RenmeDor {
                 }
 
             } catch (Exception ex) {
-                WelvaLor.Write("债券行情", "含期权债绑定债券基本资料发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.block_20080601);
+                LogWriter.Write("债券行情", "含期权债绑定债券基本资料发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.block_20080601);
             }
         }
 
@@ -915,9 +915,9 @@ namespace RenmeDor {
                 if (this.m_BondPrimaryInfoSource == null
                   || !this.m_BondPrimaryInfoSource.TryGetValue(this.buttonBondCode.Text.Trim(), out bondInfo)) {
                     if (this.m_BondPrimaryInfoSource == null) {
-                        WelvaLor.Write("综合分析含期权债券", "债券信息为空", LogScope.block_20080601);
+                        LogWriter.Write("综合分析含期权债券", "债券信息为空", LogScope.block_20080601);
                     } else {
-                        WelvaLor.Write("综合分析含期权债券", "债券信息不包含此债券：" + this.buttonBondCode.Text.Trim() + ",债券总数：" + this.m_BondPrimaryInfoSource.Count, LogScope.block_20080601);
+                        LogWriter.Write("综合分析含期权债券", "债券信息不包含此债券：" + this.buttonBondCode.Text.Trim() + ",债券总数：" + this.m_BondPrimaryInfoSource.Count, LogScope.block_20080601);
                     }
                     return;
                 }
@@ -964,7 +964,7 @@ namespace RenmeDor {
                 }
 
             } else {
-                WelvaLor.Write("综合分析含期权债券", "键盘精灵回调债券代码为空", LogScope.block_20080601);
+                LogWriter.Write("综合分析含期权债券", "键盘精灵回调债券代码为空", LogScope.block_20080601);
             }
         }
 
@@ -2395,7 +2395,7 @@ namespace RenmeDor {
         /// code, then switches the bond.
         /// </summary>
         public void SecurityCallBack(LanraVel.Security security) {
-            WelvaLor.Write("综合分析含期权债券", "键盘精灵回调", LogScope.block_20080601);
+            LogWriter.Write("综合分析含期权债券", "键盘精灵回调", LogScope.block_20080601);
             this.buttonBondCode.EditValueChanged -= buttonBondCode_EditValueChanged;
             this.buttonBondCode.Text = security.EmCode;
             this.buttonBondCode.EditValueChanged += buttonBondCode_EditValueChanged;
@@ -2413,7 +2413,7 @@ namespace RenmeDor {
                 IApp app = ServiceHelper.GetService<IApp>();
                 SecuAsstAPI.KeyDownEvent(this.buttonBondCode, e);
             } catch (Exception err) {
-                WelvaLor.Write("债券行情", "获取债券代码发生错误：" + err.Message + "\r\n" + err.StackTrace, LogScope.block_20080601);
+                LogWriter.Write("债券行情", "获取债券代码发生错误：" + err.Message + "\r\n" + err.StackTrace, LogScope.block_20080601);
             }
 
         }
@@ -2744,7 +2744,7 @@ namespace RenmeDor {
                 }
                 base.Dispose(disposing);
             } catch (Exception ex) {
-                WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.block_20080601);
+                LogWriter.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.block_20080601);
             }
 
         }

@@ -9,7 +9,7 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraTreeList;
 using CyriTo;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using LorreNor;
 using SolveZa;
 using ZenraBex;
@@ -150,7 +150,7 @@ namespace RenmeDor
             }
             catch ( Exception ex )
             {
-                WelvaLor.Write( "债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error );
+                LogWriter.Write( "债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error );
             }
         }
 

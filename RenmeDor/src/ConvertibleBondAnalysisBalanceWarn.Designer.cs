@@ -252,7 +252,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" +
+                LanraVel.LogWriter.Write("债券", "初始化错误：" + ex.Message + "\r\n" +
                                 ex.StackTrace, LogScope.Error);
             }
         }

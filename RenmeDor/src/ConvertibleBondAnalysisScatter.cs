@@ -101,7 +101,7 @@ namespace RenmeDor
             }
             catch (System.Exception err)
             {
-                LanraVel.WelvaLor.Write("债券", "初始化错误：" + err.Message + "\r\n" + err.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("债券", "初始化错误：" + err.Message + "\r\n" + err.StackTrace, LogScope.Error);
             }
         }
 
@@ -528,7 +528,7 @@ namespace RenmeDor
             }
             catch (System.Exception err)
             {
-                LanraVel.WelvaLor.Write("可转债分析", "绘图出错：" + err.Message + "\r\n" + err.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("可转债分析", "绘图出错：" + err.Message + "\r\n" + err.StackTrace, LogScope.Error);
             }
         }
         #endregion

@@ -752,7 +752,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
             }
             catch (Exception exception)
             {
-                LanraVel.WelvaLor.Write("债券", "初始化错误：" + exception.Message + "\r\n" + exception.StackTrace, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("债券", "初始化错误：" + exception.Message + "\r\n" + exception.StackTrace, LanraVel.LogScope.Error);
             }
         }
 

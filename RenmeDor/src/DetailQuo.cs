@@ -15,7 +15,7 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using CyriTo;
 using TorroVan;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using ZenraBex;
 
 namespace RenmeDor
@@ -55,7 +55,7 @@ namespace RenmeDor
             catch (Exception ex)
             {
                 // Exceptions during disposal are only logged, never rethrown.
-                WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
 

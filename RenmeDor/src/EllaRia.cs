@@ -470,7 +470,7 @@ namespace RenmeDor
             catch (Exception ex)
             {
                 // Any exception during disposal is logged and not rethrown.
-                WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, default(LogScope));
+                LogWriter.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, default(LogScope));
             }
         }
 

@@ -153,7 +153,7 @@ namespace RenmeDor
             }
             catch (Exception err)
             {
-                WelvaLor.Write("债券", "初始化错误：" + err.Message + "\r\n" + err.StackTrace, LogScope.Error);
+                LogWriter.Write("债券", "初始化错误：" + err.Message + "\r\n" + err.StackTrace, LogScope.Error);
             }
         }
     }

@@ -156,7 +156,7 @@ namespace RenmeDor
 			{
 				// Errors during disposal are logged and not rethrown, so a failing child does not
 				// stop the host from closing.
-				WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+				LogWriter.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
 			}
 		}
 

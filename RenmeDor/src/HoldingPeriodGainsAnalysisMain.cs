@@ -18,7 +18,7 @@ using DevExpress.XtraGrid.Views.Grid;
 
 using CyriTo;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using ZenraBex;
 using TorroVan;
 using TorroVan.BlockDetails;
@@ -367,7 +367,7 @@ namespace RenmeDor
                 // to the UI thread.
                 Requestor.AsyncBindDataSource<DataTable>(str, BindTradeSettingGridSource, "Bond", null, "--", "f4");
 
-                LanraVel.WelvaLor.Write("债券行情", "持有分析-取交易信息：" + str, LogScope.Global);
+                LanraVel.LogWriter.Write("债券行情", "持有分析-取交易信息：" + str, LogScope.Global);
             }
         }
 
@@ -391,12 +391,12 @@ namespace RenmeDor
         {
             if (dtSource == null)
             {
-                LanraVel.WelvaLor.Write("债券行情", "持有分析-交易信息为空", LogScope.Global);
+                LanraVel.LogWriter.Write("债券行情", "持有分析-交易信息为空", LogScope.Global);
             }
             else
             {
                 //刷新交易信息表格控件
-                LanraVel.WelvaLor.Write("债券行情", "持有分析-更新交易信息", LogScope.Global);
+                LanraVel.LogWriter.Write("债券行情", "持有分析-更新交易信息", LogScope.Global);
             }
             // Column argument 2 requests a full refresh of both rows. Dependent grids reload
             // afterwards because they read the settlement amounts and dates written here.
@@ -1189,7 +1189,7 @@ namespace RenmeDor
                     str = cmd;
                 }
                 Requestor.AsyncBindDataSource<DataTable>(str, BindBondInfo, "Bond", null, "--", "f4");
-                LanraVel.WelvaLor.Write("债券行情", "持有分析-取债券基本资料：" + str, LogScope.Global);
+                LanraVel.LogWriter.Write("债券行情", "持有分析-取债券基本资料：" + str, LogScope.Global);
             }
         }
 
@@ -1211,11 +1211,11 @@ namespace RenmeDor
         {
             if (dtSource == null)
             {
-                LanraVel.WelvaLor.Write("债券行情", "持有分析-债券基本资料为空", LogScope.Global);
+                LanraVel.LogWriter.Write("债券行情", "持有分析-债券基本资料为空", LogScope.Global);
             }
             else
             {
-                LanraVel.WelvaLor.Write("债券行情", "持有分析-更新债券基本资料", LogScope.Global);
+                LanraVel.LogWriter.Write("债券行情", "持有分析-更新债券基本资料", LogScope.Global);
             }
 
             if ((dtSource != null) && (dtSource.Rows.Count > 0))
@@ -2577,7 +2577,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Global);
+                LogWriter.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Global);
             }
         }
         #endregion

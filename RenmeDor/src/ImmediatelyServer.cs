@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using ZenraBex;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 namespace RenmeDor
 {
     public static class ImmediatelyServer
@@ -95,11 +95,11 @@ namespace RenmeDor
                         try
                         {
                             dt = Requestor.GetDataTable(tsqls, null, null, null);
-                            WelvaLor.Write("债券行情", "获取交易日期：" + tsqls, LogScope.LogicalDeal);
+                            LogWriter.Write("债券行情", "获取交易日期：" + tsqls, LogScope.LogicalDeal);
                         }
                         catch (Exception ex)
                         {
-                            WelvaLor.Write("债券行情", "获取交易日期失败：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.LogicalDeal);
+                            LogWriter.Write("债券行情", "获取交易日期失败：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.LogicalDeal);
                         }
                         string market = string.Empty;
                         if (dt != null)

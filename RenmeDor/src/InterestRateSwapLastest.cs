@@ -13,7 +13,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList.Nodes;
 using ZenraBex;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 
 namespace RenmeDor
 {
@@ -420,7 +420,7 @@ namespace RenmeDor
             {
                 // Any exception raised while disposing is logged, not rethrown, so closing the
                 // panel does not fail.
-                WelvaLor.Write("债券","初始化错误："+ex.Message +"\r\n"+ex.StackTrace,LogScope.查询错误);
+                LogWriter.Write("债券","初始化错误："+ex.Message +"\r\n"+ex.StackTrace,LogScope.查询错误);
             }
 
         }

@@ -14,7 +14,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using CyriTo;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using PriroVel;
 using TorroVan.BlockDetails;
 
@@ -775,7 +775,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券行情",
+                LogWriter.Write("债券行情",
                     "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace,
                     LogScope.Internal);
             }
@@ -1153,7 +1153,7 @@ namespace RenmeDor
             }
             catch (Exception exp)
             {
-                WelvaLor.Write("债券",
+                LogWriter.Write("债券",
                     "初始化错误：" + exp.Message + "\r\n" + exp.StackTrace,
                     LogScope.Internal);
             }

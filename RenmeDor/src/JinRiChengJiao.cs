@@ -9,7 +9,7 @@ namespace RenmeDor
     using CyriTo;
     using TorroVan.BlockDetails;
     using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
     using PriroVel;
     using PriroVel.Data;
     using ZenraBex;
@@ -157,7 +157,7 @@ using WelvaLor = LanraVel.WelvaLor;
             }
             catch (Exception exception)
             {
-                WelvaLor.Write("债券行情", "获取债券代码发生错误：" + exception.Message + @"
+                LogWriter.Write("债券行情", "获取债券代码发生错误：" + exception.Message + @"
 " + exception.StackTrace, LogScope.Normal);
             }
         }
@@ -423,7 +423,7 @@ using WelvaLor = LanraVel.WelvaLor;
             }
             catch (Exception exception)
             {
-                WelvaLor.Write("债券", "初始化错误：" + exception.Message + @"
+                LogWriter.Write("债券", "初始化错误：" + exception.Message + @"
 " + exception.StackTrace, LogScope.Normal);
             }
         }

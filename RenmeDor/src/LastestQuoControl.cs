@@ -67,7 +67,7 @@ namespace RenmeDor
             catch (Exception ex)
             {
                 // Failures during disposal are only logged, never rethrown.
-                LanraVel.WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Error);
             }
         }
 

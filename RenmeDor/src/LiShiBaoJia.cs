@@ -613,15 +613,15 @@ namespace RenmeDor
             cmd = cmd.Replace("  ", " ");
             if(this._cashBondType==CashBondType.LiShHangQing)
             {
-                WelvaLor.Write("银行间现券", "历史行情查询：" + cmd, LogScope.总是写入);
+                LogWriter.Write("银行间现券", "历史行情查询：" + cmd, LogScope.总是写入);
             }
             else if (this._cashBondType == CashBondType.LiShiBaoJia)
             {
-                WelvaLor.Write("银行间现券", "历史报价查询：" + cmd, LogScope.总是写入);
+                LogWriter.Write("银行间现券", "历史报价查询：" + cmd, LogScope.总是写入);
             }
             else
             {
-                WelvaLor.Write("银行间现券", "历史日内查询：" + cmd, LogScope.总是写入);
+                LogWriter.Write("银行间现券", "历史日内查询：" + cmd, LogScope.总是写入);
             }
             // The result arrives through BindData, which may run off the UI thread.
             ZenraBex.Requestor.AsyncBindDataSource<DataTable>(cmd, BindData, "Bond");
@@ -650,15 +650,15 @@ namespace RenmeDor
         {
             if (_cashBondType == CashBondType.LiShHangQing)
             {
-                WelvaLor.Write("银行间现券", "历史行情返回绑定数据", LogScope.总是写入);
+                LogWriter.Write("银行间现券", "历史行情返回绑定数据", LogScope.总是写入);
             }
             else if (_cashBondType == CashBondType.LiShiBaoJia)
             {
-                WelvaLor.Write("银行间现券", "历史报价返回绑定数据", LogScope.总是写入);
+                LogWriter.Write("银行间现券", "历史报价返回绑定数据", LogScope.总是写入);
             }
             else
             {
-                WelvaLor.Write("银行间现券", "历史日内行情返回绑定数据", LogScope.总是写入);
+                LogWriter.Write("银行间现券", "历史日内行情返回绑定数据", LogScope.总是写入);
             }
             // Re-enabled before the empty check, so an empty result still unlocks the UI.
             SetControlsEnable(true);
@@ -666,15 +666,15 @@ namespace RenmeDor
             {
                 if (_cashBondType == CashBondType.LiShHangQing)
                 {
-                    WelvaLor.Write("银行间现券", "历史行情返回绑定数据为空", LogScope.总是写入);
+                    LogWriter.Write("银行间现券", "历史行情返回绑定数据为空", LogScope.总是写入);
                 }
                 else if (_cashBondType == CashBondType.LiShiBaoJia)
                 {
-                    WelvaLor.Write("银行间现券", "历史报价返回绑定数据为空", LogScope.总是写入);
+                    LogWriter.Write("银行间现券", "历史报价返回绑定数据为空", LogScope.总是写入);
                 }
                 else
                 {
-                    WelvaLor.Write("银行间现券", "历史日内行情返回绑定数据为空", LogScope.总是写入);
+                    LogWriter.Write("银行间现券", "历史日内行情返回绑定数据为空", LogScope.总是写入);
                 }
                 // Binds the empty or null source so the previous rows are cleared from the grid.
                 this.ucGridTableView1.GridControl.DataSource = dtSource;
@@ -1206,7 +1206,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.总是写入);
+                LogWriter.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.总是写入);
             }
         }
         /// <summary>
@@ -1601,7 +1601,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.总是写入);
+                LogWriter.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.总是写入);
             }
         }
         #endregion

@@ -16,7 +16,7 @@ using DevExpress.XtraEditors.Mask;
 
 using ZenraBex;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using CyriTo;
 using TorroVan.BlockDetails;
 using PriroVel.Data;
@@ -182,7 +182,7 @@ namespace RenmeDor
             }
             catch (System.Exception ex)
             {
-                WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
         #endregion
@@ -1084,7 +1084,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券行情", "增加抵用券：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("债券行情", "增加抵用券：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
         
@@ -1529,7 +1529,7 @@ namespace RenmeDor
             }
             catch (System.Exception ex)
             {
-                WelvaLor.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
         

@@ -22,7 +22,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using CyriTo;
 
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using ZenraBex;
 using DevExpress.XtraGrid.Columns;
 using TorroVan.BlockDetails;
@@ -445,7 +445,7 @@ namespace RenmeDor
             }
 
             Requestor.AsyncBindDataSource<DataSet>(sqlPara, BindTradeInfo, "Bond", null, "--", "f4");
-            WelvaLor.Write("买断式单券", "债券交易信息查询：" + sqlPara, LanraVel.LogScope.FILE);
+            LogWriter.Write("买断式单券", "债券交易信息查询：" + sqlPara, LanraVel.LogScope.FILE);
         }
 
         /// <summary>
@@ -462,11 +462,11 @@ namespace RenmeDor
         {
             if (dsSouce == null)
             {
-                WelvaLor.Write("买断式单券", "债券交易信息查询没有数据", LanraVel.LogScope.FILE);
+                LogWriter.Write("买断式单券", "债券交易信息查询没有数据", LanraVel.LogScope.FILE);
             }
             else
             {
-                WelvaLor.Write("买断式单券", "债券交易信息查询获得数据", LanraVel.LogScope.FILE);
+                LogWriter.Write("买断式单券", "债券交易信息查询获得数据", LanraVel.LogScope.FILE);
             }
 
             // A full reload resets both legs to defaults and then overlays the reply, using -1 so
@@ -826,11 +826,11 @@ namespace RenmeDor
         {
             if (dtSource == null)
             {
-                WelvaLor.Write("买断式单券", "债券信息查询没有数据", LanraVel.LogScope.FILE);
+                LogWriter.Write("买断式单券", "债券信息查询没有数据", LanraVel.LogScope.FILE);
             }
             else
             {
-                WelvaLor.Write("买断式单券", "债券信息查询获得数据", LanraVel.LogScope.FILE);
+                LogWriter.Write("买断式单券", "债券信息查询获得数据", LanraVel.LogScope.FILE);
             }
 
             IList<string> colCaption = StringHelper.SplitString("债券简称,发行日期,债券类型,上市日期,当期票面利率,起息日期,最新评级,到期日期,上市地点,最新份额(亿元),发行期限,付息频率,剩余年限,内含特殊条款,剩余天数,条款行权日,下一付息日,前收盘全价,距付息日天数, ", ',');
@@ -930,11 +930,11 @@ namespace RenmeDor
         {
             if (dtTradeInfo == null)
             {
-                WelvaLor.Write("买断式单券", "刷新债券信息查询没有数据", LanraVel.LogScope.FILE);
+                LogWriter.Write("买断式单券", "刷新债券信息查询没有数据", LanraVel.LogScope.FILE);
             }
             else
             {
-                WelvaLor.Write("买断式单券", "刷新债券信息查询获得数据", LanraVel.LogScope.FILE);
+                LogWriter.Write("买断式单券", "刷新债券信息查询获得数据", LanraVel.LogScope.FILE);
             }
             UpdateTradeInfoDataSource(dtTradeInfo, m_CashFlowDataSource, _updateColumnIndex, -1);
             SetGridTradeSettingShowEditor(5, _updateColumnIndex);
@@ -1778,7 +1778,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.FILE);
+                LogWriter.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.FILE);
             }
         }
 
@@ -1859,7 +1859,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.FILE);
+                LogWriter.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.FILE);
             }
         }
     }

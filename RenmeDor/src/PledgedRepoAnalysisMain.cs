@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel; 
 using System.Windows.Forms; 
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -252,7 +252,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -876,7 +876,7 @@ namespace RenmeDor
                     commandText = strParam;
                 }
                 Requestor.AsyncBindDataSource<DataTable>(commandText, BindTradeInfoForGrid, "Bond", null, "--", "f4");
-                WelvaLor.Write("质押式回购", "加载交易信息：" + commandText, LogScope.Debug);
+                LogWriter.Write("质押式回购", "加载交易信息：" + commandText, LogScope.Debug);
             }
         }
 
@@ -897,11 +897,11 @@ namespace RenmeDor
             {
                 if (dtSource == null)
                 {
-                    WelvaLor.Write("质押式回购", "加载交易信息数据为空", LogScope.Debug);
+                    LogWriter.Write("质押式回购", "加载交易信息数据为空", LogScope.Debug);
                 }
                 else
                 {
-                    WelvaLor.Write("质押式回购", "加载交易信息获取数据成功", LogScope.Debug);
+                    LogWriter.Write("质押式回购", "加载交易信息获取数据成功", LogScope.Debug);
                 }
                 
                 // A reply for a new repo code or bond always resets the trade row to defaults
@@ -930,7 +930,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("质押式回购", "更新交易信息失败：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("质押式回购", "更新交易信息失败：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
             
         }
@@ -1225,7 +1225,7 @@ namespace RenmeDor
                     commandText = strParam;
                 }
                 Requestor.AsyncBindDataSource<DataTable>(commandText, BindBondInfoForGrid, "Bond", null, "--", "f4");
-                WelvaLor.Write("质押式回购", "获取债券基本信息数据源：" + commandText, LogScope.Debug);
+                LogWriter.Write("质押式回购", "获取债券基本信息数据源：" + commandText, LogScope.Debug);
             }
         }
 
@@ -1239,7 +1239,7 @@ namespace RenmeDor
         {
             if (dtSource != null && dtSource.Rows.Count > 0)
             {
-                WelvaLor.Write("质押式回购", "获取债券基本信息数据成功", LogScope.Debug);
+                LogWriter.Write("质押式回购", "获取债券基本信息数据成功", LogScope.Debug);
 
                 // Numeric bond fields are formatted to 4 decimals.
                 dtSource.Rows[0]["Column6"] = CommonHelper.DoubleTryParser(dtSource.Rows[0]["Column6"], "f4");
@@ -1276,7 +1276,7 @@ namespace RenmeDor
             }
             else
             {
-                WelvaLor.Write("质押式回购", "获取债券基本信息数据为空", LogScope.Debug);
+                LogWriter.Write("质押式回购", "获取债券基本信息数据为空", LogScope.Debug);
             }
             IList<string> rowHeaderList = StringHelper.SplitString(
                 "债券简称,债券类型,当期票面利率(%),最新债券评级,最新主体评级,上市地点,发行期限,剩余年限,剩余天数,发行日期,上市日期,起息日期,到期日期,最新份额(亿元),下一付息日,距付息日天数,付息频率,内含特殊条款,前收盘全价,最新全价,最新到期收益率"
@@ -1643,7 +1643,7 @@ namespace RenmeDor
                         commandText = strParam;
                     }
                     Requestor.AsyncBindDataSource<DataTable>(commandText, BindataForGrid, "Bond", null, "--", "f4");
-                    WelvaLor.Write("质押式回购", "债券交易信息修改后进行查询：" + commandText, LogScope.Debug);
+                    LogWriter.Write("质押式回购", "债券交易信息修改后进行查询：" + commandText, LogScope.Debug);
                     return;
                 }
                 else if (e.Column.ColumnHandle == 1
@@ -1797,11 +1797,11 @@ namespace RenmeDor
         {
             if (dtSource == null)
             {
-                WelvaLor.Write("质押式回购", "债券交易信息修改后进行查询,数据为空", LogScope.Debug);
+                LogWriter.Write("质押式回购", "债券交易信息修改后进行查询,数据为空", LogScope.Debug);
             }
             else
             {
-                WelvaLor.Write("质押式回购", "债券交易信息修改后进行查询，获取到数据", LogScope.Debug);
+                LogWriter.Write("质押式回购", "债券交易信息修改后进行查询，获取到数据", LogScope.Debug);
             }
             SetTradeInfoDataSource(false, dtSource);
             // The server refresh has just overwritten the row. This puts back the value the user
@@ -2379,7 +2379,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
 

@@ -245,7 +245,7 @@ namespace RenmeDor
             // called.
             if (bindAction == null || string.IsNullOrEmpty(emCode) || string.IsNullOrEmpty(type) || string.IsNullOrEmpty(mode) || string.IsNullOrEmpty(code) || string.IsNullOrEmpty(rootCode))
             {
-                LanraVel.WelvaLor.Write("定价分析", "取现金流对于应的利率曲线数据出错：cmd=" + cmd, LanraVel.LogScope.LogFile);
+                LanraVel.LogWriter.Write("定价分析", "取现金流对于应的利率曲线数据出错：cmd=" + cmd, LanraVel.LogScope.LogFile);
                 return;
             }
             Requestor.AsyncBindDataSource<DataTable>(cmd, bindAction, "Bond", null, null, null);
@@ -264,7 +264,7 @@ namespace RenmeDor
             string param = "emCode=" + emCode;
             qryCmd = qryRpt + " " + param;
             qryCmd += " columns=" + columns;
-            LanraVel.WelvaLor.Write("定价分析", "债券基本资料查询 " + qryCmd, LanraVel.LogScope.LogFile);
+            LanraVel.LogWriter.Write("定价分析", "债券基本资料查询 " + qryCmd, LanraVel.LogScope.LogFile);
             // "--" and "f4" are passed to the requestor for every query in this class except the
             // curve-data query.
             Requestor.AsyncBindDataSource<DataTable>(qryCmd, bindAction, "Bond", null, "--", "f4");
@@ -289,7 +289,7 @@ namespace RenmeDor
                 // is not used in the command.
                 cmd_CashFlow += " isFloat=1";
             }
-            LanraVel.WelvaLor.Write("定价分析", "现金流查询 cmd=" + cmd_CashFlow, LanraVel.LogScope.LogFile);
+            LanraVel.LogWriter.Write("定价分析", "现金流查询 cmd=" + cmd_CashFlow, LanraVel.LogScope.LogFile);
             Requestor.AsyncBindDataSource<DataTable>(cmd_CashFlow, bindAction, "Bond", null, "--", "f4");
         }
 

@@ -39,7 +39,7 @@ namespace RenmeDor
             }
             catch (System.Exception e)
             {
-                LanraVel.WelvaLor.Write("债券", "初始化错误：" + e.Message + "\r\n" + e.StackTrace, LanraVel.LogScope.LogFile);
+                LanraVel.LogWriter.Write("债券", "初始化错误：" + e.Message + "\r\n" + e.StackTrace, LanraVel.LogScope.LogFile);
             }
         }
 

@@ -252,7 +252,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "提取曲线数据出错：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("债券报价深度分析", "提取曲线数据出错：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -392,7 +392,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "绘制曲线出错：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("债券报价深度分析", "绘制曲线出错：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
 

@@ -265,7 +265,7 @@ namespace RenmeDor
 			}
 			catch(Exception ee)
 			{
-				LanraVel.WelvaLor.Write("债券报价深度分析", "选择行切换报错：" + ee.Message + "\r\n" + ee.StackTrace, LogScope.Error);
+				LanraVel.LogWriter.Write("债券报价深度分析", "选择行切换报错：" + ee.Message + "\r\n" + ee.StackTrace, LogScope.Error);
 			}
 		}
 
@@ -367,7 +367,7 @@ namespace RenmeDor
 				//出请求曲线数据错误
 				if (dsSource == null || dsSource.Tables.Count < 2 || dsSource.Tables[0].Rows.Count == 0)
 				{
-					LanraVel.WelvaLor.Write("债券深度分析", "获取数据失败：" + this._cmdCurve, LogScope.Error);
+					LanraVel.LogWriter.Write("债券深度分析", "获取数据失败：" + this._cmdCurve, LogScope.Error);
 					return;
 				}
 
@@ -424,7 +424,7 @@ namespace RenmeDor
 			}
 			catch (Exception ee)
 			{
-				LanraVel.WelvaLor.Write("债券报价深度分析", "提取曲线数据回调出错：" + ee.Message + "\r\n" + ee.StackTrace, LogScope.Error);
+				LanraVel.LogWriter.Write("债券报价深度分析", "提取曲线数据回调出错：" + ee.Message + "\r\n" + ee.StackTrace, LogScope.Error);
 			}
 		}
 		#endregion
@@ -461,7 +461,7 @@ namespace RenmeDor
 					}
 					catch(Exception ee)
 					{
-						LanraVel.WelvaLor.Write("债券报价深度分析", "为曲线数据拼接表格出错：" + ee.Message + "\r\n" + ee.StackTrace, LogScope.Error);
+						LanraVel.LogWriter.Write("债券报价深度分析", "为曲线数据拼接表格出错：" + ee.Message + "\r\n" + ee.StackTrace, LogScope.Error);
 					}
 				}
 			}

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using DevExpress.XtraEditors;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.BandedGrid;
@@ -595,7 +595,7 @@ namespace RenmeDor
             }
             catch (Exception err)
             {
-                WelvaLor.Write("债券报价深度分析", "绘制关键年限点报错：" + err.Message + "\r\n" + err.StackTrace, LogScope.Error);
+                LogWriter.Write("债券报价深度分析", "绘制关键年限点报错：" + err.Message + "\r\n" + err.StackTrace, LogScope.Error);
             }
         }
 
@@ -827,7 +827,7 @@ namespace RenmeDor
             }
             catch (Exception err)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "键盘事件报错：" + err.Message + "\r\n" + err.StackTrace, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("债券报价深度分析", "键盘事件报错：" + err.Message + "\r\n" + err.StackTrace, LanraVel.LogScope.Error);
             }
             // True is returned for every key, including when copying fails.
             return true;

@@ -299,7 +299,7 @@ namespace RenmeDor
                 // The exception message and stack trace are written to the error log under the
                 // bond category. The log text begins with the initialization-error label even
                 // though the failure happened while disposing.
-                WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
 
         }

@@ -232,7 +232,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "设置默认数据报错：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("债券报价深度分析", "设置默认数据报错：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
         #endregion
@@ -402,7 +402,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定数据报错：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("债券报价深度分析", "绑定数据报错：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
             finally
             {
@@ -471,7 +471,7 @@ namespace RenmeDor
             }
             catch (Exception e)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定明细数据报错：" + e.Message + "\r\n" + e.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("债券报价深度分析", "绑定明细数据报错：" + e.Message + "\r\n" + e.StackTrace, LogScope.Error);
             }
         }
 
@@ -524,7 +524,7 @@ namespace RenmeDor
             }
             catch (Exception e)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定买入、卖出方向数据报错：" + e.Message + "\r\n" + e.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("债券报价深度分析", "绑定买入、卖出方向数据报错：" + e.Message + "\r\n" + e.StackTrace, LogScope.Error);
             }
         }
 
@@ -642,7 +642,7 @@ namespace RenmeDor
             }
             catch (Exception e)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "从缓存里面读取债券类型报错：" + e.Message + "\r\n" + e.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("债券报价深度分析", "从缓存里面读取债券类型报错：" + e.Message + "\r\n" + e.StackTrace, LogScope.Error);
             }
         }
 
@@ -670,7 +670,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("债券报价深度分析", "绑定曲线数据失败：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("债券报价深度分析", "绑定曲线数据失败：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
 

@@ -18,7 +18,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 using CyriTo;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using DraviNix;
 using ZenraBex;
 using PriroVel;
@@ -378,7 +378,7 @@ namespace RenmeDor
                 command = string.Format(_cmd, SelectColumNames, string.Empty);
             }
             command = command.Replace("  ", " ");
-            WelvaLor.Write("银行间现券", "双边报价查询数据：" + command, LogScope.Default);
+            LogWriter.Write("银行间现券", "双边报价查询数据：" + command, LogScope.Default);
             Requestor.AsyncBindDataSource<DataTable>(command, new Action<DataTable>(BindData), "Bond", null, null, null);
         }
 
@@ -461,10 +461,10 @@ namespace RenmeDor
             // An empty result leaves the current grid contents unchanged.
             if (dtSource == null || dtSource.Rows.Count == 0)
             {
-                WelvaLor.Write("银行间现券", "双边报价返回绑定数据为空", LogScope.Default);
+                LogWriter.Write("银行间现券", "双边报价返回绑定数据为空", LogScope.Default);
                 return;
             }
-            WelvaLor.Write("银行间现券", "双边报价返回绑定数据", LogScope.Default);
+            LogWriter.Write("银行间现券", "双边报价返回绑定数据", LogScope.Default);
             lock (ucGridTableView1)
             {
                 if (dtSource.Rows.Count > 0 && dtSource.Columns.Count > 0)
@@ -600,7 +600,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Default);
+                LogWriter.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Default);
             }
         }
 
@@ -1122,7 +1122,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Default);
+                LogWriter.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Default);
             }
         }
 

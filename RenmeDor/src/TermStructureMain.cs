@@ -17,7 +17,7 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using System.Threading;
 using System.IO;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using ZenraBex;
 using DraviNix;
 using System.Collections;
@@ -225,7 +225,7 @@ namespace RenmeDor
             }
             catch (Exception e)
             {
-                WelvaLor.Write("债券", "初始化错误：" + e.Message + "\r\n" + e.StackTrace, LogScope.Error);
+                LogWriter.Write("债券", "初始化错误：" + e.Message + "\r\n" + e.StackTrace, LogScope.Error);
             }
         }
 
@@ -1035,7 +1035,7 @@ namespace RenmeDor
             //添加关键年限列表
             if (dtSource != null && dtSource.Rows.Count > 0)
             {
-                WelvaLor.Write("期限结构", "获取关键年限及NK值成功", LogScope.Debug);
+                LogWriter.Write("期限结构", "获取关键年限及NK值成功", LogScope.Debug);
                 // The key-year string is kept both as raw text and, through
                 // Transm_TermStructureKeyYear, as parsed doubles. The text feeds grid filters and
                 // axis labels. The doubles feed the bar width and the grid cell masking.
@@ -1072,7 +1072,7 @@ namespace RenmeDor
             }
             else
             {
-                WelvaLor.Write("期限结构", "获取关键年限及NK值失败", LogScope.Debug);
+                LogWriter.Write("期限结构", "获取关键年限及NK值失败", LogScope.Debug);
                 m_TermStructureKeyYear = string.Empty;
             }
         }
@@ -1394,7 +1394,7 @@ namespace RenmeDor
 
                 }
             }
-            WelvaLor.Write("期限结构", "加载期限结构数据源" + parameters, LogScope.Debug);
+            LogWriter.Write("期限结构", "加载期限结构数据源" + parameters, LogScope.Debug);
 
             // The reply arrives on a worker thread. DealData marshals it back to the UI thread.
             Requestor.AsyncBindDataSource<DataSet>(strQuery + "#" + parameters, DealData, "Bond");
@@ -1592,7 +1592,7 @@ namespace RenmeDor
         {
             if (dsSource == null || dsSource.Tables.Count < 2)
             {
-                WelvaLor.Write("期限结构", "加载期限结构数据源失败！", LogScope.Debug);
+                LogWriter.Write("期限结构", "加载期限结构数据源失败！", LogScope.Debug);
                 return false;
             }
             if (dsSource.Tables[1].Rows.Count == 0)
@@ -1618,7 +1618,7 @@ namespace RenmeDor
                     tableCount += 1;
                 }
             }
-            WelvaLor.Write("期限结构", "加载期限结构数据源成功", LogScope.Debug);
+            LogWriter.Write("期限结构", "加载期限结构数据源成功", LogScope.Debug);
             return FilterTermStructureSource(dsSource);
             #endregion
         }
@@ -2456,7 +2456,7 @@ namespace RenmeDor
                 {
                     dateEdit.DateTime = DateTime.Now.AddDays(-1);
                 }
-                WelvaLor.Write("期限结构", "选择节点切换", LogScope.Debug);
+                LogWriter.Write("期限结构", "选择节点切换", LogScope.Debug);
                 LoadSelectedCurvesData(e.Node);
                 // The next press of the chart toggle button switches to the full-range view.
                 isScrolling = true;

@@ -984,7 +984,7 @@ namespace RenmeDor
             catch (Exception ex)
             {
                 // Exceptions during disposal are logged and not rethrown.
-                WelvaLor.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("债券", "初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
 

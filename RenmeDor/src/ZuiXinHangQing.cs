@@ -2,7 +2,7 @@ using CyriTo;
 using TorroVan;
 using TorroVan.BlockDetails;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using DraviNix;
 using PriroVel;
 using PriroVel.Data;
@@ -476,11 +476,11 @@ namespace RenmeDor
             cmd = cmd.Replace("  ", " ");//替换两个空格为一个空格
             if(_cashBondType == CashBondType.ZuiXinHangQing)
             {
-                WelvaLor.Write("银行间现券", "最新行情查询:" + cmd, LogScope.Normal);
+                LogWriter.Write("银行间现券", "最新行情查询:" + cmd, LogScope.Normal);
             }
             else
             {
-                WelvaLor.Write("银行间现券", "日内行情查询:" + cmd, LogScope.Normal);
+                LogWriter.Write("银行间现券", "日内行情查询:" + cmd, LogScope.Normal);
             }
             Requestor.AsyncBindDataSource<DataTable>(cmd, BindData, "Bond");
         }
@@ -504,21 +504,21 @@ namespace RenmeDor
             {
                 if(_cashBondType == CashBondType.ZuiXinHangQing)
                 {
-                WelvaLor.Write("银行间现券", "最新行情返回绑定数据为空", LogScope.Normal);
+                LogWriter.Write("银行间现券", "最新行情返回绑定数据为空", LogScope.Normal);
                 }
                 else
                 {
-                WelvaLor.Write("银行间现券", "日内行情返回绑定数据为空", LogScope.Normal);
+                LogWriter.Write("银行间现券", "日内行情返回绑定数据为空", LogScope.Normal);
                 }
                 return;
             }
             if (_cashBondType == CashBondType.ZuiXinHangQing)
             {
-                WelvaLor.Write("银行间现券", "最新行情返回绑定数据", LogScope.Normal);
+                LogWriter.Write("银行间现券", "最新行情返回绑定数据", LogScope.Normal);
             }
             else
             {
-                WelvaLor.Write("银行间现券", "日内行情返回绑定数据", LogScope.Normal);
+                LogWriter.Write("银行间现券", "日内行情返回绑定数据", LogScope.Normal);
             }
             if (dtSource.Rows.Count > 0 && dtSource.Columns.Count > 0)
             {
@@ -665,7 +665,7 @@ namespace RenmeDor
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券行情","获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("债券行情","获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -779,7 +779,7 @@ namespace RenmeDor
             }
             catch(Exception ex)
             {
-                WelvaLor.Write("债券","初始化错误："+ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("债券","初始化错误："+ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
         }
 

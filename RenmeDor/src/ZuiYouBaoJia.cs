@@ -14,7 +14,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using CyriTo;
 using TorroVan.BlockDetails;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using EmGraph;
 using PriroVel;
 using PriroVel.Data;
@@ -303,7 +303,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
                 commond = string.Format(_cmd, 1, SelectColumNames, string.Empty);
             }
             commond = commond.Replace("  ", " ");
-            WelvaLor.Write("银行间现券", "最优报价查询数据：" + commond, LogScope.Debug);
+            LogWriter.Write("银行间现券", "最优报价查询数据：" + commond, LogScope.Debug);
             Requestor.AsyncBindDataSource<DataTable>(commond, BindData, "Bond");
         }
 
@@ -319,10 +319,10 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
             // Null or empty results leave the grid as it was.
             if (dtSource == null || dtSource.Rows.Count ==0)
             {
-                WelvaLor.Write("银行间现券", "最优报价返回数据为空", LogScope.Debug);
+                LogWriter.Write("银行间现券", "最优报价返回数据为空", LogScope.Debug);
                 return;
             }
-            WelvaLor.Write("银行间现券", "最优报价返回绑定数据", LogScope.Debug);
+            LogWriter.Write("银行间现券", "最优报价返回绑定数据", LogScope.Debug);
            
             if (dtSource.Rows.Count > 0 && dtSource.Columns.Count > 0)
             {
@@ -536,7 +536,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Debug);
+                LogWriter.Write("债券行情", "获取债券代码发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Debug);
             }
         }
 
@@ -1143,7 +1143,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
             }
             catch (Exception e)
             {
-                WelvaLor.Write("债券", "初始化错误：" + e.Message + "\r\n" + e.StackTrace, LogScope.Debug);
+                LogWriter.Write("债券", "初始化错误：" + e.Message + "\r\n" + e.StackTrace, LogScope.Debug);
             }
         }
 

@@ -35,7 +35,7 @@ namespace WeldaZa
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("企业绩效评价：dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("企业绩效评价：dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
             if (disposing && (components != null))
             { 

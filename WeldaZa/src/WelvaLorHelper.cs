@@ -27,12 +27,12 @@ namespace WeldaZa
             // Message and stack trace each start on a new line, so the log entry reads as message
             // then trace.
             message.AppendFormat("{0}{1}{0}{2}", Environment.NewLine, ex.Message, ex.StackTrace);
-            WelvaLor.Write(CurrModuleName, message.ToString(), LogScope.Normal);
+            LogWriter.Write(CurrModuleName, message.ToString(), LogScope.Normal);
         }
 
         public static void Write(string message)
         {
-            WelvaLor.Write(CurrModuleName, message, LogScope.Normal);
+            LogWriter.Write(CurrModuleName, message, LogScope.Normal);
         }
 
         public static void Write(string message, params object[] arg)
@@ -41,7 +41,7 @@ namespace WeldaZa
             // The message is a composite format string; braces not matching the arguments throw
             // FormatException.
             msg.AppendFormat(message, arg);
-            WelvaLor.Write(CurrModuleName, msg.ToString(), LogScope.Normal);
+            LogWriter.Write(CurrModuleName, msg.ToString(), LogScope.Normal);
         }
     }
 }

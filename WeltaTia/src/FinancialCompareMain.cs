@@ -264,7 +264,7 @@ namespace WeltaTia
             }
             catch(Exception ex)
             {
-                WelvaLor.Write("数据浏览器：财务纵比dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.CLIENT);
+                LogWriter.Write("数据浏览器：财务纵比dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.CLIENT);
             }
 
             // components owns barManager and popupMenu once DelayLoadPopupMenu has run. They are

@@ -111,8 +111,8 @@ namespace BraraTo.Common
             catch (Exception ex)
             {
                 // Errors are logged and not rethrown, so the caller gets no sign of failure.
-                WelvaLor.Write("行情序列", ex.Message,LogScope.Error);
-                WelvaLor.Write("行情序列", ex.StackTrace,LogScope.Error);
+                LogWriter.Write("行情序列", ex.Message,LogScope.Error);
+                LogWriter.Write("行情序列", ex.StackTrace,LogScope.Error);
             }
         }
     }

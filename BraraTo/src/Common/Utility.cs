@@ -254,9 +254,9 @@ namespace BraraTo.Common
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("行情序列", "获取指定类中指定属性的值失败。", LogScope.Error);
-                LanraVel.WelvaLor.Write("行情序列", ex.Message, LogScope.Error);
-                LanraVel.WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", "获取指定类中指定属性的值失败。", LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", ex.Message, LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", ex.StackTrace, LogScope.Error);
                 return false;
             }
         }
@@ -313,9 +313,9 @@ namespace BraraTo.Common
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("行情序列", "获取检索条件指定的检索字段失败。", LogScope.Error);
-                LanraVel.WelvaLor.Write("行情序列", ex.Message, LogScope.Error);
-                LanraVel.WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", "获取检索条件指定的检索字段失败。", LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", ex.Message, LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", ex.StackTrace, LogScope.Error);
                 // On failure this returns null, where GetSpecifySearchFieldNames returns whatever
                 // was collected.
                 return null;
@@ -363,9 +363,9 @@ namespace BraraTo.Common
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("行情序列", "获取检索条件指定的检索字段失败。", LogScope.Error);
-                LanraVel.WelvaLor.Write("行情序列", ex.Message, LogScope.Error);
-                LanraVel.WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", "获取检索条件指定的检索字段失败。", LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", ex.Message, LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", ex.StackTrace, LogScope.Error);
             }
             finally
             {
@@ -906,9 +906,9 @@ namespace BraraTo.Common
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("行情序列", "根据检索条件获取函数名称失败。", LogScope.Error);
-                LanraVel.WelvaLor.Write("行情序列", ex.Message, LogScope.Error);
-                LanraVel.WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", "根据检索条件获取函数名称失败。", LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", ex.Message, LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", ex.StackTrace, LogScope.Error);
                 return "";
             }
             finally
@@ -965,9 +965,9 @@ namespace BraraTo.Common
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("行情序列", "根据检索条件获取函数名称失败。", LogScope.Error);
-                LanraVel.WelvaLor.Write("行情序列", ex.Message, LogScope.Error);
-                LanraVel.WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", "根据检索条件获取函数名称失败。", LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", ex.Message, LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", ex.StackTrace, LogScope.Error);
                 return "";
             }
             finally
@@ -1199,9 +1199,9 @@ namespace BraraTo.Common
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("行情序列", "将DataSet的值转换成时间和代码的字典失败。", LogScope.Error);
-                LanraVel.WelvaLor.Write("行情序列", ex.Message, LogScope.Error);
-                LanraVel.WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", "将DataSet的值转换成时间和代码的字典失败。", LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", ex.Message, LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列", ex.StackTrace, LogScope.Error);
                 return null;
             }
             finally

@@ -49,9 +49,9 @@ namespace BraraTo.Common
             {
                 // Failures are logged and not rethrown, so the caller is never told that opening
                 // the file failed.
-                WelvaLor.Write("行情序列", "打开Excel文件失败。", LogScope.Error);
-                WelvaLor.Write("行情序列", ex.Message, LogScope.Error);
-                WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("行情序列", "打开Excel文件失败。", LogScope.Error);
+                LogWriter.Write("行情序列", ex.Message, LogScope.Error);
+                LogWriter.Write("行情序列", ex.StackTrace, LogScope.Error);
             }
         }
     }

@@ -109,7 +109,7 @@ namespace BraraTo.Componet
             }
             catch (Exception ex)
             {
-                WelvaLor.Write(DataConst.LOG_TITLE_QUOTESEQUENCE, "加载板块树失败：" + ex.Message, LogScope.Error);
+                LogWriter.Write(DataConst.LOG_TITLE_QUOTESEQUENCE, "加载板块树失败：" + ex.Message, LogScope.Error);
             }
             selectStock.SetControlVisiable();
 
@@ -516,7 +516,7 @@ namespace BraraTo.Componet
             }
             catch (Exception ex)
             {
-                WelvaLor.Write(DataConst.LOG_TITLE_QUOTESEQUENCE, ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write(DataConst.LOG_TITLE_QUOTESEQUENCE, ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
                 message = MESSAGE_OUTPUT_FAIL + ex.Message;
             }
             finally
@@ -542,7 +542,7 @@ namespace BraraTo.Componet
                 if (result != null && result.ErrCode == ResultCode.Success)
                     dsResult = result.Data;
                 else if (result != null)
-                    WelvaLor.Write(DataConst.LOG_TITLE_QUOTESEQUENCE, "行情序列查询失败：" + result.Message, LogScope.Error);
+                    LogWriter.Write(DataConst.LOG_TITLE_QUOTESEQUENCE, "行情序列查询失败：" + result.Message, LogScope.Error);
                 flag = true;
             });
             if (!string.IsNullOrEmpty(guid))

@@ -677,7 +677,7 @@ namespace BraraTo.Componet
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("行情序列：dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Manual);
+                LogWriter.Write("行情序列：dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Manual);
             }
 
             // The designer's components container is released only on an explicit Dispose, not

@@ -654,8 +654,8 @@ namespace BraraTo.Data
             catch (Exception ex)
             {
                 // Any failure is logged and the method returns null instead of a partial result.
-                WelvaLor.Write("行情序列", ex.Message, LogScope.Error);
-                WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("行情序列", ex.Message, LogScope.Error);
+                LogWriter.Write("行情序列", ex.StackTrace, LogScope.Error);
                 return null;
             }
             finally
@@ -850,8 +850,8 @@ namespace BraraTo.Data
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("行情序列", ex.Message, LogScope.Error);
-                WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("行情序列", ex.Message, LogScope.Error);
+                LogWriter.Write("行情序列", ex.StackTrace, LogScope.Error);
                 return null;
             }
         }

@@ -360,8 +360,8 @@ namespace BraraTo.Data
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("行情序列", ex.Message, LogScope.Error);
-                WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("行情序列", ex.Message, LogScope.Error);
+                LogWriter.Write("行情序列", ex.StackTrace, LogScope.Error);
                 // On any error the exception is logged and null is returned. The finally block
                 // still runs and clears the dictionary.
                 return null;
@@ -533,8 +533,8 @@ namespace BraraTo.Data
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("行情序列", ex.Message, LogScope.Error);
-                WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("行情序列", ex.Message, LogScope.Error);
+                LogWriter.Write("行情序列", ex.StackTrace, LogScope.Error);
                 // Any failure while converting is logged and null is returned instead of a partial
                 // list, so callers must check for null as well as for empty.
                 return null;

@@ -1150,8 +1150,8 @@ namespace BraraTo.Data
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("行情序列", ex.Message, LogScope.Error);
-                WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("行情序列", ex.Message, LogScope.Error);
+                LogWriter.Write("行情序列", ex.StackTrace, LogScope.Error);
                 // A failure returns null after logging, and the finally block still clears the
                 // intermediate dictionary.
                 return null;
@@ -1341,8 +1341,8 @@ namespace BraraTo.Data
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("行情序列", ex.Message, LogScope.Error);
-                WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("行情序列", ex.Message, LogScope.Error);
+                LogWriter.Write("行情序列", ex.StackTrace, LogScope.Error);
 
 
                 return null;
@@ -1482,8 +1482,8 @@ namespace BraraTo.Data
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("行情序列", ex.Message, LogScope.Error);
-                WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("行情序列", ex.Message, LogScope.Error);
+                LogWriter.Write("行情序列", ex.StackTrace, LogScope.Error);
 
                 // Any failure yields null, not an empty dictionary, so callers must check for
                 // null.

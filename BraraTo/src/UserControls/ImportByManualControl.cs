@@ -125,7 +125,7 @@ namespace BraraTo.UserControls
             {
                 // Any failure while disposing child controls is only logged, so the components and
                 // base disposal below still run.
-                LanraVel.WelvaLor.Write("行情序列：dispose--", e.Message + Environment.NewLine + e.StackTrace, LogScope.Log_Debug);
+                LanraVel.LogWriter.Write("行情序列：dispose--", e.Message + Environment.NewLine + e.StackTrace, LogScope.Log_Debug);
             }
             if (disposing && (components != null))
             {
@@ -682,9 +682,9 @@ namespace BraraTo.UserControls
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("行情序列", "刷新板块成分失败。", LogScope.Log_Prompt);
-                WelvaLor.Write("行情序列", ex.Message, LogScope.Log_Prompt);
-                WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Log_Prompt);
+                LogWriter.Write("行情序列", "刷新板块成分失败。", LogScope.Log_Prompt);
+                LogWriter.Write("行情序列", ex.Message, LogScope.Log_Prompt);
+                LogWriter.Write("行情序列", ex.StackTrace, LogScope.Log_Prompt);
             }
         }
 
@@ -792,9 +792,9 @@ namespace BraraTo.UserControls
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("行情序列", "初始化备选列表失败。", LogScope.Log_Prompt);
-                WelvaLor.Write("行情序列", ex.Message, LogScope.Log_Prompt);
-                WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Log_Prompt);
+                LogWriter.Write("行情序列", "初始化备选列表失败。", LogScope.Log_Prompt);
+                LogWriter.Write("行情序列", ex.Message, LogScope.Log_Prompt);
+                LogWriter.Write("行情序列", ex.StackTrace, LogScope.Log_Prompt);
             }
         }        
 
@@ -1201,9 +1201,9 @@ namespace BraraTo.UserControls
             }
             catch (System.Exception ex)
             {
-                WelvaLor.Write("行情序列", "调用键盘精灵失败。", LogScope.Log_Prompt);
-                WelvaLor.Write("行情序列", ex.Message, LogScope.Log_Prompt);
-                WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Log_Prompt);
+                LogWriter.Write("行情序列", "调用键盘精灵失败。", LogScope.Log_Prompt);
+                LogWriter.Write("行情序列", ex.Message, LogScope.Log_Prompt);
+                LogWriter.Write("行情序列", ex.StackTrace, LogScope.Log_Prompt);
             }
         }
         /// <summary>
@@ -1219,9 +1219,9 @@ namespace BraraTo.UserControls
             }
             catch (System.Exception ex)
             {
-                WelvaLor.Write("行情序列", "调用键盘精灵失败。", LogScope.Log_Prompt);
-                WelvaLor.Write("行情序列", ex.Message, LogScope.Log_Prompt);
-                WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Log_Prompt);
+                LogWriter.Write("行情序列", "调用键盘精灵失败。", LogScope.Log_Prompt);
+                LogWriter.Write("行情序列", ex.Message, LogScope.Log_Prompt);
+                LogWriter.Write("行情序列", ex.StackTrace, LogScope.Log_Prompt);
             }
         }
 
@@ -1248,9 +1248,9 @@ namespace BraraTo.UserControls
             }
             catch (System.Exception ex)
             {
-                WelvaLor.Write("行情序列", "键盘精灵回调函数失败。", LogScope.Log_Prompt);
-                WelvaLor.Write("行情序列", ex.Message, LogScope.Log_Prompt);
-                WelvaLor.Write("行情序列", ex.StackTrace, LogScope.Log_Prompt);
+                LogWriter.Write("行情序列", "键盘精灵回调函数失败。", LogScope.Log_Prompt);
+                LogWriter.Write("行情序列", ex.Message, LogScope.Log_Prompt);
+                LogWriter.Write("行情序列", ex.StackTrace, LogScope.Log_Prompt);
             }
         }
 

@@ -9,7 +9,7 @@ namespace CyriTo
     {
         public static void WriteAppBaseLog(string content)
         {
-            WelvaLor.Write("EmStart", content, LogScope.Info);
+            LogWriter.Write("EmStart", content, LogScope.Info);
         }
     }
 }

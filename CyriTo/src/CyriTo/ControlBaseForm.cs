@@ -300,7 +300,7 @@ namespace CyriTo
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("EmStart", "创建模块" + key + "(" + typeName + ")失败:" + ex, LogScope.Error);
+                LogWriter.Write("EmStart", "创建模块" + key + "(" + typeName + ")失败:" + ex, LogScope.Error);
                 return null;
             }
         }
@@ -311,7 +311,7 @@ namespace CyriTo
             file = file.Replace('\\', Path.DirectorySeparatorChar);
             if (!File.Exists(file))
             {
-                WelvaLor.Write("EmStart", "模块表不存在:" + file, LogScope.Error);
+                LogWriter.Write("EmStart", "模块表不存在:" + file, LogScope.Error);
                 return table;
             }
             XmlDocument doc = new XmlDocument();
@@ -337,7 +337,7 @@ namespace CyriTo
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("EmStart", "模块初始化数据失败:" + ex, LogScope.Error);
+                    LogWriter.Write("EmStart", "模块初始化数据失败:" + ex, LogScope.Error);
                 }
             });
         }

@@ -121,7 +121,7 @@ namespace CyriTo
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("交易", "发生错误:" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                    LogWriter.Write("交易", "发生错误:" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
                 }
                 // Set even when the launch failed, because the setup window was already shown in
                 // that case.

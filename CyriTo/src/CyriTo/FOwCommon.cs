@@ -122,7 +122,7 @@ namespace CyriTo
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("EmStart", "读取图片发生错误:" + path + "\r\n" + ex.Message, LogScope.Error);
+                LogWriter.Write("EmStart", "读取图片发生错误:" + path + "\r\n" + ex.Message, LogScope.Error);
                 return null;
             }
         }

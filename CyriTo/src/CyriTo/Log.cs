@@ -24,18 +24,18 @@ namespace CyriTo
     {
         public static void Debug(Module module, string message)
         {
-            WelvaLor.Write(module.ToString(), message, LogScope.Debug);
+            LogWriter.Write(module.ToString(), message, LogScope.Debug);
         }
 
         public static void DebugFormat(Module module, string format, params object[] args)
         {
-            WelvaLor.Write(module.ToString(), string.Format(format, args), LogScope.Debug);
+            LogWriter.Write(module.ToString(), string.Format(format, args), LogScope.Debug);
         }
 
         /// <summary>不分模块的错误日志</summary>
         public static void WriteLog(string message)
         {
-            WelvaLor.Write("Log", message, LogScope.Error);
+            LogWriter.Write("Log", message, LogScope.Error);
         }
     }
 }

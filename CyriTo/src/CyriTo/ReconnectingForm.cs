@@ -133,7 +133,7 @@ namespace CyriTo
 
         public void closeButton_Click(object sender, ObjectMouseEventArgs e)
         {
-            WelvaLor.Write("EmStart", "触发关闭重连窗体", LogScope.File);
+            LogWriter.Write("EmStart", "触发关闭重连窗体", LogScope.File);
             IApp app = ServiceHelper.GetService<IApp>();
             // If MainForm is null, nothing is queued, and the window stays open with IsClose still
             // false.
@@ -147,7 +147,7 @@ namespace CyriTo
 
         private void FromClose(object sender, EventArgs e)
         {
-            WelvaLor.Write("EmStart", "尝试关闭重连窗体", LogScope.File);
+            LogWriter.Write("EmStart", "尝试关闭重连窗体", LogScope.File);
             // The flag is set before Close, so anything that reacts to the closing already sees
             // IsClose as true.
             this.isClose = true;

@@ -65,7 +65,7 @@ namespace CyriTo
             if (e.Error != null || e.Cancelled)
             {
                 label1.Text = "下载失败，请检查网络后重试，或选择手动添加交易端";
-                WelvaLor.Write("交易", "下载交易端失败:" + Url + "\r\n" + (e.Error == null ? "取消" : e.Error.Message), LogScope.Error);
+                LogWriter.Write("交易", "下载交易端失败:" + Url + "\r\n" + (e.Error == null ? "取消" : e.Error.Message), LogScope.Error);
                 return;
             }
             label1.Text = "下载完成，请按安装程序提示安装，然后指定交易程序";
@@ -75,7 +75,7 @@ namespace CyriTo
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("交易", "运行安装程序失败:" + fileName + "\r\n" + ex.Message, LogScope.Error);
+                LogWriter.Write("交易", "运行安装程序失败:" + fileName + "\r\n" + ex.Message, LogScope.Error);
             }
             EMBaseForm baseForm = this.Parent as EMBaseForm;
             if (baseForm != null)

@@ -19,12 +19,12 @@ namespace GalraNix.Helper
         static LogHelper()
         {
             logTitle = "Excel AddIn";
-            WelvaLor.Configure(AppGlobal.LogconfigPath);
+            LogWriter.Configure(AppGlobal.LogconfigPath);
         }
 
         public static void Info(string info)
         {
-            WelvaLor.Write(logTitle, info, LogScope.Normal);
+            LogWriter.Write(logTitle, info, LogScope.Normal);
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace GalraNix.Helper
         /// <param name="info"></param>
         public static void InfoDebug(string info)
         {
-            WelvaLor.Write(logTitle, info, LogScope.Debug);
+            LogWriter.Write(logTitle, info, LogScope.Debug);
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace GalraNix.Helper
         public static void Error(string message, Exception ex)
         {
             // ex must not be null. ex.ToString includes the stack trace and inner exceptions.
-            WelvaLor.Write(logTitle, message + "\n" + ex.ToString(), LogScope.Error);
+            LogWriter.Write(logTitle, message + "\n" + ex.ToString(), LogScope.Error);
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace GalraNix.Helper
         /// <param name="ex">错误</param>
         public static void Error(Exception ex)
         {
-            WelvaLor.Write(logTitle, ex.ToString(), LogScope.Error);
+            LogWriter.Write(logTitle, ex.ToString(), LogScope.Error);
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace GalraNix.Helper
         /// <param name="msg">错误</param>
         public static void Error(string msg)
         {
-            WelvaLor.Write(logTitle, msg, LogScope.Normal);
+            LogWriter.Write(logTitle, msg, LogScope.Normal);
         }
 
 
@@ -73,12 +73,12 @@ namespace GalraNix.Helper
         {
             // hh is a 12-hour clock with no AM/PM marker, so 01:05:00 and 13:05:00 are logged
             // identically.
-            WelvaLor.Write(logTitle, string.Format("请求命令:{0},时间:{1}", cmd, DateTime.Now.ToString("hh:mm:ss")), LogScope.Debug);
+            LogWriter.Write(logTitle, string.Format("请求命令:{0},时间:{1}", cmd, DateTime.Now.ToString("hh:mm:ss")), LogScope.Debug);
         }
 
         public static void ReceivedIndDebug(string cmd, DataSet ds)
         {
-            WelvaLor.Write(logTitle, string.Format("请求命令:{0},返回结果行数:{1},时间:{2}", cmd, GetDataSetRows(ds), DateTime.Now.ToString("hh:mm:ss")), LogScope.Debug);
+            LogWriter.Write(logTitle, string.Format("请求命令:{0},返回结果行数:{1},时间:{2}", cmd, GetDataSetRows(ds), DateTime.Now.ToString("hh:mm:ss")), LogScope.Debug);
         }
 
         private static int GetDataSetRows(DataSet ds)

@@ -103,7 +103,7 @@ namespace IxreBex.Form
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("数据浏览器：条件选股dispose--",ex.Message+Environment.NewLine+ex.StackTrace,LogScope.Trace);
+                LanraVel.LogWriter.Write("数据浏览器：条件选股dispose--",ex.Message+Environment.NewLine+ex.StackTrace,LogScope.Trace);
             }
             if (disposing && (components != null))
             {

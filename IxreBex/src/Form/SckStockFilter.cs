@@ -169,7 +169,7 @@ namespace IxreBex.Form
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据浏览器：条件选股dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("数据浏览器：条件选股dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
 
             if (disposing && (components != null))

@@ -189,7 +189,7 @@ namespace IxreBex.SecuFilter
             }
             catch (Exception ex)
             {     
-                LanraVel.WelvaLor.Write("数据浏览器：条件选股dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Notify);
+                LanraVel.LogWriter.Write("数据浏览器：条件选股dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Notify);
 
             }
             // The designer container is only disposed on an explicit Dispose call, never from the

@@ -1023,7 +1023,7 @@ namespace IxreBex.SecuFilter
             }
             catch (Exception e)
             {
-                WelvaLor.Write("SetBarEnable", e.Message + Environment.NewLine + e.StackTrace, LogScope.Error);
+                LogWriter.Write("SetBarEnable", e.Message + Environment.NewLine + e.StackTrace, LogScope.Error);
             }
         }
            
@@ -2054,7 +2054,7 @@ namespace IxreBex.SecuFilter
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据浏览器：条件选股dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("数据浏览器：条件选股dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
 
             if (disposing)

@@ -67,7 +67,7 @@ namespace IxreBex.SecuFilter
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("数据浏览器：条件选股dispose--", ex.Message + System.Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("数据浏览器：条件选股dispose--", ex.Message + System.Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Error);
             }
             if (disposing && (components != null))
             {

@@ -154,7 +154,7 @@ namespace IxreBex.Uctrol
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据浏览器：条件选股dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("数据浏览器：条件选股dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
 
             // Child controls are disposed above whether or not disposing is true. The designer
@@ -1155,7 +1155,7 @@ namespace IxreBex.Uctrol
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("条件选股", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Debug);
+                LogWriter.Write("条件选股", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Debug);
             }
 
         }
@@ -1417,7 +1417,7 @@ namespace IxreBex.Uctrol
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("GetAllIndexBindingData", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("GetAllIndexBindingData", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -1532,7 +1532,7 @@ namespace IxreBex.Uctrol
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("GetBlockElementsHandle", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("GetBlockElementsHandle", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -1557,7 +1557,7 @@ namespace IxreBex.Uctrol
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据浏览器：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Debug);
+                LogWriter.Write("数据浏览器：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Debug);
             }
             return strb;
         }
@@ -1987,7 +1987,7 @@ namespace IxreBex.Uctrol
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("ExecutiveDataFilter", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("ExecutiveDataFilter", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
                 return false;
             }
             return true;
@@ -2120,7 +2120,7 @@ namespace IxreBex.Uctrol
             {
                 ucFilterParamsGrid1.SetBarEnable(true);
                 ucFilterParamsGrid1.SetbtnCaption("执行筛选");
-                WelvaLor.Write("GetGridDataDoWork", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("GetGridDataDoWork", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -2219,7 +2219,7 @@ namespace IxreBex.Uctrol
                         ucFilterParamsGrid1.SetBarEnable(true);
                         ucFilterParamsGrid1.SetbtnCaption("执行筛选");
                     }
-                    WelvaLor.Write("acceptIndexHandle_AcceptCallBackEvent", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                    LogWriter.Write("acceptIndexHandle_AcceptCallBackEvent", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
                 }
             }
             finally

@@ -266,7 +266,7 @@ namespace LordeRex.ParameterForm
             {
                 // Load errors are only logged, so the control still shows with whatever was bound
                 // before the failure.
-                WelvaLor.Write("***客户端***\r\n", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("***客户端***\r\n", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
         /// <summary>
@@ -302,7 +302,7 @@ namespace LordeRex.ParameterForm
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("***客户端***\r\n", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("***客户端***\r\n", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
         /// <summary>

@@ -296,7 +296,7 @@ namespace LordeRex.ParameterForm
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("读取单位明细失败", ex.Message, LogScope.Error);
+                LogWriter.Write("读取单位明细失败", ex.Message, LogScope.Error);
                 return list;
             }
             if (!details.Columns.Contains("UNITTYPE"))

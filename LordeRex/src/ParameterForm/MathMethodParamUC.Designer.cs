@@ -121,7 +121,7 @@ namespace LordeRex.ParameterForm
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("***客户端***\r\n", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Local);
+                LogWriter.Write("***客户端***\r\n", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Local);
             }
         }
 
@@ -155,7 +155,7 @@ namespace LordeRex.ParameterForm
                 }
                 catch (Exception ex)
                 {
-                    LanraVel.WelvaLor.Write("***客户端***\r\n", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Local);
+                    LanraVel.LogWriter.Write("***客户端***\r\n", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Local);
                 }
             }
         }

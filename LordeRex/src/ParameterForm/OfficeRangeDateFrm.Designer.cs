@@ -339,7 +339,7 @@ namespace LordeRex.ParameterForm
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("***客户端***\r\n", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Local);
+                LanraVel.LogWriter.Write("***客户端***\r\n", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Local);
             }
 
         }

@@ -528,7 +528,7 @@ namespace LordeRex.ParameterForm
             catch (Exception ex)
             {
                 // Any exception is only logged, and the method still returns true.
-                WelvaLor.Write("修改参数异常：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("修改参数异常：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
 
             return true;

@@ -179,7 +179,7 @@ namespace LordeRex.ParameterForm
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("***客户端***\r\n", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("***客户端***\r\n", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
         /// <summary>

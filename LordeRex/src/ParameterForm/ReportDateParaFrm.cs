@@ -349,7 +349,7 @@ namespace LordeRex.ParameterForm
             {
                 // Any failure during setup is only logged, so the panel can show with partly
                 // filled controls.
-                WelvaLor.Write("***客户端***\r\n", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.其他);
+                LogWriter.Write("***客户端***\r\n", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.其他);
             }
         }
 

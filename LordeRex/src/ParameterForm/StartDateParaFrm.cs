@@ -146,7 +146,7 @@ namespace LordeRex.ParameterForm
             }
             catch (Exception eX)
             {
-                WelvaLor.Write("***客户端***\r\n", eX.Message + Environment.NewLine + eX.StackTrace, LogScope.Catch);
+                LogWriter.Write("***客户端***\r\n", eX.Message + Environment.NewLine + eX.StackTrace, LogScope.Catch);
             }
         }
 

@@ -301,7 +301,7 @@ namespace PelveNor.BaseControl
             {
                 // Only the message and stack trace are written; the exception is swallowed so that
                 // closing the screen is not interrupted by a cleanup failure.
-                LanraVel.WelvaLor.Write("数据浏览器：dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Runtime);
+                LanraVel.LogWriter.Write("数据浏览器：dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Runtime);
             }
 
             // The component container is released only when called from Dispose, not from a

@@ -538,7 +538,7 @@ namespace PelveNor.BaseControl
             {
                 // Errors are written to the log and not rethrown, so a caller cannot tell whether
                 // the panel was fully built.
-                WelvaLor.Write("数据浏览器：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("数据浏览器：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
     }

@@ -11,7 +11,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using CyriTo;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using LordeRex;
 using DraviNix;
 using QuateMex;
@@ -482,7 +482,7 @@ namespace PelveNor.BaseControl
             catch (Exception exx)
             {
                 // Failures are only logged to file. The user gets no message and no file.
-                WelvaLor.Write("数据浏览器", "AnalysisMainControl导出Excel表格出现异常。" + Environment.NewLine + exx.Message + Environment.NewLine + exx.StackTrace, LanraVel.LogScope.File);
+                LogWriter.Write("数据浏览器", "AnalysisMainControl导出Excel表格出现异常。" + Environment.NewLine + exx.Message + Environment.NewLine + exx.StackTrace, LanraVel.LogScope.File);
             }
             finally
             {

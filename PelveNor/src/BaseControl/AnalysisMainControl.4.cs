@@ -21,7 +21,7 @@ using PelveNor.Utils;
 using LordeRex.Entity;
 using System.Collections.Generic;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using WellaNia;
 using PriroVel;
 
@@ -457,8 +457,8 @@ namespace PelveNor.BaseControl
             }
             catch (Exception exception)
             {
-                LanraVel.WelvaLor.Write("数据浏览器", exception.Message, LogScope.Error);
-                LanraVel.WelvaLor.Write("数据浏览器", exception.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("数据浏览器", exception.Message, LogScope.Error);
+                LanraVel.LogWriter.Write("数据浏览器", exception.StackTrace, LogScope.Error);
             }
         }
         private static bool IsNotFixedColumn(string columnName)
@@ -688,7 +688,7 @@ namespace PelveNor.BaseControl
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("插入指标树：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Warning);
+                LogWriter.Write("插入指标树：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Warning);
                 return;
             }
 

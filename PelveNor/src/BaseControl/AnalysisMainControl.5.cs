@@ -211,7 +211,7 @@ namespace PelveNor.BaseControl
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("修改参数异常：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Debug);
+                LogWriter.Write("修改参数异常：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Debug);
             }
         }
 
@@ -223,7 +223,7 @@ namespace PelveNor.BaseControl
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("修改参数异常：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Debug);
+                LogWriter.Write("修改参数异常：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Debug);
             }
         }
 
@@ -419,7 +419,7 @@ namespace PelveNor.BaseControl
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("修改参数异常：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Debug);
+                LogWriter.Write("修改参数异常：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Debug);
             }
             return multiList;
         }

@@ -685,7 +685,7 @@ namespace PelveNor.BaseControl
             {
                 // Any failure while adding is logged, not thrown, so a bad parameter string does
                 // not crash the tree's double-click handler.
-                WelvaLor.Write("双击指标树：", ex.Message + System.Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("双击指标树：", ex.Message + System.Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -845,15 +845,15 @@ namespace PelveNor.BaseControl
                         }
                         catch (Exception ex)
                         {
-                            WelvaLor.Write("数据浏览器", ex.Message, LanraVel.LogScope.Debug);
-                            WelvaLor.Write("数据浏览器", ex.StackTrace, LanraVel.LogScope.Debug);
+                            LogWriter.Write("数据浏览器", ex.Message, LanraVel.LogScope.Debug);
+                            LogWriter.Write("数据浏览器", ex.StackTrace, LanraVel.LogScope.Debug);
                         }
                     }
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("数据浏览器", ex.Message, LanraVel.LogScope.Debug);
-                    WelvaLor.Write("数据浏览器", ex.StackTrace, LanraVel.LogScope.Debug);
+                    LogWriter.Write("数据浏览器", ex.Message, LanraVel.LogScope.Debug);
+                    LogWriter.Write("数据浏览器", ex.StackTrace, LanraVel.LogScope.Debug);
                 }
             }
 

@@ -106,7 +106,7 @@ namespace PelveNor.BaseControl
                         }
                         catch(Exception e)
                         {
-                            LanraVel.WelvaLor.Write("数据浏览器", e.Message + System.Environment.NewLine + e.StackTrace, LogScope.TraceError);
+                            LanraVel.LogWriter.Write("数据浏览器", e.Message + System.Environment.NewLine + e.StackTrace, LogScope.TraceError);
                         }
                     }
 	            }
@@ -114,7 +114,7 @@ namespace PelveNor.BaseControl
 	            {
                     // This logs a failure for a single column without stopping the loop, so the
                     // other columns are still formatted.
-                    LanraVel.WelvaLor.Write("数据浏览器", ex.Message + System.Environment.NewLine + ex.StackTrace, LogScope.TraceError);
+                    LanraVel.LogWriter.Write("数据浏览器", ex.Message + System.Environment.NewLine + ex.StackTrace, LogScope.TraceError);
 	            }
             }
             gcStockPool.EndUpdate();
@@ -475,8 +475,8 @@ namespace PelveNor.BaseControl
                                     }
                                     catch (Exception ex)
                                     {
-                                        LanraVel.WelvaLor.Write("数据浏览器", ex.Message, LogScope.Trace);
-                                        LanraVel.WelvaLor.Write("数据浏览器", ex.StackTrace, LogScope.Trace);
+                                        LanraVel.LogWriter.Write("数据浏览器", ex.Message, LogScope.Trace);
+                                        LanraVel.LogWriter.Write("数据浏览器", ex.StackTrace, LogScope.Trace);
                                     }
                                 }
                             }
@@ -488,8 +488,8 @@ namespace PelveNor.BaseControl
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("数据浏览器", ex.Message, LogScope.Trace);
-                LanraVel.WelvaLor.Write("数据浏览器", ex.StackTrace, LogScope.Trace);
+                LanraVel.LogWriter.Write("数据浏览器", ex.Message, LogScope.Trace);
+                LanraVel.LogWriter.Write("数据浏览器", ex.StackTrace, LogScope.Trace);
             }
         }
         
@@ -532,7 +532,7 @@ namespace PelveNor.BaseControl
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据浏览器", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Trace);
+                LogWriter.Write("数据浏览器", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Trace);
             }
         }
 

@@ -13,7 +13,7 @@ using QuateMex.Entity;
 using ZenraBex;
 using CyriTo;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using WellaNia;
 using LordeRex.Entity;
 using PelveNor.AnalysisEntity;
@@ -666,9 +666,9 @@ namespace PelveNor.BaseControl
                                     }
                                     catch (Exception ex)
                                     {
-                                        LanraVel.WelvaLor.Write("数据浏览器", ex.Message,
+                                        LanraVel.LogWriter.Write("数据浏览器", ex.Message,
                                             LogScope.Error | LogScope.File | LogScope.Database);
-                                        LanraVel.WelvaLor.Write("数据浏览器", ex.StackTrace,
+                                        LanraVel.LogWriter.Write("数据浏览器", ex.StackTrace,
                                             LogScope.Error | LogScope.File | LogScope.Database);
                                         throw;
                                     }
@@ -689,9 +689,9 @@ namespace PelveNor.BaseControl
                                 }
                                 catch (Exception ex)
                                 {
-                                    LanraVel.WelvaLor.Write("数据浏览器", ex.Message,
+                                    LanraVel.LogWriter.Write("数据浏览器", ex.Message,
                                         LogScope.Error | LogScope.File | LogScope.Database);
-                                    LanraVel.WelvaLor.Write("数据浏览器", ex.StackTrace,
+                                    LanraVel.LogWriter.Write("数据浏览器", ex.StackTrace,
                                         LogScope.Error | LogScope.File | LogScope.Database);
                                 }
 
@@ -729,9 +729,9 @@ namespace PelveNor.BaseControl
                 }
                 catch (Exception ex)
                 {
-                    LanraVel.WelvaLor.Write("数据浏览器", ex.Message,
+                    LanraVel.LogWriter.Write("数据浏览器", ex.Message,
                         LogScope.Error | LogScope.File | LogScope.Database);
-                    LanraVel.WelvaLor.Write("数据浏览器", ex.StackTrace,
+                    LanraVel.LogWriter.Write("数据浏览器", ex.StackTrace,
                         LogScope.Error | LogScope.File | LogScope.Database);
                     // Any error is logged and gives null instead of a partial table.
                     return null;
@@ -933,8 +933,8 @@ namespace PelveNor.BaseControl
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("数据浏览器", ex.Message, LogScope.Error | LogScope.File | LogScope.Database);
-                WelvaLor.Write("数据浏览器", ex.StackTrace, LogScope.Error | LogScope.File | LogScope.Database);
+                LogWriter.Write("数据浏览器", ex.Message, LogScope.Error | LogScope.File | LogScope.Database);
+                LogWriter.Write("数据浏览器", ex.StackTrace, LogScope.Error | LogScope.File | LogScope.Database);
 
             }
         }

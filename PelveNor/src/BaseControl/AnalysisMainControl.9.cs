@@ -288,7 +288,7 @@ namespace PelveNor.BaseControl
             }
             catch (Exception e)
             {
-                LanraVel.WelvaLor.Write("数据浏览器：",e.Message+Environment.NewLine+e.StackTrace,LogScope.View);
+                LanraVel.LogWriter.Write("数据浏览器：",e.Message+Environment.NewLine+e.StackTrace,LogScope.View);
             }
             return securityCodeString;
         }
@@ -420,7 +420,7 @@ namespace PelveNor.BaseControl
                         }
                         catch (Exception e)
                         {
-                            LanraVel.WelvaLor.Write("数据浏览器",e.Message+Environment.NewLine+e.StackTrace,LogScope.Error);
+                            LanraVel.LogWriter.Write("数据浏览器",e.Message+Environment.NewLine+e.StackTrace,LogScope.Error);
                             // Returning here skips the merge, the table swap and the progress
                             // close for this request.
                             return;

@@ -61,7 +61,7 @@ namespace PelveNor.BaseControl
             }
             catch (System.Exception ex)
             {
-                LanraVel.WelvaLor.Write("数据浏览器：财务纵比dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Run);
+                LanraVel.LogWriter.Write("数据浏览器：财务纵比dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Run);
             }
             if (disposing && components != null)
             {
@@ -244,8 +244,8 @@ namespace PelveNor.BaseControl
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("数据浏览器", ex.Message, LogScope.SystemError);
-                LanraVel.WelvaLor.Write("数据浏览器", ex.StackTrace, LogScope.SystemError);
+                LanraVel.LogWriter.Write("数据浏览器", ex.Message, LogScope.SystemError);
+                LanraVel.LogWriter.Write("数据浏览器", ex.StackTrace, LogScope.SystemError);
 
             }
         }

@@ -336,7 +336,7 @@ namespace PelveNor.BaseControl
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("数据浏览器：", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.错误);
+                LanraVel.LogWriter.Write("数据浏览器：", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.错误);
             }
         }
 
@@ -385,7 +385,7 @@ namespace PelveNor.BaseControl
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("数据浏览器：", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.错误);
+                LanraVel.LogWriter.Write("数据浏览器：", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.错误);
             }
         }
 

@@ -60,9 +60,9 @@ namespace PriroVel.Common
             }
             catch (Exception e)
             {
-                WelvaLor.Write("键盘精灵", "[键盘精灵]---所加载的（" + app.Resource.GetString("FM_SecuAsst_UserConfigFile") + "）文件不存在！", LogScope.Normal);
-                WelvaLor.Write("键盘精灵", e.Message, LogScope.Normal);
-                WelvaLor.Write("键盘精灵", e.StackTrace, LogScope.Normal);
+                LogWriter.Write("键盘精灵", "[键盘精灵]---所加载的（" + app.Resource.GetString("FM_SecuAsst_UserConfigFile") + "）文件不存在！", LogScope.Normal);
+                LogWriter.Write("键盘精灵", e.Message, LogScope.Normal);
+                LogWriter.Write("键盘精灵", e.StackTrace, LogScope.Normal);
                 return lstSecuAsstUserConfig;
             }
             return lstSecuAsstUserConfig;
@@ -91,9 +91,9 @@ namespace PriroVel.Common
             }
             catch (Exception e)
             {
-                WelvaLor.Write("键盘精灵", "[键盘精灵]---所加载的（" + (app == null ? "" : app.Resource.GetString("FM_SecuAsst_UserConfigFile")) + "）文件不存在！", LogScope.Normal);
-                WelvaLor.Write("键盘精灵", e.Message, LogScope.Normal);
-                WelvaLor.Write("键盘精灵", e.StackTrace, LogScope.Normal);
+                LogWriter.Write("键盘精灵", "[键盘精灵]---所加载的（" + (app == null ? "" : app.Resource.GetString("FM_SecuAsst_UserConfigFile")) + "）文件不存在！", LogScope.Normal);
+                LogWriter.Write("键盘精灵", e.Message, LogScope.Normal);
+                LogWriter.Write("键盘精灵", e.StackTrace, LogScope.Normal);
                 return new List<SecuAsstUserConfig>();
             }
         }
@@ -117,9 +117,9 @@ namespace PriroVel.Common
             }
             catch (Exception e)
             {
-                WelvaLor.Write("键盘精灵", "[键盘精灵]---所加载的（" + fileName + "）文件不存在！", LogScope.Normal);
-                WelvaLor.Write("键盘精灵", e.Message, LogScope.Normal);
-                WelvaLor.Write("键盘精灵", e.StackTrace, LogScope.Normal);
+                LogWriter.Write("键盘精灵", "[键盘精灵]---所加载的（" + fileName + "）文件不存在！", LogScope.Normal);
+                LogWriter.Write("键盘精灵", e.Message, LogScope.Normal);
+                LogWriter.Write("键盘精灵", e.StackTrace, LogScope.Normal);
                 return false;
             }
         }
@@ -384,8 +384,8 @@ namespace PriroVel.Common
                         }
                         catch (Exception ex)
                         {
-                            WelvaLor.Write("键盘精灵", ex.Message, LogScope.Debug);
-                            WelvaLor.Write("键盘精灵", ex.StackTrace, LogScope.Debug);
+                            LogWriter.Write("键盘精灵", ex.Message, LogScope.Debug);
+                            LogWriter.Write("键盘精灵", ex.StackTrace, LogScope.Debug);
                         }
                     }
                     else
@@ -487,8 +487,8 @@ namespace PriroVel.Common
                         }
                         catch (Exception ex)
                         {
-                            WelvaLor.Write("键盘精灵", ex.Message, LogScope.Debug);
-                            WelvaLor.Write("键盘精灵", ex.StackTrace, LogScope.Debug);
+                            LogWriter.Write("键盘精灵", ex.Message, LogScope.Debug);
+                            LogWriter.Write("键盘精灵", ex.StackTrace, LogScope.Debug);
                         }
                     }
                     else
@@ -591,8 +591,8 @@ namespace PriroVel.Common
                         }
                         catch (Exception ex)
                         {
-                            WelvaLor.Write("键盘精灵", ex.Message, LogScope.Debug);
-                            WelvaLor.Write("键盘精灵", ex.StackTrace, LogScope.Debug);
+                            LogWriter.Write("键盘精灵", ex.Message, LogScope.Debug);
+                            LogWriter.Write("键盘精灵", ex.StackTrace, LogScope.Debug);
                         }
                     }
                     else
@@ -694,8 +694,8 @@ namespace PriroVel.Common
                         }
                         catch (Exception ex)
                         {
-                            WelvaLor.Write("键盘精灵", ex.Message, LogScope.Debug);
-                            WelvaLor.Write("键盘精灵", ex.StackTrace, LogScope.Debug);
+                            LogWriter.Write("键盘精灵", ex.Message, LogScope.Debug);
+                            LogWriter.Write("键盘精灵", ex.StackTrace, LogScope.Debug);
                         }
                     }
                     else
@@ -960,8 +960,8 @@ namespace PriroVel.Common
                 }
                 catch (Exception e)
                 {
-                    WelvaLor.Write("键盘精灵", e.Message, LogScope.Normal);
-                    WelvaLor.Write("键盘精灵", e.StackTrace, LogScope.Normal);
+                    LogWriter.Write("键盘精灵", e.Message, LogScope.Normal);
+                    LogWriter.Write("键盘精灵", e.StackTrace, LogScope.Normal);
                 }
             }
             return lstRetData;

@@ -140,8 +140,8 @@ namespace PriroVel.Data
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("键盘精灵", ex.Message, LanraVel.LogScope.Error);
-                LanraVel.WelvaLor.Write("键盘精灵", ex.StackTrace, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("键盘精灵", ex.Message, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("键盘精灵", ex.StackTrace, LanraVel.LogScope.Error);
                 return "";
             }
         }

@@ -316,7 +316,7 @@ namespace PriviVio.BaseControls
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("宏观预测：DetailGrid.Design.cs Dispose--", ex.Message + Environment.NewLine + ex.StackTrace,
+                LanraVel.LogWriter.Write("宏观预测：DetailGrid.Design.cs Dispose--", ex.Message + Environment.NewLine + ex.StackTrace,
                    LanraVel.LogScope.System);
             }
             if (disposing && (components != null))

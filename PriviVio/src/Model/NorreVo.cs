@@ -15,11 +15,11 @@ namespace PriviVio.Model
             for (; ex.InnerException != null; ex = ex.InnerException) ;
             StringBuilder strBuilder = new StringBuilder();
             strBuilder.AppendFormat("{0}{1}{0}{2}", Environment.NewLine, ex.Message, ex.StackTrace);
-            WelvaLor.Write(CurrModuleName, strBuilder.ToString(), LogScope.Error);
+            LogWriter.Write(CurrModuleName, strBuilder.ToString(), LogScope.Error);
         }
         public static void Write(string message)
         {
-            WelvaLor.Write(CurrModuleName, message, LogScope.Error);
+            LogWriter.Write(CurrModuleName, message, LogScope.Error);
         }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace PriviVio.Model
         {
             StringBuilder strBuilder = new StringBuilder();
             strBuilder.AppendFormat(message, arg);
-            WelvaLor.Write(CurrModuleName, strBuilder.ToString(), LogScope.Error);
+            LogWriter.Write(CurrModuleName, strBuilder.ToString(), LogScope.Error);
         }
     }
 }

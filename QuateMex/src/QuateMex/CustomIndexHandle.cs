@@ -320,7 +320,7 @@ namespace QuateMex
                         }
                         catch (Exception ex)
                         {
-                            WelvaLor.Write("数据浏览器-计算指标：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Exception);
+                            LogWriter.Write("数据浏览器-计算指标：", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Exception);
 
                         }
                     }

@@ -261,7 +261,7 @@ namespace QuateMex
 
         public void ShowIndexDataError(string msg, int requestID)
         {
-            WelvaLor.Write("数据浏览器", msg, LogScope.Error);
+            LogWriter.Write("数据浏览器", msg, LogScope.Error);
         }
         #endregion
 

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZenraBex;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using CyriTo;
 namespace RenmeDor.BillMarket
 {
@@ -239,7 +239,7 @@ namespace RenmeDor.BillMarket
             }
             catch (Exception exp)
             {
-                WelvaLor.Write("债券", "初始化错误：" +exp.Message+"\r\n"+exp.StackTrace, LogScope.Middle);
+                LogWriter.Write("债券", "初始化错误：" +exp.Message+"\r\n"+exp.StackTrace, LogScope.Middle);
             }
         }
         #endregion

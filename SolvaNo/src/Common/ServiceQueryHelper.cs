@@ -1,5 +1,5 @@
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using ZenraBex;
 using System;
 using System.Text;
@@ -97,9 +97,9 @@ namespace SolvaNo.Common
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("估值计算器", "执行风险分析指数的函数失败。", LogScope.Error);
-                WelvaLor.Write("估值计算器", ex.Message, LogScope.Error);
-                WelvaLor.Write("估值计算器", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("估值计算器", "执行风险分析指数的函数失败。", LogScope.Error);
+                LogWriter.Write("估值计算器", ex.Message, LogScope.Error);
+                LogWriter.Write("估值计算器", ex.StackTrace, LogScope.Error);
                 return null;
             }
         }

@@ -127,8 +127,8 @@ namespace SolvaNo.Componet
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("估值计算器", "Beta计算失败。", LogScope.Error);
-                WelvaLor.Write("估值计算器", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("估值计算器", "Beta计算失败。", LogScope.Error);
+                LogWriter.Write("估值计算器", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
             if (this.IsHandleCreated)
             {
@@ -269,7 +269,7 @@ namespace SolvaNo.Componet
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("估值计算器", ex.Message, LogScope.Error);
+                LogWriter.Write("估值计算器", ex.Message, LogScope.Error);
             }
         }
         #endregion

@@ -488,7 +488,7 @@ namespace SolvaNo.Componet
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("行情序列：dispose--",
+                LogWriter.Write("行情序列：dispose--",
                             ex.Message + System.Environment.NewLine + ex.StackTrace, LogScope.Info);
             }
         }
@@ -570,9 +570,9 @@ namespace SolvaNo.Componet
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("估值计算器", "DDM获取无风险收益率和市场收益率失败。", LogScope.Error);
-                WelvaLor.Write("估值计算器", ex.Message, LogScope.Error);
-                WelvaLor.Write("估值计算器", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("估值计算器", "DDM获取无风险收益率和市场收益率失败。", LogScope.Error);
+                LogWriter.Write("估值计算器", ex.Message, LogScope.Error);
+                LogWriter.Write("估值计算器", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -601,9 +601,9 @@ namespace SolvaNo.Componet
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("估值计算器", "DDM获取无风险收益率和市场收益率失败。", LogScope.Error);
-                WelvaLor.Write("估值计算器", ex.Message, LogScope.Error);
-                WelvaLor.Write("估值计算器", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("估值计算器", "DDM获取无风险收益率和市场收益率失败。", LogScope.Error);
+                LogWriter.Write("估值计算器", ex.Message, LogScope.Error);
+                LogWriter.Write("估值计算器", ex.StackTrace, LogScope.Error);
             }
         }
 

@@ -121,9 +121,9 @@ namespace SolvaNo.Componet
             catch (Exception ex)
             {
                 // 记录异常
-                WelvaLor.Write("估值计算器", "DDM计算选中的股票信息失败。", LogScope.Error);
-                WelvaLor.Write("估值计算器", ex.Message, LogScope.Error);
-                WelvaLor.Write("估值计算器", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("估值计算器", "DDM计算选中的股票信息失败。", LogScope.Error);
+                LogWriter.Write("估值计算器", ex.Message, LogScope.Error);
+                LogWriter.Write("估值计算器", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -142,9 +142,9 @@ namespace SolvaNo.Componet
             catch (Exception ex)
             {
                 // 记录异常
-                WelvaLor.Write("估值计算器", "DDM计算选中的股票信息失败。", LogScope.Error);
-                WelvaLor.Write("估值计算器", ex.Message, LogScope.Error);
-                WelvaLor.Write("估值计算器", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("估值计算器", "DDM计算选中的股票信息失败。", LogScope.Error);
+                LogWriter.Write("估值计算器", ex.Message, LogScope.Error);
+                LogWriter.Write("估值计算器", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -216,9 +216,9 @@ namespace SolvaNo.Componet
             catch (Exception ex)
             {
                 // 记录异常
-                WelvaLor.Write("估值计算器", "DDM获取行情数据及其指标失败。", LogScope.Error);
-                WelvaLor.Write("估值计算器", ex.Message, LogScope.Error);
-                WelvaLor.Write("估值计算器", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("估值计算器", "DDM获取行情数据及其指标失败。", LogScope.Error);
+                LogWriter.Write("估值计算器", ex.Message, LogScope.Error);
+                LogWriter.Write("估值计算器", ex.StackTrace, LogScope.Error);
             }
             finally
             {

@@ -165,7 +165,7 @@ namespace SolvaNo.Componet
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("估值计算器", ex.Message, LogScope.Error);
+                LogWriter.Write("估值计算器", ex.Message, LogScope.Error);
             }
         }
 

@@ -696,7 +696,7 @@ namespace SolvaNo.Componet
             {
                 // The message and stack trace go to the exception log with a fixed prefix. Nothing
                 // is shown to the user, and the exception does not leave Dispose.
-                WelvaLor.Write("行情序列：dispose--", es.Message + System.Environment.NewLine + es.StackTrace, LogScope.Exception);
+                LogWriter.Write("行情序列：dispose--", es.Message + System.Environment.NewLine + es.StackTrace, LogScope.Exception);
             }
             // The designer container is released only when disposing is true. On a finalizer path,
             // managed components may already have been finalised and must not be touched.

@@ -41,7 +41,7 @@ namespace SolvaNo.Componet
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("行情序列：dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Debug);
+                LanraVel.LogWriter.Write("行情序列：dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Debug);
             }
             if (disposing && components != null)
             {

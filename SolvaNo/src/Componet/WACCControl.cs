@@ -91,8 +91,8 @@ namespace SolvaNo.Componet
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("估值计算器", "WACC获取无风险收益率和市场收益率失败。", LogScope.Error);
-                WelvaLor.Write("估值计算器", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("估值计算器", "WACC获取无风险收益率和市场收益率失败。", LogScope.Error);
+                LogWriter.Write("估值计算器", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -184,8 +184,8 @@ namespace SolvaNo.Componet
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("估值计算器", "WACC计算失败。", LogScope.Error);
-                WelvaLor.Write("估值计算器", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("估值计算器", "WACC计算失败。", LogScope.Error);
+                LogWriter.Write("估值计算器", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
             if (this.IsHandleCreated)
             {
@@ -251,7 +251,7 @@ namespace SolvaNo.Componet
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("估值计算器", ex.Message, LogScope.Error);
+                LogWriter.Write("估值计算器", ex.Message, LogScope.Error);
             }
         }
         #endregion

@@ -203,7 +203,7 @@ namespace SolvaNo.DialogBox
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("行情序列：dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("行情序列：dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Error);
 
             }
 

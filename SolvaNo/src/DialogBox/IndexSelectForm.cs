@@ -92,9 +92,9 @@ namespace SolvaNo.DialogBox
             {
                 // Errors are logged and swallowed so a bad node cannot break the dialog; the last
                 // good selection is kept.
-                LanraVel.WelvaLor.Write("估值计算器", "选择指标画面，获取指标失败。", LanraVel.LogScope.Error);
-                LanraVel.WelvaLor.Write("估值计算器", ex.Message, LanraVel.LogScope.Error);
-                LanraVel.WelvaLor.Write("估值计算器", ex.StackTrace, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("估值计算器", "选择指标画面，获取指标失败。", LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("估值计算器", ex.Message, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("估值计算器", ex.StackTrace, LanraVel.LogScope.Error);
             }
         }
     }

@@ -116,7 +116,7 @@ namespace TorroVan.BlockDetails
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
             if (disposing && (components != null))
             {

@@ -6,7 +6,7 @@ using static TorroVan.Event.TreeListCustomEvent;
 using DevExpress.XtraTreeList;
 using System.Data;
 using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
 using ZenraBex;
 using DevExpress.XtraTreeList.Nodes;
 using CyriTo;
@@ -412,7 +412,7 @@ namespace TorroVan.BlockDetails
             catch (Exception ex)
             {
                 // Errors are logged and not rethrown, so components and base disposal still run.
-                WelvaLor.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Exception);
+                LogWriter.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Exception);
             }
             if (disposing && (components != null))
             {

@@ -32,7 +32,7 @@ namespace TorroVan.BlockDetails
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Error);
             }
 
             if (disposing && (components != null))
@@ -242,7 +242,7 @@ namespace TorroVan.BlockDetails
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Error);
             }
 
             if (disposing && (components != null))

@@ -98,8 +98,8 @@ namespace TorroVan.BlockDetails
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message, LogScope.Notification);
-                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Notification);
+                LogWriter.Write("板块管理", ex.Message, LogScope.Notification);
+                LogWriter.Write("板块管理", ex.StackTrace, LogScope.Notification);
             }
         }
         /// <summary>
@@ -148,8 +148,8 @@ namespace TorroVan.BlockDetails
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message, LogScope.Notification);
-                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Notification);
+                LogWriter.Write("板块管理", ex.Message, LogScope.Notification);
+                LogWriter.Write("板块管理", ex.StackTrace, LogScope.Notification);
             }
         }
         /// <summary>
@@ -622,7 +622,7 @@ namespace TorroVan.BlockDetails
             }
             catch (Exception e)
             {
-                WelvaLor.Write("板块管理", "销毁资源发生错误：" + e.Message + "\r\n" + e.StackTrace, LogScope.Debug);
+                LogWriter.Write("板块管理", "销毁资源发生错误：" + e.Message + "\r\n" + e.StackTrace, LogScope.Debug);
             }
             if (disposing && (components != null))
             {

@@ -65,7 +65,7 @@ namespace TorroVan.BlockDetails
             {
                 // A failure here is logged and swallowed so components and base disposal still
                 // run.
-                LanraVel.WelvaLor.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Exception);
+                LanraVel.LogWriter.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Exception);
             }
             if (disposing && (components != null))
             {

@@ -1695,7 +1695,7 @@ namespace TorroVan.BlockDetails
             catch (Exception ex)
             {
                 // A failure while releasing is only logged, so base.Dispose below still runs.
-                WelvaLor.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Debug);
+                LogWriter.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Debug);
             }
             if (disposing && (components != null))
             {

@@ -651,7 +651,7 @@ namespace TorroVan.BlockDetails
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.ERROR);
+                LogWriter.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.ERROR);
             }
 
             if (disposing && (components != null))

@@ -117,7 +117,7 @@ namespace TorroVan.BlockDetails
             }
             catch (Exception ce)
             {
-                WelvaLor.Write(TorroVan.Comm.Const.LOG_TITLE_BLOCK, "销毁资源发生错误：" + ce.Message + "\r\n" + ce.StackTrace, LogScope.Error);
+                LogWriter.Write(TorroVan.Comm.Const.LOG_TITLE_BLOCK, "销毁资源发生错误：" + ce.Message + "\r\n" + ce.StackTrace, LogScope.Error);
             }
             if (disposing && (components != null))
             {

@@ -577,7 +577,7 @@ namespace TorroVan.BlockDetails
             {
                // Any failure while releasing resources is logged and swallowed, so components and
                // the base class are still disposed below.
-               LanraVel.WelvaLor.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Normal);
+               LanraVel.LogWriter.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Normal);
             }
             
             // The designer container and the base form are disposed outside the try block so a

@@ -34,7 +34,7 @@ namespace TorroVan.BlockDetails
             }
             catch (Exception exception)
             {
-                LanraVel.WelvaLor.Write("板块管理", "销毁资源发生错误：" + exception.Message + "\r\n" + exception.StackTrace, LanraVel.LogScope.emError);
+                LanraVel.LogWriter.Write("板块管理", "销毁资源发生错误：" + exception.Message + "\r\n" + exception.StackTrace, LanraVel.LogScope.emError);
             }
             if (disposing && (this.components != null))
             {

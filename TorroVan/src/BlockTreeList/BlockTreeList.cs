@@ -677,8 +677,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
-                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("板块管理", ex.Message, LogScope.Error);
+                LogWriter.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -723,8 +723,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
-                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("板块管理", ex.Message, LogScope.Error);
+                LogWriter.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -808,8 +808,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
-                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("板块管理", ex.Message, LogScope.Error);
+                LogWriter.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -865,8 +865,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
-                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("板块管理", ex.Message, LogScope.Error);
+                LogWriter.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -928,8 +928,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
-                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("板块管理", ex.Message, LogScope.Error);
+                LogWriter.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -985,8 +985,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
-                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("板块管理", ex.Message, LogScope.Error);
+                LogWriter.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -1046,8 +1046,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
-                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("板块管理", ex.Message, LogScope.Error);
+                LogWriter.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -1131,8 +1131,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
-                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("板块管理", ex.Message, LogScope.Error);
+                LogWriter.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -1448,8 +1448,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
-                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("板块管理", ex.Message, LogScope.Error);
+                LogWriter.Write("板块管理", ex.StackTrace, LogScope.Error);
                 return null;
             }
         }
@@ -1503,8 +1503,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
-                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("板块管理", ex.Message, LogScope.Error);
+                LogWriter.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -1586,8 +1586,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
-                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("板块管理", ex.Message, LogScope.Error);
+                LogWriter.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
             return null;
         }
@@ -1719,8 +1719,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
-                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("板块管理", ex.Message, LogScope.Error);
+                LogWriter.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
             return ids;
         }
@@ -1814,8 +1814,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
-                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("板块管理", ex.Message, LogScope.Error);
+                LogWriter.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -1915,8 +1915,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message, LogScope.Error);
-                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("板块管理", ex.Message, LogScope.Error);
+                LogWriter.Write("板块管理", ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -2371,7 +2371,7 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.File);
+                LogWriter.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.File);
             }
 
             if (disposing && (components != null))

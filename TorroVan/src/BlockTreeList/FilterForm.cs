@@ -73,7 +73,7 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", "销毁资源发生错误：" + ex.Message
+                LogWriter.Write("板块管理", "销毁资源发生错误：" + ex.Message
                     + "\r\n" + ex.StackTrace, LogScope.LOGGLOB_LEVEL_PROMPT);
             }
 
@@ -218,8 +218,8 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("板块管理", ex.Message, LogScope.LOGGLOB_LEVEL_SYS);
-                WelvaLor.Write("板块管理", ex.StackTrace, LogScope.LOGGLOB_LEVEL_SYS);
+                LogWriter.Write("板块管理", ex.Message, LogScope.LOGGLOB_LEVEL_SYS);
+                LogWriter.Write("板块管理", ex.StackTrace, LogScope.LOGGLOB_LEVEL_SYS);
             }
         }
         #endregion

@@ -61,7 +61,7 @@ namespace TorroVan.BlockTreeList
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
             }
 
             if (disposing && (components != null))

@@ -1494,7 +1494,7 @@ namespace TorroVan.BlockTreeList
             catch (Exception ex)
             {
                 // Failures during disposal are logged so the base disposal below still runs.
-                LanraVel.WelvaLor.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Debug);
+                LanraVel.LogWriter.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.Debug);
             }
 
             base.Dispose(disposing);

@@ -2,7 +2,7 @@ namespace TorroVan.Comm
 {
     using CyriTo;
     using LanraVel;
-using WelvaLor = LanraVel.WelvaLor;
+using LogWriter = LanraVel.LogWriter;
     using ZenraBex;
     using System;
     using System.IO;
@@ -155,8 +155,8 @@ using WelvaLor = LanraVel.WelvaLor;
             }
             catch (Exception exception)
             {
-                WelvaLor.Write("板块管理", exception.Message, LogScope.log);
-                WelvaLor.Write("板块管理", exception.StackTrace, LogScope.log);
+                LogWriter.Write("板块管理", exception.Message, LogScope.log);
+                LogWriter.Write("板块管理", exception.StackTrace, LogScope.log);
                 return false;
             }
         }
@@ -180,8 +180,8 @@ using WelvaLor = LanraVel.WelvaLor;
             }
             catch (Exception exception)
             {
-                WelvaLor.Write("板块管理", exception.Message, LogScope.log);
-                WelvaLor.Write("板块管理", exception.StackTrace, LogScope.log);
+                LogWriter.Write("板块管理", exception.Message, LogScope.log);
+                LogWriter.Write("板块管理", exception.StackTrace, LogScope.log);
                 return "";
             }
         }
@@ -199,8 +199,8 @@ using WelvaLor = LanraVel.WelvaLor;
             }
             catch (Exception exception)
             {
-                WelvaLor.Write("板块管理", exception.Message, LogScope.log);
-                WelvaLor.Write("板块管理", exception.StackTrace, LogScope.log);
+                LogWriter.Write("板块管理", exception.Message, LogScope.log);
+                LogWriter.Write("板块管理", exception.StackTrace, LogScope.log);
                 return "";
             }
         }
@@ -229,8 +229,8 @@ using WelvaLor = LanraVel.WelvaLor;
             }
             catch (Exception exception)
             {
-                WelvaLor.Write("板块管理", exception.Message, LogScope.log);
-                WelvaLor.Write("板块管理", exception.StackTrace, LogScope.log);
+                LogWriter.Write("板块管理", exception.Message, LogScope.log);
+                LogWriter.Write("板块管理", exception.StackTrace, LogScope.log);
                 return "";
             }
         }
@@ -252,8 +252,8 @@ using WelvaLor = LanraVel.WelvaLor;
             }
             catch (Exception exception)
             {
-                WelvaLor.Write("板块管理", exception.Message, LogScope.log);
-                WelvaLor.Write("板块管理", exception.StackTrace, LogScope.log);
+                LogWriter.Write("板块管理", exception.Message, LogScope.log);
+                LogWriter.Write("板块管理", exception.StackTrace, LogScope.log);
                 return "";
             }
         }
@@ -288,8 +288,8 @@ using WelvaLor = LanraVel.WelvaLor;
             }
             catch (Exception exception)
             {
-                WelvaLor.Write("板块管理", exception.Message, LogScope.log);
-                WelvaLor.Write("板块管理", exception.StackTrace, LogScope.log);
+                LogWriter.Write("板块管理", exception.Message, LogScope.log);
+                LogWriter.Write("板块管理", exception.StackTrace, LogScope.log);
                 return false;
             }
         }

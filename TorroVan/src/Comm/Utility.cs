@@ -434,8 +434,8 @@ namespace TorroVan.Comm
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("板块管理", ex.Message, LanraVel.LogScope.Error);
-                LanraVel.WelvaLor.Write("板块管理", ex.StackTrace, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("板块管理", ex.Message, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("板块管理", ex.StackTrace, LanraVel.LogScope.Error);
             }
             finally
             {
@@ -454,13 +454,13 @@ namespace TorroVan.Comm
         private static List<BlockElementInfo> SplitBlockDetailByMarshal(string elementCds)
         {           
             List<BlockElementInfo> elementInfos = new List<BlockElementInfo>();
-            LanraVel.WelvaLor.Write("板块数据", string.Format("开始分割板块(SplitBlockDetailByMarshal)"), LanraVel.LogScope.Normal);
+            LanraVel.LogWriter.Write("板块数据", string.Format("开始分割板块(SplitBlockDetailByMarshal)"), LanraVel.LogScope.Normal);
             if (elementCds == null || elementCds.Length == 0)
             {
-                LanraVel.WelvaLor.Write("板块数据", string.Format("分割内容为空。分割结束"), LanraVel.LogScope.Normal);
+                LanraVel.LogWriter.Write("板块数据", string.Format("分割内容为空。分割结束"), LanraVel.LogScope.Normal);
                 return elementInfos;
             }
-            LanraVel.WelvaLor.Write("板块数据", string.Format("分割内容：{0}", elementCds), LanraVel.LogScope.Normal);
+            LanraVel.LogWriter.Write("板块数据", string.Format("分割内容：{0}", elementCds), LanraVel.LogScope.Normal);
             try
             {
                 // Caps the member count at one per 20 characters of input, for example 400
@@ -469,13 +469,13 @@ namespace TorroVan.Comm
                 int maxSize = elementCds.Length / 20;
                 int realSize = 0;
                 Utility.SplitBlockElement(elementCds, elementInfos, maxSize, ref realSize);
-                LanraVel.WelvaLor.Write("板块数据", string.Format("开始分割板块(SplitBlockDetailByMarshal)成功。"), LanraVel.LogScope.Normal);
+                LanraVel.LogWriter.Write("板块数据", string.Format("开始分割板块(SplitBlockDetailByMarshal)成功。"), LanraVel.LogScope.Normal);
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("板块数据", string.Format("开始分割板块(SplitBlockDetailByMarshal)失败。"), LanraVel.LogScope.Error);
-                LanraVel.WelvaLor.Write("板块管理", ex.Message, LanraVel.LogScope.Error);
-                LanraVel.WelvaLor.Write("板块管理", ex.StackTrace, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("板块数据", string.Format("开始分割板块(SplitBlockDetailByMarshal)失败。"), LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("板块管理", ex.Message, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("板块管理", ex.StackTrace, LanraVel.LogScope.Error);
             }
             finally
             {

@@ -580,7 +580,7 @@ namespace TorroVan.Service
             ProcessMessage reply = ClientCallBack.GetInstance().SendSync(message, Timeout);
             if (reply == null || reply.RequestString == null)
             {
-                WelvaLor.Write("板块管理", "数据进程没有应答:" + requestType, LogScope.Error);
+                LogWriter.Write("板块管理", "数据进程没有应答:" + requestType, LogScope.Error);
                 return null;
             }
             string[] result = reply.RequestString.Split(new char[] { separator }, parts);
@@ -666,7 +666,7 @@ namespace TorroVan.Service
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("板块管理", ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                    LogWriter.Write("板块管理", ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
                 }
                 if (context != null)
                 {

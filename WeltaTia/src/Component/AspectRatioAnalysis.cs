@@ -473,7 +473,7 @@ namespace WeltaTia.Component
             {
                 // A failure is only logged, so components and the base class are still released
                 // below.
-                LanraVel.WelvaLor.Write("数据浏览器：财务纵比dispose--", e.Message + Environment.NewLine + e.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("数据浏览器：财务纵比dispose--", e.Message + Environment.NewLine + e.StackTrace, LogScope.Error);
             }
 
 

@@ -761,7 +761,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("数据浏览器：财务纵比dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.NormalLog);
+                LanraVel.LogWriter.Write("数据浏览器：财务纵比dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.NormalLog);
             }
             if (disposing && (components != null))
             {

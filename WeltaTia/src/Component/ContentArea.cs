@@ -94,7 +94,7 @@ namespace WeltaTia.Component
             }
             catch (Exception exp)
             {
-                LanraVel.WelvaLor.Write("数据浏览器：财务纵比dispose--", exp.Message + Environment.NewLine + exp.StackTrace, LanraVel.LogScope.Function);
+                LanraVel.LogWriter.Write("数据浏览器：财务纵比dispose--", exp.Message + Environment.NewLine + exp.StackTrace, LanraVel.LogScope.Function);
             }
             if (disposing && (components != null))
             {

@@ -319,7 +319,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("【财务纵比】-barCheckItem_Style1_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("【财务纵比】-barCheckItem_Style1_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -338,7 +338,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("【财务纵比】-barCheckItem_Style2_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("【财务纵比】-barCheckItem_Style2_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -357,7 +357,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("【财务纵比】-barCheckItem_Style3_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace , LogScope.Error);
+                LogWriter.Write("【财务纵比】-barCheckItem_Style3_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace , LogScope.Error);
             }
         }
 
@@ -376,7 +376,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("【财务纵比】-barCheckItem_Style4_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("【财务纵比】-barCheckItem_Style4_ItemClick", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 

@@ -505,7 +505,7 @@ namespace WeltaTia.Component
             {
                 // Only the message and stack trace go to the error log; the exception is not
                 // rethrown, so callers never see a failure from disposal.
-                WelvaLor.Write("数据浏览器：财务纵比dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("数据浏览器：财务纵比dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
             // Designer-created components are released only on an explicit Dispose call and never
             // from a finalizer pass, unlike the fields above, which are released whatever the

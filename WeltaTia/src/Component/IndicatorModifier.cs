@@ -752,7 +752,7 @@ namespace WeltaTia.Component
             }
             catch (System.Exception ex)
             {
-                WelvaLor.Write("数据浏览器：财务纵比dispose--", ex.Message +
+                LogWriter.Write("数据浏览器：财务纵比dispose--", ex.Message +
                     Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
 

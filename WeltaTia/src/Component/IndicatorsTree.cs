@@ -59,7 +59,7 @@ namespace WeltaTia.Component
 			}
 			catch (Exception ex)
 			{
-				WelvaLor.Write("数据浏览器：财务纵比dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+				LogWriter.Write("数据浏览器：财务纵比dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
 			}
 			if (disposing && components != null)
 			{

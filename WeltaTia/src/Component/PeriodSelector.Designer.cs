@@ -198,7 +198,7 @@ namespace WeltaTia.Component
             }
             catch (System.Exception ex)
             {
-                LanraVel.WelvaLor.Write("数据浏览器：财务纵比dispose--", ex.Message + System.Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("数据浏览器：财务纵比dispose--", ex.Message + System.Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Error);
             }
             if (disposing && (components != null))
             {

@@ -748,7 +748,7 @@ namespace WeltaTia.Component
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("数据浏览器：财务纵比dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LanraVel.LogWriter.Write("数据浏览器：财务纵比dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
             if (disposing && (components != null))
             {

@@ -90,7 +90,7 @@ namespace WeltaTia.Component
             {
                 // Errors are logged and swallowed so components and the base form are still
                 // disposed.
-                WelvaLor.Write("数据浏览器：财务纵比dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("数据浏览器：财务纵比dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
             if (disposing && components != null)
             {

@@ -1053,18 +1053,18 @@ namespace WeltaTia.Tools
             }
             catch (Exception aex)
             {
-                WelvaLor.Write("财务纵比", aex.Message + "\n 尝试重新查询", LogScope.Debug);
+                LogWriter.Write("财务纵比", aex.Message + "\n 尝试重新查询", LogScope.Debug);
                 for (int i = 0; i < 3; i++)
                 {
                     try
                     {
                         cbiDataSet = c.Query(lDataTransmission);
-                        WelvaLor.Write("财务纵比", "第" + i + "次尝试成功" + "\n", LogScope.Debug);
+                        LogWriter.Write("财务纵比", "第" + i + "次尝试成功" + "\n", LogScope.Debug);
                         break;
                     }
                     catch (Exception)
                     {
-                        WelvaLor.Write("财务纵比", "第" + i + "次尝试失败" + "\n" + aex.Message, LogScope.Debug);
+                        LogWriter.Write("财务纵比", "第" + i + "次尝试失败" + "\n" + aex.Message, LogScope.Debug);
                     }
                 }
 

@@ -22,13 +22,13 @@ namespace ZalroVo.Utility {
                 ex.Message,
                 ex.StackTrace
                 );
-            WelvaLor.Write(CurrModuleName, ExceptionMessage.ToString(), LogScope.FileForAll);
-            WelvaLor.Write(CurrModuleName, ExceptionMessage.ToString(), LogScope.FileForError);
-            WelvaLor.Write(CurrModuleName, ExceptionMessage.ToString(), LogScope.FileHeadError);
+            LogWriter.Write(CurrModuleName, ExceptionMessage.ToString(), LogScope.FileForAll);
+            LogWriter.Write(CurrModuleName, ExceptionMessage.ToString(), LogScope.FileForError);
+            LogWriter.Write(CurrModuleName, ExceptionMessage.ToString(), LogScope.FileHeadError);
         }
 
         public static void Write(string message) {
-            WelvaLor.Write(CurrModuleName, message, LogScope.FileForAll);
+            LogWriter.Write(CurrModuleName, message, LogScope.FileForAll);
         }
 
         public static void Write(string message, params  Object[] arg) {
@@ -36,7 +36,7 @@ namespace ZalroVo.Utility {
             // message is a composite format string, so its placeholders must match arg or
             // AppendFormat throws FormatException.
             ExceptionMessage.AppendFormat(message, arg);
-            WelvaLor.Write(CurrModuleName, ExceptionMessage.ToString(), LogScope.FileForAll);
+            LogWriter.Write(CurrModuleName, ExceptionMessage.ToString(), LogScope.FileForAll);
         }
     }
 }

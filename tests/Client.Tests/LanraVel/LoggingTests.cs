@@ -5,17 +5,17 @@ using Xunit;
 
 namespace Client.Tests.LanraVel
 {
-    /// <summary>WelvaLor keeps its scope level in a static field, so its tests share one class (run one at a time).</summary>
+    /// <summary>LogWriter keeps its scope level in a static field, so its tests share one class (run one at a time).</summary>
     public class LoggingTests
     {
         [Fact]
         public void ShippedConfigWritesTitledMessagesToItsLogFile()
         {
             string text = "start " + Guid.NewGuid().ToString("N");
-            WelvaLor.Configure(TestFiles.BinPath(Path.Combine("config", "Log", "log4start.xml")));
+            LogWriter.Configure(TestFiles.BinPath(Path.Combine("config", "Log", "log4start.xml")));
 
             // Publish passes every scope level, so this holds whatever the other test left behind.
-            WelvaLor.Write("启动", text, LogScope.Publish);
+            LogWriter.Write("启动", text, LogScope.Publish);
 
             Assert.Contains("[启动]" + text, File.ReadAllText(TestFiles.BinPath(Path.Combine("log", "start.log"))));
         }
@@ -25,17 +25,17 @@ namespace Client.Tests.LanraVel
         {
             string dir = TestFiles.NewDir();
             string release = WriteConfig(dir, "rel", "<scope>Release</scope>");
-            WelvaLor.Configure(release);
-            Assert.False(WelvaLor.DebugMode);
-            WelvaLor.Write("t", "debug-line", LogScope.Debug);
-            WelvaLor.Write("t", "error-line", LogScope.Error);
+            LogWriter.Configure(release);
+            Assert.False(LogWriter.DebugMode);
+            LogWriter.Write("t", "debug-line", LogScope.Debug);
+            LogWriter.Write("t", "error-line", LogScope.Error);
             string relLog = File.ReadAllText(Path.Combine(dir, "rel.log"));
             Assert.DoesNotContain("debug-line", relLog);
             Assert.Contains("[t]error-line", relLog);
 
-            WelvaLor.Configure(WriteConfig(dir, "pub", "<scope>Publish</scope>"));
-            WelvaLor.Write("t", "error-line", LogScope.Error);
-            WelvaLor.Write("t", "publish-line", LogScope.Publish);
+            LogWriter.Configure(WriteConfig(dir, "pub", "<scope>Publish</scope>"));
+            LogWriter.Write("t", "error-line", LogScope.Error);
+            LogWriter.Write("t", "publish-line", LogScope.Publish);
             string pubLog = File.ReadAllText(Path.Combine(dir, "pub.log"));
             Assert.DoesNotContain("error-line", pubLog);
             Assert.Contains("[t]publish-line", pubLog);

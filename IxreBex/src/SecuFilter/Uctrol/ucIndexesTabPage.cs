@@ -559,7 +559,7 @@ namespace IxreBex.SecuFilter.Uctrol
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("数据浏览器：条件选股dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Client);
+                LanraVel.LogWriter.Write("数据浏览器：条件选股dispose--", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Client);
             }
 
             if (disposing && (components != null))

@@ -416,7 +416,7 @@ namespace QuateMex.Control
             catch (Exception ex)
             {
                 // 同名不覆盖时不保存
-                WelvaLor.Write("指标管理", "保存自定义指标：" + ex.Message, LogScope.Info);
+                LogWriter.Write("指标管理", "保存自定义指标：" + ex.Message, LogScope.Info);
                 return false;
             }
             WinParameterSetUp.NewCreateIndexSaved = true;

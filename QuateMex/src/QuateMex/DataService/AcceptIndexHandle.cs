@@ -149,7 +149,7 @@ namespace QuateMex.DataService
             {
 
                 // Any exception ends the merge thread, and the callback is not raised.
-                WelvaLor.Write("AcceptIndex", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.biz);
+                LogWriter.Write("AcceptIndex", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.biz);
             }
         }
         /// <summary>

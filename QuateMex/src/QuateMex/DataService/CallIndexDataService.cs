@@ -177,7 +177,7 @@ namespace QuateMex.DataService
                 {
                     // Any failure during the query is logged and reported as null, the same result
                     // as null codes.
-                    WelvaLor.Write("***服务端***\r\n", exp.Message + "\r\n" + exp.StackTrace, LogScope.SERVER);
+                    LogWriter.Write("***服务端***\r\n", exp.Message + "\r\n" + exp.StackTrace, LogScope.SERVER);
                     return null;
                 }
             }

@@ -121,7 +121,7 @@ namespace QuateMex.DataService
             {
                 // Construction failures are only logged. dataQuery may then be null, and later
                 // queries fail inside their own handlers.
-                WelvaLor.Write("IndexDataHandler", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("IndexDataHandler", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
         #endregion Constructor
@@ -147,7 +147,7 @@ namespace QuateMex.DataService
                     if (data.ErrCode != ResultCode.Successful)
                     {
                         this.indexCallBack.ShowIndexDataError(data.Message, this.gbd.RequestID);
-                        WelvaLor.Write("***服务端***\r\nERROR: 异步回调出错:", data.Message, LogScope.Info);
+                        LogWriter.Write("***服务端***\r\nERROR: 异步回调出错:", data.Message, LogScope.Info);
                         return;
                     }
                     //回调
@@ -181,7 +181,7 @@ namespace QuateMex.DataService
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("QueryHandler", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("QueryHandler", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -242,7 +242,7 @@ namespace QuateMex.DataService
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("Query", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("Query", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -263,7 +263,7 @@ namespace QuateMex.DataService
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("QueryNormal", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("QueryNormal", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
         public void StartQueryNormal(object requestParam)
@@ -692,7 +692,7 @@ namespace QuateMex.DataService
                             this.QueryHandler(result);
 
                             this.indexCallBack.ShowIndexDataError(ex.Message + "\r\n" + ex.StackTrace, this.gbd.RequestID);
-                            WelvaLor.Write("StartQueryNormal", ex.Message + Environment.NewLine + ex.StackTrace + Environment.NewLine + tempstr, LogScope.Error);
+                            LogWriter.Write("StartQueryNormal", ex.Message + Environment.NewLine + ex.StackTrace + Environment.NewLine + tempstr, LogScope.Error);
                         }
                         finally
                         {
@@ -722,7 +722,7 @@ namespace QuateMex.DataService
                 this.QueryHandler(result);
 
                 this.indexCallBack.ShowIndexDataError(ex.Message + "\r\n" + ex.StackTrace, this.gbd.RequestID);
-                WelvaLor.Write("StartQueryNormal", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("StartQueryNormal", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
         public void StartFuncCall(object requestParam)
@@ -1167,7 +1167,7 @@ namespace QuateMex.DataService
                     // thread. Only the first table of each response is kept.
                     resultDs = this.dataQuery.QueryIndicate(tempstr) as DataSet;
 
-                    WelvaLor.Write("数据浏览器", string.Format("指标服务-请求的指标名称:{0},请求的字符串{1}", indicator.IndicatorName, tempstr), LogScope.Info);
+                    LogWriter.Write("数据浏览器", string.Format("指标服务-请求的指标名称:{0},请求的字符串{1}", indicator.IndicatorName, tempstr), LogScope.Info);
                     // Empty or null responses are skipped, so an indicator with no data simply has
                     // no columns in the merged table.
                     if (resultDs != null && resultDs.Tables.Count >= 1)
@@ -1289,7 +1289,7 @@ namespace QuateMex.DataService
                                         }
                                         catch (Exception ex)
                                         {
-                                            WelvaLor.Write("StartFuncCall", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                                            LogWriter.Write("StartFuncCall", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
                                             throw;
                                         }
                                         
@@ -1316,7 +1316,7 @@ namespace QuateMex.DataService
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("StartFuncCall", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("StartFuncCall", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
                 ResultData result = new ResultData(null, ex.Message + "\r\n" + ex.StackTrace, 1);
                 result.ErrCode = ResultCode.Error;
                 this.QueryHandler(result);
@@ -1364,7 +1364,7 @@ namespace QuateMex.DataService
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("QueryStatics", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("QueryStatics", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -1382,7 +1382,7 @@ namespace QuateMex.DataService
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("QueryRisk", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("QueryRisk", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -1403,7 +1403,7 @@ namespace QuateMex.DataService
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("QueryFunc", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("QueryFunc", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -1434,7 +1434,7 @@ namespace QuateMex.DataService
                 this.QueryHandler(result);
 
                 this.indexCallBack.ShowIndexDataError(ex.Message + "\r\n" + ex.StackTrace, this.gbd.RequestID);
-                WelvaLor.Write("StartQuery", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("StartQuery", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
         /// <summary>
@@ -1458,7 +1458,7 @@ namespace QuateMex.DataService
                 this.QueryHandler(result);
 
                 this.indexCallBack.ShowIndexDataError(ex.Message + "\r\n" + ex.StackTrace, this.gbd.RequestID);
-                WelvaLor.Write("StartQueryStatics", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("StartQueryStatics", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 
@@ -1715,7 +1715,7 @@ namespace QuateMex.DataService
 
 
                 this.indexCallBack.ShowIndexDataError(ex.Message + "\r\n" + ex.StackTrace, this.gbd.RequestID);
-                WelvaLor.Write("StartQueryRisk", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
+                LogWriter.Write("StartQueryRisk", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
 

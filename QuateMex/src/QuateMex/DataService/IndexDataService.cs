@@ -588,8 +588,8 @@ namespace QuateMex.DataService
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("***客户端***\r\n", ex.Message + "\r\n" + ex.StackTrace, LogScope.Info);
-                WelvaLor.Write("GetIndexData", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Error);
+                LogWriter.Write("***客户端***\r\n", ex.Message + "\r\n" + ex.StackTrace, LogScope.Info);
+                LogWriter.Write("GetIndexData", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Error);
             }
         }
 
@@ -1009,8 +1009,8 @@ namespace QuateMex.DataService
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("***客户端***\r\n", ex.Message + "\r\n" + ex.StackTrace, LogScope.Info);
-                WelvaLor.Write("GetIndexData", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Error);
+                LogWriter.Write("***客户端***\r\n", ex.Message + "\r\n" + ex.StackTrace, LogScope.Info);
+                LogWriter.Write("GetIndexData", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Error);
             }
         }
 
@@ -2161,7 +2161,7 @@ namespace QuateMex.DataService
                                     }
                                     else
                                     {
-                                        WelvaLor.Write("***服务端***\r\n债券回调表格中的市场类型不存在：", tempMarketCode, LogScope.Info);
+                                        LogWriter.Write("***服务端***\r\n债券回调表格中的市场类型不存在：", tempMarketCode, LogScope.Info);
                                     }
                                 }
                                 else if (dataTable.Columns.Contains("SNAME") && dataTable.Columns.Contains("BONDCODE") && !dataTable.Columns.Contains("SECURITYCODE"))
@@ -2247,7 +2247,7 @@ namespace QuateMex.DataService
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("MergeIndexData", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Error);
+                    LogWriter.Write("MergeIndexData", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Error);
                     return;
                 }
                 finally
@@ -2459,7 +2459,7 @@ namespace QuateMex.DataService
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("MergeIndexData", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Error);
+                    LogWriter.Write("MergeIndexData", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Error);
                     return;
                 }
                 finally
@@ -2655,7 +2655,7 @@ namespace QuateMex.DataService
                 }
                 catch (Exception ex)
                 {
-                    WelvaLor.Write("MergeIndexData", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Error);
+                    LogWriter.Write("MergeIndexData", ex.Message + Environment.NewLine + ex.StackTrace, LanraVel.LogScope.Error);
                     return;
                 }
                 finally

@@ -204,9 +204,9 @@ namespace SolvaNo.Data.Beta
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("估值计算器", "解析单公司Beta指标失败。", LogScope.Error);
-                WelvaLor.Write("估值计算器", ex.Message, LogScope.Error);
-                WelvaLor.Write("估值计算器", ex.StackTrace, LogScope.Error);
+                LogWriter.Write("估值计算器", "解析单公司Beta指标失败。", LogScope.Error);
+                LogWriter.Write("估值计算器", ex.Message, LogScope.Error);
+                LogWriter.Write("估值计算器", ex.StackTrace, LogScope.Error);
             }
 
 

@@ -171,9 +171,9 @@ namespace SolvaNo.Data.Mongo
             }
             catch (Exception ex)
             {
-                LanraVel.WelvaLor.Write("估值计算器", "解析剔除财务杠杆相关财务数据出错。", LanraVel.LogScope.Error);
-                LanraVel.WelvaLor.Write("估值计算器", ex.Message, LanraVel.LogScope.Error);
-                LanraVel.WelvaLor.Write("估值计算器", ex.StackTrace, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("估值计算器", "解析剔除财务杠杆相关财务数据出错。", LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("估值计算器", ex.Message, LanraVel.LogScope.Error);
+                LanraVel.LogWriter.Write("估值计算器", ex.StackTrace, LanraVel.LogScope.Error);
             }
             
         }

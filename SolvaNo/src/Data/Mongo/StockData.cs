@@ -115,9 +115,9 @@ namespace SolvaNo.Data.Mongo
             }
             catch (Exception exError)
             {
-                WelvaLor.Write("估值计算器", "解析股票流通股本及总股本数据出错。", LogScope.Error);
-                WelvaLor.Write("估值计算器", exError.Message, LogScope.Error);
-                WelvaLor.Write("估值计算器", exError.StackTrace, LogScope.Error);
+                LogWriter.Write("估值计算器", "解析股票流通股本及总股本数据出错。", LogScope.Error);
+                LogWriter.Write("估值计算器", exError.Message, LogScope.Error);
+                LogWriter.Write("估值计算器", exError.StackTrace, LogScope.Error);
             }
         }
     }
@@ -195,9 +195,9 @@ namespace SolvaNo.Data.Mongo
             }
             catch (Exception exError)
             {
-                WelvaLor.Write("估值计算器", "解析无风险利率数据出错。", LogScope.Error);
-                WelvaLor.Write("估值计算器", exError.Message, LogScope.Error);
-                WelvaLor.Write("估值计算器", exError.StackTrace, LogScope.Error);
+                LogWriter.Write("估值计算器", "解析无风险利率数据出错。", LogScope.Error);
+                LogWriter.Write("估值计算器", exError.Message, LogScope.Error);
+                LogWriter.Write("估值计算器", exError.StackTrace, LogScope.Error);
             }
         }
     }

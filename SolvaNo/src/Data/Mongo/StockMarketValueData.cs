@@ -77,9 +77,9 @@ namespace SolvaNo.Data.Mongo
             }
             catch (Exception ex)
             {
-                WelvaLor.Write("估值计算器", "解析股票市值数据数据出错。", LogScope.Info);
-                WelvaLor.Write("估值计算器", ex.Message, LogScope.Info);
-                WelvaLor.Write("估值计算器", ex.StackTrace, LogScope.Info);
+                LogWriter.Write("估值计算器", "解析股票市值数据数据出错。", LogScope.Info);
+                LogWriter.Write("估值计算器", ex.Message, LogScope.Info);
+                LogWriter.Write("估值计算器", ex.StackTrace, LogScope.Info);
             }
         }
     }

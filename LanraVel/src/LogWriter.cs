@@ -11,7 +11,7 @@ namespace LanraVel
     /// <summary>    
     /// 日志操作类。   
     /// </summary>      
-    public class WelvaLor
+    public class LogWriter
     {
         /// <summary>
         /// Level 0 writes every scope, 1 drops Debug, and 2 keeps only Publish. The value is static
