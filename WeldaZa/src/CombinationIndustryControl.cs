@@ -96,7 +96,7 @@ namespace WeldaZa
             }
             catch (Exception ex)
             {
-                WelvaLorHelper.Write(ex);
+                LogHelper.Write(ex);
             }
             IndexBusiness.SetIndustry();
             if (IndexBusiness.NewIndustryTree != null && IndexBusiness.NewIndustryTree.Rows.Count > 0)
@@ -199,7 +199,7 @@ namespace WeldaZa
             }
             catch (Exception ex)
             {
-                WelvaLorHelper.Write(ex);
+                LogHelper.Write(ex);
                 this.lblMessage.Text = "数据获取失败";
             }
         }

@@ -210,7 +210,7 @@ namespace WeldaZa
             }
             catch (Exception ex)
             {
-                WelvaLorHelper.Write(ex);
+                LogHelper.Write(ex);
                 this.lblTitle.Text = "数据获取失败";
             }
         }

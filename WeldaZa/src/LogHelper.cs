@@ -7,7 +7,7 @@ namespace WeldaZa
     /// <summary>
     /// 日志操作辅助类
     /// </summary>
-    internal class WelvaLorHelper
+    internal class LogHelper
     {
         /// <summary>
         /// 当前模块名
