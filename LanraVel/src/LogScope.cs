@@ -67,7 +67,7 @@ namespace LanraVel
         Notify,
         FILE,
         LogFile,
-        WelvaLorScopeNormal,
+        LogWriterScopeNormal,
         ScpProcessLog,
         Dev,
         appException,

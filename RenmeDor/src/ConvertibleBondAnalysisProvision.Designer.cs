@@ -106,7 +106,7 @@ namespace RenmeDor
             }
             catch (System.Exception ex)
             {
-                LanraVel.LogWriter.Write(@"债券", @"初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.WelvaLorScopeNormal);
+                LanraVel.LogWriter.Write(@"债券", @"初始化错误：" + ex.Message + "\r\n" + ex.StackTrace, LanraVel.LogScope.LogWriterScopeNormal);
             }
         }
 
