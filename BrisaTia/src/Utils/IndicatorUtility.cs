@@ -107,10 +107,10 @@ namespace BrisaTia.Utils
         /// <summary>
         /// Gets all entity.
         /// </summary>
-        /// <returns>List{DradeLix}.</returns>
-        private static List<DradeLix> GetAllEntity()
+        /// <returns>List{IndicatorNode}.</returns>
+        private static List<IndicatorNode> GetAllEntity()
         {
-            List<DradeLix> allIndicator = new List<DradeLix>();
+            List<IndicatorNode> allIndicator = new List<IndicatorNode>();
 
             // On any failure the error is logged and whatever was collected so far is returned
             // uncached, so the next call tries the load again.
@@ -119,7 +119,7 @@ namespace BrisaTia.Utils
                 object data = Globals.DomainCache.GetData("PelteLinInfoData");
                 if (data != null)
                 {
-                    allIndicator = data as List<DradeLix>;
+                    allIndicator = data as List<IndicatorNode>;
                 }
                 else
                 {
@@ -145,8 +145,8 @@ namespace BrisaTia.Utils
         /// <summary>
         /// Gets all em indicatores.
         /// </summary>
-        /// <returns>List{DradeLix}.</returns>
-        public static List<DradeLix> GetAllPelteLines()
+        /// <returns>List{IndicatorNode}.</returns>
+        public static List<IndicatorNode> GetAllPelteLines()
         {
             // NodeTagName comes from XmlNode.Name, which is never null, so Equals is always
             // callable here.
@@ -156,8 +156,8 @@ namespace BrisaTia.Utils
         /// <summary>
         /// Gets all em categories.
         /// </summary>
-        /// <returns>List{DradeLix}.</returns>
-        public static List<DradeLix> GetAllEmCategories()
+        /// <returns>List{IndicatorNode}.</returns>
+        public static List<IndicatorNode> GetAllEmCategories()
         {
             return GetAllEntity().FindAll(indicator => { return !indicator.NodeTagName.Equals("item"); });
         }
@@ -167,7 +167,7 @@ namespace BrisaTia.Utils
         /// </summary>
         /// <param name="allIndicator">All indicator.</param>
         /// <param name="node">The node.</param>
-        private static void GetAllPelteLins(List<DradeLix> allIndicator, XmlNode node)
+        private static void GetAllPelteLins(List<IndicatorNode> allIndicator, XmlNode node)
         {
             // An "item" node without its own funcname inherits it from its immediate parent only,
             // not from further ancestors.
@@ -196,19 +196,19 @@ namespace BrisaTia.Utils
             string scode = (node.Attributes != null && node.Attributes["scode"] != null) ? node.Attributes["scode"].Value : string.Empty;
             string divUnit = (node.Attributes != null && node.Attributes["divunit"] != null) ? node.Attributes["divunit"].Value : string.Empty;
 
-            DradeLix dradeLix = new DradeLix();
-            dradeLix.NodeTagName = node.Name;
-            dradeLix.NodeName = nodeName;
-            dradeLix.PNodeName = node.ParentNode != null ? node.ParentNode.Name : string.Empty;
-            dradeLix.NodeShowName = showName;
-            dradeLix.NodeShowLevel = showLevel;
-            dradeLix.FunctionName = functionName;
-            dradeLix.ItemId = scode;
-            dradeLix.DivUnit = divUnit;
-            dradeLix.IsBold = isBold;
+            IndicatorNode indicatorNode = new IndicatorNode();
+            indicatorNode.NodeTagName = node.Name;
+            indicatorNode.NodeName = nodeName;
+            indicatorNode.PNodeName = node.ParentNode != null ? node.ParentNode.Name : string.Empty;
+            indicatorNode.NodeShowName = showName;
+            indicatorNode.NodeShowLevel = showLevel;
+            indicatorNode.FunctionName = functionName;
+            indicatorNode.ItemId = scode;
+            indicatorNode.DivUnit = divUnit;
+            indicatorNode.IsBold = isBold;
             // The node is added before its children, so the list is in document pre-order, and the
             // root EMFinReport node is included.
-            allIndicator.Add(dradeLix);
+            allIndicator.Add(indicatorNode);
 
             if (node.HasChildNodes)
             {

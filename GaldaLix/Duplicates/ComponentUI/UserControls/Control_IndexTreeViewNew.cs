@@ -63,10 +63,10 @@ namespace GaldaLix.ComponentUI.UserControls
                 // 非item的才是目录
                 if (!item.Name.Equals("item"))
                 {
-                    DradeLix categroy = GenerateDradeLixFormNode(item,string.Empty);
+                    IndicatorNode categroy = GenerateIndicatorNodeFormNode(item,string.Empty);
                     TreeNode tn = new TreeNode(categroy.NodeShowName, this.BindTreeList(item.ChildNodes));
                     // Tag layout: show name, element name, 0, show level, funcname, scode, bold
-                    // flag, ref, then the DradeLix itself. The 0 makes every tree node read
+                    // flag, ref, then the IndicatorNode itself. The 0 makes every tree node read
                     // back as a category.
                     tn.Tag = new object[] { categroy.NodeShowName,
                         categroy.NodeTagName ,
@@ -83,12 +83,12 @@ namespace GaldaLix.ComponentUI.UserControls
         }
 
         /// <summary>
-        /// 把xmlNode对象转换成系数的dradeLix指标类型对象
+        /// 把xmlNode对象转换成系数的indicatorNode指标类型对象
         /// </summary>
         /// <param name="cnode">xmlNode对象</param>
         /// <param name="tfunctionName">不在给xmlNode对象赋功能类型的时候用,功能类型继承</param>
         /// <returns>系数的功能指标对象</returns>
-        private static DradeLix GenerateDradeLixFormNode(XmlNode cnode, string tfunctionName)
+        private static IndicatorNode GenerateIndicatorNodeFormNode(XmlNode cnode, string tfunctionName)
         {
             string funcName = string.Empty;
             // 继承父节点的func属性
@@ -127,7 +127,7 @@ namespace GaldaLix.ComponentUI.UserControls
             string scode = cnode.Attributes != null && cnode.Attributes["scode"] != null ? cnode.Attributes["scode"].Value : string.Empty;
             string divunit = cnode.Attributes != null && cnode.Attributes["divunit"] != null ? cnode.Attributes["divunit"].Value : string.Empty;
             string reference = cnode.Attributes != null && cnode.Attributes["ref"] != null ? cnode.Attributes["ref"].Value : string.Empty;
-            return new DradeLix()
+            return new IndicatorNode()
             {
                 DivUnit = divunit,
                 FunctionName = funcName,
@@ -138,22 +138,22 @@ namespace GaldaLix.ComponentUI.UserControls
                 NodeShowName = showName,
                 NodeTagName = cnode.Name,
                 NodeRef = reference,
-                ChildrenNodes = new List<DradeLix>()
+                ChildrenNodes = new List<IndicatorNode>()
             };
         }
 
         /// <summary>
-        /// 由TreeListNode的对象生产成DradeLix的业务能能指标对象
+        /// 由TreeListNode的对象生产成IndicatorNode的业务能能指标对象
         /// </summary>
         /// <param name="node"></param>
         /// <returns></returns>
-        private DradeLix GenerateDradeLixFromTreeListNode(TreeNode node)
+        private IndicatorNode GenerateIndicatorNodeFromTreeListNode(TreeNode node)
         {
             // Reads the Tag array in the layout fixed in BindTreeList; changing the order there
             // breaks every index here. Index 6 holds a bool, so its ToString gives "True" or
             // "False" for Boolean.Parse.
             object[] tagArray = node.Tag as object[];
-            return new DradeLix()
+            return new IndicatorNode()
             {
                 NodeShowName = tagArray[0].ToString(),
                 NodeTagName = tagArray[1].ToString(),
@@ -164,7 +164,7 @@ namespace GaldaLix.ComponentUI.UserControls
                 IsBold = Boolean.Parse(tagArray[6].ToString()),
                 NodeRef = tagArray[7].ToString(),
                 XPath = GetXPath(node),
-                ChildrenNodes = new List<DradeLix>()
+                ChildrenNodes = new List<IndicatorNode>()
             };
         }
 
@@ -200,17 +200,17 @@ namespace GaldaLix.ComponentUI.UserControls
         /// 得到目录集用与计算
         /// </summary>
         /// <returns></returns>
-        public List<DradeLix> GetSelectedFormatedIndexCategory()
+        public List<IndicatorNode> GetSelectedFormatedIndexCategory()
         {
-            List<DradeLix> selectedIndex = new List<DradeLix>();
+            List<IndicatorNode> selectedIndex = new List<IndicatorNode>();
             this.GetSelectedFormatedIndexCategory(selectedIndex, this.treeView1.Nodes);
             return selectedIndex;
         }
 
 
-        public List<List<DradeLix>> GetSelectedSingleFormatedIndexCategory()
+        public List<List<IndicatorNode>> GetSelectedSingleFormatedIndexCategory()
         {
-            List<List<DradeLix>> selectedIndexes = new List<List<DradeLix>>();
+            List<List<IndicatorNode>> selectedIndexes = new List<List<IndicatorNode>>();
             this.GetSelectedFormatedIndexesCategory(selectedIndexes, this.treeView1.Nodes);
             return selectedIndexes;
         }
@@ -221,7 +221,7 @@ namespace GaldaLix.ComponentUI.UserControls
         /// for "2" every checked child gives top → child. Example: top A (level 1) with B holding
         /// checked C1 and C2 yields [A→B→C1] and [A→B→C2].
         /// </summary>
-        private void GetSelectedFormatedIndexesCategory(List<List<DradeLix>> selectedIndexes, TreeNodeCollection nodes)
+        private void GetSelectedFormatedIndexesCategory(List<List<IndicatorNode>> selectedIndexes, TreeNodeCollection nodes)
         {
             foreach (TreeNode cnode in nodes)
             {
@@ -241,16 +241,16 @@ namespace GaldaLix.ComponentUI.UserControls
                                 {
                                     if (IsHaveChildNodeChecked(ccNode))
                                     {
-                                        DradeLix tcategory = new DradeLix();
-                                        List<DradeLix> tcategoryList = new List<DradeLix>();
+                                        IndicatorNode tcategory = new IndicatorNode();
+                                        List<IndicatorNode> tcategoryList = new List<IndicatorNode>();
                                         //第一层目录
-                                        tcategory = GenerateDradeLixFromTreeListNode(caNode);
-                                        DradeLix tcategoryNew = GenerateDradeLixFromTreeListNode(cnode);
-                                        List<DradeLix> tcategoryListNew = new List<DradeLix>();
+                                        tcategory = GenerateIndicatorNodeFromTreeListNode(caNode);
+                                        IndicatorNode tcategoryNew = GenerateIndicatorNodeFromTreeListNode(cnode);
+                                        List<IndicatorNode> tcategoryListNew = new List<IndicatorNode>();
                                         tcategoryListNew.Clear();
 
-                                        DradeLix curIndicator = GenerateDradeLixFromTreeListNode(ccNode);
-                                        List<DradeLix> cIndices = new List<DradeLix>();
+                                        IndicatorNode curIndicator = GenerateIndicatorNodeFromTreeListNode(ccNode);
+                                        List<IndicatorNode> cIndices = new List<IndicatorNode>();
                                         cIndices.Clear();
                                         cIndices.Add(curIndicator);
                                         tcategory.ChildrenNodes = cIndices;
@@ -269,15 +269,15 @@ namespace GaldaLix.ComponentUI.UserControls
                     {
                         foreach (TreeNode caNode in cnode.Nodes)
                         {
-                            List<DradeLix> cIndices = new List<DradeLix>();
-                            List<DradeLix> tcategoryList = new List<DradeLix>();
+                            List<IndicatorNode> cIndices = new List<IndicatorNode>();
+                            List<IndicatorNode> tcategoryList = new List<IndicatorNode>();
                             if (IsHaveChildNodeChecked(caNode))
                             {
-                                DradeLix tcategory = new DradeLix();
-                                DradeLix tcategoryNew = new DradeLix();
+                                IndicatorNode tcategory = new IndicatorNode();
+                                IndicatorNode tcategoryNew = new IndicatorNode();
 
-                                tcategory = GenerateDradeLixFromTreeListNode(cnode);
-                                DradeLix curIndicator = GenerateDradeLixFromTreeListNode(caNode);
+                                tcategory = GenerateIndicatorNodeFromTreeListNode(cnode);
+                                IndicatorNode curIndicator = GenerateIndicatorNodeFromTreeListNode(caNode);
                                 cIndices.Add(curIndicator);
                                 tcategory.ChildrenNodes = cIndices;
                                 tcategoryList.Clear();
@@ -294,7 +294,7 @@ namespace GaldaLix.ComponentUI.UserControls
         /// Builds one category per top-level node that has a checked descendant, nesting checked
         /// children two levels deep for show level "1" and one level for "2".
         /// </summary>
-        private void GetSelectedFormatedIndexCategory(List<DradeLix> selectedIndex, TreeNodeCollection nodes)
+        private void GetSelectedFormatedIndexCategory(List<IndicatorNode> selectedIndex, TreeNodeCollection nodes)
         {
             foreach (TreeNode cnode in nodes)
             {
@@ -302,23 +302,23 @@ namespace GaldaLix.ComponentUI.UserControls
                 {
                     object[] newArray = cnode.Tag as object[];
 
-                    DradeLix categroy = new DradeLix();
+                    IndicatorNode categroy = new IndicatorNode();
                     if (newArray[3].ToString().Equals("1"))
                     {
-                        categroy = GenerateDradeLixFromTreeListNode(cnode);
-                        List<DradeLix> indexList = new List<DradeLix>();
-                        DradeLix temp = new DradeLix();
+                        categroy = GenerateIndicatorNodeFromTreeListNode(cnode);
+                        List<IndicatorNode> indexList = new List<IndicatorNode>();
+                        IndicatorNode temp = new IndicatorNode();
                         foreach (TreeNode cCnode in cnode.Nodes)
                         {
                             if (IsHaveChildNodeChecked(cCnode))
                             {
-                                temp = GenerateDradeLixFromTreeListNode(cCnode);
-                                List<DradeLix> indexList1 = new List<DradeLix>();
+                                temp = GenerateIndicatorNodeFromTreeListNode(cCnode);
+                                List<IndicatorNode> indexList1 = new List<IndicatorNode>();
                                 foreach (TreeNode cCCnode in cCnode.Nodes)
                                 {
                                     if (IsHaveChildNodeChecked(cCCnode))
                                     {
-                                        DradeLix curIndicator = GenerateDradeLixFromTreeListNode(cCCnode);
+                                        IndicatorNode curIndicator = GenerateIndicatorNodeFromTreeListNode(cCCnode);
                                         indexList1.Add(curIndicator);
                                     }
                                 }
@@ -330,14 +330,14 @@ namespace GaldaLix.ComponentUI.UserControls
                     }
                     else if (newArray[3].ToString().Equals("2"))
                     {
-                        categroy = GenerateDradeLixFromTreeListNode(cnode);
-                        List<DradeLix> indexList = new List<DradeLix>();
-                        DradeLix temp = new DradeLix();
+                        categroy = GenerateIndicatorNodeFromTreeListNode(cnode);
+                        List<IndicatorNode> indexList = new List<IndicatorNode>();
+                        IndicatorNode temp = new IndicatorNode();
                         foreach (TreeNode cCnode in cnode.Nodes)
                         {
                             if (IsHaveChildNodeChecked(cCnode))
                             {
-                                temp = GenerateDradeLixFromTreeListNode(cCnode);
+                                temp = GenerateIndicatorNodeFromTreeListNode(cCnode);
                                 indexList.Add(temp);
                             }
                         }
@@ -392,11 +392,11 @@ namespace GaldaLix.ComponentUI.UserControls
         /// 得到已经格式化的树形列表集
         /// </summary>
         /// <returns></returns>
-        public List<DradeLix> GetSelectedFormatedIndex()
+        public List<IndicatorNode> GetSelectedFormatedIndex()
         {
             // Items are filled after the selection is read, since the tree itself carries no
             // items.
-            List<DradeLix> domainIndex = GetSelectedFormatedIndexCategory();
+            List<IndicatorNode> domainIndex = GetSelectedFormatedIndexCategory();
             this.FillCategoryWithIndex(domainIndex);
             return domainIndex;
         }
@@ -406,10 +406,10 @@ namespace GaldaLix.ComponentUI.UserControls
         /// </summary>
         /// <param name="categroy"></param>
         /// <returns></returns>
-        public List<DradeLix> GetSelectedFormatedIndex(List<DradeLix> categroy)
+        public List<IndicatorNode> GetSelectedFormatedIndex(List<IndicatorNode> categroy)
         {
-            List<DradeLix> indexList = new List<DradeLix>();
-            foreach (DradeLix item in categroy)
+            List<IndicatorNode> indexList = new List<IndicatorNode>();
+            foreach (IndicatorNode item in categroy)
             {
                 indexList.Add(item.GetDeepCopy());
             }
@@ -421,11 +421,11 @@ namespace GaldaLix.ComponentUI.UserControls
         /// 给目录进行填充
         /// </summary>
         /// <param name="indexed"></param>
-        private void FillCategoryWithIndex(List<DradeLix> indexed)
+        private void FillCategoryWithIndex(List<IndicatorNode> indexed)
         {
             if (indexed != null)
             {
-                foreach (DradeLix item in indexed)
+                foreach (IndicatorNode item in indexed)
                 {
                     if (string.IsNullOrEmpty(item.NodeRef))
                     {
@@ -434,10 +434,10 @@ namespace GaldaLix.ComponentUI.UserControls
                         XmlNodeList cnodeList = this.xmlIndicate.SelectNodes(item.XPath + "/item");
                         if (cnodeList.Count > 0)
                         {
-                            List<DradeLix> tIndex = new List<DradeLix>();
+                            List<IndicatorNode> tIndex = new List<IndicatorNode>();
                             foreach (XmlNode cnode in cnodeList)
                             {
-                                tIndex.Add(GenerateDradeLixFormNode(cnode, string.Empty));
+                                tIndex.Add(GenerateIndicatorNodeFormNode(cnode, string.Empty));
                             }
                             item.ChildrenNodes = tIndex;
                         }
@@ -452,12 +452,12 @@ namespace GaldaLix.ComponentUI.UserControls
                         XmlNodeList cnodeList = this.xmlIndicate.SelectNodes(refXPath);
                         if (cnodeList.Count > 0)
                         {
-                            List<DradeLix> tIndex = new List<DradeLix>();
+                            List<IndicatorNode> tIndex = new List<IndicatorNode>();
                             foreach (XmlNode cnode in cnodeList)
                             {
                                 // Items taken by reference inherit the referencing category's
                                 // function name instead of their own.
-                                tIndex.Add(GenerateDradeLixFormNode(cnode, item.FunctionName));
+                                tIndex.Add(GenerateIndicatorNodeFormNode(cnode, item.FunctionName));
                             }
                             item.ChildrenNodes = tIndex;
                         }

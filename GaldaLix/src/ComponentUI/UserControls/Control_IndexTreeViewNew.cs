@@ -52,16 +52,16 @@ namespace GaldaLix.ComponentUI.UserControls
         private TreeNode[] BindTreeList(XmlNodeList drFilters)
         {
             List<TreeNode> collect = new List<TreeNode>();
-            DradeLix indexEm;
+            IndicatorNode indexEm;
             foreach (XmlNode item in drFilters)
             {
                 // Elements named "item" are indicators. They are left out of the tree and are
                 // attached later by FillCategoryWithIndex, so the tree holds only categories.
                 if (!item.Name.Equals("item"))
                 {
-                    indexEm = GenerateDradeLixFormNode(item,string.Empty);
+                    indexEm = GenerateIndicatorNodeFormNode(item,string.Empty);
                     TreeNode tr = new TreeNode(indexEm.NodeShowName, BindTreeList(item.ChildNodes));
-                    // Tag layout, read by position in GenerateDradeLixFromTreeListNode and
+                    // Tag layout, read by position in GenerateIndicatorNodeFromTreeListNode and
                     // GetXPath: 0 show name, 1 tag name, 2 category flag (always 0 here), 3 show
                     // level, 4 function name, 5 item id, 6 bold, 7 ref, 8 the entity. Changing the
                     // order breaks those readers.
@@ -72,7 +72,7 @@ namespace GaldaLix.ComponentUI.UserControls
             return collect.ToArray();
         }
 
-        private static DradeLix GenerateDradeLixFormNode(XmlNode cnode,string tfunctionName)
+        private static IndicatorNode GenerateIndicatorNodeFormNode(XmlNode cnode,string tfunctionName)
         {
             string strFunctionName = string.Empty;
             if (string.IsNullOrEmpty(tfunctionName))
@@ -102,7 +102,7 @@ namespace GaldaLix.ComponentUI.UserControls
             string scode = cnode.Attributes != null && cnode.Attributes["scode"] != null ? cnode.Attributes["scode"].Value : string.Empty;
             string divunit = cnode.Attributes != null && cnode.Attributes["divunit"] != null ? cnode.Attributes["divunit"].Value : string.Empty;
             string noderef = cnode.Attributes != null && cnode.Attributes["ref"] != null ? cnode.Attributes["ref"].Value : string.Empty;
-            return new DradeLix
+            return new IndicatorNode
                    {
                        DivUnit = divunit,
                        FunctionName = strFunctionName,
@@ -113,7 +113,7 @@ namespace GaldaLix.ComponentUI.UserControls
                        NodeShowName = showname,
                        NodeTagName = cnode.Name,
                        NodeRef = noderef,
-                       ChildrenNodes = new List<DradeLix>()
+                       ChildrenNodes = new List<IndicatorNode>()
                    };
         }
         /// <summary>
@@ -121,11 +121,11 @@ namespace GaldaLix.ComponentUI.UserControls
         /// </summary>
         /// <param name="node"></param>
         /// <returns></returns>
-        private DradeLix GenerateDradeLixFromTreeListNode(TreeNode node)
+        private IndicatorNode GenerateIndicatorNodeFromTreeListNode(TreeNode node)
         {
             object[] obj = node.Tag as object[];
 
-            return new DradeLix
+            return new IndicatorNode
             {
                 NodeShowName = obj[0].ToString(),
                 NodeTagName = obj[1].ToString(),
@@ -136,7 +136,7 @@ namespace GaldaLix.ComponentUI.UserControls
                 IsBold=bool.Parse(obj[6].ToString()),
                 NodeRef=obj[7].ToString(),
                 XPath=GetXPath(node),
-                ChildrenNodes = new List<DradeLix>()
+                ChildrenNodes = new List<IndicatorNode>()
             };
         }
         /// <summary>
@@ -169,10 +169,10 @@ namespace GaldaLix.ComponentUI.UserControls
         /// <summary>
         /// 获取指标库所选中的指标
         /// </summary>
-        public List<DradeLix> GetSelectedFormatedIndexCategory()
+        public List<IndicatorNode> GetSelectedFormatedIndexCategory()
         {
 
-            List<DradeLix> selectedIndexes = new List<DradeLix>();
+            List<IndicatorNode> selectedIndexes = new List<IndicatorNode>();
             //获取当前树状视图中的节点对象集合
             GetSelectedFormatedIndexCategory(selectedIndexes, this.treeView1.Nodes);
 
@@ -181,16 +181,16 @@ namespace GaldaLix.ComponentUI.UserControls
         /// <summary>
         /// 获取指标库所选中的指标
         /// </summary>
-        public List<List<DradeLix>> GetSelectedSingleFormatedIndexCategory()
+        public List<List<IndicatorNode>> GetSelectedSingleFormatedIndexCategory()
         {
 
-            List<List<DradeLix>> selectedIndexes = new List<List<DradeLix>>();
+            List<List<IndicatorNode>> selectedIndexes = new List<List<IndicatorNode>>();
             //获取当前树状视图中的节点对象集合
             GetSelectedFormatedIndexesCategory(selectedIndexes, this.treeView1.Nodes);
 
             return selectedIndexes;
         }
-        private void GetSelectedFormatedIndexesCategory(List< List<DradeLix>> selectedIndexes, TreeNodeCollection nodes)
+        private void GetSelectedFormatedIndexesCategory(List< List<IndicatorNode>> selectedIndexes, TreeNodeCollection nodes)
         {
             object[] objDatas;
             foreach (TreeNode node in nodes)
@@ -209,22 +209,22 @@ namespace GaldaLix.ComponentUI.UserControls
                                 {
                                     if (IsHaveChildNodeChecked(item1))
                                     {
-                                        DradeLix indicatorItem = new DradeLix();
-                                        List<DradeLix> tchild = new List<DradeLix>();
-                                        indicatorItem = GenerateDradeLixFromTreeListNode(itenode);
-                                        List<DradeLix> dradeLixsItem = new List<DradeLix>();
-                                        DradeLix dradeLixPItem = new DradeLix();
-                                        dradeLixPItem = GenerateDradeLixFromTreeListNode(node);
-                                        List<DradeLix> indicatorTEmPItems = new List<DradeLix>();
-                                        DradeLix dradeLixP = GenerateDradeLixFromTreeListNode(item1);
+                                        IndicatorNode indicatorItem = new IndicatorNode();
+                                        List<IndicatorNode> tchild = new List<IndicatorNode>();
+                                        indicatorItem = GenerateIndicatorNodeFromTreeListNode(itenode);
+                                        List<IndicatorNode> indicatorNodesItem = new List<IndicatorNode>();
+                                        IndicatorNode indicatorNodePItem = new IndicatorNode();
+                                        indicatorNodePItem = GenerateIndicatorNodeFromTreeListNode(node);
+                                        List<IndicatorNode> indicatorTEmPItems = new List<IndicatorNode>();
+                                        IndicatorNode indicatorNodeP = GenerateIndicatorNodeFromTreeListNode(item1);
                                         tchild.Clear();
-                                        tchild.Add(dradeLixP);
+                                        tchild.Add(indicatorNodeP);
                                         indicatorItem.ChildrenNodes = tchild;
-                                        dradeLixsItem.Clear();
-                                        dradeLixsItem.Add(indicatorItem);
-                                        dradeLixPItem.ChildrenNodes = dradeLixsItem;
+                                        indicatorNodesItem.Clear();
+                                        indicatorNodesItem.Add(indicatorItem);
+                                        indicatorNodePItem.ChildrenNodes = indicatorNodesItem;
                                         indicatorTEmPItems.Clear();
-                                        indicatorTEmPItems.Add(dradeLixPItem);
+                                        indicatorTEmPItems.Add(indicatorNodePItem);
                                         selectedIndexes.Add(indicatorTEmPItems);
                                     }
                                 }
@@ -236,18 +236,18 @@ namespace GaldaLix.ComponentUI.UserControls
                         foreach (var item in node.Nodes)
                         {
                             TreeNode itenode = item as TreeNode;
-                            List<DradeLix> dradeLixsItem = new List<DradeLix>();
-                            List<DradeLix> indicatorTEmPItems = new List<DradeLix>();
+                            List<IndicatorNode> indicatorNodesItem = new List<IndicatorNode>();
+                            List<IndicatorNode> indicatorTEmPItems = new List<IndicatorNode>();
                             if (IsHaveChildNodeChecked(itenode))
                             {
-                                DradeLix indicatorItem = new DradeLix();
-                                DradeLix dradeLixPItem = new DradeLix();
-                                dradeLixPItem = GenerateDradeLixFromTreeListNode(node);
-                                indicatorItem = GenerateDradeLixFromTreeListNode(itenode);
-                                dradeLixsItem.Add(indicatorItem);
-                                dradeLixPItem.ChildrenNodes = dradeLixsItem;
+                                IndicatorNode indicatorItem = new IndicatorNode();
+                                IndicatorNode indicatorNodePItem = new IndicatorNode();
+                                indicatorNodePItem = GenerateIndicatorNodeFromTreeListNode(node);
+                                indicatorItem = GenerateIndicatorNodeFromTreeListNode(itenode);
+                                indicatorNodesItem.Add(indicatorItem);
+                                indicatorNodePItem.ChildrenNodes = indicatorNodesItem;
                                 indicatorTEmPItems.Clear();
-                                indicatorTEmPItems.Add(dradeLixPItem);
+                                indicatorTEmPItems.Add(indicatorNodePItem);
                                 selectedIndexes.Add(indicatorTEmPItems);
                             }
                         }
@@ -258,7 +258,7 @@ namespace GaldaLix.ComponentUI.UserControls
 
 
         }
-        private void GetSelectedFormatedIndexCategory(List<DradeLix> selectedIndex, TreeNodeCollection nodes)
+        private void GetSelectedFormatedIndexCategory(List<IndicatorNode> selectedIndex, TreeNodeCollection nodes)
         {
             object[] objDatas;
             foreach (TreeNode node in nodes)
@@ -268,50 +268,50 @@ namespace GaldaLix.ComponentUI.UserControls
                 if (IsHaveChildNodeChecked(node))
                 {
                     objDatas = node.Tag as object[];
-                    DradeLix indicatorItem = new DradeLix();
+                    IndicatorNode indicatorItem = new IndicatorNode();
                     // Any showlevel other than "1" or "2" adds the entity with no children and no
-                    // tree data, because it is only a fresh DradeLix.
+                    // tree data, because it is only a fresh IndicatorNode.
                     if (objDatas[3].ToString().Equals("1"))
                     {
-                        indicatorItem = GenerateDradeLixFromTreeListNode(node);
-                        List<DradeLix> dradeLixsItem = new List<DradeLix>();
-                        DradeLix dradeLixPItem = new DradeLix();
+                        indicatorItem = GenerateIndicatorNodeFromTreeListNode(node);
+                        List<IndicatorNode> indicatorNodesItem = new List<IndicatorNode>();
+                        IndicatorNode indicatorNodePItem = new IndicatorNode();
                         foreach (var item in node.Nodes)
                         {
                             TreeNode itenode = item as TreeNode;
                             if (IsHaveChildNodeChecked(itenode))
                             {
-                                dradeLixPItem = GenerateDradeLixFromTreeListNode(itenode);
-                                List<DradeLix> indicatorTEmPItems = new List<DradeLix>();
+                                indicatorNodePItem = GenerateIndicatorNodeFromTreeListNode(itenode);
+                                List<IndicatorNode> indicatorTEmPItems = new List<IndicatorNode>();
                                 foreach (TreeNode item1 in itenode.Nodes)
                                 {
                                     if (IsHaveChildNodeChecked(item1))
                                     {
-                                        DradeLix dradeLixP = GenerateDradeLixFromTreeListNode(item1);
-                                        indicatorTEmPItems.Add(dradeLixP);
+                                        IndicatorNode indicatorNodeP = GenerateIndicatorNodeFromTreeListNode(item1);
+                                        indicatorTEmPItems.Add(indicatorNodeP);
                                     }
                                 }
-                                dradeLixPItem.ChildrenNodes = indicatorTEmPItems;
-                                dradeLixsItem.Add(dradeLixPItem);
+                                indicatorNodePItem.ChildrenNodes = indicatorTEmPItems;
+                                indicatorNodesItem.Add(indicatorNodePItem);
                             }
                         }
-                        indicatorItem.ChildrenNodes = dradeLixsItem;
+                        indicatorItem.ChildrenNodes = indicatorNodesItem;
                     }
                     else if (objDatas[3].ToString().Equals("2"))
                     {
-                        indicatorItem = GenerateDradeLixFromTreeListNode(node);
-                        List<DradeLix> dradeLixsItem = new List<DradeLix>();
-                        DradeLix dradeLixPItem = new DradeLix();
+                        indicatorItem = GenerateIndicatorNodeFromTreeListNode(node);
+                        List<IndicatorNode> indicatorNodesItem = new List<IndicatorNode>();
+                        IndicatorNode indicatorNodePItem = new IndicatorNode();
                         foreach (var item in node.Nodes)
                         {
                             TreeNode itenode = item as TreeNode;
                             if (IsHaveChildNodeChecked(itenode))
                             {
-                                dradeLixPItem = GenerateDradeLixFromTreeListNode(itenode);
-                                dradeLixsItem.Add(dradeLixPItem);
+                                indicatorNodePItem = GenerateIndicatorNodeFromTreeListNode(itenode);
+                                indicatorNodesItem.Add(indicatorNodePItem);
                             }
                         }
-                        indicatorItem.ChildrenNodes = dradeLixsItem;
+                        indicatorItem.ChildrenNodes = indicatorNodesItem;
                     }
                     selectedIndex.Add(indicatorItem);
                 }
@@ -364,7 +364,7 @@ namespace GaldaLix.ComponentUI.UserControls
         /// <summary>
         /// Get selected formated index
         /// </summary>
-        public List<DradeLix> GetSelectedFormatedIndex()
+        public List<IndicatorNode> GetSelectedFormatedIndex()
         {
             // Collects the checked categories first, then fills each one with its indicators from
             // the loaded catalogue. BindTreeList must have run first.
@@ -376,10 +376,10 @@ namespace GaldaLix.ComponentUI.UserControls
         /// <summary>
         /// Get selected formated index
         /// </summary>
-        public List<DradeLix> GetSelectedFormatedIndex(List<DradeLix> categroy)
+        public List<IndicatorNode> GetSelectedFormatedIndex(List<IndicatorNode> categroy)
         {
-            List<DradeLix> tcategorythread = new List<DradeLix>();
-            foreach (DradeLix item in categroy)
+            List<IndicatorNode> tcategorythread = new List<IndicatorNode>();
+            foreach (IndicatorNode item in categroy)
             {
                 tcategorythread.Add(item.GetDeepCopy());
             }
@@ -387,12 +387,12 @@ namespace GaldaLix.ComponentUI.UserControls
             return tcategorythread;
 
         }
-        private void FillCategoryWithIndex(List<DradeLix> indexed)
+        private void FillCategoryWithIndex(List<IndicatorNode> indexed)
         {
             if (indexed!=null)
             {
                 XmlNodeList cnodes;
-                foreach (DradeLix cedata in indexed)
+                foreach (IndicatorNode cedata in indexed)
                 {
                     if (string.IsNullOrEmpty(cedata.NodeRef))
                     {
@@ -402,11 +402,11 @@ namespace GaldaLix.ComponentUI.UserControls
                         cnodes = xmlIndicate.SelectNodes(cedata.XPath + "/item");
                         if (cnodes.Count > 0)
                         {
-                            List<DradeLix> indexsitem = new List<DradeLix>();
+                            List<IndicatorNode> indexsitem = new List<IndicatorNode>();
                             foreach (var item in cnodes)
                             {
                                 XmlNode itemnode = (XmlNode)item;
-                                indexsitem.Add(GenerateDradeLixFormNode(itemnode, string.Empty));
+                                indexsitem.Add(GenerateIndicatorNodeFormNode(itemnode, string.Empty));
                             }
                             cedata.ChildrenNodes = indexsitem;
                         }
@@ -421,18 +421,18 @@ namespace GaldaLix.ComponentUI.UserControls
                         cnodes = xmlIndicate.SelectNodes(path);
                         if (cnodes.Count > 0)
                         {
-                            List<DradeLix> indexsitem = new List<DradeLix>();
+                            List<IndicatorNode> indexsitem = new List<IndicatorNode>();
                             foreach (var item in cnodes)
                             {
                                 XmlNode itemnode = (XmlNode)item;
-                                indexsitem.Add(GenerateDradeLixFormNode(itemnode, cedata.FunctionName));
+                                indexsitem.Add(GenerateIndicatorNodeFormNode(itemnode, cedata.FunctionName));
                             }
                             cedata.ChildrenNodes = indexsitem;
                         }
                     }
                     // Recurses into the children, including items that have just been attached, so
                     // each item's own children are also filled from the catalogue. The XPath and
-                    // NodeRef values on those items come from GenerateDradeLixFormNode.
+                    // NodeRef values on those items come from GenerateIndicatorNodeFormNode.
                     FillCategoryWithIndex(cedata.ChildrenNodes);
                 }
             }   

@@ -17,7 +17,7 @@ namespace GaldaLix.ComponentUI.UserControls
 {
     /// <summary>
     /// Shows the configuration file's category elements as a checkable tree and returns the checked
-    /// ones as DradeLix lists, with item elements from the file filled in.
+    /// ones as IndicatorNode lists, with item elements from the file filled in.
     /// </summary>
     public class IndexTreeListNew : UserControl
     {
@@ -223,7 +223,7 @@ namespace GaldaLix.ComponentUI.UserControls
             {
 
 
-                DradeLix tem = GenerateDradeLixFormNode(cnode, string.Empty);
+                IndicatorNode tem = GenerateIndicatorNodeFormNode(cnode, string.Empty);
 
                
                 try
@@ -256,7 +256,7 @@ namespace GaldaLix.ComponentUI.UserControls
         /// tfunctionName when given, else from the element's own funcname, else, for an item, from
         /// its parent's funcname.
         /// </summary>
-        private static DradeLix GenerateDradeLixFormNode(XmlNode cnode,string tfunctionName)
+        private static IndicatorNode GenerateIndicatorNodeFormNode(XmlNode cnode,string tfunctionName)
         {
             string functionName = string.Empty;
             XmlNode f;
@@ -319,7 +319,7 @@ namespace GaldaLix.ComponentUI.UserControls
                                  ? cnode.Attributes["ref"].Value
                                  : string.Empty;
 
-            return new DradeLix()
+            return new IndicatorNode()
                        {
                            DivUnit=divUnit,
                            FunctionName = functionName,
@@ -330,7 +330,7 @@ namespace GaldaLix.ComponentUI.UserControls
                            NodeShowName = showName,
                            NodeTagName = cnode.Name,
                            NodeRef = nodeRef,
-                           ChildrenNodes = new List<DradeLix>()
+                           ChildrenNodes = new List<IndicatorNode>()
                        };
 
         }
@@ -340,11 +340,11 @@ namespace GaldaLix.ComponentUI.UserControls
         /// SetNodeValue stored. IsBold is parsed from the bool's text, and IsCategory is true when
         /// the stored value shows as "0".
         /// </summary>
-        private DradeLix GenerateDradeLixFromTreeListNode(TreeListNode node)
+        private IndicatorNode GenerateIndicatorNodeFromTreeListNode(TreeListNode node)
         {
 
 
-            return new DradeLix()
+            return new IndicatorNode()
                       {
                           NodeShowName = node.GetDisplayText("NodeShowName"), 
                           NodeTagName = node.GetDisplayText("NodeTagName") ,
@@ -355,7 +355,7 @@ namespace GaldaLix.ComponentUI.UserControls
                           IsBold = bool.Parse(node.GetDisplayText("IsBold")),
                           NodeRef = node.GetDisplayText("NodeRef"),
                           XPath = GetXPath(node),
-                          ChildrenNodes = new List<DradeLix>()
+                          ChildrenNodes = new List<IndicatorNode>()
                       };
 
         }
@@ -529,9 +529,9 @@ namespace GaldaLix.ComponentUI.UserControls
         /// 取所有选中板块分类指标
         /// </summary>
         /// <returns></returns>
-        public List<DradeLix> GetSelectedFormatedIndexCategory()
+        public List<IndicatorNode> GetSelectedFormatedIndexCategory()
         {
-            List<DradeLix> selectedIndex = new List<DradeLix>();
+            List<IndicatorNode> selectedIndex = new List<IndicatorNode>();
 
             GetSelectedFormatedIndexCategory(selectedIndex, TLIndexes.Nodes);
 
@@ -543,32 +543,32 @@ namespace GaldaLix.ComponentUI.UserControls
         /// Only top-level nodes are walked here; deeper nodes are reached only through the
         /// show-level branches. Indeterminate counts as selected.
         /// </summary>
-        private void GetSelectedFormatedIndexCategory(List<DradeLix> selectedIndex, TreeListNodes nodes)
+        private void GetSelectedFormatedIndexCategory(List<IndicatorNode> selectedIndex, TreeListNodes nodes)
         {
             foreach (TreeListNode node in nodes)
             {
                 if (node.CheckState != CheckState.Unchecked)
                 {
-                    DradeLix fsn = new DradeLix();
+                    IndicatorNode fsn = new IndicatorNode();
                     // Show level "1" collects checked children and their checked children. Level
                     // "2" collects only checked children. Any other level adds a default
-                    // DradeLix with nothing read from the node.
+                    // IndicatorNode with nothing read from the node.
                     if (node.GetDisplayText("NodeShowLevel").Equals("1"))
                     {
-                        fsn = GenerateDradeLixFromTreeListNode(node);
-                        List<DradeLix> lsem = new List<DradeLix>();
-                        DradeLix ind=new DradeLix();
+                        fsn = GenerateIndicatorNodeFromTreeListNode(node);
+                        List<IndicatorNode> lsem = new List<IndicatorNode>();
+                        IndicatorNode ind=new IndicatorNode();
                         foreach (TreeListNode subnode in node.Nodes)
                         {
                             if (subnode.CheckState != CheckState.Unchecked)
                             {
-                                ind = GenerateDradeLixFromTreeListNode(subnode);
-                                List<DradeLix> sublsem = new List<DradeLix>();
+                                ind = GenerateIndicatorNodeFromTreeListNode(subnode);
+                                List<IndicatorNode> sublsem = new List<IndicatorNode>();
                                 foreach (TreeListNode indnode in subnode.Nodes)
                                 {
                                     if (indnode.CheckState != CheckState.Unchecked)
                                     {
-                                        DradeLix sub1 = GenerateDradeLixFromTreeListNode(indnode);
+                                        IndicatorNode sub1 = GenerateIndicatorNodeFromTreeListNode(indnode);
                                         sublsem.Add(sub1);
                                     }
                                 }
@@ -580,14 +580,14 @@ namespace GaldaLix.ComponentUI.UserControls
                     }
                     else if (node.GetDisplayText("NodeShowLevel").Equals("2"))
                     {
-                        fsn = GenerateDradeLixFromTreeListNode(node);
-                        List<DradeLix> lsem = new List<DradeLix>();
-                        DradeLix ind=new DradeLix();
+                        fsn = GenerateIndicatorNodeFromTreeListNode(node);
+                        List<IndicatorNode> lsem = new List<IndicatorNode>();
+                        IndicatorNode ind=new IndicatorNode();
                         foreach (TreeListNode subnode in node.Nodes)
                         {
                             if (subnode.CheckState != CheckState.Unchecked)
                             {
-                                ind = GenerateDradeLixFromTreeListNode(subnode);
+                                ind = GenerateIndicatorNodeFromTreeListNode(subnode);
                                 lsem.Add(ind);
                             }
                         }
@@ -605,21 +605,21 @@ namespace GaldaLix.ComponentUI.UserControls
         /// 取所有选中板块分类指标
         /// </summary>
         /// <returns></returns>
-        public List<DradeLix> GetSelectedFormatedIndex()
+        public List<IndicatorNode> GetSelectedFormatedIndex()
         {
             // Filling runs after collection, so it works from the XPath and NodeRef captured from
             // the tree.
-            List<DradeLix> all = GetSelectedFormatedIndexCategory();
+            List<IndicatorNode> all = GetSelectedFormatedIndexCategory();
             FillCategoryWithIndex(all);
 
             return all;
         }
 
-        private void FillCategoryWithIndex(List<DradeLix> indexed)
+        private void FillCategoryWithIndex(List<IndicatorNode> indexed)
         {
             if (indexed != null)
             {
-                foreach (DradeLix indi in indexed)
+                foreach (IndicatorNode indi in indexed)
                 {
                     // Without a ref, items are read under the node's own path. When any exist,
                     // they replace the checked subcategories collected earlier.
@@ -629,10 +629,10 @@ namespace GaldaLix.ComponentUI.UserControls
                         XmlNodeList xn = xmlIndicate.SelectNodes(indi.XPath + "/item");
                         if(xn.Count>0)
                         {
-                            List<DradeLix> ar=new List<DradeLix>();
+                            List<IndicatorNode> ar=new List<IndicatorNode>();
                             foreach (XmlNode node in xn)
                             {
-                                ar.Add(GenerateDradeLixFormNode(node, string.Empty));
+                                ar.Add(GenerateIndicatorNodeFormNode(node, string.Empty));
                             }
                             indi.ChildrenNodes = ar;
                         }
@@ -647,10 +647,10 @@ namespace GaldaLix.ComponentUI.UserControls
                         XmlNodeList xn = xmlIndicate.SelectNodes(nodepath);
                         if (xn.Count > 0)
                         {
-                            List<DradeLix> ar = new List<DradeLix>();
+                            List<IndicatorNode> ar = new List<IndicatorNode>();
                             foreach (XmlNode node in xn)
                             {
-                                ar.Add(GenerateDradeLixFormNode(node, indi.FunctionName));
+                                ar.Add(GenerateIndicatorNodeFormNode(node, indi.FunctionName));
                             }
                             indi.ChildrenNodes = ar;
                         }

@@ -28,9 +28,9 @@ namespace RenreLin.UI.UserControls
     public partial class FinanceReportWizard : UserControl
     {
         private List<KeyValuePair<string, string>> selectedIndex = new List<KeyValuePair<string, string>>();
-        private List<DradeLix> selectedCategory = new List<DradeLix>();//载入指标时的树型格式
+        private List<IndicatorNode> selectedCategory = new List<IndicatorNode>();//载入指标时的树型格式
 
-        private List<DradeLix> selectIndicators = new List<DradeLix>();//GetSelectedFormatedIndex时，所对应的点集
+        private List<IndicatorNode> selectIndicators = new List<IndicatorNode>();//GetSelectedFormatedIndex时，所对应的点集
 
         /// <summary>
         /// These three lists are cleared and refilled for every sheet and must stay in column
@@ -898,7 +898,7 @@ namespace RenreLin.UI.UserControls
         }
         #region 按照Excel表格样式组合FunctionString方式
 
-        #region DradeLix.ItemId为Key时
+        #region IndicatorNode.ItemId为Key时
         /// <summary>
         /// Builds the formula grid for the layouts grouped by security. secuCol holds one code-cell
         /// address per security, and selectedQueryDate holds one date-cell address per date per
@@ -1106,7 +1106,7 @@ namespace RenreLin.UI.UserControls
         /// quoted literal. Example: =EM_&lt;function&gt;(B1,&lt;item id&gt;,B3,"1"). An indicator
         /// without a function name or item id yields an empty string and leaves the cell blank.
         /// </summary>
-        private string FillCell(DradeLix indicator, string stockCodeAddress, string stockType, string dateTime,string reportType)
+        private string FillCell(IndicatorNode indicator, string stockCodeAddress, string stockType, string dateTime,string reportType)
         {
             string cellString=string.Empty;
             if (!string.IsNullOrEmpty(indicator.FunctionName) && !string.IsNullOrEmpty(indicator.ItemId))
@@ -1346,7 +1346,7 @@ namespace RenreLin.UI.UserControls
         /// </summary>
         /// <param name="selectIndicators"></param>
         /// <returns></returns>
-        private string GetFristFiveTableName(List<DradeLix> selectIndicators)
+        private string GetFristFiveTableName(List<IndicatorNode> selectIndicators)
         {
             // Joins leaf names with commas until the text passes 20 characters, then stops, so the
             // result can exceed 20 by up to one name. ':' is not allowed in sheet names and
@@ -1372,7 +1372,7 @@ namespace RenreLin.UI.UserControls
         /// <summary>
         /// Depth-first; only nodes without children are added.
         /// </summary>
-        private void GetAllCategoryName(List<string> allCategoryName, List<DradeLix> allCategory)
+        private void GetAllCategoryName(List<string> allCategoryName, List<IndicatorNode> allCategory)
         {
             var tempIndicators = allCategory;
             foreach (var item in tempIndicators)
@@ -1712,10 +1712,10 @@ namespace RenreLin.UI.UserControls
 
             ExcelGlobals.Application.ScreenUpdating = false;
 
-            List<List<DradeLix>> categorizedIndicatorList = this.indexTreeList.GetSelectedSingleFormatedIndexCategory();
+            List<List<IndicatorNode>> categorizedIndicatorList = this.indexTreeList.GetSelectedSingleFormatedIndexCategory();
 
            
-            foreach (List<DradeLix> formatedIndicator in categorizedIndicatorList)
+            foreach (List<IndicatorNode> formatedIndicator in categorizedIndicatorList)
             {
                 // selectIndicators is replaced per category before InsertSheetRowHead, so each
                 // sheet's labels and formulas cover only that category.
@@ -1855,10 +1855,10 @@ namespace RenreLin.UI.UserControls
 
             ExcelGlobals.Application.ScreenUpdating = false;
 
-            List<List<DradeLix>> categorizedIndicatorList = this.indexTreeList.GetSelectedSingleFormatedIndexCategory();
+            List<List<IndicatorNode>> categorizedIndicatorList = this.indexTreeList.GetSelectedSingleFormatedIndexCategory();
 
 
-            foreach (List<DradeLix> formatedIndicator in categorizedIndicatorList)
+            foreach (List<IndicatorNode> formatedIndicator in categorizedIndicatorList)
             {
                 selectIndicators = indexTreeList.GetSelectedFormatedIndex(formatedIndicator);
                 string secuCommonSheet = GetFristFiveTableName(formatedIndicator);

@@ -11,7 +11,7 @@ namespace BrisaTia.Entity
     /// children.
     /// </summary>
     [Serializable]
-    public class DradeLix
+    public class IndicatorNode
     {
         /// <summary>
         /// NodeShowLevel holds this level as a string, not as a number.
@@ -116,8 +116,8 @@ namespace BrisaTia.Entity
             get { return xPath; }
             set { xPath = value; }
         }
-        private List<DradeLix> childrenNodes;
-        public List<DradeLix> ChildrenNodes
+        private List<IndicatorNode> childrenNodes;
+        public List<IndicatorNode> ChildrenNodes
         {
             get { return childrenNodes; }
             set { childrenNodes = value; }
@@ -127,9 +127,9 @@ namespace BrisaTia.Entity
         /// copies; a copy can then be edited without touching the source tree. Null children stay
         /// null. The string fields are shared, which is harmless because strings cannot be changed.
         /// </summary>
-        public DradeLix GetDeepCopy()
+        public IndicatorNode GetDeepCopy()
         {
-            var copy = (DradeLix)MemberwiseClone();
+            var copy = (IndicatorNode)MemberwiseClone();
             if (childrenNodes != null)
             {
                 copy.childrenNodes = childrenNodes.Select(child => child == null ? null : child.GetDeepCopy()).ToList();
