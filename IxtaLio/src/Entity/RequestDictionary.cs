@@ -209,7 +209,7 @@ namespace IxtaLio.Entity
                             rq.State = ValueState.Refreshing;
                         }
                     }
-                    TalvaTro.Throttle.ExecuteImmediate();
+                    FormulaRefresher.Throttle.ExecuteImmediate();
                 }
                 else
                 {

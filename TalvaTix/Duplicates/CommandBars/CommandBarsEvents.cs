@@ -910,7 +910,7 @@ namespace TalvaTix.CommandBars
                     }
                 }
             }
-            TalvaTro.ManualRefresh(funcList.ToArray());
+            FormulaRefresher.ManualRefresh(funcList.ToArray());
         }
         /// <summary>
         /// 将工作表自动调整列宽

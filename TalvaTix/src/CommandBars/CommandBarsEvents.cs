@@ -799,7 +799,7 @@ namespace TalvaTix.CommandBars
             }
             // All collected codes are sent together in one manual refresh. An empty array is sent
             // when no matching cells were found.
-            TalvaTro.ManualRefresh(functionList.ToArray());
+            FormulaRefresher.ManualRefresh(functionList.ToArray());
         }
         /// <summary>
         /// 自动调整列宽

@@ -158,7 +158,7 @@ namespace Client.Tests.TalvaTix
 
         /// <summary>
         /// 刷新工作表: under manual calculation an EM formula keeps its old result when the code it refers to is typed; the
-        /// refresh (TalvaTro.ManualRefresh) enters the sheet's EM formulas again and the quote appears.
+        /// refresh (FormulaRefresher.ManualRefresh) enters the sheet's EM formulas again and the quote appears.
         /// </summary>
         [Fact]
         public void RefreshSheetRecalculatesItsEmFormulas()

@@ -9,7 +9,7 @@ namespace IxtaLio
     /// <summary>
     /// EM公式的刷新：手动刷新时，当前工作簿中查询代码在所给列表中的EM公式单元格重新计算
     /// </summary>
-    public static class TalvaTro
+    public static class FormulaRefresher
     {
         /// <summary>
         /// queryCodes 为单元格公式按当前工作表解析引用后去掉引号、反斜杠和等号的查询代码（与刷新命令收集时相同）；返回重新计算的单元格数
