@@ -27,7 +27,7 @@ namespace TalvaTix.Functions
         /// dicRequest, so the indexes only need to be unique within one dictionary.
         /// </summary>
         static int requestIndex=0;
-        IxtaLio.EltaNex func;
+        IxtaLio.SpecialQuery func;
         
         object funcSpecial = null;
         Type funcType;
@@ -47,9 +47,9 @@ namespace TalvaTix.Functions
             // The handler is attached for the lifetime of this object, so every login replays the
             // requests queued on this instance.
             UserManager.UserLoggedIn += new EventHandler<EventArgs>(UserManager_UserLoggedIn);
-            func = new IxtaLio.EltaNex();
+            func = new IxtaLio.SpecialQuery();
             dicRequest = new Dictionary<int, SpecialFuncMethod>();
-            funcType = typeof(IxtaLio.EltaNex);
+            funcType = typeof(IxtaLio.SpecialQuery);
             // funcSpecial is a second instance, separate from func. Reflection-dispatched special
             // requests run on this instance, while QueryEDBTopic calls func directly.
             funcSpecial = Activator.CreateInstance(funcType);

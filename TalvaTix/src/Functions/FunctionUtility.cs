@@ -38,7 +38,7 @@ namespace TalvaTix.Functions
 
         private AsyncList<SpecialFuncMethod> funcList = new AsyncList<SpecialFuncMethod>();
 
-        private IxtaLio.EltaNex func;
+        private IxtaLio.SpecialQuery func;
 
         private object funcSpecial;
 
@@ -67,7 +67,7 @@ namespace TalvaTix.Functions
         public FunctionUtility()
         {
             UserManager.UserLoggedIn += new EventHandler<EventArgs>(UserManager_UserLoggedIn);
-            func = new IxtaLio.EltaNex();
+            func = new IxtaLio.SpecialQuery();
             dicRequest = new Dictionary<int, SpecialFuncMethod>();
             funcType = func.GetType();
             funcSpecial = Activator.CreateInstance(funcType);

@@ -13,7 +13,7 @@ namespace IxtaLio
     /// <summary>
     /// 专题/EDB取数（FunctionUtility 经反射调用）：取得的表格写在目标单元格下方（回到Excel线程写入）
     /// </summary>
-    public class EltaNex
+    public class SpecialQuery
     {
         /// <summary>
         /// EDB宏观指标：目标单元格的值为逗号分隔的指标代码（如 EMM00072301,EMM00072302），其数据表写在下方
@@ -72,7 +72,7 @@ namespace IxtaLio
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Error("EltaNex", ex);
+                    LogHelper.Error("SpecialQuery", ex);
                 }
             }));
         }
