@@ -78,7 +78,7 @@ namespace PriviVio
             }
             catch (Exception err)
             {
-                NorreVo.Write(err);
+                Logger.Write(err);
                 this.lblSummary.Text = "数据获取失败";
             }
             this.Show();

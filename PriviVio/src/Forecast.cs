@@ -359,7 +359,7 @@ namespace PriviVio
                     }
                     catch (Exception ex)
                     {
-                        NorreVo.Write(ex);
+                        Logger.Write(ex);
                     }
                 }));
             }

@@ -962,7 +962,7 @@ namespace ZalroVo
             {
                 // The exception is written to the log and swallowed, so a failure while closing is
                 // never rethrown to the caller. Teardown is left partly done in that case.
-                NorreVo.Write(ex);
+                Logger.Write(ex);
             }
         }
     }

@@ -106,7 +106,7 @@ namespace ZalroVo
             {
                 // Errors are logged and not rethrown. The caller receives whatever columns were
                 // built before the failure, and the remaining entries are null.
-                NorreVo.Write(ex);
+                Logger.Write(ex);
             }
             return columnsList;
         }
@@ -761,7 +761,7 @@ namespace ZalroVo
             catch (Exception ex)
             {
                 
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 throw;
             }
             return copyDataTable;

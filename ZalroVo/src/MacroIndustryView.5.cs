@@ -415,7 +415,7 @@ namespace ZalroVo
             }
             catch(Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
             }
         }
 

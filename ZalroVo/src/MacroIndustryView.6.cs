@@ -154,7 +154,7 @@ namespace ZalroVo
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
             }
             finally
             {
@@ -317,7 +317,7 @@ namespace ZalroVo
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
             }
             finally
             {
@@ -490,7 +490,7 @@ namespace ZalroVo
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
             }
         }
 

@@ -407,7 +407,7 @@ namespace ZalroVo
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 // The exception is logged and rethrown so callers still see the failure.
                 throw;
             }
@@ -609,7 +609,7 @@ namespace ZalroVo
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 // Any failure here, including reading template data while it is being written, is
                 // reported as the template still updating.
                 MessageBox.Show("模板正在更新中!");

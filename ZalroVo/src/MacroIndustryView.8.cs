@@ -77,7 +77,7 @@ namespace ZalroVo
 								}
 								catch (Exception ex)
 								{
-									NorreVo.Write(ex);
+									Logger.Write(ex);
 								}
 							}, null);
 						}
@@ -86,7 +86,7 @@ namespace ZalroVo
 			}
 			catch (Exception ex)
 			{
-				NorreVo.Write(ex);
+				Logger.Write(ex);
 				// A failure while reading the template file is reported to the user as a template
 				// that is still being updated.
 				MessageBox.Show("模板正在更新中!");
@@ -435,7 +435,7 @@ namespace ZalroVo
 			}
 			catch (Exception ex)
 			{
-				NorreVo.Write(ex);
+				Logger.Write(ex);
 				StopInProgressStates();
 			}
 		}
@@ -474,7 +474,7 @@ namespace ZalroVo
 			}
 			catch (Exception ex)
 			{
-				NorreVo.Write(ex);
+				Logger.Write(ex);
 				StopInProgressStates();
 			}
 		}
@@ -603,7 +603,7 @@ namespace ZalroVo
 			}
 			catch (Exception ex)
 			{
-				NorreVo.Write(ex);
+				Logger.Write(ex);
 			}
 			return success;
 		}

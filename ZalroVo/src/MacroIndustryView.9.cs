@@ -55,7 +55,7 @@ namespace ZalroVo
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 CustomEMMessageBox.Show("提取数据失败：" + ex.Message, CyriTo.MessageBoxFormType.Warning);
             }
             finally
@@ -170,7 +170,7 @@ namespace ZalroVo
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 return false;
             }
         }

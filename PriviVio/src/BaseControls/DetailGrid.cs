@@ -123,7 +123,7 @@ namespace PriviVio.BaseControls
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
             }
 
         }
@@ -273,7 +273,7 @@ namespace PriviVio.BaseControls
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 return Color.Black;
             }
            

@@ -47,7 +47,7 @@ namespace PriviVio.DAL
             }
             catch (Exception err)
             {
-                NorreVo.Write(err);
+                Logger.Write(err);
             }
 
             return rtnResult;
@@ -99,7 +99,7 @@ namespace PriviVio.DAL
             }
             catch (Exception err)
             {
-                NorreVo.Write(err);
+                Logger.Write(err);
             }
         }
         #endregion
@@ -131,7 +131,7 @@ namespace PriviVio.DAL
             }
             catch (Exception err)
             {
-                NorreVo.Write(err);
+                Logger.Write(err);
             }
         }
         #endregion
@@ -163,7 +163,7 @@ namespace PriviVio.DAL
             }
             catch (Exception err)
             {
-                NorreVo.Write(err);
+                Logger.Write(err);
             }
         }
         #endregion

@@ -97,7 +97,7 @@ namespace ZalroVo.BLL
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 throw;
             }
             finally
@@ -175,7 +175,7 @@ namespace ZalroVo.BLL
                             }
                             catch (Exception ex)
                             {
-                                NorreVo.Write(ex);
+                                Logger.Write(ex);
                                 throw;
                             }
                         }
@@ -188,7 +188,7 @@ namespace ZalroVo.BLL
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 throw;
             }
 
@@ -205,16 +205,16 @@ namespace ZalroVo.BLL
             int cnt = indicators.Count;
             List<MacroIndicatorValue> list = new List<MacroIndicatorValue>(cnt);
             if (indicators.Count == 0) {
-                NorreVo.Write("输入的原始指标为空！");
+                Logger.Write("输入的原始指标为空！");
                 return list; }
             if (ds == null)
             {
-                NorreVo.Write("返回指标值Dataset为空(ds == null)！");
+                Logger.Write("返回指标值Dataset为空(ds == null)！");
                 return list;
             }
             if (ds.Tables.Count == 0)
             {
-                NorreVo.Write("返回指标值Dataset为空(ds.Tables.Count == 0)！");
+                Logger.Write("返回指标值Dataset为空(ds.Tables.Count == 0)！");
                 return list; 
             }
             try
@@ -229,7 +229,7 @@ namespace ZalroVo.BLL
                     if (ds.Tables.IndexOf(indicator.OldMacroID) < 0)
                     {
                         indicatorValue.SeriesValues = new List<KeyValuePair<DateTime, string>>(0);
-                        NorreVo.Write(indicator.OldMacroID + " not return datas!");
+                        Logger.Write(indicator.OldMacroID + " not return datas!");
                     }
                     else
                     {
@@ -240,7 +240,7 @@ namespace ZalroVo.BLL
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 throw;
             }
 
@@ -257,12 +257,12 @@ namespace ZalroVo.BLL
             DataTable result = new DataTable();
             if (ds == null)
             {
-                NorreVo.Write("返回指标值Dataset为空(ds == null)！");
+                Logger.Write("返回指标值Dataset为空(ds == null)！");
                 return result;
             }
             if (ds.Tables.Count == 0)
             {
-                NorreVo.Write("返回指标值Dataset为空(ds.Tables.Count == 0)！");
+                Logger.Write("返回指标值Dataset为空(ds.Tables.Count == 0)！");
                 return result;
             }
             List<DateTime> times = new List<DateTime>();
@@ -323,12 +323,12 @@ namespace ZalroVo.BLL
             DataTable result = new DataTable();
             if (ds == null)
             {
-                NorreVo.Write("返回指标值Dataset为空(ds == null)！");
+                Logger.Write("返回指标值Dataset为空(ds == null)！");
                 return result;
             }
             if (ds.Tables.Count == 0)
             {
-                NorreVo.Write("返回指标值Dataset为空(ds.Tables.Count == 0)！");
+                Logger.Write("返回指标值Dataset为空(ds.Tables.Count == 0)！");
                 return result;
             }
             List<DateTime> times = new List<DateTime>();
@@ -439,12 +439,12 @@ namespace ZalroVo.BLL
             DataTable  result = new DataTable();
             if (ds == null)
             {
-                NorreVo.Write("返回指标值Dataset为空(ds == null)！");
+                Logger.Write("返回指标值Dataset为空(ds == null)！");
                 return result;
             }
             if (ds.Tables.Count == 0)
             {
-                NorreVo.Write("返回指标值Dataset为空(ds.Tables.Count == 0)！");
+                Logger.Write("返回指标值Dataset为空(ds.Tables.Count == 0)！");
                 return result; 
             }
             List<DateTime> times = new List<DateTime>();
@@ -523,7 +523,7 @@ namespace ZalroVo.BLL
             List<KeyValuePair<DateTime, string>> list = new List<KeyValuePair<DateTime, string>>(dt.Rows.Count);
             if (dt == null || dt.Rows.Count == 0)
             {
-                NorreVo.Write("指标[{0}]值为空！", dt.TableName);
+                Logger.Write("指标[{0}]值为空！", dt.TableName);
                 return list;
             }
             bool needAdjustValueDate = new List<DataFrequency> { DataFrequency.MonthlyUpdate, DataFrequency.SeasonUpdate, DataFrequency.HalfYearUpdate, DataFrequency.YearUpdate, DataFrequency.TenDaysUpdate, DataFrequency.HalfMonthUpdate }.Contains(Frequency);
@@ -862,7 +862,7 @@ namespace ZalroVo.BLL
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 throw;
             }
 

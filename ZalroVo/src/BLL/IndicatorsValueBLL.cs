@@ -182,7 +182,7 @@ namespace ZalroVo.BLL
             }
             catch (Exception exp)
             {
-                NorreVo.Write(exp);
+                Logger.Write(exp);
                 // The exception is logged and then rethrown, so the caller may be left with some
                 // series already aligned and others not.
                 throw;

@@ -458,7 +458,7 @@ namespace ZalroVo.Uctrol
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
             }
         }
         #endregion

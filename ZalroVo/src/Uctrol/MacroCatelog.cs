@@ -150,7 +150,7 @@ namespace ZalroVo.Uctrol
             }
             catch (Exception exception)
             {
-                NorreVo.Write(exception);
+                Logger.Write(exception);
             }
         }
 

@@ -194,7 +194,7 @@ namespace ZalroVo.Uctrol
             }
             catch (Exception ex)
             {
-                NorreVo.Write("Control Throw an error:{0}{1}{2}", ex.Message, Environment.NewLine, ex.StackTrace);
+                Logger.Write("Control Throw an error:{0}{1}{2}", ex.Message, Environment.NewLine, ex.StackTrace);
             }
         }
 
@@ -579,7 +579,7 @@ namespace ZalroVo.Uctrol
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 // The exception is logged here and then rethrown, so the tree's expand handling
                 // still sees the error.
                 throw;
@@ -662,7 +662,7 @@ namespace ZalroVo.Uctrol
             }
             catch (Exception ex) 
             { 
-                NorreVo.Write(ex); 
+                Logger.Write(ex); 
             }
         }
 
@@ -722,7 +722,7 @@ namespace ZalroVo.Uctrol
             }
             if (bindingTypes.Count == 0)
             {
-                NorreVo.Write("获取的子节点失败(parentNode='{0}')!!!", this._currentOperatedNode);
+                Logger.Write("获取的子节点失败(parentNode='{0}')!!!", this._currentOperatedNode);
                 return;
             }
             try
@@ -758,7 +758,7 @@ namespace ZalroVo.Uctrol
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 throw;
             }
             finally
@@ -855,7 +855,7 @@ namespace ZalroVo.Uctrol
         {
             if (data == null)
             {
-                NorreVo.Write("The tree data source is empty.");
+                Logger.Write("The tree data source is empty.");
                 return;
             }
 
@@ -870,7 +870,7 @@ namespace ZalroVo.Uctrol
 
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
             }
             finally
             {
@@ -1005,7 +1005,7 @@ namespace ZalroVo.Uctrol
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 throw;
             }
             finally

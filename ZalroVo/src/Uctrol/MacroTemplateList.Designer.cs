@@ -155,7 +155,7 @@ namespace ZalroVo.Uctrol
             }
             catch (Exception ex)
             {
-                ZalroVo.Utility.NorreVo.Write(ex);
+                ZalroVo.Utility.Logger.Write(ex);
             }
         }
 
@@ -439,7 +439,7 @@ namespace ZalroVo.Uctrol
             }
             catch (Exception ex)
             {
-                ZalroVo.Utility.NorreVo.Write(ex);
+                ZalroVo.Utility.Logger.Write(ex);
             }
         }
 
@@ -544,7 +544,7 @@ namespace ZalroVo.Uctrol
             }
             catch (Exception ex)
             {
-                ZalroVo.Utility.NorreVo.Write(ex);
+                ZalroVo.Utility.Logger.Write(ex);
                 throw;
             }
             finally { treeList.EndUnboundLoad(); }
@@ -699,7 +699,7 @@ namespace ZalroVo.Uctrol
                             }
                             catch (Exception ex)
                             {
-                                ZalroVo.Utility.NorreVo.Write(ex);
+                                ZalroVo.Utility.Logger.Write(ex);
                                 throw;
                             }
                             finally
@@ -718,7 +718,7 @@ namespace ZalroVo.Uctrol
                             }
                             catch (Exception ex)
                             {
-                                ZalroVo.Utility.NorreVo.Write(ex);
+                                ZalroVo.Utility.Logger.Write(ex);
                                 throw;
                             }
                             finally

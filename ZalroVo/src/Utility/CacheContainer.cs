@@ -44,7 +44,7 @@ namespace ZalroVo.Utility
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 // The exception is logged and then rethrown; the method returns false only for a
                 // null or empty load.
                 throw;

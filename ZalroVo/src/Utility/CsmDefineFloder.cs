@@ -401,7 +401,7 @@ namespace ZalroVo.Utility
             catch (Exception ex)
             {
                 // The error is logged and then thrown again, so callers still see the exception.
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 throw;
             }
 
@@ -546,7 +546,7 @@ namespace ZalroVo.Utility
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 throw;
             }
 
@@ -870,7 +870,7 @@ namespace ZalroVo.Utility
              catch (Exception ex)
              {
 
-                 NorreVo.Write(ex);
+                 Logger.Write(ex);
                  throw;
              }
 
@@ -913,7 +913,7 @@ namespace ZalroVo.Utility
              catch (Exception ex)
              {
 
-                 NorreVo.Write(ex);
+                 Logger.Write(ex);
                  // Exceptions are thrown again after logging. Clearing only affects the local
                  // list, which is never returned on that path.
                  if (microIndictorList != null)
@@ -961,7 +961,7 @@ namespace ZalroVo.Utility
          }
          catch (Exception ex)
          {
-             NorreVo.Write(ex);
+             Logger.Write(ex);
              throw;
          }
 

@@ -77,7 +77,7 @@ namespace ZalroVo.Utility
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 // The bare throw keeps the original stack trace. No partial list is returned.
                 throw;
             }

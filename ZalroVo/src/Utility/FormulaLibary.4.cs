@@ -381,18 +381,18 @@ namespace ZalroVo.Utility
             if (originalValue.Indicator.CurrFrequency != DataFrequency.SeasonUpdate
                 && originalValue.Indicator.CurrFrequency != DataFrequency.MonthlyUpdate)
             {
-                NorreVo.Write("所选指标[{0}]频率不是年和月，没有办法进行季节性调整！", originalValue.Indicator.MacroName);
+                Logger.Write("所选指标[{0}]频率不是年和月，没有办法进行季节性调整！", originalValue.Indicator.MacroName);
                 return ReturnEmptyValue(originalValue);
             }
 
             if (originalValue.Indicator.CurrFrequency == DataFrequency.SeasonUpdate && valueCount < 4)
             {
-                NorreVo.Write("所选指标[{0}]观察值太少，不足一年，没有办法进行季节性调整！", originalValue.Indicator.MacroName);
+                Logger.Write("所选指标[{0}]观察值太少，不足一年，没有办法进行季节性调整！", originalValue.Indicator.MacroName);
                 return ReturnEmptyValue(originalValue);
             }
             if (originalValue.Indicator.CurrFrequency == DataFrequency.MonthlyUpdate && valueCount < 12)
             {
-                NorreVo.Write("所选指标[{0}]观察值太少，不足一年，没有办法进行季节性调整！", originalValue.Indicator.MacroName);
+                Logger.Write("所选指标[{0}]观察值太少，不足一年，没有办法进行季节性调整！", originalValue.Indicator.MacroName);
                 return ReturnEmptyValue(originalValue);
             }
             double[] monthAverageVals = GetMonthAverage(doubleValues);

@@ -242,7 +242,7 @@ namespace ZalroVo.Utility
             DataFrequency currFrequency = originalValue.Indicator.CurrFrequency;
             if (currFrequency == DataFrequency.Unknow)
             {
-                NorreVo.Write("所选指标频率未知，无法补充区间！");
+                Logger.Write("所选指标频率未知，无法补充区间！");
                 return originalValue;
             }
             List<KeyValuePair<DateTime, double?>> dateValues = GetNumValuesList(originalValue.SeriesValues);

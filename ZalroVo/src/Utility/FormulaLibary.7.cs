@@ -122,7 +122,7 @@ namespace ZalroVo.Utility
             var baseItem = values.FirstOrDefault(x => x.Key.Date == basetime.Date);
             if (!baseItem.Value.HasValue || baseItem.Value.Value == 0)
             {
-                NorreVo.Write("基期没有数据或基期值为0.");
+                Logger.Write("基期没有数据或基期值为0.");
                 return ReturnEmptyValue(originalValue);
             }
             double baseValue = baseItem.Value.Value;

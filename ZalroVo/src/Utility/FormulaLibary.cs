@@ -130,7 +130,7 @@ namespace ZalroVo.Utility
                     }
                     catch (Exception ex)
                     {
-                        NorreVo.Write(ex);
+                        Logger.Write(ex);
                     }
                     break;
                 case OptionFrequency.Month:
@@ -221,7 +221,7 @@ namespace ZalroVo.Utility
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
             }
             return originalValue;
         }
@@ -383,14 +383,14 @@ namespace ZalroVo.Utility
             // exception being thrown.
             if (endMonth > 12 || endMonth < 1)
             {
-                NorreVo.Write("年份结束月份必须在1~12中（1 <=N <=12).");
+                Logger.Write("年份结束月份必须在1~12中（1 <=N <=12).");
                 return ReturnEmptyValue(originalValue);
             }
             // The Nth-record position is 1-based, so values below 1 are rejected even when the
             // action does not use it.
             if (observeValue < 1)
             {
-                NorreVo.Write("'第N条'必须是整数!");
+                Logger.Write("'第N条'必须是整数!");
                 return ReturnEmptyValue(originalValue);
             }
             return CommonDownFrequency(originalValue, OptionFrequency.Year, downFrequencyAim, endMonth,
@@ -408,12 +408,12 @@ namespace ZalroVo.Utility
             // end month of the first quarter of each cycle.
             if (firtSeasonEndMonth > 12 || firtSeasonEndMonth < 1)
             {
-                NorreVo.Write("The first circle end month not between 1 ~ 12.");
+                Logger.Write("The first circle end month not between 1 ~ 12.");
                 return ReturnEmptyValue(originalValue);
             }
             if (observeValue < 1)
             {
-                NorreVo.Write("The Nth record must be positive number.");
+                Logger.Write("The Nth record must be positive number.");
                 return ReturnEmptyValue(originalValue);
             }
             return CommonDownFrequency(originalValue, OptionFrequency.Season, downFrequencyAim, firtSeasonEndMonth,
@@ -512,12 +512,12 @@ namespace ZalroVo.Utility
             // 1. Either failure logs a message and returns an empty series.
             if (firstHalfYearEndMonth > 12 || firstHalfYearEndMonth < 1)
             {
-                NorreVo.Write("The first circle end month not between 1 ~ 12.");
+                Logger.Write("The first circle end month not between 1 ~ 12.");
                 return ReturnEmptyValue(originalValue);
             }
             if (observeValue < 1)
             {
-                NorreVo.Write("The Nth record must be positive number.");
+                Logger.Write("The Nth record must be positive number.");
                 return ReturnEmptyValue(originalValue);
             }
             return CommonDownFrequency(originalValue, OptionFrequency.HalfYear, downFrequencyAim, firstHalfYearEndMonth,

@@ -124,7 +124,7 @@ namespace ZalroVo.Utility
             // check for null before using the result.
             if (!File.Exists(filePath))
             {
-                NorreVo.Write("{0} file have not exist!", filePath);
+                Logger.Write("{0} file have not exist!", filePath);
                 return null;
             }
             string jsonStr = File.ReadAllText(filePath);
@@ -142,7 +142,7 @@ namespace ZalroVo.Utility
             // created.
             if (!File.Exists(filePath))
             {
-                NorreVo.Write("The path '{0}' have no file!", filePath);
+                Logger.Write("The path '{0}' have no file!", filePath);
                 return;
             }
             string jsonStr = JSONHelper.SerializeObject(items);

@@ -143,7 +143,7 @@ namespace ZalroVo.Uctrol.CustomUserControl
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message + Environment.NewLine + ex.StackTrace);
-                NorreVo.Write(ex);
+                Logger.Write(ex);
             }
         }
 
@@ -368,7 +368,7 @@ namespace ZalroVo.Uctrol.CustomUserControl
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
             }
         }
     }

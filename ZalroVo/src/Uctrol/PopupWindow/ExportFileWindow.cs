@@ -768,7 +768,7 @@ namespace ZalroVo.Uctrol.PopupWindow
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 throw;
             }
 
@@ -826,7 +826,7 @@ namespace ZalroVo.Uctrol.PopupWindow
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 throw;
             }
 
@@ -1056,7 +1056,7 @@ namespace ZalroVo.Uctrol.PopupWindow
             // A null source is only logged. The dialog stays open with no result set.
             if (this.dataSource == null)
             {
-                NorreVo.Write("数据为空，无法导出!!!");
+                Logger.Write("数据为空，无法导出!!!");
                 return;
             }
 
@@ -1304,7 +1304,7 @@ namespace ZalroVo.Uctrol.PopupWindow
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 result = false;
             }
             return result;
@@ -1429,7 +1429,7 @@ namespace ZalroVo.Uctrol.PopupWindow
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
             }
         }
 

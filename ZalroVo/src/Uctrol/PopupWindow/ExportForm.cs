@@ -931,7 +931,7 @@ namespace ZalroVo.Uctrol.PopupWindow
             {
                  // Any failure stops filling at that row; the rows added so far are still
                  // returned.
-                 NorreVo.Write(e);  
+                 Logger.Write(e);  
             }
             return resultDt;
         }
@@ -988,7 +988,7 @@ namespace ZalroVo.Uctrol.PopupWindow
             }
             catch (Exception e)
             {
-                NorreVo.Write(e);
+                Logger.Write(e);
             }
             return resultDt;
         }
@@ -1086,7 +1086,7 @@ namespace ZalroVo.Uctrol.PopupWindow
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 this.DialogResult = DialogResult.No;
             }
         }
@@ -1211,7 +1211,7 @@ namespace ZalroVo.Uctrol.PopupWindow
 
             if (this.dataSource == null)
             {
-                NorreVo.Write("数据为空，无法导出!!!");
+                Logger.Write("数据为空，无法导出!!!");
                 return;
             }
             // An empty selection falls back to a copy of the full grid data, so the owner's table
@@ -1427,7 +1427,7 @@ namespace ZalroVo.Uctrol.PopupWindow
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 successful = false;
             }
             return successful; 
@@ -1481,7 +1481,7 @@ namespace ZalroVo.Uctrol.PopupWindow
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
                 successful = false;
             }
             return successful;
@@ -1536,7 +1536,7 @@ namespace ZalroVo.Uctrol.PopupWindow
             }
             catch (Exception exp)
             {
-                NorreVo.Write(exp);
+                Logger.Write(exp);
                 return;
             }
         }

@@ -225,7 +225,7 @@ namespace ZalroVo.Uctrol.SaveTemplateList
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
             }
         }
         

@@ -195,7 +195,7 @@ namespace ZalroVo.Uctrol.SaveTemplateList
             }
             catch (Exception ex)
             {
-                NorreVo.Write(ex);
+                Logger.Write(ex);
             }
         }
 
@@ -329,7 +329,7 @@ namespace ZalroVo.Uctrol.SaveTemplateList
             }
             catch (Exception exception)
             {
-                NorreVo.Write(exception);
+                Logger.Write(exception);
                 // The error is rethrown after logging, so a missing image fails the constructor.
                 throw;
             }

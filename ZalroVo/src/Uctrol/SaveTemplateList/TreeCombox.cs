@@ -123,7 +123,7 @@ namespace ZalroVo.Uctrol.SaveTemplateList
             }
             catch (System.Exception ex)
             {
-                Utility.NorreVo.Write(ex);
+                Utility.Logger.Write(ex);
                 throw;
             }
         }

@@ -3,7 +3,7 @@ using System.Text;
 using LanraVel;
 
 namespace ZalroVo.Utility {
-    public sealed class NorreVo {
+    public sealed class Logger {
 
         private const string CurrModuleName = "EDB";
 

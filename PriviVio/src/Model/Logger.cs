@@ -4,7 +4,7 @@ using LanraVel;
 
 namespace PriviVio.Model
 {
-    public sealed class NorreVo
+    public sealed class Logger
     {
         const string CurrModuleName = "中国宏观预测";
 
