@@ -40,7 +40,7 @@ namespace GaldaLix.ComponentUI.UserControls
         private static BKImportForm importForm;
         private EventHandler ag;
         private readonly Hashtable _htSecucode = Hashtable.Synchronized(new Hashtable());
-        private readonly Hashtable _htSecuZalleTia = Hashtable.Synchronized(new Hashtable());
+        private readonly Hashtable _htSecuEmCode = Hashtable.Synchronized(new Hashtable());
         private readonly Hashtable _htSecucode_market = Hashtable.Synchronized(new Hashtable());
         private readonly Hashtable _htSecucode_market_SecuType = Hashtable.Synchronized(new Hashtable());
         /// <summary>
@@ -137,7 +137,7 @@ namespace GaldaLix.ComponentUI.UserControls
         public Hashtable SecuGaCodeInfo
         {
             // Holds the same bare-code keys and names as SecuInfo.
-            get { return _htSecuZalleTia; }
+            get { return _htSecuEmCode; }
         }
 
         /// <summary>
@@ -257,7 +257,7 @@ namespace GaldaLix.ComponentUI.UserControls
                 foreach (DataRow dr in dt.Rows)
                 {//格式为 "600130.SH"
                     // Strips the text after the last '.', so "600130.SH" gives key "600130". A
-                    // code with no '.' is used as is. _htSecucode and _htSecuZalleTia always hold
+                    // code with no '.' is used as is. _htSecucode and _htSecuEmCode always hold
                     // this bare form.
                     string key = dr[0].ToString().Contains(".") ? dr[0].ToString().Substring(0, dr[0].ToString().LastIndexOf('.')) : dr[0].ToString(); ;
                     if ((!_htSecucode.ContainsKey(key)))
@@ -267,7 +267,7 @@ namespace GaldaLix.ComponentUI.UserControls
                             lbcSecuPool.Items.Add(new ExcelKeyValueType<string, string>(dr[0].ToString(), dr[0].ToString()
                          + "[" + dr[1].ToString() + "]"));
                             _htSecucode.Add(key, dr[1].ToString());
-                            _htSecuZalleTia.Add(key, dr[1].ToString());
+                            _htSecuEmCode.Add(key, dr[1].ToString());
                             if (ag != null)
                             {
                                 // Raised once per added row, with lbcSecuPool as sender, so
@@ -285,7 +285,7 @@ namespace GaldaLix.ComponentUI.UserControls
                                 lbcSecuPool.Items.Add(new ExcelKeyValueType<string, string>(dr[0].ToString(), dr[0].ToString()
                                     + "[" + dr[1].ToString() + "]"));
                                 _htSecucode.Add(key, dr[1].ToString());
-                                _htSecuZalleTia.Add(key, dr[1].ToString());
+                                _htSecuEmCode.Add(key, dr[1].ToString());
                                 if (ag != null)
                                 {
                                     ag.Invoke(lbcSecuPool, new EventArgs());
@@ -405,7 +405,7 @@ namespace GaldaLix.ComponentUI.UserControls
                                 lbcSecuPool.Items.Add(new ExcelKeyValueType<string, string>(dr[0].ToString(), dr[0].ToString()
                              + "[" + dr[1].ToString() + "]"));
                                 _htSecucode.Add(key, dr[1].ToString());
-                                _htSecuZalleTia.Add(key, dr[1].ToString());
+                                _htSecuEmCode.Add(key, dr[1].ToString());
                                 if (ag != null)
                                 {
                                     ag.Invoke(lbcSecuPool, new EventArgs());
@@ -418,7 +418,7 @@ namespace GaldaLix.ComponentUI.UserControls
                                     lbcSecuPool.Items.Add(new ExcelKeyValueType<string, string>(dr[0].ToString(), dr[0].ToString()
                                         + "[" + dr[1].ToString() + "]"));
                                     _htSecucode.Add(key, dr[1].ToString());
-                                    _htSecuZalleTia.Add(key, dr[1].ToString());
+                                    _htSecuEmCode.Add(key, dr[1].ToString());
                                     if (ag != null)
                                     {
                                         ag.Invoke(lbcSecuPool, new EventArgs());
@@ -488,12 +488,12 @@ namespace GaldaLix.ComponentUI.UserControls
                 }
 
 
-                // _htSecucode and _htSecuZalleTia share the same bare-code keys, so they are
+                // _htSecucode and _htSecuEmCode share the same bare-code keys, so they are
                 // removed together.
                 if (_htSecucode.ContainsKey(kk))
                 {
                     _htSecucode.Remove(kk);
-                    _htSecuZalleTia.Remove(kk);
+                    _htSecuEmCode.Remove(kk);
                 }
                 //_htSecucode_market存储的是带 SH的信息
                 if (_htSecucode_market.ContainsKey(key))
@@ -571,7 +571,7 @@ namespace GaldaLix.ComponentUI.UserControls
         {
             // Raises no ListBoxItemChangedHandler; ClearAll raises it after calling this.
             _htSecucode.Clear();
-            _htSecuZalleTia.Clear();
+            _htSecuEmCode.Clear();
             _htSecucode_market.Clear();
             _htSecucode_market_SecuType.Clear();
             lbcSecuPool.Items.Clear();
@@ -727,17 +727,17 @@ namespace GaldaLix.ComponentUI.UserControls
         public void SecurityCallBack(LanraVel.Security security)
         {
 
-            // A security without ZalleTia is ignored entirely: no list item, no table entry, no
+            // A security without EmCode is ignored entirely: no list item, no table entry, no
             // event.
-            if (security.ZalleTia == null) return;
+            if (security.EmCode == null) return;
             if ((!_htSecucode.ContainsKey(security.SecurityCode)))
             {
                 if (!IsMaxNumber)
                 {
-                    lbcSecuPool.Items.Add(new ExcelKeyValueType<string, string>(security.SecurityCode, security.ZalleTia
+                    lbcSecuPool.Items.Add(new ExcelKeyValueType<string, string>(security.SecurityCode, security.EmCode
                  + "[" + security.Chinese + "]"));
                     _htSecucode.Add(security.SecurityCode, security.Chinese);
-                    _htSecuZalleTia.Add(security.SecurityCode, security.Chinese);
+                    _htSecuEmCode.Add(security.SecurityCode, security.Chinese);
                     if (ag != null)
                     {
                         ag.Invoke(lbcSecuPool, new EventArgs());
@@ -749,10 +749,10 @@ namespace GaldaLix.ComponentUI.UserControls
                     // the message is shown.
                     if (lbcSecuPool.Items.Count < MaxNumber)
                     {
-                        lbcSecuPool.Items.Add(new ExcelKeyValueType<string, string>(security.SecurityCode, security.ZalleTia
+                        lbcSecuPool.Items.Add(new ExcelKeyValueType<string, string>(security.SecurityCode, security.EmCode
                             + "[" + security.Chinese + "]"));
                         _htSecucode.Add(security.SecurityCode, security.Chinese);
-                        _htSecuZalleTia.Add(security.SecurityCode, security.Chinese);
+                        _htSecuEmCode.Add(security.SecurityCode, security.Chinese);
                         if (ag != null)
                         {
                             ag.Invoke(lbcSecuPool, new EventArgs());
@@ -764,16 +764,16 @@ namespace GaldaLix.ComponentUI.UserControls
                     }
                 }
             }
-            // The market tables are keyed by ZalleTia and checked on their own. This step runs
+            // The market tables are keyed by EmCode and checked on their own. This step runs
             // even when the bare code was already pooled, or when the limit message was just shown
             // above.
-            if (!_htSecucode_market.ContainsKey(security.ZalleTia))
+            if (!_htSecucode_market.ContainsKey(security.EmCode))
             {
-                _htSecucode_market.Add(security.ZalleTia, security.Chinese);
-                _htSecucode_market_SecuType.Add(security.ZalleTia, GetTypeFromSecuType(security.StrTypeCode)); //添加证券类型信息
+                _htSecucode_market.Add(security.EmCode, security.Chinese);
+                _htSecucode_market_SecuType.Add(security.EmCode, GetTypeFromSecuType(security.StrTypeCode)); //添加证券类型信息
             }
 
-            // Only a Type of exactly "基金" goes into FundCodeList, keyed by ZalleTia and kept free
+            // Only a Type of exactly "基金" goes into FundCodeList, keyed by EmCode and kept free
             // of duplicates.
             if (security.Type == "基金")
             {
@@ -781,9 +781,9 @@ namespace GaldaLix.ComponentUI.UserControls
                 {
                     FundCodeList = new List<string>(20);
                 }
-                if (!FundCodeList.Contains(security.ZalleTia))
+                if (!FundCodeList.Contains(security.EmCode))
                 {
-                    FundCodeList.Add(security.ZalleTia);
+                    FundCodeList.Add(security.EmCode);
                 }
             }
 
