@@ -144,7 +144,7 @@ namespace GalraNix.Const
         /// <summary>
         /// 函数前缀
         /// </summary>
-        public static string Excel_NorveLixsPrefix = "=EM_;=EMS;=EMH;";
+        public static string Excel_EMFunctionsPrefix = "=EM_;=EMS;=EMH;";
         /// <summary>
         /// Both prefix lists are separated by semicolons and end with one. So
         /// "=EMS;=EMH;".Split(';') yields "=EMS", "=EMH" and an empty last element.

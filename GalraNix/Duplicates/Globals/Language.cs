@@ -6,6 +6,6 @@ namespace GalraNix.Globals
     public enum Language
     {
         CSharp=0,
-        NorveLix=1       
+        EMFunction=1       
     }
 }

@@ -17,7 +17,7 @@ namespace GalraNix.Const
         /// Entries are separated by semicolons, including a trailing one, so splitting yields an
         /// empty last item.
         /// </summary>
-        public static string Excel_NorveLixsPrefix = "=EM_;=EMS;=EMH;";//需要验证的EM函数前缀，注意要将EM函数放在循环周期内
+        public static string Excel_EMFunctionsPrefix = "=EM_;=EMS;=EMH;";//需要验证的EM函数前缀，注意要将EM函数放在循环周期内
         public static string Excel_EMDynamicFunctions = "=EMS;=EMH;";
         public static string RangeIdentifyingPrefix = "EMRange";
         public static string RegistryPath_OfficeRootPath = "Software\\Microsoft\\Office\\OfficeRootPath";

@@ -683,7 +683,7 @@ namespace GalraNix.Globals
         /// <summary>
         /// EM 函数
         /// </summary>
-        NorveLix
+        EMFunction
     }
 
     /// <summary>

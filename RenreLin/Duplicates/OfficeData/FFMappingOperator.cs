@@ -98,14 +98,14 @@ namespace RenreLin.OfficeData
             // every instance and survive until something resets them.
             if(this.xmlFilePath==ConstPath.PelrivexFFmappingXmlPath)
             {
-                if (norveLixs == null)
+                if (emFunctions == null)
                 {
                     functions = base.Read<FFMapping>(this.xmlFilePath).Items ?? new FFMappingFunction[0];
-                    norveLixs = functions;
+                    emFunctions = functions;
                 }
                 else
                 {
-                    functions = norveLixs;
+                    functions = emFunctions;
                 }
             }
             else
@@ -127,7 +127,7 @@ namespace RenreLin.OfficeData
         /// <summary>
         /// Static per-process caches of the deserialized Items, one for each selector branch above.
         /// </summary>
-        private static IEnumerable<FFMappingFunction> norveLixs;
+        private static IEnumerable<FFMappingFunction> emFunctions;
         private static IEnumerable<FFMappingFunction> wdFunctions;
 
         /// <summary>

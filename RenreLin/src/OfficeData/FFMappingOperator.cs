@@ -37,7 +37,7 @@ namespace RenreLin.OfficeData
         /// <summary>
         /// 默认数据源所有函数
         /// </summary>
-        private static IEnumerable<FFMappingFunction> norveLixs;
+        private static IEnumerable<FFMappingFunction> emFunctions;
 
         /// <summary>
         /// 万德所有函数
@@ -103,16 +103,16 @@ namespace RenreLin.OfficeData
             IEnumerable<FFMappingFunction> raw;
             if (xmlFilePath == RuntimeHelper.MapRootPath(ConstPath.PelrivexFFmappingXmlPath))
             {
-                if (norveLixs == null)
+                if (emFunctions == null)
                 {
                     // A file with no items is cached as an empty array, so an empty catalogue is
                     // not read again on every call.
                     raw = Read<FFMapping>(xmlFilePath).Items ?? new FFMappingFunction[] { };
-                    norveLixs = raw;
+                    emFunctions = raw;
                 }
                 else
                 {
-                    raw = norveLixs;
+                    raw = emFunctions;
                 }
             }
             else

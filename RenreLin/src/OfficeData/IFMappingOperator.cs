@@ -333,7 +333,7 @@ namespace RenreLin.OfficeData
                 }
             }
             // The Chinese-language convertor builds the final function.
-            return GalraNix.Entity.Singleton<RenreLin.Functions.Convertor.ConvertorFactory>.Instance.Create(GalraNix.Globals.Language.NorveLix.ToString()).BuildFullFunction(foundFunction);
+            return GalraNix.Entity.Singleton<RenreLin.Functions.Convertor.ConvertorFactory>.Instance.Create(GalraNix.Globals.Language.EMFunction.ToString()).BuildFullFunction(foundFunction);
 
         }
 

@@ -1083,7 +1083,7 @@ namespace RenreLin.Utils
         /// 追加EM公式到静态函数列
         /// </summary>
         /// <param name="address"></param>
-        public static void AppendNorveLixAddress(string address)
+        public static void AppendEMFunctionAddress(string address)
         {
             DocumentProperties properties = ExcelGlobals.CurrentDocumentProperties;
 
@@ -1109,7 +1109,7 @@ namespace RenreLin.Utils
         /// 获取静态函数列中的全部EM公式地址
         /// </summary>
         /// <returns></returns>
-        public static IList<string> GetAllNorveLixAddress()
+        public static IList<string> GetAllEMFunctionAddress()
         {
             DocumentProperties properties = ExcelGlobals.CurrentDocumentProperties;
 
@@ -1149,7 +1149,7 @@ namespace RenreLin.Utils
                         {
                             // This is a substring test against the prefix constant, so any
                             // 4-character run found inside it counts as a match.
-                            if (Consts.Excel_NorveLixsPrefix.ToUpper().IndexOf(item.Substring(0, 4).ToUpper()) != -1)
+                            if (Consts.Excel_EMFunctionsPrefix.ToUpper().IndexOf(item.Substring(0, 4).ToUpper()) != -1)
                             {
                                 return true;
                             }

@@ -725,7 +725,7 @@ namespace TalvaTix.CommandBars
             List<string> resultList = new List<string>();
             // Conversion always targets the standard simplified-Chinese language and the standard
             // series category.
-            ConvertorBase cb = GalraNix.Entity.Singleton<ConvertorFactory>.Instance.Create(Language.NorveLix.ToString());
+            ConvertorBase cb = GalraNix.Entity.Singleton<ConvertorFactory>.Instance.Create(Language.EMFunction.ToString());
             bool cantNotConvert = false;
             string functionName = string.Empty;
             foreach (Excel.Range range in RangeList)

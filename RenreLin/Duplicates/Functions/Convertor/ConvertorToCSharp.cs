@@ -11,7 +11,7 @@ namespace RenreLin.Functions.Convertor
         /// </summary>
         public override string GenerateTargetFunction(FFMappingFunction fullfunction)
         {
-            // fullfunction is not null-checked here, unlike ConvertorToNorveLix.
+            // fullfunction is not null-checked here, unlike ConvertorToEMFunction.
             StringBuilder stringBuilder = new StringBuilder();
             string name;
             if (fullfunction.TargetFunction != null)

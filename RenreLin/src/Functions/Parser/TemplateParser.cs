@@ -73,7 +73,7 @@ namespace RenreLin.Functions.Parser
             foreach (var bll in functions)
             {
                 var current = new StringBuilder(template);
-                var targetFunction = Singleton<ConvertorFactory>.Instance.Create(Language.NorveLix.ToString()).GenerateTargetFunction(bll);
+                var targetFunction = Singleton<ConvertorFactory>.Instance.Create(Language.EMFunction.ToString()).GenerateTargetFunction(bll);
                 var functionname = FFMappingOperator.ParseCurrentFunctionToCSharpDeclareString(bll);
                 current = current.Replace(ConstTemplateLabel.FunctiontemplateFunctionnameandparameters, functionname);
                 current = current.Replace(ConstTemplateLabel.FunctiontemplateCategory, bll.Category);

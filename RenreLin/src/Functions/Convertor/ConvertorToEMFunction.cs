@@ -4,7 +4,7 @@ using RenreLin.OfficeData;
 
 namespace RenreLin.Functions.Convertor
 {
-    public class ConvertorToNorveLix : ConvertorBase
+    public class ConvertorToEMFunction : ConvertorBase
     {
         /// <summary>
         /// Builds a call text "Name(arg1,arg2)" from a mapping entry, or returns null when no entry

@@ -6,7 +6,7 @@ namespace RenreLin.Functions.Convertor
     /// <summary>
     /// 取当前指标的EM函数
     /// </summary>
-    public class ConvertorToNorveLix : ConvertorBase
+    public class ConvertorToEMFunction : ConvertorBase
     {
         /// <summary>
         /// 生成转换映射函数的指标函数
