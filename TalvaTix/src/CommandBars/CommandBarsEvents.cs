@@ -725,7 +725,7 @@ namespace TalvaTix.CommandBars
             List<string> resultList = new List<string>();
             // Conversion always targets the standard simplified-Chinese language and the standard
             // series category.
-            ConvertorBase cb = GalraNix.Entity.Singleton<ConvertorFactory>.Instance.Create(Language.NorveLix.ToString());
+            ConvertorBase cb = GalraNix.Entity.Singleton<ConvertorFactory>.Instance.Create(Language.EMFunction.ToString());
             bool cantNotConvert = false;
             string functionName = string.Empty;
             foreach (Excel.Range range in RangeList)
@@ -799,7 +799,7 @@ namespace TalvaTix.CommandBars
             }
             // All collected codes are sent together in one manual refresh. An empty array is sent
             // when no matching cells were found.
-            TalvaTro.ManualRefresh(functionList.ToArray());
+            FormulaRefresher.ManualRefresh(functionList.ToArray());
         }
         /// <summary>
         /// 自动调整列宽
