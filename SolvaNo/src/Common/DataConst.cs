@@ -549,7 +549,7 @@ namespace SolvaNo.Common
         /// <summary>
         /// 鍙ｅ緞锛侊級
         /// </summary>
-        public const string PELBETOR_DATE = "REPORTDATE";
+        public const string REPORT_DATE = "REPORTDATE";
 
         // --鑲＄エ$浠锋牸--
         /// <summary>
@@ -1325,7 +1325,7 @@ namespace SolvaNo.Common
             LstConditionNone.Add(EM_I_DAT_ENDDATE);
 
             // These eleven balance-sheet IDs are queried against a report date; the order matches
-            // LstFinancialDataFields except that the latter also carries PELBETOR_DATE.
+            // LstFinancialDataFields except that the latter also carries REPORT_DATE.
             LstConditionReportDate.Clear();
             LstConditionReportDate.Add(EM_S_SUMLIAB);
             LstConditionReportDate.Add(EM_S_SUMPARENTEQUITY);
@@ -1378,7 +1378,7 @@ namespace SolvaNo.Common
             LstIndexListingDateFields.Add(EM_I_DAT_LISTINGDATE);
             LstIndexListingDateFields.Add(EM_I_DAT_ENDDATE);
 
-            // PELBETOR_DATE is an ID string "REPORTDATE"; its field-name counterpart
+            // REPORT_DATE is an ID string "REPORTDATE"; its field-name counterpart
             // FIELD_NAME_REPORT_DATE is empty, so a lookup that pairs IDs with field names gets an
             // empty name for it.
             LstFinancialDataFields.Clear();
@@ -1393,7 +1393,7 @@ namespace SolvaNo.Common
             LstFinancialDataFields.Add(EM_S_OTHERLLIAB);
             LstFinancialDataFields.Add(EM_S_OTHERNONLLIAB);
             LstFinancialDataFields.Add(EM_S_DEC_JZW);
-            LstFinancialDataFields.Add(PELBETOR_DATE);
+            LstFinancialDataFields.Add(REPORT_DATE);
 
             // Equity book value, total market value and latest price are fetched together as the
             // stock value group.

@@ -21,7 +21,7 @@ namespace SolveZa.Controls
         private CustStyleTabContainer _HTableMenu;
         private IApp _AppControlBase = ServiceHelper.GetService<IApp>();
 
-        private CHSM_QuoteReportContainer _OPelbeTorContainder;
+        private CHSM_QuoteReportContainer _QuoteReportContainer;
         private MarketQuoteReportContainer _ReportContainer;
 
         private CHSM_BaseContainer _CurrentModel;
@@ -68,16 +68,16 @@ namespace SolveZa.Controls
             _HTableMenu.HLeftTabContainer.TabButtonClick += new EventHandler(HLeftTabContainer_TabButtonClick);
             _HTableMenu.HRightButtonContainer.ButtonClick += new EventHandler<MouseEventArgs>(HRightButtonContainer_ButtonClick);
 
-            _OPelbeTorContainder = new CHSM_QuoteReportContainer();
-            _OPelbeTorContainder.CodeSelectChanged += new ReportForm.CodeSelectChangedHandler(ModelContainerSetCode);
-            _OPelbeTorContainder.OnCustSectorSelected += new EventHandler(_ReportContainer_CustSectorSelected);
-            _ReportContainer = _OPelbeTorContainder.ReportContainer;
+            _QuoteReportContainer = new CHSM_QuoteReportContainer();
+            _QuoteReportContainer.CodeSelectChanged += new ReportForm.CodeSelectChangedHandler(ModelContainerSetCode);
+            _QuoteReportContainer.OnCustSectorSelected += new EventHandler(_ReportContainer_CustSectorSelected);
+            _ReportContainer = _QuoteReportContainer.ReportContainer;
             // When the first data packet arrives, the current layout gets the list's codes, so a
             // row is shown in the charts before the user picks one.
             _ReportContainer.GetTheFirstDataPacketAndAfterDoOrder += new EventHandler(QuoteReportContainerGetTheFirstDataPacket);//添加默认选中行事件
 
             // The first layout is "1", which matches the tab index 0 set above.
-            _CurrentModel = new CHSM_Container01(_OPelbeTorContainder);
+            _CurrentModel = new CHSM_Container01(_QuoteReportContainer);
             _CurrentModel.ModelName = "1";
             _CurrentModel.ParentControl = this;
             _Models[_CurrentModel.ModelName] = _CurrentModel;
@@ -165,19 +165,19 @@ namespace SolveZa.Controls
                 switch (modelID)
                 {
                     case "1":
-                        ccNewModel = new CHSM_Container01(_OPelbeTorContainder);
+                        ccNewModel = new CHSM_Container01(_QuoteReportContainer);
                         ccNewModel.ModelName = "1";
                         break;
                     case "2":
-                        ccNewModel = new CHSM_Container02(_OPelbeTorContainder);
+                        ccNewModel = new CHSM_Container02(_QuoteReportContainer);
                         ccNewModel.ModelName = "2";
                         break;
                     case "3":
-                        ccNewModel = new CHSM_Container03(_OPelbeTorContainder);
+                        ccNewModel = new CHSM_Container03(_QuoteReportContainer);
                         ccNewModel.ModelName = "3";
                         break;
                     case "4":
-                        ccNewModel = new CHSM_Container04(_OPelbeTorContainder);
+                        ccNewModel = new CHSM_Container04(_QuoteReportContainer);
                         ccNewModel.ModelName = "4";
                         break;
                 }

@@ -483,8 +483,8 @@ namespace TalreRo.SpecialCommon
         /// <param name="nodes">布局根节点</param>
         /// <param name="commonContant"></param>
         /// <param name="layoutlHelper"></param>
-        /// <param name="pelbeTorLayout"></param>
-        public static void BuildControl(Control c, XmlNodeList nodes, CommonContant commonContant, LayoutlHelper layoutlHelper, out SpecialLayoutDetails pelbeTorLayout)
+        /// <param name="reportLayout"></param>
+        public static void BuildControl(Control c, XmlNodeList nodes, CommonContant commonContant, LayoutlHelper layoutlHelper, out SpecialLayoutDetails reportLayout)
         {
             List<string> listName = new List<string>();
             for (int i = 0; i < nodes.Count; i++)
@@ -508,55 +508,55 @@ namespace TalreRo.SpecialCommon
                 }
             }
 
-            SpecialLayoutDetails emPelbeTorLayout = null;
+            SpecialLayoutDetails emReportLayout = null;
 
             // A count outside 1 to 5 leaves the layout null, and the next assignment after the
             // switch then throws.
             switch (nodes.Count)
             {
                 case 1:
-                    emPelbeTorLayout = new Module.PelbeTorLayoutItems1();
+                    emReportLayout = new Module.ReportLayoutItems1();
                     break;
                 case 2:
                     if (listName.Contains("SCCompanyLnszie"))
                     {
-                        emPelbeTorLayout = new Module.PelbeTorLayoutItems2();
+                        emReportLayout = new Module.ReportLayoutItems2();
                     }
                     else
                     {
-                        emPelbeTorLayout = new Module.PelbeTorLayoutItems2T();
+                        emReportLayout = new Module.ReportLayoutItems2T();
                     }
                     break;
                 case 3:
                     if (listName.Contains("SCCompanyLnszie"))
-                        emPelbeTorLayout = new Module.PelbeTorLayoutItmes3();
+                        emReportLayout = new Module.ReportLayoutItmes3();
                     else
                     {
-                        emPelbeTorLayout = new Module.PelbeTorLayoutItems3T();
+                        emReportLayout = new Module.ReportLayoutItems3T();
                     }
                     // With three nodes, a tab grid in the second position marks the layout as
                     // having a main tab.
                     if (listName[1] == "SCGridTabControl")
                     {
-                        emPelbeTorLayout.IsMainTab = true;
+                        emReportLayout.IsMainTab = true;
                     }
                     break;
                 case 4:
                     // With four nodes, an explanation in the last position selects the variant
                     // layout.
                     if(listName[3] == "SCExplain")
-                       emPelbeTorLayout = new Module.PelbeTorLayoutItems4T();
+                       emReportLayout = new Module.ReportLayoutItems4T();
                     else
-                        emPelbeTorLayout = new Module.EmReprotLayoutItems4();
+                        emReportLayout = new Module.EmReprotLayoutItems4();
                     break;
                 case 5:
-                    emPelbeTorLayout = new Module.EmReprotLayoutItems5();
+                    emReportLayout = new Module.EmReprotLayoutItems5();
                     break;
             }
 
-            emPelbeTorLayout.CommonContant = commonContant;
-            emPelbeTorLayout.LayoutlHelper = layoutlHelper;
-            emPelbeTorLayout.BackColor = CommonService.SetBackColor();
+            emReportLayout.CommonContant = commonContant;
+            emReportLayout.LayoutlHelper = layoutlHelper;
+            emReportLayout.BackColor = CommonService.SetBackColor();
 
             for (int i = 0; i < nodes.Count; i++)
             {
@@ -576,7 +576,7 @@ namespace TalreRo.SpecialCommon
                         IEMComponenet cp = null;
                         // The control is created with the layout passed as its owner and is added
                         // to the layout's own list, not to a caller's list.
-                        cp = (IEMComponenet)CommonService.CreateControlInstance(type, emPelbeTorLayout);
+                        cp = (IEMComponenet)CommonService.CreateControlInstance(type, emReportLayout);
                         //父窗体
                         IMainForm form = cp as IMainForm;
                         if (form != null && c != null)
@@ -628,7 +628,7 @@ namespace TalreRo.SpecialCommon
                             }
                         }
                         ccp.Visible = true;
-                        emPelbeTorLayout._listControls.Add(ccp);
+                        emReportLayout._listControls.Add(ccp);
                         if (ccp is IUserControl)
                         {
                             IUserControl ic = (IUserControl)ccp;
@@ -640,7 +640,7 @@ namespace TalreRo.SpecialCommon
                     }
                 }
             }
-            pelbeTorLayout = emPelbeTorLayout;
+            reportLayout = emReportLayout;
         }
 
         /// <summary>

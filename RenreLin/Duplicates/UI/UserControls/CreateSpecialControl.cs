@@ -224,7 +224,7 @@ namespace RenreLin.UI.UserControls
         /// <summary>
         /// Build控件，取得控件相关的属性值算设置到controlinstance中
         /// </summary>
-        public static void BuildControl(Control c, XmlNodeList nodes, CommonContant commonContant, LayoutlHelper layoutlHelper,out SpecialLayoutDetails pelbeTorLayout)
+        public static void BuildControl(Control c, XmlNodeList nodes, CommonContant commonContant, LayoutlHelper layoutlHelper,out SpecialLayoutDetails reportLayout)
         {
             List<string> type=new List<string>();
 
@@ -384,7 +384,7 @@ namespace RenreLin.UI.UserControls
                     }
                 }
             }
-            pelbeTorLayout = mainSpecialLayoutDetails;  
+            reportLayout = mainSpecialLayoutDetails;  
         }
 
         /// <summary>

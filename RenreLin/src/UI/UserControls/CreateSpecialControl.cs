@@ -194,8 +194,8 @@ namespace RenreLin.UI.UserControls
         /// <param name="nodes"></param>
         /// <param name="commonContant"></param>
         /// <param name="layoutlHelper"></param>
-        /// <param name="pelbeTorLayout"></param>
-        public static void BuildControl(Control c, XmlNodeList nodes, CommonContant commonContant, LayoutlHelper layoutlHelper, out SpecialLayoutDetails pelbeTorLayout)
+        /// <param name="reportLayout"></param>
+        public static void BuildControl(Control c, XmlNodeList nodes, CommonContant commonContant, LayoutlHelper layoutlHelper, out SpecialLayoutDetails reportLayout)
         {
             // For each node that passes the null checks, holds the first key of
             // commonContant.Types contained in its type name. Matching is by substring, so the
@@ -229,7 +229,7 @@ namespace RenreLin.UI.UserControls
             }
             SpecialLayoutDetails emLayout = null;
             // A layout with a root node produces a SpecialUserControl. Otherwise only the report
-            // parameters are collected and pelbeTorLayout comes back null.
+            // parameters are collected and reportLayout comes back null.
             if (xa.Contains("SCCompanyLnszie"))//如果是根节点，那么。。
             {
                 emLayout = new SpecialUserControl();
@@ -345,7 +345,7 @@ namespace RenreLin.UI.UserControls
 
                 }
             }
-            pelbeTorLayout = emLayout;
+            reportLayout = emLayout;
         }
 
 

@@ -10,7 +10,7 @@ namespace TalreRo.Module
     using TalreRo.CustomControls;
     using System.Collections.Generic;
 
-    public class PelbeTorLayoutItmes3 : SpecialLayoutDetails
+    public class ReportLayoutItmes3 : SpecialLayoutDetails
     {
         private IContainer components = null;
         private double _splitterPosition = 0.55;
@@ -37,7 +37,7 @@ namespace TalreRo.Module
         private void InitializeComponent()
         {
             this.components = new Container();
-            ComponentResourceManager manager = new ComponentResourceManager(typeof(PelbeTorLayoutItmes3));
+            ComponentResourceManager manager = new ComponentResourceManager(typeof(ReportLayoutItmes3));
             this.splitContainerControl1 = new DevExpress.XtraEditors.SplitContainerControl();
             this.scCompanyLnszie1 = new TalreRo.CustomControls.SCCompanyLnszie();
             this.iGridControl1 = new TalreRo.Controls.IGridControl(this.components);
@@ -129,7 +129,7 @@ namespace TalreRo.Module
             base.AutoScaleDimensions = new SizeF(6f, 12f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.Controls.Add(this.splitContainerControl1);
-            base.Name = "PelbeTorLayoutItmes3";
+            base.Name = "ReportLayoutItmes3";
             base.Size = new Size(0x1bb, 0x167);
             ((ISupportInitialize) this.splitContainerControl1).EndInit();
             this.splitContainerControl1.ResumeLayout(false);
@@ -137,14 +137,14 @@ namespace TalreRo.Module
             base.ResumeLayout(false);
         }
 
-        public PelbeTorLayoutItmes3()
+        public ReportLayoutItmes3()
         {
             this.InitializeComponent();
-            base.SizeChanged += new EventHandler(this.PelbeTorLayoutItmes3SizeChanged);
+            base.SizeChanged += new EventHandler(this.ReportLayoutItmes3SizeChanged);
             this.scCompanyLnszie1.Appearance.BackColor = CommonService.SetBackColor();
         }
 
-        private void PelbeTorLayoutItmes3SizeChanged(object sender, EventArgs e)
+        private void ReportLayoutItmes3SizeChanged(object sender, EventArgs e)
         {
             if (this.ScExplain != null)
             {

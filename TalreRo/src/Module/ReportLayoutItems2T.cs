@@ -10,7 +10,7 @@ namespace TalreRo.Module
     /// Bare variant with a grid in the upper pane and a hosted control below, with no filter bar or
     /// notes.
     /// </summary>
-    public class PelbeTorLayoutItems2T : SpecialLayoutDetails
+    public class ReportLayoutItems2T : SpecialLayoutDetails
     {
         /// <summary>
         /// Disposal errors are logged instead of propagating to the caller.
@@ -40,7 +40,7 @@ namespace TalreRo.Module
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof (PelbeTorLayoutItems2T));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof (ReportLayoutItems2T));
             splitContainerControl1 = new SplitContainerControl();
             iGridControl1 = new IGridControl(components);
             ((ISupportInitialize) (splitContainerControl1)).BeginInit();
@@ -113,12 +113,12 @@ namespace TalreRo.Module
             iGridControl1.TogetherName = null;
             iGridControl1.UniqueID = 0;
             // 
-            // PelbeTorLayoutItems2T
+            // ReportLayoutItems2T
             // 
             AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             Controls.Add(splitContainerControl1);
-            Name = "PelbeTorLayoutItems2T";
+            Name = "ReportLayoutItems2T";
             Size = new System.Drawing.Size(274, 215);
             ((ISupportInitialize) (splitContainerControl1)).EndInit();
             splitContainerControl1.ResumeLayout(false);
@@ -133,7 +133,7 @@ namespace TalreRo.Module
         /// </summary>
         private double _splitterPosition = 0.55;
 
-        public PelbeTorLayoutItems2T()
+        public ReportLayoutItems2T()
         {
             InitializeComponent();
         }

@@ -1,6 +1,6 @@
 namespace TalreRo.Module
 {
-    partial class PelbeTorLayoutItems4T
+    partial class ReportLayoutItems4T
     {
         /// <summary> 
         /// 必需的设计器变量。
@@ -41,7 +41,7 @@ namespace TalreRo.Module
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PelbeTorLayoutItems4T));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ReportLayoutItems4T));
             this.splitContainerControl1 = new DevExpress.XtraEditors.SplitContainerControl();
             this.scExplain1 = new TalreRo.Controls.SCExplain();
             this.scCompanyLnszie1 = new TalreRo.CustomControls.SCCompanyLnszie();
@@ -160,12 +160,12 @@ namespace TalreRo.Module
             this.iGridControl1.TogetherName = null;
             this.iGridControl1.UniqueID = 0;
             // 
-            // PelbeTorLayoutItems4T
+            // ReportLayoutItems4T
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.splitContainerControl1);
-            this.Name = "PelbeTorLayoutItems4T";
+            this.Name = "ReportLayoutItems4T";
             this.Size = new System.Drawing.Size(359, 323);
             ((System.ComponentModel.ISupportInitialize)(this.splitContainerControl1)).EndInit();
             this.splitContainerControl1.ResumeLayout(false);

@@ -9,25 +9,25 @@ using TalreRo.SpecialCommon;
 namespace TalreRo.Module
 {
     /// <summary>
-    /// 主表+附表1
+    /// 共用：主表+附表1
     /// </summary>
-    public partial class PelbeTorLayoutItems3T : SpecialLayoutDetails
+    public partial class ReportLayoutItems4T : SpecialLayoutDetails
     {
         /// <summary>
-        /// Fraction of the height given to the upper panel, which holds the grid and the
-        /// explanation strip. It is converted to pixels on load.
+        /// Fraction of the control's height given to the upper panel, not a pixel count. The load
+        /// handler turns it into pixels.
         /// </summary>
         private double _splitterPosition = 0.55;
-
+    
         /// <summary>
-        /// 构造函数 
+        /// 构造函数
         /// </summary>
-        public PelbeTorLayoutItems3T()
+        public ReportLayoutItems4T()
         {
             InitializeComponent();
-            this.SizeChanged += new EventHandler(EmReprotLayoutItemsSizeChanged);
+            // The filter bar's back colour is applied here at runtime, not in the designer.
+            this.scCompanyLnszie1.Appearance.BackColor = CommonService.SetBackColor();
         }
-
 
         /// <summary>
         /// 主表
@@ -41,6 +41,21 @@ namespace TalreRo.Module
             set
             {
                 this.iGridControl1 = value;
+            }
+        }
+
+        /// <summary>
+        /// 过滤条件
+        /// </summary>
+        public override CustomControls.SCCompanyLnszie FiltersControl
+        {
+            get
+            {
+                return this.scCompanyLnszie1;
+            }
+            set
+            {
+                this.scCompanyLnszie1 = value;
             }
         }
 
@@ -86,23 +101,15 @@ namespace TalreRo.Module
         }
 
         /// <summary>
-        /// Every resize pins the explanation strip to 14 pixels, overriding the designer's 28. The
-        /// strip stays docked at the bottom of Panel1 under the grid.
-        /// </summary>
-        private void EmReprotLayoutItemsSizeChanged(object sender, EventArgs e)
-        {
-            this.ScExplain.Height = 14;
-        }
-
-        /// <summary>
-        /// Uses the same priority as PelbeTorLayoutItems4T: chart, other chart, inventory, image,
-        /// first tabbed grid. Panel2 stays empty if none is set. The explanation strip lives in
-        /// Panel1 here and is not moved.
+        /// Panel2 shows at most one content control, chosen in this order: chart, other chart,
+        /// inventory, image, then the first tabbed grid. The explanation strip is always added
+        /// below it.
         /// </summary>
         protected override void SpecialLayoutDetailsLoad(object sender, EventArgs e)
         {
-            // The designer height of 364 gives 364 * 0.55 = 200.2, truncated to 200 pixels. This
-            // class sets it only at load.
+            // With the designer height of 323, 323 * 0.55 = 177.65, truncated to 177 pixels. This
+            // class computes it only at load, so a later change to SplitterPosition does not move
+            // the splitter.
             this.splitContainerControl1.SplitterPosition = (int)(this.Height * this.SplitterPosition);
             // Clearing first keeps a repeated load from stacking controls in Panel2.
             this.splitContainerControl1.Panel2.Controls.Clear();
@@ -131,6 +138,11 @@ namespace TalreRo.Module
                 this.ScGridTabGontrols[0].Dock = DockStyle.Fill;
                 this.splitContainerControl1.Panel2.Controls.Add(this.ScGridTabGontrols[0]);
             }
+
+            // The strip is added after the fill control, so its bottom dock is laid out first and
+            // the fill control takes only the space left above it.
+            this.ScExplain.Dock = DockStyle.Bottom;
+            this.splitContainerControl1.Panel2.Controls.Add(this.ScExplain);
         }
     }
 }

@@ -5,7 +5,7 @@ namespace TalreRo.Module
     /// <summary>
     /// 专题页布局控件
     /// </summary>
-    public partial class PelbeTorLayoutItems2 : SpecialLayoutDetails
+    public partial class ReportLayoutItems2 : SpecialLayoutDetails
     {
 
 

@@ -1,20 +1,15 @@
-using DevExpress.XtraEditors;
-using TalreRo.Common;
-using TalreRo.Controls;
-using TalreRo.CustomControls;
-using TalreRo.SpecialCommon;
-
 namespace TalreRo.Module
 {
-    partial class PelbeTorLayoutItems2
+    partial class ReportLayoutItems3T
     {
         /// <summary> 
         /// 必需的设计器变量。
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private SCCompanyLnszie scCompanyLnszie1;
+        private DevExpress.XtraEditors.SplitContainerControl splitContainerControl1;
+        private TalreRo.Controls.SCExplain scExplain1;
         private TalreRo.Controls.IGridControl iGridControl1;
-
+        
         /// <summary> 
         /// 清理所有正在使用的资源。
         /// </summary>
@@ -29,15 +24,15 @@ namespace TalreRo.Module
                 }
                 base.Dispose(disposing);
             }
-            catch (System.Exception ex)
+            catch(System.Exception ex)
             {
-                
                 TalreRo.SpecialCommon.CommonService.Log(ex);
             }
+
         }
-
+    
         #region 组件设计器生成的代码
-
+    
         /// <summary> 
         /// 设计器支持所需的方法 - 不要
         /// 使用代码编辑器修改此方法的内容。
@@ -45,35 +40,33 @@ namespace TalreRo.Module
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PelbeTorLayoutItems2));
-            this.scCompanyLnszie1 = new TalreRo.CustomControls.SCCompanyLnszie();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ReportLayoutItems3T));
+            this.splitContainerControl1 = new DevExpress.XtraEditors.SplitContainerControl();
             this.iGridControl1 = new TalreRo.Controls.IGridControl(this.components);
+            this.scExplain1 = new TalreRo.Controls.SCExplain();
+            ((System.ComponentModel.ISupportInitialize)(this.splitContainerControl1)).BeginInit();
+            this.splitContainerControl1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.iGridControl1)).BeginInit();
             this.SuspendLayout();
             // 
-            // scCompanyLnszie1
+            // splitContainerControl1
             // 
-            this.scCompanyLnszie1.Appearance.BackColor = TalreRo.SpecialCommon.CommonService.SetBackColor();
-            this.scCompanyLnszie1.Appearance.Options.UseBackColor = true;
-            this.scCompanyLnszie1.BindControls = null;
-            this.scCompanyLnszie1.DefaultFilter = ((System.Collections.Generic.Dictionary<string, object>)(resources.GetObject("scCompanyLnszie1.DefaultFilter")));
-            this.scCompanyLnszie1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.scCompanyLnszie1.EMName = null;
-            this.scCompanyLnszie1.GridControl = null;
-            this.scCompanyLnszie1.InitSendTransCode = null;
-            this.scCompanyLnszie1.IsShow = true;
-            this.scCompanyLnszie1.Location = new System.Drawing.Point(0, 0);
-            this.scCompanyLnszie1.MainForm = null;
-            this.scCompanyLnszie1.Name = "scCompanyLnszie1";
-            this.scCompanyLnszie1.ReceiveTransCodes = null;
-            this.scCompanyLnszie1.RowCount = 1;
-            this.scCompanyLnszie1.SendTransCodes = null;
-            this.scCompanyLnszie1.Size = new System.Drawing.Size(545, 25);
-            this.scCompanyLnszie1.TabIndex = 0;
-            this.scCompanyLnszie1.XmlHeight = 0;
-            this.scCompanyLnszie1.XmlWidth = 0;
-            this.scCompanyLnszie1.XmlX = 0;
-            this.scCompanyLnszie1.XmlY = 0;
+            this.splitContainerControl1.CollapsePanel = DevExpress.XtraEditors.SplitCollapsePanel.Panel2;
+            this.splitContainerControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainerControl1.Horizontal = false;
+            this.splitContainerControl1.Location = new System.Drawing.Point(0, 0);
+            this.splitContainerControl1.Name = "splitContainerControl1";
+            // 
+            // splitContainerControl1.Panel1
+            // 
+            this.splitContainerControl1.Panel1.Controls.Add(this.iGridControl1);
+            this.splitContainerControl1.Panel1.Controls.Add(this.scExplain1);
+            this.splitContainerControl1.Panel1.Text = "Panel1";
+            this.splitContainerControl1.Panel2.Text = "Panel2";
+            this.splitContainerControl1.Size = new System.Drawing.Size(379, 364);
+            this.splitContainerControl1.SplitterPosition = 230;
+            this.splitContainerControl1.TabIndex = 0;
+            this.splitContainerControl1.Text = "splitContainerControl1";
             // 
             // iGridControl1
             // 
@@ -99,7 +92,7 @@ namespace TalreRo.Module
             this.iGridControl1.FundRemoteCode = null;
             this.iGridControl1.GridColumns = null;
             this.iGridControl1.IntAverage = 0;
-            this.iGridControl1.Location = new System.Drawing.Point(0, 25);
+            this.iGridControl1.Location = new System.Drawing.Point(0, 0);
             this.iGridControl1.MainForm = null;
             this.iGridControl1.Name = "iGridControl1";
             this.iGridControl1.NativeRespond = false;
@@ -113,71 +106,51 @@ namespace TalreRo.Module
             this.iGridControl1.PagingData = null;
             this.iGridControl1.RptRequestConnString = null;
             this.iGridControl1.SerialName = null;
-            this.iGridControl1.Size = new System.Drawing.Size(545, 366);
+            this.iGridControl1.Size = new System.Drawing.Size(379, 202);
             this.iGridControl1.SquenceNumber = 0;
             this.iGridControl1.State = false;
             this.iGridControl1.StatisticsEngName = null;
             this.iGridControl1.StrAverName = null;
             this.iGridControl1.StrOrderValue = null;
-            this.iGridControl1.TabIndex = 1;
+            this.iGridControl1.TabIndex = 0;
             this.iGridControl1.TogetherBandCaption = null;
             this.iGridControl1.TogetherInTopOrEnd = false;
             this.iGridControl1.TogetherName = null;
             this.iGridControl1.UniqueID = 0;
             // 
-            // PelbeTorLayoutItems2
+            // scExplain1
+            // 
+            this.scExplain1.Appearance.BackColor = TalreRo.SpecialCommon.CommonService.SetBackColor();
+            this.scExplain1.Appearance.Options.UseBackColor = true;
+            this.scExplain1.BlnRTF = false;
+            this.scExplain1.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.scExplain1.EMName = null;
+            this.scExplain1.Location = new System.Drawing.Point(0, 202);
+            this.scExplain1.MainForm = null;
+            this.scExplain1.Name = "scExplain1";
+            this.scExplain1.ShowInfo = null;
+            this.scExplain1.Size = new System.Drawing.Size(379, 28);
+            this.scExplain1.TabIndex = 1;
+            this.scExplain1.Title = null;
+            this.scExplain1.XmlHeight = 0;
+            this.scExplain1.XmlWidth = 0;
+            this.scExplain1.XmlX = 0;
+            this.scExplain1.XmlY = 0;
+            // 
+            // ReportLayoutItems3T
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.iGridControl1);
-            this.Controls.Add(this.scCompanyLnszie1);
-            this.Name = "PelbeTorLayoutItems2";
-            this.Size = new System.Drawing.Size(545, 391);
+            this.Controls.Add(this.splitContainerControl1);
+            this.Name = "ReportLayoutItems3T";
+            this.Size = new System.Drawing.Size(379, 364);
+            ((System.ComponentModel.ISupportInitialize)(this.splitContainerControl1)).EndInit();
+            this.splitContainerControl1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.iGridControl1)).EndInit();
             this.ResumeLayout(false);
 
         }
-
+    
         #endregion
-
-        public PelbeTorLayoutItems2()
-        {
-            InitializeComponent();
-            scCompanyLnszie1.Appearance.BackColor = TalreRo.SpecialCommon.CommonService.SetBackColor();
-        }
-
-
-        /// <summary>
-        /// 专题页布局控件加载
-        /// </summary>
-        protected override  void SpecialLayoutDetailsLoad(object sender, System.EventArgs e) 
-        {
-            int count = 0;
-
-            foreach (System.Windows.Forms.Control c in FiltersControl.Controls)
-            {
-                 count += c.Width;
-            }
-            if (count==0)
-            ((System.Windows.Forms.Control)FiltersControl).Visible = false;
-        }
-
-        /// <summary>
-        /// 主控件 网格
-        /// </summary>
-        public override IGridControl MainGrid
-        {
-            get { return iGridControl1; }
-            set { iGridControl1 = value;}
-        }
-
-        /// <summary>
-        /// 选择控件
-        /// </summary>
-        public override SCCompanyLnszie FiltersControl
-        {
-            get { return scCompanyLnszie1; }
-            set { scCompanyLnszie1 = value; }
-        }
     }
 }

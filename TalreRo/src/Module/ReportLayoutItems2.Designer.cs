@@ -1,32 +1,24 @@
-using System;
+using DevExpress.XtraEditors;
+using TalreRo.Common;
+using TalreRo.Controls;
+using TalreRo.CustomControls;
 using TalreRo.SpecialCommon;
 
 namespace TalreRo.Module
 {
-    public class PelbeTorLayoutItems1 : SpecialLayoutDetails
+    partial class ReportLayoutItems2
     {
         /// <summary> 
         /// 必需的设计器变量。
         /// </summary>
         private System.ComponentModel.IContainer components = null;
+        private SCCompanyLnszie scCompanyLnszie1;
+        private TalreRo.Controls.IGridControl iGridControl1;
 
-        public PelbeTorLayoutItems1()
-        {
-            InitializeComponent();
-        }
-
-        public override Controls.IGridControl MainGrid
-        {
-            get
-            {
-                return this.iGridControl1;
-            }
-            set
-            {
-                this.iGridControl1 = value;
-            }
-        }
-
+        /// <summary> 
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
         protected override void Dispose(bool disposing)
         {
             try
@@ -37,12 +29,12 @@ namespace TalreRo.Module
                 }
                 base.Dispose(disposing);
             }
-            catch (Exception error)
+            catch (System.Exception ex)
             {
-                CommonService.Log(error);
+                
+                TalreRo.SpecialCommon.CommonService.Log(ex);
             }
         }
-
 
         #region 组件设计器生成的代码
 
@@ -53,10 +45,35 @@ namespace TalreRo.Module
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PelbeTorLayoutItems1));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ReportLayoutItems2));
+            this.scCompanyLnszie1 = new TalreRo.CustomControls.SCCompanyLnszie();
             this.iGridControl1 = new TalreRo.Controls.IGridControl(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.iGridControl1)).BeginInit();
             this.SuspendLayout();
+            // 
+            // scCompanyLnszie1
+            // 
+            this.scCompanyLnszie1.Appearance.BackColor = TalreRo.SpecialCommon.CommonService.SetBackColor();
+            this.scCompanyLnszie1.Appearance.Options.UseBackColor = true;
+            this.scCompanyLnszie1.BindControls = null;
+            this.scCompanyLnszie1.DefaultFilter = ((System.Collections.Generic.Dictionary<string, object>)(resources.GetObject("scCompanyLnszie1.DefaultFilter")));
+            this.scCompanyLnszie1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.scCompanyLnszie1.EMName = null;
+            this.scCompanyLnszie1.GridControl = null;
+            this.scCompanyLnszie1.InitSendTransCode = null;
+            this.scCompanyLnszie1.IsShow = true;
+            this.scCompanyLnszie1.Location = new System.Drawing.Point(0, 0);
+            this.scCompanyLnszie1.MainForm = null;
+            this.scCompanyLnszie1.Name = "scCompanyLnszie1";
+            this.scCompanyLnszie1.ReceiveTransCodes = null;
+            this.scCompanyLnszie1.RowCount = 1;
+            this.scCompanyLnszie1.SendTransCodes = null;
+            this.scCompanyLnszie1.Size = new System.Drawing.Size(545, 25);
+            this.scCompanyLnszie1.TabIndex = 0;
+            this.scCompanyLnszie1.XmlHeight = 0;
+            this.scCompanyLnszie1.XmlWidth = 0;
+            this.scCompanyLnszie1.XmlX = 0;
+            this.scCompanyLnszie1.XmlY = 0;
             // 
             // iGridControl1
             // 
@@ -82,7 +99,7 @@ namespace TalreRo.Module
             this.iGridControl1.FundRemoteCode = null;
             this.iGridControl1.GridColumns = null;
             this.iGridControl1.IntAverage = 0;
-            this.iGridControl1.Location = new System.Drawing.Point(0, 0);
+            this.iGridControl1.Location = new System.Drawing.Point(0, 25);
             this.iGridControl1.MainForm = null;
             this.iGridControl1.Name = "iGridControl1";
             this.iGridControl1.NativeRespond = false;
@@ -96,25 +113,26 @@ namespace TalreRo.Module
             this.iGridControl1.PagingData = null;
             this.iGridControl1.RptRequestConnString = null;
             this.iGridControl1.SerialName = null;
-            this.iGridControl1.Size = new System.Drawing.Size(500, 400);
+            this.iGridControl1.Size = new System.Drawing.Size(545, 366);
             this.iGridControl1.SquenceNumber = 0;
             this.iGridControl1.State = false;
             this.iGridControl1.StatisticsEngName = null;
             this.iGridControl1.StrAverName = null;
             this.iGridControl1.StrOrderValue = null;
-            this.iGridControl1.TabIndex = 0;
+            this.iGridControl1.TabIndex = 1;
             this.iGridControl1.TogetherBandCaption = null;
             this.iGridControl1.TogetherInTopOrEnd = false;
             this.iGridControl1.TogetherName = null;
             this.iGridControl1.UniqueID = 0;
             // 
-            // PelbeTorLayoutItems1
+            // ReportLayoutItems2
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.iGridControl1);
-            this.Name = "PelbeTorLayoutItems1";
-            this.Size = new System.Drawing.Size(500, 400);
+            this.Controls.Add(this.scCompanyLnszie1);
+            this.Name = "ReportLayoutItems2";
+            this.Size = new System.Drawing.Size(545, 391);
             ((System.ComponentModel.ISupportInitialize)(this.iGridControl1)).EndInit();
             this.ResumeLayout(false);
 
@@ -122,6 +140,44 @@ namespace TalreRo.Module
 
         #endregion
 
-        private TalreRo.Controls.IGridControl iGridControl1;
+        public ReportLayoutItems2()
+        {
+            InitializeComponent();
+            scCompanyLnszie1.Appearance.BackColor = TalreRo.SpecialCommon.CommonService.SetBackColor();
+        }
+
+
+        /// <summary>
+        /// 专题页布局控件加载
+        /// </summary>
+        protected override  void SpecialLayoutDetailsLoad(object sender, System.EventArgs e) 
+        {
+            int count = 0;
+
+            foreach (System.Windows.Forms.Control c in FiltersControl.Controls)
+            {
+                 count += c.Width;
+            }
+            if (count==0)
+            ((System.Windows.Forms.Control)FiltersControl).Visible = false;
+        }
+
+        /// <summary>
+        /// 主控件 网格
+        /// </summary>
+        public override IGridControl MainGrid
+        {
+            get { return iGridControl1; }
+            set { iGridControl1 = value;}
+        }
+
+        /// <summary>
+        /// 选择控件
+        /// </summary>
+        public override SCCompanyLnszie FiltersControl
+        {
+            get { return scCompanyLnszie1; }
+            set { scCompanyLnszie1 = value; }
+        }
     }
 }
