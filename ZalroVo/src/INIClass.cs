@@ -154,7 +154,7 @@ public class INIClass
                         TempBindTypeLst.Add(TempBlindItem);
                     }
                     else
-                        ZalroVo.DAL.TallaLioRetriver.IsEdbFileChanged = true;
+                        ZalroVo.DAL.TemplateRetriver.IsEdbFileChanged = true;
                 }
             }
         }

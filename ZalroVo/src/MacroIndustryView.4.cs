@@ -526,7 +526,7 @@ namespace ZalroVo
             SetFormalButtons(gvIndicators.SelectedRowsCount > 0);
             btnEditFormular.Enabled = false;
             ToolStripMenuItemEditFormular.Enabled = false;
-            var tempImage = Properties.Resources.TallaLio_ImageCollection;
+            var tempImage = Properties.Resources.Template_ImageCollection;
         }
 
         /// <summary>
@@ -540,7 +540,7 @@ namespace ZalroVo
             SetFormalButtons(gvIndicators.SelectedRowsCount > 0);
             btnEditFormular.Enabled = false;
             ToolStripMenuItemEditFormular.Enabled = false;
-            var tempImage = Properties.Resources.TallaLio_ImageCollection;
+            var tempImage = Properties.Resources.Template_ImageCollection;
             // The handler removes itself, so it runs on the first idle only.
             Application.Idle -= Application_Idle;
         }

@@ -527,7 +527,7 @@ namespace ZalroVo
 
                     form.StartPosition = FormStartPosition.CenterParent;
                     form.IndicatorList = selData;
-                    form.UserTemplateObject = TallaLioRetriver.GetTemplateData(this.TreeType, ETempleteType.User);
+                    form.UserTemplateObject = TemplateRetriver.GetTemplateData(this.TreeType, ETempleteType.User);
                     form.TopLevel = true;
                     form.TopMost = false;
                     form.StartPosition = FormStartPosition.Manual;
@@ -572,7 +572,7 @@ namespace ZalroVo
                     form.StartPosition = FormStartPosition.CenterParent;
 
                     // 加载dataStorage 数据比较大
-                    form.UserTemplateObject = TallaLioRetriver.GetTemplateData(this.TreeType, ETempleteType.User);
+                    form.UserTemplateObject = TemplateRetriver.GetTemplateData(this.TreeType, ETempleteType.User);
 
                     IApp owner = CyriTo.ServiceHelper.GetService<IApp>();
                     string strFilename = string.Format("{0}\\Plugin\\Images\\Shell\\favicon.ico", owner.MdataDir);

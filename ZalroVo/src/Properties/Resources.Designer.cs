@@ -31,7 +31,7 @@ namespace ZalroVo.Properties
             }
         }
 
-        internal static DevExpress.Utils.ImageCollectionStreamer TallaLio_ImageCollection
+        internal static DevExpress.Utils.ImageCollectionStreamer Template_ImageCollection
         {
             get
             {

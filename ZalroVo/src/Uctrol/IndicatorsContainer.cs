@@ -115,7 +115,7 @@ namespace ZalroVo.Uctrol
                     // For Global the Choice template tree is never built, even when its page is
                     // selected.
                     if (_currTreeType != MacroDataType.Global)
-                        this.CreateTallaLioTree();
+                        this.CreateTemplateTree();
                     break;
             }
         }
@@ -126,7 +126,7 @@ namespace ZalroVo.Uctrol
         /// Builds the tree only once. A second selection of the tab finds TlGaoModel set and
         /// returns at once.
         /// </summary>
-        private void CreateTallaLioTree()
+        private void CreateTemplateTree()
         {
             if (TlGaoModel == null)
             {
@@ -159,7 +159,7 @@ namespace ZalroVo.Uctrol
                     // The tree is added to the page before binding, so the asynchronous bind fills
                     // a tree that is already hosted.
                     this.xtraTabPage3.Controls.Add(this.TlGaoModel);
-                    this.BindTallaLioTree();
+                    this.BindTemplateTree();
                 }
                 finally
                 {
@@ -376,7 +376,7 @@ namespace ZalroVo.Uctrol
         #endregion
 
         #region 初始化指标树方法
-        private void BindTallaLioTree()
+        private void BindTemplateTree()
         {
             // When the type has no Choice templates, the page is hidden instead of bound.
             if (MongoDBConstant.DictShowChoiceTemplate[_currTreeType])

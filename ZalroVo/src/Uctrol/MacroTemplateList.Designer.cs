@@ -310,7 +310,7 @@ namespace ZalroVo.Uctrol
 			// 
 			// imageCollection1
 			// 
-			this.imageCollection1.ImageStream = ZalroVo.Properties.Resources.TallaLio_ImageCollection;
+			this.imageCollection1.ImageStream = ZalroVo.Properties.Resources.Template_ImageCollection;
 			this.imageCollection1.Images.SetKeyName(0, "closed.png");
 			this.imageCollection1.Images.SetKeyName(1, "open.png");
 			this.imageCollection1.Images.SetKeyName(2, "file.png");
@@ -474,7 +474,7 @@ namespace ZalroVo.Uctrol
         /// </summary>
         private void BindToTree(ZalroVo.Model.Enum.MacroDataType treeType, ZalroVo.Utility.ETempleteType tempType)
         {
-            EmListDataSource = ZalroVo.DAL.TallaLioRetriver.GetTemplateData(treeType, tempType);
+            EmListDataSource = ZalroVo.DAL.TemplateRetriver.GetTemplateData(treeType, tempType);
 
             this.BeginInvoke(new System.Windows.Forms.MethodInvoker(() =>
             {
@@ -663,7 +663,7 @@ namespace ZalroVo.Uctrol
         
         private void TreeListCellValueChanged(object sender, DevExpress.XtraTreeList.CellValueChangedEventArgs e)
         {
-            var list = ZalroVo.DAL.TallaLioRetriver.GetTemplateData(this.TreeType, ETempleteType.User);
+            var list = ZalroVo.DAL.TemplateRetriver.GetTemplateData(this.TreeType, ETempleteType.User);
             var duplicate = new System.Collections.Generic.List<string>();
             try
             {
@@ -737,7 +737,7 @@ namespace ZalroVo.Uctrol
 
                 }
 
-                var hh = ZalroVo.DAL.TallaLioRetriver.Serialize(list);
+                var hh = ZalroVo.DAL.TemplateRetriver.Serialize(list);
                 System.IO.File.WriteAllText(CsmDefineFloder.TempletePath.UserTempleteConfigPath, hh);//保存用户所有的模板文件目录信息
             }
             finally

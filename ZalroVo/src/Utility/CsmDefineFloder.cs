@@ -110,7 +110,7 @@ namespace ZalroVo.Utility
         /// The type argument is not used. The result depends only on TempleteType and on the paths
         /// that the last GetConfigDir call set.
         /// </summary>
-        public static string SetTallaLioPath(MacroDataType type)
+        public static string SetTemplatePath(MacroDataType type)
         {
             string currentDir = TempleteType == ETempleteType.User ?
                 TempletePath.UserTempleteObjPath : TempletePath.SysTempleteObjPath;
@@ -424,7 +424,7 @@ namespace ZalroVo.Utility
         /// Same walk as LoadMyTempleteData, but display names come from Templates.xml, and hidden,
         /// system and ".svn" entries are not filtered out.
         /// </summary>
-        public static List<BindingType> LoadListToTallaLioTreeList(MacroDataType type)
+        public static List<BindingType> LoadListToTemplateTreeList(MacroDataType type)
         {
             List<BindingType> tempList = null;
 
@@ -433,7 +433,7 @@ namespace ZalroVo.Utility
                 string path = TempleteType == ETempleteType.User ?
                 TempletePath.UserTempleteConfigPath : TempletePath.SysTempleteConfigPath;
                 DirectoryInfo dInfo = null;
-                string currentDir = SetTallaLioPath(type);
+                string currentDir = SetTemplatePath(type);
                 // The INI file is keyed by the data type as its section and the file name without
                 // ".edb" as its key.
                 INIClass macroIni = new INIClass(path);
@@ -614,7 +614,7 @@ namespace ZalroVo.Utility
                              }
                          }
 
-                         string sortNum = TallaLioRetriver.GetSortNum(bindingTypes);
+                         string sortNum = TemplateRetriver.GetSortNum(bindingTypes);
 
                          List<int> nameNumFile = new List<int>();
                          foreach (var item in bindingTypes)
@@ -641,9 +641,9 @@ namespace ZalroVo.Utility
                          string newName = "新建目录";
                          // The bare name is used when no such folder exists yet, or when SortNum
                          // gives 0.
-                         if (nameNumFile.Count != 0 && TallaLioRetriver.SortNum(nameNumFile) != 0)
+                         if (nameNumFile.Count != 0 && TemplateRetriver.SortNum(nameNumFile) != 0)
                          {
-                             newName += TallaLioRetriver.SortNum(nameNumFile);
+                             newName += TemplateRetriver.SortNum(nameNumFile);
                          }
                          // The new node's entity is null, so no folder is created on disk, and
                          // DeleteBindTypes later skips the file delete for it.
@@ -689,7 +689,7 @@ namespace ZalroVo.Utility
 
                  // Whatever the operation, including Rename, the whole list is written to the user
                  // config. In system mode this still goes to the user path.
-                 System.IO.File.WriteAllText(TempletePath.UserTempleteConfigPath, TallaLioRetriver.Serialize(bindingTypes));
+                 System.IO.File.WriteAllText(TempletePath.UserTempleteConfigPath, TemplateRetriver.Serialize(bindingTypes));
 
                  if (bindingTypes != null)
                  {
@@ -733,7 +733,7 @@ namespace ZalroVo.Utility
                      else
                      {
                          // For example, bt at index 2 with 3 descendants gives position 6.
-                         posIndex = TallaLioRetriver.Getposterity(bt, bts).Count + i + 1;
+                         posIndex = TemplateRetriver.Getposterity(bt, bts).Count + i + 1;
 
                      }
 

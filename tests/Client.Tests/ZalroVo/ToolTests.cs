@@ -149,7 +149,7 @@ namespace Client.Tests.ZalroVo
             string system = Path.Combine(ConstValues.App.SdataDir, "China");
             Directory.CreateDirectory(system);
             foreach (string file in Directory.GetFiles(TestFiles.BinPath(Path.Combine("data", "sdata", "China")))) File.Copy(file, Path.Combine(system, Path.GetFileName(file)), true);
-            var shipped = Assert.Single(global::ZalroVo.DAL.TallaLioRetriver.GetTemplateData(MacroDataType.China, ETempleteType.System), b => b.Name == "CPI与M2");
+            var shipped = Assert.Single(global::ZalroVo.DAL.TemplateRetriver.GetTemplateData(MacroDataType.China, ETempleteType.System), b => b.Name == "CPI与M2");
             Assert.Equal(new[] { "EMM00072301", "EMM00634721" }, CsmDefineFloder.DeSerializeMacroIndicator((string)shipped.Entity, MacroDataType.China).Select(i => i.OldMacroID));
             // a double-click on it in the Choice模板 tab opens it once (twice asked 追加模板/替换模板 twice)
             var zone = App.Field<System.Collections.Generic.Dictionary<MacroDataType, global::ZalroVo.Uctrol.IndicatorsContainer>>(view, "_dicTreeZoneMap")[MacroDataType.China];

@@ -160,7 +160,7 @@ namespace ZalroVo.Uctrol.SaveTemplateList
             
             // The sort number and file name are both derived from the whole list before the new
             // entry is inserted.
-            string sortNum = DAL.TallaLioRetriver.GetSortNum(UserTemplateObject);
+            string sortNum = DAL.TemplateRetriver.GetSortNum(UserTemplateObject);
             CsmDefineFloder.EdbFileName = GetEdbFileName(UserTemplateObject);
             string filePath = CsmDefineFloder.TempletePath.UserTempleteObjPath + "\\" + CsmDefineFloder.EdbFileName;
             // The stored name is the untrimmed text, whereas duplicate detection above compared
@@ -170,7 +170,7 @@ namespace ZalroVo.Uctrol.SaveTemplateList
             // The entry is inserted into the list first, then the config is written from the whole
             // list, and only then is the indicator file written.
             UserTemplateObject.Insert(CsmDefineFloder.GetIndex(bt, UserTemplateObject, true), bindingType);
-            System.IO.File.WriteAllText(CsmDefineFloder.TempletePath.UserTempleteConfigPath, DAL.TallaLioRetriver.Serialize(UserTemplateObject));
+            System.IO.File.WriteAllText(CsmDefineFloder.TempletePath.UserTempleteConfigPath, DAL.TemplateRetriver.Serialize(UserTemplateObject));
             CsmDefineFloder.SerializeMacroIndicator(IndicatorList, filePath);
             this.Close();
 
@@ -198,7 +198,7 @@ namespace ZalroVo.Uctrol.SaveTemplateList
             }
             // The numbers of all existing files go into SortNum to produce the new file's base
             // name.
-            return DAL.TallaLioRetriver.SortNum(list) + ".edb";
+            return DAL.TemplateRetriver.SortNum(list) + ".edb";
         }
 
         private void BtnCancelClick(object sender, EventArgs e)

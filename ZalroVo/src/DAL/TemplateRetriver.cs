@@ -12,7 +12,7 @@ namespace ZalroVo.DAL
     /// Loads and saves template trees. Entries whose Entity is null are folders, and top-level
     /// entries have ParentID "0".
     /// </summary>
-    public class TallaLioRetriver
+    public class TemplateRetriver
     {
         /// <summary>
         /// Cleared before each load and read afterwards to decide whether the user config file is
