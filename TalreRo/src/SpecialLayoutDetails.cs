@@ -92,10 +92,10 @@ namespace TalreRo
         /// <summary>
         /// 多条形图和K线图控件
         /// </summary>
-        public QUAMEVEXChartControl QuameVexChartControl
+        public MACChartControl MacChartControl
         {
-            get { return _quameVexChart; }
-            set { _quameVexChart = value; }
+            get { return _macChart; }
+            set { _macChart = value; }
         }
 
         /// <summary>
@@ -230,7 +230,7 @@ namespace TalreRo
         double _splitterPosition = 0.55;
         public bool BlnCompSCExplain;
         private SplitContainerControl _split; //分割控件  DevExpress的“分割栏” 位于数据网格与说明文区域上下之间
-        private QUAMEVEXChartControl _quameVexChart;
+        private MACChartControl _macChart;
         private EMChartControl _emChart;
         private Inventory _inventory;
         private bool _isMainTab;

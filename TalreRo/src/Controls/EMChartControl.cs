@@ -991,7 +991,7 @@ namespace TalreRo.Controls {
             }
             ListSeries.Clear();
             try {
-                lock (CommonContant.LockQuameVexChartControl) {
+                lock (CommonContant.LockMacChartControl) {
                     // Drawing is serialized on a lock shared through CommonContant, so several
                     // chart panels do not redraw at the same time.
                     if (CheckedListBox_MultyNorm.CheckedItems.Count == 0) {

@@ -190,9 +190,9 @@ namespace TalreRo.Controls
             // filter control from being created and added twice.
             if (!item.BlnInitComp)
             {
-                item.InitQUAMEVEXChartControl();
+                item.InitMACChartControl();
 
-                // On MAC only the QUAMEVEXChartControl is used. Otherwise the chart goes in first and
+                // On MAC only the MACChartControl is used. Otherwise the chart goes in first and
                 // its filter control after it.
                 if (item.EMChartControl2 != null)
                 {
@@ -312,7 +312,7 @@ namespace TalreRo.Controls
                     // page has been built yet. Later charts wait for their first selection.
                     if (!_blnInitFirstComplete && _tabGrids[i].BlnVisible)
                     {
-                        tabPages[i].InitQUAMEVEXChartControl(true);
+                        tabPages[i].InitMACChartControl(true);
 
                         if (tabPages[i].EMChartControl2 != null)
                         {
@@ -941,7 +941,7 @@ namespace TalreRo.Controls
 
             public EMChartControl EMChartControl1;
 
-            public QUAMEVEXChartControl EMChartControl2;
+            public MACChartControl EMChartControl2;
 
             private Control control;
 
@@ -1058,7 +1058,7 @@ namespace TalreRo.Controls
                     else if (value.TabType == TABTYPE.CHART)
                     {
                         // Chart pages stop here. Their chart is built later by
-                        // InitQUAMEVEXChartControl, and DataState stays 0, which keeps them deferred
+                        // InitMACChartControl, and DataState stays 0, which keeps them deferred
                         // until first shown.
                         ResumeLayout(false);
 
@@ -1226,16 +1226,16 @@ namespace TalreRo.Controls
             /// <summary>
             /// 初始化图表控件
             /// </summary>
-            public void InitQUAMEVEXChartControl()
+            public void InitMACChartControl()
             {
-                InitQUAMEVEXChartControl(true);
+                InitMACChartControl(true);
             }
 
             /// <summary>
             /// 初始化图表控件
             /// </summary>
             /// <param name="chache">是否初始化缓存控件(只有初始化了缓存控件，才能查取到历史数据缓存信息，主要是用来填充控件属性的，设置为false主要是用于加载其他数据使用)</param>
-            public void InitQUAMEVEXChartControl(bool chache)
+            public void InitMACChartControl(bool chache)
             {
                 if (TabGrid == null)
                 {
@@ -1250,7 +1250,7 @@ namespace TalreRo.Controls
 
                 // All pages share one lock from CommonContant, so chart construction is serialised
                 // across threads and pages.
-                lock (CommonContant.LockQuameVexChartControl)
+                lock (CommonContant.LockMacChartControl)
                 {
                     if (CommonService.TypeName == CommonService.SpeicalType.MAC)
                     {
@@ -1259,7 +1259,7 @@ namespace TalreRo.Controls
                         // saved options.
                         if (EMChartControl2 == null)
                         {
-                            EMChartControl2 = new QUAMEVEXChartControl();
+                            EMChartControl2 = new MACChartControl();
                         }
 
                         EMChartControl2.MainForm = Form;
@@ -1481,7 +1481,7 @@ namespace TalreRo.Controls
                         {
                             if (IsHandleCreated && !IsDisposed)
                             {
-                                InitTabTabGrid d = InitQUAMEVEXChartControl;
+                                InitTabTabGrid d = InitMACChartControl;
                                 Invoke(d);
                                 break;
                             }
@@ -1495,7 +1495,7 @@ namespace TalreRo.Controls
                     }
                     else
                     {
-                        InitQUAMEVEXChartControl();
+                        InitMACChartControl();
                     }
                 }
 
@@ -1659,7 +1659,7 @@ namespace TalreRo.Controls
                         {
                             if (IsHandleCreated && !IsDisposed)
                             {
-                                InitTabTabGrid d = InitQUAMEVEXChartControl;
+                                InitTabTabGrid d = InitMACChartControl;
                                 Invoke(d);
                                 break;
                             }
@@ -1673,7 +1673,7 @@ namespace TalreRo.Controls
                     }
                     else
                     {
-                        InitQUAMEVEXChartControl();
+                        InitMACChartControl();
                     }
                 }
                 // A non-DataRow[] argument makes dataRows null. The first branch reads dataRows[0]
@@ -1782,7 +1782,7 @@ namespace TalreRo.Controls
                         {
                             if (IsHandleCreated && !IsDisposed)
                             {
-                                InitTabTabGrid d = InitQUAMEVEXChartControl;
+                                InitTabTabGrid d = InitMACChartControl;
                                 Invoke(d);
                                 break;
                             }
@@ -1796,7 +1796,7 @@ namespace TalreRo.Controls
                     }
                     else
                     {
-                        InitQUAMEVEXChartControl();
+                        InitMACChartControl();
                     }
                 }
                 if (EMChartControl1 != null)

@@ -169,10 +169,10 @@ namespace TalreRo.Module
                 EmChartControl.Dock = System.Windows.Forms.DockStyle.Fill;
                 splitContainerControl1.Panel2.Controls.Add(EmChartControl);
             }
-            else if (QuameVexChartControl != null)
+            else if (MacChartControl != null)
             {
-                QuameVexChartControl.Dock = System.Windows.Forms.DockStyle.Fill;
-                splitContainerControl1.Panel2.Controls.Add(QuameVexChartControl);
+                MacChartControl.Dock = System.Windows.Forms.DockStyle.Fill;
+                splitContainerControl1.Panel2.Controls.Add(MacChartControl);
             }
             else if (Inventory != null)
             {

@@ -118,10 +118,10 @@ namespace TalreRo.Module
                 this.EmChartControl.Dock = DockStyle.Fill;
                 this.splitContainerControl1.Panel2.Controls.Add(this.EmChartControl);
             }
-            else if (this.QuameVexChartControl != null)
+            else if (this.MacChartControl != null)
             {
-                this.QuameVexChartControl.Dock = DockStyle.Fill;
-                this.splitContainerControl1.Panel2.Controls.Add(this.QuameVexChartControl);
+                this.MacChartControl.Dock = DockStyle.Fill;
+                this.splitContainerControl1.Panel2.Controls.Add(this.MacChartControl);
             }
             else if (this.Inventory != null)
             {

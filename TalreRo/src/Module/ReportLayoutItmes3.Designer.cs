@@ -181,10 +181,10 @@ namespace TalreRo.Module
             }
             else
             {
-                if (this.QuameVexChartControl != null)
+                if (this.MacChartControl != null)
                 {
-                    this.QuameVexChartControl.Dock = DockStyle.Fill;
-                    this.splitContainerControl1.Panel2.Controls.Add(this.QuameVexChartControl);
+                    this.MacChartControl.Dock = DockStyle.Fill;
+                    this.splitContainerControl1.Panel2.Controls.Add(this.MacChartControl);
                     return;
                 }
                 if (this.ScExplain != null)

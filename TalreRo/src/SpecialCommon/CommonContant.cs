@@ -79,7 +79,7 @@ namespace TalreRo.SpecialCommon
 
         public static Dictionary<SpecialManager, string> SpecialManagers;
 
-        public static readonly object LockQuameVexChartControl = new object();
+        public static readonly object LockMacChartControl = new object();
 
         #endregion
 

@@ -26,7 +26,7 @@ using EmSocketClient;
 
 namespace TalreRo.Controls
 {
-	public class QUAMEVEXChartControl : EMUserControl, IRecFilterTable, IPosition, IRecTabPageTable, IRecFilter, IRecNative, IRecStaticticsParams, IFirstReQuest, ISpecailRequestId, IMainForm, ICustomDispose,IClearData
+	public class MACChartControl : EMUserControl, IRecFilterTable, IPosition, IRecTabPageTable, IRecFilter, IRecNative, IRecStaticticsParams, IFirstReQuest, ISpecailRequestId, IMainForm, ICustomDispose,IClearData
 	{
 
 		#region 控件
@@ -120,7 +120,7 @@ namespace TalreRo.Controls
 		private ReportDataType _reportDataType;
 		#endregion 变量
 
-		public QUAMEVEXChartControl()
+		public MACChartControl()
 		{
 			CurrentProperties = new List<PropertiyName>();
 			InitializeComponent();
@@ -130,7 +130,7 @@ namespace TalreRo.Controls
 			CheckedListBox_MultyNorm.ItemCheck += CheckedListBoxMultyNormItemCheck;
 			cbxChartType.Properties.TextEditStyle = TextEditStyles.HideTextEditor;
 			txtTitle.TextChanged += txtTitle_TextChanged;
-			Resize += QUAMEVEXChartControl_Resize;
+			Resize += MACChartControl_Resize;
 			ChartControl1.IsZeroLine = false;
 		}
 
@@ -391,12 +391,12 @@ namespace TalreRo.Controls
 			this.CheckedListBox_MultyNorm.Size = new System.Drawing.Size(0, 0);
 			this.CheckedListBox_MultyNorm.TabIndex = 0;
 			// 
-			// QUAMEVEXChartControl
+			// MACChartControl
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.Controls.Add(this.splitContainerControl1);
-			this.Name = "QUAMEVEXChartControl";
+			this.Name = "MACChartControl";
 			this.Size = new System.Drawing.Size(670, 457);
 			((System.ComponentModel.ISupportInitialize)(this.splitContainerControl1)).EndInit();
 			this.splitContainerControl1.ResumeLayout(false);
@@ -1296,7 +1296,7 @@ namespace TalreRo.Controls
 			SetLegend();
 		}
 
-		private void QUAMEVEXChartControl_Resize(object sender, EventArgs e)
+		private void MACChartControl_Resize(object sender, EventArgs e)
 		{
 			// With zero height or while hidden, the width is not meaningful, so the splitter is
 			// left where it is.
@@ -1626,7 +1626,7 @@ namespace TalreRo.Controls
 
 				// The lock object lives on CommonContant, so redraws of all chart controls sharing
 				// it are serialized.
-				lock (CommonContant.LockQuameVexChartControl)
+				lock (CommonContant.LockMacChartControl)
 				{
 					// Multi-check mode behaves as single selection: checking one item unchecks all
 					// the others.
@@ -2245,7 +2245,7 @@ namespace TalreRo.Controls
 		{
 			DataTable dataTable = OraginalDataSource;
 			if (CommonContant.CurSpeicalPageInfo.SpecialLayoutDetails != MainForm) return;
-			lock (CommonContant.LockQuameVexChartControl)
+			lock (CommonContant.LockMacChartControl)
 			{
 				try
 				{
