@@ -72,7 +72,7 @@ namespace SolveZa.FullView
             _ResearchContainer = new SimpleReportFormContainer(MarketType.MTypeAStk, ReportConfigDefines.ST_AStock, ReportConfigDefines.Rep_ResearchReport);
             _ResearchContainer.KeyIndex = FieldIndex.STKLABEL;
             _ResearchContainer.SetGridCloumnHeadFont(QuoteFontManager.CurrentQuoteFont.Font7);
-            _ResearchContainer.SetGridStyle(SimpleReportForm.IxleFen.QuoteReport);
+            _ResearchContainer.SetGridStyle(SimpleReportForm.ReportStyle.QuoteReport);
             _ResearchContainer.RowSelectChanged += new RowSelectChangedHandler(_ResearchContainer_RowSelectChanged);
             _ResearchContainer.RowDoubleClecked += new RowSelectChangedHandler(_ResearchContainer_RowDoubleClecked);
             _ResearchContainer.ShowHScroll = false;

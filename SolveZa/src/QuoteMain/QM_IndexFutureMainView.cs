@@ -527,7 +527,7 @@ namespace SolveZa.QuoteMain
            
 
             _ReportGrid = new SimpleReportFormContainer(MarketType.T_IndexFutures, ReportConfigDefines.ST_IndexFutures, ReportConfigDefines.Rep_BondFuturePublicOperate);
-            _ReportGrid.SetGridStyle(IxleFen.QuoteReport);
+            _ReportGrid.SetGridStyle(ReportStyle.QuoteReport);
             _ReportGrid.ShowHScroll = false;
             _ReportGrid.ShowVScroll = true;
 

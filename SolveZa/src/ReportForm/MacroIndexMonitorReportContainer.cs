@@ -645,7 +645,7 @@ namespace SolveZa.ReportForm
                 _Grid.RowHeight = height;
             }
         }
-        public void SetGridStyle(IxleFen style)
+        public void SetGridStyle(ReportStyle style)
         {
             if (_Grid != null)
             {

@@ -52,7 +52,7 @@ namespace SolveZa.ReportForm
         //排序相关
         private string _sortColumnName;
         private EStorType _storType = EStorType.None;
-        private IxleFen _ReportFormStyle;
+        private ReportStyle _ReportFormStyle;
         #endregion
 
         #region 公共属性
@@ -391,7 +391,7 @@ namespace SolveZa.ReportForm
                 _reportCaption = value;
             }
         }
-        public IxleFen ReportFormStyle
+        public ReportStyle ReportFormStyle
         {
             get
             {
@@ -412,7 +412,7 @@ namespace SolveZa.ReportForm
         /// </summary>
         public MacroIndexMonitorReportGrid()
         {
-            _ReportFormStyle = IxleFen.ExcelGrid;
+            _ReportFormStyle = ReportStyle.ExcelGrid;
             _KeyIndex = FieldIndex.IndStock;
         }
         public void ColumnSequenceChange(bool columnSequenceChangeFlag, GridColumn columnSelected, Point location)
@@ -717,10 +717,10 @@ namespace SolveZa.ReportForm
         private void DrawColumnBorder(Graphics g, Pen pen)
         {
             //画最顶横框线 
-            if (_ReportFormStyle == IxleFen.ExcelGrid)
+            if (_ReportFormStyle == ReportStyle.ExcelGrid)
                 g.DrawLine(pen, GridLocation, new Point(GridLocation.X + GridWidth, GridLocation.Y));
             //画最左竖框线
-            if (_ReportFormStyle == IxleFen.ExcelGrid)
+            if (_ReportFormStyle == ReportStyle.ExcelGrid)
                 g.DrawLine(pen, GridLocation, new Point(GridLocation.X, GridLocation.Y + _GridHeight));
             Point lastColumnLocation = GridLocation;
             for (int n = 0; n < ColumnCount; n++)
@@ -736,7 +736,7 @@ namespace SolveZa.ReportForm
                             GridColumn subColumn = column.SubColumns[i];
                             if (subColumn.Display)
                             {
-                                if (_ReportFormStyle == IxleFen.ExcelGrid)
+                                if (_ReportFormStyle == ReportStyle.ExcelGrid)
                                     g.DrawLine(pen, subColumn.HeadLocation, subColumn.BottomLocation);
                             }
                         }
@@ -745,7 +745,7 @@ namespace SolveZa.ReportForm
                         g.DrawLine(pen, new Point(lastColumnLocation.X, lastColumnLocation.Y + ColumnHeight - column.SubColumnsHeight), new Point(column.HeadLocation.X, column.HeadLocation.Y + ColumnHeight - column.SubColumnsHeight));
                     }
                     //再画纵线
-                    if (_ReportFormStyle == IxleFen.ExcelGrid)
+                    if (_ReportFormStyle == ReportStyle.ExcelGrid)
                         g.DrawLine(pen, column.HeadLocation, new Point(column.HeadLocation.X, column.HeadLocation.Y + _GridHeight));
                     lastColumnLocation = column.HeadLocation;
                 }
@@ -936,9 +936,9 @@ namespace SolveZa.ReportForm
             Rectangle rectangle3 = new Rectangle(rectangle.X, rectangle.Y - 1, rectangle.Width, rectangle.Height);
             // ExcelGrid draws plain text. LightCardReport picks a renderer by field and content.
             // Any other style draws no cell text.
-            if (_ReportFormStyle == IxleFen.ExcelGrid)
+            if (_ReportFormStyle == ReportStyle.ExcelGrid)
                 g.DrawString(valueStr, _font, brush, rectangle3, strWirteFormat);
-            else if (_ReportFormStyle == IxleFen.LightCardReport)
+            else if (_ReportFormStyle == ReportStyle.LightCardReport)
             {
                 if (column.BindIndex == FieldIndex.StockName)
                 {
@@ -1014,7 +1014,7 @@ namespace SolveZa.ReportForm
                     new Point(this.GridLocation.X + GridWidth, this.GridLocation.Y + this.ColumnHeight + (_RowSelectedIndex + 1) * _RowHeight)
                     );
             }
-            if (_ReportFormStyle == IxleFen.ExcelGrid)
+            if (_ReportFormStyle == ReportStyle.ExcelGrid)
                 for (int i = 0; i < this.PageSize; i++)
                 {
                     if (i != _RowSelectedIndex)//选择行不画横线

@@ -8,7 +8,7 @@ namespace SolveZa.SimpleReportForm
     /// <summary>
     /// 报表样式（用主图类型划分）--《行情报价》使用
     /// </summary>
-    internal enum IxleFen
+    internal enum ReportStyle
     {
         /// <summary>
         /// 行情报价的样式（34：40分类）

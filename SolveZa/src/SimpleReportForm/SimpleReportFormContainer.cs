@@ -693,7 +693,7 @@ namespace SolveZa.SimpleReportForm
 		/// 设置表格条件格式.
 		/// </summary>
 		/// <param name="style">条件格式.</param>
-		public void SetGridStyle(IxleFen style)
+		public void SetGridStyle(ReportStyle style)
 		{
 			if (_Grid != null)
 				_Grid.ReportFormStyle = style;

@@ -310,14 +310,14 @@ namespace SolveZa.SimpleReportForm {
             set { _reportCaption = value; }
         }
 
-        IxleFen _ReportFormStyle;
-        public IxleFen ReportFormStyle {
+        ReportStyle _ReportFormStyle;
+        public ReportStyle ReportFormStyle {
             get { return _ReportFormStyle; }
             set { _ReportFormStyle = value; }
         }
         #region 构造函数
         public SimpleReportGrid() {
-            _ReportFormStyle = IxleFen.ExcelGrid;
+            _ReportFormStyle = ReportStyle.ExcelGrid;
             _KeyIndex = FieldIndex.QUEUE_KEY;
         }
         #endregion
@@ -573,7 +573,7 @@ namespace SolveZa.SimpleReportForm {
         /// <param name="pen"></param>
         private void DrawColumnBorder(Graphics g, Pen pen) {
             int i, j;
-            if (_ReportFormStyle == IxleFen.ExcelGrid) {
+            if (_ReportFormStyle == ReportStyle.ExcelGrid) {
                 // The outer top and left lines, and the vertical column lines, belong to the
                 // ExcelGrid style only. Other styles keep just the header underline and the row
                 // lines.
@@ -593,7 +593,7 @@ namespace SolveZa.SimpleReportForm {
                         // right edge, and the parent's vertical line is drawn below.
                         for (j = 0; j < column.SubColumns.Count - 1; j++) {
                             subColumn = column.SubColumns[j];
-                            if ((subColumn.Display) && (_ReportFormStyle == IxleFen.ExcelGrid)) {
+                            if ((subColumn.Display) && (_ReportFormStyle == ReportStyle.ExcelGrid)) {
                                 g.DrawLine(pen, subColumn.HeadLocation, subColumn.BottomLocation);        //子列头部上边框
                             }
                         }
@@ -602,7 +602,7 @@ namespace SolveZa.SimpleReportForm {
                         // sub-captions.
                         g.DrawLine(pen, new Point(pt.X, pt.Y + ColumnHeight - column.SubColumnsHeight), new Point(column.HeadLocation.X, column.HeadLocation.Y + ColumnHeight - column.SubColumnsHeight));
                     }
-                    if (_ReportFormStyle == IxleFen.ExcelGrid) {
+                    if (_ReportFormStyle == ReportStyle.ExcelGrid) {
                         g.DrawLine(pen, column.HeadLocation, new Point(column.HeadLocation.X, column.HeadLocation.Y + _GridHeight));
                     }
                     pt = column.HeadLocation;
@@ -767,9 +767,9 @@ namespace SolveZa.SimpleReportForm {
                 strNewValue = SolveZa.Service.SimpleReportGridDrawTools.ConvertToString(column.BindIndex, rowDataItem, out sBrushColor);
             }
             Rectangle wRect = new Rectangle(rec.X, rec.Y - QuoteFontManager.Caculate_Dpi_PX(1), rec.Width, rec.Height);
-            if (_ReportFormStyle == IxleFen.ExcelGrid) {
+            if (_ReportFormStyle == ReportStyle.ExcelGrid) {
                 g.DrawString(strNewValue, _font, sBrushColor, wRect, wFormat);
-            } else if (_ReportFormStyle == IxleFen.Bloomberg) {
+            } else if (_ReportFormStyle == ReportStyle.Bloomberg) {
                 if (column.BindIndex == FieldIndex.StockName) {
                     Rectangle wRect1 = new Rectangle(rec.X, rec.Y - QuoteFontManager.Caculate_Dpi_PX(1), rec.Width, rec.Height);
                     SolveZa.Service.DrawTools.DrawSongFontText(g, strNewValue, sBrushColor.Color, wRect1, wFormat, QuoteFontManager.CurrentQuoteFont.Font12);
@@ -821,7 +821,7 @@ namespace SolveZa.SimpleReportForm {
                     new Point(GridLocation.X, GridLocation.Y + ColumnHeight + (_RowSelectedIndex + 1) * _RowHeight),
                     new Point(GridLocation.X + GridWidth, GridLocation.Y + ColumnHeight + (_RowSelectedIndex + 1) * _RowHeight));
             }
-            if (_ReportFormStyle == IxleFen.ExcelGrid) {
+            if (_ReportFormStyle == ReportStyle.ExcelGrid) {
                 for (int i = 0; i < PageSize; i++) {
                     // The ordinary row divider is skipped at the selected row so the grid pen does
                     // not paint over the selection line. Dividers are drawn for PageSize rows even
