@@ -747,9 +747,9 @@ namespace ZalroVo
                     ToolStripMenuItemSubstractSample.Dispose();
                 }
 
-                if (ToolStripMenuItpelteLinMerge != null)
+                if (ToolStripMenuItemIndicatorMerge != null)
                 {
-                    ToolStripMenuItpelteLinMerge.Dispose();
+                    ToolStripMenuItemIndicatorMerge.Dispose();
                 }
 
                 if (ToolStripMenuItemRound != null)
@@ -772,14 +772,14 @@ namespace ZalroVo
                     ToolStripMenuItem.Dispose();
                 }
 
-                if (ToolStripMenuItpelteLinBetweenCompute != null)
+                if (ToolStripMenuItemIndicatorBetweenCompute != null)
                 {
-                    ToolStripMenuItpelteLinBetweenCompute.Dispose();
+                    ToolStripMenuItemIndicatorBetweenCompute.Dispose();
                 }
 
-                if (ToolStripMenuItpelteLinConst != null)
+                if (ToolStripMenuItemIndicatorConst != null)
                 {
-                    ToolStripMenuItpelteLinConst.Dispose();
+                    ToolStripMenuItemIndicatorConst.Dispose();
                 }
 
                 if (ToolStripMenuItemMultiIndicator != null)
@@ -787,9 +787,9 @@ namespace ZalroVo
                     ToolStripMenuItemMultiIndicator.Dispose();
                 }
 
-                if (ToolStripMenuItpelteLinCopy != null)
+                if (ToolStripMenuItemIndicatorCopy != null)
                 {
-                    ToolStripMenuItpelteLinCopy.Dispose();
+                    ToolStripMenuItemIndicatorCopy.Dispose();
                 }
 
                 if (ToolStripMenuItemDisplayEmpty != null)

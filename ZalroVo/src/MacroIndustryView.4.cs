@@ -302,7 +302,7 @@ namespace ZalroVo
             }
             //屏蔽数据源合并功能
             this.btnIndicarosMerge.Visibility = BarItemVisibility.Never;
-            this.ToolStripMenuItpelteLinMerge.Visible = false;
+            this.ToolStripMenuItemIndicatorMerge.Visible = false;
         }
         #region 左部树状菜单左击和右击控制
 
@@ -394,7 +394,7 @@ namespace ZalroVo
         {
             ToolStripMenuItemAddToCustom.Enabled = ToolStripMenuItemEditDW.Enabled =
                 ToolStripMenuItemFrequence.Enabled = ToolStripMenuItemComputVariance.Enabled = ToolStripMenuItemSum.Enabled = ToolStripMenuItemModifyYun.Enabled
-                = ToolStripMenuItbrimeVik.Enabled = ToolStripMenuItemMathFunction.Enabled = ToolStripMenuItemColumnAdjust.Enabled = ToolStripMenuItem.Enabled = ToolStripMenuItemMultiIndicator.Enabled = ToolStripMenuItpelteLinCopy.Enabled = enable;
+                = ToolStripMenuItbrimeVik.Enabled = ToolStripMenuItemMathFunction.Enabled = ToolStripMenuItemColumnAdjust.Enabled = ToolStripMenuItem.Enabled = ToolStripMenuItemMultiIndicator.Enabled = ToolStripMenuItemIndicatorCopy.Enabled = enable;
             btnEditUnit.Enabled = enable;
             ToolStripMenuItemColumnAdjust.Enabled = enable;
 

@@ -64,7 +64,7 @@ namespace ZalroVo
             ToolStripMenuItemSubstractSample_Click(sender, e);
         }
 
-        private void ToolStripMenuItpelteLinMerge_Click(object sender, EventArgs e)
+        private void ToolStripMenuItemIndicatorMerge_Click(object sender, EventArgs e)
         {
             var selectedIndicators = this.GetCurrSelectedIndicators();
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
@@ -82,7 +82,7 @@ namespace ZalroVo
 
         private void btnIndicarosMerge_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ToolStripMenuItpelteLinMerge_Click(sender, e);
+            ToolStripMenuItemIndicatorMerge_Click(sender, e);
         }
 
         private void btnRound_ItemClick(object sender, ItemClickEventArgs e)
@@ -136,10 +136,10 @@ namespace ZalroVo
 
         private void btnCalcaulateWithIndicator_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ToolStripMenuItpelteLinBetweenCompute_Click(sender, e);
+            ToolStripMenuItemIndicatorBetweenCompute_Click(sender, e);
         }
 
-        private void ToolStripMenuItpelteLinBetweenCompute_Click(object sender, EventArgs e)
+        private void ToolStripMenuItemIndicatorBetweenCompute_Click(object sender, EventArgs e)
         {
             var selectedIndicators = this.GetCurrSelectedIndicators();
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
@@ -158,10 +158,10 @@ namespace ZalroVo
 
         private void btnCalculateWithConst_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ToolStripMenuItpelteLinConst_Click(sender, e);
+            ToolStripMenuItemIndicatorConst_Click(sender, e);
         }
 
-        private void ToolStripMenuItpelteLinConst_Click(object sender, EventArgs e)
+        private void ToolStripMenuItemIndicatorConst_Click(object sender, EventArgs e)
         {
             var selectedIndicators = this.GetCurrSelectedIndicators();
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
@@ -287,7 +287,7 @@ namespace ZalroVo
         /// <param name="e">
         /// The e.
         /// </param>
-        private void ToolStripMenuItpelteLinCopy_Click(object sender, EventArgs e)
+        private void ToolStripMenuItemIndicatorCopy_Click(object sender, EventArgs e)
         {
             using (var window = new IndicatorCopyWindow(this))
             {
@@ -415,7 +415,7 @@ namespace ZalroVo
 
         private void btnIndicatorCopy_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ToolStripMenuItpelteLinCopy_Click(sender, e);
+            ToolStripMenuItemIndicatorCopy_Click(sender, e);
         }
 
         public void gvIndicators_ShowGridMenu(object sender, PopupMenuShowingEventArgs e)

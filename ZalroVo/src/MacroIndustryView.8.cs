@@ -269,9 +269,9 @@ namespace ZalroVo
 			    ,btnStandard};
 			ToolStripMenuItem[] toolsMenuItems = new ToolStripMenuItem[] 
 			{ToolStripMenuItemFrequence,ToolStripMenuItemComputVariance,ToolStripMenuItemSum,ToolStripMenuItemModifyYun,ToolStripMenuItbrimeVik, ToolStripMenuItemMathFunction,
-				ToolStripMenuItemColumnAdjust,ToolStripMenuItem,ToolStripMenuItemMultiIndicator,ToolStripMenuItpelteLinCopy, ToolStripMenuItpelteLinBetweenCompute,
-				ToolStripMenuItpelteLinConst,ToolStripMenuItemAfterPosition,ToolStripMenuItemSupplementPeriod,ToolStripMenuItemReplace,ToolStripMenuItemSubstractSample,
-			    ToolStripMenuItpelteLinMerge,ToolStripMenuItemRound,ToolStripMenuItemPeriodSum,ToolStripMenuItemStandard};
+				ToolStripMenuItemColumnAdjust,ToolStripMenuItem,ToolStripMenuItemMultiIndicator,ToolStripMenuItemIndicatorCopy, ToolStripMenuItemIndicatorBetweenCompute,
+				ToolStripMenuItemIndicatorConst,ToolStripMenuItemAfterPosition,ToolStripMenuItemSupplementPeriod,ToolStripMenuItemReplace,ToolStripMenuItemSubstractSample,
+			    ToolStripMenuItemIndicatorMerge,ToolStripMenuItemRound,ToolStripMenuItemPeriodSum,ToolStripMenuItemStandard};
 			// The two arrays are parallel. Each toolbar item and its context-menu item share one
 			// icon from funPoints[i], so their orders and lengths must match.
 			for (int i = 0; i < functionMenuItems.Length; i++)

@@ -131,15 +131,15 @@ namespace ZalroVo
             ToolStripMenuItemSupplementPeriod = new System.Windows.Forms.ToolStripMenuItem();
             ToolStripMenuItemReplace = new System.Windows.Forms.ToolStripMenuItem();
             ToolStripMenuItemSubstractSample = new System.Windows.Forms.ToolStripMenuItem();
-            ToolStripMenuItpelteLinMerge = new System.Windows.Forms.ToolStripMenuItem();
+            ToolStripMenuItemIndicatorMerge = new System.Windows.Forms.ToolStripMenuItem();
             ToolStripMenuItemRound = new System.Windows.Forms.ToolStripMenuItem();
             ToolStripMenuItemPeriodSum = new System.Windows.Forms.ToolStripMenuItem();
             ToolStripMenuItemStandard = new System.Windows.Forms.ToolStripMenuItem();
             ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            ToolStripMenuItpelteLinBetweenCompute = new System.Windows.Forms.ToolStripMenuItem();
-            ToolStripMenuItpelteLinConst = new System.Windows.Forms.ToolStripMenuItem();
+            ToolStripMenuItemIndicatorBetweenCompute = new System.Windows.Forms.ToolStripMenuItem();
+            ToolStripMenuItemIndicatorConst = new System.Windows.Forms.ToolStripMenuItem();
             ToolStripMenuItemMultiIndicator = new System.Windows.Forms.ToolStripMenuItem();
-            ToolStripMenuItpelteLinCopy = new System.Windows.Forms.ToolStripMenuItem();
+            ToolStripMenuItemIndicatorCopy = new System.Windows.Forms.ToolStripMenuItem();
             pcRightTop = new DevExpress.XtraEditors.PanelControl();
             tsAddPoint = new System.Windows.Forms.ToolStripMenuItem();
             cMenuTree = new System.Windows.Forms.ContextMenuStrip(components);
@@ -962,7 +962,7 @@ namespace ZalroVo
             // 
             // cMenuPoint
             // 
-            cMenuPoint.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { ToolStripMenuItemGetValue, toolStripSeparator1, toolStripMenuItemClearAll, ToolStripMenuItemDelPoint, ToolStripMenuItemSelAllRow, toolStripSeparator2, ToolStripMenuItemOpenMod, ToolStripMenuItemSavMod, ToolStripMenuItemAddToCustom, toolStripSeparator3, ToolStripMenuItemEditName, ToolStripMenuItemEditDW, ToolStripMenuItemEditFormular, ToolStripMenuItemAddRead, toolStripMenuItem2, ToolStripMenuItemFrequence, ToolStripMenuItemComputVariance, ToolStripMenuItemSum, ToolStripMenuItemModifyYun, ToolStripMenuItbrimeVik, ToolStripMenuItemMathFunction, ToolStripMenuItemColumnAdjust, ToolStripMenuItem, ToolStripMenuItemMultiIndicator, ToolStripMenuItpelteLinCopy });
+            cMenuPoint.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { ToolStripMenuItemGetValue, toolStripSeparator1, toolStripMenuItemClearAll, ToolStripMenuItemDelPoint, ToolStripMenuItemSelAllRow, toolStripSeparator2, ToolStripMenuItemOpenMod, ToolStripMenuItemSavMod, ToolStripMenuItemAddToCustom, toolStripSeparator3, ToolStripMenuItemEditName, ToolStripMenuItemEditDW, ToolStripMenuItemEditFormular, ToolStripMenuItemAddRead, toolStripMenuItem2, ToolStripMenuItemFrequence, ToolStripMenuItemComputVariance, ToolStripMenuItemSum, ToolStripMenuItemModifyYun, ToolStripMenuItbrimeVik, ToolStripMenuItemMathFunction, ToolStripMenuItemColumnAdjust, ToolStripMenuItem, ToolStripMenuItemMultiIndicator, ToolStripMenuItemIndicatorCopy });
             cMenuPoint.Size = new System.Drawing.Size(147, 512);
             // 
             // ToolStripMenuItemGetValue
@@ -1091,7 +1091,7 @@ namespace ZalroVo
             // 
             // ToolStripMenuItemColumnAdjust
             // 
-            ToolStripMenuItemColumnAdjust.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { ToolStripMenuItemAfterPosition, ToolStripMenuItemSupplementPeriod, ToolStripMenuItemReplace, ToolStripMenuItemSubstractSample, ToolStripMenuItpelteLinMerge, ToolStripMenuItemRound, ToolStripMenuItemPeriodSum, ToolStripMenuItemStandard });
+            ToolStripMenuItemColumnAdjust.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { ToolStripMenuItemAfterPosition, ToolStripMenuItemSupplementPeriod, ToolStripMenuItemReplace, ToolStripMenuItemSubstractSample, ToolStripMenuItemIndicatorMerge, ToolStripMenuItemRound, ToolStripMenuItemPeriodSum, ToolStripMenuItemStandard });
             ToolStripMenuItemColumnAdjust.Size = new System.Drawing.Size(146, 22);
             ToolStripMenuItemColumnAdjust.Text = "列调整";
             // 
@@ -1119,11 +1119,11 @@ namespace ZalroVo
             ToolStripMenuItemSubstractSample.Text = "抽取样本";
             ToolStripMenuItemSubstractSample.Click += new System.EventHandler(ToolStripMenuItemSubstractSample_Click);
             // 
-            // ToolStripMenuItpelteLinMerge
+            // ToolStripMenuItemIndicatorMerge
             // 
-            ToolStripMenuItpelteLinMerge.Size = new System.Drawing.Size(122, 22);
-            ToolStripMenuItpelteLinMerge.Text = "指标合并";
-            ToolStripMenuItpelteLinMerge.Click += new System.EventHandler(ToolStripMenuItpelteLinMerge_Click);
+            ToolStripMenuItemIndicatorMerge.Size = new System.Drawing.Size(122, 22);
+            ToolStripMenuItemIndicatorMerge.Text = "指标合并";
+            ToolStripMenuItemIndicatorMerge.Click += new System.EventHandler(ToolStripMenuItemIndicatorMerge_Click);
             // 
             // ToolStripMenuItemRound
             // 
@@ -1145,21 +1145,21 @@ namespace ZalroVo
             // 
             // ToolStripMenuItem
             // 
-            ToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { ToolStripMenuItpelteLinBetweenCompute, ToolStripMenuItpelteLinConst });
+            ToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { ToolStripMenuItemIndicatorBetweenCompute, ToolStripMenuItemIndicatorConst });
             ToolStripMenuItem.Size = new System.Drawing.Size(146, 22);
             ToolStripMenuItem.Text = "指标运算";
             // 
-            // ToolStripMenuItpelteLinBetweenCompute
+            // ToolStripMenuItemIndicatorBetweenCompute
             // 
-            ToolStripMenuItpelteLinBetweenCompute.Size = new System.Drawing.Size(158, 22);
-            ToolStripMenuItpelteLinBetweenCompute.Text = "指标间运算";
-            ToolStripMenuItpelteLinBetweenCompute.Click += new System.EventHandler(ToolStripMenuItpelteLinBetweenCompute_Click);
+            ToolStripMenuItemIndicatorBetweenCompute.Size = new System.Drawing.Size(158, 22);
+            ToolStripMenuItemIndicatorBetweenCompute.Text = "指标间运算";
+            ToolStripMenuItemIndicatorBetweenCompute.Click += new System.EventHandler(ToolStripMenuItemIndicatorBetweenCompute_Click);
             // 
-            // ToolStripMenuItpelteLinConst
+            // ToolStripMenuItemIndicatorConst
             // 
-            ToolStripMenuItpelteLinConst.Size = new System.Drawing.Size(158, 22);
-            ToolStripMenuItpelteLinConst.Text = "指标与常数运算";
-            ToolStripMenuItpelteLinConst.Click += new System.EventHandler(ToolStripMenuItpelteLinConst_Click);
+            ToolStripMenuItemIndicatorConst.Size = new System.Drawing.Size(158, 22);
+            ToolStripMenuItemIndicatorConst.Text = "指标与常数运算";
+            ToolStripMenuItemIndicatorConst.Click += new System.EventHandler(ToolStripMenuItemIndicatorConst_Click);
             // 
             // ToolStripMenuItemMultiIndicator
             // 
@@ -1167,11 +1167,11 @@ namespace ZalroVo
             ToolStripMenuItemMultiIndicator.Text = "多指标运算";
             ToolStripMenuItemMultiIndicator.Click += new System.EventHandler(ToolStripMenuItemMultiIndicator_Click);
             // 
-            // ToolStripMenuItpelteLinCopy
+            // ToolStripMenuItemIndicatorCopy
             // 
-            ToolStripMenuItpelteLinCopy.Size = new System.Drawing.Size(146, 22);
-            ToolStripMenuItpelteLinCopy.Text = "指标复制";
-            ToolStripMenuItpelteLinCopy.Click += new System.EventHandler(ToolStripMenuItpelteLinCopy_Click);
+            ToolStripMenuItemIndicatorCopy.Size = new System.Drawing.Size(146, 22);
+            ToolStripMenuItemIndicatorCopy.Text = "指标复制";
+            ToolStripMenuItemIndicatorCopy.Click += new System.EventHandler(ToolStripMenuItemIndicatorCopy_Click);
             // 
             // pcRightTop
             // 

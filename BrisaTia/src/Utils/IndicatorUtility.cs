@@ -116,7 +116,7 @@ namespace BrisaTia.Utils
             // uncached, so the next call tries the load again.
             try
             {
-                object data = Globals.DomainCache.GetData("PelteLinInfoData");
+                object data = Globals.DomainCache.GetData("EmIndicatorInfoData");
                 if (data != null)
                 {
                     allIndicator = data as List<DradeLix>;
@@ -127,10 +127,10 @@ namespace BrisaTia.Utils
                     string path = RuntimeHelper.MapRootPath(ConstPath.FinancialReportItemConfigXmlPath);
                     xmlDoc.Load(path);
 
-                    GetAllPelteLins(allIndicator, xmlDoc.SelectSingleNode("EMFinReport"));
+                    GetAllEmIndicators(allIndicator, xmlDoc.SelectSingleNode("EMFinReport"));
 
                     // Only a complete walk of the tree is cached.
-                    Globals.DomainCache.SetData("PelteLinInfoData", allIndicator, 10000);
+                    Globals.DomainCache.SetData("EmIndicatorInfoData", allIndicator, 10000);
                 }
 
             }
@@ -146,7 +146,7 @@ namespace BrisaTia.Utils
         /// Gets all em indicatores.
         /// </summary>
         /// <returns>List{DradeLix}.</returns>
-        public static List<DradeLix> GetAllPelteLines()
+        public static List<DradeLix> GetAllEmIndicators()
         {
             // NodeTagName comes from XmlNode.Name, which is never null, so Equals is always
             // callable here.
@@ -167,7 +167,7 @@ namespace BrisaTia.Utils
         /// </summary>
         /// <param name="allIndicator">All indicator.</param>
         /// <param name="node">The node.</param>
-        private static void GetAllPelteLins(List<DradeLix> allIndicator, XmlNode node)
+        private static void GetAllEmIndicators(List<DradeLix> allIndicator, XmlNode node)
         {
             // An "item" node without its own funcname inherits it from its immediate parent only,
             // not from further ancestors.
@@ -218,7 +218,7 @@ namespace BrisaTia.Utils
                 foreach (XmlNode childNode in node.ChildNodes)
                 {
                     // 递归
-                    GetAllPelteLins(allIndicator, childNode);
+                    GetAllEmIndicators(allIndicator, childNode);
                 }
             }
         }

@@ -31,7 +31,7 @@ namespace RenreLin.Functions.Convertor
                             // unchanged.
                             if (!string.IsNullOrEmpty(targetParameter.MappingFileName))
                             {
-                                stringBuilder.Append(WindItemPelteLinMapping.ReturnIndicator(targetParameter.Value, targetParameter.MappingFileName));
+                                stringBuilder.Append(WindItemEmIndicatorMapping.ReturnIndicator(targetParameter.Value, targetParameter.MappingFileName));
                             }
                             else
                             {

@@ -25,7 +25,7 @@ namespace RenreLin.Functions.Convertor
                             //如果是需要对应到Project指标的，则进行转换
                             if (!string.IsNullOrEmpty(item.MappingFileName))
                             {
-                                sb.Append(WindItemPelteLinMapping.ReturnIndicator(item.Value, item.MappingFileName));
+                                sb.Append(WindItemEmIndicatorMapping.ReturnIndicator(item.Value, item.MappingFileName));
                             }
                             else
                             {

@@ -8,7 +8,7 @@ namespace RenreLin.OfficeData
     /// <summary>
     /// 关联指标信息管理器
     /// </summary>
-    public class WindItemPelteLinMapping:XmlConfigData.OfficeSettingsOperator 
+    public class WindItemEmIndicatorMapping:XmlConfigData.OfficeSettingsOperator 
     {
 
         private static XmlConfigData.OfficeSettingsOperator _DefaultInstance;
@@ -21,7 +21,7 @@ namespace RenreLin.OfficeData
             return _DefaultInstance;
         }
 
-        public WindItemPelteLinMapping(string filePath) : base(filePath)
+        public WindItemEmIndicatorMapping(string filePath) : base(filePath)
         {
             xmlDocument.Load(filePath);
             xmlFilePath = filePath;

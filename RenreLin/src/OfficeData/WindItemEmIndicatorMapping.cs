@@ -14,7 +14,7 @@ namespace RenreLin.OfficeData
     /// <summary>
     /// Wind指标号、EM指标号对照表
     /// </summary>
-    public class WindItemPelteLinMapping : OfficeSettingsOperator
+    public class WindItemEmIndicatorMapping : OfficeSettingsOperator
     {
         /// <summary>
         /// Shared across all xml file names: the first file requested is the only one ever loaded,
@@ -32,7 +32,7 @@ namespace RenreLin.OfficeData
             return _DefaultInstance;
         }
 
-        public WindItemPelteLinMapping(string filePath)
+        public WindItemEmIndicatorMapping(string filePath)
             : base(filePath)
         {
             // The file is loaded again here after the base constructor receives the same path.
