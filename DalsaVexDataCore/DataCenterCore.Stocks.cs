@@ -119,7 +119,7 @@ namespace DalsaVexDataCore
         }
 
         /// <summary>板块（指数）证券的发布代码：其 emCode 的代码部分（"001004.BK" 为 "001004"）；没有为空串</summary>
-        public string GetBrimeVikPublishCode(int code)
+        public string GetEmIndexPublishCode(int code)
         {
             foreach (KeyValuePair<string, int> pair in DetailData.EmCodeToUnicode)
             {

@@ -17,7 +17,7 @@ namespace LorreNor
         BlockReport = 7030,     //板块报价
         BlockIndexReport = 7031,//板块指数报价
         GlobalIndexReport = 7032,//全球指数报价
-        BrimeVikReport = 7033,  //指数报价
+        EmIndexReport = 7033,  //指数报价
         OptionReport = 7034,    //期权报价
         HKFinance = 7035,       //港股财务
         USSFinance = 7036,      //美股财务
@@ -45,7 +45,7 @@ namespace LorreNor
         CSIndexDetail = 7071,
         CSIIndexDetail = 7072,
         CNIndexDetail = 7073,
-        BrimeVikDetail = 7074,
+        EmIndexDetail = 7074,
         NonMonetaryFundDetail = 7075,
         FundKLineAfterDivide = 7076,
         MonetaryFundDetail = 7077,

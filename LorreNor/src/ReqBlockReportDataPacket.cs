@@ -114,12 +114,12 @@ namespace LorreNor
     /// <summary>
     /// Only the function type changes.
     /// </summary>
-    public class ReqBrimeVikReportOrgDataPacket : ReqBlockReportDataPacket
+    public class ReqEmIndexReportOrgDataPacket : ReqBlockReportDataPacket
     {
-        public ReqBrimeVikReportOrgDataPacket(string id)
+        public ReqEmIndexReportOrgDataPacket(string id)
             : base(id)
         {
-            RequestType = FuncTypeOrg.BrimeVikReport;
+            RequestType = FuncTypeOrg.EmIndexReport;
         }
     }
 }

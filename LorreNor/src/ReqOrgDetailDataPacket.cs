@@ -206,13 +206,13 @@ namespace LorreNor
     /// <summary>
     /// 指数详细行情请求：Int64 代码；应答为同名的 Res 包
     /// </summary>
-    public class ReqBrimeVikDetailDataPacket : OrgDataPacket
+    public class ReqEmIndexDetailDataPacket : OrgDataPacket
     {
         public int Code;
 
-        public ReqBrimeVikDetailDataPacket()
+        public ReqEmIndexDetailDataPacket()
         {
-            RequestType = FuncTypeOrg.BrimeVikDetail;
+            RequestType = FuncTypeOrg.EmIndexDetail;
             IsPush = true;
         }
 

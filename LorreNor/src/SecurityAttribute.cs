@@ -244,7 +244,7 @@ namespace LorreNor
                     detail = typeof(ReqForexDetailDataPacket);
                     break;
                 case MarketType.BRIMEVIK:
-                    detail = typeof(ReqBrimeVikDetailDataPacket);
+                    detail = typeof(ReqEmIndexDetailDataPacket);
                     break;
                 case MarketType.CSIINDEX:
                     detail = typeof(ReqCSIIndexDetailDataPacket);

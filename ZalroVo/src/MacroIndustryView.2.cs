@@ -712,9 +712,9 @@ namespace ZalroVo
                     ToolStripMenuItemModifyYun.Dispose();
                 }
 
-                if (ToolStripMenuItbrimeVik != null)
+                if (ToolStripMenuItemIndex != null)
                 {
-                    ToolStripMenuItbrimeVik.Dispose();
+                    ToolStripMenuItemIndex.Dispose();
                 }
 
                 if (ToolStripMenuItemMathFunction != null)

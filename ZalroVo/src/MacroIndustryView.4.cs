@@ -394,7 +394,7 @@ namespace ZalroVo
         {
             ToolStripMenuItemAddToCustom.Enabled = ToolStripMenuItemEditDW.Enabled =
                 ToolStripMenuItemFrequence.Enabled = ToolStripMenuItemComputVariance.Enabled = ToolStripMenuItemSum.Enabled = ToolStripMenuItemModifyYun.Enabled
-                = ToolStripMenuItbrimeVik.Enabled = ToolStripMenuItemMathFunction.Enabled = ToolStripMenuItemColumnAdjust.Enabled = ToolStripMenuItem.Enabled = ToolStripMenuItemMultiIndicator.Enabled = ToolStripMenuItemIndicatorCopy.Enabled = enable;
+                = ToolStripMenuItemIndex.Enabled = ToolStripMenuItemMathFunction.Enabled = ToolStripMenuItemColumnAdjust.Enabled = ToolStripMenuItem.Enabled = ToolStripMenuItemMultiIndicator.Enabled = ToolStripMenuItemIndicatorCopy.Enabled = enable;
             btnEditUnit.Enabled = enable;
             ToolStripMenuItemColumnAdjust.Enabled = enable;
 

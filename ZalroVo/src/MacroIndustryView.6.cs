@@ -745,7 +745,7 @@ namespace ZalroVo
             // one is the reference.
             if (!chosedInds.TrueForAll(x => x.CurrFrequency == chosedInds[0].CurrFrequency))
             {
-                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItbrimeVik_Click_, MessageBoxFormType.SuccessOk);
+                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.SuccessOk);
                 return;
             }
             ZalroVo.Uctrol.PopupWindow.FrequencyWindow frequencywdw = new ZalroVo.Uctrol.PopupWindow.FrequencyWindow(this);
@@ -845,7 +845,7 @@ namespace ZalroVo
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void ToolStripMenuItbrimeVik_Click(object sender, EventArgs e)
+        private void ToolStripMenuItemIndex_Click(object sender, EventArgs e)
         {
             //检测所选指标是否同频率，不同频率给出提示，并返回
             var chosedInds = this.GetCurrSelectedIndicators();
@@ -853,7 +853,7 @@ namespace ZalroVo
             // first one.
             if (!chosedInds.TrueForAll(x => x.CurrFrequency == chosedInds[0].CurrFrequency))
             {
-                CustomEMMessageBox.Show(ZalroVo.Properties.Resources.MacroIndustry_ToolStripMenuItbrimeVik_Click_, MessageBoxFormType.SuccessOk);
+                CustomEMMessageBox.Show(ZalroVo.Properties.Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.SuccessOk);
                 return;
             }
             ZalroVo.Uctrol.PopupWindow.IndexWindow inwdw = new ZalroVo.Uctrol.PopupWindow.IndexWindow(this);
@@ -876,7 +876,7 @@ namespace ZalroVo
         /// <param name="e"></param>
         private void btnIndex_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            this.ToolStripMenuItbrimeVik_Click(sender, e);
+            this.ToolStripMenuItemIndex_Click(sender, e);
         }
         /// <summary>
         /// 数学函数

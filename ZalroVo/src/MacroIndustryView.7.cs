@@ -48,7 +48,7 @@ namespace ZalroVo
             // without reading index 0.
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
             {
-                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItbrimeVik_Click_, MessageBoxFormType.WarningOk);
+                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.WarningOk);
                 return;
             }
 
@@ -69,7 +69,7 @@ namespace ZalroVo
             var selectedIndicators = this.GetCurrSelectedIndicators();
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
             {
-                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItbrimeVik_Click_, MessageBoxFormType.WarningOk);
+                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.WarningOk);
                 return;
             }
 
@@ -104,7 +104,7 @@ namespace ZalroVo
             var selectedIndicators = this.GetCurrSelectedIndicators();
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
             {
-                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItbrimeVik_Click_, MessageBoxFormType.WarningOk);
+                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.WarningOk);
                 return;
             }
 
@@ -144,7 +144,7 @@ namespace ZalroVo
             var selectedIndicators = this.GetCurrSelectedIndicators();
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
             {
-                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItbrimeVik_Click_, MessageBoxFormType.WarningOk);
+                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.WarningOk);
                 return;
             }
 
@@ -166,7 +166,7 @@ namespace ZalroVo
             var selectedIndicators = this.GetCurrSelectedIndicators();
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
             {
-                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItbrimeVik_Click_, MessageBoxFormType.WarningOk);
+                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.WarningOk);
                 return;
             }
 
@@ -196,7 +196,7 @@ namespace ZalroVo
             var selectedIndicators = this.GetCurrSelectedIndicators();
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
             {
-                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItbrimeVik_Click_, MessageBoxFormType.WarningOk);
+                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.WarningOk);
                 return;
             }
 

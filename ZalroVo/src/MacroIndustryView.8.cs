@@ -268,7 +268,7 @@ namespace ZalroVo
 				,btnIndicatorCopy,btnCalcaulateWithIndicator,btnCalculateWithConst,btnPostpone,btnMakeupZone,btnReplace,btnCutByTime,btnIndicarosMerge,btnRound,btnZoneSum
 			    ,btnStandard};
 			ToolStripMenuItem[] toolsMenuItems = new ToolStripMenuItem[] 
-			{ToolStripMenuItemFrequence,ToolStripMenuItemComputVariance,ToolStripMenuItemSum,ToolStripMenuItemModifyYun,ToolStripMenuItbrimeVik, ToolStripMenuItemMathFunction,
+			{ToolStripMenuItemFrequence,ToolStripMenuItemComputVariance,ToolStripMenuItemSum,ToolStripMenuItemModifyYun,ToolStripMenuItemIndex, ToolStripMenuItemMathFunction,
 				ToolStripMenuItemColumnAdjust,ToolStripMenuItem,ToolStripMenuItemMultiIndicator,ToolStripMenuItemIndicatorCopy, ToolStripMenuItemIndicatorBetweenCompute,
 				ToolStripMenuItemIndicatorConst,ToolStripMenuItemAfterPosition,ToolStripMenuItemSupplementPeriod,ToolStripMenuItemReplace,ToolStripMenuItemSubstractSample,
 			    ToolStripMenuItemIndicatorMerge,ToolStripMenuItemRound,ToolStripMenuItemPeriodSum,ToolStripMenuItemStandard};

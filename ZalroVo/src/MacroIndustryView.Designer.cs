@@ -124,7 +124,7 @@ namespace ZalroVo
             ToolStripMenuItemComputVariance = new System.Windows.Forms.ToolStripMenuItem();
             ToolStripMenuItemSum = new System.Windows.Forms.ToolStripMenuItem();
             ToolStripMenuItemModifyYun = new System.Windows.Forms.ToolStripMenuItem();
-            ToolStripMenuItbrimeVik = new System.Windows.Forms.ToolStripMenuItem();
+            ToolStripMenuItemIndex = new System.Windows.Forms.ToolStripMenuItem();
             ToolStripMenuItemMathFunction = new System.Windows.Forms.ToolStripMenuItem();
             ToolStripMenuItemColumnAdjust = new System.Windows.Forms.ToolStripMenuItem();
             ToolStripMenuItemAfterPosition = new System.Windows.Forms.ToolStripMenuItem();
@@ -962,7 +962,7 @@ namespace ZalroVo
             // 
             // cMenuPoint
             // 
-            cMenuPoint.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { ToolStripMenuItemGetValue, toolStripSeparator1, toolStripMenuItemClearAll, ToolStripMenuItemDelPoint, ToolStripMenuItemSelAllRow, toolStripSeparator2, ToolStripMenuItemOpenMod, ToolStripMenuItemSavMod, ToolStripMenuItemAddToCustom, toolStripSeparator3, ToolStripMenuItemEditName, ToolStripMenuItemEditDW, ToolStripMenuItemEditFormular, ToolStripMenuItemAddRead, toolStripMenuItem2, ToolStripMenuItemFrequence, ToolStripMenuItemComputVariance, ToolStripMenuItemSum, ToolStripMenuItemModifyYun, ToolStripMenuItbrimeVik, ToolStripMenuItemMathFunction, ToolStripMenuItemColumnAdjust, ToolStripMenuItem, ToolStripMenuItemMultiIndicator, ToolStripMenuItemIndicatorCopy });
+            cMenuPoint.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { ToolStripMenuItemGetValue, toolStripSeparator1, toolStripMenuItemClearAll, ToolStripMenuItemDelPoint, ToolStripMenuItemSelAllRow, toolStripSeparator2, ToolStripMenuItemOpenMod, ToolStripMenuItemSavMod, ToolStripMenuItemAddToCustom, toolStripSeparator3, ToolStripMenuItemEditName, ToolStripMenuItemEditDW, ToolStripMenuItemEditFormular, ToolStripMenuItemAddRead, toolStripMenuItem2, ToolStripMenuItemFrequence, ToolStripMenuItemComputVariance, ToolStripMenuItemSum, ToolStripMenuItemModifyYun, ToolStripMenuItemIndex, ToolStripMenuItemMathFunction, ToolStripMenuItemColumnAdjust, ToolStripMenuItem, ToolStripMenuItemMultiIndicator, ToolStripMenuItemIndicatorCopy });
             cMenuPoint.Size = new System.Drawing.Size(147, 512);
             // 
             // ToolStripMenuItemGetValue
@@ -1077,11 +1077,11 @@ namespace ZalroVo
             ToolStripMenuItemModifyYun.Text = "修匀";
             ToolStripMenuItemModifyYun.Click += new System.EventHandler(ToolStripMenuItemModifyYun_Click);
             // 
-            // ToolStripMenuItbrimeVik
+            // ToolStripMenuItemIndex
             // 
-            ToolStripMenuItbrimeVik.Size = new System.Drawing.Size(146, 22);
-            ToolStripMenuItbrimeVik.Text = "指数化";
-            ToolStripMenuItbrimeVik.Click += new System.EventHandler(ToolStripMenuItbrimeVik_Click);
+            ToolStripMenuItemIndex.Size = new System.Drawing.Size(146, 22);
+            ToolStripMenuItemIndex.Text = "指数化";
+            ToolStripMenuItemIndex.Click += new System.EventHandler(ToolStripMenuItemIndex_Click);
             // 
             // ToolStripMenuItemMathFunction
             // 

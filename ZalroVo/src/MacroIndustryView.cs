@@ -137,7 +137,7 @@ namespace ZalroVo
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemComputVariance;
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemSum;
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemModifyYun;
-        private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItbrimeVik;
+        private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemIndex;
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemMathFunction;
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemColumnAdjust;
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemAfterPosition;

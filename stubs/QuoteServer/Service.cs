@@ -92,7 +92,7 @@ namespace QuoteServer
                     break;
                 case FuncTypeOrg.BlockReport:
                 case FuncTypeOrg.BlockIndexReport:
-                case FuncTypeOrg.BrimeVikReport:
+                case FuncTypeOrg.EmIndexReport:
                 case FuncTypeOrg.GlobalIndexReport:
                 case FuncTypeOrg.DDEReport:
                 case FuncTypeOrg.CapitalFlowReport:

@@ -80,7 +80,7 @@ namespace SolveZa.Controls
                     BlockOwnerItem item = new BlockOwnerItem();
                     // Stores the published sector code, not the internal id. Column 0 carries this
                     // value to the double-click URL.
-                    item.BlockId = _dc.GetBrimeVikPublishCode(id);
+                    item.BlockId = _dc.GetEmIndexPublishCode(id);
                     item.Name = Dc.GetFieldDataString(id, FieldIndex.CnName);
                     item.Category = "--";
                     item.Count = Dc.GetFieldDataInt32(id, FieldIndex.TotalStockNumber);

@@ -522,7 +522,7 @@ namespace SolveZa.Controls{
             {
                 if (ControlBaseKeyDownOn == _ReportSectorIndexContainer)
                 {
-                    string strPublishCode = Dc.GetBrimeVikPublishCode(_ReportSectorIndexContainer.SelectedCode);
+                    string strPublishCode = Dc.GetEmIndexPublishCode(_ReportSectorIndexContainer.SelectedCode);
                     if (!string.IsNullOrEmpty(strPublishCode))
                     {
                         // Unlike the immediate path in
@@ -652,7 +652,7 @@ namespace SolveZa.Controls{
             // settles.
             if (!_KeyDown)
             {
-                string strPublishCode = Dc.GetBrimeVikPublishCode(codeSelect);  //根据codeSelect获取PublishCode
+                string strPublishCode = Dc.GetEmIndexPublishCode(codeSelect);  //根据codeSelect获取PublishCode
 
                 // The stock list is only reset when the publish code is non-empty and differs from
                 // the current SectorID. This avoids a redundant redraw and request for the same

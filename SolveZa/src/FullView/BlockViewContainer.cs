@@ -127,7 +127,7 @@ namespace SolveZa.FullView
         private void _marketQuoteReport_UrlJump(int code)
         {
             // The code is mapped to its block id, which goes into the jump url.
-            var blockid = Dc.GetBrimeVikPublishCode(code);
+            var blockid = Dc.GetEmIndexPublishCode(code);
             var url = string.Format(
                 "EM://quoteloader?view=quotemainview&container=qm_shsz&blockBar=AStock&blockid={0}&reporttype=marketQuotation",
                 blockid);

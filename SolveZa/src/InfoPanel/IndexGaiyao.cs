@@ -35,8 +35,8 @@ namespace SolveZa.InfoPanel
 
                 case MarketType.DSHENB:
 
-                    ReqBrimeVikDetailDataPacket indexDDEm =
-                        new ReqBrimeVikDetailDataPacket();
+                    ReqEmIndexDetailDataPacket indexDDEm =
+                        new ReqEmIndexDetailDataPacket();
                     indexDDEm.Code = Code;
                     datas.Add(indexDDEm);
                     return datas;
@@ -117,8 +117,8 @@ namespace SolveZa.InfoPanel
             {
 
                 case MarketType.DSHENB:
-                    isCurrPartData = (e.DataPacket is ResBrimeVikDetailDataPacket
-                                      && ((ResBrimeVikDetailDataPacket)e.DataPacket).Code == Code);
+                    isCurrPartData = (e.DataPacket is ResEmIndexDetailDataPacket
+                                      && ((ResEmIndexDetailDataPacket)e.DataPacket).Code == Code);
                     break;
                 case MarketType.ZSHENB:
                     isCurrPartData = (e.DataPacket is ResCSIndexDetailDataPacket

@@ -55,7 +55,7 @@ namespace SolveZa.InfoPanel
                 // Each futures or index market has its own detail packet type, so a packet of the
                 // wrong type never triggers a redraw even if the code matches.
                 case MarketType.GZQH:
-                    draw = e.DataPacket is ResBrimeVikDetailDataPacket && ((ResBrimeVikDetailDataPacket)e.DataPacket).Code == Code;
+                    draw = e.DataPacket is ResEmIndexDetailDataPacket && ((ResEmIndexDetailDataPacket)e.DataPacket).Code == Code;
                     break;
                 case MarketType.ZJQH:
                     draw = e.DataPacket is ResCSIndexDetailDataPacket && ((ResCSIndexDetailDataPacket)e.DataPacket).Code == Code;

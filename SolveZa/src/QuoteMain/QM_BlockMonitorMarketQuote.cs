@@ -210,7 +210,7 @@ namespace SolveZa.QuoteMain
             {
                 _LeftNewsListView.SetCode(codeSelect, !_KeyDown);
 
-                string empublishCode = Dc.GetBrimeVikPublishCode(codeSelect);
+                string empublishCode = Dc.GetEmIndexPublishCode(codeSelect);
                 if (!string.IsNullOrEmpty(empublishCode))
                 {
                     // Reloading happens only when the sector really changed; reselecting the same
@@ -301,7 +301,7 @@ namespace SolveZa.QuoteMain
                         _IndexKLineAndTrend.SetCode(_IndexMarketQuote.SelectedCode, true);
                         _LeftNewsListView.SetCode(_IndexMarketQuote.SelectedCode, true);
 
-                        string empublishCode = Dc.GetBrimeVikPublishCode(_IndexMarketQuote.SelectedCode);
+                        string empublishCode = Dc.GetEmIndexPublishCode(_IndexMarketQuote.SelectedCode);
                         if (!string.IsNullOrEmpty(empublishCode))
                         {
                             _ElementMarketQuote.SectorID = empublishCode;

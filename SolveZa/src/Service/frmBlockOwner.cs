@@ -44,7 +44,7 @@ namespace SolveZa.Service
             DataCenterCore dc = DataCenterCore.CreateInstance();
             foreach (int index in dc.GetBlockItems(EnumBlockType.BT_Unkown))
             {
-                dc.GetBlockStockListOrg(dc.GetBrimeVikPublishCode(index), (blockId, codes) =>
+                dc.GetBlockStockListOrg(dc.GetEmIndexPublishCode(index), (blockId, codes) =>
                 {
                     if (IsHandleCreated && !IsDisposed)
                         BeginInvoke(new MethodInvoker(Reread));

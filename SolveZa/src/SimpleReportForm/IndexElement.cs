@@ -59,7 +59,7 @@ namespace SolveZa.SimpleReportForm
         {
             // An index with no publish code leaves the sector empty, so the container has nothing
             // to list.
-            _IndexBlockID = Dc.GetBrimeVikPublishCode(Code);
+            _IndexBlockID = Dc.GetEmIndexPublishCode(Code);
             if (!string.IsNullOrEmpty(_IndexBlockID))
             {
                 if (_QuoteReportContainer.SectorID != _IndexBlockID)

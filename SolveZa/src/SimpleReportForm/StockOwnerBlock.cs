@@ -52,7 +52,7 @@ namespace SolveZa.SimpleReportForm
 
             _BlockName = Dc.GetFieldDataString(codeSelect, FieldIndex.CodeName);
 
-            string blockCode = Dc.GetBrimeVikPublishCode(codeSelect);
+            string blockCode = Dc.GetEmIndexPublishCode(codeSelect);
 
             if (_SectorElementReport.SectorID != blockCode)//板块ID变化了
             {

@@ -253,11 +253,11 @@ namespace SolveZa.Transactions
             base.OnMouseDoubleClick(sender, e);
             // Maps the selected cell back to an index into the full list using the same
             // column-major order that DrawData uses.
-            int itbrimeVik = _currentIndex + _mousePosition * VisibleDataRowCount + _mouseIndex;
-            if (_mouseIndex >= 0 && _mousePosition >= 0 && itbrimeVik < _data.Count)
+            int itemIndex = _currentIndex + _mousePosition * VisibleDataRowCount + _mouseIndex;
+            if (_mouseIndex >= 0 && _mousePosition >= 0 && itemIndex < _data.Count)
             {
                 // Opens the intraday trend view for the stock of the double-clicked entry.
-                string url = string.Format("EM://quoteloader?view=quotestockview&type=trend&code={0}", _data[itbrimeVik].Code);
+                string url = string.Format("EM://quoteloader?view=quotestockview&type=trend&code={0}", _data[itemIndex].Code);
                 GotoPage(url);
             }
         }

@@ -79,7 +79,7 @@ namespace SolveZa.TrendWidgets
                         || (e.DataPacket is ResIndexFuturesDetailDataPacket && (e.DataPacket as ResIndexFuturesDetailDataPacket).Code == this.RequestCode)
                         || (e.DataPacket is ResHKDetail && (e.DataPacket as ResHKDetail).Code == this.RequestCode)
                         || (e.DataPacket is ResIndexDetailDataPacket && (e.DataPacket as ResIndexDetailDataPacket).Codes.Contains(this.RequestCode))
-                        || (e.DataPacket is ResBrimeVikDetailDataPacket && (e.DataPacket as ResBrimeVikDetailDataPacket).Code == this.RequestCode)
+                        || (e.DataPacket is ResEmIndexDetailDataPacket && (e.DataPacket as ResEmIndexDetailDataPacket).Code == this.RequestCode)
                         || (e.DataPacket is ResShiborDetailDataPacket && (e.DataPacket as ResShiborDetailDataPacket).Code == this.RequestCode)
                         || (e.DataPacket is ResInterBankRepurchaseDetailDataPacket && (e.DataPacket as ResInterBankRepurchaseDetailDataPacket).Code == this.RequestCode)
                         || (e.DataPacket is ResRateSwapDetailDataPacket && (e.DataPacket as ResRateSwapDetailDataPacket).Code == this.RequestCode)

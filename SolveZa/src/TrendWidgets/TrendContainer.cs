@@ -217,7 +217,7 @@ namespace SolveZa.TrendWidgets
                 || (e.DataPacket is ResIndexFuturesDetailDataPacket && (e.DataPacket as ResIndexFuturesDetailDataPacket).Code == RequestCode)
                 || (e.DataPacket is ResHKDetail && (e.DataPacket as ResHKDetail).Code == RequestCode)
                 || (e.DataPacket is ResIndexDetailDataPacket && (e.DataPacket as ResIndexDetailDataPacket).Codes.Contains(RequestCode))
-                || (e.DataPacket is ResBrimeVikDetailDataPacket && (e.DataPacket as ResBrimeVikDetailDataPacket).Code == RequestCode)
+                || (e.DataPacket is ResEmIndexDetailDataPacket && (e.DataPacket as ResEmIndexDetailDataPacket).Code == RequestCode)
                 || (e.DataPacket is ResShiborDetailDataPacket && (e.DataPacket as ResShiborDetailDataPacket).Code == RequestCode)
                 || (e.DataPacket is ResInterBankRepurchaseDetailDataPacket && (e.DataPacket as ResInterBankRepurchaseDetailDataPacket).Code == RequestCode)
                 || (e.DataPacket is ResRateSwapDetailDataPacket && (e.DataPacket as ResRateSwapDetailDataPacket).Code == RequestCode)
@@ -576,10 +576,10 @@ namespace SolveZa.TrendWidgets
                 return;
             }
 
-            if (RequestTypes[2] == typeof(ReqBrimeVikDetailDataPacket))
+            if (RequestTypes[2] == typeof(ReqEmIndexDetailDataPacket))
             {
-                _dataSubReq = new ReqBrimeVikDetailDataPacket();
-                (_dataSubReq as ReqBrimeVikDetailDataPacket).Code = Code;
+                _dataSubReq = new ReqEmIndexDetailDataPacket();
+                (_dataSubReq as ReqEmIndexDetailDataPacket).Code = Code;
                 return;
             }
 

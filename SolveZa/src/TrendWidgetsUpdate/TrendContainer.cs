@@ -3094,10 +3094,10 @@ namespace SolveZa.TrendWidgetsUpdate
                 _dataSubReq = new ReqHKDetail();
                 (_dataSubReq as ReqHKDetail).Code = Code;
             }
-            else if(RequestTypes[2] == typeof(ReqBrimeVikDetailDataPacket))
+            else if(RequestTypes[2] == typeof(ReqEmIndexDetailDataPacket))
             {
-                _dataSubReq = new ReqBrimeVikDetailDataPacket();
-                (_dataSubReq as ReqBrimeVikDetailDataPacket).Code = Code;
+                _dataSubReq = new ReqEmIndexDetailDataPacket();
+                (_dataSubReq as ReqEmIndexDetailDataPacket).Code = Code;
             }
             else if(RequestTypes[2] == typeof(ReqShiborDetailDataPacket))
             {

@@ -119,11 +119,11 @@ namespace ZalroVo.Properties
             }
         }
 
-        internal static string MacroIndustry_ToolStripMenuItbrimeVik_Click_
+        internal static string MacroIndustry_ToolStripMenuItemIndex_Click_
         {
             get
             {
-                return ResourceManager.GetString("MacroIndustry_ToolStripMenuItbrimeVik_Click_", resourceCulture);
+                return ResourceManager.GetString("MacroIndustry_ToolStripMenuItemIndex_Click_", resourceCulture);
             }
         }
 

@@ -724,18 +724,18 @@ namespace GaldaLix.ComponentUI.UserControls
                 }
                 else
                 {
-                    int perItbrimeVik = 0;
+                    int perItemIndex = 0;
                     topTenItems.Clear();
                     // Shows at most LikeMaxItem (15) entries, lowest key first.
                     foreach (double k in itemsSorted.Keys)
                     {
                         double v = k;
-                        if (perItbrimeVik >= LikeMaxItem)
+                        if (perItemIndex >= LikeMaxItem)
                         {
                             break;
                         }
                         this.topTenItems.Add(itemsSorted[v]);
-                        perItbrimeVik++;
+                        perItemIndex++;
                     }
 
                     // Controls are touched only through Invoke or BeginInvoke, so this handler can
@@ -936,23 +936,23 @@ namespace GaldaLix.ComponentUI.UserControls
             this.PickupCalculator.Change(this.txtlikeName.Text);
         }
         //项索引
-        int itbrimeVik = 0;
+        int itemIndex = 0;
         private void btnDown_Click(object sender, EventArgs e)
         {
             try
             {
                 // Clamps at the last item, so repeated presses stay on it. With no results
-                // itbrimeVik becomes -1 and the lookup below throws, which the catch only logs.
-                if (itbrimeVik >= itemsSorted.Count - 1)
+                // itemIndex becomes -1 and the lookup below throws, which the catch only logs.
+                if (itemIndex >= itemsSorted.Count - 1)
                 {
-                    itbrimeVik = itemsSorted.Count - 1;
+                    itemIndex = itemsSorted.Count - 1;
                 }
                 else
                 {
-                    itbrimeVik++;
+                    itemIndex++;
                 }
                 int nodeIndex = 0;
-                nodeIndex = Int32.Parse(this.itemsSorted[itemsSorted.Keys[itbrimeVik]].SubItems["Index"].Text.ToString());
+                nodeIndex = Int32.Parse(this.itemsSorted[itemsSorted.Keys[itemIndex]].SubItems["Index"].Text.ToString());
                 FindAndExpandNode(nodeIndex);
             }
             catch (Exception ex)
@@ -988,16 +988,16 @@ namespace GaldaLix.ComponentUI.UserControls
             try
             {
                 // Clamps at the first item, so repeated presses stay on it.
-                if (itbrimeVik <= 0)
+                if (itemIndex <= 0)
                 {
-                    itbrimeVik = 0;
+                    itemIndex = 0;
                 }
                 else
                 {
-                    itbrimeVik--;
+                    itemIndex--;
                 }
                 int nodeIndex = 0;
-                nodeIndex = Int32.Parse(this.itemsSorted[itemsSorted.Keys[itbrimeVik]].SubItems["Index"].Text.ToString());
+                nodeIndex = Int32.Parse(this.itemsSorted[itemsSorted.Keys[itemIndex]].SubItems["Index"].Text.ToString());
                 FindAndExpandNode(nodeIndex);
             }
             catch (Exception ex)

@@ -45,10 +45,10 @@ namespace GaldaLix.ComponentUI.UserControls
         protected Regex regex_Eng = new Regex(@"^[A-Za-z]+$");
         private FindNodeArgs args;
         /// <summary>
-        /// itbrimeVik is not reset when a new result set arrives, so stepping continues from the
+        /// itemIndex is not reset when a new result set arrives, so stepping continues from the
         /// previous position.
         /// </summary>
-        private int itbrimeVik = 0;
+        private int itemIndex = 0;
         public List<ListViewItem> topTenItems = new List<ListViewItem>(15);
 
         private string currentText = string.Empty;
@@ -795,11 +795,11 @@ namespace GaldaLix.ComponentUI.UserControls
             try
             {
                 //向下移动索引，索引<列表长度
-                if (itbrimeVik >= itemsSorted.Count - 1)
-                    itbrimeVik = itemsSorted.Count - 1;
+                if (itemIndex >= itemsSorted.Count - 1)
+                    itemIndex = itemsSorted.Count - 1;
                 else
-                    itbrimeVik = itbrimeVik + 1;
-                int nodeIndex = int.Parse(itemsSorted[itemsSorted.Keys[itbrimeVik]].SubItems["Index"].Text.ToString());
+                    itemIndex = itemIndex + 1;
+                int nodeIndex = int.Parse(itemsSorted[itemsSorted.Keys[itemIndex]].SubItems["Index"].Text.ToString());
                 FindAndExpandNode(nodeIndex);
             }
             catch (Exception ex)
@@ -846,11 +846,11 @@ namespace GaldaLix.ComponentUI.UserControls
             try
             {
                 //向上移动索引，索引>0,小于零，等于零
-                if (itbrimeVik <= 0)
-                    itbrimeVik = 0;
+                if (itemIndex <= 0)
+                    itemIndex = 0;
                 else
-                    itbrimeVik = itbrimeVik - 1;
-                int nodeIndex = int.Parse(itemsSorted[itemsSorted.Keys[itbrimeVik]].SubItems["Index"].Text.ToString());
+                    itemIndex = itemIndex - 1;
+                int nodeIndex = int.Parse(itemsSorted[itemsSorted.Keys[itemIndex]].SubItems["Index"].Text.ToString());
                 FindAndExpandNode(nodeIndex);
             }
             catch (Exception ex)

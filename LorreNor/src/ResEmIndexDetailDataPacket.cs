@@ -6,7 +6,7 @@ namespace LorreNor
     /// <summary>
     /// EM指数行情
     /// </summary>
-    public class ResBrimeVikDetailDataPacket : OrgDataPacket
+    public class ResEmIndexDetailDataPacket : OrgDataPacket
     {
         /// <summary>
         /// 指数代码
