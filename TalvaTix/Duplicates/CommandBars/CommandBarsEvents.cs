@@ -827,7 +827,7 @@ namespace TalvaTix.CommandBars
             }
         }
         /// <summary>
-        /// Rewrites each formula cell that IsEllaDexFunction rejects, using the Chinese-language
+        /// Rewrites each formula cell that IsEMCellFunction rejects, using the Chinese-language
         /// convertor. The result holds the function names that could not be mapped; a single "0"
         /// means no such cell was found.
         /// </summary>
@@ -844,7 +844,7 @@ namespace TalvaTix.CommandBars
                 {
                     foreach (Range cell in workSheetRange.Cells)
                     {
-                        if (!ExcelHelper.IsEllaDexFunction(cell))
+                        if (!ExcelHelper.IsEMCellFunction(cell))
                         {
                             hasOther=true;
                             // The Future category is passed for every formula, whatever the cell
@@ -898,7 +898,7 @@ namespace TalvaTix.CommandBars
                 {
                     foreach (Range cell in workSheetRange.Cells)
                     {
-                        if (ExcelHelper.IsEllaDexFunction(cell))
+                        if (ExcelHelper.IsEMCellFunction(cell))
                         {
                             // References are resolved against ExcelGlobal.CurrentWorksheet, not
                             // the sheet that holds the cell, which matters when a whole workbook
@@ -1129,7 +1129,7 @@ namespace TalvaTix.CommandBars
                 // control there; later versions use a task pane keyed by the button name.
                 if (Connect.IsExcel2003 == true)
                 {
-                    RenreLin.UI.Forms.LeftFormBase.Instance.AddControlInForm("函数向导", new CyraFen());
+                    RenreLin.UI.Forms.LeftFormBase.Instance.AddControlInForm("函数向导", new EMCWizard());
                     RenreLin.UI.Forms.LeftFormBase.Instance.Show();
                 }
                 else
