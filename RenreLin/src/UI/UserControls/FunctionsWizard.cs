@@ -11,7 +11,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 
-using CyteRio = Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 using BrisaTia.Entity.FunctionLib;
 using GalraNix.Globals;
 using GaldaLix.OfficeData.DatabaseBLL;
