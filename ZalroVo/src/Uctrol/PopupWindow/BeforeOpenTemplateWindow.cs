@@ -23,14 +23,14 @@ namespace ZalroVo.Uctrol.PopupWindow
         {
             InitializeComponent();
             this.SetOpenTempImg();
-            this.MiviZo();
+            this.InitButtons();
         }
 
         private void SetOpenTempImg()
         {
             this.pictureBox1.Image = CommonHelper.GetImage("OpenTemp.png", new Point(0, 0), new Size(55, 55));
         }
-        private void MiviZo()
+        private void InitButtons()
         {
             btnSaveConfig = new KChangeImageButton();
             btnNoSaveConfig = new KChangeImageButton();
