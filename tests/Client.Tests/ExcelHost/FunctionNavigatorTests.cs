@@ -64,7 +64,7 @@ namespace Client.Tests.ExcelHost
                 using (FunctionSearch search = new FunctionSearch())
                 {
                     search.Show();
-                    var tree = Find<global::GaldaLix.ComponentUI.UserControls.CybeRio_Indicator>(search, "tvTreeView");
+                    var tree = Find<global::GaldaLix.ComponentUI.UserControls.SearchTreeView_Indicator>(search, "tvTreeView");
                     Assert.True(Pump(() => tree.IsLoadComplete));
                     Assert.Equal(new[] { "股票", "基金", "债券", "期货" }, tree.tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
 

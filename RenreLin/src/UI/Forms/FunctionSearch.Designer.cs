@@ -42,7 +42,7 @@ namespace RenreLin.UI.Forms
             this.button2 = new System.Windows.Forms.Button();
             this.btnSearchFuncName = new System.Windows.Forms.Button();
             this.txtlikeName = new System.Windows.Forms.TextBox();
-            this.tvTreeView = new GaldaLix.ComponentUI.UserControls.CybeRio_Indicator(false, false, true);
+            this.tvTreeView = new GaldaLix.ComponentUI.UserControls.SearchTreeView_Indicator(false, false, true);
             ((System.ComponentModel.ISupportInitialize)(this.gv_Function)).BeginInit();
             this.panel1.SuspendLayout();
             this.groupBox1.SuspendLayout();
@@ -349,7 +349,7 @@ namespace RenreLin.UI.Forms
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.ListView lvTip1;
         private System.Windows.Forms.ColumnHeader clChinaName;
-        private GaldaLix.ComponentUI.UserControls.CybeRio_Indicator tvTreeView;
+        private GaldaLix.ComponentUI.UserControls.SearchTreeView_Indicator tvTreeView;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.Button button1;
         private System.Windows.Forms.Button button2;

@@ -12,7 +12,7 @@ namespace GaldaLix.ComponentUI.UserControls
     /// <summary>
     /// 指标树图控件
     /// </summary>
-    public class CybeRio_Indicator : CybeRio
+    public class SearchTreeView_Indicator : SearchTreeView
     {
 
         /// <summary>
@@ -59,13 +59,13 @@ namespace GaldaLix.ComponentUI.UserControls
         /// <summary>
         /// 构造
         /// </summary>
-        public CybeRio_Indicator()
+        public SearchTreeView_Indicator()
         {
             InitializeComponent();
 
-            this.AsyncGetTreeData += new EventHandler(CybeRio_Indicator_AsyncGetTreeData); 
-            this.GetLikeItems += new EventHandler<GaldaLix.ComponentUI.Event.PickupCompletedArgs<ListViewItem>>(CybeRio_Indicator_GetLikeItems);
-            this.FindNode += new EventHandler<GaldaLix.ComponentUI.Event.FindNodeArgs>(CybeRio_Indicator_FindNode);
+            this.AsyncGetTreeData += new EventHandler(SearchTreeView_Indicator_AsyncGetTreeData); 
+            this.GetLikeItems += new EventHandler<GaldaLix.ComponentUI.Event.PickupCompletedArgs<ListViewItem>>(SearchTreeView_Indicator_GetLikeItems);
+            this.FindNode += new EventHandler<GaldaLix.ComponentUI.Event.FindNodeArgs>(SearchTreeView_Indicator_FindNode);
             this.InstanceTreeView();
         }
 
@@ -75,15 +75,15 @@ namespace GaldaLix.ComponentUI.UserControls
         /// <param name="isShowInputTxT">是否显示输入框</param>
         /// <param name="isShowCheckBox">是否显示复选框</param>
         /// <param name="isLoadIndExpress">是否加载指标速查信息</param>
-        public CybeRio_Indicator(bool isShowInputTxT, bool isShowCheckBox, bool isLoadIndExpress)
+        public SearchTreeView_Indicator(bool isShowInputTxT, bool isShowCheckBox, bool isLoadIndExpress)
         {
             InitializeComponent();
             this.ShowInputTxT = isShowInputTxT;
             this.CheckBox = isShowCheckBox;
             this.LoadExpress = isLoadIndExpress;
-            this.AsyncGetTreeData += new EventHandler(CybeRio_Indicator_AsyncGetTreeData);
-            this.GetLikeItems += new EventHandler<GaldaLix.ComponentUI.Event.PickupCompletedArgs<ListViewItem>>(CybeRio_Indicator_GetLikeItems);
-            this.FindNode += new EventHandler<GaldaLix.ComponentUI.Event.FindNodeArgs>(CybeRio_Indicator_FindNode);
+            this.AsyncGetTreeData += new EventHandler(SearchTreeView_Indicator_AsyncGetTreeData);
+            this.GetLikeItems += new EventHandler<GaldaLix.ComponentUI.Event.PickupCompletedArgs<ListViewItem>>(SearchTreeView_Indicator_GetLikeItems);
+            this.FindNode += new EventHandler<GaldaLix.ComponentUI.Event.FindNodeArgs>(SearchTreeView_Indicator_FindNode);
 
             this.InstanceTreeView();
         }
@@ -92,7 +92,7 @@ namespace GaldaLix.ComponentUI.UserControls
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        void  CybeRio_Indicator_FindNode(object sender, GaldaLix.ComponentUI.Event.FindNodeArgs e)
+        void  SearchTreeView_Indicator_FindNode(object sender, GaldaLix.ComponentUI.Event.FindNodeArgs e)
         {
             
                 e.TargeNode = this.FindNodeByIndex(e.Index);
@@ -133,7 +133,7 @@ namespace GaldaLix.ComponentUI.UserControls
             return null;
         }
 
-        void CybeRio_Indicator_GetLikeItems(object sender, GaldaLix.ComponentUI.Event.PickupCompletedArgs<System.Windows.Forms.ListViewItem> e)
+        void SearchTreeView_Indicator_GetLikeItems(object sender, GaldaLix.ComponentUI.Event.PickupCompletedArgs<System.Windows.Forms.ListViewItem> e)
         {
             GetLikeNameSortedList(PickupCalculator.WorkingValue, e);
         }
@@ -151,7 +151,7 @@ namespace GaldaLix.ComponentUI.UserControls
             // Reads the shared static dictionary directly, so every instance searches whatever the
             // last loads with LoadExpress set put there; it stays empty unless some instance
             // loaded with LoadExpress true.
-            Dictionary<int, string[]> srcDict = CybeRio_Indicator.dic_IndicatorExress;
+            Dictionary<int, string[]> srcDict = SearchTreeView_Indicator.dic_IndicatorExress;
             // Field choice must use the text as typed: after the prefix step a Chinese-free input
             // like "s_x" becomes "EM_S_X", and the underscore check would then always pick English
             // name only.
@@ -304,7 +304,7 @@ namespace GaldaLix.ComponentUI.UserControls
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void CybeRio_Indicator_AsyncGetTreeData(object sender, EventArgs e)
+        private void SearchTreeView_Indicator_AsyncGetTreeData(object sender, EventArgs e)
         {
             this.nodeAll = this.GetTreeData();
         }
@@ -320,7 +320,7 @@ namespace GaldaLix.ComponentUI.UserControls
                 // The tree is built once per process and kept in a static array; every later
                 // instance reuses the same TreeNode objects, and no data is reloaded while the
                 // array is non-empty.
-                if (CybeRio_Indicator.nodeSource == null || CybeRio_Indicator.nodeSource.Length == 0)
+                if (SearchTreeView_Indicator.nodeSource == null || SearchTreeView_Indicator.nodeSource.Length == 0)
                 {
                     DataTable dtTreeSource = IndicatorDataHelper.LoadIndexTreeData();
                     ModifyDataSource(dtTreeSource);
@@ -329,7 +329,7 @@ namespace GaldaLix.ComponentUI.UserControls
                     // "10" would sort before "2".
                     DataRow[] Array_dataRow = dtTreeSource.Select("PCATEGORYCODE = '0' AND CATEGORYCODE <> '109'", " ORDERNUM ASC");
 
-                    CybeRio_Indicator.nodeSource = CreateCategoryNodeArray(dtTreeSource, Array_dataRow);
+                    SearchTreeView_Indicator.nodeSource = CreateCategoryNodeArray(dtTreeSource, Array_dataRow);
                     // If loading throws, nodeSource keeps its old value, possibly null, and that
                     // is what is returned.
                     dtTreeSource = null;
@@ -339,7 +339,7 @@ namespace GaldaLix.ComponentUI.UserControls
             {
                 LogHelper.Error(ex);
             }
-            return CybeRio_Indicator.nodeSource;
+            return SearchTreeView_Indicator.nodeSource;
         }
 
         /// <summary>
@@ -577,11 +577,11 @@ namespace GaldaLix.ComponentUI.UserControls
             // 
             this.txtlikeName.Size = new System.Drawing.Size(175, 21);
             // 
-            // CybeRio_Indicator
+            // SearchTreeView_Indicator
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 11F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Name = "CybeRio_Indicator";
+            this.Name = "SearchTreeView_Indicator";
             this.Size = new System.Drawing.Size(243, 539);
             this.panel_loading.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();

@@ -17,10 +17,10 @@ using DevExpress.XtraTreeList;
 
 namespace GaldaLix.ComponentUI.UserControls
 {
-    public partial class CybeRio : UserControl
+    public partial class SearchTreeView : UserControl
     {
         #region field
-        protected static CommonCalculation calculation = new CommonCalculation("CybeRio");
+        protected static CommonCalculation calculation = new CommonCalculation("SearchTreeView");
         /// <summary>
         /// 三态树控件
         /// </summary>
@@ -34,7 +34,7 @@ namespace GaldaLix.ComponentUI.UserControls
         /// </summary>
         public AsyncPickup PickupCalculator;
         /// <summary>
-        /// CybeRio 中 Tree中的TreeNode 数组，防止多次生成TreeNode造成不必要的系统销毁
+        /// SearchTreeView 中 Tree中的TreeNode 数组，防止多次生成TreeNode造成不必要的系统销毁
         /// </summary>
         protected TreeNode[] nodeAll;
         /// <summary>
@@ -316,7 +316,7 @@ namespace GaldaLix.ComponentUI.UserControls
         /// </summary>
         private string currentText = string.Empty;
 
-        public CybeRio()
+        public SearchTreeView()
         {
             InitializeComponent();
             tree = new ThreeStateOfficeTree();
@@ -327,7 +327,7 @@ namespace GaldaLix.ComponentUI.UserControls
 
         /// <param name="isShowInputTxt">是否显示输入框，true显示，false不显示</param>
         /// <param name="isIndShowCheckBox">是否显示树节点的一键改选按钮，true显示，false不显示</param>
-        public CybeRio(bool isShowInputTxt, bool isIndShowCheckBox)
+        public SearchTreeView(bool isShowInputTxt, bool isIndShowCheckBox)
         {
             InitializeComponent();
             tree = new ThreeStateOfficeTree(false);
@@ -346,7 +346,7 @@ namespace GaldaLix.ComponentUI.UserControls
             tree.IsShowCheckBox1 = isIndShowCheckBox;
         }
 
-        private void CybeRio_Load(object sender, EventArgs e)
+        private void SearchTreeView_Load(object sender, EventArgs e)
         {
             this.lvTip1.Visible = false;
         }
@@ -486,7 +486,7 @@ namespace GaldaLix.ComponentUI.UserControls
                     tmpKey = 0;
                     if (isChinese)
                     {
-                        tmpListItem = CybeRio.CreateListViewItem(value, pickedupItems, node, ref tmpKey);
+                        tmpListItem = SearchTreeView.CreateListViewItem(value, pickedupItems, node, ref tmpKey);
                     }
                     else
                     {

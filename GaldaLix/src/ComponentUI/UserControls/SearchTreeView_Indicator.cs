@@ -10,7 +10,7 @@ using GaldaLix.ComponentUI.Event;
 
 namespace GaldaLix.ComponentUI.UserControls
 {
-    public class CybeRio_Indicator : CybeRio
+    public class SearchTreeView_Indicator : SearchTreeView
     {
         private bool loadExpress;
         /// <summary>
@@ -40,16 +40,16 @@ namespace GaldaLix.ComponentUI.UserControls
 
         private System.ComponentModel.IContainer components = null;
 
-        public CybeRio_Indicator()
+        public SearchTreeView_Indicator()
         {
             InitializeComponent();
-            AsyncGetTreeData += new EventHandler(CybeRio_Indicator_AsyncGetTreeData);
-            GetLikeItems += new EventHandler<PickupCompletedArgs<ListViewItem>>(CybeRio_Indicator_GetLikeItems);
-            FindNode += new EventHandler<FindNodeArgs>(CybeRio_Indicator_FindNode);
+            AsyncGetTreeData += new EventHandler(SearchTreeView_Indicator_AsyncGetTreeData);
+            GetLikeItems += new EventHandler<PickupCompletedArgs<ListViewItem>>(SearchTreeView_Indicator_GetLikeItems);
+            FindNode += new EventHandler<FindNodeArgs>(SearchTreeView_Indicator_FindNode);
             InstanceTreeView();
         }
 
-        public CybeRio_Indicator(bool isShowInputTxT, bool isShowCheckBox, bool isLoadIndExpress)
+        public SearchTreeView_Indicator(bool isShowInputTxT, bool isShowCheckBox, bool isLoadIndExpress)
         {
             InitializeComponent();
             ShowInputTxT = isShowInputTxT;
@@ -57,13 +57,13 @@ namespace GaldaLix.ComponentUI.UserControls
             // SetNodeTag reads LoadExpress while nodes are built, so it is set before
             // InstanceTreeView.
             LoadExpress = isLoadIndExpress;
-            AsyncGetTreeData += new EventHandler(CybeRio_Indicator_AsyncGetTreeData);
-            GetLikeItems += new EventHandler<PickupCompletedArgs<ListViewItem>>(CybeRio_Indicator_GetLikeItems);
-            FindNode += new EventHandler<FindNodeArgs>(CybeRio_Indicator_FindNode);
+            AsyncGetTreeData += new EventHandler(SearchTreeView_Indicator_AsyncGetTreeData);
+            GetLikeItems += new EventHandler<PickupCompletedArgs<ListViewItem>>(SearchTreeView_Indicator_GetLikeItems);
+            FindNode += new EventHandler<FindNodeArgs>(SearchTreeView_Indicator_FindNode);
             InstanceTreeView();
         }
 
-        void CybeRio_Indicator_FindNode(object sender, FindNodeArgs e)
+        void SearchTreeView_Indicator_FindNode(object sender, FindNodeArgs e)
         {
                 e.TargeNode = FindNodeByIndex(e.Index);
         }
@@ -106,7 +106,7 @@ namespace GaldaLix.ComponentUI.UserControls
             return null;
         }
 
-        void CybeRio_Indicator_GetLikeItems(object sender, PickupCompletedArgs<ListViewItem> e)
+        void SearchTreeView_Indicator_GetLikeItems(object sender, PickupCompletedArgs<ListViewItem> e)
         {
             GetLikeNameSortedList(PickupCalculator.WorkingValue, e);
         }
@@ -259,7 +259,7 @@ namespace GaldaLix.ComponentUI.UserControls
             }
             return false;
         }
-        void CybeRio_Indicator_AsyncGetTreeData(object sender, EventArgs e)
+        void SearchTreeView_Indicator_AsyncGetTreeData(object sender, EventArgs e)
         {
             nodeAll = GetTreeData();
         }
@@ -468,11 +468,11 @@ namespace GaldaLix.ComponentUI.UserControls
             // 
             this.txtlikeName.Size = new System.Drawing.Size(175, 21);
             // 
-            // CybeRio_Indicator
+            // SearchTreeView_Indicator
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 11F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Name = "CybeRio_Indicator";
+            this.Name = "SearchTreeView_Indicator";
             this.Size = new System.Drawing.Size(243, 539);
             this.panel_loading.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();

@@ -1,6 +1,6 @@
 namespace GaldaLix.ComponentUI.UserControls
 {
-    partial class CybeRio
+    partial class SearchTreeView
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -12,8 +12,6 @@ namespace GaldaLix.ComponentUI.UserControls
             }
             base.Dispose(disposing);
         }
-
-        #region 组件设计器生成的代码
 
         private void InitializeComponent()
         {
@@ -145,13 +143,13 @@ namespace GaldaLix.ComponentUI.UserControls
             this.pictureBox1.TabIndex = 0;
             this.pictureBox1.TabStop = false;
             // 
-            // CybeRio
+            // SearchTreeView
             // 
-            this.Load += new System.EventHandler(this.CybeRio_Load);
+            this.Load += new System.EventHandler(this.SearchTreeView_Load);
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 11F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.splitContainer1);
-            this.Name = "CybeRio";
+            this.Name = "SearchTreeView";
             this.Size = new System.Drawing.Size(244, 539);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel1.PerformLayout();
@@ -160,10 +158,7 @@ namespace GaldaLix.ComponentUI.UserControls
             this.panel_loading.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
             this.ResumeLayout(false);
-
         }
-
-        #endregion
 
         private System.Windows.Forms.ColumnHeader clChinaName;
         private System.Windows.Forms.SplitContainer splitContainer1;

@@ -11,9 +11,9 @@ using GaldaLix.ComponentUI.Event;
 
 namespace GaldaLix.ComponentUI.UserControls
 {
-    public partial class CybeRio : UserControl
+    public partial class SearchTreeView : UserControl
     {
-        protected static CommonCalculation calculation = new CommonCalculation("CybeRio");
+        protected static CommonCalculation calculation = new CommonCalculation("SearchTreeView");
         public enum PressType
         {
             txtEnter,
@@ -188,14 +188,14 @@ namespace GaldaLix.ComponentUI.UserControls
         #endregion
 
 
-        public CybeRio()
+        public SearchTreeView()
         {
             InitializeComponent();
             tree = new ThreeStateOfficeTree();
             tree.HideSelection = false;
             tree.BorderStyle = BorderStyle.Fixed3D;
         }
-        public CybeRio(bool isShowInputTxt, bool isIndShowCheckBox)
+        public SearchTreeView(bool isShowInputTxt, bool isIndShowCheckBox)
         {
             InitializeComponent();
             tree = new ThreeStateOfficeTree(false);
@@ -214,7 +214,7 @@ namespace GaldaLix.ComponentUI.UserControls
         }
 
         #region Private 方法
-        private void CybeRio_Load(object sender, EventArgs e)
+        private void SearchTreeView_Load(object sender, EventArgs e)
         {
 
             lvTip1.Visible = false;
