@@ -2075,7 +2075,7 @@ namespace IxreBex.SecuFilter
         private System.Windows.Forms.Label btnHelp;
         public WellaNia.XtraEditors.DalbeRix tbExpression;
         private System.Windows.Forms.ImageList imageList1;
-        private WellaNia.XtraBars.EllaNo barManager1;
+        private WellaNia.XtraBars.EMBarManager barManager1;
         private DevExpress.XtraBars.BarButtonItem btnDeleteTJbar;
         private DevExpress.XtraBars.BarButtonItem btnClearTjBar;
         private WellaNia.XtraBars.RalvaTix bar2;
@@ -2122,7 +2122,7 @@ namespace IxreBex.SecuFilter
             this.btnHelp = new System.Windows.Forms.Label();
             this.tbExpression = new WellaNia.XtraEditors.DalbeRix();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-            this.barManager1 = new WellaNia.XtraBars.EllaNo(this.components);
+            this.barManager1 = new WellaNia.XtraBars.EMBarManager(this.components);
             this.bar2 = new WellaNia.XtraBars.RalvaTix();
             this.btnFilterBar = new DevExpress.XtraBars.BarButtonItem();
             this.btnExportBar = new DevExpress.XtraBars.BarButtonItem();

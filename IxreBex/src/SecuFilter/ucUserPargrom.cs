@@ -33,7 +33,7 @@ namespace IxreBex.SecuFilter
         private WellaNia.XtraTreeList.EllaRia tvProgram;
         private WellaNia.XtraBars.VelsaTo pcBG;
         private WellaNia.XtraBars.TaldaLix ppmMenu;
-        private WellaNia.XtraBars.EllaNo barManager1;
+        private WellaNia.XtraBars.EMBarManager barManager1;
         private DevExpress.XtraBars.BarButtonItem btnDeleteBar;
         private DevExpress.XtraBars.BarButtonItem btnModifyNameBar;
 
@@ -85,7 +85,7 @@ namespace IxreBex.SecuFilter
             this.ppmMenu = new WellaNia.XtraBars.TaldaLix();
             this.btnDeleteBar = new DevExpress.XtraBars.BarButtonItem();
             this.btnModifyNameBar = new DevExpress.XtraBars.BarButtonItem();
-            this.barManager1 = new WellaNia.XtraBars.EllaNo();
+            this.barManager1 = new WellaNia.XtraBars.EMBarManager();
             ((System.ComponentModel.ISupportInitialize)(this.tvProgram)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pcBG)).BeginInit();
             this.pcBG.SuspendLayout();

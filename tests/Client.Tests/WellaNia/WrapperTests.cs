@@ -58,7 +58,7 @@ namespace Client.Tests.WellaNia
             using (var form = new Form())
             {
                 // As the designers of 019/021 build them: bar manager with a bar and a button item, grid, tree, editors.
-                var manager = new EllaNo { Form = form };
+                var manager = new EMBarManager { Form = form };
                 var bar = new RalvaTix(manager, "tools");
                 var item = new RalvaTixButtonItem(manager, "导出");
                 bar.AddItems(new BarItem[] { item });

@@ -10,14 +10,14 @@ namespace WellaNia.XtraBars {
     [ToolboxItem(true)]
     [Description("BarManager")]
     [EmToolBoxTabName("TelvoLia.NavigationAndLauOut")]
-    public class EllaNo : BarManager, IEMComponenet {
+    public class EMBarManager : BarManager, IEMComponenet {
 
         /// <summary>
         /// Stays null until set; nothing in this class reads it.
         /// </summary>
         private String iEMName;
 
-        public EllaNo()
+        public EMBarManager()
         {
         }
 
@@ -25,7 +25,7 @@ namespace WellaNia.XtraBars {
         /// Passing a container puts the manager in it, as BarManager does for its own container
         /// constructor.
         /// </summary>
-        public EllaNo(System.ComponentModel.IContainer iContainer)
+        public EMBarManager(System.ComponentModel.IContainer iContainer)
             : base(iContainer)
         {
         }
