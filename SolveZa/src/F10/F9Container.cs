@@ -18,7 +18,7 @@ namespace SolveZa.F10
         /// </summary>
         private const int WM_KEYDOWN = 0x0100;
 
-        private AlreVo _webBrowser = null;
+        private F10WebBrowser _webBrowser = null;
         private string _lastUrl = string.Empty;
         IApp app = ServiceHelper.GetService<IApp>();
         
@@ -108,7 +108,7 @@ namespace SolveZa.F10
             // The browser is created lazily on the first code change, then reused.
             if (_webBrowser == null)
             {
-                this._webBrowser = new AlreVo();
+                this._webBrowser = new F10WebBrowser();
                 this._webBrowser.BackColor = Color.Black;
                 this._webBrowser.Location = new Point(0, 0);
                 this._webBrowser.Size = new Size(this.ClientRectangle.Width, this.ClientRectangle.Height);

@@ -7,7 +7,7 @@ namespace SolveZa.F10
     /// <summary>
     /// F9/F10 页面的浏览器控件：CreateWebView 建好内嵌浏览器，RefreshWebView 打开一个地址（同一地址不重复打开）
     /// </summary>
-    public class AlreVo : UserControl
+    public class F10WebBrowser : UserControl
     {
         private WebView _webView;
         private string _url = string.Empty;
