@@ -89,7 +89,7 @@ namespace Client.Tests.RenreLin
             Assert.All(Enumerable.Range(1, table.GetLength(0) - 1), i => Assert.Contains("EMI00110001", (string)table[i, 0]));
         }
 
-        /// <summary>=EM_ST in a session where no 专题统计 pane was opened (issue 66): the formula's layout reads its filters from the Excel parameter bar as the pane's does.</summary>
+        /// <summary>=EM_ST in a session where no 专题统计 pane was opened: the formula's layout reads its filters from the Excel parameter bar as the pane's does.</summary>
         [Fact]
         public void Topic_formula_runs_without_a_pane_opened_first()
         {
