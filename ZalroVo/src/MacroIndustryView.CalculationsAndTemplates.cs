@@ -48,7 +48,7 @@ namespace ZalroVo
             // without reading index 0.
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
             {
-                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItbrimeVik_Click_, MessageBoxFormType.WarningOk);
+                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.WarningOk);
                 return;
             }
 
@@ -64,12 +64,12 @@ namespace ZalroVo
             ToolStripMenuItemSubstractSample_Click(sender, e);
         }
 
-        private void ToolStripMenuItpelteLinMerge_Click(object sender, EventArgs e)
+        private void ToolStripMenuItemIndicatorMerge_Click(object sender, EventArgs e)
         {
             var selectedIndicators = this.GetCurrSelectedIndicators();
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
             {
-                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItbrimeVik_Click_, MessageBoxFormType.WarningOk);
+                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.WarningOk);
                 return;
             }
 
@@ -82,7 +82,7 @@ namespace ZalroVo
 
         private void btnIndicarosMerge_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ToolStripMenuItpelteLinMerge_Click(sender, e);
+            ToolStripMenuItemIndicatorMerge_Click(sender, e);
         }
 
         private void btnRound_ItemClick(object sender, ItemClickEventArgs e)
@@ -104,7 +104,7 @@ namespace ZalroVo
             var selectedIndicators = this.GetCurrSelectedIndicators();
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
             {
-                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItbrimeVik_Click_, MessageBoxFormType.WarningOk);
+                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.WarningOk);
                 return;
             }
 
@@ -136,15 +136,15 @@ namespace ZalroVo
 
         private void btnCalcaulateWithIndicator_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ToolStripMenuItpelteLinBetweenCompute_Click(sender, e);
+            ToolStripMenuItemIndicatorBetweenCompute_Click(sender, e);
         }
 
-        private void ToolStripMenuItpelteLinBetweenCompute_Click(object sender, EventArgs e)
+        private void ToolStripMenuItemIndicatorBetweenCompute_Click(object sender, EventArgs e)
         {
             var selectedIndicators = this.GetCurrSelectedIndicators();
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
             {
-                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItbrimeVik_Click_, MessageBoxFormType.WarningOk);
+                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.WarningOk);
                 return;
             }
 
@@ -158,15 +158,15 @@ namespace ZalroVo
 
         private void btnCalculateWithConst_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ToolStripMenuItpelteLinConst_Click(sender, e);
+            ToolStripMenuItemIndicatorConst_Click(sender, e);
         }
 
-        private void ToolStripMenuItpelteLinConst_Click(object sender, EventArgs e)
+        private void ToolStripMenuItemIndicatorConst_Click(object sender, EventArgs e)
         {
             var selectedIndicators = this.GetCurrSelectedIndicators();
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
             {
-                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItbrimeVik_Click_, MessageBoxFormType.WarningOk);
+                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.WarningOk);
                 return;
             }
 
@@ -196,7 +196,7 @@ namespace ZalroVo
             var selectedIndicators = this.GetCurrSelectedIndicators();
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
             {
-                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItbrimeVik_Click_, MessageBoxFormType.WarningOk);
+                CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.WarningOk);
                 return;
             }
 
@@ -287,7 +287,7 @@ namespace ZalroVo
         /// <param name="e">
         /// The e.
         /// </param>
-        private void ToolStripMenuItpelteLinCopy_Click(object sender, EventArgs e)
+        private void ToolStripMenuItemIndicatorCopy_Click(object sender, EventArgs e)
         {
             using (var window = new IndicatorCopyWindow(this))
             {
@@ -415,7 +415,7 @@ namespace ZalroVo
 
         private void btnIndicatorCopy_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ToolStripMenuItpelteLinCopy_Click(sender, e);
+            ToolStripMenuItemIndicatorCopy_Click(sender, e);
         }
 
         public void gvIndicators_ShowGridMenu(object sender, PopupMenuShowingEventArgs e)
@@ -527,7 +527,7 @@ namespace ZalroVo
 
                     form.StartPosition = FormStartPosition.CenterParent;
                     form.IndicatorList = selData;
-                    form.UserTemplateObject = TallaLioRetriver.GetTemplateData(this.TreeType, ETempleteType.User);
+                    form.UserTemplateObject = TemplateRetriver.GetTemplateData(this.TreeType, ETempleteType.User);
                     form.TopLevel = true;
                     form.TopMost = false;
                     form.StartPosition = FormStartPosition.Manual;
@@ -572,7 +572,7 @@ namespace ZalroVo
                     form.StartPosition = FormStartPosition.CenterParent;
 
                     // 加载dataStorage 数据比较大
-                    form.UserTemplateObject = TallaLioRetriver.GetTemplateData(this.TreeType, ETempleteType.User);
+                    form.UserTemplateObject = TemplateRetriver.GetTemplateData(this.TreeType, ETempleteType.User);
 
                     IApp owner = CyriTo.ServiceHelper.GetService<IApp>();
                     string strFilename = string.Format("{0}\\Plugin\\Images\\Shell\\favicon.ico", owner.MdataDir);

@@ -302,7 +302,7 @@ namespace ZalroVo
             }
             //屏蔽数据源合并功能
             this.btnIndicarosMerge.Visibility = BarItemVisibility.Never;
-            this.ToolStripMenuItpelteLinMerge.Visible = false;
+            this.ToolStripMenuItemIndicatorMerge.Visible = false;
         }
         #region 左部树状菜单左击和右击控制
 
@@ -394,7 +394,7 @@ namespace ZalroVo
         {
             ToolStripMenuItemAddToCustom.Enabled = ToolStripMenuItemEditDW.Enabled =
                 ToolStripMenuItemFrequence.Enabled = ToolStripMenuItemComputVariance.Enabled = ToolStripMenuItemSum.Enabled = ToolStripMenuItemModifyYun.Enabled
-                = ToolStripMenuItbrimeVik.Enabled = ToolStripMenuItemMathFunction.Enabled = ToolStripMenuItemColumnAdjust.Enabled = ToolStripMenuItem.Enabled = ToolStripMenuItemMultiIndicator.Enabled = ToolStripMenuItpelteLinCopy.Enabled = enable;
+                = ToolStripMenuItemIndex.Enabled = ToolStripMenuItemMathFunction.Enabled = ToolStripMenuItemColumnAdjust.Enabled = ToolStripMenuItem.Enabled = ToolStripMenuItemMultiIndicator.Enabled = ToolStripMenuItemIndicatorCopy.Enabled = enable;
             btnEditUnit.Enabled = enable;
             ToolStripMenuItemColumnAdjust.Enabled = enable;
 
@@ -526,7 +526,7 @@ namespace ZalroVo
             SetFormalButtons(gvIndicators.SelectedRowsCount > 0);
             btnEditFormular.Enabled = false;
             ToolStripMenuItemEditFormular.Enabled = false;
-            var tempImage = Properties.Resources.TallaLio_ImageCollection;
+            var tempImage = Properties.Resources.Template_ImageCollection;
         }
 
         /// <summary>
@@ -540,7 +540,7 @@ namespace ZalroVo
             SetFormalButtons(gvIndicators.SelectedRowsCount > 0);
             btnEditFormular.Enabled = false;
             ToolStripMenuItemEditFormular.Enabled = false;
-            var tempImage = Properties.Resources.TallaLio_ImageCollection;
+            var tempImage = Properties.Resources.Template_ImageCollection;
             // The handler removes itself, so it runs on the first idle only.
             Application.Idle -= Application_Idle;
         }

@@ -17,10 +17,10 @@ using DevExpress.XtraTreeList;
 
 namespace GaldaLix.ComponentUI.UserControls
 {
-    public partial class CybeRio : UserControl
+    public partial class SearchTreeView : UserControl
     {
         #region field
-        protected static CommonCalculation calculation = new CommonCalculation("CybeRio");
+        protected static CommonCalculation calculation = new CommonCalculation("SearchTreeView");
         /// <summary>
         /// 三态树控件
         /// </summary>
@@ -34,7 +34,7 @@ namespace GaldaLix.ComponentUI.UserControls
         /// </summary>
         public AsyncPickup PickupCalculator;
         /// <summary>
-        /// CybeRio 中 Tree中的TreeNode 数组，防止多次生成TreeNode造成不必要的系统销毁
+        /// SearchTreeView 中 Tree中的TreeNode 数组，防止多次生成TreeNode造成不必要的系统销毁
         /// </summary>
         protected TreeNode[] nodeAll;
         /// <summary>
@@ -316,7 +316,7 @@ namespace GaldaLix.ComponentUI.UserControls
         /// </summary>
         private string currentText = string.Empty;
 
-        public CybeRio()
+        public SearchTreeView()
         {
             InitializeComponent();
             tree = new ThreeStateOfficeTree();
@@ -327,7 +327,7 @@ namespace GaldaLix.ComponentUI.UserControls
 
         /// <param name="isShowInputTxt">是否显示输入框，true显示，false不显示</param>
         /// <param name="isIndShowCheckBox">是否显示树节点的一键改选按钮，true显示，false不显示</param>
-        public CybeRio(bool isShowInputTxt, bool isIndShowCheckBox)
+        public SearchTreeView(bool isShowInputTxt, bool isIndShowCheckBox)
         {
             InitializeComponent();
             tree = new ThreeStateOfficeTree(false);
@@ -346,7 +346,7 @@ namespace GaldaLix.ComponentUI.UserControls
             tree.IsShowCheckBox1 = isIndShowCheckBox;
         }
 
-        private void CybeRio_Load(object sender, EventArgs e)
+        private void SearchTreeView_Load(object sender, EventArgs e)
         {
             this.lvTip1.Visible = false;
         }
@@ -486,7 +486,7 @@ namespace GaldaLix.ComponentUI.UserControls
                     tmpKey = 0;
                     if (isChinese)
                     {
-                        tmpListItem = CybeRio.CreateListViewItem(value, pickedupItems, node, ref tmpKey);
+                        tmpListItem = SearchTreeView.CreateListViewItem(value, pickedupItems, node, ref tmpKey);
                     }
                     else
                     {
@@ -724,18 +724,18 @@ namespace GaldaLix.ComponentUI.UserControls
                 }
                 else
                 {
-                    int perItbrimeVik = 0;
+                    int perItemIndex = 0;
                     topTenItems.Clear();
                     // Shows at most LikeMaxItem (15) entries, lowest key first.
                     foreach (double k in itemsSorted.Keys)
                     {
                         double v = k;
-                        if (perItbrimeVik >= LikeMaxItem)
+                        if (perItemIndex >= LikeMaxItem)
                         {
                             break;
                         }
                         this.topTenItems.Add(itemsSorted[v]);
-                        perItbrimeVik++;
+                        perItemIndex++;
                     }
 
                     // Controls are touched only through Invoke or BeginInvoke, so this handler can
@@ -936,23 +936,23 @@ namespace GaldaLix.ComponentUI.UserControls
             this.PickupCalculator.Change(this.txtlikeName.Text);
         }
         //项索引
-        int itbrimeVik = 0;
+        int itemIndex = 0;
         private void btnDown_Click(object sender, EventArgs e)
         {
             try
             {
                 // Clamps at the last item, so repeated presses stay on it. With no results
-                // itbrimeVik becomes -1 and the lookup below throws, which the catch only logs.
-                if (itbrimeVik >= itemsSorted.Count - 1)
+                // itemIndex becomes -1 and the lookup below throws, which the catch only logs.
+                if (itemIndex >= itemsSorted.Count - 1)
                 {
-                    itbrimeVik = itemsSorted.Count - 1;
+                    itemIndex = itemsSorted.Count - 1;
                 }
                 else
                 {
-                    itbrimeVik++;
+                    itemIndex++;
                 }
                 int nodeIndex = 0;
-                nodeIndex = Int32.Parse(this.itemsSorted[itemsSorted.Keys[itbrimeVik]].SubItems["Index"].Text.ToString());
+                nodeIndex = Int32.Parse(this.itemsSorted[itemsSorted.Keys[itemIndex]].SubItems["Index"].Text.ToString());
                 FindAndExpandNode(nodeIndex);
             }
             catch (Exception ex)
@@ -988,16 +988,16 @@ namespace GaldaLix.ComponentUI.UserControls
             try
             {
                 // Clamps at the first item, so repeated presses stay on it.
-                if (itbrimeVik <= 0)
+                if (itemIndex <= 0)
                 {
-                    itbrimeVik = 0;
+                    itemIndex = 0;
                 }
                 else
                 {
-                    itbrimeVik--;
+                    itemIndex--;
                 }
                 int nodeIndex = 0;
-                nodeIndex = Int32.Parse(this.itemsSorted[itemsSorted.Keys[itbrimeVik]].SubItems["Index"].Text.ToString());
+                nodeIndex = Int32.Parse(this.itemsSorted[itemsSorted.Keys[itemIndex]].SubItems["Index"].Text.ToString());
                 FindAndExpandNode(nodeIndex);
             }
             catch (Exception ex)

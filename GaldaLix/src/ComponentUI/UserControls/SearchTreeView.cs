@@ -11,9 +11,9 @@ using GaldaLix.ComponentUI.Event;
 
 namespace GaldaLix.ComponentUI.UserControls
 {
-    public partial class CybeRio : UserControl
+    public partial class SearchTreeView : UserControl
     {
-        protected static CommonCalculation calculation = new CommonCalculation("CybeRio");
+        protected static CommonCalculation calculation = new CommonCalculation("SearchTreeView");
         public enum PressType
         {
             txtEnter,
@@ -45,10 +45,10 @@ namespace GaldaLix.ComponentUI.UserControls
         protected Regex regex_Eng = new Regex(@"^[A-Za-z]+$");
         private FindNodeArgs args;
         /// <summary>
-        /// itbrimeVik is not reset when a new result set arrives, so stepping continues from the
+        /// itemIndex is not reset when a new result set arrives, so stepping continues from the
         /// previous position.
         /// </summary>
-        private int itbrimeVik = 0;
+        private int itemIndex = 0;
         public List<ListViewItem> topTenItems = new List<ListViewItem>(15);
 
         private string currentText = string.Empty;
@@ -188,14 +188,14 @@ namespace GaldaLix.ComponentUI.UserControls
         #endregion
 
 
-        public CybeRio()
+        public SearchTreeView()
         {
             InitializeComponent();
             tree = new ThreeStateOfficeTree();
             tree.HideSelection = false;
             tree.BorderStyle = BorderStyle.Fixed3D;
         }
-        public CybeRio(bool isShowInputTxt, bool isIndShowCheckBox)
+        public SearchTreeView(bool isShowInputTxt, bool isIndShowCheckBox)
         {
             InitializeComponent();
             tree = new ThreeStateOfficeTree(false);
@@ -214,7 +214,7 @@ namespace GaldaLix.ComponentUI.UserControls
         }
 
         #region Private 方法
-        private void CybeRio_Load(object sender, EventArgs e)
+        private void SearchTreeView_Load(object sender, EventArgs e)
         {
 
             lvTip1.Visible = false;
@@ -795,11 +795,11 @@ namespace GaldaLix.ComponentUI.UserControls
             try
             {
                 //向下移动索引，索引<列表长度
-                if (itbrimeVik >= itemsSorted.Count - 1)
-                    itbrimeVik = itemsSorted.Count - 1;
+                if (itemIndex >= itemsSorted.Count - 1)
+                    itemIndex = itemsSorted.Count - 1;
                 else
-                    itbrimeVik = itbrimeVik + 1;
-                int nodeIndex = int.Parse(itemsSorted[itemsSorted.Keys[itbrimeVik]].SubItems["Index"].Text.ToString());
+                    itemIndex = itemIndex + 1;
+                int nodeIndex = int.Parse(itemsSorted[itemsSorted.Keys[itemIndex]].SubItems["Index"].Text.ToString());
                 FindAndExpandNode(nodeIndex);
             }
             catch (Exception ex)
@@ -846,11 +846,11 @@ namespace GaldaLix.ComponentUI.UserControls
             try
             {
                 //向上移动索引，索引>0,小于零，等于零
-                if (itbrimeVik <= 0)
-                    itbrimeVik = 0;
+                if (itemIndex <= 0)
+                    itemIndex = 0;
                 else
-                    itbrimeVik = itbrimeVik - 1;
-                int nodeIndex = int.Parse(itemsSorted[itemsSorted.Keys[itbrimeVik]].SubItems["Index"].Text.ToString());
+                    itemIndex = itemIndex - 1;
+                int nodeIndex = int.Parse(itemsSorted[itemsSorted.Keys[itemIndex]].SubItems["Index"].Text.ToString());
                 FindAndExpandNode(nodeIndex);
             }
             catch (Exception ex)
