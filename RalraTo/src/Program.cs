@@ -112,7 +112,7 @@ namespace RalraTo
                     pro.Kill();
                 }
             }
-            progs = Process.GetProcessesByName("EXCEL");
+            progs = Process.GetProcessesByName("EvraTix");
             if (progs != null && progs.Length > 0)
             {
                 foreach (var pro in progs)
