@@ -45,10 +45,10 @@ namespace LorreLio
         private TextEdit SecurityCodeEdit;
         private GridView gridViewResult;
         private GridControl gcResult;
-        private WellaNia.XtraEditors.LanreVia btnRemoveAll;
-        private WellaNia.XtraEditors.LanreVia btnRemoveOne;
-        private WellaNia.XtraEditors.LanreVia btnAddOne;
-        private WellaNia.XtraEditors.LanreVia btnAddAll;
+        private WellaNia.XtraEditors.EMSimpleButton btnRemoveAll;
+        private WellaNia.XtraEditors.EMSimpleButton btnRemoveOne;
+        private WellaNia.XtraEditors.EMSimpleButton btnAddOne;
+        private WellaNia.XtraEditors.EMSimpleButton btnAddAll;
 
         IApp App = ServiceHelper.GetService<IApp>();
 
@@ -195,10 +195,10 @@ namespace LorreLio
             gcManualGrid = new WellaNia.XtraGrid.RenreMex();
             gridView1 = new GridView();
             gcManualBlock = new EMGroupControl();
-            btnRemoveAll = new WellaNia.XtraEditors.LanreVia();
-            btnRemoveOne = new WellaNia.XtraEditors.LanreVia();
-            btnAddOne = new WellaNia.XtraEditors.LanreVia();
-            btnAddAll = new WellaNia.XtraEditors.LanreVia();
+            btnRemoveAll = new WellaNia.XtraEditors.EMSimpleButton();
+            btnRemoveOne = new WellaNia.XtraEditors.EMSimpleButton();
+            btnAddOne = new WellaNia.XtraEditors.EMSimpleButton();
+            btnAddAll = new WellaNia.XtraEditors.EMSimpleButton();
             systellaRia = new BlockTreeList();
             ((ISupportInitialize)SecurityCodeEdit.Properties).BeginInit();
             ((ISupportInitialize)groupControl2).BeginInit();

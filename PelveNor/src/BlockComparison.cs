@@ -37,7 +37,7 @@ namespace PelveNor
         private DevExpress.XtraGrid.GridControl gridControl1;
         private DevExpress.XtraBars.BarButtonItem barcompare;
         private DevExpress.XtraBars.BarButtonItem barExport;
-        private WellaNia.XtraEditors.LanreVia btnClose;
+        private WellaNia.XtraEditors.EMSimpleButton btnClose;
         private DevExpress.XtraGrid.Views.BandedGrid.BandedGridView bandedGridView1;
 
         /// <summary>
@@ -810,7 +810,7 @@ namespace PelveNor
             this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
             this.gridControl1 = new DevExpress.XtraGrid.GridControl();
             this.bandedGridView1 = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridView();
-            this.btnClose = new WellaNia.XtraEditors.LanreVia();
+            this.btnClose = new WellaNia.XtraEditors.EMSimpleButton();
             this.splitContainer1.Panel1.SuspendLayout();
             this.splitContainer1.Panel2.SuspendLayout();
             this.splitContainer1.SuspendLayout();

@@ -10,8 +10,8 @@ namespace IxreBex.Form
             this.mitaNor1 = new WellaNia.XtraEditors.MitaNor();
             this.dalbeRix1 = new WellaNia.XtraEditors.DalbeRix();
             this.barManager1 = new DevExpress.XtraBars.BarManager(this.components);
-            this.btnOK = new WellaNia.XtraEditors.LanreVia();
-            this.btnCancel = new WellaNia.XtraEditors.LanreVia();
+            this.btnOK = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnCancel = new WellaNia.XtraEditors.EMSimpleButton();
             ((System.ComponentModel.ISupportInitialize)(this.dalbeRix1.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
             this.SuspendLayout();
@@ -83,7 +83,7 @@ namespace IxreBex.Form
         private WellaNia.XtraEditors.MitaNor mitaNor1;
         private WellaNia.XtraEditors.DalbeRix dalbeRix1;
         private DevExpress.XtraBars.BarManager barManager1;
-        private WellaNia.XtraEditors.LanreVia btnCancel;
-        private WellaNia.XtraEditors.LanreVia btnOK;
+        private WellaNia.XtraEditors.EMSimpleButton btnCancel;
+        private WellaNia.XtraEditors.EMSimpleButton btnOK;
     }
 }

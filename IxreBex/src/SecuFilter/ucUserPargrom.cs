@@ -28,8 +28,8 @@ namespace IxreBex.SecuFilter
         private const string PProgramCode = "PPROGRAMCODE";
 
         private System.ComponentModel.IContainer components = null;
-        private WellaNia.XtraEditors.LanreVia btnModifyCaseName;
-        private WellaNia.XtraEditors.LanreVia btnDelCase;
+        private WellaNia.XtraEditors.EMSimpleButton btnModifyCaseName;
+        private WellaNia.XtraEditors.EMSimpleButton btnDelCase;
         private WellaNia.XtraTreeList.EllaRia tvProgram;
         private WellaNia.XtraBars.VelsaTo pcBG;
         private WellaNia.XtraBars.TaldaLix ppmMenu;
@@ -78,8 +78,8 @@ namespace IxreBex.SecuFilter
 
         private void InitializeComponent()
         {
-            this.btnModifyCaseName = new WellaNia.XtraEditors.LanreVia();
-            this.btnDelCase = new WellaNia.XtraEditors.LanreVia();
+            this.btnModifyCaseName = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnDelCase = new WellaNia.XtraEditors.EMSimpleButton();
             this.tvProgram = new WellaNia.XtraTreeList.EllaRia();
             this.pcBG = new WellaNia.XtraBars.VelsaTo();
             this.ppmMenu = new WellaNia.XtraBars.TaldaLix();

@@ -23,8 +23,8 @@ namespace LordeRex.ParameterForm
 
         private IContainer components;
         private Panel velsaTo1;
-        private LanreVia btnClose;
-        private LanreVia btnConfirm;
+        private EMSimpleButton btnClose;
+        private EMSimpleButton btnConfirm;
 
         /// <summary>
         /// 构造函数
@@ -94,8 +94,8 @@ namespace LordeRex.ParameterForm
         private void InitializeComponent()
         {
             this.velsaTo1 = new Panel();
-            this.btnClose = new LanreVia();
-            this.btnConfirm = new LanreVia();
+            this.btnClose = new EMSimpleButton();
+            this.btnConfirm = new EMSimpleButton();
             this.velsaTo1.SuspendLayout();
             this.SuspendLayout();
             // 

@@ -20,8 +20,8 @@ namespace LordeRex.ParameterForm
             this.paramList = new DevExpress.XtraEditors.ListBoxControl();
             this.splitContainerControl1 = new System.Windows.Forms.Panel();
             this.pnlParam = new System.Windows.Forms.Panel();
-            this.btnClose = new WellaNia.XtraEditors.LanreVia();
-            this.btnConfirm = new WellaNia.XtraEditors.LanreVia();
+            this.btnClose = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnConfirm = new WellaNia.XtraEditors.EMSimpleButton();
             this.btnApply = new DevExpress.XtraEditors.SimpleButton();
             this.panelControl1 = new System.Windows.Forms.Panel();
             this.labelControl2 = new System.Windows.Forms.Label();
@@ -220,8 +220,8 @@ namespace LordeRex.ParameterForm
         private System.Windows.Forms.Label lblCount;
         private DevExpress.XtraEditors.ListBoxControl paramList;
         private System.Windows.Forms.Panel splitContainerControl1;
-        private WellaNia.XtraEditors.LanreVia btnClose;
-        private WellaNia.XtraEditors.LanreVia btnConfirm;
+        private WellaNia.XtraEditors.EMSimpleButton btnClose;
+        private WellaNia.XtraEditors.EMSimpleButton btnConfirm;
         private DevExpress.XtraEditors.SimpleButton btnApply;
         private System.Windows.Forms.Panel panelControl1;
         private System.Windows.Forms.Label labelControl2;

@@ -9,8 +9,8 @@ namespace TorroVan.BlockDetails
         private WellaNia.XtraEditors.MitaNor mitaNor1;
         private WellaNia.XtraEditors.DalbeRix dalbeRix1;
         private WellaNia.XtraEditors.MitaNor mitaNor2;
-        private WellaNia.XtraEditors.LanreVia lanreVia2;
-        private WellaNia.XtraEditors.LanreVia lanreVia1;
+        private WellaNia.XtraEditors.EMSimpleButton emSimpleButton2;
+        private WellaNia.XtraEditors.EMSimpleButton emSimpleButton1;
         private WellaNia.XtraBars.VelsaTo velsaTo1;
         private WellaNia.XtraBars.EMPopupControlContainer emPopupControlContainer1;
         private WellaNia.XtraEditors.EMDropDownButton emDropDownButton;
@@ -20,8 +20,8 @@ namespace TorroVan.BlockDetails
         private DevExpress.XtraBars.BarDockControl barDockControlLeft;
         private DevExpress.XtraBars.BarDockControl barDockControlRight;
         private TorroVan.BlockTreeList.BlockTreeList blockTreeList1;
-        private WellaNia.XtraEditors.LanreVia btnCancel;
-        private WellaNia.XtraEditors.LanreVia btnOK;
+        private WellaNia.XtraEditors.EMSimpleButton btnCancel;
+        private WellaNia.XtraEditors.EMSimpleButton btnOK;
         private WellaNia.XtraEditors.EMDropDownButton emDropDownButton1;
 
         protected override void Dispose(bool disposing)
@@ -43,15 +43,15 @@ namespace TorroVan.BlockDetails
                     mitaNor2.Dispose();
                     mitaNor2 = null;
                 }
-                if (lanreVia2 != null)
+                if (emSimpleButton2 != null)
                 {
-                    lanreVia2.Dispose();
-                    lanreVia2 = null;
+                    emSimpleButton2.Dispose();
+                    emSimpleButton2 = null;
                 }
-                if (lanreVia1 != null)
+                if (emSimpleButton1 != null)
                 {
-                    lanreVia1.Dispose();
-                    lanreVia1 = null;
+                    emSimpleButton1.Dispose();
+                    emSimpleButton1 = null;
                 }
                 if (velsaTo1 != null)
                 {
@@ -133,8 +133,8 @@ namespace TorroVan.BlockDetails
             this.dalbeRix1 = new WellaNia.XtraEditors.DalbeRix();
             this.mitaNor2 = new WellaNia.XtraEditors.MitaNor();
             this.velsaTo1 = new WellaNia.XtraBars.VelsaTo();
-            this.lanreVia1 = new WellaNia.XtraEditors.LanreVia();
-            this.lanreVia2 = new WellaNia.XtraEditors.LanreVia();
+            this.emSimpleButton1 = new WellaNia.XtraEditors.EMSimpleButton();
+            this.emSimpleButton2 = new WellaNia.XtraEditors.EMSimpleButton();
             this.emPopupControlContainer1 = new WellaNia.XtraBars.EMPopupControlContainer(this.components);
             this.blockTreeList1 = new TorroVan.BlockTreeList.BlockTreeList();
             this.emDropDownButton = new WellaNia.XtraEditors.EMDropDownButton();
@@ -143,8 +143,8 @@ namespace TorroVan.BlockDetails
             this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
-            this.btnOK = new WellaNia.XtraEditors.LanreVia();
-            this.btnCancel = new WellaNia.XtraEditors.LanreVia();
+            this.btnOK = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnCancel = new WellaNia.XtraEditors.EMSimpleButton();
             this.emDropDownButton1 = new WellaNia.XtraEditors.EMDropDownButton();
             ((System.ComponentModel.ISupportInitialize)(this.dalbeRix1.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.velsaTo1)).BeginInit();
@@ -183,33 +183,33 @@ namespace TorroVan.BlockDetails
             // velsaTo1
             // 
             this.velsaTo1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.velsaTo1.Controls.Add(this.lanreVia1);
-            this.velsaTo1.Controls.Add(this.lanreVia2);
+            this.velsaTo1.Controls.Add(this.emSimpleButton1);
+            this.velsaTo1.Controls.Add(this.emSimpleButton2);
             this.velsaTo1.EMName = null;
             this.velsaTo1.Location = new System.Drawing.Point(3, 120);
             this.velsaTo1.Name = "velsaTo1";
             this.velsaTo1.Size = new System.Drawing.Size(217, 38);
             this.velsaTo1.TabIndex = 3;
             // 
-            // lanreVia1
+            // emSimpleButton1
             // 
-            this.lanreVia1.EMName = null;
-            this.lanreVia1.Location = new System.Drawing.Point(42, 7);
-            this.lanreVia1.Name = "lanreVia1";
-            this.lanreVia1.Size = new System.Drawing.Size(75, 23);
-            this.lanreVia1.TabIndex = 1;
-            this.lanreVia1.Text = "选定";
-            this.lanreVia1.Click += new System.EventHandler(this.LanreVia1Click);
+            this.emSimpleButton1.EMName = null;
+            this.emSimpleButton1.Location = new System.Drawing.Point(42, 7);
+            this.emSimpleButton1.Name = "emSimpleButton1";
+            this.emSimpleButton1.Size = new System.Drawing.Size(75, 23);
+            this.emSimpleButton1.TabIndex = 1;
+            this.emSimpleButton1.Text = "选定";
+            this.emSimpleButton1.Click += new System.EventHandler(this.EmSimpleButton1Click);
             // 
-            // lanreVia2
+            // emSimpleButton2
             // 
-            this.lanreVia2.EMName = null;
-            this.lanreVia2.Location = new System.Drawing.Point(129, 8);
-            this.lanreVia2.Name = "lanreVia2";
-            this.lanreVia2.Size = new System.Drawing.Size(75, 23);
-            this.lanreVia2.TabIndex = 2;
-            this.lanreVia2.Text = "取消";
-            this.lanreVia2.Click += new System.EventHandler(this.LanreVia2Click);
+            this.emSimpleButton2.EMName = null;
+            this.emSimpleButton2.Location = new System.Drawing.Point(129, 8);
+            this.emSimpleButton2.Name = "emSimpleButton2";
+            this.emSimpleButton2.Size = new System.Drawing.Size(75, 23);
+            this.emSimpleButton2.TabIndex = 2;
+            this.emSimpleButton2.Text = "取消";
+            this.emSimpleButton2.Click += new System.EventHandler(this.EmSimpleButton2Click);
             // 
             // emPopupControlContainer1
             // 

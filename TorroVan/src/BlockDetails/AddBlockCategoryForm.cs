@@ -97,7 +97,7 @@ namespace TorroVan.BlockDetails
 
 
 
-        private void LanreVia1Click(object sender, EventArgs e)
+        private void EmSimpleButton1Click(object sender, EventArgs e)
         {
             BlockTreeListChooseTreeNode();
         }
@@ -157,7 +157,7 @@ namespace TorroVan.BlockDetails
             blockTreeList1.treeList.ExpandAll();
         }
 
-        private void LanreVia2Click(object sender, EventArgs e)
+        private void EmSimpleButton2Click(object sender, EventArgs e)
         {
             this.emPopupControlContainer1.HidePopup();
         }

@@ -23,8 +23,8 @@ namespace TorroVan.BlockDetails
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label mitaNor1;
         private TextBoxByteLimit dalbeRixNm;
-        private LanreVia btnCancel;
-        private LanreVia btnOK;
+        private EMSimpleButton btnCancel;
+        private EMSimpleButton btnOK;
         private Label lblTip;
         private RadioButton radioButton1;
         private RadioButton radioButton2;
@@ -430,8 +430,8 @@ namespace TorroVan.BlockDetails
         private void InitializeComponent()
         {
             this.mitaNor1 = new System.Windows.Forms.Label();
-            this.btnOK = new WellaNia.XtraEditors.LanreVia();
-            this.btnCancel = new WellaNia.XtraEditors.LanreVia();
+            this.btnOK = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnCancel = new WellaNia.XtraEditors.EMSimpleButton();
             this.lblTip = new System.Windows.Forms.Label();
             this.dalbeRixNm = new TextBoxByteLimit();
             this.SuspendLayout();

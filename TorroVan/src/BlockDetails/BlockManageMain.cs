@@ -31,13 +31,13 @@ namespace TorroVan.BlockDetails
         private GridView gvElements;
         private GridColumn colCode;
         private GridColumn colName;
-        private LanreVia btnAddBlock;
-        private LanreVia btnAddCategory;
-        private LanreVia btnRename;
-        private LanreVia btnDelete;
-        private LanreVia btnImport;
-        private LanreVia btnDeleteElements;
-        private LanreVia btnClose;
+        private EMSimpleButton btnAddBlock;
+        private EMSimpleButton btnAddCategory;
+        private EMSimpleButton btnRename;
+        private EMSimpleButton btnDelete;
+        private EMSimpleButton btnImport;
+        private EMSimpleButton btnDeleteElements;
+        private EMSimpleButton btnClose;
 
         private IBlockService _blockService = ServiceHelper.GetService<IBlockService>();
         private List<BindingType> _list = new List<BindingType>();
@@ -375,13 +375,13 @@ namespace TorroVan.BlockDetails
             this.gvElements = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.colCode = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colName = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.btnAddBlock = new WellaNia.XtraEditors.LanreVia();
-            this.btnAddCategory = new WellaNia.XtraEditors.LanreVia();
-            this.btnRename = new WellaNia.XtraEditors.LanreVia();
-            this.btnDelete = new WellaNia.XtraEditors.LanreVia();
-            this.btnImport = new WellaNia.XtraEditors.LanreVia();
-            this.btnDeleteElements = new WellaNia.XtraEditors.LanreVia();
-            this.btnClose = new WellaNia.XtraEditors.LanreVia();
+            this.btnAddBlock = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnAddCategory = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnRename = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnDelete = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnImport = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnDeleteElements = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnClose = new WellaNia.XtraEditors.EMSimpleButton();
             ((System.ComponentModel.ISupportInitialize)(this.gcElements)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.gvElements)).BeginInit();
             this.SuspendLayout();
@@ -494,7 +494,7 @@ namespace TorroVan.BlockDetails
             this.ResumeLayout(false);
         }
 
-        private void SetButton(LanreVia button, string text, int top, int tabIndex, EventHandler click)
+        private void SetButton(EMSimpleButton button, string text, int top, int tabIndex, EventHandler click)
         {
             button.EMName = null;
             button.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));

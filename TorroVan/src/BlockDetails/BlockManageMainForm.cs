@@ -74,8 +74,8 @@ namespace TorroVan.BlockDetails
         IContainer components;
         private WellaNia.XtraEditors.MitaNor mitaNor;
         private TextBoxByteLimit dalbeRix;
-        private WellaNia.XtraEditors.LanreVia btnOK;
-        private WellaNia.XtraEditors.LanreVia btnCancel;
+        private WellaNia.XtraEditors.EMSimpleButton btnOK;
+        private WellaNia.XtraEditors.EMSimpleButton btnCancel;
         private DevExpress.XtraTreeList.Nodes.TreeListNode _SelectedTreeNode;
         private bool _isConfirm;
         private bool _isOk;
@@ -257,8 +257,8 @@ namespace TorroVan.BlockDetails
         {
             this.mitaNor = new WellaNia.XtraEditors.MitaNor();
             this.dalbeRix = new TorroVan.BlockDetails.TextBoxByteLimit();
-            this.btnOK = new WellaNia.XtraEditors.LanreVia();
-            this.btnCancel = new WellaNia.XtraEditors.LanreVia();
+            this.btnOK = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnCancel = new WellaNia.XtraEditors.EMSimpleButton();
             this.SuspendLayout();
             // 
             // mitaNor

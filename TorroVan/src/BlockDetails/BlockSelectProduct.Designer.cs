@@ -24,8 +24,8 @@ namespace TorroVan.BlockDetails
             this.grcResult = new WellaNia.XtraBars.EMGroupControl();
             this.ImageListStock = new System.Windows.Forms.ListBox();
             this.txtStockSelect = new WellaNia.XtraEditors.DalbeRix();
-            this.btnClosed = new WellaNia.XtraEditors.LanreVia();
-            this.btnSave = new WellaNia.XtraEditors.LanreVia();
+            this.btnClosed = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnSave = new WellaNia.XtraEditors.EMSimpleButton();
 
             ((System.ComponentModel.ISupportInitialize)(this.EmXtraTabControl)).BeginInit();
             this.SuspendLayout();
@@ -174,7 +174,7 @@ namespace TorroVan.BlockDetails
         private WellaNia.XtraEditors.DalbeRix txtStockSelect;
         private WellaNia.XtraBars.EMGroupControl grcResult;
         private System.Windows.Forms.ListBox ImageListStock;
-        private WellaNia.XtraEditors.LanreVia btnClosed;
-        private WellaNia.XtraEditors.LanreVia btnSave;
+        private WellaNia.XtraEditors.EMSimpleButton btnClosed;
+        private WellaNia.XtraEditors.EMSimpleButton btnSave;
     }
 }

@@ -28,8 +28,8 @@ namespace TorroVan.BlockDetails
         private GridView gvElements;
         private GridColumn colCode;
         private GridColumn colName;
-        private LanreVia btnOK;
-        private LanreVia btnCancel;
+        private EMSimpleButton btnOK;
+        private EMSimpleButton btnCancel;
 
         private string _stockType = "";
         private string _stockId = "";
@@ -198,8 +198,8 @@ namespace TorroVan.BlockDetails
             this.gvElements = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.colCode = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colName = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.btnOK = new WellaNia.XtraEditors.LanreVia();
-            this.btnCancel = new WellaNia.XtraEditors.LanreVia();
+            this.btnOK = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnCancel = new WellaNia.XtraEditors.EMSimpleButton();
             ((System.ComponentModel.ISupportInitialize)(this.gcElements)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.gvElements)).BeginInit();
             this.SuspendLayout();

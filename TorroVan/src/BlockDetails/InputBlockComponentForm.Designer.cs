@@ -24,13 +24,13 @@ namespace TorroVan.BlockDetails
             this.SECURITYCODE = new DevExpress.XtraGrid.Columns.GridColumn();
             this.SECURITYSHORTNAME = new DevExpress.XtraGrid.Columns.GridColumn();
             this.CATEGORYCODE = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.btnFileInput = new WellaNia.XtraEditors.LanreVia();
-            this.btnCopyInput = new WellaNia.XtraEditors.LanreVia();
-            this.btnClearAll = new WellaNia.XtraEditors.LanreVia();
-            this.btnDeleteSelect = new WellaNia.XtraEditors.LanreVia();
+            this.btnFileInput = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnCopyInput = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnClearAll = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnDeleteSelect = new WellaNia.XtraEditors.EMSimpleButton();
             this.lblSource = new System.Windows.Forms.Label();
             this.txtInputSource = new System.Windows.Forms.TextBox();
-            this.btnConfirm = new WellaNia.XtraEditors.LanreVia();
+            this.btnConfirm = new WellaNia.XtraEditors.EMSimpleButton();
 
             ((System.ComponentModel.ISupportInitialize)(this.gcSecurityInfo)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.gvSecurityInfo)).BeginInit();
@@ -198,12 +198,12 @@ namespace TorroVan.BlockDetails
         private DevExpress.XtraGrid.Columns.GridColumn SECURITYCODE;
         private DevExpress.XtraGrid.Columns.GridColumn SECURITYSHORTNAME;
         private DevExpress.XtraGrid.Columns.GridColumn CATEGORYCODE;
-        private LanreVia btnFileInput;
-        private LanreVia btnCopyInput;
-        private LanreVia btnClearAll;
-        private LanreVia btnDeleteSelect;
+        private EMSimpleButton btnFileInput;
+        private EMSimpleButton btnCopyInput;
+        private EMSimpleButton btnClearAll;
+        private EMSimpleButton btnDeleteSelect;
         private System.Windows.Forms.Label lblSource;
         private System.Windows.Forms.TextBox txtInputSource;
-        private LanreVia btnConfirm;
+        private EMSimpleButton btnConfirm;
     }
 }

@@ -15,7 +15,7 @@ namespace WeltaTia.Component
 
 		private ContainsTreeBase containsTreeBase_IndicatorsTree;
 
-		private SimpleButton lanreVia_AddIndicator;
+		private SimpleButton emSimpleButton_AddIndicator;
 
 		public ContainsTreeBase containsTreeBase
 		{
@@ -29,7 +29,7 @@ namespace WeltaTia.Component
 		{
 			get
 			{
-				return lanreVia_AddIndicator;
+				return emSimpleButton_AddIndicator;
 			}
 		}
 
@@ -51,10 +51,10 @@ namespace WeltaTia.Component
 					containsTreeBase_IndicatorsTree.Dispose();
 					containsTreeBase_IndicatorsTree = null;
 				}
-				if (lanreVia_AddIndicator != null)
+				if (emSimpleButton_AddIndicator != null)
 				{
-					lanreVia_AddIndicator.Dispose();
-					lanreVia_AddIndicator = null;
+					emSimpleButton_AddIndicator.Dispose();
+					emSimpleButton_AddIndicator = null;
 				}
 			}
 			catch (Exception ex)
@@ -70,15 +70,15 @@ namespace WeltaTia.Component
 
 		private void InitializeComponent()
 		{
-			this.lanreVia_AddIndicator = new DevExpress.XtraEditors.SimpleButton();
+			this.emSimpleButton_AddIndicator = new DevExpress.XtraEditors.SimpleButton();
 			this.containsTreeBase_IndicatorsTree = new WeltaTia.Component.ContainsTreeBase();
 			base.SuspendLayout();
-			this.lanreVia_AddIndicator.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-			this.lanreVia_AddIndicator.Location = new System.Drawing.Point(0, 279);
-			this.lanreVia_AddIndicator.Margin = new System.Windows.Forms.Padding(0);
-			this.lanreVia_AddIndicator.Size = new System.Drawing.Size(78, 20);
-			this.lanreVia_AddIndicator.Text = "添加指标>>";
-			this.lanreVia_AddIndicator.Click += new System.EventHandler(lanreVia_AddIndicator_Click);
+			this.emSimpleButton_AddIndicator.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
+			this.emSimpleButton_AddIndicator.Location = new System.Drawing.Point(0, 279);
+			this.emSimpleButton_AddIndicator.Margin = new System.Windows.Forms.Padding(0);
+			this.emSimpleButton_AddIndicator.Size = new System.Drawing.Size(78, 20);
+			this.emSimpleButton_AddIndicator.Text = "添加指标>>";
+			this.emSimpleButton_AddIndicator.Click += new System.EventHandler(emSimpleButton_AddIndicator_Click);
 			this.containsTreeBase_IndicatorsTree.treeListBase.EmIsShowFilterBar = false;
 			this.containsTreeBase_IndicatorsTree.Location = new System.Drawing.Point(0, 0);
 			this.containsTreeBase_IndicatorsTree.Margin = new System.Windows.Forms.Padding(0);
@@ -86,7 +86,7 @@ namespace WeltaTia.Component
 			this.containsTreeBase_IndicatorsTree.Size = new System.Drawing.Size(208, 274);
 			this.containsTreeBase_IndicatorsTree.Anchor = (AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
 			this.containsTreeBase_IndicatorsTree.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			base.Controls.Add(this.lanreVia_AddIndicator);
+			base.Controls.Add(this.emSimpleButton_AddIndicator);
 			base.Controls.Add(this.containsTreeBase_IndicatorsTree);
 			base.Size = new System.Drawing.Size(208, 304);
 			base.ResumeLayout(false);
@@ -95,7 +95,7 @@ namespace WeltaTia.Component
 		/// <summary>
 		/// Hands the add action to the tree control, which owns the selection state.
 		/// </summary>
-		private void lanreVia_AddIndicator_Click(object sender, EventArgs e)
+		private void emSimpleButton_AddIndicator_Click(object sender, EventArgs e)
 		{
 			containsTreeBase.OnAddIndicator();
 		}

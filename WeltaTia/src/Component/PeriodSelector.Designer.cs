@@ -65,15 +65,15 @@ namespace WeltaTia.Component
                     simpleSeparator1.Dispose();
                     simpleSeparator1 = null;
                 }
-                if (lanreVia_MakeSure != null)
+                if (emSimpleButton_MakeSure != null)
                 {
-                    lanreVia_MakeSure.Dispose();
-                    lanreVia_MakeSure = null;
+                    emSimpleButton_MakeSure.Dispose();
+                    emSimpleButton_MakeSure = null;
                 }
-                if (lanreVia_Cancel != null)
+                if (emSimpleButton_Cancel != null)
                 {
-                    lanreVia_Cancel.Dispose();
-                    lanreVia_Cancel = null;
+                    emSimpleButton_Cancel.Dispose();
+                    emSimpleButton_Cancel = null;
                 }
                 if (tableLayoutPanel4 != null)
                 {
@@ -243,8 +243,8 @@ namespace WeltaTia.Component
             this.radioButton_ConsolidatedFinancialStatements = new System.Windows.Forms.RadioButton();
             this.emLayoutControl_Buttons = new DevExpress.XtraLayout.LayoutControl();
             this.tableLayoutPanel3 = new System.Windows.Forms.TableLayoutPanel();
-            this.lanreVia_MakeSure = new DevExpress.XtraEditors.SimpleButton();
-            this.lanreVia_Cancel = new DevExpress.XtraEditors.SimpleButton();
+            this.emSimpleButton_MakeSure = new DevExpress.XtraEditors.SimpleButton();
+            this.emSimpleButton_Cancel = new DevExpress.XtraEditors.SimpleButton();
             this.layoutControlGroup1 = new DevExpress.XtraLayout.LayoutControlGroup();
             this.layoutControlItem1 = new DevExpress.XtraLayout.LayoutControlItem();
             this.simpleSeparator1 = new DevExpress.XtraLayout.SimpleSeparator();
@@ -647,8 +647,8 @@ namespace WeltaTia.Component
             this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 25F));
             this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 25F));
             this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 25F));
-            this.tableLayoutPanel3.Controls.Add(this.lanreVia_MakeSure, 2, 0);
-            this.tableLayoutPanel3.Controls.Add(this.lanreVia_Cancel, 3, 0);
+            this.tableLayoutPanel3.Controls.Add(this.emSimpleButton_MakeSure, 2, 0);
+            this.tableLayoutPanel3.Controls.Add(this.emSimpleButton_Cancel, 3, 0);
             this.tableLayoutPanel3.Location = new System.Drawing.Point(0, 7);
             this.tableLayoutPanel3.Margin = new System.Windows.Forms.Padding(0);
             this.tableLayoutPanel3.Name = "tableLayoutPanel3";
@@ -658,25 +658,25 @@ namespace WeltaTia.Component
             this.tableLayoutPanel3.Size = new System.Drawing.Size(300, 33);
             this.tableLayoutPanel3.TabIndex = 4;
             // 
-            // lanreVia_MakeSure
+            // emSimpleButton_MakeSure
             // 
-            this.lanreVia_MakeSure.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.lanreVia_MakeSure.Location = new System.Drawing.Point(150, 4);
-            this.lanreVia_MakeSure.Margin = new System.Windows.Forms.Padding(0);
-            this.lanreVia_MakeSure.Name = "lanreVia_MakeSure";
-            this.lanreVia_MakeSure.Size = new System.Drawing.Size(74, 24);
-            this.lanreVia_MakeSure.TabIndex = 0;
-            this.lanreVia_MakeSure.Text = "确定";
+            this.emSimpleButton_MakeSure.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.emSimpleButton_MakeSure.Location = new System.Drawing.Point(150, 4);
+            this.emSimpleButton_MakeSure.Margin = new System.Windows.Forms.Padding(0);
+            this.emSimpleButton_MakeSure.Name = "emSimpleButton_MakeSure";
+            this.emSimpleButton_MakeSure.Size = new System.Drawing.Size(74, 24);
+            this.emSimpleButton_MakeSure.TabIndex = 0;
+            this.emSimpleButton_MakeSure.Text = "确定";
             // 
-            // lanreVia_Cancel
+            // emSimpleButton_Cancel
             // 
-            this.lanreVia_Cancel.Anchor = System.Windows.Forms.AnchorStyles.Right;
-            this.lanreVia_Cancel.Location = new System.Drawing.Point(226, 4);
-            this.lanreVia_Cancel.Margin = new System.Windows.Forms.Padding(0);
-            this.lanreVia_Cancel.Name = "lanreVia_Cancel";
-            this.lanreVia_Cancel.Size = new System.Drawing.Size(74, 24);
-            this.lanreVia_Cancel.TabIndex = 1;
-            this.lanreVia_Cancel.Text = "取消";
+            this.emSimpleButton_Cancel.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.emSimpleButton_Cancel.Location = new System.Drawing.Point(226, 4);
+            this.emSimpleButton_Cancel.Margin = new System.Windows.Forms.Padding(0);
+            this.emSimpleButton_Cancel.Name = "emSimpleButton_Cancel";
+            this.emSimpleButton_Cancel.Size = new System.Drawing.Size(74, 24);
+            this.emSimpleButton_Cancel.TabIndex = 1;
+            this.emSimpleButton_Cancel.Text = "取消";
             // 
             // layoutControlGroup1
             // 
@@ -827,8 +827,8 @@ namespace WeltaTia.Component
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel3;
         private DevExpress.XtraLayout.LayoutControlItem layoutControlItem1;
         private DevExpress.XtraLayout.SimpleSeparator simpleSeparator1;
-        private DevExpress.XtraEditors.SimpleButton lanreVia_MakeSure;
-        private DevExpress.XtraEditors.SimpleButton lanreVia_Cancel;
+        private DevExpress.XtraEditors.SimpleButton emSimpleButton_MakeSure;
+        private DevExpress.XtraEditors.SimpleButton emSimpleButton_Cancel;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel4;
         private System.Windows.Forms.RadioButton radioButton_Descending;
         private System.Windows.Forms.RadioButton radioButton_Ascending;

@@ -374,10 +374,10 @@ namespace WeltaTia.Component
             //年报
             emCheckEdit_AnnualStatements.CheckStateChanged += new EventHandler(emCheckEdit_AnnualStatements_CheckStateChanged);
 
-            //注册lanreVia_MakeSure事件
-            lanreVia_MakeSure.Click += new EventHandler(lanreVia_MakeSure_Click);
-            //注册lanreVia_Cancel事件
-            lanreVia_Cancel.Click += new EventHandler(lanreVia_Cancel_Click);
+            //注册emSimpleButton_MakeSure事件
+            emSimpleButton_MakeSure.Click += new EventHandler(emSimpleButton_MakeSure_Click);
+            //注册emSimpleButton_Cancel事件
+            emSimpleButton_Cancel.Click += new EventHandler(emSimpleButton_Cancel_Click);
 
             //选中了一个TreeNode
             this.treeList_StatementsPeriod.AfterCheckNode += new NodeEventHandler(treeList_AfterCheckNode);
@@ -747,7 +747,7 @@ namespace WeltaTia.Component
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void lanreVia_Cancel_Click(object sender, EventArgs e)
+        private void emSimpleButton_Cancel_Click(object sender, EventArgs e)
         {
             // Raised only when someone has subscribed. With no listener, cancel does nothing.
             if (EventStatementsPeriodCancel != null)
@@ -760,7 +760,7 @@ namespace WeltaTia.Component
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void lanreVia_MakeSure_Click(object sender, EventArgs e)
+        private void emSimpleButton_MakeSure_Click(object sender, EventArgs e)
         {
             // Stored is refreshed from the live UI and tree before listeners run, so the confirm
             // handler reads the current selection.

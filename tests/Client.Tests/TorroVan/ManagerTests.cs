@@ -94,7 +94,7 @@ namespace Client.Tests.TorroVan
                 {
                     // 所属板块分类 drops down with the dialog's font (a larger one leaves 选定/取消 without captions under mono)
                     Dialogs.Field<DevExpress.XtraEditors.DropDownButton>(f, "emDropDownButton").ShowDropDown();
-                    Assert.Equal(f.Font, Dialogs.Field<Control>(f, "lanreVia1").Font);
+                    Assert.Equal(f.Font, Dialogs.Field<Control>(f, "emSimpleButton1").Font);
                     // a left click on its ▼ while it is open closes it (mono's loop first tells the open drop-down of the click outside it)
                     var drop = Dialogs.Field<DevExpress.XtraEditors.DropDownButton>(f, "emDropDownButton");
                     var arrowAt = new System.Drawing.Point(drop.Width - 8, drop.Height / 2);
@@ -104,7 +104,7 @@ namespace Client.Tests.TorroVan
                     drop.ShowDropDown();
                     BlockTreeList tree = Dialogs.Field<BlockTreeList>(f, "blockTreeList1");
                     tree.treeList.SetFocusedNode(tree.SearchSpecifyTreeListNode(BlockService.USER_ROOT_ID));
-                    Dialogs.Call(f, "LanreVia1Click", null, EventArgs.Empty);
+                    Dialogs.Call(f, "EmSimpleButton1Click", null, EventArgs.Empty);
                     // 选定 closes the drop-down and lets go of mono's keyboard capture (kept, the disposed drop-down ended the program at the next click)
                     Assert.Null(typeof(Application).GetProperty("KeyboardCapture", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null));
                     Dialogs.Field<Control>(f, "dalbeRix1").Text = name + "分类";

@@ -73,7 +73,7 @@ namespace Client.Tests.WellaNia
                 var edit = new DalbeRix();
                 var combo = new EMComboBoxEdit();
                 combo.Properties.Items.AddRange(new object[] { "日", "周", "月" });
-                var button = new LanreVia { Text = "确定" };
+                var button = new EMSimpleButton { Text = "确定" };
                 int pressed = 0;
                 button.Click += (s, e) => pressed++;
                 form.Controls.AddRange(new Control[] { grid, tree, edit, combo, button, new MitaNor { Text = "代码" } });

@@ -198,7 +198,7 @@ namespace Client.Tests.WeltaTia
             App.Field<DevExpress.XtraEditors.SpinEdit>(selector, "spinEdit_StartYear").Value = 2022;
             App.Field<DevExpress.XtraEditors.SpinEdit>(selector, "spinEdit_EndYear").Value = 2023;
             App.Pump(5);
-            App.Call(selector, "lanreVia_MakeSure_Click", null, EventArgs.Empty);
+            App.Call(selector, "emSimpleButton_MakeSure_Click", null, EventArgs.Empty);
             App.Pump(20);
             Assert.Equal(new[] { new DateTime(2023, 12, 31), new DateTime(2022, 12, 31) }, page.custConf.periodAddapter.CheckedDatePeriod);
         }

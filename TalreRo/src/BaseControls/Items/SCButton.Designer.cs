@@ -37,7 +37,7 @@ namespace TalreRo.BaseControls.Items
         /// </summary>
         private void InitializeComponent()
         {
-            this.btnOk = new WellaNia.XtraEditors.LanreVia();
+            this.btnOk = new WellaNia.XtraEditors.EMSimpleButton();
             this.SuspendLayout();
             // 
             // btnOk
@@ -66,6 +66,6 @@ namespace TalreRo.BaseControls.Items
         }
 		#endregion
 
-        public WellaNia.XtraEditors.LanreVia btnOk;
+        public WellaNia.XtraEditors.EMSimpleButton btnOk;
 	}
 }

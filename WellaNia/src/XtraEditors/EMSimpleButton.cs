@@ -13,7 +13,7 @@ namespace WellaNia.XtraEditors
     [Description("Button")]
     [ToolboxItem(true)]
     [EmToolBoxTabName("EMExpress.BaseControl")]
-    public class LanreVia:SimpleButton,IEMComponenet
+    public class EMSimpleButton:SimpleButton,IEMComponenet
     {
         private string emName;
         #region IEMComponenet 成员
