@@ -46,14 +46,14 @@ namespace TalreRo
     public sealed class SpecialManager : ControlBase
     {
         private IContainer components;
-        private VelsaTo velsaTo1;
-        private VelsaTo emPannelControl2;
-        private VelsaTo emPannelControl1;
+        private EMPanelControl emPanelControl1;
+        private EMPanelControl emPannelControl2;
+        private EMPanelControl emPannelControl1;
         private SpecialTreeList specialTreeList1;
         private EMSplitContainerControl emSplitContainerControl2;
         private GroupControl box;
         private SpecialBlockTreeList specialblockTreeList;
-        private VelsaTo velsaTo2;
+        private EMPanelControl emPanelControl2;
         private PanelControl menuPanel;
         private DevExpress.XtraBars.BarManager barManager1;
         public DevExpress.XtraBars.Bar MenuBar;
@@ -163,7 +163,7 @@ namespace TalreRo
                 // disposal does not handle it a second time.
                 if (webBrowser != null)
                 {
-                    velsaTo1.Controls.Remove(webBrowser);
+                    emPanelControl1.Controls.Remove(webBrowser);
                     webBrowser.Dispose();
                 }
                 //专题树
@@ -232,14 +232,14 @@ namespace TalreRo
                     specialblockTreeList.Dispose();
                     specialblockTreeList = null;
                 }
-                if (velsaTo2 != null)
+                if (emPanelControl2 != null)
                 {
-                    CommonService.DisposeControl(velsaTo2);
+                    CommonService.DisposeControl(emPanelControl2);
                 }
-                if (velsaTo2 != null)
+                if (emPanelControl2 != null)
                 {
-                    CommonService.DisposeControl(velsaTo2);
-                    velsaTo2 = null;
+                    CommonService.DisposeControl(emPanelControl2);
+                    emPanelControl2 = null;
                 }
 
                 if (menuPanel != null)
@@ -272,11 +272,11 @@ namespace TalreRo
                     box.Dispose();
                     box = null;
                 }
-                if (velsaTo1 != null)
+                if (emPanelControl1 != null)
                 {
-                    CommonService.DisposeControl(velsaTo1);
-                    velsaTo1.Dispose();
-                    velsaTo1 = null;
+                    CommonService.DisposeControl(emPanelControl1);
+                    emPanelControl1.Dispose();
+                    emPanelControl1 = null;
                 }
                 if (emPannelControl1 != null)
                 {
@@ -302,11 +302,11 @@ namespace TalreRo
                     emSplitContainerControl2.Dispose();
                     emSplitContainerControl2 = null;
                 }
-                if (velsaTo2 != null)
+                if (emPanelControl2 != null)
                 {
-                    CommonService.DisposeControl(velsaTo2);
-                    velsaTo2.Dispose();
-                    velsaTo2 = null;
+                    CommonService.DisposeControl(emPanelControl2);
+                    emPanelControl2.Dispose();
+                    emPanelControl2 = null;
                 }
                 if (barManager1 != null)
                 {
@@ -409,13 +409,13 @@ namespace TalreRo
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
-            velsaTo1 = new VelsaTo();
-            velsaTo2 = new VelsaTo();
+            emPanelControl1 = new EMPanelControl();
+            emPanelControl2 = new EMPanelControl();
             menuPanel = new PanelControl();
             emSplitContainerControl2 = new EMSplitContainerControl();
-            emPannelControl1 = new VelsaTo();
+            emPannelControl1 = new EMPanelControl();
             specialTreeList1 = new SpecialTreeList();
-            emPannelControl2 = new VelsaTo();
+            emPannelControl2 = new EMPanelControl();
             box = new GroupControl();
             barManager1 = new DevExpress.XtraBars.BarManager(components);
             MenuBar = new DevExpress.XtraBars.Bar();
@@ -433,9 +433,9 @@ namespace TalreRo
 
             barButtonItem_SaveAsBlock = new DevExpress.XtraBars.BarButtonItem();
             splitter1 = new DevExpress.XtraEditors.SplitterControl();
-            ((System.ComponentModel.ISupportInitialize)(velsaTo1)).BeginInit();
-            velsaTo1.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(velsaTo2)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(emPanelControl1)).BeginInit();
+            emPanelControl1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(emPanelControl2)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.menuPanel)).BeginInit();
             this.menuPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(emSplitContainerControl2)).BeginInit();
@@ -446,24 +446,24 @@ namespace TalreRo
             box.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
             this.SuspendLayout();
-            // velsaTo1
-            this.velsaTo1.Appearance.BackColor = Color.Transparent;
-            this.velsaTo1.Appearance.Options.UseBackColor = true;
-            this.velsaTo1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.velsaTo1.Controls.Add(this.velsaTo2);
-            this.velsaTo1.Controls.Add(this.menuPanel);
-            this.velsaTo1.Dock = DockStyle.Fill;
+            // emPanelControl1
+            this.emPanelControl1.Appearance.BackColor = Color.Transparent;
+            this.emPanelControl1.Appearance.Options.UseBackColor = true;
+            this.emPanelControl1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.emPanelControl1.Controls.Add(this.emPanelControl2);
+            this.emPanelControl1.Controls.Add(this.menuPanel);
+            this.emPanelControl1.Dock = DockStyle.Fill;
 
-            this.velsaTo1.Location = new Point(286, 0);
-            this.velsaTo1.Size = new Size(584, 540);
-            // velsaTo2
-            this.velsaTo2.Appearance.BackColor = CommonService.SetBackColor();
-            this.velsaTo2.Appearance.Options.UseBackColor = true;
-            this.velsaTo2.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.velsaTo2.Dock = DockStyle.Fill;
+            this.emPanelControl1.Location = new Point(286, 0);
+            this.emPanelControl1.Size = new Size(584, 540);
+            // emPanelControl2
+            this.emPanelControl2.Appearance.BackColor = CommonService.SetBackColor();
+            this.emPanelControl2.Appearance.Options.UseBackColor = true;
+            this.emPanelControl2.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.emPanelControl2.Dock = DockStyle.Fill;
 
-            this.velsaTo2.Location = new Point(0, 30);
-            this.velsaTo2.Size = new Size(584, 510);
+            this.emPanelControl2.Location = new Point(0, 30);
+            this.emPanelControl2.Size = new Size(584, 510);
             // menuPanel
             this.menuPanel.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
             this.menuPanel.Dock = DockStyle.Top;
@@ -623,7 +623,7 @@ namespace TalreRo
             // SpecialManager
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.Controls.Add(this.velsaTo1);
+            this.Controls.Add(this.emPanelControl1);
             this.Controls.Add(this.splitter1);
             this.LinkPersistInfo.MostRecentlyUsed = true;
             SetTreeImagesList();
@@ -631,13 +631,13 @@ namespace TalreRo
             InitMenu();
             this.Controls.Add(this.box);
             this.BackColor = CommonService.SetBackColor();
-            this.velsaTo2.BackColor = CommonService.SetBackColor();
+            this.emPanelControl2.BackColor = CommonService.SetBackColor();
             this.menuPanel.Visible = false;
 
             this.Size = new Size(867, 540);
-            ((System.ComponentModel.ISupportInitialize)(velsaTo1)).EndInit();
-            velsaTo1.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(velsaTo2)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(emPanelControl1)).EndInit();
+            emPanelControl1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(emPanelControl2)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.menuPanel)).EndInit();
             this.menuPanel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(emSplitContainerControl2)).EndInit();
@@ -707,7 +707,7 @@ namespace TalreRo
 
             LoadOut += SpecialManager_LoadOut;
             this.BackColor = CommonService.SetBackColor();
-            this.velsaTo2.BackColor = CommonService.SetBackColor();
+            this.emPanelControl2.BackColor = CommonService.SetBackColor();
             _timer.Interval = 10;
             _timer.Enabled = false;
             _timer.Tick += timer_Tick;
@@ -1082,11 +1082,11 @@ namespace TalreRo
                         webBrowser = new EmWBBrowser();
                         webBrowser.CreateWebView();
                         webBrowser.Location = new Point(0, 0);
-                        webBrowser.Size = this.velsaTo1.Size;
-                        webBrowser.Width = velsaTo1.Width;
-                        this.velsaTo1.SizeChanged += new EventHandler(velsaTo1_SizeChanged);
+                        webBrowser.Size = this.emPanelControl1.Size;
+                        webBrowser.Width = emPanelControl1.Width;
+                        this.emPanelControl1.SizeChanged += new EventHandler(emPanelControl1_SizeChanged);
                         webBrowser.RefreshWebView(webbrowseurl);
-                        velsaTo1.Controls.Add(webBrowser);
+                        emPanelControl1.Controls.Add(webBrowser);
                     }
                     else
                     {
@@ -1096,12 +1096,12 @@ namespace TalreRo
                         {
                             webBrowser.RefreshWebView(webbrowseurl);
                             webBrowser.Visible = true;
-                            webBrowser.Size = this.velsaTo1.Size;
-                            velsaTo1.Controls.Add(webBrowser);
+                            webBrowser.Size = this.emPanelControl1.Size;
+                            emPanelControl1.Controls.Add(webBrowser);
                         }
                         else
                         {
-                            webBrowser.Size = this.velsaTo1.Size;
+                            webBrowser.Size = this.emPanelControl1.Size;
                             webBrowser.RefreshWebView(webbrowseurl);
                         }
                     }
@@ -1185,14 +1185,14 @@ namespace TalreRo
             }
         }
 
-        void velsaTo1_SizeChanged(object sender, EventArgs e)
+        void emPanelControl1_SizeChanged(object sender, EventArgs e)
         {
             if (webBrowser != null)
             {
                 // SetRec passes the new panel size to the browser view. Setting Size alone is not
                 // used for this.
-                webBrowser.Size = this.velsaTo1.Size;
-                webBrowser.SetRec(velsaTo1.Width, velsaTo1.Height);
+                webBrowser.Size = this.emPanelControl1.Size;
+                webBrowser.SetRec(emPanelControl1.Width, emPanelControl1.Height);
             }
         }
         /// <summary>
@@ -1232,11 +1232,11 @@ namespace TalreRo
                 // layout was made for another report type or the panel is empty.
                 if (_specialLayoutDetails != null && _specialLayoutDetails.ReportTypeName != CommonService.TypeName)
                 {
-                    velsaTo2.Controls.Clear();
+                    emPanelControl2.Controls.Clear();
                 }
-                if (velsaTo2.Controls.Count == 0)
+                if (emPanelControl2.Controls.Count == 0)
                 {
-                    velsaTo2.SuspendLayout();
+                    emPanelControl2.SuspendLayout();
                     layout = new SpecialLayoutDetails();
                     layout.RequestComplete += LayoutRequestComplete;
                     layout.Dock = DockStyle.Fill;
@@ -1244,19 +1244,19 @@ namespace TalreRo
                     layout.EMName = null;
                     layout.Location = new Point(0, 0);
                     layout.Name = "layout";
-                    layout.Size = velsaTo2.Size;
+                    layout.Size = emPanelControl2.Size;
                     layout.TabIndex = 0;
                     layout.ReportTypeName = CommonService.TypeName;
 
 
-                    velsaTo2.Controls.Clear();
+                    emPanelControl2.Controls.Clear();
                     _specialLayoutDetails = layout;
-                    velsaTo2.Controls.Add(layout);
-                    velsaTo2.BringToFront();
-                    layout.OwnContainer = velsaTo2;
+                    emPanelControl2.Controls.Add(layout);
+                    emPanelControl2.BringToFront();
+                    layout.OwnContainer = emPanelControl2;
                     CommonContant.CurSpeicalPageInfo.SpecialLayoutDetails = layout;
                     _specialLayoutDetails = layout;
-                    velsaTo2.ResumeLayout(false);
+                    emPanelControl2.ResumeLayout(false);
                 }
                 else
                 {
@@ -1286,7 +1286,7 @@ namespace TalreRo
             {
                 // BuildControl creates the layout through the out parameter. The property setup
                 // below relies on it not being null.
-                TalreRo.SpecialCommon.LayoutlHelper.BuildControl(velsaTo2, totalRoot, CommonContant, LayoutlHelper, out layout);
+                TalreRo.SpecialCommon.LayoutlHelper.BuildControl(emPanelControl2, totalRoot, CommonContant, LayoutlHelper, out layout);
             }
             layout.RequestComplete += LayoutRequestComplete;
             layout.Dock = DockStyle.Fill;
@@ -1294,12 +1294,12 @@ namespace TalreRo
             layout.EMName = null;
             layout.Location = new Point(0, 0);
             layout.Name = "layout";
-            layout.Size = velsaTo2.Size;
+            layout.Size = emPanelControl2.Size;
             layout.TabIndex = 0;
             layout.ReportTypeName = CommonService.TypeName;
             _specialLayoutDetails = layout;
             layout.BringToFront();
-            layout.OwnContainer = velsaTo2;
+            layout.OwnContainer = emPanelControl2;
             CommonContant.CurSpeicalPageInfo.SpecialLayoutDetails = layout;
         }
 
@@ -1633,10 +1633,10 @@ namespace TalreRo
                         BindToTreeListOther("Favorites", CommonContant);
                     }
 
-                    if (velsaTo2.Controls.Count > 0)
+                    if (emPanelControl2.Controls.Count > 0)
                     {
 
-                        SpecialLayoutDetails layout = velsaTo2.Controls[0] as SpecialLayoutDetails;
+                        SpecialLayoutDetails layout = emPanelControl2.Controls[0] as SpecialLayoutDetails;
                         if (layout != null && layout.SelectedGrid != null && layout.SelectedGrid.DefaultView.RowCount > 0)
                         {
 
@@ -2301,11 +2301,11 @@ namespace TalreRo
             {
                 if (_specialLayoutDetails != null && _specialLayoutDetails.ReportTypeName != CommonService.TypeName)
                 {
-                    velsaTo2.Controls.Clear();
+                    emPanelControl2.Controls.Clear();
                 }
-                if (velsaTo2.Controls.Count == 0)
+                if (emPanelControl2.Controls.Count == 0)
                 {
-                    velsaTo2.SuspendLayout();
+                    emPanelControl2.SuspendLayout();
                     layout = new SpecialLayoutDetails();
                     layout.RequestComplete += LayoutRequestComplete;
                     layout.Dock = DockStyle.Fill;
@@ -2313,19 +2313,19 @@ namespace TalreRo
                     layout.EMName = null;
                     layout.Location = new Point(0, 0);
                     layout.Name = "layout";
-                    layout.Size = velsaTo2.Size;
+                    layout.Size = emPanelControl2.Size;
                     layout.TabIndex = 0;
                     layout.ReportTypeName = CommonService.TypeName;
 
 
-                    velsaTo2.Controls.Clear();
+                    emPanelControl2.Controls.Clear();
                     _specialLayoutDetails = layout;
-                    velsaTo2.Controls.Add(layout);
-                    velsaTo2.BringToFront();
-                    layout.OwnContainer = velsaTo2;
+                    emPanelControl2.Controls.Add(layout);
+                    emPanelControl2.BringToFront();
+                    layout.OwnContainer = emPanelControl2;
                     CommonContant.CurSpeicalPageInfo.SpecialLayoutDetails = layout;
                     _specialLayoutDetails = layout;
-                    velsaTo2.ResumeLayout(false);
+                    emPanelControl2.ResumeLayout(false);
 
                 }
                 else
@@ -2347,7 +2347,7 @@ namespace TalreRo
             layout.EMName = null;
             layout.Location = new Point(0, 0);
             layout.Name = "layout";
-            layout.Size = velsaTo2.Size;
+            layout.Size = emPanelControl2.Size;
             layout.TabIndex = 0;
             layout.ReportTypeName = CommonService.TypeName;
             _specialLayoutDetails = layout;
@@ -2358,7 +2358,7 @@ namespace TalreRo
                 layout.SplitContainerControl = new SplitContainerControl();
             }
             layout.BringToFront();
-            layout.OwnContainer = velsaTo2;
+            layout.OwnContainer = emPanelControl2;
             CommonContant.CurSpeicalPageInfo.SpecialLayoutDetails = layout;
 
             return layout;
@@ -2371,16 +2371,16 @@ namespace TalreRo
         private void updateLayoutDetails(SpecialLayoutDetails newlayout)
         {
             SpecialLayoutDetails oldLayout = null;
-            if (velsaTo2.Controls.Count > 0)
+            if (emPanelControl2.Controls.Count > 0)
             {
-                oldLayout = velsaTo2.Controls[0] as SpecialLayoutDetails;
+                oldLayout = emPanelControl2.Controls[0] as SpecialLayoutDetails;
             }
 
-            velsaTo2.Controls.Add(newlayout);
+            emPanelControl2.Controls.Add(newlayout);
             newlayout.BringToFront();
             if (oldLayout != null)
             {
-                velsaTo2.Controls.Remove(oldLayout);
+                emPanelControl2.Controls.Remove(oldLayout);
             }
         }
         private void LayoutRequestComplete()
@@ -2850,11 +2850,11 @@ namespace TalreRo
         {
             // Refresh acts on the first control in the report panel. If the panel is empty,
             // nothing happens.
-            if (velsaTo2.Controls.Count == 0)
+            if (emPanelControl2.Controls.Count == 0)
             {
                 return;
             }
-            SpecialLayoutDetails layout = velsaTo2.Controls[0] as SpecialLayoutDetails;
+            SpecialLayoutDetails layout = emPanelControl2.Controls[0] as SpecialLayoutDetails;
             string itemCaption = barButtonItem_ExtractData.Caption;
             if (itemCaption == CommonContant.RemoteData)
             {
@@ -2953,7 +2953,7 @@ namespace TalreRo
         {
             try
             {
-                SpecialLayoutDetails layout = velsaTo2.Controls[0] as SpecialLayoutDetails;
+                SpecialLayoutDetails layout = emPanelControl2.Controls[0] as SpecialLayoutDetails;
                 // Only a grid with rows is exported. Banded views need the extra header built by
                 // btnExportData_ItemClick.
                 if (layout != null && layout.SelectedGrid != null && layout.SelectedGrid.DefaultView.RowCount > 0)
@@ -2988,7 +2988,7 @@ namespace TalreRo
             {
                 return;
             }
-            SpecialLayoutDetails layout = velsaTo2.Controls[0] as SpecialLayoutDetails;
+            SpecialLayoutDetails layout = emPanelControl2.Controls[0] as SpecialLayoutDetails;
             // The transpose window is created once, shared through CommonContant, and reused for
             // the selected grid.
             if (layout != null && layout.SelectedGrid != null && layout.SelectedGrid.DefaultView.RowCount > 0)

@@ -31,7 +31,7 @@ namespace WeltaTia
     public class FinancialCompareMain : ControlBase
     {
         private IContainer components;
-        private DevExpress.XtraEditors.PanelControl velsaTo_ContentArea;
+        private DevExpress.XtraEditors.PanelControl emPanelControl_ContentArea;
         private ContentArea ContentArea;
         private ToolBox toolBox;
         private EMTabControl TBC1;
@@ -151,10 +151,10 @@ namespace WeltaTia
                     Array.Clear((object[,]) ExcelValues, 0, ((object[,]) ExcelValues).Length);
                     ExcelValues = null;
                 }
-                if (velsaTo_ContentArea != null)
+                if (emPanelControl_ContentArea != null)
                 {
-                    velsaTo_ContentArea.Dispose();
-                    velsaTo_ContentArea = null;
+                    emPanelControl_ContentArea.Dispose();
+                    emPanelControl_ContentArea = null;
                 }
                 if (ContentArea != null)
                 {
@@ -289,7 +289,7 @@ namespace WeltaTia
         private void InitializeComponent()
         {
             components = new Container();
-            velsaTo_ContentArea = new DevExpress.XtraEditors.PanelControl();
+            emPanelControl_ContentArea = new DevExpress.XtraEditors.PanelControl();
             TBC1 = new EMTabControl();
             Sheet1 = new EMTabPage();
             ContentArea = new ContentArea();
@@ -298,8 +298,8 @@ namespace WeltaTia
             toolBox = new ToolBox();
             groupControl1 = new DevExpress.XtraEditors.GroupControl();
             splitterControl = new DevExpress.XtraEditors.SplitterControl();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo_ContentArea)).BeginInit();
-            this.velsaTo_ContentArea.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl_ContentArea)).BeginInit();
+            this.emPanelControl_ContentArea.SuspendLayout();
             this.AddSheet.SuspendLayout();
             this.Sheet1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.TBC1)).BeginInit();
@@ -312,14 +312,14 @@ namespace WeltaTia
             // 
             this.splitterControl.Dock = DockStyle.Left;
             // 
-            // velsaTo_ContentArea
+            // emPanelControl_ContentArea
             //
-            this.velsaTo_ContentArea.Appearance.BackColor = System.Drawing.SystemColors.Control;
-            this.velsaTo_ContentArea.Appearance.Options.UseBackColor = true;
-            this.velsaTo_ContentArea.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.velsaTo_ContentArea.Controls.Add(this.TBC1);
-            this.velsaTo_ContentArea.Dock = DockStyle.Fill;
-            this.velsaTo_ContentArea.Size = new System.Drawing.Size(590, 500);
+            this.emPanelControl_ContentArea.Appearance.BackColor = System.Drawing.SystemColors.Control;
+            this.emPanelControl_ContentArea.Appearance.Options.UseBackColor = true;
+            this.emPanelControl_ContentArea.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.emPanelControl_ContentArea.Controls.Add(this.TBC1);
+            this.emPanelControl_ContentArea.Dock = DockStyle.Fill;
+            this.emPanelControl_ContentArea.Size = new System.Drawing.Size(590, 500);
             // 
             // TBC1
             // 
@@ -384,9 +384,9 @@ namespace WeltaTia
             // FinancialCompareMain
             // 
             this.Controls.AddRange(new Control[]
-                                       {this.velsaTo_ContentArea, this.splitterControl, this.groupControl1});
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo_ContentArea)).EndInit();
-            this.velsaTo_ContentArea.ResumeLayout(false);
+                                       {this.emPanelControl_ContentArea, this.splitterControl, this.groupControl1});
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl_ContentArea)).EndInit();
+            this.emPanelControl_ContentArea.ResumeLayout(false);
             this.AddSheet.ResumeLayout(false);
             this.Sheet1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.TBC1)).EndInit();

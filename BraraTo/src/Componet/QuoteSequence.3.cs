@@ -159,7 +159,7 @@ namespace BraraTo.Componet
             radFileFormatExcel.Checked = true;
             radGroupFileFormat_SelectedIndexChanged(radFileFormatExcel, EventArgs.Empty);
             cmbOutputTypeEdit.SelectedIndex = 0;
-            mitaNor28.Text = "";
+            emLabelControl28.Text = "";
             lblOutputTip.Text = "";
             blockTimer.Start();
         }

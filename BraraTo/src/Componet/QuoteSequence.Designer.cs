@@ -85,14 +85,14 @@
             this.radFileFormatDbf = new System.Windows.Forms.RadioButton();
             this.radFileFormatCsv = new System.Windows.Forms.RadioButton();
             this.radGroupWeightBase = new DevExpress.XtraEditors.RadioGroup();
-            this.mitaNor3 = new DevExpress.XtraEditors.LabelControl();
-            this.mitaNor4 = new DevExpress.XtraEditors.LabelControl();
-            this.mitaNor5 = new DevExpress.XtraEditors.LabelControl();
-            this.mitaNor7 = new DevExpress.XtraEditors.LabelControl();
-            this.mitaNor9 = new DevExpress.XtraEditors.LabelControl();
-            this.mitaNor25 = new DevExpress.XtraEditors.LabelControl();
-            this.mitaNor27 = new DevExpress.XtraEditors.LabelControl();
-            this.mitaNor28 = new DevExpress.XtraEditors.LabelControl();
+            this.emLabelControl3 = new DevExpress.XtraEditors.LabelControl();
+            this.emLabelControl4 = new DevExpress.XtraEditors.LabelControl();
+            this.emLabelControl5 = new DevExpress.XtraEditors.LabelControl();
+            this.emLabelControl7 = new DevExpress.XtraEditors.LabelControl();
+            this.emLabelControl9 = new DevExpress.XtraEditors.LabelControl();
+            this.emLabelControl25 = new DevExpress.XtraEditors.LabelControl();
+            this.emLabelControl27 = new DevExpress.XtraEditors.LabelControl();
+            this.emLabelControl28 = new DevExpress.XtraEditors.LabelControl();
             this.lblComplexRight = new DevExpress.XtraEditors.LabelControl();
             this.lblMarketInDay = new DevExpress.XtraEditors.LabelControl();
             this.lblLastestDay = new DevExpress.XtraEditors.LabelControl();
@@ -300,7 +300,7 @@
             this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 80F));
             this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 80F));
             this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanel5.Controls.Add(this.mitaNor27, 0, 0);
+            this.tableLayoutPanel5.Controls.Add(this.emLabelControl27, 0, 0);
             this.tableLayoutPanel5.Controls.Add(this.radOneWeek, 1, 0);
             this.tableLayoutPanel5.Controls.Add(this.radOneMonth, 2, 0);
             this.tableLayoutPanel5.Controls.Add(this.radThreeMonth, 3, 0);
@@ -313,7 +313,7 @@
             this.tableLayoutPanel5.Controls.Add(this.fromDateEdit, 1, 2);
             this.tableLayoutPanel5.Controls.Add(this.radFromTo, 0, 3);
             this.tableLayoutPanel5.Controls.Add(this.fromDateEdit1, 1, 3);
-            this.tableLayoutPanel5.Controls.Add(this.mitaNor3, 2, 3);
+            this.tableLayoutPanel5.Controls.Add(this.emLabelControl3, 2, 3);
             this.tableLayoutPanel5.Controls.Add(this.toDateEdit, 3, 3);
             this.tableLayoutPanel5.Controls.Add(this.lblMarketInDay, 0, 4);
             this.tableLayoutPanel5.Controls.Add(this.lblLastestDay, 3, 4);
@@ -344,7 +344,7 @@
             this.tableLayoutPanel6.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 60F));
             this.tableLayoutPanel6.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 60F));
             this.tableLayoutPanel6.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanel6.Controls.Add(this.mitaNor4, 0, 0);
+            this.tableLayoutPanel6.Controls.Add(this.emLabelControl4, 0, 0);
             this.tableLayoutPanel6.Controls.Add(this.radDay, 1, 0);
             this.tableLayoutPanel6.Controls.Add(this.radWeek, 2, 0);
             this.tableLayoutPanel6.Controls.Add(this.radMonth, 3, 0);
@@ -404,7 +404,7 @@
             this.tableLayoutPanel10.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 70F));
             this.tableLayoutPanel10.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 70F));
             this.tableLayoutPanel10.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanel10.Controls.Add(this.mitaNor5, 0, 0);
+            this.tableLayoutPanel10.Controls.Add(this.emLabelControl5, 0, 0);
             this.tableLayoutPanel10.Controls.Add(this.radNullFormatNone, 1, 0);
             this.tableLayoutPanel10.Controls.Add(this.radNullFormatZero, 2, 0);
             this.tableLayoutPanel10.Controls.Add(this.radNullFormatNA, 3, 0);
@@ -422,7 +422,7 @@
             this.tableLayoutPanel11.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
             this.tableLayoutPanel11.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
             this.tableLayoutPanel11.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanel11.Controls.Add(this.mitaNor7, 0, 0);
+            this.tableLayoutPanel11.Controls.Add(this.emLabelControl7, 0, 0);
             this.tableLayoutPanel11.Controls.Add(this.radDateFormatYyyy_Mm_Dd, 1, 0);
             this.tableLayoutPanel11.Controls.Add(this.radDateFormatYyyyMmDd, 2, 0);
             this.tableLayoutPanel11.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -440,12 +440,12 @@
             this.tableLayoutPanel12.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 70F));
             this.tableLayoutPanel12.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 80F));
             this.tableLayoutPanel12.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanel12.Controls.Add(this.mitaNor9, 0, 0);
+            this.tableLayoutPanel12.Controls.Add(this.emLabelControl9, 0, 0);
             this.tableLayoutPanel12.Controls.Add(this.radFileFormatExcel, 1, 0);
             this.tableLayoutPanel12.Controls.Add(this.radFileFormatDbf, 2, 0);
             this.tableLayoutPanel12.Controls.Add(this.radFileFormatCsv, 3, 0);
-            this.tableLayoutPanel12.Controls.Add(this.mitaNor25, 4, 0);
-            this.tableLayoutPanel12.Controls.Add(this.mitaNor28, 5, 0);
+            this.tableLayoutPanel12.Controls.Add(this.emLabelControl25, 4, 0);
+            this.tableLayoutPanel12.Controls.Add(this.emLabelControl28, 5, 0);
             this.tableLayoutPanel12.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel12.Margin = new System.Windows.Forms.Padding(0);
             this.tableLayoutPanel12.Name = "tableLayoutPanel12";
@@ -784,53 +784,53 @@
             this.radGroupWeightBase.Name = "radGroupWeightBase";
             this.radGroupWeightBase.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] { new DevExpress.XtraEditors.Controls.RadioGroupItem(null, "交易日"), new DevExpress.XtraEditors.Controls.RadioGroupItem(null, "区间首日") });
             // 
-            // mitaNor3
+            // emLabelControl3
             // 
-            this.mitaNor3.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.mitaNor3.Name = "mitaNor3";
-            this.mitaNor3.Text = "至";
+            this.emLabelControl3.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.emLabelControl3.Name = "emLabelControl3";
+            this.emLabelControl3.Text = "至";
             // 
-            // mitaNor4
+            // emLabelControl4
             // 
-            this.mitaNor4.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.mitaNor4.Name = "mitaNor4";
-            this.mitaNor4.Text = "周期：";
+            this.emLabelControl4.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.emLabelControl4.Name = "emLabelControl4";
+            this.emLabelControl4.Text = "周期：";
             // 
-            // mitaNor5
+            // emLabelControl5
             // 
-            this.mitaNor5.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.mitaNor5.Name = "mitaNor5";
-            this.mitaNor5.Text = "空值显示：";
+            this.emLabelControl5.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.emLabelControl5.Name = "emLabelControl5";
+            this.emLabelControl5.Text = "空值显示：";
             // 
-            // mitaNor7
+            // emLabelControl7
             // 
-            this.mitaNor7.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.mitaNor7.Name = "mitaNor7";
-            this.mitaNor7.Text = "日期格式：";
+            this.emLabelControl7.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.emLabelControl7.Name = "emLabelControl7";
+            this.emLabelControl7.Text = "日期格式：";
             // 
-            // mitaNor9
+            // emLabelControl9
             // 
-            this.mitaNor9.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.mitaNor9.Name = "mitaNor9";
-            this.mitaNor9.Text = "文件格式：";
+            this.emLabelControl9.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.emLabelControl9.Name = "emLabelControl9";
+            this.emLabelControl9.Text = "文件格式：";
             // 
-            // mitaNor25
+            // emLabelControl25
             // 
-            this.mitaNor25.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.mitaNor25.Name = "mitaNor25";
-            this.mitaNor25.Text = "输出方式：";
+            this.emLabelControl25.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.emLabelControl25.Name = "emLabelControl25";
+            this.emLabelControl25.Text = "输出方式：";
             // 
-            // mitaNor27
+            // emLabelControl27
             // 
-            this.mitaNor27.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.mitaNor27.Name = "mitaNor27";
-            this.mitaNor27.Text = "时间范围：";
+            this.emLabelControl27.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.emLabelControl27.Name = "emLabelControl27";
+            this.emLabelControl27.Text = "时间范围：";
             // 
-            // mitaNor28
+            // emLabelControl28
             // 
-            this.mitaNor28.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.mitaNor28.Name = "mitaNor28";
-            this.mitaNor28.Text = "输出样式：";
+            this.emLabelControl28.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.emLabelControl28.Name = "emLabelControl28";
+            this.emLabelControl28.Text = "输出样式：";
             // 
             // lblComplexRight
             // 
@@ -1019,14 +1019,14 @@
         private System.Windows.Forms.RadioButton radFileFormatDbf;
         private System.Windows.Forms.RadioButton radFileFormatCsv;
         private DevExpress.XtraEditors.RadioGroup radGroupWeightBase;
-        private DevExpress.XtraEditors.LabelControl mitaNor3;
-        private DevExpress.XtraEditors.LabelControl mitaNor4;
-        private DevExpress.XtraEditors.LabelControl mitaNor5;
-        private DevExpress.XtraEditors.LabelControl mitaNor7;
-        private DevExpress.XtraEditors.LabelControl mitaNor9;
-        private DevExpress.XtraEditors.LabelControl mitaNor25;
-        private DevExpress.XtraEditors.LabelControl mitaNor27;
-        private DevExpress.XtraEditors.LabelControl mitaNor28;
+        private DevExpress.XtraEditors.LabelControl emLabelControl3;
+        private DevExpress.XtraEditors.LabelControl emLabelControl4;
+        private DevExpress.XtraEditors.LabelControl emLabelControl5;
+        private DevExpress.XtraEditors.LabelControl emLabelControl7;
+        private DevExpress.XtraEditors.LabelControl emLabelControl9;
+        private DevExpress.XtraEditors.LabelControl emLabelControl25;
+        private DevExpress.XtraEditors.LabelControl emLabelControl27;
+        private DevExpress.XtraEditors.LabelControl emLabelControl28;
         private DevExpress.XtraEditors.LabelControl lblComplexRight;
         private DevExpress.XtraEditors.LabelControl lblMarketInDay;
         private DevExpress.XtraEditors.LabelControl lblLastestDay;

@@ -59,7 +59,7 @@ namespace BraraTo.UserControls
         private DevExpress.XtraEditors.SimpleButton btnAddOne;
         private DevExpress.XtraEditors.SimpleButton btnAddAll;
         private DevExpress.XtraEditors.SimpleButton btnRemoveAll;
-        private System.Windows.Forms.Label mitaNor6;
+        private System.Windows.Forms.Label emLabelControl6;
         private System.Windows.Forms.Timer TimeRefresh;
         private DataView _currentSectorViewReadToChoose = null;
         private BlockTreeList _systellaRia = null;
@@ -105,7 +105,7 @@ namespace BraraTo.UserControls
                 this.btnAddOne.Dispose();
                 this.btnAddAll.Dispose();
                 this.btnRemoveAll.Dispose();
-                this.mitaNor6.Dispose();
+                this.emLabelControl6.Dispose();
                 this.TimeRefresh.Dispose();                
 
                 ReleaseEvents();
@@ -154,7 +154,7 @@ namespace BraraTo.UserControls
             this.gridView6 = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.gcMarketBlock = new DevExpress.XtraEditors.GroupControl();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
-            this.mitaNor6 = new System.Windows.Forms.Label();
+            this.emLabelControl6 = new System.Windows.Forms.Label();
             this.btnRemoveOne = new DevExpress.XtraEditors.SimpleButton();
             this.btnAddOne = new DevExpress.XtraEditors.SimpleButton();
             this.btnAddAll = new DevExpress.XtraEditors.SimpleButton();
@@ -368,7 +368,7 @@ namespace BraraTo.UserControls
             this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 10F));
             this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 80F));
             this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 10F));
-            this.tableLayoutPanel2.Controls.Add(this.mitaNor6, 1, 7);
+            this.tableLayoutPanel2.Controls.Add(this.emLabelControl6, 1, 7);
             this.tableLayoutPanel2.Controls.Add(this.btnRemoveOne, 1, 4);
             this.tableLayoutPanel2.Controls.Add(this.btnAddOne, 1, 2);
             this.tableLayoutPanel2.Controls.Add(this.btnAddAll, 1, 1);
@@ -389,14 +389,14 @@ namespace BraraTo.UserControls
             this.tableLayoutPanel2.Size = new System.Drawing.Size(85, 276);
             this.tableLayoutPanel2.TabIndex = 28;
             // 
-            // mitaNor6
+            // emLabelControl6
             // 
-            this.mitaNor6.Anchor = System.Windows.Forms.AnchorStyles.None;
-            this.mitaNor6.Location = new System.Drawing.Point(11, 252);
-            this.mitaNor6.Name = "mitaNor6";
-            this.mitaNor6.Size = new System.Drawing.Size(62, 16);
-            this.mitaNor6.TabIndex = 47;
-            this.mitaNor6.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.emLabelControl6.Anchor = System.Windows.Forms.AnchorStyles.None;
+            this.emLabelControl6.Location = new System.Drawing.Point(11, 252);
+            this.emLabelControl6.Name = "emLabelControl6";
+            this.emLabelControl6.Size = new System.Drawing.Size(62, 16);
+            this.emLabelControl6.TabIndex = 47;
+            this.emLabelControl6.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // btnRemoveOne
             // 

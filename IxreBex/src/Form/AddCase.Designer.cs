@@ -7,7 +7,7 @@ namespace IxreBex.Form
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.mitaNor1 = new WellaNia.XtraEditors.MitaNor();
+            this.emLabelControl1 = new WellaNia.XtraEditors.EMLabelControl();
             this.dalbeRix1 = new WellaNia.XtraEditors.DalbeRix();
             this.barManager1 = new DevExpress.XtraBars.BarManager(this.components);
             this.btnOK = new WellaNia.XtraEditors.EMSimpleButton();
@@ -16,14 +16,14 @@ namespace IxreBex.Form
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
             this.SuspendLayout();
             // 
-            // mitaNor1
+            // emLabelControl1
             // 
-            this.mitaNor1.EMName = null;
-            this.mitaNor1.Location = new System.Drawing.Point(31, 34);
-            this.mitaNor1.Name = "mitaNor1";
-            this.mitaNor1.Size = new System.Drawing.Size(60, 14);
-            this.mitaNor1.TabIndex = 0;
-            this.mitaNor1.Text = "方案名称：";
+            this.emLabelControl1.EMName = null;
+            this.emLabelControl1.Location = new System.Drawing.Point(31, 34);
+            this.emLabelControl1.Name = "emLabelControl1";
+            this.emLabelControl1.Size = new System.Drawing.Size(60, 14);
+            this.emLabelControl1.TabIndex = 0;
+            this.emLabelControl1.Text = "方案名称：";
             // 
             // dalbeRix1
             // 
@@ -67,7 +67,7 @@ namespace IxreBex.Form
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.dalbeRix1);
-            this.Controls.Add(this.mitaNor1);
+            this.Controls.Add(this.emLabelControl1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -80,7 +80,7 @@ namespace IxreBex.Form
             this.PerformLayout();
         }
 
-        private WellaNia.XtraEditors.MitaNor mitaNor1;
+        private WellaNia.XtraEditors.EMLabelControl emLabelControl1;
         private WellaNia.XtraEditors.DalbeRix dalbeRix1;
         private DevExpress.XtraBars.BarManager barManager1;
         private WellaNia.XtraEditors.EMSimpleButton btnCancel;

@@ -75,10 +75,10 @@ namespace IxreBex.Form
             // form are still disposed.
             try
             {
-                if (this.mitaNor1 != null)
+                if (this.emLabelControl1 != null)
                 {
-                    this.mitaNor1.Dispose();
-                    this.mitaNor1 = null;
+                    this.emLabelControl1.Dispose();
+                    this.emLabelControl1 = null;
                 }
                 if (this.dalbeRix1 != null)
                 {

@@ -2070,8 +2070,8 @@ namespace IxreBex.SecuFilter
 
         #region 组件设计器生成的代码
         private System.ComponentModel.IContainer components = null;
-        private WellaNia.XtraBars.VelsaTo pcTop;
-        private WellaNia.XtraEditors.MitaNor lbltjbds;
+        private WellaNia.XtraBars.EMPanelControl pcTop;
+        private WellaNia.XtraEditors.EMLabelControl lbltjbds;
         private System.Windows.Forms.Label btnHelp;
         public WellaNia.XtraEditors.DalbeRix tbExpression;
         private System.Windows.Forms.ImageList imageList1;
@@ -2117,8 +2117,8 @@ namespace IxreBex.SecuFilter
             this.ricbNumValue = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
             this.ricbItem = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
             this.btnZXSX = new DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit();
-            this.pcTop = new WellaNia.XtraBars.VelsaTo();
-            this.lbltjbds = new WellaNia.XtraEditors.MitaNor();
+            this.pcTop = new WellaNia.XtraBars.EMPanelControl();
+            this.lbltjbds = new WellaNia.XtraEditors.EMLabelControl();
             this.btnHelp = new System.Windows.Forms.Label();
             this.tbExpression = new WellaNia.XtraEditors.DalbeRix();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);

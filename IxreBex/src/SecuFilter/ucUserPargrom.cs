@@ -31,7 +31,7 @@ namespace IxreBex.SecuFilter
         private WellaNia.XtraEditors.EMSimpleButton btnModifyCaseName;
         private WellaNia.XtraEditors.EMSimpleButton btnDelCase;
         private WellaNia.XtraTreeList.EllaRia tvProgram;
-        private WellaNia.XtraBars.VelsaTo pcBG;
+        private WellaNia.XtraBars.EMPanelControl pcBG;
         private WellaNia.XtraBars.TaldaLix ppmMenu;
         private WellaNia.XtraBars.EllaNo barManager1;
         private DevExpress.XtraBars.BarButtonItem btnDeleteBar;
@@ -81,7 +81,7 @@ namespace IxreBex.SecuFilter
             this.btnModifyCaseName = new WellaNia.XtraEditors.EMSimpleButton();
             this.btnDelCase = new WellaNia.XtraEditors.EMSimpleButton();
             this.tvProgram = new WellaNia.XtraTreeList.EllaRia();
-            this.pcBG = new WellaNia.XtraBars.VelsaTo();
+            this.pcBG = new WellaNia.XtraBars.EMPanelControl();
             this.ppmMenu = new WellaNia.XtraBars.TaldaLix();
             this.btnDeleteBar = new DevExpress.XtraBars.BarButtonItem();
             this.btnModifyNameBar = new DevExpress.XtraBars.BarButtonItem();

@@ -51,7 +51,7 @@ namespace IxreBex.Uctrol
         private ucFilterParamsGrid ucFilterParamsGrid1;
         private DevExpress.XtraEditors.SplitterControl splitterControl_Right;
         private ucFilterResult ucFilterResult1;
-        private VelsaTo panelControl_Result;
+        private EMPanelControl panelControl_Result;
         #endregion
 
         public DataTable resultDataTable;
@@ -175,7 +175,7 @@ namespace IxreBex.Uctrol
             this.specialblockTreeList = new StockFilterBlockTreeList();
             this.groupControl_Block = new DevExpress.XtraEditors.GroupControl();
             this.ucFilterParamsGrid1 = new ucFilterParamsGrid();
-            this.panelControl_Result = new VelsaTo();
+            this.panelControl_Result = new EMPanelControl();
             this.ucFilterResult1 = new ucFilterResult();
             this.groupControl_ToolBox = new DevExpress.XtraEditors.GroupControl();
             this.splitterControl_Main = new DevExpress.XtraEditors.SplitterControl();

@@ -16,7 +16,7 @@ namespace LordeRex.DataParamToolTipFrm
         private void InitializeComponent()
         {
             this.pnlTop = new System.Windows.Forms.Panel();
-            this.lblDESC = new WellaNia.XtraEditors.MitaNor();
+            this.lblDESC = new WellaNia.XtraEditors.EMLabelControl();
             this.confirmCtl = new LordeRex.ParameterForm.ConfirmFrm();
             this.pnlTop.SuspendLayout();
             this.SuspendLayout();
@@ -71,7 +71,7 @@ namespace LordeRex.DataParamToolTipFrm
         }
 
         private System.Windows.Forms.Panel pnlTop;
-        private WellaNia.XtraEditors.MitaNor lblDESC;
+        private WellaNia.XtraEditors.EMLabelControl lblDESC;
         private LordeRex.ParameterForm.ConfirmFrm confirmCtl;
     }
 }

@@ -22,7 +22,7 @@ namespace LordeRex.ParameterForm
         public event EventHandler OnCloseParameter;
 
         private IContainer components;
-        private Panel velsaTo1;
+        private Panel emPanelControl1;
         private EMSimpleButton btnClose;
         private EMSimpleButton btnConfirm;
 
@@ -93,21 +93,21 @@ namespace LordeRex.ParameterForm
 
         private void InitializeComponent()
         {
-            this.velsaTo1 = new Panel();
+            this.emPanelControl1 = new Panel();
             this.btnClose = new EMSimpleButton();
             this.btnConfirm = new EMSimpleButton();
-            this.velsaTo1.SuspendLayout();
+            this.emPanelControl1.SuspendLayout();
             this.SuspendLayout();
             // 
-            // velsaTo1
+            // emPanelControl1
             // 
-            this.velsaTo1.Controls.Add(this.btnClose);
-            this.velsaTo1.Controls.Add(this.btnConfirm);
-            this.velsaTo1.Dock = DockStyle.Fill;
-            this.velsaTo1.Location = new Point(0, 0);
-            this.velsaTo1.Name = "velsaTo1";
-            this.velsaTo1.Size = new Size(450, 39);
-            this.velsaTo1.TabIndex = 0;
+            this.emPanelControl1.Controls.Add(this.btnClose);
+            this.emPanelControl1.Controls.Add(this.btnConfirm);
+            this.emPanelControl1.Dock = DockStyle.Fill;
+            this.emPanelControl1.Location = new Point(0, 0);
+            this.emPanelControl1.Name = "emPanelControl1";
+            this.emPanelControl1.Size = new Size(450, 39);
+            this.emPanelControl1.TabIndex = 0;
             // 
             // btnClose
             // 
@@ -136,11 +136,11 @@ namespace LordeRex.ParameterForm
             // 
             this.AutoScaleDimensions = new SizeF(6F, 12F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.Controls.Add(this.velsaTo1);
+            this.Controls.Add(this.emPanelControl1);
             this.DoubleBuffered = true;
             this.Name = "ConfirmFrm";
             this.Size = new Size(450, 39);
-            this.velsaTo1.ResumeLayout(false);
+            this.emPanelControl1.ResumeLayout(false);
             this.ResumeLayout(false);
         }
     }

@@ -34,22 +34,22 @@ namespace LordeRex.ParameterForm
 		/// </summary>
 		private void InitializeComponent()
 		{
-            this.velsaTo1 = new System.Windows.Forms.Panel();
-            this.lblText = new WellaNia.XtraEditors.MitaNor();
+            this.emPanelControl1 = new System.Windows.Forms.Panel();
+            this.lblText = new WellaNia.XtraEditors.EMLabelControl();
             this.cbList = new WellaNia.XtraEditors.EMComboBoxEdit();
-            this.velsaTo1.SuspendLayout();
+            this.emPanelControl1.SuspendLayout();
             ( (System.ComponentModel.ISupportInitialize)( ( this.cbList.Properties ) ) ).BeginInit();
             this.SuspendLayout();
             // 
-            // velsaTo1
+            // emPanelControl1
             // 
-            this.velsaTo1.Controls.Add( this.cbList );
-            this.velsaTo1.Controls.Add( this.lblText );
-            this.velsaTo1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaTo1.Location = new System.Drawing.Point( 0, 0 );
-            this.velsaTo1.Name = "velsaTo1";
-            this.velsaTo1.Size = new System.Drawing.Size( 450, 40 );
-            this.velsaTo1.TabIndex = 1;
+            this.emPanelControl1.Controls.Add( this.cbList );
+            this.emPanelControl1.Controls.Add( this.lblText );
+            this.emPanelControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControl1.Location = new System.Drawing.Point( 0, 0 );
+            this.emPanelControl1.Name = "emPanelControl1";
+            this.emPanelControl1.Size = new System.Drawing.Size( 450, 40 );
+            this.emPanelControl1.TabIndex = 1;
             // 
             // lblText
             // 
@@ -78,20 +78,20 @@ namespace LordeRex.ParameterForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF( 6F, 12F );
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add( this.velsaTo1 );
+            this.Controls.Add( this.emPanelControl1 );
             this.DoubleBuffered = true;
             this.Name = "DropDownParamFrm";
             this.Size = new System.Drawing.Size( 450, 40 );
             this.Load += new System.EventHandler( this.DropDownParamFrm_Load );
-            this.velsaTo1.ResumeLayout( false );
-            this.velsaTo1.PerformLayout();
+            this.emPanelControl1.ResumeLayout( false );
+            this.emPanelControl1.PerformLayout();
             ( (System.ComponentModel.ISupportInitialize)( ( this.cbList.Properties ) ) ).EndInit();
             this.ResumeLayout( false );
 
 		}
 		#endregion
-        private System.Windows.Forms.Panel velsaTo1;
-        private WellaNia.XtraEditors.MitaNor lblText;
+        private System.Windows.Forms.Panel emPanelControl1;
+        private WellaNia.XtraEditors.EMLabelControl lblText;
         private WellaNia.XtraEditors.EMComboBoxEdit cbList;
 
         #endregion

@@ -263,7 +263,7 @@ namespace LordeRex.ParameterForm
         }
         private void InitializeComponent()
         {
-            this.mitaNor1 = new WellaNia.XtraEditors.MitaNor();
+            this.emLabelControl1 = new WellaNia.XtraEditors.EMLabelControl();
             this.rdbIndustryCategory2012 = new System.Windows.Forms.RadioButton();
             this.rdbIndustryCategory2001 = new System.Windows.Forms.RadioButton();
             this.cbIndustryCategory2012 = new WellaNia.XtraEditors.EMComboBoxEdit();
@@ -272,15 +272,15 @@ namespace LordeRex.ParameterForm
             ((System.ComponentModel.ISupportInitialize)(this.cbIndustryCategory2001.Properties)).BeginInit();
             this.SuspendLayout();
             // 
-            // mitaNor1
+            // emLabelControl1
             // 
-            this.mitaNor1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-            this.mitaNor1.EMName = null;
-            this.mitaNor1.Location = new System.Drawing.Point(15, 22);
-            this.mitaNor1.Name = "mitaNor1";
-            this.mitaNor1.Size = new System.Drawing.Size(48, 14);
-            this.mitaNor1.TabIndex = 3;
-            this.mitaNor1.Text = "行业类别";
+            this.emLabelControl1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            this.emLabelControl1.EMName = null;
+            this.emLabelControl1.Location = new System.Drawing.Point(15, 22);
+            this.emLabelControl1.Name = "emLabelControl1";
+            this.emLabelControl1.Size = new System.Drawing.Size(48, 14);
+            this.emLabelControl1.TabIndex = 3;
+            this.emLabelControl1.Text = "行业类别";
             // 
             // rdbIndustryCategory2012
             // 
@@ -339,7 +339,7 @@ namespace LordeRex.ParameterForm
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.cbIndustryCategory2001);
             this.Controls.Add(this.cbIndustryCategory2012);
-            this.Controls.Add(this.mitaNor1);
+            this.Controls.Add(this.emLabelControl1);
             this.Controls.Add(this.rdbIndustryCategory2012);
             this.Controls.Add(this.rdbIndustryCategory2001);
             this.Name = "FundIndustryCategory";
@@ -351,7 +351,7 @@ namespace LordeRex.ParameterForm
         }
 
         private System.ComponentModel.IContainer components;
-        private WellaNia.XtraEditors.MitaNor mitaNor1;
+        private WellaNia.XtraEditors.EMLabelControl emLabelControl1;
         private System.Windows.Forms.RadioButton rdbIndustryCategory2012;
         private System.Windows.Forms.RadioButton rdbIndustryCategory2001;
         private WellaNia.XtraEditors.EMComboBoxEdit cbIndustryCategory2012;

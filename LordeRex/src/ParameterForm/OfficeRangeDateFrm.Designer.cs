@@ -33,17 +33,17 @@ namespace LordeRex.ParameterForm
         {
             this.cbList = new WellaNia.XtraEditors.EMComboBoxEdit();
             this.chMulti = new System.Windows.Forms.CheckBox();
-            this.velsaTo2 = new System.Windows.Forms.Panel();
+            this.emPanelControl2 = new System.Windows.Forms.Panel();
             this.cbEnd = new System.Windows.Forms.NumericUpDown();
-            this.label1 = new WellaNia.XtraEditors.MitaNor();
+            this.label1 = new WellaNia.XtraEditors.EMLabelControl();
             this.cbStart = new System.Windows.Forms.NumericUpDown();
-            this.label2 = new WellaNia.XtraEditors.MitaNor();
-            this.label3 = new WellaNia.XtraEditors.MitaNor();
+            this.label2 = new WellaNia.XtraEditors.EMLabelControl();
+            this.label3 = new WellaNia.XtraEditors.EMLabelControl();
             this.pnlRight = new System.Windows.Forms.Panel();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.lblText = new WellaNia.XtraEditors.MitaNor();
+            this.lblText = new WellaNia.XtraEditors.EMLabelControl();
             ((System.ComponentModel.ISupportInitialize)(this.cbList.Properties)).BeginInit();
-            this.velsaTo2.SuspendLayout();
+            this.emPanelControl2.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.cbEnd)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.cbStart)).BeginInit();
             this.pnlRight.SuspendLayout();
@@ -77,19 +77,19 @@ namespace LordeRex.ParameterForm
             this.chMulti.Visible = false;
             this.chMulti.CheckedChanged += new System.EventHandler(this.chMulti_CheckedChanged);
             // 
-            // velsaTo2
+            // emPanelControl2
             // 
-            this.velsaTo2.Controls.Add(this.cbEnd);
-            this.velsaTo2.Controls.Add(this.label1);
-            this.velsaTo2.Controls.Add(this.cbStart);
-            this.velsaTo2.Controls.Add(this.label2);
-            this.velsaTo2.Controls.Add(this.label3);
-            this.velsaTo2.Enabled = false;
-            this.velsaTo2.Location = new System.Drawing.Point(5, 49);
-            this.velsaTo2.Name = "velsaTo2";
-            this.velsaTo2.Size = new System.Drawing.Size(187, 30);
-            this.velsaTo2.TabIndex = 19;
-            this.velsaTo2.Visible = false;
+            this.emPanelControl2.Controls.Add(this.cbEnd);
+            this.emPanelControl2.Controls.Add(this.label1);
+            this.emPanelControl2.Controls.Add(this.cbStart);
+            this.emPanelControl2.Controls.Add(this.label2);
+            this.emPanelControl2.Controls.Add(this.label3);
+            this.emPanelControl2.Enabled = false;
+            this.emPanelControl2.Location = new System.Drawing.Point(5, 49);
+            this.emPanelControl2.Name = "emPanelControl2";
+            this.emPanelControl2.Size = new System.Drawing.Size(187, 30);
+            this.emPanelControl2.TabIndex = 19;
+            this.emPanelControl2.Visible = false;
             // 
             // cbEnd
             // 
@@ -174,7 +174,7 @@ namespace LordeRex.ParameterForm
             // pnlRight
             // 
             this.pnlRight.Controls.Add(this.cbList);
-            this.pnlRight.Controls.Add(this.velsaTo2);
+            this.pnlRight.Controls.Add(this.emPanelControl2);
             this.pnlRight.Controls.Add(this.chMulti);
             this.pnlRight.Location = new System.Drawing.Point(81, 5);
             this.pnlRight.Name = "pnlRight";
@@ -211,8 +211,8 @@ namespace LordeRex.ParameterForm
             this.Size = new System.Drawing.Size(219, 39);
             this.Load += new System.EventHandler(this.DropDownParamFrm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.cbList.Properties)).EndInit();
-            this.velsaTo2.ResumeLayout(false);
-            this.velsaTo2.PerformLayout();
+            this.emPanelControl2.ResumeLayout(false);
+            this.emPanelControl2.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.cbEnd)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.cbStart)).EndInit();
             this.pnlRight.ResumeLayout(false);
@@ -295,7 +295,7 @@ namespace LordeRex.ParameterForm
 
         private void chMulti_CheckedChanged(object sender, EventArgs e)
         {
-            this.velsaTo2.Enabled = this.chMulti.Checked;
+            this.emPanelControl2.Enabled = this.chMulti.Checked;
             this.cbEnd.Update();
             this.cbStart.Update();
             this.cbList.Enabled = !this.chMulti.Checked;
@@ -407,14 +407,14 @@ namespace LordeRex.ParameterForm
         }
 
         private WellaNia.XtraEditors.EMComboBoxEdit cbList;
-        private System.Windows.Forms.Panel velsaTo2;
+        private System.Windows.Forms.Panel emPanelControl2;
         private System.Windows.Forms.CheckBox chMulti;
-        private WellaNia.XtraEditors.MitaNor label1;
-        private WellaNia.XtraEditors.MitaNor label2;
-        private WellaNia.XtraEditors.MitaNor label3;
+        private WellaNia.XtraEditors.EMLabelControl label1;
+        private WellaNia.XtraEditors.EMLabelControl label2;
+        private WellaNia.XtraEditors.EMLabelControl label3;
         private System.Windows.Forms.Panel pnlRight;
         private System.Windows.Forms.Panel panel1;
-        private WellaNia.XtraEditors.MitaNor lblText;
+        private WellaNia.XtraEditors.EMLabelControl lblText;
         private System.Windows.Forms.NumericUpDown cbStart;
         private System.Windows.Forms.NumericUpDown cbEnd;
         private List<Entity.DropDownItem> _DropDownItemList;

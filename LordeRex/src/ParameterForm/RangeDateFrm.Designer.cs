@@ -32,46 +32,46 @@ namespace LordeRex.ParameterForm
 		}
 
         #endregion
-        private System.Windows.Forms.Panel velsaTo1;
-        private WellaNia.XtraEditors.MitaNor lblText;
+        private System.Windows.Forms.Panel emPanelControl1;
+        private WellaNia.XtraEditors.EMLabelControl lblText;
         private WellaNia.XtraEditors.EMComboBoxEdit cbList;
         private DevExpress.XtraEditors.SpinEdit cbStart;
         private DevExpress.XtraEditors.SpinEdit cbEnd;
-        private System.Windows.Forms.Panel velsaTo2;
+        private System.Windows.Forms.Panel emPanelControl2;
         private System.Windows.Forms.CheckBox chMulti;
-        private WellaNia.XtraEditors.MitaNor label1;
-        private WellaNia.XtraEditors.MitaNor label2;
-        private WellaNia.XtraEditors.MitaNor label3;
+        private WellaNia.XtraEditors.EMLabelControl label1;
+        private WellaNia.XtraEditors.EMLabelControl label2;
+        private WellaNia.XtraEditors.EMLabelControl label3;
 
         #endregion
 
         private void InitializeComponent()
         {
-            this.velsaTo1 = new System.Windows.Forms.Panel();
-            this.lblText = new WellaNia.XtraEditors.MitaNor();
+            this.emPanelControl1 = new System.Windows.Forms.Panel();
+            this.lblText = new WellaNia.XtraEditors.EMLabelControl();
             this.cbList = new WellaNia.XtraEditors.EMComboBoxEdit();
             this.cbStart = new DevExpress.XtraEditors.SpinEdit();
             this.cbEnd = new DevExpress.XtraEditors.SpinEdit();
             this.chMulti = new System.Windows.Forms.CheckBox();
-            this.velsaTo2 = new System.Windows.Forms.Panel();
-            this.label1 = new WellaNia.XtraEditors.MitaNor();
-            this.label2 = new WellaNia.XtraEditors.MitaNor();
-            this.label3 = new WellaNia.XtraEditors.MitaNor();
-            this.velsaTo1.SuspendLayout();
+            this.emPanelControl2 = new System.Windows.Forms.Panel();
+            this.label1 = new WellaNia.XtraEditors.EMLabelControl();
+            this.label2 = new WellaNia.XtraEditors.EMLabelControl();
+            this.label3 = new WellaNia.XtraEditors.EMLabelControl();
+            this.emPanelControl1.SuspendLayout();
             ( (System.ComponentModel.ISupportInitialize)( ( this.cbList.Properties ) ) ).BeginInit();
             this.SuspendLayout();
             // 
-            // velsaTo1
+            // emPanelControl1
             // 
-            this.velsaTo1.Controls.Add( this.cbList );
-            this.velsaTo1.Controls.Add( this.lblText );
-            this.velsaTo1.Location = new System.Drawing.Point( 0, 0 );
-            this.velsaTo1.Size = new System.Drawing.Size( 450, 40 );
+            this.emPanelControl1.Controls.Add( this.cbList );
+            this.emPanelControl1.Controls.Add( this.lblText );
+            this.emPanelControl1.Location = new System.Drawing.Point( 0, 0 );
+            this.emPanelControl1.Size = new System.Drawing.Size( 450, 40 );
             // 
-            // velsaTo2
+            // emPanelControl2
             // 
-            this.velsaTo2.Location = new System.Drawing.Point( 140, 41 );
-            this.velsaTo2.Size = new System.Drawing.Size( 300, 40 );
+            this.emPanelControl2.Location = new System.Drawing.Point( 140, 41 );
+            this.emPanelControl2.Size = new System.Drawing.Size( 300, 40 );
             // 
             // lblText
             // 
@@ -87,21 +87,21 @@ namespace LordeRex.ParameterForm
             this.label1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
             this.label1.Location = new System.Drawing.Point( 20, 6 );
             this.label1.Text = "时间范围";
-            this.velsaTo2.Controls.Add( this.label1 );
+            this.emPanelControl2.Controls.Add( this.label1 );
             // 
             // label2
             // 
             this.label2.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
             this.label2.Location = new System.Drawing.Point( 140, 6 );
             this.label2.Text = "年到";
-            this.velsaTo2.Controls.Add( this.label2 );
+            this.emPanelControl2.Controls.Add( this.label2 );
             // 
             // label3
             // 
             this.label3.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
             this.label3.Location = new System.Drawing.Point( 235, 6 );
             this.label3.Text = "年";
-            this.velsaTo2.Controls.Add( this.label3 );
+            this.emPanelControl2.Controls.Add( this.label3 );
             // 
             // chMulti
             // 
@@ -131,7 +131,7 @@ namespace LordeRex.ParameterForm
             this.cbStart.Name = "cbList";
             this.cbStart.Size = new System.Drawing.Size( 60, 21 );
             this.cbStart.TabIndex = 0;
-            this.velsaTo2.Controls.Add( this.cbStart );
+            this.emPanelControl2.Controls.Add( this.cbStart );
 
             // 
             // cbEnd
@@ -140,7 +140,7 @@ namespace LordeRex.ParameterForm
             this.cbEnd.Name = "cbList";
             this.cbEnd.Size = new System.Drawing.Size( 60, 21 );
             this.cbEnd.TabIndex = 0;
-            this.velsaTo2.Controls.Add( this.cbEnd );
+            this.emPanelControl2.Controls.Add( this.cbEnd );
 
             int minYear = 1990;
             int maxYear = System.DateTime.Now.Year;
@@ -155,7 +155,7 @@ namespace LordeRex.ParameterForm
             this.cbStart.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
             this.cbEnd.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
             this.cbEnd.Properties.Increment = 1;
-            velsaTo2.Enabled = false;
+            emPanelControl2.Enabled = false;
             this.cbStart.ValueChanged += new System.EventHandler( this.cbStart_ValueChanged );
             this.cbEnd.ValueChanged += new System.EventHandler( this.cbEnd_ValueChanged );
             this.chMulti.CheckedChanged += new System.EventHandler( this.chMulti_CheckedChanged );
@@ -166,14 +166,14 @@ namespace LordeRex.ParameterForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF( 6F, 12F );
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add( this.velsaTo1 );
-            this.Controls.Add( this.velsaTo2 );
+            this.Controls.Add( this.emPanelControl1 );
+            this.Controls.Add( this.emPanelControl2 );
             this.DoubleBuffered = true;
             this.Name = "DropDownParamFrm";
             this.Size = new System.Drawing.Size( 450, 80 );
             this.Load += new System.EventHandler( this.DropDownParamFrm_Load );
-            this.velsaTo1.ResumeLayout( false );
-            this.velsaTo1.PerformLayout();
+            this.emPanelControl1.ResumeLayout( false );
+            this.emPanelControl1.PerformLayout();
             ( (System.ComponentModel.ISupportInitialize)( ( this.cbList.Properties ) ) ).EndInit();
             this.ResumeLayout( false );
 

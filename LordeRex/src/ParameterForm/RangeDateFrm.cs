@@ -253,7 +253,7 @@ namespace LordeRex.ParameterForm
         {
             // The range panel and the period list are exclusive: exactly one of them is enabled at
             // a time.
-            velsaTo2.Enabled = chMulti.Checked;
+            emPanelControl2.Enabled = chMulti.Checked;
             cbList.Enabled = !chMulti.Checked;
             if (_chengedEvent != null)
             {

@@ -18,24 +18,24 @@ namespace LordeRex.ParameterForm
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.velsaTo1 = new System.Windows.Forms.Panel();
+            this.emPanelControl1 = new System.Windows.Forms.Panel();
             this.pnlRight = new System.Windows.Forms.Panel();
             this.chMulti = new System.Windows.Forms.CheckBox();
             this.pnlCompoundOption = new System.Windows.Forms.Panel();
             this.comboBoxYearEnd = new DevExpress.XtraEditors.ComboBoxEdit();
-            this.mitaNor3 = new WellaNia.XtraEditors.MitaNor();
+            this.emLabelControl3 = new WellaNia.XtraEditors.EMLabelControl();
             this.comboBoxYearBegin = new DevExpress.XtraEditors.ComboBoxEdit();
-            this.mitaNor2 = new WellaNia.XtraEditors.MitaNor();
+            this.emLabelControl2 = new WellaNia.XtraEditors.EMLabelControl();
             this.cbSeason4 = new System.Windows.Forms.CheckBox();
             this.cbSeason3 = new System.Windows.Forms.CheckBox();
             this.cbSeason2 = new System.Windows.Forms.CheckBox();
             this.cbSeason1 = new System.Windows.Forms.CheckBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.velsaTo2 = new System.Windows.Forms.Panel();
+            this.emPanelControl2 = new System.Windows.Forms.Panel();
             this.pnlYear1 = new System.Windows.Forms.Panel();
             this.comboBoxYear1Unit = new DevExpress.XtraEditors.ComboBoxEdit();
             this.comboBoxYear1 = new DevExpress.XtraEditors.ComboBoxEdit();
-            this.mitaNor1 = new WellaNia.XtraEditors.MitaNor();
+            this.emLabelControl1 = new WellaNia.XtraEditors.EMLabelControl();
             this.radioButton1 = new System.Windows.Forms.RadioButton();
             this.radioButton2 = new System.Windows.Forms.RadioButton();
             this.radioButton9 = new System.Windows.Forms.RadioButton();
@@ -46,27 +46,27 @@ namespace LordeRex.ParameterForm
             this.radioButton5 = new System.Windows.Forms.RadioButton();
             this.radioButton6 = new System.Windows.Forms.RadioButton();
             this.errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
-            this.velsaTo1.SuspendLayout();
+            this.emPanelControl1.SuspendLayout();
             this.pnlRight.SuspendLayout();
             this.pnlCompoundOption.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.comboBoxYearEnd.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.comboBoxYearBegin.Properties)).BeginInit();
-            this.velsaTo2.SuspendLayout();
+            this.emPanelControl2.SuspendLayout();
             this.pnlYear1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.comboBoxYear1Unit.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.comboBoxYear1.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
             this.SuspendLayout();
             // 
-            // velsaTo1
+            // emPanelControl1
             // 
-            this.velsaTo1.Controls.Add(this.pnlRight);
-            this.velsaTo1.Controls.Add(this.velsaTo2);
-            this.velsaTo1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaTo1.Location = new System.Drawing.Point(0, 0);
-            this.velsaTo1.Name = "velsaTo1";
-            this.velsaTo1.Size = new System.Drawing.Size(441, 234);
-            this.velsaTo1.TabIndex = 0;
+            this.emPanelControl1.Controls.Add(this.pnlRight);
+            this.emPanelControl1.Controls.Add(this.emPanelControl2);
+            this.emPanelControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControl1.Location = new System.Drawing.Point(0, 0);
+            this.emPanelControl1.Name = "emPanelControl1";
+            this.emPanelControl1.Size = new System.Drawing.Size(441, 234);
+            this.emPanelControl1.TabIndex = 0;
             // 
             // pnlRight
             // 
@@ -95,9 +95,9 @@ namespace LordeRex.ParameterForm
             // pnlCompoundOption
             // 
             this.pnlCompoundOption.Controls.Add(this.comboBoxYearEnd);
-            this.pnlCompoundOption.Controls.Add(this.mitaNor3);
+            this.pnlCompoundOption.Controls.Add(this.emLabelControl3);
             this.pnlCompoundOption.Controls.Add(this.comboBoxYearBegin);
-            this.pnlCompoundOption.Controls.Add(this.mitaNor2);
+            this.pnlCompoundOption.Controls.Add(this.emLabelControl2);
             this.pnlCompoundOption.Controls.Add(this.cbSeason4);
             this.pnlCompoundOption.Controls.Add(this.cbSeason3);
             this.pnlCompoundOption.Controls.Add(this.cbSeason2);
@@ -123,17 +123,17 @@ namespace LordeRex.ParameterForm
             this.comboBoxYearEnd.SelectedIndexChanged += new System.EventHandler(this.comboBoxYearEnd_SelectedIndexChanged);
             this.comboBoxYearEnd.Validating += new System.ComponentModel.CancelEventHandler(this.comboBoxYear1_Validating);
             // 
-            // mitaNor3
+            // emLabelControl3
             // 
-            this.mitaNor3.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.emLabelControl3.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)));
-            this.mitaNor3.Appearance.ForeColor = System.Drawing.SystemColors.GrayText;
-            this.mitaNor3.EMName = null;
-            this.mitaNor3.Location = new System.Drawing.Point(3, 35);
-            this.mitaNor3.Name = "mitaNor3";
-            this.mitaNor3.Size = new System.Drawing.Size(36, 14);
-            this.mitaNor3.TabIndex = 0;
-            this.mitaNor3.Text = "报告期";
+            this.emLabelControl3.Appearance.ForeColor = System.Drawing.SystemColors.GrayText;
+            this.emLabelControl3.EMName = null;
+            this.emLabelControl3.Location = new System.Drawing.Point(3, 35);
+            this.emLabelControl3.Name = "emLabelControl3";
+            this.emLabelControl3.Size = new System.Drawing.Size(36, 14);
+            this.emLabelControl3.TabIndex = 0;
+            this.emLabelControl3.Text = "报告期";
             // 
             // comboBoxYearBegin
             // 
@@ -147,17 +147,17 @@ namespace LordeRex.ParameterForm
             this.comboBoxYearBegin.SelectedIndexChanged += new System.EventHandler(this.comboBoxYearBegin_SelectedIndexChanged);
             this.comboBoxYearBegin.Validating += new System.ComponentModel.CancelEventHandler(this.comboBoxYear1_Validating);
             // 
-            // mitaNor2
+            // emLabelControl2
             // 
-            this.mitaNor2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.emLabelControl2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)));
-            this.mitaNor2.Appearance.ForeColor = System.Drawing.SystemColors.GrayText;
-            this.mitaNor2.EMName = null;
-            this.mitaNor2.Location = new System.Drawing.Point(3, 6);
-            this.mitaNor2.Name = "mitaNor2";
-            this.mitaNor2.Size = new System.Drawing.Size(48, 14);
-            this.mitaNor2.TabIndex = 0;
-            this.mitaNor2.Text = "时间范围";
+            this.emLabelControl2.Appearance.ForeColor = System.Drawing.SystemColors.GrayText;
+            this.emLabelControl2.EMName = null;
+            this.emLabelControl2.Location = new System.Drawing.Point(3, 6);
+            this.emLabelControl2.Name = "emLabelControl2";
+            this.emLabelControl2.Size = new System.Drawing.Size(48, 14);
+            this.emLabelControl2.TabIndex = 0;
+            this.emLabelControl2.Text = "时间范围";
             // 
             // cbSeason4
             // 
@@ -221,25 +221,25 @@ namespace LordeRex.ParameterForm
             this.label1.TabIndex = 15;
             this.label1.Text = "年至";
             // 
-            // velsaTo2
+            // emPanelControl2
             // 
-            this.velsaTo2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.emPanelControl2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)));
-            this.velsaTo2.Controls.Add(this.pnlYear1);
-            this.velsaTo2.Controls.Add(this.mitaNor1);
-            this.velsaTo2.Controls.Add(this.radioButton1);
-            this.velsaTo2.Controls.Add(this.radioButton2);
-            this.velsaTo2.Controls.Add(this.radioButton9);
-            this.velsaTo2.Controls.Add(this.radioButton3);
-            this.velsaTo2.Controls.Add(this.radioButton8);
-            this.velsaTo2.Controls.Add(this.radioButton4);
-            this.velsaTo2.Controls.Add(this.radioButton7);
-            this.velsaTo2.Controls.Add(this.radioButton5);
-            this.velsaTo2.Controls.Add(this.radioButton6);
-            this.velsaTo2.Location = new System.Drawing.Point(5, 3);
-            this.velsaTo2.Name = "velsaTo2";
-            this.velsaTo2.Size = new System.Drawing.Size(432, 149);
-            this.velsaTo2.TabIndex = 0;
+            this.emPanelControl2.Controls.Add(this.pnlYear1);
+            this.emPanelControl2.Controls.Add(this.emLabelControl1);
+            this.emPanelControl2.Controls.Add(this.radioButton1);
+            this.emPanelControl2.Controls.Add(this.radioButton2);
+            this.emPanelControl2.Controls.Add(this.radioButton9);
+            this.emPanelControl2.Controls.Add(this.radioButton3);
+            this.emPanelControl2.Controls.Add(this.radioButton8);
+            this.emPanelControl2.Controls.Add(this.radioButton4);
+            this.emPanelControl2.Controls.Add(this.radioButton7);
+            this.emPanelControl2.Controls.Add(this.radioButton5);
+            this.emPanelControl2.Controls.Add(this.radioButton6);
+            this.emPanelControl2.Location = new System.Drawing.Point(5, 3);
+            this.emPanelControl2.Name = "emPanelControl2";
+            this.emPanelControl2.Size = new System.Drawing.Size(432, 149);
+            this.emPanelControl2.TabIndex = 0;
             // 
             // pnlYear1
             // 
@@ -279,16 +279,16 @@ namespace LordeRex.ParameterForm
             this.comboBoxYear1.MouseEnter += new System.EventHandler(this.comboBoxYear1_MouseEnter);
             this.comboBoxYear1.Validating += new System.ComponentModel.CancelEventHandler(this.comboBoxYear1_Validating);
             // 
-            // mitaNor1
+            // emLabelControl1
             // 
-            this.mitaNor1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.emLabelControl1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)));
-            this.mitaNor1.EMName = null;
-            this.mitaNor1.Location = new System.Drawing.Point(43, 66);
-            this.mitaNor1.Name = "mitaNor1";
-            this.mitaNor1.Size = new System.Drawing.Size(36, 14);
-            this.mitaNor1.TabIndex = 0;
-            this.mitaNor1.Text = "报告期";
+            this.emLabelControl1.EMName = null;
+            this.emLabelControl1.Location = new System.Drawing.Point(43, 66);
+            this.emLabelControl1.Name = "emLabelControl1";
+            this.emLabelControl1.Size = new System.Drawing.Size(36, 14);
+            this.emLabelControl1.TabIndex = 0;
+            this.emLabelControl1.Text = "报告期";
             // 
             // radioButton1
             // 
@@ -413,20 +413,20 @@ namespace LordeRex.ParameterForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.velsaTo1);
+            this.Controls.Add(this.emPanelControl1);
             this.DoubleBuffered = true;
             this.Name = "ReportDateParaFrm";
             this.Size = new System.Drawing.Size(441, 234);
             this.Load += new System.EventHandler(this.ReportDateParaFrm_Load);
-            this.velsaTo1.ResumeLayout(false);
+            this.emPanelControl1.ResumeLayout(false);
             this.pnlRight.ResumeLayout(false);
             this.pnlRight.PerformLayout();
             this.pnlCompoundOption.ResumeLayout(false);
             this.pnlCompoundOption.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.comboBoxYearEnd.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.comboBoxYearBegin.Properties)).EndInit();
-            this.velsaTo2.ResumeLayout(false);
-            this.velsaTo2.PerformLayout();
+            this.emPanelControl2.ResumeLayout(false);
+            this.emPanelControl2.PerformLayout();
             this.pnlYear1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.comboBoxYear1Unit.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.comboBoxYear1.Properties)).EndInit();
@@ -437,9 +437,9 @@ namespace LordeRex.ParameterForm
 
         #endregion
 
-        private System.Windows.Forms.Panel velsaTo1;
-        private System.Windows.Forms.Panel velsaTo2;
-        private WellaNia.XtraEditors.MitaNor mitaNor1;
+        private System.Windows.Forms.Panel emPanelControl1;
+        private System.Windows.Forms.Panel emPanelControl2;
+        private WellaNia.XtraEditors.EMLabelControl emLabelControl1;
         private System.Windows.Forms.Panel pnlRight;
         private System.Windows.Forms.Panel pnlYear1;
         private DevExpress.XtraEditors.ComboBoxEdit comboBoxYear1Unit;
@@ -463,7 +463,7 @@ namespace LordeRex.ParameterForm
         private System.Windows.Forms.RadioButton radioButton1;
         private System.Windows.Forms.ErrorProvider errorProvider;
         private System.Windows.Forms.CheckBox chMulti;
-        private WellaNia.XtraEditors.MitaNor mitaNor3;
-        private WellaNia.XtraEditors.MitaNor mitaNor2;
+        private WellaNia.XtraEditors.EMLabelControl emLabelControl3;
+        private WellaNia.XtraEditors.EMLabelControl emLabelControl2;
     }
 }

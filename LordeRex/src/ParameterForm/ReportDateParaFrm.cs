@@ -618,9 +618,9 @@ namespace LordeRex.ParameterForm
         {
             if (chMulti.Checked)
             {
-                mitaNor2.ForeColor = System.Drawing.Color.Black;
+                emLabelControl2.ForeColor = System.Drawing.Color.Black;
                 this.label1.ForeColor = System.Drawing.Color.Black;
-                this.mitaNor3.ForeColor = System.Drawing.Color.Black;
+                this.emLabelControl3.ForeColor = System.Drawing.Color.Black;
                 this.cbSeason1.ForeColor = System.Drawing.Color.Black;
                 this.cbSeason2.ForeColor = System.Drawing.Color.Black;
                 this.cbSeason3.ForeColor = System.Drawing.Color.Black;
@@ -628,8 +628,8 @@ namespace LordeRex.ParameterForm
             }
             else
             {
-                mitaNor2.ForeColor = System.Drawing.Color.Gray;
-                this.mitaNor3.ForeColor = System.Drawing.Color.Gray;
+                emLabelControl2.ForeColor = System.Drawing.Color.Gray;
+                this.emLabelControl3.ForeColor = System.Drawing.Color.Gray;
             }
 
             if (_chengedEvent != null)

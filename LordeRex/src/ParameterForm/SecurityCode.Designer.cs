@@ -15,8 +15,8 @@ namespace LordeRex.ParameterForm
 
         private void InitializeComponent()
         {
-            this.lblText = new WellaNia.XtraEditors.MitaNor();
-            this.mitaNor1 = new WellaNia.XtraEditors.MitaNor();
+            this.lblText = new WellaNia.XtraEditors.EMLabelControl();
+            this.emLabelControl1 = new WellaNia.XtraEditors.EMLabelControl();
             this.SuspendLayout();
             // 
             // lblText
@@ -28,26 +28,26 @@ namespace LordeRex.ParameterForm
             this.lblText.TabIndex = 0;
             this.lblText.Text = "证券代码";
             // 
-            // mitaNor1
+            // emLabelControl1
             // 
-            this.mitaNor1.EMName = null;
-            this.mitaNor1.Location = new System.Drawing.Point(144, 12);
-            this.mitaNor1.Name = "mitaNor1";
-            this.mitaNor1.Size = new System.Drawing.Size(290, 14);
-            this.mitaNor1.TabIndex = 1;
+            this.emLabelControl1.EMName = null;
+            this.emLabelControl1.Location = new System.Drawing.Point(144, 12);
+            this.emLabelControl1.Name = "emLabelControl1";
+            this.emLabelControl1.Size = new System.Drawing.Size(290, 14);
+            this.emLabelControl1.TabIndex = 1;
             // 
             // SecurityCode
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.mitaNor1);
+            this.Controls.Add(this.emLabelControl1);
             this.Controls.Add(this.lblText);
             this.Name = "SecurityCode";
             this.Size = new System.Drawing.Size(450, 40);
             this.ResumeLayout(false);
         }
 
-        private WellaNia.XtraEditors.MitaNor lblText;
-        private WellaNia.XtraEditors.MitaNor mitaNor1;
+        private WellaNia.XtraEditors.EMLabelControl lblText;
+        private WellaNia.XtraEditors.EMLabelControl emLabelControl1;
     }
 }

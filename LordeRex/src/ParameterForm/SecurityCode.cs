@@ -29,7 +29,7 @@ namespace LordeRex.ParameterForm
             {
                 if (_objParam.DefaultValue != null)
                 {
-                    mitaNor1.Text = _objParam.DefaultValue.ToString();
+                    emLabelControl1.Text = _objParam.DefaultValue.ToString();
                 }
             }
         }
@@ -44,7 +44,7 @@ namespace LordeRex.ParameterForm
             if (LanraVel.SystemInit.DictETFType != null)
             {
                 Dictionary<string, string> dictETFType = new Dictionary<string, string>();
-                dictETFType.Add(LordeRex.ParameterName.证券代码.ToString(), mitaNor1.Text);
+                dictETFType.Add(LordeRex.ParameterName.证券代码.ToString(), emLabelControl1.Text);
                 CommonCheck.IsETFParameter(dictETFType);
             }
             return true;

@@ -45,10 +45,10 @@ namespace LordeRex.ParameterForm
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.txtField2 = new System.Windows.Forms.TextBox();
             this.txtField1 = new System.Windows.Forms.TextBox();
-            this.mitaNor1 = new WellaNia.XtraEditors.MitaNor();
-            this.velsaTo1 = new System.Windows.Forms.Panel();
+            this.emLabelControl1 = new WellaNia.XtraEditors.EMLabelControl();
+            this.emPanelControl1 = new System.Windows.Forms.Panel();
             this.groupBox1.SuspendLayout();
-            this.velsaTo1.SuspendLayout();
+            this.emPanelControl1.SuspendLayout();
             this.SuspendLayout();
             // 
             // datePickerBox
@@ -241,51 +241,51 @@ namespace LordeRex.ParameterForm
             this.txtField1.Size = new System.Drawing.Size(97, 21);
             this.txtField1.TabIndex = 0;
             // 
-            // mitaNor1
+            // emLabelControl1
             // 
-            this.mitaNor1.EMName = null;
-            this.mitaNor1.Location = new System.Drawing.Point(48, 109);
-            this.mitaNor1.Name = "mitaNor1";
-            this.mitaNor1.Size = new System.Drawing.Size(48, 14);
-            this.mitaNor1.TabIndex = 0;
-            this.mitaNor1.Text = "交易日期";
+            this.emLabelControl1.EMName = null;
+            this.emLabelControl1.Location = new System.Drawing.Point(48, 109);
+            this.emLabelControl1.Name = "emLabelControl1";
+            this.emLabelControl1.Size = new System.Drawing.Size(48, 14);
+            this.emLabelControl1.TabIndex = 0;
+            this.emLabelControl1.Text = "交易日期";
             // 
-            // velsaTo1
+            // emPanelControl1
             // 
-            this.velsaTo1.Controls.Add(this.datePickerBox);
-            this.velsaTo1.Controls.Add(this.radioButton14);
-            this.velsaTo1.Controls.Add(this.groupBox1);
-            this.velsaTo1.Controls.Add(this.radioSixMonthDay);
-            this.velsaTo1.Controls.Add(this.mitaNor1);
-            this.velsaTo1.Controls.Add(this.radioWeekFirstDay);
-            this.velsaTo1.Controls.Add(this.radioLatestDay);
-            this.velsaTo1.Controls.Add(this.radioThreeMonthDay);
-            this.velsaTo1.Controls.Add(this.radioLastYearDay);
-            this.velsaTo1.Controls.Add(this.radioButton9);
-            this.velsaTo1.Controls.Add(this.radioButton3);
-            this.velsaTo1.Controls.Add(this.radioMonthFirstDay);
-            this.velsaTo1.Controls.Add(this.radioTwoYearDay);
-            this.velsaTo1.Controls.Add(this.radioLastMonthDay);
-            this.velsaTo1.Controls.Add(this.radioLastWeekDay);
-            this.velsaTo1.Controls.Add(this.radioThisYearFirstDay);
-            this.velsaTo1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaTo1.Location = new System.Drawing.Point(0, 0);
-            this.velsaTo1.Name = "velsaTo1";
-            this.velsaTo1.Size = new System.Drawing.Size(555, 233);
-            this.velsaTo1.TabIndex = 4;
+            this.emPanelControl1.Controls.Add(this.datePickerBox);
+            this.emPanelControl1.Controls.Add(this.radioButton14);
+            this.emPanelControl1.Controls.Add(this.groupBox1);
+            this.emPanelControl1.Controls.Add(this.radioSixMonthDay);
+            this.emPanelControl1.Controls.Add(this.emLabelControl1);
+            this.emPanelControl1.Controls.Add(this.radioWeekFirstDay);
+            this.emPanelControl1.Controls.Add(this.radioLatestDay);
+            this.emPanelControl1.Controls.Add(this.radioThreeMonthDay);
+            this.emPanelControl1.Controls.Add(this.radioLastYearDay);
+            this.emPanelControl1.Controls.Add(this.radioButton9);
+            this.emPanelControl1.Controls.Add(this.radioButton3);
+            this.emPanelControl1.Controls.Add(this.radioMonthFirstDay);
+            this.emPanelControl1.Controls.Add(this.radioTwoYearDay);
+            this.emPanelControl1.Controls.Add(this.radioLastMonthDay);
+            this.emPanelControl1.Controls.Add(this.radioLastWeekDay);
+            this.emPanelControl1.Controls.Add(this.radioThisYearFirstDay);
+            this.emPanelControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControl1.Location = new System.Drawing.Point(0, 0);
+            this.emPanelControl1.Name = "emPanelControl1";
+            this.emPanelControl1.Size = new System.Drawing.Size(555, 233);
+            this.emPanelControl1.TabIndex = 4;
             // 
             // StartDateParaFrm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.velsaTo1);
+            this.Controls.Add(this.emPanelControl1);
             this.Name = "StartDateParaFrm";
             this.Size = new System.Drawing.Size(555, 233);
             this.Load += new System.EventHandler(this.StartDateParaFrm_Load);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
-            this.velsaTo1.ResumeLayout(false);
-            this.velsaTo1.PerformLayout();
+            this.emPanelControl1.ResumeLayout(false);
+            this.emPanelControl1.PerformLayout();
             this.ResumeLayout(false);
 
         }
@@ -301,12 +301,12 @@ namespace LordeRex.ParameterForm
         private System.Windows.Forms.RadioButton radioButton3;
         private System.Windows.Forms.RadioButton radioLastYearDay;
         private System.Windows.Forms.RadioButton radioLatestDay;
-        private WellaNia.XtraEditors.MitaNor mitaNor1;
+        private WellaNia.XtraEditors.EMLabelControl emLabelControl1;
         private System.Windows.Forms.RadioButton radioButton14;
         private System.Windows.Forms.RadioButton radioSixMonthDay;
         private System.Windows.Forms.RadioButton radioWeekFirstDay;
         private System.Windows.Forms.RadioButton radioThreeMonthDay;
-        private System.Windows.Forms.Panel velsaTo1;
+        private System.Windows.Forms.Panel emPanelControl1;
         private System.Windows.Forms.DateTimePicker datePickerBox;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.TextBox txtField2;

@@ -28,23 +28,23 @@ namespace LordeRex.ParameterForm
         /// </summary>
         private void InitializeComponent()
         {
-            this.velsaTo1 = new System.Windows.Forms.Panel();
-            this.lblText = new WellaNia.XtraEditors.MitaNor();
+            this.emPanelControl1 = new System.Windows.Forms.Panel();
+            this.lblText = new WellaNia.XtraEditors.EMLabelControl();
             this.pnlRight = new System.Windows.Forms.Panel();
             this.cbList = new LordeRex.ParameterForm.CustomTextBox();
-            this.velsaTo1.SuspendLayout();
+            this.emPanelControl1.SuspendLayout();
             this.pnlRight.SuspendLayout();
             this.SuspendLayout();
             // 
-            // velsaTo1
+            // emPanelControl1
             // 
-            this.velsaTo1.Controls.Add(this.lblText);
-            this.velsaTo1.Controls.Add(this.pnlRight);
-            this.velsaTo1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaTo1.Location = new System.Drawing.Point(0, 0);
-            this.velsaTo1.Name = "velsaTo1";
-            this.velsaTo1.Size = new System.Drawing.Size(450, 40);
-            this.velsaTo1.TabIndex = 1;
+            this.emPanelControl1.Controls.Add(this.lblText);
+            this.emPanelControl1.Controls.Add(this.pnlRight);
+            this.emPanelControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControl1.Location = new System.Drawing.Point(0, 0);
+            this.emPanelControl1.Name = "emPanelControl1";
+            this.emPanelControl1.Size = new System.Drawing.Size(450, 40);
+            this.emPanelControl1.TabIndex = 1;
             // 
             // lblText
             // 
@@ -87,13 +87,13 @@ namespace LordeRex.ParameterForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.velsaTo1);
+            this.Controls.Add(this.emPanelControl1);
             this.DoubleBuffered = true;
             this.Name = "TextBoxParamFrm";
             this.Size = new System.Drawing.Size(450, 40);
             this.Load += new System.EventHandler(this.TextBoxItemParamFrm_Load);
-            this.velsaTo1.ResumeLayout(false);
-            this.velsaTo1.PerformLayout();
+            this.emPanelControl1.ResumeLayout(false);
+            this.emPanelControl1.PerformLayout();
             this.pnlRight.ResumeLayout(false);
             this.pnlRight.PerformLayout();
             this.ResumeLayout(false);
@@ -101,9 +101,9 @@ namespace LordeRex.ParameterForm
         }
         #endregion
        
-        private System.Windows.Forms.Panel velsaTo1;
+        private System.Windows.Forms.Panel emPanelControl1;
         private System.Windows.Forms.Panel pnlRight;
-        private WellaNia.XtraEditors.MitaNor lblText;
+        private WellaNia.XtraEditors.EMLabelControl lblText;
         private CustomTextBox cbList;
     }
 }

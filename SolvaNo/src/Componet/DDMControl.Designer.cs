@@ -31,9 +31,9 @@ namespace SolvaNo.Componet
 			this.lblSecurityName = new System.Windows.Forms.Label();
 			this.startRunButton = new DevExpress.XtraEditors.SimpleButton();
 			this.securityCodeButtonEdit = new DevExpress.XtraEditors.ButtonEdit();
-			this.mitaNor1 = new System.Windows.Forms.Label();
+			this.emLabelControl1 = new System.Windows.Forms.Label();
 			this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
-			this.velsaTo5 = new DevExpress.XtraEditors.GroupControl();
+			this.emPanelControl5 = new DevExpress.XtraEditors.GroupControl();
 			this.tableLayoutPanel3 = new System.Windows.Forms.TableLayoutPanel();
 			this.panelControl5 = new DevExpress.XtraEditors.GroupControl();
 			this.txtCapitalCostScene2 = new System.Windows.Forms.Label();
@@ -45,7 +45,7 @@ namespace SolvaNo.Componet
 			this.txtMarketRateSceneEdit2 = new DevExpress.XtraEditors.TextEdit();
 			this.txtYearProfitPerShareSceneEdit2 = new DevExpress.XtraEditors.TextEdit();
 			this.txtCostSceneEdit2 = new DevExpress.XtraEditors.TextEdit();
-			this.mitaNor3 = new System.Windows.Forms.Label();
+			this.emLabelControl3 = new System.Windows.Forms.Label();
 			this.txtNoRiskRateSceneEdit2 = new DevExpress.XtraEditors.TextEdit();
 			this.txtPremiumpriceScene2 = new DevExpress.XtraEditors.TextEdit();
 			this.panelControl4 = new DevExpress.XtraEditors.GroupControl();
@@ -58,7 +58,7 @@ namespace SolvaNo.Componet
 			this.txtPremiumpriceScene1 = new DevExpress.XtraEditors.TextEdit();
 			this.txtYearProfitPerShareSceneEdit1 = new DevExpress.XtraEditors.TextEdit();
 			this.txtCostSceneEdit1 = new DevExpress.XtraEditors.TextEdit();
-			this.mitaNor2 = new System.Windows.Forms.Label();
+			this.emLabelControl2 = new System.Windows.Forms.Label();
 			this.txtNoRiskRateSceneEdit1 = new DevExpress.XtraEditors.TextEdit();
 			this.txtMarketRateSceneEdit1 = new DevExpress.XtraEditors.TextEdit();
 			this.panelControl3 = new DevExpress.XtraEditors.GroupControl();
@@ -71,7 +71,7 @@ namespace SolvaNo.Componet
 			this.txtMarketRateDefaultEdit = new DevExpress.XtraEditors.TextEdit();
 			this.txtYearProfitPerShareDefaultEdit = new DevExpress.XtraEditors.TextEdit();
 			this.txtCostDefaultEdit = new DevExpress.XtraEditors.TextEdit();
-			this.mitaNor18 = new System.Windows.Forms.Label();
+			this.emLabelControl18 = new System.Windows.Forms.Label();
 			this.txtNoRiskRateDefaultEdit = new DevExpress.XtraEditors.TextEdit();
 			this.txtBetaDefaultEdit = new DevExpress.XtraEditors.TextEdit();
 			this.panelControl6 = new DevExpress.XtraEditors.GroupControl();
@@ -79,19 +79,19 @@ namespace SolvaNo.Componet
 			this.lblTranIncrStageYear = new System.Windows.Forms.Label();
 			this.lblOutsizedIncrStageYear = new System.Windows.Forms.Label();
 			this.lblExpBebefitIncRate = new System.Windows.Forms.Label();
-			this.mitaNor7 = new System.Windows.Forms.Label();
-			this.mitaNor5 = new System.Windows.Forms.Label();
-			this.mitaNor6 = new System.Windows.Forms.Label();
+			this.emLabelControl7 = new System.Windows.Forms.Label();
+			this.emLabelControl5 = new System.Windows.Forms.Label();
+			this.emLabelControl6 = new System.Windows.Forms.Label();
 			this.cmbBetaEdit = new DevExpress.XtraEditors.ComboBoxEdit();
 			this.cmbMarketRateEdit = new DevExpress.XtraEditors.ComboBoxEdit();
 			this.cmbNoRiskRateEdit = new DevExpress.XtraEditors.ComboBoxEdit();
 			this.cmbYearProfitPerShareEdit = new DevExpress.XtraEditors.ComboBoxEdit();
 			this.cmbCostEdit = new DevExpress.XtraEditors.ComboBoxEdit();
-			this.mitaNor11 = new System.Windows.Forms.Label();
-			this.mitaNor4 = new System.Windows.Forms.Label();
-			this.mitaNor8 = new System.Windows.Forms.Label();
-			this.mitaNor9 = new System.Windows.Forms.Label();
-			this.mitaNor10 = new System.Windows.Forms.Label();
+			this.emLabelControl11 = new System.Windows.Forms.Label();
+			this.emLabelControl4 = new System.Windows.Forms.Label();
+			this.emLabelControl8 = new System.Windows.Forms.Label();
+			this.emLabelControl9 = new System.Windows.Forms.Label();
+			this.emLabelControl10 = new System.Windows.Forms.Label();
 			this.barManager1 = new DevExpress.XtraBars.BarManager(this.components);
 			this.bar3 = new DevExpress.XtraBars.Bar();
 			this.zeroIncreaseButton = new DevExpress.XtraBars.BarButtonItem();
@@ -113,8 +113,8 @@ namespace SolvaNo.Componet
 			((System.ComponentModel.ISupportInitialize)(this.securityCodeButtonEdit.Properties)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.panelControl1)).BeginInit();
 			this.panelControl1.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.velsaTo5)).BeginInit();
-			this.velsaTo5.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)(this.emPanelControl5)).BeginInit();
+			this.emPanelControl5.SuspendLayout();
 			this.tableLayoutPanel3.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.panelControl5)).BeginInit();
 			this.panelControl5.SuspendLayout();
@@ -297,7 +297,7 @@ namespace SolvaNo.Componet
 			this.panelControl2.Controls.Add(this.lblSecurityName);
 			this.panelControl2.Controls.Add(this.startRunButton);
 			this.panelControl2.Controls.Add(this.securityCodeButtonEdit);
-			this.panelControl2.Controls.Add(this.mitaNor1);
+			this.panelControl2.Controls.Add(this.emLabelControl1);
 			this.panelControl2.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.panelControl2.Location = new System.Drawing.Point(1, 0);
 			this.panelControl2.Margin = new System.Windows.Forms.Padding(1, 0, 1, 1);
@@ -344,22 +344,22 @@ namespace SolvaNo.Componet
 			this.securityCodeButtonEdit.Size = new System.Drawing.Size(129, 21);
 			this.securityCodeButtonEdit.TabIndex = 1;
 			// 
-			// mitaNor1
+			// emLabelControl1
 			// 
-			this.mitaNor1.AutoSize = true;
-			this.mitaNor1.Font = new System.Drawing.Font("宋体", 9F);
-			this.mitaNor1.Location = new System.Drawing.Point(26, 26);
-			this.mitaNor1.Name = "mitaNor1";
-			this.mitaNor1.Size = new System.Drawing.Size(53, 12);
-			this.mitaNor1.TabIndex = 57;
-			this.mitaNor1.Text = "股票代码";
+			this.emLabelControl1.AutoSize = true;
+			this.emLabelControl1.Font = new System.Drawing.Font("宋体", 9F);
+			this.emLabelControl1.Location = new System.Drawing.Point(26, 26);
+			this.emLabelControl1.Name = "emLabelControl1";
+			this.emLabelControl1.Size = new System.Drawing.Size(53, 12);
+			this.emLabelControl1.TabIndex = 57;
+			this.emLabelControl1.Text = "股票代码";
 			// 
 			// panelControl1
 			// 
 			this.panelControl1.Appearance.BackColor = SystemColors.Control;
 			this.panelControl1.Appearance.Options.UseBackColor = true;
 			this.panelControl1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-			this.panelControl1.Controls.Add(this.velsaTo5);
+			this.panelControl1.Controls.Add(this.emPanelControl5);
 			this.panelControl1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.panelControl1.Location = new System.Drawing.Point(0, 65);
 			this.panelControl1.Margin = new System.Windows.Forms.Padding(0);
@@ -367,18 +367,18 @@ namespace SolvaNo.Componet
 			this.panelControl1.Size = new System.Drawing.Size(1100, 360);
 			this.panelControl1.TabIndex = 0;
 			// 
-			// velsaTo5
+			// emPanelControl5
 			// 
-			this.velsaTo5.Appearance.BackColor = Color.Transparent;
-			this.velsaTo5.Appearance.Options.UseBackColor = true;
-			this.velsaTo5.Controls.Add(this.tableLayoutPanel3);
-			this.velsaTo5.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.velsaTo5.Location = new System.Drawing.Point(0, 0);
-			this.velsaTo5.Margin = new System.Windows.Forms.Padding(1, 0, 1, 0);
-			this.velsaTo5.Name = "velsaTo5";
-			this.velsaTo5.ShowCaption = false;
-			this.velsaTo5.Size = new System.Drawing.Size(1100, 360);
-			this.velsaTo5.TabIndex = 2;
+			this.emPanelControl5.Appearance.BackColor = Color.Transparent;
+			this.emPanelControl5.Appearance.Options.UseBackColor = true;
+			this.emPanelControl5.Controls.Add(this.tableLayoutPanel3);
+			this.emPanelControl5.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.emPanelControl5.Location = new System.Drawing.Point(0, 0);
+			this.emPanelControl5.Margin = new System.Windows.Forms.Padding(1, 0, 1, 0);
+			this.emPanelControl5.Name = "emPanelControl5";
+			this.emPanelControl5.ShowCaption = false;
+			this.emPanelControl5.Size = new System.Drawing.Size(1100, 360);
+			this.emPanelControl5.TabIndex = 2;
 			// 
 			// tableLayoutPanel3
 			// 
@@ -413,7 +413,7 @@ namespace SolvaNo.Componet
 			this.panelControl5.Controls.Add(this.txtMarketRateSceneEdit2);
 			this.panelControl5.Controls.Add(this.txtYearProfitPerShareSceneEdit2);
 			this.panelControl5.Controls.Add(this.txtCostSceneEdit2);
-			this.panelControl5.Controls.Add(this.mitaNor3);
+			this.panelControl5.Controls.Add(this.emLabelControl3);
 			this.panelControl5.Controls.Add(this.txtNoRiskRateSceneEdit2);
 			this.panelControl5.Controls.Add(this.txtPremiumpriceScene2);
 			this.panelControl5.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -557,15 +557,15 @@ namespace SolvaNo.Componet
 			this.txtCostSceneEdit2.Size = new System.Drawing.Size(140, 21);
 			this.txtCostSceneEdit2.TabIndex = 1;
 			// 
-			// mitaNor3
+			// emLabelControl3
 			// 
-			this.mitaNor3.AutoSize = true;
-			this.mitaNor3.Font = new System.Drawing.Font("宋体", 9F);
-			this.mitaNor3.Location = new System.Drawing.Point(69, 8);
-			this.mitaNor3.Name = "mitaNor3";
-			this.mitaNor3.Size = new System.Drawing.Size(35, 12);
-			this.mitaNor3.TabIndex = 89;
-			this.mitaNor3.Text = "情景2";
+			this.emLabelControl3.AutoSize = true;
+			this.emLabelControl3.Font = new System.Drawing.Font("宋体", 9F);
+			this.emLabelControl3.Location = new System.Drawing.Point(69, 8);
+			this.emLabelControl3.Name = "emLabelControl3";
+			this.emLabelControl3.Size = new System.Drawing.Size(35, 12);
+			this.emLabelControl3.TabIndex = 89;
+			this.emLabelControl3.Text = "情景2";
 			// 
 			// txtNoRiskRateSceneEdit2
 			// 
@@ -612,7 +612,7 @@ namespace SolvaNo.Componet
 			this.panelControl4.Controls.Add(this.txtPremiumpriceScene1);
 			this.panelControl4.Controls.Add(this.txtYearProfitPerShareSceneEdit1);
 			this.panelControl4.Controls.Add(this.txtCostSceneEdit1);
-			this.panelControl4.Controls.Add(this.mitaNor2);
+			this.panelControl4.Controls.Add(this.emLabelControl2);
 			this.panelControl4.Controls.Add(this.txtNoRiskRateSceneEdit1);
 			this.panelControl4.Controls.Add(this.txtMarketRateSceneEdit1);
 			this.panelControl4.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -757,15 +757,15 @@ namespace SolvaNo.Componet
 			this.txtCostSceneEdit1.Size = new System.Drawing.Size(140, 21);
 			this.txtCostSceneEdit1.TabIndex = 1;
 			// 
-			// mitaNor2
+			// emLabelControl2
 			// 
-			this.mitaNor2.AutoSize = true;
-			this.mitaNor2.Font = new System.Drawing.Font("宋体", 9F);
-			this.mitaNor2.Location = new System.Drawing.Point(75, 8);
-			this.mitaNor2.Name = "mitaNor2";
-			this.mitaNor2.Size = new System.Drawing.Size(35, 12);
-			this.mitaNor2.TabIndex = 88;
-			this.mitaNor2.Text = "情景1";
+			this.emLabelControl2.AutoSize = true;
+			this.emLabelControl2.Font = new System.Drawing.Font("宋体", 9F);
+			this.emLabelControl2.Location = new System.Drawing.Point(75, 8);
+			this.emLabelControl2.Name = "emLabelControl2";
+			this.emLabelControl2.Size = new System.Drawing.Size(35, 12);
+			this.emLabelControl2.TabIndex = 88;
+			this.emLabelControl2.Text = "情景1";
 			// 
 			// txtNoRiskRateSceneEdit1
 			// 
@@ -811,7 +811,7 @@ namespace SolvaNo.Componet
 			this.panelControl3.Controls.Add(this.txtMarketRateDefaultEdit);
 			this.panelControl3.Controls.Add(this.txtYearProfitPerShareDefaultEdit);
 			this.panelControl3.Controls.Add(this.txtCostDefaultEdit);
-			this.panelControl3.Controls.Add(this.mitaNor18);
+			this.panelControl3.Controls.Add(this.emLabelControl18);
 			this.panelControl3.Controls.Add(this.txtNoRiskRateDefaultEdit);
 			this.panelControl3.Controls.Add(this.txtBetaDefaultEdit);
 			this.panelControl3.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -952,15 +952,15 @@ namespace SolvaNo.Componet
 			this.txtCostDefaultEdit.Size = new System.Drawing.Size(140, 21);
 			this.txtCostDefaultEdit.TabIndex = 1;
 			// 
-			// mitaNor18
+			// emLabelControl18
 			// 
-			this.mitaNor18.AutoSize = true;
-			this.mitaNor18.Font = new System.Drawing.Font("宋体", 9F);
-			this.mitaNor18.Location = new System.Drawing.Point(76, 8);
-			this.mitaNor18.Name = "mitaNor18";
-			this.mitaNor18.Size = new System.Drawing.Size(29, 12);
-			this.mitaNor18.TabIndex = 83;
-			this.mitaNor18.Text = "默认";
+			this.emLabelControl18.AutoSize = true;
+			this.emLabelControl18.Font = new System.Drawing.Font("宋体", 9F);
+			this.emLabelControl18.Location = new System.Drawing.Point(76, 8);
+			this.emLabelControl18.Name = "emLabelControl18";
+			this.emLabelControl18.Size = new System.Drawing.Size(29, 12);
+			this.emLabelControl18.TabIndex = 83;
+			this.emLabelControl18.Text = "默认";
 			// 
 			// txtNoRiskRateDefaultEdit
 			// 
@@ -1004,19 +1004,19 @@ namespace SolvaNo.Componet
 			this.panelControl6.Controls.Add(this.lblTranIncrStageYear);
 			this.panelControl6.Controls.Add(this.lblOutsizedIncrStageYear);
 			this.panelControl6.Controls.Add(this.lblExpBebefitIncRate);
-			this.panelControl6.Controls.Add(this.mitaNor7);
-			this.panelControl6.Controls.Add(this.mitaNor5);
-			this.panelControl6.Controls.Add(this.mitaNor6);
+			this.panelControl6.Controls.Add(this.emLabelControl7);
+			this.panelControl6.Controls.Add(this.emLabelControl5);
+			this.panelControl6.Controls.Add(this.emLabelControl6);
 			this.panelControl6.Controls.Add(this.cmbBetaEdit);
 			this.panelControl6.Controls.Add(this.cmbMarketRateEdit);
 			this.panelControl6.Controls.Add(this.cmbNoRiskRateEdit);
 			this.panelControl6.Controls.Add(this.cmbYearProfitPerShareEdit);
 			this.panelControl6.Controls.Add(this.cmbCostEdit);
-			this.panelControl6.Controls.Add(this.mitaNor11);
-			this.panelControl6.Controls.Add(this.mitaNor4);
-			this.panelControl6.Controls.Add(this.mitaNor8);
-			this.panelControl6.Controls.Add(this.mitaNor9);
-			this.panelControl6.Controls.Add(this.mitaNor10);
+			this.panelControl6.Controls.Add(this.emLabelControl11);
+			this.panelControl6.Controls.Add(this.emLabelControl4);
+			this.panelControl6.Controls.Add(this.emLabelControl8);
+			this.panelControl6.Controls.Add(this.emLabelControl9);
+			this.panelControl6.Controls.Add(this.emLabelControl10);
 			this.panelControl6.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.panelControl6.Location = new System.Drawing.Point(0, 0);
 			this.panelControl6.Margin = new System.Windows.Forms.Padding(0);
@@ -1068,35 +1068,35 @@ namespace SolvaNo.Componet
 			this.lblExpBebefitIncRate.Text = EXPEDGROWTHRATELONG;
 			this.lblExpBebefitIncRate.Visible = false;
 			// 
-			// mitaNor7
+			// emLabelControl7
 			// 
-			this.mitaNor7.AutoSize = true;
-			this.mitaNor7.Font = new System.Drawing.Font("宋体", 9F);
-			this.mitaNor7.Location = new System.Drawing.Point(20, 138);
-			this.mitaNor7.Name = "mitaNor7";
-			this.mitaNor7.Size = new System.Drawing.Size(29, 12);
-			this.mitaNor7.TabIndex = 68;
-			this.mitaNor7.Text = "Beta";
+			this.emLabelControl7.AutoSize = true;
+			this.emLabelControl7.Font = new System.Drawing.Font("宋体", 9F);
+			this.emLabelControl7.Location = new System.Drawing.Point(20, 138);
+			this.emLabelControl7.Name = "emLabelControl7";
+			this.emLabelControl7.Size = new System.Drawing.Size(29, 12);
+			this.emLabelControl7.TabIndex = 68;
+			this.emLabelControl7.Text = "Beta";
 			// 
-			// mitaNor5
+			// emLabelControl5
 			// 
-			this.mitaNor5.AutoSize = true;
-			this.mitaNor5.Font = new System.Drawing.Font("宋体", 9F);
-			this.mitaNor5.Location = new System.Drawing.Point(20, 190);
-			this.mitaNor5.Name = "mitaNor5";
-			this.mitaNor5.Size = new System.Drawing.Size(95, 12);
-			this.mitaNor5.TabIndex = 67;
-			this.mitaNor5.Text = "股权资本成本(%)";
+			this.emLabelControl5.AutoSize = true;
+			this.emLabelControl5.Font = new System.Drawing.Font("宋体", 9F);
+			this.emLabelControl5.Location = new System.Drawing.Point(20, 190);
+			this.emLabelControl5.Name = "emLabelControl5";
+			this.emLabelControl5.Size = new System.Drawing.Size(95, 12);
+			this.emLabelControl5.TabIndex = 67;
+			this.emLabelControl5.Text = "股权资本成本(%)";
 			// 
-			// mitaNor6
+			// emLabelControl6
 			// 
-			this.mitaNor6.AutoSize = true;
-			this.mitaNor6.Font = new System.Drawing.Font("宋体", 9F);
-			this.mitaNor6.Location = new System.Drawing.Point(20, 166);
-			this.mitaNor6.Name = "mitaNor6";
-			this.mitaNor6.Size = new System.Drawing.Size(71, 12);
-			this.mitaNor6.TabIndex = 66;
-			this.mitaNor6.Text = "市场风险溢价(%)";
+			this.emLabelControl6.AutoSize = true;
+			this.emLabelControl6.Font = new System.Drawing.Font("宋体", 9F);
+			this.emLabelControl6.Location = new System.Drawing.Point(20, 166);
+			this.emLabelControl6.Name = "emLabelControl6";
+			this.emLabelControl6.Size = new System.Drawing.Size(71, 12);
+			this.emLabelControl6.TabIndex = 66;
+			this.emLabelControl6.Text = "市场风险溢价(%)";
 			// 
 			// cmbBetaEdit
 			// 
@@ -1154,54 +1154,54 @@ namespace SolvaNo.Componet
 			this.cmbCostEdit.TabIndex = 1;
 			this.cmbCostEdit.SelectedIndexChanged += new System.EventHandler(this.cmbCostEdit_SelectedIndexChanged);
 			// 
-			// mitaNor11
+			// emLabelControl11
 			// 
-			this.mitaNor11.AutoSize = true;
-			this.mitaNor11.Font = new System.Drawing.Font("宋体", 9F);
-			this.mitaNor11.Location = new System.Drawing.Point(20, 113);
-			this.mitaNor11.Name = "mitaNor11";
-			this.mitaNor11.Size = new System.Drawing.Size(83, 12);
-			this.mitaNor11.TabIndex = 61;
-			this.mitaNor11.Text = "市场收益率(%)";
+			this.emLabelControl11.AutoSize = true;
+			this.emLabelControl11.Font = new System.Drawing.Font("宋体", 9F);
+			this.emLabelControl11.Location = new System.Drawing.Point(20, 113);
+			this.emLabelControl11.Name = "emLabelControl11";
+			this.emLabelControl11.Size = new System.Drawing.Size(83, 12);
+			this.emLabelControl11.TabIndex = 61;
+			this.emLabelControl11.Text = "市场收益率(%)";
 			// 
-			// mitaNor4
+			// emLabelControl4
 			// 
-			this.mitaNor4.AutoSize = true;
-			this.mitaNor4.Font = new System.Drawing.Font("宋体", 9F);
-			this.mitaNor4.Location = new System.Drawing.Point(20, 33);
-			this.mitaNor4.Name = "mitaNor4";
-			this.mitaNor4.Size = new System.Drawing.Size(53, 12);
-			this.mitaNor4.TabIndex = 55;
-			this.mitaNor4.Text = "成本(元)";
+			this.emLabelControl4.AutoSize = true;
+			this.emLabelControl4.Font = new System.Drawing.Font("宋体", 9F);
+			this.emLabelControl4.Location = new System.Drawing.Point(20, 33);
+			this.emLabelControl4.Name = "emLabelControl4";
+			this.emLabelControl4.Size = new System.Drawing.Size(53, 12);
+			this.emLabelControl4.TabIndex = 55;
+			this.emLabelControl4.Text = "成本(元)";
 			// 
-			// mitaNor8
+			// emLabelControl8
 			// 
-			this.mitaNor8.Font = new System.Drawing.Font("宋体", 9F);
-			this.mitaNor8.Location = new System.Drawing.Point(102, 8);
-			this.mitaNor8.Name = "mitaNor8";
-			this.mitaNor8.Size = new System.Drawing.Size(62, 14);
-			this.mitaNor8.TabIndex = 58;
-			this.mitaNor8.Text = "股权成本Ke";
+			this.emLabelControl8.Font = new System.Drawing.Font("宋体", 9F);
+			this.emLabelControl8.Location = new System.Drawing.Point(102, 8);
+			this.emLabelControl8.Name = "emLabelControl8";
+			this.emLabelControl8.Size = new System.Drawing.Size(62, 14);
+			this.emLabelControl8.TabIndex = 58;
+			this.emLabelControl8.Text = "股权成本Ke";
 			// 
-			// mitaNor9
+			// emLabelControl9
 			// 
-			this.mitaNor9.AutoSize = true;
-			this.mitaNor9.Font = new System.Drawing.Font("宋体", 9F);
-			this.mitaNor9.Location = new System.Drawing.Point(20, 59);
-			this.mitaNor9.Name = "mitaNor9";
-			this.mitaNor9.Size = new System.Drawing.Size(101, 12);
-			this.mitaNor9.TabIndex = 55;
-			this.mitaNor9.Text = "年化每股红利(元)";
+			this.emLabelControl9.AutoSize = true;
+			this.emLabelControl9.Font = new System.Drawing.Font("宋体", 9F);
+			this.emLabelControl9.Location = new System.Drawing.Point(20, 59);
+			this.emLabelControl9.Name = "emLabelControl9";
+			this.emLabelControl9.Size = new System.Drawing.Size(101, 12);
+			this.emLabelControl9.TabIndex = 55;
+			this.emLabelControl9.Text = "年化每股红利(元)";
 			// 
-			// mitaNor10
+			// emLabelControl10
 			// 
-			this.mitaNor10.AutoSize = true;
-			this.mitaNor10.Font = new System.Drawing.Font("宋体", 9F);
-			this.mitaNor10.Location = new System.Drawing.Point(20, 86);
-			this.mitaNor10.Name = "mitaNor10";
-			this.mitaNor10.Size = new System.Drawing.Size(95, 12);
-			this.mitaNor10.TabIndex = 54;
-			this.mitaNor10.Text = "无风险收益率(%)";
+			this.emLabelControl10.AutoSize = true;
+			this.emLabelControl10.Font = new System.Drawing.Font("宋体", 9F);
+			this.emLabelControl10.Location = new System.Drawing.Point(20, 86);
+			this.emLabelControl10.Name = "emLabelControl10";
+			this.emLabelControl10.Size = new System.Drawing.Size(95, 12);
+			this.emLabelControl10.TabIndex = 54;
+			this.emLabelControl10.Text = "无风险收益率(%)";
 			// 
 			// barManager1
 			// 
@@ -1342,8 +1342,8 @@ namespace SolvaNo.Componet
 			((System.ComponentModel.ISupportInitialize)(this.securityCodeButtonEdit.Properties)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.panelControl1)).EndInit();
 			this.panelControl1.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)(this.velsaTo5)).EndInit();
-			this.velsaTo5.ResumeLayout(false);
+			((System.ComponentModel.ISupportInitialize)(this.emPanelControl5)).EndInit();
+			this.emPanelControl5.ResumeLayout(false);
 			this.tableLayoutPanel3.ResumeLayout(false);
 			this.tableLayoutPanel3.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.panelControl5)).EndInit();

@@ -84,7 +84,7 @@ namespace SolvaNo.Componet
         private DevExpress.XtraBars.BarButtonItem stableIncreaseButton;
         private DevExpress.XtraBars.BarButtonItem excelButton;
         private DevExpress.XtraBars.BarButtonItem stageIncreaseButton;
-        private DevExpress.XtraEditors.GroupControl velsaTo5;
+        private DevExpress.XtraEditors.GroupControl emPanelControl5;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel3;
         private DevExpress.XtraEditors.GroupControl panelControl5;
         private System.Windows.Forms.Label txtCapitalCostScene2;
@@ -96,7 +96,7 @@ namespace SolvaNo.Componet
         private DevExpress.XtraEditors.TextEdit txtMarketRateSceneEdit2;
         private DevExpress.XtraEditors.TextEdit txtYearProfitPerShareSceneEdit2;
         private DevExpress.XtraEditors.TextEdit txtCostSceneEdit2;
-        private System.Windows.Forms.Label mitaNor3;
+        private System.Windows.Forms.Label emLabelControl3;
         private DevExpress.XtraEditors.TextEdit txtNoRiskRateSceneEdit2;
         private DevExpress.XtraEditors.TextEdit txtPremiumpriceScene2;
         private DevExpress.XtraEditors.GroupControl panelControl4;
@@ -109,7 +109,7 @@ namespace SolvaNo.Componet
         private DevExpress.XtraEditors.TextEdit txtPremiumpriceScene1;
         private DevExpress.XtraEditors.TextEdit txtYearProfitPerShareSceneEdit1;
         private DevExpress.XtraEditors.TextEdit txtCostSceneEdit1;
-        private System.Windows.Forms.Label mitaNor2;
+        private System.Windows.Forms.Label emLabelControl2;
         private DevExpress.XtraEditors.TextEdit txtNoRiskRateSceneEdit1;
         private DevExpress.XtraEditors.TextEdit txtMarketRateSceneEdit1;
         private DevExpress.XtraEditors.GroupControl panelControl3;
@@ -122,7 +122,7 @@ namespace SolvaNo.Componet
         private DevExpress.XtraEditors.TextEdit txtMarketRateDefaultEdit;
         private DevExpress.XtraEditors.TextEdit txtYearProfitPerShareDefaultEdit;
         private DevExpress.XtraEditors.TextEdit txtCostDefaultEdit;
-        private System.Windows.Forms.Label mitaNor18;
+        private System.Windows.Forms.Label emLabelControl18;
         private DevExpress.XtraEditors.TextEdit txtNoRiskRateDefaultEdit;
         private DevExpress.XtraEditors.TextEdit txtBetaDefaultEdit;
         private DevExpress.XtraEditors.GroupControl panelControl6;
@@ -130,25 +130,25 @@ namespace SolvaNo.Componet
         private System.Windows.Forms.Label lblTranIncrStageYear;
         private System.Windows.Forms.Label lblOutsizedIncrStageYear;
         private System.Windows.Forms.Label lblExpBebefitIncRate;
-        private System.Windows.Forms.Label mitaNor7;
-        private System.Windows.Forms.Label mitaNor5;
-        private System.Windows.Forms.Label mitaNor6;
+        private System.Windows.Forms.Label emLabelControl7;
+        private System.Windows.Forms.Label emLabelControl5;
+        private System.Windows.Forms.Label emLabelControl6;
         private DevExpress.XtraEditors.ComboBoxEdit cmbBetaEdit;
         private DevExpress.XtraEditors.ComboBoxEdit cmbMarketRateEdit;
         private DevExpress.XtraEditors.ComboBoxEdit cmbNoRiskRateEdit;
         private DevExpress.XtraEditors.ComboBoxEdit cmbYearProfitPerShareEdit;
         private DevExpress.XtraEditors.ComboBoxEdit cmbCostEdit;
-        private System.Windows.Forms.Label mitaNor11;
-        private System.Windows.Forms.Label mitaNor4;
-        private System.Windows.Forms.Label mitaNor8;
-        private System.Windows.Forms.Label mitaNor9;
-        private System.Windows.Forms.Label mitaNor10;
+        private System.Windows.Forms.Label emLabelControl11;
+        private System.Windows.Forms.Label emLabelControl4;
+        private System.Windows.Forms.Label emLabelControl8;
+        private System.Windows.Forms.Label emLabelControl9;
+        private System.Windows.Forms.Label emLabelControl10;
         private DevExpress.XtraEditors.GroupControl panelControl2;
         private System.Windows.Forms.Label lblTip;
         private System.Windows.Forms.Label lblSecurityName;
         private DevExpress.XtraEditors.SimpleButton startRunButton;
         private DevExpress.XtraEditors.ButtonEdit securityCodeButtonEdit;
-        private System.Windows.Forms.Label mitaNor1;
+        private System.Windows.Forms.Label emLabelControl1;
         private DevExpress.XtraGrid.GridControl grdResultControl;
         private DevExpress.XtraGrid.Views.Grid.GridView grvResultView;
         private DevExpress.XtraGrid.Columns.GridColumn cName;
@@ -284,9 +284,9 @@ namespace SolvaNo.Componet
                     stageIncreaseButton.Dispose();
                 }
 
-                if (velsaTo5 != null)
+                if (emPanelControl5 != null)
                 {
-                    velsaTo5.Dispose();
+                    emPanelControl5.Dispose();
                 }
 
                 if (tableLayoutPanel3 != null)
@@ -344,9 +344,9 @@ namespace SolvaNo.Componet
                     txtCostSceneEdit2.Dispose();
                 }
 
-                if (mitaNor3 != null)
+                if (emLabelControl3 != null)
                 {
-                    mitaNor3.Dispose();
+                    emLabelControl3.Dispose();
                 }
 
                 if (txtNoRiskRateSceneEdit2 != null)
@@ -409,9 +409,9 @@ namespace SolvaNo.Componet
                     txtCostSceneEdit1.Dispose();
                 }
 
-                if (mitaNor2 != null)
+                if (emLabelControl2 != null)
                 {
-                    mitaNor2.Dispose();
+                    emLabelControl2.Dispose();
                 }
 
                 if (txtNoRiskRateSceneEdit1 != null)
@@ -474,9 +474,9 @@ namespace SolvaNo.Componet
                     txtCostDefaultEdit.Dispose();
                 }
 
-                if (mitaNor18 != null)
+                if (emLabelControl18 != null)
                 {
-                    mitaNor18.Dispose();
+                    emLabelControl18.Dispose();
                 }
 
                 if (txtNoRiskRateDefaultEdit != null)
@@ -514,19 +514,19 @@ namespace SolvaNo.Componet
                     lblExpBebefitIncRate.Dispose();
                 }
 
-                if (mitaNor7 != null)
+                if (emLabelControl7 != null)
                 {
-                    mitaNor7.Dispose();
+                    emLabelControl7.Dispose();
                 }
 
-                if (mitaNor5 != null)
+                if (emLabelControl5 != null)
                 {
-                    mitaNor5.Dispose();
+                    emLabelControl5.Dispose();
                 }
 
-                if (mitaNor6 != null)
+                if (emLabelControl6 != null)
                 {
-                    mitaNor6.Dispose();
+                    emLabelControl6.Dispose();
                 }
 
                 if (cmbBetaEdit != null)
@@ -554,29 +554,29 @@ namespace SolvaNo.Componet
                     cmbCostEdit.Dispose();
                 }
 
-                if (mitaNor11 != null)
+                if (emLabelControl11 != null)
                 {
-                    mitaNor11.Dispose();
+                    emLabelControl11.Dispose();
                 }
 
-                if (mitaNor4 != null)
+                if (emLabelControl4 != null)
                 {
-                    mitaNor4.Dispose();
+                    emLabelControl4.Dispose();
                 }
 
-                if (mitaNor8 != null)
+                if (emLabelControl8 != null)
                 {
-                    mitaNor8.Dispose();
+                    emLabelControl8.Dispose();
                 }
 
-                if (mitaNor9 != null)
+                if (emLabelControl9 != null)
                 {
-                    mitaNor9.Dispose();
+                    emLabelControl9.Dispose();
                 }
 
-                if (mitaNor10 != null)
+                if (emLabelControl10 != null)
                 {
-                    mitaNor10.Dispose();
+                    emLabelControl10.Dispose();
                 }
 
                 if (panelControl2 != null)
@@ -604,9 +604,9 @@ namespace SolvaNo.Componet
                     securityCodeButtonEdit.Dispose();
                 }
 
-                if (mitaNor1 != null)
+                if (emLabelControl1 != null)
                 {
-                    mitaNor1.Dispose();
+                    emLabelControl1.Dispose();
                 }
 
                 // The grid control is disposed before its view and columns. The view and columns

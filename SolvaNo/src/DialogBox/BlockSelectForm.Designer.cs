@@ -18,11 +18,11 @@ namespace SolvaNo.DialogBox
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.BtnCancel = new DevExpress.XtraEditors.SimpleButton();
             this.BtnConfirm = new DevExpress.XtraEditors.SimpleButton();
-            this.velsaTo2 = new DevExpress.XtraEditors.PanelControl();
+            this.emPanelControl2 = new DevExpress.XtraEditors.PanelControl();
             this.securityNameLabel = new DevExpress.XtraEditors.LabelControl();
             this.tableLayoutPanel1.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo2)).BeginInit();
-            this.velsaTo2.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl2)).BeginInit();
+            this.emPanelControl2.SuspendLayout();
             this.SuspendLayout();
             // 
             // tableLayoutPanel1
@@ -33,7 +33,7 @@ namespace SolvaNo.DialogBox
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 80F));
             this.tableLayoutPanel1.Controls.Add(this.BtnCancel, 2, 1);
             this.tableLayoutPanel1.Controls.Add(this.BtnConfirm, 1, 1);
-            this.tableLayoutPanel1.Controls.Add(this.velsaTo2, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.emPanelControl2, 0, 0);
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 0);
             this.tableLayoutPanel1.Margin = new System.Windows.Forms.Padding(0);
@@ -62,19 +62,19 @@ namespace SolvaNo.DialogBox
             this.BtnConfirm.TabIndex = 10;
             this.BtnConfirm.Text = "确定";
             // 
-            // velsaTo2
+            // emPanelControl2
             // 
-            this.velsaTo2.Appearance.BackColor = System.Drawing.Color.Transparent;
-            this.velsaTo2.Appearance.Options.UseBackColor = true;
-            this.velsaTo2.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.Simple;
-            this.tableLayoutPanel1.SetColumnSpan(this.velsaTo2, 3);
-            this.velsaTo2.Controls.Add(this.securityNameLabel);
-            this.velsaTo2.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaTo2.Location = new System.Drawing.Point(0, 0);
-            this.velsaTo2.Margin = new System.Windows.Forms.Padding(0);
-            this.velsaTo2.Name = "velsaTo2";
-            this.velsaTo2.Size = new System.Drawing.Size(405, 390);
-            this.velsaTo2.TabIndex = 38;
+            this.emPanelControl2.Appearance.BackColor = System.Drawing.Color.Transparent;
+            this.emPanelControl2.Appearance.Options.UseBackColor = true;
+            this.emPanelControl2.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.Simple;
+            this.tableLayoutPanel1.SetColumnSpan(this.emPanelControl2, 3);
+            this.emPanelControl2.Controls.Add(this.securityNameLabel);
+            this.emPanelControl2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControl2.Location = new System.Drawing.Point(0, 0);
+            this.emPanelControl2.Margin = new System.Windows.Forms.Padding(0);
+            this.emPanelControl2.Name = "emPanelControl2";
+            this.emPanelControl2.Size = new System.Drawing.Size(405, 390);
+            this.emPanelControl2.TabIndex = 38;
             // 
             // securityNameLabel
             // 
@@ -96,9 +96,9 @@ namespace SolvaNo.DialogBox
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "选择板块";
             this.tableLayoutPanel1.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo2)).EndInit();
-            this.velsaTo2.ResumeLayout(false);
-            this.velsaTo2.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl2)).EndInit();
+            this.emPanelControl2.ResumeLayout(false);
+            this.emPanelControl2.PerformLayout();
             this.ResumeLayout(false);
 
         }
@@ -106,7 +106,7 @@ namespace SolvaNo.DialogBox
         #endregion
 
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-        private DevExpress.XtraEditors.PanelControl velsaTo2;
+        private DevExpress.XtraEditors.PanelControl emPanelControl2;
         private DevExpress.XtraEditors.LabelControl securityNameLabel;
         private DevExpress.XtraEditors.SimpleButton BtnCancel;
         private DevExpress.XtraEditors.SimpleButton BtnConfirm;

@@ -13,7 +13,7 @@ namespace SolvaNo.DialogBox
 
         /// <summary>
         /// Tree of standard-industry system blocks; built in the constructor and hosted in
-        /// velsaTo2, so it is disposed along with that panel's work in Dispose.
+        /// emPanelControl2, so it is disposed along with that panel's work in Dispose.
         /// </summary>
         private readonly BlockTreeList _blockTree;
         private string _blockCode = "";
@@ -70,7 +70,7 @@ namespace SolvaNo.DialogBox
 
         /// <summary>
         /// The tree is created and bound after InitializeComponent because it is added to
-        /// velsaTo2, which only exists once the designer code has run.
+        /// emPanelControl2, which only exists once the designer code has run.
         /// </summary>
         public BlockSelectForm()
         {
@@ -83,7 +83,7 @@ namespace SolvaNo.DialogBox
                              };
             _blockTree.BindSysTreeList(EBlockCategory.标准行业);
             _blockTree.Dock = DockStyle.Fill;
-            velsaTo2.Controls.Add(_blockTree);
+            emPanelControl2.Controls.Add(_blockTree);
             BindEvents();
         }
 
@@ -185,8 +185,8 @@ namespace SolvaNo.DialogBox
             {
                 if (tableLayoutPanel1 != null)
                     tableLayoutPanel1.Dispose();
-                if (velsaTo2 != null)
-                    velsaTo2.Dispose();
+                if (emPanelControl2 != null)
+                    emPanelControl2.Dispose();
                 if (securityNameLabel != null)
                     securityNameLabel.Dispose();
                 if (BtnCancel != null)

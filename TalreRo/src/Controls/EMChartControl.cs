@@ -39,9 +39,9 @@ namespace TalreRo.Controls {
 
         private System.ComponentModel.IContainer components;
 
-        private VelsaTo velsaTo1;
+        private EMPanelControl emPanelControl1;
 
-        private MitaNor mitaNor1;
+        private EMLabelControl emLabelControl1;
 
         public ComboBoxEdit comb_Norm;
 
@@ -166,36 +166,36 @@ namespace TalreRo.Controls {
         }
 
         private void InitializeComponent() {
-            this.velsaTo1 = new VelsaTo();
-            this.mitaNor1 = new MitaNor();
+            this.emPanelControl1 = new EMPanelControl();
+            this.emLabelControl1 = new EMLabelControl();
             this.comb_Norm = new ComboBoxEdit();
             this.splitContainerControl1 = new SplitContainerControl();
             this.ChartControl1 = new EmGraph.EMChart.EMChart();
             this.CheckedListBox_MultyNorm = new CheckedListBoxControl();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo1)).BeginInit();
-            this.velsaTo1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl1)).BeginInit();
+            this.emPanelControl1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.comb_Norm.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainerControl1)).BeginInit();
             this.splitContainerControl1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.CheckedListBox_MultyNorm)).BeginInit();
             this.SuspendLayout();
             // 
-            // velsaTo1
+            // emPanelControl1
             // 
-            this.velsaTo1.Appearance.BackColor = Color.Transparent;
-            this.velsaTo1.Appearance.Options.UseBackColor = true;
-            this.velsaTo1.BorderStyle = BorderStyles.NoBorder;
-            this.velsaTo1.Controls.Add(this.mitaNor1);
-            this.velsaTo1.Controls.Add(this.comb_Norm);
-            this.velsaTo1.Dock = DockStyle.Top;
-            this.velsaTo1.Location = new Point(0, 0);
-            this.velsaTo1.Size = new Size(721, 25);
+            this.emPanelControl1.Appearance.BackColor = Color.Transparent;
+            this.emPanelControl1.Appearance.Options.UseBackColor = true;
+            this.emPanelControl1.BorderStyle = BorderStyles.NoBorder;
+            this.emPanelControl1.Controls.Add(this.emLabelControl1);
+            this.emPanelControl1.Controls.Add(this.comb_Norm);
+            this.emPanelControl1.Dock = DockStyle.Top;
+            this.emPanelControl1.Location = new Point(0, 0);
+            this.emPanelControl1.Size = new Size(721, 25);
             // 
-            // mitaNor1
+            // emLabelControl1
             // 
-            this.mitaNor1.Location = new Point(6, 5);
-            this.mitaNor1.Size = new Size(48, 13);
-            this.mitaNor1.Text = "选择指标";
+            this.emLabelControl1.Location = new Point(6, 5);
+            this.emLabelControl1.Size = new Size(48, 13);
+            this.emLabelControl1.Text = "选择指标";
             // 
             // comb_Norm
             // 
@@ -250,12 +250,12 @@ namespace TalreRo.Controls {
             this.AutoScaleMode = AutoScaleMode.Font;
             this.AutoSize = true;
             this.Controls.Add(this.splitContainerControl1);
-            this.Controls.Add(this.velsaTo1);
+            this.Controls.Add(this.emPanelControl1);
             this.Name = "EMChartControl";
             this.Size = new Size(721, 631);
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo1)).EndInit();
-            this.velsaTo1.ResumeLayout(false);
-            this.velsaTo1.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl1)).EndInit();
+            this.emPanelControl1.ResumeLayout(false);
+            this.emPanelControl1.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.comb_Norm.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainerControl1)).EndInit();
             this.splitContainerControl1.ResumeLayout(false);
@@ -765,9 +765,9 @@ namespace TalreRo.Controls {
                 graphics.Dispose();
                 format.Dispose();
                 if (ShowSimpleCombox) {
-                    velsaTo1.Visible = true;
+                    emPanelControl1.Visible = true;
                 } else {
-                    velsaTo1.Visible = false;
+                    emPanelControl1.Visible = false;
                 }
                 this.ChartControl1.IsShowLegend = this._dataSourceAdaptor.ShowLegend;
             } catch (Exception e) {
@@ -1984,11 +1984,11 @@ namespace TalreRo.Controls {
                 if(FilterModes != null) {
                     FilterModes.Clear();
                 }
-                if(this.velsaTo1 != null) {
-                    this.velsaTo1.Dispose();
+                if(this.emPanelControl1 != null) {
+                    this.emPanelControl1.Dispose();
                 }
-                if(this.mitaNor1 != null) {
-                    this.mitaNor1.Dispose();
+                if(this.emLabelControl1 != null) {
+                    this.emLabelControl1.Dispose();
                 }
                 if(this.comb_Norm != null) {
                     this.comb_Norm.Dispose();

@@ -40,7 +40,7 @@ namespace TalreRo.Controls
 		public EMCheckEdit chkLegend;
 		public EMComboBoxEdit cbxChartType;
 		public EMChart ChartControl1;
-		VelsaTo velsaTo1;
+		EMPanelControl emPanelControl1;
 		#endregion
 
 		#region 变量
@@ -211,9 +211,9 @@ namespace TalreRo.Controls
 				{
 					cbxChartType.Dispose();
 				}
-				if (velsaTo1 != null)
+				if (emPanelControl1 != null)
 				{
-					velsaTo1.Dispose();
+					emPanelControl1.Dispose();
 				}
 				if (disposing && (components != null))
 				{
@@ -236,7 +236,7 @@ namespace TalreRo.Controls
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			this.velsaTo1 = new WellaNia.XtraBars.VelsaTo();
+			this.emPanelControl1 = new WellaNia.XtraBars.EMPanelControl();
 			this.cbeDateFormat = new SCKeyCombox();
 			this.txtTitle = new DalbeRix();
 			this.chkTitle = new WellaNia.XtraEditors.EMCheckEdit();
@@ -266,7 +266,7 @@ namespace TalreRo.Controls
 			// splitContainerControl1.Panel1
 			// 
 			this.splitContainerControl1.Panel1.Controls.Add(this.ChartControl1);
-			this.splitContainerControl1.Panel1.Controls.Add(this.velsaTo1);
+			this.splitContainerControl1.Panel1.Controls.Add(this.emPanelControl1);
 			this.splitContainerControl1.Panel1.Text = "Panel1";
 			// 
 			// splitContainerControl1.Panel2
@@ -279,23 +279,23 @@ namespace TalreRo.Controls
 			this.splitContainerControl1.TabIndex = 10;
 			this.splitContainerControl1.Text = "splitContainerControl1";
 			// 
-			// velsaTo1
+			// emPanelControl1
 			// 
-			this.velsaTo1.Appearance.BackColor = System.Drawing.Color.Transparent;
-			this.velsaTo1.Appearance.Options.UseBackColor = true;
-			this.velsaTo1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-			this.velsaTo1.Controls.Add(this.cbeDateFormat);
-			this.velsaTo1.Controls.Add(this.txtTitle);
-			this.velsaTo1.Controls.Add(this.chkTitle);
-			this.velsaTo1.Controls.Add(this.chkNumer);
-			this.velsaTo1.Controls.Add(this.chkLegend);
-			this.velsaTo1.Controls.Add(this.cbxChartType);
-			this.velsaTo1.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.velsaTo1.EMName = null;
-			this.velsaTo1.Location = new System.Drawing.Point(0, 452);
-			this.velsaTo1.Name = "velsaTo1";
-			this.velsaTo1.Size = new System.Drawing.Size(670, 25);
-			this.velsaTo1.TabIndex = 9;
+			this.emPanelControl1.Appearance.BackColor = System.Drawing.Color.Transparent;
+			this.emPanelControl1.Appearance.Options.UseBackColor = true;
+			this.emPanelControl1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+			this.emPanelControl1.Controls.Add(this.cbeDateFormat);
+			this.emPanelControl1.Controls.Add(this.txtTitle);
+			this.emPanelControl1.Controls.Add(this.chkTitle);
+			this.emPanelControl1.Controls.Add(this.chkNumer);
+			this.emPanelControl1.Controls.Add(this.chkLegend);
+			this.emPanelControl1.Controls.Add(this.cbxChartType);
+			this.emPanelControl1.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.emPanelControl1.EMName = null;
+			this.emPanelControl1.Location = new System.Drawing.Point(0, 452);
+			this.emPanelControl1.Name = "emPanelControl1";
+			this.emPanelControl1.Size = new System.Drawing.Size(670, 25);
+			this.emPanelControl1.TabIndex = 9;
 			// 
 			// ChartControl1
 			// 

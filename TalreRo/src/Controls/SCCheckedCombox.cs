@@ -56,7 +56,7 @@ namespace TalreRo.Controls
 
         private void InitializeComponent()
         {
-            this.lblText = new MitaNor();
+            this.lblText = new EMLabelControl();
             this.cbInfo = new PopupContainerEdit();
             this.cbInfo.Properties.BeginInit();
             base.SuspendLayout();
@@ -104,7 +104,7 @@ namespace TalreRo.Controls
 
         public CheckComboxTree CheckComboxTree = new CheckComboxTree();
         private IContainer components;
-        private MitaNor lblText;
+        private EMLabelControl lblText;
         public PopupContainerEdit cbInfo;
 
         public override string TextInfo

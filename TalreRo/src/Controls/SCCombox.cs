@@ -12,7 +12,7 @@ namespace TalreRo.Controls
     public class SCCombox:SCItemControl
     {
         private System.ComponentModel.IContainer components;
-        private MitaNor lblText;
+        private EMLabelControl lblText;
         public EMComboBoxEdit cbInfo;
 
 		/// <summary>
@@ -184,7 +184,7 @@ namespace TalreRo.Controls
         private void InitializeComponent()
         {
             this.cbInfo = new WellaNia.XtraEditors.EMComboBoxEdit();
-            this.lblText = new WellaNia.XtraEditors.MitaNor();
+            this.lblText = new WellaNia.XtraEditors.EMLabelControl();
             ((System.ComponentModel.ISupportInitialize) (this.cbInfo.Properties)).BeginInit();
             this.SuspendLayout();
             // 

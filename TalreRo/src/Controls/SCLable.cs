@@ -16,7 +16,7 @@ namespace TalreRo.Controls
     public class SCLable : TalreRo.BaseControls.Items.SCItemControl
     {
         private System.ComponentModel.IContainer components;
-        private MitaNor lblText;
+        private EMLabelControl lblText;
 
         public SCLable()
         {
@@ -72,7 +72,7 @@ namespace TalreRo.Controls
 
         private void InitializeComponent()
         {
-            this.lblText = new MitaNor();
+            this.lblText = new EMLabelControl();
             this.SuspendLayout();
             // 
             // lblText

@@ -331,13 +331,13 @@ namespace TalreRo.Controls
         #region 组件设计器生成的代码
 
         private System.ComponentModel.IContainer components = null;
-        private MitaNor lblText;
+        private EMLabelControl lblText;
         public EMSpinEdit spInfo;
 
         private void InitializeComponent()
         {
             this.spInfo = new EMSpinEdit();
-            this.lblText = new MitaNor();
+            this.lblText = new EMLabelControl();
             ((System.ComponentModel.ISupportInitialize)(this.spInfo.Properties)).BeginInit();
             this.SuspendLayout();
             // 

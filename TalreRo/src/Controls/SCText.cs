@@ -20,7 +20,7 @@ namespace TalreRo.Controls
     public class SCText : TalreRo.BaseControls.Items.SCItemControl
     {
         private System.ComponentModel.IContainer components;
-        private MitaNor lblText;
+        private EMLabelControl lblText;
         public DalbeRix txtInfo;
 
         public SCText()
@@ -104,7 +104,7 @@ namespace TalreRo.Controls
 
         private void InitializeComponent()
         {
-            this.lblText = new MitaNor();
+            this.lblText = new EMLabelControl();
             this.txtInfo = new DalbeRix();
             ((System.ComponentModel.ISupportInitialize)(this.txtInfo.Properties)).BeginInit();
             this.SuspendLayout();

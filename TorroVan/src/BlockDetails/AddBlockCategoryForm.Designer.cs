@@ -6,12 +6,12 @@ namespace TorroVan.BlockDetails
     partial class AddBlockCategoryForm
     {
         private System.ComponentModel.IContainer components = null;
-        private WellaNia.XtraEditors.MitaNor mitaNor1;
+        private WellaNia.XtraEditors.EMLabelControl emLabelControl1;
         private WellaNia.XtraEditors.DalbeRix dalbeRix1;
-        private WellaNia.XtraEditors.MitaNor mitaNor2;
+        private WellaNia.XtraEditors.EMLabelControl emLabelControl2;
         private WellaNia.XtraEditors.EMSimpleButton emSimpleButton2;
         private WellaNia.XtraEditors.EMSimpleButton emSimpleButton1;
-        private WellaNia.XtraBars.VelsaTo velsaTo1;
+        private WellaNia.XtraBars.EMPanelControl emPanelControl1;
         private WellaNia.XtraBars.EMPopupControlContainer emPopupControlContainer1;
         private WellaNia.XtraEditors.EMDropDownButton emDropDownButton;
         private DevExpress.XtraBars.BarManager barManager1;
@@ -28,20 +28,20 @@ namespace TorroVan.BlockDetails
         {
             try
             {
-                if (mitaNor1 != null)
+                if (emLabelControl1 != null)
                 {
-                    mitaNor1.Dispose();
-                    mitaNor1 = null;
+                    emLabelControl1.Dispose();
+                    emLabelControl1 = null;
                 }
                 if (dalbeRix1 != null)
                 {
                     dalbeRix1.Dispose();
                     dalbeRix1 = null;
                 }
-                if (mitaNor2 != null)
+                if (emLabelControl2 != null)
                 {
-                    mitaNor2.Dispose();
-                    mitaNor2 = null;
+                    emLabelControl2.Dispose();
+                    emLabelControl2 = null;
                 }
                 if (emSimpleButton2 != null)
                 {
@@ -53,10 +53,10 @@ namespace TorroVan.BlockDetails
                     emSimpleButton1.Dispose();
                     emSimpleButton1 = null;
                 }
-                if (velsaTo1 != null)
+                if (emPanelControl1 != null)
                 {
-                    velsaTo1.Dispose();
-                    velsaTo1 = null;
+                    emPanelControl1.Dispose();
+                    emPanelControl1 = null;
                 }
                 if (emPopupControlContainer1 != null)
                 {
@@ -129,10 +129,10 @@ namespace TorroVan.BlockDetails
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AddBlockCategoryForm));
-            this.mitaNor1 = new WellaNia.XtraEditors.MitaNor();
+            this.emLabelControl1 = new WellaNia.XtraEditors.EMLabelControl();
             this.dalbeRix1 = new WellaNia.XtraEditors.DalbeRix();
-            this.mitaNor2 = new WellaNia.XtraEditors.MitaNor();
-            this.velsaTo1 = new WellaNia.XtraBars.VelsaTo();
+            this.emLabelControl2 = new WellaNia.XtraEditors.EMLabelControl();
+            this.emPanelControl1 = new WellaNia.XtraBars.EMPanelControl();
             this.emSimpleButton1 = new WellaNia.XtraEditors.EMSimpleButton();
             this.emSimpleButton2 = new WellaNia.XtraEditors.EMSimpleButton();
             this.emPopupControlContainer1 = new WellaNia.XtraBars.EMPopupControlContainer(this.components);
@@ -147,21 +147,21 @@ namespace TorroVan.BlockDetails
             this.btnCancel = new WellaNia.XtraEditors.EMSimpleButton();
             this.emDropDownButton1 = new WellaNia.XtraEditors.EMDropDownButton();
             ((System.ComponentModel.ISupportInitialize)(this.dalbeRix1.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo1)).BeginInit();
-            this.velsaTo1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl1)).BeginInit();
+            this.emPanelControl1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.emPopupControlContainer1)).BeginInit();
             this.emPopupControlContainer1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
             this.SuspendLayout();
             // 
-            // mitaNor1
+            // emLabelControl1
             // 
-            this.mitaNor1.EMName = null;
-            this.mitaNor1.Location = new System.Drawing.Point(56, 32);
-            this.mitaNor1.Name = "mitaNor1";
-            this.mitaNor1.Size = new System.Drawing.Size(60, 14);
-            this.mitaNor1.TabIndex = 0;
-            this.mitaNor1.Text = "分类名称：";
+            this.emLabelControl1.EMName = null;
+            this.emLabelControl1.Location = new System.Drawing.Point(56, 32);
+            this.emLabelControl1.Name = "emLabelControl1";
+            this.emLabelControl1.Size = new System.Drawing.Size(60, 14);
+            this.emLabelControl1.TabIndex = 0;
+            this.emLabelControl1.Text = "分类名称：";
             // 
             // dalbeRix1
             // 
@@ -171,25 +171,25 @@ namespace TorroVan.BlockDetails
             this.dalbeRix1.Size = new System.Drawing.Size(223, 21);
             this.dalbeRix1.TabIndex = 1;
             // 
-            // mitaNor2
+            // emLabelControl2
             // 
-            this.mitaNor2.EMName = null;
-            this.mitaNor2.Location = new System.Drawing.Point(32, 102);
-            this.mitaNor2.Name = "mitaNor2";
-            this.mitaNor2.Size = new System.Drawing.Size(84, 14);
-            this.mitaNor2.TabIndex = 2;
-            this.mitaNor2.Text = "所属板块分类：";
+            this.emLabelControl2.EMName = null;
+            this.emLabelControl2.Location = new System.Drawing.Point(32, 102);
+            this.emLabelControl2.Name = "emLabelControl2";
+            this.emLabelControl2.Size = new System.Drawing.Size(84, 14);
+            this.emLabelControl2.TabIndex = 2;
+            this.emLabelControl2.Text = "所属板块分类：";
             // 
-            // velsaTo1
+            // emPanelControl1
             // 
-            this.velsaTo1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.velsaTo1.Controls.Add(this.emSimpleButton1);
-            this.velsaTo1.Controls.Add(this.emSimpleButton2);
-            this.velsaTo1.EMName = null;
-            this.velsaTo1.Location = new System.Drawing.Point(3, 120);
-            this.velsaTo1.Name = "velsaTo1";
-            this.velsaTo1.Size = new System.Drawing.Size(217, 38);
-            this.velsaTo1.TabIndex = 3;
+            this.emPanelControl1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.emPanelControl1.Controls.Add(this.emSimpleButton1);
+            this.emPanelControl1.Controls.Add(this.emSimpleButton2);
+            this.emPanelControl1.EMName = null;
+            this.emPanelControl1.Location = new System.Drawing.Point(3, 120);
+            this.emPanelControl1.Name = "emPanelControl1";
+            this.emPanelControl1.Size = new System.Drawing.Size(217, 38);
+            this.emPanelControl1.TabIndex = 3;
             // 
             // emSimpleButton1
             // 
@@ -215,7 +215,7 @@ namespace TorroVan.BlockDetails
             // 
             this.emPopupControlContainer1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
             this.emPopupControlContainer1.Controls.Add(this.blockTreeList1);
-            this.emPopupControlContainer1.Controls.Add(this.velsaTo1);
+            this.emPopupControlContainer1.Controls.Add(this.emPanelControl1);
             this.emPopupControlContainer1.EMName = null;
             this.emPopupControlContainer1.Location = new System.Drawing.Point(12, 172);
             this.emPopupControlContainer1.Name = "emPopupControlContainer1";
@@ -329,9 +329,9 @@ namespace TorroVan.BlockDetails
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.emDropDownButton);
             this.Controls.Add(this.emPopupControlContainer1);
-            this.Controls.Add(this.mitaNor2);
+            this.Controls.Add(this.emLabelControl2);
             this.Controls.Add(this.dalbeRix1);
-            this.Controls.Add(this.mitaNor1);
+            this.Controls.Add(this.emLabelControl1);
             this.Controls.Add(this.barDockControlLeft);
             this.Controls.Add(this.barDockControlRight);
             this.Controls.Add(this.barDockControlBottom);
@@ -343,8 +343,8 @@ namespace TorroVan.BlockDetails
             this.Text = "增加板块分类";
             this.Load += new System.EventHandler(this.AddBlockCategoryLoad);
             ((System.ComponentModel.ISupportInitialize)(this.dalbeRix1.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo1)).EndInit();
-            this.velsaTo1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl1)).EndInit();
+            this.emPanelControl1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.emPopupControlContainer1)).EndInit();
             this.emPopupControlContainer1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).EndInit();

@@ -21,7 +21,7 @@ namespace TorroVan.BlockDetails
     public class AddBlockForm : EMBaseForm
     {
         private System.ComponentModel.IContainer components;
-        private System.Windows.Forms.Label mitaNor1;
+        private System.Windows.Forms.Label emLabelControl1;
         private TextBoxByteLimit dalbeRixNm;
         private EMSimpleButton btnCancel;
         private EMSimpleButton btnOK;
@@ -380,10 +380,10 @@ namespace TorroVan.BlockDetails
 
                 this.ReleaseEvents();
 
-                if (this.mitaNor1 != null)
+                if (this.emLabelControl1 != null)
                 {
-                    mitaNor1.Dispose();
-                    mitaNor1 = null;
+                    emLabelControl1.Dispose();
+                    emLabelControl1 = null;
                 }
 
                 if (this.dalbeRixNm != null)
@@ -429,7 +429,7 @@ namespace TorroVan.BlockDetails
         /// </summary>
         private void InitializeComponent()
         {
-            this.mitaNor1 = new System.Windows.Forms.Label();
+            this.emLabelControl1 = new System.Windows.Forms.Label();
             this.btnOK = new WellaNia.XtraEditors.EMSimpleButton();
             this.btnCancel = new WellaNia.XtraEditors.EMSimpleButton();
             this.lblTip = new System.Windows.Forms.Label();
@@ -447,13 +447,13 @@ namespace TorroVan.BlockDetails
             this.radioButton9 = new System.Windows.Forms.RadioButton();
             this.radioButton10 = new System.Windows.Forms.RadioButton();
             // 
-            // mitaNor1
-            this.mitaNor1.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.mitaNor1.Location = new System.Drawing.Point(12, 12);
-            this.mitaNor1.Name = "mitaNor1";
-            this.mitaNor1.Size = new System.Drawing.Size(319, 14);
-            this.mitaNor1.TabIndex = 0;
-            this.mitaNor1.Text = "请输入板块名称(板块名称最多36位，中文一个字算2位);";
+            // emLabelControl1
+            this.emLabelControl1.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.emLabelControl1.Location = new System.Drawing.Point(12, 12);
+            this.emLabelControl1.Name = "emLabelControl1";
+            this.emLabelControl1.Size = new System.Drawing.Size(319, 14);
+            this.emLabelControl1.TabIndex = 0;
+            this.emLabelControl1.Text = "请输入板块名称(板块名称最多36位，中文一个字算2位);";
             // 
             // btnOK
             // 
@@ -524,7 +524,7 @@ namespace TorroVan.BlockDetails
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.dalbeRixNm);
-            this.Controls.Add(this.mitaNor1);
+            this.Controls.Add(this.emLabelControl1);
             this.Controls.Add(radioButton1);
             this.Controls.Add(radioButton2);
             this.Controls.Add(radioButton3);

@@ -24,8 +24,8 @@ namespace TorroVan.BlockDetails
     public class BlockManageMain : UserControl
     {
         private IContainer components = null;
-        private MitaNor lblBlocks;
-        private MitaNor lblElements;
+        private EMLabelControl lblBlocks;
+        private EMLabelControl lblElements;
         private BlockTreeList.BlockTreeList blockTreeList;
         private RenreMex gcElements;
         private GridView gvElements;
@@ -368,8 +368,8 @@ namespace TorroVan.BlockDetails
 
         private void InitializeComponent()
         {
-            this.lblBlocks = new WellaNia.XtraEditors.MitaNor();
-            this.lblElements = new WellaNia.XtraEditors.MitaNor();
+            this.lblBlocks = new WellaNia.XtraEditors.EMLabelControl();
+            this.lblElements = new WellaNia.XtraEditors.EMLabelControl();
             this.blockTreeList = new TorroVan.BlockTreeList.BlockTreeList();
             this.gcElements = new WellaNia.XtraGrid.RenreMex();
             this.gvElements = new DevExpress.XtraGrid.Views.Grid.GridView();

@@ -72,7 +72,7 @@ namespace TorroVan.BlockDetails
     public class Rename : CyriTo.EMBaseForm
     {
         IContainer components;
-        private WellaNia.XtraEditors.MitaNor mitaNor;
+        private WellaNia.XtraEditors.EMLabelControl emLabelControl;
         private TextBoxByteLimit dalbeRix;
         private WellaNia.XtraEditors.EMSimpleButton btnOK;
         private WellaNia.XtraEditors.EMSimpleButton btnCancel;
@@ -235,7 +235,7 @@ namespace TorroVan.BlockDetails
             {
                 ReleaseEvents();
 
-                if (this.mitaNor != null) { this.mitaNor.Dispose(); this.mitaNor = null; }
+                if (this.emLabelControl != null) { this.emLabelControl.Dispose(); this.emLabelControl = null; }
                 if (this.dalbeRix != null) { this.dalbeRix.Dispose(); this.dalbeRix = null; }
                 if (this.btnOK != null) { this.btnOK.Dispose(); this.btnOK = null; }
                 if (this.btnCancel != null) { this.btnCancel.Dispose(); this.btnCancel = null; }
@@ -255,21 +255,21 @@ namespace TorroVan.BlockDetails
 
         private void InitializeComponent()
         {
-            this.mitaNor = new WellaNia.XtraEditors.MitaNor();
+            this.emLabelControl = new WellaNia.XtraEditors.EMLabelControl();
             this.dalbeRix = new TorroVan.BlockDetails.TextBoxByteLimit();
             this.btnOK = new WellaNia.XtraEditors.EMSimpleButton();
             this.btnCancel = new WellaNia.XtraEditors.EMSimpleButton();
             this.SuspendLayout();
             // 
-            // mitaNor
+            // emLabelControl
             // 
-            this.mitaNor.Appearance.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.mitaNor.EMName = null;
-            this.mitaNor.Location = new System.Drawing.Point(12, 20);
-            this.mitaNor.Name = "mitaNor";
-            this.mitaNor.Size = new System.Drawing.Size(84, 12);
-            this.mitaNor.TabIndex = 0;
-            this.mitaNor.Text = "请输入新板块名";
+            this.emLabelControl.Appearance.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.emLabelControl.EMName = null;
+            this.emLabelControl.Location = new System.Drawing.Point(12, 20);
+            this.emLabelControl.Name = "emLabelControl";
+            this.emLabelControl.Size = new System.Drawing.Size(84, 12);
+            this.emLabelControl.TabIndex = 0;
+            this.emLabelControl.Text = "请输入新板块名";
             // 
             // dalbeRix
             // 
@@ -313,7 +313,7 @@ namespace TorroVan.BlockDetails
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.dalbeRix);
-            this.Controls.Add(this.mitaNor);
+            this.Controls.Add(this.emLabelControl);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

@@ -1552,10 +1552,10 @@ namespace TorroVan.BlockDetails
                     tableLayoutPanel3.Dispose();
                     tableLayoutPanel3 = null;
                 }
-                if (velsaTo1 != null)
+                if (emPanelControl1 != null)
                 {
-                    velsaTo1.Dispose();
-                    velsaTo1 = null;
+                    emPanelControl1.Dispose();
+                    emPanelControl1 = null;
                 }
                 if (btnRemoveAll != null)
                 {
@@ -1740,13 +1740,13 @@ namespace TorroVan.BlockDetails
             this.gridView2 = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.gcCalculateBlock = new WellaNia.XtraBars.EMGroupControl();
             this.systellaRia2 = new TorroVan.BlockTreeList.BlockTreeList();
-            this.velsaTo1 = new WellaNia.XtraBars.VelsaTo();
+            this.emPanelControl1 = new WellaNia.XtraBars.EMPanelControl();
             this.btnRemoveAll = new WellaNia.XtraEditors.EMSimpleButton();
             this.btnRemoveOne = new WellaNia.XtraEditors.EMSimpleButton();
             this.btnAddOne = new WellaNia.XtraEditors.EMSimpleButton();
             this.btnAddAll = new WellaNia.XtraEditors.EMSimpleButton();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
-            this.panelControl4 = new WellaNia.XtraBars.VelsaTo();
+            this.panelControl4 = new WellaNia.XtraBars.EMPanelControl();
             this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
             this.btnSubtract = new DevExpress.XtraEditors.SimpleButton();
             this.btnAdd = new DevExpress.XtraEditors.SimpleButton();
@@ -1772,8 +1772,8 @@ namespace TorroVan.BlockDetails
             ((System.ComponentModel.ISupportInitialize)(this.gcCalculateGrid)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.gridView2)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.gcCalculateBlock)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo1)).BeginInit();
-            this.velsaTo1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl1)).BeginInit();
+            this.emPanelControl1.SuspendLayout();
             this.tableLayoutPanel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.panelControl4)).BeginInit();
             this.panelControl4.SuspendLayout();
@@ -2129,22 +2129,22 @@ namespace TorroVan.BlockDetails
             this.systellaRia2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.systellaRia2.EmShowUserBlockRoot = true;
             // 
-            // velsaTo1
+            // emPanelControl1
             // 
-            this.velsaTo1.Appearance.BackColor = System.Drawing.Color.Transparent;
-            this.velsaTo1.Appearance.Options.UseBackColor = true;
-            this.velsaTo1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(238)))), ((int)(((byte)(238)))));
-            this.velsaTo1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.velsaTo1.Controls.Add(this.btnRemoveAll);
-            this.velsaTo1.Controls.Add(this.btnRemoveOne);
-            this.velsaTo1.Controls.Add(this.btnAddOne);
-            this.velsaTo1.Controls.Add(this.btnAddAll);
-            this.velsaTo1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaTo1.EMName = null;
-            this.velsaTo1.Location = new System.Drawing.Point(351, 3);
-            this.velsaTo1.Name = "velsaTo1";
-            this.velsaTo1.Size = new System.Drawing.Size(42, 318);
-            this.velsaTo1.TabIndex = 24;
+            this.emPanelControl1.Appearance.BackColor = System.Drawing.Color.Transparent;
+            this.emPanelControl1.Appearance.Options.UseBackColor = true;
+            this.emPanelControl1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(238)))), ((int)(((byte)(238)))));
+            this.emPanelControl1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.emPanelControl1.Controls.Add(this.btnRemoveAll);
+            this.emPanelControl1.Controls.Add(this.btnRemoveOne);
+            this.emPanelControl1.Controls.Add(this.btnAddOne);
+            this.emPanelControl1.Controls.Add(this.btnAddAll);
+            this.emPanelControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControl1.EMName = null;
+            this.emPanelControl1.Location = new System.Drawing.Point(351, 3);
+            this.emPanelControl1.Name = "emPanelControl1";
+            this.emPanelControl1.Size = new System.Drawing.Size(42, 318);
+            this.emPanelControl1.TabIndex = 24;
             // 
             // btnRemoveAll
             // 
@@ -2190,7 +2190,7 @@ namespace TorroVan.BlockDetails
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 8.421053F));
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 30.35088F));
             this.tableLayoutPanel1.Controls.Add(this.panelControl4, 0, 1);
-            this.tableLayoutPanel1.Controls.Add(this.velsaTo1, 1, 0);
+            this.tableLayoutPanel1.Controls.Add(this.emPanelControl1, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.tabSelect, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.tableLayoutPanel4, 2, 0);
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -2284,8 +2284,8 @@ namespace TorroVan.BlockDetails
             ((System.ComponentModel.ISupportInitialize)(this.gcCalculateGrid)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.gridView2)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.gcCalculateBlock)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo1)).EndInit();
-            this.velsaTo1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl1)).EndInit();
+            this.emPanelControl1.ResumeLayout(false);
             this.tableLayoutPanel1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.panelControl4)).EndInit();
             this.panelControl4.ResumeLayout(false);
@@ -2304,14 +2304,14 @@ namespace TorroVan.BlockDetails
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
         private CyriTo.EMTabPage tabCalculate;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel3;
-        private WellaNia.XtraBars.VelsaTo velsaTo1;
+        private WellaNia.XtraBars.EMPanelControl emPanelControl1;
         private WellaNia.XtraEditors.EMSimpleButton btnRemoveAll;
         private WellaNia.XtraEditors.EMSimpleButton btnRemoveOne;
         private WellaNia.XtraEditors.EMSimpleButton btnAddOne;
         private WellaNia.XtraEditors.EMSimpleButton btnAddAll;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private DevExpress.XtraEditors.TextEdit SecurityCodeEdit;
-        private WellaNia.XtraBars.VelsaTo panelControl4;
+        private WellaNia.XtraBars.EMPanelControl panelControl4;
         public DevExpress.XtraEditors.LabelControl labelControl1;
         private DevExpress.XtraEditors.LabelControl lblCondition;
         private DevExpress.XtraEditors.SimpleButton btnClear;

@@ -21,7 +21,7 @@ namespace TorroVan.BlockDetails
     public class ImportByManualCtl : UserControl, ISecurityCallBack
     {
         private IContainer components = null;
-        private MitaNor lblCode;
+        private EMLabelControl lblCode;
         private TextBox txtCode;
         private BlockTreeList.BlockTreeList blockTreeList;
         private RenreMex gcElements;
@@ -191,7 +191,7 @@ namespace TorroVan.BlockDetails
 
         private void InitializeComponent()
         {
-            this.lblCode = new WellaNia.XtraEditors.MitaNor();
+            this.lblCode = new WellaNia.XtraEditors.EMLabelControl();
             this.txtCode = new System.Windows.Forms.TextBox();
             this.blockTreeList = new TorroVan.BlockTreeList.BlockTreeList();
             this.gcElements = new WellaNia.XtraGrid.RenreMex();

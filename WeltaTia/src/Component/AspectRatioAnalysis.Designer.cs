@@ -31,8 +31,8 @@ namespace WeltaTia.Component
             this.tableLayoutPanel6 = new System.Windows.Forms.TableLayoutPanel();
             this.emSpinEdit_FixedYear = new DevExpress.XtraEditors.SpinEdit();
             this.emComboBoxEdit_StatementsPeriod = new DevExpress.XtraEditors.ComboBoxEdit();
-            this.mitaNor1 = new DevExpress.XtraEditors.LabelControl();
-            this.velsaTo1 = new DevExpress.XtraEditors.PanelControl();
+            this.emLabelControl1 = new DevExpress.XtraEditors.LabelControl();
+            this.emPanelControl1 = new DevExpress.XtraEditors.PanelControl();
             this.tableLayoutPanel5 = new System.Windows.Forms.TableLayoutPanel();
             this.emCheckEdit_Sum = new DevExpress.XtraEditors.CheckEdit();
             this.emCheckEdit_Average = new DevExpress.XtraEditors.CheckEdit();
@@ -53,8 +53,8 @@ namespace WeltaTia.Component
             this.tableLayoutPanel6.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.emSpinEdit_FixedYear.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.emComboBoxEdit_StatementsPeriod.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo1)).BeginInit();
-            this.velsaTo1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl1)).BeginInit();
+            this.emPanelControl1.SuspendLayout();
             this.tableLayoutPanel5.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.emCheckEdit_Sum.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.emCheckEdit_Average.Properties)).BeginInit();
@@ -67,7 +67,7 @@ namespace WeltaTia.Component
             this.tableLayoutPanel1.Controls.Add(this.groupBox1, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.groupBox2, 0, 1);
             this.tableLayoutPanel1.Controls.Add(this.groupBox3, 0, 2);
-            this.tableLayoutPanel1.Controls.Add(this.velsaTo1, 0, 3);
+            this.tableLayoutPanel1.Controls.Add(this.emPanelControl1, 0, 3);
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 0);
             this.tableLayoutPanel1.Margin = new System.Windows.Forms.Padding(0);
@@ -178,7 +178,7 @@ namespace WeltaTia.Component
             this.tableLayoutPanel4.Controls.Add(this.emCheckEdit_FixedBaseIncrease, 0, 0);
             this.tableLayoutPanel4.Controls.Add(this.emCheckEdit_FixedBaseIncreaseRatio, 1, 0);
             this.tableLayoutPanel4.Controls.Add(this.tableLayoutPanel6, 1, 1);
-            this.tableLayoutPanel4.Controls.Add(this.mitaNor1, 0, 1);
+            this.tableLayoutPanel4.Controls.Add(this.emLabelControl1, 0, 1);
             this.tableLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel4.Location = new System.Drawing.Point(2, 17);
             this.tableLayoutPanel4.Margin = new System.Windows.Forms.Padding(0);
@@ -257,25 +257,25 @@ namespace WeltaTia.Component
             "0331(一季)"});
             this.emComboBoxEdit_StatementsPeriod.Size = new System.Drawing.Size(85, 21);
             // 
-            // mitaNor1
+            // emLabelControl1
             // 
-            this.mitaNor1.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.mitaNor1.Location = new System.Drawing.Point(6, 48);
-            this.mitaNor1.Margin = new System.Windows.Forms.Padding(6, 3, 3, 3);
-            this.mitaNor1.Size = new System.Drawing.Size(48, 14);
-            this.mitaNor1.Text = "分析基期";
+            this.emLabelControl1.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.emLabelControl1.Location = new System.Drawing.Point(6, 48);
+            this.emLabelControl1.Margin = new System.Windows.Forms.Padding(6, 3, 3, 3);
+            this.emLabelControl1.Size = new System.Drawing.Size(48, 14);
+            this.emLabelControl1.Text = "分析基期";
             // 
-            // velsaTo1
+            // emPanelControl1
             // 
-            this.velsaTo1.Appearance.BackColor = System.Drawing.Color.Transparent;
-            this.velsaTo1.Appearance.Options.UseBackColor = true;
-            this.velsaTo1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.velsaTo1.Controls.Add(this.tableLayoutPanel5);
-            this.velsaTo1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaTo1.Location = new System.Drawing.Point(1, 241);
-            this.velsaTo1.Margin = new System.Windows.Forms.Padding(1);
-            this.velsaTo1.Padding = new System.Windows.Forms.Padding(2);
-            this.velsaTo1.Size = new System.Drawing.Size(213, 44);
+            this.emPanelControl1.Appearance.BackColor = System.Drawing.Color.Transparent;
+            this.emPanelControl1.Appearance.Options.UseBackColor = true;
+            this.emPanelControl1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.emPanelControl1.Controls.Add(this.tableLayoutPanel5);
+            this.emPanelControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControl1.Location = new System.Drawing.Point(1, 241);
+            this.emPanelControl1.Margin = new System.Windows.Forms.Padding(1);
+            this.emPanelControl1.Padding = new System.Windows.Forms.Padding(2);
+            this.emPanelControl1.Size = new System.Drawing.Size(213, 44);
             // 
             // tableLayoutPanel5
             // 
@@ -327,8 +327,8 @@ namespace WeltaTia.Component
             this.tableLayoutPanel6.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.emSpinEdit_FixedYear.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.emComboBoxEdit_StatementsPeriod.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo1)).EndInit();
-            this.velsaTo1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl1)).EndInit();
+            this.emPanelControl1.ResumeLayout(false);
             this.tableLayoutPanel5.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.emCheckEdit_Sum.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.emCheckEdit_Average.Properties)).EndInit();
@@ -342,7 +342,7 @@ namespace WeltaTia.Component
         private System.Windows.Forms.GroupBox groupBox3; 
         #endregion
 
-        private DevExpress.XtraEditors.PanelControl velsaTo1;
+        private DevExpress.XtraEditors.PanelControl emPanelControl1;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
         private DevExpress.XtraEditors.CheckEdit emCheckEdit_YearIncrease;
         private DevExpress.XtraEditors.CheckEdit emCheckEdit_YearIncreaseRatio;
@@ -352,7 +352,7 @@ namespace WeltaTia.Component
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel4;
         private DevExpress.XtraEditors.CheckEdit emCheckEdit_FixedBaseIncrease;
         private DevExpress.XtraEditors.CheckEdit emCheckEdit_FixedBaseIncreaseRatio;
-        private DevExpress.XtraEditors.LabelControl mitaNor1;
+        private DevExpress.XtraEditors.LabelControl emLabelControl1;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel5;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel6;
         private DevExpress.XtraEditors.SpinEdit emSpinEdit_FixedYear;

@@ -383,10 +383,10 @@ namespace WeltaTia.Component
                     groupBox3.Dispose();
                     groupBox3 = null;
                 }
-                if (velsaTo1 != null)
+                if (emPanelControl1 != null)
                 {
-                    velsaTo1.Dispose();
-                    velsaTo1 = null;
+                    emPanelControl1.Dispose();
+                    emPanelControl1 = null;
                 }
                 if (tableLayoutPanel2 != null)
                 {
@@ -433,10 +433,10 @@ namespace WeltaTia.Component
                     emCheckEdit_FixedBaseIncreaseRatio.Dispose();
                     emCheckEdit_FixedBaseIncreaseRatio = null;
                 }
-                if (mitaNor1 != null)
+                if (emLabelControl1 != null)
                 {
-                    mitaNor1.Dispose();
-                    mitaNor1 = null;
+                    emLabelControl1.Dispose();
+                    emLabelControl1 = null;
                 }
                 if (tableLayoutPanel5 != null)
                 {

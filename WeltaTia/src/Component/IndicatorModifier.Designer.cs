@@ -6,26 +6,26 @@ namespace WeltaTia.Component
 
         private void InitializeComponent()
         {
-            this.velsaTo1 = new DevExpress.XtraEditors.PanelControl();
+            this.emPanelControl1 = new DevExpress.XtraEditors.PanelControl();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
-            this.velsaToIndCountSingleBatch = new DevExpress.XtraEditors.PanelControl();
+            this.emPanelControlIndCountSingleBatch = new DevExpress.XtraEditors.PanelControl();
             this.labelIndicaotrCount = new System.Windows.Forms.Label();
-            this.velsaToIndCountSingleBatch = new DevExpress.XtraEditors.PanelControl();
+            this.emPanelControlIndCountSingleBatch = new DevExpress.XtraEditors.PanelControl();
             this.labelUnitModyfy = new System.Windows.Forms.Label();
             this.rbSingle = new System.Windows.Forms.RadioButton();
             this.rbBatch = new System.Windows.Forms.RadioButton();
             this.emListBoxControl_Indicators = new DevExpress.XtraEditors.ListBoxControl();
-            this.velsaTo_Unit = new DevExpress.XtraEditors.PanelControl();
-            this.velsaTo_Empty = new DevExpress.XtraEditors.PanelControl();
-            this.velsaTo_Proportion = new DevExpress.XtraEditors.PanelControl();
+            this.emPanelControl_Unit = new DevExpress.XtraEditors.PanelControl();
+            this.emPanelControl_Empty = new DevExpress.XtraEditors.PanelControl();
+            this.emPanelControl_Proportion = new DevExpress.XtraEditors.PanelControl();
             this.emRadioGroup_Proportion = new DevExpress.XtraEditors.RadioGroup();
-            this.velsaTo_StockUnit = new DevExpress.XtraEditors.PanelControl();
+            this.emPanelControl_StockUnit = new DevExpress.XtraEditors.PanelControl();
             this.emRadioGroup_StockUnit = new DevExpress.XtraEditors.RadioGroup();
-            this.velsaTo_AssetsUnit = new DevExpress.XtraEditors.PanelControl();
+            this.emPanelControl_AssetsUnit = new DevExpress.XtraEditors.PanelControl();
             this.emRadioGroup_AssetsUnit = new DevExpress.XtraEditors.RadioGroup();
             this.emRadioGroup_AutoUnit = new DevExpress.XtraEditors.RadioGroup();
             this.GroupBox_Unit = new System.Windows.Forms.GroupBox();
-            this.velsaTo_AutoUnit = new DevExpress.XtraEditors.PanelControl();
+            this.emPanelControl_AutoUnit = new DevExpress.XtraEditors.PanelControl();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
             this.simpleButton_Cancel = new DevExpress.XtraEditors.SimpleButton();
             this.simpleButton_Ensure = new DevExpress.XtraEditors.SimpleButton();
@@ -35,49 +35,49 @@ namespace WeltaTia.Component
             this.simpleButton_Up = new DevExpress.XtraEditors.SimpleButton();
             this.simpleButton_Down = new DevExpress.XtraEditors.SimpleButton();
             this.simpleButton_Recover = new DevExpress.XtraEditors.SimpleButton();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo1)).BeginInit();
-            this.velsaTo1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl1)).BeginInit();
+            this.emPanelControl1.SuspendLayout();
             this.tableLayoutPanel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.emListBoxControl_Indicators)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo_Unit)).BeginInit();
-            this.velsaTo_Unit.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo_Empty)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo_Proportion)).BeginInit();
-            this.velsaTo_Proportion.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl_Unit)).BeginInit();
+            this.emPanelControl_Unit.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl_Empty)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl_Proportion)).BeginInit();
+            this.emPanelControl_Proportion.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.emRadioGroup_Proportion.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo_StockUnit)).BeginInit();
-            this.velsaTo_StockUnit.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl_StockUnit)).BeginInit();
+            this.emPanelControl_StockUnit.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.emRadioGroup_StockUnit.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo_AssetsUnit)).BeginInit();
-            this.velsaTo_AssetsUnit.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl_AssetsUnit)).BeginInit();
+            this.emPanelControl_AssetsUnit.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.emRadioGroup_AssetsUnit.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo_AutoUnit)).BeginInit();
-            this.velsaTo_AutoUnit.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl_AutoUnit)).BeginInit();
+            this.emPanelControl_AutoUnit.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.emRadioGroup_AutoUnit.Properties)).BeginInit();
-            this.velsaTo_AutoUnit.BeginInit();
+            this.emPanelControl_AutoUnit.BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.emRadioGroup_AutoUnit.Properties)).BeginInit();
             this.tableLayoutPanel2.SuspendLayout();
             this.tableLayoutPanel3.SuspendLayout();
             this.SuspendLayout();
             // 
-            // velsaTo1
+            // emPanelControl1
             // 
-            this.velsaTo1.Appearance.BackColor = System.Drawing.Color.Transparent;
-            this.velsaTo1.Appearance.Options.UseBackColor = true;
-            this.velsaTo1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.velsaTo1.Controls.Add(this.tableLayoutPanel1);
-            this.velsaTo1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaTo1.Location = new System.Drawing.Point(0, 0);
-            this.velsaTo1.Size = new System.Drawing.Size(455, 418);
-            this.velsaTo1.TabIndex = 0;
+            this.emPanelControl1.Appearance.BackColor = System.Drawing.Color.Transparent;
+            this.emPanelControl1.Appearance.Options.UseBackColor = true;
+            this.emPanelControl1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.emPanelControl1.Controls.Add(this.tableLayoutPanel1);
+            this.emPanelControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControl1.Location = new System.Drawing.Point(0, 0);
+            this.emPanelControl1.Size = new System.Drawing.Size(455, 418);
+            this.emPanelControl1.TabIndex = 0;
             // 
             // tableLayoutPanel1
             // 
             this.tableLayoutPanel1.ColumnCount = 2;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-            this.tableLayoutPanel1.Controls.Add(this.velsaToIndCountSingleBatch, 0, 0);
-            this.tableLayoutPanel1.SetColumnSpan(this.velsaToIndCountSingleBatch,2);
+            this.tableLayoutPanel1.Controls.Add(this.emPanelControlIndCountSingleBatch, 0, 0);
+            this.tableLayoutPanel1.SetColumnSpan(this.emPanelControlIndCountSingleBatch,2);
             this.tableLayoutPanel1.Controls.Add(this.emListBoxControl_Indicators, 0, 1);
             this.tableLayoutPanel1.Controls.Add(this.GroupBox_Unit, 1, 1);
             this.tableLayoutPanel1.Controls.Add(this.tableLayoutPanel2, 1, 2);
@@ -91,15 +91,15 @@ namespace WeltaTia.Component
             this.tableLayoutPanel1.Size = new System.Drawing.Size(455, 418);
             this.tableLayoutPanel1.TabIndex = 0;
             // 
-            // velsaToIndCountSingleBatch
+            // emPanelControlIndCountSingleBatch
             // 
-            this.velsaToIndCountSingleBatch.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaToIndCountSingleBatch.BackColor = this.velsaToIndCountSingleBatch.Parent.BackColor;
-            this.velsaToIndCountSingleBatch.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.velsaToIndCountSingleBatch.Controls.Add(this.labelIndicaotrCount);
-            this.velsaToIndCountSingleBatch.Controls.Add(this.labelUnitModyfy);
-            this.velsaToIndCountSingleBatch.Controls.Add(this.rbSingle);
-            this.velsaToIndCountSingleBatch.Controls.Add(this.rbBatch);
+            this.emPanelControlIndCountSingleBatch.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControlIndCountSingleBatch.BackColor = this.emPanelControlIndCountSingleBatch.Parent.BackColor;
+            this.emPanelControlIndCountSingleBatch.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.emPanelControlIndCountSingleBatch.Controls.Add(this.labelIndicaotrCount);
+            this.emPanelControlIndCountSingleBatch.Controls.Add(this.labelUnitModyfy);
+            this.emPanelControlIndCountSingleBatch.Controls.Add(this.rbSingle);
+            this.emPanelControlIndCountSingleBatch.Controls.Add(this.rbBatch);
 
             this.labelIndicaotrCount.AutoSize = true;
             this.labelIndicaotrCount.Location = new System.Drawing.Point(70, 8);
@@ -135,34 +135,34 @@ namespace WeltaTia.Component
             this.GroupBox_Unit.Text = "单位";
             this.GroupBox_Unit.ForeColor = System.Drawing.Color.Black;
             this.GroupBox_Unit.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.GroupBox_Unit.Controls.Add(this.velsaTo_Unit);
+            this.GroupBox_Unit.Controls.Add(this.emPanelControl_Unit);
             // 
-            // velsaTo_Unit
+            // emPanelControl_Unit
             // 
-            this.velsaTo_Unit.Appearance.BackColor = System.Drawing.Color.Transparent;
-            this.velsaTo_Unit.Appearance.Options.UseBackColor = true;
-            this.velsaTo_Unit.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.velsaTo_Unit.Controls.Add(this.velsaTo_Empty);
-            this.velsaTo_Unit.Controls.Add(this.velsaTo_AutoUnit);
-            this.velsaTo_Unit.Controls.Add(this.velsaTo_Proportion);
-            this.velsaTo_Unit.Controls.Add(this.velsaTo_StockUnit);
-            this.velsaTo_Unit.Controls.Add(this.velsaTo_AssetsUnit);
-            this.velsaTo_Unit.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaTo_Unit.Location = new System.Drawing.Point(230, 3);
-            this.velsaTo_Unit.Name = "velsaTo_Unit";
-            this.velsaTo_Unit.Size = new System.Drawing.Size(222, 377);
-            this.velsaTo_Unit.TabIndex = 1;
+            this.emPanelControl_Unit.Appearance.BackColor = System.Drawing.Color.Transparent;
+            this.emPanelControl_Unit.Appearance.Options.UseBackColor = true;
+            this.emPanelControl_Unit.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.emPanelControl_Unit.Controls.Add(this.emPanelControl_Empty);
+            this.emPanelControl_Unit.Controls.Add(this.emPanelControl_AutoUnit);
+            this.emPanelControl_Unit.Controls.Add(this.emPanelControl_Proportion);
+            this.emPanelControl_Unit.Controls.Add(this.emPanelControl_StockUnit);
+            this.emPanelControl_Unit.Controls.Add(this.emPanelControl_AssetsUnit);
+            this.emPanelControl_Unit.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControl_Unit.Location = new System.Drawing.Point(230, 3);
+            this.emPanelControl_Unit.Name = "emPanelControl_Unit";
+            this.emPanelControl_Unit.Size = new System.Drawing.Size(222, 377);
+            this.emPanelControl_Unit.TabIndex = 1;
             // 
-            // velsaTo_AutoUnit
+            // emPanelControl_AutoUnit
             // 
-            this.velsaTo_AutoUnit.Appearance.Options.UseBackColor = true;
-            this.velsaTo_AutoUnit.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.velsaTo_AutoUnit.Controls.Add(this.emRadioGroup_AutoUnit);
-            this.velsaTo_AutoUnit.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaTo_AutoUnit.Location = new System.Drawing.Point(230, 3);
-            this.velsaTo_AutoUnit.Name = "velsaTo_Unit";
-            this.velsaTo_AutoUnit.Size = new System.Drawing.Size(222, 377);
-            this.velsaTo_AutoUnit.TabIndex = 1;
+            this.emPanelControl_AutoUnit.Appearance.Options.UseBackColor = true;
+            this.emPanelControl_AutoUnit.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.emPanelControl_AutoUnit.Controls.Add(this.emRadioGroup_AutoUnit);
+            this.emPanelControl_AutoUnit.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControl_AutoUnit.Location = new System.Drawing.Point(230, 3);
+            this.emPanelControl_AutoUnit.Name = "emPanelControl_Unit";
+            this.emPanelControl_AutoUnit.Size = new System.Drawing.Size(222, 377);
+            this.emPanelControl_AutoUnit.TabIndex = 1;
             // 
             // emRadioGroup_AutoUnit
             // 
@@ -178,28 +178,28 @@ namespace WeltaTia.Component
             this.emRadioGroup_AutoUnit.Location = new System.Drawing.Point(30, 3);
 
             // 
-            // velsaTo_Empty
+            // emPanelControl_Empty
             // 
-            this.velsaTo_Empty.Appearance.BackColor = System.Drawing.Color.Transparent;
-            this.velsaTo_Empty.Appearance.Options.UseBackColor = true;
-            this.velsaTo_Empty.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.velsaTo_Empty.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaTo_Empty.Location = new System.Drawing.Point(0, 0);
-            this.velsaTo_Empty.Name = "velsaTo_Empty";
-            this.velsaTo_Empty.Size = new System.Drawing.Size(222, 377);
-            this.velsaTo_Empty.TabIndex = 9;
+            this.emPanelControl_Empty.Appearance.BackColor = System.Drawing.Color.Transparent;
+            this.emPanelControl_Empty.Appearance.Options.UseBackColor = true;
+            this.emPanelControl_Empty.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.emPanelControl_Empty.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControl_Empty.Location = new System.Drawing.Point(0, 0);
+            this.emPanelControl_Empty.Name = "emPanelControl_Empty";
+            this.emPanelControl_Empty.Size = new System.Drawing.Size(222, 377);
+            this.emPanelControl_Empty.TabIndex = 9;
             // 
-            // velsaTo_Proportion
+            // emPanelControl_Proportion
             // 
-            this.velsaTo_Proportion.Appearance.BackColor = System.Drawing.Color.Transparent;
-            this.velsaTo_Proportion.Appearance.Options.UseBackColor = true;
-            this.velsaTo_Proportion.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.velsaTo_Proportion.Controls.Add(this.emRadioGroup_Proportion);
-            this.velsaTo_Proportion.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaTo_Proportion.Location = new System.Drawing.Point(0, 0);
-            this.velsaTo_Proportion.Name = "velsaTo_Proportion";
-            this.velsaTo_Proportion.Size = new System.Drawing.Size(222, 377);
-            this.velsaTo_Proportion.TabIndex = 8;
+            this.emPanelControl_Proportion.Appearance.BackColor = System.Drawing.Color.Transparent;
+            this.emPanelControl_Proportion.Appearance.Options.UseBackColor = true;
+            this.emPanelControl_Proportion.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.emPanelControl_Proportion.Controls.Add(this.emRadioGroup_Proportion);
+            this.emPanelControl_Proportion.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControl_Proportion.Location = new System.Drawing.Point(0, 0);
+            this.emPanelControl_Proportion.Name = "emPanelControl_Proportion";
+            this.emPanelControl_Proportion.Size = new System.Drawing.Size(222, 377);
+            this.emPanelControl_Proportion.TabIndex = 8;
             // 
             // emRadioGroup_Proportion
             // 
@@ -215,17 +215,17 @@ namespace WeltaTia.Component
             this.emRadioGroup_Proportion.Size = new System.Drawing.Size(222, 63);
             this.emRadioGroup_Proportion.TabIndex = 0;
             // 
-            // velsaTo_StockUnit
+            // emPanelControl_StockUnit
             // 
-            this.velsaTo_StockUnit.Appearance.BackColor = System.Drawing.Color.Transparent;
-            this.velsaTo_StockUnit.Appearance.Options.UseBackColor = true;
-            this.velsaTo_StockUnit.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.velsaTo_StockUnit.Controls.Add(this.emRadioGroup_StockUnit);
-            this.velsaTo_StockUnit.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaTo_StockUnit.Location = new System.Drawing.Point(0, 0);
-            this.velsaTo_StockUnit.Name = "velsaTo_StockUnit";
-            this.velsaTo_StockUnit.Size = new System.Drawing.Size(222, 377);
-            this.velsaTo_StockUnit.TabIndex = 6;
+            this.emPanelControl_StockUnit.Appearance.BackColor = System.Drawing.Color.Transparent;
+            this.emPanelControl_StockUnit.Appearance.Options.UseBackColor = true;
+            this.emPanelControl_StockUnit.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.emPanelControl_StockUnit.Controls.Add(this.emRadioGroup_StockUnit);
+            this.emPanelControl_StockUnit.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControl_StockUnit.Location = new System.Drawing.Point(0, 0);
+            this.emPanelControl_StockUnit.Name = "emPanelControl_StockUnit";
+            this.emPanelControl_StockUnit.Size = new System.Drawing.Size(222, 377);
+            this.emPanelControl_StockUnit.TabIndex = 6;
             // 
             // emRadioGroup_StockUnit
             // 
@@ -244,17 +244,17 @@ namespace WeltaTia.Component
             this.emRadioGroup_StockUnit.Size = new System.Drawing.Size(222, 377);
             this.emRadioGroup_StockUnit.TabIndex = 6;
             // 
-            // velsaTo_AssetsUnit
+            // emPanelControl_AssetsUnit
             // 
-            this.velsaTo_AssetsUnit.Appearance.BackColor = System.Drawing.Color.Transparent;
-            this.velsaTo_AssetsUnit.Appearance.Options.UseBackColor = true;
-            this.velsaTo_AssetsUnit.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.velsaTo_AssetsUnit.Controls.Add(this.emRadioGroup_AssetsUnit);
-            this.velsaTo_AssetsUnit.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaTo_AssetsUnit.Location = new System.Drawing.Point(0, 0);
-            this.velsaTo_AssetsUnit.Name = "velsaTo_AssetsUnit";
-            this.velsaTo_AssetsUnit.Size = new System.Drawing.Size(222, 377);
-            this.velsaTo_AssetsUnit.TabIndex = 7;
+            this.emPanelControl_AssetsUnit.Appearance.BackColor = System.Drawing.Color.Transparent;
+            this.emPanelControl_AssetsUnit.Appearance.Options.UseBackColor = true;
+            this.emPanelControl_AssetsUnit.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.emPanelControl_AssetsUnit.Controls.Add(this.emRadioGroup_AssetsUnit);
+            this.emPanelControl_AssetsUnit.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControl_AssetsUnit.Location = new System.Drawing.Point(0, 0);
+            this.emPanelControl_AssetsUnit.Name = "emPanelControl_AssetsUnit";
+            this.emPanelControl_AssetsUnit.Size = new System.Drawing.Size(222, 377);
+            this.emPanelControl_AssetsUnit.TabIndex = 7;
             // 
             // emRadioGroup_AssetsUnit
             // 
@@ -385,27 +385,27 @@ namespace WeltaTia.Component
             // IndicatorModifier
             // 
             this.ClientSize = new System.Drawing.Size(455, 418);
-            this.Controls.Add(this.velsaTo1);
+            this.Controls.Add(this.emPanelControl1);
             this.Name = "IndicatorModifier";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo1)).EndInit();
-            this.velsaTo1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl1)).EndInit();
+            this.emPanelControl1.ResumeLayout(false);
             this.tableLayoutPanel1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.emListBoxControl_Indicators)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo_Unit)).EndInit();
-            this.velsaTo_Unit.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo_Empty)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo_Proportion)).EndInit();
-            this.velsaTo_Proportion.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl_Unit)).EndInit();
+            this.emPanelControl_Unit.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl_Empty)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl_Proportion)).EndInit();
+            this.emPanelControl_Proportion.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.emRadioGroup_Proportion.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo_StockUnit)).EndInit();
-            this.velsaTo_StockUnit.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl_StockUnit)).EndInit();
+            this.emPanelControl_StockUnit.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.emRadioGroup_StockUnit.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo_AssetsUnit)).EndInit();
-            this.velsaTo_AssetsUnit.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl_AssetsUnit)).EndInit();
+            this.emPanelControl_AssetsUnit.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.emRadioGroup_AssetsUnit.Properties)).EndInit();
-            this.velsaTo_AutoUnit.EndInit();
-            this.velsaTo_AutoUnit.ResumeLayout(false);
+            this.emPanelControl_AutoUnit.EndInit();
+            this.emPanelControl_AutoUnit.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.emRadioGroup_AutoUnit.Properties)).EndInit();
             this.tableLayoutPanel2.ResumeLayout(false);
             this.tableLayoutPanel3.ResumeLayout(false);
@@ -417,11 +417,11 @@ namespace WeltaTia.Component
 
         private System.ComponentModel.IContainer components;
 
-        private DevExpress.XtraEditors.PanelControl velsaTo1;
+        private DevExpress.XtraEditors.PanelControl emPanelControl1;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
 
         private System.Windows.Forms.Label labelIndicaotrCount;
-        private DevExpress.XtraEditors.PanelControl velsaToIndCountSingleBatch;
+        private DevExpress.XtraEditors.PanelControl emPanelControlIndCountSingleBatch;
         private System.Windows.Forms.Label labelUnitModyfy;
         private System.Windows.Forms.RadioButton rbSingle;
         private System.Windows.Forms.RadioButton rbBatch;
@@ -429,7 +429,7 @@ namespace WeltaTia.Component
 
         private DevExpress.XtraEditors.ListBoxControl emListBoxControl_Indicators;
         private System.Windows.Forms.GroupBox GroupBox_Unit;
-        private DevExpress.XtraEditors.PanelControl velsaTo_Unit;
+        private DevExpress.XtraEditors.PanelControl emPanelControl_Unit;
 
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
         private DevExpress.XtraEditors.SimpleButton simpleButton_Cancel;
@@ -441,17 +441,17 @@ namespace WeltaTia.Component
         private DevExpress.XtraEditors.SimpleButton simpleButton_Clear;
         private DevExpress.XtraEditors.SimpleButton simpleButton_Recover;
 
-        private DevExpress.XtraEditors.PanelControl velsaTo_AssetsUnit;
-        private DevExpress.XtraEditors.PanelControl velsaTo_StockUnit;
+        private DevExpress.XtraEditors.PanelControl emPanelControl_AssetsUnit;
+        private DevExpress.XtraEditors.PanelControl emPanelControl_StockUnit;
 
         private DevExpress.XtraEditors.SimpleButton simpleButton_Delete;
-        private DevExpress.XtraEditors.PanelControl velsaTo_Proportion;
+        private DevExpress.XtraEditors.PanelControl emPanelControl_Proportion;
         private DevExpress.XtraEditors.RadioGroup emRadioGroup_Proportion;
         private DevExpress.XtraEditors.RadioGroup emRadioGroup_AssetsUnit;
         private DevExpress.XtraEditors.RadioGroup emRadioGroup_StockUnit;
         private DevExpress.XtraEditors.RadioGroup emRadioGroup_AutoUnit;
-        private DevExpress.XtraEditors.PanelControl velsaTo_AutoUnit;
-        private DevExpress.XtraEditors.PanelControl velsaTo_Empty;
+        private DevExpress.XtraEditors.PanelControl emPanelControl_AutoUnit;
+        private DevExpress.XtraEditors.PanelControl emPanelControl_Empty;
 
     }
 }

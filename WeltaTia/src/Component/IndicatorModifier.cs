@@ -240,7 +240,7 @@ namespace WeltaTia.Component
 
             // Shows the blank unit area until an indicator is selected and its kind picks a unit
             // panel.
-            velsaTo_Empty.BringToFront();
+            emPanelControl_Empty.BringToFront();
 
             this.ShowDialog();
         }
@@ -474,7 +474,7 @@ namespace WeltaTia.Component
                     // share scale and "4" percent. Any other code shows the blank panel with no
                     // unit choices.
                     case "21":
-                        this.velsaTo_AutoUnit.BringToFront();
+                        this.emPanelControl_AutoUnit.BringToFront();
                         emRadioGroup_AutoUnit.Properties.Items.AddRange(
                             new RadioGroupItem[] {
                             new RadioGroupItem("Yuan", "元"),
@@ -488,7 +488,7 @@ namespace WeltaTia.Component
                         emRadioGroup_AutoUnit.Height = 180;
                         break;
                     case "2":
-                        this.velsaTo_AutoUnit.BringToFront();
+                        this.emPanelControl_AutoUnit.BringToFront();
 
                         emRadioGroup_AutoUnit.Properties.Items.AddRange(
                             new RadioGroupItem[] {
@@ -502,7 +502,7 @@ namespace WeltaTia.Component
                         emRadioGroup_AutoUnit.Height = 180;
                         break;
                     case "4":
-                        this.velsaTo_AutoUnit.BringToFront();
+                        this.emPanelControl_AutoUnit.BringToFront();
                         emRadioGroup_AutoUnit.Properties.Items.AddRange(
                             new RadioGroupItem[] {
                             new RadioGroupItem("%", "%")
@@ -512,7 +512,7 @@ namespace WeltaTia.Component
                         break;
 
                     default:
-                        this.velsaTo_Empty.BringToFront();
+                        this.emPanelControl_Empty.BringToFront();
 
                         break;
                 }
@@ -609,10 +609,10 @@ namespace WeltaTia.Component
                     this.IndicatorsRecover = null;
                 }
 
-                if (this.velsaTo1 != null)
+                if (this.emPanelControl1 != null)
                 {
-                    this.velsaTo1.Dispose();
-                    this.velsaTo1 = null;
+                    this.emPanelControl1.Dispose();
+                    this.emPanelControl1 = null;
                 }
                 if (this.tableLayoutPanel1 != null)
                 {
@@ -624,10 +624,10 @@ namespace WeltaTia.Component
                     this.emListBoxControl_Indicators.Dispose();
                     this.emListBoxControl_Indicators = null;
                 }
-                if (this.velsaTo_Unit != null)
+                if (this.emPanelControl_Unit != null)
                 {
-                    this.velsaTo_Unit.Dispose();
-                    this.velsaTo_Unit = null;
+                    this.emPanelControl_Unit.Dispose();
+                    this.emPanelControl_Unit = null;
                 }
                 if (this.tableLayoutPanel2 != null)
                 {
@@ -669,25 +669,25 @@ namespace WeltaTia.Component
                     this.simpleButton_Recover.Dispose();
                     this.simpleButton_Recover = null;
                 }
-                if (this.velsaTo_AssetsUnit != null)
+                if (this.emPanelControl_AssetsUnit != null)
                 {
-                    this.velsaTo_AssetsUnit.Dispose();
-                    this.velsaTo_AssetsUnit = null;
+                    this.emPanelControl_AssetsUnit.Dispose();
+                    this.emPanelControl_AssetsUnit = null;
                 }
-                if (this.velsaTo_StockUnit != null)
+                if (this.emPanelControl_StockUnit != null)
                 {
-                    this.velsaTo_StockUnit.Dispose();
-                    this.velsaTo_StockUnit = null;
+                    this.emPanelControl_StockUnit.Dispose();
+                    this.emPanelControl_StockUnit = null;
                 }
                 if (this.simpleButton_Delete != null)
                 {
                     this.simpleButton_Delete.Dispose();
                     this.simpleButton_Delete = null;
                 }
-                if (this.velsaTo_Proportion != null)
+                if (this.emPanelControl_Proportion != null)
                 {
-                    this.velsaTo_Proportion.Dispose();
-                    this.velsaTo_Proportion = null;
+                    this.emPanelControl_Proportion.Dispose();
+                    this.emPanelControl_Proportion = null;
                 }
                 if (this.emRadioGroup_Proportion != null)
                 {
@@ -709,15 +709,15 @@ namespace WeltaTia.Component
                     this.emRadioGroup_AutoUnit.Dispose();
                     this.emRadioGroup_AutoUnit = null;
                 }
-                if (this.velsaTo_AutoUnit != null)
+                if (this.emPanelControl_AutoUnit != null)
                 {
-                    this.velsaTo_AutoUnit.Dispose();
-                    this.velsaTo_AutoUnit = null;
+                    this.emPanelControl_AutoUnit.Dispose();
+                    this.emPanelControl_AutoUnit = null;
                 }
-                if (this.velsaTo_Empty != null)
+                if (this.emPanelControl_Empty != null)
                 {
-                    this.velsaTo_Empty.Dispose();
-                    this.velsaTo_Empty = null;
+                    this.emPanelControl_Empty.Dispose();
+                    this.emPanelControl_Empty = null;
                 }
 
                 if (this.GroupBox_Unit != null)
@@ -730,9 +730,9 @@ namespace WeltaTia.Component
                     labelIndicaotrCount.Dispose();
                 }
 
-                if (this.velsaToIndCountSingleBatch != null)
+                if (this.emPanelControlIndCountSingleBatch != null)
                 {
-                    this.velsaToIndCountSingleBatch.Dispose();
+                    this.emPanelControlIndCountSingleBatch.Dispose();
                 }
 
                 if (this.labelUnitModyfy != null)

@@ -105,10 +105,10 @@ namespace WeltaTia.Component
                     tableLayoutPanel5.Dispose();
                     tableLayoutPanel5 = null;
                 }
-                if (mitaNor_YearRange != null)
+                if (emLabelControl_YearRange != null)
                 {
-                    mitaNor_YearRange.Dispose();
-                    mitaNor_YearRange = null;
+                    emLabelControl_YearRange.Dispose();
+                    emLabelControl_YearRange = null;
                 }
                 if (radioButton_All != null)
                 {
@@ -120,15 +120,15 @@ namespace WeltaTia.Component
                     radioButton_Customize.Dispose();
                     radioButton_Customize = null;
                 }
-                if (mitaNor_YearTo != null)
+                if (emLabelControl_YearTo != null)
                 {
-                    mitaNor_YearTo.Dispose();
-                    mitaNor_YearTo = null;
+                    emLabelControl_YearTo.Dispose();
+                    emLabelControl_YearTo = null;
                 }
-                if (mitaNor_YearEnd != null)
+                if (emLabelControl_YearEnd != null)
                 {
-                    mitaNor_YearEnd.Dispose();
-                    mitaNor_YearEnd = null;
+                    emLabelControl_YearEnd.Dispose();
+                    emLabelControl_YearEnd = null;
                 }
                 if (tableLayoutPanel6 != null)
                 {
@@ -220,11 +220,11 @@ namespace WeltaTia.Component
             this.groupBox_ReportingPeriod = new System.Windows.Forms.GroupBox();
             this.tableLayoutPanel4 = new System.Windows.Forms.TableLayoutPanel();
             this.tableLayoutPanel5 = new System.Windows.Forms.TableLayoutPanel();
-            this.mitaNor_YearRange = new DevExpress.XtraEditors.LabelControl();
+            this.emLabelControl_YearRange = new DevExpress.XtraEditors.LabelControl();
             this.radioButton_All = new System.Windows.Forms.RadioButton();
             this.radioButton_Customize = new System.Windows.Forms.RadioButton();
-            this.mitaNor_YearTo = new DevExpress.XtraEditors.LabelControl();
-            this.mitaNor_YearEnd = new DevExpress.XtraEditors.LabelControl();
+            this.emLabelControl_YearTo = new DevExpress.XtraEditors.LabelControl();
+            this.emLabelControl_YearEnd = new DevExpress.XtraEditors.LabelControl();
             this.tableLayoutPanel6 = new System.Windows.Forms.TableLayoutPanel();
             this.emCheckEdit_FirstQuarter = new DevExpress.XtraEditors.CheckEdit();
             this.emCheckEdit_CenterStatements = new DevExpress.XtraEditors.CheckEdit();
@@ -336,11 +336,11 @@ namespace WeltaTia.Component
             this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 10F));
             this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 22F));
             this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 8F));
-            this.tableLayoutPanel5.Controls.Add(this.mitaNor_YearRange, 0, 0);
+            this.tableLayoutPanel5.Controls.Add(this.emLabelControl_YearRange, 0, 0);
             this.tableLayoutPanel5.Controls.Add(this.radioButton_All, 1, 0);
             this.tableLayoutPanel5.Controls.Add(this.radioButton_Customize, 1, 1);
-            this.tableLayoutPanel5.Controls.Add(this.mitaNor_YearTo, 3, 1);
-            this.tableLayoutPanel5.Controls.Add(this.mitaNor_YearEnd, 5, 1);
+            this.tableLayoutPanel5.Controls.Add(this.emLabelControl_YearTo, 3, 1);
+            this.tableLayoutPanel5.Controls.Add(this.emLabelControl_YearEnd, 5, 1);
             this.tableLayoutPanel5.Controls.Add(this.tableLayoutPanel6, 0, 2);
             this.tableLayoutPanel5.Controls.Add(this.spinEdit_StartYear, 2, 1);
             this.tableLayoutPanel5.Controls.Add(this.spinEdit_EndYear, 4, 1);
@@ -354,14 +354,14 @@ namespace WeltaTia.Component
             this.tableLayoutPanel5.Size = new System.Drawing.Size(282, 74);
             this.tableLayoutPanel5.TabIndex = 0;
             // 
-            // mitaNor_YearRange
+            // emLabelControl_YearRange
             // 
-            this.mitaNor_YearRange.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-            this.mitaNor_YearRange.Location = new System.Drawing.Point(3, 5);
-            this.mitaNor_YearRange.Name = "mitaNor_YearRange";
-            this.mitaNor_YearRange.Size = new System.Drawing.Size(52, 14);
-            this.mitaNor_YearRange.TabIndex = 0;
-            this.mitaNor_YearRange.Text = "时间范围:";
+            this.emLabelControl_YearRange.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.emLabelControl_YearRange.Location = new System.Drawing.Point(3, 5);
+            this.emLabelControl_YearRange.Name = "emLabelControl_YearRange";
+            this.emLabelControl_YearRange.Size = new System.Drawing.Size(52, 14);
+            this.emLabelControl_YearRange.TabIndex = 0;
+            this.emLabelControl_YearRange.Text = "时间范围:";
             // 
             // radioButton_All
             // 
@@ -389,23 +389,23 @@ namespace WeltaTia.Component
             this.radioButton_Customize.Text = "自定义";
             this.radioButton_Customize.UseVisualStyleBackColor = true;
             // 
-            // mitaNor_YearTo
+            // emLabelControl_YearTo
             // 
-            this.mitaNor_YearTo.Anchor = System.Windows.Forms.AnchorStyles.None;
-            this.mitaNor_YearTo.Location = new System.Drawing.Point(171, 29);
-            this.mitaNor_YearTo.Name = "mitaNor_YearTo";
-            this.mitaNor_YearTo.Size = new System.Drawing.Size(24, 14);
-            this.mitaNor_YearTo.TabIndex = 3;
-            this.mitaNor_YearTo.Text = "年到";
+            this.emLabelControl_YearTo.Anchor = System.Windows.Forms.AnchorStyles.None;
+            this.emLabelControl_YearTo.Location = new System.Drawing.Point(171, 29);
+            this.emLabelControl_YearTo.Name = "emLabelControl_YearTo";
+            this.emLabelControl_YearTo.Size = new System.Drawing.Size(24, 14);
+            this.emLabelControl_YearTo.TabIndex = 3;
+            this.emLabelControl_YearTo.Text = "年到";
             // 
-            // mitaNor_YearEnd
+            // emLabelControl_YearEnd
             // 
-            this.mitaNor_YearEnd.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.mitaNor_YearEnd.Location = new System.Drawing.Point(261, 29);
-            this.mitaNor_YearEnd.Name = "mitaNor_YearEnd";
-            this.mitaNor_YearEnd.Size = new System.Drawing.Size(12, 14);
-            this.mitaNor_YearEnd.TabIndex = 4;
-            this.mitaNor_YearEnd.Text = "年";
+            this.emLabelControl_YearEnd.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.emLabelControl_YearEnd.Location = new System.Drawing.Point(261, 29);
+            this.emLabelControl_YearEnd.Name = "emLabelControl_YearEnd";
+            this.emLabelControl_YearEnd.Size = new System.Drawing.Size(12, 14);
+            this.emLabelControl_YearEnd.TabIndex = 4;
+            this.emLabelControl_YearEnd.Text = "年";
             // 
             // tableLayoutPanel6
             // 
@@ -835,11 +835,11 @@ namespace WeltaTia.Component
         private System.Windows.Forms.RadioButton radioButton_ParentCompanyStatements;
         private System.Windows.Forms.RadioButton radioButton_ConsolidatedFinancialStatements;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel5;
-        private DevExpress.XtraEditors.LabelControl mitaNor_YearRange;
+        private DevExpress.XtraEditors.LabelControl emLabelControl_YearRange;
         private System.Windows.Forms.RadioButton radioButton_All;
         private System.Windows.Forms.RadioButton radioButton_Customize;
-        private DevExpress.XtraEditors.LabelControl mitaNor_YearTo;
-        private DevExpress.XtraEditors.LabelControl mitaNor_YearEnd;
+        private DevExpress.XtraEditors.LabelControl emLabelControl_YearTo;
+        private DevExpress.XtraEditors.LabelControl emLabelControl_YearEnd;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel6;
         private DevExpress.XtraEditors.CheckEdit emCheckEdit_FirstQuarter;
         private DevExpress.XtraEditors.CheckEdit emCheckEdit_CenterStatements;

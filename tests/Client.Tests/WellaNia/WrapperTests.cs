@@ -76,7 +76,7 @@ namespace Client.Tests.WellaNia
                 var button = new EMSimpleButton { Text = "确定" };
                 int pressed = 0;
                 button.Click += (s, e) => pressed++;
-                form.Controls.AddRange(new Control[] { grid, tree, edit, combo, button, new MitaNor { Text = "代码" } });
+                form.Controls.AddRange(new Control[] { grid, tree, edit, combo, button, new EMLabelControl { Text = "代码" } });
                 form.Show();
                 Application.DoEvents();
 

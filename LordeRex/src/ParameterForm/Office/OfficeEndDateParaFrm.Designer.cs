@@ -18,26 +18,26 @@ namespace LordeRex.ParameterForm.Office
 
         private void InitializeComponent()
         {
-            this.velsaTo1 = new System.Windows.Forms.Panel();
+            this.emPanelControl1 = new System.Windows.Forms.Panel();
             this.pnlRight = new System.Windows.Forms.Panel();
             this.dtEndDate = new SpecialDateTimePicker();
             this.btnSelect = new DevExpress.XtraEditors.SimpleButton();
-            this.velsaTo2 = new System.Windows.Forms.Panel();
-            this.mitaNor1 = new WellaNia.XtraEditors.MitaNor();
-            this.velsaTo1.SuspendLayout();
+            this.emPanelControl2 = new System.Windows.Forms.Panel();
+            this.emLabelControl1 = new WellaNia.XtraEditors.EMLabelControl();
+            this.emPanelControl1.SuspendLayout();
             this.pnlRight.SuspendLayout();
-            this.velsaTo2.SuspendLayout();
+            this.emPanelControl2.SuspendLayout();
             this.SuspendLayout();
             // 
-            // velsaTo1
+            // emPanelControl1
             // 
-            this.velsaTo1.Controls.Add(this.pnlRight);
-            this.velsaTo1.Controls.Add(this.velsaTo2);
-            this.velsaTo1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaTo1.Location = new System.Drawing.Point(0, 0);
-            this.velsaTo1.Name = "velsaTo1";
-            this.velsaTo1.Size = new System.Drawing.Size(270, 50);
-            this.velsaTo1.TabIndex = 3;
+            this.emPanelControl1.Controls.Add(this.pnlRight);
+            this.emPanelControl1.Controls.Add(this.emPanelControl2);
+            this.emPanelControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControl1.Location = new System.Drawing.Point(0, 0);
+            this.emPanelControl1.Name = "emPanelControl1";
+            this.emPanelControl1.Size = new System.Drawing.Size(270, 50);
+            this.emPanelControl1.TabIndex = 3;
             // 
             // pnlRight
             // 
@@ -70,46 +70,46 @@ namespace LordeRex.ParameterForm.Office
             this.btnSelect.TabIndex = 12;
             this.btnSelect.Click += new System.EventHandler(this.btnSelect_Click);
             // 
-            // velsaTo2
+            // emPanelControl2
             // 
-            this.velsaTo2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.emPanelControl2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)));
-            this.velsaTo2.Controls.Add(this.mitaNor1);
-            this.velsaTo2.Location = new System.Drawing.Point(5, 3);
-            this.velsaTo2.Name = "velsaTo2";
-            this.velsaTo2.Size = new System.Drawing.Size(70, 44);
-            this.velsaTo2.TabIndex = 0;
+            this.emPanelControl2.Controls.Add(this.emLabelControl1);
+            this.emPanelControl2.Location = new System.Drawing.Point(5, 3);
+            this.emPanelControl2.Name = "emPanelControl2";
+            this.emPanelControl2.Size = new System.Drawing.Size(70, 44);
+            this.emPanelControl2.TabIndex = 0;
             // 
-            // mitaNor1
+            // emLabelControl1
             // 
-            this.mitaNor1.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Vertical;
-            this.mitaNor1.EMName = null;
-            this.mitaNor1.Location = new System.Drawing.Point(6, 5);
-            this.mitaNor1.Name = "mitaNor1";
-            this.mitaNor1.Size = new System.Drawing.Size(60, 14);
-            this.mitaNor1.TabIndex = 0;
-            this.mitaNor1.Text = "截止日期";
+            this.emLabelControl1.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Vertical;
+            this.emLabelControl1.EMName = null;
+            this.emLabelControl1.Location = new System.Drawing.Point(6, 5);
+            this.emLabelControl1.Name = "emLabelControl1";
+            this.emLabelControl1.Size = new System.Drawing.Size(60, 14);
+            this.emLabelControl1.TabIndex = 0;
+            this.emLabelControl1.Text = "截止日期";
             // 
             // OfficeEndDateParaFrm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.velsaTo1);
+            this.Controls.Add(this.emPanelControl1);
             this.Name = "OfficeEndDateParaFrm";
             this.Size = new System.Drawing.Size(270, 50);
             this.Load += new System.EventHandler(this.OfficeEndDateParaFrm_Load);
-            this.velsaTo1.ResumeLayout(false);
+            this.emPanelControl1.ResumeLayout(false);
             this.pnlRight.ResumeLayout(false);
-            this.velsaTo2.ResumeLayout(false);
+            this.emPanelControl2.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }
 
-        private System.Windows.Forms.Panel velsaTo1;
+        private System.Windows.Forms.Panel emPanelControl1;
         private System.Windows.Forms.Panel pnlRight;
         private DevExpress.XtraEditors.SimpleButton btnSelect;
-        private System.Windows.Forms.Panel velsaTo2;
-        private WellaNia.XtraEditors.MitaNor mitaNor1;
+        private System.Windows.Forms.Panel emPanelControl2;
+        private WellaNia.XtraEditors.EMLabelControl emLabelControl1;
         private SpecialDateTimePicker dtEndDate;
     }
 }

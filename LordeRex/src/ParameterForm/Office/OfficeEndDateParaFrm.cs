@@ -42,7 +42,7 @@ namespace LordeRex.ParameterForm.Office
             }
 
             //当为配套时，压缩显示的 释义
-            mitaNor1.Text = _objParam.Description.Contains("(") ? _objParam.Description.Substring(0, _objParam.Description.IndexOf("(")) : _objParam.Description;
+            emLabelControl1.Text = _objParam.Description.Contains("(") ? _objParam.Description.Substring(0, _objParam.Description.IndexOf("(")) : _objParam.Description;
             // Load reads this value to fill the picker, so this must run before the control loads;
             // otherwise today's date is shown.
             DefaultValue.Value = _objParam.DefaultValue;

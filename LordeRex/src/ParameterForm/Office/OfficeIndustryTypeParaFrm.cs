@@ -29,7 +29,7 @@ namespace LordeRex.ParameterForm.Office {
             }
             // Cleared first so calling InitializeData again does not duplicate the three options.
             ddlIndustryType.Items.Clear();
-            mitaNor1.Text = _objParam.Description;
+            emLabelControl1.Text = _objParam.Description;
             DropDownItem item1 = new DropDownItem();
             item1.Name = "东财行业";
             item1.Value = "东财行业";

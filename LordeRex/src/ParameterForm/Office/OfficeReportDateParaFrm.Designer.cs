@@ -29,7 +29,7 @@ namespace LordeRex.ParameterForm.Office
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.velsaTo1 = new System.Windows.Forms.Panel();
+            this.emPanelControl1 = new System.Windows.Forms.Panel();
             this.pnlRight = new System.Windows.Forms.Panel();
             this.btnSelect = new DevExpress.XtraEditors.SimpleButton();
             this.txtReportDate = new System.Windows.Forms.TextBox();
@@ -40,27 +40,27 @@ namespace LordeRex.ParameterForm.Office
             this.radioButton9 = new System.Windows.Forms.RadioButton();
             this.radioButton2 = new System.Windows.Forms.RadioButton();
             this.radioButton1 = new System.Windows.Forms.RadioButton();
-            this.velsaTo2 = new System.Windows.Forms.Panel();
-            this.mitaNor1 = new WellaNia.XtraEditors.MitaNor();
+            this.emPanelControl2 = new System.Windows.Forms.Panel();
+            this.emLabelControl1 = new WellaNia.XtraEditors.EMLabelControl();
             this.errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
-            this.velsaTo1.SuspendLayout();
+            this.emPanelControl1.SuspendLayout();
             this.pnlRight.SuspendLayout();
             this.pnlYear1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.comboBoxYear1Unit.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.comboBoxYear1.Properties)).BeginInit();
-            this.velsaTo2.SuspendLayout();
+            this.emPanelControl2.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
             this.SuspendLayout();
             // 
-            // velsaTo1
+            // emPanelControl1
             // 
-            this.velsaTo1.Controls.Add(this.pnlRight);
-            this.velsaTo1.Controls.Add(this.velsaTo2);
-            this.velsaTo1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaTo1.Location = new System.Drawing.Point(0, 0);
-            this.velsaTo1.Name = "velsaTo1";
-            this.velsaTo1.Size = new System.Drawing.Size(270, 99);
-            this.velsaTo1.TabIndex = 0;
+            this.emPanelControl1.Controls.Add(this.pnlRight);
+            this.emPanelControl1.Controls.Add(this.emPanelControl2);
+            this.emPanelControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControl1.Location = new System.Drawing.Point(0, 0);
+            this.emPanelControl1.Name = "emPanelControl1";
+            this.emPanelControl1.Size = new System.Drawing.Size(270, 99);
+            this.emPanelControl1.TabIndex = 0;
             // 
             // pnlRight
             // 
@@ -177,24 +177,24 @@ namespace LordeRex.ParameterForm.Office
             this.radioButton1.UseVisualStyleBackColor = true;
             this.radioButton1.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
             // 
-            // velsaTo2
+            // emPanelControl2
             // 
-            this.velsaTo2.Controls.Add(this.mitaNor1);
-            this.velsaTo2.Location = new System.Drawing.Point(5, 3);
-            this.velsaTo2.Name = "velsaTo2";
-            this.velsaTo2.Size = new System.Drawing.Size(70, 93);
-            this.velsaTo2.TabIndex = 0;
+            this.emPanelControl2.Controls.Add(this.emLabelControl1);
+            this.emPanelControl2.Location = new System.Drawing.Point(5, 3);
+            this.emPanelControl2.Name = "emPanelControl2";
+            this.emPanelControl2.Size = new System.Drawing.Size(70, 93);
+            this.emPanelControl2.TabIndex = 0;
             // 
-            // mitaNor1
+            // emLabelControl1
             // 
-            this.mitaNor1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.emLabelControl1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)));
-            this.mitaNor1.EMName = null;
-            this.mitaNor1.Location = new System.Drawing.Point(6, 43);
-            this.mitaNor1.Name = "mitaNor1";
-            this.mitaNor1.Size = new System.Drawing.Size(36, 14);
-            this.mitaNor1.TabIndex = 0;
-            this.mitaNor1.Text = "报告期";
+            this.emLabelControl1.EMName = null;
+            this.emLabelControl1.Location = new System.Drawing.Point(6, 43);
+            this.emLabelControl1.Name = "emLabelControl1";
+            this.emLabelControl1.Size = new System.Drawing.Size(36, 14);
+            this.emLabelControl1.TabIndex = 0;
+            this.emLabelControl1.Text = "报告期";
             // 
             // errorProvider
             // 
@@ -204,19 +204,19 @@ namespace LordeRex.ParameterForm.Office
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.velsaTo1);
+            this.Controls.Add(this.emPanelControl1);
             this.DoubleBuffered = true;
             this.Name = "OfficeReportDateParaFrm";
             this.Size = new System.Drawing.Size(270, 99);
             this.Load += new System.EventHandler(this.ReportDateParaFrm_Load);
-            this.velsaTo1.ResumeLayout(false);
+            this.emPanelControl1.ResumeLayout(false);
             this.pnlRight.ResumeLayout(false);
             this.pnlRight.PerformLayout();
             this.pnlYear1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.comboBoxYear1Unit.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.comboBoxYear1.Properties)).EndInit();
-            this.velsaTo2.ResumeLayout(false);
-            this.velsaTo2.PerformLayout();
+            this.emPanelControl2.ResumeLayout(false);
+            this.emPanelControl2.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).EndInit();
             this.ResumeLayout(false);
 
@@ -224,9 +224,9 @@ namespace LordeRex.ParameterForm.Office
 
         #endregion
 
-        private System.Windows.Forms.Panel velsaTo1;
-        private System.Windows.Forms.Panel velsaTo2;
-        private WellaNia.XtraEditors.MitaNor mitaNor1;
+        private System.Windows.Forms.Panel emPanelControl1;
+        private System.Windows.Forms.Panel emPanelControl2;
+        private WellaNia.XtraEditors.EMLabelControl emLabelControl1;
         private System.Windows.Forms.Panel pnlRight;
         private System.Windows.Forms.Panel pnlYear1;
         private DevExpress.XtraEditors.ComboBoxEdit comboBoxYear1Unit;

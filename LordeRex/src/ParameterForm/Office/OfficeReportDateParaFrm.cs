@@ -36,7 +36,7 @@ namespace LordeRex.ParameterForm.Office
             {
                 DataType = _objParam;
             }
-            mitaNor1.Text = _objParam.Description;            
+            emLabelControl1.Text = _objParam.Description;            
         }
 
         public void  InitializeAllData()

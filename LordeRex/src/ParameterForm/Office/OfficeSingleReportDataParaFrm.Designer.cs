@@ -30,12 +30,12 @@ namespace LordeRex.ParameterForm.Office
         {
             this.lb_year = new System.Windows.Forms.Label();
             this.lb_quarter = new System.Windows.Forms.Label();
-            this.velsaTo2 = new System.Windows.Forms.Panel();
+            this.emPanelControl2 = new System.Windows.Forms.Panel();
             this.panel1 = new System.Windows.Forms.Panel();
             this.panel2 = new System.Windows.Forms.Panel();
             this.cobox_quarterly = new DevExpress.XtraEditors.ComboBoxEdit();
             this.cobox_year = new DevExpress.XtraEditors.ComboBoxEdit();
-            this.velsaTo2.SuspendLayout();
+            this.emPanelControl2.SuspendLayout();
             this.panel1.SuspendLayout();
             this.panel2.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.cobox_quarterly.Properties)).BeginInit();
@@ -60,14 +60,14 @@ namespace LordeRex.ParameterForm.Office
             this.lb_quarter.TabIndex = 2;
             this.lb_quarter.Text = "季度";
             // 
-            // velsaTo2
+            // emPanelControl2
             // 
-            this.velsaTo2.Controls.Add(this.lb_year);
-            this.velsaTo2.Controls.Add(this.lb_quarter);
-            this.velsaTo2.Location = new System.Drawing.Point(3, 3);
-            this.velsaTo2.Name = "velsaTo2";
-            this.velsaTo2.Size = new System.Drawing.Size(70, 67);
-            this.velsaTo2.TabIndex = 4;
+            this.emPanelControl2.Controls.Add(this.lb_year);
+            this.emPanelControl2.Controls.Add(this.lb_quarter);
+            this.emPanelControl2.Location = new System.Drawing.Point(3, 3);
+            this.emPanelControl2.Name = "emPanelControl2";
+            this.emPanelControl2.Size = new System.Drawing.Size(70, 67);
+            this.emPanelControl2.TabIndex = 4;
             // 
             // panel1
             // 
@@ -109,12 +109,12 @@ namespace LordeRex.ParameterForm.Office
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.velsaTo2);
+            this.Controls.Add(this.emPanelControl2);
             this.Controls.Add(this.panel1);
             this.Name = "OfficeSingleReportDataParaFrm";
             this.Size = new System.Drawing.Size(269, 75);
-            this.velsaTo2.ResumeLayout(false);
-            this.velsaTo2.PerformLayout();
+            this.emPanelControl2.ResumeLayout(false);
+            this.emPanelControl2.PerformLayout();
             this.panel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.cobox_quarterly.Properties)).EndInit();
@@ -127,7 +127,7 @@ namespace LordeRex.ParameterForm.Office
 
         private System.Windows.Forms.Label lb_year;
         private System.Windows.Forms.Label lb_quarter;
-        private System.Windows.Forms.Panel velsaTo2;
+        private System.Windows.Forms.Panel emPanelControl2;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Panel panel2;
         private DevExpress.XtraEditors.ComboBoxEdit cobox_quarterly;

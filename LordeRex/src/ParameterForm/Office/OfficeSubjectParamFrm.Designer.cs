@@ -30,13 +30,13 @@ namespace LordeRex.ParameterForm.Office
         {
             this.pnlRight = new System.Windows.Forms.Panel();
             this.cbList = new WellaNia.XtraEditors.EMComboBoxEdit();
-            this.lblText = new WellaNia.XtraEditors.MitaNor();
-            this.velsaTo1 = new System.Windows.Forms.Panel();
-            this.velsaTo2 = new System.Windows.Forms.Panel();
+            this.lblText = new WellaNia.XtraEditors.EMLabelControl();
+            this.emPanelControl1 = new System.Windows.Forms.Panel();
+            this.emPanelControl2 = new System.Windows.Forms.Panel();
             this.pnlRight.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.cbList.Properties)).BeginInit();
-            this.velsaTo1.SuspendLayout();
-            this.velsaTo2.SuspendLayout();
+            this.emPanelControl1.SuspendLayout();
+            this.emPanelControl2.SuspendLayout();
             this.SuspendLayout();
             // 
             // pnlRight
@@ -74,38 +74,38 @@ namespace LordeRex.ParameterForm.Office
             this.lblText.TabIndex = 1;
             this.lblText.Text = "科目";
             // 
-            // velsaTo1
+            // emPanelControl1
             // 
-            this.velsaTo1.Controls.Add(this.pnlRight);
-            this.velsaTo1.Controls.Add(this.velsaTo2);
-            this.velsaTo1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.velsaTo1.Location = new System.Drawing.Point(0, 0);
-            this.velsaTo1.Name = "velsaTo1";
-            this.velsaTo1.Size = new System.Drawing.Size(270, 40);
-            this.velsaTo1.TabIndex = 4;
+            this.emPanelControl1.Controls.Add(this.pnlRight);
+            this.emPanelControl1.Controls.Add(this.emPanelControl2);
+            this.emPanelControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.emPanelControl1.Location = new System.Drawing.Point(0, 0);
+            this.emPanelControl1.Name = "emPanelControl1";
+            this.emPanelControl1.Size = new System.Drawing.Size(270, 40);
+            this.emPanelControl1.TabIndex = 4;
             // 
-            // velsaTo2
+            // emPanelControl2
             // 
-            this.velsaTo2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.emPanelControl2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)));
-            this.velsaTo2.Controls.Add(this.lblText);
-            this.velsaTo2.Location = new System.Drawing.Point(5, 3);
-            this.velsaTo2.Name = "velsaTo2";
-            this.velsaTo2.Size = new System.Drawing.Size(70, 34);
-            this.velsaTo2.TabIndex = 0;
+            this.emPanelControl2.Controls.Add(this.lblText);
+            this.emPanelControl2.Location = new System.Drawing.Point(5, 3);
+            this.emPanelControl2.Name = "emPanelControl2";
+            this.emPanelControl2.Size = new System.Drawing.Size(70, 34);
+            this.emPanelControl2.TabIndex = 0;
             // 
             // OfficeSubjectParamFrm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.velsaTo1);
+            this.Controls.Add(this.emPanelControl1);
             this.Name = "OfficeSubjectParamFrm";
             this.Size = new System.Drawing.Size(270, 40);
             this.pnlRight.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.cbList.Properties)).EndInit();
-            this.velsaTo1.ResumeLayout(false);
-            this.velsaTo2.ResumeLayout(false);
-            this.velsaTo2.PerformLayout();
+            this.emPanelControl1.ResumeLayout(false);
+            this.emPanelControl2.ResumeLayout(false);
+            this.emPanelControl2.PerformLayout();
             this.ResumeLayout(false);
 
         }
@@ -114,9 +114,9 @@ namespace LordeRex.ParameterForm.Office
 
         private System.Windows.Forms.Panel pnlRight;
         private WellaNia.XtraEditors.EMComboBoxEdit cbList;
-        private WellaNia.XtraEditors.MitaNor lblText;
-        private System.Windows.Forms.Panel velsaTo1;
-        private System.Windows.Forms.Panel velsaTo2;
+        private WellaNia.XtraEditors.EMLabelControl lblText;
+        private System.Windows.Forms.Panel emPanelControl1;
+        private System.Windows.Forms.Panel emPanelControl2;
 
     }
 }

@@ -23,7 +23,7 @@ namespace LordeRex.ParameterForm.Office
                 DataType = _objParam;
             }
             //绑定描述 对标签绑定描述
-            mitaNor1.Text = _objParam.Description;
+            emLabelControl1.Text = _objParam.Description;
             //绑定默认值 对 开头股票代码txt绑定默认值
             DefaultValue.Value = _objParam.DefaultValue;
             // Setting Text raises TextChanged, which writes the text to DataType.DefaultValue and

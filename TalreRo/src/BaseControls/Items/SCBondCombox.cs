@@ -20,7 +20,7 @@ namespace TalreRo.BaseControls.Items
         /// <summary>
         /// 指定标签
         /// </summary>
-        private MitaNor lblText;
+        private EMLabelControl lblText;
         /// <summary>
         /// 指定显示类型
         /// </summary>
@@ -119,7 +119,7 @@ namespace TalreRo.BaseControls.Items
         private void InitializeComponent()
         {
             this.cbInfo = new WellaNia.XtraEditors.EMComboBoxEdit();
-            this.lblText = new WellaNia.XtraEditors.MitaNor();
+            this.lblText = new WellaNia.XtraEditors.EMLabelControl();
             ((System.ComponentModel.ISupportInitialize)(this.cbInfo.Properties)).BeginInit();
             this.SuspendLayout();
             // 

@@ -12,7 +12,7 @@ namespace TalreRo.BaseControls.Items
     public class SCDate :SCItemControl
     {
         private System.ComponentModel.IContainer components;
-        private MitaNor lblText;
+        private EMLabelControl lblText;
         public EMDateEdit dateValue;
 
         /// <summary>
@@ -196,7 +196,7 @@ namespace TalreRo.BaseControls.Items
 
         private void InitializeComponent()
         {
-            this.lblText = new WellaNia.XtraEditors.MitaNor();
+            this.lblText = new WellaNia.XtraEditors.EMLabelControl();
             this.dateValue = new WellaNia.XtraEditors.EMDateEdit();
             ((System.ComponentModel.ISupportInitialize) (this.dateValue.Properties.VistaTimeProperties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize) (this.dateValue.Properties)).BeginInit();

@@ -24,7 +24,7 @@ namespace TalreRo.BaseControls.Items
         private void InitializeComponent()
         {
             this.cbInfo = new EMComboBoxEdit();
-            this.lblText = new MitaNor();
+            this.lblText = new EMLabelControl();
             (this.cbInfo.Properties).BeginInit();
             this.SuspendLayout();
             // 
@@ -69,7 +69,7 @@ namespace TalreRo.BaseControls.Items
 
         #endregion
 
-        private MitaNor lblText;
+        private EMLabelControl lblText;
         public EMComboBoxEdit cbInfo;
     }
 }

@@ -7,18 +7,18 @@ using System.ComponentModel;
 namespace WellaNia.XtraEditors
 {
     /// <summary>
-    /// MitaNor类扩展
+    /// EMLabelControl类扩展
     /// </summary>
     [ToolboxItem(true)]
     [EmToolBoxTabName("TelvoLia.BaseControl")]
     [Description("LabelControl")]
-    public class MitaNor : LabelControl, IEMComponenet {
+    public class EMLabelControl : LabelControl, IEMComponenet {
         /// <summary>
         /// Stays null until set; nothing in this class reads it.
         /// </summary>
         private String iEMName;
 
-        public MitaNor()
+        public EMLabelControl()
         {
 
         }

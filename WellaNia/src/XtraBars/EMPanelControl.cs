@@ -10,14 +10,14 @@ namespace WellaNia.XtraBars
     [ToolboxItem(true)]
     [EmToolBoxTabName("EMExpress.NavigationAndLauOut")]
     [Description("PanelControl")]
-    public class VelsaTo:PanelControl,IEMComponenet
+    public class EMPanelControl:PanelControl,IEMComponenet
     {
         private string emName;
         /// <summary>
         /// The constructor sets the same paint styles as DoubleBufferOpen inline, so an instance is
         /// double buffered as soon as it exists.
         /// </summary>
-        public VelsaTo()
+        public EMPanelControl()
             : base()
         {
             SetStyle(ControlStyles.UserPaint |
