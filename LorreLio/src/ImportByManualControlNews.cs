@@ -40,7 +40,7 @@ namespace LorreLio
         private BlockTreeList systellaRia;
         private EMGroupControl gcManualSelect;
         private GridView gridView1;
-        private WellaNia.XtraGrid.RenreMex gcManualGrid;
+        private WellaNia.XtraGrid.EMGridControl gcManualGrid;
         private EMGroupControl groupControl2;
         private TextEdit SecurityCodeEdit;
         private GridView gridViewResult;
@@ -192,7 +192,7 @@ namespace LorreLio
             gcResult = new GridControl();
             gridViewResult = new GridView();
             gcManualSelect = new EMGroupControl();
-            gcManualGrid = new WellaNia.XtraGrid.RenreMex();
+            gcManualGrid = new WellaNia.XtraGrid.EMGridControl();
             gridView1 = new GridView();
             gcManualBlock = new EMGroupControl();
             btnRemoveAll = new WellaNia.XtraEditors.EMSimpleButton();

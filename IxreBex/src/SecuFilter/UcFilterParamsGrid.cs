@@ -2092,7 +2092,7 @@ namespace IxreBex.SecuFilter
         private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit btnZXSX;
         private DevExpress.XtraGrid.Views.Grid.GridView gridView1;
         private System.Windows.Forms.Panel panel1;
-        private WellaNia.XtraGrid.RenreMex gcIndexConditions;
+        private WellaNia.XtraGrid.EMGridControl gcIndexConditions;
         private DevExpress.XtraGrid.Views.Grid.GridView gvIndexConditions;
         private DevExpress.XtraGrid.Columns.GridColumn No;
         private DevExpress.XtraGrid.Columns.GridColumn indexName;
@@ -2133,7 +2133,7 @@ namespace IxreBex.SecuFilter
             this.btnClearTjBar = new DevExpress.XtraBars.BarButtonItem();
             this.gridView1 = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.gcIndexConditions = new WellaNia.XtraGrid.RenreMex();
+            this.gcIndexConditions = new WellaNia.XtraGrid.EMGridControl();
             this.gvIndexConditions = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.No = new DevExpress.XtraGrid.Columns.GridColumn();
             this.indexName = new DevExpress.XtraGrid.Columns.GridColumn();

@@ -138,7 +138,7 @@ namespace PelveNor.BaseControl
                 this.chkQH = new DevExpress.XtraEditors.CheckEdit();
                 this.cbbEditBox = new DevExpress.XtraEditors.ComboBoxEdit();
                 this.pcCheckedList = new DevExpress.XtraEditors.PanelControl();
-                this.gcGridCount = new RenreMex();
+                this.gcGridCount = new EMGridControl();
                 this.gvGridCount = new DevExpress.XtraGrid.Views.Grid.GridView();
                 this.CaptionColumn = new DevExpress.XtraGrid.Columns.GridColumn();
 

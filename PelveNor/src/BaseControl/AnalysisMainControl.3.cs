@@ -187,7 +187,7 @@ namespace PelveNor.BaseControl
             GetModifyParameters();
         }
 
-        public WellaNia.XtraGrid.RenreMex MainGrid { get { return this.gcStockPool; } }
+        public WellaNia.XtraGrid.EMGridControl MainGrid { get { return this.gcStockPool; } }
         public GridView MainGridView { get { return this.gvStockPool; } }
 
         /// <summary>

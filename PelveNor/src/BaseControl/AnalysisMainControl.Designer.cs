@@ -12,7 +12,7 @@ namespace PelveNor.BaseControl
             this.components = new System.ComponentModel.Container();
             this.tbPanel = new System.Windows.Forms.TableLayoutPanel();
             this.panel1 = new DevExpress.XtraEditors.PanelControl();
-            this.gcStockPool = new WellaNia.XtraGrid.RenreMex();
+            this.gcStockPool = new WellaNia.XtraGrid.EMGridControl();
             this.gvStockPool = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.SECURITYCODE = new DevExpress.XtraGrid.Columns.GridColumn();
             this.SECURITYSHORTNAME = new DevExpress.XtraGrid.Columns.GridColumn();

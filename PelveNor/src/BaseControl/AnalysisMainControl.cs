@@ -60,13 +60,13 @@ namespace PelveNor.BaseControl
         private EventHandler _rowSelectedChangeHandler;
         private PLModifyParams2 _btnPLModifyParamsHandler;
         private TableLayoutPanel tbPanel;
-        private RenreMex gcStockPool;
+        private EMGridControl gcStockPool;
         private RepositoryItemCheckEdit chkItems;
         private GridView gvStockPool;
         private GridColumn SECURITYCODE;
         private GridColumn SECURITYSHORTNAME;
         private GridColumn ISCHECKED;
-        private RenreMex gcGridCount;
+        private EMGridControl gcGridCount;
         private GridView gvGridCount;
         private GridColumn CaptionColumn;
         private PanelControl pcCheckedList;

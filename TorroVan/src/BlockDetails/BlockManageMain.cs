@@ -27,7 +27,7 @@ namespace TorroVan.BlockDetails
         private EMLabelControl lblBlocks;
         private EMLabelControl lblElements;
         private BlockTreeList.BlockTreeList blockTreeList;
-        private RenreMex gcElements;
+        private EMGridControl gcElements;
         private GridView gvElements;
         private GridColumn colCode;
         private GridColumn colName;
@@ -371,7 +371,7 @@ namespace TorroVan.BlockDetails
             this.lblBlocks = new WellaNia.XtraEditors.EMLabelControl();
             this.lblElements = new WellaNia.XtraEditors.EMLabelControl();
             this.blockTreeList = new TorroVan.BlockTreeList.BlockTreeList();
-            this.gcElements = new WellaNia.XtraGrid.RenreMex();
+            this.gcElements = new WellaNia.XtraGrid.EMGridControl();
             this.gvElements = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.colCode = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colName = new DevExpress.XtraGrid.Columns.GridColumn();

@@ -1725,7 +1725,7 @@ namespace TorroVan.BlockDetails
             this.tabManual = new CyriTo.EMTabPage();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
             this.gcManualSelect = new WellaNia.XtraBars.EMGroupControl();
-            this.gcManualGrid = new WellaNia.XtraGrid.RenreMex();
+            this.gcManualGrid = new WellaNia.XtraGrid.EMGridControl();
             this.gridView1 = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.gcManualBlock = new WellaNia.XtraBars.EMGroupControl();
             this.systellaRia = new TorroVan.BlockTreeList.BlockTreeList();
@@ -1736,7 +1736,7 @@ namespace TorroVan.BlockDetails
             this.btnClear = new DevExpress.XtraEditors.SimpleButton();
             this.btnCross = new DevExpress.XtraEditors.SimpleButton();
             this.gcCalculateSelect = new WellaNia.XtraBars.EMGroupControl();
-            this.gcCalculateGrid = new WellaNia.XtraGrid.RenreMex();
+            this.gcCalculateGrid = new WellaNia.XtraGrid.EMGridControl();
             this.gridView2 = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.gcCalculateBlock = new WellaNia.XtraBars.EMGroupControl();
             this.systellaRia2 = new TorroVan.BlockTreeList.BlockTreeList();
@@ -2323,11 +2323,11 @@ namespace TorroVan.BlockDetails
         private WellaNia.XtraEditors.EMSimpleButton btnSave;
         private WellaNia.XtraBars.EMGroupControl gcManualBlock;
         private WellaNia.XtraBars.EMGroupControl gcManualSelect;
-        private WellaNia.XtraGrid.RenreMex gcManualGrid;
+        private WellaNia.XtraGrid.EMGridControl gcManualGrid;
         private DevExpress.XtraGrid.Views.Grid.GridView gridView1;
         public WellaNia.XtraBars.EMGroupControl gcCalculateBlock;
         private WellaNia.XtraBars.EMGroupControl gcCalculateSelect;
-        private WellaNia.XtraGrid.RenreMex gcCalculateGrid;
+        private WellaNia.XtraGrid.EMGridControl gcCalculateGrid;
         private DevExpress.XtraGrid.Views.Grid.GridView gridView2;
         private TorroVan.BlockTreeList.BlockTreeList systellaRia;
         private TorroVan.BlockTreeList.BlockTreeList systellaRia2;

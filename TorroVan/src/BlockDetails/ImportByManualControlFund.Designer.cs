@@ -49,7 +49,7 @@ namespace TorroVan.BlockDetails
         private WellaNia.XtraBars.EMGroupControl gcManualBlock;
         private BlockTreeList.BlockTreeList systellaRia;
         private WellaNia.XtraBars.EMGroupControl gcManualSelect;
-        private WellaNia.XtraGrid.RenreMex gcManualGrid;
+        private WellaNia.XtraGrid.EMGridControl gcManualGrid;
         private DevExpress.XtraGrid.Views.Grid.GridView gvManualSelect;
         private WellaNia.XtraEditors.EMSimpleButton btnRemoveAll;
         private WellaNia.XtraEditors.EMSimpleButton btnRemoveOne;
@@ -71,7 +71,7 @@ namespace TorroVan.BlockDetails
             this.btnUp = new WellaNia.XtraEditors.EMSimpleButton();
             this.btnDown = new WellaNia.XtraEditors.EMSimpleButton();
             this.gcManualSelect = new WellaNia.XtraBars.EMGroupControl();
-            this.gcManualGrid = new WellaNia.XtraGrid.RenreMex();
+            this.gcManualGrid = new WellaNia.XtraGrid.EMGridControl();
             this.gvManualSelect = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.gcManualBlock = new WellaNia.XtraBars.EMGroupControl();
             this.labelControl1 = new DevExpress.XtraEditors.LabelControl();

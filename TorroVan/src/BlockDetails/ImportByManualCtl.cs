@@ -24,7 +24,7 @@ namespace TorroVan.BlockDetails
         private EMLabelControl lblCode;
         private TextBox txtCode;
         private BlockTreeList.BlockTreeList blockTreeList;
-        private RenreMex gcElements;
+        private EMGridControl gcElements;
         private GridView gvElements;
         private GridColumn colCode;
         private GridColumn colName;
@@ -194,7 +194,7 @@ namespace TorroVan.BlockDetails
             this.lblCode = new WellaNia.XtraEditors.EMLabelControl();
             this.txtCode = new System.Windows.Forms.TextBox();
             this.blockTreeList = new TorroVan.BlockTreeList.BlockTreeList();
-            this.gcElements = new WellaNia.XtraGrid.RenreMex();
+            this.gcElements = new WellaNia.XtraGrid.EMGridControl();
             this.gvElements = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.colCode = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colName = new DevExpress.XtraGrid.Columns.GridColumn();

@@ -19,7 +19,7 @@ namespace TorroVan.BlockDetails
         private void InitializeComponent()
         {
             this.lblInputedTip = new System.Windows.Forms.Label();
-            this.gcSecurityInfo = new WellaNia.XtraGrid.RenreMex();
+            this.gcSecurityInfo = new WellaNia.XtraGrid.EMGridControl();
             this.gvSecurityInfo = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.SECURITYCODE = new DevExpress.XtraGrid.Columns.GridColumn();
             this.SECURITYSHORTNAME = new DevExpress.XtraGrid.Columns.GridColumn();
@@ -193,7 +193,7 @@ namespace TorroVan.BlockDetails
         #endregion
 
         private System.Windows.Forms.Label lblInputedTip;
-        private RenreMex gcSecurityInfo;
+        private EMGridControl gcSecurityInfo;
         private DevExpress.XtraGrid.Views.Grid.GridView gvSecurityInfo;
         private DevExpress.XtraGrid.Columns.GridColumn SECURITYCODE;
         private DevExpress.XtraGrid.Columns.GridColumn SECURITYSHORTNAME;

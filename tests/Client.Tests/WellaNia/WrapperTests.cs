@@ -64,7 +64,7 @@ namespace Client.Tests.WellaNia
                 bar.AddItems(new BarItem[] { item });
                 string clicked = null;
                 manager.ItemClick += (s, e) => clicked = e.Item.Caption;
-                var grid = new RenreMex { Dock = DockStyle.Bottom };
+                var grid = new EMGridControl { Dock = DockStyle.Bottom };
                 var view = new GridView(grid);
                 grid.MainView = view;
                 grid.DataSource = Rows("债券", "国债", "企业债");
@@ -106,7 +106,7 @@ namespace Client.Tests.WellaNia
         {
             using (var form = new Form())
             {
-                var grid = new RenreMex { Dock = DockStyle.Fill };
+                var grid = new EMGridControl { Dock = DockStyle.Fill };
                 var view = new GridView(grid);
                 grid.MainView = view;
                 grid.DataSource = Rows("债券", "国债", "企业债");
@@ -129,7 +129,7 @@ namespace Client.Tests.WellaNia
         [Fact]
         public void EmbeddedNavigatorShowsTheCountAndPositionTheCallerSets()
         {
-            using (var grid = new RenreMex())
+            using (var grid = new EMGridControl())
             {
                 grid.MainView = new GridView(grid);
                 grid.DataSource = Rows("债券", "国债", "企业债");

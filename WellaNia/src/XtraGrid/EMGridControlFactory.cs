@@ -8,9 +8,9 @@ namespace WellaNia.XtraGrid
     /// <summary>
     /// Holds no state and has no members besides its constructor.
     /// </summary>
-    public class RenreMexFactory
+    public class EMGridControlFactory
     {
-        public RenreMexFactory()
+        public EMGridControlFactory()
         {
 
         }

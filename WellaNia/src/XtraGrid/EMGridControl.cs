@@ -15,7 +15,7 @@ namespace WellaNia.XtraGrid
     [Description("GridControl")]
     [ToolboxItem(true)]
     [EmToolBoxTabName("EMExpress.Data")]
-    public class RenreMex : GridControl, IEMComponenet
+    public class EMGridControl : GridControl, IEMComponenet
     {
         private ControlNavigator embeddedNavigator;
         #region IEMComponenet 成员
@@ -36,7 +36,7 @@ namespace WellaNia.XtraGrid
             set { emName = value; }
         }
         #endregion
-        public RenreMex()
+        public EMGridControl()
             : base()
         {
         
