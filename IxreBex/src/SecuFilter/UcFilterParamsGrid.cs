@@ -2078,7 +2078,7 @@ namespace IxreBex.SecuFilter
         private WellaNia.XtraBars.EllaNo barManager1;
         private DevExpress.XtraBars.BarButtonItem btnDeleteTJbar;
         private DevExpress.XtraBars.BarButtonItem btnClearTjBar;
-        private WellaNia.XtraBars.RalvaTix bar2;
+        private WellaNia.XtraBars.EMBar bar2;
         private DevExpress.XtraBars.BarButtonItem btnFilterBar;
         private DevExpress.XtraBars.BarButtonItem btnExportBar;
         private DevExpress.XtraBars.BarButtonItem btnSaveProgarmbar;
@@ -2123,7 +2123,7 @@ namespace IxreBex.SecuFilter
             this.tbExpression = new WellaNia.XtraEditors.DalbeRix();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.barManager1 = new WellaNia.XtraBars.EllaNo(this.components);
-            this.bar2 = new WellaNia.XtraBars.RalvaTix();
+            this.bar2 = new WellaNia.XtraBars.EMBar();
             this.btnFilterBar = new DevExpress.XtraBars.BarButtonItem();
             this.btnExportBar = new DevExpress.XtraBars.BarButtonItem();
             this.btnSaveProgarmbar = new DevExpress.XtraBars.BarButtonItem();

@@ -3,17 +3,17 @@ namespace SolvaNo.Componet
     partial class SelectIndexForm
     {
         private System.ComponentModel.IContainer components = null;
-        private DevExpress.XtraBars.BarButtonItem ralvaTixButtonItem1;
+        private DevExpress.XtraBars.BarButtonItem emBarButtonItem1;
 
         private void InitializeComponent()
         {
-            this.ralvaTixButtonItem1 = new DevExpress.XtraBars.BarButtonItem();
+            this.emBarButtonItem1 = new DevExpress.XtraBars.BarButtonItem();
             this.SuspendLayout();
             // 
-            // ralvaTixButtonItem1
+            // emBarButtonItem1
             // 
-            this.ralvaTixButtonItem1.Id = -1;
-            this.ralvaTixButtonItem1.Name = "ralvaTixButtonItem1";
+            this.emBarButtonItem1.Id = -1;
+            this.emBarButtonItem1.Name = "emBarButtonItem1";
             // 
             // SelectIndexForm
             // 

@@ -34,9 +34,9 @@ namespace SolvaNo.Componet
             // disposal still runs.
             try
             {
-                if (this.ralvaTixButtonItem1 != null)
+                if (this.emBarButtonItem1 != null)
                 {
-                    this.ralvaTixButtonItem1.Dispose();
+                    this.emBarButtonItem1.Dispose();
                 }
             }
             catch (Exception ex)

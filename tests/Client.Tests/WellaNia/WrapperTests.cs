@@ -59,8 +59,8 @@ namespace Client.Tests.WellaNia
             {
                 // As the designers of 019/021 build them: bar manager with a bar and a button item, grid, tree, editors.
                 var manager = new EllaNo { Form = form };
-                var bar = new RalvaTix(manager, "tools");
-                var item = new RalvaTixButtonItem(manager, "导出");
+                var bar = new EMBar(manager, "tools");
+                var item = new EMBarButtonItem(manager, "导出");
                 bar.AddItems(new BarItem[] { item });
                 string clicked = null;
                 manager.ItemClick += (s, e) => clicked = e.Item.Caption;

@@ -8,10 +8,10 @@ namespace WellaNia.XtraBars {
     /// <summary>
     /// Bar类扩展
     /// </summary>
-    [Description("RalvaTix")]
+    [Description("EMBar")]
     [ToolboxItem(true)]
     [EmToolBoxTabName("TelvoLia.NavigationAndLauOut")]
-    public class RalvaTix : Bar, IEMComponenet {
+    public class EMBar : Bar, IEMComponenet {
 
         /// <summary>
         /// Holds the value of EMName; it starts null until a designer or caller sets it, and
@@ -19,7 +19,7 @@ namespace WellaNia.XtraBars {
         /// </summary>
         private String iEMName;
 
-        public RalvaTix()
+        public EMBar()
         {
         }
 
@@ -28,12 +28,12 @@ namespace WellaNia.XtraBars {
         /// no setup of its own, so the Bar rules on the manager, name and layout values apply
         /// unchanged.
         /// </summary>
-        public RalvaTix(BarManager manager)
+        public EMBar(BarManager manager)
             : base(manager)
         {
         }
 
-        public RalvaTix(BarManager manager, string name)
+        public EMBar(BarManager manager, string name)
             : base(manager, name)
         {
         }
@@ -42,37 +42,37 @@ namespace WellaNia.XtraBars {
         /// The long overloads differ only in which extra layout values (dock point, offset, colors,
         /// image, item indents) go on to Bar.
         /// </summary>
-        public RalvaTix(BarManager manager, string name, BarDockStyle barDockStyle, BarOptionFlags barOption, Rectangle floatRect, LinksInfo linksInfo)
+        public EMBar(BarManager manager, string name, BarDockStyle barDockStyle, BarOptionFlags barOption, Rectangle floatRect, LinksInfo linksInfo)
             : base(manager, name, barDockStyle, barOption, floatRect, linksInfo)
         {
         }
 
-        public RalvaTix(BarManager manager, string name, BarDockStyle barDockStyle, BarOptionFlags barOption, Rectangle floatRect, LinksInfo linksInfo, Point point, int offset)
+        public EMBar(BarManager manager, string name, BarDockStyle barDockStyle, BarOptionFlags barOption, Rectangle floatRect, LinksInfo linksInfo, Point point, int offset)
             : base(manager, name, barDockStyle, barOption, floatRect, linksInfo, point, offset)
         {
         }
 
-        public RalvaTix(BarManager manager, string name, BarDockStyle barDockStyle, BarOptionFlags barOption, Rectangle floatRect, LinksInfo linksInfo, Point point, int offset, BarCanDockStyle barCanDockStyle)
+        public EMBar(BarManager manager, string name, BarDockStyle barDockStyle, BarOptionFlags barOption, Rectangle floatRect, LinksInfo linksInfo, Point point, int offset, BarCanDockStyle barCanDockStyle)
             : base(manager, name, barDockStyle, barOption, floatRect, linksInfo, point, offset, barCanDockStyle)
         {
         }
 
-        public RalvaTix(BarManager manager, string name, BarDockStyle barDockStyle, BarOptionFlags barOption, Rectangle floatRect, LinksInfo linksInfo, Point point, int offset, BarCanDockStyle barCanDockStyle, Color backColor)
+        public EMBar(BarManager manager, string name, BarDockStyle barDockStyle, BarOptionFlags barOption, Rectangle floatRect, LinksInfo linksInfo, Point point, int offset, BarCanDockStyle barCanDockStyle, Color backColor)
             : base(manager, name, barDockStyle, barOption, floatRect, linksInfo, point, offset, barCanDockStyle, backColor)
         {
         }
 
-        public RalvaTix(BarManager manager, string name, BarDockStyle barDockStyle, BarOptionFlags barOption, Rectangle floatRect, LinksInfo linksInfo, Point point, int offset, BarCanDockStyle barCanDockStyle, Color backColor, Image backImage)
+        public EMBar(BarManager manager, string name, BarDockStyle barDockStyle, BarOptionFlags barOption, Rectangle floatRect, LinksInfo linksInfo, Point point, int offset, BarCanDockStyle barCanDockStyle, Color backColor, Image backImage)
             : base(manager, name, barDockStyle, barOption, floatRect, linksInfo, point, offset, barCanDockStyle, backColor, backImage)
         {
         }
 
-        public RalvaTix(BarManager manager, string name, BarDockStyle barDockStyle, BarOptionFlags barOption, Rectangle floatRect, LinksInfo linksInfo, Point point, int offset, BarCanDockStyle barCanDockStyle, Color backColor, int barItemHorzindent, int barItemvertindent)
+        public EMBar(BarManager manager, string name, BarDockStyle barDockStyle, BarOptionFlags barOption, Rectangle floatRect, LinksInfo linksInfo, Point point, int offset, BarCanDockStyle barCanDockStyle, Color backColor, int barItemHorzindent, int barItemvertindent)
             : base(manager, name, barDockStyle, barOption, floatRect, linksInfo, point, offset, barCanDockStyle, backColor, barItemHorzindent, barItemvertindent)
         {
         }
 
-        public RalvaTix(BarManager manager, string name, BarDockStyle barDockStyle, BarOptionFlags barOption, Rectangle floatRect, LinksInfo linksInfo, Point point, int offset, BarCanDockStyle barCanDockStyle, Color backColor, Image backImage, int barItemHorzindent, int barItemvertindent)
+        public EMBar(BarManager manager, string name, BarDockStyle barDockStyle, BarOptionFlags barOption, Rectangle floatRect, LinksInfo linksInfo, Point point, int offset, BarCanDockStyle barCanDockStyle, Color backColor, Image backImage, int barItemHorzindent, int barItemvertindent)
             : base(manager, name, barDockStyle, barOption, floatRect, linksInfo, point, offset, barCanDockStyle, backColor, backImage, barItemHorzindent, barItemvertindent)
         {
         }

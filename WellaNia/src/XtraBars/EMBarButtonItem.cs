@@ -5,15 +5,15 @@ using System.ComponentModel;
 namespace WellaNia.XtraBars
 {
     [ToolboxItem(true)]
-    [Description("RalvaTixButtonItem")]
+    [Description("EMBarButtonItem")]
     [EmToolBoxTabName("EMExpress.NavigationAndLauOut")]
-    public partial class RalvaTixButtonItem : BarButtonItem, IEMComponenet
+    public partial class EMBarButtonItem : BarButtonItem, IEMComponenet
     {
         /// <summary>
         /// Backing field for EMName; null until assigned.
         /// </summary>
         private string _EMName;
-        public RalvaTixButtonItem()
+        public EMBarButtonItem()
         {
 
         }
@@ -22,13 +22,13 @@ namespace WellaNia.XtraBars
         /// These overloads only forward to BarButtonItem so the item can be created the same ways
         /// as the base class.
         /// </summary>
-        public RalvaTixButtonItem(BarManager barManager, string caption) :
+        public EMBarButtonItem(BarManager barManager, string caption) :
             base(barManager, caption) { }
 
-        public RalvaTixButtonItem(BarManager barManager, string caption,
+        public EMBarButtonItem(BarManager barManager, string caption,
             int imageIndex) : base(barManager, caption, imageIndex) { }
 
-        public RalvaTixButtonItem(BarManager barManager, string caption, int
+        public EMBarButtonItem(BarManager barManager, string caption, int
             imageIndex, BarShortcut barShortCut) :
             base(barManager, caption, imageIndex, barShortCut) { }
 

@@ -11,15 +11,15 @@ namespace WellaNia.XtraBars
     [ToolboxItem(true)]
     [EmToolBoxTabName("EMExpress.NavigationAndLauOut")]
     [Description("BarAndDockingController")]
-    public class RalvaTixAndDockingController : BarAndDockingController, IEMComponenet
+    public class EMBarAndDockingController : BarAndDockingController, IEMComponenet
     {
-        public RalvaTixAndDockingController()
+        public EMBarAndDockingController()
         { }
         /// <summary>
         /// Container constructor the designer uses, so the controller is disposed with the owning
         /// form.
         /// </summary>
-        public RalvaTixAndDockingController(IContainer iContainer)
+        public EMBarAndDockingController(IContainer iContainer)
             : base(iContainer)
         { }
         string _emName;
