@@ -367,9 +367,9 @@ namespace ZalroVo
                     xtraTabPage5.Dispose();
                 }
 
-                if (repositoryItdalbeRix1 != null)
+                if (repositoryItemTextEdit1 != null)
                 {
-                    repositoryItdalbeRix1.Dispose();
+                    repositoryItemTextEdit1.Dispose();
                 }
 
                 if (tsAddPoint != null)
@@ -677,9 +677,9 @@ namespace ZalroVo
                     btnDataLocate.Dispose();
                 }
 
-                if (repositoryItdalbeRix2 != null)
+                if (repositoryItemTextEdit2 != null)
                 {
-                    repositoryItdalbeRix2.Dispose();
+                    repositoryItemTextEdit2.Dispose();
                 }
 
                 if (ToolStripMenuItemEditFormular != null)
@@ -882,9 +882,9 @@ namespace ZalroVo
                     ToolStripMenuItemDeleteColumn.Dispose();
                 }
 
-                if (indicatorValuesItdalbeRix != null)
+                if (indicatorValuesItemTextEdit != null)
                 {
-                    indicatorValuesItdalbeRix.Dispose();
+                    indicatorValuesItemTextEdit.Dispose();
                 }
 
                 if (ToolStripMenuDataLocateItem != null)

@@ -265,7 +265,7 @@ namespace ZalroVo
         {
             this.panel1.Width = base.App.TreeWidth;
             Initial();
-            repositoryItdalbeRix2.ContextMenuStrip = new ContextMenuStrip(); //To remove the ContextMenu
+            repositoryItemTextEdit2.ContextMenuStrip = new ContextMenuStrip(); //To remove the ContextMenu
             gvIndicators.MouseDown += GvIndicatorsMouseDown;
             gvIndicators.MouseMove += GvIndicatorsMouseMove;
             gcIndicators.DragDrop += GcIndicatorsDragDrop;

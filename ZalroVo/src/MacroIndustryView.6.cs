@@ -456,11 +456,11 @@ namespace ZalroVo
             _defaultNumDataFormat = format;
             focusedColumn.DisplayFormat.FormatString = format;
             focusedColumn.DisplayFormat.FormatType = FormatType.Numeric;
-            indicatorValuesItdalbeRix.DisplayFormat.FormatString = format;
-            indicatorValuesItdalbeRix.DisplayFormat.FormatType = FormatType.Numeric;
-            indicatorValuesItdalbeRix.EditFormat.FormatString = format;
-            indicatorValuesItdalbeRix.EditFormat.FormatType = FormatType.Numeric;
-            focusedColumn.ColumnEdit = indicatorValuesItdalbeRix;
+            indicatorValuesItemTextEdit.DisplayFormat.FormatString = format;
+            indicatorValuesItemTextEdit.DisplayFormat.FormatType = FormatType.Numeric;
+            indicatorValuesItemTextEdit.EditFormat.FormatString = format;
+            indicatorValuesItemTextEdit.EditFormat.FormatType = FormatType.Numeric;
+            focusedColumn.ColumnEdit = indicatorValuesItemTextEdit;
 
             gvIndicatorsValues.FocusedColumn = focusedColumn;
             SetGridViewEditEnable(this.gvIndicatorsValues, true);

@@ -82,11 +82,11 @@ namespace ZalroVo
             barSubItem2 = new DevExpress.XtraBars.BarSubItem();
             barListItem2 = new DevExpress.XtraBars.BarListItem();
             barToolbarsListItem1 = new DevExpress.XtraBars.BarToolbarsListItem();
-            repositoryItdalbeRix1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            repositoryItemTextEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
             gcIndicators = new DevExpress.XtraGrid.GridControl();
             gvIndicators = new DevExpress.XtraGrid.Views.Grid.GridView();
             gridColumn1 = new DevExpress.XtraGrid.Columns.GridColumn();
-            repositoryItdalbeRix2 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            repositoryItemTextEdit2 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
             gridColumn4 = new DevExpress.XtraGrid.Columns.GridColumn();
             gridColumn2 = new DevExpress.XtraGrid.Columns.GridColumn();
             gridColumn5 = new DevExpress.XtraGrid.Columns.GridColumn();
@@ -101,7 +101,7 @@ namespace ZalroVo
             canCloseLabel = new ZalroVo.Uctrol.CustomUserControl.CanCloseLabel();
             gcIndicatorsValues = new DevExpress.XtraGrid.GridControl();
             gvIndicatorsValues = new DevExpress.XtraGrid.Views.Grid.GridView();
-            indicatorValuesItdalbeRix = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            indicatorValuesItemTextEdit = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
             xtraTabPage5 = new CyriTo.EMTabPage();
             cMenuPoint = new System.Windows.Forms.ContextMenuStrip(components);
             ToolStripMenuItemGetValue = new System.Windows.Forms.ToolStripMenuItem();
@@ -172,9 +172,9 @@ namespace ZalroVo
             lblIndicatorInfo = new DevExpress.XtraEditors.LabelControl();
             barManager1 = new DevExpress.XtraBars.BarManager(components);
             ((System.ComponentModel.ISupportInitialize)(barManager1)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(repositoryItdalbeRix1)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(repositoryItdalbeRix2)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(indicatorValuesItdalbeRix)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(repositoryItemTextEdit1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(repositoryItemTextEdit2)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(indicatorValuesItemTextEdit)).BeginInit();
             canCloseLabel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(gvIndicatorsValues)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(gcIndicatorsValues)).BeginInit();
@@ -256,7 +256,7 @@ namespace ZalroVo
             barManager1.Form = this;
             barManager1.Items.AddRange(new DevExpress.XtraBars.BarItem[] { btnGetIndicatorsValue, btnHelperDoc, btnExportData, barButtonItem4, barButtonItem5, barButtonItem7, barButtonItem8, barButtonItem9, barButtonItem10, barButtonItem14, barButtonItem11, barButtonItem12, barButtonItem13, btnSetTime, bt_SavMod, bt_Modiy, btnIndicataor, btnData, barOpenTemplateItem, saveNewTemplateItem, btnDel, btnRename, btnEditUnit, btnEditFormular, btnChangeFrequency, btnCalculChanges, btnSum, btnAverage, btnIndex, btnMathMehod, btnColumnAdjust, btnIndicatorCalculate, btnMutiIndicatorCalculte, btnIndicatorCopy, btnPostpone, btnMakeupZone, btnReplace, btnCutByTime, barButtonItem33, btnIndicarosMerge, btnRound, btnZoneSum, btnStandard, btnCalcaulateWithIndicator, btnCalculateWithConst, btnDataRotate, btnDataEmptyRow, btnDataFomat, btnDataStats, btnDataNewObserver, btnDataEditCell, btnDataDeleteCell, btnDataRevert, btnDataLocate, barSubItem2, barListItem2, barToolbarsListItem1 });
             barManager1.MaxItemId = 80;
-            barManager1.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] { repositoryItdalbeRix1 });
+            barManager1.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] { repositoryItemTextEdit1 });
             barManager1.AllowQuickCustomization = false;
             barManager1.AllowCustomization = false;
             barManager1.AllowShowToolbarsPopup = false;
@@ -638,9 +638,9 @@ namespace ZalroVo
             barToolbarsListItem1.Caption = "123";
             barToolbarsListItem1.Id = 75;
             // 
-            // repositoryItdalbeRix1
+            // repositoryItemTextEdit1
             // 
-            repositoryItdalbeRix1.AutoHeight = false;
+            repositoryItemTextEdit1.AutoHeight = false;
             // 
             // gcIndicators
             // 
@@ -648,7 +648,7 @@ namespace ZalroVo
             gcIndicators.MainView = gvIndicators;
             gcIndicators.Margin = new System.Windows.Forms.Padding(0);
             gcIndicators.MenuManager = barManager1;
-            gcIndicators.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] { repositoryItdalbeRix2 });
+            gcIndicators.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] { repositoryItemTextEdit2 });
             gcIndicators.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { gvIndicators });
             // 
             // gvIndicators
@@ -720,10 +720,10 @@ namespace ZalroVo
             gridColumn1.VisibleIndex = 0;
             gridColumn1.Width = 320;
             // 
-            // repositoryItdalbeRix2
+            // repositoryItemTextEdit2
             // 
-            repositoryItdalbeRix2.AllowNullInput = DevExpress.Utils.DefaultBoolean.False;
-            repositoryItdalbeRix2.AutoHeight = false;
+            repositoryItemTextEdit2.AllowNullInput = DevExpress.Utils.DefaultBoolean.False;
+            repositoryItemTextEdit2.AutoHeight = false;
             // 
             // gridColumn4
             // 
@@ -873,7 +873,7 @@ namespace ZalroVo
             gcIndicatorsValues.MainView = gvIndicatorsValues;
             gcIndicatorsValues.Margin = new System.Windows.Forms.Padding(0);
             gcIndicatorsValues.MenuManager = barManager1;
-            gcIndicatorsValues.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] { indicatorValuesItdalbeRix });
+            gcIndicatorsValues.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] { indicatorValuesItemTextEdit });
             gcIndicatorsValues.UseEmbeddedNavigator = false;
             gcIndicatorsValues.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { gvIndicatorsValues });
             // 
@@ -947,13 +947,13 @@ namespace ZalroVo
             gvIndicatorsValues.MouseUp += new System.Windows.Forms.MouseEventHandler(gvIndicatorsValues_MouseUp);
             gvIndicatorsValues.MouseDown += new System.Windows.Forms.MouseEventHandler(gvIndicatorsValues_MouseDown);
             // 
-            // indicatorValuesItdalbeRix
+            // indicatorValuesItemTextEdit
             // 
-            indicatorValuesItdalbeRix.AutoHeight = false;
-            indicatorValuesItdalbeRix.DisplayFormat.FormatString = "N2";
-            indicatorValuesItdalbeRix.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            indicatorValuesItdalbeRix.EditFormat.FormatString = "N2";
-            indicatorValuesItdalbeRix.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
+            indicatorValuesItemTextEdit.AutoHeight = false;
+            indicatorValuesItemTextEdit.DisplayFormat.FormatString = "N2";
+            indicatorValuesItemTextEdit.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
+            indicatorValuesItemTextEdit.EditFormat.FormatString = "N2";
+            indicatorValuesItemTextEdit.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             // 
             // xtraTabPage5
             // 
@@ -1373,9 +1373,9 @@ namespace ZalroVo
             Margin = new System.Windows.Forms.Padding(0);
             Load += MacroIndustryView_Load;
             ((System.ComponentModel.ISupportInitialize)(barManager1)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(repositoryItdalbeRix1)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(repositoryItdalbeRix2)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(indicatorValuesItdalbeRix)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(repositoryItemTextEdit1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(repositoryItemTextEdit2)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(indicatorValuesItemTextEdit)).EndInit();
             canCloseLabel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(gvIndicatorsValues)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(gcIndicatorsValues)).EndInit();

@@ -68,7 +68,7 @@ namespace ZalroVo
         private CyriTo.EMTabControl xtraTabControl2;
         private CyriTo.EMTabPage xtraTabPage4;
         private CyriTo.EMTabPage xtraTabPage5;
-        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItdalbeRix1;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItemTextEdit1;
         private System.Windows.Forms.ToolStripMenuItem tsAddPoint;
         private System.Windows.Forms.ContextMenuStrip cMenuTree;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemClearAll;
@@ -130,7 +130,7 @@ namespace ZalroVo
         private DevExpress.XtraBars.BarButtonItem btnDataDeleteCell;
         private DevExpress.XtraBars.BarButtonItem btnDataRevert;
         private DevExpress.XtraBars.BarButtonItem btnDataLocate;
-        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItdalbeRix2;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItemTextEdit2;
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemEditFormular;
         private System.Windows.Forms.ToolStripSeparator toolStripMenuItem2;
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemFrequence;
@@ -171,7 +171,7 @@ namespace ZalroVo
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemDataRestore;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator;
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemDeleteColumn;
-        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit indicatorValuesItdalbeRix;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit indicatorValuesItemTextEdit;
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuDataLocateItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
         private ZalroVo.Uctrol.CustomUserControl.CanCloseLabel canCloseLabel;

@@ -8,11 +8,11 @@ namespace IxreBex.Form
         {
             this.components = new System.ComponentModel.Container();
             this.emLabelControl1 = new WellaNia.XtraEditors.EMLabelControl();
-            this.dalbeRix1 = new WellaNia.XtraEditors.DalbeRix();
+            this.emTextEdit1 = new WellaNia.XtraEditors.EMTextEdit();
             this.barManager1 = new DevExpress.XtraBars.BarManager(this.components);
             this.btnOK = new WellaNia.XtraEditors.EMSimpleButton();
             this.btnCancel = new WellaNia.XtraEditors.EMSimpleButton();
-            ((System.ComponentModel.ISupportInitialize)(this.dalbeRix1.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emTextEdit1.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
             this.SuspendLayout();
             // 
@@ -25,13 +25,13 @@ namespace IxreBex.Form
             this.emLabelControl1.TabIndex = 0;
             this.emLabelControl1.Text = "方案名称：";
             // 
-            // dalbeRix1
+            // emTextEdit1
             // 
-            this.dalbeRix1.EMName = null;
-            this.dalbeRix1.Location = new System.Drawing.Point(108, 31);
-            this.dalbeRix1.Name = "dalbeRix1";
-            this.dalbeRix1.Size = new System.Drawing.Size(282, 20);
-            this.dalbeRix1.TabIndex = 1;
+            this.emTextEdit1.EMName = null;
+            this.emTextEdit1.Location = new System.Drawing.Point(108, 31);
+            this.emTextEdit1.Name = "emTextEdit1";
+            this.emTextEdit1.Size = new System.Drawing.Size(282, 20);
+            this.emTextEdit1.TabIndex = 1;
             // 
             // barManager1
             // 
@@ -66,7 +66,7 @@ namespace IxreBex.Form
             this.ClientSize = new System.Drawing.Size(409, 115);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnOK);
-            this.Controls.Add(this.dalbeRix1);
+            this.Controls.Add(this.emTextEdit1);
             this.Controls.Add(this.emLabelControl1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
@@ -74,14 +74,14 @@ namespace IxreBex.Form
             this.Name = "AddCase";
             this.Text = "另存为方案";
             this.Load += new System.EventHandler(this.AddCaseCategoryLoad);
-            ((System.ComponentModel.ISupportInitialize)(this.dalbeRix1.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emTextEdit1.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
 
         private WellaNia.XtraEditors.EMLabelControl emLabelControl1;
-        private WellaNia.XtraEditors.DalbeRix dalbeRix1;
+        private WellaNia.XtraEditors.EMTextEdit emTextEdit1;
         private DevExpress.XtraBars.BarManager barManager1;
         private WellaNia.XtraEditors.EMSimpleButton btnCancel;
         private WellaNia.XtraEditors.EMSimpleButton btnOK;

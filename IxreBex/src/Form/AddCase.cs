@@ -24,7 +24,7 @@ namespace IxreBex.Form
         public AddCase(string sCaseName,string sWindFormName)
         {
             InitializeComponent();
-            dalbeRix1.Text = sCaseName;
+            emTextEdit1.Text = sCaseName;
             this.Text = sWindFormName;
         }
 
@@ -38,7 +38,7 @@ namespace IxreBex.Form
         {
             get
             {
-                return this.dalbeRix1.Text.Trim();
+                return this.emTextEdit1.Text.Trim();
             }
         }
 
@@ -46,7 +46,7 @@ namespace IxreBex.Form
         {
             // Whitespace-only input counts as empty. The dialog stays open and DialogResult is
             // left unset.
-            if (string.IsNullOrEmpty(dalbeRix1.Text.Trim()))
+            if (string.IsNullOrEmpty(emTextEdit1.Text.Trim()))
             {
                 App.ShowMessageBox("系统消息", "方案名称不能为空！", MessageBoxButtonType.Cancel, MessageBoxFormType.Modal);
                 return;
@@ -80,10 +80,10 @@ namespace IxreBex.Form
                     this.emLabelControl1.Dispose();
                     this.emLabelControl1 = null;
                 }
-                if (this.dalbeRix1 != null)
+                if (this.emTextEdit1 != null)
                 {
-                    this.dalbeRix1.Dispose();
-                    this.dalbeRix1 = null;
+                    this.emTextEdit1.Dispose();
+                    this.emTextEdit1 = null;
                 }
                 if (this.barManager1 != null)
                 {

@@ -2073,7 +2073,7 @@ namespace IxreBex.SecuFilter
         private WellaNia.XtraBars.EMPanelControl pcTop;
         private WellaNia.XtraEditors.EMLabelControl lbltjbds;
         private System.Windows.Forms.Label btnHelp;
-        public WellaNia.XtraEditors.DalbeRix tbExpression;
+        public WellaNia.XtraEditors.EMTextEdit tbExpression;
         private System.Windows.Forms.ImageList imageList1;
         private WellaNia.XtraBars.EllaNo barManager1;
         private DevExpress.XtraBars.BarButtonItem btnDeleteTJbar;
@@ -2120,7 +2120,7 @@ namespace IxreBex.SecuFilter
             this.pcTop = new WellaNia.XtraBars.EMPanelControl();
             this.lbltjbds = new WellaNia.XtraEditors.EMLabelControl();
             this.btnHelp = new System.Windows.Forms.Label();
-            this.tbExpression = new WellaNia.XtraEditors.DalbeRix();
+            this.tbExpression = new WellaNia.XtraEditors.EMTextEdit();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.barManager1 = new WellaNia.XtraBars.EllaNo(this.components);
             this.bar2 = new WellaNia.XtraBars.EMBar();

@@ -206,10 +206,10 @@ namespace PelveNor.BaseControl
                     btnShowData.Dispose();
                     btnShowData = null;
                 }
-                if (repositoryItdalbeRix1 != null)
+                if (repositoryItemTextEdit1 != null)
                 {
-                    repositoryItdalbeRix1.Dispose();
-                    repositoryItdalbeRix1 = null;
+                    repositoryItemTextEdit1.Dispose();
+                    repositoryItemTextEdit1 = null;
                 }
                 if (btnSave != null)
                 {

@@ -20,7 +20,7 @@ namespace PelveNor.BaseControl
             this.chkItems = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
             this.repositoryItemImageEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemImageEdit();
             this.repositoryItemPictureEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemPictureEdit();
-            this.repositoryItdalbeRix1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.repositoryItemTextEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
             this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
             this.barManager1 = new DevExpress.XtraBars.BarManager(this.components);
             this.bar1 = new DevExpress.XtraBars.Bar();
@@ -345,7 +345,7 @@ namespace PelveNor.BaseControl
             this.chkItems,
             this.repositoryItemImageEdit1,
             this.repositoryItemPictureEdit1,
-            this.repositoryItdalbeRix1});
+            this.repositoryItemTextEdit1});
             this.gcStockPool.Size = new System.Drawing.Size(994, 531);
             this.gcStockPool.TabIndex = 0;
             this.gcStockPool.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {

@@ -96,7 +96,7 @@ namespace PelveNor.BaseControl
         private RepositoryItemImageEdit repositoryItemImageEdit1;
         private RepositoryItemPictureEdit repositoryItemPictureEdit1;
         private BarButtonItem btnShowData;
-        private RepositoryItemTextEdit repositoryItdalbeRix1;
+        private RepositoryItemTextEdit repositoryItemTextEdit1;
         private BarButtonItem btnSave;
         private BarButtonItem btnShowPara;
         private BarButtonItem btnModifyPara;

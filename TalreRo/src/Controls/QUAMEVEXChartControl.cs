@@ -34,7 +34,7 @@ namespace TalreRo.Controls
 		private SplitContainerControl splitContainerControl1;
 		public CheckedListBoxControl CheckedListBox_MultyNorm;
 		public SCKeyCombox cbeDateFormat;
-		public DalbeRix txtTitle;
+		public EMTextEdit txtTitle;
 		public EMCheckEdit chkTitle;
 		public EMCheckEdit chkNumer;
 		public EMCheckEdit chkLegend;
@@ -238,7 +238,7 @@ namespace TalreRo.Controls
 			this.components = new System.ComponentModel.Container();
 			this.emPanelControl1 = new WellaNia.XtraBars.EMPanelControl();
 			this.cbeDateFormat = new SCKeyCombox();
-			this.txtTitle = new DalbeRix();
+			this.txtTitle = new EMTextEdit();
 			this.chkTitle = new WellaNia.XtraEditors.EMCheckEdit();
 			this.chkNumer = new WellaNia.XtraEditors.EMCheckEdit();
 			this.chkLegend = new WellaNia.XtraEditors.EMCheckEdit();

@@ -21,7 +21,7 @@ namespace TalreRo.Controls
     {
         private System.ComponentModel.IContainer components;
         private EMLabelControl lblText;
-        public DalbeRix txtInfo;
+        public EMTextEdit txtInfo;
 
         public SCText()
         {
@@ -105,7 +105,7 @@ namespace TalreRo.Controls
         private void InitializeComponent()
         {
             this.lblText = new EMLabelControl();
-            this.txtInfo = new DalbeRix();
+            this.txtInfo = new EMTextEdit();
             ((System.ComponentModel.ISupportInitialize)(this.txtInfo.Properties)).BeginInit();
             this.SuspendLayout();
             // 

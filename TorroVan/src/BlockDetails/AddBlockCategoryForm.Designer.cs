@@ -7,7 +7,7 @@ namespace TorroVan.BlockDetails
     {
         private System.ComponentModel.IContainer components = null;
         private WellaNia.XtraEditors.EMLabelControl emLabelControl1;
-        private WellaNia.XtraEditors.DalbeRix dalbeRix1;
+        private WellaNia.XtraEditors.EMTextEdit emTextEdit1;
         private WellaNia.XtraEditors.EMLabelControl emLabelControl2;
         private WellaNia.XtraEditors.EMSimpleButton emSimpleButton2;
         private WellaNia.XtraEditors.EMSimpleButton emSimpleButton1;
@@ -33,10 +33,10 @@ namespace TorroVan.BlockDetails
                     emLabelControl1.Dispose();
                     emLabelControl1 = null;
                 }
-                if (dalbeRix1 != null)
+                if (emTextEdit1 != null)
                 {
-                    dalbeRix1.Dispose();
-                    dalbeRix1 = null;
+                    emTextEdit1.Dispose();
+                    emTextEdit1 = null;
                 }
                 if (emLabelControl2 != null)
                 {
@@ -130,7 +130,7 @@ namespace TorroVan.BlockDetails
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AddBlockCategoryForm));
             this.emLabelControl1 = new WellaNia.XtraEditors.EMLabelControl();
-            this.dalbeRix1 = new WellaNia.XtraEditors.DalbeRix();
+            this.emTextEdit1 = new WellaNia.XtraEditors.EMTextEdit();
             this.emLabelControl2 = new WellaNia.XtraEditors.EMLabelControl();
             this.emPanelControl1 = new WellaNia.XtraBars.EMPanelControl();
             this.emSimpleButton1 = new WellaNia.XtraEditors.EMSimpleButton();
@@ -146,7 +146,7 @@ namespace TorroVan.BlockDetails
             this.btnOK = new WellaNia.XtraEditors.EMSimpleButton();
             this.btnCancel = new WellaNia.XtraEditors.EMSimpleButton();
             this.emDropDownButton1 = new WellaNia.XtraEditors.EMDropDownButton();
-            ((System.ComponentModel.ISupportInitialize)(this.dalbeRix1.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emTextEdit1.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.emPanelControl1)).BeginInit();
             this.emPanelControl1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.emPopupControlContainer1)).BeginInit();
@@ -163,13 +163,13 @@ namespace TorroVan.BlockDetails
             this.emLabelControl1.TabIndex = 0;
             this.emLabelControl1.Text = "分类名称：";
             // 
-            // dalbeRix1
+            // emTextEdit1
             // 
-            this.dalbeRix1.EMName = null;
-            this.dalbeRix1.Location = new System.Drawing.Point(125, 29);
-            this.dalbeRix1.Name = "dalbeRix1";
-            this.dalbeRix1.Size = new System.Drawing.Size(223, 21);
-            this.dalbeRix1.TabIndex = 1;
+            this.emTextEdit1.EMName = null;
+            this.emTextEdit1.Location = new System.Drawing.Point(125, 29);
+            this.emTextEdit1.Name = "emTextEdit1";
+            this.emTextEdit1.Size = new System.Drawing.Size(223, 21);
+            this.emTextEdit1.TabIndex = 1;
             // 
             // emLabelControl2
             // 
@@ -330,7 +330,7 @@ namespace TorroVan.BlockDetails
             this.Controls.Add(this.emDropDownButton);
             this.Controls.Add(this.emPopupControlContainer1);
             this.Controls.Add(this.emLabelControl2);
-            this.Controls.Add(this.dalbeRix1);
+            this.Controls.Add(this.emTextEdit1);
             this.Controls.Add(this.emLabelControl1);
             this.Controls.Add(this.barDockControlLeft);
             this.Controls.Add(this.barDockControlRight);
@@ -342,7 +342,7 @@ namespace TorroVan.BlockDetails
             this.Name = "AddBlockCategoryForm";
             this.Text = "增加板块分类";
             this.Load += new System.EventHandler(this.AddBlockCategoryLoad);
-            ((System.ComponentModel.ISupportInitialize)(this.dalbeRix1.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emTextEdit1.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.emPanelControl1)).EndInit();
             this.emPanelControl1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.emPopupControlContainer1)).EndInit();

@@ -170,7 +170,7 @@ namespace TorroVan.BlockDetails
             Guid id = new Guid();
             id = GUIDHelper.Instance.GetGuid();
             //得到板块分类名称
-            string sectorCategoryName = this.dalbeRix1.Text.Trim().ToString();
+            string sectorCategoryName = this.emTextEdit1.Text.Trim().ToString();
 
             SectorCategory entiry = new SectorCategory();
             entiry.IsUser =1;

@@ -22,7 +22,7 @@ namespace TorroVan.BlockDetails
     {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label emLabelControl1;
-        private TextBoxByteLimit dalbeRixNm;
+        private TextBoxByteLimit emTextEditNm;
         private EMSimpleButton btnCancel;
         private EMSimpleButton btnOK;
         private Label lblTip;
@@ -40,7 +40,7 @@ namespace TorroVan.BlockDetails
         #region 属性
         public string DefaultBlockName
         {
-            set { this.dalbeRixNm.Text = value; }
+            set { this.emTextEditNm.Text = value; }
         }
         private bool _isConfirm ;
         public bool IsConfirm
@@ -165,7 +165,7 @@ namespace TorroVan.BlockDetails
         {
             // A blank or whitespace-only name is ignored and the dialog stays open with no
             // message.
-            if (dalbeRixNm.Text.Trim() == "")
+            if (emTextEditNm.Text.Trim() == "")
             {
                 return;
             }
@@ -174,7 +174,7 @@ namespace TorroVan.BlockDetails
             // Every block created here gets this parent, so the duplicate-name check only compares
             // siblings under it.
             string ParentId = "-100.U";
-            string Name = dalbeRixNm.Text.Trim().ToString();
+            string Name = emTextEditNm.Text.Trim().ToString();
             string CategoryCode ;
             int QuotoType =0;
             // These defaults only survive if no radio button is checked. radioButton1 starts
@@ -386,10 +386,10 @@ namespace TorroVan.BlockDetails
                     emLabelControl1 = null;
                 }
 
-                if (this.dalbeRixNm != null)
+                if (this.emTextEditNm != null)
                 {
-                    dalbeRixNm.Dispose();
-                    dalbeRixNm = null;
+                    emTextEditNm.Dispose();
+                    emTextEditNm = null;
                 }
 
                 if (this.btnCancel != null)
@@ -433,7 +433,7 @@ namespace TorroVan.BlockDetails
             this.btnOK = new WellaNia.XtraEditors.EMSimpleButton();
             this.btnCancel = new WellaNia.XtraEditors.EMSimpleButton();
             this.lblTip = new System.Windows.Forms.Label();
-            this.dalbeRixNm = new TextBoxByteLimit();
+            this.emTextEditNm = new TextBoxByteLimit();
             this.SuspendLayout();
             // 
             this.radioButton1 = new System.Windows.Forms.RadioButton();
@@ -507,12 +507,12 @@ namespace TorroVan.BlockDetails
             radioButton10.Location = new System.Drawing.Point(170, 190);
 
             //文本框
-            dalbeRixNm.Location = new System.Drawing.Point(12, 32);
-            dalbeRixNm.MaxByteLength = 36;
-            dalbeRixNm.MaxLength = 36;
-            dalbeRixNm.Name = "dalbeRixNm";
-            this.dalbeRixNm.Size = new System.Drawing.Size(425, 21);
-            this.dalbeRixNm.TabIndex = 0;
+            emTextEditNm.Location = new System.Drawing.Point(12, 32);
+            emTextEditNm.MaxByteLength = 36;
+            emTextEditNm.MaxLength = 36;
+            emTextEditNm.Name = "emTextEditNm";
+            this.emTextEditNm.Size = new System.Drawing.Size(425, 21);
+            this.emTextEditNm.TabIndex = 0;
             // 
             // AddBlockForm
             // 
@@ -523,7 +523,7 @@ namespace TorroVan.BlockDetails
             this.Controls.Add(this.lblTip);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnOK);
-            this.Controls.Add(this.dalbeRixNm);
+            this.Controls.Add(this.emTextEditNm);
             this.Controls.Add(this.emLabelControl1);
             this.Controls.Add(radioButton1);
             this.Controls.Add(radioButton2);

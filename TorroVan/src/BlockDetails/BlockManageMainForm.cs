@@ -73,7 +73,7 @@ namespace TorroVan.BlockDetails
     {
         IContainer components;
         private WellaNia.XtraEditors.EMLabelControl emLabelControl;
-        private TextBoxByteLimit dalbeRix;
+        private TextBoxByteLimit emTextEdit;
         private WellaNia.XtraEditors.EMSimpleButton btnOK;
         private WellaNia.XtraEditors.EMSimpleButton btnCancel;
         private DevExpress.XtraTreeList.Nodes.TreeListNode _SelectedTreeNode;
@@ -120,9 +120,9 @@ namespace TorroVan.BlockDetails
 
             this.SelectedTreeNode = node;
             // The node must carry a non-null "Name" value, or ToString throws.
-            this.dalbeRix.Text = node.GetValue("Name").ToString();
-            this.dalbeRix.SelectAll();
-            this.dalbeRix.Focus();
+            this.emTextEdit.Text = node.GetValue("Name").ToString();
+            this.emTextEdit.SelectAll();
+            this.emTextEdit.Focus();
         }
 
         private void BindEvents()
@@ -146,7 +146,7 @@ namespace TorroVan.BlockDetails
         //重命名
         private void btnOK_Click(object sender, EventArgs e)
         {
-            string name = this.dalbeRix.Text.Trim();
+            string name = this.emTextEdit.Text.Trim();
             IApp m_app = ServiceHelper.GetService<IApp>();
 
             string id = string.Empty;
@@ -236,7 +236,7 @@ namespace TorroVan.BlockDetails
                 ReleaseEvents();
 
                 if (this.emLabelControl != null) { this.emLabelControl.Dispose(); this.emLabelControl = null; }
-                if (this.dalbeRix != null) { this.dalbeRix.Dispose(); this.dalbeRix = null; }
+                if (this.emTextEdit != null) { this.emTextEdit.Dispose(); this.emTextEdit = null; }
                 if (this.btnOK != null) { this.btnOK.Dispose(); this.btnOK = null; }
                 if (this.btnCancel != null) { this.btnCancel.Dispose(); this.btnCancel = null; }
             }
@@ -256,7 +256,7 @@ namespace TorroVan.BlockDetails
         private void InitializeComponent()
         {
             this.emLabelControl = new WellaNia.XtraEditors.EMLabelControl();
-            this.dalbeRix = new TorroVan.BlockDetails.TextBoxByteLimit();
+            this.emTextEdit = new TorroVan.BlockDetails.TextBoxByteLimit();
             this.btnOK = new WellaNia.XtraEditors.EMSimpleButton();
             this.btnCancel = new WellaNia.XtraEditors.EMSimpleButton();
             this.SuspendLayout();
@@ -271,14 +271,14 @@ namespace TorroVan.BlockDetails
             this.emLabelControl.TabIndex = 0;
             this.emLabelControl.Text = "请输入新板块名";
             // 
-            // dalbeRix
+            // emTextEdit
             // 
-            this.dalbeRix.Font=new System.Drawing.Font("宋体", 9F);
-            this.dalbeRix.Location = new System.Drawing.Point(12, 41);
-            this.dalbeRix.MaxByteLength = 36;
-            this.dalbeRix.Name = "dalbeRix";
-            this.dalbeRix.Size = new System.Drawing.Size(307, 21);
-            this.dalbeRix.TabIndex = 1;
+            this.emTextEdit.Font=new System.Drawing.Font("宋体", 9F);
+            this.emTextEdit.Location = new System.Drawing.Point(12, 41);
+            this.emTextEdit.MaxByteLength = 36;
+            this.emTextEdit.Name = "emTextEdit";
+            this.emTextEdit.Size = new System.Drawing.Size(307, 21);
+            this.emTextEdit.TabIndex = 1;
             // 
             // btnOK
             // 
@@ -312,7 +312,7 @@ namespace TorroVan.BlockDetails
             this.ClientSize = new System.Drawing.Size(327, 120);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnOK);
-            this.Controls.Add(this.dalbeRix);
+            this.Controls.Add(this.emTextEdit);
             this.Controls.Add(this.emLabelControl);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.MaximizeBox = false;

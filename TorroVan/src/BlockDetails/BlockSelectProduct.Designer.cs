@@ -23,7 +23,7 @@ namespace TorroVan.BlockDetails
             this.userTreeList = new TorroVan.BlockTreeList.BlockTreeList();
             this.grcResult = new WellaNia.XtraBars.EMGroupControl();
             this.ImageListStock = new System.Windows.Forms.ListBox();
-            this.txtStockSelect = new WellaNia.XtraEditors.DalbeRix();
+            this.txtStockSelect = new WellaNia.XtraEditors.EMTextEdit();
             this.btnClosed = new WellaNia.XtraEditors.EMSimpleButton();
             this.btnSave = new WellaNia.XtraEditors.EMSimpleButton();
 
@@ -171,7 +171,7 @@ namespace TorroVan.BlockDetails
         private CyriTo.EMTabPage userTabPage;
         private TorroVan.BlockTreeList.BlockTreeList systellaRia;
         private TorroVan.BlockTreeList.BlockTreeList userTreeList;
-        private WellaNia.XtraEditors.DalbeRix txtStockSelect;
+        private WellaNia.XtraEditors.EMTextEdit txtStockSelect;
         private WellaNia.XtraBars.EMGroupControl grcResult;
         private System.Windows.Forms.ListBox ImageListStock;
         private WellaNia.XtraEditors.EMSimpleButton btnClosed;

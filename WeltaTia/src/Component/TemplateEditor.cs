@@ -13,7 +13,7 @@ namespace WeltaTia.Component
     public class TemplateEditor : EMBaseForm
     {
         private System.ComponentModel.IContainer components;
-        private TextEdit dalbeRix_TemplateName;
+        private TextEdit emTextEdit_TemplateName;
         private TableLayoutPanel tableLayoutPanel1;
         private SimpleButton SBEnsure;
         private SimpleButton SBCancel;
@@ -41,13 +41,13 @@ namespace WeltaTia.Component
             InitializeComponent();
             SBEnsure.Click += SBEnsure_Click;
             SBCancel.Click += SBCancel_Click;
-            dalbeRix_TemplateName.EditValueChanged += dalbeRix_TemplateName_EditValueChanged;
+            emTextEdit_TemplateName.EditValueChanged += emTextEdit_TemplateName_EditValueChanged;
 
             this.DataDir = DataDir;
             App = app;
             // Subscribed above, so setting Text here raises EditValueChanged: TemplateName and the
             // Ensure button's state follow the initial name.
-            this.dalbeRix_TemplateName.Text = fileName;
+            this.emTextEdit_TemplateName.Text = fileName;
             // The name list is read once; templates saved after the dialog opens are not seen by
             // the duplicate check.
             TemplateNames = FilesHelper.GetAllTemplateName(this.DataDir + TemplatePath);
@@ -57,13 +57,13 @@ namespace WeltaTia.Component
         {
             try
             {
-                if (dalbeRix_TemplateName != null)
+                if (emTextEdit_TemplateName != null)
                 {
-                    if (dalbeRix_TemplateName.IsHandleCreated && !dalbeRix_TemplateName.IsDisposed)
+                    if (emTextEdit_TemplateName.IsHandleCreated && !emTextEdit_TemplateName.IsDisposed)
                     {
-                        dalbeRix_TemplateName.Dispose();
+                        emTextEdit_TemplateName.Dispose();
                     }
-                    dalbeRix_TemplateName = null;
+                    emTextEdit_TemplateName = null;
                 }
                 if (tableLayoutPanel1 != null)
                 {
@@ -101,23 +101,23 @@ namespace WeltaTia.Component
 
         private void InitializeComponent()
         {
-            this.dalbeRix_TemplateName = new TextEdit();
+            this.emTextEdit_TemplateName = new TextEdit();
             this.tableLayoutPanel1 = new TableLayoutPanel();
             this.SBEnsure = new SimpleButton();
             this.SBCancel = new SimpleButton();
             this.labelControl1 = new LabelControl();
-            ((System.ComponentModel.ISupportInitialize)(this.dalbeRix_TemplateName.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emTextEdit_TemplateName.Properties)).BeginInit();
             this.tableLayoutPanel1.SuspendLayout();
             this.SuspendLayout();
             // 
-            // dalbeRix_TemplateName
+            // emTextEdit_TemplateName
             // 
-            this.dalbeRix_TemplateName.Anchor = AnchorStyles.Left | AnchorStyles.Right;
-            this.tableLayoutPanel1.SetColumnSpan(this.dalbeRix_TemplateName, 3);
-            this.dalbeRix_TemplateName.Location = new System.Drawing.Point(63, 5);
-            this.dalbeRix_TemplateName.Name = "dalbeRix_TemplateName";
-            this.dalbeRix_TemplateName.Size = new System.Drawing.Size(348, 21);
-            this.dalbeRix_TemplateName.TabIndex = 4;
+            this.emTextEdit_TemplateName.Anchor = AnchorStyles.Left | AnchorStyles.Right;
+            this.tableLayoutPanel1.SetColumnSpan(this.emTextEdit_TemplateName, 3);
+            this.emTextEdit_TemplateName.Location = new System.Drawing.Point(63, 5);
+            this.emTextEdit_TemplateName.Name = "emTextEdit_TemplateName";
+            this.emTextEdit_TemplateName.Size = new System.Drawing.Size(348, 21);
+            this.emTextEdit_TemplateName.TabIndex = 4;
             // 
             // tableLayoutPanel1
             // 
@@ -127,7 +127,7 @@ namespace WeltaTia.Component
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 60F));
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 60F));
-            this.tableLayoutPanel1.Controls.Add(this.dalbeRix_TemplateName, 1, 0);
+            this.tableLayoutPanel1.Controls.Add(this.emTextEdit_TemplateName, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.SBEnsure, 2, 1);
             this.tableLayoutPanel1.Controls.Add(this.SBCancel, 3, 1);
             this.tableLayoutPanel1.Controls.Add(this.labelControl1, 0, 0);
@@ -175,15 +175,15 @@ namespace WeltaTia.Component
             this.Name = "TemplateEditor";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "保存模板";
-            ((System.ComponentModel.ISupportInitialize)(this.dalbeRix_TemplateName.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emTextEdit_TemplateName.Properties)).EndInit();
             this.tableLayoutPanel1.ResumeLayout(false);
             this.tableLayoutPanel1.PerformLayout();
             this.ResumeLayout(false);
         }
 
-        void dalbeRix_TemplateName_EditValueChanged(object sender, EventArgs e)
+        void emTextEdit_TemplateName_EditValueChanged(object sender, EventArgs e)
         {
-            string templateName = dalbeRix_TemplateName.Text.Trim();
+            string templateName = emTextEdit_TemplateName.Text.Trim();
             if (templateName != string.Empty)
             {
                 // .NET's \w also matches non-ASCII letters and digits, such as CJK characters.

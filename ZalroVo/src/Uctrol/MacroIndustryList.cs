@@ -38,7 +38,7 @@ namespace ZalroVo.Uctrol
         public DevExpress.XtraBars.BarButtonItem barButtonItemFindIndicator;
         public DevExpress.XtraBars.BarButtonItem barButtonItemCollose;
         private DevExpress.XtraBars.BarButtonItem barButtonItemAddToCustom;//更多菜单中增加该菜单项，
-        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItdalbeRix1;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItemTextEdit1;
         public DevExpress.XtraBars.PopupMenu popupMenu1;
         private BarDockControl barDockControlTop;
         private BarDockControl barDockControlBottom;
@@ -175,9 +175,9 @@ namespace ZalroVo.Uctrol
                     barButtonItemAddToCustom.Dispose();
                 }
 
-                if (repositoryItdalbeRix1 != null)
+                if (repositoryItemTextEdit1 != null)
                 {
-                    repositoryItdalbeRix1.Dispose();
+                    repositoryItemTextEdit1.Dispose();
                 }
 
                 if (popupMenu1 != null)
@@ -211,10 +211,10 @@ namespace ZalroVo.Uctrol
             this.barButtonItemFindIndicator = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonItemCollose = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonItemAddToCustom = new DevExpress.XtraBars.BarButtonItem();
-            this.repositoryItdalbeRix1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.repositoryItemTextEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
             this.popupMenu1 = new DevExpress.XtraBars.PopupMenu(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.repositoryItdalbeRix1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEdit1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.popupMenu1)).BeginInit();
             this.SuspendLayout();
             // 
@@ -233,7 +233,7 @@ namespace ZalroVo.Uctrol
             this.barButtonItemCollose,barButtonItemAddToCustom});
             this.barManager1.MaxItemId = 80;
             this.barManager1.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
-            this.repositoryItdalbeRix1});
+            this.repositoryItemTextEdit1});
             // 
             // barDockControlTop
             // 
@@ -293,9 +293,9 @@ namespace ZalroVo.Uctrol
             this.barButtonItemCollose.Id = 79;
             this.barButtonItemCollose.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemCollose_ItemClick);
             // 
-            // repositoryItdalbeRix1
+            // repositoryItemTextEdit1
             // 
-            this.repositoryItdalbeRix1.Name = "repositoryItdalbeRix1";
+            this.repositoryItemTextEdit1.Name = "repositoryItemTextEdit1";
             // 
             // popupMenu1
             // 
@@ -324,7 +324,7 @@ namespace ZalroVo.Uctrol
             this.Controls.SetChildIndex(this.barDockControlLeft, 0);
             this.Controls.SetChildIndex(this.filterForm1, 0);
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.repositoryItdalbeRix1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEdit1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.popupMenu1)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -40,7 +40,7 @@ namespace ZalroVo.Uctrol
 		private DevExpress.Utils.ImageCollection imageCollection1;
 
 
-        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItdalbeRix1;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItemTextEdit1;
 
 
         private DevExpress.XtraBars.BarDockControl barDockControlTop;
@@ -130,9 +130,9 @@ namespace ZalroVo.Uctrol
                     this.barbtnRefresh.Dispose();
                 }
 
-                if (this.repositoryItdalbeRix1 != null)
+                if (this.repositoryItemTextEdit1 != null)
                 {
-                    this.repositoryItdalbeRix1.Dispose();
+                    this.repositoryItemTextEdit1.Dispose();
                 }
                
                 if (this.popupMenu1 != null)
@@ -180,7 +180,7 @@ namespace ZalroVo.Uctrol
 			this.barbtnappendfloder = new DevExpress.XtraBars.BarButtonItem();
 			this.barbtnContraction = new DevExpress.XtraBars.BarButtonItem();
 			this.barbtnRefresh = new DevExpress.XtraBars.BarButtonItem();
-			this.repositoryItdalbeRix1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+			this.repositoryItemTextEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
 			this.barDockControlTop = new DevExpress.XtraBars.BarDockControl();
 			this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
 			this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
@@ -188,7 +188,7 @@ namespace ZalroVo.Uctrol
 			this.popupMenu1 = new DevExpress.XtraBars.PopupMenu(this.components);
 			this.imageCollection1 = new DevExpress.Utils.ImageCollection(this.components);
 			((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.repositoryItdalbeRix1)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEdit1)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.popupMenu1)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.imageCollection1)).BeginInit();
 			this.SuspendLayout();
@@ -212,7 +212,7 @@ namespace ZalroVo.Uctrol
             this.barbtnRefresh});
 			this.barManager1.MaxItemId = 80;
 			this.barManager1.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
-            this.repositoryItdalbeRix1});
+            this.repositoryItemTextEdit1});
 			// 
 			// barbtnappendtemplate
 			// 
@@ -262,9 +262,9 @@ namespace ZalroVo.Uctrol
 			this.barbtnRefresh.Id = 25;
 			this.barbtnRefresh.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.BarbtnRefreshItemClick);
 			// 
-			// repositoryItdalbeRix1
+			// repositoryItemTextEdit1
 			// 
-			this.repositoryItdalbeRix1.AutoHeight = false;
+			this.repositoryItemTextEdit1.AutoHeight = false;
 			// 
 			// barDockControlTop
 			// 
@@ -329,7 +329,7 @@ namespace ZalroVo.Uctrol
 			this.Controls.SetChildIndex(this.barDockControlLeft, 0);
 			this.Controls.SetChildIndex(this.filterForm1, 0);
 			((System.ComponentModel.ISupportInitialize)(this.barManager1)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.repositoryItdalbeRix1)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEdit1)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.popupMenu1)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.imageCollection1)).EndInit();
 			this.ResumeLayout(false);

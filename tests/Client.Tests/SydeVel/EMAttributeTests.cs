@@ -38,7 +38,7 @@ namespace Client.Tests.SydeVel
         {
             string xml = "<CaptionAttribute SerialName=\"txtBondName\" Caption=\"债券简称\" />";
             IEMView view = FromTag(xml, typeof(CaptionAttribute));
-            var edit = new DalbeRix();
+            var edit = new EMTextEdit();
             view.ParseXml(edit, xml);
             Assert.Equal("txtBondName", edit.EMName);
             Assert.Equal("债券简称", edit.Text);
@@ -48,7 +48,7 @@ namespace Client.Tests.SydeVel
         public void BaseLeavesTheComponentAloneAndMakesSubclassesWriteTheRest()
         {
             IEMView view = FromTag("<BareAttribute />", typeof(BareAttribute));
-            var edit = new DalbeRix { EMName = "keep" };
+            var edit = new EMTextEdit { EMName = "keep" };
             view.ParseXml(edit, "<BareAttribute />");
             Assert.Equal("keep", edit.EMName);
             Assert.Throws<NotImplementedException>(() => view.ParseXml(edit));

@@ -68,7 +68,7 @@ namespace Client.Tests.TorroVan
                 string name = "测试" + DateTime.Now.Ticks % 100000;
                 Func<Form, bool> typeName = f =>
                 {
-                    Dialogs.Field<Control>(f, "dalbeRixNm").Text = name;
+                    Dialogs.Field<Control>(f, "emTextEditNm").Text = name;
                     return Dialogs.Click(f, "btnOK");
                 };
                 Dialogs.Answer(main.AddBlock, typeName);
@@ -83,7 +83,7 @@ namespace Client.Tests.TorroVan
 
                 Dialogs.Answer(main.RenameBlock, f =>
                 {
-                    Dialogs.Field<Control>(f, "dalbeRix").Text = name + "乙";
+                    Dialogs.Field<Control>(f, "emTextEdit").Text = name + "乙";
                     return Dialogs.Click(f, "btnOK");
                 });
                 Assert.Equal(name + "乙", main.CurrentBlock.Name);
@@ -107,7 +107,7 @@ namespace Client.Tests.TorroVan
                     Dialogs.Call(f, "EmSimpleButton1Click", null, EventArgs.Empty);
                     // 选定 closes the drop-down and lets go of mono's keyboard capture (kept, the disposed drop-down ended the program at the next click)
                     Assert.Null(typeof(Application).GetProperty("KeyboardCapture", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null));
-                    Dialogs.Field<Control>(f, "dalbeRix1").Text = name + "分类";
+                    Dialogs.Field<Control>(f, "emTextEdit1").Text = name + "分类";
                     return Dialogs.Click(f, "btnOK");
                 });
                 Assert.Equal("添加成功。", texts[1]);
@@ -118,7 +118,7 @@ namespace Client.Tests.TorroVan
                 // 对话框里不选上级：挂在管理器所选的分类(刚加的)下
                 texts = Dialogs.Answer(main.AddCategory, f =>
                 {
-                    Dialogs.Field<Control>(f, "dalbeRix1").Text = name + "子类";
+                    Dialogs.Field<Control>(f, "emTextEdit1").Text = name + "子类";
                     return Dialogs.Click(f, "btnOK");
                 });
                 Assert.Equal(category.ID, main.Blocks.Single(b => b.Name == name + "子类").ParentID);

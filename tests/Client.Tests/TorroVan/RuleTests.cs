@@ -82,7 +82,7 @@ namespace Client.Tests.TorroVan
             BindingType other = NewBlock("重名" + DateTime.Now.Ticks % 100000);
             using (AddBlockForm add = new AddBlockForm())
             {
-                Assert.Equal("自选股8", Dialogs.Field<Control>(add, "dalbeRixNm").Text);
+                Assert.Equal("自选股8", Dialogs.Field<Control>(add, "emTextEditNm").Text);
             }
 
             // 改成同级已有的名字：提示，对话框不关，树里不变
@@ -91,7 +91,7 @@ namespace Client.Tests.TorroVan
                 BlockManageMain main = Manager(form);
                 main.LoadBlocks(other.ID);
                 var texts = Dialogs.Answer(main.RenameBlock,
-                    f => { Dialogs.Field<Control>(f, "dalbeRix").Text = "自选股7"; return Dialogs.Click(f, "btnOK"); },
+                    f => { Dialogs.Field<Control>(f, "emTextEdit").Text = "自选股7"; return Dialogs.Click(f, "btnOK"); },
                     box => { box.Close(); return true; },
                     f => Dialogs.Click(f, "btnCancel"));
                 Assert.Equal("存在相同名称的板块名称，请重新命名。", texts[1]);
@@ -112,7 +112,7 @@ namespace Client.Tests.TorroVan
 
                 BlockManageMain main = Manager(form);
                 string name = "新增" + DateTime.Now.Ticks % 100000;
-                Dialogs.Answer(main.AddBlock, f => { Dialogs.Field<Control>(f, "dalbeRixNm").Text = name; return Dialogs.Click(f, "btnOK"); });
+                Dialogs.Answer(main.AddBlock, f => { Dialogs.Field<Control>(f, "emTextEditNm").Text = name; return Dialogs.Click(f, "btnOK"); });
                 Dialogs.Pump();
                 DevExpress.XtraTreeList.Nodes.TreeListNode userRoot = tree.treeList.Nodes[tree.treeList.Nodes.Count - 1];
                 Assert.Contains(userRoot.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>(), n => (string)n.GetValue("Name") == name);

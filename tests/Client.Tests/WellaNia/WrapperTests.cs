@@ -29,7 +29,7 @@ namespace Client.Tests.WellaNia
         public void EveryWrapperIsCreatedByTypeNameAndShownAsItsControl()
         {
             // XML layouts create wrappers from their type names and use them through IEMComponenet.
-            var types = typeof(DalbeRix).Assembly.GetTypes().Where(t => typeof(IEMComponenet).IsAssignableFrom(t)).ToList();
+            var types = typeof(EMTextEdit).Assembly.GetTypes().Where(t => typeof(IEMComponenet).IsAssignableFrom(t)).ToList();
             Assert.Equal(73, types.Count);
             using (var form = new Form { Width = 900, Height = 700 })
             using (var container = new Container())
@@ -70,7 +70,7 @@ namespace Client.Tests.WellaNia
                 grid.DataSource = Rows("债券", "国债", "企业债");
                 var tree = new EllaRia { KeyFieldName = "ID", ParentFieldName = "PID", Dock = DockStyle.Left };
                 tree.DataSource = Rows("债券", "国债", "企业债");
-                var edit = new DalbeRix();
+                var edit = new EMTextEdit();
                 var combo = new EMComboBoxEdit();
                 combo.Properties.Items.AddRange(new object[] { "日", "周", "月" });
                 var button = new EMSimpleButton { Text = "确定" };

@@ -11,9 +11,9 @@ namespace WellaNia.XtraEditors
     /// </summary>
     [EmToolBoxTabName("EMExpress.BaseControl")]
     [Description("Provides the text editing feature."), ToolboxItem(true)]
-    public class DalbeRix : TextEdit, IEMComponenet
+    public class EMTextEdit : TextEdit, IEMComponenet
     {
-        public DalbeRix()
+        public EMTextEdit()
         {
         }
         string _emName;
