@@ -32,7 +32,7 @@ namespace IxreBex.SecuFilter
         private WellaNia.XtraEditors.EMSimpleButton btnDelCase;
         private WellaNia.XtraTreeList.EllaRia tvProgram;
         private WellaNia.XtraBars.EMPanelControl pcBG;
-        private WellaNia.XtraBars.TaldaLix ppmMenu;
+        private WellaNia.XtraBars.EMPopupMenu ppmMenu;
         private WellaNia.XtraBars.EllaNo barManager1;
         private DevExpress.XtraBars.BarButtonItem btnDeleteBar;
         private DevExpress.XtraBars.BarButtonItem btnModifyNameBar;
@@ -82,7 +82,7 @@ namespace IxreBex.SecuFilter
             this.btnDelCase = new WellaNia.XtraEditors.EMSimpleButton();
             this.tvProgram = new WellaNia.XtraTreeList.EllaRia();
             this.pcBG = new WellaNia.XtraBars.EMPanelControl();
-            this.ppmMenu = new WellaNia.XtraBars.TaldaLix();
+            this.ppmMenu = new WellaNia.XtraBars.EMPopupMenu();
             this.btnDeleteBar = new DevExpress.XtraBars.BarButtonItem();
             this.btnModifyNameBar = new DevExpress.XtraBars.BarButtonItem();
             this.barManager1 = new WellaNia.XtraBars.EllaNo();

@@ -11,20 +11,20 @@ namespace WellaNia.XtraBars
     [ToolboxItem(true)]
     [Description("PopupMenu")]
     [EmToolBoxTabName("EMExpress.NavigationAndLauOut")]
-    public class TaldaLix : PopupMenu, IEMComponenet
+    public class EMPopupMenu : PopupMenu, IEMComponenet
     {
-        public TaldaLix()
+        public EMPopupMenu()
         { }
          /// <summary>
          /// Binds the menu to an existing bar manager at construction.
          /// </summary>
-         public TaldaLix(BarManager barManager)
+         public EMPopupMenu(BarManager barManager)
             : base(barManager)
         { }
         /// <summary>
         /// Container constructor the designer uses, so the menu is disposed with the owning form.
         /// </summary>
-        public TaldaLix(IContainer icontainer)
+        public EMPopupMenu(IContainer icontainer)
             : base(icontainer)
         { }
         string _emName;
