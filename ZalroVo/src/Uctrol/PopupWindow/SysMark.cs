@@ -11,7 +11,7 @@ namespace ZalroVo.Uctrol.PopupWindow
     public class SysMark : CyriTo.EMBaseForm
     {
         private System.ComponentModel.IContainer components;
-        private WellaNia.XtraEditors.BrivoLia memoContentEdit;
+        private WellaNia.XtraEditors.EMMemoEdit memoContentEdit;
 
         public SysMark()
         {
@@ -38,7 +38,7 @@ namespace ZalroVo.Uctrol.PopupWindow
 
         private void InitializeComponent()
         {
-            this.memoContentEdit = new WellaNia.XtraEditors.BrivoLia();
+            this.memoContentEdit = new WellaNia.XtraEditors.EMMemoEdit();
             ((System.ComponentModel.ISupportInitialize)(this.memoContentEdit.Properties)).BeginInit();
             this.SuspendLayout();
             // 

@@ -13,7 +13,7 @@ namespace ZalroVo.Uctrol.PopupWindow
         private System.ComponentModel.IContainer components;
         private DevExpress.XtraEditors.SimpleButton btnConfirm;
         private DevExpress.XtraEditors.SimpleButton btnCancel;
-        private WellaNia.XtraEditors.BrivoLia memoContentEdit;
+        private WellaNia.XtraEditors.EMMemoEdit memoContentEdit;
 
         /// <summary>
         /// Not bound to the editor: setting it does not change the text shown in the window.
@@ -77,7 +77,7 @@ namespace ZalroVo.Uctrol.PopupWindow
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UserCommentWindows));
             this.btnConfirm = new DevExpress.XtraEditors.SimpleButton();
             this.btnCancel = new DevExpress.XtraEditors.SimpleButton();
-            this.memoContentEdit = new WellaNia.XtraEditors.BrivoLia();
+            this.memoContentEdit = new WellaNia.XtraEditors.EMMemoEdit();
             ((System.ComponentModel.ISupportInitialize)(this.memoContentEdit.Properties)).BeginInit();
             this.SuspendLayout();
             // 

@@ -6,14 +6,14 @@ namespace WellaNia.XtraEditors
     using System.Windows.Forms;
 
     [System.ComponentModel.Description("MemoEdit"), System.ComponentModel.ToolboxItem(true), EmToolBoxTabName("EMExpress.BaseControl")]
-    public partial class BrivoLia : DevExpress.XtraEditors.MemoEdit, LanraVel.IEMComponenet
+    public partial class EMMemoEdit : DevExpress.XtraEditors.MemoEdit, LanraVel.IEMComponenet
     {
         /// <summary>
         /// Holds the internal name exposed through EMName; it stays null until assigned.
         /// </summary>
         string _name;
 
-        public BrivoLia()
+        public EMMemoEdit()
         {
         }
         void IEMComponenet.ApplyViewToComponenet(IEMView view)
