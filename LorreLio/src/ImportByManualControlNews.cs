@@ -37,7 +37,7 @@ namespace LorreLio
 
         private IContainer components = null;
         private EMGroupControl gcManualBlock;
-        private BlockTreeList systellaRia;
+        private BlockTreeList systemTreeList;
         private EMGroupControl gcManualSelect;
         private GridView gridView1;
         private WellaNia.XtraGrid.EMGridControl gcManualGrid;
@@ -166,10 +166,10 @@ namespace LorreLio
                     gridView1.Dispose();
                     gridView1 = null;
                 }
-                if (systellaRia != null)
+                if (systemTreeList != null)
                 {
-                    systellaRia.Dispose();
-                    systellaRia = null;
+                    systemTreeList.Dispose();
+                    systemTreeList = null;
                 }
             }
             catch (Exception ex)
@@ -199,7 +199,7 @@ namespace LorreLio
             btnRemoveOne = new WellaNia.XtraEditors.EMSimpleButton();
             btnAddOne = new WellaNia.XtraEditors.EMSimpleButton();
             btnAddAll = new WellaNia.XtraEditors.EMSimpleButton();
-            systellaRia = new BlockTreeList();
+            systemTreeList = new BlockTreeList();
             ((ISupportInitialize)SecurityCodeEdit.Properties).BeginInit();
             ((ISupportInitialize)groupControl2).BeginInit();
             groupControl2.SuspendLayout();
@@ -212,11 +212,11 @@ namespace LorreLio
             ((ISupportInitialize)gcManualBlock).BeginInit();
             SuspendLayout();
             // 
-            // systellaRia
+            // systemTreeList
             // 
-            systellaRia.Dock = DockStyle.Fill;
-            systellaRia.EmShowUserBlockRoot = true;
-            gcManualBlock.Controls.Add(systellaRia);
+            systemTreeList.Dock = DockStyle.Fill;
+            systemTreeList.EmShowUserBlockRoot = true;
+            gcManualBlock.Controls.Add(systemTreeList);
             // 
             // SecurityCodeEdit
             // 
@@ -548,20 +548,20 @@ namespace LorreLio
         /// </summary>
         private void ImportByManualControl_Load(object sender, EventArgs e)
         {
-            systellaRia.EmOnlyShowUserBlock = EmOnlyShowUserBlock;
-            systellaRia.EmOnlyShowSysBlock = EmOnlyShowSysBlock;
+            systemTreeList.EmOnlyShowUserBlock = EmOnlyShowUserBlock;
+            systemTreeList.EmOnlyShowSysBlock = EmOnlyShowSysBlock;
             // Binding happens between BeginUnboundLoad and EndUnboundLoad, so the tree is rebuilt
             // once rather than once per node.
-            systellaRia.treeList.BeginUnboundLoad();
+            systemTreeList.treeList.BeginUnboundLoad();
             if (_lstBlockTreeListCategoryCodes.Count > 0)
             {
-                systellaRia.BindSysTreeList(_lstBlockTreeListCategoryCodes.ToArray());
+                systemTreeList.BindSysTreeList(_lstBlockTreeListCategoryCodes.ToArray());
             }
             else
             {
-                systellaRia.BindSysTreeList(_blockTreeListCategoryCode);
+                systemTreeList.BindSysTreeList(_blockTreeListCategoryCode);
             }
-            systellaRia.treeList.EndUnboundLoad();
+            systemTreeList.treeList.EndUnboundLoad();
 
             // Handlers are attached only at load. Before that, typing and button clicks have no
             // effect.
@@ -583,8 +583,8 @@ namespace LorreLio
         /// </summary>
         private void BindEvents()
         {
-            systellaRia.OnTreeListOnceClick += systellaRia_OnTreeListOnceClick;
-            systellaRia.OnGetBlockElements += systellaRia_OnGetBlockElements;
+            systemTreeList.OnTreeListOnceClick += systemTreeList_OnTreeListOnceClick;
+            systemTreeList.OnGetBlockElements += systemTreeList_OnGetBlockElements;
 
             SecurityCodeEdit.EditValueChanged += SecurityCodeEdit_EditValueChanged;
             SecurityCodeEdit.KeyDown += SecurityCodeEdit_KeyDown;
@@ -610,7 +610,7 @@ namespace LorreLio
         /// is still the one selected in the tree. An answer for an earlier click therefore yields
         /// an empty table instead of showing the wrong block's securities.
         /// </summary>
-        private void systellaRia_OnGetBlockElements(string blockCode, object dtElemets)
+        private void systemTreeList_OnGetBlockElements(string blockCode, object dtElemets)
         {
             // Tracks codes already copied, so each SECURITYCODE appears at most once in the
             // candidate list. Later steps rely on this, since "add all" does not re-check
@@ -647,7 +647,7 @@ namespace LorreLio
 
             if (dateTable != null)
             {
-                if (systellaRia.SelectSectorID == blockCode)
+                if (systemTreeList.SelectSectorID == blockCode)
                 {
                     DataRow dr;
                     foreach (DataRow drTemp in dateTable.Rows)
@@ -738,7 +738,7 @@ namespace LorreLio
         {
             try
             {
-                systellaRia.OnTreeListOnceClick -= systellaRia_OnTreeListOnceClick;
+                systemTreeList.OnTreeListOnceClick -= systemTreeList_OnTreeListOnceClick;
                 SecurityCodeEdit.EditValueChanged -= SecurityCodeEdit_EditValueChanged;
                 SecurityCodeEdit.KeyDown -= SecurityCodeEdit_KeyDown;
                 SecurityCodeEdit.Leave -= SecurityCodeEdit_Leave;
@@ -764,11 +764,11 @@ namespace LorreLio
 
         #region 树状图  板块问题
 
-        private void systellaRia_OnTreeListOnceClick(object sender, MouseEventArgs eventArgs, BindingType rows)
+        private void systemTreeList_OnTreeListOnceClick(object sender, MouseEventArgs eventArgs, BindingType rows)
         { 
         }
 
-        private void systellaRia2_OnTreeListOnceClick(object sender, MouseEventArgs eventArgs, BindingType rows)
+        private void systemTreeList2_OnTreeListOnceClick(object sender, MouseEventArgs eventArgs, BindingType rows)
         {
 
             BindingType bindType = rows as BindingType;

@@ -50,9 +50,9 @@ namespace BraraTo.Componet
         private Image ImgOrderOutput;
         private Image ImgTypeTime;
         private Image ImgTimeType;
-        private BlockTreeList _systellaRiaStock;
-        private BlockTreeList _systellaRiaFund;
-        private BlockTreeList _systellaRiaIndex;
+        private BlockTreeList _systemTreeListStock;
+        private BlockTreeList _systemTreeListFund;
+        private BlockTreeList _systemTreeListIndex;
         // 股票页在打开时已显示过，基金、指数页首次切入时保留初始布局
         private bool _isStockFirstClick = false;
         private bool _isFundFirstClick = true;
@@ -87,19 +87,19 @@ namespace BraraTo.Componet
             switch (_marketType)
             {
                 case MarketType.Fund:
-                    if (_systellaRiaFund == null) _systellaRiaFund = new BlockTreeList();
+                    if (_systemTreeListFund == null) _systemTreeListFund = new BlockTreeList();
                     selectStock.OEBlockCategoryCode = EBlockCategory.CateOtc;
-                    selectStock.SystellaRia = _systellaRiaFund;
+                    selectStock.SystemTreeList = _systemTreeListFund;
                     break;
                 case MarketType.Index:
-                    if (_systellaRiaIndex == null) _systellaRiaIndex = new BlockTreeList();
+                    if (_systemTreeListIndex == null) _systemTreeListIndex = new BlockTreeList();
                     selectStock.OEBlockCategoryCode = EBlockCategory.CateIndex;
-                    selectStock.SystellaRia = _systellaRiaIndex;
+                    selectStock.SystemTreeList = _systemTreeListIndex;
                     break;
                 default:
-                    if (_systellaRiaStock == null) _systellaRiaStock = new BlockTreeList();
+                    if (_systemTreeListStock == null) _systemTreeListStock = new BlockTreeList();
                     selectStock.OEBlockCategoryCode = EBlockCategory.CateStock;
-                    selectStock.SystellaRia = _systellaRiaStock;
+                    selectStock.SystemTreeList = _systemTreeListStock;
                     break;
             }
             selectStock.CurrentSectorView = null;

@@ -531,20 +531,20 @@ namespace BraraTo.Componet
                 // been disposed.
                 ReleaseEvents();
 
-                if (_systellaRiaStock != null)
+                if (_systemTreeListStock != null)
                 {
-                    _systellaRiaStock.Dispose();
-                    _systellaRiaStock = null;
+                    _systemTreeListStock.Dispose();
+                    _systemTreeListStock = null;
                 }
-                if (_systellaRiaFund != null)
+                if (_systemTreeListFund != null)
                 {
-                    _systellaRiaFund.Dispose();
-                    _systellaRiaFund = null;
+                    _systemTreeListFund.Dispose();
+                    _systemTreeListFund = null;
                 }
-                if (_systellaRiaIndex != null)
+                if (_systemTreeListIndex != null)
                 {
-                    _systellaRiaIndex.Dispose();
-                    _systellaRiaIndex = null;
+                    _systemTreeListIndex.Dispose();
+                    _systemTreeListIndex = null;
                 }
                 // The cached preview images are disposed here, because picBoxGraphStyle only
                 // refers to them.

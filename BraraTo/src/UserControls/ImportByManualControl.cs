@@ -62,7 +62,7 @@ namespace BraraTo.UserControls
         private System.Windows.Forms.Label emLabelControl6;
         private System.Windows.Forms.Timer TimeRefresh;
         private DataView _currentSectorViewReadToChoose = null;
-        private BlockTreeList _systellaRia = null;
+        private BlockTreeList _systemTreeList = null;
         private DataView _currentSectorView = null;        
         private EBlockCategory _oEBlockCategoryCode = default(EBlockCategory);
         /// <summary>
@@ -114,8 +114,8 @@ namespace BraraTo.UserControls
                 // disposed or cleared here along with it.
                 if (_currentSectorViewReadToChoose != null)
                     _currentSectorViewReadToChoose.Dispose();
-                if (_systellaRia != null)
-                    _systellaRia.Dispose();
+                if (_systemTreeList != null)
+                    _systemTreeList.Dispose();
                 if (_list != null)
                     _list.Clear();
                 if (_currentSectorView != null)
@@ -490,11 +490,11 @@ namespace BraraTo.UserControls
         /// <summary>
         /// 左侧市场分类树控件
         /// </summary>
-        public BlockTreeList SystellaRia
+        public BlockTreeList SystemTreeList
         {
             set
             {
-                this._systellaRia = value;
+                this._systemTreeList = value;
                 // Assigning a new tree empties the selected list, so a new category never keeps
                 // securities chosen under the previous one.
                 ClearSelectSecuritys();
@@ -598,33 +598,33 @@ namespace BraraTo.UserControls
         /// </summary>
         public void InitBlockTreeControl()
         {
-            if (_systellaRia != null)
+            if (_systemTreeList != null)
             {
-                _systellaRia.Dock = DockStyle.Fill;
+                _systemTreeList.Dock = DockStyle.Fill;
                 this.gcMarketBlock.Controls.Clear();
-                this.gcMarketBlock.Controls.Add(_systellaRia);
-                _systellaRia.EmShowUserBlockRoot = true;
-                _systellaRia.EmFirstNodeCollapse = true;
-                _systellaRia.BindSysTreeList(OEBlockCategoryCode);
+                this.gcMarketBlock.Controls.Add(_systemTreeList);
+                _systemTreeList.EmShowUserBlockRoot = true;
+                _systemTreeList.EmFirstNodeCollapse = true;
+                _systemTreeList.BindSysTreeList(OEBlockCategoryCode);
                 // Each handler is removed before it is added, so calling this method more than
                 // once leaves one subscription per event instead of stacking duplicates.
-                _systellaRia.OnTreeListOnceClick -= new TorroVan.Event.TreeListCustomEvent.TreeListOnceClickEventHandle(systellaRia_OnTreeListOnceClick);
-                _systellaRia.OnGetBlockElements -= new TorroVan.Event.TreeListCustomEvent.GetBlockElementsHandle(_systellaRia_OnGetBlockElements);
-                _systellaRia.OnTreeListOnceClick += new TorroVan.Event.TreeListCustomEvent.TreeListOnceClickEventHandle(systellaRia_OnTreeListOnceClick);
-                _systellaRia.OnGetBlockElements += new TorroVan.Event.TreeListCustomEvent.GetBlockElementsHandle(_systellaRia_OnGetBlockElements);
+                _systemTreeList.OnTreeListOnceClick -= new TorroVan.Event.TreeListCustomEvent.TreeListOnceClickEventHandle(systemTreeList_OnTreeListOnceClick);
+                _systemTreeList.OnGetBlockElements -= new TorroVan.Event.TreeListCustomEvent.GetBlockElementsHandle(_systemTreeList_OnGetBlockElements);
+                _systemTreeList.OnTreeListOnceClick += new TorroVan.Event.TreeListCustomEvent.TreeListOnceClickEventHandle(systemTreeList_OnTreeListOnceClick);
+                _systemTreeList.OnGetBlockElements += new TorroVan.Event.TreeListCustomEvent.GetBlockElementsHandle(_systemTreeList_OnGetBlockElements);
                 // Binds an empty four-column table to the candidate grid; RefreshBlockDetails
                 // later fills this same table.
                 InitBakSelectView();
             }
         }
 
-        void _systellaRia_OnGetBlockElements(string blockCode, object dtElemets)
+        void _systemTreeList_OnGetBlockElements(string blockCode, object dtElemets)
         {
             System.Data.DataTable dt = dtElemets as System.Data.DataTable;
             // The tree raises this event for each block whose elements it loads; rows are shown
             // only when blockCode is still the selected sector, so results for a node the user has
             // already clicked away from are dropped.
-            if (dt != null && _systellaRia.SelectSectorID == blockCode)
+            if (dt != null && _systemTreeList.SelectSectorID == blockCode)
             {
                 // BeginInvoke marshals the refresh onto the UI thread and returns at once, so the
                 // tree's event is not held up while the grid is rebuilt.
@@ -803,7 +803,7 @@ namespace BraraTo.UserControls
         /// </summary>
         /// <param name="sender">事件源</param>
         /// <param name="eventArgs">传递的参数</param>
-        private void systellaRia_OnTreeListOnceClick(object sender, System.Windows.Forms.MouseEventArgs eventArgs, LanraVel.BindingType rows)
+        private void systemTreeList_OnTreeListOnceClick(object sender, System.Windows.Forms.MouseEventArgs eventArgs, LanraVel.BindingType rows)
         {
             if (rows == null)
                 return;

@@ -30,7 +30,7 @@ namespace IxreBex.SecuFilter
         private System.ComponentModel.IContainer components = null;
         private WellaNia.XtraEditors.EMSimpleButton btnModifyCaseName;
         private WellaNia.XtraEditors.EMSimpleButton btnDelCase;
-        private WellaNia.XtraTreeList.EllaRia tvProgram;
+        private WellaNia.XtraTreeList.EMTreeList tvProgram;
         private WellaNia.XtraBars.EMPanelControl pcBG;
         private WellaNia.XtraBars.EMPopupMenu ppmMenu;
         private WellaNia.XtraBars.EllaNo barManager1;
@@ -80,7 +80,7 @@ namespace IxreBex.SecuFilter
         {
             this.btnModifyCaseName = new WellaNia.XtraEditors.EMSimpleButton();
             this.btnDelCase = new WellaNia.XtraEditors.EMSimpleButton();
-            this.tvProgram = new WellaNia.XtraTreeList.EllaRia();
+            this.tvProgram = new WellaNia.XtraTreeList.EMTreeList();
             this.pcBG = new WellaNia.XtraBars.EMPanelControl();
             this.ppmMenu = new WellaNia.XtraBars.EMPopupMenu();
             this.btnDeleteBar = new DevExpress.XtraBars.BarButtonItem();

@@ -7,7 +7,7 @@ namespace TalreRo.Component
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private WellaNia.XtraTreeList.EllaRia tlCheck;
+        private WellaNia.XtraTreeList.EMTreeList tlCheck;
 
         /// <summary> 
         /// 清理所有正在使用的资源。
@@ -40,7 +40,7 @@ namespace TalreRo.Component
         /// </summary>
         private void InitializeComponent()
         {
-            this.tlCheck = new WellaNia.XtraTreeList.EllaRia();
+            this.tlCheck = new WellaNia.XtraTreeList.EMTreeList();
             ((System.ComponentModel.ISupportInitialize)(this.tlCheck)).BeginInit();
             this.SuspendLayout();
             // 

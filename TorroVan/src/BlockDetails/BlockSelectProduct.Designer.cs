@@ -19,7 +19,7 @@ namespace TorroVan.BlockDetails
             this.EmXtraTabControl = new CyriTo.EMTabControl();
             this.userTabPage = new CyriTo.EMTabPage();
             this.sysTabPage = new CyriTo.EMTabPage();
-            this.systellaRia = new TorroVan.BlockTreeList.BlockTreeList();
+            this.systemTreeList = new TorroVan.BlockTreeList.BlockTreeList();
             this.userTreeList = new TorroVan.BlockTreeList.BlockTreeList();
             this.grcResult = new WellaNia.XtraBars.EMGroupControl();
             this.ImageListStock = new System.Windows.Forms.ListBox();
@@ -70,12 +70,12 @@ namespace TorroVan.BlockDetails
             this.userTabPage.Title = "自定义板块";
             this.userTabPage.Controls.Add(this.userTreeList);
             // 
-            // systellaRia
+            // systemTreeList
             // 
-            this.systellaRia.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.systellaRia.EmOnlyShowSysBlock = true;
-            this.systellaRia.EmOnlyShowUserBlock = false;
-            this.systellaRia.EmFirstNodeCollapse = true;
+            this.systemTreeList.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.systemTreeList.EmOnlyShowSysBlock = true;
+            this.systemTreeList.EmOnlyShowUserBlock = false;
+            this.systemTreeList.EmFirstNodeCollapse = true;
             // 
             // sysTabPage
             // 
@@ -88,7 +88,7 @@ namespace TorroVan.BlockDetails
             this.sysTabPage.TabIndex = 1;
             this.sysTabPage.Text = "系统板块";
             this.sysTabPage.Title = "系统板块";
-            this.sysTabPage.Controls.Add(this.systellaRia);
+            this.sysTabPage.Controls.Add(this.systemTreeList);
             // 
             // grcResult
             // 
@@ -169,7 +169,7 @@ namespace TorroVan.BlockDetails
         private CyriTo.EMTabControl EmXtraTabControl;
         private CyriTo.EMTabPage sysTabPage;
         private CyriTo.EMTabPage userTabPage;
-        private TorroVan.BlockTreeList.BlockTreeList systellaRia;
+        private TorroVan.BlockTreeList.BlockTreeList systemTreeList;
         private TorroVan.BlockTreeList.BlockTreeList userTreeList;
         private WellaNia.XtraEditors.EMTextEdit txtStockSelect;
         private WellaNia.XtraBars.EMGroupControl grcResult;

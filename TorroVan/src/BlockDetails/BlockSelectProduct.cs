@@ -107,7 +107,7 @@ namespace TorroVan.BlockDetails
         /// </summary>
         private void BindListToTreeList()
         {
-            systellaRia.BindSysTreeList(new BlockTreeListCategory[] { BlockTreeListCategory.STOCK ,BlockTreeListCategory.BOND,BlockTreeListCategory.FUND
+            systemTreeList.BindSysTreeList(new BlockTreeListCategory[] { BlockTreeListCategory.STOCK ,BlockTreeListCategory.BOND,BlockTreeListCategory.FUND
                 ,BlockTreeListCategory.HKSTOCK,BlockTreeListCategory.WORLDWIDESTOCK,BlockTreeListCategory.FUTURE,BlockTreeListCategory.MONEYMANAGE});
             // The custom tree is bound with ALL categories, whereas the system tree is limited to
             // the categories listed above.
@@ -127,8 +127,8 @@ namespace TorroVan.BlockDetails
         /// </summary>
         private void InitTreeListEvents()
         {
-            systellaRia.OnTreeListOnceClick += systellaRia_OnTreeListOnceClick;
-            systellaRia.OnGetBlockElements += TreeList_OnGetBlockElements;
+            systemTreeList.OnTreeListOnceClick += systemTreeList_OnTreeListOnceClick;
+            systemTreeList.OnGetBlockElements += TreeList_OnGetBlockElements;
 
             userTreeList.OnTreeListOnceClick += userTreeList_OnTreeListOnceClick;
             userTreeList.OnGetBlockElements += TreeList_OnGetBlockElements;
@@ -140,8 +140,8 @@ namespace TorroVan.BlockDetails
         {
             try
             {
-                systellaRia.OnTreeListOnceClick -= systellaRia_OnTreeListOnceClick;
-                systellaRia.OnGetBlockElements -= TreeList_OnGetBlockElements;
+                systemTreeList.OnTreeListOnceClick -= systemTreeList_OnTreeListOnceClick;
+                systemTreeList.OnGetBlockElements -= TreeList_OnGetBlockElements;
 
                 userTreeList.OnTreeListOnceClick -= userTreeList_OnTreeListOnceClick;
                 userTreeList.OnGetBlockElements -= TreeList_OnGetBlockElements;
@@ -163,7 +163,7 @@ namespace TorroVan.BlockDetails
             // Element pushes arrive for any block either tree requested; only the block currently
             // selected in one of the two trees may replace the list, so a late reply for a
             // previously clicked block is dropped.
-            if (systellaRia.SelectSectorID == blockCode || userTreeList.SelectSectorID == blockCode)
+            if (systemTreeList.SelectSectorID == blockCode || userTreeList.SelectSectorID == blockCode)
             {
                 //先保留，后面选择产品界面不显示临时自选股的信息了
                 if (!blockCode.Contains(".U"))
@@ -347,7 +347,7 @@ namespace TorroVan.BlockDetails
         /// <param name="sender"></param>
         /// <param name="e"></param>
         /// <param name="rows"></param>
-        private void systellaRia_OnTreeListOnceClick(object sender, MouseEventArgs e, BindingType rows)
+        private void systemTreeList_OnTreeListOnceClick(object sender, MouseEventArgs e, BindingType rows)
         {
             if (rows == null)
                 return;
@@ -376,7 +376,7 @@ namespace TorroVan.BlockDetails
             BlockTreeList.BlockTreeList treeList = null;
             if (EmXtraTabControl.SelectedTabPageIndex == 0)
             {
-                treeList = systellaRia;
+                treeList = systemTreeList;
             }
             else
             {
@@ -609,10 +609,10 @@ namespace TorroVan.BlockDetails
                     this.btnSave.Dispose();
                     this.btnSave = null;
                 }
-                if (this.systellaRia != null)
+                if (this.systemTreeList != null)
                 {
-                    this.systellaRia.Dispose();
-                    this.systellaRia = null;
+                    this.systemTreeList.Dispose();
+                    this.systemTreeList = null;
                 }
                 if (this.userTreeList != null)
                 {

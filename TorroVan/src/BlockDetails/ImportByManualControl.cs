@@ -151,17 +151,17 @@ namespace TorroVan.BlockDetails
             this.btnSave.Visible = this.btnClosed.Visible = this._visibleOKAndClose;
 
             // The filter flags are copied before binding, so that binding already sees them.
-            this.systellaRia.EmOnlyShowUserBlock = this.EmOnlyShowUserBlock;
-            this.systellaRia.EmOnlyShowSysBlock = this.EmOnlyShowSysBlock;
+            this.systemTreeList.EmOnlyShowUserBlock = this.EmOnlyShowUserBlock;
+            this.systemTreeList.EmOnlyShowSysBlock = this.EmOnlyShowSysBlock;
 
             // A non-empty category list overrides the single category property.
             if (this._lstBlockTreeListCategoryCodes.Count > 0)
             {
-                this.systellaRia.BindSysTreeList(this._lstBlockTreeListCategoryCodes.ToArray());
+                this.systemTreeList.BindSysTreeList(this._lstBlockTreeListCategoryCodes.ToArray());
             }
             else
             {
-                this.systellaRia.BindSysTreeList(this._blockTreeListCategoryCode);
+                this.systemTreeList.BindSysTreeList(this._blockTreeListCategoryCode);
             }
 
             // The calculation tab is always at index 1; removing it leaves only the manual tab.
@@ -172,15 +172,15 @@ namespace TorroVan.BlockDetails
             // fetched for a hidden tab.
             if (this._emShowCalculateBlock)
             {
-                this.systellaRia2.EmOnlyShowUserBlock = this.EmOnlyShowUserBlock;
-                this.systellaRia2.EmOnlyShowSysBlock = this.EmOnlyShowSysBlock;
+                this.systemTreeList2.EmOnlyShowUserBlock = this.EmOnlyShowUserBlock;
+                this.systemTreeList2.EmOnlyShowSysBlock = this.EmOnlyShowSysBlock;
                 if (this._lstBlockTreeListCategoryCodes.Count > 0)
                 {
-                    this.systellaRia2.BindSysTreeList(this._lstBlockTreeListCategoryCodes.ToArray());
+                    this.systemTreeList2.BindSysTreeList(this._lstBlockTreeListCategoryCodes.ToArray());
                 }
                 else
                 {
-                    this.systellaRia2.BindSysTreeList(this._blockTreeListCategoryCode);
+                    this.systemTreeList2.BindSysTreeList(this._blockTreeListCategoryCode);
                 }
             }
 
@@ -205,10 +205,10 @@ namespace TorroVan.BlockDetails
         {
             // Handlers are attached after the trees are bound, so events raised during binding do
             // not reach this control.
-            systellaRia.OnTreeListOnceClick += new Event.TreeListCustomEvent.TreeListOnceClickEventHandle(systellaRia_OnTreeListOnceClick);
-            systellaRia.OnGetBlockElements += new Event.TreeListCustomEvent.GetBlockElementsHandle(systellaRia_OnGetBlockElements);
-            systellaRia2.OnTreeListOnceClick += new Event.TreeListCustomEvent.TreeListOnceClickEventHandle(systellaRia2_OnTreeListOnceClick);
-            systellaRia2.OnGetBlockElements += new Event.TreeListCustomEvent.GetBlockElementsHandle(systellaRia2_OnGetBlockElements);
+            systemTreeList.OnTreeListOnceClick += new Event.TreeListCustomEvent.TreeListOnceClickEventHandle(systemTreeList_OnTreeListOnceClick);
+            systemTreeList.OnGetBlockElements += new Event.TreeListCustomEvent.GetBlockElementsHandle(systemTreeList_OnGetBlockElements);
+            systemTreeList2.OnTreeListOnceClick += new Event.TreeListCustomEvent.TreeListOnceClickEventHandle(systemTreeList2_OnTreeListOnceClick);
+            systemTreeList2.OnGetBlockElements += new Event.TreeListCustomEvent.GetBlockElementsHandle(systemTreeList2_OnGetBlockElements);
             this.SecurityCodeEdit.EditValueChanged += new System.EventHandler(this.SecurityCodeEdit_EditValueChanged);
             this.SecurityCodeEdit.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SecurityCodeEdit_KeyDown);
             this.SecurityCodeEdit.Leave += new System.EventHandler(this.SecurityCodeEdit_Leave);
@@ -641,7 +641,7 @@ namespace TorroVan.BlockDetails
         /// <summary>
         /// 绑定
         /// </summary>
-        private void systellaRia_OnGetBlockElements(string blockCode, object dtElemets)
+        private void systemTreeList_OnGetBlockElements(string blockCode, object dtElemets)
         {
             // Codes already copied, used to drop repeated codes from one block.
             Dictionary<string, Boolean> htTemp = new Dictionary<string, bool>();
@@ -654,7 +654,7 @@ namespace TorroVan.BlockDetails
                 // Results for a block that is no longer the selected one are dropped, so a slow
                 // reply cannot overwrite a newer selection. The grid is still cleared in that
                 // case, because the empty dt is posted below.
-                if (temp != null && this.systellaRia.SelectSectorID == blockCode)
+                if (temp != null && this.systemTreeList.SelectSectorID == blockCode)
                 {
                     foreach (DataRow row in temp.Rows)
                     {
@@ -711,7 +711,7 @@ namespace TorroVan.BlockDetails
         /// Fills the two operands of the block calculation. With no operator in the label yet, the
         /// picked block becomes the first operand; after an operator it becomes the second.
         /// </summary>
-        private void systellaRia2_OnGetBlockElements(string blockCode, object dtElemets)
+        private void systemTreeList2_OnGetBlockElements(string blockCode, object dtElemets)
         {
             DataTable temp = dtElemets as DataTable;
 
@@ -726,7 +726,7 @@ namespace TorroVan.BlockDetails
 
                 // The rows are copied into a private table, since a stale reply, where another
                 // block is now selected, must not become the operand.
-                if (temp != null && this.systellaRia2.SelectSectorID == blockCode)
+                if (temp != null && this.systemTreeList2.SelectSectorID == blockCode)
                 {
                     this._dtCalculateData1 = temp.Clone();
                     foreach (DataRow dr in temp.Rows)
@@ -761,7 +761,7 @@ namespace TorroVan.BlockDetails
                 // Cleared first, so a stale or unusable reply leaves no second operand and the
                 // calculation does nothing.
                 this._dtCalculateData2 = null;
-                if (temp != null && this.systellaRia2.SelectSectorID == blockCode)
+                if (temp != null && this.systemTreeList2.SelectSectorID == blockCode)
                 {
                     this._dtCalculateData2 = temp.Clone();
                     foreach (DataRow dr in temp.Rows)
@@ -856,8 +856,8 @@ namespace TorroVan.BlockDetails
             {
                 // Only the click handlers of the trees are detached here; the same delegate types
                 // are attached in BindEvents.
-                systellaRia.OnTreeListOnceClick -= new Event.TreeListCustomEvent.TreeListOnceClickEventHandle(systellaRia_OnTreeListOnceClick);
-                systellaRia2.OnTreeListOnceClick -= new Event.TreeListCustomEvent.TreeListOnceClickEventHandle(systellaRia2_OnTreeListOnceClick);
+                systemTreeList.OnTreeListOnceClick -= new Event.TreeListCustomEvent.TreeListOnceClickEventHandle(systemTreeList_OnTreeListOnceClick);
+                systemTreeList2.OnTreeListOnceClick -= new Event.TreeListCustomEvent.TreeListOnceClickEventHandle(systemTreeList2_OnTreeListOnceClick);
                 this.SecurityCodeEdit.EditValueChanged -= new System.EventHandler(this.SecurityCodeEdit_EditValueChanged);
                 this.SecurityCodeEdit.KeyDown -= new System.Windows.Forms.KeyEventHandler(this.SecurityCodeEdit_KeyDown);
                 this.SecurityCodeEdit.Leave -= new System.EventHandler(this.SecurityCodeEdit_Leave);
@@ -888,12 +888,12 @@ namespace TorroVan.BlockDetails
             }
         }
 
-        private void systellaRia_OnTreeListOnceClick(object sender, MouseEventArgs eventArgs, BindingType rows)
+        private void systemTreeList_OnTreeListOnceClick(object sender, MouseEventArgs eventArgs, BindingType rows)
         {
             if (rows == null) return;
         }
 
-        private void systellaRia2_OnTreeListOnceClick(object sender, MouseEventArgs eventArgs, BindingType rows)
+        private void systemTreeList2_OnTreeListOnceClick(object sender, MouseEventArgs eventArgs, BindingType rows)
         {
             // Recording the name on click lets the element callback label the condition with it.
             if (rows == null) return;
@@ -1679,15 +1679,15 @@ namespace TorroVan.BlockDetails
                 }
                 #endregion
                 #region 用户树形布局
-                if (systellaRia != null)
+                if (systemTreeList != null)
                 {
-                    systellaRia.Dispose();
-                    systellaRia = null;
+                    systemTreeList.Dispose();
+                    systemTreeList = null;
                 }
-                if (systellaRia2 != null)
+                if (systemTreeList2 != null)
                 {
-                    systellaRia2.Dispose();
-                    systellaRia2 = null;
+                    systemTreeList2.Dispose();
+                    systemTreeList2 = null;
                 }
                 #endregion
 
@@ -1728,7 +1728,7 @@ namespace TorroVan.BlockDetails
             this.gcManualGrid = new WellaNia.XtraGrid.EMGridControl();
             this.gridView1 = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.gcManualBlock = new WellaNia.XtraBars.EMGroupControl();
-            this.systellaRia = new TorroVan.BlockTreeList.BlockTreeList();
+            this.systemTreeList = new TorroVan.BlockTreeList.BlockTreeList();
             this.tabCalculate = new CyriTo.EMTabPage();
             this.tableLayoutPanel3 = new System.Windows.Forms.TableLayoutPanel();
             this.btnCalculate = new DevExpress.XtraEditors.SimpleButton();
@@ -1739,7 +1739,7 @@ namespace TorroVan.BlockDetails
             this.gcCalculateGrid = new WellaNia.XtraGrid.EMGridControl();
             this.gridView2 = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.gcCalculateBlock = new WellaNia.XtraBars.EMGroupControl();
-            this.systellaRia2 = new TorroVan.BlockTreeList.BlockTreeList();
+            this.systemTreeList2 = new TorroVan.BlockTreeList.BlockTreeList();
             this.emPanelControl1 = new WellaNia.XtraBars.EMPanelControl();
             this.btnRemoveAll = new WellaNia.XtraEditors.EMSimpleButton();
             this.btnRemoveOne = new WellaNia.XtraEditors.EMSimpleButton();
@@ -1987,7 +1987,7 @@ namespace TorroVan.BlockDetails
             // 
             // gcManualBlock
             // 
-            this.gcManualBlock.Controls.Add(this.systellaRia);
+            this.gcManualBlock.Controls.Add(this.systemTreeList);
             this.gcManualBlock.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gcManualBlock.EMName = null;
             this.gcManualBlock.Location = new System.Drawing.Point(3, 3);
@@ -1997,10 +1997,10 @@ namespace TorroVan.BlockDetails
             this.gcManualBlock.Text = "待选产品分类";
             this.gcManualBlock.Margin = new Padding(0, 0, 1, 0);
             // 
-            // systellaRia
+            // systemTreeList
             // 
-            this.systellaRia.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.systellaRia.EmShowUserBlockRoot = true;
+            this.systemTreeList.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.systemTreeList.EmShowUserBlockRoot = true;
             // 
             // tabCalculate
             // 
@@ -2113,7 +2113,7 @@ namespace TorroVan.BlockDetails
             // 
             // gcCalculateBlock
             // 
-            this.gcCalculateBlock.Controls.Add(this.systellaRia2);
+            this.gcCalculateBlock.Controls.Add(this.systemTreeList2);
 			this.gcCalculateBlock.Margin = new Padding(0,0,2,0);
 			this.gcCalculateBlock.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gcCalculateBlock.EMName = null;
@@ -2124,10 +2124,10 @@ namespace TorroVan.BlockDetails
             this.gcCalculateBlock.Text = "待选产品分类";
             this.gcCalculateBlock.Margin = new Padding(0, 0, 1, 0);
             // 
-            // systellaRia2
+            // systemTreeList2
             // 
-            this.systellaRia2.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.systellaRia2.EmShowUserBlockRoot = true;
+            this.systemTreeList2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.systemTreeList2.EmShowUserBlockRoot = true;
             // 
             // emPanelControl1
             // 
@@ -2329,8 +2329,8 @@ namespace TorroVan.BlockDetails
         private WellaNia.XtraBars.EMGroupControl gcCalculateSelect;
         private WellaNia.XtraGrid.EMGridControl gcCalculateGrid;
         private DevExpress.XtraGrid.Views.Grid.GridView gridView2;
-        private TorroVan.BlockTreeList.BlockTreeList systellaRia;
-        private TorroVan.BlockTreeList.BlockTreeList systellaRia2;
+        private TorroVan.BlockTreeList.BlockTreeList systemTreeList;
+        private TorroVan.BlockTreeList.BlockTreeList systemTreeList2;
 
         #endregion
 

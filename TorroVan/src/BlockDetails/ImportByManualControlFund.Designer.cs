@@ -47,7 +47,7 @@ namespace TorroVan.BlockDetails
         private WellaNia.XtraEditors.EMSimpleButton btnClosed;
         private WellaNia.XtraEditors.EMSimpleButton btnSave;
         private WellaNia.XtraBars.EMGroupControl gcManualBlock;
-        private BlockTreeList.BlockTreeList systellaRia;
+        private BlockTreeList.BlockTreeList systemTreeList;
         private WellaNia.XtraBars.EMGroupControl gcManualSelect;
         private WellaNia.XtraGrid.EMGridControl gcManualGrid;
         private DevExpress.XtraGrid.Views.Grid.GridView gvManualSelect;
@@ -77,7 +77,7 @@ namespace TorroVan.BlockDetails
             this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
             this.btnClosed = new WellaNia.XtraEditors.EMSimpleButton();
             this.btnSave = new WellaNia.XtraEditors.EMSimpleButton();
-            this.systellaRia = new BlockTreeList.BlockTreeList();
+            this.systemTreeList = new BlockTreeList.BlockTreeList();
             this.labelAdd = new DevExpress.XtraEditors.LabelControl();
             this.btnRemoveAll = new WellaNia.XtraEditors.EMSimpleButton();
             this.btnRemoveOne = new WellaNia.XtraEditors.EMSimpleButton();
@@ -104,13 +104,13 @@ namespace TorroVan.BlockDetails
             this.gcManualBlock.Size = new System.Drawing.Size(190, 332);
             this.gcManualBlock.TabIndex = 0;
             this.gcManualBlock.Text = "待选产品分类";
-            this.gcManualBlock.Controls.Add(this.systellaRia);
+            this.gcManualBlock.Controls.Add(this.systemTreeList);
             // 
-            // systellaRia
+            // systemTreeList
             // 
-            this.systellaRia.Margin = new System.Windows.Forms.Padding(0, 0, 0, 0);
-            this.systellaRia.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.systellaRia.EmShowUserBlockRoot = true;
+            this.systemTreeList.Margin = new System.Windows.Forms.Padding(0, 0, 0, 0);
+            this.systemTreeList.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.systemTreeList.EmShowUserBlockRoot = true;
             // 
             // gcManualSelect
             // 
@@ -641,10 +641,10 @@ namespace TorroVan.BlockDetails
                     gvManualSelect = null;
                 }
 
-                if (systellaRia != null)
+                if (systemTreeList != null)
                 {
-                    systellaRia.Dispose();
-                    systellaRia = null;
+                    systemTreeList.Dispose();
+                    systemTreeList = null;
                 }
 
                 #endregion
@@ -673,9 +673,9 @@ namespace TorroVan.BlockDetails
         {
             if (_selectBlockTreeNode != "")
             {
-                systellaRia.filterForm1_OnFilterItemSelected(systellaRia, _selectBlockTreeNode);
+                systemTreeList.filterForm1_OnFilterItemSelected(systemTreeList, _selectBlockTreeNode);
 
-                systellaRia.TreeListItemSelected(systellaRia.treeList, systellaRia.treeList.FocusedNode);
+                systemTreeList.TreeListItemSelected(systemTreeList.treeList, systemTreeList.treeList.FocusedNode);
             }
 
             _isSeted = false;
@@ -693,14 +693,14 @@ namespace TorroVan.BlockDetails
 
         private void ImportByManualControl_Load(object sender, EventArgs e)
         {
-            systellaRia.EmOnlyShowUserBlock = false;
-            systellaRia.EmOnlyShowSysBlock = true;
-            systellaRia.EmFirstNodeCollapse = this.EmFirstNodeCollapse;
+            systemTreeList.EmOnlyShowUserBlock = false;
+            systemTreeList.EmOnlyShowSysBlock = true;
+            systemTreeList.EmFirstNodeCollapse = this.EmFirstNodeCollapse;
             labelControl1.Text = _selectedLimitCondition;
 
             grcResult.Text = _grcResultTitle;
 
-            systellaRia.BindSysTreeList(_blockTreeListCategoryCode);
+            systemTreeList.BindSysTreeList(_blockTreeListCategoryCode);
 
             BindEvents();
             InitGridViewLayOutViewAllSelect();
@@ -713,8 +713,8 @@ namespace TorroVan.BlockDetails
         /// </summary>
         private void BindEvents()
         {
-            systellaRia.OnTreeListOnceClick += systellaRia_OnTreeListOnceClick;
-            systellaRia.OnGetBlockElements += systellaRia_OnGetBlockElements;
+            systemTreeList.OnTreeListOnceClick += systemTreeList_OnTreeListOnceClick;
+            systemTreeList.OnGetBlockElements += systemTreeList_OnGetBlockElements;
 
             SecurityCodeEdit.EditValueChanged += SecurityCodeEdit_EditValueChanged;
             SecurityCodeEdit.KeyDown += SecurityCodeEdit_KeyDown;
@@ -748,7 +748,7 @@ namespace TorroVan.BlockDetails
         {
             try
             {
-                systellaRia.OnTreeListOnceClick -= systellaRia_OnTreeListOnceClick;
+                systemTreeList.OnTreeListOnceClick -= systemTreeList_OnTreeListOnceClick;
 
                 SecurityCodeEdit.EditValueChanged -= SecurityCodeEdit_EditValueChanged;
                 SecurityCodeEdit.KeyDown -= SecurityCodeEdit_KeyDown;
@@ -785,11 +785,11 @@ namespace TorroVan.BlockDetails
         /// </summary>
         /// <param name="blockCode">板块代码</param>
         /// <param name="dtElemets">成分列表</param>
-        private void systellaRia_OnGetBlockElements(string blockCode, object dtElemets)
+        private void systemTreeList_OnGetBlockElements(string blockCode, object dtElemets)
         {
             DataTable dt = dtElemets as DataTable;
 
-            if (dt != null && systellaRia.SelectSectorID == blockCode)
+            if (dt != null && systemTreeList.SelectSectorID == blockCode)
             {
                 BeginInvoke(new RefreshFormDelegate(RefreshForm), new object[] { dt });
             }
@@ -1011,7 +1011,7 @@ namespace TorroVan.BlockDetails
         /// <summary>
         /// 选择板块
         /// </summary>
-        private void systellaRia_OnTreeListOnceClick(object sender, MouseEventArgs eventArgs, BindingType rows)
+        private void systemTreeList_OnTreeListOnceClick(object sender, MouseEventArgs eventArgs, BindingType rows)
         {
             if (null == rows) return;
 

@@ -62,7 +62,7 @@ namespace TorroVan.BlockTreeList
 
         private IContainer components = null;
         public FilterForm filterForm1;
-        public WellaNia.XtraTreeList.EllaRia treeList;
+        public WellaNia.XtraTreeList.EMTreeList treeList;
 
         /// <summary>
         /// 控件句柄建好之后
@@ -460,7 +460,7 @@ namespace TorroVan.BlockTreeList
         private void InitializeComponent()
         {
             this.filterForm1 = new FilterForm();
-            this.treeList = new WellaNia.XtraTreeList.EllaRia();
+            this.treeList = new WellaNia.XtraTreeList.EMTreeList();
             ((ISupportInitialize)(this.treeList)).BeginInit();
             this.SuspendLayout();
             // 

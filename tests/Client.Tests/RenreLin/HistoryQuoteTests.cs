@@ -65,7 +65,7 @@ namespace Client.Tests.RenreLin
             using var owner = excel;
 
             ImportByManualControl picker = Dialogs.Field<ImportByManualControl>(form, "importBK");
-            BlockTreeList tree = Dialogs.Field<BlockTreeList>(picker, "systellaRia");
+            BlockTreeList tree = Dialogs.Field<BlockTreeList>(picker, "systemTreeList");
             tree.TreeListItemSelected(tree.treeList, tree.SearchSpecifyTreeListNode("001005")); // 上证A股
             Assert.True(Dialogs.PumpUntil(() => Dialogs.Field<DevExpress.XtraGrid.Views.Grid.GridView>(picker, "gridView1").RowCount > 0));
             Dialogs.Call(picker, "btnAddOne_Click", null, EventArgs.Empty); // > 600901.SH
@@ -104,7 +104,7 @@ namespace Client.Tests.RenreLin
             using var form = Open(out Form excel);
             using var owner = excel;
             ImportByManualControl picker = Dialogs.Field<ImportByManualControl>(form, "importBK");
-            BlockTreeList tree = Dialogs.Field<BlockTreeList>(picker, "systellaRia");
+            BlockTreeList tree = Dialogs.Field<BlockTreeList>(picker, "systemTreeList");
             tree.TreeListItemSelected(tree.treeList, tree.SearchSpecifyTreeListNode("001000")); // 沪深指数
             Assert.True(Dialogs.PumpUntil(() => Dialogs.Field<DevExpress.XtraGrid.Views.Grid.GridView>(picker, "gridView1").RowCount > 0));
             Dialogs.Call(picker, "btnAddOne_Click", null, EventArgs.Empty); // > 000900.SH (示例综合指数)

@@ -91,7 +91,7 @@ namespace Client.Tests.TorroVan
                 form.OImportByManualControl.OEBlockTreeListCategoryCode = BlockTreeListCategory.BOND;
                 form.Show();
                 Dialogs.Pump();
-                BlockTreeList tree = Dialogs.Field<BlockTreeList>(form.OImportByManualControl, "systellaRia");
+                BlockTreeList tree = Dialogs.Field<BlockTreeList>(form.OImportByManualControl, "systemTreeList");
                 Assert.Equal(new[] { "债券", "自定义板块" }, Roots(tree));
 
                 tree.TreeListItemSelected(tree.treeList, tree.SearchSpecifyTreeListNode("020001"));

@@ -68,7 +68,7 @@ namespace Client.Tests.WellaNia
                 var view = new GridView(grid);
                 grid.MainView = view;
                 grid.DataSource = Rows("债券", "国债", "企业债");
-                var tree = new EllaRia { KeyFieldName = "ID", ParentFieldName = "PID", Dock = DockStyle.Left };
+                var tree = new EMTreeList { KeyFieldName = "ID", ParentFieldName = "PID", Dock = DockStyle.Left };
                 tree.DataSource = Rows("债券", "国债", "企业债");
                 var edit = new EMTextEdit();
                 var combo = new EMComboBoxEdit();

@@ -28,7 +28,7 @@ namespace GaldaLix.ComponentUI.UserControls
         /// </summary>
         private void InitializeComponent()
         {
-            this.TLIndexes = new WellaNia.XtraTreeList.EllaRia();
+            this.TLIndexes = new WellaNia.XtraTreeList.EMTreeList();
             this.tLNodeName = new DevExpress.XtraTreeList.Columns.TreeListColumn();
             this.tLNodeCode = new DevExpress.XtraTreeList.Columns.TreeListColumn();
             this.tLNodeType = new DevExpress.XtraTreeList.Columns.TreeListColumn();
@@ -132,7 +132,7 @@ namespace GaldaLix.ComponentUI.UserControls
 
         #endregion
 
-        private WellaNia.XtraTreeList.EllaRia TLIndexes;
+        private WellaNia.XtraTreeList.EMTreeList TLIndexes;
         private DevExpress.XtraTreeList.Columns.TreeListColumn tLNodeName;
         private DevExpress.XtraTreeList.Columns.TreeListColumn tLNodeCode;
         private DevExpress.XtraTreeList.Columns.TreeListColumn tLNodeType;

@@ -41,7 +41,7 @@ namespace GaldaLix.ComponentUI.UserControls
         private void InitializeComponent()
         {
             this.filterForm1 = new FilterForm();
-            this.treeList = new WellaNia.XtraTreeList.EllaRia();
+            this.treeList = new WellaNia.XtraTreeList.EMTreeList();
             ((System.ComponentModel.ISupportInitialize)(this.treeList)).BeginInit();
             this.SuspendLayout();
             // 
@@ -93,7 +93,7 @@ namespace GaldaLix.ComponentUI.UserControls
         #endregion
 
         public FilterForm filterForm1;
-        public WellaNia.XtraTreeList.EllaRia treeList;
+        public WellaNia.XtraTreeList.EMTreeList treeList;
 
         #region 成员变量
         /// <summary>

@@ -29,7 +29,7 @@ namespace GaldaLix.ComponentUI.UserControls
         private void InitializeComponent()
         {
             this.filterForm1 = new GaldaLix.ComponentUI.UserControls.FilterForm();
-            this.treeList = new WellaNia.XtraTreeList.EllaRia();
+            this.treeList = new WellaNia.XtraTreeList.EMTreeList();
             ((System.ComponentModel.ISupportInitialize)(this.treeList)).BeginInit();
             this.SuspendLayout();
             // 
@@ -83,6 +83,6 @@ namespace GaldaLix.ComponentUI.UserControls
         #endregion
 
         public GaldaLix.ComponentUI.UserControls.FilterForm filterForm1;
-        public WellaNia.XtraTreeList.EllaRia treeList;
+        public WellaNia.XtraTreeList.EMTreeList treeList;
     }
 }

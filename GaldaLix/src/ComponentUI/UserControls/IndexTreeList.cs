@@ -23,7 +23,7 @@ namespace GaldaLix.ComponentUI.UserControls
     /// </summary>
     public class IndexTreeList : UserControl
     {
-        private EllaRia TLIndexes;
+        private EMTreeList TLIndexes;
         private TreeListColumn tLNodeName;
         private TreeListColumn tLNodeCode;
         private TreeListColumn tLNodeType;
@@ -291,7 +291,7 @@ namespace GaldaLix.ComponentUI.UserControls
         /// </summary>
         private void InitializeComponent()
         {
-            this.TLIndexes = new WellaNia.XtraTreeList.EllaRia();
+            this.TLIndexes = new WellaNia.XtraTreeList.EMTreeList();
             this.tLNodeName = new DevExpress.XtraTreeList.Columns.TreeListColumn();
             this.tLNodeCode = new DevExpress.XtraTreeList.Columns.TreeListColumn();
             this.tLNodeType = new DevExpress.XtraTreeList.Columns.TreeListColumn();

@@ -22,7 +22,7 @@ namespace GaldaLix.ComponentUI.UserControls
     public class IndexTreeListNew : UserControl
     {
         private IContainer components;
-        private EllaRia TLIndexes;
+        private EMTreeList TLIndexes;
         private TreeListColumn tLNodeShowName;
         private TreeListColumn tLNodeTagName;
         private TreeListColumn tLFunctionName;
@@ -44,7 +44,7 @@ namespace GaldaLix.ComponentUI.UserControls
 
         private void InitializeComponent()
         {
-            this.TLIndexes = new EllaRia();
+            this.TLIndexes = new EMTreeList();
             this.tLNodeShowName = new TreeListColumn();
             this.tLNodeShowLevel = new TreeListColumn();
             this.tLNodeTagName = new TreeListColumn();

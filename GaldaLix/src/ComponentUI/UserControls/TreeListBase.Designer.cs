@@ -35,7 +35,7 @@ namespace GaldaLix.ComponentUI.UserControls
         private void InitializeComponent()
         {
             this.filterForm1 = new GaldaLix.ComponentUI.UserControls.FilterForm();
-            this.treeList = new WellaNia.XtraTreeList.EllaRia();
+            this.treeList = new WellaNia.XtraTreeList.EMTreeList();
             ((System.ComponentModel.ISupportInitialize)(this.treeList)).BeginInit();
             this.SuspendLayout();
             // 

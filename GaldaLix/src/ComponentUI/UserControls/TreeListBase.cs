@@ -77,7 +77,7 @@ namespace GaldaLix.ComponentUI.UserControls
         public bool emIsShowCheckedBox;
 
         public FilterForm filterForm1;
-        public WellaNia.XtraTreeList.EllaRia treeList;
+        public WellaNia.XtraTreeList.EMTreeList treeList;
 
        
 

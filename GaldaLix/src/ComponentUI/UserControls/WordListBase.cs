@@ -78,7 +78,7 @@ namespace GaldaLix.ComponentUI.UserControls
         #region 控件
 
         public FilterForm filterForm1;
-        public WellaNia.XtraTreeList.EllaRia treeList;
+        public WellaNia.XtraTreeList.EMTreeList treeList;
 
         #endregion
 

@@ -12,13 +12,13 @@ namespace WellaNia.XtraTreeList
     [ToolboxItem(true)]
     [EmToolBoxTabName("EMExpress.Data")]
     [Description("TreeList")]
-    public class EllaRia : TreeList, IEMComponenet
+    public class EMTreeList : TreeList, IEMComponenet
     {
-        public EllaRia() { }
+        public EMTreeList() { }
         /// <summary>
         /// Passes the argument unchanged to the matching base constructor.
         /// </summary>
-        public EllaRia(object ignore) : base(ignore) { }
+        public EMTreeList(object ignore) : base(ignore) { }
         string _emName;
 
         public void GetString()
