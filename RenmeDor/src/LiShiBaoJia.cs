@@ -86,7 +86,7 @@ namespace RenmeDor
         /// </summary>
         private string _cmd = string.Empty;
         //接受更多指标选择中的数据
-        public EllaRia defaultEllaRia = new EllaRia();
+        public CheckTreeList defaultCheckTreeList = new CheckTreeList();
 
         //新显示的列
         public Dictionary<string, string> bands = new Dictionary<string, string>();
@@ -213,7 +213,7 @@ namespace RenmeDor
 
         void GetDefaultColumnsAndBands()
         {
-            defaultEllaRia.GetColumnsANdBandsForCashBond(out this.bands, out this.columns);
+            defaultCheckTreeList.GetColumnsANdBandsForCashBond(out this.bands, out this.columns);
         }
 
         //这样设计是为了保证签名验签中的columnName和Column中的字母顺序相同
@@ -224,7 +224,7 @@ namespace RenmeDor
 
             //万得的指标在上海其他机构的指标中
             //银行与机构指标
-            moreIndicatorForm.ellaRia.GetColumnsANdBandsForCashBond(out this.bands, out this.columns);
+            moreIndicatorForm.checkTreeList.GetColumnsANdBandsForCashBond(out this.bands, out this.columns);
 
             //增加债券评级和主体评价以及报价机构
             if (!columns.ContainsKey("bondRating"))
@@ -302,7 +302,7 @@ namespace RenmeDor
             this.pcZhaiQuanPingJi.PopupClosed += FilterDataBySelectedData;
             this.pcZhuTiPingJi.PopupClosed += FilterDataBySelectedData;
 
-            this.Controls.Add(this.defaultEllaRia);
+            this.Controls.Add(this.defaultCheckTreeList);
             // If the template file is missing or unreadable, the error is swallowed. bands and
             // columns then stay as they were and the quote grid is built from them.
             try
@@ -312,10 +312,10 @@ namespace RenmeDor
                 ds.ReadXml(App.ConfigDir + "CashBond\\lishibaojia.xml");
 
                 //加载用户选择的指标，设定显示正常的列和隐藏的列
-                this.defaultEllaRia.SetDataForCashBond(ds.Tables[0]);
-                this.defaultEllaRia.Visible = false;
+                this.defaultCheckTreeList.SetDataForCashBond(ds.Tables[0]);
+                this.defaultCheckTreeList.Visible = false;
 
-                this.defaultEllaRia.GetColumnsANdBandsForCashBond(out this.bands, out this.columns);
+                this.defaultCheckTreeList.GetColumnsANdBandsForCashBond(out this.bands, out this.columns);
             }
             catch (Exception)
             {
@@ -1271,7 +1271,7 @@ namespace RenmeDor
             }
             else
             {
-                DataTable dtIndicator = (DataTable)this._moreIndicatorForm.ellaRia.treeList.DataSource;
+                DataTable dtIndicator = (DataTable)this._moreIndicatorForm.checkTreeList.treeList.DataSource;
                 moreIndicatorForm.DataSourceForRecord = dtIndicator;
                 moreIndicatorForm.ShowDialog();
             }
@@ -1456,10 +1456,10 @@ namespace RenmeDor
                     this._moreIndicatorForm.Dispose();
                     this._moreIndicatorForm = null;
                 }
-                if (this.defaultEllaRia != null)
+                if (this.defaultCheckTreeList != null)
                 {
-                    this.defaultEllaRia.Dispose();
-                    this.defaultEllaRia = null;
+                    this.defaultCheckTreeList.Dispose();
+                    this.defaultCheckTreeList = null;
                 }
                 
                 if (this.bands != null)

@@ -8,7 +8,7 @@ namespace RenmeDor
 {
     /// <summary>
     /// 更多指标：按指标定义表（ID、PID、EMCODE、ColumnName、IsChecked）勾选报表要显示的列，
-    /// 确定后由 SetGridViewColumns 通知报表按 ellaRia 的勾选重建列。
+    /// 确定后由 SetGridViewColumns 通知报表按 checkTreeList 的勾选重建列。
     /// </summary>
     public class MoreIndicatorForm : Form
     {
@@ -16,7 +16,7 @@ namespace RenmeDor
 
         public event SetGridViewColumnsDelegate SetGridViewColumns;
 
-        public EllaRia ellaRia;
+        public CheckTreeList checkTreeList;
 
         /// <summary>当前报表显示的列（列名-标题），打开时据此勾选。</summary>
         public Dictionary<string, string> SelectColumns;
@@ -38,13 +38,13 @@ namespace RenmeDor
 
         private void InitializeComponent()
         {
-            this.ellaRia = new EllaRia();
+            this.checkTreeList = new CheckTreeList();
             this.btnOK = new Button();
             this.btnCancel = new Button();
             this.SuspendLayout();
-            this.ellaRia.Location = new Point(8, 8);
-            this.ellaRia.Size = new Size(284, 380);
-            this.ellaRia.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            this.checkTreeList.Location = new Point(8, 8);
+            this.checkTreeList.Size = new Size(284, 380);
+            this.checkTreeList.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.btnOK.Text = "确定";
             this.btnOK.Location = new Point(126, 396);
             this.btnOK.Size = new Size(75, 25);
@@ -56,7 +56,7 @@ namespace RenmeDor
             this.btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.btnCancel.DialogResult = DialogResult.Cancel;
             this.ClientSize = new Size(300, 430);
-            this.Controls.Add(this.ellaRia);
+            this.Controls.Add(this.checkTreeList);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.btnCancel);
             this.CancelButton = this.btnCancel;
@@ -71,7 +71,7 @@ namespace RenmeDor
 
         private void MoreIndicatorForm_Load(object sender, EventArgs e)
         {
-            ellaRia.HiddenNodeColumnName = _hiddenColumnName;
+            checkTreeList.HiddenNodeColumnName = _hiddenColumnName;
             DataTable dt = DataSourceForRecord;
             if (dt == null)
             {
@@ -79,10 +79,10 @@ namespace RenmeDor
                 ds.ReadXml(_xmlPath);
                 dt = ds.Tables[0];
             }
-            ellaRia.SetDataForCashBond(dt);
+            checkTreeList.SetDataForCashBond(dt);
             if (DataSourceForRecord == null)
             {
-                ellaRia.SetNodesStatus(SelectColumns);
+                checkTreeList.SetNodesStatus(SelectColumns);
             }
         }
 

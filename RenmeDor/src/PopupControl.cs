@@ -16,7 +16,7 @@ using LanraVel;
 namespace RenmeDor
 {
     /// <summary>
-    /// Combo editor whose dropdown hosts an EllaRia. ValueString holds either "全部" or the
+    /// Combo editor whose dropdown hosts an CheckTreeList. ValueString holds either "全部" or the
     /// checked nodes' IDs as a quoted, comma-separated list.
     /// </summary>
     public class PopupControl : DevExpress.XtraEditors.XtraUserControl
@@ -110,13 +110,13 @@ namespace RenmeDor
         #endregion
 
 
-        EllaRia myTreeListControl = new EllaRia();
+        CheckTreeList myTreeListControl = new CheckTreeList();
         string valuestring = "全部";
 
         public PopupControl()
         {
             InitializeComponent();
-            // The inner treeList gets the Enter handler here, and the EllaRia control gets it
+            // The inner treeList gets the Enter handler here, and the CheckTreeList control gets it
             // in Load, so Enter from either one closes the popup.
             this.myTreeListControl.treeList.PreviewKeyDown += new PreviewKeyDownEventHandler(myTreeListControl_PreviewKeyDown);
         }
@@ -125,7 +125,7 @@ namespace RenmeDor
         {
             this.myTreeListControl.PreviewKeyDown += new PreviewKeyDownEventHandler(myTreeListControl_PreviewKeyDown);
             this.popupContainerEdit1.Closed += new ClosedEventHandler(popupContainerEdit1_Closed);
-            myTreeListControl.SetSelectedValue += new EllaRia.SetSelectedValueDelegate(SetSelectedValue);
+            myTreeListControl.SetSelectedValue += new CheckTreeList.SetSelectedValueDelegate(SetSelectedValue);
             myTreeListControl.Dock = DockStyle.Fill;
             // The tree joins the popup only at Load. SetData can still bind earlier because
             // myTreeListControl is created with the field.

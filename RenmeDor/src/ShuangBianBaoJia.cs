@@ -78,7 +78,7 @@ namespace RenmeDor
         /// the double space that an empty {1} leaves behind.
         /// </summary>
         private string _cmd = "rpt name=DoubleBid {1} columns={0}";
-        public EllaRia defaultEllaRia = new EllaRia();
+        public CheckTreeList defaultCheckTreeList = new CheckTreeList();
         public Dictionary<string, string> bands = new Dictionary<string, string>();
         public Dictionary<string, string> columns = new Dictionary<string, string>();
         /// <summary>
@@ -158,12 +158,12 @@ namespace RenmeDor
             // continues with whatever bands and columns already hold.
             try
             {
-                base.Controls.Add(defaultEllaRia);
+                base.Controls.Add(defaultCheckTreeList);
                 DataSet dataSet = new DataSet();
                 dataSet.ReadXml(App.ConfigDir + "CashBond\\shuangbianbaojia.xml");
-                defaultEllaRia.SetDataForCashBond(dataSet.Tables[0]);
-                defaultEllaRia.Visible = false;
-                defaultEllaRia.GetColumnsANdBandsForCashBond(out bands, out columns);
+                defaultCheckTreeList.SetDataForCashBond(dataSet.Tables[0]);
+                defaultCheckTreeList.Visible = false;
+                defaultCheckTreeList.GetColumnsANdBandsForCashBond(out bands, out columns);
                 // isCancel is always fetched. It is the grouping key that separates active quotes
                 // from dealt or cancelled ones.
                 columns.Add("isCancel", "isCancel");
@@ -679,7 +679,7 @@ namespace RenmeDor
                 _moreIndicatorForm = indicatorForm;
                 return;
             }
-            DataTable record = (DataTable)_moreIndicatorForm.ellaRia.treeList.DataSource;
+            DataTable record = (DataTable)_moreIndicatorForm.checkTreeList.treeList.DataSource;
             indicatorForm.DataSourceForRecord = record;
             indicatorForm.ShowDialog();
         }
@@ -907,7 +907,7 @@ namespace RenmeDor
         {
             bands = new Dictionary<string, string>();
             columns = new Dictionary<string, string>();
-            moreIndicatorForm.ellaRia.GetColumnsANdBandsForCashBond(out bands, out columns);
+            moreIndicatorForm.checkTreeList.GetColumnsANdBandsForCashBond(out bands, out columns);
             if (!columns.ContainsKey("bondRating"))
             {
                 columns.Add("bondRating", "债券评级");
@@ -1015,10 +1015,10 @@ namespace RenmeDor
                     _moreIndicatorForm.Dispose();
                     _moreIndicatorForm = null;
                 }
-                if (defaultEllaRia != null)
+                if (defaultCheckTreeList != null)
                 {
-                    defaultEllaRia.Dispose();
-                    defaultEllaRia = null;
+                    defaultCheckTreeList.Dispose();
+                    defaultCheckTreeList = null;
                 }
                 if (tArgs != null)
                 {

@@ -67,7 +67,7 @@ namespace RenmeDor
                 return ServiceHelper.GetService<IApp>();
             }
         }
-        public EllaRia defaultEllaRia = new EllaRia();
+        public CheckTreeList defaultCheckTreeList = new CheckTreeList();
         public Dictionary<string, string> bands = new Dictionary<string, string>();
         public Dictionary<string, string> columns = new Dictionary<string, string>();
 
@@ -137,12 +137,12 @@ namespace RenmeDor
                 // The tree list is added hidden only to parse the reference column file into the
                 // bands and columns dictionaries; if the file cannot be read, the exception is
                 // swallowed and the dictionaries keep their earlier contents.
-                base.Controls.Add(this.defaultEllaRia);
+                base.Controls.Add(this.defaultCheckTreeList);
                 DataSet dataSet = new DataSet();
                 dataSet.ReadXml(App.ConfigDir + "CashBond\\zuiyoubaojia.xml");
-                this.defaultEllaRia.SetDataForCashBond(dataSet.Tables[0]);
-                this.defaultEllaRia.Visible = false;
-                defaultEllaRia.GetColumnsANdBandsForCashBond(out bands, out columns);
+                this.defaultCheckTreeList.SetDataForCashBond(dataSet.Tables[0]);
+                this.defaultCheckTreeList.Visible = false;
+                defaultCheckTreeList.GetColumnsANdBandsForCashBond(out bands, out columns);
             }
             catch (Exception) { }
             btn_MoreFilter.Image = ClientCallBack.GetInstance().UIService.GetImage("icon2.png", new Point(464, 16), new Size(16, 16));
@@ -602,7 +602,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
         {
             bands = new Dictionary<string, string>();
             columns = new Dictionary<string, string>();
-            moreIndicatorForm.ellaRia.GetColumnsANdBandsForCashBond(out bands, out columns);
+            moreIndicatorForm.checkTreeList.GetColumnsANdBandsForCashBond(out bands, out columns);
             if (!columns.ContainsKey("bondRating"))
             {
                 columns.Add("bondRating", "债券评级");
@@ -953,7 +953,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
             }
             else
             {
-                DataTable dt = (DataTable)_moreIndicatorForm.ellaRia.treeList.DataSource;
+                DataTable dt = (DataTable)_moreIndicatorForm.checkTreeList.treeList.DataSource;
                 form.DataSourceForRecord = dt;
                 form.ShowDialog();
             }
@@ -1034,10 +1034,10 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
                     this._moreIndicatorForm.Dispose();
                     this._moreIndicatorForm = null;
                 }
-                if (this.defaultEllaRia != null)
+                if (this.defaultCheckTreeList != null)
                 {
-                    this.defaultEllaRia.Dispose();
-                    this.defaultEllaRia = null;
+                    this.defaultCheckTreeList.Dispose();
+                    this.defaultCheckTreeList = null;
                 }
                 if (columns != null)
                 {

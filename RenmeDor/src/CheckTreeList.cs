@@ -11,7 +11,7 @@ using LanraVel;
 
 namespace RenmeDor
 {
-    public class EllaRia : TreeListBase
+    public class CheckTreeList : TreeListBase
     {
         public bool IsHaveData = false;
         public delegate void SetSelectedValueDelegate();
@@ -25,7 +25,7 @@ namespace RenmeDor
         /// <summary>
         /// 构造器
         /// </summary>
-        public EllaRia()
+        public CheckTreeList()
         {
             InitializeComponent();
             EmIsShowCheckedBox = true;
