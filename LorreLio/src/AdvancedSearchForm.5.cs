@@ -206,7 +206,7 @@ namespace LorreLio
         #region Manual interactive
         /// <summary>
         /// The date check compares the editors' DateTime values. The filter is saved and the host
-        /// closed only when the panel is hosted in a RalbeMex, and otherwise the click has no
+        /// closed only when the panel is hosted in a EMDialogForm, and otherwise the click has no
         /// effect.
         /// </summary>
         private void searchButton_Click(object sender, ObjectMouseEventArgs e)
@@ -226,12 +226,12 @@ namespace LorreLio
             #endregion
 
             // SaveData with no name saves the plain search, unlike the subscription buttons below.
-            if (this.Parent != null && this.Parent is RalbeMex)
+            if (this.Parent != null && this.Parent is EMDialogForm)
             {
                 SaveData();
 
-                (this.Parent as RalbeMex).DialogResult = DialogResult.OK;
-                (this.Parent as RalbeMex).Close();
+                (this.Parent as EMDialogForm).DialogResult = DialogResult.OK;
+                (this.Parent as EMDialogForm).Close();
             }
         }
         /// <summary>
@@ -302,10 +302,10 @@ namespace LorreLio
                 // "update" marks this as a change to an existing subscription.
                 // orderAddButton_Click calls the overload without it.
                 SaveData(selectName, "update");
-                if (this.Parent != null && this.Parent is RalbeMex)
+                if (this.Parent != null && this.Parent is EMDialogForm)
                 {
-                    (this.Parent as RalbeMex).DialogResult = DialogResult.OK;
-                    (this.Parent as RalbeMex).Close();
+                    (this.Parent as EMDialogForm).DialogResult = DialogResult.OK;
+                    (this.Parent as EMDialogForm).Close();
                 }
             }
             else
@@ -370,10 +370,10 @@ namespace LorreLio
                     }
                 }
                 SaveData(selectName);
-                if (this.Parent != null && this.Parent is RalbeMex)
+                if (this.Parent != null && this.Parent is EMDialogForm)
                 {
-                    (this.Parent as RalbeMex).DialogResult = DialogResult.OK;
-                    (this.Parent as RalbeMex).Close();
+                    (this.Parent as EMDialogForm).DialogResult = DialogResult.OK;
+                    (this.Parent as EMDialogForm).Close();
                 }
             }
             else

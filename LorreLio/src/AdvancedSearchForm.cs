@@ -113,7 +113,7 @@ namespace LorreLio
         private Dictionary<string, string> selectedNewsIndustryID = new Dictionary<string, string>();
         private KComboxBox kComboxBox;
         private Dictionary<string, string> selectedLawsMessageDic = new Dictionary<string, string>();
-        private RalbeMex parentForm;
+        private EMDialogForm parentForm;
         private System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
         private KTabPage kOrgTabPage;
         private ToolTip tootip;
@@ -502,14 +502,14 @@ namespace LorreLio
         }
 
         /// <summary>
-        /// Fires on every parent change. A parent that is not a RalbeMex, or a null parent, is
+        /// Fires on every parent change. A parent that is not a EMDialogForm, or a null parent, is
         /// ignored.
         /// </summary>
         private void AdvancedSearchForm_ParentChanged(object sender, EventArgs e)
         {
             if (this.Parent != null)
             {
-                parentForm = this.Parent as RalbeMex;
+                parentForm = this.Parent as EMDialogForm;
                 if (parentForm != null)
                 {
                     // Saving on close is tied to the host's Shell form, not to this control, so

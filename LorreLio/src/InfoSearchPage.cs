@@ -124,7 +124,7 @@ namespace LorreLio
         /// </summary>
         private bool ShowPanel(AdvancedSearchForm panel)
         {
-            using (RalbeMex host = new RalbeMex())
+            using (EMDialogForm host = new EMDialogForm())
             {
                 host.ClientSize = panel.Size;
                 host.FormBorderStyle = FormBorderStyle.FixedSingle;

@@ -8,7 +8,7 @@ using LorreNor;
 
 namespace SolveZa.CommonControls
 {
-    public class HelpInfoForm : RalbeMex
+    public class HelpInfoForm : EMDialogForm
     {
         private readonly System.ComponentModel.IContainer components;
 

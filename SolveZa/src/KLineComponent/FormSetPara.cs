@@ -11,7 +11,7 @@ namespace SolveZa.KLineComponent
     /// <summary>
     /// 公式参数更改窗口
     /// </summary>
-    public partial class FormSetPara : CyriTo.RalbeMex
+    public partial class FormSetPara : CyriTo.EMDialogForm
     {
         #region 变量属性
         private List<Indicator> _indicatorList;

@@ -1,6 +1,6 @@
 namespace SolveZa.KLineDrawTools
 {
-    public partial class DrawToolsBoxForm : CyriTo.RalbeMex
+    public partial class DrawToolsBoxForm : CyriTo.EMDialogForm
     {
         public DrawToolsBox stbox;
         /// <summary>

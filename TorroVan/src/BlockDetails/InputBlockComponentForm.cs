@@ -14,7 +14,7 @@ using System.Text;
 
 namespace TorroVan.BlockDetails
 {
-    public partial class InputBlockComponentForm : RalbeMex
+    public partial class InputBlockComponentForm : EMDialogForm
     {
         private ClientSecuAsstService client = ClientCallBack.GetInstance().SecuAsstService;
         private IApp App = ServiceHelper.GetService<IApp>();

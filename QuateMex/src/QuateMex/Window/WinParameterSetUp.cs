@@ -16,7 +16,7 @@ using LordeRex.ParameterForm;
 using LordeRex.CommData;
 namespace QuateMex.Window
 {
-    public class WinParameterSetUp : RalbeMex
+    public class WinParameterSetUp : EMDialogForm
     {
         /// <summary>
         /// This dictionary is never read or written in the shown code.

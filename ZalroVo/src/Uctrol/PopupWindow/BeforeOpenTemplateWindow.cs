@@ -6,7 +6,7 @@ using ZalroVo.Utility;
 
 namespace ZalroVo.Uctrol.PopupWindow
 {
-    public partial class BeforeOpenTemplateWindow : RalbeMex
+    public partial class BeforeOpenTemplateWindow : EMDialogForm
     {
         /// <summary>
         /// Read by the caller after the dialog closes, together with Action, to decide whether the

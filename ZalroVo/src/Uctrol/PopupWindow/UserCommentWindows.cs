@@ -7,7 +7,7 @@ namespace ZalroVo.Uctrol.PopupWindow
     /// <summary>
     /// 用户注释窗口
     /// </summary>
-    public class UserCommentWindows : RalbeMex
+    public class UserCommentWindows : EMDialogForm
     {
         private string userComment;
         private System.ComponentModel.IContainer components;
