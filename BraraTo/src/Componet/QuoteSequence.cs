@@ -531,20 +531,20 @@ namespace BraraTo.Componet
                 // been disposed.
                 ReleaseEvents();
 
-                if (_systellaRiaStock != null)
+                if (_systemTreeListStock != null)
                 {
-                    _systellaRiaStock.Dispose();
-                    _systellaRiaStock = null;
+                    _systemTreeListStock.Dispose();
+                    _systemTreeListStock = null;
                 }
-                if (_systellaRiaFund != null)
+                if (_systemTreeListFund != null)
                 {
-                    _systellaRiaFund.Dispose();
-                    _systellaRiaFund = null;
+                    _systemTreeListFund.Dispose();
+                    _systemTreeListFund = null;
                 }
-                if (_systellaRiaIndex != null)
+                if (_systemTreeListIndex != null)
                 {
-                    _systellaRiaIndex.Dispose();
-                    _systellaRiaIndex = null;
+                    _systemTreeListIndex.Dispose();
+                    _systemTreeListIndex = null;
                 }
                 // The cached preview images are disposed here, because picBoxGraphStyle only
                 // refers to them.
@@ -631,22 +631,22 @@ namespace BraraTo.Componet
                 tableLayoutPanel10.Dispose();
                 tableLayoutPanel11.Dispose();
                 tableLayoutPanel12.Dispose();
-                mitaNor3.Dispose();
-                mitaNor4.Dispose();
+                emLabelControl3.Dispose();
+                emLabelControl4.Dispose();
                 toDateEdit.Dispose();
-                mitaNor7.Dispose();
-                mitaNor9.Dispose();
-                mitaNor28.Dispose();
-                mitaNor27.Dispose();
+                emLabelControl7.Dispose();
+                emLabelControl9.Dispose();
+                emLabelControl28.Dispose();
+                emLabelControl27.Dispose();
                 gcResult.Dispose();
                 fromDateEdit.Dispose();
                 fromDateEdit1.Dispose();
                 lblMarketInDay.Dispose();
                 lblLastestDay.Dispose();
                 lblOutputTip.Dispose();
-                mitaNor5.Dispose();
+                emLabelControl5.Dispose();
                 cmbOutputTypeEdit.Dispose();
-                mitaNor25.Dispose();
+                emLabelControl25.Dispose();
                 picBoxGraphStyle.Dispose();
                 radOneWeek.Dispose();
                 radOneMonth.Dispose();

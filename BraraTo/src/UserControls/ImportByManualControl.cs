@@ -59,10 +59,10 @@ namespace BraraTo.UserControls
         private DevExpress.XtraEditors.SimpleButton btnAddOne;
         private DevExpress.XtraEditors.SimpleButton btnAddAll;
         private DevExpress.XtraEditors.SimpleButton btnRemoveAll;
-        private System.Windows.Forms.Label mitaNor6;
+        private System.Windows.Forms.Label emLabelControl6;
         private System.Windows.Forms.Timer TimeRefresh;
         private DataView _currentSectorViewReadToChoose = null;
-        private BlockTreeList _systellaRia = null;
+        private BlockTreeList _systemTreeList = null;
         private DataView _currentSectorView = null;        
         private EBlockCategory _oEBlockCategoryCode = default(EBlockCategory);
         /// <summary>
@@ -105,7 +105,7 @@ namespace BraraTo.UserControls
                 this.btnAddOne.Dispose();
                 this.btnAddAll.Dispose();
                 this.btnRemoveAll.Dispose();
-                this.mitaNor6.Dispose();
+                this.emLabelControl6.Dispose();
                 this.TimeRefresh.Dispose();                
 
                 ReleaseEvents();
@@ -114,8 +114,8 @@ namespace BraraTo.UserControls
                 // disposed or cleared here along with it.
                 if (_currentSectorViewReadToChoose != null)
                     _currentSectorViewReadToChoose.Dispose();
-                if (_systellaRia != null)
-                    _systellaRia.Dispose();
+                if (_systemTreeList != null)
+                    _systemTreeList.Dispose();
                 if (_list != null)
                     _list.Clear();
                 if (_currentSectorView != null)
@@ -154,7 +154,7 @@ namespace BraraTo.UserControls
             this.gridView6 = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.gcMarketBlock = new DevExpress.XtraEditors.GroupControl();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
-            this.mitaNor6 = new System.Windows.Forms.Label();
+            this.emLabelControl6 = new System.Windows.Forms.Label();
             this.btnRemoveOne = new DevExpress.XtraEditors.SimpleButton();
             this.btnAddOne = new DevExpress.XtraEditors.SimpleButton();
             this.btnAddAll = new DevExpress.XtraEditors.SimpleButton();
@@ -368,7 +368,7 @@ namespace BraraTo.UserControls
             this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 10F));
             this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 80F));
             this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 10F));
-            this.tableLayoutPanel2.Controls.Add(this.mitaNor6, 1, 7);
+            this.tableLayoutPanel2.Controls.Add(this.emLabelControl6, 1, 7);
             this.tableLayoutPanel2.Controls.Add(this.btnRemoveOne, 1, 4);
             this.tableLayoutPanel2.Controls.Add(this.btnAddOne, 1, 2);
             this.tableLayoutPanel2.Controls.Add(this.btnAddAll, 1, 1);
@@ -389,14 +389,14 @@ namespace BraraTo.UserControls
             this.tableLayoutPanel2.Size = new System.Drawing.Size(85, 276);
             this.tableLayoutPanel2.TabIndex = 28;
             // 
-            // mitaNor6
+            // emLabelControl6
             // 
-            this.mitaNor6.Anchor = System.Windows.Forms.AnchorStyles.None;
-            this.mitaNor6.Location = new System.Drawing.Point(11, 252);
-            this.mitaNor6.Name = "mitaNor6";
-            this.mitaNor6.Size = new System.Drawing.Size(62, 16);
-            this.mitaNor6.TabIndex = 47;
-            this.mitaNor6.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.emLabelControl6.Anchor = System.Windows.Forms.AnchorStyles.None;
+            this.emLabelControl6.Location = new System.Drawing.Point(11, 252);
+            this.emLabelControl6.Name = "emLabelControl6";
+            this.emLabelControl6.Size = new System.Drawing.Size(62, 16);
+            this.emLabelControl6.TabIndex = 47;
+            this.emLabelControl6.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // btnRemoveOne
             // 
@@ -490,11 +490,11 @@ namespace BraraTo.UserControls
         /// <summary>
         /// 左侧市场分类树控件
         /// </summary>
-        public BlockTreeList SystellaRia
+        public BlockTreeList SystemTreeList
         {
             set
             {
-                this._systellaRia = value;
+                this._systemTreeList = value;
                 // Assigning a new tree empties the selected list, so a new category never keeps
                 // securities chosen under the previous one.
                 ClearSelectSecuritys();
@@ -598,33 +598,33 @@ namespace BraraTo.UserControls
         /// </summary>
         public void InitBlockTreeControl()
         {
-            if (_systellaRia != null)
+            if (_systemTreeList != null)
             {
-                _systellaRia.Dock = DockStyle.Fill;
+                _systemTreeList.Dock = DockStyle.Fill;
                 this.gcMarketBlock.Controls.Clear();
-                this.gcMarketBlock.Controls.Add(_systellaRia);
-                _systellaRia.EmShowUserBlockRoot = true;
-                _systellaRia.EmFirstNodeCollapse = true;
-                _systellaRia.BindSysTreeList(OEBlockCategoryCode);
+                this.gcMarketBlock.Controls.Add(_systemTreeList);
+                _systemTreeList.EmShowUserBlockRoot = true;
+                _systemTreeList.EmFirstNodeCollapse = true;
+                _systemTreeList.BindSysTreeList(OEBlockCategoryCode);
                 // Each handler is removed before it is added, so calling this method more than
                 // once leaves one subscription per event instead of stacking duplicates.
-                _systellaRia.OnTreeListOnceClick -= new TorroVan.Event.TreeListCustomEvent.TreeListOnceClickEventHandle(systellaRia_OnTreeListOnceClick);
-                _systellaRia.OnGetBlockElements -= new TorroVan.Event.TreeListCustomEvent.GetBlockElementsHandle(_systellaRia_OnGetBlockElements);
-                _systellaRia.OnTreeListOnceClick += new TorroVan.Event.TreeListCustomEvent.TreeListOnceClickEventHandle(systellaRia_OnTreeListOnceClick);
-                _systellaRia.OnGetBlockElements += new TorroVan.Event.TreeListCustomEvent.GetBlockElementsHandle(_systellaRia_OnGetBlockElements);
+                _systemTreeList.OnTreeListOnceClick -= new TorroVan.Event.TreeListCustomEvent.TreeListOnceClickEventHandle(systemTreeList_OnTreeListOnceClick);
+                _systemTreeList.OnGetBlockElements -= new TorroVan.Event.TreeListCustomEvent.GetBlockElementsHandle(_systemTreeList_OnGetBlockElements);
+                _systemTreeList.OnTreeListOnceClick += new TorroVan.Event.TreeListCustomEvent.TreeListOnceClickEventHandle(systemTreeList_OnTreeListOnceClick);
+                _systemTreeList.OnGetBlockElements += new TorroVan.Event.TreeListCustomEvent.GetBlockElementsHandle(_systemTreeList_OnGetBlockElements);
                 // Binds an empty four-column table to the candidate grid; RefreshBlockDetails
                 // later fills this same table.
                 InitBakSelectView();
             }
         }
 
-        void _systellaRia_OnGetBlockElements(string blockCode, object dtElemets)
+        void _systemTreeList_OnGetBlockElements(string blockCode, object dtElemets)
         {
             System.Data.DataTable dt = dtElemets as System.Data.DataTable;
             // The tree raises this event for each block whose elements it loads; rows are shown
             // only when blockCode is still the selected sector, so results for a node the user has
             // already clicked away from are dropped.
-            if (dt != null && _systellaRia.SelectSectorID == blockCode)
+            if (dt != null && _systemTreeList.SelectSectorID == blockCode)
             {
                 // BeginInvoke marshals the refresh onto the UI thread and returns at once, so the
                 // tree's event is not held up while the grid is rebuilt.
@@ -803,7 +803,7 @@ namespace BraraTo.UserControls
         /// </summary>
         /// <param name="sender">事件源</param>
         /// <param name="eventArgs">传递的参数</param>
-        private void systellaRia_OnTreeListOnceClick(object sender, System.Windows.Forms.MouseEventArgs eventArgs, LanraVel.BindingType rows)
+        private void systemTreeList_OnTreeListOnceClick(object sender, System.Windows.Forms.MouseEventArgs eventArgs, LanraVel.BindingType rows)
         {
             if (rows == null)
                 return;

@@ -2070,15 +2070,15 @@ namespace IxreBex.SecuFilter
 
         #region 组件设计器生成的代码
         private System.ComponentModel.IContainer components = null;
-        private WellaNia.XtraBars.VelsaTo pcTop;
-        private WellaNia.XtraEditors.MitaNor lbltjbds;
+        private WellaNia.XtraBars.EMPanelControl pcTop;
+        private WellaNia.XtraEditors.EMLabelControl lbltjbds;
         private System.Windows.Forms.Label btnHelp;
-        public WellaNia.XtraEditors.DalbeRix tbExpression;
+        public WellaNia.XtraEditors.EMTextEdit tbExpression;
         private System.Windows.Forms.ImageList imageList1;
         private WellaNia.XtraBars.EMBarManager barManager1;
         private DevExpress.XtraBars.BarButtonItem btnDeleteTJbar;
         private DevExpress.XtraBars.BarButtonItem btnClearTjBar;
-        private WellaNia.XtraBars.RalvaTix bar2;
+        private WellaNia.XtraBars.EMBar bar2;
         private DevExpress.XtraBars.BarButtonItem btnFilterBar;
         private DevExpress.XtraBars.BarButtonItem btnExportBar;
         private DevExpress.XtraBars.BarButtonItem btnSaveProgarmbar;
@@ -2092,7 +2092,7 @@ namespace IxreBex.SecuFilter
         private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit btnZXSX;
         private DevExpress.XtraGrid.Views.Grid.GridView gridView1;
         private System.Windows.Forms.Panel panel1;
-        private WellaNia.XtraGrid.RenreMex gcIndexConditions;
+        private WellaNia.XtraGrid.EMGridControl gcIndexConditions;
         private DevExpress.XtraGrid.Views.Grid.GridView gvIndexConditions;
         private DevExpress.XtraGrid.Columns.GridColumn No;
         private DevExpress.XtraGrid.Columns.GridColumn indexName;
@@ -2117,13 +2117,13 @@ namespace IxreBex.SecuFilter
             this.ricbNumValue = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
             this.ricbItem = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
             this.btnZXSX = new DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit();
-            this.pcTop = new WellaNia.XtraBars.VelsaTo();
-            this.lbltjbds = new WellaNia.XtraEditors.MitaNor();
+            this.pcTop = new WellaNia.XtraBars.EMPanelControl();
+            this.lbltjbds = new WellaNia.XtraEditors.EMLabelControl();
             this.btnHelp = new System.Windows.Forms.Label();
-            this.tbExpression = new WellaNia.XtraEditors.DalbeRix();
+            this.tbExpression = new WellaNia.XtraEditors.EMTextEdit();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.barManager1 = new WellaNia.XtraBars.EMBarManager(this.components);
-            this.bar2 = new WellaNia.XtraBars.RalvaTix();
+            this.bar2 = new WellaNia.XtraBars.EMBar();
             this.btnFilterBar = new DevExpress.XtraBars.BarButtonItem();
             this.btnExportBar = new DevExpress.XtraBars.BarButtonItem();
             this.btnSaveProgarmbar = new DevExpress.XtraBars.BarButtonItem();
@@ -2133,7 +2133,7 @@ namespace IxreBex.SecuFilter
             this.btnClearTjBar = new DevExpress.XtraBars.BarButtonItem();
             this.gridView1 = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.gcIndexConditions = new WellaNia.XtraGrid.RenreMex();
+            this.gcIndexConditions = new WellaNia.XtraGrid.EMGridControl();
             this.gvIndexConditions = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.No = new DevExpress.XtraGrid.Columns.GridColumn();
             this.indexName = new DevExpress.XtraGrid.Columns.GridColumn();

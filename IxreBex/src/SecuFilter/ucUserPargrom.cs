@@ -28,11 +28,11 @@ namespace IxreBex.SecuFilter
         private const string PProgramCode = "PPROGRAMCODE";
 
         private System.ComponentModel.IContainer components = null;
-        private WellaNia.XtraEditors.LanreVia btnModifyCaseName;
-        private WellaNia.XtraEditors.LanreVia btnDelCase;
-        private WellaNia.XtraTreeList.EllaRia tvProgram;
-        private WellaNia.XtraBars.VelsaTo pcBG;
-        private WellaNia.XtraBars.TaldaLix ppmMenu;
+        private WellaNia.XtraEditors.EMSimpleButton btnModifyCaseName;
+        private WellaNia.XtraEditors.EMSimpleButton btnDelCase;
+        private WellaNia.XtraTreeList.EMTreeList tvProgram;
+        private WellaNia.XtraBars.EMPanelControl pcBG;
+        private WellaNia.XtraBars.EMPopupMenu ppmMenu;
         private WellaNia.XtraBars.EMBarManager barManager1;
         private DevExpress.XtraBars.BarButtonItem btnDeleteBar;
         private DevExpress.XtraBars.BarButtonItem btnModifyNameBar;
@@ -78,11 +78,11 @@ namespace IxreBex.SecuFilter
 
         private void InitializeComponent()
         {
-            this.btnModifyCaseName = new WellaNia.XtraEditors.LanreVia();
-            this.btnDelCase = new WellaNia.XtraEditors.LanreVia();
-            this.tvProgram = new WellaNia.XtraTreeList.EllaRia();
-            this.pcBG = new WellaNia.XtraBars.VelsaTo();
-            this.ppmMenu = new WellaNia.XtraBars.TaldaLix();
+            this.btnModifyCaseName = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnDelCase = new WellaNia.XtraEditors.EMSimpleButton();
+            this.tvProgram = new WellaNia.XtraTreeList.EMTreeList();
+            this.pcBG = new WellaNia.XtraBars.EMPanelControl();
+            this.ppmMenu = new WellaNia.XtraBars.EMPopupMenu();
             this.btnDeleteBar = new DevExpress.XtraBars.BarButtonItem();
             this.btnModifyNameBar = new DevExpress.XtraBars.BarButtonItem();
             this.barManager1 = new WellaNia.XtraBars.EMBarManager();

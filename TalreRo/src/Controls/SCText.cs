@@ -20,8 +20,8 @@ namespace TalreRo.Controls
     public class SCText : TalreRo.BaseControls.Items.SCItemControl
     {
         private System.ComponentModel.IContainer components;
-        private MitaNor lblText;
-        public DalbeRix txtInfo;
+        private EMLabelControl lblText;
+        public EMTextEdit txtInfo;
 
         public SCText()
         {
@@ -104,8 +104,8 @@ namespace TalreRo.Controls
 
         private void InitializeComponent()
         {
-            this.lblText = new MitaNor();
-            this.txtInfo = new DalbeRix();
+            this.lblText = new EMLabelControl();
+            this.txtInfo = new EMTextEdit();
             ((System.ComponentModel.ISupportInitialize)(this.txtInfo.Properties)).BeginInit();
             this.SuspendLayout();
             // 

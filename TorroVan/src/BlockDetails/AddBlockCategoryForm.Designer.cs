@@ -6,12 +6,12 @@ namespace TorroVan.BlockDetails
     partial class AddBlockCategoryForm
     {
         private System.ComponentModel.IContainer components = null;
-        private WellaNia.XtraEditors.MitaNor mitaNor1;
-        private WellaNia.XtraEditors.DalbeRix dalbeRix1;
-        private WellaNia.XtraEditors.MitaNor mitaNor2;
-        private WellaNia.XtraEditors.LanreVia lanreVia2;
-        private WellaNia.XtraEditors.LanreVia lanreVia1;
-        private WellaNia.XtraBars.VelsaTo velsaTo1;
+        private WellaNia.XtraEditors.EMLabelControl emLabelControl1;
+        private WellaNia.XtraEditors.EMTextEdit emTextEdit1;
+        private WellaNia.XtraEditors.EMLabelControl emLabelControl2;
+        private WellaNia.XtraEditors.EMSimpleButton emSimpleButton2;
+        private WellaNia.XtraEditors.EMSimpleButton emSimpleButton1;
+        private WellaNia.XtraBars.EMPanelControl emPanelControl1;
         private WellaNia.XtraBars.EMPopupControlContainer emPopupControlContainer1;
         private WellaNia.XtraEditors.EMDropDownButton emDropDownButton;
         private DevExpress.XtraBars.BarManager barManager1;
@@ -20,43 +20,43 @@ namespace TorroVan.BlockDetails
         private DevExpress.XtraBars.BarDockControl barDockControlLeft;
         private DevExpress.XtraBars.BarDockControl barDockControlRight;
         private TorroVan.BlockTreeList.BlockTreeList blockTreeList1;
-        private WellaNia.XtraEditors.LanreVia btnCancel;
-        private WellaNia.XtraEditors.LanreVia btnOK;
+        private WellaNia.XtraEditors.EMSimpleButton btnCancel;
+        private WellaNia.XtraEditors.EMSimpleButton btnOK;
         private WellaNia.XtraEditors.EMDropDownButton emDropDownButton1;
 
         protected override void Dispose(bool disposing)
         {
             try
             {
-                if (mitaNor1 != null)
+                if (emLabelControl1 != null)
                 {
-                    mitaNor1.Dispose();
-                    mitaNor1 = null;
+                    emLabelControl1.Dispose();
+                    emLabelControl1 = null;
                 }
-                if (dalbeRix1 != null)
+                if (emTextEdit1 != null)
                 {
-                    dalbeRix1.Dispose();
-                    dalbeRix1 = null;
+                    emTextEdit1.Dispose();
+                    emTextEdit1 = null;
                 }
-                if (mitaNor2 != null)
+                if (emLabelControl2 != null)
                 {
-                    mitaNor2.Dispose();
-                    mitaNor2 = null;
+                    emLabelControl2.Dispose();
+                    emLabelControl2 = null;
                 }
-                if (lanreVia2 != null)
+                if (emSimpleButton2 != null)
                 {
-                    lanreVia2.Dispose();
-                    lanreVia2 = null;
+                    emSimpleButton2.Dispose();
+                    emSimpleButton2 = null;
                 }
-                if (lanreVia1 != null)
+                if (emSimpleButton1 != null)
                 {
-                    lanreVia1.Dispose();
-                    lanreVia1 = null;
+                    emSimpleButton1.Dispose();
+                    emSimpleButton1 = null;
                 }
-                if (velsaTo1 != null)
+                if (emPanelControl1 != null)
                 {
-                    velsaTo1.Dispose();
-                    velsaTo1 = null;
+                    emPanelControl1.Dispose();
+                    emPanelControl1 = null;
                 }
                 if (emPopupControlContainer1 != null)
                 {
@@ -129,12 +129,12 @@ namespace TorroVan.BlockDetails
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AddBlockCategoryForm));
-            this.mitaNor1 = new WellaNia.XtraEditors.MitaNor();
-            this.dalbeRix1 = new WellaNia.XtraEditors.DalbeRix();
-            this.mitaNor2 = new WellaNia.XtraEditors.MitaNor();
-            this.velsaTo1 = new WellaNia.XtraBars.VelsaTo();
-            this.lanreVia1 = new WellaNia.XtraEditors.LanreVia();
-            this.lanreVia2 = new WellaNia.XtraEditors.LanreVia();
+            this.emLabelControl1 = new WellaNia.XtraEditors.EMLabelControl();
+            this.emTextEdit1 = new WellaNia.XtraEditors.EMTextEdit();
+            this.emLabelControl2 = new WellaNia.XtraEditors.EMLabelControl();
+            this.emPanelControl1 = new WellaNia.XtraBars.EMPanelControl();
+            this.emSimpleButton1 = new WellaNia.XtraEditors.EMSimpleButton();
+            this.emSimpleButton2 = new WellaNia.XtraEditors.EMSimpleButton();
             this.emPopupControlContainer1 = new WellaNia.XtraBars.EMPopupControlContainer(this.components);
             this.blockTreeList1 = new TorroVan.BlockTreeList.BlockTreeList();
             this.emDropDownButton = new WellaNia.XtraEditors.EMDropDownButton();
@@ -143,79 +143,79 @@ namespace TorroVan.BlockDetails
             this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
-            this.btnOK = new WellaNia.XtraEditors.LanreVia();
-            this.btnCancel = new WellaNia.XtraEditors.LanreVia();
+            this.btnOK = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnCancel = new WellaNia.XtraEditors.EMSimpleButton();
             this.emDropDownButton1 = new WellaNia.XtraEditors.EMDropDownButton();
-            ((System.ComponentModel.ISupportInitialize)(this.dalbeRix1.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo1)).BeginInit();
-            this.velsaTo1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.emTextEdit1.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl1)).BeginInit();
+            this.emPanelControl1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.emPopupControlContainer1)).BeginInit();
             this.emPopupControlContainer1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
             this.SuspendLayout();
             // 
-            // mitaNor1
+            // emLabelControl1
             // 
-            this.mitaNor1.EMName = null;
-            this.mitaNor1.Location = new System.Drawing.Point(56, 32);
-            this.mitaNor1.Name = "mitaNor1";
-            this.mitaNor1.Size = new System.Drawing.Size(60, 14);
-            this.mitaNor1.TabIndex = 0;
-            this.mitaNor1.Text = "分类名称：";
+            this.emLabelControl1.EMName = null;
+            this.emLabelControl1.Location = new System.Drawing.Point(56, 32);
+            this.emLabelControl1.Name = "emLabelControl1";
+            this.emLabelControl1.Size = new System.Drawing.Size(60, 14);
+            this.emLabelControl1.TabIndex = 0;
+            this.emLabelControl1.Text = "分类名称：";
             // 
-            // dalbeRix1
+            // emTextEdit1
             // 
-            this.dalbeRix1.EMName = null;
-            this.dalbeRix1.Location = new System.Drawing.Point(125, 29);
-            this.dalbeRix1.Name = "dalbeRix1";
-            this.dalbeRix1.Size = new System.Drawing.Size(223, 21);
-            this.dalbeRix1.TabIndex = 1;
+            this.emTextEdit1.EMName = null;
+            this.emTextEdit1.Location = new System.Drawing.Point(125, 29);
+            this.emTextEdit1.Name = "emTextEdit1";
+            this.emTextEdit1.Size = new System.Drawing.Size(223, 21);
+            this.emTextEdit1.TabIndex = 1;
             // 
-            // mitaNor2
+            // emLabelControl2
             // 
-            this.mitaNor2.EMName = null;
-            this.mitaNor2.Location = new System.Drawing.Point(32, 102);
-            this.mitaNor2.Name = "mitaNor2";
-            this.mitaNor2.Size = new System.Drawing.Size(84, 14);
-            this.mitaNor2.TabIndex = 2;
-            this.mitaNor2.Text = "所属板块分类：";
+            this.emLabelControl2.EMName = null;
+            this.emLabelControl2.Location = new System.Drawing.Point(32, 102);
+            this.emLabelControl2.Name = "emLabelControl2";
+            this.emLabelControl2.Size = new System.Drawing.Size(84, 14);
+            this.emLabelControl2.TabIndex = 2;
+            this.emLabelControl2.Text = "所属板块分类：";
             // 
-            // velsaTo1
+            // emPanelControl1
             // 
-            this.velsaTo1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.velsaTo1.Controls.Add(this.lanreVia1);
-            this.velsaTo1.Controls.Add(this.lanreVia2);
-            this.velsaTo1.EMName = null;
-            this.velsaTo1.Location = new System.Drawing.Point(3, 120);
-            this.velsaTo1.Name = "velsaTo1";
-            this.velsaTo1.Size = new System.Drawing.Size(217, 38);
-            this.velsaTo1.TabIndex = 3;
+            this.emPanelControl1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.emPanelControl1.Controls.Add(this.emSimpleButton1);
+            this.emPanelControl1.Controls.Add(this.emSimpleButton2);
+            this.emPanelControl1.EMName = null;
+            this.emPanelControl1.Location = new System.Drawing.Point(3, 120);
+            this.emPanelControl1.Name = "emPanelControl1";
+            this.emPanelControl1.Size = new System.Drawing.Size(217, 38);
+            this.emPanelControl1.TabIndex = 3;
             // 
-            // lanreVia1
+            // emSimpleButton1
             // 
-            this.lanreVia1.EMName = null;
-            this.lanreVia1.Location = new System.Drawing.Point(42, 7);
-            this.lanreVia1.Name = "lanreVia1";
-            this.lanreVia1.Size = new System.Drawing.Size(75, 23);
-            this.lanreVia1.TabIndex = 1;
-            this.lanreVia1.Text = "选定";
-            this.lanreVia1.Click += new System.EventHandler(this.LanreVia1Click);
+            this.emSimpleButton1.EMName = null;
+            this.emSimpleButton1.Location = new System.Drawing.Point(42, 7);
+            this.emSimpleButton1.Name = "emSimpleButton1";
+            this.emSimpleButton1.Size = new System.Drawing.Size(75, 23);
+            this.emSimpleButton1.TabIndex = 1;
+            this.emSimpleButton1.Text = "选定";
+            this.emSimpleButton1.Click += new System.EventHandler(this.EmSimpleButton1Click);
             // 
-            // lanreVia2
+            // emSimpleButton2
             // 
-            this.lanreVia2.EMName = null;
-            this.lanreVia2.Location = new System.Drawing.Point(129, 8);
-            this.lanreVia2.Name = "lanreVia2";
-            this.lanreVia2.Size = new System.Drawing.Size(75, 23);
-            this.lanreVia2.TabIndex = 2;
-            this.lanreVia2.Text = "取消";
-            this.lanreVia2.Click += new System.EventHandler(this.LanreVia2Click);
+            this.emSimpleButton2.EMName = null;
+            this.emSimpleButton2.Location = new System.Drawing.Point(129, 8);
+            this.emSimpleButton2.Name = "emSimpleButton2";
+            this.emSimpleButton2.Size = new System.Drawing.Size(75, 23);
+            this.emSimpleButton2.TabIndex = 2;
+            this.emSimpleButton2.Text = "取消";
+            this.emSimpleButton2.Click += new System.EventHandler(this.EmSimpleButton2Click);
             // 
             // emPopupControlContainer1
             // 
             this.emPopupControlContainer1.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
             this.emPopupControlContainer1.Controls.Add(this.blockTreeList1);
-            this.emPopupControlContainer1.Controls.Add(this.velsaTo1);
+            this.emPopupControlContainer1.Controls.Add(this.emPanelControl1);
             this.emPopupControlContainer1.EMName = null;
             this.emPopupControlContainer1.Location = new System.Drawing.Point(12, 172);
             this.emPopupControlContainer1.Name = "emPopupControlContainer1";
@@ -329,9 +329,9 @@ namespace TorroVan.BlockDetails
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.emDropDownButton);
             this.Controls.Add(this.emPopupControlContainer1);
-            this.Controls.Add(this.mitaNor2);
-            this.Controls.Add(this.dalbeRix1);
-            this.Controls.Add(this.mitaNor1);
+            this.Controls.Add(this.emLabelControl2);
+            this.Controls.Add(this.emTextEdit1);
+            this.Controls.Add(this.emLabelControl1);
             this.Controls.Add(this.barDockControlLeft);
             this.Controls.Add(this.barDockControlRight);
             this.Controls.Add(this.barDockControlBottom);
@@ -342,9 +342,9 @@ namespace TorroVan.BlockDetails
             this.Name = "AddBlockCategoryForm";
             this.Text = "增加板块分类";
             this.Load += new System.EventHandler(this.AddBlockCategoryLoad);
-            ((System.ComponentModel.ISupportInitialize)(this.dalbeRix1.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.velsaTo1)).EndInit();
-            this.velsaTo1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.emTextEdit1.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emPanelControl1)).EndInit();
+            this.emPanelControl1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.emPopupControlContainer1)).EndInit();
             this.emPopupControlContainer1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).EndInit();

@@ -97,7 +97,7 @@ namespace TorroVan.BlockDetails
 
 
 
-        private void LanreVia1Click(object sender, EventArgs e)
+        private void EmSimpleButton1Click(object sender, EventArgs e)
         {
             BlockTreeListChooseTreeNode();
         }
@@ -157,7 +157,7 @@ namespace TorroVan.BlockDetails
             blockTreeList1.treeList.ExpandAll();
         }
 
-        private void LanreVia2Click(object sender, EventArgs e)
+        private void EmSimpleButton2Click(object sender, EventArgs e)
         {
             this.emPopupControlContainer1.HidePopup();
         }
@@ -170,7 +170,7 @@ namespace TorroVan.BlockDetails
             Guid id = new Guid();
             id = GUIDHelper.Instance.GetGuid();
             //得到板块分类名称
-            string sectorCategoryName = this.dalbeRix1.Text.Trim().ToString();
+            string sectorCategoryName = this.emTextEdit1.Text.Trim().ToString();
 
             SectorCategory entiry = new SectorCategory();
             entiry.IsUser =1;

@@ -21,10 +21,10 @@ namespace TorroVan.BlockDetails
     public class AddBlockForm : EMBaseForm
     {
         private System.ComponentModel.IContainer components;
-        private System.Windows.Forms.Label mitaNor1;
-        private TextBoxByteLimit dalbeRixNm;
-        private LanreVia btnCancel;
-        private LanreVia btnOK;
+        private System.Windows.Forms.Label emLabelControl1;
+        private TextBoxByteLimit emTextEditNm;
+        private EMSimpleButton btnCancel;
+        private EMSimpleButton btnOK;
         private Label lblTip;
         private RadioButton radioButton1;
         private RadioButton radioButton2;
@@ -40,7 +40,7 @@ namespace TorroVan.BlockDetails
         #region 属性
         public string DefaultBlockName
         {
-            set { this.dalbeRixNm.Text = value; }
+            set { this.emTextEditNm.Text = value; }
         }
         private bool _isConfirm ;
         public bool IsConfirm
@@ -165,7 +165,7 @@ namespace TorroVan.BlockDetails
         {
             // A blank or whitespace-only name is ignored and the dialog stays open with no
             // message.
-            if (dalbeRixNm.Text.Trim() == "")
+            if (emTextEditNm.Text.Trim() == "")
             {
                 return;
             }
@@ -174,7 +174,7 @@ namespace TorroVan.BlockDetails
             // Every block created here gets this parent, so the duplicate-name check only compares
             // siblings under it.
             string ParentId = "-100.U";
-            string Name = dalbeRixNm.Text.Trim().ToString();
+            string Name = emTextEditNm.Text.Trim().ToString();
             string CategoryCode ;
             int QuotoType =0;
             // These defaults only survive if no radio button is checked. radioButton1 starts
@@ -380,16 +380,16 @@ namespace TorroVan.BlockDetails
 
                 this.ReleaseEvents();
 
-                if (this.mitaNor1 != null)
+                if (this.emLabelControl1 != null)
                 {
-                    mitaNor1.Dispose();
-                    mitaNor1 = null;
+                    emLabelControl1.Dispose();
+                    emLabelControl1 = null;
                 }
 
-                if (this.dalbeRixNm != null)
+                if (this.emTextEditNm != null)
                 {
-                    dalbeRixNm.Dispose();
-                    dalbeRixNm = null;
+                    emTextEditNm.Dispose();
+                    emTextEditNm = null;
                 }
 
                 if (this.btnCancel != null)
@@ -429,11 +429,11 @@ namespace TorroVan.BlockDetails
         /// </summary>
         private void InitializeComponent()
         {
-            this.mitaNor1 = new System.Windows.Forms.Label();
-            this.btnOK = new WellaNia.XtraEditors.LanreVia();
-            this.btnCancel = new WellaNia.XtraEditors.LanreVia();
+            this.emLabelControl1 = new System.Windows.Forms.Label();
+            this.btnOK = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnCancel = new WellaNia.XtraEditors.EMSimpleButton();
             this.lblTip = new System.Windows.Forms.Label();
-            this.dalbeRixNm = new TextBoxByteLimit();
+            this.emTextEditNm = new TextBoxByteLimit();
             this.SuspendLayout();
             // 
             this.radioButton1 = new System.Windows.Forms.RadioButton();
@@ -447,13 +447,13 @@ namespace TorroVan.BlockDetails
             this.radioButton9 = new System.Windows.Forms.RadioButton();
             this.radioButton10 = new System.Windows.Forms.RadioButton();
             // 
-            // mitaNor1
-            this.mitaNor1.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.mitaNor1.Location = new System.Drawing.Point(12, 12);
-            this.mitaNor1.Name = "mitaNor1";
-            this.mitaNor1.Size = new System.Drawing.Size(319, 14);
-            this.mitaNor1.TabIndex = 0;
-            this.mitaNor1.Text = "请输入板块名称(板块名称最多36位，中文一个字算2位);";
+            // emLabelControl1
+            this.emLabelControl1.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.emLabelControl1.Location = new System.Drawing.Point(12, 12);
+            this.emLabelControl1.Name = "emLabelControl1";
+            this.emLabelControl1.Size = new System.Drawing.Size(319, 14);
+            this.emLabelControl1.TabIndex = 0;
+            this.emLabelControl1.Text = "请输入板块名称(板块名称最多36位，中文一个字算2位);";
             // 
             // btnOK
             // 
@@ -507,12 +507,12 @@ namespace TorroVan.BlockDetails
             radioButton10.Location = new System.Drawing.Point(170, 190);
 
             //文本框
-            dalbeRixNm.Location = new System.Drawing.Point(12, 32);
-            dalbeRixNm.MaxByteLength = 36;
-            dalbeRixNm.MaxLength = 36;
-            dalbeRixNm.Name = "dalbeRixNm";
-            this.dalbeRixNm.Size = new System.Drawing.Size(425, 21);
-            this.dalbeRixNm.TabIndex = 0;
+            emTextEditNm.Location = new System.Drawing.Point(12, 32);
+            emTextEditNm.MaxByteLength = 36;
+            emTextEditNm.MaxLength = 36;
+            emTextEditNm.Name = "emTextEditNm";
+            this.emTextEditNm.Size = new System.Drawing.Size(425, 21);
+            this.emTextEditNm.TabIndex = 0;
             // 
             // AddBlockForm
             // 
@@ -523,8 +523,8 @@ namespace TorroVan.BlockDetails
             this.Controls.Add(this.lblTip);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnOK);
-            this.Controls.Add(this.dalbeRixNm);
-            this.Controls.Add(this.mitaNor1);
+            this.Controls.Add(this.emTextEditNm);
+            this.Controls.Add(this.emLabelControl1);
             this.Controls.Add(radioButton1);
             this.Controls.Add(radioButton2);
             this.Controls.Add(radioButton3);

@@ -21,15 +21,15 @@ namespace TorroVan.BlockDetails
     public class ImportByManualCtl : UserControl, ISecurityCallBack
     {
         private IContainer components = null;
-        private MitaNor lblCode;
+        private EMLabelControl lblCode;
         private TextBox txtCode;
         private BlockTreeList.BlockTreeList blockTreeList;
-        private RenreMex gcElements;
+        private EMGridControl gcElements;
         private GridView gvElements;
         private GridColumn colCode;
         private GridColumn colName;
-        private LanreVia btnOK;
-        private LanreVia btnCancel;
+        private EMSimpleButton btnOK;
+        private EMSimpleButton btnCancel;
 
         private string _stockType = "";
         private string _stockId = "";
@@ -191,15 +191,15 @@ namespace TorroVan.BlockDetails
 
         private void InitializeComponent()
         {
-            this.lblCode = new WellaNia.XtraEditors.MitaNor();
+            this.lblCode = new WellaNia.XtraEditors.EMLabelControl();
             this.txtCode = new System.Windows.Forms.TextBox();
             this.blockTreeList = new TorroVan.BlockTreeList.BlockTreeList();
-            this.gcElements = new WellaNia.XtraGrid.RenreMex();
+            this.gcElements = new WellaNia.XtraGrid.EMGridControl();
             this.gvElements = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.colCode = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colName = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.btnOK = new WellaNia.XtraEditors.LanreVia();
-            this.btnCancel = new WellaNia.XtraEditors.LanreVia();
+            this.btnOK = new WellaNia.XtraEditors.EMSimpleButton();
+            this.btnCancel = new WellaNia.XtraEditors.EMSimpleButton();
             ((System.ComponentModel.ISupportInitialize)(this.gcElements)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.gvElements)).BeginInit();
             this.SuspendLayout();

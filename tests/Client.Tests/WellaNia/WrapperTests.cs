@@ -29,7 +29,7 @@ namespace Client.Tests.WellaNia
         public void EveryWrapperIsCreatedByTypeNameAndShownAsItsControl()
         {
             // XML layouts create wrappers from their type names and use them through IEMComponenet.
-            var types = typeof(DalbeRix).Assembly.GetTypes().Where(t => typeof(IEMComponenet).IsAssignableFrom(t)).ToList();
+            var types = typeof(EMTextEdit).Assembly.GetTypes().Where(t => typeof(IEMComponenet).IsAssignableFrom(t)).ToList();
             Assert.Equal(73, types.Count);
             using (var form = new Form { Width = 900, Height = 700 })
             using (var container = new Container())
@@ -59,24 +59,24 @@ namespace Client.Tests.WellaNia
             {
                 // As the designers of 019/021 build them: bar manager with a bar and a button item, grid, tree, editors.
                 var manager = new EMBarManager { Form = form };
-                var bar = new RalvaTix(manager, "tools");
-                var item = new RalvaTixButtonItem(manager, "导出");
+                var bar = new EMBar(manager, "tools");
+                var item = new EMBarButtonItem(manager, "导出");
                 bar.AddItems(new BarItem[] { item });
                 string clicked = null;
                 manager.ItemClick += (s, e) => clicked = e.Item.Caption;
-                var grid = new RenreMex { Dock = DockStyle.Bottom };
+                var grid = new EMGridControl { Dock = DockStyle.Bottom };
                 var view = new GridView(grid);
                 grid.MainView = view;
                 grid.DataSource = Rows("债券", "国债", "企业债");
-                var tree = new EllaRia { KeyFieldName = "ID", ParentFieldName = "PID", Dock = DockStyle.Left };
+                var tree = new EMTreeList { KeyFieldName = "ID", ParentFieldName = "PID", Dock = DockStyle.Left };
                 tree.DataSource = Rows("债券", "国债", "企业债");
-                var edit = new DalbeRix();
+                var edit = new EMTextEdit();
                 var combo = new EMComboBoxEdit();
                 combo.Properties.Items.AddRange(new object[] { "日", "周", "月" });
-                var button = new LanreVia { Text = "确定" };
+                var button = new EMSimpleButton { Text = "确定" };
                 int pressed = 0;
                 button.Click += (s, e) => pressed++;
-                form.Controls.AddRange(new Control[] { grid, tree, edit, combo, button, new MitaNor { Text = "代码" } });
+                form.Controls.AddRange(new Control[] { grid, tree, edit, combo, button, new EMLabelControl { Text = "代码" } });
                 form.Show();
                 Application.DoEvents();
 
@@ -106,7 +106,7 @@ namespace Client.Tests.WellaNia
         {
             using (var form = new Form())
             {
-                var grid = new RenreMex { Dock = DockStyle.Fill };
+                var grid = new EMGridControl { Dock = DockStyle.Fill };
                 var view = new GridView(grid);
                 grid.MainView = view;
                 grid.DataSource = Rows("债券", "国债", "企业债");
@@ -129,7 +129,7 @@ namespace Client.Tests.WellaNia
         [Fact]
         public void EmbeddedNavigatorShowsTheCountAndPositionTheCallerSets()
         {
-            using (var grid = new RenreMex())
+            using (var grid = new EMGridControl())
             {
                 grid.MainView = new GridView(grid);
                 grid.DataSource = Rows("债券", "国债", "企业债");
