@@ -1032,7 +1032,7 @@ namespace DalsaVexDataCore
                 else if (value != null)
                 {
                     double d = Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
-                    value = DllImportHelper.EqualZero(d) || double.IsNaN(d) ? (object)null : d;
+                    value = DllImportHelper.EqualZero(d) || double.IsNaN(d) ? null : d;
                 }
                 items.Add(new KeyValuePair<int, object>(code, value));
             }

@@ -415,12 +415,12 @@ namespace AlnoRa
                     if (_HTabData[hTabControl.ActiveIndex].Id == "marketQuotation")
                     {
                         (hButtonControl.ListTabButtonContainer[0] as HButtonItemContainer).Enable = true;
-                        ((hButtonControl.ListTabButtonContainer[0] as HButtonItemContainer) as HButtonItemContainerBase).NormalTextColor = LorreNor.ColorThemeManager.CurrentColorTheme.CommonTextColor;
+                        (hButtonControl.ListTabButtonContainer[0] as HButtonItemContainer).NormalTextColor = LorreNor.ColorThemeManager.CurrentColorTheme.CommonTextColor;
                     }
                     else
                     {
                         (hButtonControl.ListTabButtonContainer[0] as HButtonItemContainer).Enable = false;
-                        ((hButtonControl.ListTabButtonContainer[0] as HButtonItemContainer) as HButtonItemContainerBase).NormalTextColor = Color.Gray;
+                        (hButtonControl.ListTabButtonContainer[0] as HButtonItemContainer).NormalTextColor = Color.Gray;
                     }
 
                     //设置导出栏
@@ -432,12 +432,12 @@ namespace AlnoRa
                         _HTabData[hTabControl.ActiveIndex].Id == "financialData")
                     {
                         (hButtonControl.ListTabButtonContainer[1] as HButtonItemContainer).Enable = true;
-                        ((hButtonControl.ListTabButtonContainer[1] as HButtonItemContainer) as HButtonItemContainerBase).NormalTextColor = LorreNor.ColorThemeManager.CurrentColorTheme.CommonTextColor;
+                        (hButtonControl.ListTabButtonContainer[1] as HButtonItemContainer).NormalTextColor = LorreNor.ColorThemeManager.CurrentColorTheme.CommonTextColor;
                     }
                     else
                     {
                         (hButtonControl.ListTabButtonContainer[1] as HButtonItemContainer).Enable = false;
-                        ((hButtonControl.ListTabButtonContainer[1] as HButtonItemContainer) as HButtonItemContainerBase).NormalTextColor = Color.Gray;
+                        (hButtonControl.ListTabButtonContainer[1] as HButtonItemContainer).NormalTextColor = Color.Gray;
                     }
                     hButtonControl.InvalidateAll();
                 }
@@ -483,7 +483,7 @@ namespace AlnoRa
             }
             // The clicked item's Index points back into _HButtonData, so button order must match
             // the data order.
-            string btnID = _HButtonData[((HButtonItemContainerBase)(HButtonItemContainer)sender).Index].Id;
+            string btnID = _HButtonData[((HButtonItemContainer)sender).Index].Id;
             if (btnID.Equals("settarget"))
             {
                 if (_CustControls.ContainsKey(_CurrentCtrlId)

@@ -1422,7 +1422,7 @@ namespace DraviNix
             // The first character picks the fields to match: a digit uses fields 0 and 1, a Latin
             // letter 0, 1 and 3, a CJK ideograph (U+4E00 to U+9FA5) only field 2, anything else
             // all four. An empty keyword throws here, before the length check below.
-            int matchKey = (int)requestFilterCode.ToCharArray()[0];
+            int matchKey = requestFilterCode.ToCharArray()[0];
             byte[] matchedKeyIndex;
             if (matchKey >= 48 && matchKey <= 57)
             {
@@ -1984,7 +1984,7 @@ namespace DraviNix
             List<byte[]> matchedKeyIndex = new List<byte[]>();
             for (int i = 0; i < requestFilterCode.Length; i++)
             {
-                int matchKey = (int)requestFilterCode[i].ToCharArray()[0];
+                int matchKey = requestFilterCode[i].ToCharArray()[0];
                 if (matchKey >= 48 && matchKey <= 57)
                 {
 

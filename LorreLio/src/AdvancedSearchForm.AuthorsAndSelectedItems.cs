@@ -20,7 +20,7 @@ namespace LorreLio
             kDrawingBoard.KAuthorForm.Rectangle = new Rectangle(10, 107, this.ClientSize.Width - 20, this.ClientSize.Height - 139);//分析师组合选择
             kDrawingBoard.KAuthorForm.BackColor = Color.FromArgb(245, 245, 245);
             kDrawingBoard.KAuthorForm.Visible = false;
-            kDrawingBoard.AddControl(kDrawingBoard.KAuthorForm as KControlBase);
+            kDrawingBoard.AddControl(kDrawingBoard.KAuthorForm);
 
             // These two lines are drawn at y 166 and 196 and end at the organization panel's right
             // edge. The selected-author strip (107 to 166) sits above the upper line, and the

@@ -34,14 +34,14 @@ namespace LorreNor
             }
             bw.Write(1);
             bw.Write(_workName);
-            bw.Write((int)100);			// field 1
+            bw.Write(100);			// field 1
             bw.Write((short)1);			// field 2
             bw.Write((short)0);			// field 3
-            bw.Write((int)100);          // field 4
+            bw.Write(100);          // field 4
             bw.Write((byte)_requestType);			// field 5
             bw.Write((byte)0);			// field 6
             bw.Write((short)0);
-            bw.Write((int)0);
+            bw.Write(0);
         }
         public override int CodePacket(BinaryWriter bw)
         {
@@ -438,7 +438,7 @@ namespace LorreNor
                 //结构体块大小（不包括这四字节）后向7家机构评级隐藏个数
                 br.ReadInt32();
                 string strUrl = string.Empty;
-                switch ((InfoMine)onerec.InfoType)
+                switch (onerec.InfoType)
                 {
                     case InfoMine.News:
                     case InfoMine.IndexNews:

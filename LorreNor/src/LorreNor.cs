@@ -193,7 +193,7 @@ namespace LorreNor
                 PreSettlementPrice = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.PreSettlementPrice);
                 ExercisePrice = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.ExercisePrice);
                 pre = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.SubSecurityPreClose);
-                optionType = (Int32)DllImportHelper.GetFieldDataInt32(Code, FieldIndex.OptionType);
+                optionType = DllImportHelper.GetFieldDataInt32(Code, FieldIndex.OptionType);
                 preOpenInterest = DllImportHelper.GetFieldDataInt64(Code, FieldIndex.PreOpenInterest);
                 VolumeAvgDay5 = DllImportHelper.GetFieldDataInt64(Code, FieldIndex.VolumeAvgDay5);
             }
@@ -581,7 +581,7 @@ namespace LorreNor
                 PreSettlementPrice = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.PreSettlementPrice);
                 ExercisePrice = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.ExercisePrice);
                 pre = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.SubSecurityPreClose);
-                optionType = (Int32)DllImportHelper.GetFieldDataInt32(Code, FieldIndex.OptionType);
+                optionType = DllImportHelper.GetFieldDataInt32(Code, FieldIndex.OptionType);
                 preOpenInterest = DllImportHelper.GetFieldDataInt64(Code, FieldIndex.PreOpenInterest);
                 VolumeAvgDay5 = DllImportHelper.GetFieldDataInt64(Code, FieldIndex.VolumeAvgDay5);
             }

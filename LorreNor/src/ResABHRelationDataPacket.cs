@@ -78,7 +78,7 @@ namespace LorreNor
                         strStockName = System.Text.Encoding.GetEncoding("GBK").GetString(br.ReadBytes(length));
                         type = br.ReadInt16();
 
-                        DllImportHelper.SetStockBasicField(uniCode, str_Market, (int)type, strStockName);
+                        DllImportHelper.SetStockBasicField(uniCode, str_Market, type, strStockName);
 
                         listAB.Add(uniCode);
                     }

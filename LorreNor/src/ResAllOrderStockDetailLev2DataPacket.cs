@@ -44,7 +44,7 @@ namespace LorreNor
                 return false;
             }
 
-            OrderDetailData = new List<StockOrderDetailDataRec>((int)nQuoteRec);
+            OrderDetailData = new List<StockOrderDetailDataRec>(nQuoteRec);
 
             for (int i = 0; i < nQuoteRec; i++)
             {

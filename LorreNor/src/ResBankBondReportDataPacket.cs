@@ -34,7 +34,7 @@ namespace LorreNor
 				bidDetail.Time = br.ReadInt32();
 				bidDetail.Date = br.ReadInt32();
 				short count = br.ReadInt16();
-				bidDetail.BidInitiator = Encoding.GetEncoding("GBK").GetString(br.ReadBytes((int)count));
+				bidDetail.BidInitiator = Encoding.GetEncoding("GBK").GetString(br.ReadBytes(count));
 				bidDetail.BidCleanPrice = br.ReadSingle();
 				bidDetail.BidYield = br.ReadSingle();
 				bidDetail.BidSettlementSpeed = br.ReadInt32();
@@ -42,7 +42,7 @@ namespace LorreNor
 				bidDetail.DeltaCleanPrice = br.ReadSingle();
 				bidDetail.DeltaYield = br.ReadSingle();
 				count = br.ReadInt16();
-				bidDetail.OfferInitiator = Encoding.GetEncoding("GBK").GetString(br.ReadBytes((int)count));
+				bidDetail.OfferInitiator = Encoding.GetEncoding("GBK").GetString(br.ReadBytes(count));
 				bidDetail.OfferCleanPrice = br.ReadSingle();
 				bidDetail.OfferYield = br.ReadSingle();
 				bidDetail.OfferSettlementSpeed = br.ReadInt32();

@@ -279,7 +279,7 @@ namespace LorreNor
             }
 
             // This is the mask width in bytes per record; only the low 32 bits can be tested.
-            byte blockCount = (byte)br.ReadByte();
+            byte blockCount = br.ReadByte();
             while (br.BaseStream.Position < br.BaseStream.Length)
             {
                 if (this.PacketStatus == 1)
@@ -298,7 +298,7 @@ namespace LorreNor
                         byte[] blockNameByte = br.ReadBytes(blockCount);
                         if (blockCount <= 2)
                         {
-                            flag = (Int32)BitConverter.ToInt16(blockNameByte, 0);
+                            flag = BitConverter.ToInt16(blockNameByte, 0);
                         }
                         else
                         {

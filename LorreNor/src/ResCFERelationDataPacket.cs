@@ -57,7 +57,7 @@ namespace LorreNor
                     // Convert.ToInt32 throws OverflowException for ids outside the int range; the
                     // catch below then logs it and stops decoding the rest of the records.
                     uniCode = Convert.ToInt32(securityId);
-                    DllImportHelper.SetStockBasicField(uniCode, str_Market, (int)type, strStockName);
+                    DllImportHelper.SetStockBasicField(uniCode, str_Market, type, strStockName);
                     // When an id repeats, the first record is kept and later ones only refresh the
                     // basic fields.
                     if (DictCFERelationOfIndex.TryGetValue(uniCode, out cfeRelation) == false)

@@ -129,7 +129,7 @@ namespace LorreNor
             _market = br.ReadByte();
             //< 股票代码
             byte[] byteShortCode = new byte[7];
-            byteShortCode = br.ReadBytes((int)7);
+            byteShortCode = br.ReadBytes(7);
             _shortCode = Encoding.ASCII.GetString(byteShortCode);
             if (!TryConvertShortCode2Code(_shortCode,_market,out _code))
             {

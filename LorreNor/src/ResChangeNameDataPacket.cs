@@ -22,9 +22,9 @@ namespace LorreNor
 				{
 					long num2 = br.ReadInt64();
 					byte count = br.ReadByte();
-					stockName = Encoding.GetEncoding("GBK").GetString(br.ReadBytes((int)count));
+					stockName = Encoding.GetEncoding("GBK").GetString(br.ReadBytes(count));
 					count = br.ReadByte();
-					string secuAsstName = Encoding.GetEncoding("GBK").GetString(br.ReadBytes((int)count));
+					string secuAsstName = Encoding.GetEncoding("GBK").GetString(br.ReadBytes(count));
 					string text2 = string.Empty;
 					int num3 = 0;
 					if (num2 > 10000000000L)

@@ -35,11 +35,11 @@ namespace LorreNor
         {
             byte type = br.ReadByte();   /// 市场
             Mt = ReqMarketType.MT_NA;
-            if (type == (byte)0)
+            if (type == 0)
             {
                 Mt = ReqMarketType.MT_SZ;
             }
-            else if (type == (byte)1)
+            else if (type == 1)
             {
                 Mt = ReqMarketType.MT_SH;
             }

@@ -40,7 +40,7 @@ namespace LorreNor
 
             ///< 股票长代码
             byte[] byteShortCode = new byte[7];
-            byteShortCode = br.ReadBytes((int)7);
+            byteShortCode = br.ReadBytes(7);
             string shortCode;
             shortCode = Encoding.ASCII.GetString(byteShortCode).TrimEnd('\0');
 
@@ -64,7 +64,7 @@ namespace LorreNor
                 return false;
             }
 
-            byte[] byteField = br.ReadBytes((int)size);
+            byte[] byteField = br.ReadBytes(size);
             f10Field.Context = Encoding.Default.GetString(byteField);
 
             F10Data.F10FieldData.Add(Convert.ToInt32(FieldType), f10Field);

@@ -60,7 +60,7 @@ namespace LorreNor
                 // The skip comes after the full entry is read, so later entries stay aligned.
                 if (code == 0) continue;   //如果加载不出股票代码的，跳过不加载
 
-                DllImportHelper.SetStockBasicField(code, SecucCode, (int)MarketType, SecucName);
+                DllImportHelper.SetStockBasicField(code, SecucCode, MarketType, SecucName);
 
                 DllImportHelper.SetFieldData<float>(code, FieldIndex.FundHoldShare, FundHoldShare);
                 DllImportHelper.SetFieldData<float>(code, FieldIndex.FundHoldValue, FundHoldValue);

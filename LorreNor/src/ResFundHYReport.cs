@@ -44,7 +44,7 @@ namespace LorreNor
 
                 // Industries are stored as securities under their server code, so their values use
                 // the same per-code fields.
-                DllImportHelper.SetStockBasicField(code, hyCode, (int)mktType, hyName);
+                DllImportHelper.SetStockBasicField(code, hyCode, mktType, hyName);
                 DllImportHelper.SetFieldData<float>(code, FieldIndex.FundHoldValue, fundHoldValue);
                 DllImportHelper.SetFieldData<float>(code, FieldIndex.FundStockValueRange, fundStockValueRange);
                 DllImportHelper.SetFieldData<float>(code, FieldIndex.FundScpz,fundScpz);

@@ -30,7 +30,7 @@ namespace LorreNor
 
             ///< 股票长代码
             byte[] byteShortCode = new byte[7];
-            byteShortCode = br.ReadBytes((int)7);
+            byteShortCode = br.ReadBytes(7);
             string shortCode = Encoding.ASCII.GetString(byteShortCode).TrimEnd('\0');
 
             ///< 填值

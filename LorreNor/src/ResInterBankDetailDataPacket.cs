@@ -171,7 +171,7 @@ namespace LorreNor
             // The one-byte length allows at most 255 bytes. The string is decoded with the system
             // default code page, so the text depends on the machine's locale.
             DllImportHelper.SetFieldData<string>(Code, FieldIndex.BondBestSellInitiator,
-                Encoding.Default.GetString(br.ReadBytes((int)sellInitiatorLength)));
+                Encoding.Default.GetString(br.ReadBytes(sellInitiatorLength)));
 
             // 最优买价.净价
             // 最优买价.到期收益率
@@ -189,7 +189,7 @@ namespace LorreNor
             byte buyInitiatorLength = br.ReadByte()   ;
 
             DllImportHelper.SetFieldData<string>(Code, FieldIndex.BondBestBuyInitiator,
-                Encoding.Default.GetString(br.ReadBytes((int)buyInitiatorLength)));
+                Encoding.Default.GetString(br.ReadBytes(buyInitiatorLength)));
 
 
             // Static bond details are sent only when not suspended. A suspended reply ends after
@@ -199,7 +199,7 @@ namespace LorreNor
                 // 债券评级
                 byte gradingLength = br.ReadByte() ;
                 DllImportHelper.SetFieldData<string>(Code, FieldIndex.BondStrZqpj,
-                    Encoding.Default.GetString(br.ReadBytes((int)gradingLength)));
+                    Encoding.Default.GetString(br.ReadBytes(gradingLength)));
 
                 // 期限
 
@@ -215,26 +215,26 @@ namespace LorreNor
                 byte clauseLength = br.ReadByte() ;
 
                 DllImportHelper.SetFieldData<string>(Code, FieldIndex.BondStrTstk,
-                    Encoding.Default.GetString(br.ReadBytes((int)clauseLength)));
+                    Encoding.Default.GetString(br.ReadBytes(clauseLength)));
 
                 // 抵押品代码
                 byte collateralCodeLength = br.ReadByte() ;
 
                 DllImportHelper.SetFieldData<string>(Code, FieldIndex.BondIsVouch,
-                  Encoding.Default.GetString(br.ReadBytes((int)collateralCodeLength)));
+                  Encoding.Default.GetString(br.ReadBytes(collateralCodeLength)));
 
                 // 发行人
                 byte issuesLength = br.ReadByte() ;
                 // The issuer is kept in a local because it is reused in the combined detail string
                 // at the end.
-                string issues = Encoding.Default.GetString(br.ReadBytes((int)issuesLength)) ;
+                string issues = Encoding.Default.GetString(br.ReadBytes(issuesLength)) ;
                 DllImportHelper.SetFieldData<string>(Code, FieldIndex.BondInstname, issues);
 
                 // 主体评级
                 byte bodyGradingLength = br.ReadByte() ;
 
                 DllImportHelper.SetFieldData<string>(Code, FieldIndex.BondStrZtpj,
-                    Encoding.Default.GetString(br.ReadBytes((int)bodyGradingLength)));
+                    Encoding.Default.GetString(br.ReadBytes(bodyGradingLength)));
 
 
                 // 剩余期限
@@ -244,7 +244,7 @@ namespace LorreNor
                 byte interestRateTypeLength = br.ReadByte();
                 // Each string is length-prefixed. A zero length yields an empty string, not a
                 // skipped field.
-                string interestRateName = Encoding.Default.GetString(br.ReadBytes((int)interestRateTypeLength));
+                string interestRateName = Encoding.Default.GetString(br.ReadBytes(interestRateTypeLength));
 
                 DllImportHelper.SetFieldData<string>(Code, FieldIndex.RateType, interestRateName);
 
@@ -254,7 +254,7 @@ namespace LorreNor
                 // 交易市场
                 byte tradeMarketLen = br.ReadByte() ;
                 DllImportHelper.SetFieldData<string>(Code, FieldIndex.BondTradeMarket,
-                    Encoding.Default.GetString(br.ReadBytes((int)tradeMarketLen)));
+                    Encoding.Default.GetString(br.ReadBytes(tradeMarketLen)));
 
                 // 买断式回购净价赎回
                 DllImportHelper.SetFieldData<float>(Code, FieldIndex.BondCBNet, br.ReadSingle());
@@ -285,7 +285,7 @@ namespace LorreNor
 
                 // 债券类型
                 byte bdTypeLength = br.ReadByte() ;
-                string bdType = Encoding.Default.GetString(br.ReadBytes((int)bdTypeLength));
+                string bdType = Encoding.Default.GetString(br.ReadBytes(bdTypeLength));
 
                 // An empty bond type is shown as a dash, both in its own field and in the combined
                 // detail string.
@@ -298,7 +298,7 @@ namespace LorreNor
 
                 // 行业
                 byte industryLength = br.ReadByte()   ;
-                string industry = Encoding.Default.GetString(br.ReadBytes((int)industryLength));
+                string industry = Encoding.Default.GetString(br.ReadBytes(industryLength));
 
                 // An empty industry is replaced the same way.
                 if (string.IsNullOrEmpty(industry))

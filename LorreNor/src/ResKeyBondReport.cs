@@ -49,16 +49,16 @@ namespace LorreNor
                 if (code == 0) continue;
                 // A bond's stored fields share keys with stock reports, so the last report decoded
                 // for a code wins.
-                DllImportHelper.SetStockBasicField((int)code, bondCode, (int)market, bondName);  // 缓存报告中的债券
-                DllImportHelper.SetFieldData<int>((int)code, FieldIndex.BGQDate, bondGGRQ);  //报告日期
-                DllImportHelper.SetFieldData<float>((int)code, FieldIndex.FundHoldValue,fundHoldValue); //基金持有市值
-                DllImportHelper.SetFieldData<float>((int)code, FieldIndex.FundNetValueRange, fundNetValueRange); //占基金净值比
-                DllImportHelper.SetFieldData<float>((int)code, FieldIndex.BondTomrtyyear, tomrtyyear); //期限
-                DllImportHelper.SetFieldData<float>((int)code, FieldIndex.FundBondRange,bondRange);  //占债券投资比
-                DllImportHelper.SetFieldData<string>((int)code, FieldIndex.BondStrZtpj, bondStrZtpj);
-                DllImportHelper.SetFieldData<string>((int)code, FieldIndex.BondType, bondType);  //债券类型
-                DllImportHelper.SetFieldData<string>((int)code, FieldIndex.BondMarket, bondMarket); //交易市场
-                report.Add((int)code);   //把股票id加入到当期返回包里
+                DllImportHelper.SetStockBasicField(code, bondCode, market, bondName);  // 缓存报告中的债券
+                DllImportHelper.SetFieldData<int>(code, FieldIndex.BGQDate, bondGGRQ);  //报告日期
+                DllImportHelper.SetFieldData<float>(code, FieldIndex.FundHoldValue,fundHoldValue); //基金持有市值
+                DllImportHelper.SetFieldData<float>(code, FieldIndex.FundNetValueRange, fundNetValueRange); //占基金净值比
+                DllImportHelper.SetFieldData<float>(code, FieldIndex.BondTomrtyyear, tomrtyyear); //期限
+                DllImportHelper.SetFieldData<float>(code, FieldIndex.FundBondRange,bondRange);  //占债券投资比
+                DllImportHelper.SetFieldData<string>(code, FieldIndex.BondStrZtpj, bondStrZtpj);
+                DllImportHelper.SetFieldData<string>(code, FieldIndex.BondType, bondType);  //债券类型
+                DllImportHelper.SetFieldData<string>(code, FieldIndex.BondMarket, bondMarket); //交易市场
+                report.Add(code);   //把股票id加入到当期返回包里
             }
             // Only bonds with a nonzero code appear in the list, in packet order.
             DllImportHelper.SetFieldDataListInt(Code, FieldIndex.FundHoldBondList, report);  //设置重仓债券获取到的ID列表

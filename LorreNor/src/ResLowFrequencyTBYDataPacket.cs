@@ -29,10 +29,10 @@ namespace LorreNor
 				int num = br.ReadInt32();
 				oneBondDealDataRec.Second = (byte)(num % 100);
 				// Minute = (hhmmss % 10000 - ss) / 100. For example, 93015 gives minute 30.
-				oneBondDealDataRec.Mint = (byte)((num % 10000 - (int)oneBondDealDataRec.Second) / 100);
+				oneBondDealDataRec.Mint = (byte)((num % 10000 - oneBondDealDataRec.Second) / 100);
 				// Hour is still 0 at this point, so this reduces to (hhmmss - ss) / 10000. For
 				// example, 93015 gives hour 9.
-				oneBondDealDataRec.Hour = (byte)((num - (int)(oneBondDealDataRec.Hour * 100) - (int)oneBondDealDataRec.Second) / 10000);
+				oneBondDealDataRec.Hour = (byte)((num - oneBondDealDataRec.Hour * 100 - oneBondDealDataRec.Second) / 10000);
 				br.ReadInt32();
 				oneBondDealDataRec.Price = br.ReadSingle();
 				oneBondDealDataRec.Volume = br.ReadInt64();

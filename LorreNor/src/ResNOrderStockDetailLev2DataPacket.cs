@@ -176,8 +176,8 @@ namespace LorreNor
                                     Single fVolumeRatio = br2.ReadSingle();
 
                                     Int64 fVolumeAvgDay5 = br2.ReadInt64();
-                                    float VolumeAvgNow = (float)fVolumeAvgDay5 * (float)TimeUtilities.GetPointFromTime(sqOrderRec.Code)
-                                        / (float)241;
+                                    float VolumeAvgNow = fVolumeAvgDay5 * (float)TimeUtilities.GetPointFromTime(sqOrderRec.Code)
+                                        / 241;
 
                                     if (VolumeAvgNow != 0)
                                     {

@@ -60,7 +60,7 @@ namespace LorreNor
 			this.BottomStocks = new List<int>(capacity / 2);
 			byte count = br.ReadByte();
 			// A byte count followed by count*2 bytes is skipped.
-			br.ReadBytes((int)(count * 2));
+			br.ReadBytes(count * 2);
 			long num2 = 0L;
 			long num3 = 0L;
 			long num4 = 0L;

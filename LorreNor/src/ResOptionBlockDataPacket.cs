@@ -17,7 +17,7 @@ namespace LorreNor
 			try
 			{
 				LogUtilities.LogMessage("[GLOBAL]收到期权板块数据的返回包!");
-				int num = (int)br.ReadByte();
+				int num = br.ReadByte();
 				if (num > 0)
 				{
 					this.DictStocksOfOptionBlcok = new Dictionary<OptionBlockType, Dictionary<StockInfoBase, StockOptionRec>>(num);
@@ -37,13 +37,13 @@ namespace LorreNor
 						{
 							int num3 = (int)br.ReadInt64();
 							byte count = br.ReadByte();
-							string stockCode = System.Text.Encoding.GetEncoding("GBK").GetString(br.ReadBytes((int)count));
+							string stockCode = System.Text.Encoding.GetEncoding("GBK").GetString(br.ReadBytes(count));
 							count = br.ReadByte();
-							string stockName = System.Text.Encoding.GetEncoding("GBK").GetString(br.ReadBytes((int)count));
+							string stockName = System.Text.Encoding.GetEncoding("GBK").GetString(br.ReadBytes(count));
 							short setValue = br.ReadInt16();
 							// The basic fields are written to the store before the per-option
 							// record is read.
-							DllImportHelper.SetStockBasicField(num3, stockCode, (int)setValue, stockName);
+							DllImportHelper.SetStockBasicField(num3, stockCode, setValue, stockName);
 							DllImportHelper.SetFieldData<OptionBlockType>(num3, FieldIndex.OptionBlockType, optionBlockType);
 							StockInfoBase key = new StockInfoBase(num3, stockCode, stockName);
 							StockOptionRec stockOptionRec;

@@ -49,7 +49,7 @@ namespace LorreNor
 
                     ///< 股票代码
                     byte[] byteShortCode = new byte[7];
-                    byteShortCode = br.ReadBytes((int)7);
+                    byteShortCode = br.ReadBytes(7);
                     string shortCode;
                     shortCode = Encoding.ASCII.GetString(byteShortCode).TrimEnd('\0');
 

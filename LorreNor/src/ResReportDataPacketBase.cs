@@ -46,7 +46,7 @@ namespace LorreNor
             CodeList = new List<int>();
 
             byte filedCnt = br.ReadByte();
-            List<ReqFieldIndexOrg> stockFieldIndex = new List<ReqFieldIndexOrg>((int)filedCnt);
+            List<ReqFieldIndexOrg> stockFieldIndex = new List<ReqFieldIndexOrg>(filedCnt);
             for (int i = 0; i < filedCnt; i++)
             {
                 stockFieldIndex.Add((ReqFieldIndexOrg)((int)br.ReadInt16()));

@@ -335,7 +335,7 @@ namespace LorreNor
 
             // This is the width of each record's bitmask in bytes. A mask read as an Int32 holds
             // at most 4 bytes of bits, so bits past 31 in a wider mask cannot match.
-            byte blockCount = (byte)br.ReadByte();
+            byte blockCount = br.ReadByte();
             // Every pass must consume at least one byte; a record that reads nothing would make
             // this loop never end.
             while (br.BaseStream.Position < br.BaseStream.Length)
@@ -358,7 +358,7 @@ namespace LorreNor
                         byte[] blockNameByte = br.ReadBytes(blockCount);
                         if (blockCount <= 2)
                         {
-                            flag = (Int32)BitConverter.ToInt16(blockNameByte, 0);
+                            flag = BitConverter.ToInt16(blockNameByte, 0);
                         }
                         else
                         {

@@ -74,7 +74,7 @@ namespace LorreNor
 				// The description is length-prefixed with an Int16 and decoded with the system
 				// default code page.
 				short count = br.ReadInt16();
-				string fieldValue10 = Encoding.Default.GetString(br.ReadBytes((int)count));
+				string fieldValue10 = Encoding.Default.GetString(br.ReadBytes(count));
 				DllImportHelper.SetFieldData<string>(this.Code, FieldIndex.Ratedes, fieldValue10);
 			}
 			else

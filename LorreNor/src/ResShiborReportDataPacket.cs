@@ -33,7 +33,7 @@ namespace LorreNor
 				offerBankDetail.Price = br.ReadSingle();
 				offerBankDetail.BP = br.ReadSingle();
 				short count = br.ReadInt16();
-				offerBankDetail.OfferBank = Encoding.GetEncoding("GBK").GetString(br.ReadBytes((int)count));
+				offerBankDetail.OfferBank = Encoding.GetEncoding("GBK").GetString(br.ReadBytes(count));
 				this.Details.Add(offerBankDetail);
 			}
 			return true;

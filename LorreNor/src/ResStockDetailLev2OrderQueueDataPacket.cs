@@ -45,8 +45,8 @@ namespace LorreNor
                 return false;
             }
 
-            StockPriceOrderData = new List<StockPriceOrderQueueDataRec>((int)nQuoteRec);
-            Codes = new List<int>((int)nQuoteRec);
+            StockPriceOrderData = new List<StockPriceOrderQueueDataRec>(nQuoteRec);
+            Codes = new List<int>(nQuoteRec);
 
             for (int i = 0; i < nQuoteRec; i++)
             {

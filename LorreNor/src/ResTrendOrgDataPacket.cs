@@ -111,7 +111,7 @@ namespace LorreNor
             TrendData.Date = br.ReadInt32();
 
             PreMinNum = br.ReadInt16();
-            int iDataCount = Math.Min((int)PreMinNum, TrendData.PreMintDatas.Length);
+            int iDataCount = Math.Min(PreMinNum, TrendData.PreMintDatas.Length);
             for (int i = 0; i < PreMinNum; ++i)
             {
                 br.ReadInt32();//1.取时间 应舍弃
@@ -140,7 +140,7 @@ namespace LorreNor
             }
 
             MinNum = br.ReadInt16();
-            int count = Math.Min((int)MinNum, TrendData.MintDatas.Length);
+            int count = Math.Min(MinNum, TrendData.MintDatas.Length);
             long pan = 0;
 
 

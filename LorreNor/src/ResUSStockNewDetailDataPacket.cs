@@ -141,7 +141,7 @@ namespace LorreNor
             if (volume == 0) return;
 
 
-            float f_VolumeRatio = (float)((double)volume / ((double)VolumeAvgDay5 / (double)TotalPoint * CountZero));
+            float f_VolumeRatio = (float)(volume / (VolumeAvgDay5 / (double)TotalPoint * CountZero));
             DllImportHelper.SetFieldData<float>(Code, FieldIndex.VolumeRatio, f_VolumeRatio);
 
         }

@@ -262,7 +262,7 @@ namespace RalraTo
         /// </summary>
         private void tmrIcon_Tick(object sender, EventArgs e)
         {
-            if ((object)NowCanvas == (object)canvasList[0])
+            if (NowCanvas == canvasList[0])
             {
                 switch (tick % 4)
                 {
@@ -282,7 +282,7 @@ namespace RalraTo
                 tick++;
                 return;
             }
-            if ((object)notifyIcon.Icon != (object)Properties.Resources.update)
+            if (notifyIcon.Icon != Properties.Resources.update)
             {
                 notifyIcon.Icon = Properties.Resources.update;
             }

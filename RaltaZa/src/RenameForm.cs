@@ -134,7 +134,7 @@ namespace RaltaZa
 				g.DrawImage(winBackgroundPicture, winBackgroundPictureRegion);
 			}
 			// The prompt is clipped to a 113x12 box at (15,10) above the text box at y 25.
-			g.DrawString("请输入新的订阅名称", new Font("宋体", (float)10), GetBrush(Color.Black), new Rectangle(new Point(15, 10), new Size(113, 12)));
+			g.DrawString("请输入新的订阅名称", new Font("宋体", 10), GetBrush(Color.Black), new Rectangle(new Point(15, 10), new Size(113, 12)));
 			buffMy.Render();
 		}
 

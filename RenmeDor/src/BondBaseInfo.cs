@@ -135,14 +135,14 @@ namespace RenmeDor
             this.TradeMarket = dtSource.Rows[0]["tradeMarket"].ToString();
             // An empty or DBNull cell becomes null, while non-empty text that does not parse as a
             // date throws FormatException.
-            this.IssureDate = string.IsNullOrEmpty(dtSource.Rows[0]["issureDate"].ToString()) ? (DateTime?)null : DateTime.Parse(dtSource.Rows[0]["issureDate"].ToString());
-            this.MarketDate = string.IsNullOrEmpty(dtSource.Rows[0]["marketDate"].ToString()) ? (DateTime?)null : DateTime.Parse(dtSource.Rows[0]["marketDate"].ToString());
-            this.StartDate = string.IsNullOrEmpty(dtSource.Rows[0]["startDate"].ToString()) ? (DateTime?)null : DateTime.Parse(dtSource.Rows[0]["startDate"].ToString());
-            this.DueDate = string.IsNullOrEmpty(dtSource.Rows[0]["dueDate"].ToString()) ? (DateTime?)null : DateTime.Parse(dtSource.Rows[0]["dueDate"].ToString());
+            this.IssureDate = string.IsNullOrEmpty(dtSource.Rows[0]["issureDate"].ToString()) ? null : DateTime.Parse(dtSource.Rows[0]["issureDate"].ToString());
+            this.MarketDate = string.IsNullOrEmpty(dtSource.Rows[0]["marketDate"].ToString()) ? null : DateTime.Parse(dtSource.Rows[0]["marketDate"].ToString());
+            this.StartDate = string.IsNullOrEmpty(dtSource.Rows[0]["startDate"].ToString()) ? null : DateTime.Parse(dtSource.Rows[0]["startDate"].ToString());
+            this.DueDate = string.IsNullOrEmpty(dtSource.Rows[0]["dueDate"].ToString()) ? null : DateTime.Parse(dtSource.Rows[0]["dueDate"].ToString());
             // Parsing uses the current culture, so a decimal point written differently from the
             // thread's culture makes float.Parse throw.
-            this.IssurePeriod = string.IsNullOrEmpty(dtSource.Rows[0]["issurePeriod"].ToString()) ? (float?)null : float.Parse(dtSource.Rows[0]["issurePeriod"].ToString());
-            this.IssurePrice = string.IsNullOrEmpty(dtSource.Rows[0]["issurePrice"].ToString()) ? (float?)null : float.Parse(dtSource.Rows[0]["issurePrice"].ToString());
+            this.IssurePeriod = string.IsNullOrEmpty(dtSource.Rows[0]["issurePeriod"].ToString()) ? null : float.Parse(dtSource.Rows[0]["issurePeriod"].ToString());
+            this.IssurePrice = string.IsNullOrEmpty(dtSource.Rows[0]["issurePrice"].ToString()) ? null : float.Parse(dtSource.Rows[0]["issurePrice"].ToString());
             this.Frequency = dtSource.Rows[0]["frequency"].ToString();
             this.Guarantor = dtSource.Rows[0]["guarantor"].ToString();
             this.GuarantyWay = dtSource.Rows[0]["guarantyWay"].ToString();
@@ -150,12 +150,12 @@ namespace RenmeDor
             // Only this column is checked for presence; every other column name must exist, or the
             // indexer throws ArgumentException.
             if (dtSource.Columns.Contains("interestRate"))
-                this.InterestRate = string.IsNullOrEmpty(dtSource.Rows[0]["interestRate"].ToString()) ? (float?)null : float.Parse(dtSource.Rows[0]["interestRate"].ToString());
-            this.IssureVolume = string.IsNullOrEmpty(dtSource.Rows[0]["issureVolume"].ToString()) ? (float?)null : float.Parse(dtSource.Rows[0]["issureVolume"].ToString());
-            this.RemainYears = string.IsNullOrEmpty(dtSource.Rows[0]["remainYears"].ToString()) ? (float?)null : float.Parse(dtSource.Rows[0]["remainYears"].ToString());
+                this.InterestRate = string.IsNullOrEmpty(dtSource.Rows[0]["interestRate"].ToString()) ? null : float.Parse(dtSource.Rows[0]["interestRate"].ToString());
+            this.IssureVolume = string.IsNullOrEmpty(dtSource.Rows[0]["issureVolume"].ToString()) ? null : float.Parse(dtSource.Rows[0]["issureVolume"].ToString());
+            this.RemainYears = string.IsNullOrEmpty(dtSource.Rows[0]["remainYears"].ToString()) ? null : float.Parse(dtSource.Rows[0]["remainYears"].ToString());
             // A fractional value such as "12.0" makes int.Parse throw, so this column must hold
             // whole numbers.
-            this.RemainDays = string.IsNullOrEmpty(dtSource.Rows[0]["remainDays"].ToString()) ? (int?)null : int.Parse(dtSource.Rows[0]["remainDays"].ToString());
+            this.RemainDays = string.IsNullOrEmpty(dtSource.Rows[0]["remainDays"].ToString()) ? null : int.Parse(dtSource.Rows[0]["remainDays"].ToString());
         }
         /// <summary>
         /// 通过DisplayColumnList生成DataTable

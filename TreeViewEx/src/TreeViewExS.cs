@@ -258,7 +258,7 @@ namespace TreeViewEx
             }
             // The text is centred vertically: with ItemHeight 30 and a font height of 18, the top
             // is Y + 7.
-            e.Graphics.DrawString(s, f, sdb, (float)(x - fontLocation), (float)(e.Bounds.Y + Convert.ToInt32((e.Bounds.Height - f.GetHeight()) / 2 + 1)));
+            e.Graphics.DrawString(s, f, sdb, x - fontLocation, e.Bounds.Y + Convert.ToInt32((e.Bounds.Height - f.GetHeight()) / 2 + 1));
             sdb.Dispose();
             f.Dispose();
 

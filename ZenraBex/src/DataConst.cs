@@ -420,6 +420,6 @@ namespace ZenraBex
         /// <summary>
         /// 缓冲区大小
         /// </summary>
-        public static int BufferSize = (int)DataConst.DeflateCompress;
+        public static int BufferSize = DeflateCompress;
     }
 }

@@ -73,7 +73,7 @@ namespace EmSocketClient
                 WorkingStatusManager.Begin(msgHeader);
                 try
                 {
-                    reply = DataServer.Handle(Server != null ? Server.Type : (TcpService?)null, msgHeader, requestObj);
+                    reply = DataServer.Handle(Server != null ? Server.Type : null, msgHeader, requestObj);
                 }
                 finally
                 {
@@ -101,7 +101,7 @@ namespace EmSocketClient
         {
             if (!IsConnected)
                 return false;
-            Reply pushed = DataServer.HandleOneWay(Server != null ? Server.Type : (TcpService?)null, msgHeader, requestObj);
+            Reply pushed = DataServer.HandleOneWay(Server != null ? Server.Type : null, msgHeader, requestObj);
             if (pushed != null)
                 OnPush(msgHeader, pushed);
             return true;

@@ -127,7 +127,7 @@ namespace NVelocity.App
 
             private static int? Compare(object l, object r)
             {
-                if (l == null || r == null) return l == null && r == null ? 0 : (int?)null;
+                if (l == null || r == null) return l == null && r == null ? 0 : null;
                 decimal dl, dr;
                 if (decimal.TryParse(Convert.ToString(l, CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture, out dl)
                     && decimal.TryParse(Convert.ToString(r, CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture, out dr))

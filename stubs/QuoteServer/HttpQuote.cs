@@ -137,7 +137,7 @@ namespace QuoteServer
                     known = false; f = null; break;
             }
             if (q == null)
-                return known ? (object)true : null;
+                return known ? true : null;
             return f();
         }
 

@@ -99,7 +99,7 @@ namespace BrisaTia.Dao
             dataQueries.Add(buchognziliaoData);
 
 
-            DataSet ds = (DataSet)app.DataQuery.Query(dataQueries);
+            DataSet ds = app.DataQuery.Query(dataQueries);
             return ds;
         }
 
@@ -157,7 +157,7 @@ namespace BrisaTia.Dao
             dataQueries.Add(buchognziliaoData);
 
 
-            DataSet ds = (DataSet)app.DataQuery.Query(dataQueries);
+            DataSet ds = app.DataQuery.Query(dataQueries);
             return ds;
         }
 
@@ -210,7 +210,7 @@ namespace BrisaTia.Dao
 
 
 
-            DataSet ds = (DataSet)app.DataQuery.Query(dataQueries);
+            DataSet ds = app.DataQuery.Query(dataQueries);
 
 
             return ds;
@@ -241,7 +241,7 @@ namespace BrisaTia.Dao
 
             dataQueries.Add(dupontData);
 
-            DataSet ds = (DataSet)app.DataQuery.Query(dataQueries);
+            DataSet ds = app.DataQuery.Query(dataQueries);
 
 
             return ds;
@@ -258,7 +258,7 @@ namespace BrisaTia.Dao
             List<DataTransmission> dataQueries = new List<DataTransmission>();
             DataTransmission dupontData = new DataTransmission() { DataSource = "MAC_SDCY"  };
             dataQueries.Add(dupontData);
-            DataSet ds = (DataSet)app.DataQuery.Query(dataQueries);
+            DataSet ds = app.DataQuery.Query(dataQueries);
             return ds;
         }
 
@@ -290,7 +290,7 @@ namespace BrisaTia.Dao
 
             DataTransmission GDP_GD = new DataTransmission() { DataSource = "MAC_SDCY" };
             dataQueries.Add(GDP_GD);
-            DataSet ds =(DataSet)app.DataQuery.Query(dataQueries);
+            DataSet ds = app.DataQuery.Query(dataQueries);
             // Select() returns a snapshot array, so removing rows from the table during the loop
             // does not shift the indexes being walked.
             DataRow[] rows = ds.Tables["MAC_SDCY"].Select();
@@ -327,7 +327,7 @@ namespace BrisaTia.Dao
             DataTransmission CPIPPIGDZCTZ_GD = new DataTransmission() { DataSource = "MAC_GDPGDZC" };
             dataQueries.Add(CPIPPIGDZCTZ_GD);
 
-            DataSet ds = (DataSet)app.DataQuery.Query(dataQueries);
+            DataSet ds = app.DataQuery.Query(dataQueries);
             return ds;
         }
 
@@ -344,7 +344,7 @@ namespace BrisaTia.Dao
             DataTransmission CPIPPIGDZCTZ_GD = new DataTransmission() { DataSource = "MAC_GDPHB" };
             dataQueries.Add(CPIPPIGDZCTZ_GD);
 
-            DataSet ds = (DataSet)app.DataQuery.Query(dataQueries);
+            DataSet ds = app.DataQuery.Query(dataQueries);
             return ds;
         }
 
@@ -361,7 +361,7 @@ namespace BrisaTia.Dao
             DataTransmission CPIPPIGDZCTZ_GD = new DataTransmission() { DataSource = "MAC_GDZCYZCQXD" };
             dataQueries.Add(CPIPPIGDZCTZ_GD);
 
-            DataSet ds = (DataSet)app.DataQuery.Query(dataQueries);
+            DataSet ds = app.DataQuery.Query(dataQueries);
             return ds;
         }
 
@@ -388,7 +388,7 @@ namespace BrisaTia.Dao
             };
             dataQueries.Add(dupontData);
 
-            DataSet ds =(DataSet)app.DataQuery.Query(dataQueries);
+            DataSet ds = app.DataQuery.Query(dataQueries);
             return ds;
         }
 
@@ -465,7 +465,7 @@ namespace BrisaTia.Dao
             };
             dataQueries.Add(dupontData);
 
-            DataSet ds =(DataSet)app.DataQuery.Query(dataQueries);
+            DataSet ds = app.DataQuery.Query(dataQueries);
             return ds;
         }
 
@@ -489,7 +489,7 @@ namespace BrisaTia.Dao
             };
             dataQueries.Add(dupontData);
 
-            DataSet ds =(DataSet)app.DataQuery.Query(dataQueries);
+            DataSet ds = app.DataQuery.Query(dataQueries);
             return ds;
         }
 
@@ -550,7 +550,7 @@ namespace BrisaTia.Dao
                 Selector = lstExp2
             };
             dataQueries.Add(shareDt2);
-            DataSet ds = (DataSet)app.DataQuery.Query(dataQueries);
+            DataSet ds = app.DataQuery.Query(dataQueries);
             return ds;
         }
 
@@ -586,7 +586,7 @@ namespace BrisaTia.Dao
             shareDt2.Selector = lstExp2;
             dataQueries.Add(shareDt2);
 
-            DataSet ds = (DataSet)app.DataQuery.Query(dataQueries);
+            DataSet ds = app.DataQuery.Query(dataQueries);
             return ds;
         }
 
@@ -608,7 +608,7 @@ namespace BrisaTia.Dao
             dataQueries.Add(shareDt);
 
 
-            DataSet ds = (DataSet)app.DataQuery.Query(dataQueries);
+            DataSet ds = app.DataQuery.Query(dataQueries);
             return ds;
         }
 
@@ -670,7 +670,7 @@ namespace BrisaTia.Dao
             dataTransmissionList.Add(dt);
             try
             {
-                DataSet _Data = (DataSet)app.DataQuery.Query(dataTransmissionList);
+                DataSet _Data = app.DataQuery.Query(dataTransmissionList);
 
                 if (0 == _Data.Tables.Count || 0 == _Data.Tables[0].Rows.Count)
                 {
@@ -749,7 +749,7 @@ namespace BrisaTia.Dao
 
             try
             {
-                DataSet _Data = (DataSet)app.DataQuery.Query(dataTransmissionList);
+                DataSet _Data = app.DataQuery.Query(dataTransmissionList);
 
                 if (0 == _Data.Tables.Count)
                 {

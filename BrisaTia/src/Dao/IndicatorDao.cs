@@ -2007,7 +2007,7 @@ namespace BrisaTia.Dao
                 dt1.Orders.Add(new Order("TDAY", true));
                 dts.Add(dt1);
             }
-            return (DataSet)app.DataQuery.QueryStatics(dts).Data;
+            return app.DataQuery.QueryStatics(dts).Data;
         }
 
 

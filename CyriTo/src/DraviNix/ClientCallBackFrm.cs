@@ -90,7 +90,7 @@ namespace DraviNix
         {
             try
             {
-                ChangeWindowMessageFilter((uint)WM_COPYDATA, ChangeWindowMessageFilterFlags.Add);
+                ChangeWindowMessageFilter(WM_COPYDATA, ChangeWindowMessageFilterFlags.Add);
             }
             catch { };
         }

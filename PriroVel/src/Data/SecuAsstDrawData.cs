@@ -157,7 +157,7 @@ namespace PriroVel.Data
             }
             else
             {
-                sendByte.Add(BitConverter.GetBytes((Int32)0));
+                sendByte.Add(BitConverter.GetBytes(0));
             }
             if (_middleData != null && _middleData.StrValue.Length > 0)
             {
@@ -165,7 +165,7 @@ namespace PriroVel.Data
             }
             else
             {
-                sendByte.Add(BitConverter.GetBytes((Int32)0));
+                sendByte.Add(BitConverter.GetBytes(0));
             }
             if (_postData != null && _postData.StrValue.Length > 0)
             {
@@ -173,7 +173,7 @@ namespace PriroVel.Data
             }
             else
             {
-                sendByte.Add(BitConverter.GetBytes((Int32)0));
+                sendByte.Add(BitConverter.GetBytes(0));
             }
 
             byte[] stockCodeb = Encoding.Default.GetBytes(_stockCode);

@@ -28,7 +28,7 @@ namespace QuateMex
             {
                 try
                 {
-                    customIndex = (LanraVel.CustomIndexUserInfo)LanraVel.JSONHelper.DeserializeObject<CustomIndexUserInfo>(File.ReadAllText(path + SAVEFILENAME)); 
+                    customIndex = LanraVel.JSONHelper.DeserializeObject<CustomIndexUserInfo>(File.ReadAllText(path + SAVEFILENAME)); 
                 }
                 catch
                 {

@@ -294,7 +294,7 @@ namespace RenreLin.OfficeData
             foreach (BrisaTia.Entity.IndexManager.IndexParamMap par in list)
             { 
              // Each entry has to be a ParameterObj, or the cast throws.
-             tempPar.Add(((BrisaTia.Entity.IndexManager.ParameterObj)par).Type);
+             tempPar.Add(par.Type);
             }
             return tempPar;
         }

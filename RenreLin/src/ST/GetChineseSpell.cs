@@ -33,8 +33,8 @@ namespace RenreLin.ST
             byte[] arrCN = Encoding.Default.GetBytes(cnChar);
             if (arrCN.Length > 1)
             {
-                int area = (short)arrCN[0];
-                int pos = (short)arrCN[1];
+                int area = arrCN[0];
+                int pos = arrCN[1];
                 // Combines the two bytes into one number that is compared against ascending
                 // boundaries; index i maps to the letter 'A' + i.
                 int code = (area << 8) + pos;

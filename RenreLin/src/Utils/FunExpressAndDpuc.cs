@@ -83,7 +83,7 @@ namespace RenreLin.Utils
                     convertTypeParamter = new ObjectParamter()
                     {
                         Name = "BBFZ", Type = "419", Sign = SignType.equal,
-                        DefaultValue = (object)currentIndicator.FuncItemCode,
+                        DefaultValue = currentIndicator.FuncItemCode,
                         Description = "科目", DataType = "long", IsHide = true
                     }; 
                 }

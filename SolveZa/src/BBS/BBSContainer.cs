@@ -118,7 +118,7 @@ namespace SolveZa.BBS
         {
             get
             {
-                return (int)((ClientRectangle.Height - ClientRectangle.Height % RowHeight) / RowHeight) - 1;
+                return (ClientRectangle.Height - ClientRectangle.Height % RowHeight) / RowHeight - 1;
             }
         }
 

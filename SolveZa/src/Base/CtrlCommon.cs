@@ -270,7 +270,7 @@ namespace SolveZa.Base
                                             Invoke((SafeDrawContainer)DrawForeground, lpo.Chart as QuoteControlBase);
                                         }
                                         else
-                                            DrawForeground((QuoteControlBase)lpo.Chart as QuoteControlBase);
+                                            DrawForeground((QuoteControlBase)lpo.Chart);
                                     }
                                     break;
                                 }
@@ -750,7 +750,7 @@ namespace SolveZa.Base
                     // exists, the packet is silently dropped.
                     SafeCMReveData scmrd = new SafeCMReveData(ControlBases[index].Cm_DoCMReceiveData);
                     if (IsHandleCreated)
-                        Invoke(scmrd, sender, (CMRecvDataEventArgs)e);
+                        Invoke(scmrd, sender, e);
                 }
                 // Only these incremental packets trigger a full redraw; panels redraw themselves
                 // for all other data.

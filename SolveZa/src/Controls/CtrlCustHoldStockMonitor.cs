@@ -438,7 +438,7 @@ namespace SolveZa.Controls
                 return;
             if (string.IsNullOrEmpty(sectorid))
             {
-                KeyValuePair<string, string> item = (KeyValuePair<string, string>)_Blocks[0];
+                KeyValuePair<string, string> item = _Blocks[0];
                 sectorid = item.Key;
             }
 
@@ -462,7 +462,7 @@ namespace SolveZa.Controls
                     bool set = false;
                     for (int i = 0; i < _Blocks.Count; i++)
                     {
-                        KeyValuePair<string, string> item = (KeyValuePair<string, string>)_Blocks[i];
+                        KeyValuePair<string, string> item = _Blocks[i];
                         // The matching tab is selected with SetIndexOnly, and the id-changed event
                         // is raised here. When the id is not in the list, no tab is left selected.
                         if (item.Key.Equals(_ReportContainer.SectorID))

@@ -35,7 +35,7 @@ namespace SolveZa.Controls
                     ControlBases.Remove(_Rank);
                     _Rank.Dispose();
                 }
-                _Rank = cust ? (QM_NewComplexRank)new QM_NewCustBlockComplexRank() : new QM_NewSysBlockComplexRank();
+                _Rank = cust ? new QM_NewCustBlockComplexRank() : new QM_NewSysBlockComplexRank();
                 _Rank.ParentControl = this;
                 _Rank.ClientRectangle = ClientRectangle;
                 ControlBases.Add(_Rank);

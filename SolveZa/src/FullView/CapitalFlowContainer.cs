@@ -230,7 +230,7 @@ namespace SolveZa.FullView
 			graphics.FillRectangle(QuoteDrawService.BrushColorBackGround, ClientRectangle);
 			// The title hit area is shrunk to the measured text width, so hover and click on the
 			// title cover only the caption and not the full fifth of the header.
-			int titleWidh = (int)TextRenderer.MeasureText("资金流向", QuoteFontManager.CurrentQuoteFont.Font9).Width;
+			int titleWidh = TextRenderer.MeasureText("资金流向", QuoteFontManager.CurrentQuoteFont.Font9).Width;
 			_titleRect = new RectangleF(_titleRect.X, _titleRect.Y, titleWidh, _titleRect.Height);
 			LinearGradientBrush linearGradientBrush;
 			if (!_titleMouseOn)

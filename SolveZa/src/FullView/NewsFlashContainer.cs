@@ -259,7 +259,7 @@ namespace SolveZa.FullView
             // Example: y offset 50 with row height 23 gives row 2.
             int rowHeight = (y - ClientRectangle.Y) % RowHeight;
 
-            index = (int)(y - ClientRectangle.Y - rowHeight) / RowHeight;
+            index = (y - ClientRectangle.Y - rowHeight) / RowHeight;
 
             if(index>= VisibleDataRowCount)
             {

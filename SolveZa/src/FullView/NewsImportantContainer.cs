@@ -81,8 +81,8 @@ namespace SolveZa.FullView
                     return 0;
                 // Only complete rows count. For example, a height of 100 with rows of 23 gives 100
                 // - 8 = 92, so 4 rows.
-                int t_mod = (int)(this.ClientRectangle.Height % this.RowHeight);
-                return (int)((this.ClientRectangle.Height - t_mod) / this.RowHeight);
+                int t_mod = this.ClientRectangle.Height % this.RowHeight;
+                return (this.ClientRectangle.Height - t_mod) / this.RowHeight;
             }
         }
 
@@ -220,7 +220,7 @@ namespace SolveZa.FullView
 
             // Converts y into a visible row index, clamped to the last full row.
             int t_mod = (y - this.ClientRectangle.Y) % this.RowHeight;
-            t_index = (int)(y - this.ClientRectangle.Y - t_mod) / this.RowHeight;
+            t_index = (y - this.ClientRectangle.Y - t_mod) / this.RowHeight;
 
             if (t_index >= this.VisibleDataRowCount)
                 t_index = this.VisibleDataRowCount - 1;

@@ -214,37 +214,37 @@ namespace SolveZa.InfoPanel
             // in the middle and the extra-large ones close the ring. Each sweep is that amount's
             // share of all eight amounts times 360; for example, 1/8 of the total gives 45
             // degrees. If every amount is zero, all is 0 and each division gives NaN.
-            pie_sweep = Convert.ToSingle(((double)capitalFlowData.FlowItems[3].AmountSell / all) * 360);//卖超单
+            pie_sweep = Convert.ToSingle((capitalFlowData.FlowItems[3].AmountSell / all) * 360);//卖超单
             graphics.FillPie(QuoteDrawService.BrushColorPieSellXL, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
             graphics.DrawPie(QuoteDrawService.PenBoard, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
             // Each slice starts where the previous one ended. Reordering these blocks changes
             // which colours sit next to each other, but the slices still add up to 360 degrees.
             pie_start += pie_sweep;
-            pie_sweep = Convert.ToSingle(((double)capitalFlowData.FlowItems[2].AmountSell / all) * 360);//卖大单
+            pie_sweep = Convert.ToSingle((capitalFlowData.FlowItems[2].AmountSell / all) * 360);//卖大单
             graphics.FillPie(QuoteDrawService.BrushColorPieSellL, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
             graphics.DrawPie(QuoteDrawService.PenBoard, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
             pie_start += pie_sweep;
-            pie_sweep = Convert.ToSingle(((double)capitalFlowData.FlowItems[1].AmountSell / all) * 360);//卖中单
+            pie_sweep = Convert.ToSingle((capitalFlowData.FlowItems[1].AmountSell / all) * 360);//卖中单
             graphics.FillPie(QuoteDrawService.BrushColorPieSellM, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
             graphics.DrawPie(QuoteDrawService.PenBoard, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
             pie_start += pie_sweep;
-            pie_sweep = Convert.ToSingle(((double)capitalFlowData.FlowItems[0].AmountSell / all) * 360);//卖小单
+            pie_sweep = Convert.ToSingle((capitalFlowData.FlowItems[0].AmountSell / all) * 360);//卖小单
             graphics.FillPie(QuoteDrawService.BrushColorPieSellS, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
             graphics.DrawPie(QuoteDrawService.PenBoard, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
             pie_start += pie_sweep;
-            pie_sweep = Convert.ToSingle(((double)capitalFlowData.FlowItems[0].AmountBuy / all) * 360);//买小单
+            pie_sweep = Convert.ToSingle((capitalFlowData.FlowItems[0].AmountBuy / all) * 360);//买小单
             graphics.FillPie(QuoteDrawService.BrushColorPieBuyS, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
             graphics.DrawPie(QuoteDrawService.PenBoard, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
             pie_start += pie_sweep;
-            pie_sweep = Convert.ToSingle(((double)capitalFlowData.FlowItems[1].AmountBuy / all) * 360);//买中单
+            pie_sweep = Convert.ToSingle((capitalFlowData.FlowItems[1].AmountBuy / all) * 360);//买中单
             graphics.FillPie(QuoteDrawService.BrushColorPieBuyM, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
             graphics.DrawPie(QuoteDrawService.PenBoard, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
             pie_start += pie_sweep;
-            pie_sweep = Convert.ToSingle(((double)capitalFlowData.FlowItems[2].AmountBuy / all) * 360);//买大单
+            pie_sweep = Convert.ToSingle((capitalFlowData.FlowItems[2].AmountBuy / all) * 360);//买大单
             graphics.FillPie(QuoteDrawService.BrushColorPieBuyL, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
             graphics.DrawPie(QuoteDrawService.PenBoard, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
             pie_start += pie_sweep;
-            pie_sweep = Convert.ToSingle(((double)capitalFlowData.FlowItems[3].AmountBuy / all) * 360);//买超单
+            pie_sweep = Convert.ToSingle((capitalFlowData.FlowItems[3].AmountBuy / all) * 360);//买超单
             graphics.FillPie(QuoteDrawService.BrushColorPieBuyXL, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
             graphics.DrawPie(QuoteDrawService.PenBoard, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
             pie_start += pie_sweep;

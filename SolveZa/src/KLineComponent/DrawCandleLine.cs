@@ -167,7 +167,7 @@ namespace SolveZa.KLineComponent
                             }
                             else
                             {
-                                graph.FillRectangle(brushColorSame, Convert.ToSingle(Math.Floor((double) x)), y, (float) num, num17);
+                                graph.FillRectangle(brushColorSame, Convert.ToSingle(Math.Floor((double) x)), y, num, num17);
                             }
                         }
                         else if (num17.Equals(1f))
@@ -176,21 +176,21 @@ namespace SolveZa.KLineComponent
                         }
                         else
                         {
-                            graph.DrawRectangle(penSame, Convert.ToSingle(Math.Floor((double) x)), y, (float) num, num17);
+                            graph.DrawRectangle(penSame, Convert.ToSingle(Math.Floor((double) x)), y, num, num17);
                         }
                         // Screen y grows downward, so y > num15 means the high lies above the body
                         // and an upper wick is drawn.
                         if (y > num15)
                         {
-                            graph.DrawLine(penSame, (float) num11, y, (float) num11, num15);
+                            graph.DrawLine(penSame, num11, y, num11, num15);
                         }
                         if (num13 < num16)
                         {
-                            graph.DrawLine(penSame, (float) num11, num13, (float) num11, num16);
+                            graph.DrawLine(penSame, num11, num13, num11, num16);
                         }
                         if (this.FlagKlineSelected && flag)
                         {
-                            graph.FillRectangle(QuoteDrawService.BrushColorSame, (float) (num11 - 4), y - 4f, 7f, 7f);
+                            graph.FillRectangle(QuoteDrawService.BrushColorSame, num11 - 4, y - 4f, 7f, 7f);
                         }
                         rect.Y = y;
                     }
@@ -198,23 +198,23 @@ namespace SolveZa.KLineComponent
                     {
                         if (num == 1)
                         {
-                            graph.FillRectangle(QuoteDrawService.BrushColorUp, Convert.ToSingle(Math.Floor((double) x)), y, (float) num, num17);
+                            graph.FillRectangle(QuoteDrawService.BrushColorUp, Convert.ToSingle(Math.Floor((double) x)), y, num, num17);
                         }
                         else
                         {
-                            graph.DrawRectangle(QuoteDrawService.PenUp, Convert.ToSingle(Math.Floor((double) x)), y, (float) num, num17);
+                            graph.DrawRectangle(QuoteDrawService.PenUp, Convert.ToSingle(Math.Floor((double) x)), y, num, num17);
                         }
                         if (y > num15)
                         {
-                            graph.DrawLine(QuoteDrawService.PenUp, (float) num11, y, (float) num11, num15);
+                            graph.DrawLine(QuoteDrawService.PenUp, num11, y, num11, num15);
                         }
                         if (num13 < num16)
                         {
-                            graph.DrawLine(QuoteDrawService.PenUp, (float) num11, num13, (float) num11, num16);
+                            graph.DrawLine(QuoteDrawService.PenUp, num11, num13, num11, num16);
                         }
                         if (this.FlagKlineSelected && flag)
                         {
-                            graph.FillRectangle(QuoteDrawService.BrushColorSame, (float) (num11 - 4), y - 4f, 7f, 7f);
+                            graph.FillRectangle(QuoteDrawService.BrushColorSame, num11 - 4, y - 4f, 7f, 7f);
                         }
                         rect.Y = y;
                     }
@@ -224,37 +224,37 @@ namespace SolveZa.KLineComponent
                         // open, so the body starts at num13.
                         if (num > 1)
                         {
-                            graph.DrawRectangle(QuoteDrawService.PenDownKLine, Convert.ToSingle(Math.Floor((double) x)), num13, (float) num, num17);
+                            graph.DrawRectangle(QuoteDrawService.PenDownKLine, Convert.ToSingle(Math.Floor((double) x)), num13, num, num17);
                         }
-                        graph.FillRectangle(QuoteDrawService.BrushColorDownKline, Convert.ToSingle(Math.Floor((double) x)), num13, (float) num, num17);
+                        graph.FillRectangle(QuoteDrawService.BrushColorDownKline, Convert.ToSingle(Math.Floor((double) x)), num13, num, num17);
                         if (num13 > num15)
                         {
-                            graph.DrawLine(QuoteDrawService.PenDownKLine, (float) num11, num13, (float) num11, num15);
+                            graph.DrawLine(QuoteDrawService.PenDownKLine, num11, num13, num11, num15);
                         }
                         if (y < num16)
                         {
-                            graph.DrawLine(QuoteDrawService.PenDownKLine, (float) num11, y, (float) num11, num16);
+                            graph.DrawLine(QuoteDrawService.PenDownKLine, num11, y, num11, num16);
                         }
                         if (this.FlagKlineSelected && flag)
                         {
-                            graph.FillRectangle(QuoteDrawService.BrushColorSame, (float) (num11 - 4), num13 - 4f, 7f, 7f);
+                            graph.FillRectangle(QuoteDrawService.BrushColorSame, num11 - 4, num13 - 4f, 7f, 7f);
                         }
                         rect.Y = num13;
                     }
                     rect.X = Convert.ToSingle(Math.Floor((double) x));
-                    rect.Width = (float) num;
+                    rect.Width = num;
                     rect.Height = num17;
                     // Each body rectangle is added to the path that becomes the clickable region
                     // for this indicator.
                     base.TempPath.AddRectangle(rect);
                     if ((i == base.ParentControl.MaxPriceIndex) && base.ParentControl.ShowMaxAndMinValue)
                     {
-                        tf2.X = (float) num11;
+                        tf2.X = num11;
                         tf2.Y = num15;
                     }
                     if ((i == base.ParentControl.MinPriceIndex) && base.ParentControl.ShowMaxAndMinValue)
                     {
-                        empty.X = (float) num11;
+                        empty.X = num11;
                         empty.Y = num16;
                     }
                     // News markers appear only on the main panel of a day chart with notice flags

@@ -46,7 +46,7 @@ namespace SolveZa.KLineComponent
 
             // Pixels per unit value; for example a 200-pixel area over a range of -50 to 50 gives
             // 2 pixels per unit.
-            double perWidth = (double)(ParentControl.DataArea.Height - ParentControl.SufDivideRightHeight) / (ParentControl.AllMaxQuota - ParentControl.AllMinQuota);
+            double perWidth = (ParentControl.DataArea.Height - ParentControl.SufDivideRightHeight) / (ParentControl.AllMaxQuota - ParentControl.AllMinQuota);
             float coordY = ParentControl.DataArea.Y + ParentControl.DataArea.Height - ParentControl.SufDivideRightHeight;
 
             if (double.IsNaN(ParentControl.AllMinQuota) || double.IsNaN(perWidth))

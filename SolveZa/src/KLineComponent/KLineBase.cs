@@ -876,7 +876,7 @@ namespace SolveZa.KLineComponent
         {
            KLineContainer parent = null;
             
-            if ((object)ParentControl is KLineContainer)
+            if (ParentControl is KLineContainer)
             {
                 parent = (KLineContainer)ParentControl;         // 记录父容器
             }
@@ -897,7 +897,7 @@ namespace SolveZa.KLineComponent
         {
             KLineContainer parent = null;
 
-            if ((object)ParentControl is KLineContainer)
+            if (ParentControl is KLineContainer)
             {
                 parent = (KLineContainer)ParentControl;         // 记录父容器
             }

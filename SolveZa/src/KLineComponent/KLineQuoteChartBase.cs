@@ -540,7 +540,7 @@ namespace SolveZa.KLineComponent
                 // Every parameter must lie in 0 to 999 before anything is saved. The first value
                 // outside that range is reported with its 1-based position, and the dialog stays
                 // open.
-                if ((this._frmSetPara._numericUpDownList[i].Value < (decimal)0) || (this._frmSetPara._numericUpDownList[i].Value > (decimal)999))
+                if ((this._frmSetPara._numericUpDownList[i].Value < 0) || (this._frmSetPara._numericUpDownList[i].Value > 999))
                 {
                     MessageBox.Show("第"+(i+1)+"参数值["+this._frmSetPara._numericUpDownList[i].Value+"]超过取值范围[0.00~999.00],请重新输入");
                     return;
@@ -577,7 +577,7 @@ namespace SolveZa.KLineComponent
                 {
                     // The default is truncated to an integer for the numeric box, so a fractional
                     // default shows without its decimals.
-                    this._frmSetPara._numericUpDownList[i].Value = (decimal)(int)tempPara[i].defvalue;
+                    this._frmSetPara._numericUpDownList[i].Value = (int)tempPara[i].defvalue;
                 }
             }
             if (this._frmSetPara.IndicatorIndex != -1)
@@ -1264,10 +1264,10 @@ namespace SolveZa.KLineComponent
             if (pContainer.RequestTypes[6] == typeof(ReqMintKLineOrgDataPacket))
             {
                 nowRequestPacket = new ReqMintKLineOrgDataPacket();
-                ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgDataPacket)nowRequestPacket)).Code = this.Code;
-                ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgDataPacket)nowRequestPacket)).Cycle = pContainer.RequestCycle;
-                ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgDataPacket)nowRequestPacket)).ApplySize = pContainer.MinReturnSize;
-                ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgDataPacket)nowRequestPacket)).DataRange = ReqKLineDataRange.SizeToNow;
+                ((ReqMintKLineOrgDataPacket)nowRequestPacket).Code = this.Code;
+                ((ReqMintKLineOrgDataPacket)nowRequestPacket).Cycle = pContainer.RequestCycle;
+                ((ReqMintKLineOrgDataPacket)nowRequestPacket).ApplySize = pContainer.MinReturnSize;
+                ((ReqMintKLineOrgDataPacket)nowRequestPacket).DataRange = ReqKLineDataRange.SizeToNow;
             }
             else if (pContainer.RequestTypes[6] == typeof(ReqMinKLineDataPacket))
             {
@@ -1276,10 +1276,10 @@ namespace SolveZa.KLineComponent
                 if ((int)pContainer.RequestCycle < 6)
                 {
                     nowRequestPacket = new ReqMinKLineDataPacket();
-                    ((ReqHisKLineDataPacket)((ReqMinKLineDataPacket)nowRequestPacket)).Code = this.Code;
-                    ((ReqHisKLineDataPacket)((ReqMinKLineDataPacket)nowRequestPacket)).Cycle = pContainer.RequestCycle;
-                    ((ReqHisKLineDataPacket)((ReqMinKLineDataPacket)nowRequestPacket)).ApplySize = pContainer.MinReturnSize;
-                    ((ReqHisKLineDataPacket)((ReqMinKLineDataPacket)nowRequestPacket)).DataRange = ReqKLineDataRange.SizeToNow;
+                    ((ReqMinKLineDataPacket)nowRequestPacket).Code = this.Code;
+                    ((ReqMinKLineDataPacket)nowRequestPacket).Cycle = pContainer.RequestCycle;
+                    ((ReqMinKLineDataPacket)nowRequestPacket).ApplySize = pContainer.MinReturnSize;
+                    ((ReqMinKLineDataPacket)nowRequestPacket).DataRange = ReqKLineDataRange.SizeToNow;
                 }
             }
             else if (pContainer.RequestTypes[6] == typeof(ReqMintKLineOrgLowDataPacket))
@@ -1287,10 +1287,10 @@ namespace SolveZa.KLineComponent
                 if ((int)pContainer.RequestCycle < 6)
                 {
                     nowRequestPacket = new ReqMintKLineOrgLowDataPacket();
-                    ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgLowDataPacket)nowRequestPacket)).Code = this.Code;
-                    ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgLowDataPacket)nowRequestPacket)).Cycle = pContainer.RequestCycle;
-                    ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgLowDataPacket)nowRequestPacket)).ApplySize = pContainer.MinReturnSize;
-                    ((ReqHisKLineOrgDataPacket)((ReqMintKLineOrgLowDataPacket)nowRequestPacket)).DataRange = ReqKLineDataRange.SizeToNow;
+                    ((ReqMintKLineOrgLowDataPacket)nowRequestPacket).Code = this.Code;
+                    ((ReqMintKLineOrgLowDataPacket)nowRequestPacket).Cycle = pContainer.RequestCycle;
+                    ((ReqMintKLineOrgLowDataPacket)nowRequestPacket).ApplySize = pContainer.MinReturnSize;
+                    ((ReqMintKLineOrgLowDataPacket)nowRequestPacket).DataRange = ReqKLineDataRange.SizeToNow;
                 } 
             }
             return nowRequestPacket;
@@ -1549,15 +1549,15 @@ namespace SolveZa.KLineComponent
                     {
                         // One drawer is made for each bar style and disposed after drawing. Any
                         // other main type reuses the last drawer.
-                        this._drawObj = new DrawCandleLine { FlagKlineSelected = this.Data[i].FlagIndicatorSelected, IndicatorData = this.Data[i] as Indicator };
+                        this._drawObj = new DrawCandleLine { FlagKlineSelected = this.Data[i].FlagIndicatorSelected, IndicatorData = this.Data[i] };
                     }
                     else if ((container != null) && (container.MainPicType == MainChartType.LineClosing))
                     {
-                        this._drawObj = new DrawClosingLine { FlagClosingLineSelected = this.Data[i].FlagIndicatorSelected, IndicatorData = this.Data[i] as Indicator };
+                        this._drawObj = new DrawClosingLine { FlagClosingLineSelected = this.Data[i].FlagIndicatorSelected, IndicatorData = this.Data[i] };
                     }
                     else if ((container != null) && (container.MainPicType == MainChartType.LineUSA))
                     {
-                        this._drawObj = new DrawAmericanLine { FlagUSASelected = this.Data[i].FlagIndicatorSelected, IndicatorData = this.Data[i] as Indicator };
+                        this._drawObj = new DrawAmericanLine { FlagUSASelected = this.Data[i].FlagIndicatorSelected, IndicatorData = this.Data[i] };
                     }
                     _drawObj.ParentControl = this;
                     _drawObj.ClientRectangle = this.ClientRectangle;

@@ -336,7 +336,7 @@ namespace SolveZa.KLineComponent
         {
             // A date such as 20240315 gives 2024 for the year, 03 for the month and 15 for the
             // day.
-            return ((int)(date / 10000)).ToString();
+            return (date / 10000).ToString();
         }
 
         private string MonthConvert(int date)
@@ -396,7 +396,7 @@ namespace SolveZa.KLineComponent
 
         private string DayConvert(int date)
         {
-            string str = ((int)((date % 10000) % 100)).ToString("D2");
+            string str = ((date % 10000) % 100).ToString("D2");
             return str;
         }
 

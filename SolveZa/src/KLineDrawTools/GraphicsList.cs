@@ -860,7 +860,7 @@ namespace SolveZa.KLineDrawTools
         private void GetKeyPointByTimePrice(DrawObject drawObj,int index)
         {
             int pointIndex = 0;
-            float f = drawObj.GetPosiYByPrice((System.Single)drawObj.ArrTimeAndValue[index].Price);
+            float f = drawObj.GetPosiYByPrice(drawObj.ArrTimeAndValue[index].Price);
             int x = GetPosiXAndIndexByDateTime(drawObj.ArrTimeAndValue[index].Date, drawObj.ArrTimeAndValue[index].Time, out pointIndex);
             drawObj.KeyPoints[index].X = x;
             drawObj.KeyPoints[index].Y = (int)f;

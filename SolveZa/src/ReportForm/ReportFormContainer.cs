@@ -1897,7 +1897,7 @@ namespace SolveZa.ReportForm
             {
                 CreateNewsListTip();
                 List<OneInfoMineOrgDataRec> infoList = new List<OneInfoMineOrgDataRec>();
-                int unicode = (int)_Grid.Rows[tipsRowIndex].RowKey;
+                int unicode = _Grid.Rows[tipsRowIndex].RowKey;
                 Dictionary<InfoMineOrg, List<OneInfoMineOrgDataRec>> list = Dc.GetInfoMineOrg(unicode);
                 int time = Dc.GetTradeDate(unicode);
                 if (list != null)
@@ -1966,7 +1966,7 @@ namespace SolveZa.ReportForm
             }
             else if (tipsColumn.BindIndex == FieldIndex.StockTag)
             {
-                int strTag = Dc.GetFieldDataInt32((int)_Grid.Rows[tipsRowIndex].RowKey, FieldIndex.StockTag);
+                int strTag = Dc.GetFieldDataInt32(_Grid.Rows[tipsRowIndex].RowKey, FieldIndex.StockTag);
                 StockTag tag = (StockTag)strTag;
                 // A tip is shown only for codes tagged as customer stock. Other tag values show
                 // nothing.

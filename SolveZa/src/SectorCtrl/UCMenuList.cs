@@ -87,7 +87,7 @@ namespace SolveZa.SectorCtrl {
             CalcItemWidth();
             // E.g. 30 items give ceil(30 / 12) = 3 columns. Height is 12 rows once there are at
             // least 12 items, otherwise one row per item, so 5 items give 125 px.
-            int columnSize = Convert.ToInt32(Math.Ceiling((decimal)MenuListItems.Count / (decimal)_GroupCount));
+            int columnSize = Convert.ToInt32(Math.Ceiling(MenuListItems.Count / (decimal)_GroupCount));
             int width = columnSize * _ItemWidth;
             int height = MenuListItems.Count / _GroupCount > 0 ? _GroupCount * _ItemHeight : MenuListItems.Count * _ItemHeight;
             this.Size = new Size(width, height);

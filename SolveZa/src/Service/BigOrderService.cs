@@ -89,7 +89,7 @@ namespace SolveZa.Service
                 if (w.Equals(0UL))
                     value = 0;
                 else
-                    value = (float)b * 1.0f / w;
+                    value = b * 1.0f / w;
                 calData[i] = value;
             }
             return calData;

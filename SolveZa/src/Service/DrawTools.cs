@@ -1495,7 +1495,7 @@ namespace SolveZa.Service
                 }
                 // The charset is GB2312 and the weight is thin. A height and width of 0 would let
                 // GDI choose the size.
-                IntPtr textFont = CreateFont(letterHeight, letterWith, 0, 0, FW_THIN, 0, 0, 0, (int)GB2312_CHARSET, 0, 0, 0, (int)0, font);
+                IntPtr textFont = CreateFont(letterHeight, letterWith, 0, 0, FW_THIN, 0, 0, 0, GB2312_CHARSET, 0, 0, 0, 0, font);
 
                 SetBkMode(hdc, TRANSPARENT);
                 SetTextColor(hdc, fcolor);
@@ -1503,7 +1503,7 @@ namespace SolveZa.Service
                 IntPtr oldFont = SelectObject(hdc, textFont);//绘制写入对象
                 // DT_VCENTER and DT_BOTTOM only take effect together with DT_SINGLELINE. Line
                 // breaks in the text are therefore not honoured.
-                int textFormat = hstyle | vstyle | (int)DT_SINGLELINE;
+                int textFormat = hstyle | vstyle | DT_SINGLELINE;
                 Rect region = new Rect(rec);
                 DrawText(hdc, text, text.Length, ref region, textFormat);//绘制文字
                 // The previous font is put back before the new one is deleted, because a font

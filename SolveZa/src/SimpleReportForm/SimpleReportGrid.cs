@@ -22,7 +22,7 @@ namespace SolveZa.SimpleReportForm {
         /// <summary>
         /// 表格数据内容区每行的高度，像素
         /// </summary>
-        int _RowHeight = (int)QuoteFontManager.Caculate_Dpi_PX(22);
+        int _RowHeight = QuoteFontManager.Caculate_Dpi_PX(22);
 
         /// <summary>
         /// 背景网格里能显示的数据行数，即Grid显示高度除去标题行高之后能放下rows数量
@@ -631,12 +631,12 @@ namespace SolveZa.SimpleReportForm {
                             GridColumn subColumn = column.SubColumns[j];
                             if (subColumn.Display) {
                                 wFormat.Alignment = subColumn.Align;        //设置表格显示对齐方式
-                                Size wRegionSizeSubColumn = new Size(subColumn.ColumnWidth - (int)QuoteFontManager.Caculate_Dpi_PX(6), column.SubColumnsHeight);
+                                Size wRegionSizeSubColumn = new Size(subColumn.ColumnWidth - QuoteFontManager.Caculate_Dpi_PX(6), column.SubColumnsHeight);
                                 DrawSingleColumnTitle(g, pen1, subColumn, wRegionSizeSubColumn, wFormat);
                             }
                         }
                     } else {    //没有子列
-                        Size wRegionSize = new Size(column.ColumnWidth - (int)QuoteFontManager.Caculate_Dpi_PX(6), ColumnHeight);
+                        Size wRegionSize = new Size(column.ColumnWidth - QuoteFontManager.Caculate_Dpi_PX(6), ColumnHeight);
                         DrawSingleColumnTitle(g, pen1, column, wRegionSize, wFormat);
                     }
                 }
@@ -937,7 +937,7 @@ namespace SolveZa.SimpleReportForm {
                 //计算长方形的宽高
                 SizeF sizeF = g.MeasureString(tipStr, Font, int.MaxValue, wFormat);
                 Rectangle rtl = new Rectangle(tipLocation.X, tipLocation.Y,
-                    Convert.ToInt32(sizeF.Width) + (int)QuoteFontManager.Caculate_Dpi_PX(20), Font.Height + (int)QuoteFontManager.Caculate_Dpi_PX(5));
+                    Convert.ToInt32(sizeF.Width) + QuoteFontManager.Caculate_Dpi_PX(20), Font.Height + QuoteFontManager.Caculate_Dpi_PX(5));
 
                 Pen pn = new Pen(Brushes.Black, 1.0f);
                 g.DrawRectangle(pn, rtl.Left, rtl.Top, rtl.Width, rtl.Height);

@@ -586,20 +586,20 @@ namespace SolveZa.TrendWidgets
             if (RequestTypes[2] == typeof(ReqShiborDetailDataPacket))
             {
                 _dataSubReq = new ReqShiborDetailDataPacket();
-                ((_dataSubReq as ReqShiborDetailDataPacket) as ReqInterBankDetailDataPacket).Code = Code;
+                (_dataSubReq as ReqShiborDetailDataPacket).Code = Code;
                 return;
             }
 
             if (RequestTypes[2] == typeof(ReqInterBankRepurchaseDetailDataPacket))
             {
                 _dataSubReq = new ReqInterBankRepurchaseDetailDataPacket();
-                ((_dataSubReq as ReqInterBankRepurchaseDetailDataPacket) as ReqInterBankDetailDataPacket).Code = Code;
+                (_dataSubReq as ReqInterBankRepurchaseDetailDataPacket).Code = Code;
                 return;
             }
             if (RequestTypes[2] == typeof(ReqRateSwapDetailDataPacket))
             {
                 _dataSubReq = new ReqRateSwapDetailDataPacket();
-                ((_dataSubReq as ReqRateSwapDetailDataPacket) as ReqInterBankDetailDataPacket).Code = Code;
+                (_dataSubReq as ReqRateSwapDetailDataPacket).Code = Code;
                 return;
             }
             if (RequestTypes[2] == typeof(ReqInterBankDetailDataPacket))
@@ -611,45 +611,45 @@ namespace SolveZa.TrendWidgets
             if (RequestTypes[2] == typeof(ReqCSIndexDetailDataPacket))
             {
                 _dataSubReq = new ReqCSIndexDetailDataPacket();
-                ((_dataSubReq as ReqCSIndexDetailDataPacket) as ReqNonMonetaryFundDetailDataPacket).Code = Code;
+                (_dataSubReq as ReqCSIndexDetailDataPacket).Code = Code;
                 return;
             }
             if (RequestTypes[2] == typeof(ReqCSIIndexDetailDataPacket))
             {
                 _dataSubReq = new ReqCSIIndexDetailDataPacket();
-                ((_dataSubReq as ReqCSIIndexDetailDataPacket) as ReqNonMonetaryFundDetailDataPacket).Code = Code;
+                (_dataSubReq as ReqCSIIndexDetailDataPacket).Code = Code;
                 return;
             }
             if (RequestTypes[2] == typeof(ReqCNIndexDetailDataPacket))
             {
                 _dataSubReq = new ReqCNIndexDetailDataPacket();
-                ((_dataSubReq as ReqCNIndexDetailDataPacket) as ReqNonMonetaryFundDetailDataPacket).Code = Code;
+                (_dataSubReq as ReqCNIndexDetailDataPacket).Code = Code;
                 return;
             }
             if (RequestTypes[2] == typeof(ReqForexDetailDataPacket))
             {
                 _dataSubReq = new ReqForexDetailDataPacket();
-                ((_dataSubReq as ReqForexDetailDataPacket) as ReqInterBankDetailDataPacket).Code = Code;
+                (_dataSubReq as ReqForexDetailDataPacket).Code = Code;
                 return;
             }
             if (RequestTypes[2] == typeof(ReqUSStockNewDetailDataPacket))
             {
                 _dataSubReq = new ReqUSStockNewDetailDataPacket();
-                ((_dataSubReq as ReqUSStockNewDetailDataPacket) as ReqInterBankDetailDataPacket).Code = Code;
+                (_dataSubReq as ReqUSStockNewDetailDataPacket).Code = Code;
                 return;
             }
 
             if (RequestTypes[2] == typeof(ReqOSFuturesDetailDataPacket))
             {
                 _dataSubReq = new ReqOSFuturesDetailDataPacket();
-                ((_dataSubReq as ReqOSFuturesDetailDataPacket) as ReqInterBankDetailDataPacket).Code = Code;
+                (_dataSubReq as ReqOSFuturesDetailDataPacket).Code = Code;
                 return;
             }
 
             if (RequestTypes[2] == typeof(ReqOSFuturesLMEDetailDataPacket))
             {
                 _dataSubReq = new ReqOSFuturesLMEDetailDataPacket();
-                ((_dataSubReq as ReqOSFuturesLMEDetailDataPacket) as ReqInterBankDetailDataPacket).Code = Code;
+                (_dataSubReq as ReqOSFuturesLMEDetailDataPacket).Code = Code;
                 return;
             }
             if (RequestTypes[2] == typeof(ReqDomesticFuturesDataPacket))

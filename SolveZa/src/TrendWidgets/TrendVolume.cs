@@ -483,7 +483,7 @@ namespace SolveZa.TrendWidgets
                 if (i == 0)
                     ArrYOpenInterest[i] = MaxOpenInterest;
                 else
-                    ArrYOpenInterest[i] = (long)(MaxOpenInterest - ReminderOpenInterest - i * DistinceOpenInterest);
+                    ArrYOpenInterest[i] = MaxOpenInterest - ReminderOpenInterest - i * DistinceOpenInterest;
             }
         }
 
@@ -557,7 +557,7 @@ namespace SolveZa.TrendWidgets
                 YValue = Convert.ToInt64(MaxVolume - Reminder - Distince - Convert.ToInt32(Distince * (positionY - retainY - TurnOverChartHeight) / TurnOverChartHeight));
             }
             // The label is drawn in the right margin, with its bottom edge at the cursor's Y.
-            RectangleF drawRect = new RectangleF((float)(ClientRectangle.X + ClientRectangle.Width - this.SufXWidth), positionY - rectangleHeight + 1,
+            RectangleF drawRect = new RectangleF(ClientRectangle.X + ClientRectangle.Width - this.SufXWidth, positionY - rectangleHeight + 1,
                 SufXWidth, rectangleHeight - 1);
         
             g.DrawString(NumberConvert(YValue), QuoteFontManager.CurrentQuoteFont.FontArial9, QuoteDrawService.BrushColorTitleContext,

@@ -48,7 +48,7 @@ namespace SolveZa.TrendWidgetsUpdate
             {
                 // Point i is placed by its share of one day's points, e.g. point 120 of 241 sits
                 // at half of the day's width.
-                float x = (((float)i) / (ParentChart.DataCountOneDay - 1f)) * ParentChart.ChartWidth * (ParentChart.CountWidth + ParentChart.PreTimeCount + ParentChart.SufTimeCount) * distance + startX;
+                float x = (i / (ParentChart.DataCountOneDay - 1f)) * ParentChart.ChartWidth * (ParentChart.CountWidth + ParentChart.PreTimeCount + ParentChart.SufTimeCount) * distance + startX;
                 float y = ParentChart.GetPositionByData(i, ParentContainer.DataLiangBi);
                 pt[i] = new PointF(x, y);
             }

@@ -417,7 +417,7 @@ namespace SolveZa.TrendWidgetsUpdate
             {
                 // The cast truncates LastPointIndexCallAuction toward zero, so a fractional value
                 // picks the point just before it.
-                g.DrawLine(QuoteDrawService.PenSame, recCallAuction[(int)ParentChart.LastPointIndexCallAuction], recCurrent[0]);
+                g.DrawLine(QuoteDrawService.PenSame, recCallAuction[ParentChart.LastPointIndexCallAuction], recCurrent[0]);
             }
             #endregion
         }
@@ -520,7 +520,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 {
                     // The icon is centred on its slot and raised by a third of its height above
                     // the top of the data area.
-                    recF = new RectangleF(indexX - Dc.SingleInfoImage.Width / (float)2, ParentChart.DataArea.Y - Dc.SingleInfoImage.Height / (float)3, (float)Dc.SingleInfoImage.Width, (float)Dc.SingleInfoImage.Height);
+                    recF = new RectangleF(indexX - Dc.SingleInfoImage.Width / (float)2, ParentChart.DataArea.Y - Dc.SingleInfoImage.Height / (float)3, Dc.SingleInfoImage.Width, Dc.SingleInfoImage.Height);
 
                     ParentChart.DataNewsPosiX.Add(Convert.ToInt32(indexX));
                     ParentChart.DataNewsIndex.Add(kv.Key);
@@ -528,7 +528,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 }
                 else if (kv.Value.Count > 1)
                 {
-                    recF = new RectangleF(indexX - Dc.MultiInfoImage.Width / (float)2, ParentChart.DataArea.Y - Dc.MultiInfoImage.Height / (float)3, (float)Dc.MultiInfoImage.Width, (float)Dc.MultiInfoImage.Height);
+                    recF = new RectangleF(indexX - Dc.MultiInfoImage.Width / (float)2, ParentChart.DataArea.Y - Dc.MultiInfoImage.Height / (float)3, Dc.MultiInfoImage.Width, Dc.MultiInfoImage.Height);
 
                     ParentChart.DataNewsPosiX.Add(Convert.ToInt32(indexX));
                     ParentChart.DataNewsIndex.Add(kv.Key);
@@ -703,7 +703,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 // that edge.
                 if (rect.Y <= ParentChart.DataArea.Y)
                 {
-                    rect = new RectangleF(lineX - tempWidth, (float)ParentChart.DataArea.Y, tempWidth, 1.5f);
+                    rect = new RectangleF(lineX - tempWidth, ParentChart.DataArea.Y, tempWidth, 1.5f);
                 }
 
                 g.FillRectangle(QuoteDrawService.BrushTrendMaimaiDown, rect);
@@ -733,7 +733,7 @@ namespace SolveZa.TrendWidgetsUpdate
 
             string strText = DrawTools.ConvertVolForDetailHand(ParentContainer.OrderDetailMaxVolume,ParentContainer.Market) + "手";
             float orderDetailMaxVolumeStrLength = g.MeasureString(strText, QuoteFontManager.CurrentQuoteFont.Font10B).Width;
-            DrawTools.DrawChineseAndNumber(g, strText, QuoteDrawService.BrushColorMaimaiTitle, QuoteFontManager.CurrentQuoteFont.Font10B, new RectangleF(lineXTextReal + 5f, ParentChart.DataArea.Y + 5f, orderDetailMaxVolumeStrLength, (float)QuoteFontManager.CurrentQuoteFont.Font10B.Height), StringFormat.GenericDefault);
+            DrawTools.DrawChineseAndNumber(g, strText, QuoteDrawService.BrushColorMaimaiTitle, QuoteFontManager.CurrentQuoteFont.Font10B, new RectangleF(lineXTextReal + 5f, ParentChart.DataArea.Y + 5f, orderDetailMaxVolumeStrLength, QuoteFontManager.CurrentQuoteFont.Font10B.Height), StringFormat.GenericDefault);
         }
         #endregion
 

@@ -954,7 +954,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 ReqTrendOrgDataPacket trendPacket = new ReqTrendOrgDataPacket();
                 trendPacket.Code = Code;
                 trendPacket.Date = Dc.GetTradeDate(Code);
-                trendPacket.LastRequestPoint = (int)lastPoint;
+                trendPacket.LastRequestPoint = lastPoint;
                 packetList.Add(trendPacket);
             }
             else if (((TrendContainer)ParentControl).RequestTypes[0] == typeof(ReqTrendOrgLowDataPacket))
@@ -970,7 +970,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 ReqStockTrendDataPacket trendPacket = new ReqStockTrendDataPacket();
                 trendPacket.Code = Code;
                 trendPacket.Date = Dc.GetTradeDate(Code);
-                trendPacket.LastRequestPoint = (int)lastPoint;
+                trendPacket.LastRequestPoint = lastPoint;
                 trendPacket.TrendFlag = 2;//请求趋势图
                 packetList.Add(trendPacket);
             }

@@ -472,7 +472,7 @@ namespace SolveZa.ZhubiChengJiao
                     case 1://内盘
                         // Trade value is volume times price; a value of 200,000 or more gets the
                         // highlight colour. An unknown Flag is treated like 0.
-                        if ((float)data.Volume * p >= 200000.0)
+                        if (data.Volume * p >= 200000.0)
                         {
                             colorBrush2 = QuoteDrawService.BrushColorAmount;
                         }
@@ -483,7 +483,7 @@ namespace SolveZa.ZhubiChengJiao
                         break;
                     case 0://外盘
                     default:
-                        if ((float)data.Volume * p >= 200000.0)
+                        if (data.Volume * p >= 200000.0)
                         {
                             colorBrush2 = QuoteDrawService.BrushColorLiangbi;
                         }

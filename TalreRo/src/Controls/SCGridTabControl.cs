@@ -616,7 +616,7 @@ namespace TalreRo.Controls
                     {
                         // This uses TabIndex as the page index, which assumes the pages' TabIndex
                         // follows their order in TabPages.
-                        SelectedTabPageIndex = ((Control)selectedTabPage).TabIndex;
+                        SelectedTabPageIndex = selectedTabPage.TabIndex;
                     }
                     else
                     {
@@ -967,7 +967,7 @@ namespace TalreRo.Controls
                 _form = null;
                 if (gridView != null)
                 {
-                    ((System.ComponentModel.Component)gridView).Dispose();
+                    gridView.Dispose();
                     gridView = null;
                 }
                 if (EMChartControl1 != null)
@@ -1035,7 +1035,7 @@ namespace TalreRo.Controls
 
                         gridView = new SCGridGontrol();
 
-                        control = (Control)gridView;
+                        control = gridView;
 
                     }
                     else if (value.TabType == TABTYPE.BANDGRID)
@@ -1052,7 +1052,7 @@ namespace TalreRo.Controls
                         }
                         gridView = new SCBandGridControl();
 
-                        control = (Control)gridView;
+                        control = gridView;
 
                     }
                     else if (value.TabType == TABTYPE.CHART)
@@ -1070,7 +1070,7 @@ namespace TalreRo.Controls
 
                         control1.SetGridState(value, Form);
 
-                        control = (Control)control1;
+                        control = control1;
 
                         Controls.Add(control);
                     }
@@ -1132,7 +1132,7 @@ namespace TalreRo.Controls
                         gridView.StatisticsEngName = value.StatisticsEngName;
                         gridView.ColumnsAsc = value.ColumnsAsc;
                         gridView.Completed += new BindCompleted(GridViewBindTableCompleted);
-                        this.Controls.Add((Control)gridView);
+                        this.Controls.Add(gridView);
                     }
                     #endregion
 

@@ -41,7 +41,7 @@ namespace TorroVan.Utils
         {
             // The byte overload falls back to 0, unlike the wider types, so a failed parse looks
             // the same as a parsed "0".
-            return ParseByte(obj, (byte)0);
+            return ParseByte(obj, 0);
         }
         public static byte ParseByte(object obj, byte obj0)
         {

@@ -103,7 +103,7 @@ namespace ZalroVo.Uctrol
         {          
             // The cases follow each page's TabIndex, not its position in TabPages. Changing either
             // the tab order or the TabIndex values changes which tree a tab builds.
-            switch (((Control)e.TabPage).TabIndex)
+            switch (e.TabPage.TabIndex)
             {                
                 case 1://我的自定义指标
                     this.CreateMyCustomTree();

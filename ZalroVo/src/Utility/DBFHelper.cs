@@ -132,7 +132,7 @@ namespace ZalroVo.Utility
                 // The first record is read here only to choose the column types. The seek to
                 // headerLen + 1 skips that record's one-byte delete flag, so the bytes line up
                 // with the first field.
-                buffer = br.ReadBytes((Int32)header.recordLen);
+                buffer = br.ReadBytes(header.recordLen);
                 recReader = new BinaryReader(new MemoryStream(buffer));
 
                 // 创建表结构
@@ -146,7 +146,7 @@ namespace ZalroVo.Utility
                 // rethrown.
                 for (int r = 0; r <= header.numRecords - 1; r++)
                 {
-                    buffer = br.ReadBytes((Int32)header.recordLen);
+                    buffer = br.ReadBytes(header.recordLen);
                     recReader = new BinaryReader(new MemoryStream(buffer));
 
                     //first byte of record should be space 0x20(or ' '), record marked deleted otherwise 
@@ -164,7 +164,7 @@ namespace ZalroVo.Utility
                             switch (field.fieldType)
                             {
                                 case 'N':
-                                    tempCell = System.Text.Encoding.Default.GetString(recReader.ReadBytes((Int32)field.fieldLen));
+                                    tempCell = System.Text.Encoding.Default.GetString(recReader.ReadBytes(field.fieldLen));
 
                                     // IsNumber accepts spaces and dots, and a blank cell passes
                                     // it, so the length check sends blank cells to 0 instead of a
@@ -193,7 +193,7 @@ namespace ZalroVo.Utility
                                     break;
 
                                 case 'C':
-                                    byte[] stringBytes = recReader.ReadBytes((Int32)field.fieldLen);
+                                    byte[] stringBytes = recReader.ReadBytes(field.fieldLen);
 
                                     dr[field.fieldName] = Encoding.Default.GetString(stringBytes);
 
@@ -238,7 +238,7 @@ namespace ZalroVo.Utility
 
                                 case 'F':
                                     //F和N的区别在于，N经常用来记录整数，而F可以记录浮点数
-                                    tempCell = Encoding.Default.GetString(recReader.ReadBytes((Int32)field.fieldLen));
+                                    tempCell = Encoding.Default.GetString(recReader.ReadBytes(field.fieldLen));
 
                                     if (IsNumber(tempCell) && tempCell.Trim().Length > 0)
                                     {
@@ -295,7 +295,7 @@ namespace ZalroVo.Utility
                 // Reads the field's bytes from the sample record so the reader stays aligned. The
                 // text matters only for 'N', where a dot in the sample makes the column decimal
                 // and no dot makes it int.
-                tempCell = System.Text.Encoding.Default.GetString(recReader.ReadBytes((Int32)field.fieldLen));
+                tempCell = System.Text.Encoding.Default.GetString(recReader.ReadBytes(field.fieldLen));
 
                 switch (field.fieldType)
                 {

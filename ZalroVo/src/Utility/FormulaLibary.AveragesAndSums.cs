@@ -40,11 +40,11 @@ namespace ZalroVo.Utility
             // Sunday is mapped to 7 so that Monday through Sunday run 1 to 7, which matches the
             // Monday-start week in the formula below.
             int thisWeekDay = (int)new DateTime(thisDate.Year, 1, 1).DayOfWeek;
-            if ((int)new DateTime(thisDate.Year, 1, 1).DayOfWeek == 0)
+            if (new DateTime(thisDate.Year, 1, 1).DayOfWeek == 0)
                 thisWeekDay = 7;
 
             int lastWeekDay = (int)new DateTime(lastDate.Year, 1, 1).DayOfWeek;
-            if ((int)new DateTime(lastDate.Year, 1, 1).DayOfWeek == 0)
+            if (new DateTime(lastDate.Year, 1, 1).DayOfWeek == 0)
                 lastWeekDay = 7;
 
             // Week-of-year index for each date, counting weeks that start on Monday: DayOfYear

@@ -48,7 +48,7 @@ namespace ZalroVo.Utility
             {
                 // Computes 10 to the power of the value. A null result's ToString gives an empty
                 // string, keeping the gap.
-                double? v = item.Value == null ? null : (double?)Math.Pow(10, item.Value.Value);
+                double? v = item.Value == null ? null : Math.Pow(10, item.Value.Value);
                 var keypair = new KeyValuePair<DateTime, string>(item.Key, v.ToString());
                 doubleValues.Add(keypair);
             }
@@ -67,7 +67,7 @@ namespace ZalroVo.Utility
             {
                 // A value of 0 gives positive or negative infinity rather than an exception,
                 // because this is floating-point division.
-                double? v = item.Value == null ? null : (double?)(1.0 / item.Value);
+                double? v = item.Value == null ? null : 1.0 / item.Value;
                 var keypair = new KeyValuePair<DateTime, string>(item.Key, v.ToString());
                 doubleValues.Add(keypair);
             }
@@ -400,7 +400,7 @@ namespace ZalroVo.Utility
                     {
                         // Moves forward to the coming Sunday, or stays if today is Sunday, then
                         // adds a further week.
-                        date = date.AddDays((int)DateTime.Now.DayOfWeek == 0 ? 0 : 7 - (int)DateTime.Now.DayOfWeek);
+                        date = date.AddDays(DateTime.Now.DayOfWeek == 0 ? 0 : 7 - (int)DateTime.Now.DayOfWeek);
                         date = date.AddDays(7);
                     }
                     break;
@@ -460,7 +460,7 @@ namespace ZalroVo.Utility
                                     // value 10 at index 2, right value 20 at index 5. Index 3 gets
                                     // 1/3 of the gap, about 13.33, and index 4 gets 2/3, about
                                     // 16.67.
-                                    double rateAround = (double)(index - nextNonemptyIndex) / (double)(startIndex - nextNonemptyIndex);
+                                    double rateAround = (index - nextNonemptyIndex) / (double)(startIndex - nextNonemptyIndex);
                                     // If doubleValues[startIndex] is itself null, the lifted
                                     // arithmetic yields null, so the run stays empty.
                                     emptyResult = rateAround * (doubleValues[startIndex].Value - doubleValues[nextNonemptyIndex].Value) + doubleValues[nextNonemptyIndex].Value;

@@ -201,7 +201,7 @@ namespace ZalroVo.Utility
                     {
                         i = monthDurationList.FindIndex(x => x.Contains(variable.Key.Month));
                         //当期数据
-                        quotaValueStr = (variable.Value / (double)countInYearInt).ToString();
+                        quotaValueStr = (variable.Value / countInYearInt).ToString();
                         for (j = 0; j < countInYearInt; j++)
                         {
                             nextdate = UtilityDataHelp.CreateLastDateByYearMonth(variable.Key.Year, monthDurationList[i][j]);
@@ -239,7 +239,7 @@ namespace ZalroVo.Utility
             UpdateCircleDuration circleDuration = FrequencyConstant.DicEachCircleDays[PreviousFrequency];
             int circleDays = (int)circleDuration;
             // Weeks per source period: circleDays / 7 rounded down, e.g. a 30-day cycle gives 4.
-            int countInMonth = (int)Math.Floor((double)circleDays / 7.0);
+            int countInMonth = (int)Math.Floor(circleDays / 7.0);
             
             #endregion
             // The first weekday of each week is derived from the chosen week-ending day and then
@@ -319,7 +319,7 @@ namespace ZalroVo.Utility
                         endDatesInPreviousCircle = UtilityDataHelp.GetWeekEndDateList(variable.Key, countInMonth, firstWeekDay);
                         
                         //当期数据
-                        perDayItemValueStr = (variable.Value / (double)(endDatesInPreviousCircle.Count)).ToString();
+                        perDayItemValueStr = (variable.Value / endDatesInPreviousCircle.Count).ToString();
                         foreach (DateTime item in endDatesInPreviousCircle)
                         {
                             variableConstantDictionary = new KeyValuePair<DateTime, string>(item, perDayItemValueStr);
@@ -419,7 +419,7 @@ namespace ZalroVo.Utility
                         if (dateList != null)
                         {
                             //当期数据
-                            lastCalculateValueStr1 = (variable.Value / (double)dateList.Count).ToString();
+                            lastCalculateValueStr1 = (variable.Value / dateList.Count).ToString();
                             foreach (DateTime item in dateList)
                             {
                                 if (!datelist4Check.Contains(item))
@@ -517,7 +517,7 @@ namespace ZalroVo.Utility
                         if (dateList != null)
                         {
                             //当期数据
-                            temp1 = (variable.Value / (double)dateList.Count).ToString();
+                            temp1 = (variable.Value / dateList.Count).ToString();
                             foreach (DateTime item in dateList)
                             {
                                 if (!lastAddeDates.Contains(item))

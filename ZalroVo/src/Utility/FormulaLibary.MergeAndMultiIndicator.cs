@@ -180,7 +180,7 @@ namespace ZalroVo.Utility
             // because results are paired with dates by index below.
             List<double?> resultOfFun = Staticfun(doubleValues, MinValue, MaxValue).ToList();
 
-            for (int i = 0; i < (int)pointCount; i++)
+            for (int i = 0; i < pointCount; i++)
             {
                 DateTime dt = inputValue[i].Key;
                 double? value = resultOfFun[i];

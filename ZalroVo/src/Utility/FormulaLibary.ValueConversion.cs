@@ -21,7 +21,7 @@ namespace ZalroVo.Utility
             foreach (var item in seriesValues)
             {
                 double d;
-                double? value = double.TryParse(item.Value, NumberStyles.Float, CultureInfo.CurrentCulture, out d) ? d : (double?)null;
+                double? value = double.TryParse(item.Value, NumberStyles.Float, CultureInfo.CurrentCulture, out d) ? d : null;
                 list.Add(new KeyValuePair<DateTime, double?>(item.Key, value));
             }
             return list;

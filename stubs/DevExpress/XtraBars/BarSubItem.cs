@@ -51,7 +51,7 @@ namespace DevExpress.XtraBars
 
         internal override ToolStripItem CreateTool(BarItemLink link)
         {
-            ToolStripDropDownItem tool = link.InMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+            ToolStripDropDownItem tool = link.InMenu ? new ToolStripMenuItem() : new ToolStripDropDownButton();
             tool.DropDown = dropDown;
             // One drop-down serves every link of this item: the link being opened takes it over.
             tool.DropDownOpening += (s, e) => { if (dropDown.OwnerItem != tool) tool.DropDown = dropDown; };

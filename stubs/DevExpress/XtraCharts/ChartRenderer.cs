@@ -505,7 +505,7 @@ namespace DevExpress.XtraCharts
 
         private static Axis TargetOf(GraphPane graph, CurveItem curve)
         {
-            return curve.IsY2Axis ? (Axis)graph.Y2AxisList[curve.YAxisIndex] : graph.YAxisList[curve.YAxisIndex];
+            return curve.IsY2Axis ? graph.Y2AxisList[curve.YAxisIndex] : graph.YAxisList[curve.YAxisIndex];
         }
 
         private static void DrawCustomLabels(Graphics g, GraphPane graph, AxisBase axis, ScaleType type)

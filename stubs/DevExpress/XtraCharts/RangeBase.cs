@@ -74,7 +74,7 @@ namespace DevExpress.XtraCharts
         {
             if (value == null || value is DateTime) return value;
             if (value is string text)
-                return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var d) ? (object)d : text;
+                return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var d) ? d : text;
             if (value is IConvertible) return ToDouble(value);
             return value;
         }

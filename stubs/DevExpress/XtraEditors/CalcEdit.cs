@@ -67,6 +67,6 @@ namespace DevExpress.XtraEditors
             if (k == '=') { pending = '\0'; ClosePopup(); } else pending = k;
         }
 
-        protected override object GetPopupEditValue() { return display == null ? EditValue : (object)Shown; }
+        protected override object GetPopupEditValue() { return display == null ? EditValue : Shown; }
     }
 }

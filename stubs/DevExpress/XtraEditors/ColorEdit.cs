@@ -28,7 +28,7 @@ namespace DevExpress.XtraEditors
         public Color Color
         {
             get { return EditValue is Color ? (Color)EditValue : EditValue is int ? Color.FromArgb((int)EditValue) : Color.Empty; }
-            set { EditValue = Properties.StoreColorAsInteger ? (object)value.ToArgb() : value; }
+            set { EditValue = Properties.StoreColorAsInteger ? value.ToArgb() : value; }
         }
 
         protected override Control CreatePopupControl()
@@ -45,6 +45,6 @@ namespace DevExpress.XtraEditors
         }
 
         protected override void OnPopupShowing(Control popup) { picked = Color; }
-        protected override object GetPopupEditValue() { return Properties.StoreColorAsInteger ? (object)picked.ToArgb() : picked; }
+        protected override object GetPopupEditValue() { return Properties.StoreColorAsInteger ? picked.ToArgb() : picked; }
     }
 }

@@ -33,7 +33,7 @@ namespace DevExpress.XtraEditors
             if (v == null || v is DBNull) return null;
             if (v is DateTime) return (DateTime)v;
             DateTime d;
-            return DateTime.TryParse(Convert.ToString(v), out d) ? d : (DateTime?)null;
+            return DateTime.TryParse(Convert.ToString(v), out d) ? d : null;
         }
 
         public override object EditValue

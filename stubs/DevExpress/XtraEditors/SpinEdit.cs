@@ -43,7 +43,7 @@ namespace DevExpress.XtraEditors
         protected override object ParseBoxText(string text)
         {
             var v = base.ParseBoxText(text);
-            if (v == null) return Properties.AllowNullInput == DevExpress.Utils.DefaultBoolean.True ? null : (object)Properties.Clamp(0m);
+            if (v == null) return Properties.AllowNullInput == DevExpress.Utils.DefaultBoolean.True ? null : Properties.Clamp(0m);
             decimal d;
             if (v is decimal) d = (decimal)v;
             else if (!decimal.TryParse(Convert.ToString(v), NumberStyles.Any, CultureInfo.CurrentCulture, out d)) return EditValue;

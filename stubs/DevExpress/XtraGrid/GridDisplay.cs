@@ -111,7 +111,7 @@ namespace DevExpress.XtraGrid
                 var made = new List<DataGridViewColumn>();
                 foreach (GridColumn c in cols)
                 {
-                    DataGridViewColumn dc = v.IsCheckColumn(c) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+                    DataGridViewColumn dc = v.IsCheckColumn(c) ? new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                     dc.Tag = c;
                     dc.Name = c.Name;
                     dc.HeaderText = c.OptionsColumn.ShowCaption ? c.DisplayCaption : string.Empty;
@@ -334,7 +334,7 @@ namespace DevExpress.XtraGrid
             {
                 bool on = value is bool ? (bool)value : value is CheckState && (CheckState)value == CheckState.Checked;
                 var check = c.ColumnEdit as RepositoryItemCheckEdit;
-                value = check != null ? check.ValueFromCheckState(on ? CheckState.Checked : CheckState.Unchecked) : (object)on;
+                value = check != null ? check.ValueFromCheckState(on ? CheckState.Checked : CheckState.Unchecked) : on;
             }
             try { view.SetRowCellValue(e.RowIndex, c, value); }
             catch (FormatException) { }

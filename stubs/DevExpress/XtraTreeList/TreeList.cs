@@ -336,7 +336,7 @@ namespace DevExpress.XtraTreeList
             var row = n.Record as System.Data.DataRowView;
             var pd = n.Record != null && (row == null || (row.Row.RowState & (System.Data.DataRowState.Detached | System.Data.DataRowState.Deleted)) == 0) ? FindProperty(keyFieldName) : null;
             if (pd != null) { var k = KeyText(pd.GetValue(n.Record)); if (k != null) return k; }
-            return n.Record ?? (object)n;
+            return n.Record ?? n;
         }
 
         static string KeyText(object value)

@@ -131,12 +131,12 @@ namespace EmSocketClient.StandIn
 
         private static double? Value(object v)
         {
-            return v == null || v == DBNull.Value ? (double?)null : Convert.ToDouble(v);
+            return v == null || v == DBNull.Value ? null : Convert.ToDouble(v);
         }
 
         private static object Db(double? v)
         {
-            return v.HasValue ? (object)Math.Round(v.Value, 4) : DBNull.Value;
+            return v.HasValue ? Math.Round(v.Value, 4) : DBNull.Value;
         }
 
         private static object Of(DataRow quote, string column)

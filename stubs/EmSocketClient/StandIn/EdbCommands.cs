@@ -164,7 +164,7 @@ namespace EmSocketClient.StandIn
                     double median = (sorted[(sorted.Count - 1) / 2] + sorted[sorted.Count / 2]) / 2;
                     row.AddRange(new object[] { Num(previous), Num(median), Num(last.Value - previous) });
                 }
-                row.Add(((int)Frequency(obs.Select(o => o.Key).ToList())).ToString());
+                row.Add(Frequency(obs.Select(o => o.Key).ToList()).ToString());
                 row.Add((!linked.Contains(id)).ToString());
                 result.Rows.Add(row.ToArray());
             }

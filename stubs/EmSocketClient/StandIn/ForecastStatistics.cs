@@ -48,7 +48,7 @@ namespace EmSocketClient.StandIn
                     list.Count(r => Convert.ToString(r["STR_BIJIAO"]).Contains("高于")),
                     list.Count(r => Convert.ToString(r["STR_BIJIAO"]).Contains("低于")),
                     list.Count(r => Convert.ToString(r["STR_BIJIAO"]).Contains("等于")),
-                    changes.Count == 0 ? (object)DBNull.Value : Math.Round(changes.Average(), 2));
+                    changes.Count == 0 ? DBNull.Value : Math.Round(changes.Average(), 2));
             }
             return result;
         }

@@ -192,7 +192,7 @@ namespace EmSocketClient.StandIn
                 Codes = value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(c => c.Trim()).ToArray();
                 End = args.TryGetValue("end", out value) ? StubData.ParseDate(value) : DateTime.MaxValue;
                 DateTime start = args.TryGetValue("start", out value) ? StubData.ParseDate(value) : DateTime.MinValue;
-                Start = start.Year > 1 ? start : (DateTime?)null;
+                Start = start.Year > 1 ? start : null;
                 int n;
                 Circle = args.TryGetValue("circle", out value) && int.TryParse(value, out n) && n >= (int)CircleType.Day && n <= (int)CircleType.Year
                     ? (CircleType)n : CircleType.Day;
@@ -294,14 +294,14 @@ namespace EmSocketClient.StandIn
                     case IndexType.RankScore:
                     case IndexType.RSquared: return r2;
                     case IndexType.NegBenchRate: return 1 - r2;
-                    case IndexType.Correlation: return Var(y) == 0 ? (double?)null : Cov(x, y) / Math.Sqrt(Var(x) * Var(y));
+                    case IndexType.Correlation: return Var(y) == 0 ? null : Cov(x, y) / Math.Sqrt(Var(x) * Var(y));
                     case IndexType.ExcessReturn: return diff.Average() * perYear * 100;
                     case IndexType.TrackingError: return Sd(diff) * Math.Sqrt(perYear) * 100;
                     case IndexType.InformationRatio: return Ratio(diff.Average() * perYear, Sd(diff) * Math.Sqrt(perYear), 1);
                     case IndexType.StockAbility:
                     case IndexType.TimeAbility:
                         double[] abc = MarketTiming();
-                        return abc == null ? (double?)null : type == IndexType.StockAbility ? abc[0] * 100 : abc[2];
+                        return abc == null ? null : type == IndexType.StockAbility ? abc[0] * 100 : abc[2];
                 }
                 return null;
             }
@@ -358,7 +358,7 @@ namespace EmSocketClient.StandIn
 
             private static double? Ratio(double a, double b, double scale)
             {
-                return b == 0 ? (double?)null : a / b * scale;
+                return b == 0 ? null : a / b * scale;
             }
 
             private static double Var(double[] v)

@@ -119,10 +119,10 @@ namespace ExcelHost
             }
             if (IxtaLio.EmFinancialFunction.Has(name))
                 // the VBA add-in's statement functions (=EM_S_BALANCESTATEMENT(code,item,date,type) ...): the add-in's EM function engine
-                return IxtaLio.EmFinancialFunction.Evaluate(name, Array.ConvertAll(args, a => a is Range ? ((Range)a).get_Value(Type.Missing) : a)) ?? (object)-2146826246;
+                return IxtaLio.EmFinancialFunction.Evaluate(name, Array.ConvertAll(args, a => a is Range ? ((Range)a).get_Value(Type.Missing) : a)) ?? -2146826246;
             if (name.StartsWith("EM_", StringComparison.OrdinalIgnoreCase) && IxtaLio.EmIndicatorFunction.Has(name))
                 // the VBA add-in's indicator functions (=EM_CLOSE(code,date) ...): the add-in's EM function engine fetches the value
-                return IxtaLio.EmIndicatorFunction.Evaluate(name, Array.ConvertAll(args, Scalar)) ?? (object)-2146826246;
+                return IxtaLio.EmIndicatorFunction.Evaluate(name, Array.ConvertAll(args, Scalar)) ?? -2146826246;
             if (udfs != null && udfs.Has(name)) return udfs.Call(name, args);
             return ApplicationClass.UnknownFunction;
         }

@@ -48,7 +48,7 @@ namespace ExcelHost
             if (!m.IsStatic && !instances.TryGetValue(m.DeclaringType, out target))
                 instances[m.DeclaringType] = target = Activator.CreateInstance(m.DeclaringType);
             object result = m.Invoke(target, call);
-            return result is decimal ? (object)Convert.ToDouble(result) : result;
+            return result is decimal ? Convert.ToDouble(result) : result;
         }
     }
 }

@@ -156,7 +156,7 @@ namespace Microsoft.Office.Interop.Excel
             var rel = RelativeTo as CellRange ?? ActiveCell as CellRange;
             if (rel != null) { baseRow = rel.Row; baseCol = rel.Column; }
             return FormulaText.Convert(Convert.ToString(Formula), FromReferenceStyle == XlReferenceStyle.xlA1, to == XlReferenceStyle.xlA1,
-                Values.IsMissing(ToAbsolute) ? (int?)null : Convert.ToInt32(ToAbsolute), baseRow, baseCol);
+                Values.IsMissing(ToAbsolute) ? null : Convert.ToInt32(ToAbsolute), baseRow, baseCol);
         }
 
         /// <summary>Runs an add-in macro through the host's MacroHandler.</summary>

@@ -226,7 +226,7 @@ namespace ExcelStandIn
                                 // a one-row or one-column array repeats down or across, as in Excel
                                 if (rows == 1 && i > 0 && cols > 1) i = 0;
                                 if (cols == 1 && j > 0 && rows > 1) j = 0;
-                                object v = i < rows && j < cols ? at(i, j) : (object)ExcelError.NA;
+                                object v = i < rows && j < cols ? at(i, j) : ExcelError.NA;
                                 put(r, c, v);
                             }
                     }
@@ -374,7 +374,7 @@ namespace ExcelStandIn
         {
             var style = new Dictionary<string, object>
             {
-                { "LineStyle", Values.IsMissing(LineStyle) ? (object)(int)XlLineStyle.xlContinuous : Convert.ToInt32(LineStyle) },
+                { "LineStyle", Values.IsMissing(LineStyle) ? (int)XlLineStyle.xlContinuous : Convert.ToInt32(LineStyle) },
                 { "Weight", (int)Weight }, { "ColorIndex", (int)ColorIndex },
             };
             if (!Values.IsMissing(Color)) style["Color"] = Convert.ToDouble(Color);

@@ -226,7 +226,7 @@ namespace ExcelStandIn
     {
         public dynamic Bold { get; set; } = false;
         public dynamic Italic { get; set; } = false;
-        public dynamic Underline { get; set; } = (int)-4142;
+        public dynamic Underline { get; set; } = -4142;
         public dynamic Name { get; set; } = "Calibri";
         public dynamic Size { get; set; } = 10.0;
         public dynamic Color { get; set; } = 0.0;

@@ -48,7 +48,7 @@ namespace ExcelStandIn
             var f = new ConditionalFormat
             {
                 Area = range.First, Type = Type,
-                Operator = Values.IsMissing(Operator) ? (XlFormatConditionOperator?)null : (XlFormatConditionOperator)System.Convert.ToInt32(Operator),
+                Operator = Values.IsMissing(Operator) ? null : (XlFormatConditionOperator)System.Convert.ToInt32(Operator),
                 Formula1 = Values.IsMissing(Formula1) ? null : Formula1.ToString(),
             };
             lock (range.Sheet.Sync) range.Sheet.Conditions.Add(f);

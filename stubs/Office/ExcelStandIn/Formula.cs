@@ -330,7 +330,7 @@ namespace ExcelStandIn
             {
                 string f, imp;
                 object parsed = Values.FromTyped((string)v, false, out f, out imp);
-                return parsed is double ? parsed : (object)ExcelError.Value;
+                return parsed is double ? parsed : ExcelError.Value;
             }
             return ExcelError.Value;
         }
@@ -370,18 +370,18 @@ namespace ExcelStandIn
                 case "+": return p + q;
                 case "-": return p - q;
                 case "*": return p * q;
-                case "/": return q == 0 ? (object)ExcelError.Div0 : p / q;
+                case "/": return q == 0 ? ExcelError.Div0 : p / q;
                 default:
                     double r = Math.Pow(p, q);
-                    return double.IsNaN(r) || double.IsInfinity(r) ? (object)ExcelError.Num : r;
+                    return double.IsNaN(r) || double.IsInfinity(r) ? ExcelError.Num : r;
             }
         }
 
         /// <summary>Excel's ordering: numbers before text before booleans; text ignores case; empty equals 0 / "" / FALSE.</summary>
         static int CompareValues(object a, object b)
         {
-            if (a == null) a = b is string ? (object)"" : b is bool ? (object)false : 0.0;
-            if (b == null) b = a is string ? (object)"" : a is bool ? (object)false : 0.0;
+            if (a == null) a = b is string ? "" : b is bool ? false : 0.0;
+            if (b == null) b = a is string ? "" : a is bool ? false : 0.0;
             int ra = a is double ? 0 : a is string ? 1 : 2, rb = b is double ? 0 : b is string ? 1 : 2;
             if (ra != rb) return ra.CompareTo(rb);
             if (a is double) return ((double)a).CompareTo((double)b);
@@ -425,7 +425,7 @@ namespace ExcelStandIn
             switch (name)
             {
                 case "SUM": return Aggregate(f, l => l.Sum(), false);
-                case "AVERAGE": return Aggregate(f, l => l.Count == 0 ? (object)ExcelError.Div0 : l.Average(), false);
+                case "AVERAGE": return Aggregate(f, l => l.Count == 0 ? ExcelError.Div0 : l.Average(), false);
                 case "MIN": return Aggregate(f, l => l.Count == 0 ? 0.0 : l.Min(), false);
                 case "MAX": return Aggregate(f, l => l.Count == 0 ? 0.0 : l.Max(), false);
                 case "COUNT": return Aggregate(f, l => (double)l.Count, true);

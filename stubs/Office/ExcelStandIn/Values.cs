@@ -125,7 +125,7 @@ namespace ExcelStandIn
         public static object ToClient2(object v)
         {
             var e = v as ExcelError;
-            return e != null ? (object)e.Code : v;
+            return e != null ? e.Code : v;
         }
 
         /// <summary>A stored value as Value hands it out: like Value2, but numbers in date-formatted cells come as DateTime.</summary>

@@ -39,7 +39,7 @@ namespace Client.Tests.AlnoRa
             public override IMessage Invoke(IMessage msg)
             {
                 IMethodCallMessage call = (IMethodCallMessage)msg;
-                return new ReturnMessage(call.MethodName == "get_SelectedModule" ? module : call.MethodName == "get_IsShowSecuAsst" ? (object)true : null, null, 0, call.LogicalCallContext, call);
+                return new ReturnMessage(call.MethodName == "get_SelectedModule" ? module : call.MethodName == "get_IsShowSecuAsst" ? true : null, null, 0, call.LogicalCallContext, call);
             }
         }
 

@@ -69,7 +69,7 @@ namespace Client.Tests.CyriTo
                 last = top;
                 FieldInfo text = top.GetType().GetField("msgbox_text", Private);
                 messages.Add(text != null ? (string)text.GetValue(top) : string.Join("|", top.Controls.OfType<Label>().Select(l => l.Text)));
-                top.BeginInvoke((Action)top.Close);
+                top.BeginInvoke(top.Close);
             };
             timer.Start();
             try

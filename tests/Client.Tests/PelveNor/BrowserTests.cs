@@ -270,7 +270,7 @@ namespace Client.Tests.PelveNor
                     {
                         // a message box in its place (请选择板块和指标!) is closed, not waited on
                         Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                        if (box != null) box.BeginInvoke((Action)box.Close);
+                        if (box != null) box.BeginInvoke(box.Close);
                         return;
                     }
                     // the benchmarks' values arrive after the window shows (at most 10 s)
@@ -278,7 +278,7 @@ namespace Client.Tests.PelveNor
                     if (table.Rows.Count == 1 && table.Rows[0][4] == DBNull.Value && ++ticks < 100) return;
                     timer.Stop();
                     header = App.Field<DevExpress.XtraGrid.Views.BandedGrid.BandedGridView>(shown, "bandedGridView1").Bands.Cast<DevExpress.XtraGrid.Views.BandedGrid.GridBand>().Select(b => b.Caption).ToArray();
-                    shown.BeginInvoke((Action)shown.Close);
+                    shown.BeginInvoke(shown.Close);
                 };
                 timer.Start();
                 App.Call(form, "btnModifyParam_Click", form, EventArgs.Empty);

@@ -250,7 +250,7 @@ namespace Client.Tests.QuoteServer
 
             ResDealRequestDataPacket list = f.Ask<ResDealRequestDataPacket>(new ReqDealRequestDataPacket { Code = Bank });
             Assert.Equal(1 + 4 * point, list.OneStockDealDatas.DealDatas.Count);
-            Assert.Equal(today.Take(point + 1).Sum(b => b.Volume), list.OneStockDealDatas.DealDatas.Sum(d => (long)d.Volume));
+            Assert.Equal(today.Take(point + 1).Sum(b => b.Volume), list.OneStockDealDatas.DealDatas.Sum(d => d.Volume));
         }
 
         [Fact]

@@ -54,7 +54,7 @@ namespace Client.Tests.WellaNia
         [Fact]
         public void NullTextShowsAnEmptyOkBox()
         {
-            var r = Answer("&OK", () => EMMessageBox.Show((string)null), out var buttons);
+            var r = Answer("&OK", () => EMMessageBox.Show(null), out var buttons);
             Assert.Equal(DialogResult.OK, r);
             Assert.Equal(new[] { "&OK" }, buttons);
         }

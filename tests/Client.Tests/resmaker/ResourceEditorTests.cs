@@ -103,7 +103,7 @@ namespace Client.Tests.resmaker
                 if (step < steps.Length)
                 {
                     Action<Form> act = steps[step++];
-                    top.BeginInvoke((Action)(() => act(top)));
+                    top.BeginInvoke(() => act(top));
                 }
             };
             timer.Start();

@@ -253,7 +253,7 @@ namespace QualaFen.PanelMag
             if (_records.Count == 0)
                 return "指数没有成份";
             IndexCategory category = (IndexCategory)cmbCategory.SelectedItem;
-            CustomIndex index = category == IndexCategory.WeightNumIndex ? (CustomIndex)new WeightNumIndex() : new WeightPercentIndex();
+            CustomIndex index = category == IndexCategory.WeightNumIndex ? new WeightNumIndex() : new WeightPercentIndex();
             index.IndexName = txtName.Text.Trim();
             index.IndexCode = txtCode.Text.Trim();
             index.IndexDesc = txtDesc.Text;

@@ -62,7 +62,7 @@ namespace RenreLin.Matlab.MatlabDepot
             double[] Settle2 = hstOut["Settle"] as double[];
             double[] Maturity2 = hstOut["Maturity"] as double[];
             List<double> Period2 = new List<double>();
-            Period2.AddRange((double[])hstOut["Period"] as double[]);
+            Period2.AddRange((double[])hstOut["Period"]);
             double[] Basis2 = hstOut["Basis"] as double[];
             double[] EndMonthRule = hstOut["EndMonthRule"] as double[];
             double?[] IssueDate = hstOut["IssueDate"] as double?[];

@@ -57,7 +57,7 @@ namespace RenreLin.Matlab.MatlabDepot
              double[] Settle2 = hst["Settle"] as double[];
              double[] Maturity2 = hst["Maturity"] as double[];
              List<double> Period = new List<double>();
-             Period.AddRange((double []) hst["Period"] as double[]);
+             Period.AddRange((double []) hst["Period"]);
              double[] Basis = hst["Basis"] as double[];
              double[] EndMonthRule = hst["EndMonthRule"] as double[];
              dynamic IssueDate = hst["IssueDate"] as dynamic[];

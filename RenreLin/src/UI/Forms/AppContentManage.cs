@@ -155,7 +155,7 @@ namespace RenreLin.UI.Forms
                 // must survive closing.
                 this.Close();
 
-                ((Form)thread).ShowDialog();
+                thread.ShowDialog();
             }
         }
 

@@ -247,8 +247,8 @@ namespace RenreLin.UI.UserControls
             }
             if (emLayout != null)
             {
-                ((IForm)(emLayout)).CommonContant = commonContant;
-                ((IForm)(emLayout)).LayoutlHelper = layoutlHelper;
+                emLayout.CommonContant = commonContant;
+                emLayout.LayoutlHelper = layoutlHelper;
                 IEMComponenet em;
                 IMainForm fm;
                 for (int i = 0; i < nodes.Count; i++)
@@ -336,7 +336,7 @@ namespace RenreLin.UI.UserControls
                                 IUserControl initControl = (IUserControl)control;
                                 initControl.InitFilterControls();
                                 initControl.InitComboxData();
-                                ((Control)initControl).Dock = DockStyle.Fill;
+                                initControl.Dock = DockStyle.Fill;
                             }
                             control.ResumeLayout(false);
                             #endregion

@@ -354,7 +354,7 @@ namespace SolvaNo.Calculate.Beta
                 {
                     // Each company's weight is its share of the total. For example, shares of 100
                     // and 300 give weights of 0.25 and 0.75.
-                    result = result + ((double)data.BetaStockInfo.TotalShare / (double)totalGuBen) * data.BetaResultData.OriginalBeta;
+                    result = result + (data.BetaStockInfo.TotalShare / (double)totalGuBen) * data.BetaResultData.OriginalBeta;
                 }
 
 
@@ -425,7 +425,7 @@ namespace SolvaNo.Calculate.Beta
 
                 foreach (BetaFieldDisplayData data in lstBetaCompanyResultData)
                 {
-                    result = result + ((double)data.TotalShare / (double)totalGuBen) * data.OriginalBeta;
+                    result = result + (data.TotalShare / (double)totalGuBen) * data.OriginalBeta;
                 }
 
 
@@ -515,7 +515,7 @@ namespace SolvaNo.Calculate.Beta
 
                 foreach (BetaCompanyResultData data in lstBetaCompanyResultData)
                 {
-                    result = result + ((double)data.BetaStockInfo.TotalShare / (double)totalGuBen) * data.BetaResultData.EliminateLeverOriginalBeta;
+                    result = result + (data.BetaStockInfo.TotalShare / (double)totalGuBen) * data.BetaResultData.EliminateLeverOriginalBeta;
                 }
 
 
@@ -582,7 +582,7 @@ namespace SolvaNo.Calculate.Beta
 
                 foreach (BetaFieldDisplayData data in lstBetaCompanyResultData)
                 {
-                    result = result + ((double)data.TotalShare / (double)totalGuBen) * data.EliminateLeverOriginalBeta;
+                    result = result + (data.TotalShare / (double)totalGuBen) * data.EliminateLeverOriginalBeta;
                 }
 
 

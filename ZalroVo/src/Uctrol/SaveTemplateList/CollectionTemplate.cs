@@ -78,7 +78,7 @@ namespace ZalroVo.Uctrol.SaveTemplateList
             Collections.button2.Click+=BtnAdd_Click;
             Collections.button3.Click += BtnCancelClick;
             Collections.textBox1.TextChanged+=TextBox1TextChanged;
-            ((UserControl)Collections.itemsCombobox1).Load+=CollectionReportLoad;
+            Collections.itemsCombobox1.Load+=CollectionReportLoad;
             // The tree's MouseUp is routed to TreeListMouseDown, so selection happens on button
             // release despite the handler's name.
             Collections.itemsCombobox1.Tree.treeList.MouseUp += TreeListMouseDown;

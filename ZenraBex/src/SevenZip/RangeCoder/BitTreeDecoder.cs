@@ -20,7 +20,7 @@ namespace ZenraBex.SevenZip.RangeCoder
         
         public void Init()
         {
-            for (uint i = 1; (long) (i) < (1 << NumBitLevels); i++)
+            for (uint i = 1; i < (1 << NumBitLevels); i++)
                 Models[i].Init();
         }
         

@@ -8,7 +8,7 @@ namespace DevExpress.XtraEditors.Controls
         public ImageComboBoxItem(object value) : this() { Value = value; Description = value == null ? string.Empty : value.ToString(); }
         public ImageComboBoxItem(string description, object value) : this() { Description = description; Value = value; }
         public ImageComboBoxItem(string description, object value, int imageIndex) : this(description, value) { ImageIndex = imageIndex; }
-        public ImageComboBoxItem(string description, int imageIndex) : this(description, (object)description, imageIndex) { }
+        public ImageComboBoxItem(string description, int imageIndex) : this(description, description, imageIndex) { }
         public string Description { get; set; }
         public int ImageIndex { get; set; }
         public override string ToString() { return Description ?? base.ToString(); }

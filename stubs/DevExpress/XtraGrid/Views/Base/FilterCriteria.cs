@@ -155,7 +155,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (t == "(") { Node n = ParseOr(); Expect(")"); return n; }
             if (t[0] == '[') return new Field { Name = t.Substring(1) };
             if (t[0] == '\'') return new Const { V = t.Substring(1) };
-            if (t[0] == '#') { DateTime d; return new Const { V = DateTime.TryParse(t.Substring(1), CultureInfo.InvariantCulture, DateTimeStyles.None, out d) ? (object)d : t.Substring(1) }; }
+            if (t[0] == '#') { DateTime d; return new Const { V = DateTime.TryParse(t.Substring(1), CultureInfo.InvariantCulture, DateTimeStyles.None, out d) ? d : t.Substring(1) }; }
             if (string.Equals(t, "null", StringComparison.OrdinalIgnoreCase)) return new Const { V = null };
             if (string.Equals(t, "true", StringComparison.OrdinalIgnoreCase)) return new Const { V = true };
             if (string.Equals(t, "false", StringComparison.OrdinalIgnoreCase)) return new Const { V = false };
