@@ -1034,7 +1034,10 @@ namespace TalreRo
             // click counts from this one.
             if (_mouseDownInfo != null && _mouseDownInfo == _lastMouseDownInfoSpecialTopicCode)
             {
-                if (((int)(DateTime.Now - _currtime).TotalMilliseconds <= GetDoubleClickTime()))
+                int doubleClickTime;
+                try { doubleClickTime = GetDoubleClickTime(); }
+                catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException) { doubleClickTime = SystemInformation.DoubleClickTime; } // user32 absent under mono
+                if (((int)(DateTime.Now - _currtime).TotalMilliseconds <= doubleClickTime))
                 {
                     _currtime = DateTime.Now;
                     _mouseDownInfo = null;

@@ -54,5 +54,27 @@ namespace Client.Tests.TalreRo
                 ((BandedGridView)bands.MainView).Bands.Cast<GridBand>().Select(b => b.Caption));
             Assert.Equal(7, bands.SourceDataTable.Rows.Count);
         }
+
+        [Fact]
+        public void A_second_press_on_the_same_node_after_a_pause_loads_the_topic_again()
+        {
+            using ControlBaseForm shell = TalreRoApp.Start(out _);
+            SpecialManager page = TalreRoApp.Open(shell);
+            TalreRoApp.Grid(page, g => g.SourceDataTable != null);
+            var tree = App.Field<SpecialTreeList>(page, "specialTreeList1").treeList;
+            // 国债收益率走势's row in the topic tree
+            var at = Enumerable.Range(0, tree.Height).Select(y => new System.Drawing.Point(40, y))
+                .First(p => tree.CalcHitInfo(p).Node?["ID"]?.ToString() == "100000000090021");
+            IGridControl shown = null;
+            for (int press = 0; press < 2; press++)
+            {
+                System.Threading.Thread.Sleep(SystemInformation.DoubleClickTime + 100);
+                App.Call(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0));
+                App.Call(tree, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0));
+                IGridControl before = shown;
+                shown = TalreRoApp.Grid(page, g => g != before && g.DataSourceName == "BSPE_YIELD" && g.SourceDataTable != null);
+                Assert.NotNull(shown);
+            }
+        }
     }
 }
