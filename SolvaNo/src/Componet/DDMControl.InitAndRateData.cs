@@ -93,13 +93,15 @@ namespace SolvaNo.Componet
             InitBindGridViewData();
             // Each growth type sets its own visible inputs, growth-rate defaults and the absolute
             // height of the input row; row 2 always takes the remaining space.
+            // The heights are the designer's (font 6x12), scaled as the control was with its font.
+            float scale = CurrentAutoScaleDimensions.Height / 12f;
             if (_increaseType == IncreaseType.ZeroIncreasement)
             {
                 //当零增长和三阶段增长的时候显示为股价计算结果的联立方程
                 SetControlMode(false, false);
                 // Zero growth hides every growth input, so the input row is the shortest of the
                 // three modes.
-                tableLayoutPanel1.RowStyles[1] = new RowStyle(SizeType.Absolute, 280f);
+                tableLayoutPanel1.RowStyles[1] = new RowStyle(SizeType.Absolute, 280f * scale);
                 tableLayoutPanel1.RowStyles[2] = new RowStyle(SizeType.Percent, 100f);
 
             }
@@ -109,7 +111,7 @@ namespace SolvaNo.Componet
                 SetControlMode(true, false);
 
                 //当稳定增长的时候显示为停留股价计算结果的联立方程
-                tableLayoutPanel1.RowStyles[1] = new RowStyle(SizeType.Absolute, 300f);
+                tableLayoutPanel1.RowStyles[1] = new RowStyle(SizeType.Absolute, 300f * scale);
                 tableLayoutPanel1.RowStyles[2] = new RowStyle(SizeType.Percent, 100f);
                 // Stable growth uses a single expected growth rate, defaulting to 8.00 percent in
                 // all three cases.
@@ -122,7 +124,7 @@ namespace SolvaNo.Componet
                 lblExpBebefitIncRate.Text = EXPEDGROWTHRATELONG;
                 SetControlMode(true, true);
                 //当三阶段增长的时候显示为股价计算结果的联立方程
-                tableLayoutPanel1.RowStyles[1] = new RowStyle(SizeType.Absolute, 320f);
+                tableLayoutPanel1.RowStyles[1] = new RowStyle(SizeType.Absolute, 320f * scale);
                 tableLayoutPanel1.RowStyles[2] = new RowStyle(SizeType.Percent, 100f);
                 // Three-stage mode reuses the same text boxes for the supernormal growth rate,
                 // defaulting to 15.00 percent, while the long-term stable rate is held in separate

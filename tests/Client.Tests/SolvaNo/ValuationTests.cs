@@ -102,6 +102,18 @@ namespace Client.Tests.SolvaNo
         }
 
         [Fact]
+        public void Ddm_stage_growth_shows_its_last_input_row_when_the_screen_is_scaled_with_its_font()
+        {
+            DDMControl ddm = Open<DDMControl>("ddm", "600902.SH");
+            Until(() => App.Field<object>(ddm, "_ddmCalculateResultData") != null);
+            ddm.Font = new System.Drawing.Font(ddm.Font.FontFamily, ddm.Font.Size * 1.5f);
+            App.Call(ddm, "btnStageIncrease_ItemClick", ddm, null);
+            App.Pump();
+            Control panel = App.Field<Control>(ddm, "panelControl1"), box = App.Field<Control>(ddm, "txtExpStableBebefitIncRateScene2");
+            Assert.True(panel.RectangleToScreen(panel.ClientRectangle).Contains(box.RectangleToScreen(box.ClientRectangle)));
+        }
+
+        [Fact]
         public void Beta_regresses_the_stock_on_the_index_and_refuses_a_short_code()
         {
             BetaControl beta = Open<BetaControl>("beta", "600902.SH");
