@@ -37,5 +37,25 @@ namespace Client.Tests.RenreLin
             Assert.Equal("=blsprice(100,95,0.05,0.5,0.2,0)", sheet.get_Range("C3", Type.Missing).Formula);
             Assert.False(wizard.Visible);
         }
+
+        [Fact]
+        public void Parameter_dialog_opens_again_owned_by_Excel_after_cancel()
+        {
+            Client.Tests.GalraNix.OfficeAddinApp.Use();
+            new global::DorsaTec.DataQuery();
+            using var excel = new Form();
+            var app = new ApplicationClass();
+            app.Hwnd = excel.Handle.ToInt32();
+            ExcelGlobals.Init(app);
+            ExcelGlobals.Workbooks.Add(Type.Missing);
+            using var wizard = new FunctionParameterWizard();
+            wizard.SingleShow("blsprice", new[] { "100", "95", "0.05", "0.5", "0.2", "0" });
+            ((Button)wizard.Controls.Find("btnCancel", true)[0]).PerformClick();
+            Assert.False(wizard.Visible);
+            // the shared dialog is shown again, each time owned by the Excel window
+            wizard.SingleShow("blsprice", new[] { "100", "95", "0.05", "0.5", "0.2", "0" });
+            Assert.True(wizard.Visible);
+            Assert.Same(excel, wizard.Owner);
+        }
     }
 }

@@ -995,7 +995,6 @@ namespace RenreLin.UI.Forms
         /// <param name="e">事件参数</param>
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            xlMain.ReleaseHandle();
             Close();
         }
 
@@ -1027,9 +1026,8 @@ namespace RenreLin.UI.Forms
         private void FunctionParameterWizard_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Closing is always cancelled and the form only hides, so the shared instance survives
-            // for the next SingleShow. The owner handle is released here and is not assigned
-            // again, because xlMain takes Excel's window handle only once, in the constructor.
-            xlMain.ReleaseHandle();
+            // for the next SingleShow. xlMain keeps Excel's window handle (taken once, in the
+            // constructor), so every SingleShow opens the form owned by Excel's window.
             // Without this cancel the form would be disposed, and the cached static instance would
             // then throw when shown again.
             e.Cancel = true;
