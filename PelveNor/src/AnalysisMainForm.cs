@@ -1143,6 +1143,7 @@ namespace PelveNor
             if (isFirstAnalysis)
             {
                 isFirstAnalysis = false;
+                SelectedPageControl.AnalysisUrlParameters = AnalysisUrlParameters;
                 SelectedPageControl.LoadAnalysisModuleFile();
                 SelectedPageControl.LoadStaticticsPanel();
             }

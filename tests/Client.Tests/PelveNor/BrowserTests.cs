@@ -115,6 +115,37 @@ namespace Client.Tests.PelveNor
         }
 
         [Fact]
+        public void First_sheet_fetches_a_custom_indicator_with_a_catalogue_one()
+        {
+            if (ServiceHelper.GetService<IBlockService>() == null)
+                ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService { Timeout = 1000 });
+            main.OpenPage("数据浏览器", "EM://AnalysisBrowser?modType=StockBrowser", true);
+            AnalysisMainForm browser = Assert.IsType<AnalysisMainForm>(main.SelectedModule);
+            Until(() => HasIndicator(App.Field<AnalysisTree>(browser, "AnalysisMainTree"), "EM_STK_CLOSE"));
+            DataTable members = new DataTable();
+            members.Columns.Add("SECURITYCODE");
+            members.Columns.Add("SECURITYSHORTNAME");
+            members.Rows.Add("600901.SH", "示例银行");
+            AnalysisMainControl sheet = browser.SelectedPageControl;
+            sheet.BlockTreeDoubleClick(members, new BlockSectorEntity { PublishCode = "001005", PublishName = "上证A股" });
+            // 我的指标 Y45 = {收盘价_1}*2 of 2024-01-04, beside 收盘价 itself
+            Indicator closePrice = Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_CLOSE");
+            closePrice.ParaMeters = closePrice.ParaMeters.Replace("2024-01-04", "2024-01-04 00:00:00");
+            Indicator part = (Indicator)closePrice.Clone();
+            part.NO = "{收盘价_1}";
+            Indicator y45 = new Indicator();
+            y45.CopyFromDefine(new DefineIndicator { IndicatorCode = "Y45", IndicatorName = "Y45", IndexType = (int)EnumIndicatorCategory.STOCK, DefaultValue = "{收盘价_1}*2", IdList = new List<Indicator> { part }, IndicatorPara = new List<global::QuateMex.Domain.ParameterObj>() });
+            sheet.TreeListDoubleClick(y45, true);
+            sheet.TreeListDoubleClick(closePrice, false);
+            var columns = App.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sheet, "gvStockPool").Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>();
+            string custom = columns.Single(c => c.Caption.Contains("Y45")).FieldName, close = columns.Single(c => c.Caption.Contains("收盘价")).FieldName;
+            App.Call(sheet, "BtnFetchDataItemClick", null, null);
+            Until(() => sheet.GridBindingSource.Columns.Contains(custom) && sheet.GridBindingSource.Rows[0][custom] is double, "value");
+            Assert.Equal(10.24, (double)sheet.GridBindingSource.Rows[0][custom], 2);
+            Assert.Equal(5.12, (double)sheet.GridBindingSource.Rows[0][close], 2);
+        }
+
+        [Fact]
         public void A_report_period_set_in_the_parameter_dialog_names_the_column_and_its_values()
         {
             if (ServiceHelper.GetService<IBlockService>() == null)
