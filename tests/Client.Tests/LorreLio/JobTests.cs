@@ -286,6 +286,28 @@ namespace Client.Tests.LorreLio
             }
         }
 
+        [Fact]
+        public void TheStockTabListsTheChosenStocksUnderTheTableCaptions()
+        {
+            string root;
+            using (ControlBaseForm main = LorreLioApp.StartShell(out root))
+            {
+                main.OpenPage("研报搜索", "EM://InfoSearch?type=researchReport", false);
+                InfoSearchPage page = (InfoSearchPage)main.SelectedModule;
+                string[] headers = null;
+                LorreLioApp.WithPanel(() => LorreLioApp.Call(page, "AdvancedSearch_Click", null, EventArgs.Empty), panel =>
+                {
+                    KDrawingBoard board = LorreLioApp.Field<KDrawingBoard>(panel, "kDrawingBoard");
+                    LorreLioApp.Click(board, LorreLioApp.Find(board.ObjectsNeedToBeDraw, "股票"));
+                    ImportByManualControlNews picker = LorreLioApp.Field<ImportByManualControlNews>(panel, "importByManualControl1");
+                    picker.SecurityCallBack(new Security { EmCode = "600901.SH", Chinese = "示例银行", UserDefine = "600901", StrTypeCode = "1" });
+                    headers = LorreLioApp.Field<DevExpress.XtraGrid.Views.Grid.GridView>(picker, "gridViewResult").VisibleColumns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Select(c => c.Caption).ToArray();
+                }, "searchButton_Click");
+
+                Assert.Equal(new[] { "证券代码", "证券简称" }, headers);
+            }
+        }
+
         /// <summary>The folder names the favourites tree shows, root first.</summary>
         private static string[] Names(MenuTreeList tree)
         {

@@ -127,7 +127,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     if (typeof(IList).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(byte[])) continue;
                     GridColumn c = CreateColumn();
                     c.FieldName = p.Name;
-                    c.Caption = p.DisplayName;
+                    c.Caption = (list as DataView)?.Table.Columns[p.Name]?.Caption ?? p.DisplayName;
                     c.Name = "col" + p.Name;
                     c.Visible = true;
                     Columns.Add(c);
