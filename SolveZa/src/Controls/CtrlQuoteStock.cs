@@ -1403,6 +1403,7 @@ namespace SolveZa.Controls
                 frm.OnTransportFormula += new SolveZa.FormulaUI.FrmFormulaList.TransportFormula(form_OnTransportFormula);
                 frm.ShowDialog();
                 frm.OnTransportFormula -= new SolveZa.FormulaUI.FrmFormulaList.TransportFormula(form_OnTransportFormula);
+                frm.Dispose();
                 frm = null;
             }
             if (System.Windows.Forms.Control.ModifierKeys == System.Windows.Forms.Keys.Control

@@ -6,69 +6,72 @@ namespace SolveZa.FormulaUI
 
         protected override void Dispose(bool disposing)
         {
-            if (btnCancel != null)
+            if (disposing)
             {
-                btnCancel.Dispose();
-            }
-            if (btnSetting != null)
-            {
-                btnSetting.Dispose();
-            }
-            if (btnImport != null)
-            {
-                btnImport.Dispose();
-            }
-            if (btnExport != null)
-            {
-                btnExport.Dispose();
-            }
-            if (btnEdit != null)
-            {
-                btnEdit.Dispose();
-            }
-            if (tabControl1 != null)
-            {
-                tabControl1.Dispose();
-            }
-            if (tpageAll != null)
-            {
-                tpageAll.Dispose();
-            }
-            if (tpageSystem != null)
-            {
-                tpageSystem.Dispose();
-            }
-            if (btnOk != null)
-            {
-                btnOk.Dispose();
-            }
-            if (btnDelete != null)
-            {
-                btnDelete.Dispose();
-            }
-            if (btnNew != null)
-            {
-                btnNew.Dispose();
-            }
-            if (panel1 != null)
-            {
-                panel1.Dispose();
-            }
-            if (tpageUser != null)
-            {
-                tpageUser.Dispose();
-            }
-            if (tvAllFormulas != null)
-            {
-                tvAllFormulas.Dispose();
-            }
-            if (tvSystemFormulas != null)
-            {
-                tvSystemFormulas.Dispose();
-            }
-            if (tvUserFormulas != null)
-            {
-                tvUserFormulas.Dispose();
+                if (btnCancel != null)
+                {
+                    btnCancel.Dispose();
+                }
+                if (btnSetting != null)
+                {
+                    btnSetting.Dispose();
+                }
+                if (btnImport != null)
+                {
+                    btnImport.Dispose();
+                }
+                if (btnExport != null)
+                {
+                    btnExport.Dispose();
+                }
+                if (btnEdit != null)
+                {
+                    btnEdit.Dispose();
+                }
+                if (tabControl1 != null)
+                {
+                    tabControl1.Dispose();
+                }
+                if (tpageAll != null)
+                {
+                    tpageAll.Dispose();
+                }
+                if (tpageSystem != null)
+                {
+                    tpageSystem.Dispose();
+                }
+                if (btnOk != null)
+                {
+                    btnOk.Dispose();
+                }
+                if (btnDelete != null)
+                {
+                    btnDelete.Dispose();
+                }
+                if (btnNew != null)
+                {
+                    btnNew.Dispose();
+                }
+                if (panel1 != null)
+                {
+                    panel1.Dispose();
+                }
+                if (tpageUser != null)
+                {
+                    tpageUser.Dispose();
+                }
+                if (tvAllFormulas != null)
+                {
+                    tvAllFormulas.Dispose();
+                }
+                if (tvSystemFormulas != null)
+                {
+                    tvSystemFormulas.Dispose();
+                }
+                if (tvUserFormulas != null)
+                {
+                    tvUserFormulas.Dispose();
+                }
             }
             if (disposing && (components != null))
             {

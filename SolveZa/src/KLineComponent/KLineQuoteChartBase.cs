@@ -321,6 +321,7 @@ namespace SolveZa.KLineComponent
             this._frmFormulaList = new FormulaUI.FrmFormulaList();
             this._frmFormulaList.OnTransportFormula += this.FormAddOnTransportFormula;
             this._frmFormulaList.ShowDialog();
+            this._frmFormulaList.Dispose();
         }
 
         /// <summary>
@@ -388,6 +389,7 @@ namespace SolveZa.KLineComponent
             FormulaUI.FrmFormulaList frmFormulaList = new FormulaUI.FrmFormulaList();
             frmFormulaList.OnTransportFormula += this.FormUpdateOnTransportFormula;
             frmFormulaList.ShowDialog();
+            frmFormulaList.Dispose();
         }
 
         /// <summary>

@@ -40,6 +40,28 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
+        public void FormulaListLeftToTheFinalizer_DestroysNoControlOnItsThread()
+        {
+            // A shown list that nobody disposes is finalized later: Dispose(false) on the finalizer's thread.
+            using (FrmFormulaList list = new FrmFormulaList())
+            {
+                list.Show();
+                Application.DoEvents();
+                MethodInfo dispose = typeof(FrmFormulaList).GetMethod("Dispose", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(bool) }, null);
+                System.Exception error = null;
+                System.Threading.Thread finalizer = new System.Threading.Thread(() =>
+                {
+                    try { dispose.Invoke(list, new object[] { false }); }
+                    catch (System.Exception e) { error = e; }
+                });
+                finalizer.Start();
+                finalizer.Join();
+                Assert.Null(error);
+                Assert.False(Field<Button>(list, "btnOk").IsDisposed);
+            }
+        }
+
+        [Fact]
         public void PasswordFormulaStaysProtectedThroughExportAndImport()
         {
             // The editor saves a protected user formula (password and source encrypted).
