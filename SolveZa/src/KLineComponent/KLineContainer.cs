@@ -324,13 +324,13 @@ namespace SolveZa.KLineComponent
             return Code == 0 ? null : NewestBarPacket(Code, _kLineCycle);
         }
 
-        /// <summary>某证券某周期最新一根 K 线的订阅请求（分钟周期用分钟 K 线请求）</summary>
+        /// <summary>某证券某周期最新一根 K 线的订阅请求（分钟周期用分钟 K 线请求，应答带当天的各根，同实时请求的 MinReturnSize：页面换回时补上离开期间的 K 线）</summary>
         internal static List<DataPacket> NewestBarPacket(int code, KLineCycle cycle)
         {
             ReqHisKLineOrgDataPacket live = cycle < KLineCycle.CycleDay ? new ReqMintKLineOrgDataPacket() : new ReqHisKLineOrgDataPacket();
             live.Code = code;
             live.Cycle = cycle;
-            live.ApplySize = 1;
+            live.ApplySize = TimeUtilities.GetMintKLinePointOneDay(code, cycle);
             live.DataRange = ReqKLineDataRange.SizeToNow;
             return new List<DataPacket> { live };
         }

@@ -7,6 +7,7 @@ using LorreNor;
 using SolveZa.KLineComponent;
 using Xunit;
 using Client.Tests.QuoteServer;
+using QS = QuoteServer;
 
 namespace Client.Tests.SolveZa
 {
@@ -160,6 +161,40 @@ namespace Client.Tests.SolveZa
                 List<global::SolveZa.KLineDrawTools.LineShape> shapes;
                 Assert.True(global::SolveZa.KLineDrawTools.DrawToolCfg.TryGetLineShapes(Bank, KLineCycle.CycleDay, out shapes));
                 Assert.Contains(shapes, l => l.LineShapeType == global::SolveZa.KLineDrawTools.ToolType.TrendLine);
+            }
+        }
+
+        [Fact]
+        public void FiveMinuteKLineShownAgain_HoldsTheBarsFormedWhileItsPageWasHidden()
+        {
+            const int Electronics = 106;
+            QS.Security s = f.Data.Find(Electronics);
+            using (Form form = new Form { ClientSize = new Size(800, 600) })
+            using (Host host = ReportGridTests.NewHost())
+            {
+                form.Controls.Add(host);
+                form.Show();
+                // Set up as the stock page sets up its K-line tab, in 5分钟.
+                KlineContainerConstructor screen = new KlineContainerConstructor(2) { ParentControl = host };
+                screen.SetMarket(DllImportHelper.GetMarketType(Electronics));
+                screen.SetCode(Electronics, false);
+                screen.ClientRectangle = new Rectangle(0, 0, 800, 600);
+                host.Add(screen);
+                KLineContainer k = screen.CurrentKlineContainer;
+                k.KLineCycle = KLineCycle.CycleMint5;
+                // the bars' times the stand-in holds up to its clock, and those the K-line holds
+                System.Func<List<long>> served = () => f.Server.Market.KLine(s, QS.Cycle.CycleMint5).Select(b => (long)b.Date * 10000 + b.Time).ToList();
+                System.Func<List<long>> shown = () => k.KData.Select(b => (long)(b.Year * 10000 + b.Month * 100 + b.Day) * 10000 + b.Hour * 100 + b.Minute).ToList();
+                host.Active = true;
+                Assert.True(ReportGridTests.Pump(() => shown().SequenceEqual(served())));
+                // The page is left (its subscription cancelled before the clock runs on a quarter of an hour), then shown again.
+                host.Active = false;
+                Assert.NotNull(f.Ask<ResHeartOrgDataPacket>(new ReqHeartOrgDataPacket()));
+                for (int i = 0; i < 15; i++)
+                    f.Server.Tick();
+                host.Active = true;
+                Assert.True(ReportGridTests.Pump(() => shown().SequenceEqual(served())), string.Join(" ", shown().Skip(shown().Count - 4)));
+                ReportGridTests.Close(host);
             }
         }
 
