@@ -180,11 +180,11 @@ namespace PelveNor.BaseControl
 
                 // GetIndexData fills the local requests list with the IDs it issued. Each ID is
                 // then paired with a progress ID in the static map, which is shared by every
-                // instance of this control.
-                IndexDataService.GetIndexData(tmpList, this, this.GetIndexType(), false, ref requests, securityCodeString);
-
+                // instance of this control. The map stays locked from the call on, so an answer
+                // that comes back before the pair is written waits for it.
                 lock (AnalysisMainControl.requests)
                 {
+                    IndexDataService.GetIndexData(tmpList, this, this.GetIndexType(), false, ref requests, securityCodeString);
                     if (requests.Count > 0)
                     {
                         for (int i = 0; i < requests.Count; i++)
@@ -226,24 +226,26 @@ namespace PelveNor.BaseControl
 
             ReFreshDataTransPara();
 
-            IndexDataService.GetIndexData(DataTransParaList, this, type, true, ref requests,securityCodeString);
+            // The answers come back on the query threads that GetIndexData starts; the map stays
+            // locked until each request has its progress ID, so an early answer still closes it.
+            lock (AnalysisMainControl.requests)
+            {
+                IndexDataService.GetIndexData(DataTransParaList, this, type, true, ref requests,securityCodeString);
+
+                if (requests.Count > 0)
+                {
+                    for (int i = 0; i < requests.Count; i++)
+                    {
+                        int processID = -1;
+                        CyriTo.TaskHelper.StartProgress(ref processID);
+
+                        AnalysisMainControl.requests[requests[i]] = processID;
+                    }
+                }
+            }
 
             if (requests.Count > 0)
             {
-                lock (AnalysisMainControl.requests)
-                {
-                    if (requests.Count > 0)
-                    {
-                        for (int i = 0; i < requests.Count; i++)
-                        {
-                            int processID = -1;
-                            CyriTo.TaskHelper.StartProgress(ref processID);
-
-                            AnalysisMainControl.requests[requests[i]] = processID;
-                        }
-                    }
-                }
-                
                 this.allDataAcceptIndexHandle.Requests = requests;
                 LockMenuBtn();
             }

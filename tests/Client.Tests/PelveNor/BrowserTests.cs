@@ -115,6 +115,38 @@ namespace Client.Tests.PelveNor
         }
 
         [Fact]
+        public void Each_fetch_leaves_no_busy_count_in_the_status_bar_once_its_values_are_in()
+        {
+            if (ServiceHelper.GetService<IBlockService>() == null)
+                ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService { Timeout = 1000 });
+            main.OpenPage("数据浏览器", "EM://AnalysisBrowser?modType=StockBrowser", true);
+            AnalysisMainForm browser = Assert.IsType<AnalysisMainForm>(main.SelectedModule);
+            Until(() => HasIndicator(App.Field<AnalysisTree>(browser, "AnalysisMainTree"), "EM_STK_EPS"));
+            DataTable members = new DataTable();
+            members.Columns.Add("SECURITYCODE");
+            members.Columns.Add("SECURITYSHORTNAME");
+            members.Rows.Add("600901.SH", "示例银行");
+            AnalysisMainControl sheet = browser.SelectedPageControl;
+            sheet.BlockTreeDoubleClick(members, new BlockSectorEntity { PublishCode = "001005", PublishName = "上证A股" });
+            // 每股收益 and the 利润表/资产负债表 items: each a request of its own, answered while the sheet still sends the next
+            foreach (string code in new[] { "EM_STK_EPS", "FC_STK_TOTALOPERATEREVE", "FC_STK_NETPROFIT", "FC_STK_TOTALASSETS", "FC_STK_TOTALLIAB" })
+                sheet.TreeListDoubleClick(Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, code), false);
+            string eps = App.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sheet, "gvStockPool").Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Single(c => c.Caption.Contains("每股收益")).FieldName;
+            ToolStripStatusLabel status = App.Field<ToolStripStatusLabel>(main, "statusLabel");
+            string idle = status.Text;
+            for (int i = 0; i < 10; i++)
+            {
+                DataTable shown = sheet.GridBindingSource;
+                App.Call(sheet, "BtnFetchDataItemClick", null, null);
+                Until(() => sheet.GridBindingSource != shown && sheet.GridBindingSource.Columns.Contains(eps) && sheet.GridBindingSource.Rows[0][eps] is double, "value");
+                Assert.Equal(1.25, (double)sheet.GridBindingSource.Rows[0][eps], 2);
+                App.Pump(2);
+                // 正在处理(n)... counts the requests still out: none once the values are in
+                Assert.Equal(idle, status.Text);
+            }
+        }
+
+        [Fact]
         public void First_sheet_fetches_a_custom_indicator_with_a_catalogue_one()
         {
             if (ServiceHelper.GetService<IBlockService>() == null)
