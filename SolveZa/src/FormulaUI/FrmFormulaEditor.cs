@@ -24,145 +24,150 @@ namespace SolveZa.FormulaUI
         #region Windows 窗体设计器自动生成的代码
         protected override void Dispose(bool disposing)
         {
-            if (cbbDrawMethed != null)
+            if (disposing)
             {
-                cbbDrawMethed.Dispose();
-            }
-            if (lblDrawMethed != null)
-            {
-                lblDrawMethed.Dispose();
-            }
-            if (cbbCategory != null)
-            {
-                cbbCategory.Dispose();
-            }
-            if (lblCategory != null)
-            {
-                lblCategory.Dispose();
-            }
-            if (colParaDefault != null)
-            {
-                colParaDefault.Dispose();
-            }
-            if (colParaMax != null)
-            {
-                colParaMax.Dispose();
-            }
-            if (txtDescription != null)
-            {
-                txtDescription.Dispose();
-            }
-            if (lblDescription != null)
-            {
-                lblDescription.Dispose();
-            }
-            if (txtFormulaName != null)
-            {
-                txtFormulaName.Dispose();
-            }
-            if (lblFormulaName != null)
-            {
-                lblFormulaName.Dispose();
-            }
-            if (colParaMin != null)
-            {
-                colParaMin.Dispose();
-            }
-            if (txtPassword != null)
-            {
-                txtPassword.Dispose();
-            }
-            if (cbSecrect != null)
-            {
-                cbSecrect.Dispose();
-            }
-            if (colParaName != null)
-            {
-                colParaName.Dispose();
-            }
-            if (btnTest != null)
-            {
-                btnTest.Dispose();
-            }
-            if (btnInsertFunction != null)
-            {
-                btnInsertFunction.Dispose();
-            }
-            if (btnRef != null)
-            {
-                btnRef.Dispose();
-            }
-            if (btnCancel != null)
-            {
-                btnCancel.Dispose();
-            }
-            if (btnOk != null)
-            {
-                btnOk.Dispose();
-            }
-            if (panel2 != null)
-            {
-                panel2.Dispose();
-            }
-            if (gvParameters != null)
-            {
-                gvParameters.Dispose();
-            }
-            if (panel1 != null)
-            {
-                panel1.Dispose();
-            }
-            if (groupBox2 != null)
-            {
-                groupBox2.Dispose();
-            }
-            if (groupBox1 != null)
-            {
-                groupBox1.Dispose();
-            }
-            if (tabControl1 != null)
-            {
-                tabControl1.Dispose();
-            }
-            if (tpageTestResult != null)
-            {
-                tpageTestResult.Dispose();
-            }
-            if (txtTestResult != null)
-            {
-                txtTestResult.Dispose();
-            }
-            if (tpageParamTip != null)
-            {
-                tpageParamTip.Dispose();
-            }
-            if (txtParamTip != null)
-            {
-                txtParamTip.Dispose();
-            }
-            if (tpageHelp != null)
-            {
-                tpageHelp.Dispose();
-            }
-            if (txtHelp != null)
-            {
-                txtHelp.Dispose();
-            }
-            if (txtY2 != null)
-            {
-                txtY2.Dispose();
-            }
-            if (lblY2 != null)
-            {
-                lblY2.Dispose();
-            }
-            if (txtY != null)
-            {
-                txtY.Dispose();
-            }
-            if (lblY != null)
-            {
-                lblY.Dispose();
+                if (cbbDrawMethed != null)
+                {
+                    cbbDrawMethed.Dispose();
+                }
+                if (lblDrawMethed != null)
+                {
+                    lblDrawMethed.Dispose();
+                }
+                if (cbbCategory != null)
+                {
+                    cbbCategory.Dispose();
+                }
+                if (lblCategory != null)
+                {
+                    lblCategory.Dispose();
+                }
+                if (colParaDefault != null)
+                {
+                    colParaDefault.Dispose();
+                }
+                if (colParaMax != null)
+                {
+                    colParaMax.Dispose();
+                }
+                if (txtDescription != null)
+                {
+                    txtDescription.Dispose();
+                }
+                if (lblDescription != null)
+                {
+                    lblDescription.Dispose();
+                }
+                if (txtFormulaName != null)
+                {
+                    txtFormulaName.Dispose();
+                }
+                if (lblFormulaName != null)
+                {
+                    lblFormulaName.Dispose();
+                }
+                if (colParaMin != null)
+                {
+                    colParaMin.Dispose();
+                }
+                if (txtPassword != null)
+                {
+                    txtPassword.Dispose();
+                }
+                if (cbSecrect != null)
+                {
+                    cbSecrect.Dispose();
+                }
+                if (colParaName != null)
+                {
+                    colParaName.Dispose();
+                }
+                if (btnTest != null)
+                {
+                    btnTest.Dispose();
+                }
+                if (btnInsertFunction != null)
+                {
+                    btnInsertFunction.Dispose();
+                }
+                if (btnRef != null)
+                {
+                    btnRef.Dispose();
+                }
+                if (btnCancel != null)
+                {
+                    btnCancel.Dispose();
+                }
+                if (btnOk != null)
+                {
+                    btnOk.Dispose();
+                }
+                if (panel2 != null)
+                {
+                    panel2.Dispose();
+                }
+                if (gvParameters != null)
+                {
+                    gvParameters.Dispose();
+                }
+                if (panel1 != null)
+                {
+                    // The source editor is the formula list's shared one: it is handed back, not disposed.
+                    panel1.Controls.Remove(_txtSourceCode);
+                    panel1.Dispose();
+                }
+                if (groupBox2 != null)
+                {
+                    groupBox2.Dispose();
+                }
+                if (groupBox1 != null)
+                {
+                    groupBox1.Dispose();
+                }
+                if (tabControl1 != null)
+                {
+                    tabControl1.Dispose();
+                }
+                if (tpageTestResult != null)
+                {
+                    tpageTestResult.Dispose();
+                }
+                if (txtTestResult != null)
+                {
+                    txtTestResult.Dispose();
+                }
+                if (tpageParamTip != null)
+                {
+                    tpageParamTip.Dispose();
+                }
+                if (txtParamTip != null)
+                {
+                    txtParamTip.Dispose();
+                }
+                if (tpageHelp != null)
+                {
+                    tpageHelp.Dispose();
+                }
+                if (txtHelp != null)
+                {
+                    txtHelp.Dispose();
+                }
+                if (txtY2 != null)
+                {
+                    txtY2.Dispose();
+                }
+                if (lblY2 != null)
+                {
+                    lblY2.Dispose();
+                }
+                if (txtY != null)
+                {
+                    txtY.Dispose();
+                }
+                if (lblY != null)
+                {
+                    lblY.Dispose();
+                }
             }
             if (disposing && (components != null))
             {
@@ -1115,6 +1120,7 @@ namespace SolveZa.FormulaUI
                     ImportFormula(imf.ImportResult);
                 }
             }
+            imf.Dispose();
         }
 
         /// <summary>

@@ -213,6 +213,7 @@ namespace SolveZa.FormulaUI
                 // The trees are rebuilt only when the editor returns OK.
                 InitTree();
             }
+            feditor.Dispose();
         }
 
         /// <summary>
@@ -269,6 +270,7 @@ namespace SolveZa.FormulaUI
             feditor.SetFormulaType(ftype);
             feditor.SetFormula(temp);
             feditor.ShowDialog();
+            feditor.Dispose();
         }
 
         /// <summary>

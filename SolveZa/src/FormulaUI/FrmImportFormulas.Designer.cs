@@ -13,64 +13,67 @@ namespace SolveZa.FormulaUI
         /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
         protected override void Dispose(bool disposing)
         {
-            if (panel1 != null)
+            if (disposing)
             {
-                panel1.Dispose();
-            }
+                if (panel1 != null)
+                {
+                    panel1.Dispose();
+                }
 
-            if (panel2 != null)
-            {
-                panel2.Dispose();
-            }
+                if (panel2 != null)
+                {
+                    panel2.Dispose();
+                }
 
-            if (btnOK != null)
-            {
-                btnOK.Dispose();
-            }
+                if (btnOK != null)
+                {
+                    btnOK.Dispose();
+                }
 
-            if (btnCancel != null)
-            {
-                btnCancel.Dispose();
-            }
+                if (btnCancel != null)
+                {
+                    btnCancel.Dispose();
+                }
 
-            if (txtSource != null)
-            {
-                txtSource.Dispose();
-            }
+                if (txtSource != null)
+                {
+                    txtSource.Dispose();
+                }
 
-            if (tabControl1 != null)
-            {
-                tabControl1.Dispose();
-            }
+                if (tabControl1 != null)
+                {
+                    tabControl1.Dispose();
+                }
 
-            if (tpageSystem != null)
-            {
-                tpageSystem.Dispose();
-            }
+                if (tpageSystem != null)
+                {
+                    tpageSystem.Dispose();
+                }
 
-            if (tvSystemFormulas != null)
-            {
-                tvSystemFormulas.Dispose();
-            }
+                if (tvSystemFormulas != null)
+                {
+                    tvSystemFormulas.Dispose();
+                }
 
-            if (tpageAll != null)
-            {
-                tpageAll.Dispose();
-            }
+                if (tpageAll != null)
+                {
+                    tpageAll.Dispose();
+                }
 
-            if (tvAllFormulas != null)
-            {
-                tvAllFormulas.Dispose();
-            }
+                if (tvAllFormulas != null)
+                {
+                    tvAllFormulas.Dispose();
+                }
 
-            if (tpageUser != null)
-            {
-                tpageUser.Dispose();
-            }
+                if (tpageUser != null)
+                {
+                    tpageUser.Dispose();
+                }
 
-            if (tvUserFormulas != null)
-            {
-                tvUserFormulas.Dispose();
+                if (tvUserFormulas != null)
+                {
+                    tvUserFormulas.Dispose();
+                }
             }
             if (disposing && (components != null))
             {

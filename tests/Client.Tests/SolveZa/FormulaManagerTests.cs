@@ -62,6 +62,34 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
+        public void FormulaEditorLeftToTheFinalizer_DestroysNoControlOnItsThread()
+        {
+            // 新建/修改 show the editor, holding the list's shared source editor, as a dialog; closed and not disposed,
+            // it is finalized later: Dispose(false) on the finalizer's thread.
+            using (FrmFormulaList list = new FrmFormulaList())
+            {
+                FrmFormulaEditor editor = new FrmFormulaEditor();
+                editor.SetScintilla(list.FormulaScintilla);
+                editor.Shown += delegate { editor.Close(); };
+                editor.ShowDialog();
+                MethodInfo dispose = typeof(FrmFormulaEditor).GetMethod("Dispose", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(bool) }, null);
+                System.Exception error = null;
+                System.Threading.Thread finalizer = new System.Threading.Thread(() =>
+                {
+                    try { dispose.Invoke(editor, new object[] { false }); }
+                    catch (System.Exception e) { error = e; }
+                });
+                finalizer.Start();
+                finalizer.Join();
+                Assert.Null(error);
+                Assert.False(Field<Button>(editor, "btnOk").IsDisposed);
+                // The list disposes the closed editor; the shared source editor goes on to its next editor.
+                editor.Dispose();
+                Assert.False(list.FormulaScintilla.IsDisposed);
+            }
+        }
+
+        [Fact]
         public void PasswordFormulaStaysProtectedThroughExportAndImport()
         {
             // The editor saves a protected user formula (password and source encrypted).
