@@ -163,11 +163,12 @@ namespace AlnoRa
     if (viewControl != null)
     {
      // The offset of 2 and the size minus 2 must match OnSizeChanged, or the view jumps on the
-     // next resize.
+     // next resize. They are set after the add, which gives the view this loader's font and so
+     // scales it with that font (AutoScaleMode.Font).
+     Controls.Add(viewControl);
      viewControl.Location = new Point(0, 2);
      viewControl.Width = this.Width - 2;
      viewControl.Height = this.Height - 2;
-     Controls.Add(viewControl);
      //再切换当前View的时候取消上一个View
 
      if (!string.IsNullOrEmpty(oldViewId))

@@ -348,6 +348,37 @@ namespace Client.Tests.AlnoRa
             }
         }
 
+        [Fact]
+        public void HomePage_FitsTheShellsTab()
+        {
+            RunBody("HomePageInTab");
+        }
+
+        public static bool HomePageInTab()
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+            using (QuoteServerFixture f = new QuoteServerFixture())
+            {
+                QuoteViewLoader loader = new QuoteViewLoader { Dock = DockStyle.Fill };
+                global::CyriTo.ServiceHelper.Register<global::CyriTo.IApp>((global::CyriTo.IApp)new ShellApp(loader).GetTransparentProxy());
+                // The loader on a page of the shell's tab control (宋体 9pt), in the main window's size after sign-in.
+                using (Form form = new Form { Size = new Size(1016, 673) })
+                {
+                    global::CyriTo.EMTabControl tabs = new global::CyriTo.EMTabControl { Dock = DockStyle.Fill };
+                    global::CyriTo.EMTabPage page = new global::CyriTo.EMTabPage("行情首页");
+                    page.Controls.Add(loader);
+                    tabs.TabPages.Add(page);
+                    tabs.SelectedTabPage = page;
+                    form.Controls.Add(tabs);
+                    form.Show();
+                    loader.GotoPage("EM://quoteloader?view=quotemainview&container=qm_defaultview", true);
+                    Assert.Equal(new Size(loader.Width - 2, loader.Height - 2), loader.Controls.OfType<QuoteBaseView>().Single().Size);
+                    loader.OnLoadOut(loader, EventArgs.Empty);
+                }
+            }
+            return true;
+        }
+
         private static DalsaVexDataCore.DataCenterCore Dc
         {
             get { return DalsaVexDataCore.DataCenterCore.CreateInstance(); }
