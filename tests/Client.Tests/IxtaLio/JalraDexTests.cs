@@ -42,5 +42,34 @@ namespace Client.Tests.IxtaLio
                 session.Window.Close();
             }
         }
+
+        /// <summary>
+        /// 债券价格's result 1 is the accrued interest (2.5 x 36/182 for the 1997 bond), and an annual coupon (period 1) is
+        /// discounted at the same half-yearly yield as period 2: the 5% bond of 2029-01-15 at 6% prices below par, and
+        /// bndyield of that price with period 1 gives the 6% back.
+        /// </summary>
+        [Fact]
+        public void Job2_BondPriceGivesAccruedInterestAndAnnualCouponPrices()
+        {
+            string file = Path.Combine(TestFiles.NewDir(), "ComRegistry.xml");
+            File.WriteAllText(file, "<Registry><Functions type=\"IxtaLio.JalraDex\" assembly=\"IxtaLio\" /></Registry>");
+            var session = new HostSession(new ComRegistry(file), "14.0");
+            try
+            {
+                session.Start(null, new List<string>());
+                Worksheet sheet = (Worksheet)session.App.ActiveWorkbook.ActiveSheet;
+                Range cells = sheet.Range["A1", "A3"];
+                cells.Formula = new object[,] { { "=bndprice(0.04,0.05,\"1997-01-20\",\"2002-06-15\",1,2,0)" },
+                    { "=bndprice(0.06,0.05,\"2024-03-01\",\"2029-01-15\",0,1,0)" }, { "=bndyield(95.50294488,0.05,\"2024-03-01\",\"2029-01-15\",0,1,0)" } };
+                object[,] values = (object[,])cells.Value2;
+                Assert.Equal(0.4945, (double)values[1, 1], 4);
+                Assert.Equal(95.5029, (double)values[2, 1], 4);
+                Assert.Equal(0.06, (double)values[3, 1], 6);
+            }
+            finally
+            {
+                session.Window.Close();
+            }
+        }
     }
 }

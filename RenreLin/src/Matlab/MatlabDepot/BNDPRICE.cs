@@ -169,6 +169,7 @@ namespace RenreLin.Matlab.MatlabDepot
 
             Hashtable hstReturn = new Hashtable();
             hstReturn.Add("Price",price.ToArray());
+            hstReturn.Add("AccruedInt", firstCol.ConvertAll(d => -d).ToArray());
             return hstReturn;
         }
     }

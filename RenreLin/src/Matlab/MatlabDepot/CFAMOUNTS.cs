@@ -6,7 +6,7 @@ namespace RenreLin.Matlab.MatlabDepot
 
     /// <summary>
     /// 债券现金流，对应 matlab 的 cfamounts 函数：[CFAmounts, CFDates, CFTimes] = cfamounts(CouponRate, Settle, Maturity, {Period, Basis, EndMonthRule, IssueDate, FirstCouponDate, LastCouponDate, StartDate, Face})
-    /// 每只债券一行：第一列为结算日(金额为负的应计利息，时间 0)，其后为各票息日的现金流及其距结算日的票息期数；行长不足处为 null。
+    /// 每只债券一行：第一列为结算日(金额为负的应计利息，时间 0)，其后为各票息日的现金流及其距结算日的时间(按 BNDPRICE、BNDYIELD 的贴现：半年数，Basis 8-12 为年数)；行长不足处为 null。
     /// 日期以 matlab 序列日(datenum)返回。
     /// </summary>
     public class CFAMOUNTS : IAlgorithm
@@ -43,7 +43,7 @@ namespace RenreLin.Matlab.MatlabDepot
                 {
                     amounts[i, k + 1] = bond.Amounts[k];
                     dates[i, k + 1] = fun.datenum(bond.Dates[k]);
-                    times[i, k + 1] = bond.Times[k];
+                    times[i, k + 1] = bond.Times[k] * (fun.Isisma(new double[] { bond.Basis })[0] ? 1 : 2) / bond.Period;
                 }
             }
             return new Hashtable() { { "CFAmounts", amounts }, { "CFDates", dates }, { "CFTimes", times } };
