@@ -88,7 +88,7 @@ namespace SolvaNo.Componet
                 return;
             }
             this.lblTip.Text = "";
-            if (code == this._securityCode && this._ddmCalculateResultData != null)
+            if (this._conditionData != null && code == this._conditionData.FullStockCd && this._ddmCalculateResultData != null)
             {
                 // 同一证券已取过数：按界面上默认、情景1、情景2的条件重新计算
                 this._conditionData = GetDdmCalculateConditionData();

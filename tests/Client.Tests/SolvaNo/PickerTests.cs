@@ -9,6 +9,7 @@ using LanraVel;
 using Client.Tests.DraviNix;
 using Client.Tests.TorroVan;
 using DevExpress.XtraTreeList.Nodes;
+using global::TorroVan.BlockDetails;
 using global::TorroVan.BlockTreeList;
 using SolvaNo;
 using SolvaNo.Componet;
@@ -17,7 +18,7 @@ using App = Client.Tests.CyriTo.CyriToApp;
 
 namespace Client.Tests.SolvaNo
 {
-    /// <summary>The Beta screen's pickers as a user answers them: 行业Beta (TorroVan's block tree over the data host's blocks), 选择指数 (QualaFen's index tree), and 导出到excel.</summary>
+    /// <summary>The Beta screen's pickers as a user answers them: 行业Beta (TorroVan's block tree over the data host's blocks), 选择指数 (QualaFen's index tree), and 导出到excel; DDM's 证券选择.</summary>
     [Collection("DraviNix")]
     public class PickerTests
     {
@@ -101,6 +102,49 @@ namespace Client.Tests.SolvaNo
                 result = App.Field<DataTable>(beta, "_dtResult");
                 Assert.Equal("000300.SH 沪深300", Row(result, "基准指数"));
                 Assert.Equal("40", Row(result, "观察值点数"));
+            }
+        }
+
+        [Fact]
+        public void Ddm_fetches_the_stock_picked_in_its_security_picker()
+        {
+            string root;
+            using (ControlBaseForm main = App.Start(out root))
+            {
+                File.Copy(TestFiles.BinPath(Path.Combine("config", "ModuleTable.xml")), Path.Combine(root, "config", "ModuleTable.xml"), true);
+                main.OpenPage("估值", "EM://Valuation?modType=ddm&StockCode=600901.SH&StockName=示例银行", true);
+                DDMControl ddm = Assert.IsType<DDMControl>(Assert.IsType<ValuationMain>(main.SelectedModule).Controls.Cast<Control>().Single());
+                Control cost = App.Field<Control>(ddm, "txtCostDefaultEdit"), dps = App.Field<Control>(ddm, "txtYearProfitPerShareDefaultEdit");
+                Assert.True(Dialogs.PumpUntil(() => cost.Text == "6.35"));
+
+                // … -> 证券选择: 上证A股, 600902.SH, >, 确定; the stand-in's 600902.SH: 最新收盘价 9.06, DPS 0.18
+                bool asked = false;
+                Form shown = null;
+                Dialogs.Answer(() => App.Call(ddm, "securityCodeButtonEdit_ButtonClick", ddm, null), Within(picker =>
+                {
+                    shown = picker;
+                    ImportByManualControl control = ((ImportByManual)picker).OImportByManualControl;
+                    BlockTreeList tree = Dialogs.Field<BlockTreeList>(control, "systemTreeList");
+                    DevExpress.XtraGrid.Views.Grid.GridView members = Dialogs.Field<DevExpress.XtraGrid.Views.Grid.GridView>(control, "gridView1");
+                    TreeListNode shanghaiA = tree.SearchSpecifyTreeListNode("001005");
+                    if (!asked && shanghaiA != null)
+                    {
+                        asked = true;
+                        tree.TreeListItemSelected(tree.treeList, shanghaiA);
+                    }
+                    int row = Enumerable.Range(0, members.RowCount).Where(i => "600902.SH".Equals(members.GetRowCellValue(i, "SECURITYCODE"))).DefaultIfEmpty(-1).First();
+                    if (row < 0) return false;
+                    members.FocusedRowHandle = row;
+                    members.ClearSelection();
+                    members.SelectRow(row);
+                    Dialogs.Call(control, "btnAddOne_Click", null, EventArgs.Empty);
+                    Dialogs.Call(control, "btnSave_Click_1", null, EventArgs.Empty);
+                    return true;
+                }));
+                shown.Dispose();
+                Assert.Equal("600902.SH", App.Field<Control>(ddm, "securityCodeButtonEdit").Text);
+                Assert.True(Dialogs.PumpUntil(() => cost.Text == "9.06", 10000));
+                Assert.Equal("0.18", dps.Text);
             }
         }
     }
