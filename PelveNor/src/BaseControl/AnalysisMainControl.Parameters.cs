@@ -528,7 +528,8 @@ namespace PelveNor.BaseControl
             if (indicator.DefineIndicator != null && indicator.ParaMeters != null && indicator.ParaMeters.Length > 0)
             {
                 // Parameters of a composite indicator form one flat list. Each sub-indicator takes
-                // the next block of it, sized by its own parameter count. Example: sub-indicators
+                // the values of the next block of it, sized by its own parameter count, and keeps
+                // its own parameter names (its request names them). Example: sub-indicators
                 // with 2 and 3 parameters take entries 0–1 and 2–4. The flat list must hold at
                 // least the sum of these counts.
                 int paraIndex = 0;
@@ -541,7 +542,7 @@ namespace PelveNor.BaseControl
                         int idParaCount = objParaList1.Count;
                         for (int j = 0; j < idParaCount; j++)
                         {
-                            objParaList1[j] = objParaList[paraIndex + j];
+                            objParaList1[j].DefaultValue = objParaList[paraIndex + j].DefaultValue;
                         }
                         id.ParaMeters = JSONHelper.SerializeObject(objParaList1);
                         paraIndex = paraIndex + idParaCount;

@@ -178,6 +178,57 @@ namespace Client.Tests.PelveNor
         }
 
         [Fact]
+        public void A_custom_indicator_s_changed_trade_date_is_what_its_requery_fetches()
+        {
+            if (ServiceHelper.GetService<IBlockService>() == null)
+                ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService { Timeout = 1000 });
+            main.OpenPage("数据浏览器", "EM://AnalysisBrowser?modType=StockBrowser", true);
+            AnalysisMainForm browser = Assert.IsType<AnalysisMainForm>(main.SelectedModule);
+            Until(() => HasIndicator(App.Field<AnalysisTree>(browser, "AnalysisMainTree"), "EM_STK_EPS"));
+            DataTable members = new DataTable();
+            members.Columns.Add("SECURITYCODE");
+            members.Columns.Add("SECURITYSHORTNAME");
+            members.Rows.Add("600901.SH", "示例银行");
+            AnalysisMainControl sheet = browser.SelectedPageControl;
+            sheet.BlockTreeDoubleClick(members, new BlockSectorEntity { PublishCode = "001005", PublishName = "上证A股" });
+            // 我的指标 Z13 = {收盘价_1}/{每股收益_1}, its parameters named as the indicator manager saves them (2024-01-03, 2023 年报)
+            Indicator close = Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_CLOSE"), eps = Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_EPS");
+            close.NO = "{收盘价_1}";
+            eps.NO = "{每股收益_1}";
+            var paras = new List<global::QuateMex.Domain.ParameterObj>
+            {
+                new global::QuateMex.Domain.ParameterObj { Name = "{收盘价_1}.交易日期(EM_STK_CLOSE.TRADEDATE)", ParaType = "1", Type = "121", Description = "交易日期", DefaultValue = "2024-01-03 00:00:00", Sign = "Equal" },
+                new global::QuateMex.Domain.ParameterObj { Name = "{每股收益_1}.报告期(EM_STK_EPS.REPORTDATE)", ParaType = "1", Type = "285", Description = "报告期", DefaultValue = "2023-12-31", Sign = "Equal" },
+            };
+            Indicator z13 = new Indicator();
+            z13.CopyFromDefine(new DefineIndicator { IndicatorCode = "Z13", IndicatorName = "Z13", IndexType = (int)EnumIndicatorCategory.STOCK, DefaultValue = "{收盘价_1}/{每股收益_1}", IdList = new List<Indicator> { close, eps }, IndicatorPara = paras });
+            sheet.TreeListDoubleClick(z13, true);
+            var view = App.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sheet, "gvStockPool");
+            view.FocusedColumn = view.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Single(c => c.Caption.Contains("Z13"));
+            App.Call(sheet, "BtnFetchDataItemClick", null, null);
+            // 提取数据: 5.09 / 1.25
+            Until(() => sheet.GridBindingSource.Columns.Contains(view.FocusedColumn.FieldName) && sheet.GridBindingSource.Rows[0][view.FocusedColumn.FieldName] is double, "value");
+            Assert.Equal(4.072, (double)sheet.GridBindingSource.Rows[0][view.FocusedColumn.FieldName], 3);
+            // 修改参数: the trade date 2024-01-04, then 确定; the column is fetched again at once
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (o, e) =>
+            {
+                global::LordeRex.ParameterForm.ParamsSettingFrm dialog = Application.OpenForms.OfType<global::LordeRex.ParameterForm.ParamsSettingFrm>().FirstOrDefault(f => f.Visible);
+                if (dialog == null) return;
+                timer.Stop();
+                App.Field<DateTimePicker>(All(dialog).OfType<global::LordeRex.ParameterForm.StartDateParaFrm>().Single(), "datePickerBox").Value = new DateTime(2024, 1, 4);
+                App.Call(dialog, "btnConfirm_Click", dialog, EventArgs.Empty);
+            };
+            timer.Start();
+            App.Call(sheet, "ModifyAllParameters");
+            timer.Dispose();
+            string z = view.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Single(c => c.Caption.Contains("Z13")).FieldName;
+            Until(() => sheet.GridBindingSource.Columns.Contains(z) && sheet.GridBindingSource.Rows[0][z] is double v && Math.Abs(v - 4.072) > 0.0001, "value");
+            // 5.12 / 1.25: the close of 2024-01-04 over the 2023 EPS, as 提取数据 gives
+            Assert.Equal(4.096, (double)sheet.GridBindingSource.Rows[0][z], 3);
+        }
+
+        [Fact]
         public void A_report_period_set_in_the_parameter_dialog_names_the_column_and_its_values()
         {
             if (ServiceHelper.GetService<IBlockService>() == null)
