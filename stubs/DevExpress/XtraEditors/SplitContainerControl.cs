@@ -127,7 +127,11 @@ namespace DevExpress.XtraEditors
 
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); ApplyPosition(); }
 
-        public void BeginInit() { initializing = true; }
-        public void EndInit() { initializing = false; ApplyPosition(); }
+        /// <summary>
+        /// The panels lay their children out again only after the designer has set the size and SplitterPosition, and
+        /// take their anchored children's distances to their edges then (as the designer placed them).
+        /// </summary>
+        public void BeginInit() { initializing = true; Panel1.SuspendLayout(); Panel2.SuspendLayout(); }
+        public void EndInit() { initializing = false; ApplyPosition(); Panel1.ResumeLayout(false); Panel2.ResumeLayout(false); }
     }
 }

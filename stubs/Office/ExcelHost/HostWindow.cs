@@ -225,6 +225,10 @@ namespace ExcelHost
                 Panel side = pane.DockPosition == Microsoft.Office.Core.MsoCTPDockPosition.msoCTPDockPositionLeft ? left : right;
                 pane.Frame.Dock = DockStyle.Fill;
                 side.Width = Math.Max(pane.Width, 200);
+                // the pane takes its full size before its content's windows are made: mono sets an anchored child's
+                // distances to its parent's edges from the sizes it has then
+                side.Visible = true;
+                pane.Frame.Size = side.ClientSize;
                 side.Controls.Add(pane.Frame);
                 pane.Frame.BringToFront();
             }
