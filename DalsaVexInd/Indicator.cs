@@ -141,6 +141,8 @@ namespace DalsaVexInd
             Formula = formula;
             Formtype = (Formulatype)formula.type;
             IndicatorName = formula.name;
+            //画法 0 副图：独立的指标窗；1 主图叠加
+            PicLoc = formula.drawtype == 0 ? PicLocationType.plindepinnerwnd : PicLocationType.plmain;
         }
     }
 

@@ -199,6 +199,48 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
+        public void AddIndicatorMacd_OpensAPaneOfItsOwnUnderTheChart()
+        {
+            Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
+            using (Form host = new Form { Size = new Size(820, 640) })
+            {
+                KlineContainerConstructor screen = new KlineContainerConstructor(2)
+                {
+                    ParentControl = host, HasTopReRec = true, HasHTabFlag = true, HasCoordinateY = true, HasCoordinateX = true,
+                    HasTitle = true, HasAction = true, HasNoticeFlag = true, HasDataTitle = true
+                };
+                screen.SetMarket(DllImportHelper.GetMarketType(Bank));
+                screen.SetCode(Bank, false);
+                screen.Active = true;
+                screen.ClientRectangle = new Rectangle(0, 0, 800, 600);
+                KLineContainer k = screen.CurrentKlineContainer;
+                k.GetAndDealKData();
+                host.Show();
+                // drawn once, which places the panes' title-bar buttons
+                using (Bitmap bmp = new Bitmap(800, 600))
+                using (Graphics g = Graphics.FromImage(bmp))
+                    screen.DrawBackground(g);
+                int panels = k.HNumPanels;
+                // 加指标 on the VOL pane's title bar, then MACD (副图) in the formula list and 确定
+                KLineQuoteChartBase vol = k.ShowChartList.First(c => c.Data.Any(i => i.IndicatorName == "VOL"));
+                global::SolveZa.KLineComponent.TitleButton add = vol.ChartButtonContainer.RightButtonList.Single(b => b.ButtonName == "加指标");
+                Point at = new Point(add.PositionRect.X + add.PositionRect.Width / 2, add.PositionRect.Y + add.PositionRect.Height / 2);
+                global::Client.Tests.TorroVan.Dialogs.Answer(() => k.OnMouseClick(k, new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0)), list =>
+                {
+                    TreeView all = (TreeView)list.Controls.Find("tvAllFormulas", true).Single();
+                    all.SelectedNode = all.Nodes.Cast<TreeNode>().SelectMany(t => t.Nodes.Cast<TreeNode>()).First(n => (string)n.Tag == "MACD");
+                    ((Button)list.Controls.Find("btnOk", true).Single()).PerformClick();
+                    return true;
+                });
+                Assert.Equal(panels + 1, k.HNumPanels);
+                // the new pane holds MACD; the main chart keeps the candles and MA
+                Indicator macd = k.ShowChartList[panels].Data.Single();
+                Assert.Equal("MACD", macd.IndicatorName);
+                Assert.Equal(new[] { "KLine", "MA" }, k.ChartMain.Data.Select(i => i.IndicatorName));
+            }
+        }
+
+        [Fact]
         public void DayKLine_SubscribesItsLastBar_WhichFollowsTheClock()
         {
             Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
