@@ -383,6 +383,9 @@ namespace SolveZa.KLineComponent
                 ShowChartList[i].Active = i < count;
                 if (i < count)
                 {
+                    // 隐藏的副图收不到换代码、换市场，显示时取容器当前的
+                    ShowChartList[i].Market = Market;
+                    ShowChartList[i].SetCode(Code);
                     Charts.Add(ShowChartList[i]);
                 }
             }

@@ -237,6 +237,17 @@ namespace Client.Tests.SolveZa
                 Indicator macd = k.ShowChartList[panels].Data.Single();
                 Assert.Equal("MACD", macd.IndicatorName);
                 Assert.Equal(new[] { "KLine", "MA" }, k.ChartMain.Data.Select(i => i.IndicatorName));
+                // computed for the shown stock: DIF = EMA(CLOSE,12) - EMA(CLOSE,26), DEA = EMA(DIF,9), from the first bar
+                double e12 = k.KData[0].Close, e26 = e12, dea = 0;
+                foreach (OneKLineDataRec b in k.KData)
+                {
+                    e12 += (b.Close - e12) * 2 / 13;
+                    e26 += (b.Close - e26) * 2 / 27;
+                    dea += (e12 - e26 - dea) * 2 / 10;
+                }
+                int last = k.KData.Count - 1;
+                Assert.Equal(e12 - e26, macd.QuoteData[0].QuoteDataList[last], 4);
+                Assert.Equal(dea, macd.QuoteData[1].QuoteDataList[last], 4);
             }
         }
 
