@@ -199,6 +199,59 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
+        public void AddIndicatorMacd_OpensAPaneOfItsOwnUnderTheChart()
+        {
+            Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
+            using (Form host = new Form { Size = new Size(820, 640) })
+            {
+                KlineContainerConstructor screen = new KlineContainerConstructor(2)
+                {
+                    ParentControl = host, HasTopReRec = true, HasHTabFlag = true, HasCoordinateY = true, HasCoordinateX = true,
+                    HasTitle = true, HasAction = true, HasNoticeFlag = true, HasDataTitle = true
+                };
+                screen.SetMarket(DllImportHelper.GetMarketType(Bank));
+                screen.SetCode(Bank, false);
+                screen.Active = true;
+                screen.ClientRectangle = new Rectangle(0, 0, 800, 600);
+                KLineContainer k = screen.CurrentKlineContainer;
+                k.GetAndDealKData();
+                host.Show();
+                // drawn once, which places the panes' title-bar buttons
+                using (Bitmap bmp = new Bitmap(800, 600))
+                using (Graphics g = Graphics.FromImage(bmp))
+                    screen.DrawBackground(g);
+                int panels = k.HNumPanels;
+                // 加指标 on the VOL pane's title bar, then MACD (副图) in the formula list and 确定
+                KLineQuoteChartBase vol = k.ShowChartList.First(c => c.Data.Any(i => i.IndicatorName == "VOL"));
+                global::SolveZa.KLineComponent.TitleButton add = vol.ChartButtonContainer.RightButtonList.Single(b => b.ButtonName == "加指标");
+                Point at = new Point(add.PositionRect.X + add.PositionRect.Width / 2, add.PositionRect.Y + add.PositionRect.Height / 2);
+                global::Client.Tests.TorroVan.Dialogs.Answer(() => k.OnMouseClick(k, new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0)), list =>
+                {
+                    TreeView all = (TreeView)list.Controls.Find("tvAllFormulas", true).Single();
+                    all.SelectedNode = all.Nodes.Cast<TreeNode>().SelectMany(t => t.Nodes.Cast<TreeNode>()).First(n => (string)n.Tag == "MACD");
+                    ((Button)list.Controls.Find("btnOk", true).Single()).PerformClick();
+                    return true;
+                });
+                Assert.Equal(panels + 1, k.HNumPanels);
+                // the new pane holds MACD; the main chart keeps the candles and MA
+                Indicator macd = k.ShowChartList[panels].Data.Single();
+                Assert.Equal("MACD", macd.IndicatorName);
+                Assert.Equal(new[] { "KLine", "MA" }, k.ChartMain.Data.Select(i => i.IndicatorName));
+                // computed for the shown stock: DIF = EMA(CLOSE,12) - EMA(CLOSE,26), DEA = EMA(DIF,9), from the first bar
+                double e12 = k.KData[0].Close, e26 = e12, dea = 0;
+                foreach (OneKLineDataRec b in k.KData)
+                {
+                    e12 += (b.Close - e12) * 2 / 13;
+                    e26 += (b.Close - e26) * 2 / 27;
+                    dea += (e12 - e26 - dea) * 2 / 10;
+                }
+                int last = k.KData.Count - 1;
+                Assert.Equal(e12 - e26, macd.QuoteData[0].QuoteDataList[last], 4);
+                Assert.Equal(dea, macd.QuoteData[1].QuoteDataList[last], 4);
+            }
+        }
+
+        [Fact]
         public void DayKLine_SubscribesItsLastBar_WhichFollowsTheClock()
         {
             Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
