@@ -1973,6 +1973,7 @@ namespace RenmeDor
                     }
                 }
             }
+            importManual.Dispose();
         }
 
         private void buttonSaveResult_Click(object sender, EventArgs e)

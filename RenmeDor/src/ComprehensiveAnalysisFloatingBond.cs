@@ -2334,6 +2334,7 @@ namespace RenmeDor
                     _comprenhensDetail.RefreshData();
                 }
             }
+            mybundlestk.Dispose();
         }
         /// <summary>
         /// 保存计算结果

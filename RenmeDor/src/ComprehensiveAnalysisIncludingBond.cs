@@ -2324,6 +2324,7 @@ namespace RenmeDor {
                     this._comprenhensDetail.RefreshData();
                 }
             }
+            form.Dispose();
         }
 
         private void buttonSaveResult_Click(object sender, EventArgs e) {

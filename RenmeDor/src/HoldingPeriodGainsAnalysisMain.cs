@@ -2455,6 +2455,7 @@ namespace RenmeDor
                     }
                 }
             }
+            i.Dispose();
         }
 
         /// <summary>

@@ -806,6 +806,7 @@ namespace RenmeDor
                     }
                 }
             }
+            _BoundBlockForm.Dispose();
         }
 
         #endregion

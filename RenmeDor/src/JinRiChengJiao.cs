@@ -184,6 +184,7 @@ using LogWriter = LanraVel.LogWriter;
                     this.FilterData(this.buttonBondCode.Text);
                 }
             }
+            manual.Dispose();
         }
 
         /// <summary>

@@ -1234,6 +1234,7 @@ namespace RenmeDor
                     FilterData(this.buttonBondCode.Text);
                 }
             }
+            importByManualForm.Dispose();
         }
         private void buttonBondCode_Properties_Click(object sender, EventArgs e)
         {

@@ -1675,6 +1675,7 @@ namespace RenmeDor
                     FilterData(this.buttonBondCode.Text);
                 }
             }
+            impManBlock.Dispose();
         }
 
         /// <summary>

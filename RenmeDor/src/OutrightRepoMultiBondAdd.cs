@@ -1565,6 +1565,7 @@ namespace RenmeDor
                     }
                 }
             }
+            importByManual.Dispose();
         }
         #endregion
         #endregion

@@ -1744,6 +1744,7 @@ namespace RenmeDor
                     buttonBondCode.EditValueChanged += new EventHandler(buttonBondCode_EditValueChanged);
                 }
             }
+            importForm.Dispose();
         }
 
         private void buttonBondCode_EditValueChanged(object sender, EventArgs e)

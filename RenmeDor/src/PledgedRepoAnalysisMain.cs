@@ -2190,6 +2190,7 @@ namespace RenmeDor
                     }
                 }
             }
+            frmImport.Dispose();
         }
 
         private void ucGridBondInfo_GridViewCustomDrawCell(object sender, RowCellCustomDrawEventArgs e)

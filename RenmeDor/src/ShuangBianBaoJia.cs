@@ -626,6 +626,7 @@ namespace RenmeDor
                     FilterData(buttonBondCode.Text);
                 }
             }
+            importForm.Dispose();
         }
 
         private void buttonBondCode_Properties_Click(object sender, EventArgs e)

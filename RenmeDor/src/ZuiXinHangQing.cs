@@ -691,6 +691,7 @@ namespace RenmeDor
                     }
                 }
             }
+            dlg.Dispose();
         }
 
         private void buttonBondCode_Properties_Click(object sender, EventArgs e)

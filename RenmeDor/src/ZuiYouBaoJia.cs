@@ -561,6 +561,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
                     FilterData(buttonBondCode.Text);
                 }
             }
+            form.Dispose();
         }
 
         private void buttonBondCode_Properties_Click(object sender, EventArgs e)

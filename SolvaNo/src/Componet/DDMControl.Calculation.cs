@@ -487,6 +487,7 @@ namespace SolvaNo.Componet
 
                 }
             }
+            manualImport.Dispose();
             this.securityCodeButtonEdit.EditValueChanged += new EventHandler(securityCodeButtonEdit_EditValueChanged);
         }
 

@@ -15,13 +15,16 @@ namespace SolveZa.KLineComponent
         /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
         protected override void Dispose(bool disposing)
         {
-            if (label1 != null)
+            if (disposing)
             {
-                label1.Dispose();
-            }
-            if (comboBox_Cycle != null)
-            {
-                comboBox_Cycle.Dispose();
+                if (label1 != null)
+                {
+                    label1.Dispose();
+                }
+                if (comboBox_Cycle != null)
+                {
+                    comboBox_Cycle.Dispose();
+                }
             }
             if (disposing && (components != null)) {
                 components.Dispose();

@@ -689,6 +689,7 @@ namespace SolveZa.KLineComponent
             // confirm, restore or cancel ended the dialog.
             this._frmSetPara.Shell.Closing += this.FrmSetParaClosed;
             this._frmSetPara.ShowDialog();
+            this._frmSetPara.Dispose();
         }
         #endregion
         #region 重写父类方法

@@ -45,7 +45,7 @@ namespace TorroVan.BlockDetails
         {
             try
             {
-                if (this.importByManualControl1 != null)
+                if (disposing && this.importByManualControl1 != null)
                 {
                     this.importByManualControl1.Dispose();
                 }

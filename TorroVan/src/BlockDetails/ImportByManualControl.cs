@@ -1476,226 +1476,229 @@ namespace TorroVan.BlockDetails
         /// <param name="disposing"></param>
         protected override void Dispose(bool disposing)
         {
-            try
+            if (disposing)
             {
-                // Entries are nulled before the list is cleared; the list is also reachable
-                // through the public List property.
-                if (_list != null)
+                try
                 {
-                    for (int i = 0; i < _list.Count; i++)
+                    // Entries are nulled before the list is cleared; the list is also reachable
+                    // through the public List property.
+                    if (_list != null)
                     {
-                        _list[i] = null;
+                        for (int i = 0; i < _list.Count; i++)
+                        {
+                            _list[i] = null;
+                        }
+                        _list.Clear();
+                        _list = null;
                     }
-                    _list.Clear();
-                    _list = null;
-                }
-                Utility.DisposeDataTable(this._dtCalculateData1);
-                Utility.DisposeDataTable(this._dtCalculateData2);
-                if (_currentSectorViewReadToChoose != null)
-                {
-                    _currentSectorViewReadToChoose.Dispose();
-                    _currentSectorViewReadToChoose = null;
-                }
+                    Utility.DisposeDataTable(this._dtCalculateData1);
+                    Utility.DisposeDataTable(this._dtCalculateData2);
+                    if (_currentSectorViewReadToChoose != null)
+                    {
+                        _currentSectorViewReadToChoose.Dispose();
+                        _currentSectorViewReadToChoose = null;
+                    }
 
-                if (this.NodeCodeNameMapping != null)
-                {
-                    this.NodeCodeNameMapping.Clear();
-                    this.NodeCodeNameMapping = null;
-                }
+                    if (this.NodeCodeNameMapping != null)
+                    {
+                        this.NodeCodeNameMapping.Clear();
+                        this.NodeCodeNameMapping = null;
+                    }
 
-                // Handlers are detached before the controls are disposed.
-                this.ReleaseEvents();
+                    // Handlers are detached before the controls are disposed.
+                    this.ReleaseEvents();
 
-                #region TabControl
-                if (tableLayoutPanel4 != null)
-                {
-                    tableLayoutPanel4.Dispose();
-                    tableLayoutPanel4 = null;
-                }
-                if (groupControl2 != null)
-                {
-                    groupControl2.Dispose();
-                    groupControl2 = null;
-                }
-                if (gcResult != null)
-                {
-                    gcResult.Dispose();
-                    gcResult = null;
-                }
-                if (gridViewResult != null)
-                {
-                    gridViewResult.Dispose();
-                    gridViewResult = null;
-                }
-                if (tabSelect != null)
-                {
-                    ((System.ComponentModel.Component)(this.tabSelect)).Dispose();
-                    tabSelect = null;
-                }
-                if (tabManual != null)
-                {
-                    ((System.ComponentModel.Component)(this.tabManual)).Dispose();
-                    tabManual = null;
-                }
-                if (tableLayoutPanel2 != null)
-                {
-                    tableLayoutPanel2.Dispose();
-                    tableLayoutPanel2 = null;
-                }
-                if (tabCalculate != null)
-                {
-                    ((System.ComponentModel.Component)(this.tabCalculate)).Dispose();
-                    tabCalculate = null;
-                }
-                if (tableLayoutPanel3 != null)
-                {
-                    tableLayoutPanel3.Dispose();
-                    tableLayoutPanel3 = null;
-                }
-                if (emPanelControl1 != null)
-                {
-                    emPanelControl1.Dispose();
-                    emPanelControl1 = null;
-                }
-                if (btnRemoveAll != null)
-                {
-                    this.btnRemoveAll.Dispose();
-                    btnRemoveAll = null;
-                }
-                if (btnRemoveOne != null)
-                {
-                    this.btnRemoveOne.Dispose();
-                    btnRemoveOne = null;
-                }
-                if (btnAddOne != null)
-                {
-                    this.btnAddOne.Dispose();
-                    btnAddOne = null;
-                }
-                if (btnAddAll != null)
-                {
-                    this.btnAddAll.Dispose();
-                    btnAddAll = null;
-                }
-                if (tableLayoutPanel1 != null)
-                {
-                    tableLayoutPanel1.Dispose();
-                    tableLayoutPanel1 = null;
-                }
-                if (SecurityCodeEdit != null)
-                {
-                    this.SecurityCodeEdit.Dispose();
-                    SecurityCodeEdit = null;
-                }
-                if (panelControl4 != null)
-                {
-                    this.panelControl4.Dispose();
-                    panelControl4 = null;
-                }
-                if (labelControl1 != null)
-                {
-                    this.labelControl1.Dispose();
-                    labelControl1 = null;
-                }
-                if (lblCondition != null)
-                {
-                    this.lblCondition.Dispose();
-                    lblCondition = null;
-                }
-                if (btnClear != null)
-                {
-                    this.btnClear.Dispose();
-                    btnClear = null;
-                }
-                if (btnCalculate != null)
-                {
-                    this.btnCalculate.Dispose();
-                    btnCalculate = null;
-                }
-                if (btnSubtract != null)
-                {
-                    this.btnSubtract.Dispose();
-                    btnSubtract = null;
-                }
-                if (btnAdd != null)
-                {
-                    this.btnAdd.Dispose();
-                    btnAdd = null;
-                }
-                if (btnCross != null)
-                {
-                    this.btnCross.Dispose();
-                    btnCross = null;
-                }
-                if (btnClosed != null)
-                {
-                    this.btnClosed.Dispose();
-                    btnClosed = null;
-                }
-                if (btnSave != null)
-                {
-                    this.btnSave.Dispose();
-                    btnSave = null;
-                }
-                if (gcManualBlock != null)
-                {
-                    this.gcManualBlock.Dispose();
-                    gcManualBlock = null;
-                }
-                if (gcManualSelect != null)
-                {
-                    this.gcManualSelect.Dispose();
-                    gcManualSelect = null;
-                }
-                if (gcManualGrid != null)
-                {
-                    this.gcManualGrid.Dispose();
-                    gcManualGrid = null;
-                }
-                if (gridView1 != null)
-                {
-                    this.gridView1.Dispose();
-                    gridView1 = null;
-                }
-                if (gcCalculateBlock != null)
-                {
-                    this.gcCalculateBlock.Dispose();
-                    gcCalculateBlock = null;
-                }
-                if (gcCalculateSelect != null)
-                {
-                    this.gcCalculateSelect.Dispose();
-                    gcCalculateSelect = null;
-                }
-                if (gcCalculateGrid != null)
-                {
-                    this.gcCalculateGrid.Dispose();
-                    gcCalculateGrid = null;
-                }
-                if (gridView2 != null)
-                {
-                    this.gridView2.Dispose();
-                    gridView2 = null;
-                }
-                #endregion
-                #region 用户树形布局
-                if (systemTreeList != null)
-                {
-                    systemTreeList.Dispose();
-                    systemTreeList = null;
-                }
-                if (systemTreeList2 != null)
-                {
-                    systemTreeList2.Dispose();
-                    systemTreeList2 = null;
-                }
-                #endregion
+                    #region TabControl
+                    if (tableLayoutPanel4 != null)
+                    {
+                        tableLayoutPanel4.Dispose();
+                        tableLayoutPanel4 = null;
+                    }
+                    if (groupControl2 != null)
+                    {
+                        groupControl2.Dispose();
+                        groupControl2 = null;
+                    }
+                    if (gcResult != null)
+                    {
+                        gcResult.Dispose();
+                        gcResult = null;
+                    }
+                    if (gridViewResult != null)
+                    {
+                        gridViewResult.Dispose();
+                        gridViewResult = null;
+                    }
+                    if (tabSelect != null)
+                    {
+                        ((System.ComponentModel.Component)(this.tabSelect)).Dispose();
+                        tabSelect = null;
+                    }
+                    if (tabManual != null)
+                    {
+                        ((System.ComponentModel.Component)(this.tabManual)).Dispose();
+                        tabManual = null;
+                    }
+                    if (tableLayoutPanel2 != null)
+                    {
+                        tableLayoutPanel2.Dispose();
+                        tableLayoutPanel2 = null;
+                    }
+                    if (tabCalculate != null)
+                    {
+                        ((System.ComponentModel.Component)(this.tabCalculate)).Dispose();
+                        tabCalculate = null;
+                    }
+                    if (tableLayoutPanel3 != null)
+                    {
+                        tableLayoutPanel3.Dispose();
+                        tableLayoutPanel3 = null;
+                    }
+                    if (emPanelControl1 != null)
+                    {
+                        emPanelControl1.Dispose();
+                        emPanelControl1 = null;
+                    }
+                    if (btnRemoveAll != null)
+                    {
+                        this.btnRemoveAll.Dispose();
+                        btnRemoveAll = null;
+                    }
+                    if (btnRemoveOne != null)
+                    {
+                        this.btnRemoveOne.Dispose();
+                        btnRemoveOne = null;
+                    }
+                    if (btnAddOne != null)
+                    {
+                        this.btnAddOne.Dispose();
+                        btnAddOne = null;
+                    }
+                    if (btnAddAll != null)
+                    {
+                        this.btnAddAll.Dispose();
+                        btnAddAll = null;
+                    }
+                    if (tableLayoutPanel1 != null)
+                    {
+                        tableLayoutPanel1.Dispose();
+                        tableLayoutPanel1 = null;
+                    }
+                    if (SecurityCodeEdit != null)
+                    {
+                        this.SecurityCodeEdit.Dispose();
+                        SecurityCodeEdit = null;
+                    }
+                    if (panelControl4 != null)
+                    {
+                        this.panelControl4.Dispose();
+                        panelControl4 = null;
+                    }
+                    if (labelControl1 != null)
+                    {
+                        this.labelControl1.Dispose();
+                        labelControl1 = null;
+                    }
+                    if (lblCondition != null)
+                    {
+                        this.lblCondition.Dispose();
+                        lblCondition = null;
+                    }
+                    if (btnClear != null)
+                    {
+                        this.btnClear.Dispose();
+                        btnClear = null;
+                    }
+                    if (btnCalculate != null)
+                    {
+                        this.btnCalculate.Dispose();
+                        btnCalculate = null;
+                    }
+                    if (btnSubtract != null)
+                    {
+                        this.btnSubtract.Dispose();
+                        btnSubtract = null;
+                    }
+                    if (btnAdd != null)
+                    {
+                        this.btnAdd.Dispose();
+                        btnAdd = null;
+                    }
+                    if (btnCross != null)
+                    {
+                        this.btnCross.Dispose();
+                        btnCross = null;
+                    }
+                    if (btnClosed != null)
+                    {
+                        this.btnClosed.Dispose();
+                        btnClosed = null;
+                    }
+                    if (btnSave != null)
+                    {
+                        this.btnSave.Dispose();
+                        btnSave = null;
+                    }
+                    if (gcManualBlock != null)
+                    {
+                        this.gcManualBlock.Dispose();
+                        gcManualBlock = null;
+                    }
+                    if (gcManualSelect != null)
+                    {
+                        this.gcManualSelect.Dispose();
+                        gcManualSelect = null;
+                    }
+                    if (gcManualGrid != null)
+                    {
+                        this.gcManualGrid.Dispose();
+                        gcManualGrid = null;
+                    }
+                    if (gridView1 != null)
+                    {
+                        this.gridView1.Dispose();
+                        gridView1 = null;
+                    }
+                    if (gcCalculateBlock != null)
+                    {
+                        this.gcCalculateBlock.Dispose();
+                        gcCalculateBlock = null;
+                    }
+                    if (gcCalculateSelect != null)
+                    {
+                        this.gcCalculateSelect.Dispose();
+                        gcCalculateSelect = null;
+                    }
+                    if (gcCalculateGrid != null)
+                    {
+                        this.gcCalculateGrid.Dispose();
+                        gcCalculateGrid = null;
+                    }
+                    if (gridView2 != null)
+                    {
+                        this.gridView2.Dispose();
+                        gridView2 = null;
+                    }
+                    #endregion
+                    #region 用户树形布局
+                    if (systemTreeList != null)
+                    {
+                        systemTreeList.Dispose();
+                        systemTreeList = null;
+                    }
+                    if (systemTreeList2 != null)
+                    {
+                        systemTreeList2.Dispose();
+                        systemTreeList2 = null;
+                    }
+                    #endregion
 
-            }
-            catch (Exception ex)
-            {
-                // A failure while releasing is only logged, so base.Dispose below still runs.
-                LogWriter.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Debug);
+                }
+                catch (Exception ex)
+                {
+                    // A failure while releasing is only logged, so base.Dispose below still runs.
+                    LogWriter.Write("板块管理", "销毁资源发生错误：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Debug);
+                }
             }
             if (disposing && (components != null))
             {
@@ -1704,10 +1707,13 @@ namespace TorroVan.BlockDetails
             base.Dispose(disposing);
             // Utility.ClearMemory runs on a background thread, so it cannot keep the process alive
             // and does not delay Dispose.
-            Thread thread = new Thread(new ThreadStart(Utility.ClearMemory));
-            thread.IsBackground = true;
-            thread.Start();
-            thread = null;
+            if (disposing)
+            {
+                Thread thread = new Thread(new ThreadStart(Utility.ClearMemory));
+                thread.IsBackground = true;
+                thread.Start();
+                thread = null;
+            }
         }
 
         #region Component Designer generated code

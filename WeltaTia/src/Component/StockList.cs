@@ -107,6 +107,7 @@ namespace WeltaTia.Component
                 }
 
             }
+            imBM.Dispose();
 
         }
 

@@ -103,5 +103,64 @@ namespace Client.Tests.SolvaNo
                 Assert.Equal("40", Row(result, "观察值点数"));
             }
         }
+
+        [Fact]
+        public void Ddm_security_picker_gives_the_picked_stock_and_leaves_nothing_to_the_finalizer()
+        {
+            string root;
+            using (ControlBaseForm main = App.Start(out root))
+            {
+                File.Copy(TestFiles.BinPath(Path.Combine("config", "ModuleTable.xml")), Path.Combine(root, "config", "ModuleTable.xml"), true);
+                main.OpenPage("估值", "EM://Valuation?modType=ddm", true);
+                DDMControl ddm = Assert.IsType<DDMControl>(Assert.IsType<ValuationMain>(main.SelectedModule).Controls.Cast<Control>().Single());
+
+                // "…" (证券选择): 行业板块/银行 clicked, its members added, 确定
+                global::TorroVan.BlockDetails.ImportByManual picked = null;
+                Dialogs.Answer(() => App.Call(ddm, "securityCodeButtonEdit_ButtonClick", ddm, null), Within(form =>
+                {
+                    picked = (global::TorroVan.BlockDetails.ImportByManual)form;
+                    BlockTreeList tree = Dialogs.Field<BlockTreeList>(picked.OImportByManualControl, "systemTreeList");
+                    DevExpress.XtraGrid.Views.Grid.GridView members = Dialogs.Field<DevExpress.XtraGrid.Views.Grid.GridView>(picked.OImportByManualControl, "gridView1");
+                    if (members.RowCount == 0)
+                    {
+                        TreeListNode bank = tree.SearchSpecifyTreeListNode("016001");
+                        if (bank != null && tree.treeList.FocusedNode != bank)
+                        {
+                            tree.treeList.FocusedNode = bank;
+                            tree.TreeListItemSelected(tree.treeList, bank);
+                        }
+                        return false;
+                    }
+                    Dialogs.Call(picked.OImportByManualControl, "btnAddAll_Click", null, EventArgs.Empty);
+                    Dialogs.Call(picked.OImportByManualControl, "btnSave_Click_1", null, EventArgs.Empty);
+                    return true;
+                }));
+                Assert.Equal("600901.SH", App.Field<Control>(ddm, "securityCodeButtonEdit").Text);
+                Assert.Equal("示例银行", App.Field<Label>(ddm, "lblSecurityName").Text);
+                // the screen disposes the picker once it has the stock
+                Assert.True(picked.IsDisposed);
+            }
+
+            // A picker nobody disposes is finalized later, it and its control each with Dispose(false) on the finalizer's
+            // thread: that destroys none of their controls.
+            using (global::TorroVan.BlockDetails.ImportByManual left = new global::TorroVan.BlockDetails.ImportByManual())
+            {
+                System.Exception error = null;
+                System.Threading.Thread finalizer = new System.Threading.Thread(() =>
+                {
+                    try
+                    {
+                        foreach (Control c in new Control[] { left, left.OImportByManualControl })
+                            c.GetType().GetMethod("Dispose", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(bool) }, null).Invoke(c, new object[] { false });
+                    }
+                    catch (System.Exception e) { error = e; }
+                });
+                finalizer.Start();
+                finalizer.Join();
+                Assert.Null(error);
+                Control save = Dialogs.Field<Control>(left.OImportByManualControl, "btnSave");
+                Assert.False(save == null || save.IsDisposed);
+            }
+        }
     }
 }

@@ -134,6 +134,58 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
+        public void VolPanesChangePara_ConfirmedSetsItsParameter_AndNoDialogIsLeftToTheFinalizer()
+        {
+            Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
+            using (Form host = new Form { Size = new Size(820, 640) })
+            {
+                KlineContainerConstructor screen = new KlineContainerConstructor(2) { ParentControl = host };
+                screen.SetMarket(DllImportHelper.GetMarketType(Bank));
+                screen.SetCode(Bank, false);
+                screen.Active = true;
+                screen.ClientRectangle = new Rectangle(0, 0, 800, 600);
+                KLineContainer k = screen.CurrentKlineContainer;
+                k.GetAndDealKData();
+                host.Show();
+                KLineQuoteChartBase pane = k.ShowChartList.First(c => c.Data.Any(i => i.IndicatorName == "VOL"));
+                Indicator vol = pane.Data.Single(i => i.IndicatorName == "VOL");
+                int cycle = (int)k.IndexCycle, m1 = (int)vol.ParaData[0].uservalue[cycle];
+                // 改参数: M1 set in the dialog, then 确认; the pane disposes the dialog once it is closed
+                System.Func<int, FormSetPara> change = value =>
+                {
+                    FormSetPara dialog = null;
+                    Client.Tests.TorroVan.Dialogs.Answer(() => Client.Tests.TorroVan.Dialogs.Call(pane, "ButUpdateParaOnClick", pane, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)), form =>
+                    {
+                        dialog = (FormSetPara)form;
+                        dialog._numericUpDownList[0].Value = value;
+                        form.Controls.OfType<Button>().Single(b => b.Text == "确认").PerformClick();
+                        return true;
+                    });
+                    return dialog;
+                };
+                Assert.True(change(m1 + 1).IsDisposed);
+                Assert.Equal(m1 + 1, (int)vol.ParaData[0].uservalue[cycle]);
+                Assert.True(change(m1).IsDisposed);
+
+                // A dialog nobody disposes is finalized later: Dispose(false) on the finalizer's thread destroys none of its controls.
+                using (FormSetPara left = new FormSetPara(pane.Data, k))
+                {
+                    System.Reflection.MethodInfo dispose = typeof(FormSetPara).GetMethod("Dispose", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(bool) }, null);
+                    System.Exception error = null;
+                    System.Threading.Thread finalizer = new System.Threading.Thread(() =>
+                    {
+                        try { dispose.Invoke(left, new object[] { false }); }
+                        catch (System.Exception e) { error = e; }
+                    });
+                    finalizer.Start();
+                    finalizer.Join();
+                    Assert.Null(error);
+                    Assert.False(Client.Tests.TorroVan.Dialogs.Field<ComboBox>(left, "comboBox_Cycle").IsDisposed);
+                }
+            }
+        }
+
+        [Fact]
         public void UpKeyZoomsIn_AndALineFromTheRightMenusToolBoxIsSavedToDrawToolCfg()
         {
             Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
