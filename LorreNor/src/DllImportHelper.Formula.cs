@@ -576,9 +576,23 @@ namespace LorreNor
         #endregion
 
         #region 计算
+        /// <summary>参数的用户值按 KLINEPERIOD 存放（K 线的改参数按 KLineContainer.IndexCycle 写入），K 线周期按名称对应</summary>
         private static int CycleIndex(KLineCycle cycle)
         {
-            return Math.Min(15, Math.Max(0, (int)cycle));
+            switch (cycle)
+            {
+                case KLineCycle.CycleMint1: return (int)KLINEPERIOD.PERIOD_1MIN;
+                case KLineCycle.CycleMint5: return (int)KLINEPERIOD.PERIOD_5MIN;
+                case KLineCycle.CycleMint15: return (int)KLINEPERIOD.PERIOD_15MIN;
+                case KLineCycle.CycleMint30: return (int)KLINEPERIOD.PERIOD_30MIN;
+                case KLineCycle.CycleMint60: return (int)KLINEPERIOD.PERIOD_60MIN;
+                case KLineCycle.CycleMint120: return (int)KLINEPERIOD.PERIOD_120MIN;
+                case KLineCycle.CycleWeek: return (int)KLINEPERIOD.PERIOD_WEEK;
+                case KLineCycle.CycleMonth: return (int)KLINEPERIOD.PERIOD_MONTH;
+                case KLineCycle.CycleSeason: return (int)KLINEPERIOD.PERIOD_SEASON;
+                case KLineCycle.CycleYear: return (int)KLINEPERIOD.PERIOD_YEAR;
+                default: return (int)KLINEPERIOD.PERIOD_DAY;
+            }
         }
 
         /// <summary>

@@ -134,7 +134,7 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
-        public void VolPanesChangePara_ConfirmedSetsItsParameter_AndNoDialogIsLeftToTheFinalizer()
+        public void VolPanesChangePara_ConfirmedAveragesOverTheNewPeriod_AndNoDialogIsLeftToTheFinalizer()
         {
             Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
             using (Form host = new Form { Size = new Size(820, 640) })
@@ -149,7 +149,7 @@ namespace Client.Tests.SolveZa
                 host.Show();
                 KLineQuoteChartBase pane = k.ShowChartList.First(c => c.Data.Any(i => i.IndicatorName == "VOL"));
                 Indicator vol = pane.Data.Single(i => i.IndicatorName == "VOL");
-                int cycle = (int)k.IndexCycle, m1 = (int)vol.ParaData[0].uservalue[cycle];
+                int cycle = (int)k.IndexCycle, m1 = (int)vol.ParaData[0].uservalue[cycle], last = k.KData.Count - 1;
                 // 改参数: M1 set in the dialog, then 确认; the pane disposes the dialog once it is closed
                 System.Func<int, FormSetPara> change = value =>
                 {
@@ -165,6 +165,9 @@ namespace Client.Tests.SolveZa
                 };
                 Assert.True(change(m1 + 1).IsDisposed);
                 Assert.Equal(m1 + 1, (int)vol.ParaData[0].uservalue[cycle]);
+                // MAVOL1 is now the mean of the last M1 + 1 volumes
+                double mean = vol.QuoteData[0].QuoteDataList.Skip(last - m1).Take(m1 + 1).Average(v => (double)v);
+                Assert.InRange(vol.QuoteData[1].QuoteDataList[last], mean * 0.9999, mean * 1.0001);
                 Assert.True(change(m1).IsDisposed);
 
                 // A dialog nobody disposes is finalized later: Dispose(false) on the finalizer's thread destroys none of its controls.
