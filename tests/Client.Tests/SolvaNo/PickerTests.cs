@@ -106,7 +106,7 @@ namespace Client.Tests.SolvaNo
         }
 
         [Fact]
-        public void Ddm_fetches_the_stock_picked_in_its_security_picker()
+        public void Ddm_fetches_the_stock_picked_in_its_security_picker_and_leaves_nothing_to_the_finalizer()
         {
             string root;
             using (ControlBaseForm main = App.Start(out root))
@@ -141,10 +141,32 @@ namespace Client.Tests.SolvaNo
                     Dialogs.Call(control, "btnSave_Click_1", null, EventArgs.Empty);
                     return true;
                 }));
-                shown.Dispose();
+                // the screen disposes the picker once it has the stock
+                Assert.True(shown.IsDisposed);
                 Assert.Equal("600902.SH", App.Field<Control>(ddm, "securityCodeButtonEdit").Text);
                 Assert.True(Dialogs.PumpUntil(() => cost.Text == "9.06", 10000));
                 Assert.Equal("0.18", dps.Text);
+            }
+
+            // A picker nobody disposes is finalized later, it and its control each with Dispose(false) on the finalizer's
+            // thread: that destroys none of their controls.
+            using (ImportByManual left = new ImportByManual())
+            {
+                System.Exception error = null;
+                System.Threading.Thread finalizer = new System.Threading.Thread(() =>
+                {
+                    try
+                    {
+                        foreach (Control c in new Control[] { left, left.OImportByManualControl })
+                            c.GetType().GetMethod("Dispose", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(bool) }, null).Invoke(c, new object[] { false });
+                    }
+                    catch (System.Exception e) { error = e; }
+                });
+                finalizer.Start();
+                finalizer.Join();
+                Assert.Null(error);
+                Control save = Dialogs.Field<Control>(left.OImportByManualControl, "btnSave");
+                Assert.False(save == null || save.IsDisposed);
             }
         }
     }
