@@ -1,10 +1,12 @@
 // Stand-in for Excel's worksheet-function add-ins (automation add-ins and XLL libraries): the public methods of a
-// registered class are worksheet functions, called by name (case-insensitive) with the cell arguments as they are;
+// registered class are worksheet functions, called by name (case-insensitive) with the cell arguments as they are, a
+// one-cell reference as the cell's value (as Excel hands it to a function that takes values) and a larger one as its Range;
 // an omitted or missing trailing argument comes as an ExcelMissing object, as the XLL bridge passes it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Microsoft.Office.Interop.Excel;
 
 namespace ExcelHost
 {
@@ -42,6 +44,8 @@ namespace ExcelHost
             ParameterInfo[] ps = m.GetParameters();
             if (args.Length > ps.Length) return -2146826273; // #VALUE!: too many arguments
             var call = new object[ps.Length];
+            for (int i = 0; i < args.Length; i++)
+                if (args[i] is Range && ((Range)args[i]).Count == 1) args[i] = ((Range)args[i]).Value2;
             for (int i = 0; i < ps.Length; i++)
                 call[i] = i < args.Length && args[i] != Type.Missing && args[i] != null ? args[i] : ExcelMissing.Value;
             object target = null;

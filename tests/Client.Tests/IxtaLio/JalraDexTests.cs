@@ -44,6 +44,37 @@ namespace Client.Tests.IxtaLio
         }
 
         /// <summary>
+        /// A one-cell reference computes as its value written in: the Black-Scholes inputs, a bond price and a typed
+        /// settlement date in cells, and pvvar's rate in a cell beside its flow and date ranges (which still come as ranges).
+        /// </summary>
+        [Fact]
+        public void Job2_OneCellReferencesGiveTheCellsValues()
+        {
+            string file = Path.Combine(TestFiles.NewDir(), "ComRegistry.xml");
+            File.WriteAllText(file, "<Registry><Functions type=\"IxtaLio.JalraDex\" assembly=\"IxtaLio\" /></Registry>");
+            var session = new HostSession(new ComRegistry(file), "14.0");
+            try
+            {
+                session.Start(null, new List<string>());
+                Worksheet sheet = (Worksheet)session.App.ActiveWorkbook.ActiveSheet;
+                sheet.Range["A1", "F5"].Formula = new object[,] {
+                    { "100", "95.82093524", "=blsprice(A1,A2,A3,A4,A5,0)", "", "-1000", "2024/1/1" },
+                    { "95", "2024/1/1", "=bndyield(B1,0.05,\"2024-03-01\",\"2029-01-15\",0,2,0)", "", "300", "2025/1/1" },
+                    { "0.05", "0.08", "=bndprice(0.06,0.05,B2,\"2029-01-15\",0,2,0)", "", "400", "2026/1/1" },
+                    { "0.5", "", "=pvvar(E1:E5,B3,F1:F5)", "", "500", "2027/1/1" }, { "0.2", "", "", "", "600", "2028/1/1" } };
+                object[,] values = (object[,])sheet.Range["C1", "C4"].Value2;
+                Assert.Equal(9.8727424, (double)values[1, 1], 6);
+                Assert.Equal(0.06, (double)values[2, 1], 6);
+                Assert.Equal(95.70443008, (double)values[3, 1], 6);
+                Assert.Equal(458.647338, (double)values[4, 1], 5); // -1000 + 300/1.08 + 400/1.08^2 + 500/1.08^3 + 600/1.08^4
+            }
+            finally
+            {
+                session.Window.Close();
+            }
+        }
+
+        /// <summary>
         /// 债券价格's result 1 is the accrued interest (2.5 x 36/182 for the 1997 bond), and an annual coupon (period 1) is
         /// discounted at the same half-yearly yield as period 2: the 5% bond of 2029-01-15 at 6% prices below par, and
         /// bndyield of that price with period 1 gives the 6% back.
