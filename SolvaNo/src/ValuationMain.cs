@@ -72,6 +72,19 @@ namespace SolvaNo
             isFirstLoadIn = false;
         }
 
+        /// <summary>
+        /// 键盘精灵选中的证券交给显示的计算器(DDM/WACC/Beta)，由它取数计算
+        /// </summary>
+        public override bool SecuAsstCallBack(LanraVel.Security security)
+        {
+            if (Controls.Count > 0 && Controls[0] is PriroVel.ISecurityCallBack calculator)
+            {
+                calculator.SecurityCallBack(security);
+                return true;
+            }
+            return base.SecuAsstCallBack(security);
+        }
+
         protected override void Dispose(bool disposing)
         {
             // InitializeComponent never creates components, so it can be null here.

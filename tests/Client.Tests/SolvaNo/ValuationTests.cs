@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CyriTo;
 using DevExpress.XtraEditors;
@@ -155,6 +156,34 @@ namespace Client.Tests.SolvaNo
             App.Field<TextEdit>(wacc, "txtIncomeTax").Text = "税率";
             App.Call(wacc, "btnCalculate_Click", wacc, EventArgs.Empty);
             Assert.Equal("请输入正确的利率、税率(百分数)。", App.Field<Label>(wacc, "lblTip").Text);
+        }
+
+        [Fact]
+        public void The_keyboard_wizards_choice_goes_to_the_calculator_shown()
+        {
+            // the shell's keyboard wizard (EmStart.KeyboardWizard, as the program attaches it) hands its choice to the selected tab
+            var wizard = (global::PriroVel.ISecurityCallBack)Activator.CreateInstance(typeof(global::EmStart.Program).Assembly.GetType("EmStart.KeyboardWizard"),
+                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { main }, null);
+            var chosen = new global::LanraVel.Security { EmCode = "600903.SH", Chinese = "演示航空" };
+            DDMControl ddm = Open<DDMControl>("ddm", "600902.SH");
+            Control cost = App.Field<Control>(ddm, "txtCostDefaultEdit"), dps = App.Field<Control>(ddm, "txtYearProfitPerShareDefaultEdit");
+            Until(() => cost.Text == "9.06");
+            wizard.SecurityCallBack(chosen);
+            // the stand-in's 600903.SH: 最新收盘价 14.66, DPS 0.12; the tab stays on DDM
+            Until(() => cost.Text == "14.66" && dps.Text == "0.12");
+            Assert.IsType<ValuationMain>(main.SelectedModule);
+
+            // WACC: 600903.SH's 总市值 220亿; Beta: regressed for 600903.SH
+            WACCControl wacc = Open<WACCControl>("wacc", "600902.SH");
+            App.Field<TextEdit>(wacc, "txtNoRiskRate").Text = "3";
+            App.Field<TextEdit>(wacc, "txtMarketRate").Text = "8";
+            wizard.SecurityCallBack(chosen);
+            Until(() => App.Field<object>(wacc, "_resultData") != null);
+            Assert.Equal(2.2e10, P(App.Field<object>(wacc, "_resultData"), "CommonStockValue"), 0);
+            BetaControl beta = Open<BetaControl>("beta", "600902.SH");
+            wizard.SecurityCallBack(chosen);
+            Until(() => App.Field<DataTable>(beta, "_dtResult") != null);
+            Assert.StartsWith("600903.SH", (string)App.Field<DataTable>(beta, "_dtResult").Select("项目='股票'")[0]["值"]);
         }
     }
 }
