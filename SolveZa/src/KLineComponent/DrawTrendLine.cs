@@ -86,7 +86,9 @@ namespace SolveZa.KLineComponent
                 if (DrawData.QuoteDataList.Count > j && !Double.IsInfinity(mCoordinate))
                 {
                     float data = DrawData.QuoteDataList[j];
-                    if (!Single.IsNaN(data))
+                    // A bar without value (NaN or infinite) draws no point: an infinite MAVOL, cast to long and
+                    // scaled for a cycle over 60 minutes, would come out 0, the VOL pane's floor.
+                    if (!Single.IsNaN(data) && !Single.IsInfinity(data))
                     {
                         // Volume averages are converted to lots for the market and cycle before
                         // range checks, so AllMin/AllMax must already be in lots.

@@ -77,6 +77,22 @@ namespace Client.Tests.SolveZa
                 // 周 (CycleWeek, as the trend page's cycle row sends it) is a long cycle: one history request, no minute request.
                 k.KLineCycle = KLineCycle.CycleWeek;
                 Assert.Equal(KLineCycle.CycleWeek, ((ReqHisKLineOrgDataPacket)k.ChartMain.AddRequestPacket().Single()).Cycle);
+                // 周 VOL(5,10): MAVOL1 starts at its first value on the 5th week, MAVOL2 on the 10th; the weeks before (no value)
+                // draw nothing, no line up from the pane's floor (their infinite mark, cast to long and times 10000, came out 0).
+                Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleWeek, ApplySize = 200 }));
+                k.GetAndDealKData();
+                using (Graphics g = Graphics.FromImage(bmp))
+                    screen.DrawBackground(g);
+                vol = k.ShowChartList.SelectMany(c => c.Data).First(i => i.IndicatorName == "VOL");
+                va = k.ShowChartList.First(c => c.Data.Contains(vol)).DataArea;
+                Assert.Equal(0, k.CurrentIndex);
+                foreach (QuoteDataStru line in vol.QuoteData.Skip(1))
+                {
+                    int first = line.QuoteDataList.FindIndex(v => !float.IsInfinity(v)), right = (int)(va.Left + (first * 1.5f + 1.25f) * k.BarWidth);
+                    Assert.Equal(line.QuoteName == "MAVOL1" ? 4 : 9, first);
+                    Assert.DoesNotContain(line.QuoteColor.ToArgb(), Enumerable.Range(va.Left, right - va.Left)
+                        .SelectMany(x => Enumerable.Range(va.Top, va.Height).Select(y => bmp.GetPixel(x, y).ToArgb())));
+                }
             }
         }
 
