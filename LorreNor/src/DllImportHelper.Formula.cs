@@ -168,6 +168,7 @@ namespace LorreNor
                     _formulas = new List<FormulaRecord>();
                     _formulas.Add(SystemFormula(1, "MA", "均线", "MA1:MA(CLOSE,P1);MA2:MA(CLOSE,P2);MA3:MA(CLOSE,P3);MA4:MA(CLOSE,P4);",
                         Para("P1", 1, 250, 5), Para("P2", 1, 250, 10), Para("P3", 1, 250, 20), Para("P4", 1, 250, 60)));
+                    _formulas[0].DrawType = 1; // MA 画在主图上（主图叠加）
                     _formulas.Add(SystemFormula(2, "VOL", "成交量", "VOLUME:VOL,VOLSTICK;MAVOL1:MA(VOLUME,M1);MAVOL2:MA(VOLUME,M2);",
                         Para("M1", 1, 250, 5), Para("M2", 1, 250, 10)));
                     _formulas.Add(SystemFormula(3, "MACD", "平滑异同平均", "DIF:EMA(CLOSE,SHORT)-EMA(CLOSE,LONG);DEA:EMA(DIF,MID);MACD:(DIF-DEA)*2,COLORSTICK;",

@@ -604,13 +604,21 @@ namespace SolveZa.KLineComponent
             }
         }
 
-        /// <summary>鼠标单击：交给各图标题栏的按钮（点中的按钮响应）</summary>
+        /// <summary>鼠标单击：点中的副图成为选中的副图（关闭、换指标与 Ctrl+F 作用于它），再交给显示的各图标题栏的按钮（点中的按钮响应）</summary>
         public override void OnMouseClick(object sender, MouseEventArgs e)
         {
             base.OnMouseClick(sender, e);
+            foreach (KLineQuoteChartBase chart in ShowChartList)
+            {
+                bool selected = chart.chartType != ChartType.Main && chart.Active && chart.ClientRectangle.Contains(e.Location);
+                if (chart.Data != null)
+                {
+                    chart.Data.ForEach(i => i.FlagIndicatorSelected = selected);
+                }
+            }
             foreach (KLineQuoteChartBase chart in ShowChartList.ToArray())
             {
-                if (chart.ChartButtonContainer != null)
+                if (chart.Active && chart.ChartButtonContainer != null)
                 {
                     chart.ChartButtonContainer.ButOnMouseClick(this, e);
                 }

@@ -254,7 +254,7 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
-        public void AddIndicatorMacd_OpensAPaneOfItsOwnUnderTheChart()
+        public void AddIndicatorMacd_OpensAPaneOfItsOwn_AClickedPanesChangeAndXActOnIt_AndMaOverlaysTheMainChart()
         {
             Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
             using (Form host = new Form { Size = new Size(820, 640) })
@@ -271,38 +271,75 @@ namespace Client.Tests.SolveZa
                 KLineContainer k = screen.CurrentKlineContainer;
                 k.GetAndDealKData();
                 host.Show();
-                // drawn once, which places the panes' title-bar buttons
-                using (Bitmap bmp = new Bitmap(800, 600))
-                using (Graphics g = Graphics.FromImage(bmp))
-                    screen.DrawBackground(g);
-                int panels = k.HNumPanels;
+                // a click on a pane's title-bar button (drawn first, which places the buttons), answering the formula list if it opens
+                System.Action<KLineQuoteChartBase, string, string> click = (pane, button, formula) =>
+                {
+                    using (Bitmap bmp = new Bitmap(800, 600))
+                    using (Graphics g = Graphics.FromImage(bmp))
+                        screen.DrawBackground(g);
+                    Rectangle r = pane.ChartButtonContainer.RightButtonList.Single(b => b.ButtonName == button).PositionRect;
+                    global::Client.Tests.TorroVan.Dialogs.Answer(() => k.OnMouseClick(k, new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0)), list =>
+                    {
+                        TreeView all = (TreeView)list.Controls.Find("tvAllFormulas", true).Single();
+                        all.SelectedNode = all.Nodes.Cast<TreeNode>().SelectMany(t => t.Nodes.Cast<TreeNode>()).First(n => (string)n.Tag == formula);
+                        ((Button)list.Controls.Find("btnOk", true).Single()).PerformClick();
+                        return true;
+                    });
+                };
+                int panels = k.HNumPanels, last = k.KData.Count - 1;
                 // 加指标 on the VOL pane's title bar, then MACD (副图) in the formula list and 确定
                 KLineQuoteChartBase vol = k.ShowChartList.First(c => c.Data.Any(i => i.IndicatorName == "VOL"));
-                global::SolveZa.KLineComponent.TitleButton add = vol.ChartButtonContainer.RightButtonList.Single(b => b.ButtonName == "加指标");
-                Point at = new Point(add.PositionRect.X + add.PositionRect.Width / 2, add.PositionRect.Y + add.PositionRect.Height / 2);
-                global::Client.Tests.TorroVan.Dialogs.Answer(() => k.OnMouseClick(k, new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0)), list =>
-                {
-                    TreeView all = (TreeView)list.Controls.Find("tvAllFormulas", true).Single();
-                    all.SelectedNode = all.Nodes.Cast<TreeNode>().SelectMany(t => t.Nodes.Cast<TreeNode>()).First(n => (string)n.Tag == "MACD");
-                    ((Button)list.Controls.Find("btnOk", true).Single()).PerformClick();
-                    return true;
-                });
+                click(vol, "加指标", "MACD");
                 Assert.Equal(panels + 1, k.HNumPanels);
                 // the new pane holds MACD; the main chart keeps the candles and MA
-                Indicator macd = k.ShowChartList[panels].Data.Single();
+                KLineQuoteChartBase pane = k.ShowChartList[panels];
+                Indicator macd = pane.Data.Single();
                 Assert.Equal("MACD", macd.IndicatorName);
                 Assert.Equal(new[] { "KLine", "MA" }, k.ChartMain.Data.Select(i => i.IndicatorName));
                 // computed for the shown stock: DIF = EMA(CLOSE,12) - EMA(CLOSE,26), DEA = EMA(DIF,9), from the first bar
-                double e12 = k.KData[0].Close, e26 = e12, dea = 0;
+                double e12 = k.KData[0].Close, e26 = e12, dea = 0, kk = 50, d = 50;
                 foreach (OneKLineDataRec b in k.KData)
                 {
                     e12 += (b.Close - e12) * 2 / 13;
                     e26 += (b.Close - e26) * 2 / 27;
                     dea += (e12 - e26 - dea) * 2 / 10;
                 }
-                int last = k.KData.Count - 1;
                 Assert.Equal(e12 - e26, macd.QuoteData[0].QuoteDataList[last], 4);
                 Assert.Equal(dea, macd.QuoteData[1].QuoteDataList[last], 4);
+
+                // 换指标 on that pane (the click selects it): KDJ in its place, K = SMA(RSV,3,1), J = 3K - 2D (K and D seeded at 50, faded by the last bar)
+                click(pane, "换指标", "KDJ");
+                Assert.Equal(panels + 1, k.HNumPanels);
+                Indicator kdj = k.ShowChartList[panels].Data.Single();
+                Assert.Equal("KDJ", kdj.IndicatorName);
+                for (int i = 8; i <= last; i++)
+                {
+                    List<OneKLineDataRec> w = k.KData.GetRange(i - 8, 9);
+                    kk += ((k.KData[i].Close - w.Min(b => b.Low)) / (w.Max(b => b.High) - w.Min(b => b.Low)) * 100 - kk) / 3;
+                    d += (kk - d) / 3;
+                }
+                Assert.Equal(kk, kdj.QuoteData[0].QuoteDataList[last], 2);
+                Assert.Equal(3 * kk - 2 * d, kdj.QuoteData[2].QuoteDataList[last], 2);
+                // 换指标 on VOL → MA (主图叠加): the main chart's MA is the chosen one, VOL stays, no pane opens
+                Indicator ma = k.ChartMain.Data.Single(i => i.IndicatorName == "MA");
+                click(vol, "换指标", "MA");
+                Assert.Equal(panels + 1, k.HNumPanels);
+                Assert.Equal("VOL", vol.Data.Single().IndicatorName);
+                Assert.Equal(new[] { "KLine", "MA" }, k.ChartMain.Data.Select(i => i.IndicatorName));
+                Assert.NotSame(ma, k.ChartMain.Data[1]);
+                Assert.Equal(k.KData.Skip(last - 4).Average(b => b.Close), k.ChartMain.Data[1].QuoteData[0].QuoteDataList[last], 2);
+                // a click into a pane selects it alone, one into the main chart none
+                k.OnMouseClick(k, new MouseEventArgs(MouseButtons.Left, 1, 300, pane.DataArea.Bottom - 5, 0));
+                Assert.Same(pane, k.GetSelectedChart());
+                k.OnMouseClick(k, new MouseEventArgs(MouseButtons.Left, 1, 300, k.ChartMain.DataArea.Bottom - 5, 0));
+                Assert.Null(k.GetSelectedChart());
+                // each pane's X removes that pane: VOL's first (KDJ stays with its values), then KDJ's; the main chart stays
+                click(vol, "X", null);
+                Assert.Equal(new[] { k.ChartMain, pane }, k.Charts.Cast<KLineQuoteChartBase>());
+                Assert.Equal(kk, kdj.QuoteData[0].QuoteDataList[last], 2);
+                click(pane, "X", null);
+                Assert.Equal(new[] { k.ChartMain }, k.Charts.Cast<KLineQuoteChartBase>());
+                Assert.Equal(1, k.HNumPanels);
             }
         }
 
