@@ -164,11 +164,14 @@ namespace AlnoRa
     {
      // The offset of 2 and the size minus 2 must match OnSizeChanged, or the view jumps on the
      // next resize. They are set after the add, which gives the view this loader's font and so
-     // scales it with that font (AutoScaleMode.Font).
+     // scales it with that font (AutoScaleMode.Font). A view shown again was shrunk when it lost
+     // that font; the add lays its content out at the shrunk size and scales only the view back,
+     // so its content is laid out again here.
      Controls.Add(viewControl);
      viewControl.Location = new Point(0, 2);
      viewControl.Width = this.Width - 2;
      viewControl.Height = this.Height - 2;
+     viewControl.PerformLayout();
      //再切换当前View的时候取消上一个View
 
      if (!string.IsNullOrEmpty(oldViewId))

@@ -349,7 +349,7 @@ namespace Client.Tests.AlnoRa
         }
 
         [Fact]
-        public void HomePage_FitsTheShellsTab()
+        public void HomePage_FitsTheShellsTab_AlsoWhenShownAgain()
         {
             RunBody("HomePageInTab");
         }
@@ -357,12 +357,16 @@ namespace Client.Tests.AlnoRa
         public static bool HomePageInTab()
         {
             Client.Tests.LorreNor.QuoteFrames.Isolate();
+            // The home page reads its navigation config from the test folder.
+            global::CyriTo.ServiceHelper.Register<global::LanraVel.IPathHelper>(new global::LanraVel.PathHelper { AppDir = Bin + System.IO.Path.DirectorySeparatorChar });
+            PathUtilities.RootPath = Bin + System.IO.Path.DirectorySeparatorChar;
             using (QuoteServerFixture f = new QuoteServerFixture())
             {
                 QuoteViewLoader loader = new QuoteViewLoader { Dock = DockStyle.Fill };
                 global::CyriTo.ServiceHelper.Register<global::CyriTo.IApp>((global::CyriTo.IApp)new ShellApp(loader).GetTransparentProxy());
-                // The loader on a page of the shell's tab control (宋体 9pt), in the main window's size after sign-in.
-                using (Form form = new Form { Size = new Size(1016, 673) })
+                // The loader on a page of the shell's tab control (宋体 9pt), in the page's size in the main window after sign-in,
+                // 1016x616 (the fonts' factor, 7/8 x 14/15, takes its view's 1014x614 there and back without rounding).
+                using (Form form = new Form { Size = new Size(1026, 669) })
                 {
                     global::CyriTo.EMTabControl tabs = new global::CyriTo.EMTabControl { Dock = DockStyle.Fill };
                     global::CyriTo.EMTabPage page = new global::CyriTo.EMTabPage("行情首页");
@@ -371,8 +375,23 @@ namespace Client.Tests.AlnoRa
                     tabs.SelectedTabPage = page;
                     form.Controls.Add(tabs);
                     form.Show();
+                    // The view is the loader's size less 2 and the home page's content fills it: shown first, and shown again
+                    // by Backspace after the news page (it lost the tab's font while it was out, and shrank).
+                    Func<QuoteBaseView> fits = () =>
+                    {
+                        QuoteBaseView view = loader.Controls.OfType<QuoteBaseView>().Single();
+                        Assert.Equal(new Size(loader.Width - 2, loader.Height - 2), view.Size);
+                        return view;
+                    };
                     loader.GotoPage("EM://quoteloader?view=quotemainview&container=qm_defaultview", true);
-                    Assert.Equal(new Size(loader.Width - 2, loader.Height - 2), loader.Controls.OfType<QuoteBaseView>().Single().Size);
+                    QuoteBaseView home = fits();
+                    Assert.Equal(new Size(1016, 616), loader.Size);
+                    Assert.Equal(home.ClientSize, home.Controls[0].Size);
+                    loader.GotoPage("EM://quoteloader?view=news24view", true);
+                    Assert.IsType<QuoteNewsView>(fits());
+                    Assert.True(loader.ProcessGlobeCmdKey(Keys.Back));
+                    Assert.Same(home, fits());
+                    Assert.Equal(home.ClientSize, home.Controls[0].Size);
                     loader.OnLoadOut(loader, EventArgs.Empty);
                 }
             }
