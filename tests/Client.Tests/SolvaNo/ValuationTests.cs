@@ -81,11 +81,13 @@ namespace Client.Tests.SolvaNo
         public void Ddm_stage_growth_reprices_an_edited_scene_and_exports_the_result()
         {
             DDMControl ddm = Open<DDMControl>("ddm", "600902.SH");
-            Until(() => App.Field<object>(ddm, "_ddmCalculateResultData") != null);
+            // the fetch sets the result on its thread and shows it after: 重新计算 reads the screen, so wait for the screen
+            Control cost = App.Field<Control>(ddm, "txtCostDefaultEdit");
+            Until(() => cost.Text == "9.06");
             App.Call(ddm, "btnStageIncrease_ItemClick", ddm, null);
             App.Field<Control>(ddm, "securityCodeButtonEdit").Text = "600902.SH";
             App.Call(ddm, "startRunButton_Click", ddm, EventArgs.Empty);
-            Until(() => App.Field<object>(ddm, "_ddmCalculateResultData") != null);
+            Until(() => cost.Text == "9.06");
             // 情景1 with twice the dividend: 重新计算 prices the scenes from the inputs on the screen
             App.Field<TextEdit>(ddm, "txtYearProfitPerShareSceneEdit1").Text = "0.36";
             App.Call(ddm, "startRunButton_Click", ddm, EventArgs.Empty);
