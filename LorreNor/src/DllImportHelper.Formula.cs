@@ -85,7 +85,7 @@ namespace LorreNor
     }
 
     /// <summary>
-    /// 公式库与公式计算。系统公式内置（[S]），用户公式存 UserPath/Formula/UserFormula.xml（[U]）。
+    /// 公式库与公式计算。系统公式内置（[S]），用户公式（[U]）和系统公式改过的参数存 UserPath/Formula/UserFormula.xml。
     /// 计算取内核中已存的 K 线，无值的点为 NaN。
     /// </summary>
     public static partial class DllImportHelper
@@ -175,7 +175,12 @@ namespace LorreNor
                         Para("SHORT", 2, 200, 12), Para("LONG", 2, 200, 26), Para("MID", 2, 200, 9)));
                     _formulas.Add(SystemFormula(4, "KDJ", "随机指标", "RSV:=(CLOSE-LLV(LOW,N))/(HHV(HIGH,N)-LLV(LOW,N))*100;K:SMA(RSV,M1,1);D:SMA(K,M2,1);J:3*K-2*D;",
                         Para("N", 1, 100, 9), Para("M1", 2, 100, 3), Para("M2", 2, 100, 3)));
-                    _formulas.AddRange(LoadUserFormulas());
+                    foreach (FormulaRecord r in LoadUserFormulas())
+                    {
+                        // 文件中的系统公式只取其参数（源码仍用内置的），不另加
+                        FormulaRecord s = _formulas.Find(x => x.Fid == r.Fid && x.Flag == "[S]");
+                        if (s != null) s.Paras = r.Paras; else _formulas.Add(r);
+                    }
                 }
                 return _formulas;
             }
@@ -222,10 +227,16 @@ namespace LorreNor
             r.Src = src == null ? string.Empty : src.InnerText;
             foreach (XmlElement p in e.GetElementsByTagName("Para"))
             {
-                r.Paras.Add(Para(p.GetAttribute("name"),
+                FormulaPara para = Para(p.GetAttribute("name"),
                     double.Parse(p.GetAttribute("min"), CultureInfo.InvariantCulture),
                     double.Parse(p.GetAttribute("max"), CultureInfo.InvariantCulture),
-                    double.Parse(p.GetAttribute("def"), CultureInfo.InvariantCulture)));
+                    double.Parse(p.GetAttribute("def"), CultureInfo.InvariantCulture));
+                // 各周期的用户值（旧文件没有时取默认值）
+                if (p.HasAttribute("user"))
+                {
+                    para.uservalue = Array.ConvertAll(p.GetAttribute("user").Split(','), v => double.Parse(v, CultureInfo.InvariantCulture));
+                }
+                r.Paras.Add(para);
             }
             return r;
         }
@@ -252,6 +263,7 @@ namespace LorreNor
                 pe.SetAttribute("min", p.minvalue.ToString(CultureInfo.InvariantCulture));
                 pe.SetAttribute("max", p.maxvalue.ToString(CultureInfo.InvariantCulture));
                 pe.SetAttribute("def", p.defvalue.ToString(CultureInfo.InvariantCulture));
+                pe.SetAttribute("user", string.Join(",", Array.ConvertAll(p.uservalue, v => v.ToString(CultureInfo.InvariantCulture))));
                 e.AppendChild(pe);
             }
             return e;
@@ -263,12 +275,10 @@ namespace LorreNor
             doc.AppendChild(doc.CreateXmlDeclaration("1.0", "utf-8", null));
             XmlElement root = doc.CreateElement("Formulas");
             doc.AppendChild(root);
+            // 用户公式文件也存系统公式（只为其参数的用户值）
             foreach (FormulaRecord r in records)
             {
-                if (r.Flag == "[U]" || file != UserFormulaFile)
-                {
-                    root.AppendChild(WriteRecord(doc, r));
-                }
+                root.AppendChild(WriteRecord(doc, r));
             }
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             doc.Save(file);
@@ -409,7 +419,7 @@ namespace LorreNor
 
         /// <summary>
         /// 存入公式库：fid 为 -1 时新增（同名同类型的用户公式覆盖），否则按 fid 替换；
-        /// 源码不能通过检查、名称为空或改写系统公式源码时返回 false。用户公式写回文件。
+        /// 源码不能通过检查、名称为空或改写系统公式源码时返回 false。写回文件（系统公式只存参数）。
         /// </summary>
         public static bool SaveFormulaToDB(ref Formula f)
         {
@@ -449,6 +459,7 @@ namespace LorreNor
                         old.Paras = r.Paras;
                         _readingRoom.Remove(old.Fid);
                         f.fid = old.Fid;
+                        SaveUserFormulas(UserFormulaFile, Formulas);
                         return true;
                     }
                     r.Fid = old.Fid;

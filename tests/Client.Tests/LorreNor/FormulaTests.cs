@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using CyriTo;
 using LorreNor;
 using Xunit;
 
@@ -100,6 +101,80 @@ namespace Client.Tests.LorreNor
             Assert.False(DllImportHelper.DeleteFormulaFromDB(system.fid));
             Assert.True(DllImportHelper.DeleteFormulaFromDB(f.fid));
             Assert.False(DllImportHelper.GetDbFormulaByName(1, "T3", ref system));
+        }
+
+        [Fact]
+        public void ChangedParametersPerCycleComeBackAtTheNextStart_AndSoDoTheDefaults()
+        {
+            const int day = (int)KLINEPERIOD.PERIOD_DAY, min5 = (int)KLINEPERIOD.PERIOD_5MIN;
+            System.Reflection.FieldInfo formulas = typeof(DllImportHelper).GetField("_formulas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            string user = Authentication.UserID;
+            Authentication.UserID = "formula" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string dir = Authentication.UserInfoDir;
+            // 改参数 then 确认 hands the formula with its new per-cycle user values to SaveFormulaToDB
+            Action<string, int, double> save = (name, cycle, value) =>
+            {
+                Formula f = new Formula();
+                Assert.True(DllImportHelper.GetDbFormulaByName(1, name, ref f));
+                FormulaPara[] paras = DllImportHelper.ConvertToArray<FormulaPara>(f.para, f.paracount);
+                paras[0].uservalue[cycle] = value;
+                int size = Marshal.SizeOf(typeof(FormulaPara));
+                f.para = Marshal.AllocHGlobal(size * paras.Length);
+                for (int i = 0; i < paras.Length; i++)
+                    Marshal.StructureToPtr(paras[i], new IntPtr(f.para.ToInt64() + i * size), false);
+                Assert.True(DllImportHelper.SaveFormulaToDB(ref f));
+                Marshal.FreeHGlobal(f.para);
+            };
+            Func<string, double[]> first = name =>
+            {
+                Formula f = new Formula();
+                Assert.True(DllImportHelper.GetDbFormulaByName(1, name, ref f));
+                return DllImportHelper.ConvertToArray<FormulaPara>(f.para, f.paracount)[0].uservalue;
+            };
+            try
+            {
+                formulas.SetValue(null, null);   // a new user: the built-in formulas only
+                Formula t = new Formula { fid = -1, name = "T4", type = 1, src = Marshal.StringToHGlobalAnsi("X:MA(CLOSE,N);"), flag = Marshal.StringToHGlobalAnsi("[U]") };
+                FormulaPara n = new FormulaPara { name = "N", minvalue = 1, maxvalue = 10, defvalue = 3, uservalue = Enumerable.Repeat(3.0, 16).ToArray() };
+                t.para = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(FormulaPara)));
+                Marshal.StructureToPtr(n, t.para, false);
+                t.paracount = 1;
+                Assert.True(DllImportHelper.SaveFormulaToDB(ref t));
+                save("VOL", day, 20);
+                save("MACD", min5, 6);
+                save("T4", day, 4);
+
+                formulas.SetValue(null, null);   // the next start reads the library from the file
+                Assert.Equal(5, DllImportHelper.GetDbFormulaCount());   // VOL and MACD stay the built-in ones, not added again
+                Formula back = new Formula();
+                Assert.True(DllImportHelper.GetDbFormulaByName(1, "VOL", ref back));
+                Assert.Equal("[S]", Marshal.PtrToStringAnsi(back.flag));
+                Assert.Equal(20, first("VOL")[day]);
+                Assert.Equal(5, first("VOL")[min5]);
+                Assert.Equal(6, first("MACD")[min5]);
+                Assert.Equal(12, first("MACD")[day]);
+                Assert.Equal(4, first("T4")[day]);
+                Assert.Equal(3, first("T4")[min5]);
+                string[] names;
+                FORMULA_LINETYPE[] types;
+                Assert.Equal(1195, Run("VOL", out names, out types)[1][29], 4);   // mean of the volumes 1100..1290
+                Assert.Equal(12.75, Run("T4", out names, out types)[0][29], 4);   // mean of the closes 12.6..12.9
+
+                // 恢复默认 saves the defaults, which come back too
+                save("VOL", day, 5);
+                save("MACD", min5, 12);
+                save("T4", day, 3);
+                formulas.SetValue(null, null);
+                Assert.Equal(5, first("VOL")[day]);
+                Assert.Equal(12, first("MACD")[min5]);
+                Assert.Equal(3, first("T4")[day]);
+            }
+            finally
+            {
+                Authentication.UserID = user;
+                formulas.SetValue(null, null);
+                Directory.Delete(dir, true);
+            }
         }
     }
 }
