@@ -274,6 +274,9 @@ namespace User32StandIn
                 thread.Start();
                 AppDomain.CurrentDomain.ProcessExit += delegate
                 {
+                    // Stopped here, while the threads still run: Environment.Exit (ExcelHost's close) suspends them after
+                    // ProcessExit, and mono then spent a second closing the socket of a thread suspended in its accept.
+                    listener.Stop();
                     lock (windows)
                     {
                         foreach (int handle in windows.Keys)
@@ -306,7 +309,15 @@ namespace User32StandIn
         {
             while (true)
             {
-                TcpClient client = listener.AcceptTcpClient();
+                TcpClient client;
+                try
+                {
+                    client = listener.AcceptTcpClient();
+                }
+                catch (Exception ex) when (ex is SocketException || ex is InvalidOperationException)
+                {
+                    return; // stopped at the process's exit
+                }
                 Thread thread = new Thread(Deliver) { IsBackground = true };
                 thread.Start(client);
             }

@@ -1,6 +1,7 @@
 // Stand-in for Excel the program: `ExcelHost.exe [workbook file] [--addin ProgId] [--click controlId]...`. Starts the
 // in-memory Excel with a new (or the given) workbook, loads the COM add-ins of ComRegistry.xml (or the one given) and
-// shows the window. --click presses ribbon controls once the add-in is loaded (for scripted runs).
+// shows the window. --click presses ribbon controls once the add-in is loaded (for scripted runs). Closing the window
+// ends the process, as Excel's exit does, whatever threads an add-in left (such as EM.RTQ's polling thread).
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -30,6 +31,7 @@ namespace ExcelHost
                 foreach (string id in clicks) session.Click(id);
             };
             Application.Run(session.Window);
+            Environment.Exit(0);
             return 0;
         }
     }
