@@ -619,7 +619,10 @@ namespace SolveZa.KLineComponent
             tempFormula.paracount = tempPara.Length;
             // 写入阅览室
             DllImportHelper.SaveFormula(ref tempFormula);
-            DllImportHelper.SaveFormulaToDB(ref tempFormula);
+            if (flagSaveToDB)
+            {
+                DllImportHelper.SaveFormulaToDB(ref tempFormula);
+            }
         }
 
         /// <summary>
@@ -638,8 +641,9 @@ namespace SolveZa.KLineComponent
                 return;
             }
             // On a plain close, put back the parameter copy and formula taken when the dialog
-            // opened, then recalculate. This undoes the live preview that SetParaIndexParaChanged
-            // applied.
+            // opened, in the reading room too, then recalculate. This undoes the live preview that
+            // SetParaIndexParaChanged applied.
+            this.ChangePara(this._tempParaData, ref this._tempFormula, false);
             this.Data[this._frmSetPara.IndicatorIndex].ParaData = this._tempParaData;
             this.Data[this._frmSetPara.IndicatorIndex].Formula = this._tempFormula;
             this.CalcluateSingleIndicator(this.Data[this._frmSetPara.IndicatorIndex]);

@@ -150,7 +150,7 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
-        public void VolPanesChangePara_ConfirmedAveragesOverTheNewPeriod_AndNoDialogIsLeftToTheFinalizer()
+        public void VolPanesChangePara_ConfirmedAveragesOverTheNewPeriod_ClosedUnconfirmedKeepsTheOld_AndNoDialogIsLeftToTheFinalizer()
         {
             Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
             using (Form host = new Form { Size = new Size(820, 640) })
@@ -185,6 +185,27 @@ namespace Client.Tests.SolveZa
                 double mean = vol.QuoteData[0].QuoteDataList.Skip(last - m1).Take(m1 + 1).Average(v => (double)v);
                 Assert.InRange(vol.QuoteData[1].QuoteDataList[last], mean * 0.9999, mean * 1.0001);
                 Assert.True(change(m1).IsDisposed);
+
+                // Closed without 确认, after a live change and after a value the range check refuses: the pane and the
+                // library keep M1, and the file is not written.
+                string file = System.IO.File.Exists(DllImportHelper.UserFormulaFile) ? System.IO.File.ReadAllText(DllImportHelper.UserFormulaFile) : null;
+                System.Func<decimal, bool, List<string>> close = (value, confirm) => Client.Tests.TorroVan.Dialogs.Answer(() => Client.Tests.TorroVan.Dialogs.Call(pane, "ButUpdateParaOnClick", pane, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)), form =>
+                {
+                    ((FormSetPara)form)._numericUpDownList[0].Value = value;
+                    Button ok = form.Controls.OfType<Button>().Single(b => b.Text == "确认");
+                    if (confirm) form.BeginInvoke((System.Action)ok.PerformClick); else form.Close();
+                    return true;
+                });
+                foreach (List<string> texts in new[] { close(m1 + 3, false), close(1000, true) })
+                {
+                    double before = vol.QuoteData[0].QuoteDataList.Skip(last - m1 + 1).Take(m1).Average(v => (double)v);
+                    Assert.Equal(m1, (int)vol.ParaData[0].uservalue[cycle]);
+                    Assert.InRange(vol.QuoteData[1].QuoteDataList[last], before * 0.9999, before * 1.0001);
+                    Formula saved = new Formula();
+                    Assert.True(DllImportHelper.GetDbFormulaByName(1, "VOL", ref saved));
+                    Assert.Equal(m1, (int)DllImportHelper.ConvertToArray<FormulaPara>(saved.para, saved.paracount)[0].uservalue[cycle]);
+                    Assert.Equal(file, System.IO.File.Exists(DllImportHelper.UserFormulaFile) ? System.IO.File.ReadAllText(DllImportHelper.UserFormulaFile) : null);
+                }
 
                 // A dialog nobody disposes is finalized later: Dispose(false) on the finalizer's thread destroys none of its controls.
                 using (FormSetPara left = new FormSetPara(pane.Data, k))
