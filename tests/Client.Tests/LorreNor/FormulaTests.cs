@@ -8,6 +8,8 @@ using Xunit;
 
 namespace Client.Tests.LorreNor
 {
+    /// <summary>The formula library is one per process: the K-line's 改参数 changes it from the WinForms tests.</summary>
+    [Collection("WinForms")]
     public class FormulaTests
     {
         private const int Code = 700090;
