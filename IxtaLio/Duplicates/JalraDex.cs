@@ -136,7 +136,7 @@ namespace IxtaLio
             string dateType = string.Empty;
             foreach (Microsoft.Office.Interop.Excel.Range cell in range)
             {
-                dateType = cell.Value2.GetType().Name;
+                dateType = cell.Value2 == null ? string.Empty : cell.Value2.GetType().Name;
                 if (dateType.Equals("String")) list.Add(Convert.ToDateTime(cell.Value2));
                 else if (dateType.Equals("Double")) list.Add(DateTime.FromOADate(JalraDex.ConvertToDouble(cell.Value2)));
             }
@@ -499,6 +499,7 @@ namespace IxtaLio
             try
             {
                 string resulttype = "α";
+                if (result.GetType().Name.Equals("ExcelMissing")) result = 0;
                 if (Convert.ToInt16(result) == 1) resulttype = "β1"; else if (Convert.ToInt16(result) == 2) resulttype = "β2";
                 double[] dexpReturn = TwoDimensionsToOneToDouble(vreturn);
                 double[] dbenchmark = TwoDimensionsToOneToDouble(benchmark);
@@ -740,6 +741,7 @@ namespace IxtaLio
             try
             {
                 string resulttype = "α";
+                if (result.GetType().Name.Equals("ExcelMissing")) result = 0;
                 if (Convert.ToInt16(result) == 1) resulttype = "β1"; else if (Convert.ToInt16(result) == 2) resulttype = "β2";
                 double[] dexpReturn = TwoDimensionsToOneToDouble(vreturn);
                 double[] dbenchmark = TwoDimensionsToOneToDouble(benchmark);
@@ -772,6 +774,7 @@ namespace IxtaLio
             try
             {
                 string resulttype = "α";
+                if (result.GetType().Name.Equals("ExcelMissing")) result = 0;
                 if (Convert.ToInt16(result) == 1) resulttype = "β1"; else if (Convert.ToInt16(result) == 2) resulttype = "β2";
                 double[] dexpReturn = TwoDimensionsToOneToDouble(vreturn);
                 double[] dbenchmark = TwoDimensionsToOneToDouble(benchmark);
@@ -1077,7 +1080,7 @@ namespace IxtaLio
 
 
                 IAlgorithm prdisc = Factory.Create("PRDISC");
-                Hashtable hresult = prdisc.Run(dsettlement_date, TwoDimensionsToOneToDateTime(dmaturity_date.ToString()), TwoDimensionsToOneToDouble(dpar_value), TwoDimensionsToOneToDouble(ddiscount_rate), TwoDimensionsToOneToDouble(dbasis));
+                Hashtable hresult = prdisc.Run(dsettlement_date, TwoDimensionsToOneToDateTime(dmaturity_date.ToString()), TwoDimensionsToOneToDouble(dpar_value), TwoDimensionsToOneToDouble(ddiscount_rate), (dbasis.HasValue ? TwoDimensionsToOneToDouble(dbasis) : null));
                 return hresult[resulttype] as double[];
             }
             catch (Exception) { throw; }
@@ -1233,7 +1236,7 @@ namespace IxtaLio
                 if (!basis.GetType().Name.Equals("ExcelMissing")) dbasis = JalraDex.ConvertToDouble(basis);
 
                 IAlgorithm yldmat = Factory.Create("YLDMAT");
-                Hashtable hresult = yldmat.Run(dsettlement_date, TwoDimensionsToOneToDateTime(dmaturity_date.ToString()), TwoDimensionsToOneToDateTime(dissue_date.ToString()), TwoDimensionsToOneToDouble(dpar_value), TwoDimensionsToOneToDouble(price), TwoDimensionsToOneToDouble(dcoupon_rate), TwoDimensionsToOneToDouble(dbasis));
+                Hashtable hresult = yldmat.Run(dsettlement_date, TwoDimensionsToOneToDateTime(dmaturity_date.ToString()), TwoDimensionsToOneToDateTime(dissue_date.ToString()), TwoDimensionsToOneToDouble(dpar_value), TwoDimensionsToOneToDouble(price), TwoDimensionsToOneToDouble(dcoupon_rate), (dbasis.HasValue ? TwoDimensionsToOneToDouble(dbasis) : null));
                 return hresult[resulttype] as double[];
             }
             catch (Exception) { throw; }
@@ -1401,8 +1404,8 @@ namespace IxtaLio
                 try
                 {
                     // Yield, coupon rate, period and basis are wrapped into one-element arrays. A
-                    // missing period or basis reaches TwoDimensionsToOneToDouble as null.
-                    Hashtable hresult = Factory.Create("BNDPRICE").Run(TwoDimensionsToOneToDouble(dyield), TwoDimensionsToOneToDouble(dcoupon_rate), dsettlement_date, TwoDimensionsToOneToDateTime(dmaturity_date.ToString()), TwoDimensionsToOneToDouble(dperiod), TwoDimensionsToOneToDouble(dbasis), dendMonthRule);
+                    // missing period or basis is passed to the engine as null.
+                    Hashtable hresult = Factory.Create("BNDPRICE").Run(TwoDimensionsToOneToDouble(dyield), TwoDimensionsToOneToDouble(dcoupon_rate), dsettlement_date, TwoDimensionsToOneToDateTime(dmaturity_date.ToString()), (dperiod.HasValue ? TwoDimensionsToOneToDouble(dperiod) : null), (dbasis.HasValue ? TwoDimensionsToOneToDouble(dbasis) : null), dendMonthRule);
 
                     if (Convert.ToInt16(result) == 0)
                     {
