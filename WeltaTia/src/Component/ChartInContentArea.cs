@@ -302,7 +302,7 @@ namespace WeltaTia.Component
                 emList_IndicatorToShow.EndUpdate();
                 // The first item is selected by default. On an empty list, index 0 is out of range
                 // for the list control.
-                if (emList_IndicatorToShow.SelectedIndex < 0)
+                if (emList_IndicatorToShow.SelectedIndex < 0 && emList_IndicatorToShow.ItemCount > 0)
                 {
                     emList_IndicatorToShow.SelectedIndex = 0;
                 }
