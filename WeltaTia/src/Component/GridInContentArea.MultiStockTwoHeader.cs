@@ -334,7 +334,7 @@ namespace WeltaTia.Component
                         #endregion
                     }
                 }
-                if (custConf.AspectRatioConfig.Average)
+                if (custConf.AspectRatioConfig.Average && custConf.periodAddapter.Periods.Count != 0)
                 {
                     ++i;
                     string periodandindicatoridAverage = "平均值" + GridInContentArea.SPLITWORD + topBand.Name;
@@ -357,7 +357,7 @@ namespace WeltaTia.Component
                     col.OwnerBand = subBand;
                     viewM2.SetColumnPosition(col, 0, i);
                 }
-                if (custConf.AspectRatioConfig.Sum)
+                if (custConf.AspectRatioConfig.Sum && custConf.periodAddapter.Periods.Count != 0)
                 {
                     ++i;
                     string periodandindicatoridSum = "求和" + GridInContentArea.SPLITWORD + topBand.Name;
