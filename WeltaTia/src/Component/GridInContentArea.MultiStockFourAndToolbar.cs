@@ -61,8 +61,8 @@ namespace WeltaTia.Component
             dtDemoM4.Rows.Add(dr);
 
             gridM4.DataSource = dtDemoM4;
-            // Each combination sets a filter only for the rows to hide; with both options on, no
-            // filter is assigned here.
+            // Each combination sets a filter only for the rows to hide; with both options on, any
+            // previous filter is cleared here.
             if (!cc.AspectRatioConfig.Average && !cc.AspectRatioConfig.Sum)
             {
                 viewM4.ActiveFilterString = "[时间] != '平均值' AND [时间] != '求和'";
@@ -74,6 +74,10 @@ namespace WeltaTia.Component
             else if (!cc.AspectRatioConfig.Sum)
             {
                 viewM4.ActiveFilterString = "[时间] != '求和'";
+            }
+            else
+            {
+                viewM4.ActiveFilterString = string.Empty;
             }
             viewM4.EndUpdate();
             gridM4.EndUpdate();
@@ -448,6 +452,7 @@ namespace WeltaTia.Component
         private void ClearGird(GridControl grid, AdvBandedGridView view)
         {
             view.Bands.Clear();
+            view.Columns.Clear();
             grid.DataSource = null;
         }
 
