@@ -949,13 +949,23 @@ namespace WeltaTia.Component
                             // renaming it to the indicator ID and name.
                             newBand.Caption = indicator.CNName;
                             newBand.Name = indicator.ID;
+                            int stockIndex = 0;
                             foreach (WeltaTia.Entity.Stock stock in stocks)
                             {
                                 string stockNewBandName = stock.Code + SPLITWORD + indicator.ID;
-                                // Every stock in the loop takes Children[0] and renames it, so the
-                                // template must have at least one child band, and that child must
-                                // have at least one column (used below).
-                                GridBand stockBand = newBand.Children[0];
+                                // Each stock takes the template's child band at its own position
+                                // (the template holds one per stock, in the same order) and
+                                // renames it. A stock beyond the template's children gets a new band.
+                                GridBand stockBand;
+                                if (stockIndex < newBand.Children.Count)
+                                    stockBand = newBand.Children[stockIndex];
+                                else
+                                {
+                                    stockBand = new GridBand();
+                                    newBand.Children.Add(stockBand);
+                                    stockBand.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Center;
+                                }
+                                stockIndex++;
                                 stockBand.Caption = stock.CNName;
                                 stockBand.Name = stockNewBandName;
                                 //列名后缀
@@ -967,7 +977,18 @@ namespace WeltaTia.Component
                                     // The template's first column is reused as the current-value
                                     // column and renamed to the naming scheme. The growth columns
                                     // are then created new inside the same stock band.
-                                    BandedGridColumn col = stockBand.Columns[0];
+                                    BandedGridColumn col;
+                                    if (stockBand.Columns.Count > 0)
+                                        col = stockBand.Columns[0];
+                                    else
+                                    {
+                                        col = new BandedGridColumn();
+                                        col.Visible = true;
+                                        col.OwnerBand = stockBand;
+                                        this.viewM4.Columns.Add(col);
+                                        col.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Center;
+                                        col.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
+                                    }
                                     col.Caption = "本期数据";
                                     col.Name = gridColName;
                                     col.FieldName = gridColName;
