@@ -325,8 +325,7 @@ namespace WeltaTia.Component
                     break;
                 case EnumGridStyle.M3:
                     this.TBCStyle.Controls.SetChildIndex(this.pageM3, 0);
-                    // M3 only refills the stock-name column here and does not call UseM3, unlike
-                    // the other styles.
+                    // M3 refills the stock-name column here and then rebuilds through UseM3.
                     this.gridM3.BeginUpdate();
                     DataView dv2 = this.viewM3.DataSource as DataView;
                     DataTable dt2 = null;
@@ -344,6 +343,7 @@ namespace WeltaTia.Component
                     }
 
                     this.gridM3.EndUpdate();
+                    this.UseM3(custConf);
                     break;
                 case EnumGridStyle.M4:
                     this.TBCStyle.Controls.SetChildIndex(this.pageM4, 0);
@@ -377,9 +377,14 @@ namespace WeltaTia.Component
                         DataView dv = this.viewS2.DataSource as DataView;
                         if (dv != null)
                         {
-                            // If the S2 view has no DataView source, dt stays null and the Clear
-                            // call below throws.
                             dt = dv.ToTable();
+                        }
+                        else
+                        {
+                            // Without a DataView source the sample layout is built instead.
+                            this.gridS2.EndUpdate();
+                            UseDemoS2(custConf);
+                            break;
                         }
                         dt.Clear();
 
@@ -820,15 +825,14 @@ namespace WeltaTia.Component
         #region thread for preCreate
         public void PreCreateStart()
         {
-            if (this.thread != null)
+            if (this.thread != null && this.thread.ThreadState == System.Threading.ThreadState.Unstarted)
             {
                 this.thread.Start();
             }
             else
             {
                 // The first start runs TimerStart on a new thread, which only sets up a timer. A
-                // later call starts the same Thread object again, which the runtime does not allow
-                // once a thread has been started.
+                // later call, once that thread has been started, runs a new thread the same way.
                 this.thread = new Thread(new ParameterizedThreadStart(TimerStart));
                 this.thread.Start(this);
             }
@@ -842,13 +846,18 @@ namespace WeltaTia.Component
         }
 
         /// <summary>
-        /// Builds the S1 grid and view off the UI thread and caches them in dicGrids and
+        /// Builds the S1 grid and view on the UI thread and caches them in dicGrids and
         /// dicBanViews under the key "S1". Once "S1" is cached, later ticks only point gridS1 and
         /// viewS1 at the cached objects.
         /// </summary>
         private void PreCreate(object o)
         {
             GridInContentArea gicArea = (GridInContentArea)o;
+            if (gicArea != null && gicArea.InvokeRequired)
+            {
+                gicArea.BeginInvoke(new TimerCallback(PreCreate), o);
+                return;
+            }
             if (gicArea != null)
             {
                 GridControl gcS1 = null;
@@ -864,7 +873,7 @@ namespace WeltaTia.Component
                     gcS1.Name = "gcS1";
                     gcS1.Dock = System.Windows.Forms.DockStyle.Fill;
                     gcS1.Location = new System.Drawing.Point(0, 31);
-                    // gvS1 is still null at this point, so MainView is assigned before the view is
+                    // gvS1 is still null at this point; MainView is set again once the view is
                     // looked up or created below.
                     gcS1.MainView = gvS1;
                     gcS1.Margin = new System.Windows.Forms.Padding(0);
@@ -895,6 +904,7 @@ namespace WeltaTia.Component
                         gicArea.dicBanViews.Add("S1", gvS1);
                     }
 
+                    gcS1.MainView = gvS1;
                     gicArea.dicGrids.Add("S1", gcS1);
                 }
             }
