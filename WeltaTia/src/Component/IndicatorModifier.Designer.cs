@@ -174,7 +174,7 @@ namespace WeltaTia.Component
             this.emRadioGroup_AutoUnit.BackColor = emRadioGroup_AutoUnit.Parent.BackColor;
             this.emRadioGroup_AutoUnit.Properties.Columns = 1;
 
-            this.emRadioGroup_AutoUnit.Width = this.Parent.Width - 50; ;
+            this.emRadioGroup_AutoUnit.Width = this.emRadioGroup_AutoUnit.Parent.Width - 50; ;
             this.emRadioGroup_AutoUnit.Location = new System.Drawing.Point(30, 3);
 
             // 
