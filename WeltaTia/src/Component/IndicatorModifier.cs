@@ -361,7 +361,7 @@ namespace WeltaTia.Component
             simpleButton_Recover.Enabled = false;
             emListBoxControl_Indicators.BeginUpdate();
             Indicators.Clear();
-            Indicators.AddRange(IndicatorsRecover);
+            Indicators.AddRange(IndicatorsRecover.ConvertAll(item => (Indicator)item.Clone()));
             emListBoxControl_Indicators.EndUpdate();
             emListBoxControl_Indicators.SelectedItem = IndicatorCurrent;
             SetIndicatorCount();
@@ -397,10 +397,16 @@ namespace WeltaTia.Component
                 // BeginInvoke runs the handlers asynchronously on a thread-pool thread, so they
                 // must marshal to the UI thread before touching controls. The config-changed event
                 // is raised only when the ensure event also has subscribers.
-                EventIndicatorModifierEnsure.BeginInvoke(null, null);
+                foreach (IndicatorModifierEnsure handler in EventIndicatorModifierEnsure.GetInvocationList())
+                {
+                    handler.BeginInvoke(null, null);
+                }
                 if (EventIndicatorConfigChanged != null)
                 {
-                    EventIndicatorConfigChanged.BeginInvoke(null, null);
+                    foreach (CustomerConfigChanged handler in EventIndicatorConfigChanged.GetInvocationList())
+                    {
+                        handler.BeginInvoke(null, null);
+                    }
                 }
             }
         }
