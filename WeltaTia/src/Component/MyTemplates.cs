@@ -261,7 +261,8 @@ namespace WeltaTia.Component
 
         /// <summary>
         /// A right-click first selects the row under the pointer so Delete and Rename act on that
-        /// row. The row is Y / ItemHeight; with ItemHeight 20, Y = 45 gives row 2. Clicks below the
+        /// row. The row is Y / ItemHeight plus the top visible row; with ItemHeight 20 and no scrolling,
+        /// Y = 45 gives row 2. Clicks below the
         /// last item show no menu.
         /// </summary>
         private void listBoxControl_DataTemplate_MouseClick(object sender, MouseEventArgs e)
@@ -270,14 +271,14 @@ namespace WeltaTia.Component
             {
                 ListBoxControl templatelbc = sender as ListBoxControl;
 
-                int maxHeight = templatelbc.ItemHeight * templatelbc.ItemCount;
+                int maxHeight = templatelbc.ItemHeight * (templatelbc.ItemCount - templatelbc.TopIndex);
 
                 int width = templatelbc.Width;
 
                 if (e.X < width && e.Y < maxHeight)
                 {
-                    int selectedItemLength = e.Y / templatelbc.ItemHeight;
-                    if (selectedItemLength <= templatelbc.ItemCount)
+                    int selectedItemLength = e.Y / templatelbc.ItemHeight + templatelbc.TopIndex;
+                    if (selectedItemLength < templatelbc.ItemCount)
                     {
                         this.listBoxControl_DataTemplate.SetSelected(selectedItemLength--, true);
                     }
