@@ -335,10 +335,11 @@ namespace WeltaTia.Component
         {
             foreach (StatementsPeriod sp in list)
             {
-                // Passing null as the parent adds each row at root level. Values are copied by
-                // column name, so the names must match the columns built in
+                // Year rows are added at root level and period rows under their year node. Values
+                // are copied by column name, so the names must match the columns built in
                 // ConfigTreeListHowToShow.
-                TreeListNode node = treeList_StatementsPeriod.AppendNode(null, null);
+                TreeListNode parent = sp.IsCategory == "1" ? null : GetTreeNode(sp);
+                TreeListNode node = treeList_StatementsPeriod.AppendNode(null, parent);
                 node["ID"] = sp.ID;
                 node["PID"] = sp.PID;
                 node["IsCategory"] = sp.IsCategory;
