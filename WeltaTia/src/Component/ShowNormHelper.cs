@@ -39,15 +39,15 @@ namespace WeltaTia.Component
         /// </summary>
         private void ShowNormHelper_Paint(object sender, PaintEventArgs e)
         {
-            SizeF size = e.Graphics.MeasureString(this.description, Control.DefaultFont, this.Width);
-            if (this.Height < size.Height)
+            SizeF size = e.Graphics.MeasureString(this.description, Control.DefaultFont, this.ClientSize.Width);
+            if (this.ClientSize.Height < size.Height)
             {
                 // Changing Height raises another paint, which measures again and then finds the
                 // height large enough.
-                this.Height = (int)size.Height;
+                this.ClientSize = new Size(this.ClientSize.Width, (int)Math.Ceiling(size.Height));
             }
             e.Graphics.DrawString(this.description, Control.DefaultFont, Brushes.Black, 
-                new RectangleF(0,0,this.Width,this.Height));
+                new RectangleF(0,0,this.ClientSize.Width,this.ClientSize.Height));
         }
 
         private string description = string.Empty;
