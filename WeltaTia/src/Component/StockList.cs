@@ -237,7 +237,7 @@ namespace WeltaTia.Component
             checkList_StockList.UnCheckAll();
             StocksAdapter.Action = EnumStockAction.UncheckAll;
             checkList_StockList.ItemCheck += new ItemCheckEventHandler(checkedListboxControl_StockList_ItemCheck);
-            new Thread(OnSelectedStocksChanged).Start();
+            OnSelectedStocksChanged();
 
         }
 
@@ -277,7 +277,7 @@ namespace WeltaTia.Component
             }
             StocksAdapter.Action = EnumStockAction.CheckAll;
             checkList_StockList.ItemCheck += new ItemCheckEventHandler(checkedListboxControl_StockList_ItemCheck);
-            new Thread(OnSelectedStocksChanged).Start();
+            OnSelectedStocksChanged();
         }
         #endregion
 
@@ -338,7 +338,9 @@ namespace WeltaTia.Component
             }
             // An empty list leaves flag true, so check-all shows as checked with nothing in the
             // list.
+            checkEdit_CheckAll.CheckedChanged -= new EventHandler(checkEdit_CheckAll_CheckedChanged);
             checkEdit_CheckAll.Checked = StocksAdapter.IsCheckedAll = flag;
+            checkEdit_CheckAll.CheckedChanged += new EventHandler(checkEdit_CheckAll_CheckedChanged);
             Refresh();
         }
 
@@ -406,8 +408,8 @@ namespace WeltaTia.Component
         /// 功能是修改StocksAdapter中当前股票的属性:stocks,count,changed,MultyOrSingleStock之类，
         /// 并且触发股票更改事件
         /// 
-        /// 全选和取消全选时由新线程调用
-        /// new Thread(OnSelectedStocksChanged).Start();
+        /// 全选和取消全选时在界面线程中直接调用
+        /// OnSelectedStocksChanged();
         /// </summary>
         private void OnSelectedStocksChanged()
         {
