@@ -171,6 +171,7 @@ namespace WeltaTia.Entity
                         _Unit = "股";
                         break;
                 }
+                MakeDivisor();
             }
         }
 
