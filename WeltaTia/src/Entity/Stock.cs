@@ -74,12 +74,12 @@ namespace WeltaTia.Entity
         }
 
         /// <summary>
-        /// The hash stays reference-based, so equal stocks built separately can hash differently;
-        /// hashed collections may not treat them as the same key.
+        /// The hash is based on the suffixed code, so equal stocks built separately hash alike;
+        /// hashed collections treat them as the same key.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return _CodeWithSuffix == null ? 0 : _CodeWithSuffix.GetHashCode();
         }
     }
 
