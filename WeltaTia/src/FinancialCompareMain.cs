@@ -460,8 +460,11 @@ namespace WeltaTia
             }
             ContentArea.Grid_InContentArea.aspectRatioAnalysis.AspectRatioAnalysisConfig =
                 custConf.AspectRatioConfig;
-            // These subscriptions are added on every call, including repeated calls for the same
-            // grid.
+            // Any earlier subscription is removed first, so a grid holds each handler only once.
+            ContentArea.Grid_InContentArea.aspectRatioAnalysis.EventAspectRatioAnalysisChanged -=
+                AspectRatioAnalysis_EventAspectRatioAnalysisChanged;
+            ContentArea.Grid_InContentArea.aspectRatioAnalysis.EventIsOverColLimitByStatistic -=
+                aspectRatioAnalysis_EventIsOverColLimitByStatistic;
             ContentArea.Grid_InContentArea.aspectRatioAnalysis.EventAspectRatioAnalysisChanged +=
                 AspectRatioAnalysis_EventAspectRatioAnalysisChanged;
             ContentArea.Grid_InContentArea.aspectRatioAnalysis.EventIsOverColLimitByStatistic +=
@@ -536,8 +539,12 @@ namespace WeltaTia
         {
             if (etp != null)
             {
-                // Index of the selected tab, not of etp. Both lists are trimmed at this position.
-                int selectedIndex = TBC1.SelectedTabPageIndex;
+                // Index of etp. Both lists are trimmed at this position.
+                int selectedIndex = 0;
+                while (selectedIndex < TBC1.TabPages.Count && !TBC1.TabPages[selectedIndex].Equals(etp))
+                {
+                    selectedIndex++;
+                }
                 if (TBC1.TabPages.Count == 2)
                 {
                     etp.Visible = false;
@@ -558,13 +565,13 @@ namespace WeltaTia
                 }
                 else
                 {
-                    TBC1.TabPages.Remove(etp);
                     // The guard keeps RemoveAt in range when no config was stored for that
                     // position.
                     if (custConfs.Count > selectedIndex)
                     {
                         custConfs.RemoveAt(selectedIndex);
                     }
+                    TBC1.TabPages.Remove(etp);
                     // After a close, selection falls back to the first tab whenever a real sheet
                     // is left.
                     if (TBC1.SelectedTabPage != null && TBC1.TabPages.Count > 1)
