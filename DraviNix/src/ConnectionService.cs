@@ -244,8 +244,9 @@ namespace DraviNix
             while (isRunning)
             {
                 Thread.Sleep(30000);
-                // The null check and later invocations read the field separately, so an
-                // unsubscribe between them throws on this thread.
+                // The null check and later invocations use one local copy of the field, so an
+                // unsubscribe during the round does not affect them.
+                NetConnectResultHandler netConnectResult = this.netConnectResult;
                 if (netConnectResult != null)
                 {
                     if (cmdTelnet(ip1) == false)
