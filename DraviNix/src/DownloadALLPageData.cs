@@ -349,6 +349,8 @@ namespace DraviNix
 				sc.ReceiveTimeout = _proxyTimeout;
 				connectToSocks5Proxy(sc, _proxyHost, _proxyPort, _proxyUser, _proxyPassword);
 				socks5connectToTarget(sc, _targetHost, _targetPort);
+				sc.SendTimeout = 0;
+				sc.ReceiveTimeout = 0;
 				return sc;
 			}
 
@@ -575,10 +577,18 @@ namespace DraviNix
 						socket.Send(request, request.Length,SocketFlags.None);
 						byte[] bufferIn;
 						int reclen;
+						int match=0;
 						do  {
 							bufferIn=new byte[1024];
 							reclen=socket.Receive(bufferIn,bufferIn.Length,SocketFlags.None);
-							localfile.Write(bufferIn,0,reclen);
+							int start=0;
+							while(match<4&&start<reclen) {
+								byte b=bufferIn[start++];
+								if(b==(match%2==0?13:10)) match++; else match=(b==13)?1:0;
+							}
+							if(match==4) {
+								localfile.Write(bufferIn,start,reclen-start);
+							}
 						}while(reclen !=0 );
 					}
 				}
