@@ -292,7 +292,7 @@ namespace DraviNix
                         System.Xml.XmlNode root = doc.DocumentElement;
                         foreach (System.Xml.XmlNode node in root.ChildNodes)
                         {
-                            if (node.Attributes["key"].Value == "RepairPath")
+                            if (node.Attributes != null && node.Attributes["key"] != null && node.Attributes["key"].Value == "RepairPath")
                             {
                                 emHttpAddress = node.Attributes["value"].Value;
                                 break;
