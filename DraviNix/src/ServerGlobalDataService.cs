@@ -1012,9 +1012,11 @@ namespace DraviNix
                     }
                     string name = Path.GetFileName(folder);
                     string dest = Path.Combine(destFolder, name);
-                    // The result of the recursive call is ignored, so a failure in a subfolder
-                    // still returns true for the parent.
-                    SetFiles(folder, dest);
+                    // A failure in a subfolder makes the parent return false as well.
+                    if (!SetFiles(folder, dest))
+                    {
+                        return false;
+                    }
                 }
                 return true;
             }
