@@ -247,12 +247,25 @@ namespace DraviNix
                     AuthEntity entity2 = new AuthEntity(userName, passWord, PRODUCTID, "Authentication");
                     entity2.Ip = "203.0.113.66";
                     entity2.VersionID = GetDisplayVersion();
-                    userID = dataQuery.QueryUserAuth(entity2).ToString();
+                    try
+                    {
+                        userID = dataQuery.QueryUserAuth(entity2).ToString();
+                    }
+                    catch (Exception ex)
+                    {
+                        LogWriter.Write("数据进程", string.Format("获取用户ID异常\r\n{0}", ex.ToString()), LogScope.Info);
+                        result = "99";
+                        message = "尊敬的用户\r\n您的网络链接异常，导致无法正常登录\r\n如有疑问，请联系客服：400-000-0000";
+                        return;
+                    }
                 }
                 else
                 {
                     int UNIQUEID_Cell = result.IndexOf("<UNIQUEID>");
-                    userID = result.Substring(UNIQUEID_Cell + 10, result.IndexOf("</UNIQUEID>") - UNIQUEID_Cell - 10);
+                    int UNIQUEID_End = result.IndexOf("</UNIQUEID>");
+                    if (UNIQUEID_Cell < 0 || UNIQUEID_End < UNIQUEID_Cell + 10)
+                        return;
+                    userID = result.Substring(UNIQUEID_Cell + 10, UNIQUEID_End - UNIQUEID_Cell - 10);
                 }
                 entity.UserID = this.userID;//保存用户ID
 
@@ -419,7 +432,7 @@ namespace DraviNix
                 LogWriter.Write("数据进程", string.Format("尝试获取权限菜单消息"), LogScope.Info);
 
                 object moduleData = GetModules(userID, passWord);//获取权限菜单
-                if (moduleData.ToString() == "" || moduleData.ToString() == "\0")
+                if (moduleData == null || moduleData.ToString() == "" || moduleData.ToString() == "\0")
                 {
                     LogWriter.Write("数据进程", string.Format("权限菜单为空,获取失败！"), LogScope.Info);
                     moduleData = "false";
@@ -440,7 +453,7 @@ namespace DraviNix
                 ProcessMessage result = db.Response();
 
                 result.RequestType = "ISLOGINED";
-                if (isLogin)
+                if (isLogin && Entity != null)
                     result.RequestString = string.Format("{0},{1},{2}",
                         Entity.UserID,
                         Entity.UserName, Entity.Password);
