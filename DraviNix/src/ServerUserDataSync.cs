@@ -342,8 +342,8 @@ namespace DraviNix
 
                     #region 删除文件夹全部内容并新建文件夹
                     // The whole folder is wiped and recreated before writing, so local files not
-                    // listed in the header are lost; if the folder did not exist it is not created
-                    // here.
+                    // listed in the header are lost; if the folder did not exist it is created
+                    // with the default tree.
                     if (Directory.Exists(userBlockDir))
                     {
                         Directory.Delete(userBlockDir, true);
@@ -356,6 +356,11 @@ namespace DraviNix
                             // below.
                             File.WriteAllText(userBlockTreeFile, DEFAULT_USER_BLOCK);
                         }
+                    }
+                    else
+                    {
+                        Directory.CreateDirectory(userBlockDir);
+                        File.WriteAllText(userBlockTreeFile, DEFAULT_USER_BLOCK);
                     }
                     #endregion
                 }
@@ -491,7 +496,7 @@ namespace DraviNix
             cbi.ServiceName = "MyStockService";
             // A download is skipped, replying "false", when the stored server version already
             // matches.
-            if (syncType == "2" && !CanAutoUpdateUserInfo("MyStockService"))
+            if (syncType == "2" && !CanAutoUpdateUserInfo("MyStockService", false))
             {
 
             }
@@ -701,6 +706,11 @@ namespace DraviNix
         //return true 允许自动更新，false 不允许自动更新
         public bool CanAutoUpdateUserInfo(string name)
         {
+            return CanAutoUpdateUserInfo(name, true);
+        }
+
+        private bool CanAutoUpdateUserInfo(string name, bool saveVersion)
+        {
             try
             {
                 if (UserId != null && UserId.Length > 0)
@@ -723,9 +733,9 @@ namespace DraviNix
                     }
                     else if (!Directory.Exists(typesDir))
                     {
-                        // When only the data folder is missing, the sync folder is created again,
-                        // so the data folder still does not exist and every call returns true.
-                        Directory.CreateDirectory(syncDir);
+                        // When only the data folder is missing, it is created and the update is
+                        // allowed.
+                        Directory.CreateDirectory(typesDir);
                         return true;
                     }
                     else
@@ -778,9 +788,8 @@ namespace DraviNix
                                                 }
 
                                             }
-                                            // The stored version is replaced before the sync runs,
-                                            // so a failed sync still leaves the new version
-                                            // recorded.
+                                            // The stored version is replaced here and written only
+                                            // when saveVersion is set, after a successful sync.
                                             lines[i] = name + ":" + value;
                                             break;
                                         }
@@ -800,14 +809,17 @@ namespace DraviNix
                                             sbLine.Append(SEPARATER_8);
                                         }
                                     }
-                                    File.WriteAllText(filePath, sbLine.ToString(), Encoding.UTF8);
+                                    if (saveVersion)
+                                    {
+                                        File.WriteAllText(filePath, sbLine.ToString(), Encoding.UTF8);
+                                    }
                                 }
                             }
                         }
-                        if (isNewSync)
+                        if (isNewSync && saveVersion)
                         {
-                            // Reached when the state file is missing or empty; it is overwritten
-                            // with this single entry.
+                            // Reached, when saving, if the state file is missing or empty; it is
+                            // overwritten with this single entry.
                             File.WriteAllText(filePath, name + ":" + value, Encoding.UTF8);
                         }
                     }
