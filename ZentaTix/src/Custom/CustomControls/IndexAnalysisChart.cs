@@ -79,6 +79,7 @@ namespace ZentaTix.Custom.CustomControls
         {
             this.Indicators = indicators;
             this.IndicatorSelectIndex = defaultSelectIndicatorIndex;
+            this.TotalSource = totalSource;
             this.XColumnNames = xField;
         }
         #endregion
