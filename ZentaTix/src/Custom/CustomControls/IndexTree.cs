@@ -59,9 +59,15 @@ namespace ZentaTix.Custom.CustomControls
         public bool CanCheckMutiNode
         {
             get { return _canCheckMutiNode; }
-            // Setting this only stores the flag; the tree's multi-select and checkbox options are
-            // not updated until InitProperty runs again.
-            set { _canCheckMutiNode = value; }
+            // Setting this stores the flag and applies it to the tree's multi-select and checkbox
+            // options.
+            set
+            {
+                _canCheckMutiNode = value;
+                this.treeList.OptionsSelection.MultiSelect = this._canCheckMutiNode;
+                this.treeList.OptionsView.ShowCheckBoxes = this._canCheckMutiNode;
+                this.EmIsShowCheckedBox = this._canCheckMutiNode;
+            }
         }
 
         /// <summary>
