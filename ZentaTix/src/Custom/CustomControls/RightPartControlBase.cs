@@ -143,7 +143,10 @@ namespace ZentaTix.Custom.CustomControls
                     SubFields = ConstValues.DicSubGridFields[CurrAnalysisType];
                     // Detail tables are cached per index code in SubDataSet; a miss starts a
                     // background load and a hit is bound at once.
-                    if (SubDataSet[CurrentSelectIndex] == null)
+                    if (_grid != null && _grid.GetRow(_grid.FocusedRowHandle) == null)
+                    {
+                    }
+                    else if (SubDataSet[CurrentSelectIndex] == null)
                     {
                         // Runs on a thread-pool thread; the fetched table comes back to the UI
                         // thread through BeginInvoke.
@@ -279,14 +282,15 @@ namespace ZentaTix.Custom.CustomControls
         public string CurrentSelectIndex
         {
             // Empty until BaseLoad has set _grid. Needs an INDEXCODE column in the focused row;
-            // with no focused data row the cast yields null and the indexer throws.
+            // with no focused data row it stays empty.
             get
             {
                 string strIndex = string.Empty;
                 if (_grid != null)
                 {
                     int selectIndex = _grid.FocusedRowHandle;
-                    strIndex = (_grid.GetRow(selectIndex) as DataRowView)["INDEXCODE"].ToString();
+                    DataRowView rowView = _grid.GetRow(selectIndex) as DataRowView;
+                    if (rowView != null) strIndex = rowView["INDEXCODE"].ToString();
                 }
                 return strIndex;
             }
@@ -520,21 +524,22 @@ namespace ZentaTix.Custom.CustomControls
 
         private void AsyncBindSubGrid()
         {
-            // The focused index is read again when the result is stored, so a focus change during
-            // the fetch can store the table under a different code.
+            // The focused index is taken before the fetch; the table is cached under it and shown
+            // only if that index is still focused.
+            string index = CurrentSelectIndex;
             DataTable data = BLL.GetSubData(this);
             if (this.InvokeRequired)
             {
                 Action action = delegate {
-                    this.SubData = data;
-                    this.SubDataSet[CurrentSelectIndex] = data;
+                    this.SubDataSet[index] = data;
+                    if (CurrentSelectIndex == index) this.SubData = data;
                 };
                 this.BeginInvoke(action);
             }
             else
             {
-                this.SubData = data;
-                this.SubDataSet[CurrentSelectIndex] = data;
+                this.SubDataSet[index] = data;
+                if (CurrentSelectIndex == index) this.SubData = data;
             }
         }
         #endregion
