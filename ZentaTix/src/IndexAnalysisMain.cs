@@ -497,6 +497,8 @@ namespace ZentaTix
             CurrRightControl.DicCurrentIndex2ComponentBlock = GetDicCode2Block();
 
             CurrRightControl.ParenFields = ConstValues.DicParentGridFields[this.CurrAnalysisType];
+            btnExportData.Enabled = false;
+            btnExportImg.Enabled = false;
             // BeginInvoke on the delegate runs AsyncBindParentGrid on a thread-pool thread, so
             // this handler returns at once.
             new MethodInvoker(AsyncBindParentGrid).BeginInvoke(null, null);
@@ -507,8 +509,6 @@ namespace ZentaTix
         /// </summary>
         void AsyncBindParentGrid()
         {
-            btnExportData.Enabled = false;
-            btnExportImg.Enabled = false;
             // pID is reset so that CloseProgress in finally gets -1 when no progress bar was
             // started for TrendComparison.
             pID = -1;
@@ -554,12 +554,19 @@ namespace ZentaTix
             {
                 // With pID -1, no progress bar was started here.
                 TaskHelper.CloseProgress(pID);
-                btnExportData.Enabled = true;
+                Action restore = delegate
+                {
+                    btnExportData.Enabled = true;
 
-                // Image export is re-enabled only if the current right control has a chart. This
-                // can override the state set by SetImgExportButState.
-                if (CurrRightControl.TimeSeriesChart != null || CurrRightControl.TimePointChart != null)
-                    btnExportImg.Enabled = true;
+                    // Image export is re-enabled only if the current right control has a chart. This
+                    // can override the state set by SetImgExportButState.
+                    if (CurrRightControl.TimeSeriesChart != null || CurrRightControl.TimePointChart != null)
+                        btnExportImg.Enabled = true;
+                };
+                if (base.InvokeRequired)
+                    base.BeginInvoke(restore);
+                else
+                    restore();
             }
         }
  
