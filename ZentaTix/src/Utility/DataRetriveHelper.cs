@@ -212,8 +212,8 @@ namespace ZentaTix.Utility {
             if (count == 2) {
                 string secondDic = dic.ElementAt(1).Key;
                 string secondDel = ConstValues.DicSourceDateFieldName[secondDic];
-                // This filter uses dateFied from the first source, not secondDel.
-                filters1.AddRange(new Expression[] { Expression.Eq(ParentPK, codes[0]), Expression.Ge(dateFied, sDate), Expression.Le(dateFied, eDate) });
+                // This filter uses secondDel, the date field of the second source.
+                filters1.AddRange(new Expression[] { Expression.Eq(ParentPK, codes[0]), Expression.Ge(secondDel, sDate), Expression.Le(secondDel, eDate) });
             }
 
             // If dic has more than two entries, indexing eachDicFilter throws
@@ -331,9 +331,10 @@ namespace ZentaTix.Utility {
                 if (!ConstValues.DicThisAnalysisIsTimeSeriser[control.CurrAnalysisType]) {
                     // 对查询出来的结果取共同的日期段来查询
                     foreach (DataRow itemDr in dt.Rows) {
-                        // Dictionary.Add throws if a code appears in more than one row, which a
-                        // date-range query on a point-in-time analysis can return.
-                        dtDic.Add(itemDr[ParentPK].ToString(), DateTime.Parse(itemDr[dateFiled].ToString()));
+                        // A code may appear in more than one row; rows are sorted by date
+                        // descending, so only each code's first (latest) row is kept.
+                        if (!dtDic.ContainsKey(itemDr[ParentPK].ToString()))
+                            dtDic.Add(itemDr[ParentPK].ToString(), DateTime.Parse(itemDr[dateFiled].ToString()));
                     }
                 }
 
