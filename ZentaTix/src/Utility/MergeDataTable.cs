@@ -62,11 +62,13 @@ namespace ZentaTix.Utility
             DataTable table = new DataTable("Join");
             using (DataSet ds = new DataSet())
             {
-                // This renames the caller's own tables, not only the copies placed in the DataSet.
-                First.TableName = "First";
-                Second.TableName = "Second";
+                // Only the copies placed in the DataSet are renamed; the caller's tables keep their names.
+                DataTable firstCopy = First.Copy();
+                firstCopy.TableName = "First";
+                DataTable secondCopy = Second.Copy();
+                secondCopy.TableName = "Second";
                 //构建两个DataTable的复制添加到DataSet中去
-                ds.Tables.AddRange(new DataTable[] { First.Copy(), Second.Copy() });
+                ds.Tables.AddRange(new DataTable[] { firstCopy, secondCopy });
                 //创建一个 dic 首先其内存储 第一个表内所有列名
                 Dictionary<string, string> firstdic = new Dictionary<string, string>();
                 DataColumn dcColumn;
@@ -252,10 +254,13 @@ namespace ZentaTix.Utility
             foreignTableColumn = foreigndic[foreignTableColumn.ToLower()];
 
             //用主表和子表的关联字段建立表间关系
+            if (ds.Relations.Contains(primaryTableName + foreignTableName))
+                ds.Relations.Remove(primaryTableName + foreignTableName);
             ds.Relations.Add(primaryTableName + foreignTableName, ds.Tables[primaryTableName].Columns[primaryTableColumn], ds.Tables[foreignTableName].Columns[foreignTableColumn], false);
 
             //构造新表table的结构与primaryTable保持一致
             DataTable primaryDataTable = ds.Tables[primaryTableName].Clone();
+            primaryDataTable.PrimaryKey = null;
             //添加需要从子表合并过来的列
             foreach (var item in AddColumns)
             {
