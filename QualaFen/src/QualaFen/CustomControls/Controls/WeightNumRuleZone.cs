@@ -81,12 +81,12 @@ namespace QualaFen.CustomControls.Controls
                 _otherRule.LeftLimitMonths = int.Parse(this.txtLeft.Text);
 
                 // 18:00 on 1/1/0001 is the fallback. It stays whenever the edit value does not
-                // parse exactly as "hh:mm". The date part carries no meaning; only the time of day
-                // is used.
+                // parse exactly as a whole hour of the day. The date part carries no meaning; only
+                // the time of day is used.
                 DateTime time = new DateTime(1, 1, 1, 18, 0, 0);
                 _otherRule.CalTime = time;
-                if (DateTime.TryParseExact(this.txtCalTime.EditValue.ToString(), "hh:mm",
-                      null, DateTimeStyles.None, out time))
+                if (DateTime.TryParseExact(this.txtCalTime.EditValue.ToString(), "%H",
+                      CultureInfo.InvariantCulture, DateTimeStyles.None, out time))
                 {
                     _otherRule.CalTime = time;
                 }
