@@ -95,12 +95,14 @@ namespace QualaFen.Utility
             using (DataSet dat = new DataSet())
             {
                 //防止dataset 的子表名称与table名称相同,为了防止出现，重复的情况变换两表名称
-                First.TableName = "First";
-                // These renames change the caller's tables. They run before Copy so both copies
-                // carry distinct names inside the DataSet.
-                Second.TableName = "Second";
+                // Only the copies placed in the DataSet are renamed; the caller's tables keep
+                // their names.
+                DataTable firstCopy = First.Copy();
+                firstCopy.TableName = "First";
+                DataTable secondCopy = Second.Copy();
+                secondCopy.TableName = "Second";
                 //将两个表加入到DataSet
-                dat.Tables.AddRange(new DataTable[] { First.Copy(), Second.Copy() });
+                dat.Tables.AddRange(new DataTable[] { firstCopy, secondCopy });
                 //处理完成的参数集合(主要是用来处理列名大小写的问题)
                 Dictionary<string, string> FirstpParms = new Dictionary<string, string>();
                 foreach (DataColumn column in First.Columns)
@@ -279,12 +281,15 @@ namespace QualaFen.Utility
             #endregion
             primaryTableColumn = primaryTableColumnParms[primaryTableColumn.ToLower()];
             foreignTableColumn = foreignTableColumnParms[foreignTableColumn.ToLower()];
-            // The relation name is both table names joined together. Calling this twice on the
-            // same DataSet throws on the duplicate name.
+            // The relation name is both table names joined together; one left from an earlier
+            // call on the same DataSet is replaced.
+            if (ds.Relations.Contains(primaryTableName + foreignTableName))
+                ds.Relations.Remove(primaryTableName + foreignTableName);
             ds.Relations.Add(primaryTableName + foreignTableName, ds.Tables[primaryTableName].Columns[primaryTableColumn], ds.Tables[foreignTableName].Columns[foreignTableColumn], false);
             // Clone copies the schema only. An AddColumns name equal to a primary column makes the
             // next Add throw.
             DataTable reslutDt = ds.Tables[primaryTableName].Clone();
+            reslutDt.PrimaryKey = null;
 
             foreach (string columnName in AddColumns)
             {
