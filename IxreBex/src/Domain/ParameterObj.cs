@@ -50,18 +50,19 @@ namespace IxreBex.Domain
 
         /// <summary>
         /// Equality means the same Type, compared ordinally (null equals null). Two parameters with
-        /// different names but the same Type are ==. Either operand being null throws
-        /// NullReferenceException, including "p == null". Use ReferenceEquals or cast to object for
-        /// null tests.
+        /// different names but the same Type are ==. A null operand is equal only to another
+        /// null.
         /// </summary>
         public static bool operator ==(ParameterObj p1, ParameterObj p2)
         {
+            if (ReferenceEquals(p1, p2)) return true;
+            if (ReferenceEquals(p1, null) || ReferenceEquals(p2, null)) return false;
             return string.Equals(p1.Type, p2.Type);
         }
 
         public static bool operator !=(ParameterObj p1, ParameterObj p2)
         {
-            return !string.Equals(p1.Type, p2.Type);
+            return !(p1 == p2);
         }
 
         /// <summary>
