@@ -250,12 +250,16 @@ namespace IxreBex.SecuFilter.Uctrol
                     // page, so the tab order stays indicator, custom, scheme.
                     if (!this.tabControl.TabPages.Contains(this.pageObject))
                     {
-                        if (this.tabControl.TabPages.Contains(this.pageMyProgram))
+                        bool hasMyProgram = this.tabControl.TabPages.Contains(this.pageMyProgram);
+                        if (hasMyProgram)
                         {
                             this.tabControl.TabPages.Remove(this.pageMyProgram);
                         }
                         this.tabControl.TabPages.Add(this.pageObject);
-                        this.tabControl.TabPages.Add(this.pageMyProgram);
+                        if (hasMyProgram)
+                        {
+                            this.tabControl.TabPages.Add(this.pageMyProgram);
+                        }
                     }
                 }
             }
