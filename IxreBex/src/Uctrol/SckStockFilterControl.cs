@@ -707,10 +707,16 @@ namespace IxreBex.Uctrol
         {
             get
             {
-                DataTable dt = new DataTable();
-                string[] titles = new string[] { }; ;
-                GetExportExcelData(ref dt, ref titles);
-                var array = ClientCallBack.GetInstance().ExportService.ConvertDataViewToArray(dt.DefaultView, titles);
+                DataTable dt = ucFilterResult1.gcSelectedStock.DataSource as DataTable;
+                if (dt == null)
+                    return null;
+                List<string> titles = new List<string>();
+                foreach (GridColumn gridColumn in ucFilterResult1.gvSelectedStock.Columns)
+                {
+                    if (gridColumn.Visible)
+                        titles.Add(gridColumn.Caption);
+                }
+                var array = ClientCallBack.GetInstance().ExportService.ConvertDataViewToArray(dt.DefaultView, titles.ToArray());
                 return array;
             }
             set
@@ -762,6 +768,8 @@ namespace IxreBex.Uctrol
         {
             //删除全部列
             int[] indexs = this.ucFilterParamsGrid1.ParamsGridView.GetSelectedRows();
+            Array.Sort(indexs);
+            Array.Reverse(indexs);
             if (this.ucFilterParamsGrid1.ParamsGridView.RowCount == indexs.Length)
             {
                 //当用户删除所有指标后，过滤器也置为空数据集
@@ -1532,6 +1540,9 @@ namespace IxreBex.Uctrol
             }
             catch (Exception ex)
             {
+                ucFilterParamsGrid1.SetBarEnable(true);
+                ucFilterParamsGrid1.SetbtnCaption("执行筛选");
+                ucFilterParamsGrid1.IsWork = false;
                 LogWriter.Write("GetBlockElementsHandle", ex.Message + Environment.NewLine + ex.StackTrace, LogScope.Error);
             }
         }
