@@ -44,12 +44,11 @@ namespace IxreBex.Utils
         {
             try
             {
-                // Empty entries are dropped, so a command that is empty or has nothing on one side
-                // of the separator gives fewer than two parts and nothing is saved.
-                string[] tempArray = command.Split(new string[] { Spit1 }, StringSplitOptions.RemoveEmptyEntries);
-                // A separator inside either JSON part yields more than two parts; the command is
-                // then ignored but the method still returns true.
-                if (tempArray.Length == 2)
+                // The command is split at the first separator outside a JSON string; a command that
+                // is empty or has nothing on one side of the separator is not saved.
+                int index = IndexOfSeparator(command);
+                string[] tempArray = index < 0 ? new string[0] : new string[] { command.Substring(0, index), command.Substring(index + 1) };
+                if (tempArray.Length == 2 && tempArray[0].Length > 0 && tempArray[1].Length > 0)
                 {
                     List<TemplateName> nameList = LanraVel.JSONHelper.DeserializeObject<List<TemplateName>>(tempArray[0]);
                     // Names are saved before the templates; if the template part fails to parse,
@@ -65,6 +64,23 @@ namespace IxreBex.Utils
             }
 
             return true;
+        }
+
+        private static int IndexOfSeparator(string command)
+        {
+            bool inString = false;
+            for (int i = 0; i < command.Length; i++)
+            {
+                char c = command[i];
+                if (inString)
+                {
+                    if (c == '\\') i++;
+                    else if (c == '"') inString = false;
+                }
+                else if (c == '"') inString = true;
+                else if (c == Spit1[0]) return i;
+            }
+            return -1;
         }
     }
 }
