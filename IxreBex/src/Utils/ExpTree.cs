@@ -4992,7 +4992,7 @@ namespace IxreBex.Utils
                         else if (isDateTimeL && isDateTimeR)
                         {
                             result = (leftDate - rightDate).TotalDays.ToString();
-                            resultType = "DATETIME";
+                            resultType = "DECIMAL";
                         }
                         break;
                     case "*":
@@ -5683,7 +5683,9 @@ namespace IxreBex.Utils
                                 && node.right != null && node.right.value.Type() == MarkType.NUM)
                     {
                         //将计算后的数值，直接添加到右子树
-                        ((Number)node.right.value).value = double.Parse(this.Calculate("0", "-", node.right.value.Value()));
+                        Number negNumber = new Number();
+                        negNumber.value = double.Parse(this.Calculate("0", "-", node.right.value.Value()));
+                        node.right.value = negNumber;
                         node = node.right;
                     }
                     break;
