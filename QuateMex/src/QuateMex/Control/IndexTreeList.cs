@@ -141,6 +141,7 @@ namespace QuateMex.Control
             // are still disposed.
             try
             {
+                IndexTreeControlList.RemoveControlToList(this);
                 this.ReleaseEvents();
             }
             catch { }
@@ -253,6 +254,7 @@ namespace QuateMex.Control
             // alive on exit, and BindTreeListData marshals the result back with BeginInvoke.
             Thread temp = new Thread(BindTreeListData);
             temp.IsBackground = true;
+            bindTreeListThread = temp;
             temp.Start();
             temp = null;
         }
