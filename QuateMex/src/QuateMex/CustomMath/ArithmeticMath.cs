@@ -43,7 +43,7 @@ namespace QuateMex.CustomMath
                     }
                 }
                 //如果算式中出现了乘法则首先计算乘法
-                if (strExpression.IndexOf("*") != -1)
+                if (strExpression.IndexOf("*") != -1 && (strExpression.IndexOf("/") == -1 || strExpression.IndexOf("*") < strExpression.IndexOf("/")))
                 {
                     strTempA = strExpression.Substring(strExpression.IndexOf("*") + 1, (strExpression.Length - (strExpression.IndexOf("*") + 1)));
                     strTempB = strExpression.Substring(0, strExpression.IndexOf("*"));
@@ -51,10 +51,10 @@ namespace QuateMex.CustomMath
                     calculateTwo = GetTwo(strTempA);   //取出符号右边的一个数值
                     calculateRe = (Convert.ToDouble(calculateOne) * Convert.ToDouble(calculateTwo)); //得到该运算符号运算结果
 
-                    // Replace substitutes every identical operand-operator-operand text at once.
+                    // Only the operand-operator-operand text at this operator is substituted.
                     // The result goes back in its default ToString form, which later passes parse
                     // again.
-                    strExpression = strExpression.Replace(calculateOne + "*" + calculateTwo, calculateRe.ToString()); //将计算后得到的Re替换到原始运算表达式相应的位置中
+                    strExpression = strExpression.Substring(0, strExpression.IndexOf("*") - calculateOne.Length) + calculateRe.ToString() + strExpression.Substring(strExpression.IndexOf("*") + 1 + calculateTwo.Length); //将计算后得到的Re替换到原始运算表达式相应的位置中
                 }
                 else if (strExpression.IndexOf("/") != -1)  //如果算式中出现了除法则首先计算除法
                 {
@@ -64,9 +64,9 @@ namespace QuateMex.CustomMath
                     calculateTwo = GetTwo(strTempA);  //取出符号右边的一个数值
                     calculateRe = (Convert.ToDouble(calculateOne) / Convert.ToDouble(calculateTwo));  //得到该运算符号运算结果
 
-                    strExpression = strExpression.Replace(calculateOne + "/" + calculateTwo, calculateRe.ToString()); //将计算后得到的Re替换到原始运算表达式相应的位置中
+                    strExpression = strExpression.Replace(calculateOne + "/" + calculateTwo, calculateRe.ToString("0." + new string('#', 339))); //将计算后得到的Re替换到原始运算表达式相应的位置中
                 }
-                else if (strExpression.IndexOf("+") != -1)  //如果算式中出现了加法则首先计算加法
+                else if (strExpression.IndexOf("+") != -1 && (strExpression.IndexOf("-", 1) == -1 || strExpression.IndexOf("+") < strExpression.IndexOf("-", 1)))  //如果算式中出现了加法则首先计算加法
                 {
                     strTempA = strExpression.Substring(strExpression.IndexOf("+") + 1, (strExpression.Length - (strExpression.IndexOf("+") + 1)));
                     strTempB = strExpression.Substring(0, strExpression.IndexOf("+"));
