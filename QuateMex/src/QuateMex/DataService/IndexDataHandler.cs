@@ -550,11 +550,12 @@ namespace QuateMex.DataService
                                             {
                                                 //Secucode只会有一条
                                                 string tempstring = dt.Rows[i][0].ToString();
-                                                // Duplicate codes within the first table produce
-                                                // only one row.
-                                                if (!temphasSet.ContainsKey(tempstring))
+                                                string setKey = keyfieldname.Equals("BONDCODE") ? string.Format("{0}{1}", tempstring, dt.Rows[i]["TEXCH"]) : tempstring;
+                                                // Duplicate keys (code, plus exchange for bonds)
+                                                // within the first table produce only one row.
+                                                if (!temphasSet.ContainsKey(setKey))
                                                 {
-                                                    temphasSet.Add(tempstring, tempstring);
+                                                    temphasSet.Add(setKey, tempstring);
                                                     DataRow dr = newTable.NewRow();
                                                     dr[0] = tempstring;
                                                     if (keyfieldname.Equals("BONDCODE"))
