@@ -1891,6 +1891,10 @@ namespace QuateMex.DataService
                     funcValue = GetReportDefaultData("LordeRex", "LordeRex.TimeParameter", "GetLastYearThirdQuarter");
                     break;
             }
+            if (funcValue == null)
+            {
+                funcValue = Convert.ToDateTime(defaultValue);
+            }
             return funcValue.ToString();
         }
         /// <summary>
@@ -2734,6 +2738,7 @@ namespace QuateMex.DataService
             public IndicateRequestType(Indicator _indiator, bool _isCallIndex, bool _isCallFun, bool _isStatic)
             {
                 indicator = _indiator;
+                isCallIndex = _isCallIndex;
                 isCallFunc = _isCallFun;
                 isStatic = _isStatic;
             }
