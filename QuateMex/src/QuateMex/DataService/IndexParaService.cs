@@ -91,8 +91,10 @@ namespace QuateMex.DataService
                                 else if (one.DefaultValue.ToString() != "LordeRex.TimeParameter.GetLastestClosingDate")
                                 {
                                     DateTime dt = DateTime.Now;
-                                    DateTime.TryParse(one.DefaultValue.ToString(), out dt);
-                                    one.DefaultValue = dt.ToString("yyyy-MM-dd");
+                                    if (DateTime.TryParse(one.DefaultValue.ToString(), out dt))
+                                    {
+                                        one.DefaultValue = dt.ToString("yyyy-MM-dd");
+                                    }
                                 }
                                 
                                 break;
