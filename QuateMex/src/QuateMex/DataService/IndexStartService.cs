@@ -516,7 +516,7 @@ namespace QuateMex.DataService
                         DataRow dr1 = drView.Row;
                         BindingType bind = new BindingType();
                         Indicator ind = new Indicator();
-                        ind.ID = dr1["ID"] != null ? Convert.ToDouble(dr1["id"].ToString()) : -1;
+                        ind.ID = dr1["ID"] != DBNull.Value ? Convert.ToDouble(dr1["id"].ToString()) : -1;
                         ind.IndicatorCode = dr1["INDICATORCODE"].ToString();
                         ind.IndicatorName = dr1["CATEGORYNAME"] != DBNull.Value ? dr1["CATEGORYNAME"].ToString() : "";
                         ind.IndicatorPYName = dr1["PYNAME"] != DBNull.Value ? dr1["PYNAME"].ToString() : "";
@@ -685,9 +685,8 @@ namespace QuateMex.DataService
 
                         BindingType bind = new BindingType();
                         Indicator ind = new Indicator();
-                        // The same null test applies here, so it never yields -1. A DBNull id
-                        // throws, and the method then returns null.
-                        ind.ID = dr["id"] != null ? Convert.ToDouble(dr["id"].ToString()) : -1;
+                        // A DBNull id yields -1 here.
+                        ind.ID = dr["id"] != DBNull.Value ? Convert.ToDouble(dr["id"].ToString()) : -1;
                         ind.IndicatorCode = dr["INDICATORCODE"].ToString();
                         ind.IndicatorName = dr["INDICATORNAME"] != DBNull.Value ? dr["INDICATORNAME"].ToString() : "";
                         ind.IndicatorPYName = dr["PYNAME"] != DBNull.Value ? dr["PYNAME"].ToString() : "";
