@@ -96,10 +96,12 @@ namespace QuateMex.Domain
         }
         /// <summary>
         /// Equality compares only Type. Name, DefaultValue and the other fields are ignored, and a
-        /// null operand throws because Type is read from both sides.
+        /// null operand equals only another null.
         /// </summary>
         public static bool operator ==(ParameterObj p1, ParameterObj p2)
         {
+            if (ReferenceEquals(p1, p2)) return true;
+            if (ReferenceEquals(p1, null) || ReferenceEquals(p2, null)) return false;
             return p1.Type == p2.Type;
         }
         /// <summary>
@@ -108,7 +110,7 @@ namespace QuateMex.Domain
         /// </summary>
         public static bool operator !=(ParameterObj p1, ParameterObj p2)
         {
-            return p1.Type != p2.Type;
+            return !(p1 == p2);
         }
     }
 }
