@@ -689,12 +689,12 @@ namespace QuateMex.Entity
 
 	    #region 实现IBindingList
 	    /// <summary>
-	    /// This bypasses Add, so the new record has no No, no Indicator and no owning collection.
-	    /// It still raises ItemAdded.
+	    /// This bypasses Add, so the new record has no No and no Indicator. It still raises
+	    /// ItemAdded.
 	    /// </summary>
 	    public object AddNew()
 	    {
-		    IndexListRecord record = new IndexListRecord();
+		    IndexListRecord record = new IndexListRecord(this);
 		    List.Add(record);
 		    return record;
 	    }
