@@ -195,11 +195,11 @@ namespace QuateMex.ExpressionParser
             }
             catch (Exception ex)
             {
-                Exception eee = new Exception("调用函数出错: " + ex.Message);
-
+                Exception eee = new Exception("调用函数出错: " + ex.Message, ex);
+                throw eee;
             }
 
-            // A null result, whether the method returned null or the call threw, is stored as an
+            // A null result returned by the method is stored as an
             // error string instead of a value, and callers see it as ReturnValue.
             if (returnValue == null)
             {
