@@ -16,7 +16,8 @@ namespace QuateMex.Util
         {
             try
             {
-                expStr = ChangeChar(expStr);
+                if (expStr.Contains("{"))
+                    expStr = ChangeChar(expStr);
                 // Each pass replaces one placeholder. Because Replace swaps every copy of that
                 // exact text, "{a}*{a}" needs only one pass.
                 while(expStr.Contains("{"))
