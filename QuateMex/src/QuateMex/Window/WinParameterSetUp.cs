@@ -105,14 +105,19 @@ namespace QuateMex.Window
         /// <summary>
         /// The merge-target list is rebuilt only when the newly focused row is a merged one, so the
         /// dropdown offers only that row's type. GetRow returns null when no row is focused, and
-        /// the cast then fails.
+        /// the handler then does nothing.
         /// </summary>
         private void gvIndexParameter_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
         {
-            GridParameterObj parameter = (GridParameterObj)gvIndexParameter.GetRow(gvIndexParameter.FocusedRowHandle);
+            GridParameterObj parameter = gvIndexParameter.GetRow(gvIndexParameter.FocusedRowHandle) as GridParameterObj;
+            if (parameter == null)
+            {
+                return;
+            }
             List<GridParameterObj> ListParam = GetParanameNew(parameter.SqlParameter.Type);
             if (parameter.ShowParameterSet == "合并至新指标参数")
             {
+                ricbMarginNewIndParameter.ReadOnly = false;
                 ricbMarginNewIndParameter.Items.Clear();
                 foreach (var temp in ListParam)
                 {
@@ -259,10 +264,10 @@ namespace QuateMex.Window
                 // the same check.
                 if (parameter.SqlParameter.Type.Equals("119"))
                 {
-                    // EditValue is converted with ToString without a null check, so leaving an
-                    // editor that has no value throws here.
+                    // EditValue is converted with Convert.ToString, so an editor that has no
+                    // value is checked as empty text.
                     var temp = ((DevExpress.XtraEditors.BaseEdit)(sender)).EditValue;
-                    string val = temp.ToString();
+                    string val = System.Convert.ToString(temp);
                     ValidateDateTimeAndShowMessage(val);
                 }
             }
@@ -529,6 +534,10 @@ namespace QuateMex.Window
                     dictypeParam.Add(temp.SqlParameter.Type,temp);
                     GridMergedDataSource.Add(temp);
                 }
+            }
+            foreach (var temp in this._hideParameters)
+            {
+                GridMergedDataSource.Add(temp);
             }
             // Reassigning goes back through the setter, which filters the rows again and rebuilds
             // _hideParameters.
