@@ -1009,10 +1009,18 @@ namespace ScalableExpress
                 double a, b;
                 if (double.TryParse(pars[0].value, out a) && double.TryParse(pars[1].value, out b))
                 {
-                    result.type = ParaType.NUM;
                     // The digit count is truncated to an int. Math.Round throws for any count
-                    // outside 0 to 15, for example round(1.25, -1).
-                    result.value = (Math.Round(a,(int)b)).ToString();
+                    // outside 0 to 15, for example round(1.25, -1), so such a count gives an error.
+                    if ((int)b < 0 || (int)b > 15)
+                    {
+                        result.type = ParaType.ERROR;
+                        result.value = "round的位数必须在0到15之间";
+                    }
+                    else
+                    {
+                        result.type = ParaType.NUM;
+                        result.value = (Math.Round(a,(int)b)).ToString();
+                    }
                 }
             }
             //空 数值
