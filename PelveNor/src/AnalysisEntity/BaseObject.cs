@@ -51,9 +51,16 @@ namespace PelveNor.AnalysisEntity
                     int j = 0;
                     if (memberEnum != null && tmpData != null)
                     {
-                        // The list elements are replaced in the source object's own collection,
-                        // not in the copy, so the original list is changed in place.
-                        IList tmpEnum = (IList)fi[index].GetValue(this);
+                        // The list elements are replaced in the copy's own collection, which is
+                        // a separate list from the source object's one.
+                        IList tmpEnum = (IList)fi[index].GetValue(t_object);
+                        if (ReferenceEquals(tmpEnum, tmpData))
+                        {
+                            tmpEnum = (IList)Activator.CreateInstance(tmpData.GetType());
+                            foreach (object thisEnum in tmpData)
+                                tmpEnum.Add(thisEnum);
+                            fi[index].SetValue(t_object, tmpEnum);
+                        }
                         foreach (object thisEnum in tmpData)
                         {
                             member = thisEnum.GetType().GetInterface("ICloneable", true);
@@ -68,7 +75,14 @@ namespace PelveNor.AnalysisEntity
                     }
                     else if (memberDic != null && tmpData != null)
                     {
-                        IDictionary tmpDictionary = (IDictionary)fi[index].GetValue(this);
+                        IDictionary tmpDictionary = (IDictionary)fi[index].GetValue(t_object);
+                        if (ReferenceEquals(tmpDictionary, tmpData))
+                        {
+                            tmpDictionary = (IDictionary)Activator.CreateInstance(tmpData.GetType());
+                            foreach (DictionaryEntry thisItem in tmpData)
+                                tmpDictionary.Add(thisItem.Key, thisItem.Value);
+                            fi[index].SetValue(t_object, tmpDictionary);
+                        }
                         j = 0;
                         foreach (DictionaryEntry thisItem in tmpData)
                         {
@@ -77,9 +91,8 @@ namespace PelveNor.AnalysisEntity
                             {
                                 // 元素是可克隆的，则调用元素的克隆方法
                                 ICloneable thisCloneable = (ICloneable)thisItem.Value;
-                                // Assigning to a dictionary while enumerating it changes the
-                                // collection. For most IDictionary types this makes the
-                                // enumeration throw.
+                                // The assignment goes to the copy's dictionary, not the one
+                                // being enumerated.
                                 tmpDictionary[thisItem.Key] = thisCloneable.Clone();
                             }
                             j++;
