@@ -275,13 +275,15 @@ namespace PelveNor
         {
             if (key == Keys.F9)
             {
-                SelectedPageControl.ShowFirstSelectedStockDetails();
+                if (SelectedPageControl != null)
+                    SelectedPageControl.ShowFirstSelectedStockDetails();
                 return true;
             }
 
             if (key == Keys.F5)
             {
-                SelectedPageControl.ShowFirstSelectedStockQuote();
+                if (SelectedPageControl != null)
+                    SelectedPageControl.ShowFirstSelectedStockQuote();
                 return true;
             }
             return base.ProcessGlobeCmdKey(key);
@@ -1079,9 +1081,8 @@ namespace PelveNor
             emModuleTree.Location = new Point(0, 0);
             emModuleTree.Name = "emModuleTree";
             emModuleTree.Dock = DockStyle.Fill;
-            // Requires modType to be set; LoadBlockDetails supplies it otherwise, but that runs
-            // after this.
-            emModuleTree.IndexType = AnalysisStartService.GetIndexType(AnalysisUrlParameters["modType"].ToString());
+            // Without a modType this uses "All", the same default LoadBlockDetails applies later.
+            emModuleTree.IndexType = AnalysisStartService.GetIndexType((AnalysisUrlParameters != null && AnalysisUrlParameters["modType"] != null) ? AnalysisUrlParameters["modType"].ToString() : "All");
             emModuleTree.BindSysTreeList();
             emModuleTabPage.Controls.Add(emModuleTree);
             emModuleTree.OnTreeListDoubleClick += new EventHandler(emModuleTree_OnTreeListDoubleClick);
