@@ -146,7 +146,7 @@ namespace PelveNor
                 }
             }
             renameForm.ShowDialog();
-            if (DialogResult.OK == renameForm.DialogResult)
+            if (DialogResult.OK == renameForm.DialogResult && tempModel != null)
             {//修改模型
                 tempModel.Name = renameForm.NameText;
                 string filePath = System.IO.Path.Combine(Authentication.UserInfoDir, "AnalysisModule\\EMAnalysisModules.xml");
