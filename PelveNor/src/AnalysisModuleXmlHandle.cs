@@ -58,12 +58,11 @@ namespace PelveNor
             sb.Append("<" + tagName + ">\r\n");
             for (int i = 0; i < modules.Count; i++)
             {
-                // Name, Path and DataPath are inserted unescaped, so a value holding a double
-                // quote, an ampersand or an angle bracket yields a file that GetFromXml cannot
-                // load. A null value becomes an empty attribute.
-                sb.Append("<Module name=\"" + modules[i].Name
-                    + "\" path=\"" + modules[i].Path
-                    + "\" data=\"" + modules[i].DataPath
+                // Name, Path and DataPath are escaped for use as attribute values. A null value
+                // becomes an empty attribute.
+                sb.Append("<Module name=\"" + System.Security.SecurityElement.Escape(modules[i].Name)
+                    + "\" path=\"" + System.Security.SecurityElement.Escape(modules[i].Path)
+                    + "\" data=\"" + System.Security.SecurityElement.Escape(modules[i].DataPath)
                     + "\"/>\r\n");
             }
             sb.Append("</" + tagName + ">\r\n");
