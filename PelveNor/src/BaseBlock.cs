@@ -113,6 +113,17 @@ namespace PelveNor
                 node.ParentNode.CheckState = node.CheckState;
             }
 
+            string parentID = node.ParentNode.GetValue("ID").ToString();
+            if (node.ParentNode.CheckState == CheckState.Checked)
+            {
+                if (!dicCheckedNodeList.ContainsKey(parentID))
+                    dicCheckedNodeList.Add(parentID, node.ParentNode);
+            }
+            else
+            {
+                dicCheckedNodeList.Remove(parentID);
+            }
+
             // Recurses upward until a root is reached, so each ancestor is recomputed from its own
             // siblings.
             ParentNodeCheckState(node.ParentNode);
@@ -148,9 +159,9 @@ namespace PelveNor
             }
             else
             {
-                // A parent node is added whenever it is missing, even if unchecked; it is removed
+                // A parent node is added when it is checked and missing; it is removed
                 // only when it was already present and is no longer checked.
-                if (!dicCheckedNodeList.ContainsKey(node.GetValue("ID").ToString()))
+                if (node.CheckState == CheckState.Checked && !dicCheckedNodeList.ContainsKey(node.GetValue("ID").ToString()))
                 {
                     dicCheckedNodeList.Add(node.GetValue("ID").ToString(), node);
                 }
