@@ -235,13 +235,15 @@ namespace PelveNor.BaseControl
             System.Data.DataTable dt = new System.Data.DataTable();
             DataColumn newDataColumn;
             // The three collections are keyed by VisibleIndex, so each grid column must have a
-            // distinct VisibleIndex. A repeated key makes Dictionary.Add throw.
+            // distinct VisibleIndex. Hidden columns all share -1, so they are left out.
             Dictionary<int, DataColumn> dicVisbleIndexColumns = new Dictionary<int, DataColumn>();
             Dictionary<int, int> dicOlderIndex = new Dictionary<int, int>();
             List<int> columnsVisibleIndex = new List<int>();
             //构造DataTable结构与GRID中一致
             for (int i = 0; i < grid.Columns.Count; i++)
             {
+                if (grid.Columns[i].VisibleIndex < 0)
+                    continue;
                 newDataColumn = new DataColumn(grid.Columns[i].Name, grid.Columns[i].ColumnType);
                 columnsVisibleIndex.Add(grid.Columns[i].VisibleIndex);
                 dicVisbleIndexColumns.Add(grid.Columns[i].VisibleIndex, newDataColumn);
