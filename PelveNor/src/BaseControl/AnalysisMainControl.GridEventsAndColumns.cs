@@ -261,7 +261,7 @@ namespace PelveNor.BaseControl
             // and never returns to None.
             if (clicks == 1)
             {
-                if (_GridHitInfo.InColumnPanel)
+                if (_GridHitInfo.InColumnPanel && _GridHitInfo.Column != null)
                 {
                     foreach (GridColumn gc in ((ColumnView)this.gvStockPool).Columns)
                     {
@@ -941,15 +941,12 @@ namespace PelveNor.BaseControl
                     {
                         if (indicator.NO == DataTransParaList[i].IndicatorList[j].NO)
                         {
-                            // The entry is removed only when the parameters changed. A group left
-                            // empty is removed as well.
-                            if (indicator.ParaMeters != newParamters)
+                            // The entry is removed, since a clone with the new settings replaces
+                            // it. A group left empty is removed as well.
+                            DataTransParaList[i].IndicatorList.RemoveAt(j);
+                            if (DataTransParaList[i].IndicatorList.Count == 0)
                             {
-                                DataTransParaList[i].IndicatorList.RemoveAt(j);
-                                if (DataTransParaList[i].IndicatorList.Count == 0)
-                                {
-                                    DataTransParaList.RemoveAt(i);
-                                }
+                                DataTransParaList.RemoveAt(i);
                             }
                             Indicator myIndicator = indicator.Clone() as Indicator;
                             myIndicator.ParaMeters = newParamters;
