@@ -242,6 +242,13 @@ namespace PelveNor.BaseControl
                     Indicator indicator = ht["IndicatorObj"] as Indicator;
                     // A null result, as in the multi-period case, makes ModifyGridControl do
                     // nothing for that column.
+                    if (pItem.MultiReportList != null && pItem.MultiReportList.Count > 0)
+                    {
+                        // RemoveSelectedColumn removes the selected columns: here only the edited one.
+                        SelectedColumn = g;
+                        SelectedColumnsList.Clear();
+                        SelectedColumnsList.Add(g);
+                    }
                     Indicator ind = GetParameter(indicator, pItem.FrmDataParamUC.CurrentList, pItem.FrmDataParamUC.UnitCodeItem, pItem.MultiReportList);
                     ModifyGridControl(g, ind);
                 }
@@ -306,7 +313,9 @@ namespace PelveNor.BaseControl
             if (MultiReportList != null && MultiReportList.Count > 0)
             {
                 RemoveSelectedColumn();
-                SetMultiReport(indicator, objParaList, unitCodeItem, MultiReportList);
+                Indicator sourceIndicator = indicator.Clone() as Indicator;
+                sourceIndicator.ParaMeters = null;
+                SetMultiReport(sourceIndicator, objParaList, unitCodeItem, MultiReportList);
                 return null;
             }
             bool multiReport = false;
