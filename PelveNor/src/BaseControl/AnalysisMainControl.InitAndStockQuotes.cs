@@ -272,7 +272,8 @@ namespace PelveNor.BaseControl
             {
                 // Rows with no SECURITYCODE are skipped, so blank rows never reach the new block;
                 // duplicate codes are added only once.
-                if (GridBindingSource.Rows[selectedRowHandle]["SECURITYCODE"] == DBNull.Value)
+                DataRow selectedDataRow = this.gvStockPool.GetDataRow(selectedRowHandle);
+                if (selectedDataRow == null || selectedDataRow["SECURITYCODE"] == DBNull.Value)
                     continue;
 
                 string code = this.gvStockPool.GetRowCellValue(selectedRowHandle, "SECURITYCODE").ToString();
