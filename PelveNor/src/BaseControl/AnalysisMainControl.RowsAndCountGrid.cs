@@ -284,7 +284,7 @@ namespace PelveNor.BaseControl
                     {
                         removeColumns.Add(item);
                     }
-                    if (item.ColumnName == "hasCheckBox")
+                    if (item.ColumnName == "ISCHECKED")
                     {
                         hasCheckBox = true;
                     }
@@ -293,7 +293,7 @@ namespace PelveNor.BaseControl
                 {
                     dataTable.Columns.Remove(dataColumn);
                 }
-                // ISCHECKED is added only when no column named "hasCheckBox" was found. Its
+                // ISCHECKED is added only when no column named "ISCHECKED" was found. Its
                 // default of true marks every row as ticked.
                 if (!hasCheckBox)
                 {
