@@ -82,8 +82,8 @@ namespace PelveNor.BaseControl
             for (int i = 3; i < gvStockPool.Columns.Count; i++)
             {
                 var gridColumn = gvStockPool.Columns[i];
-                // The Tag must be a Hashtable to be saved. Its position in indicatorExList is what
-                // UseModuleUserInfo later maps back by index.
+                // The Tag must be a Hashtable to be saved. Each entry in indicatorExList is what
+                // UseModuleUserInfo later maps back by its indicator NO.
                 if (gridColumn.Tag != null&&gridColumn.FieldName != "SECURITYCODE")
                 {
                     var hashTable = gridColumn.Tag as Hashtable;
@@ -175,16 +175,16 @@ namespace PelveNor.BaseControl
                 {
                     DataTransParaList = indicatorEx.DataTransParaList;
 
-                    // The saved HashTable list is read by position i - 3. It must therefore be in
-                    // the same order as the columns saved by GetModuleUserInfo.
+                    // Each column takes the saved HashTable entry whose indicator NO matches its
+                    // FieldName, whatever its position in the list.
                     for (int i = 3; i < gvStockPool.Columns.Count; i++)
                     {
                         var gridColumn = gvStockPool.Columns[i];
                         gridColumn.OptionsColumn.AllowMove = true;
                         if (gridColumn.FieldName != "SECURITYCODE")
                         {
-                            var hashTable = indicatorEx.HashTable[i - 3];
-                            if (hashTable["IndicatorObj"] != null)
+                            foreach (var hashTable in indicatorEx.HashTable)
+                            if (hashTable["IndicatorObj"] != null && !(hashTable["IndicatorObj"] is Indicator))
                             {
                                 Indicator indicator = JSONHelper.DeserializeObject<Indicator>(hashTable["IndicatorObj"].ToString());
                                 if (indicator != null)
@@ -825,7 +825,7 @@ namespace PelveNor.BaseControl
                 }
                 // The drop-down stores the column Name. It is turned into the FieldName here
                 // because that is the key in the data table.
-                columnInfo = gvStockPool.Columns[columnInfo].FieldName;
+                columnInfo = gvStockPool.Columns.ColumnByName(columnInfo).FieldName;
 
                 foreach (GridColumn column in gvStockPool.Columns)
                 {
