@@ -204,7 +204,10 @@ namespace PelveNor.BaseControl
 
                 // Menus stay locked until the request map empties. ShowIndexDataError unlocks
                 // them.
-                LockMenuBtn();
+                if (requests.Count > 0)
+                {
+                    LockMenuBtn();
+                }
             }
         }
 
@@ -742,7 +745,7 @@ namespace PelveNor.BaseControl
             {
                 lock (thisLock)
                 {
-                    stockBlockDetails.Clear();
+                    List<string> keptCodes = new List<string>();
 
                     DataTable dtS = ((gvStockPool.DataSource as DataView).ToTable()).Clone();
 
@@ -752,7 +755,17 @@ namespace PelveNor.BaseControl
                         DataRow dr = dtS.NewRow();
                         dr.ItemArray = (gvStockPool.GetRow(i) as DataRowView).Row.ItemArray;
                         dtS.Rows.Add(dr);
-                        stockBlockDetails.Add(dr.ItemArray[0].ToString(), dr);
+                        keptCodes.Add(dr.ItemArray[0].ToString());
+                    }
+
+                    List<string> droppedCodes = new List<string>();
+                    foreach (string code in stockBlockDetails.Keys)
+                    {
+                        if (!keptCodes.Contains(code)) droppedCodes.Add(code);
+                    }
+                    foreach (string code in droppedCodes)
+                    {
+                        stockBlockDetails.Remove(code);
                     }
 
                     this.GridBindingSource = dtS;
