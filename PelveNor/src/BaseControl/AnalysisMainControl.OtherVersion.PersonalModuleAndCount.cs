@@ -62,6 +62,7 @@ namespace PelveNor.BaseControl
         private void RefreshCountImpl(DataTable result)
         {
             // The rows should have the IndexID, SecuCode, IndexArg and Count columns.
+            bool accepted = false;
             foreach (DataRow row in result.Rows)
             {
                 // Rows with fewer than three items are skipped.
@@ -84,10 +85,9 @@ namespace PelveNor.BaseControl
                     else
                         resultList.Remove(row["SecuCode"].ToString());
                 }
-                // Both are reset on every accepted row, so only the first row can match
-                // controlCode.
-                controlCode = null;
-                indexArg = null;
+                // Both are reset once the whole table is processed, so every row for
+                // controlCode is accepted.
+                accepted = true;
 
                 string indexKey = string.Empty;
                 if (row["IndexArg"] != System.DBNull.Value)
@@ -110,6 +110,11 @@ namespace PelveNor.BaseControl
                     idic[row["SecuCode"].ProcessNull()] = row["Count"];
                 }
                             
+            }
+            if (accepted)
+            {
+                controlCode = null;
+                indexArg = null;
             }
             // The view refreshes once after the whole table is processed, not once per row.
             RefreshView();
