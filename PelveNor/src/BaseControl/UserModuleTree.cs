@@ -475,6 +475,7 @@ namespace PelveNor.BaseControl
             List<TreeListBindData> treeListBindData = new List<TreeListBindData>();
             List<BindingType> tDataSource = null;
             if (treeList.DataSource != null) tDataSource = treeList.DataSource as List<BindingType>;
+            if (tDataSource == null) return treeListBindData;
             // Only entries whose Entity is an Indicator become search data; module entries are
             // skipped.
             foreach (BindingType bt in tDataSource)
