@@ -470,6 +470,8 @@ namespace PelveNor
 
         private void OperatorDelete(Dictionary<string, TreeListNode> dicNodeList)
         {
+            lock (dataLock)
+            {
             Dictionary<string, string> dic = new Dictionary<string, string>();
             foreach (TreeListNode node in dicNodeList.Values)
             {
@@ -511,7 +513,7 @@ namespace PelveNor
                     {
                         // DataTable columns are matched by prefix because their names are built as
                         // id + suffix + counter.
-                        if (dtSource.Columns[j].ColumnName.StartsWith(selectedIdList[i]))
+                        if (dtSource.Columns[j].ColumnName.StartsWith(selectedIdList[i] + "_"))
                         {
                             dtSource.Columns.RemoveAt(j--);
                         }
@@ -541,6 +543,7 @@ namespace PelveNor
                     if (!dtSource.Columns.Contains(bandedGridView1.Columns[i].FieldName))
                         dtSource.Columns.Add(bandedGridView1.Columns[i].FieldName, typeof(double));
                 }
+            }
             }
         }
 
@@ -602,6 +605,8 @@ namespace PelveNor
         private void RefrshDataForControl()
         {
             string indexName;
+            lock (dataLock)
+            {
 
             // Each numeric cell is written back as text in the format registered for its row's
             // caption. DBNull cells stay empty, and rows with no registered format are left
@@ -628,6 +633,7 @@ namespace PelveNor
             this.gridControl1.BeginUpdate();
             this.gridControl1.DataSource = dtSource;
             this.gridControl1.EndUpdate();
+            }
         }
         /// <summary>
         /// This only sets a flag once the form has a live handle. The data delivered with the event
@@ -723,13 +729,13 @@ namespace PelveNor
                             dtSource.Dispose();
                         dtSource = oldData;
                     }
-                    if (!base.IsDisposed && base.IsHandleCreated)
-                    {
-                        // The grid must be refreshed on the UI thread, and only while the form
-                        // still has a handle.
-                        base.Invoke(new RefreshData(this.RefrshDataForControl));
-                        isDefaultGetDate = true;
-                    }
+                }
+                if (!base.IsDisposed && base.IsHandleCreated)
+                {
+                    // The grid must be refreshed on the UI thread, and only while the form
+                    // still has a handle.
+                    base.Invoke(new RefreshData(this.RefrshDataForControl));
+                    isDefaultGetDate = true;
                 }
             }
 
