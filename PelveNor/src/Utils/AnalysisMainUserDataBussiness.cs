@@ -38,8 +38,8 @@ namespace PelveNor.Utils
         /// <returns></returns>
         public string GetCommand()
         {
-            // li stays null when the file is missing; the foreach below then throws, the catch
-            // swallows it, and the result holds only "null|".
+            // li stays null when the file is missing; the list part is then "null" and the
+            // settings part is an empty dictionary.
             List<AnalysisModuleModel> li = null;
             Dictionary<string, AnalysisModuleUserInfo> mi = new Dictionary<string, AnalysisModuleUserInfo>();
 
@@ -62,7 +62,7 @@ namespace PelveNor.Utils
                 result.AppendFormat("{0}{1}", JSONHelper.SerializeObject(li), Spit1);
 
                 string filePath;
-                foreach (var m in li)
+                foreach (var m in li ?? Enumerable.Empty<AnalysisModuleModel>())
                 {
                     filePath = Path.Combine(Authentication.UserInfoDir, @"AnalysisModule\" + m.Path);
                     // Paths that resolve outside the module directory are skipped, so a stored
@@ -70,15 +70,15 @@ namespace PelveNor.Utils
                     if (IsInModuleDirectory(filePath) && File.Exists(filePath))
                     {
                         var user = SerializeFormatHelper.ToReadUserModule(filePath);
-                        // Add throws on a duplicate Path; the catch then returns the partly built
-                        // string without the dictionary part.
-                        mi.Add(m.Path, user);
+                        // A duplicate Path refers to the same file, so the entry is simply replaced.
+                        mi[m.Path] = user;
                     }
                 }
                 result.Append(JSONHelper.SerializeObject(mi));
             }
             catch (Exception)
             {
+                return string.Empty;
             }
             return result.ToString();
         }
