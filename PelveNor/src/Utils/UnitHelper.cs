@@ -56,9 +56,13 @@ namespace PelveNor.Utils
             }
             else if (typeCode == (int)DataTypeCode.INTEGER)
             {
-                // Integer math: the multiply can overflow Int32 and the division truncates, e.g.
-                // 12345 with coefficients 0 and 4 gives 1.
-                int showValue = (Convert.ToInt32(originalValue) * (Convert.ToInt32(Math.Pow(10, originalValueCoefficient))) / (Convert.ToInt32(Math.Pow(10, showValueCoefficient))));
+                // Scaled in decimal; a whole result that fits Int32 is returned as int, otherwise as
+                // decimal, e.g. 12345 with coefficients 0 and 4 gives 1.2345.
+                decimal showValue = (Convert.ToDecimal(originalValue) * (Convert.ToDecimal(Math.Pow(10, originalValueCoefficient))) / (Convert.ToDecimal(Math.Pow(10, showValueCoefficient))));
+                if (showValue == decimal.Truncate(showValue) && showValue >= int.MinValue && showValue <= int.MaxValue)
+                {
+                    return (int)showValue;
+                }
                 return showValue;
             }
             else
