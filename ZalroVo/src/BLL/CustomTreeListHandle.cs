@@ -99,8 +99,12 @@ namespace ZalroVo.BLL
                             else if (dtb.Name.StartsWith("新建节点"))
                             {
                                 // Substring(4) drops the four-character prefix. A name such as
-                                // "新建节点abc" makes int.Parse throw.
-                                currentsortnum.Add(int.Parse(dtb.Name.Substring(4)));
+                                // "新建节点abc" has no number and is skipped.
+                                int num;
+                                if (int.TryParse(dtb.Name.Substring(4), out num))
+                                {
+                                    currentsortnum.Add(num);
+                                }
                             }
                         }
                     }
@@ -165,7 +169,11 @@ namespace ZalroVo.BLL
                             }
                             else if (dtb.Name.StartsWith("新建节点"))
                             {
-                                currentsortnum.Add(int.Parse(dtb.Name.Substring(4)));
+                                int num;
+                                if (int.TryParse(dtb.Name.Substring(4), out num))
+                                {
+                                    currentsortnum.Add(num);
+                                }
                             }
                         }
                     }
