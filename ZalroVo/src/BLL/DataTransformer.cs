@@ -712,11 +712,10 @@ namespace ZalroVo.BLL
                             bool isSpecial = filters.Contains(tempFrequency);
                             if (isSpecial)
                             {
-                                mi.StartDate = FormatDateTime(DoSpecialWorkForDate(
-                                    Convert.ToDateTime(row["STR_STARTDATE"].ToString()), mi.CurrFrequency).ToString()
-                                    );
-                                mi.EndDate = FormatDateTime(DoSpecialWorkForDate(
-                                    Convert.ToDateTime(row["STR_ENDDATE"].ToString()), mi.CurrFrequency).ToString());
+                                mi.StartDate = DoSpecialWorkForDate(
+                                    Convert.ToDateTime(FormatDateTime(row["STR_STARTDATE"].ToString())), mi.CurrFrequency).ToString("yyyy-MM-dd");
+                                mi.EndDate = DoSpecialWorkForDate(
+                                    Convert.ToDateTime(FormatDateTime(row["STR_ENDDATE"].ToString())), mi.CurrFrequency).ToString("yyyy-MM-dd");
                                 mi.UpdateTime = DoSpecialWorkForDate(
                                     Convert.ToDateTime(FormatDateTime(row["STR_GXDATE"].ToString())), mi.CurrFrequency)
                                     .ToString("yyyy-MM-dd");
