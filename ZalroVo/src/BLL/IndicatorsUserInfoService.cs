@@ -47,9 +47,10 @@ namespace ZalroVo.BLL
                 // A command that starts with "false", in any letter case, is refused.
                 if (!command.ToLower().StartsWith("false"))
                 {
-                    // This needs exactly one '#'. A '#' inside any file content makes Length
-                    // differ from 2, so the whole command is rejected.
-                    string[] commadArray = command.Split(this.CharHeadContentBreak);//通过拆分头部和内容来获取头部和内容
+                    // The header holds no '#', so the first '#' ends it. A '#' inside the
+                    // content (such as the "&#124;" that stands for '|' in template XML) stays in
+                    // the content.
+                    string[] commadArray = command.Split(new char[] { this.CharHeadContentBreak }, 2);//通过拆分头部和内容来获取头部和内容
                     if (commadArray.Length == 2)
                     {
                         string header = commadArray[0];
@@ -138,7 +139,7 @@ namespace ZalroVo.BLL
                         {
                             template.Append(templateName);
                             template.Append(this.CharExplainBreak);
-                            template.Append(xmlDoc.OuterXml);
+                            template.Append(xmlDoc.OuterXml.Replace(this.CharFileContentBreak.ToString(), "&#124;"));
                             template.Append(this.CharFileContentBreak);
                         }    
                     }
