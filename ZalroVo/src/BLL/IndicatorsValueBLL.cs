@@ -58,11 +58,15 @@ namespace ZalroVo.BLL
                     else
                     {
                         #region datetime
-                        Int32 valueCount = valueList[0].SeriesValues.Count;
-                        // The newest date is taken from the last element of the first series, so
-                        // the series must be in ascending order and the first one must not be
-                        // empty.
-                        DateTime maxDate = valueList[0].SeriesValues[valueCount - 1].Key;
+                        MacroIndicatorValue firstSeries = valueList.FirstOrDefault(p => p.SeriesValues != null && p.SeriesValues.Count > 0);
+                        if (firstSeries == null)
+                        {
+                            break;
+                        }
+                        Int32 valueCount = firstSeries.SeriesValues.Count;
+                        // The newest date is taken from the last element of the first non-empty
+                        // series, so the series must be in ascending order.
+                        DateTime maxDate = firstSeries.SeriesValues[valueCount - 1].Key;
                         DateTime cutDate = DateTimeHelper.GetTimesBefore(timeSetting.LastNumbers, maxDate);
                         foreach (MacroIndicatorValue item in valueList)
                         {
@@ -138,7 +142,7 @@ namespace ZalroVo.BLL
                 List<KeyValuePair<DateTime, String>> newIndicatorValues;//存储与日期序列对应的指标数值
                 foreach (MacroIndicatorValue item in valueList)
                 {
-                    if (item.SeriesValues.Count == 0)
+                    if (item.SeriesValues == null || item.SeriesValues.Count == 0)
                     {
                         // Every empty series gets the same emptyValues list instance, so changing
                         // one changes them all.
