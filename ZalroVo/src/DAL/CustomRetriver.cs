@@ -92,7 +92,7 @@ namespace ZalroVo.DAL
                 if (sameGen.Entity == null)
                 {
                     result.Append("<Folder name=\"");
-                    result.Append(sameGen.Name);
+                    result.Append(System.Security.SecurityElement.Escape(sameGen.Name));
                     result.Append("\">");
                     // Passing all descendants is enough, because the recursive call filters them
                     // by this folder's ID again.
