@@ -6,6 +6,7 @@ namespace ZalroVo.DAL
     using System;
     using System.Collections.Generic;
     using System.IO;
+    using System.Security;
     using System.Text;
 
     /// <summary>
@@ -170,19 +171,20 @@ namespace ZalroVo.DAL
                     int length = str.LastIndexOf("\\") + 1;
                     str = str.Substring(length);
                     builder.Append("<Template name=\"");
-                    builder.Append(type.Name + "\"");
+                    builder.Append(SecurityElement.Escape(type.Name) + "\"");
                     builder.Append(" path=\"");
                     builder.Append(str + "\"/>");
                 }
                 else
                 {
                     builder.Append("<Templates name=\"");
-                    builder.Append(type.Name);
+                    builder.Append(SecurityElement.Escape(type.Name));
                     builder.Append("\">");
                     // Passes every descendant; the nested GetSameGeneration keeps only those whose
                     // ParentID equals the folder ID now held in _lastPid.
                     builder.Append(SerializeBindingTypes(Getposterity(type, bts)));
                     builder.Append("</Templates>");
+                    _lastPid = type.ParentID;
                 }
             }
             return builder.ToString();
