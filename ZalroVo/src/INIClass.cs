@@ -75,8 +75,8 @@ public class INIClass
                     intEnd = intStart + 1;
                     if (line != "")
                     {
-                        string[] objItemArr = line.Split(splitArr, StringSplitOptions.RemoveEmptyEntries);
-                        // A line with no text after "=" gives a one-element array and throws; a
+                        string[] objItemArr = line.Split(splitArr, 2, StringSplitOptions.None);
+                        // A line with no "=" gives a one-element array and throws; a
                         // repeated key keeps the last value.
                         keyValueDic[objItemArr[0]] = objItemArr[1];
                     }
