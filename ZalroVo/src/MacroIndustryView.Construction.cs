@@ -42,9 +42,9 @@ namespace ZalroVo
 
         public MacroIndicator IndicatorGridFocusedIndicator
         {
-            // This assumes the focused row handle is also a valid index into the data source. That
-            // holds only while the grid is unsorted, since sorting changes row handles.
-            get { return _indicatorGridDataSource[gvIndicators.FocusedRowHandle]; }
+            // The focused row is read through the view, so sorting does not change which
+            // indicator is returned. Returns null when no row is focused.
+            get { return gvIndicators.GetRow(gvIndicators.FocusedRowHandle) as MacroIndicator; }
         }
         public List<MacroIndicatorValue> MacroIndicatorValueList { get { return macroIndicatorValueList; } set { macroIndicatorValueList = value; } }
 
@@ -287,8 +287,14 @@ namespace ZalroVo
                             NumDataFormats[i] = fmt;
                         }
                     }
-                    else if (NumDataFormats.Length < cellInfo.RowHandle + 1 || string.IsNullOrEmpty(NumDataFormats[cellInfo.RowHandle + 1].Format))
+                    else if (NumDataFormats.Length <= cellInfo.RowHandle + 1 || NumDataFormats[cellInfo.RowHandle + 1] == null || string.IsNullOrEmpty(NumDataFormats[cellInfo.RowHandle + 1].Format))
                     {
+                        if (NumDataFormats.Length <= cellInfo.RowHandle + 1)
+                        {
+                            var formats = NumDataFormats;
+                            Array.Resize(ref formats, cellInfo.RowHandle + 2);
+                            NumDataFormats = formats;
+                        }
                         string fmt_val = MacroIndicatorValueList[cellInfo.RowHandle].Indicator.ResverNo;
                         PopupWindow.FormatEntity fmt = new PopupWindow.FormatEntity(fmt_val);
                         NumDataFormats[cellInfo.RowHandle + 1] = fmt;
@@ -322,8 +328,14 @@ namespace ZalroVo
                             NumDataFormats[i] = fmt;
                         }
                     }
-                    else if (NumDataFormats.Length < cellInfo.Column.AbsoluteIndex || NumDataFormats[cellInfo.Column.AbsoluteIndex] == null || string.IsNullOrEmpty(NumDataFormats[cellInfo.Column.AbsoluteIndex].Format))
+                    else if (NumDataFormats.Length <= cellInfo.Column.AbsoluteIndex || NumDataFormats[cellInfo.Column.AbsoluteIndex] == null || string.IsNullOrEmpty(NumDataFormats[cellInfo.Column.AbsoluteIndex].Format))
                     {
+                        if (NumDataFormats.Length <= cellInfo.Column.AbsoluteIndex)
+                        {
+                            var formats = NumDataFormats;
+                            Array.Resize(ref formats, cellInfo.Column.AbsoluteIndex + 1);
+                            NumDataFormats = formats;
+                        }
                         if (cellInfo.Column.AbsoluteIndex >= 1)
                         {
                             string fmt_val = MacroIndicatorValueList[cellInfo.Column.AbsoluteIndex - 1].Indicator.ResverNo;
