@@ -97,6 +97,8 @@ namespace ZalroVo
             if (selectedIndicators.Count == 0)
                 return;
             MacroIndicator macroIndicator4Editing = selectedIndicators.First();
+            if (macroIndicator4Editing.Formulas == null || !macroIndicator4Editing.Formulas.Any())
+                return;
             // Only the first selected indicator is edited, using its last formula. Formulas must
             // be non-null and non-empty here.
             ExtendXtraFrom formular = macroIndicator4Editing.Formulas.Last().CreatWindowByNameAndSetting();
@@ -352,6 +354,8 @@ namespace ZalroVo
                         // fixedColsCount are used.
                         foreach (KeyValuePair<string, Type > pair in CommonHelper.DicRotatedFixCols)
                         {
+                            if (i >= fixedColsCount)
+                                break;
                             cols[i] = new DataColumn(pair.Key, pair.Value);
                             i++;
                         }
