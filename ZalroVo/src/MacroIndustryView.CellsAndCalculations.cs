@@ -849,6 +849,11 @@ namespace ZalroVo
         {
             //检测所选指标是否同频率，不同频率给出提示，并返回
             var chosedInds = this.GetCurrSelectedIndicators();
+            if (chosedInds == null)
+            {
+                CustomEMMessageBox.Show("请选择指标", MessageBoxFormType.SuccessOk);
+                return;
+            }
             // Index generation needs the selected indicators to share the same frequency as the
             // first one.
             if (!chosedInds.TrueForAll(x => x.CurrFrequency == chosedInds[0].CurrFrequency))
