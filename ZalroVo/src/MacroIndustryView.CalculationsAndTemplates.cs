@@ -583,14 +583,14 @@ namespace ZalroVo
                     if (CsmDefineFloder.OpenFileName != null)
                     {
                         // 加载序列到本地然后绑定
-                        _indicatorGridDataSource = CsmDefineFloder.DeSerializeMacroIndicator(CsmDefineFloder.OpenFileName, TreeType);
+                        var templateIndicators = CsmDefineFloder.DeSerializeMacroIndicator(CsmDefineFloder.OpenFileName, TreeType);
 
                         FuncUpdateIndicatorInfo fuii = new FuncUpdateIndicatorInfo(DataTransformer.UpdateIndicatorInfo);
 
                         // Refreshing indicator info runs on a thread-pool delegate so the dialog's
                         // caller is not blocked; the callback then marshals back with BeginInvoke,
                         // because binding touches grid controls that belong to the UI thread.
-                        fuii.BeginInvoke(_indicatorGridDataSource, this.TreeType, @async =>
+                        fuii.BeginInvoke(templateIndicators, this.TreeType, @async =>
                             {
                                 var asynchronousResult = (AsyncResult)@async;
                                 var invokedMethod = (FuncUpdateIndicatorInfo)asynchronousResult.AsyncDelegate;
@@ -598,11 +598,18 @@ namespace ZalroVo
                                 // EndInvoke must be called to collect the result and rethrow any
                                 // exception raised in UpdateIndicatorInfo; such an exception
                                 // surfaces on the worker thread, not in the catch block here.
-                                var temp = invokedMethod.EndInvoke(@async);
+                                try
+                                {
+                                    var temp = invokedMethod.EndInvoke(@async);
 
-                                this.BeginInvoke(
-                                        new FuncBindTempleteIndicators(this.BindTempleteIndicators),
-                                        new object[] { temp });
+                                    this.BeginInvoke(
+                                            new FuncBindTempleteIndicators(this.BindTempleteIndicators),
+                                            new object[] { temp });
+                                }
+                                catch (Exception ex)
+                                {
+                                    Logger.Write(ex);
+                                }
                             }, null);
                     }
                 }
