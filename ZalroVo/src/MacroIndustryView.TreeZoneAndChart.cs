@@ -200,7 +200,7 @@ namespace ZalroVo
 						object editingValue = gvIndicatorsValues.EditingValue;
 						// A non-empty value leaves the editor open. An empty or DBNull value locks
 						// the column against editing and closes the editor.
-						if (!(editingValue == DBNull.Value) && editingValue.ToString() != "")
+						if (!(editingValue == DBNull.Value) && editingValue != null && editingValue.ToString() != "")
 						{
 							return;
 						}
