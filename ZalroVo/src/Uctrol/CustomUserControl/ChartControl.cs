@@ -284,7 +284,7 @@ namespace ZalroVo.Uctrol.CustomUserControl
             }
             // In the same way, unticking check-all while every item is checked ticks it again.
             // Items are only unchecked through the list or uncheck-all.
-            if (chklstBoxChartControl.CheckedItemsCount == chklstBoxChartControl.Items.Count)
+            if (chklstBoxChartControl.Items.Count > 0 && chklstBoxChartControl.CheckedItemsCount == chklstBoxChartControl.Items.Count)
             {
                 checkAllEdit.CheckState = CheckState.Checked;
             }
