@@ -391,9 +391,8 @@ namespace ZalroVo.Uctrol
         ///调用前必须将指标表配置成需要的 MacroDataType 状态
         void IndicatorGridUIUpdate()
         {
-            // This reads treeList.Selection from the thread-pool thread started by AsyncDo, not
-            // from the UI thread.
-            IEnumerable<MacroIndicator> selectNodes = GetSelectIndicatorsFromTree();
+            // treeList.Selection is read inside the delegate posted below, so it is read on the
+            // UI thread and not on the thread-pool thread started by AsyncDo.
             //强制信号在自己的线程中执行操作
             if (this.InvokeRequired && Indicator2Grid != null)
             {
@@ -401,7 +400,11 @@ namespace ZalroVo.Uctrol
                 // worker thread running this method is never blocked waiting on the UI. The
                 // delegate runs only when called off the UI thread and Indicator2Grid is set; a
                 // call made on the UI thread does nothing.
-                this.BeginInvoke(new MethodInvoker(() => Indicator2Grid.Invoke(selectNodes)));    //注意此处不能在用this.Invoke，否则会阻塞invoke调用者的线程
+                this.BeginInvoke(new MethodInvoker(() =>
+                {
+                    IEnumerable<MacroIndicator> selectNodes = GetSelectIndicatorsFromTree();
+                    Indicator2Grid.Invoke(selectNodes);
+                }));    //注意此处不能在用this.Invoke，否则会阻塞invoke调用者的线程
             }
         }
 
