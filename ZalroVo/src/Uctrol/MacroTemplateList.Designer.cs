@@ -657,6 +657,7 @@ namespace ZalroVo.Uctrol
             this.treeList.OptionsBehavior.Editable = true;
             this.treeList.OptionsBehavior.ShowEditorOnMouseUp = true;
              this.treeList.ShowEditor();
+            this.treeList.CellValueChanged -= new DevExpress.XtraTreeList.CellValueChangedEventHandler(this.TreeListCellValueChanged);
             this.treeList.CellValueChanged += new DevExpress.XtraTreeList.CellValueChangedEventHandler(this.TreeListCellValueChanged);
             this.treeList.MouseClick += new System.Windows.Forms.MouseEventHandler(this.TreeListMouseClick);
         }
@@ -689,7 +690,7 @@ namespace ZalroVo.Uctrol
                     if (item.ID == c.ID)
                     {
                         string lastchar = string.IsNullOrEmpty(editname) ? string.Empty : editname.Substring(editname.Length - 1, 1);
-                        if ("&|,:#$".Contains(lastchar))
+                        if (string.IsNullOrEmpty(editname) || editname.IndexOfAny("&|,:#$".ToCharArray()) >= 0)
                         {
                             try
                             {
