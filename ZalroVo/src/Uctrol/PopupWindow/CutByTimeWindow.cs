@@ -183,39 +183,39 @@ namespace ZalroVo.Uctrol.PopupWindow
 
         protected override void Dispose(bool disposing)
         {
-            if (panelControl1 != null)
+            if (disposing && panelControl1 != null)
             {
                 panelControl1.Dispose();
             }
-            if (tableLayoutPanel1 != null)
+            if (disposing && tableLayoutPanel1 != null)
             {
                 tableLayoutPanel1.Dispose();
             }
-            if (labelControl1 != null)
+            if (disposing && labelControl1 != null)
             {
                 labelControl1.Dispose();
             }
-            if (labelControl2 != null)
+            if (disposing && labelControl2 != null)
             {
                 labelControl2.Dispose();
             }
-            if (btnConfirm != null)
+            if (disposing && btnConfirm != null)
             {
                 btnConfirm.Dispose();
             }
-            if (btnCancel != null)
+            if (disposing && btnCancel != null)
             {
                 btnCancel.Dispose();
             }
-            if (btnOption != null)
+            if (disposing && btnOption != null)
             {
                 btnOption.Dispose();
             }
-            if (customSpin2 != null)
+            if (disposing && customSpin2 != null)
             {
                 customSpin2.Dispose();
             }
-            if (customSpin1 != null)
+            if (disposing && customSpin1 != null)
             {
                 customSpin1.Dispose();
             }
