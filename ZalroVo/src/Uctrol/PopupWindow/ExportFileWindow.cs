@@ -1298,6 +1298,7 @@ namespace ZalroVo.Uctrol.PopupWindow
                         else
                         {
                             CustomEMMessageBox.Show("请切换至图形Tab页并设置好图形再导出。", MessageBoxFormType.SuccessOkOnly);
+                            result = false;
                         }
                         break;
                 }
