@@ -767,7 +767,9 @@ namespace ZalroVo.Uctrol.PopupWindow
             // SetFileName runs before chkExcelFuc is set, because SetFileName re-enables the
             // checkbox.
             this.SetFileName(this.ExportType);
-            this.chkExcelFuc.Checked = true;
+            bool showFunctionExportButton = this._owner == null || MongoDBConstant.ShowFunctionExportButton(_owner.TreeType);
+            this.chkExcelFuc.Enabled = showFunctionExportButton;
+            this.chkExcelFuc.Checked = showFunctionExportButton;
             LocalDataRetriver.RemoveSetting();
         }
 
@@ -1033,7 +1035,10 @@ namespace ZalroVo.Uctrol.PopupWindow
                 // The dialog is pre-filled with the current file name without its extension and
                 // opened in the current folder.
                 saveFileDialog1 = ClientCallBack.GetInstance().ExportService.ShowDialog(Path.GetFileNameWithoutExtension(fileName));
-                saveFileDialog1.InitialDirectory = Path.GetDirectoryName(this.txtSavedFilePath.Text);
+                if (!String.IsNullOrEmpty(fileName))
+                {
+                    saveFileDialog1.InitialDirectory = Path.GetDirectoryName(fileName);
+                }
                 
                 if (saveFileDialog1.ShowDialog(this) != DialogResult.OK)
                 {
@@ -1248,11 +1253,12 @@ namespace ZalroVo.Uctrol.PopupWindow
             try
             {
                 //选择日期升序导出时, 先将DataTable的行反转, 再导出
+                DataTable exportTable = this.dataSource;
                 if (this.radioDateSortGrp.SelectedIndex == 1)
                 {
-                    this.dataSource = UtilityDataHelp.ReverseDataTable(this.dataSource);
+                    exportTable = UtilityDataHelp.ReverseDataTable(this.dataSource.Copy());
                 }
-                bool exportSuccessful = ExportExcel(this.dataSource, limited);
+                bool exportSuccessful = ExportExcel(exportTable, limited);
                 if (exportSuccessful)
                 {
                     this.DialogResult = DialogResult.OK;
