@@ -51,11 +51,12 @@ namespace ZalroVo.Uctrol.PopupWindow
             if (string.IsNullOrEmpty(Format))
                 //如果为空，返回默认值2
                 return reserveLength;
-            // "F3" or "N3" gives 3; "F" alone or non-digits after it make int.Parse throw.
+            // "F3" or "N3" gives 3; "F" alone keeps the default 2; non-digits after it make int.Parse throw.
             if (Format.StartsWith("F") || Format.StartsWith("N"))
             {
                 //因为字符串中需要去掉第一个字母为数字，所以下标从1开始
-                reserveLength = int.Parse(Format.Substring(1));
+                if (Format.Length > 1)
+                    reserveLength = int.Parse(Format.Substring(1));
             }
             else if (Format.StartsWith("#")|| Format.StartsWith("0"))
             {
