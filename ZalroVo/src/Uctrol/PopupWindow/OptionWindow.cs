@@ -349,7 +349,9 @@ namespace ZalroVo.Uctrol.PopupWindow
                 }
                 if(ownerControl is CalculateWithIndicatorWindow)
                 {
-                    this.txtNewName.Text = "(" + this.txtNewName.Text + ")";
+                    this.txtNewName.Text = this.txtNewName.Text.StartsWith("*")
+                        ? "*(" + this.txtNewName.Text.Substring(1) + ")"
+                        : "(" + this.txtNewName.Text + ")";
                 }
             }
         }
