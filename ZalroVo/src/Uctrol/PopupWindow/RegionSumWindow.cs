@@ -231,6 +231,7 @@ namespace ZalroVo.Uctrol.PopupWindow
             {
                 return;
             }
+            this.EndNo = 0;
             string file_path = null;
             string model_dir_path = Path.Combine(CsmDefineFloder.LocalStorageRootDir, RegionSumWindow.SettingName);
             switch (newCategory)
