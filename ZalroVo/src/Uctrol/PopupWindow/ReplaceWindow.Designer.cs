@@ -6,35 +6,35 @@ namespace ZalroVo.Uctrol.PopupWindow
 
         protected override void Dispose(bool disposing)
         {
-            if (panelControl1 != null)
+            if (disposing && (panelControl1 != null))
             {
                 panelControl1.Dispose();
             }
-            if (labelControl2 != null)
+            if (disposing && (labelControl2 != null))
             {
                 labelControl2.Dispose();
             }
-            if (labelControl1 != null)
+            if (disposing && (labelControl1 != null))
             {
                 labelControl1.Dispose();
             }
-            if (textEdit1 != null)
+            if (disposing && (textEdit1 != null))
             {
                 textEdit1.Dispose();
             }
-            if (textEdit2 != null)
+            if (disposing && (textEdit2 != null))
             {
                 textEdit2.Dispose();
             }
-            if (btnConfirm != null)
+            if (disposing && (btnConfirm != null))
             {
                 btnConfirm.Dispose();
             }
-            if (btnCancel != null)
+            if (disposing && (btnCancel != null))
             {
                 btnCancel.Dispose();
             }
-            if (btnOption != null)
+            if (disposing && (btnOption != null))
             {
                 btnOption.Dispose();
             }
