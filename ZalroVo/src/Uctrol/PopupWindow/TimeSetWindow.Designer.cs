@@ -6,6 +6,11 @@ namespace ZalroVo.Uctrol.PopupWindow
 
         protected override void Dispose(bool disposing)
         {
+            if (!disposing)
+            {
+                base.Dispose(disposing);
+                return;
+            }
             if (panelControl1 != null)
             {
                 panelControl1.Dispose();
