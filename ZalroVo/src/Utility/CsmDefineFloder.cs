@@ -522,7 +522,7 @@ namespace ZalroVo.Utility
                     }
                 }
                 //============= edb文件 =============
-                if (fis.Length > 0)
+                if (fis != null && fis.Length > 0)
                 {
                     FileInfo fiTemp = null;
                     for (int k = 0; k < fis.Length; k++)
