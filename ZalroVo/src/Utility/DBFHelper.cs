@@ -4,6 +4,7 @@ using System.Text;
 using System.Data;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Globalization;
 
 namespace ZalroVo.Utility
 {
@@ -170,7 +171,12 @@ namespace ZalroVo.Utility
                                     // it, so the length check sends blank cells to 0 instead of a
                                     // parse error. A cell with two dots still passes and makes
                                     // decimal.Parse throw.
-                                    if (IsNumber(tempCell) && tempCell.Trim().Length > 0)
+                                    string numText = tempCell.Trim();
+                                    if (numText.StartsWith("-"))
+                                    {
+                                        numText = numText.Substring(1);
+                                    }
+                                    if (IsNumber(numText) && numText.Length > 0)
                                     {
                                         if (tempCell.IndexOf(".") > (-1))
                                         {
@@ -223,9 +229,10 @@ namespace ZalroVo.Utility
                                     break;
 
                                 case 'L':
-                                    // Only 'Y' maps to true. 'T', 'y' and every other byte map to
+                                    // 'Y', 'y', 'T' and 't' map to true. Every other byte maps to
                                     // false.
-                                    if ((char)recReader.ReadByte() == 'Y')
+                                    char logicalChar = (char)recReader.ReadByte();
+                                    if (logicalChar == 'Y' || logicalChar == 'y' || logicalChar == 'T' || logicalChar == 't')
                                     {
                                         dr[field.fieldName] = true;
                                     }
@@ -242,17 +249,17 @@ namespace ZalroVo.Utility
 
                                     if (IsNumber(tempCell) && tempCell.Trim().Length > 0)
                                     {
-                                        dr[field.fieldName] = double.Parse(tempCell);
+                                        dr[field.fieldName] = double.Parse(tempCell, CultureInfo.InvariantCulture);
                                     }
 
                                     break;
 
-                                // 'E' and 'M' fields read no bytes, so any field placed after one
-                                // is read from the wrong offset.
+                                // 'E' and 'M' fields keep their stored text (for 'M' the memo
+                                // block number), so the fields after them are read from the right
+                                // offset.
                                 case 'E':
-                                    break;
-
                                 case 'M':
+                                    dr[field.fieldName] = System.Text.Encoding.Default.GetString(recReader.ReadBytes(field.fieldLen)).Trim();
                                     break;
                             }
                         }
@@ -324,12 +331,14 @@ namespace ZalroVo.Utility
                         newColum = new DataColumn(field.fieldName, typeof(double));
                         break;
                     case 'E':
+                        newColum = new DataColumn(field.fieldName, typeof(string));
                         break;
                     case 'M':
+                        newColum = new DataColumn(field.fieldName, typeof(string));
                         break;
                 }
 
-                // An 'E', 'M' or unknown type reuses the previous column object, or null for the
+                // An unknown type reuses the previous column object, or null for the
                 // first field, and adding either throws.
                 dt.Columns.Add(newColum);
             }
@@ -523,9 +532,8 @@ namespace ZalroVo.Utility
             }
             catch
             {
-                // Any error is swallowed and reported only as false. The private writer also gives
-                // up quietly after five failed attempts, so true does not prove the file was
-                // written.
+                // Any error is swallowed and reported only as false, including the private writer
+                // giving up after five failed attempts.
                 bRt = false;
             }
             finally
@@ -562,6 +570,10 @@ namespace ZalroVo.Utility
                 }
                 catch (IOException ioe) {
                     string msg = ioe.Message;
+                    if (i >= 4)
+                    {
+                        throw;
+                    }
                     System.Threading.Thread.Sleep(1000);
                     continue;
                 }
@@ -752,6 +764,8 @@ namespace ZalroVo.Utility
                     else
                         maxLength[i] = (byte)dt.Columns[i].MaxLength;
                 }
+                else if (dt.Columns[i].DataType == typeof(bool))
+                    maxLength[i] = 1;
                 else
                     maxLength[i] = 20;
                 recordLen = recordLen + maxLength[i];
