@@ -13,7 +13,7 @@ namespace ZalroVo.Utility
         {
             // A null input gives an empty list, not null.
             var totalIndicatorValues = new List<MacroIndicatorValue>(totalIndicators == null ? 0 : totalIndicators.Count);
-            if (totalIndicators == null)
+            if (totalIndicators == null || totalIndicators.Count == 0)
             {
                 return totalIndicatorValues;
             }
