@@ -389,19 +389,18 @@ namespace ZalroVo.Utility
                         dateList = UtilityDataHelp.GetWorkDateList(originalValue.Indicator.OriginalFrequency, variable.Key);
                         if (dateList != null)
                         {
-                            // The date list is reversed here so the running share lines up with
-                            // the descending order used for the whole series; after the final
-                            // reversal the step for the earliest date holds the largest share,
-                            // which runs opposite to the other Increase branches.
-                            dateList.Reverse();
+                            // The date list comes newest first, like the walk over the whole
+                            // series; after the final reversal the dates ascend, the earliest
+                            // holding the smallest share and the latest the full value, as in
+                            // the other Increase branches.
                             //需要增加数据的个数
                             for (i = 0, m = dateList.Count; i < m; i++)
                             {
                                 if (!datelist4Check.Contains(dateList[i]))
                                 {
-                                    // Running share of the period value: value * (i + 1) / count,
-                                    // e.g. 60 over 3 dates gives 20, 40, 60 in list order.
-                                    lastCalculateValueStr = ((((variable.Value * (i + 1)) / dateList.Count))).ToString();
+                                    // Running share of the period value: value * (m - i) / count,
+                                    // e.g. 60 over 3 dates gives 60, 40, 20 in list order.
+                                    lastCalculateValueStr = ((((variable.Value * (m - i)) / dateList.Count))).ToString();
                                     variabletoBe = new KeyValuePair<DateTime, string>(dateList[i], lastCalculateValueStr);
                                     seriesValues.Add(variabletoBe);
                                     datelist4Check.Add(dateList[i]);
@@ -490,17 +489,17 @@ namespace ZalroVo.Utility
                         dateList = UtilityDataHelp.GetCommonDateList(originalValue.Indicator.OriginalFrequency, variable.Key);
                         if (dateList != null)
                         {
-                            // Reversed to match the newest-first walk; after the final reversal
-                            // the running shares decrease toward later dates.
-                            dateList.Reverse();
+                            // The date list comes newest first, matching the newest-first walk;
+                            // after the final reversal the dates ascend and the running shares
+                            // increase toward later dates.
                             //需要增加数据的个数
                             for (i = 0, m = dateList.Count; i < m; i++)
                             {
                                 if (!lastAddeDates.Contains(dateList[i]))
                                 {
-                                    // Running share per day: value * (i + 1) / count, e.g. 30 over
-                                    // 3 days gives 10, 20, 30 in list order.
-                                    temp = ((((variable.Value * (i + 1)) / dateList.Count))).ToString();
+                                    // Running share per day: value * (m - i) / count, e.g. 30 over
+                                    // 3 days gives 30, 20, 10 in list order.
+                                    temp = ((((variable.Value * (m - i)) / dateList.Count))).ToString();
                                     variabletoBe = new KeyValuePair<DateTime, string>(dateList[i], temp);
                                     seriesValues.Add(variabletoBe);
                                     lastAddeDates.Add(dateList[i]);
