@@ -255,13 +255,13 @@ namespace ZalroVo.Utility
         }
         /// <summary>
         /// Takes the dates of the first compareTermNum positions, plus any date whose year differs
-        /// from the date compareTermNum positions earlier. Fewer dates than compareTermNum throws
-        /// an index exception.
+        /// from the date compareTermNum positions earlier. Fewer dates than compareTermNum takes
+        /// all of them.
         /// </summary>
         private static List<DateTime> GetYearsFirstRecord(List<DateTime> caculatetimes,int compareTermNum)
         {
             var firstRecords = new List<DateTime>();
-            for (int i = 0; i < compareTermNum; i++)
+            for (int i = 0; i < compareTermNum && i < caculatetimes.Count; i++)
             {
                 firstRecords.Add(caculatetimes[i]);
             }
@@ -288,8 +288,8 @@ namespace ZalroVo.Utility
         {
             // For period-over-period comparison, dates are regenerated step by step from the first
             // date to the last using the frequency's step function, so any gaps are filled in.
-            // Otherwise the series' own dates are used. An empty series throws on index 0.
-            if (isTimeCompare) //同比
+            // Otherwise, or for an empty series, the series' own dates are used.
+            if (isTimeCompare && doubleValues.Count > 0) //同比
             {
                 //强行补齐早期的数据 应对operation等需要变化结果的
                 var filledTimes = new List<DateTime>();//重新计算了日期
