@@ -57,9 +57,12 @@ namespace ZalroVo.Utility
             // number one higher this year than last moves lastDate forward 7 days.
             lastDate = lastDate.AddDays((int)weekNo*7);
 
-            // When the exact date exists, lastValue stays empty, because this branch only sets a
-            // value on the fallback path.
+            // When the exact date exists, lastValue takes the value stored on that date.
             bool existLast = Indicator.SeriesValues.Exists(x=>x.Key == lastDate);
+            if (existLast)
+            {
+                lastValue = Indicator.SeriesValues.Find(x => x.Key == lastDate).Value;
+            }
 
             // If no point sits exactly on the shifted date, the search falls back to the first
             // value found in that Monday to Sunday week. Only weekly series are searched; for any
