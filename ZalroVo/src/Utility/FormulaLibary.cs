@@ -172,15 +172,15 @@ namespace ZalroVo.Utility
                     break;
                 case OptionFrequency.Week:
                     var groupActionForWeekOperator = DicDownFrequencyActionForWeek[downFrequencyAim];
-                    DateTime firstWeekDate = historyList[0].Key;
+                    DateTime firstWeekDate = historyList[0].Key.AddDays(-(((int)historyList[0].Key.DayOfWeek + 6) % 7));
                     // Extends lastTime to the Sunday that follows. DayOfWeek counts Sunday as 0,
                     // so a Monday moves 6 days ahead and a Sunday moves a full 7 days.
                     lastTime=lastTime.AddDays(7-(int)lastTime.DayOfWeek);
                     List<DateTime> timeList = new List<DateTime>();
                     for(;firstWeekDate<=lastTime;firstWeekDate=firstWeekDate.AddDays(1))
                     {
-                        // Each week is represented by its Friday. Every Friday from the first data
-                        // date up to the extended lastTime gets a slot.
+                        // Each week is represented by its Friday. Every Friday from the Monday of the
+                        // first data date's week up to the extended lastTime gets a slot.
                         if(firstWeekDate.DayOfWeek==DayOfWeek.Friday)
                         {
                             timeList.Add(firstWeekDate);
@@ -311,7 +311,9 @@ namespace ZalroVo.Utility
             List<KeyValuePair<DateTime, double?>> group, int year, int month, int theNRecord)
         {
             List<KeyValuePair<DateTime, String>> newList = new List<KeyValuePair<DateTime, string>>(1);
-            double? sumValue = group.Sum(x => x.Value.Value); 
+            // Missing values are skipped; a period with no value at all stays empty, as with the
+            // average, maximum and minimum.
+            double? sumValue = group.Any(x => x.Value.HasValue) ? group.Sum(x => x.Value) : null;
             var lastDay = UtilityDataHelp.CreateLastDateByYearMonth(year, month);
             var result = new KeyValuePair<DateTime, String>(lastDay, sumValue.ToString());
             newList.Add(result);
