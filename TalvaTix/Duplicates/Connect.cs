@@ -583,7 +583,11 @@ namespace TalvaTix
             }
             else if (string.CompareOrdinal(partialName, "System.Drawing") == 0)
             {
-                string assemblyFullName = args.Name.Replace("Version=4.0.0.0", "Version=4.0.0.0");
+                AssemblyName requestedName = new AssemblyName(args.Name);
+                if (new Version(4, 0, 0, 0).Equals(requestedName.Version))
+                    return null;
+                requestedName.Version = new Version(4, 0, 0, 0);
+                string assemblyFullName = requestedName.FullName;
                 Assembly devToAssembly = System.Reflection.Assembly.Load(assemblyFullName);
                 return devToAssembly;
             }
