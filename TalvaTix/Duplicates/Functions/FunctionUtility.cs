@@ -945,9 +945,8 @@ namespace TalvaTix.Functions
             var years = 3;
             //获取行业代码
             var codes = FinatialReportDao.GetIndustryNameCodebySW(companyName);
-            // The cache key uses the three industry codes and the query date, so hisDate and level
-            // are not part of it.
-            var queryDataCacheName = string.Format("{0}_{1}_{2}_{3}", codes[0], codes[1], codes[2], date.Date.ToString());
+            // The cache key uses the three industry codes, the query date, the level and hisDate.
+            var queryDataCacheName = string.Format("{0}_{1}_{2}_{3}_{4}_{5}", codes[0], codes[1], codes[2], date.Date.ToString(), level, hisDate.Date.ToString());
             //根据运行等级查找行业编码和个股名称
             industryName = codes[level + 2];
             var cacheData = DomainCache.GetData<DataSet>(queryDataCacheName);
@@ -973,19 +972,20 @@ namespace TalvaTix.Functions
             for (var i = 0; i < hangqing.Rows.Count; i++)
             {
                 // The code is written as text with a leading apostrophe so that leading zeros
-                // survive in Excel. That same string is used as the primary-key lookup value.
+                // survive in Excel. The raw code, without the apostrophe, is the primary-key lookup value.
                 result[i, 0] = string.Format("'{0}", hangqing.Rows[i]["SECUCODE"]);
+                var secuCode = hangqing.Rows[i]["SECUCODE"].ToString();
                 result[i, 1] = hangqing.Rows[i]["SNAME"];
                 result[i, 2] = hangqing.Rows[i]["NEW"];
                 result[i, 3] = hangqing.Rows[i]["FTWPMAX"];
                 result[i, 4] = hangqing.Rows[i]["FTWPMIN"];
                 result[i, 5] = hangqing.Rows[i]["ZSZ"];
-                var shizhi_dudai_dr = GetDataRowBySecuCode(shizhi_dudai, result[i, 0].ToString());
+                var shizhi_dudai_dr = GetDataRowBySecuCode(shizhi_dudai, secuCode);
                 result[i, 6] = shizhi_dudai_dr != null ? shizhi_dudai_dr["NETPROFIT"] : "";
                 result[i, 7 + years] = shizhi_dudai_dr != null ? shizhi_dudai_dr["OPERATEREVE"].ToString() : "";
                 result[i, 8 + 2 * years] = shizhi_dudai_dr != null ? shizhi_dudai_dr["BASICEPS"] : "";
                 result[i, 19 + 5 * years] = shizhi_dudai_dr != null ? shizhi_dudai_dr["ROE"] : "";
-                var shizhi_dr = GetDataRowBySecuCode(shizhi, result[i, 0].ToString());
+                var shizhi_dr = GetDataRowBySecuCode(shizhi, secuCode);
                 result[i, 9 + 3 * years] = shizhi_dr != null ? shizhi_dr["PE"] : "";
                 result[i, 13 + 3 * years] = shizhi_dr != null ? shizhi_dr["PS"] : "";
                 result[i, 17 + 3 * years] = shizhi_dr != null ? shizhi_dr["PB"] : "";
@@ -996,12 +996,12 @@ namespace TalvaTix.Functions
                     // A forecast table exists for each of the three years after hisDate, named
                     // YUCE_<year>.
                     yunying_1 = cacheData.Tables[String.Format("YUCE_{0}", (hisDate.Year + j + 1).ToString())];
-                    var yunying_1_dr = GetDataRowBySecuCode(yunying_1, result[i, 0].ToString());
+                    var yunying_1_dr = GetDataRowBySecuCode(yunying_1, secuCode);
                     result[i, 7 + j] = yunying_1_dr != null ? yunying_1_dr["DEC_JINGLR"] : "";
                     result[i, 8 + years + j] = yunying_1_dr != null ? yunying_1_dr["DEC_SHOURU"] : "";
                     result[i, 9 + 2 * years + j] = yunying_1_dr != null ? yunying_1_dr["EPS"] : "";
                     result[i, 18 + 3 * years + j] = yunying_1_dr != null ? yunying_1_dr["PB"] : "";
-                    result[i, 9 + 4 * years + j] = yunying_1_dr != null ? yunying_1_dr["DEC_EV"] : "";
+                    result[i, 19 + 4 * years + j] = yunying_1_dr != null ? yunying_1_dr["DEC_EV"] : "";
                     result[i, 20 + 5 * years + j] = yunying_1_dr != null ? yunying_1_dr["ROE"] : "";
                     // With years = 3 this is always true. It limits PE and PS to the three slots
                     // from 10 + 3 × years and 14 + 3 × years.
@@ -1218,7 +1218,16 @@ namespace TalvaTix.Functions
         {
             // EndInvoke collects the worker's result and rethrows any exception the worker raised.
             var syncAction = (QuerySpecialAsyncInvoker)result.AsyncState;
-            var goNext = syncAction.EndInvoke(result);
+            bool goNext;
+            try
+            {
+                goNext = syncAction.EndInvoke(result);
+            }
+            catch (Exception err)
+            {
+                LogHelper.Error("QuerySpecialFuncCallBack", err);
+                goNext = true;
+            }
             if (goNext)
             {
                 // Setting 0 here and reading the old value is one atomic step. If nothing was
