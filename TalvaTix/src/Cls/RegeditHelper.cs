@@ -21,7 +21,7 @@ namespace TalvaTix.Cls
 
                 if (oid.ToString().ToUpper().IndexOf("X86") > -1)//x32系统路径
                 {
-                    return @"\SOFTWARE\Microsoft\Office";
+                    return @"SOFTWARE\Microsoft\Office";
 
                 }
                 else//x64系统路径
