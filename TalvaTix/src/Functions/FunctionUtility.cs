@@ -1060,7 +1060,7 @@ namespace TalvaTix.Functions
             //获取行业名称、申万代码、行业标识代码
             List<string> info = FinatialReportDao.GetIndustryNameCodebySW(companyName);
 
-            string key = string.Format("{0}_{1}_{2}_{3}", info[0], info[1], info[2], date.Date.ToString());
+            string key = string.Format("{0}_{1}_{2}_{3}_{4}_{5}", info[0], info[1], info[2], date.Date.ToString(), level, hisDate.Date.ToString());
             // level picks an industry name from info[3] onward; for example level 1 gives info[3].
             industryName = info[level + 2];
 
@@ -1094,10 +1094,10 @@ namespace TalvaTix.Functions
 
             for (int i = 0; i < dtHQ.Rows.Count; i++)
             {
-                // The leading quote keeps Excel from reading the code as a number, and the same
-                // quoted string is then used as the Find key, so stored SECUCODE values must match
-                // that form.
+                // The leading quote keeps Excel from reading the code as a number; the raw code,
+                // without it, is the Find key.
                 result[i, 0] = string.Format("'{0}", dtHQ.Rows[i]["SECUCODE"]);   //公司代码
+                string secuCode = dtHQ.Rows[i]["SECUCODE"].ToString();
                 result[i, 1] = dtHQ.Rows[i]["SNAME"];                            //公司名称
                 result[i, 2] = dtHQ.Rows[i]["NEW"];                               //股价：最新
                 result[i, 3] = dtHQ.Rows[i]["FTWPMAX"];                           //股价：最高
@@ -1105,14 +1105,14 @@ namespace TalvaTix.Functions
                 result[i, 5] = dtHQ.Rows[i]["ZSZ"];                               //流通市值
 
 
-                DataRow drTZ = GetDataRowBySecuCode(dtLS, result[i, 0].ToString());
+                DataRow drTZ = GetDataRowBySecuCode(dtLS, secuCode);
                 result[i, 6] = drTZ != null ? drTZ["NETPROFIT"] : "";          //归属母公司股东的净利润：LTM
                 result[i, 7 + year] = drTZ != null ? drTZ["OPERATEREVE"].ToString() : ""; //总收入：LTM
                 result[i, 8 + year * 2] = drTZ != null ? drTZ["BASICEPS"] : "";            //EPS：LTM
                 result[i, 19 + year * 5] = drTZ != null ? drTZ["ROE"] : "";                //ROE：LTM
 
 
-                DataRow drZQ = GetDataRowBySecuCode(dtZQ, result[i, 0].ToString());
+                DataRow drZQ = GetDataRowBySecuCode(dtZQ, secuCode);
 
                 result[i, 9 + year * 3] = drZQ != null ? drZQ["PE"] : "";           //PE：LTM
                 result[i, 13 + year * 3] = drZQ != null ? drZQ["PS"] : "";           //PS：LTM
@@ -1123,14 +1123,14 @@ namespace TalvaTix.Functions
                 for (int j = 0; j < year; j++)
                 {
                     dtYC = cacheData.Tables[string.Format("YUCE_{0}", (hisDate.Year + j + 1).ToString())];
-                    DataRow drYC = GetDataRowBySecuCode(dtYC, result[i, 0].ToString());
+                    DataRow drYC = GetDataRowBySecuCode(dtYC, secuCode);
                     result[i, 7 + j] = drYC != null ? drYC["DEC_JINGLR"] : "";              //归属母公司股东的净利润：预测
                     result[i, 8 + year + j] = drYC != null ? drYC["DEC_SHOURU"] : "";       //总收入（因为行业不同，所以名称不一样）：预测
                     result[i, 9 + year * 2 + j] = drYC != null ? drYC["EPS"] : "";              //预测EPS：预测
                     result[i, 18 + year * 3 + j] = drYC != null ? drYC["PB"] : "";                  //PB：预测
-                    // With year = 3 this writes columns 21–23, the same ones as the forecast PE at
-                    // 10 + 9 + j, which runs later and overwrites them.
-                    result[i, 9 + year * 4 + j] = drYC != null ? drYC["DEC_EV"] : "";             //EV：预测
+                    // With year = 3 this writes columns 31–33, between the equity column and the
+                    // ROE LTM column.
+                    result[i, 19 + year * 4 + j] = drYC != null ? drYC["DEC_EV"] : "";             //EV：预测
                     result[i, 20 + year * 5 + j] = drYC != null ? drYC["ROE"] : "";               //ROE：预测
                     if (j < 3)
                     {
@@ -1301,7 +1301,16 @@ namespace TalvaTix.Functions
         private void QuerySpecialFuncCallBack(IAsyncResult result)
         {
             QuerySpecialAsyncInvoker invoker = (QuerySpecialAsyncInvoker)result.AsyncState;
-            bool moreTaskRemaining = invoker.EndInvoke(result);
+            bool moreTaskRemaining;
+            try
+            {
+                moreTaskRemaining = invoker.EndInvoke(result);
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Error("QuerySpecialFuncCallBack", ex);
+                moreTaskRemaining = true;
+            }
             if (moreTaskRemaining)
             {
                 //检测方法执行完毕后，检测是否用户调用检测方法的请求 成立，重新调用检测方法
