@@ -113,11 +113,13 @@ namespace GaldaLix.ComponentUI.Assist
         {
             // Unsubscribes and forgets the bound form so the static fields do not keep the closed
             // form alive.
-            if (_xfVisiableForm != null)
+            XtraForm closedForm = sender as XtraForm;
+            if (closedForm != null)
             {
-                _xfVisiableForm.VisibleChanged -= new EventHandler(xfVisiable_VisibleChanged);
-                _xfVisiableForm.Closed -= new EventHandler(xfVisiable_Closed);
-                _xfVisiableForm = null;
+                closedForm.VisibleChanged -= new EventHandler(xfVisiable_VisibleChanged);
+                closedForm.Closed -= new EventHandler(xfVisiable_Closed);
+                if (ReferenceEquals(closedForm, _xfVisiableForm))
+                    _xfVisiableForm = null;
             }
         }
 
