@@ -97,6 +97,11 @@ namespace GaldaLix.ComponentUI.Assist
             {
                 // Replaces the shared dialog with a new one carrying this title; a null or empty
                 // title changes nothing, not even the caption.
+                if (_waitDialog != null)
+                {
+                    _waitDialog.CloseDialog -= _waitDialog_CloseDialog;
+                    _waitDialog.DoInvoke(_visibleHandle, false);
+                }
                 _waitDialog = new DevWaitDialog(title);
 
                 _visibleHandle = _waitDialog.SetVisible;
