@@ -116,15 +116,22 @@ namespace GaldaLix.ComponentUI.Event
     {
       try
       {
-        // IsTerminated is read only after a wake, so setting it alone does not stop a waiting
-        // thread; it exits after the next signal or when the closed event throws.
-        while ((!this.IsTerminated) && (this.s_Trigger.WaitOne()))
+        // IsTerminated is read before and after each wake, so the signal Dispose sends ends the
+        // loop; an exception from a pass is logged and the thread keeps waiting.
+        while ((!this.IsTerminated) && (this.s_Trigger.WaitOne()) && (!this.IsTerminated))
         {
           // The short pause lets rapid keystrokes collapse into one pass, and Reset then drops
-          // signals raised during the pass.
+          // signals raised during the pause, so signals raised during the pass start a new one.
           Thread.Sleep(10);
-          this.IterateOverAll();
           this.s_Trigger.Reset();
+          try
+          {
+            this.IterateOverAll();
+          }
+          catch (Exception ex)
+          {
+            LogHelper.Error(ex);
+          }
         }
       }
       catch (Exception ex)
@@ -158,11 +165,11 @@ namespace GaldaLix.ComponentUI.Event
     //释放资源
     public void Dispose()
     {
-      // Closing the event while the worker waits makes WaitOne throw, which the worker logs before
-      // ending.
+      // Terminating and then signalling the event wakes a waiting worker, which then ends.
+      this.TerminateThread();
+      this.s_Trigger.Set();
       this.s_Trigger.Close();
       this.s_Trigger = null;
-      this.TerminateThread();
     }
 	}
 }
