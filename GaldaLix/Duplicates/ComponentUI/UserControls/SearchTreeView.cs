@@ -717,6 +717,7 @@ namespace GaldaLix.ComponentUI.UserControls
             {
                 // Kept so the up and down buttons can step through the latest results.
                 this.itemsSorted = e.Items;//保存数据，供下一上一次使用
+                this.itemIndex = 0;
                 //回车搜索时直接定位节点，否则显示联想列表
                 if (btnType == PressType.txtEnter)
                 {
@@ -795,10 +796,10 @@ namespace GaldaLix.ComponentUI.UserControls
                 {
                     lvTip1.Visible = false;
                 }
-                // currentText starts empty, so the first Enter never takes this branch. A changed
-                // query after that is searched again in Enter mode, which jumps straight to the
-                // best match instead of listing suggestions.
-                if (this.currentText != this.likeName && !string.IsNullOrEmpty(this.currentText)) //回车搜索模糊自动匹配
+                // A non-empty query that differs from the last Enter search is searched again in
+                // Enter mode, which jumps straight to the best match instead of listing
+                // suggestions.
+                if (this.currentText != this.likeName && !string.IsNullOrEmpty(this.likeName)) //回车搜索模糊自动匹配
                 {
                     lvTip1.Visible = false;
                     this.btnType = PressType.txtEnter;
