@@ -197,12 +197,13 @@ namespace GaldaLix.ComponentUI.UserControls
                             if (matchIndex > -1)
                             {
                                 // Weight is field index, then match position, then a decimal
-                                // point, then the sequence number, e.g. field 4, position 2,
-                                // sequence 37 gives "42.37". A smaller field index sorts first, so
+                                // point, then the sequence number padded to ten digits, e.g.
+                                // field 4, position 2, sequence 37 gives "42.0000000037". A
+                                // smaller field index sorts first, so
                                 // pinyin (2) ranks above English name (3), above Chinese (4).
                                 // Within a field an earlier hit ranks higher, and the sequence
                                 // number only breaks ties.
-                                weight = string.Format("{0}{1}.{2}", fieldIndex[i], matchIndex, strArray[0]);
+                                weight = string.Format("{0}{1}.{2:D10}", fieldIndex[i], matchIndex, index);
 
                                 // strArray[1] is "Chinese|English", so temp[1] shows the English
                                 // name when the hit was on field 3, otherwise the Chinese name is
