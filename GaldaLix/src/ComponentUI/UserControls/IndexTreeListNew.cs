@@ -407,6 +407,10 @@ namespace GaldaLix.ComponentUI.UserControls
             TreeListNode tnode;
             foreach (XmlNode o in drFilters)
             {
+                if (o.NodeType != XmlNodeType.Element)
+                {
+                    continue;
+                }
                 tnode = SetNodeValue(node, o, 0);
                 BindTreeList(o.ChildNodes, tnode);
             }
