@@ -400,9 +400,9 @@ namespace GaldaLix.ComponentUI.UserControls
         }
         public virtual void TreeListBeforeCheckNode(object sender, CheckNodeEventArgs e)
         {
-            // Rows whose PID is 0 are top-level and cannot be ticked. Convert.ToInt64 turns a
-            // DBNull PID into 0, so those rows are locked too.
-            if (Convert.ToInt64(e.Node["PID"]) == 0)
+            // Rows whose PID is 0 are top-level and cannot be ticked. A DBNull PID is treated
+            // as 0, so those rows are locked too.
+            if (e.Node["PID"] == DBNull.Value || Convert.ToInt64(e.Node["PID"]) == 0)
             {
                 e.CanCheck = false;
             }
