@@ -46,8 +46,9 @@ namespace GaldaLix.Initialize
 					{
 						LogHelper.Error(ex);
 						result = false;
-						// The state stays Initializing after this throw, so later non-forced calls
-						// return true without checking.
+						// The state is set to Failed before this throw, so later non-forced calls
+						// recheck the login.
+						_state = InitializerState.Failed;
 						throw new Exception(ex.ToString());
 					}
 				}
