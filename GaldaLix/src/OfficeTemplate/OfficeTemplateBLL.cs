@@ -303,9 +303,8 @@ namespace GaldaLix.OfficeTemplate
                 else
                 {
                     string newFile = DownloadFile(info.RelativePath);
-                    // The version is recorded even when the download failed and returned an empty
-                    // string.
-                    UpdateLocalVersionConfig(info.Id, info.VerNum);
+                    // The version is recorded only when the download returned a local path.
+                    if (newFile.Length > 0) UpdateLocalVersionConfig(info.Id, info.VerNum);
                     OpenExcelTemplate(newFile);
                 }
 
@@ -313,7 +312,7 @@ namespace GaldaLix.OfficeTemplate
             else
             {
                 string newFile = DownloadFile(info.RelativePath);
-                UpdateLocalVersionConfig(info.Id, info.VerNum);
+                if (newFile.Length > 0) UpdateLocalVersionConfig(info.Id, info.VerNum);
                 OpenExcelTemplate(newFile);
             }
         }
@@ -459,8 +458,9 @@ namespace GaldaLix.OfficeTemplate
             ConfigurationAdd configAdd = OfficeSettingsOperator.DefaultInstance.GetConfiguration(ConstOfficeSettings.TemplateVersion);
             string vVal = string.Empty;
             if (configAdd != null) vVal = configAdd.Value;
+            if (vVal.TrimStart().StartsWith("[")) return;
             StringBuilder sb = new StringBuilder("|");
-            string[] arry = vVal.Split('|');
+            string[] arry = vVal.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
             string[] items;
             foreach (string item in arry)
             {
