@@ -108,14 +108,18 @@ namespace GaldaLix.ComponentUI.Assist
         /// <param name="e"></param>
         private static void xfVisiable_Closed(object sender, EventArgs e)
         {
-            if (_xfVisiableForm != null)
+            XtraForm closedForm = sender as XtraForm;
+            if (closedForm != null)
             {
-                // Unsubscribes from the stored form, which may differ from the sender if another
-                // form was bound later.
-                _xfVisiableForm.VisibleChanged -= new EventHandler(xfVisiable_VisibleChanged);
-                _xfVisiableForm.Closed -= new EventHandler(xfVisiable_Closed);
+                // Unsubscribes from the form that closed, which may differ from the stored form if
+                // another form was bound later.
+                closedForm.VisibleChanged -= new EventHandler(xfVisiable_VisibleChanged);
+                closedForm.Closed -= new EventHandler(xfVisiable_Closed);
 
-                _xfVisiableForm = null;
+                if (_xfVisiableForm == closedForm)
+                {
+                    _xfVisiableForm = null;
+                }
             }
         }
 
