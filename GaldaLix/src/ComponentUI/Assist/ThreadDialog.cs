@@ -220,8 +220,9 @@ namespace GaldaLix.ComponentUI.Assist
         private void UpdateStatusText()
         {
             // Percentage is Value*100/(Max-Min), e.g. 30*100/(100-0)=30%. It does not subtract
-            // Minimum from Value, and it divides by zero when Min equals Max.
-            Text = title + String.Format(" - {0}% 已完成", (progressBar.Value * 100) / (progressBar.Maximum - progressBar.Minimum));
+            // Minimum from Value, and it shows 100% when Min equals Max.
+            int range = progressBar.Maximum - progressBar.Minimum;
+            Text = title + String.Format(" - {0}% 已完成", range == 0 ? 100 : (progressBar.Value * 100) / range);
             lblIndicate.Text = String.Format("{0}/{1}", progressBar.Value, progressBar.Maximum);
         }
 
