@@ -59,18 +59,22 @@ namespace GaldaLix.ComponentUI.Event
         {
             try
             {
-                // IsTerminated is checked only after a wake, so after Dispose the thread stays
-                // blocked in WaitOne or throws when the handle is closed; that exception is caught
-                // and logged.
-                while ((!IsTerminated) && s_Trigger.WaitOne()) //等待消息直到终止
+                // IsTerminated is checked before and after each wake; Dispose sets the trigger so
+                // a blocked WaitOne returns and the loop ends. Other exceptions are caught and
+                // logged.
+                while ((!IsTerminated) && s_Trigger.WaitOne() && (!IsTerminated)) //等待消息直到终止
                 {
                     // Short pause so that quick successive keystrokes fold into one pass.
                     Thread.Sleep(10);
 
-                    IterateOverAll();
-                    // Clears any Set that arrived during the pass, so those keystrokes cause no
-                    // further pass.
+                    // Clears any Set that arrived during the pause; a Set during the pass causes
+                    // a further pass.
                     s_Trigger.Reset();
+                    try
+                    {
+                        IterateOverAll();
+                    }
+                    catch (Exception ex) { LogHelper.Error(ex); }
                 }
             }
             catch (Exception ex) { LogHelper.Error(ex); }
@@ -107,12 +111,13 @@ namespace GaldaLix.ComponentUI.Event
         #region IDispose 释放资源
         public void Dispose()
         {
-            // Closing the handle first makes the blocked WaitOne throw, which ends the thread
-            // through the catch in Pickup.
+            // Marking termination and setting the trigger wakes a blocked WaitOne, so the thread
+            // leaves its loop.
+            TerminateThread();
+            s_Trigger.Set();
+
             s_Trigger.Close();
             s_Trigger = null;
-
-            TerminateThread();
         }
         #endregion
 
