@@ -57,7 +57,7 @@ namespace GaldaLix.ComponentUI.UserControls
             {
                 // Elements named "item" are indicators. They are left out of the tree and are
                 // attached later by FillCategoryWithIndex, so the tree holds only categories.
-                if (!item.Name.Equals("item"))
+                if (item.NodeType == XmlNodeType.Element && !item.Name.Equals("item"))
                 {
                     indexEm = GenerateIndicatorNodeFormNode(item,string.Empty);
                     TreeNode tr = new TreeNode(indexEm.NodeShowName, BindTreeList(item.ChildNodes));
