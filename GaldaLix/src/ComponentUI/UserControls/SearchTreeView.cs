@@ -45,8 +45,8 @@ namespace GaldaLix.ComponentUI.UserControls
         protected Regex regex_Eng = new Regex(@"^[A-Za-z]+$");
         private FindNodeArgs args;
         /// <summary>
-        /// itemIndex is not reset when a new result set arrives, so stepping continues from the
-        /// previous position.
+        /// itemIndex is reset when a new result set arrives, so stepping starts from the best
+        /// match.
         /// </summary>
         private int itemIndex = 0;
         public List<ListViewItem> topTenItems = new List<ListViewItem>(15);
@@ -573,6 +573,7 @@ namespace GaldaLix.ComponentUI.UserControls
                 // This runs off the UI thread, so every control update below is marshalled with
                 // Invoke or BeginInvoke.
                 this.itemsSorted = e.Items;
+                itemIndex = 0;
                 // An Enter search jumps straight to the best match. Any other search fills the
                 // suggestion list instead.
                 if (btnType == PressType.txtEnter)//来自textbox的定位
@@ -651,7 +652,7 @@ namespace GaldaLix.ComponentUI.UserControls
                     lvTip1.Visible = false;
                 // A new search starts only when the text differs from the last Enter search.
                 // Otherwise Enter steps to the next match.
-                if (currentText != likeName && !string.IsNullOrEmpty(currentText))
+                if (currentText != likeName && !string.IsNullOrEmpty(likeName))
                 {
                     this.lvTip1.Visible = false;
                     this.btnType = PressType.txtEnter;
