@@ -164,10 +164,10 @@ namespace GaldaLix.ComponentUI.UserControls
                             if (find > -1)
                             {
                                 // The weight is field position, match position, a dot, then the
-                                // indicator index. For example, a pinyin hit (field 2) at 0 for
-                                // indicator 37 gives "20.37", so 20.37; a Chinese hit (field 4) at
-                                // position 3 gives 43.37.
-                                Totalvalue = fieldIndexArray[i].ToString() + find + "." + info[0];
+                                // indicator index padded to ten digits. For example, a pinyin hit
+                                // (field 2) at 0 for indicator 37 gives "20.0000000037"; a Chinese
+                                // hit (field 4) at position 3 gives 43.0000000037.
+                                Totalvalue = fieldIndexArray[i].ToString() + find + "." + key.ToString("D10");
                                 string[] name = info[1].Split('|');//分解中英文名称
                                 // An English-name match shows the English part of
                                 // "Chinese|English"; every other match shows the Chinese part.
@@ -283,6 +283,10 @@ namespace GaldaLix.ComponentUI.UserControls
                     nodeSource = CreateCategoryNodeArray(dtTreeSource, dtTreeSource.Select("PCATEGORYCODE = '0' AND CATEGORYCODE <> '109'", " ORDERNUM ASC"));
                     dtTreeSource = null;
                 }
+                else if (LoadExpress && dic_IndicatorExress.Count == 0)
+                {
+                    FillExpressDictionary(nodeSource);
+                }
             }
             catch (Exception ex)
             {
@@ -396,9 +400,9 @@ namespace GaldaLix.ComponentUI.UserControls
                     Index++;
                     node.Tag = new object[] { indFunc.FuncChiName, 0, indFunc.CategoryCode, indFunc, Index };
                     node.NodeFont = new System.Drawing.Font("SimSun", 9.0F, System.Drawing.FontStyle.Regular);
-                    // The dictionary is filled only while the instance that builds the shared tree
-                    // has LoadExpress set; instances created later reuse nodeSource and add
-                    // nothing.
+                    // The dictionary is filled here while the instance that builds the shared tree
+                    // has LoadExpress set; a later instance with LoadExpress set fills it from
+                    // nodeSource when it is still empty.
                     if (LoadExpress)
                     {
                         AddInExpressDictionary(node, indFunc);
@@ -423,6 +427,23 @@ namespace GaldaLix.ComponentUI.UserControls
                 dic_IndicatorExress.Add(Index, GetIndicatorArray(func, return_Node));
             else
                 dic_IndicatorExress[Index] = GetIndicatorArray(func, return_Node);
+        }
+
+        private void FillExpressDictionary(System.Collections.IEnumerable nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                object[] dataArray = node == null ? null : node.Tag as object[];
+                if (dataArray == null)
+                    continue;
+                if (dataArray[1].ToString() == "1")
+                    FillExpressDictionary(node.Nodes);
+                else
+                {
+                    Index = calculation.ConvertStrToInt(dataArray[4].ToString());
+                    AddInExpressDictionary(node, (IndicatorFunc)dataArray[3]);
+                }
+            }
         }
 
         /// <summary>
