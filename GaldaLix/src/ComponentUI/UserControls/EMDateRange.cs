@@ -242,10 +242,11 @@ namespace GaldaLix.ComponentUI.UserControls
             }
             else
             {
-                // Blanks only the display, and only if CustomFormat already holds " ", which
-                // OnKeyUp sets on Delete or Backspace. Value keeps the last date. Closing the
+                // Blanks only the display, by setting CustomFormat to " " as OnKeyUp does on
+                // Delete or Backspace. Value keeps the last date. Closing the
                 // dropdown undoes this, because OnCloseUp resets Format to Long.
                 this.Format = DateTimePickerFormat.Custom;
+                this.CustomFormat = " ";
             }
 
 
