@@ -56,8 +56,8 @@ namespace GaldaLix.ComponentUI.UserControls
         public void BindTIndexView(int rootValue)
         {
             // RootValue must be set before DataSource so the tree is built from the new root; the
-            // designer default is the string "101003", and here it is replaced by an int.
-            this.TLIndexes.RootValue = rootValue;
+            // designer default is the string "101003", and here it is replaced by the int as a string.
+            this.TLIndexes.RootValue = rootValue.ToString();
             this.TLIndexes.DataSource = this.allCategories;
             this.TLIndexes.ExpandAll();
         }
