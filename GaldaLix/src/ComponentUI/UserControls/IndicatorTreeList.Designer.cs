@@ -67,7 +67,8 @@ namespace GaldaLix.ComponentUI.UserControls
         /// </summary>
         public void UnCheckedTreeListNode()
         {
-            TreeListNodes nodes = tvList.Nodes;
+            List<TreeListNode> nodes = new List<TreeListNode>();
+            CollectNodes(tvList.Nodes, nodes);
             foreach (TreeListNode node in nodes)
             {
                 tvList.FindNodeByID(node.Id).CheckState = CheckState.Unchecked;
@@ -82,7 +83,8 @@ namespace GaldaLix.ComponentUI.UserControls
         /// <returns></returns>
         public List<TreeListNode> GetTreeListCheckedNodes()
         {
-            TreeListNodes TheAllNodes = tvList.Nodes;
+            List<TreeListNode> TheAllNodes = new List<TreeListNode>();
+            CollectNodes(tvList.Nodes, TheAllNodes);
             List<TreeListNode> list = new List<TreeListNode>();
             TreeListNode node;
             for (int i = 0, k = TheAllNodes.Count; i < k; i++)
@@ -95,6 +97,15 @@ namespace GaldaLix.ComponentUI.UserControls
             }
             return list;
         } 
+
+        private void CollectNodes(TreeListNodes nodes, List<TreeListNode> list)
+        {
+            foreach (TreeListNode node in nodes)
+            {
+                list.Add(node);
+                CollectNodes(node.Nodes, list);
+            }
+        }
         #endregion
 
         #region 绑定指标树
