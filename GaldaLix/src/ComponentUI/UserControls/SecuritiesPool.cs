@@ -631,9 +631,10 @@ namespace GaldaLix.ComponentUI.UserControls
                 }
                 else
                 {
-                    // Unlike the import loops there is nothing to stop; the market tables below
-                    // are still filled even when the cap refuses the item.
+                    // Unlike the import loops there is no loop to stop; a refused item leaves the
+                    // market tables and fund list untouched.
                     MessageBox.Show("最多添加[" + MaxNumber + "]只证券");
+                    return;
                 }
             }
             if (!_htSecucode_market.ContainsKey(security.EmCode))
