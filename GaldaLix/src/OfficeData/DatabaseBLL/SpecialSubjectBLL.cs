@@ -150,10 +150,10 @@ namespace GaldaLix.OfficeData.DatabaseBLL
             List<DataRow> results = new List<DataRow>();
             foreach (DataRow d in drs)
             {
-                // This matches d when d's CATEGORYCODE equals the target's PCATEGORYCODE. It
-                // selects the target's parent, not its children. Example: a target with
-                // PCATEGORYCODE "10" returns the rows whose CATEGORYCODE is "10".
-                if (ConvertUtil.Parsestring(dtarget["PCATEGORYCODE"]) == ConvertUtil.Parsestring(d["CATEGORYCODE"]))
+                // This matches d when d's PCATEGORYCODE equals the target's CATEGORYCODE. It
+                // selects the target's children. Example: a target with
+                // CATEGORYCODE "10" returns the rows whose PCATEGORYCODE is "10".
+                if (ConvertUtil.Parsestring(dtarget["CATEGORYCODE"]) == ConvertUtil.Parsestring(d["PCATEGORYCODE"]))
                 {
                     results.Add(d);
                 }
