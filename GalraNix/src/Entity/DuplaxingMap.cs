@@ -13,6 +13,7 @@ namespace GalraNix.Entity
         private Dictionary<TValue, Set<TKey>> s_ReverseDictionary = new Dictionary<TValue,Set<TKey>>();
         public new void Add(TKey key, TValue value)
         {
+            Remove(key);
             base[key] = value;
             AddToReverseDictionary(key, value);
         }
