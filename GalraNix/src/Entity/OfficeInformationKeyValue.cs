@@ -39,7 +39,7 @@ namespace GalraNix.Entity
 
         public override bool Equals(object obj)
         {
-            if (obj != DBNull.Value)
+            if (obj is OfficeInformationKeyValue<T, TK>)
             {
                 return ((OfficeInformationKeyValue<T, TK>)obj).Value.Equals(_value);
             }
@@ -51,7 +51,7 @@ namespace GalraNix.Entity
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return _value == null ? 0 : _value.GetHashCode();
         }
     }
 }
