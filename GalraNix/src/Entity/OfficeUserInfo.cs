@@ -205,7 +205,7 @@ namespace GalraNix.Entity
             Message = "";
             IsKeepPwd = false;
             IsAutoLogin = false;
-            LoginState = em_LoginState.LogingOut;
+            LoginState = state;
             LoginTime = DateTime.Now;
         }
 
