@@ -160,7 +160,7 @@ namespace GalraNix.Globals
         }
 
         /// <summary>
-        /// If any installed add-in is named fenmevan.xla (case-insensitive), the method returns true
+        /// If an installed add-in has progID's file name (case-insensitive), the method returns true
         /// without adding progID. Otherwise it adds progID and returns its Installed state. The
         /// AddIns collection is 1-based. Any exception is logged and returns false.
         /// </summary>
@@ -172,7 +172,7 @@ namespace GalraNix.Globals
                 int count = ((_Application)Application).AddIns.Count;
                 for (int i = 1; i <= count; i++)
                 {
-                    if (((_Application)Application).AddIns[i].Name.ToLower() == "fenmevan.xla")
+                    if (string.Equals(((_Application)Application).AddIns[i].Name, System.IO.Path.GetFileName(progID), StringComparison.OrdinalIgnoreCase) && ((_Application)Application).AddIns[i].Installed)
                     {
                         result = true;
                     }
@@ -236,10 +236,10 @@ namespace GalraNix.Globals
                         willAgain = true;
                         tryCount += 1;
                     }
-                    // Failures sleep 1 s, 2 s, up to 6 s. That allows at most six attempts and 21
-                    // s of sleep on the thread running the action. A first-try success sleeps 0
-                    // ms.
-                    Thread.Sleep(tryCount * 1000);
+                    // Failures before a retry sleep 1 s, 2 s, up to 5 s. That allows at most six
+                    // attempts and 15 s of sleep on the thread running the action; a success or
+                    // the last failure sleeps 0 ms.
+                    if (willAgain && tryCount <= 5) Thread.Sleep(tryCount * 1000);
                 } while (willAgain && tryCount <= 5);
             }, null);
         }
@@ -263,7 +263,7 @@ namespace GalraNix.Globals
             {
                 // Parses the host version string. Versions above 11 get the 1048576 by 16384 grid
                 // (2^20 rows, 2^14 columns).
-                if (double.Parse(ExcelGlobal.Application.Version) > 11D)
+                if (double.Parse(ExcelGlobal.Application.Version, System.Globalization.CultureInfo.InvariantCulture) > 11D)
                 {
                     return 1048576;
                 }
@@ -276,7 +276,7 @@ namespace GalraNix.Globals
         {
             get
             {
-                if (double.Parse(ExcelGlobal.Application.Version) > 11D)
+                if (double.Parse(ExcelGlobal.Application.Version, System.Globalization.CultureInfo.InvariantCulture) > 11D)
                 {
                     return 16384;
                 }
