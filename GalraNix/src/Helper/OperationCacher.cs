@@ -45,10 +45,16 @@ namespace GalraNix.Helper
             if (!this.innerCache.TryGetValue(argument, out local1))
             {
                 this._SpinLock.Enter();
-                // SetOperation must have been called first, or the invocation throws.
-                local1 = this._operation(argument);
-                this.innerCache.Add(argument, local1);
-                this._SpinLock.Leave();
+                try
+                {
+                    // SetOperation must have been called first, or the invocation throws.
+                    local1 = this._operation(argument);
+                    this.innerCache.Add(argument, local1);
+                }
+                finally
+                {
+                    this._SpinLock.Leave();
+                }
             }
             if (this._Timer != null)
             {
