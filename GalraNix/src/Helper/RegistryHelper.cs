@@ -96,7 +96,7 @@ namespace GalraNix.Helper
 
                 else
                 {
-                    string officeRoot = GetExcelRoot();
+                    string officeRoot = GetExcelRoot() ?? string.Empty;
                     if (officeRoot.ToUpper().IndexOf("x86") == 0)
                     {
                         return 0;
