@@ -55,7 +55,7 @@ namespace GalraNix.Helper
             XmlNodeList list = ribbonXmlDocument.GetElementsByTagName("tab");
             foreach (XmlNode node in list)
             {
-                if (node.Attributes["id"].Value == ID)
+                if (node.Attributes["id"] != null && node.Attributes["id"].Value == ID)
                 {
                     target = node;
                     break;
@@ -75,7 +75,7 @@ namespace GalraNix.Helper
             XmlNodeList list = ribbonXmlDocument.GetElementsByTagName("tab");
             foreach (XmlNode node in list)
             {
-                if (node.Attributes["id"].Value == ID)
+                if (node.Attributes["id"] != null && node.Attributes["id"].Value == ID)
                 {
                     target = node;
                     break;
@@ -127,7 +127,7 @@ namespace GalraNix.Helper
             {
                 XmlNode groupNode = ribbonRoot.SelectSingleNode(string.Format("/ns:customUI/ns:backstage/ns:tab[@id='{0}']/ns:firstColumn/ns:group[@id= '{1}']", tabID, groupID), xmlnsmgr);
                 addContainerToBSGroup(groupNode);
-                return getContainerListByGroupID(groupID);
+                return getContainerListByGroupID(groupID, tabID);
             }
             else
             {
@@ -147,14 +147,11 @@ namespace GalraNix.Helper
         {
             XmlNode toplayoutNode = null;
             XmlNode target = null;
-            if (groupNode.ChildNodes.Count == 0)
+            toplayoutNode = groupNode.SelectSingleNode("ns:topItems", xmlnsmgr);
+            if (toplayoutNode == null)
             {
                 toplayoutNode = ribbonXmlDocument.CreateElement("topItems", namespaceURI);
-                groupNode.AppendChild(toplayoutNode);
-            }
-            else
-            {
-                toplayoutNode = groupNode.FirstChild;
+                groupNode.InsertBefore(toplayoutNode, groupNode.SelectSingleNode("ns:bottomItems", xmlnsmgr));
             }
             int count = toplayoutNode.ChildNodes.Count + 1;
             target = ribbonXmlDocument.CreateElement("layoutContainer", namespaceURI);
