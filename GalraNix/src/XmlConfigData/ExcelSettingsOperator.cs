@@ -138,6 +138,8 @@ namespace GalraNix.XmlConfigData
                     return val;
                 return FixEmptyValue<Double>(val);                 
             }
+            if (!isEmpty)
+                return val;
             return FixEmptyValue<string>(val);      
            
         }
