@@ -21,6 +21,10 @@ namespace GalraNix.Entity
         /// </summary>
         public new void Add(TKey key, TValue value)
         {
+            TValue oldValue;
+            Set<TKey> oldSet;
+            if (base.TryGetValue(key, out oldValue) && oldValue != null && s_ReverseDictionary.TryGetValue(oldValue, out oldSet))
+                oldSet.Remove(key);
             base[key] = value;
             AddToReverseDictionary(key, value);
         }
