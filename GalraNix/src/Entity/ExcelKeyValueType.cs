@@ -70,11 +70,12 @@ namespace GalraNix.Entity
         public override bool Equals(object obj)
         {
             // DBNull.Value is rejected before the cast, so a comparison against it returns false.
-            // For any other object, equality depends on Value alone; Text is ignored.
+            // For another ExcelKeyValueType, equality depends on Value alone; Text is ignored.
             if (obj != System.DBNull.Value)
             {
-                ExcelKeyValueType<T, TK> curEvKeyValue = (ExcelKeyValueType<T,TK>)obj;
-                return curEvKeyValue.Value.Equals(_value);
+                ExcelKeyValueType<T, TK> curEvKeyValue = obj as ExcelKeyValueType<T,TK>;
+                if (curEvKeyValue == null) return false;
+                return object.Equals(curEvKeyValue.Value, _value);
             }
             else
             return false;
@@ -82,7 +83,7 @@ namespace GalraNix.Entity
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return _value == null ? 0 : _value.GetHashCode();
         }
         #endregion
     }
