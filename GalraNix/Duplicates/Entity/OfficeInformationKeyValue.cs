@@ -37,7 +37,7 @@ namespace GalraNix.Entity
 
         public override Boolean Equals(object obj)
         {
-            if (obj != DBNull.Value)
+            if (obj is OfficeInformationKeyValue<T, TK>)
             {
                 return ((OfficeInformationKeyValue<T, TK>)obj).Value.Equals(_value);
             }
@@ -49,7 +49,7 @@ namespace GalraNix.Entity
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return _value == null ? 0 : _value.GetHashCode();
         }
     }// !class
 }
