@@ -168,7 +168,7 @@ namespace GalraNix.Entity
             this.Message = "";
             this.IsKeepPwd = false;
             this.IsAutoLogin = false;
-            this.LoginState = em_LoginState.LogingOut;
+            this.LoginState = state;
             this.LoginTime = DateTime.Now;
         }
         public OfficeUserInfo(UserInfoModel model)
