@@ -149,7 +149,7 @@ namespace GalraNix.Globals
             {
                 for (int i = 1; i <= Application.AddIns.Count; i++)
                 {
-                    if (Application.AddIns[i].Name.ToLower() == "fenmevan.xla") isload = true;
+                    if (string.Equals(Application.AddIns[i].Name, System.IO.Path.GetFileName(progID), StringComparison.OrdinalIgnoreCase) && Application.AddIns[i].Installed) isload = true;
                 }
                 if (!isload)
                 {
@@ -214,7 +214,7 @@ namespace GalraNix.Globals
                         isError = true;
                         retryNum++;
                     }
-                    System.Threading.Thread.Sleep(retryNum * 1000);
+                    if (isError && retryNum < 6) System.Threading.Thread.Sleep(retryNum * 1000);
                 }
                 while (isError && retryNum < 6);
             }, null);
@@ -240,7 +240,7 @@ namespace GalraNix.Globals
         {
             get
             {
-                return (double.Parse(Application.Version) > 11.0) ? 1048576 : 65535;
+                return (double.Parse(Application.Version, System.Globalization.CultureInfo.InvariantCulture) > 11.0) ? 1048576 : 65535;
 
             }
         }
@@ -249,7 +249,7 @@ namespace GalraNix.Globals
         {
             get
             {
-                return (double.Parse(Application.Version) > 11.0) ? 16384 : 256;
+                return (double.Parse(Application.Version, System.Globalization.CultureInfo.InvariantCulture) > 11.0) ? 16384 : 256;
             }
         }
 
