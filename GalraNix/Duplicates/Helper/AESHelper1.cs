@@ -40,7 +40,7 @@ namespace GalraNix.Helper
                 //将默认的密钥封装成为字节数组,用于设置对称算法的密钥属性
                 alg.Key = Encoding.UTF8.GetBytes(m_key);
                 //声明初始化向量
-                alg.IV = new byte[] { 0x12, 0x34, 0x56, 0x78, 0x90, 0xab, 0xcd, 0xef };
+                alg.IV = new byte[] { 0x12, 0x34, 0x56, 0x78, 0x90, 0xab, 0xcd, 0xef, 0x12, 0x34, 0x56, 0x78, 0x90, 0xab, 0xcd, 0xef };
                 //创建加密接口
                 encryptor = alg.CreateEncryptor();
                 //创建解密接口
