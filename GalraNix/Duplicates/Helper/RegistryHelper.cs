@@ -79,9 +79,9 @@ namespace GalraNix.Helper
             else if ((string.Compare(type, "x64", true) == 0))
                 return 1;
 
-            var excelRoot = GetExcelRoot();
-            // Both branches return 0, so every path other than Bitness "x64" gives 0; GetExcelRoot
-            // returning null would throw here.
+            var excelRoot = GetExcelRoot() ?? string.Empty;
+            // Both branches return 0, so every path other than Bitness "x64" gives 0; a null
+            // GetExcelRoot result becomes empty.
             if (excelRoot.ToUpper().IndexOf("x86") != 0) return 0;
             return 0;
         }
