@@ -72,11 +72,11 @@ namespace GalraNix.Helper
         {
             XmlNode returnNode = null;
             // Matches every tab element, whether in the ribbon or the backstage; a tab without an
-            // id attribute throws.
+            // id attribute is skipped.
             XmlNodeList xx = ribbonXmlDocument.GetElementsByTagName("tab");
             foreach (XmlNode node in xx)
             {
-                if (node.Attributes["id"].Value == ID)
+                if (node.Attributes["id"] != null && node.Attributes["id"].Value == ID)
                 {
                     returnNode = node;
                     break;
@@ -91,7 +91,7 @@ namespace GalraNix.Helper
             XmlNodeList xx = ribbonXmlDocument.GetElementsByTagName("tab");
             foreach (XmlNode node in xx)
             {
-                if (node.Attributes["id"].Value == ID)
+                if (node.Attributes["id"] != null && node.Attributes["id"].Value == ID)
                 {
                     TabNode = node;
                     break;
@@ -172,16 +172,12 @@ namespace GalraNix.Helper
         {
             XmlNode topItemsXmlNode = null;//<topItems>
             XmlNode layoutContainer =null;//<layoutContainer>
-            // An empty group gets a new topItems element; otherwise the first child is assumed to
-            // be topItems.
-            if (groupNode.ChildNodes.Count == 0)
+            // A group without a topItems element gets a new one, placed before any bottomItems.
+            topItemsXmlNode = groupNode.SelectSingleNode("ns:topItems", xmlnsmgr);
+            if (topItemsXmlNode == null)
             {//如果该组中没有<topItems>，则增加该元素
                 topItemsXmlNode = ribbonXmlDocument.CreateElement("topItems", namespaceURI);
-                groupNode.AppendChild(topItemsXmlNode);
-            }
-            else
-            {
-                topItemsXmlNode = groupNode.FirstChild;
+                groupNode.InsertBefore(topItemsXmlNode, groupNode.SelectSingleNode("ns:bottomItems", xmlnsmgr));
             }
             // The new container takes the next number: a group "g1" that already holds 2
             // containers gets "g1_container3".
