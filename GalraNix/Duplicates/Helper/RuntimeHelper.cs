@@ -54,10 +54,11 @@ namespace GalraNix.Helper
                 {
                     DirectoryInfo IN = new DirectoryInfo(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase.Substring(8)));
                     //获取"bin"文件夹的路径节点位置
-                    int pos = IN.FullName.IndexOf("bin");
-                    // Everything before the first "bin" is kept; if the path contains no "bin",
-                    // IndexOf returns -1 and Substring throws.
-                    _RootPath = IN.FullName.Substring(0, pos);
+                    string fullName = IN.FullName.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                    int pos = fullName.IndexOf(Path.DirectorySeparatorChar + "bin" + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase);
+                    // Everything before the first "bin" folder is kept; if the path contains no "bin"
+                    // folder, the whole directory path is used.
+                    _RootPath = pos < 0 ? fullName : fullName.Substring(0, pos + 1);
                 }
                 return _RootPath;
             }
