@@ -91,7 +91,7 @@ namespace GalraNix.XmlConfigData
             {
                 return isEmpty ? FixEmptyValue<double>(val) : val;
             }
-            return FixEmptyValue<string>(val);
+            return isEmpty ? FixEmptyValue<string>(val) : val;
         }
         static bool IsEmptyObject(object val)
         {
