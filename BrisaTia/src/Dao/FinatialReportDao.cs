@@ -530,7 +530,7 @@ namespace BrisaTia.Dao
             }
             else
             {
-                tempTime = new DateTime(tempYear, 12, 31);
+                tempTime = new DateTime(dt < dtFirst ? tempYear - 1 : tempYear, 12, 31);
             }            
             List<Expression> lstExp = new List<Expression>();
             lstExp.Add(Expression.Eq("REPORTDATE", tempTime));
