@@ -361,6 +361,7 @@ namespace BrisaTia.Dao
                 var dataSource = keyValuePair.Key;
                 var dataSourceCT = new LanraVel.DataTransmission();
                 dataSourceCT.DataSource = dataSource;
+                selector = new List<Expression>();
 
                 foreach (var dataTransmisionPrepare in keyValuePair.Value)
                 {
@@ -893,7 +894,7 @@ namespace BrisaTia.Dao
                         else
                         {
                             //type 得区分是否为宏观指标，存在指标类型
-                            singleIndexType = rq.Indicator.IndicatorType.Equals("1");
+                            singleIndexType = "1".Equals(rq.Indicator.IndicatorType);
                             paramSw.AppendFormat("$KeyField={0},TableName={1},", "BONDCODE", rq.Indicator.DataSourceEngName);
                         }
                         foreach (var para in rq.ParameterObjs)
@@ -1193,6 +1194,10 @@ namespace BrisaTia.Dao
 
                                 }
                             }
+                        }
+                        else
+                        {
+                            rqs.RequestValue = "--";
                         }
 
                     }
@@ -1522,6 +1527,10 @@ namespace BrisaTia.Dao
 
                                 }
                             }
+                        }
+                        else
+                        {
+                            rqs.RequestValue = "--";
                         }
                     }
                     else
