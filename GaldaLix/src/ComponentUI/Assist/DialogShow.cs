@@ -111,8 +111,12 @@ namespace GaldaLix.ComponentUI.Assist
         {
             if (!string.IsNullOrEmpty(title))
             {
-                // Replaces the shared dialog without closing or unsubscribing the old one, which
-                // keeps its own CloseDialog handler.
+                // Replaces the shared dialog; the old one is unsubscribed and hidden first.
+                if (_waitDialog != null)
+                {
+                    _waitDialog.CloseDialog -= new EventHandler(_waitDialog_CloseDialog);
+                    _waitDialog.DoInvoke(_visibleHandle, new object[] { false });
+                }
                 _waitDialog = new DevWaitDialog(title);
                 _visibleHandle = new VisibleHandle(_waitDialog.SetVisible);
                 _captionHandle = new CaptionHandle(_waitDialog.SetCaption);
