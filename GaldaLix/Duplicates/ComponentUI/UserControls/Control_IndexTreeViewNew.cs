@@ -61,7 +61,7 @@ namespace GaldaLix.ComponentUI.UserControls
             foreach (XmlNode item in drFilters)
             {
                 // 非item的才是目录
-                if (!item.Name.Equals("item"))
+                if (item.NodeType == XmlNodeType.Element && !item.Name.Equals("item"))
                 {
                     IndicatorNode categroy = GenerateIndicatorNodeFormNode(item,string.Empty);
                     TreeNode tn = new TreeNode(categroy.NodeShowName, this.BindTreeList(item.ChildNodes));
