@@ -457,9 +457,9 @@ namespace GaldaLix.ComponentUI.UserControls
         /// <param name="e"></param>
         public virtual void TreeListBeforeCheckNode(object sender,CheckNodeEventArgs e)
         {
-            // A node whose PID is 0 cannot be checked. A null PID converts to 0 as well, and a PID
-            // that is not numeric throws.
-            if(Convert.ToInt64(e.Node["PID"])==0)
+            // A node whose PID is 0 cannot be checked. A null or DBNull PID counts as 0 as well,
+            // and a PID that is not numeric throws.
+            if(e.Node["PID"]==DBNull.Value||Convert.ToInt64(e.Node["PID"])==0)
             {
                 e.CanCheck=false;
             }
