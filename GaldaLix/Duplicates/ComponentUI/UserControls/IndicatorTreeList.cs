@@ -119,8 +119,9 @@ namespace GaldaLix.ComponentUI.UserControls
         /// </summary>
         public void UnCheckedTreeListNode()
         {
-            // Only root-level nodes are visited; this loop does not reach child nodes.
-            var nodes = tvList.Nodes;
+            // Every node is visited, child nodes included.
+            var nodes = new List<TreeListNode>();
+            CollectNodes(tvList.Nodes, nodes);
             foreach (TreeListNode node in nodes)
             {
                 tvList.FindNodeByID(node.Id).CheckState = CheckState.Unchecked;
@@ -300,8 +301,9 @@ namespace GaldaLix.ComponentUI.UserControls
         public List<TreeListNode> GetTreeListCheckedNodes()
         {
 
-            // Only root-level nodes are checked here; checked descendants are not collected.
-            var nodes = tvList.Nodes;
+            // Every node is examined, so checked descendants are collected too.
+            var nodes = new List<TreeListNode>();
+            CollectNodes(tvList.Nodes, nodes);
             var checkNodes = new List<TreeListNode>();
             for (int i = 0; i < nodes.Count; i++)
             {
@@ -345,6 +347,15 @@ namespace GaldaLix.ComponentUI.UserControls
         #endregion
 
         #region 私有方法
+        private void CollectNodes(TreeListNodes nodes, List<TreeListNode> list)
+        {
+            foreach (TreeListNode node in nodes)
+            {
+                list.Add(node);
+                CollectNodes(node.Nodes, list);
+            }
+        }
+
 
         /// <summary>
         /// 绑定数据库中树形菜单
