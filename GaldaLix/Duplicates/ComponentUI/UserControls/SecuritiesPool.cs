@@ -745,8 +745,8 @@ namespace GaldaLix.ComponentUI.UserControls
                 }
                 else
                 {
-                    // Same limit rule as bulk import, but there is no loop to stop here, so only
-                    // the message is shown.
+                    // Same limit rule as bulk import, but there is no loop to stop here; a refused
+                    // item leaves the market tables and fund list untouched.
                     if (lbcSecuPool.Items.Count < MaxNumber)
                     {
                         lbcSecuPool.Items.Add(new ExcelKeyValueType<string, string>(security.SecurityCode, security.EmCode
@@ -761,12 +761,12 @@ namespace GaldaLix.ComponentUI.UserControls
                     else
                     {
                         MessageBox.Show("最多添加[" + MaxNumber + "]只证券");
+                        return;
                     }
                 }
             }
             // The market tables are keyed by EmCode and checked on their own. This step runs
-            // even when the bare code was already pooled, or when the limit message was just shown
-            // above.
+            // even when the bare code was already pooled.
             if (!_htSecucode_market.ContainsKey(security.EmCode))
             {
                 _htSecucode_market.Add(security.EmCode, security.Chinese);
