@@ -58,7 +58,7 @@ namespace RenreLin.Utils
                             if (DeleteTemplate(filefullname) == true)
                             {
                                 filefullname = OfficeTemplateBLL.DownloadFile(RelativePath);
-                                OfficeTemplateBLL.UpdateLocalVersionConfig(TemplateID, VerNum);
+                                if (filefullname.Length > 0) OfficeTemplateBLL.UpdateLocalVersionConfig(TemplateID, VerNum);
                             }
                         }
                     }

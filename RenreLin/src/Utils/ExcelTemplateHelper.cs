@@ -50,7 +50,7 @@ namespace RenreLin.Utils
                                 // path now points to wherever DownloadFile saved the file, which
                                 // may differ from FilePath.
                                 path = OfficeTemplateBLL.DownloadFile(RelativePath);
-                                OfficeTemplateBLL.UpdateLocalVersionConfig(TemplateID, VerNum);
+                                if (path.Length > 0) OfficeTemplateBLL.UpdateLocalVersionConfig(TemplateID, VerNum);
                             }
                         }
                     }
