@@ -130,6 +130,11 @@ namespace Client.Tests.DraviNix
             Assert.NotNull(host.WaitPushed("USERBLOCKCHANGED"));
             Assert.Equal("600903.SH$演示航空}", File.ReadAllText(file));
 
+            // 本机还没有自定义板块文件夹(如换了电脑)：下载时建好文件夹并写入
+            Directory.Delete(Path.GetDirectoryName(file), true);
+            Assert.Equal("UserBlock\r\n2\r\nTrue", host.Request("USERDATAOPTIONS", "UserBlock\r\n2\r\n").RequestString);
+            Assert.Equal("600903.SH$演示航空}", File.ReadAllText(file));
+
             Assert.Contains("<UNIQUEID>10001</UNIQUEID>", host.Request("GetUserInfo", "demo").RequestString);
         }
 
