@@ -63,6 +63,33 @@ namespace Client.Tests.ZentaTix
             }
         }
 
+        // Job 3: MergeDataTable joins an index with its members.
+        [Fact]
+        public void JoinsLeaveTheCallersTablesAndKeepEveryChildRow()
+        {
+            var ds = new DataSet();
+            DataTable index = ds.Tables.Add("Index");
+            index.Columns.Add("INDEXCODE");
+            index.PrimaryKey = new[] { index.Columns[0] };
+            index.Rows.Add("000001");
+            DataTable members = ds.Tables.Add("Members");
+            members.Columns.Add("INDEXCODE");
+            members.Columns.Add("SECURITYCODE");
+            members.Rows.Add("000001", "600901");
+            members.Rows.Add("000001", "600902");
+
+            Assert.Equal(2, MergeDataTable.Merge(index, members, "INDEXCODE", "INDEXCODE").Rows.Count);
+            Assert.Same(index, ds.Tables["Index"]);
+            Assert.Same(members, ds.Tables["Members"]);
+
+            // a keyed primary row with two members gives two rows, also when joined again on the same DataSet
+            for (int i = 0; i < 2; i++)
+            {
+                DataTable joined = MergeDataTable.leftJoin(ds, "Index", "Members", "INDEXCODE", "INDEXCODE", new[] { "SECURITYCODE" }).Tables[0];
+                Assert.Equal(new[] { "600901", "600902" }, joined.Rows.Cast<DataRow>().Select(r => (string)r["SECURITYCODE"]));
+            }
+        }
+
         [Fact]
         public void SeriesCalculationGivesOneRowPerPeriodInTheRange()
         {
