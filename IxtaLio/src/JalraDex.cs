@@ -147,8 +147,8 @@ namespace IxtaLio
             foreach (Microsoft.Office.Interop.Excel.Range r in o)
             {
                 // The branch is chosen by the runtime type name of the cell value, because Value2
-                // returns dates as plain doubles and typed text as strings.
-                s = r.Value2.GetType().Name;
+                // returns dates as plain doubles and typed text as strings. An empty cell is skipped.
+                s = r.Value2 == null ? string.Empty : r.Value2.GetType().Name;
                 if (s.Equals("String"))
                 {
                     l.Add(Convert.ToDateTime(r.Value2));
@@ -599,6 +599,10 @@ namespace IxtaLio
             try
             {
                 string v_result = "α";
+                if (result.GetType().Name.Equals("ExcelMissing"))
+                {
+                    result = 0;
+                }
                 if (Convert.ToInt16(result) == 1)
                 {
                     v_result = "β1";
@@ -897,6 +901,10 @@ namespace IxtaLio
             try
             {
                 string v_result = "α";
+                if (result.GetType().Name.Equals("ExcelMissing"))
+                {
+                    result = 0;
+                }
                 if (Convert.ToInt16(result) == 1)
                 {
                     v_result = "β1";
@@ -940,6 +948,10 @@ namespace IxtaLio
             try
             {
                 string v_result = "α";
+                if (result.GetType().Name.Equals("ExcelMissing"))
+                {
+                    result = 0;
+                }
                 if (Convert.ToInt16(result) == 1)
                 {
                     v_result = "β1";
@@ -1374,7 +1386,7 @@ namespace IxtaLio
                     v_basis = ConvertToDouble(basis);
                 }
                 //计算
-                Hashtable hash = RenreLin.Matlab.MatlabDepot.Factory.Create("PRDISC").Run(new object[] { v_settlement_date, TwoDimensionsToOneToDateTime(v_maturity_date.ToString()), TwoDimensionsToOneToDouble(v_par_value), TwoDimensionsToOneToDouble(v_discount_rate), TwoDimensionsToOneToDouble(v_basis) });
+                Hashtable hash = RenreLin.Matlab.MatlabDepot.Factory.Create("PRDISC").Run(new object[] { v_settlement_date, TwoDimensionsToOneToDateTime(v_maturity_date.ToString()), TwoDimensionsToOneToDouble(v_par_value), TwoDimensionsToOneToDouble(v_discount_rate), (v_basis.HasValue ? TwoDimensionsToOneToDouble(v_basis) : null) });
                 return hash[v_result] as double[];
             }
             catch (Exception ex)
@@ -1605,7 +1617,7 @@ namespace IxtaLio
                     v_basis = ConvertToDouble(basis);
                 }
                 //计算
-                Hashtable hash = RenreLin.Matlab.MatlabDepot.Factory.Create("YLDMAT").Run(new object[] { v_settlement_date, TwoDimensionsToOneToDateTime(v_maturity_date.ToString()), TwoDimensionsToOneToDateTime(v_issue_date.ToString()), TwoDimensionsToOneToDouble(v_par_value),TwoDimensionsToOneToDouble(price),TwoDimensionsToOneToDouble(v_coupon_rate), TwoDimensionsToOneToDouble(v_basis) });
+                Hashtable hash = RenreLin.Matlab.MatlabDepot.Factory.Create("YLDMAT").Run(new object[] { v_settlement_date, TwoDimensionsToOneToDateTime(v_maturity_date.ToString()), TwoDimensionsToOneToDateTime(v_issue_date.ToString()), TwoDimensionsToOneToDouble(v_par_value),TwoDimensionsToOneToDouble(price),TwoDimensionsToOneToDouble(v_coupon_rate), (v_basis.HasValue ? TwoDimensionsToOneToDouble(v_basis) : null) });
                 return hash[v_result] as double[];
             }
             catch (Exception ex)
@@ -1893,7 +1905,7 @@ namespace IxtaLio
                     v_endMonthRule = ConvertToDouble(endMonthRule);
                 }
                 //计算
-                Hashtable hash = RenreLin.Matlab.MatlabDepot.Factory.Create("BNDPRICE").Run(new object[] { TwoDimensionsToOneToDouble(v_yield), TwoDimensionsToOneToDouble(v_coupon_rate), v_settlement_date, TwoDimensionsToOneToDateTime(v_maturity_date.ToString()), TwoDimensionsToOneToDouble(v_period), TwoDimensionsToOneToDouble(v_basis), v_endMonthRule });
+                Hashtable hash = RenreLin.Matlab.MatlabDepot.Factory.Create("BNDPRICE").Run(new object[] { TwoDimensionsToOneToDouble(v_yield), TwoDimensionsToOneToDouble(v_coupon_rate), v_settlement_date, TwoDimensionsToOneToDateTime(v_maturity_date.ToString()), (v_period.HasValue ? TwoDimensionsToOneToDouble(v_period) : null), (v_basis.HasValue ? TwoDimensionsToOneToDouble(v_basis) : null), v_endMonthRule });
                 if (Convert.ToInt16(result) == 0)
                 {
                     return hash["Price"] as double[];
