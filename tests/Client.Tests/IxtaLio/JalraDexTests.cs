@@ -102,5 +102,46 @@ namespace Client.Tests.IxtaLio
                 session.Window.Close();
             }
         }
+
+        /// <summary>
+        /// An omitted optional argument takes its default, as writing it in does: bndprice without period and basis
+        /// (2, 0), prdisc and yldmat without basis (0), regCL without result (0: alpha); a date range whose last cell is
+        /// empty reads as the dates it has (pvvar of the five flows with six date cells).
+        /// </summary>
+        [Fact]
+        public void Job2_OmittedArgumentsAndEmptyDateCellsTakeTheDefaults()
+        {
+            string file = Path.Combine(TestFiles.NewDir(), "ComRegistry.xml");
+            File.WriteAllText(file, "<Registry><Functions type=\"IxtaLio.JalraDex\" assembly=\"IxtaLio\" /></Registry>");
+            var session = new HostSession(new ComRegistry(file), "14.0");
+            try
+            {
+                session.Start(null, new List<string>());
+                Worksheet sheet = (Worksheet)session.App.ActiveWorkbook.ActiveSheet;
+                sheet.Range["C1", "F6"].Formula = new object[,] {
+                    { "0.01", "0.02", "-1000", "2024/1/1" }, { "0.03", "0.01", "300", "2025/1/1" }, { "-0.02", "-0.01", "400", "2026/1/1" },
+                    { "0.04", "0.03", "500", "2027/1/1" }, { "0.02", "0.015", "600", "2028/1/1" }, { "", "", "", "" } };
+                Range cells = sheet.Range["A1", "B5"];
+                cells.Formula = new object[,] {
+                    { "=bndprice(0.04,0.05,\"1997-01-20\",\"2002-06-15\",0)", "=bndprice(0.04,0.05,\"1997-01-20\",\"2002-06-15\",0,2,0)" },
+                    { "=prdisc(\"2024-01-01\",\"2024-07-01\",100,0.05)", "=prdisc(\"2024-01-01\",\"2024-07-01\",100,0.05,0)" },
+                    { "=yldmat(\"2024-03-01\",\"2029-01-15\",\"2024-01-15\",98,100,0.05)", "=yldmat(\"2024-03-01\",\"2029-01-15\",\"2024-01-15\",98,100,0.05,0)" },
+                    { "=regCL(C1:C5,D1:D5)", "=regCL(C1:C5,D1:D5,0)" },
+                    { "=pvvar(E1:E5,0.08,F1:F6)", "=pvvar(E1:E5,0.08,F1:F5)" } };
+                object[,] values = (object[,])cells.Value2;
+                Assert.Equal(104.8106, (double)values[1, 1], 3);
+                Assert.Equal(97.513661, (double)values[2, 1], 6); // 100 - 5 x 182/366 (basis 0: actual/actual)
+                Assert.Equal(458.647338, (double)values[5, 1], 5);
+                for (int row = 1; row <= 5; row++)
+                {
+                    Assert.IsType<double>(values[row, 1]);
+                    Assert.Equal((double)values[row, 2], (double)values[row, 1], 9);
+                }
+            }
+            finally
+            {
+                session.Window.Close();
+            }
+        }
     }
 }
