@@ -340,6 +340,10 @@ namespace Client.Tests.PelveNor
             AnalysisModuleXmlHandle.WriteXml(file, list);
             List<AnalysisModuleModel> read = AnalysisModuleXmlHandle.GetFromXml(file);
             Assert.Equal(new[] { "银行股", "行业板块" }, read.Select(m => m.Name).ToArray());
+            // a name with an ampersand, quotes or angle brackets is written so that the file still reads back, all of it
+            list.Add(new AnalysisModuleModel { Name = "银行&保险 \"<精选>\" 'A'", Path = "d.im", IndicatorType = EnumIndicatorCategory.STOCK });
+            AnalysisModuleXmlHandle.WriteXml(file, list);
+            Assert.Equal(new[] { "银行股", "银行&保险 \"<精选>\" 'A'", "行业板块" }, AnalysisModuleXmlHandle.GetFromXml(file).Select(m => m.Name).ToArray());
             Assert.Equal(EnumIndicatorCategory.BLOCK, AnalysisModuleXmlHandle.GetAnalysisModule("b.im", read).IndicatorType);
             Assert.Equal("a.dat", read[0].DataPath);
             // a broken file reads as no templates
