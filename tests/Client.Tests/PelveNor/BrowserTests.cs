@@ -309,6 +309,44 @@ namespace Client.Tests.PelveNor
             Assert.Contains("5.12", File.ReadAllText(Directory.GetFiles(Environment.CurrentDirectory, "_*.xls").Single()));
         }
 
+        [Fact]
+        public void A_new_block_takes_the_selected_row_s_stock_of_the_sorted_sheet()
+        {
+            if (ServiceHelper.GetService<IBlockService>() == null)
+                ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService { Timeout = 1000 });
+            main.OpenPage("数据浏览器", "EM://AnalysisBrowser?modType=StockBrowser", true);
+            AnalysisMainForm browser = Assert.IsType<AnalysisMainForm>(main.SelectedModule);
+            App.Pump(10);
+            AnalysisMainControl sheet = browser.SelectedPageControl;
+            DataTable members = new DataTable();
+            members.Columns.Add("SECURITYCODE");
+            members.Columns.Add("SECURITYSHORTNAME");
+            members.Rows.Add("600901.SH", "示例银行");
+            members.Rows.Add(DBNull.Value, "");
+            members.Rows.Add("000902.SZ", "范例电子");
+            sheet.BlockTreeDoubleClick(members, new BlockSectorEntity { PublishCode = "001005", PublishName = "上证A股" });
+            // 新建板块 from the second row shown after a sort by code (descending: 600901, 000902, the row without a code): its stock
+            var view = App.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sheet, "gvStockPool");
+            view.Columns["SECURITYCODE"].SortOrder = DevExpress.Data.ColumnSortOrder.Descending;
+            view.FocusedRowHandle = 1;
+            view.ClearSelection();
+            view.SelectRow(1);
+            List<string> codes = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (o, e) =>
+            {
+                global::TorroVan.BlockDetails.AddBlockForm add = Application.OpenForms.OfType<global::TorroVan.BlockDetails.AddBlockForm>().FirstOrDefault(f => f.Visible);
+                if (add == null) return;
+                timer.Stop();
+                codes = new List<string>(add.LstAddCodes);
+                add.BeginInvoke(new Action(add.Close));
+            };
+            timer.Start();
+            sheet.CreateNewUserBlock();
+            timer.Dispose();
+            Assert.Equal(new[] { "000902.SZ" }, codes);
+        }
+
         /// <summary>A double click on the node's text as the mouse gives it.</summary>
         static void DoubleClick(DevExpress.XtraTreeList.TreeList list, DevExpress.XtraTreeList.Nodes.TreeListNode node)
         {
