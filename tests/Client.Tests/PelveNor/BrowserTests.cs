@@ -347,6 +347,47 @@ namespace Client.Tests.PelveNor
             Assert.Equal(new[] { "000902.SZ" }, codes);
         }
 
+        [Fact]
+        public void A_batch_edit_with_several_periods_for_another_column_replaces_that_column()
+        {
+            if (ServiceHelper.GetService<IBlockService>() == null)
+                ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService { Timeout = 1000 });
+            main.OpenPage("数据浏览器", "EM://AnalysisBrowser?modType=StockBrowser", true);
+            AnalysisMainForm browser = Assert.IsType<AnalysisMainForm>(main.SelectedModule);
+            Until(() => HasIndicator(App.Field<AnalysisTree>(browser, "AnalysisMainTree"), "EM_STK_EPS"));
+            DataTable members = new DataTable();
+            members.Columns.Add("SECURITYCODE");
+            members.Columns.Add("SECURITYSHORTNAME");
+            members.Rows.Add("000902.SZ", "范例电子");
+            AnalysisMainControl sheet = browser.SelectedPageControl;
+            sheet.BlockTreeDoubleClick(members, new BlockSectorEntity { PublishCode = "001006", PublishName = "深证A股" });
+            var view = App.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sheet, "gvStockPool");
+            sheet.TreeListDoubleClick(Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_EPS"), false);
+            sheet.TreeListDoubleClick(Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "FC_STK_NETPROFIT"), false);
+            var cols = view.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().ToList();
+            var epsColumn = cols.Single(c => c.Caption.Contains("每股收益"));
+            var other = cols.Last();
+            // the user's column is 净利润; the batch dialog (修改参数) gives 每股收益 the annual reports 2022 and 2023: that
+            // column becomes one per period, 净利润 stays
+            sheet.SelectedColumn = other;
+            sheet.SelectedColumnsList.Clear();
+            sheet.SelectedColumnsList.Add(other);
+            var uc = new global::LordeRex.ParameterForm.FrmDataParamUC();
+            Indicator shown = (Indicator)((System.Collections.Hashtable)epsColumn.Tag)["IndicatorObj"];
+            uc.InitParamFrmSetting(global::LanraVel.JSONHelper.DeserializeObject<List<global::LanraVel.ObjectParamter>>(shown.ParaMeters), (global::LordeRex.Entity.UnitCodeItem)App.Call(sheet, "InitDataParaUnit", shown));
+            foreach (var p in uc.CurrentList)
+                if (p.Type == "285" || p.Type == "100")
+                    p.DefaultValue = new global::LordeRex.Entity.ReportDateItem { BeginYear = "2022", EndYear = "2023", ReportQuarterDate = new[] { global::LordeRex.Entity.ReportDateByQuarter.QuarterFour } };
+            var item = new global::LordeRex.ParameterForm.ParamSettingItem { Column = epsColumn, FrmDataParamUC = uc };
+            item.SaveParameter();
+            Assert.Equal(2, item.MultiReportList.Count);
+            App.Call(sheet, "ModifyParamList", new List<global::LordeRex.ParameterForm.ParamSettingItem> { item });
+            cols = view.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().ToList();
+            Assert.Contains(other, cols);
+            Assert.DoesNotContain(epsColumn, cols);
+            Assert.Equal(new[] { "2022-12-31", "2023-12-31" }, cols.Where(c => c.Caption.Contains("每股收益")).Select(c => c.Caption.Trim().Substring(c.Caption.Trim().Length - 10)).OrderBy(d => d).ToArray());
+        }
+
         /// <summary>A double click on the node's text as the mouse gives it.</summary>
         static void DoubleClick(DevExpress.XtraTreeList.TreeList list, DevExpress.XtraTreeList.Nodes.TreeListNode node)
         {
