@@ -76,6 +76,21 @@ namespace Client.Tests.QuateMex
             Assert.Empty(requests);
         }
 
+        [Fact]
+        public void Closing_date_parameter_keeps_its_relative_default_in_the_caption_and_the_indicator()
+        {
+            using ControlBaseForm shell = QuateMexApp.Start();
+            Indicator eps = QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_EPS");
+            eps.ParaMeters = JSONHelper.SerializeObject(new List<ObjectParamter>
+            {
+                new ObjectParamter { Name = "ENDDATE", Type = "119", Description = "截止日期", DefaultValue = "LordeRex.TimeParameter.GetLastYear" },
+            });
+            string caption = new IndexParaService().GetParaCaption(eps, "\r\n");
+            Assert.Contains("[截止日期] 去年年报", caption);
+            Assert.Contains("LordeRex.TimeParameter.GetLastYear", eps.ParaMeters);
+            Assert.DoesNotContain("0001-01-01", eps.ParaMeters);
+        }
+
         internal static DataTransPara Para(Indicator indicator)
         {
             DataTransPara para = new DataTransPara();
