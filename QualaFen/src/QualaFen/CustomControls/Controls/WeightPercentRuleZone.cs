@@ -107,10 +107,8 @@ namespace QualaFen.CustomControls.Controls
 				// It stays in place whenever the editor text does not parse.
 				DateTime val = new DateTime(1,1,1,18,0,0);
 				_otherRule.CalTime = val;
-				// "hh" accepts only hours 01 to 12. The spin editor starts with the decimal 18,
-				// whose text "18" has no minutes, so it falls back to 18:00. A null provider uses
-				// the current culture.
-				if (DateTime.TryParseExact(txtCalTime.EditValue.ToString(),"hh:mm",null, System.Globalization.DateTimeStyles.None,out val))
+				// The spin editor holds a whole hour of the day, such as the decimal 18.
+				if (DateTime.TryParseExact(txtCalTime.EditValue.ToString(),"%H",System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None,out val))
 				{
 					_otherRule.CalTime = val;
 				}
