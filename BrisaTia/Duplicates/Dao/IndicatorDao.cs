@@ -349,6 +349,7 @@ namespace BrisaTia.Dao
                 string dataSourceName = pair.Key;
                 DataTransmission dt2 = new DataTransmission();
                 dt2.DataSource = dataSourceName;
+                exprList = new List<Expression>();
 
                 foreach (DataTransmisionPrepare prepare in pair.Value)
                 {
@@ -892,7 +893,7 @@ namespace BrisaTia.Dao
                         }
                         else//债券的取值
                         {
-                            isBankIndicator = request.Indicator.IndicatorType.Equals("1");
+                            isBankIndicator = "1".Equals(request.Indicator.IndicatorType);
                             sb.AppendFormat("$KeyField={0},TableName={1},", "BONDCODE", request.Indicator.DataSourceEngName);
 
                         }
@@ -1197,6 +1198,10 @@ namespace BrisaTia.Dao
                                     }
                                 }
 
+                            }
+                            else
+                            {
+                                request.RequestValue = "--";
                             }
                         }
                         else
@@ -1517,6 +1522,10 @@ namespace BrisaTia.Dao
                                     }
                                 }
                             }
+                        }
+                        else
+                        {
+                            request.RequestValue = "--";
                         }
                     }
                     else
