@@ -144,6 +144,25 @@ namespace Client.Tests.WeltaTia
         }
 
         [Fact]
+        public void Closing_a_sheet_that_is_not_selected_drops_its_own_config()
+        {
+            using ControlBaseForm shell = Start();
+            FinancialCompareMain page = Open(shell);
+            EMTabControl tabs = App.Field<EMTabControl>(page, "TBC1");
+            App.Call(page, "Grid_InContentArea_EventAddNewSheet");
+            App.Call(page, "Grid_InContentArea_EventAddNewSheet");
+            App.Pump(20);
+            List<CustomerConfig> before = page.custConfs.ToList();
+            // 在Sheet1的标签上右键，关闭 (Sheet3 stays selected)
+            typeof(FinancialCompareMain).GetField("etp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(page, tabs.TabPages[0]);
+            App.Call(page, "closeTab_ItemClick", null, null);
+            App.Pump(20);
+            Assert.Equal(new[] { "Sheet2", "Sheet3", "+" }, tabs.TabPages.Select(p => p.Text));
+            Assert.Equal(new[] { before[1], before[2] }, page.custConfs);
+            Assert.Same(page.custConfs[tabs.SelectedTabPageIndex], page.custConf);
+        }
+
+        [Fact]
         public void Indicator_tree_adds_checked_indicators_once()
         {
             using ControlBaseForm shell = Start();
