@@ -192,6 +192,34 @@ namespace Client.Tests.WeltaTia
         }
 
         [Fact]
+        public void Stock_list_keeps_its_checks_when_the_sheet_is_shown_again()
+        {
+            using ControlBaseForm shell = Start();
+            FinancialCompareMain page = Open(shell);
+            StockList list = App.Field<ToolBox>(page, "toolBox").StockList;
+            list.SecurityCallBack(new Security { EmCode = "600901.SH", Chinese = "示例银行" });
+            list.SecurityCallBack(new Security { EmCode = "000902.SZ", Chinese = "范例电子" });
+            App.Pump(10);
+            // 全选 off and on, then one stock unticked
+            var checkAll = App.Field<DevExpress.XtraEditors.CheckEdit>(list, "checkEdit_CheckAll");
+            checkAll.Checked = false;
+            App.Pump(10);
+            checkAll.Checked = true;
+            App.Pump(10);
+            Assert.Equal(2, page.custConf.StocksAdatper.Stocks.Count);
+            App.Field<DevExpress.XtraEditors.CheckedListBoxControl>(list, "checkList_StockList").Items[0].CheckState = System.Windows.Forms.CheckState.Unchecked;
+            App.Pump(10);
+            // to Sheet2 and back to Sheet1
+            EMTabControl tabs = App.Field<EMTabControl>(page, "TBC1");
+            App.Call(page, "Grid_InContentArea_EventAddNewSheet");
+            App.Pump(10);
+            tabs.SelectedTabPage = tabs.TabPages[0];
+            App.Pump(20);
+            Assert.Equal(new[] { "000902.SZ" }, page.custConf.StocksAdatper.Stocks.Select(s => s.CodeWithSuffix));
+            Assert.Equal(2, page.custConf.StocksAdatper.AllCandidateStocks.Count);
+        }
+
+        [Fact]
         public void Period_selector_hands_on_the_checked_report_periods()
         {
             using ControlBaseForm shell = Start();
