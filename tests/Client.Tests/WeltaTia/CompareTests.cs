@@ -220,6 +220,30 @@ namespace Client.Tests.WeltaTia
         }
 
         [Fact]
+        public void Style_four_is_rebuilt_with_one_time_column_and_a_band_per_stock()
+        {
+            using ControlBaseForm shell = Start();
+            FinancialCompareMain page = Open(shell);
+            GridInContentArea grid = App.Field<ContentArea>(page, "ContentArea").Grid_InContentArea;
+            StockList list = App.Field<ToolBox>(page, "toolBox").StockList;
+            list.SecurityCallBack(new Security { EmCode = "600901.SH", Chinese = "示例银行" });
+            list.SecurityCallBack(new Security { EmCode = "000902.SZ", Chinese = "范例电子" });
+            App.Pump(10);
+            App.Call(grid, "barCheckItem_Style4_ItemClick", null, null);
+            App.Pump(10);
+            Assert.Equal(EnumGridStyle.M4, page.custConf.GridStyle.CurrentGridStyle);
+            // 纵比分析的平均值 rebuilds the header
+            App.Field<DevExpress.XtraEditors.CheckEdit>(grid.aspectRatioAnalysis, "emCheckEdit_Average").Checked = true;
+            App.Pump(10);
+            var viewM4 = App.Field<DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView>(grid, "viewM4");
+            Assert.Single(viewM4.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>(), c => c.FieldName == "时间");
+            // 添加指标: the indicator's band holds one band per stock
+            AddIndicator(page, "净利润");
+            var band = viewM4.Bands.Cast<DevExpress.XtraGrid.Views.BandedGrid.GridBand>().Single(b => b.Caption.StartsWith("净利润"));
+            Assert.Equal(new[] { "示例银行", "范例电子" }, band.Children.Cast<DevExpress.XtraGrid.Views.BandedGrid.GridBand>().Select(b => b.Caption));
+        }
+
+        [Fact]
         public void Period_selector_hands_on_the_checked_report_periods()
         {
             using ControlBaseForm shell = Start();
