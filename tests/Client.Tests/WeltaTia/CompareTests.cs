@@ -244,6 +244,17 @@ namespace Client.Tests.WeltaTia
         }
 
         [Fact]
+        public void Indicator_modifier_opens_from_the_toolbar()
+        {
+            using ControlBaseForm shell = Start();
+            FinancialCompareMain page = Open(shell);
+            // 指标修改 on a sheet without indicators: the window shows its empty list
+            IndicatorModifier shown = App.WhileOpen<IndicatorModifier>(() => App.Call(page, "Grid_InContentArea_EventShowIndicatorOrder"),
+                dialog => Assert.Equal("指标数[0]", App.Field<System.Windows.Forms.Label>(dialog, "labelIndicaotrCount").Text));
+            Assert.NotNull(shown);
+        }
+
+        [Fact]
         public void Period_selector_hands_on_the_checked_report_periods()
         {
             using ControlBaseForm shell = Start();
