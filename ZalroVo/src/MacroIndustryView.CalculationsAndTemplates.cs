@@ -43,6 +43,11 @@ namespace ZalroVo
         private void ToolStripMenuItemSubstractSample_Click(object sender, EventArgs e)
         {
             var selectedIndicators = this.GetCurrSelectedIndicators();
+            if (selectedIndicators == null)
+            {
+                CustomEMMessageBox.Show("请选择指标", MessageBoxFormType.SuccessOk);
+                return;
+            }
             // Every calculation that combines selected series needs one shared frequency; the
             // first selected indicator is the reference. An empty selection passes TrueForAll
             // without reading index 0.
@@ -67,6 +72,11 @@ namespace ZalroVo
         private void ToolStripMenuItemIndicatorMerge_Click(object sender, EventArgs e)
         {
             var selectedIndicators = this.GetCurrSelectedIndicators();
+            if (selectedIndicators == null)
+            {
+                CustomEMMessageBox.Show("请选择指标", MessageBoxFormType.SuccessOk);
+                return;
+            }
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
             {
                 CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.WarningOk);
@@ -102,6 +112,11 @@ namespace ZalroVo
         private void ToolStripMenuItemPeriodSum_Click(object sender, EventArgs e)
         {
             var selectedIndicators = this.GetCurrSelectedIndicators();
+            if (selectedIndicators == null)
+            {
+                CustomEMMessageBox.Show("请选择指标", MessageBoxFormType.SuccessOk);
+                return;
+            }
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
             {
                 CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.WarningOk);
@@ -142,6 +157,11 @@ namespace ZalroVo
         private void ToolStripMenuItemIndicatorBetweenCompute_Click(object sender, EventArgs e)
         {
             var selectedIndicators = this.GetCurrSelectedIndicators();
+            if (selectedIndicators == null)
+            {
+                CustomEMMessageBox.Show("请选择指标", MessageBoxFormType.SuccessOk);
+                return;
+            }
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
             {
                 CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.WarningOk);
@@ -164,6 +184,11 @@ namespace ZalroVo
         private void ToolStripMenuItemIndicatorConst_Click(object sender, EventArgs e)
         {
             var selectedIndicators = this.GetCurrSelectedIndicators();
+            if (selectedIndicators == null)
+            {
+                CustomEMMessageBox.Show("请选择指标", MessageBoxFormType.SuccessOk);
+                return;
+            }
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
             {
                 CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.WarningOk);
@@ -194,6 +219,11 @@ namespace ZalroVo
         private void ToolStripMenuItemMultiIndicator_Click(object sender, EventArgs e)
         {
             var selectedIndicators = this.GetCurrSelectedIndicators();
+            if (selectedIndicators == null)
+            {
+                CustomEMMessageBox.Show("请选择指标", MessageBoxFormType.SuccessOk);
+                return;
+            }
             if (!selectedIndicators.TrueForAll(x => x.CurrFrequency == selectedIndicators[0].CurrFrequency))
             {
                 CustomEMMessageBox.Show(Resources.MacroIndustry_ToolStripMenuItemIndex_Click_, MessageBoxFormType.WarningOk);
