@@ -110,12 +110,9 @@ namespace ZalroVo.Uctrol.SaveTemplateList
                 Collections.SpecilCharWarning = false;
                 return;
             }
-            // Only the last typed character is checked, so a forbidden character pasted into the
-            // middle of the name is not caught here.
-            string c = Collections.textBox1.Text.Substring(Collections.textBox1.Text.Length - 1, 1);
-            // Any of these separator characters at the end of the name disables saving and shows
-            // the warning.
-            if("&|,:#$".Contains(c))
+            // Any of these separator characters anywhere in the name, typed or pasted, disables
+            // saving and shows the warning.
+            if(Collections.textBox1.Text.IndexOfAny("&|,:#$".ToCharArray()) >= 0)
             {
                 Collections.SpecilCharWarning = true;
                 Collections.button2.Enabled = false;
