@@ -1097,11 +1097,12 @@ namespace ZalroVo.Uctrol.PopupWindow
             {
                 // Index 1 is "日期升序". The source is taken to be in descending order, which is the
                 // default choice, so it is reversed only for ascending.
+                DataTable exportTable = this.dataSource;
                 if (this.radioDateSortGrp.SelectedIndex == 1)
                 {
-                    this.dataSource = UtilityDataHelp.ReverseDataTable(this.dataSource);
+                    exportTable = UtilityDataHelp.ReverseDataTable(this.dataSource.Copy());
                 }
-                bool flag = this.ExportExcel(this.dataSource, limited);
+                bool flag = this.ExportExcel(exportTable, limited);
                 if (flag)
                 {
                     this.DialogResult = System.Windows.Forms.DialogResult.OK;
