@@ -354,7 +354,7 @@ namespace ZalroVo.Utility
             for (int i = 0; i < countNum; i++)
             {
                 var query = from x in @group select x;
-                var sumValue = query.Take(i + 1).Sum(x => x.Value.Value);
+                var sumValue = query.Take(i + 1).Any(x => x.Value.HasValue) ? query.Take(i + 1).Sum(x => x.Value) : null;
                 DateTime firstTime = group[i].Key;
                 var onceResult = new KeyValuePair<DateTime, String>(firstTime, sumValue.ToString());
                 aList.Add(onceResult);
