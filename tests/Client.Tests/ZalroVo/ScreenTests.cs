@@ -8,6 +8,7 @@ using CyriTo;
 using Xunit;
 using ZalroVo;
 using ZalroVo.Entity;
+using ZalroVo.Model.Entity.Formula;
 using ZalroVo.Model.Enum;
 using ZalroVo.Uctrol;
 using ZalroVo.Uctrol.PopupWindow;
@@ -132,6 +133,31 @@ namespace Client.Tests.ZalroVo
             DataRow dec = App.Field<DataTable>(view, "_valueGridDataSource").Rows[0];
             Assert.Equal(101.7, (double)dec[1], 6);
             Assert.Equal((101.7 - 101.51) / 101.51 * 100, (double)dec[2], 4);
+        }
+
+        [Fact]
+        public void Monthly_to_days_ascend_and_increase_runs_up_to_the_month_value()
+        {
+            // the work-day lists step through ConstValues, whose images come from the shell
+            using ControlBaseForm shell = Start();
+            // January 2023 = 31 (22 work days), February 2023 = 28
+            foreach (OptionFrequency target in new[] { OptionFrequency.Day, OptionFrequency.WorkDay })
+            {
+                foreach (UpFrequencyAction aim in new[] { UpFrequencyAction.Copy, UpFrequencyAction.Increase, UpFrequencyAction.Partition })
+                {
+                    var value = new MacroIndicatorValue { Indicator = new MacroIndicator { CurrFrequency = DataFrequency.MonthlyUpdate, OriginalFrequency = DataFrequency.MonthlyUpdate } };
+                    value.SeriesValues = new List<KeyValuePair<DateTime, string>> { new KeyValuePair<DateTime, string>(new DateTime(2023, 1, 31), "31"), new KeyValuePair<DateTime, string>(new DateTime(2023, 2, 28), "28") };
+                    var result = new FrequencyFormula { OptionFrequency = target, UpFrequencyAim = aim, PreviousFrequency = DataFrequency.MonthlyUpdate }.GetCalculatedValue(value);
+                    var dates = result.SeriesValues.Select(x => x.Key).ToList();
+                    Assert.Equal(dates.OrderBy(d => d), dates);
+                    if (aim != UpFrequencyAction.Increase) continue;
+                    // the running share grows with each (work) day of January up to the month's value on 01-31
+                    var january = result.SeriesValues.Where(x => x.Key.Month == 1).Select(x => double.Parse(x.Value)).ToList();
+                    Assert.Equal(target == OptionFrequency.Day ? 31 : 22, january.Count);
+                    Assert.Equal(31, january.Last(), 6);
+                    Assert.True(january.Zip(january.Skip(1), (a, b) => a < b).All(x => x));
+                }
+            }
         }
 
         [Fact]
