@@ -36,6 +36,20 @@ namespace Client.Tests.ZalroVo
         }
 
         [Fact]
+        public void Down_frequency_sum_skips_missing_values_and_weeks_start_on_monday()
+        {
+            // February is missing, April to June are all missing
+            var value = Monthly();
+            value.SeriesValues = value.SeriesValues.Select(x => new KeyValuePair<DateTime, string>(x.Key, x.Key.Month == 2 || x.Key.Month >= 4 && x.Key.Month <= 6 ? string.Empty : x.Value)).ToList();
+            var seasons = new FrequencyFormula { OptionFrequency = OptionFrequency.Season, DownFrequencyAim = DownFrequencyAction.SumValue, EndNo = 3, ObserveValue = 1, PreviousFrequency = DataFrequency.MonthlyUpdate };
+            Assert.Equal("03-31=4 06-30= 09-30=24 12-31=33", Text(seasons.GetCalculatedValue(value)));
+            // daily data from Sat 2024-01-06: the weekend belongs to the week of Fri 01-05
+            var indicator = new MacroIndicator { CurrFrequency = DataFrequency.DailyUpdate };
+            var days = Enumerable.Range(5, 9).Select(d => new KeyValuePair<DateTime, string>(new DateTime(2024, 1, 1).AddDays(d), (d + 1).ToString())).ToList();
+            Assert.Equal("01-05=13 01-12=77", Text(FormulaLibary.Week(new MacroIndicatorValue { Indicator = indicator, SeriesValues = days }, DownFrequencyAction.SumValue, false, false, 5, 1)));
+        }
+
+        [Fact]
         public void Down_frequency_refuses_an_end_month_outside_the_year()
         {
             var formula = new FrequencyFormula { OptionFrequency = OptionFrequency.Season, DownFrequencyAim = DownFrequencyAction.SumValue, EndNo = 13, ObserveValue = 1, PreviousFrequency = DataFrequency.MonthlyUpdate };
