@@ -134,6 +134,24 @@ namespace Client.Tests.ZalroVo
         }
 
         [Fact]
+        public void Template_config_keeps_a_template_that_follows_a_folder_and_escapes_names()
+        {
+            var list = new System.Collections.Generic.List<global::LanraVel.BindingType>
+            {
+                new global::LanraVel.BindingType("1", "宏观", "0", "0", null, "0"),
+                new global::LanraVel.BindingType("2", "价格", "1", "0", null, "0"),
+                new global::LanraVel.BindingType("3", "CPI", "2", "1", "u\\1.edb", "1"),
+                new global::LanraVel.BindingType("4", "M2 \"M1\" <M0>", "1", "1", "u\\2.edb", "1"),
+            };
+            string xml = global::ZalroVo.DAL.TemplateRetriver.Serialize(list);
+            Assert.Equal("<Root><Templates name=\"宏观\"><Templates name=\"价格\"><Template name=\"CPI\" path=\"1.edb\"/></Templates>"
+                + "<Template name=\"M2 &quot;M1&quot; &lt;M0&gt;\" path=\"2.edb\"/></Templates></Root>", xml);
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml(xml);
+            Assert.Equal("M2 \"M1\" <M0>", doc.GetElementsByTagName("Template")[1].Attributes["name"].Value);
+        }
+
+        [Fact]
         public void Saved_template_reads_back_and_travels_through_the_sync_commands()
         {
             using ControlBaseForm shell = ScreenTests.Start();
