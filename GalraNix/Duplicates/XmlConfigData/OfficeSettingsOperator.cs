@@ -30,9 +30,8 @@ namespace GalraNix.XmlConfigData
         }
 
         /// <summary>
-        /// Maps a raw value to what a cell shows. Type names compare case-insensitively, and an
-        /// unknown type name always goes through the empty-value path, even when the value is not
-        /// empty.
+        /// Maps a raw value to what a cell shows. Type names compare case-insensitively, and a
+        /// non-empty value of an unknown type name is returned unchanged.
         /// </summary>
         public object FixValue(string typeName, object val)
         {
@@ -59,6 +58,8 @@ namespace GalraNix.XmlConfigData
                 return isEmpty ? FixEmptyValue<double>(val) : val;
             }
 
+            if (!isEmpty)
+                return val;
             return FixEmptyValue<string>(val);
         }
         private static bool IsEmptyObject(object val)

@@ -31,7 +31,7 @@ namespace GalraNix.XmlConfigData
 
         /// <summary>
         /// Type names match case-insensitively. Non-empty strings and datetimes come back as text,
-        /// and non-empty numbers come back unchanged. Empty input, and any unlisted type, go
+        /// and non-empty numbers and values of an unlisted type come back unchanged. Empty input goes
         /// through FixEmptyValue. For example, ("int", null) becomes "--" when the empty option is
         /// LineValue, and int 0 when no setting exists.
         /// </summary>
@@ -71,6 +71,8 @@ namespace GalraNix.XmlConfigData
                     return FixEmptyValue<double>(val);
                 }
             }
+            if (!isEmpty)
+                return val;
             return FixEmptyValue<string>(val);
         }
 
