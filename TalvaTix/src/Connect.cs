@@ -297,7 +297,11 @@ namespace TalvaTix
             }
             else if (string.CompareOrdinal(name, "System.Drawing") == 0)
             {
-                string newDllName = args.Name.Replace("Version=4.0.0.0", @"Version=4.0.0.0");
+                AssemblyName requestedName = new AssemblyName(args.Name);
+                if (new Version(4, 0, 0, 0).Equals(requestedName.Version))
+                    return null;
+                requestedName.Version = new Version(4, 0, 0, 0);
+                string newDllName = requestedName.FullName;
                 Assembly myAssembly = Assembly.Load(newDllName);
                 return myAssembly;
             }
