@@ -190,10 +190,9 @@ namespace RenreLin.Utils
         {
             get
             {
-                // Version is a string such as "12.0". Double.Parse uses the current culture, so a
-                // comma decimal separator changes the result. Version 11 and below has 65536 rows,
-                // but 65535 is returned here.
-                return Double.Parse(Application.Version) > 11 ? 1048576 : 65535;
+                // Version is a string such as "12.0", read with the invariant culture. Version 11
+                // and below has 65536 rows, but 65535 is returned here.
+                return Double.Parse(Application.Version, System.Globalization.CultureInfo.InvariantCulture) > 11 ? 1048576 : 65535;
             }
         }
         public static int Excel_MaxColumn
@@ -202,7 +201,7 @@ namespace RenreLin.Utils
             {
                 // Example: version "16.0" gives 16384 columns (XFD), and "11.0" gives 256 columns
                 // (IV).
-                return Double.Parse(Application.Version) > 11 ? 16384 : 256;
+                return Double.Parse(Application.Version, System.Globalization.CultureInfo.InvariantCulture) > 11 ? 16384 : 256;
             }
         }
     }
