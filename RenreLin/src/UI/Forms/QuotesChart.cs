@@ -1345,7 +1345,7 @@ namespace RenreLin.UI.Forms
                 ((Series)chart.SeriesCollection(1)).ChartType = XlChartType.xlLine;
                 ((Series)chart.SeriesCollection(1)).Border.Color = GetMainColorOle();
                 double tmp_ExcelVersion;
-                double.TryParse(ExcelGlobals.Application.Version.ToString(), out tmp_ExcelVersion);
+                double.TryParse(ExcelGlobals.Application.Version.ToString(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out tmp_ExcelVersion);
                 //根据Excel版本设置线宽
                 if (tmp_ExcelVersion < 12)
                 {
