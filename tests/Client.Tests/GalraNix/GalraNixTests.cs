@@ -39,6 +39,22 @@ namespace Client.Tests.GalraNix
             Assert.Equal(1, app.AddIns.Count);
         }
 
+        /// <summary>The function add-in, listed but switched off (unticked among Excel's add-ins), is switched on again when loaded.</summary>
+        [Fact]
+        public void LoadingTheFunctionAddInSwitchesItOnAgain()
+        {
+            var app = new ApplicationClass();
+            ExcelGlobal.Init(app);
+            string xla = Path.Combine(TestFiles.NewDir(), "FenmeVan.xla");
+            File.WriteAllText(xla, "");
+            Assert.True(ExcelGlobal.LoadUDFs(xla));
+            app.AddIns[1].Installed = false;
+
+            Assert.True(ExcelGlobal.LoadUDFs(xla));
+            Assert.True(app.AddIns[1].Installed);
+            Assert.Equal(1, app.AddIns.Count);
+        }
+
         [Fact]
         public void PasswordEncodingRoundTripsAndRejectsText()
         {
