@@ -134,5 +134,15 @@ namespace Client.Tests.GalraNix
             Assert.NotSame(first, cacher.Operate("EM_OPEN"));
             Assert.Equal(2, runs);
         }
+
+        /// <summary>Malformed JSON text makes the shared parameter cacher's deserializer throw; the next text is still answered (no hang).</summary>
+        [Fact]
+        public void JsonCacherAnswersAfterMalformedText()
+        {
+            Assert.ThrowsAny<Exception>(() => JSONOperationCacher.Deserialize("[{\"Name\":"));
+            var next = System.Threading.Tasks.Task.Run(() => JSONOperationCacher.Deserialize("[{\"Name\":\"code\"}]"));
+            Assert.True(next.Wait(10000));
+            Assert.Equal("code", Assert.Single(next.Result).Name);
+        }
     }
 }
