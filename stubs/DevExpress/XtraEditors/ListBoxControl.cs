@@ -14,6 +14,21 @@ namespace DevExpress.XtraEditors
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public new ListBoxItemCollection Items { get { return items; } }
 
+        /// <summary>Assigning the bound list again shows its items as they are now (a plain list tells no changes).</summary>
+        public new object DataSource
+        {
+            get { return base.DataSource; }
+            set
+            {
+                if (value == null || value != base.DataSource) { base.DataSource = value; return; }
+                string display = DisplayMember, member = ValueMember;
+                base.DataSource = null;
+                base.DataSource = value;
+                DisplayMember = display;
+                ValueMember = member;
+            }
+        }
+
         void SyncItems()
         {
             if (DataSource != null) return;

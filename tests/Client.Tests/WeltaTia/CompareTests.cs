@@ -248,9 +248,13 @@ namespace Client.Tests.WeltaTia
         {
             using ControlBaseForm shell = Start();
             FinancialCompareMain page = Open(shell);
-            // 指标修改 on a sheet without indicators: the window shows its empty list
-            IndicatorModifier shown = App.WhileOpen<IndicatorModifier>(() => App.Call(page, "Grid_InContentArea_EventShowIndicatorOrder"),
-                dialog => Assert.Equal("指标数[0]", App.Field<System.Windows.Forms.Label>(dialog, "labelIndicaotrCount").Text));
+            // 指标修改 on a sheet with an indicator: the window lists it, the first one selected
+            AddIndicator(page, "净利润");
+            IndicatorModifier shown = App.WhileOpen<IndicatorModifier>(() => App.Call(page, "Grid_InContentArea_EventShowIndicatorOrder"), dialog =>
+            {
+                Assert.Equal("指标数[1]", App.Field<System.Windows.Forms.Label>(dialog, "labelIndicaotrCount").Text);
+                Assert.Equal("净利润", ((Indicator)App.Field<DevExpress.XtraEditors.ListBoxControl>(dialog, "emListBoxControl_Indicators").SelectedItem)._CNName);
+            });
             Assert.NotNull(shown);
         }
 
