@@ -205,6 +205,25 @@ namespace Client.Tests.ZentaTix
         }
 
         [Fact]
+        public void ASeriesPickedInTheChartsListIsShownAndAloneTicked()
+        {
+            Analysis("时间序列分析", "交易特征");
+            Pick("上证指数");
+            RightPartControlBase panel = screen.CurrRightControl;
+            panel.TxtBegin.DateTime = new DateTime(2024, 5, 6);
+            panel.TxtEnd.DateTime = End;
+            Fetch();
+            Until(() => panel.ParentData != null);
+            var list = CyriToApp.Field<DevExpress.XtraEditors.CheckedListBoxControl>(panel.TimeSeriesChart, "chkListIndicator");
+            Until(() => list.ItemCount > 2);
+
+            list.SelectedIndex = 2;
+
+            Assert.Equal(new[] { 2 }, list.CheckedIndices);
+            Assert.Equal(list.GetItemText(2), panel.TimeSeriesChart.CurrChart.DataTable.Columns[1].ColumnName);
+        }
+
+        [Fact]
         public void WeeklyTradeSeriesClosesOnTheQuotesClose()
         {
             Analysis("时间序列分析", "交易特征");

@@ -504,7 +504,7 @@ namespace ZentaTix.Custom.CustomControls
             IndicatorSelectIndex = this.chkListIndicator.SelectedIndex;
 
             this.chkListIndicator.UnCheckAll();
-            this.chkListIndicator.GetItemChecked(IndicatorSelectIndex);
+            this.chkListIndicator.SetItemChecked(IndicatorSelectIndex, true);
             // The selection index is stored before this check, so it still takes effect once data
             // arrives.
             if (TotalSource == null || TotalSource.Rows.Count == 0) return;
