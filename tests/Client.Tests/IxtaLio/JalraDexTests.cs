@@ -10,7 +10,8 @@ namespace Client.Tests.IxtaLio
     {
         /// <summary>
         /// The finance worksheet functions as cells of the Excel stand-in compute them (JalraDex over RenreLin's algorithms):
-        /// Black-Scholes for S=100, K=95, r=5%, T=0.5, sigma=20%; a text price is a #VALUE! cell; bond price and yield.
+        /// Black-Scholes for S=100, K=95, r=5%, T=0.5, sigma=20%; a text price is a #VALUE! cell; bond price and yield, and
+        /// MATLAB's yldmat example (yield 0.0607).
         /// </summary>
         [Fact]
         public void Job2_WorksheetFunctionsGiveTheBlackScholesValues()
@@ -31,11 +32,13 @@ namespace Client.Tests.IxtaLio
                 Assert.Equal(0.7291, (double)values[3, 1], 3);
                 Assert.Equal(-2146826273, values[4, 1]); // #VALUE!
                 // a 5% semi-annual bond settled 1997-01-20, maturing 2002-06-15: priced at a 4% yield, and the yield of a 95 price
-                Range bond = sheet.Range["B1", "B2"];
-                bond.Formula = new object[,] { { "=bndprice(0.04,0.05,\"1997-01-20\",\"2002-06-15\",0,2,0)" }, { "=bndyield(95,0.05,\"1997-01-20\",\"2002-06-15\",0,2,0)" } };
+                Range bond = sheet.Range["B1", "B3"];
+                bond.Formula = new object[,] { { "=bndprice(0.04,0.05,\"1997-01-20\",\"2002-06-15\",0,2,0)" }, { "=bndyield(95,0.05,\"1997-01-20\",\"2002-06-15\",0,2,0)" },
+                    { "=yldmat(\"2000-02-07\",\"2000-04-13\",\"1999-10-11\",99.98,100,0.0608,1)" } };
                 values = (object[,])bond.Value2;
                 Assert.Equal(104.8106, (double)values[1, 1], 3);
                 Assert.Equal(0.0610, (double)values[2, 1], 3);
+                Assert.Equal(0.0607136, (double)values[3, 1], 7);
             }
             finally
             {
@@ -105,8 +108,9 @@ namespace Client.Tests.IxtaLio
 
         /// <summary>
         /// An omitted optional argument takes its default, as writing it in does: bndprice without period and basis
-        /// (2, 0), prdisc and yldmat without basis (0), regCL without result (0: alpha); a date range whose last cell is
-        /// empty reads as the dates it has (pvvar of the five flows with six date cells).
+        /// (2, 0), prdisc and yldmat without basis (0), regCL without result (0: alpha), regHM and regTM without result and
+        /// risk_free (0); a date range whose last cell is empty reads as the dates it has (pvvar of the five flows with six
+        /// date cells).
         /// </summary>
         [Fact]
         public void Job2_OmittedArgumentsAndEmptyDateCellsTakeTheDefaults()
@@ -121,18 +125,19 @@ namespace Client.Tests.IxtaLio
                 sheet.Range["C1", "F6"].Formula = new object[,] {
                     { "0.01", "0.02", "-1000", "2024/1/1" }, { "0.03", "0.01", "300", "2025/1/1" }, { "-0.02", "-0.01", "400", "2026/1/1" },
                     { "0.04", "0.03", "500", "2027/1/1" }, { "0.02", "0.015", "600", "2028/1/1" }, { "", "", "", "" } };
-                Range cells = sheet.Range["A1", "B5"];
+                Range cells = sheet.Range["A1", "B7"];
                 cells.Formula = new object[,] {
                     { "=bndprice(0.04,0.05,\"1997-01-20\",\"2002-06-15\",0)", "=bndprice(0.04,0.05,\"1997-01-20\",\"2002-06-15\",0,2,0)" },
                     { "=prdisc(\"2024-01-01\",\"2024-07-01\",100,0.05)", "=prdisc(\"2024-01-01\",\"2024-07-01\",100,0.05,0)" },
                     { "=yldmat(\"2024-03-01\",\"2029-01-15\",\"2024-01-15\",98,100,0.05)", "=yldmat(\"2024-03-01\",\"2029-01-15\",\"2024-01-15\",98,100,0.05,0)" },
                     { "=regCL(C1:C5,D1:D5)", "=regCL(C1:C5,D1:D5,0)" },
+                    { "=regHM(C1:C5,D1:D5)", "=regHM(C1:C5,D1:D5,0,0)" }, { "=regTM(C1:C5,D1:D5)", "=regTM(C1:C5,D1:D5,0,0)" },
                     { "=pvvar(E1:E5,0.08,F1:F6)", "=pvvar(E1:E5,0.08,F1:F5)" } };
                 object[,] values = (object[,])cells.Value2;
                 Assert.Equal(104.8106, (double)values[1, 1], 3);
                 Assert.Equal(97.513661, (double)values[2, 1], 6); // 100 - 5 x 182/366 (basis 0: actual/actual)
-                Assert.Equal(458.647338, (double)values[5, 1], 5);
-                for (int row = 1; row <= 5; row++)
+                Assert.Equal(458.647338, (double)values[7, 1], 5);
+                for (int row = 1; row <= 7; row++)
                 {
                     Assert.IsType<double>(values[row, 1]);
                     Assert.Equal((double)values[row, 2], (double)values[row, 1], 9);

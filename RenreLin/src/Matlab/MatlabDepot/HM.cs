@@ -32,12 +32,12 @@ namespace RenreLin.Matlab.MatlabDepot
 
             List<double> risk_free_rate = new List<double>();
             // The risk-free rate may be a double[] or a single double. A single value is repeated
-            // once per observation.
-            if (param[2].GetType() == typeof(double[]))
+            // once per observation; a missing one (null) counts as 0.
+            if (param[2] is double[])
             {
                 risk_free_rate.AddRange(param[2] as double[]);
             }
-            else if (param[2].GetType() == typeof(double))
+            else if (param[2] == null || param[2].GetType() == typeof(double))
             {
                 foreach (double p in security_return)
                 {

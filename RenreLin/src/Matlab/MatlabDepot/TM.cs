@@ -17,7 +17,7 @@ namespace RenreLin.Matlab.MatlabDepot
         public System.Collections.Hashtable Run(object[] param)
         {
             // Entry point: param[0] market returns, param[1] portfolio returns, param[2] risk-free
-            // rate as double or double[].
+            // rate as double or double[] (null: 0).
             return tm(param);
         }
         #endregion
@@ -44,11 +44,11 @@ namespace RenreLin.Matlab.MatlabDepot
                 throw new Exception("the Market of return and the Security of return is not mark");
             }
             List<double> liRiskFree = new List<double>();
-            if (param[2].GetType()==typeof(double[]))
+            if (param[2] is double[])
             {
                 liRiskFree.AddRange(param[2] as double[]);
             }
-            else if(param[2].GetType() == typeof(double))
+            else if(param[2] == null || param[2].GetType() == typeof(double))
             {
                 foreach (var temp in RPortfolios)
                 {

@@ -14,8 +14,8 @@ namespace RenreLin.Matlab.MatlabDepot
         }
 
         /// <summary>
-        /// Yield to maturity of a bond paying at maturity: y = (1 + k − (Face/price + c)) /
-        /// (Face/price + c) / τ, where c is the coupon accrued from issue to settlement, k the
+        /// Yield to maturity of a bond paying at maturity: y = (1 + k − (price/Face + c)) /
+        /// (price/Face + c) / τ, where c is the coupon accrued from issue to settlement, k the
         /// coupon from issue to maturity, and τ the year fraction from settlement to maturity.
         /// </summary>
         private Hashtable yldmat(object[] param)
@@ -90,10 +90,10 @@ namespace RenreLin.Matlab.MatlabDepot
                         basis1[j]
                     })
                      *cpn1[j];
-                // For example, Face/price = 1.02, c = 0.01 and k = 0.05 give n = 0.02 and mm =
+                // For example, price/Face = 1.02, c = 0.01 and k = 0.05 give n = 0.02 and mm =
                 // 1.03; with τ = 0.5 the yield is about 0.0388.
-                double n = 1 + k - (Face[j] / price[j] + c);
-                double mm = Face[j] / price[j] + c;
+                double n = 1 + k - (price[j] / Face[j] + c);
+                double mm = price[j] / Face[j] + c;
                 double yeild =
                     n
                     / mm
