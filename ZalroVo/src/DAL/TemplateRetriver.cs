@@ -165,10 +165,10 @@ namespace ZalroVo.DAL
                 {
                     string str = null;
                     str = ((type.Entity == null) ? "" : type.Entity.ToString());
-                    // Keeps only the text after the last backslash, so dir\a.tpl becomes a.tpl.
-                    // With no backslash LastIndexOf gives -1 and the whole string stays; a null
-                    // Entity gives "".
-                    int length = str.LastIndexOf("\\") + 1;
+                    // Keeps only the text after the last backslash or slash, so dir\a.tpl or dir/a.tpl
+                    // becomes a.tpl. With neither LastIndexOfAny gives -1 and the whole string stays; a
+                    // null Entity gives "".
+                    int length = str.LastIndexOfAny(new[] { '\\', '/' }) + 1;
                     str = str.Substring(length);
                     builder.Append("<Template name=\"");
                     builder.Append(SecurityElement.Escape(type.Name) + "\"");

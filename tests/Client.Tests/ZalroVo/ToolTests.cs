@@ -101,6 +101,34 @@ namespace Client.Tests.ZalroVo
         }
 
         [Fact]
+        public void A_template_saved_under_a_new_name_beside_a_stored_one_gets_the_next_number()
+        {
+            using ControlBaseForm shell = ScreenTests.Start();
+            ShipImages(shell);
+            string folder = Path.Combine(CsmDefineFloder.LocalStorageRootDir, "China");
+            if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            MacroIndustryView view = ScreenTests.OpenWithCpi(shell);
+            Pressing("确定", () => App.Call(view, "ToolStripMenuItemSavMod_Click", view, EventArgs.Empty));
+            // the second save reads the first one's stored path, joined with "/" under mono
+            using var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var save = Application.OpenForms.OfType<global::ZalroVo.Uctrol.SaveTemplateList.CollectionTemplate>().FirstOrDefault(f => f.Visible);
+                if (save == null) return;
+                timer.Stop();
+                save.Collections.textBox1.Text = "R18U";
+                save.Collections.button2.PerformClick();
+            };
+            timer.Start();
+            App.Call(view, "ToolStripMenuItemSavMod_Click", view, EventArgs.Empty);
+            string[] files = Directory.GetFiles(folder, "*.edb").Select(Path.GetFileName).OrderBy(f => f).ToArray();
+            string config = File.ReadAllText(Path.Combine(folder, "Templates.xml"));
+            Directory.Delete(folder, true);
+            Assert.Equal(new[] { "0.edb", "1.edb" }, files);
+            Assert.Contains("<Template name=\"R18U\" path=\"1.edb\"/><Template name=\"中国宏观数据库\" path=\"0.edb\"/>", config);
+        }
+
+        [Fact]
         public void Time_set_to_the_last_six_observations_keeps_six_rows()
         {
             using ControlBaseForm shell = ScreenTests.Start();

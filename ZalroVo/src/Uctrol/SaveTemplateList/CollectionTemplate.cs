@@ -183,9 +183,9 @@ namespace ZalroVo.Uctrol.SaveTemplateList
             {
                 if (item.Entity != null)
                 {
-                    // The file name's number is the part after the last backslash and before the
-                    // first dot, e.g. "...\\12.edb" gives 12.
-                    int indexOf = item.Entity.ToString().LastIndexOf("\\");
+                    // The file name's number is the part after the last backslash or slash and before the
+                    // first dot, e.g. "...\\12.edb" or ".../12.edb" gives 12.
+                    int indexOf = item.Entity.ToString().LastIndexOfAny(new[] { '\\', '/' });
                     string str = item.Entity.ToString().Substring(indexOf + 1);
                     string[] strArr = str.Split('.');
                     // int.Parse throws on a file name whose first segment is not an integer.
