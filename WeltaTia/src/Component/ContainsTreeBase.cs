@@ -493,8 +493,12 @@ namespace WeltaTia.Component
                                 indicator.DataSourceName = myIndicator.DataSourceName;
                                 indicator.ENName = myIndicator.ENName;
                                 // Each added copy takes its ID from Const.ID, not from the source
-                                // indicator.
-                                indicator.ID = Const.ID.ToString();
+                                // indicator, skipping IDs the sheet's indicators already hold (a
+                                // sheet from a template keeps the IDs it was saved with).
+                                do
+                                {
+                                    indicator.ID = Const.ID.ToString();
+                                } while (OIndicatorAdatper.Indicators.Exists(x => x.ID == indicator.ID));
                                 indicator.IndexDescription = myIndicator.IndexDescription;
                                 indicator.IndicatorType = myIndicator.IndicatorType;
                                 indicator.parameter = myIndicator.parameter;

@@ -363,5 +363,37 @@ namespace Client.Tests.WeltaTia
             Assert.Equal(new[] { new DateTime(2023, 12, 31) }, back.periodAddapter.CheckedDatePeriod);
             Assert.Null(FilesHelper.GetTemplate(Path.Combine(dir, "无此模板.FCT")));
         }
+
+        [Fact]
+        public void A_template_opened_after_a_restart_takes_an_added_indicator_in_style_four()
+        {
+            using ControlBaseForm shell = Start();
+            FinancialCompareMain page = Open(shell);
+            // a style-four template saved with fetched data and indicators 0..2 (Const.ID of the run that saved it)
+            CustomerConfig cc = new CustomerConfig();
+            string[] names = { "营业总收入", "净利润", "负债合计" };
+            for (int n = 0; n < names.Length; n++)
+            {
+                Indicator ind = Catalogue().Single(i => i._CNName == names[n]);
+                ind.ID = n.ToString();
+                cc.IndicatorAdapter.Indicators.Add(ind);
+            }
+            cc.StocksAdatper.Stocks.Add(new Stock { Code = "600901.SH", CodeWithSuffix = "600901.SH", CNName = "示例银行" });
+            cc.StocksAdatper.Stocks.Add(new Stock { Code = "000902.SZ", CodeWithSuffix = "000902.SZ", CNName = "范例电子" });
+            cc.periodAddapter = YearEnds(2022, 2023);
+            cc.QueryData = new FinancialCompareData().GetFinancialCompareData(cc);
+            cc.GridStyle.CurrentGridStyle = EnumGridStyle.M4;
+            string file = Path.Combine(TestFiles.NewDir(), "T18.FCT");
+            FilesHelper.SaveTemplate(cc, file);
+            // restart: the counter from 0 again; 我的模板 opens T18, then 资产总计 from the tree
+            typeof(FinancialCompareMain).Assembly.GetType("WeltaTia.Entity.Const").GetField("i", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0);
+            page.MyTemplates_EventUseTemplate(FilesHelper.GetTemplate(file), "T18.FCT");
+            App.Pump(20);
+            AddIndicator(page, "资产总计");
+            List<Indicator> held = page.custConf.IndicatorAdapter.Indicators;
+            Assert.Equal(4, held.Select(i => i.ID).Distinct().Count());
+            DataTable m4 = (DataTable)App.Field<DevExpress.XtraGrid.GridControl>(App.Field<ContentArea>(page, "ContentArea").Grid_InContentArea, "gridM4").DataSource;
+            Assert.Equal(1 + 4 * 2 * 7, m4.Columns.Count);
+        }
     }
 }
