@@ -153,8 +153,6 @@ namespace RenreLin.ST
                 }
             }
 
-            // Polls every 200 ms with no timeout; a handler that returns early on error leaves
-            // specialData null and this loop never ends.
             while (specialData == null)
             {
                 Thread.Sleep(200);//wait for data;
@@ -519,7 +517,7 @@ namespace RenreLin.ST
 
         }
         /// <summary>
-        /// A null body or a failed response returns without setting specialData.
+        /// A null body or a failed response ends the wait with no rows, as a range without data does.
         /// </summary>
         protected virtual void QueryPageHandler(MessageEntity messageEntity)
         {
@@ -528,6 +526,7 @@ namespace RenreLin.ST
             PagingData pr= messageEntity.MsgBody as PagingData;
             if (pr == null)
             {
+                specialData = EmptyData();
                 return;
             }
             try
@@ -535,6 +534,7 @@ namespace RenreLin.ST
                 if (!messageEntity.IsSuccess)
                 {
                     CommonService.Log(string.Format("Service: IsSuccess  +{0}{1}",messageEntity.IsSuccess,messageEntity.ServerException.Message+ messageEntity.ServerException.TargetSite));
+                    specialData = EmptyData();
                     return;
                 }
                 specialData =pr.ResultData;
@@ -549,6 +549,16 @@ namespace RenreLin.ST
                 LogHelper.Error(ex);
                 pr.ResultData.Dispose();
             }
+        }
+
+        /// <summary>
+        /// The query's fields as columns and no rows.
+        /// </summary>
+        private DataTable EmptyData()
+        {
+            DataTable dt = new DataTable();
+            specialParamobject.Fields.ForEach(f => dt.Columns.Add(f));
+            return dt;
         }
 
         private DataTable FilterPlateCode(DataTable dt) 

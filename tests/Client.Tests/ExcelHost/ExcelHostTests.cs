@@ -141,6 +141,44 @@ namespace Client.Tests.ExcelHost
             }
         }
 
+        /// <summary>An =EM_ST with text for a date ends with the captions only (as a range without rows), so a later one still fills its table.</summary>
+        [Fact]
+        public void EmStWithTextForADateLeavesLaterEmStCellsFilled()
+        {
+            Client.Tests.GalraNix.OfficeAddinApp.Use();
+            using var shell = Client.Tests.TalreRo.TalreRoApp.Start(out _);
+            new global::DorsaTec.DataQuery();
+            global::GalraNix.Globals.ExcelGlobal._excelContext = new SynchronizationContext();
+            LoginStatues state = UserManager.UserState;
+            UserManager.UserState = LoginStatues.AlreadyLogined;
+            HostSession session = Open("<Class progId=\"TalvaTix.Connect\" assembly=\"TalvaTix\" />");
+            try
+            {
+                session.Load("TalvaTix.Connect");
+                Worksheet sheet = (Worksheet)session.App.ActiveWorkbook.ActiveSheet;
+                sheet.get_Range("A1", Type.Missing).Formula = "=EM_ST(\"100000000190011\",\"abc\",\"2023-03-31\",\"EMI00110002\")";
+                Assert.IsType<string>(sheet.get_Range("A1", Type.Missing).Value2); // calculated: the query is queued
+                sheet.get_Range("A10", Type.Missing).Formula = "=EM_ST(\"100000000190011\",\"2023-01-01\",\"2023-03-31\",\"EMI00110002\")";
+                Assert.IsType<string>(sheet.get_Range("A10", Type.Missing).Value2);
+                DateTime until = DateTime.Now.AddSeconds(30);
+                while (sheet.get_Range("C14", Type.Missing).Value2 == null && DateTime.Now < until)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+                Assert.Equal("10390", Convert.ToString((object)sheet.get_Range("C12", Type.Missing).Value2));
+                Assert.Equal("12396", Convert.ToString((object)sheet.get_Range("C14", Type.Missing).Value2));
+                // the text date's answer: the captions alone, as for a range without rows
+                Assert.Equal(new object[] { "指标ID", "日期", "数值", null }, new[] { "A2", "B2", "C2", "A3" }.Select(a => (object)sheet.get_Range(a, Type.Missing).Value2));
+            }
+            finally
+            {
+                session.Shutdown();
+                session.Window.Close();
+                UserManager.UserState = state;
+            }
+        }
+
         /// <summary>The add-in's task pane is made from its ProgId (as registered) and shown beside the grid; an unregistered ProgId fails as in Excel.</summary>
         [Fact]
         public void Job3_TaskPaneOpensByItsProgIdBesideTheGrid()
