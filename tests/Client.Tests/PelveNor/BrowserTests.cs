@@ -178,6 +178,57 @@ namespace Client.Tests.PelveNor
         }
 
         [Fact]
+        public void A_sheet_saved_as_my_template_opens_from_it_with_its_indicator_columns()
+        {
+            if (ServiceHelper.GetService<IBlockService>() == null)
+                ServiceHelper.Register<IBlockService>(new global::TorroVan.Service.BlockService { Timeout = 1000 });
+            main.OpenPage("数据浏览器", "EM://AnalysisBrowser?modType=StockBrowser", true);
+            AnalysisMainForm browser = Assert.IsType<AnalysisMainForm>(main.SelectedModule);
+            Until(() => HasIndicator(App.Field<AnalysisTree>(browser, "AnalysisMainTree"), "EM_STK_EPS"));
+            DataTable members = new DataTable();
+            members.Columns.Add("SECURITYCODE");
+            members.Columns.Add("SECURITYSHORTNAME");
+            members.Rows.Add("600901.SH", "示例银行");
+            AnalysisMainControl sheet = browser.SelectedPageControl;
+            sheet.BlockTreeDoubleClick(members, new BlockSectorEntity { PublishCode = "001005", PublishName = "上证A股" });
+            Indicator closePrice = Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_CLOSE");
+            closePrice.ParaMeters = closePrice.ParaMeters.Replace("2024-01-04", "2024-01-04 00:00:00");
+            sheet.TreeListDoubleClick(closePrice, false);
+            sheet.TreeListDoubleClick(Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.STOCK, "EM_STK_EPS"), false);
+            string[] saved = App.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sheet, "gvStockPool").VisibleColumns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Select(c => c.Caption).ToArray();
+            // 保存为我的模板 "T2", 确定, then the 保存成功! message
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (o, e) =>
+            {
+                SaveModuleForm save = Application.OpenForms.OfType<SaveModuleForm>().FirstOrDefault(f => f.Visible);
+                if (save != null)
+                {
+                    save.ModuleName = "T2";
+                    App.Call(save, "btnSubmit_Click", save, EventArgs.Empty);
+                    return;
+                }
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (box != null) box.BeginInvoke(box.Close);
+            };
+            timer.Start();
+            App.Call(sheet, "btnSave_ItemClick", null, null);
+            timer.Dispose();
+            // 我的模版: double-click T2; its sheet has the saved columns, and a block's 提取数据 fetches them
+            App.Field<EMTabControl>(browser, "emXtraTabControl1").SelectedTabPage = App.Field<EMTabPage>(browser, "UserModuleTabPage");
+            var mine = App.Field<UserModuleTree>(browser, "userModuleTree1");
+            DoubleClick(mine.treeList, mine.treeList.FindNodeByFieldValue("Name", "T2"));
+            AnalysisMainControl opened = browser.SelectedPageControl;
+            Assert.NotSame(sheet, opened);
+            var view = App.Field<DevExpress.XtraGrid.Views.Grid.GridView>(opened, "gvStockPool");
+            Assert.Equal(saved, view.VisibleColumns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Select(c => c.Caption).ToArray());
+            opened.BlockTreeDoubleClick(members, new BlockSectorEntity { PublishCode = "001005", PublishName = "上证A股" });
+            string close = view.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Single(c => c.Caption.Contains("收盘价")).FieldName;
+            App.Call(opened, "BtnFetchDataItemClick", null, null);
+            Until(() => opened.GridBindingSource.Columns.Contains(close) && opened.GridBindingSource.Rows[0][close] is double, "value");
+            Assert.Equal(5.12, (double)opened.GridBindingSource.Rows[0][close], 2);
+        }
+
+        [Fact]
         public void A_custom_indicator_s_changed_trade_date_is_what_its_requery_fetches()
         {
             if (ServiceHelper.GetService<IBlockService>() == null)

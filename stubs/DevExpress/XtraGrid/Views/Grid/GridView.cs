@@ -417,7 +417,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         #region layout persistence
 
-        /// <summary>Writes the columns' order, visibility, width and sorting to an XML file.</summary>
+        /// <summary>Writes the columns' order, visibility, width, sorting, display format and editability to an XML file.</summary>
         public void SaveLayoutToXml(string xmlFile) { SaveLayoutToXml(xmlFile, null); }
         public void SaveLayoutToXml(string xmlFile, OptionsLayoutBase options)
         {
@@ -427,16 +427,31 @@ namespace DevExpress.XtraGrid.Views.Grid
                 root.Add(new XElement("Column",
                     new XAttribute("Name", c.Name ?? string.Empty), new XAttribute("FieldName", c.FieldName),
                     new XAttribute("VisibleIndex", c.VisibleIndex), new XAttribute("Width", c.Width),
-                    new XAttribute("SortIndex", SortInfo.IndexOf(c)), new XAttribute("SortOrder", c.SortOrder.ToString())));
+                    new XAttribute("SortIndex", SortInfo.IndexOf(c)), new XAttribute("SortOrder", c.SortOrder.ToString()),
+                    new XAttribute("FormatType", c.DisplayFormat.FormatType.ToString()), new XAttribute("FormatString", c.DisplayFormat.FormatString ?? string.Empty),
+                    new XAttribute("AllowEdit", c.OptionsColumn.AllowEdit)));
             }
             new XDocument(root).Save(xmlFile);
         }
 
-        /// <summary>Restores what SaveLayoutToXml wrote onto the columns of the same names.</summary>
+        /// <summary>
+        /// Restores what SaveLayoutToXml wrote onto the columns of the same names; a full-layout restore first adds the
+        /// layout's columns the view lacks (name, field, display format and editability).
+        /// </summary>
         public void RestoreLayoutFromXml(string xmlFile) { RestoreLayoutFromXml(xmlFile, null); }
         public void RestoreLayoutFromXml(string xmlFile, OptionsLayoutBase options)
         {
             XDocument doc = XDocument.Load(xmlFile);
+            if (options == OptionsLayoutBase.FullLayout)
+                foreach (XElement x in doc.Root.Elements("Column").Where(x => Columns.ColumnByName((string)x.Attribute("Name")) == null && Columns.ColumnByFieldName((string)x.Attribute("FieldName")) == null))
+                {
+                    GridColumn c = CreateColumn();
+                    c.Name = (string)x.Attribute("Name"); c.FieldName = (string)x.Attribute("FieldName");
+                    c.DisplayFormat.FormatType = (FormatType)Enum.Parse(typeof(FormatType), (string)x.Attribute("FormatType") ?? "None");
+                    c.DisplayFormat.FormatString = (string)x.Attribute("FormatString") ?? string.Empty;
+                    c.OptionsColumn.AllowEdit = (bool?)x.Attribute("AllowEdit") ?? true;
+                    Columns.Add(c);
+                }
             var items = doc.Root.Elements("Column").Select(x => new
             {
                 Column = Columns.ColumnByName((string)x.Attribute("Name")) ?? Columns.ColumnByFieldName((string)x.Attribute("FieldName")),
