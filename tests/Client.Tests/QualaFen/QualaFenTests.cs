@@ -157,6 +157,27 @@ namespace Client.Tests.QualaFen
             Assert.Equal("请选择要删除的指数", App.Call(panel, "DeleteIndex"));
         }
 
+        // 自定义指数's 权重类 rule panel is held undisposed in Const; at exit it is finalized: Dispose(false) on the finalizer's thread.
+        [Fact]
+        public void PercentRuleZoneLeftToTheFinalizer_DisposesNoChildOnItsThread()
+        {
+            var zone = new WeightPercentRuleZone();
+            main.Controls.Add(zone);
+            App.Pump();
+            System.Reflection.MethodInfo dispose = typeof(WeightPercentRuleZone).GetMethod("Dispose", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(bool) }, null);
+            Exception error = null;
+            var finalizer = new System.Threading.Thread(() =>
+            {
+                try { dispose.Invoke(zone, new object[] { false }); }
+                catch (Exception e) { error = e; }
+            });
+            finalizer.Start();
+            finalizer.Join();
+            Assert.Null(error);
+            Assert.False(App.Field<GroupControl>(zone, "groupControlWeight").IsDisposed);
+            zone.Dispose();
+        }
+
         // Job 4: constituents from a text file and from an xls file.
         [Fact]
         public void ImportsConstituentsFromTextAndXls()

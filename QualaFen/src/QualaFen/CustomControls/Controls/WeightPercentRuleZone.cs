@@ -156,37 +156,39 @@ namespace QualaFen.CustomControls.Controls
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
-			// Child controls are disposed whether or not disposing is true; only the components
-			// container depends on the flag.
-			if (groupControlWeight != null) groupControlWeight.Dispose();
-			if (radioGroupWeight != null) radioGroupWeight.Dispose();
-			if (groupControl1 != null) groupControl1.Dispose();
-			if (labelControl5 != null) labelControl5.Dispose();
-			if (txtLeft != null) txtLeft.Dispose();
-			if (labelControl6 != null) labelControl6.Dispose();
-			if (labelControl7 != null) labelControl7.Dispose();
-			if (labelControl8 != null) labelControl8.Dispose();
-			if (txtWhenRevert != null) txtWhenRevert.Dispose();
-			if (labelControl13 != null) labelControl13.Dispose();
-			if (labelControl3 != null) labelControl3.Dispose();
-			if (labelControl12 != null) labelControl12.Dispose();
-			if (txtWhenDel != null) txtWhenDel.Dispose();
-			if (labelControl1 != null) labelControl1.Dispose();
-			if (txtCalTime != null) txtCalTime.Dispose();
-			if (labelControl2 != null) labelControl2.Dispose();
-			if (labelControl4 != null) labelControl4.Dispose();
-			if (txtWhenAdd != null) txtWhenAdd.Dispose();
-			if (groupControl2 != null) groupControl2.Dispose();
-			if (labelControl9 != null) labelControl9.Dispose();
-			if (labelControl11 != null) labelControl11.Dispose();
-			if (labelControl10 != null) labelControl10.Dispose();
-			if (txtDaysOfYear != null) txtDaysOfYear.Dispose();
-			if (rbtnIsAfterTax != null) rbtnIsAfterTax.Dispose();
-			if (rgRate != null) rgRate.Dispose();
-			if (groupControl3 != null) groupControl3.Dispose();
-			if (rgFund != null) rgFund.Dispose();
-			if (rgBond != null) rgBond.Dispose();
-			if (labelControl14 != null) labelControl14.Dispose();
+			// Child controls are disposed only by Dispose(), not from the finalizer thread.
+			if (disposing)
+			{
+				if (groupControlWeight != null) groupControlWeight.Dispose();
+				if (radioGroupWeight != null) radioGroupWeight.Dispose();
+				if (groupControl1 != null) groupControl1.Dispose();
+				if (labelControl5 != null) labelControl5.Dispose();
+				if (txtLeft != null) txtLeft.Dispose();
+				if (labelControl6 != null) labelControl6.Dispose();
+				if (labelControl7 != null) labelControl7.Dispose();
+				if (labelControl8 != null) labelControl8.Dispose();
+				if (txtWhenRevert != null) txtWhenRevert.Dispose();
+				if (labelControl13 != null) labelControl13.Dispose();
+				if (labelControl3 != null) labelControl3.Dispose();
+				if (labelControl12 != null) labelControl12.Dispose();
+				if (txtWhenDel != null) txtWhenDel.Dispose();
+				if (labelControl1 != null) labelControl1.Dispose();
+				if (txtCalTime != null) txtCalTime.Dispose();
+				if (labelControl2 != null) labelControl2.Dispose();
+				if (labelControl4 != null) labelControl4.Dispose();
+				if (txtWhenAdd != null) txtWhenAdd.Dispose();
+				if (groupControl2 != null) groupControl2.Dispose();
+				if (labelControl9 != null) labelControl9.Dispose();
+				if (labelControl11 != null) labelControl11.Dispose();
+				if (labelControl10 != null) labelControl10.Dispose();
+				if (txtDaysOfYear != null) txtDaysOfYear.Dispose();
+				if (rbtnIsAfterTax != null) rbtnIsAfterTax.Dispose();
+				if (rgRate != null) rgRate.Dispose();
+				if (groupControl3 != null) groupControl3.Dispose();
+				if (rgFund != null) rgFund.Dispose();
+				if (rgBond != null) rgBond.Dispose();
+				if (labelControl14 != null) labelControl14.Dispose();
+			}
 			if( disposing )
 			{
 				if(components != null)
