@@ -157,6 +157,68 @@ namespace Client.Tests.QualaFen
             Assert.Equal("请选择要删除的指数", App.Call(panel, "DeleteIndex"));
         }
 
+        // 自定义指数 after a restart: a saved index selected again shows its saved rules, and 保存 without a change keeps its file.
+        [Fact]
+        public void ReopenedIndexShowsItsSavedRules_AndSavingKeepsThem()
+        {
+            if (Directory.Exists(Const.SavePath)) Directory.Delete(Const.SavePath, true);
+            var panel = new CustomIndexPanel();
+            main.Controls.Add(panel);
+            string file = Path.Combine(root, "members.txt");
+            File.WriteAllLines(file, new[] { "600901.SH", "000902.SZ" });
+            var numZone = Const.DicIndexRuleControl[IndexCategory.WeightNumIndex];
+            var percentZone = Const.DicIndexRuleControl[IndexCategory.WeightPercentIndex];
+            App.Field<TextBox>(panel, "txtName").Text = "权数";
+            App.Field<TextBox>(panel, "txtCode").Text = "MY001";
+            App.Field<SpinEdit>(numZone, "txtCalTime").EditValue = 15m;
+            App.Field<TextEdit>(numZone, "txtWhenDel").Text = "2";
+            ((WeightNumRuleZone)numZone).BondPriceRule = PriceRule.CleanPrice;
+            App.Call(panel, "ImportFile", file);
+            Assert.Equal("", App.Call(panel, "SaveIndex"));
+            App.Call(panel, "NewIndex");
+            App.Field<ComboBox>(panel, "cmbCategory").SelectedItem = IndexCategory.WeightPercentIndex;
+            App.Field<TextBox>(panel, "txtName").Text = "权重";
+            App.Field<TextBox>(panel, "txtCode").Text = "MY002";
+            App.Field<SpinEdit>(percentZone, "txtCalTime").EditValue = 10m;
+            App.Field<RadioGroup>(percentZone, "rgRate").SelectedIndex = 1;
+            App.Field<TextEdit>(percentZone, "txtDaysOfYear").Text = "360";
+            App.Call(panel, "ImportFile", file);
+            Assert.Equal("", App.Call(panel, "SaveIndex"));
+            string[] files = { Path.Combine(Const.SavePath, "MY001.xml"), Path.Combine(Const.SavePath, "MY002.xml") };
+            string[] saved = files.Select(File.ReadAllText).ToArray();
+            Assert.Contains("T15:00:00", saved[0]);
+            Assert.Contains("T10:00:00", saved[1]);
+
+            // The restarted program: a new panel with new rule panels.
+            Const.DicIndexRuleControl[IndexCategory.WeightNumIndex] = new WeightNumRuleZone();
+            Const.DicIndexRuleControl[IndexCategory.WeightPercentIndex] = new WeightPercentRuleZone();
+            try
+            {
+                panel.Dispose();
+                panel = new CustomIndexPanel();
+                main.Controls.Add(panel);
+                var list = App.Field<ListBox>(panel, "listIndices");
+                list.SelectedIndex = 0;
+                var num = (WeightNumRuleZone)Const.DicIndexRuleControl[IndexCategory.WeightNumIndex];
+                Assert.Equal(new object[] { 15, 2, PriceRule.CleanPrice }, new object[] { num.OtherRule.CalTime.Hour, num.OtherRule.WhenDelAferStop, num.BondPriceRule });
+                Assert.Equal("", App.Call(panel, "SaveIndex"));
+                list.SelectedIndex = 1;
+                var percent = (WeightPercentRuleZone)Const.DicIndexRuleControl[IndexCategory.WeightPercentIndex];
+                Assert.Equal(new object[] { 10, RateCategory.SimpleInterest, 360 }, new object[] { percent.OtherRule.CalTime.Hour, percent.RateRule.RateCategory, percent.RateRule.DaysOneYear });
+                Assert.Equal("", App.Call(panel, "SaveIndex"));
+                Assert.Equal(saved, files.Select(File.ReadAllText).ToArray());
+            }
+            finally
+            {
+                panel.Dispose();
+                Const.DicIndexRuleControl[IndexCategory.WeightNumIndex].Dispose();
+                Const.DicIndexRuleControl[IndexCategory.WeightPercentIndex].Dispose();
+                Const.DicIndexRuleControl[IndexCategory.WeightNumIndex] = numZone;
+                Const.DicIndexRuleControl[IndexCategory.WeightPercentIndex] = percentZone;
+                Directory.Delete(Const.SavePath, true);
+            }
+        }
+
         // 自定义指数's 权重类 rule panel is held undisposed in Const; at exit it is finalized: Dispose(false) on the finalizer's thread.
         [Fact]
         public void PercentRuleZoneLeftToTheFinalizer_DisposesNoChildOnItsThread()

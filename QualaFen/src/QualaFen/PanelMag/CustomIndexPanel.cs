@@ -135,10 +135,23 @@ namespace QualaFen.PanelMag
             cmbCategory.SelectedItem = index is WeightPercentIndex ? IndexCategory.WeightPercentIndex : IndexCategory.WeightNumIndex;
             var numIndex = index as WeightNumIndex;
             if (numIndex != null)
-                ((WeightNumRuleZone)_ruleControl).WeightNumRule = numIndex.WeightNumRule;
+            {
+                var numZone = (WeightNumRuleZone)_ruleControl;
+                numZone.WeightNumRule = numIndex.WeightNumRule;
+                numZone.OtherRule = numIndex.OtherRule;
+                numZone.BondPriceRule = numIndex.BondPriceRule;
+                numZone.FundPriceRule = numIndex.FundPriceRule;
+            }
             var percentIndex = index as WeightPercentIndex;
             if (percentIndex != null)
-                ((WeightPercentRuleZone)_ruleControl).WeightPerRule = percentIndex.WeightPerRule;
+            {
+                var percentZone = (WeightPercentRuleZone)_ruleControl;
+                percentZone.WeightPerRule = percentIndex.WeightPerRule;
+                percentZone.OtherRule = percentIndex.OtherRule;
+                percentZone.RateRule = percentIndex.RateRule;
+                percentZone.BondPriceRule = percentIndex.BondPriceRule;
+                percentZone.FundPriceRule = percentIndex.FundPriceRule;
+            }
             string[] weights = _service.LoadWeights(index);
             ShowVarieties((index.IndexIngredients ?? new string[0]).Select((code, i) => new InOutRecord
             {

@@ -92,6 +92,14 @@ namespace QualaFen.CustomControls.Controls
                 }
                 return _otherRule;
             }
+            set
+            {
+                txtWhenAdd.Text = value.WhenAddAfterRelease.ToString();
+                txtWhenRevert.Text = value.WhenRevert.ToString();
+                txtWhenDel.Text = value.WhenDelAferStop.ToString();
+                this.txtLeft.Text = value.LeftLimitMonths.ToString();
+                this.txtCalTime.EditValue = (decimal)value.CalTime.Hour;
+            }
         }
 
         public WeightNumRuleZone()

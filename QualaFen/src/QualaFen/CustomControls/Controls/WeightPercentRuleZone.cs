@@ -115,6 +115,14 @@ namespace QualaFen.CustomControls.Controls
 
 				return _otherRule;
 			}
+			set
+			{
+				txtWhenAdd.Text = value.WhenAddAfterRelease.ToString();
+				txtWhenRevert.Text = value.WhenRevert.ToString();
+				txtWhenDel.Text = value.WhenDelAferStop.ToString();
+				txtLeft.Text = value.LeftLimitMonths.ToString();
+				txtCalTime.EditValue = (decimal)value.CalTime.Hour;
+			}
 		}
 
 		public RateRule RateRule
@@ -127,6 +135,12 @@ namespace QualaFen.CustomControls.Controls
 				// int.Parse throws here as well if the day count is left empty.
 				_rateRule.DaysOneYear = int.Parse(txtDaysOfYear.Text);
 				return _rateRule;
+			}
+			set
+			{
+				rgRate.SelectedIndex = (int)value.RateCategory;
+				rbtnIsAfterTax.Checked = value.IsAfterTaxRate;
+				txtDaysOfYear.Text = value.DaysOneYear.ToString();
 			}
 		}
 
