@@ -245,10 +245,8 @@ namespace TorroVan.BlockDetails
             // Unsubscribing first means a later MatchInputStock call starts from a single
             // subscription again.
             client.MatchSecuAsstReceive -= new MatchSecuAsstReceiveEventHandle(client_MatchSecuAsstReceive);
-            //清理内存中用于保存证券信息的DataTable
-            Utility.DisposeDataTable(_currentSectorDataTable);
             //对象初始化
-            _currentSectorDataTable = Utility.FormatDataTable();
+            DataTable dtStockInfo = Utility.FormatDataTable();
             DataRow dr = null;
             string[] tempArr = null;
             try
@@ -260,12 +258,12 @@ namespace TorroVan.BlockDetails
                     tempArr = s.Split("$".ToCharArray());
                     if (tempArr.Length >= 4)
                     {
-                        dr = _currentSectorDataTable.NewRow();
+                        dr = dtStockInfo.NewRow();
                         dr["SECURITYCODE"] = tempArr[0];
                         dr["SECURITYSHORTNAME"] = tempArr[1];
                         dr["PUBLISHCODE"] = tempArr[2];
                         dr["CATEGORYCODE"] = tempArr[3];
-                        _currentSectorDataTable.Rows.Add(dr);
+                        dtStockInfo.Rows.Add(dr);
                     }
                 }
                 // The reply may arrive off the UI thread, so the grid is refreshed through
@@ -273,10 +271,10 @@ namespace TorroVan.BlockDetails
                 // stay disabled.
                 if (this.IsHandleCreated)
                 {
-                    // The table is passed as an argument, but RefreshStockInfo binds whatever it
-                    // receives, so deletes and clears later work on _currentSectorDataTable, which
-                    // this same table becomes.
-                    this.BeginInvoke(new RefreshSecurityDelegate(RefreshStockInfo), new object[] { _currentSectorDataTable });
+                    // The new table is built here; RefreshStockInfo, on the UI thread, disposes the
+                    // table the grid showed and makes this one _currentSectorDataTable, on which
+                    // deletes and clears later work.
+                    this.BeginInvoke(new RefreshSecurityDelegate(RefreshStockInfo), new object[] { dtStockInfo });
                 }
             }
             finally
@@ -318,6 +316,12 @@ namespace TorroVan.BlockDetails
             // Setting DataSource to null before rebinding forces the grid to reload even when the
             // same table instance is assigned again.
             gcSecurityInfo.DataSource = null;
+            if (dt != _currentSectorDataTable)
+            {
+                //清理内存中用于保存证券信息的DataTable
+                Utility.DisposeDataTable(_currentSectorDataTable);
+                _currentSectorDataTable = dt;
+            }
             gcSecurityInfo.DataSource = dt;
             gcSecurityInfo.EndUpdate();
         }

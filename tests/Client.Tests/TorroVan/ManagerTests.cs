@@ -133,24 +133,47 @@ namespace Client.Tests.TorroVan
             WithManager(main =>
             {
                 main.LoadBlocks(block.ID);
-                bool matching = false;
+                int step = 0;
+                string shownWhileReplying = null;
+                DateTime end = DateTime.Now.AddSeconds(60);
                 var texts = Dialogs.Answer(main.ImportElements, f =>
                 {
                     InputBlockComponentForm input = (InputBlockComponentForm)f;
-                    if (!matching)
+                    var grid = Dialogs.Field<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gvSecurityInfo");
+                    Func<string> shown = () => string.Join(" ", Enumerable.Range(0, grid.RowCount).Select(h => grid.GetRowCellDisplayText(h, "SECURITYCODE")));
+                    if (step == 0)
                     {
                         // 粘贴的文字：空格、换行分隔；NOSUCH不是证券
                         input.ClipBoardContent = "600901.SH 600902.SH\r\nNOSUCH";
                         Dialogs.Call(input, "MatchInputStock");
-                        matching = true;
+                        step = 1;
                         return false;
                     }
-                    // 匹配期间按钮不可用，结果显示后恢复
-                    return Dialogs.Field<Control>(f, "btnConfirm").Enabled && Dialogs.Click(f, "btnConfirm");
+                    // 匹配期间按钮不可用，结果显示后恢复；再按剪贴板导入(别的代码)，列表换成这次的结果
+                    if (DateTime.Now > end || Dialogs.Field<Control>(f, "btnConfirm").Enabled && shown() == "600903.SH 600901.SH")
+                    {
+                        return Dialogs.Click(f, "btnConfirm");
+                    }
+                    if (step == 1 && Dialogs.Field<Control>(f, "btnConfirm").Enabled && shown() == "600901.SH 600902.SH")
+                    {
+                        // 应答线程处理应答时界面线程照常画列表：它显示的表只在界面线程换掉
+                        input.CurrentSectorDataTable.RowDeleted += (s, e) =>
+                        {
+                            if (input.InvokeRequired && shownWhileReplying == null)
+                            {
+                                input.Invoke((Action)(() => { try { shownWhileReplying = shown(); } catch (Exception ex) { shownWhileReplying = ex.GetType().Name; } }));
+                            }
+                        };
+                        Clipboard.SetText("600903.SH\r\n600901.SH");
+                        Dialogs.Click(f, "btnCopyInput");
+                        step = 2;
+                    }
+                    return false;
                 });
                 Assert.StartsWith("导入板块成分 -> [导入", texts[0]);
-                Assert.Equal(new[] { "600901.SH", "600902.SH" }, main.Elements.Rows.Cast<DataRow>().Select(r => (string)r["SECURITYCODE"]));
-                Assert.Equal(new[] { "600901.SH", "600902.SH" }, service.SynGetBlockElementsByBindingType(block).Rows.Cast<DataRow>().Select(r => (string)r["SECURITYCODE"]));
+                Assert.Null(shownWhileReplying);
+                Assert.Equal(new[] { "600903.SH", "600901.SH" }, main.Elements.Rows.Cast<DataRow>().Select(r => (string)r["SECURITYCODE"]));
+                Assert.Equal(new[] { "600903.SH", "600901.SH" }, service.SynGetBlockElementsByBindingType(block).Rows.Cast<DataRow>().Select(r => (string)r["SECURITYCODE"]));
             });
         }
     }
