@@ -23,10 +23,21 @@ namespace DevExpress.XtraEditors
                 if (value == null || value != base.DataSource) { base.DataSource = value; return; }
                 string display = DisplayMember, member = ValueMember;
                 base.DataSource = null;
+                (BindingContext?[value] as System.Windows.Forms.CurrencyManager)?.Refresh(); // its kept position, brought within the list as it is now
                 base.DataSource = value;
                 DisplayMember = display;
                 ValueMember = member;
             }
+        }
+
+        /// <summary>Ending an update shows the bound list as it is now, as assigning it again does; the selected item stays selected where it is still there.</summary>
+        public new void EndUpdate()
+        {
+            base.EndUpdate();
+            if (DataSource == null) return;
+            object sel = SelectedItem;
+            DataSource = DataSource;
+            if (sel != null && base.Items.Contains(sel)) SelectedItem = sel;
         }
 
         void SyncItems()

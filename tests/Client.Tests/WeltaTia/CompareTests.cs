@@ -248,12 +248,17 @@ namespace Client.Tests.WeltaTia
         {
             using ControlBaseForm shell = Start();
             FinancialCompareMain page = Open(shell);
-            // 指标修改 on a sheet with an indicator: the window lists it, the first one selected
-            AddIndicator(page, "净利润");
+            // 指标修改 on a sheet with three indicators: the window lists them, the first one selected
+            foreach (string cn in new[] { "营业总收入", "净利润", "负债合计" }) AddIndicator(page, cn);
             IndicatorModifier shown = App.WhileOpen<IndicatorModifier>(() => App.Call(page, "Grid_InContentArea_EventShowIndicatorOrder"), dialog =>
             {
-                Assert.Equal("指标数[1]", App.Field<System.Windows.Forms.Label>(dialog, "labelIndicaotrCount").Text);
-                Assert.Equal("净利润", ((Indicator)App.Field<DevExpress.XtraEditors.ListBoxControl>(dialog, "emListBoxControl_Indicators").SelectedItem)._CNName);
+                var list = App.Field<DevExpress.XtraEditors.ListBoxControl>(dialog, "emListBoxControl_Indicators");
+                Assert.Equal("指标数[3]", App.Field<System.Windows.Forms.Label>(dialog, "labelIndicaotrCount").Text);
+                Assert.Equal("营业总收入", ((Indicator)list.SelectedItem)._CNName);
+                // 删除 the last: the list shows the other two (a stale third row made the closing window's first-item selection throw)
+                list.SelectedIndex = 2;
+                App.Call(dialog, "simpleButton_Delete_Click", null, null);
+                Assert.Equal(new[] { "营业总收入", "净利润" }, Enumerable.Range(0, list.ItemCount).Select(i => ((Indicator)list.GetItem(i))._CNName));
             });
             Assert.NotNull(shown);
         }
