@@ -500,6 +500,11 @@ namespace WeltaTia.Component
                     ModifyNorm.Dispose();
                     ModifyNorm = null;
                 }
+                if (indicatorModifier != null)
+                {
+                    indicatorModifier.Dispose();
+                    indicatorModifier = null;
+                }
             }
             catch (Exception ex)
             {

@@ -259,6 +259,39 @@ namespace Client.Tests.WeltaTia
         }
 
         [Fact]
+        public void An_amount_indicator_from_the_tree_takes_the_unit_chosen_in_the_modifier()
+        {
+            using ControlBaseForm shell = Start();
+            FinancialCompareMain page = Open(shell);
+            GridInContentArea grid = App.Field<ContentArea>(page, "ContentArea").Grid_InContentArea;
+            AddIndicator(page, "营业总收入");
+            App.Field<ToolBox>(page, "toolBox").StockList.SecurityCallBack(new Security { EmCode = "600901.SH", Chinese = "示例银行" });
+            App.Pump(5);
+            // 修改单位: the unit choices 元 … 十亿元 with 元 chosen; 亿元, 确定
+            IndicatorModifier shown = App.WhileOpen<IndicatorModifier>(() => App.Call(page, "Grid_InContentArea_EventShowIndicatorOrder"), dialog =>
+            {
+                var units = AllControls(App.Field<DevExpress.XtraEditors.RadioGroup>(dialog, "emRadioGroup_AutoUnit")).OfType<System.Windows.Forms.RadioButton>().ToList();
+                Assert.Equal(new[] { "元", "千元", "万元", "百万元", "亿元", "十亿元" }, units.Select(b => b.Text));
+                Assert.Equal("元", units.Single(b => b.Checked).Text);
+                units[4].PerformClick();
+                App.Call(dialog, "simpleButton_Ensure_Click", null, EventArgs.Empty);
+            });
+            App.Call(page, "Grid_InContentArea_EventExtraData");
+            string all = "";
+            for (int i = 0; i < 3000 && !all.Contains("613.2439"); i++)
+            {
+                App.Pump(1);
+                all = string.Join("|", grid.GetExcelValues().Cast<object>().Select(o => Convert.ToString(o)));
+            }
+            // 61,324,388,034.89 元 in 亿元
+            Assert.Contains("营业总收入(亿元)", all);
+            Assert.Contains("613.2439", all);
+            // closing the program disposes the dialog (left to the finalizer at exit, it ended the program with status 255)
+            shell.Dispose();
+            Assert.True(shown.IsDisposed);
+        }
+
+        [Fact]
         public void Period_selector_hands_on_the_checked_report_periods()
         {
             using ControlBaseForm shell = Start();

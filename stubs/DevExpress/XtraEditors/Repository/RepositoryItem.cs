@@ -87,8 +87,9 @@ namespace DevExpress.XtraEditors.Repository
             var h = PropertiesChanged; if (h != null) h(this, EventArgs.Empty);
         }
 
-        public virtual void BeginInit() { initCount++; }
-        public virtual void EndInit() { if (--initCount <= 0) { initCount = 0; OnPropertiesChanged(); } }
+        // loading is on or off, not counted: the first commit's 修改单位 begins its unit group's init twice and ends it once
+        public virtual void BeginInit() { initCount = 1; }
+        public virtual void EndInit() { initCount = 0; OnPropertiesChanged(); }
         public virtual void BeginUpdate() { updateCount++; }
         public virtual void EndUpdate() { if (--updateCount <= 0) { updateCount = 0; OnPropertiesChanged(); } }
         public virtual void CancelUpdate() { if (updateCount > 0) updateCount--; }
