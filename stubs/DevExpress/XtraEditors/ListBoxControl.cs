@@ -23,7 +23,8 @@ namespace DevExpress.XtraEditors
                 if (value == null || value != base.DataSource) { base.DataSource = value; return; }
                 string display = DisplayMember, member = ValueMember;
                 base.DataSource = null;
-                (BindingContext?[value] as System.Windows.Forms.CurrencyManager)?.Refresh(); // its kept position, brought within the list as it is now
+                var kept = BindingContext?[value] as System.Windows.Forms.CurrencyManager;
+                if (kept != null && kept.Position >= kept.Count) kept.Refresh(); // a kept position past the end of a shorter list is brought back within it
                 base.DataSource = value;
                 DisplayMember = display;
                 ValueMember = member;

@@ -278,6 +278,9 @@ namespace Client.Tests.WeltaTia
                 var units = AllControls(App.Field<DevExpress.XtraEditors.RadioGroup>(dialog, "emRadioGroup_AutoUnit")).OfType<System.Windows.Forms.RadioButton>().ToList();
                 Assert.Equal(new[] { "元", "千元", "万元", "百万元", "亿元", "十亿元" }, units.Select(b => b.Text));
                 Assert.Equal("元", units.Single(b => b.Checked).Text);
+                // shown on opening for the first (here the only) indicator, in front of the empty panel
+                var shownUnits = App.Field<System.Windows.Forms.Control>(dialog, "emPanelControl_AutoUnit");
+                Assert.Equal(0, shownUnits.Parent.Controls.GetChildIndex(shownUnits));
                 units[4].PerformClick();
                 App.Call(dialog, "simpleButton_Ensure_Click", null, EventArgs.Empty);
             });
