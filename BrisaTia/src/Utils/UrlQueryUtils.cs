@@ -67,7 +67,7 @@ namespace BrisaTia.Utils
                 {
                     // Keys take the form relation$column[$type], for example "ge$AMOUNT$int". A
                     // key with no '$' is not a filter and is skipped.
-                    var strArr = key.Split('$');
+                    var strArr = (key ?? string.Empty).Split('$');
                     if (strArr.Length > 1)
                     {
                         var relation = strArr[0].ToLower().Trim();
@@ -306,8 +306,8 @@ namespace BrisaTia.Utils
                 // being returned.
                 filters.Add(Expression.Eq("ID", long.Parse(tempId.Trim())));
                 dataTransmission.Selector = filters;
-                // This request starts at 1 while Query starts at 0.
-                dataTransmission.FirstResult = 1;
+                // This request starts at 0, as Query does.
+                dataTransmission.FirstResult = 0;
                 dataTransmission.MaxResult = 2000;
                 dataTransmission.Fields = new string[] { "XMLCONFIG", "ID" };
                 dataTransmission.DataTableName = "OFF_TEMPLATEINFORMATION_S"; 
