@@ -27,8 +27,8 @@ namespace BrisaTia.Dao
         public List<BindingType> AddToBlockTree(List<BindingType> wantToAddEntity, List<BindingType> sourceEntity)
         {
             sourceEntity.AddRange(wantToAddEntity);
-            // Entries occurring more than once are dropped entirely rather than kept once, so
-            // adding an entry already present removes it from the result.
+            // Entries occurring more than once are kept once, so adding an entry already
+            // present leaves it in the result.
             List<BindingType> entityList = GetDistinctBindTypeAccordingId(sourceEntity);
             return entityList;
         }
@@ -75,7 +75,7 @@ namespace BrisaTia.Dao
             // Order follows the dictionary's enumeration, which matches first insertion only while
             // no keys have been removed.
             foreach (var item in occurrences)
-                if (item.Value == 1)
+                if (item.Value >= 1)
                     distinctEntity.Add(item.Key);
 
             return distinctEntity;
