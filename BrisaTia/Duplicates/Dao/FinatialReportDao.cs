@@ -382,7 +382,7 @@ namespace BrisaTia.Dao
             DateTime end;
             // Maps a date back to the start of its quarter band: 15 August 2020 gives 30 June
             // 2020, 31 October gives 30 September. Dates before 31 March fall to 31 December of
-            // the same year, not of the prior year.
+            // the prior year.
             if (tmpdate == veryyearn)
                 end = veryyearn;
             else if (tmpdate < veryyearn && tmpdate >= veryyeare)
@@ -392,7 +392,7 @@ namespace BrisaTia.Dao
             else if (tmpdate < veryyearh && tmpdate >= veryyears)
                 end = veryyears;
             else
-                end = new DateTime(year, 12, 31);
+                end = new DateTime(tmpdate < veryyears ? year - 1 : year, 12, 31);
             //贝塔参数取值：取年报取年报，取半年取半年，取季度取季度，传进来的时间
             var filter1 = new List<Expression>();
             // Both sources are matched on that exact quarter-end date, in REPORTDATE and TDAY
