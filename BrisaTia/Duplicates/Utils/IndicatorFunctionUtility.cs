@@ -101,7 +101,7 @@ namespace BrisaTia.Utils
             ExtensionParameters para = null;
             // The function name is matched exactly as given, case-sensitive. The overloads below
             // upper-case it first.
-            XmlNode eleExPara = xmlDocument.SelectSingleNode(string.Format("Root/ExtensionParameters[FunctionName='{0}']", functionName));
+            XmlNode eleExPara = xml_ExtensionParameter.SelectSingleNode(string.Format("Root/ExtensionParameters[FunctionName='{0}']", functionName));
             if (eleExPara != null)
             {
                 para = new ExtensionParameters();
