@@ -248,10 +248,10 @@ namespace BrisaTia.Utils
                 }
                 dt.DataSource = name;
                 dt.Selector = expList;
-                // Every query is sent with offset 0 and at most 2000 rows, whatever paging values
-                // were parsed above.
-                dt.FirstResult = 0;
-                dt.MaxResult = 2000;
+                // The parsed paging values are sent (firstResult counts from 1, the request from 0);
+                // without pagesize or top at most 2000 rows are returned.
+                dt.FirstResult = firstResult - 1;
+                dt.MaxResult = maxResult < 0 ? 2000 : maxResult;
                 dt.Filters = returnExpList;
                 dt.Orders = orderList;
                 dt.DataTableName = name;
