@@ -9,6 +9,7 @@ namespace LorreNor
         public ABHRelationship Cache;
         private static bool _isCreating = false;
         private static ABHRelationCache _staticCache;
+        private static readonly object _createLock = new object();
         public static ABHRelationCache CreateInstance()
         {
             // A caller that finds creation already started waits in 10 ms steps until the instance
@@ -20,10 +21,13 @@ namespace LorreNor
                     System.Threading.Thread.Sleep(10);
                 }
             }
-            _isCreating = true;
-            if (_staticCache == null)
+            lock (_createLock)
             {
-                _staticCache = new ABHRelationCache();
+                _isCreating = true;
+                if (_staticCache == null)
+                {
+                    _staticCache = new ABHRelationCache();
+                }
             }
             return _staticCache;
         }
