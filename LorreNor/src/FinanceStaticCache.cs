@@ -10,10 +10,12 @@ namespace LorreNor
 public class FinanceStaticCache : StaticCacheBase<FinanceInfo, FinanceInfo, ResIncrementFinanceOrgDataPacket>
 {
     /// <summary>
-    /// Set by the first caller. A later caller then waits in the loop below until the instance
+    /// Set by the first caller. A later caller then waits on the lock below until the instance
     /// exists, instead of building a second one.
     /// </summary>
     private static bool _isCreating = false;
+
+    private static readonly object _createLock = new object();
 
     private static FinanceStaticCache _staticCache = null;
     /// <summary>
@@ -22,21 +24,24 @@ public class FinanceStaticCache : StaticCacheBase<FinanceInfo, FinanceInfo, ResI
     /// </summary>
     public static FinanceStaticCache CreateInstance()
     {
-        if (_isCreating)
+        lock (_createLock)
         {
-            // Polls every 10 ms. It only stops waiting once _staticCache has been assigned.
-            while (_staticCache == null)
+            if (_isCreating)
             {
-                System.Threading.Thread.Sleep(10);
+                // Polls every 10 ms. It only stops waiting once _staticCache has been assigned.
+                while (_staticCache == null)
+                {
+                    System.Threading.Thread.Sleep(10);
+                }
             }
-        }
-        _isCreating = true;
+            _isCreating = true;
 
-        if (_staticCache == null)
-        {
-            _staticCache = new FinanceStaticCache();
+            if (_staticCache == null)
+            {
+                _staticCache = new FinanceStaticCache();
+            }
+            return _staticCache;
         }
-        return _staticCache;
 
     }
 
