@@ -158,7 +158,7 @@ namespace LorreNor
             }
             if (isSuccess)
             {
-                if (isPartAllPartFinish)
+                if (isDataPartZip)
                 {
                     int unCompressLen = br.ReadInt32();
                     int compressLen = br.ReadInt32();
@@ -452,7 +452,7 @@ namespace LorreNor
                         break;
                 }
                 onerec.ContentUrl = strUrl;
-                if (!filterBit && code == null)
+                if (code == null)
                 {
                     return false;
                 }
