@@ -62,7 +62,7 @@ namespace LorreNor
         public const bool IsResponseData = true;
         public const byte FieldFlag = 0x02;
         public const byte NumFieldIndex = 5;
-        public Int16[] FieldIndexList = new Int16[] { 7001, 17002, 17003, 17004, 17005 }; 
+        public Int16[] FieldIndexList = new Int16[] { 17001, 17002, 17003, 17004, 17005 }; 
         public string[]  _idInput = new string[] { "911" };
 
         public ReqBondDashboardPublicMarketOpeartion()
