@@ -70,8 +70,8 @@ namespace LorreNor
         public ReqCustomStockNewsDataPacket()
         {
             RequestType = FuncTypeInfo.CustomStockNewsReport;
-            // stockCount is never reset in Coding, so a second Coding of the same instance adds to
-            // the previous count.
+            // stockCount is reset at the start of each Coding, so a second Coding of the same
+            // instance writes only its own count.
             stockCount = 0;
         }
         #endregion
@@ -87,6 +87,7 @@ namespace LorreNor
             // With no StockParams, neither the count nor any entries are written.
             if(StockParams != null)
             {
+                stockCount = 0;
                 foreach (var param in StockParams)
                 {
                     if(param.IsValide)
