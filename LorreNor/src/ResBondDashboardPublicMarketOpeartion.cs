@@ -90,8 +90,6 @@ namespace LorreNor
         {
             BondPublicOpeartionItem item = new BondPublicOpeartionItem();
 
-            long code = br.ReadInt64();
-
             int date = br.ReadInt32();
             item.BondDate = GetFormatDate(date);
 
