@@ -129,7 +129,7 @@ namespace LorreNor
                 else
                 {
                     preInterest = DllImportHelper.GetFieldDataInt64(Code, (FieldIndex)TableFieldID.PrevInterest);
-                    preSettlementP = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)TableFieldID.UpperLimit);
+                    preSettlementP = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.PreSettlementPrice);
                 }
 
                 // Both now and the previous settlement must be non-zero; a zero base would divide
