@@ -146,12 +146,13 @@ namespace LorreNor
                     (now - preCloseDayYTD) / preCloseDayYTD);
             }
 
-            // The 52-week range is widened only when there is a usable price. Math.Min with a zero
-            // stored low returns zero.
+            // The 52-week range is widened only when there is a usable price. A zero low on either
+            // side is not taken as the minimum.
             if (now != 0)
             {
                 DllImportHelper.SetFieldData<float>(Code, FieldIndex.HighW52, Math.Max(high, highW52));
-                DllImportHelper.SetFieldData<float>(Code, FieldIndex.LowW52, Math.Min(low, lowW52));
+                DllImportHelper.SetFieldData<float>(Code, FieldIndex.LowW52,
+                    low == 0 ? lowW52 : (lowW52 == 0 ? low : Math.Min(low, lowW52)));
             }
 
        
