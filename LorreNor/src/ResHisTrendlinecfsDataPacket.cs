@@ -39,7 +39,8 @@ namespace LorreNor
             _stockId = br.ReadUInt32();
             _date = br.ReadUInt32();
             _compDataLen = br.ReadUInt32();
-            _compData = br.ReadByte();
+            byte[] compData = br.ReadBytes((int)_compDataLen);
+            _compData = compData.Length > 0 ? compData[0] : (byte)0;
             return true;
         }
     }
