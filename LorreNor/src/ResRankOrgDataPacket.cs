@@ -73,8 +73,8 @@ namespace LorreNor
 				}
 				DllImportHelper.SetFieldData<float>(num3, FieldIndex.Now, br.ReadSingle());
 				// The width of the value after the price depends on the rank type. Every listed
-				// type reads a double. A type that is not listed reads nothing extra, which shifts
-				// all later records.
+				// type reads a double. A type that is not listed has its double read and discarded,
+				// so later records stay aligned.
 				switch (rankType)
 				{
 				case RankType.DiffRangeTop:
@@ -99,6 +99,9 @@ namespace LorreNor
 					break;
 				case RankType.WeiBiBottom:
 					DllImportHelper.SetFieldData<float>(num3, FieldIndex.Weibi, (float)br.ReadDouble());
+					break;
+				default:
+					br.ReadDouble();
 					break;
 				}
 				// Securities whose code cannot be resolved (code 0) still have their fields
