@@ -135,6 +135,7 @@ namespace LorreNor
         BigInFlowRate,
         BigInFlowRatePlus,
         BigNetInFlow,
+        BigOutFlow,
         BigOutFlowRate,
         BigOutFlowRatePlus,
         BOND_AVG_NET_PRICE,

@@ -36,8 +36,7 @@ namespace LorreNor
 
         /// <summary>
         /// 1 means every record carries the full requested field list; 0 means each record starts
-        /// with a bitmask choosing which push fields follow. Other values read no records, yet
-        /// still loop while bytes remain.
+        /// with a bitmask choosing which push fields follow. Other values read no records.
         /// </summary>
         private byte _packetStatus;
         /// <summary>
@@ -121,8 +120,8 @@ namespace LorreNor
                 foreach (ReqFieldIndex fieldIndex in reqFieldIndex)
                 {
                     // Throws KeyNotFoundException for an index missing from DicFieldIndex. The
-                    // catch logs it, but the stream is left part-way through the record and the
-                    // next record is read from there.
+                    // catch logs it and skips the rest of the packet, as the stream is left
+                    // part-way through the record.
                     DicFieldIndexItem item = ConvertFieldIndex.DicFieldIndex[fieldIndex];
                     switch (item.FieldTypeServer)
                     {
@@ -197,7 +196,7 @@ namespace LorreNor
                             changedFields.Add(FieldIndex.BigInFlowRate);
                             changedFields.Add(FieldIndex.BigInFlowRatePlus);
                             changedFields.Add(FieldIndex.BigNetInFlow);
-                            changedFields.Add(FieldIndex.SuperOutFlow);
+                            changedFields.Add(FieldIndex.BigOutFlow);
                             changedFields.Add(FieldIndex.BigOutFlowRate);
                             changedFields.Add(FieldIndex.BigOutFlowRatePlus);
                             break;
@@ -278,9 +277,11 @@ namespace LorreNor
             }
             catch (Exception ex)
             {
-                // Only the message is logged. The caller still gets true from DecodingBody and
-                // cannot tell that a record was lost.
+                // Only the message is logged, and the rest of the packet is skipped since the
+                // stream position can no longer be trusted. The caller still gets true from
+                // DecodingBody and cannot tell that records were lost.
                 LogUtilities.LogMessage(ex.Message);
+                br.BaseStream.Position = br.BaseStream.Length;
             }
         }
 
@@ -362,6 +363,7 @@ namespace LorreNor
                         }
                         else
                         {
+                            Array.Resize(ref blockNameByte, Math.Max(blockNameByte.Length, 4));
                             flag = BitConverter.ToInt32(blockNameByte, 0);
                         }
                     }
@@ -384,6 +386,10 @@ namespace LorreNor
                         }
                     }
                     ReadFieldIndex(ReqFieldIndexEx, br);
+                }
+                else
+                {
+                    break;
                 }
             }
             return true;
