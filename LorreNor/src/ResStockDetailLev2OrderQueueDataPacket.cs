@@ -95,7 +95,7 @@ namespace LorreNor
                                     {
                                         if (j == (orderItemCount - 1))
                                         {
-                                            return true;
+                                            break;
                                         }
                                         canceldOrderId = onePriceOrder.OrderId;
                                     }
