@@ -182,6 +182,16 @@ namespace LorreNor
                     }
 
                 }
+                else
+                {
+                    br.ReadSingle();//2.价格
+                    br.ReadInt32();//3.今成量
+                    br.ReadDouble();//4. 总金额
+                    br.ReadSingle();//5.均价线
+                    br.ReadInt32();//6. 卖量
+                    br.ReadInt32();//7. 买量
+                    br.ReadInt32();//8. 交易笔数
+                }
 
 
             }
