@@ -131,7 +131,7 @@ namespace LorreNor
                 zgb = (long)DllImportHelper.GetFieldDataDouble(Code, FieldIndex.ZGB_BASE);
                 ttm = Convert.ToSingle(DllImportHelper.GetFieldDataDouble(Code, FieldIndex.EpsTTM));
                 mggx = Convert.ToSingle(DllImportHelper.GetFieldDataDouble(Code, FieldIndex.MGJZC));
-                zsz = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.MGSYL);
+                zsz = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.DividendPerShare);
             }
 
             // The derivations run in this order; total market value is written by
