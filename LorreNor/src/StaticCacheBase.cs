@@ -102,7 +102,14 @@ namespace LorreNor
 				{
 					ts = delegate
 					{
-						this.SerializeToFile();//序列化->序列化数据到本地文件
+						try
+						{
+							this.SerializeToFile();//序列化->序列化数据到本地文件
+						}
+						catch (Exception)
+						{
+							// SerializeToFile has already logged the error.
+						}
 					};
 				}
 				// The file is written on a separate, non-pooled thread, so this method returns
