@@ -244,18 +244,19 @@ namespace SolveZa.BBS
         {
             base.OnMouseMove(sender, e);
 
-            // The buttons are tested before the rows; over a button the row hover is left as it
-            // was.
+            // The buttons are tested before the rows; over a button the row hover is cleared.
             if (_newpost.Contains(e.Location))
             {
                 _isNewPostSelected = true;
                 _isGubalinkSelected = false;
+                MouseCurrentIndex = -1;
                 this.ParentControl.Cursor = Cursors.Hand;
             }
             else if (_gubalink.Contains(e.Location))
             {
                 _isGubalinkSelected = true;
                 _isNewPostSelected = false;
+                MouseCurrentIndex = -1;
                 this.ParentControl.Cursor = Cursors.Hand;
             }
             else
