@@ -1136,7 +1136,7 @@ namespace SolveZa.Base
                         // positive value (for example, -10 gives 65526).
                         x = lParamInt & 0x0000FFFF;
                         y = lParamInt >> 16;
-                        wParamInt = (int)message.WParam;
+                        wParamInt = unchecked((int)message.WParam.ToInt64());
                         // The high word of WParam is the signed wheel delta: +120 per notch away
                         // from the user and -120 toward the user. The low word, which holds the
                         // key state, is dropped.
