@@ -85,10 +85,10 @@ namespace SolveZa.Base
             {
                 _brushRightActive.Dispose();
             }
-            _brushLeftNormal = new LinearGradientBrush(new Point(_rcLeft.Left, _rcLeft.Top), new Point(_rcLeft.Right, _rcRight.Top), ColorThemeManager.CurrentColorTheme.SplitColorLowNormal, ColorThemeManager.CurrentColorTheme.SplitColorHighNormal);
+            _brushLeftNormal = new LinearGradientBrush(new Point(_rcLeft.Left, _rcLeft.Top), new Point(Math.Max(_rcLeft.Right, _rcLeft.Left + 1), _rcRight.Top), ColorThemeManager.CurrentColorTheme.SplitColorLowNormal, ColorThemeManager.CurrentColorTheme.SplitColorHighNormal);
             _brushRightNormal = new LinearGradientBrush(new Point(_rcRight.Left - 1, _rcRight.Top), new Point(_rcRight.Right, _rcRight.Top), ColorThemeManager.CurrentColorTheme.SplitColorHighNormal, ColorThemeManager.CurrentColorTheme.SplitColorLowNormal);
 
-            _brushLeftActive = new LinearGradientBrush(new Point(_rcLeft.Left, _rcLeft.Top), new Point(_rcLeft.Right, _rcRight.Top), ColorThemeManager.CurrentColorTheme.SplitColorLowActive, ColorThemeManager.CurrentColorTheme.SplitColorHighActive);
+            _brushLeftActive = new LinearGradientBrush(new Point(_rcLeft.Left, _rcLeft.Top), new Point(Math.Max(_rcLeft.Right, _rcLeft.Left + 1), _rcRight.Top), ColorThemeManager.CurrentColorTheme.SplitColorLowActive, ColorThemeManager.CurrentColorTheme.SplitColorHighActive);
             _brushRightActive = new LinearGradientBrush(new Point(_rcRight.Left - 1, _rcRight.Top), new Point(_rcRight.Right, _rcRight.Top), ColorThemeManager.CurrentColorTheme.SplitColorHighActive, ColorThemeManager.CurrentColorTheme.SplitColorLowActive);
 
             // The down arrow has its base along the top and its tip at the bottom centre. The up
@@ -110,6 +110,10 @@ namespace SolveZa.Base
         public override void DrawBackground(Graphics graphics)
         {
             graphics.FillRectangle(QuoteDrawService.BrushColorBackGround, ClientRectangle);
+            if (_brushLeftNormal == null)
+            {
+                return;
+            }
             if (!_isActive)
             {
                 graphics.FillRectangle(_brushLeftNormal, _rcLeft);
