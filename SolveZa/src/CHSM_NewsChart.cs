@@ -239,7 +239,7 @@ namespace SolveZa
             else
                 mouseIndex = (y - RowHeight - ClientRectangle.Y - ky - 2) / RowHeight;
             // A pointer outside the list returns -1 and restores the default cursor.
-            if (mouseIndex < 0 || mouseIndex + DrawStartPosition >= _items.Count)
+            if (_items == null || mouseIndex < 0 || mouseIndex + DrawStartPosition >= _items.Count)
             {
                 // firsttimeleave makes sure the cursor is reset only once after leaving a
                 // headline, not on every move.
@@ -253,7 +253,9 @@ namespace SolveZa
 
             // Only the headline text width measured in Font10 counts as clickable, so blank space
             // to its right does not show the hand cursor.
-            var dataWidth = ParentControl.CreateGraphics().MeasureString(_items[mouseIndex + DrawStartPosition].Title, QuoteFontManager.CurrentQuoteFont.Font10).Width;
+            float dataWidth;
+            using (var measureGraphics = ParentControl.CreateGraphics())
+                dataWidth = measureGraphics.MeasureString(_items[mouseIndex + DrawStartPosition].Title, QuoteFontManager.CurrentQuoteFont.Font10).Width;
             // The y bounds limit hits to the area between the header and the last visible row.
             if (x > ClientRectangle.X && x < ClientRectangle.X + dataWidth && y > ClientRectangle.Y + RowHeight + 2 && y < ClientRectangle.Y + 2 + RowHeight * VisibleRowCount)
             {
