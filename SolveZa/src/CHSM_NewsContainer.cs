@@ -176,10 +176,10 @@ namespace SolveZa
                     _newsChart.Data = _newsList;
                 }
 
-                // The total row count is the rows shown by the announcement and report charts plus
+                // The total row count is the full 6-row sections of the announcement and report charts plus
                 // the news rows, with news capped at 50 like the request. For example, a height of
                 // 6 + 6 rows plus 30 news items gives 42.
-                int result = (_noticeChart.ClientRectangle.Height + _reportChart.ClientRectangle.Height) / RowHeight
+                int result = 12
                             +(_newsList.Count>50?50:_newsList.Count);
                 _vScroll.SetScrollData(VisibleRowCount, result);
 
@@ -199,7 +199,7 @@ namespace SolveZa
 
             ResetClientRectangle();
 
-            int result = (_noticeChart.ClientRectangle.Height + _reportChart.ClientRectangle.Height) / RowHeight
+            int result = 12
                 + (_newsList.Count > 50 ? 50 : _newsList.Count);
             _vScroll.SetScrollData(VisibleRowCount, result);
             // Restores the previous scroll position after the range is recalculated, so a resize
