@@ -280,13 +280,13 @@ namespace SolveZa.CommonControls
         }
         /// <summary>
         /// Maps a pixel X to the nearest slot by rounding. Listeners get the signed slot change.
-        /// Example: a track 100 wide with _moveNum 4 gives 16.67 per slot, so x − Left = 40 rounds
-        /// to slot 2.
+        /// Example: a track 100 wide with _moveNum 4 gives 16.67 per slot, so an x 40 pixels right
+        /// of the left arrow rounds to slot 2.
         /// </summary>
         private void ChangeXIndex(int x)
         {
-            int changeindex = Convert.ToInt32((x - Left) / ((double)(rcTrack.Width) / (_moveNum + 2)));
-            // Slots beyond _moveNum are stored but not reported.
+            int changeindex = Math.Max(0, Math.Min(_moveNum, Convert.ToInt32((x - Left - rcLeftArrow.Width) / ((double)(rcTrack.Width) / (_moveNum + 2)))));
+            // The slot is kept within 0.._moveNum, so the end nudges cannot overshoot.
             if (fx != null && changeindex <= _moveNum && _thumbIndex != changeindex)
             {
                 fx(true, changeindex - _thumbIndex);
