@@ -365,15 +365,18 @@ namespace SolveZa.CommonControls
                 && index >= 0
                 && index < this.ListTabButtonContainer.Count)
             {
-                // The item before the removed one loses its separator. Items after it keep their
-                // old Index values, so from here on Index no longer matches the list position for
-                // those items.
+                // The item before the removed one loses its separator. Items after it are
+                // renumbered, so Index keeps matching the list position for those items.
                 this.Charts.Remove(this.ListTabButtonContainer[index]);
                 if (index > 0)
                 {
                     this.ListTabButtonContainer[index - 1].DrawBackSpliterLine = false;
                 }
                 this.ListTabButtonContainer.RemoveAt(index);
+                for (int i = index; i < this.ListTabButtonContainer.Count; ++i)
+                {
+                    this.ListTabButtonContainer[i].Index = i;
+                }
             }
         }
 
