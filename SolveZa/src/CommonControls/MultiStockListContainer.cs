@@ -382,8 +382,8 @@ namespace SolveZa.CommonControls
                     {
                         // This keeps _kLineCycleCount in the numbering used by GetNextCycleTime,
                         // so the cycle button carries on from the period picked here. For example,
-                        // 日线 at i = 7 gives 11 % 12 = 11.
-                        _kLineCycleCount = (i + 4) % 12;
+                        // 日线 at i = 7 gives 5.
+                        _kLineCycleCount = i == 1 ? 10 : (i == 6 ? 11 : i - 2);
                         var cycle = (KLineCycle)(i - 1);
                         for (int j = 0; j < 16; j++)
                         {
