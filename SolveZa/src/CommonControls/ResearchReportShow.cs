@@ -187,9 +187,8 @@ namespace SolveZa.CommonControls
                 // form's thread.
                 BeginInvoke(new CloseForm(this.Close));
             }
-            // Returning true reports every browser key as handled, including keys other than
-            // Escape.
-            return true;
+            // Only Escape is reported as handled; other keys go on to the browser.
+            return code == Convert.ToInt32(Keys.Escape);
         }
 
         #endregion
