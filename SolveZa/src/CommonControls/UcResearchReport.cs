@@ -260,6 +260,7 @@ namespace SolveZa.CommonControls
                 } 
                 return;
             }
+            _codes = new List<int>();
             Code = code;
             SelectedId = id;
             InitGridViewData();
