@@ -673,6 +673,7 @@ namespace SolveZa.CommonControls
                 {
                     yThumb = rcTrack.Top;
                 }
+                maxPos = _total - _pageSize;
                 // At the last position the thumb is pinned to the down arrow, because integer
                 // division can leave it a few pixels short. The maxPos != 0 test keeps a list that
                 // fits in one page from being pinned to the bottom.
