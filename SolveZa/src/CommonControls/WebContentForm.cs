@@ -56,16 +56,17 @@ namespace SolveZa.CommonControls
 
         /// <summary>
         /// Called by CefSharp, possibly on a thread other than the UI thread, so the close is
-        /// marshalled through BeginInvoke. Returning true on every call marks all keys as handled.
+        /// marshalled through BeginInvoke. Only Esc is marked as handled; other keys go on to the page.
         /// </summary>
         public bool OnKeyEvent(IWebBrowser browser, KeyType type, int code, int modifiers, bool isSystemKey, bool isAfterJavaScript)
         {
             if (code == Convert.ToInt32(Keys.Escape))
             {
                 this.BeginInvoke(new CloseForm(this.Close));
+                return true;
             }
 
-            return true;
+            return false;
         }
     }
 }
