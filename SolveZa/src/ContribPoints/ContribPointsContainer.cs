@@ -344,10 +344,10 @@ namespace SolveZa.ContribPoints
         private KeyValuePair<int, int> CalculateMouseIndex(int x, int y)
         {
             // Rows are measured from the top of the control, and the two header rows are
-            // subtracted. Convert.ToInt32 rounds to the nearest value rather than truncating. With
-            // RowHeight 20 and y 95 pixels below the top, 95 / 20 = 4.75 rounds to 5, and 5 - 2
-            // gives data row 3. A value of -1 means no data row.
-            int h = Convert.ToInt32((y - ClientRectangle.Y)/RowHeight) - 2;
+            // subtracted. The quotient is rounded down, so any point in a row maps to that row. With
+            // RowHeight 20 and y 95 pixels below the top, 95 / 20 = 4.75 becomes 4, and 4 - 2
+            // gives data row 2. A value of -1 means no data row.
+            int h = (int)Math.Floor((double)(y - ClientRectangle.Y)/RowHeight) - 2;
             if (h < 0 || h + currentIndex >= _data.DataList.Count)
             {
                 h = -1;
