@@ -192,7 +192,7 @@ namespace SolveZa.Controls
             //id列隐藏
             gvItems.Columns[0].Visible = false;
             //设定数据表数据源
-            gvItems.DataSource = _items;
+            gvItems.DataSource = new List<BlockOwnerItem>(_items);
         }
 //双击打开概念板块详细
         private void gvItems_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
