@@ -665,7 +665,7 @@ namespace SolveZa.Controls
             {
                 htabUserStockContainer.SetIndexOnly(index);
             }
-            else
+            else if (_Blocks.Count > 0)
             {
                 // SetIndexOnly only moves the tab, so the change handler is called directly to
                 // load the first block. An old index of -1 marks the change as not coming from the
