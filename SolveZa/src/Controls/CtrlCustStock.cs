@@ -334,7 +334,7 @@ namespace SolveZa.Controls
         private void htabUserStockContainer_ActiveChangedHandle(int old, int active)
         {
             string sectorID = string.Empty;
-            if (_Blocks != null)
+            if (_Blocks != null && active >= 0 && active < _Blocks.Count)
             {
                 // Tab index maps directly to the position in _Blocks, because the tabs are built
                 // from _Blocks in the same order.
