@@ -287,7 +287,7 @@ namespace SolveZa.Controls
         {
             _keyRequset = false;
 			this._firsttimekeydown = true;
-			if ((ControlBaseKeyDownOn == _ReportContainer) && (mTrendContainer.Code != 0))
+			if ((ControlBaseKeyDownOn == _ReportContainer) && mTrendContainerCreated && (mTrendContainer.Code != 0))
 			{
 				if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down || e.KeyCode == Keys.PageUp || e.KeyCode == Keys.PageDown)
 				{
