@@ -525,14 +525,15 @@ namespace SolveZa.Controls{
                     string strPublishCode = Dc.GetEmIndexPublishCode(_ReportSectorIndexContainer.SelectedCode);
                     if (!string.IsNullOrEmpty(strPublishCode))
                     {
-                        // Unlike the immediate path in
+                        // Like the immediate path in
                         // _ReportSectorIndexContainer_CodeSelectChanged, this path requests data
-                        // but does not call SubscribeData on the stock list.
+                        // and calls SubscribeData on the stock list.
                         _ReportSectorElementContainer.SectorID = strPublishCode;
                         newsListViewLeft.SetBlockID(strPublishCode, false, true);
                         newsListViewRight.SetBlockID(strPublishCode, false, true);
                         _ReportSectorElementContainer.DrawReportForm();
                         _ReportSectorElementContainer.RequestData();
+                        _ReportSectorElementContainer.SubscribeData();
                     }
 
                     // ActiveIndex 0 is the intraday tab and 1 is the K-line tab. A code of 0 means
