@@ -107,14 +107,18 @@ namespace SolveZa
         }
 
         /// <summary>
-        /// A true flag builds nothing on this instance. A false flag builds only the right button
+        /// A true flag builds the same tab bar as the parameterless constructor. A false flag builds only the right button
         /// block, with the price alert button disabled.
         /// </summary>
         public CustStyleTabContainer(bool left)
         {
             if (left)
             {
-                new CustStyleTabContainer();
+                CustStyleTabContainer built = new CustStyleTabContainer();
+                HLeftTabContainer = built.HLeftTabContainer;
+                HRightButtonContainer = built.HRightButtonContainer;
+                this.Charts.Add(HLeftTabContainer);
+                this.Charts.Add(HRightButtonContainer);
             }
             else  //目前没有用到
             {
