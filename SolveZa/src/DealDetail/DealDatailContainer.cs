@@ -464,9 +464,9 @@ namespace SolveZa.DealDetail
             // Dragging the thumb off its maximum stops the view from following new trades.
             _isBottom = pos == _VScroll.MaxPos;
 
-            // The bottom check here uses count minus one page minus one, one row less than the
-            // check in the mouse handlers.
-            if (Painter.DealDatas != null && Painter.Pos == Painter.DealDatas.Count - Painter.WidthTotalCount * Painter.RowsCount - 1)
+            // The bottom check here uses count minus one page, the same as the check in the mouse
+            // handlers.
+            if (Painter.DealDatas != null && Painter.Pos == Painter.DealDatas.Count - Painter.WidthTotalCount * Painter.RowsCount)
             {
                 _bottomFlag = true;
             }
@@ -483,7 +483,7 @@ namespace SolveZa.DealDetail
             // to handle out-of-range values.
             Painter.Pos += step;
             _VScroll.SetPostion(Painter.Pos);
-            if (Painter.DealDatas != null && Painter.Pos == Painter.DealDatas.Count - Painter.WidthTotalCount * Painter.RowsCount - 1)
+            if (Painter.DealDatas != null && Painter.Pos == Painter.DealDatas.Count - Painter.WidthTotalCount * Painter.RowsCount)
             {
                 _bottomFlag = true;
             }
