@@ -104,7 +104,7 @@ namespace SolveZa
                     }
                     else
                     {
-                        KeyPointIndexInKLine[2] = KeyPointIndexInKLine[1] + kLineRes;
+                        KeyPointIndexInKLine[2] = Math.Max(0, KeyPointIndexInKLine[1] + kLineRes);
                     }
                     if (KeyPointIndexInKLine[1] + 2 * kLineRes >= ParentList.KLineList.Count)
                     {
@@ -112,15 +112,15 @@ namespace SolveZa
                     }
                     else
                     {
-                        KeyPointIndexInKLine[3] = KeyPointIndexInKLine[1] + 2 * kLineRes;
+                        KeyPointIndexInKLine[3] = Math.Max(0, KeyPointIndexInKLine[1] + 2 * kLineRes);
                     }
                     // X is rescaled by the first segment's pixels per bar, so a clamped index also
                     // pulls the point in.
-                    KeyPoints[2].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[2] - KeyPointIndexInKLine[1]) * (xRes * 1f / kLineRes));
+                    KeyPoints[2].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[2] - KeyPointIndexInKLine[1]) * (kLineRes == 0 ? 0f : xRes * 1f / kLineRes));
                     // With y0=100 and y1=160 (yRes 60), point 2 goes back up a third to y=140, and
                     // point 3 repeats the full rise from there to y=200.
                     KeyPoints[2].Y = (int)(KeyPoints[1].Y - yRes / 3);
-                    KeyPoints[3].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[3] - KeyPointIndexInKLine[1]) * (xRes * 1f / kLineRes));
+                    KeyPoints[3].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[3] - KeyPointIndexInKLine[1]) * (kLineRes == 0 ? 0f : xRes * 1f / kLineRes));
                     KeyPoints[3].Y = (int)(KeyPoints[1].Y - yRes / 3 + yRes);
                     // Bar indices and positions now agree, so the time and value behind each point
                     // can be looked up.
