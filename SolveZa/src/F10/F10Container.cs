@@ -333,13 +333,16 @@ namespace SolveZa.F10
 
         /// <summary>
         /// Keeps a 12 pixel scroll bar on the right edge, below the two tab rows. This assumes
-        /// ParentControl is a CtrlCommon whose handle exists, because Invoke is called on it.
+        /// ParentControl is a CtrlCommon; the repaint is skipped until its handle exists.
         /// </summary>
         protected override void OnSizeChanged(EventArgs e)
         {
             _vscroll.ClientRectangle = new Rectangle(ClientRectangle.X + ClientRectangle.Width - 12, ClientRectangle.Y + 2 * RowHeight + 2, 12, ClientRectangle.Height - 2 * RowHeight - 3);
-            SafeDrawChart d = ((CtrlCommon)ParentControl).InvalidateRegion;
-            ParentControl.Invoke(d, new object[] { this });
+            if (ParentControl.IsHandleCreated)
+            {
+                SafeDrawChart d = ((CtrlCommon)ParentControl).InvalidateRegion;
+                ParentControl.Invoke(d, new object[] { this });
+            }
         }
 
         /// <summary>
@@ -467,7 +470,7 @@ namespace SolveZa.F10
 
         /// <summary>
         /// Shows cached text for the same tab of the new security without sending a request. If the
-        /// security has a record but no entry for this tab, the previous text stays on screen.
+        /// security has a record but no entry for this tab, a no-data line is shown.
         /// </summary>
         protected override void OnCodeChanged()
         {
@@ -480,6 +483,11 @@ namespace SolveZa.F10
                 {
                     _content = f10Field.Context.Split(new string[] { "\r\n" }, StringSplitOptions.None);
                     _vscroll.SetScrollData(VisibleRowCount, _content.Length);
+                }
+                else
+                {
+                    _content = new[] { "暂无数据" };
+                    _vscroll.SetScrollData(1, 1);
                 }
             }
             else
