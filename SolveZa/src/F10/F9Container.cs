@@ -112,6 +112,7 @@ namespace SolveZa.F10
                 this._webBrowser.BackColor = Color.Black;
                 this._webBrowser.Location = new Point(0, 0);
                 this._webBrowser.Size = new Size(this.ClientRectangle.Width, this.ClientRectangle.Height);
+                this._webBrowser.WebKeyDown += _webBrowser_WebKeyDown;
                 this._webBrowser.CreateWebView();
             }
             
