@@ -77,6 +77,8 @@ namespace SolveZa.Fenjia
             // The price precision is set before the data is rebuilt, so the new text uses the new
             // security's decimal places.
             painter.StrFormat = SecurityAttribute.GetPriceAccuracy(Code);
+            Vscroll.SetPostion(0);
+            painter.Pos = 0;
             SetChartData();
             InvalidateRegion(this);
         }
@@ -89,9 +91,8 @@ namespace SolveZa.Fenjia
 
         public override void SetChartData()
         {
-            // Resetting Pos to 0 means every update, including pushes, scrolls the view back to
-            // the top.
-            painter.Pos = 0;
+            // Pos follows the scroll bar, so pushed updates keep the current scroll position.
+            painter.Pos = Math.Max(Vscroll.Position, 0);
             painter.PriceData = Dc.GetPriceStatusData(Code);
 
             painter.StockName = Dc.GetFieldDataString(Code, FieldIndex.CnName);
