@@ -418,6 +418,10 @@ namespace SolveZa.FormulaUI
                 {
                     MessageBox.Show(err_info);
                 }
+                else
+                {
+                    InitTree();
+                }
             }
         }
 
@@ -456,7 +460,7 @@ namespace SolveZa.FormulaUI
                 f.paracount = temp.paracount;
                 // The parameter array is sized by paracount, so temp.para must hold at least that
                 // many entries.
-                SerializeFormulaPara[] para = new SerializeFormulaPara[temp.paracount];
+                FormulaPara[] para = new FormulaPara[temp.paracount];
                 for (int i = 0; i < temp.paracount; i++)
                 {
                     para[i].name = temp.para[i].name;
@@ -466,8 +470,12 @@ namespace SolveZa.FormulaUI
                     para[i].step = temp.para[i].step;
                     para[i].uservalue = temp.para[i].uservalue;
                 }
-                IntPtr pt = IntPtr.Zero;
-                Marshal.StructureToPtr(para, pt, true);
+                int paraSize = Marshal.SizeOf(typeof(FormulaPara));
+                IntPtr pt = Marshal.AllocHGlobal(paraSize * temp.paracount);
+                for (int i = 0; i < temp.paracount; i++)
+                {
+                    Marshal.StructureToPtr(para[i], new IntPtr(pt.ToInt64() + (long)i * paraSize), false);
+                }
                 f.para = pt;
                 f.paramtip = Marshal.StringToHGlobalAnsi(temp.paramtip);
                 f.password = Marshal.StringToHGlobalAnsi(temp.password);
