@@ -504,14 +504,14 @@ namespace SolveZa.FullView
 				return;
 			}
 			CurrentRowIndex = CalculateRowIndex(e.X, e.Y);
-			// A row index above a list's count is not checked against the list here, so this
-			// relies on the list holding at least as many codes as the visible rows.
+			// A row index above a list's count is checked against the list here, so a double
+			// click on an empty row does nothing.
 			if (CurrentRowIndex > 0)
 			{
 				if (CurrentRowIndex <= ViewCount)
 				{
 					List<int> netInflowCodes = Dc.GetNetInflowData(true);
-					if (netInflowCodes != null && netInflowCodes.Count > 0)
+					if (netInflowCodes != null && netInflowCodes.Count >= CurrentRowIndex)
 					{
 						string requestCode = string.Format("EM://quoteloader?view=quotestockview&type=trend&code={0}", netInflowCodes[CurrentRowIndex - 1]);
 						GotoPage(requestCode);
@@ -520,7 +520,7 @@ namespace SolveZa.FullView
 				else
 				{
 					List<int> netOutflowCodes = Dc.GetNetInflowData(false);
-					if (netOutflowCodes != null && netOutflowCodes.Count > 0)
+					if (netOutflowCodes != null && netOutflowCodes.Count > CurrentRowIndex - ViewCount - 1)
 					{
 						// An outflow index is mapped back to 0-based by removing the ViewCount
 						// inflow slots and the 1-based offset; with ViewCount 5, row 7 reads
