@@ -363,12 +363,12 @@ namespace SolveZa.FullView
                             RankOrgDataRec rankData = Dc.GetRankOrgData(BlockId);
                             if (rankData != null)
                             {
-                                // Maps the 1-based row onto the top or bottom list; no check is
-                                // made that the list has that many entries.
+                                // Maps the 1-based row onto the top or bottom list; rows past the
+                                // end of the list are ignored.
                                 if (CurrentRowIndex <= ViewCount)
                                 {
                                     List<int> listTop;
-                                    if (rankData.RankData.TryGetValue(RankTypeTop, out listTop))
+                                    if (rankData.RankData.TryGetValue(RankTypeTop, out listTop) && CurrentRowIndex <= listTop.Count)
                                     {
                                         string res = string.Format("EM://quoteloader?view=quotestockview&type=trend&code={0}", listTop[CurrentRowIndex - 1]);
                                         GotoPage(res);
@@ -377,7 +377,7 @@ namespace SolveZa.FullView
                                 else
                                 {
                                     List<int> listBottom;
-                                    if (rankData.RankData.TryGetValue(RankTypeBottom, out listBottom))
+                                    if (rankData.RankData.TryGetValue(RankTypeBottom, out listBottom) && CurrentRowIndex - ViewCount <= listBottom.Count)
                                     {
                                         string res = string.Format("EM://quoteloader?view=quotestockview&type=trend&code={0}", listBottom[CurrentRowIndex - ViewCount - 1]);
                                         GotoPage(res);
@@ -420,7 +420,7 @@ namespace SolveZa.FullView
                     if (CurrentRowIndex <= ViewCount)
                     {
                         List<int> listTop;
-                        if (rankData.RankData.TryGetValue(RankTypeTop, out listTop))
+                        if (rankData.RankData.TryGetValue(RankTypeTop, out listTop) && CurrentRowIndex <= listTop.Count)
                         {
                             string res = string.Format("EM://quoteloader?view=quotestockview&type=trend&code={0}", listTop[CurrentRowIndex - 1]);
                             GotoPage(res);
@@ -430,7 +430,7 @@ namespace SolveZa.FullView
                     else
                     {
                         List<int> listBottom;
-                        if (rankData.RankData.TryGetValue(RankTypeBottom, out listBottom))
+                        if (rankData.RankData.TryGetValue(RankTypeBottom, out listBottom) && CurrentRowIndex - ViewCount <= listBottom.Count)
                         {
                             string res = string.Format("EM://quoteloader?view=quotestockview&type=trend&code={0}", listBottom[CurrentRowIndex - ViewCount - 1]);
                             GotoPage(res);
