@@ -127,12 +127,12 @@ namespace SolveZa.FullView
         public override void OnCustomBlockUpdated()
         {
             // After groups change, the shown group may no longer exist. If the check gives a
-            // different, non-empty id, the panel switches to it and resets the index to 0, so the
-            // title matches the first group.
+            // different, non-empty id, the panel switches to it. The index is then set to the shown
+            // group's position in the reloaded list, so the title matches it.
+            this._blocks = Dc.UserBlock;
             string tempId = Dc.CheckCustomerBlockID(this._userStockContainer.SectorID);
             if (!string.IsNullOrEmpty(tempId) && !string.Equals(this._userStockContainer.SectorID, tempId))
             {
-                this._currentBlockIndex = 0;
                 this._userStockContainer.SectorID = tempId;
                 this._userStockContainer.RequestData();
             }
@@ -140,6 +140,8 @@ namespace SolveZa.FullView
             {
                 this._userStockContainer.RefreshSectorElementCache();
             }
+            this._currentBlockIndex = System.Math.Max(0, this._blocks.FindIndex(b => b.Key == this._userStockContainer.SectorID));
+            this.InvalidateRegion(this);
         }
 
         void InitCustOrderBtn_Click(object sender, System.EventArgs e)
