@@ -307,7 +307,7 @@ namespace SolveZa.InfoPanel
 						// Tick unit: the larger magnitude of max and min, scaled by the chosen
 						// unit and rounded up. For example, a largest profit of 356,000,000 falls
 						// in the 亿 unit (divisor 100,000,000), giving 3.56 and a ceiling of 4.
-						int myy = Convert.ToInt32(Math.Ceiling(maxVal / deliverValue));
+						int myy = Math.Max(1, Convert.ToInt32(Math.Ceiling(maxVal / deliverValue)));
 						int y0 = ch.Bottom;
 						// All values are zero or positive, so bars grow upward from the chart
 						// bottom. The scale is padded to a multiple of 4 so each of the four bands
@@ -319,8 +319,8 @@ namespace SolveZa.InfoPanel
 							{
 								myy++;
 							}
-							// The caption unit comes from maxVal, so maxVal / deliverValue is at
-							// least 1 and myy is at least 4 here. mm is therefore at least 1, and
+							// The scale is kept at least 1 above, so myy is at least 4 here.
+							// mm is therefore at least 1, and
 							// the divisions by myy in the bar heights never divide by zero.
 							int mm = myy / 4;
 							graphics.DrawString(myy.ToString(), QuoteFontManager.CurrentQuoteFont.Font8,
