@@ -90,10 +90,11 @@ namespace SolveZa.InfoPanel
             bool bDrawInfo = false;
             switch (Market)
             {
-                // InterBank redraws only on its own detail response, even though subscription for
-                // this market asks only for level-2 detail.
+                // InterBank redraws on its own detail response or on the level-2 detail that
+                // subscription for this market asks for.
                 case MarketType.InterBank: // 银行间
-                    bDrawInfo = ((e.DataPacket is ResInterBankDetailDataPacket) && (((ResInterBankDetailDataPacket)e.DataPacket).Code == Code));
+                    bDrawInfo = ((e.DataPacket is ResInterBankDetailDataPacket) && (((ResInterBankDetailDataPacket)e.DataPacket).Code == Code)
+                        || (e.DataPacket is ResStockDetailLev2DataPacket) && ((ResStockDetailLev2DataPacket)e.DataPacket).Code == Code);
                     break;
                 case MarketType.ShangHaiCN: // 上海可转债
                 case MarketType.Sh_ShiBor:
