@@ -193,6 +193,7 @@ namespace SolveZa.InfoPanel
             {
                 all += item.AmountBuy; all += item.AmountSell;
             }
+            if (all == 0) all = 1;
             // The pie is centred horizontally in the right half of the content area. Its box is 4
             // MinRowHeight wide, but 4.2 is subtracted when centring, which shifts it 0.1
             // MinRowHeight to the left. It is drawn at minimum row size so it keeps the same size
@@ -213,7 +214,7 @@ namespace SolveZa.InfoPanel
             // smallest, then buy sizes from smallest to largest. The two small-order slices meet
             // in the middle and the extra-large ones close the ring. Each sweep is that amount's
             // share of all eight amounts times 360; for example, 1/8 of the total gives 45
-            // degrees. If every amount is zero, all is 0 and each division gives NaN.
+            // degrees. If every amount is zero, all is set to 1 so each sweep is 0.
             pie_sweep = Convert.ToSingle((capitalFlowData.FlowItems[3].AmountSell / all) * 360);//卖超单
             graphics.FillPie(QuoteDrawService.BrushColorPieSellXL, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
             graphics.DrawPie(QuoteDrawService.PenBoard, pie_x, pie_y, pie_width, pie_height, pie_start, pie_sweep);
@@ -306,6 +307,7 @@ namespace SolveZa.InfoPanel
             {
                 max_value = Math.Max(max_value, Math.Abs(capitalFlowData.FlowItems[i].AmountNet));
             }
+            if (max_value == 0) max_value = 1;
             // The zero axis of the net bars sits at 65% of the content width, the same x as the
             // dashed divider drawn in the background.
             int value_start = Convert.ToInt32((ContentRectangle.X + ContentRectangle.Width * 0.65));
