@@ -196,8 +196,11 @@ namespace SolveZa.InfoPanel
             // CtrlCommon.
             if (updateFlag && ParentControl is SolveZa.Base.CtrlCommon)
             {
-                _data = Dc.GetDealData(Code);
-                ResetVscrollCount();
+                this.ParentControl.Invoke(new MethodInvoker(delegate
+                {
+                    _data = Dc.GetDealData(Code);
+                    ResetVscrollCount();
+                }));
                 // Data arrives on the network callback thread, so the repaint is marshalled onto
                 // the parent control's UI thread through Invoke.
                 SolveZa.Base.QuoteControlBase.SafeDrawChart invalidate = new Base.QuoteControlBase.SafeDrawChart(((SolveZa.Base.CtrlCommon)ParentControl).InvalidateRegion);
