@@ -91,7 +91,8 @@ namespace SolveZa.InfoPanel
             {
                 if (ParentControl.IsHandleCreated && ParentControl is SolveZa.Base.CtrlCommon)
                 {
-                    _vScroll.SetScrollData(VisibleDataRowCount, _resultItems.Count);
+                    List<int> items = _resultItems;
+                    _vScroll.SetScrollData(VisibleDataRowCount, items == null ? 0 : items.Count);
                     QuoteControlBase.SafeDrawChart refreshChart = ((SolveZa.Base.CtrlCommon)ParentControl).InvalidateRegion;
                     ParentControl.Invoke(refreshChart, this);
                 }
@@ -104,7 +105,7 @@ namespace SolveZa.InfoPanel
             // resizes its range for the new visible row count.
             _vScroll.ClientRectangle = new Rectangle(ClientRectangle.X + ClientRectangle.Width - 9, ClientRectangle.Y +
                HeadRectangle.Height, 9, ClientRectangle.Height - HeadRectangle.Height);
-            _vScroll.SetScrollData(VisibleDataRowCount, _resultItems.Count);
+            _vScroll.SetScrollData(VisibleDataRowCount, _resultItems == null ? 0 : _resultItems.Count);
             base.OnSizeChanged(e);
         }
 
