@@ -575,7 +575,7 @@ namespace SolveZa.InfoPanel
             // overwrites the new dictionary with null.
             Dictionary<string, InfoPanelChart> charts = GetLayoutChartOfMarket();
             // Timers are stopped on the previous tab's widgets before the list is rebuilt. They
-            // are restarted only in OnMarketChanged.
+            // are restarted by the caller once the layout is rebuilt.
             StopTimer(_currentControls);
             _currentControls.Clear();
             foreach (var layoutChart in layoutCharts)
@@ -672,7 +672,7 @@ namespace SolveZa.InfoPanel
                     InfoPanelChart infoPanelChart;
                     // The per-market chart config is attached only when the widget's ChartName has
                     // an entry for this market.
-                    if (control is InfoPanelChartBase && charts.TryGetValue(((InfoPanelChartBase)control).ChartName, out infoPanelChart))
+                    if (control is InfoPanelChartBase && charts != null && charts.TryGetValue(((InfoPanelChartBase)control).ChartName, out infoPanelChart))
                     {
                         ((InfoPanelChartBase)control).Chart = infoPanelChart;
                     }
@@ -1636,6 +1636,7 @@ namespace SolveZa.InfoPanel
             // just the tab widgets that the requests below go to.
             SetChartsOfLayout(_topTabLayoutCharts);
             AdjustLayoutV2();
+            StartTimer(Charts.OfType<QuoteControlBase>());
             // Data is requested only when a code is selected (Code != 0).
             if (Code != 0)
             {
@@ -1715,6 +1716,7 @@ namespace SolveZa.InfoPanel
 
             SetChartsOfLayout(_bottomTabLayoutCharts);
             AdjustLayoutV2();
+            StartTimer(Charts.OfType<QuoteControlBase>());
             if (Code != 0)
             {
                 var packets = new List<DataPacket>(0);
@@ -1819,6 +1821,7 @@ namespace SolveZa.InfoPanel
                         }
                         SetChartsOfLayout(_bottomTabLayoutCharts);
                         AdjustLayoutV2();
+                        StartTimer(Charts.OfType<QuoteControlBase>());
                         if (Code != 0)
                         {
                             foreach (var control in _currentControls)
