@@ -365,6 +365,9 @@ namespace SolveZa.InfoPanel
                             case MarketType.SHSEO:
                             case MarketType.QH:
                             case MarketType.GJ:
+                            case MarketType.SHSEF2:
+                            case MarketType.SZSEF2:
+                            case MarketType.SHSEO2:
                             case MarketType.QH2:
                             case MarketType.GJ2:
                             case MarketType.ZJS:
