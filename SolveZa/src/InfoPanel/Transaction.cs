@@ -98,18 +98,21 @@ namespace SolveZa.InfoPanel
 
         /// <summary>
         /// The list is re-read from the data centre on every push, and the view jumps to the newest
-        /// rows. Repainting is marshalled to the UI thread with Invoke because this runs on the
-        /// receive thread.
+        /// rows. The list refresh and repainting are marshalled to the UI thread with Invoke because
+        /// this runs on the receive thread.
         /// </summary>
         public override void Cm_DoCMReceiveData(object sender, CMRecvDataEventArgs e)
         {
             if (ThreadSafeCheck && e.DataPacket is ResShortLineStragedytDataPacket && ParentControl is CtrlCommon)
             {
-                _data = Dc.GetShortLineData(Dc.UserShortLineTypes);
-                if (_data != null)
+                this.ParentControl.Invoke((MethodInvoker)delegate
                 {
-                    ResetVscrollCount();
-                }
+                    _data = Dc.GetShortLineData(Dc.UserShortLineTypes);
+                    if (_data != null)
+                    {
+                        ResetVscrollCount();
+                    }
+                });
                 var invalidDelegate = new QuoteControlBase.SafeDrawChart(((CtrlCommon)ParentControl).InvalidateRegion);
                 this.ParentControl.Invoke(invalidDelegate, new object[] { this });
             }
@@ -207,7 +210,7 @@ namespace SolveZa.InfoPanel
             {
                 // The click row may lie past the end of a short list, so the data index is
                 // bounds-checked before use.
-                if(_mouseCurrentIndex+_currentIndex<_data.Count)
+                if(_data != null && _mouseCurrentIndex+_currentIndex<_data.Count)
                 {
                     var url = string.Format("EM://quoteloader?view=quotestockview&type=trend&code={0}",
                     _data[_currentIndex + _mouseCurrentIndex].Code);
