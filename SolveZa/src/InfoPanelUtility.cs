@@ -182,10 +182,10 @@ namespace SolveZa
 				{
 					// The JSON reply starts at the first "{\"rc\":1" and ends before the first
 					// "</span>". A match at index 0 is rejected along with -1, and an end that
-					// comes before the start makes Substring throw.
+					// comes before the start is skipped.
 					int start = strHtml.IndexOf("{\"rc\":1", StringComparison.Ordinal);
 					int end = strHtml.IndexOf("</span>", StringComparison.Ordinal);
-					if (start > 0 && end > 0)
+					if (start > 0 && end > start)
 					{
 						string result = strHtml.Substring(start, end - start);
 						BBSManager.AnalysisJson(result, true);
