@@ -228,7 +228,7 @@ namespace SolveZa.KLineComponent
                 }
             }
             //生成选中区域
-            if (currentPoint != PointF.Empty && temPointF != PointF.Empty)
+            if (TempPath.PointCount > 0)
             {
                 using (Pen penSelect = new Pen(Color.Yellow, 3))
                 {
@@ -239,7 +239,7 @@ namespace SolveZa.KLineComponent
             else
             {
                 //如果只有一个数据点，直接画点
-                if (currentPoint == temPointF)
+                if (currentPoint != PointF.Empty)
                 {
                     graph.FillRectangle(QuoteDrawService.BrushColorUp, currentPoint.X, currentPoint.Y, 1, 1);
                 }
