@@ -103,7 +103,7 @@ namespace SolveZa.KLineComponent
                 }
             }
 
-            if (DrawData.QuoteDataStruPath.PathPoints.Length > 0)
+            if (DrawData.QuoteDataStruPath.PointCount > 0)
             {
                 // Widening with a 3 px pen gives the thin bars an area wide enough to hit-test.
                 using (Pen p = new Pen(Color.Yellow, 3))
