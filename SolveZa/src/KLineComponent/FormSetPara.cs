@@ -195,7 +195,9 @@ namespace SolveZa.KLineComponent
                         {
                             // Setting Value raises numericUpDown_ValueChanged for each box it
                             // changes.
+                            this._numericUpDownList[i].ValueChanged -= numericUpDown_ValueChanged;
                             this._numericUpDownList[i].Value = Convert.ToDecimal(IndicatorList[IndicatorIndex].ParaData[i].uservalue[Convert.ToInt32(item.Value)]);
+                            this._numericUpDownList[i].ValueChanged += numericUpDown_ValueChanged;
                         }
                     }
                 }
