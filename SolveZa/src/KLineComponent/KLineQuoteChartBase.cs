@@ -1043,6 +1043,7 @@ namespace SolveZa.KLineComponent
                             if (KlineAndTrendCommonTool.CombineKlineDataDate(pControl.KData[i]) != Dc.GetTradeDate(this.Code))
                             {
                                 EndDate = KlineAndTrendCommonTool.CombineKlineDataDate(pControl.KData[i]);
+                                break;
                             }
                         }
                         //"EndDate>0" is to avoid long-term data are all saved in memory.
@@ -1142,6 +1143,7 @@ namespace SolveZa.KLineComponent
                             if (KlineAndTrendCommonTool.CombineKlineDataDate(pControl.KData[i]) != Dc.GetTradeDate(this.Code))
                             {
                                 endDate = KlineAndTrendCommonTool.CombineKlineDataDate(pControl.KData[i]);
+                                break;
                             }
                         }
                         //"EndDate>0" is to avoid long-term data are all saved in memory.
@@ -2122,6 +2124,10 @@ namespace SolveZa.KLineComponent
                 //如果在小于0的情况下，如果当前索引大于0（仅判断当前起使点能不能在优化一个起博bar的距离）
                 if (container.CurrentIndex > 0)
                 {
+                    if (container.CurrentIndex < step)
+                    {
+                        step = container.CurrentIndex;
+                    }
                     //则起使点左移一格
                     container.CurrentIndex = container.CurrentIndex - step;
                     container.CurrentOffset = container.CurrentOffset + step;
@@ -2292,6 +2298,10 @@ namespace SolveZa.KLineComponent
             // Scrolling right is allowed only while bars lie beyond the window.
             if (container.CurrentOffset > 0)
             {
+                if (container.CurrentOffset < step)
+                {
+                    step = container.CurrentOffset;
+                }
                 container.CurrentIndex = container.CurrentIndex + step;
                 container.CurrentOffset = container.CurrentOffset - step;
                 right = true;
