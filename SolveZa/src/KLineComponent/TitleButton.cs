@@ -328,19 +328,18 @@ namespace SolveZa.KLineComponent
                 return;
             }
 
-            // Unlike the branch above, this one does not check But_Event for null before calling
-            // it.
-            if (EffectiveUnified)
+            // Like the branch above, this one checks But_Event for null before calling it.
+            if (EffectiveUnified && But_Event != null)
                 But_Event(sender, e);
         }
 
         /// <summary>
         /// Fires But_DownEvent when the main button is effective or the button is unified. The
-        /// delegate is not checked for null here.
+        /// delegate is checked for null before it is called.
         /// </summary>
         public void OnMouseDown(object sender, MouseEventArgs e)
         {
-            if (ButEffective || EffectiveUnified)
+            if ((ButEffective || EffectiveUnified) && But_DownEvent != null)
                 But_DownEvent(sender, e);
         }
 
