@@ -165,9 +165,20 @@ namespace SolveZa.KLineDrawTools
                     KeyPointIndexInKLine[8] = KeyPointIndexInKLine[1] + (7 * dis_of_index);
                 }
 
+                for (int i = 2; i < KeyPointsCount; i++)
+                {
+                    if (KeyPointIndexInKLine[i] < 0)
+                    {
+                        KeyPointIndexInKLine[i] = 0;
+                    }
+                }
+                if (dis_of_index == 0)
+                {
+                    dis_of_index = 1;
+                }
+
                 // X uses the first segment's pixel-per-bar rate, so clamped points land on the x
-                // of the last bar. When step is 0, the division by zero gives a non-finite float,
-                // which is then cast to int.
+                // of the first or last bar. When step is 0, the derived points keep the x of point 1.
                 KeyPoints[2].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[2] - KeyPointIndexInKLine[1]) * (slope_numerator * 1.0f / dis_of_index));
                 // Y offsets are fractions of the first move dy: -dy/3, +2dy, -3dy/2, +2dy, -9dy/8,
                 // +9dy/16, -9dy/8. With dy 48 these are -16, +96, -72, +96, -54, +27 and -54
