@@ -129,17 +129,18 @@ namespace SolveZa.KLineDrawTools
                 }
 
                 // X follows the first segment's pixels per bar, e.g. dx 40 over 4 bars is 10 px
-                // per bar. If both points share one bar, dis_of_index is 0 and the float division
-                // gives infinity or NaN.
-                KeyPoints[2].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[2] - KeyPointIndexInKLine[1]) * (slope_numerator * 1.0f / dis_of_index));
+                // per bar. If both points share one bar, dis_of_index is 0 and the step is taken
+                // as 0 pixels per bar.
+                float px_per_bar = dis_of_index == 0 ? 0f : slope_numerator * 1.0f / dis_of_index;
+                KeyPoints[2].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[2] - KeyPointIndexInKLine[1]) * px_per_bar);
                 // Y steps relative to the first move dy: -dy/4, +2dy, -dy/2, +dy. With dy 80 from
                 // point 1 that gives -20, +160, -40 and +80 pixels.
                 KeyPoints[2].Y = (int)(KeyPoints[1].Y - slope_denominator / 4.0f);
-                KeyPoints[3].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[3] - KeyPointIndexInKLine[1]) * (slope_numerator * 1.0f / dis_of_index));
+                KeyPoints[3].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[3] - KeyPointIndexInKLine[1]) * px_per_bar);
                 KeyPoints[3].Y = (int)(KeyPoints[2].Y + 2 * slope_denominator);
-                KeyPoints[4].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[4] - KeyPointIndexInKLine[1]) * (slope_numerator * 1.0f / dis_of_index));
+                KeyPoints[4].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[4] - KeyPointIndexInKLine[1]) * px_per_bar);
                 KeyPoints[4].Y = (int)(KeyPoints[3].Y - slope_denominator / 2.0f);
-                KeyPoints[5].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[5] - KeyPointIndexInKLine[1]) * (slope_numerator * 1.0f / dis_of_index));
+                KeyPoints[5].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[5] - KeyPointIndexInKLine[1]) * px_per_bar);
                 KeyPoints[5].Y = (int)(KeyPoints[4].Y + slope_denominator);
 
                 // Called after the indexes are set, so time and value can be stored for the new
