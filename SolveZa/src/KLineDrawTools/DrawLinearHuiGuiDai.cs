@@ -281,7 +281,7 @@ namespace SolveZa.KLineDrawTools
             yValue = sum / (kLineIndexEnd - kLineIndexStart + 1);
 
             // Least-squares slope from centred values; a one-bar span makes sumXX zero and the
-            // slope NaN.
+            // slope is taken as zero.
             for (int i = 1; i <= kLineIndexEnd - kLineIndexStart + 1; i++)
             {
 
@@ -297,9 +297,9 @@ namespace SolveZa.KLineDrawTools
                 sumXY += valTempX * valTempY;
                 sumXX += valTempX * valTempX;
             }
-            beta1 = sumXY / sumXX;
-            // Intercept at x = 0, which callers treat as the price at the span's left end.
-            beta2 = yValue - beta1 * xValue;
+            beta1 = sumXX == 0 ? 0.0f : sumXY / sumXX;
+            // Value at the first bar (x = 1), which callers treat as the price at the span's left end.
+            beta2 = yValue - beta1 * (xValue - 1);
 
         }
 
