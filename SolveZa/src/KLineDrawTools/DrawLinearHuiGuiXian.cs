@@ -66,7 +66,7 @@ namespace SolveZa.KLineDrawTools
 
             // Slope is sum(dt * dc) / sum(dt * dt). For closes 10, 11, 13: dc is -1.33, -0.33,
             // 1.67, so fenzi = 3, fenmu = 2 and beta1 = 1.5.
-            beta1 = fenzi / fenmu;
+            beta1 = fenmu == 0 ? 0 : fenzi / fenmu;
             // Moves the intercept from the centred step back to step 0. In the example, 11.33 -
             // 1.5 * 2 gives beta2 = 8.33.
             beta2 = Ybar - beta1 * t;
@@ -142,9 +142,9 @@ namespace SolveZa.KLineDrawTools
                 endX = this.KeyPoints[0].X;
                 timeFactor = this.KeyPointIndexInKLine[0] - this.KeyPointIndexInKLine[1];
             }
-            float startPrice = beta2;
-            // The start uses the intercept at step 0, and the end adds timeFactor slopes to it.
-            float endPrice = beta2 + beta1 * timeFactor;
+            float startPrice = beta2 + beta1;
+            // The start uses the fitted price at step 1, and the end adds timeFactor slopes to it.
+            float endPrice = beta2 + beta1 * (timeFactor + 1);
             float startPointY = base.GetPosiYByPrice(startPrice);
             float endPointY = base.GetPosiYByPrice(endPrice);
             graphics.DrawLine(QuoteDrawService.PenVolume, startX, startPointY, endX, endPointY);
@@ -183,8 +183,8 @@ namespace SolveZa.KLineDrawTools
                 timeFactor = this.KeyPointIndexInKLine[0] - this.KeyPointIndexInKLine[1];
             }
 
-            float startPrice = beta2;
-            float endPrice = beta2 + beta1 * timeFactor;
+            float startPrice = beta2 + beta1;
+            float endPrice = beta2 + beta1 * (timeFactor + 1);
             float startPointY = base.GetPosiYByPrice(startPrice);
             float endPointY = base.GetPosiYByPrice(endPrice);
             GPath.AddLine(startX, startPointY, endX, endPointY);
