@@ -151,15 +151,16 @@ namespace SolveZa.KLineDrawTools
                 // X positions are scaled from the dragged segment's pixels per bar, so clamped
                 // points are pulled in. Point 3 rises to twice the first peak's height, and point
                 // 5 to the same height.
-                KeyPoints[2].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[2] - KeyPointIndexInKLine[1]) * (fTempLen * 1.0 / KlineNum));
+                double fPerBar = KlineNum == 0 ? 0.0 : fTempLen * 1.0 / KlineNum;
+                KeyPoints[2].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[2] - KeyPointIndexInKLine[1]) * fPerBar);
                 KeyPoints[2].Y = KeyPoints[0].Y;
-                KeyPoints[3].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[3] - KeyPointIndexInKLine[1]) * (fTempLen * 1.0 / KlineNum));
+                KeyPoints[3].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[3] - KeyPointIndexInKLine[1]) * fPerBar);
                 KeyPoints[3].Y = (int)(KeyPoints[0].Y + 2.0f * fTempHeight);
-                KeyPoints[4].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[4] - KeyPointIndexInKLine[1]) * (fTempLen * 1.0 / KlineNum));
+                KeyPoints[4].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[4] - KeyPointIndexInKLine[1]) * fPerBar);
                 KeyPoints[4].Y = KeyPoints[0].Y;
-                KeyPoints[5].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[5] - KeyPointIndexInKLine[1]) * (fTempLen * 1.0 / KlineNum));
+                KeyPoints[5].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[5] - KeyPointIndexInKLine[1]) * fPerBar);
                 KeyPoints[5].Y = (int)(KeyPoints[0].Y + fTempHeight);
-                KeyPoints[6].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[6] - KeyPointIndexInKLine[1]) * (fTempLen * 1.0 / KlineNum));
+                KeyPoints[6].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[6] - KeyPointIndexInKLine[1]) * fPerBar);
                 KeyPoints[6].Y = KeyPoints[0].Y;
 
                 GetTimeValueByIndex();
