@@ -333,6 +333,7 @@ namespace SolveZa.KLineDrawTools
 				RectangleF arcRect = new RectangleF(KeyPoints[0].X  - _arcArrValue[i] * Math.Abs(  deltaX ),KeyPoints[0].Y  - _arcArrValue[i] * Math.Abs(  deltaX ),2 * _arcArrValue[i] * Math.Abs(  deltaX ),2 * Math.Abs(_arcArrValue[i] * deltaX));
 				if(deltaY < 0)
 					startAngle = 180;
+				if(arcRect.Width ==  0 || arcRect.Height == 0) break;
 				this.GPath.AddArc(arcRect,startAngle,sweepAngle);
 			}
 			base.RecordPath();
