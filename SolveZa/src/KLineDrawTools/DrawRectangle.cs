@@ -113,10 +113,10 @@ namespace SolveZa.KLineDrawTools
             graphics.DrawString(strTip2, QuoteFontManager.CurrentQuoteFont.FontArial9, QuoteDrawService.BrushColorKlineTrendVolume, rcArialStat2);
 
             RectangleF rcArialStat3 = new RectangleF(arialP3.X + 1, arialP3.Y + 1, 50f, 15f);
-            // The percent change is measured against the end price, not the start price. For a
-            // move from 10 to 12, (12-10)*100/12 shows 16.67%. An end price of 0 divides by zero
+            // The percent change is measured against the start price. For a
+            // move from 10 to 12, (12-10)*100/10 shows 20.00%. A start price of 0 divides by zero
             // here.
-            string strTip3 = ((ArrTimeAndValue[1].Price - ArrTimeAndValue[0].Price) * 100 / ArrTimeAndValue[1].Price).ToString("F2") + "%";
+            string strTip3 = ((ArrTimeAndValue[1].Price - ArrTimeAndValue[0].Price) * 100 / ArrTimeAndValue[0].Price).ToString("F2") + "%";
             graphics.FillRectangle(QuoteDrawService.BrushColorBackGround, rcArialStat3);
             graphics.DrawString(strTip3, QuoteFontManager.CurrentQuoteFont.FontArial9, QuoteDrawService.BrushColorKlineTrendVolume, rcArialStat3);
 
