@@ -328,12 +328,10 @@ namespace SolveZa.KLineDrawTools
                 sumXY += valTempX * valTempY;
                 sumXX += valTempX * valTempX;
             }
-            // A single-bar span makes sumXX zero, so the slope becomes NaN as a float division,
-            // not an exception.
-            beta1 = sumXY / sumXX;
-            // Intercept at x = 0; the callers read it as the price at the left end, although x = 1
-            // is the first bar.
-            beta2 = yValue - beta1 * xValue;
+            // A single-bar span makes sumXX zero, so the slope is taken as zero.
+            beta1 = sumXX == 0.0f ? 0.0f : sumXY / sumXX;
+            // Intercept at x = 1, the first bar, which the callers read as the price at the left end.
+            beta2 = yValue - beta1 * (xValue - 1.0f);
 
         }
 
