@@ -297,10 +297,9 @@ namespace SolveZa.KLineDrawTools
         /// </summary>
         private void comboBox2_Click(object sender, EventArgs e)
         {
-            // The dialog result is ignored, so Cancel still applies the colour the dialog
-            // currently holds.
-            this._colorDialog.ShowDialog();
-            comboBoxColor.BackColor = _colorDialog.Color;
+            // The colour is applied only when the dialog is confirmed with OK.
+            if (this._colorDialog.ShowDialog() == DialogResult.OK)
+                comboBoxColor.BackColor = _colorDialog.Color;
         }
 
         /// <summary>
