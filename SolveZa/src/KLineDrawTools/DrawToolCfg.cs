@@ -83,9 +83,10 @@ namespace SolveZa.KLineDrawTools
             // KLineDirectionFilePath must name the same folder.
             FilePath = PathUtilities.UserPath + @"Kline\DrawToolCfg.xml";
             KLineDirectionFilePath = PathUtilities.UserPath + @"Kline\";
-            // Loads once when the class is first touched. If the file cannot be read or parsed,
-            // the type initializer throws, and every later use of DrawToolCfg fails for the rest
-            // of the process.
+            // Loads once when the class is first touched. If the file cannot be read or is not
+            // well-formed XML, no drawings are loaded and the file is left as it is. If a shape
+            // in it cannot be built, the type initializer throws, and every later use of
+            // DrawToolCfg fails for the rest of the process.
             LoadConfig();
         }
 
@@ -124,51 +125,32 @@ namespace SolveZa.KLineDrawTools
             }
             catch (System.IO.IOException ex)
             {
-                // The file is overwritten with an empty Codes root, so every saved line on every
-                // security is lost. The exception is still rethrown after that.
+                // The file is left as it is, so the saved lines stay on disk. The earlier
+                // drawings are kept, or the class starts with none.
                 LogUtilities.LogMessage("Load error : " + ex.Message);
-
-                //删除后重新创建文件
-                using (XmlWriter writer = XmlWriter.Create(FilePath))
+                if (DictDrawTools == null)
                 {
-                    writer.WriteStartDocument();
-                    writer.WriteStartElement(XML_NODE_CODES);
-                    writer.WriteEndElement();
-                    writer.WriteEndDocument();
+                    DictDrawTools = new Dictionary<int, Dictionary<KLineCycle, List<LineShape>>>();
                 }
-                xDoc.Load(FilePath);
-                // "throw ex" resets the stack trace to this line. The caller still sees the
-                // failure, even though the file has been reset.
-                throw ex;
+                return;
             }
             catch (System.Xml.XmlException ex)
             {
                 LogUtilities.LogMessage("Load error : " + ex.Message);
-
-                //删除后重新创建文件
-                using (XmlWriter writer = XmlWriter.Create(FilePath))
+                if (DictDrawTools == null)
                 {
-                    writer.WriteStartDocument();
-                    writer.WriteStartElement(XML_NODE_CODES);
-                    writer.WriteEndElement();
-                    writer.WriteEndDocument();
+                    DictDrawTools = new Dictionary<int, Dictionary<KLineCycle, List<LineShape>>>();
                 }
-                xDoc.Load(FilePath);
-                throw ex;
+                return;
             }
             catch (Exception ex)
             {
                 LogUtilities.LogMessage("Load  error : " + ex.Message);
-
-                using (XmlWriter writer = XmlWriter.Create(FilePath))
+                if (DictDrawTools == null)
                 {
-                    writer.WriteStartDocument();
-                    writer.WriteStartElement(XML_NODE_CODES);
-                    writer.WriteEndElement();
-                    writer.WriteEndDocument();
+                    DictDrawTools = new Dictionary<int, Dictionary<KLineCycle, List<LineShape>>>();
                 }
-                xDoc.Load(FilePath);
-                throw ex;
+                return;
             }
 
             try
@@ -312,13 +294,13 @@ namespace SolveZa.KLineDrawTools
             result = default(TEnum);
             // Case-sensitive parse. It must match the enum's ToString output written by
             // TrySaveDrawToolData.
-            object parseResult = Enum.Parse(typeof(TEnum), value);
-            if (parseResult == null)
+            TEnum parseResult;
+            if (!Enum.TryParse<TEnum>(value, out parseResult))
             {
                 return false;
             }
 
-            result = (TEnum)parseResult;
+            result = parseResult;
             return true;
         }
 
@@ -481,7 +463,7 @@ namespace SolveZa.KLineDrawTools
             catch (System.IO.IOException ex)
             {
                 LogUtilities.LogMessage("Load error : " + ex.Message);
-                // Unlike LoadConfig, a bad file is not reset here. The save fails and the file is
+                // As in LoadConfig, a bad file is not reset here. The save fails and the file is
                 // left as it is.
                 throw;
             }
