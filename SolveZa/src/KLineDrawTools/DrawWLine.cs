@@ -105,7 +105,7 @@ namespace SolveZa.KLineDrawTools
         public override void MouseUp(System.Windows.Forms.MouseEventArgs e, System.Drawing.Point p, int pIndex)
         {
             // On the first release, the remaining three points repeat the first leg's bar spacing,
-            // clamped to the last bar. Example: start at bar 10 and first low at bar 14 gives bars
+            // clamped to the first and last bars. Example: start at bar 10 and first low at bar 14 gives bars
             // 18, 22 and 26.
             if (FlagFirstPaint)
             {
@@ -122,7 +122,7 @@ namespace SolveZa.KLineDrawTools
                 }
                 else
                 {
-                    KeyPointIndexInKLine[2] = KeyPointIndexInKLine[1] + xOffSetIndex;
+                    KeyPointIndexInKLine[2] = Math.Max(0, KeyPointIndexInKLine[1] + xOffSetIndex);
                 }
                 if (KeyPointIndexInKLine[1] + 2 * xOffSetIndex >= ParentList.KLineList.Count)
                 {
@@ -130,7 +130,7 @@ namespace SolveZa.KLineDrawTools
                 }
                 else
                 {
-                    KeyPointIndexInKLine[3] = KeyPointIndexInKLine[1] + 2 * xOffSetIndex;
+                    KeyPointIndexInKLine[3] = Math.Max(0, KeyPointIndexInKLine[1] + 2 * xOffSetIndex);
                 }
 
                 if (KeyPointIndexInKLine[1] + 3 * xOffSetIndex >= ParentList.KLineList.Count)
@@ -139,19 +139,18 @@ namespace SolveZa.KLineDrawTools
                 }
                 else
                 {
-                    KeyPointIndexInKLine[4] = KeyPointIndexInKLine[1] + 3 * xOffSetIndex;
+                    KeyPointIndexInKLine[4] = Math.Max(0, KeyPointIndexInKLine[1] + 3 * xOffSetIndex);
                 }
                 
                 // X positions are scaled by pixels per bar from the first leg. If both points are
-                // on the same bar, xOffSetIndex is 0 and this float division gives infinity or
-                // NaN.
-                KeyPoints[2].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[2] - KeyPointIndexInKLine[1]) * (xOffSet * 1.0f / xOffSetIndex));
+                // on the same bar, xOffSetIndex is 0 and the scale is taken as 0.
+                KeyPoints[2].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[2] - KeyPointIndexInKLine[1]) * (xOffSetIndex == 0 ? 0f : xOffSet * 1.0f / xOffSetIndex));
                 // Points 2 and 4 return to the start's height; point 3 repeats the first low's
                 // height, giving the W shape.
                 KeyPoints[2].Y = KeyPoints[0].Y;
-                KeyPoints[3].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[3] - KeyPointIndexInKLine[1]) * (xOffSet * 1.0f / xOffSetIndex));
+                KeyPoints[3].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[3] - KeyPointIndexInKLine[1]) * (xOffSetIndex == 0 ? 0f : xOffSet * 1.0f / xOffSetIndex));
                 KeyPoints[3].Y = (int)(KeyPoints[0].Y + yOffSet);
-                KeyPoints[4].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[4] - KeyPointIndexInKLine[1]) * (xOffSet * 1.0f / xOffSetIndex));
+                KeyPoints[4].X = (int)(KeyPoints[1].X + (KeyPointIndexInKLine[4] - KeyPointIndexInKLine[1]) * (xOffSetIndex == 0 ? 0f : xOffSet * 1.0f / xOffSetIndex));
                 KeyPoints[4].Y = KeyPoints[0].Y;
 
                 // Computed indexes are turned into time and value here so the drawing can follow
