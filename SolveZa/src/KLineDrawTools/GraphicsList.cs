@@ -336,6 +336,7 @@ namespace SolveZa.KLineDrawTools
                     // DeleteSingle removes the shape under the cursor and skips the per-object
                     // MouseDown pass.
                     DrawList.RemoveAt(SelectDrawObjIndex);
+                    SelectDrawObjIndex = -1;
                 }
                 return;
             }
