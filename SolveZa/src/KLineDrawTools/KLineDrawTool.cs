@@ -863,9 +863,11 @@ namespace SolveZa.KLineDrawTools
 			GPath.Reset();
 			_firstDistance = this.KeyPointIndexInKLine[1] - this.KeyPointIndexInKLine[0];
 			GPath.AddLine(this.KeyPoints[0].X, this.ParentList.ClientRectangle.Y, this.KeyPoints[0].X, this.ParentList.ClientRectangle.Y + this.ParentList.ClientRectangle.Height);
+			GPath.StartFigure();
 			GPath.AddLine(this.KeyPoints[1].X, this.ParentList.ClientRectangle.Y, this.KeyPoints[1].X, this.ParentList.ClientRectangle.Y + this.ParentList.ClientRectangle.Height);
 			if (this.FlagThirdPointIntialed == true)
 			{
+				GPath.StartFigure();
 				GPath.AddLine(this.KeyPoints[2].X, this.ParentList.ClientRectangle.Y, this.KeyPoints[2].X, this.ParentList.ClientRectangle.Y + this.ParentList.ClientRectangle.Height);
 				_secondDistance = this.KeyPointIndexInKLine[2] - this.KeyPointIndexInKLine[0];
 				// Starts at 1, so the key point lines are added again, plus the series lines.
@@ -875,6 +877,7 @@ namespace SolveZa.KLineDrawTools
 					float posiX = 0;
 					int iii;
 					posiX = GetPosiXOfFreeKarlFischerLine(i, out iii);
+					GPath.StartFigure();
 					GPath.AddLine(this.KeyPoints[0].X + posiX, this.ParentList.ClientRectangle.Y, this.KeyPoints[0].X + posiX, this.ParentList.ClientRectangle.Y + this.ParentList.ClientRectangle.Height);				
 				}
 				
