@@ -101,11 +101,11 @@ namespace SolveZa.KlineTinyComponent
                 // ticks meet it on a whole pixel.
                 currBarXCenter = Convert.ToInt32(Math.Floor(currX + (armWidth / 2f)));
                 currOpenY = 1f; currEndY = 1f; currHighY = 1f; currLowY = 1f;
-                currOpenY = cuty - ((open - ParentControl.AllMinQuota) * zoomRatio);
-                currEndY = cuty - ((end - ParentControl.AllMinQuota) * zoomRatio);
+                currOpenY = cuty - ((ParentControl.CorType == CoordType.Logarithmic ? (float)Math.Log10((Double)(open / ParentControl.AllMinQuota)) : (open - ParentControl.AllMinQuota)) * zoomRatio);
+                currEndY = cuty - ((ParentControl.CorType == CoordType.Logarithmic ? (float)Math.Log10((Double)(end / ParentControl.AllMinQuota)) : (end - ParentControl.AllMinQuota)) * zoomRatio);
                 ParentControl.PositionYList.Add(Convert.ToInt32(currEndY));
-                currHighY = cuty - ((high - ParentControl.AllMinQuota) * zoomRatio);
-                currLowY = cuty - ((low - ParentControl.AllMinQuota) * zoomRatio);
+                currHighY = cuty - ((ParentControl.CorType == CoordType.Logarithmic ? (float)Math.Log10((Double)(high / ParentControl.AllMinQuota)) : (high - ParentControl.AllMinQuota)) * zoomRatio);
+                currLowY = cuty - ((ParentControl.CorType == CoordType.Logarithmic ? (float)Math.Log10((Double)(low / ParentControl.AllMinQuota)) : (low - ParentControl.AllMinQuota)) * zoomRatio);
 
                 //根据开收盘价相对大小，画垂线
                 graph.DrawLine(QuoteDrawService.PenUp, currBarXCenter, currLowY, currBarXCenter, currHighY);
