@@ -119,13 +119,22 @@ namespace SolveZa.KlineTinyComponent
                         float f_openHighPointY = 1;
                         float f_openLowPointY = 1;
                         float f_hightLowValue = 1;
-                        if (ParentControl.CorType == CoordType.Normal)
+                        if (ParentControl.CorType == CoordType.Normal || ParentControl.CorType == CoordType.Percentage)
                         {
                             f_closeOpenValue = Convert.ToSingle(f_originalPointY - (f_open - ParentControl.AllMinQuota) * f_scale);
                             f_buyOpenValue = Convert.ToSingle(f_originalPointY - (f_buy - ParentControl.AllMinQuota) * f_scale);
-                            ParentControl.PositionYList.Add(Convert.ToInt32(f_buyOpenValue));
+                            if (ParentControl.CorType == CoordType.Normal)
+                                ParentControl.PositionYList.Add(Convert.ToInt32(f_buyOpenValue));
                             f_openHighPointY = Convert.ToSingle(f_originalPointY - (f_high - ParentControl.AllMinQuota) * f_scale);
                             f_openLowPointY = Convert.ToSingle(f_originalPointY - (f_low - ParentControl.AllMinQuota) * f_scale);
+                            f_hightLowValue = Math.Abs(f_buyOpenValue - f_closeOpenValue);
+                        }
+                        else if (ParentControl.CorType == CoordType.Logarithmic)
+                        {
+                            f_closeOpenValue = Convert.ToSingle(f_originalPointY - Math.Log10((double)(f_open / ParentControl.AllMinQuota)) * f_scale);
+                            f_buyOpenValue = Convert.ToSingle(f_originalPointY - Math.Log10((double)(f_buy / ParentControl.AllMinQuota)) * f_scale);
+                            f_openHighPointY = Convert.ToSingle(f_originalPointY - Math.Log10((double)(f_high / ParentControl.AllMinQuota)) * f_scale);
+                            f_openLowPointY = Convert.ToSingle(f_originalPointY - Math.Log10((double)(f_low / ParentControl.AllMinQuota)) * f_scale);
                             f_hightLowValue = Math.Abs(f_buyOpenValue - f_closeOpenValue);
                         }
                         // The body height is at least 1 pixel; below that, the height test of 1
