@@ -141,7 +141,9 @@ namespace SolveZa.NewsReport
         private float TitleWidth {
             get {
                 // Measures the fixed tag text once per call with a new Graphics object.
-                return ParentControl.CreateGraphics().MeasureString("[24小时滚动资讯]", QuoteFontManager.CurrentQuoteFont.Font12).Width;
+                using (Graphics g = ParentControl.CreateGraphics()) {
+                    return g.MeasureString("[24小时滚动资讯]", QuoteFontManager.CurrentQuoteFont.Font12).Width;
+                }
             }
         }
 
@@ -151,7 +153,9 @@ namespace SolveZa.NewsReport
         private float TimeWidth {
             get {
                 // Sample text of the widest date-time format, used only to measure its width.
-                return ParentControl.CreateGraphics().MeasureString("2012-02-02 02:02", QuoteFontManager.CurrentQuoteFont.Font12).Width;
+                using (Graphics g = ParentControl.CreateGraphics()) {
+                    return g.MeasureString("2012-02-02 02:02", QuoteFontManager.CurrentQuoteFont.Font12).Width;
+                }
             }
         }
 
@@ -234,11 +238,11 @@ namespace SolveZa.NewsReport
         /// <param name="e"></param>
         protected override void OnSizeChanged(EventArgs e) {
             _vScroll.ClientRectangle = new Rectangle(ClientRectangle.X + ClientRectangle.Width - 12, ClientRectangle.Y, 12, ClientRectangle.Height);
-            List<OneNews24HDataRec> items = Dc.GetNews24HData();
+            List<OneNews24HOrgDataRec> items = _items;
             if (items.Count == 0) {
                 _vScroll.SetScrollData(VisibleDataRowCount, VisibleDataRowCount);
             } else {
-                _vScroll.SetScrollData(VisibleDataRowCount, items.Count);
+                _vScroll.SetScrollData(VisibleDataRowCount, items.Count > 1000 ? 1000 : items.Count);
             }
         }
 
@@ -345,7 +349,10 @@ namespace SolveZa.NewsReport
                 }
                 return -1;
             }
-            float height = ParentControl.CreateGraphics().MeasureString(_items[iIndex + _currentIndex].Title, QuoteFontManager.CurrentQuoteFont.Font10).Width;
+            float height;
+            using (Graphics g = ParentControl.CreateGraphics()) {
+                height = g.MeasureString(_items[iIndex + _currentIndex].Title, QuoteFontManager.CurrentQuoteFont.Font10).Width;
+            }
             // Only the title text counts as a hit: between the title start and its measured width,
             // inside the visible rows.
             if (x > ClientRectangle.X + 155 + TitleWidth && x < ClientRectangle.X + 155 + TitleWidth + height && y > ClientRectangle.Y && y < ClientRectangle.Y + rw * VisibleRowCount) {
