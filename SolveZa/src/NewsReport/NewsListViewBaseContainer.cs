@@ -625,7 +625,7 @@ namespace SolveZa.NewsReport
                 LogUtilities.LogMessage(string.Format("[NewsListView], Cm_DoCMReceiveData 自选股板块监控, 收到新闻数据, 开始构建NewsSet, MsgID：{0}, TickFlag：{1}", CurrentMsgId, _TickFlag));
                 // The set is rebuilt from the data cache and not from the packet, so the packet
                 // serves only as the signal that new data has arrived.
-                BuildNewsSet();
+                ParentControl.Invoke(new MethodInvoker(BuildNewsSet));
                 LogUtilities.LogMessage(string.Format("[NewsListView], Cm_DoCMReceiveData 自选股板块监控, 收到新闻数据, NewsSet构建完成, 得到{0}条新闻, MsgID：{1}, TickFlag：{2}", _NewsCount, CurrentMsgId, _TickFlag));
                 SafeDrawChart drawQuote = new SafeDrawChart(((CtrlCommon)ParentControl).InvalidateRegion);
                 ParentControl.Invoke(drawQuote, this);
