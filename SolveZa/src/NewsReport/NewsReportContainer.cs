@@ -227,6 +227,8 @@ namespace SolveZa.NewsReport
             // handle for Invoke to work, and must be a CtrlCommon for the cast used below.
             if ((e.DataPacket as ResVersionedInfoDataPacket) != null && ParentControl.IsHandleCreated && ParentControl is CtrlCommon)
             {
+                ParentControl.Invoke((MethodInvoker)delegate
+                {
                 _items.Clear();
                 foreach (int code in Codes)
                 {
@@ -269,6 +271,7 @@ namespace SolveZa.NewsReport
                 _reportChart.Data = _items;
                 var safeDrawChart = new SafeDrawChart(((CtrlCommon)ParentControl).InvalidateRegion);
                 ParentControl.Invoke(safeDrawChart, this);
+                });
             }
         }
 
@@ -464,7 +467,9 @@ namespace SolveZa.NewsReport
                 }
                 return -1;
             }
-            SizeF size = ParentControl.CreateGraphics().MeasureString(_items[currentIndex + _currentIndex].Title, QuoteFontManager.CurrentQuoteFont.Font10);
+            SizeF size;
+            using (Graphics g = ParentControl.CreateGraphics())
+                size = g.MeasureString(_items[currentIndex + _currentIndex].Title, QuoteFontManager.CurrentQuoteFont.Font10);
             if (x > ClientRectangle.X + 80)
                 if (x < ClientRectangle.X + 80 + size.Width)
                     if (y > ClientRectangle.Y + RowHeight + 2)
