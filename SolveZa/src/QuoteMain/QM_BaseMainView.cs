@@ -8,12 +8,12 @@ namespace SolveZa.QuoteMain
     public abstract class QM_BaseMainView : QuoteControlBase
     {
         /// <summary>
-        /// Draws a gradient title bar over the rectangle. It returns at once on a zero width or
-        /// height, where a LinearGradientBrush cannot be built from an empty rectangle.
+        /// Draws a gradient title bar over the rectangle. It returns at once on a zero width or a
+        /// height of zero or one, where a LinearGradientBrush cannot be built from an empty rectangle.
         /// </summary>
         protected void DrawTitle(Rectangle rectangle, string title, Graphics graphics)
         {
-            if (rectangle.Height == 0 || rectangle.Width == 0)
+            if (rectangle.Height == 0 || rectangle.Height == 1 || rectangle.Width == 0)
             {
                 return;
             }
