@@ -145,12 +145,12 @@ namespace SolveZa.QuoteMain
             string strUrl = "EM://quoteloader?view=quotemainview&container=qm_shsz&blockid={0}&reporttype=multiStockList&ms_sortfiledindex={1}&ms_sortmode={2}";
             string strSectorID = _ElementMarketQuote.SectorID;
             string strSortFiledIndex = sortFiledIndex.ToString();
-            // Both ASC and DESC map to "ASC" and any other mode maps to "DESC", so the sent mode
-            // is not a copy of the grid's mode.
-            string strSortMode = (sortMode == SortMode.ASC || sortMode == SortMode.DESC) ? "ASC" : "DESC";
+            // ASC maps to "ASC" and any other mode maps to "DESC", so the sent mode
+            // follows the grid's mode.
+            string strSortMode = (sortMode == SortMode.ASC) ? "ASC" : "DESC";
 
             // Example: sector "BK0001", ChangeRate, DESC gives
-            // blockid=BK0001&ms_sortfiledindex=ChangeRate&ms_sortmode=ASC.
+            // blockid=BK0001&ms_sortfiledindex=ChangeRate&ms_sortmode=DESC.
             strUrl = string.Format(strUrl, strSectorID, strSortFiledIndex, strSortMode);
 
             GotoPage(strUrl);
