@@ -504,8 +504,11 @@ namespace SolveZa.QuoteMain
         {
             // Marks later ContainerLoadIn calls as reloads, which rebuild the block bar.
             _ContainerFirstLoadIn = false;
-            _CurrentContainer.StopWorkThread();
-            _CurrentContainer.CancelSubscribeData();
+            if (_CurrentContainer != null)
+            {
+                _CurrentContainer.StopWorkThread();
+                _CurrentContainer.CancelSubscribeData();
+            }
 
             //如果切换至自选等待不显示，则需要刷新缓存
             BlockService.CurrentCustomBlockID = string.Empty;
