@@ -376,7 +376,13 @@ namespace SolveZa.QuoteMain
             // The state is reset only when it differs from the defaults (trend, first page, 9
             // charts, first chart selected).
             if (!_showTrend || _firstShowCodesNum != 0 || _pageCount != 9 || _currentIndex > 0)
+            {
                 ReSetCurrentData();
+                if (_showTrend)
+                    SetMContainerCode(true, true);
+                else
+                    SetKContainerCode(true, true);
+            }
             invalidatetimer.Start();
         }
 
