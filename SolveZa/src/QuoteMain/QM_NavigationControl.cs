@@ -325,11 +325,11 @@ namespace SolveZa.QuoteMain
             else if (pageSize != _PageSize)
             {
                 // 容器大小发生变化，及时调整游标位置
-                if ((_Postion + _PageSize) > _NavigationItems.Count)
+                if ((_Postion + pageSize) > _NavigationItems.Count)
                 {
-                    // After the page size changes, step the top index back by one when the old
-                    // page would run past the end, never below 0.
-                    _Postion = _Postion - 1 <= 0 ? 0 : _Postion - 1;
+                    // After the page size changes, move the top index back so the new page ends
+                    // at the last item, never below 0.
+                    _Postion = Math.Max(0, _NavigationItems.Count - pageSize);
                 }
                 _PageSize = pageSize;
                 // 滚动条设定数据
@@ -374,9 +374,9 @@ namespace SolveZa.QuoteMain
             }
             if (rectItemArea.Contains(e.Location))
             {
-                // Row index from the raw y coordinate, e.g. y = 70 with 34 px items is row 2;
-                // adding _Postion maps it to the list.
-                int index = e.Y / _ItemHeight;
+                // Row index from the y offset within the item area, using the same item height
+                // plus 1 px spacing as drawing; adding _Postion maps it to the list.
+                int index = (e.Y - ClientRectangle.Top - QuoteFontManager.Caculate_Dpi_PX(1)) / (_ItemHeight + QuoteFontManager.Caculate_Dpi_PX(1));
                 if ((_Postion + index) < _NavigationItems.Count)
                 {
                     _NavigationItemMouseOn = _NavigationItems[_Postion + index];
@@ -428,7 +428,7 @@ namespace SolveZa.QuoteMain
             Rectangle rectItem = new Rectangle(ClientRectangle.X, ClientRectangle.Y + QuoteFontManager.Caculate_Dpi_PX(1), Width, _ItemHeight);
             
             // Draws at most _PageSize items starting at the scroll position.
-            for (int i = _Postion; i < (_PageSize + _Postion) && _Postion < _NavigationItems.Count; i++)
+            for (int i = _Postion; i < (_PageSize + _Postion) && i < _NavigationItems.Count; i++)
             {
                 NavigationItem item = _NavigationItems[i];
                 if (item.Checked)
@@ -497,8 +497,7 @@ namespace SolveZa.QuoteMain
                     graphics.DrawLine(pen_line, rectItem.Left, rectItem.Bottom - QuoteFontManager.Caculate_Dpi_PX(1), rectItem.Right, rectItem.Bottom - QuoteFontManager.Caculate_Dpi_PX(1));
                 }
 
-                // Each item advances by its height plus 1 px, while hit testing divides by
-                // _ItemHeight alone.
+                // Each item advances by its height plus 1 px, matching the hit test.
                 rectItem = new Rectangle(rectItem.X, rectItem.Y + _ItemHeight + QuoteFontManager.Caculate_Dpi_PX(1), Width, _ItemHeight);
             }
         }
