@@ -613,22 +613,22 @@ namespace SolveZa.QuoteMain
                                 if (this._CurrentRank == this._ComplexRank[ii, jj])
                                 {
                                     find = true;
-                                    // This uses _BlockElements, so it expects the block list to
-                                    // have been received. The Up and Down keys read its Count with
-                                    // no null check.
+                                    // This uses _BlockElements; a block list not yet received
+                                    // counts as empty for the Up and Down keys.
                                     int index = this._CurrentRankDataIndex - 1;
                                     if (index < 0)
                                     {
                                         // Moving up from the first row wraps to the last visible
                                         // row of the box above. That row is limited by RankSize
                                         // and by the number of block stocks, whichever is smaller.
-                                        if (this._RankSize <= this._BlockElements.Count)
+                                        int elementCount = this._BlockElements == null ? 0 : this._BlockElements.Count;
+                                        if (this._RankSize <= elementCount)
                                         {
                                             this._CurrentRankDataIndex = this._RankSize - 1;
                                         }
                                         else
                                         {
-                                            this._CurrentRankDataIndex = this._BlockElements.Count - 1;
+                                            this._CurrentRankDataIndex = elementCount - 1;
                                         }
 
                                         if (ii - 1 < 0)
@@ -673,7 +673,7 @@ namespace SolveZa.QuoteMain
                                     // Moving down past the last visible row, or past the block's
                                     // stock count, goes to row 0 of the box below. From the bottom
                                     // row it wraps to the top row.
-                                    if (index >= this._RankSize || index >= this._BlockElements.Count)
+                                    if (index >= this._RankSize || this._BlockElements == null || index >= this._BlockElements.Count)
                                     {
                                         this._CurrentRankDataIndex = 0;
                                         if (ii + 1 < this._ComplexRank.GetLength(0))
