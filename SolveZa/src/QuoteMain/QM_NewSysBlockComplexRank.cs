@@ -426,7 +426,7 @@ namespace SolveZa.QuoteMain
                 int dataIndex = (mouseY - complexRank.ClientRectangle.Y - _RankRowHeight) / _RankRowHeight;
                 // Clicks beyond the visible rows or past the end of this cell's data select
                 // nothing and return false, so the caller skips redraw and navigation.
-                if (dataIndex < _RankSize && dataIndex < complexRank.RankData.Count)
+                if (mouseY - complexRank.ClientRectangle.Y >= _RankRowHeight && dataIndex < _RankSize && dataIndex < complexRank.RankData.Count)
                 {
                     _CurrentRank = complexRank;
                     _CurrentRankDataIndex = dataIndex;
