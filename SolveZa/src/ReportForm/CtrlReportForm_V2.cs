@@ -164,6 +164,7 @@ namespace SolveZa.ReportForm
         /// </summary>
         void OnReportContainerChanged(string oldReportType, string newReportType)
         {
+            ReportFormContainer oldReportContainer = _CurrentReportFormContainer;
             ReportFormContainer newReportContainer = null;
             if (_ReportContainers.ContainsKey(newReportType))
             {
@@ -220,12 +221,12 @@ namespace SolveZa.ReportForm
                 SetClientRectangle();
             }
 
-            // On the first switch the old ID is empty and not cached, so nothing is stopped.
-            if (_ReportContainers.ContainsKey(oldReportType))
+            // On the first switch there is no previous container, so nothing is stopped.
+            if (newReportContainer != null && oldReportContainer != null && oldReportContainer != newReportContainer)
             {
-                _ReportContainers[oldReportType].StopWorkThread();
-                _ReportContainers[oldReportType].CancelSubscribeData();
-                this.ControlBases.Remove(_ReportContainers[oldReportType]);
+                oldReportContainer.StopWorkThread();
+                oldReportContainer.CancelSubscribeData();
+                this.ControlBases.Remove(oldReportContainer);
             }
         }
 
