@@ -24,6 +24,7 @@ namespace SolveZa.ReportForm
         /// server before a new request replaces it.
         /// </summary>
         private OrgDataPacket _reqDataPacket;
+        private readonly object _reqPacketLocker = new object();
         DateTime _debugDT;
         long _Flag;
         #endregion
@@ -109,11 +110,14 @@ namespace SolveZa.ReportForm
         {
             // The same packet is sent again with IsPush cleared to stop the server push. The field
             // is then cleared, so a second call does nothing.
-            if (_reqDataPacket != null)
+            lock (_reqPacketLocker)
             {
-                _reqDataPacket.IsPush = false;
-                Cm.Request(_reqDataPacket);
-                _reqDataPacket = null;
+                if (_reqDataPacket != null)
+                {
+                    _reqDataPacket.IsPush = false;
+                    Cm.Request(_reqDataPacket);
+                    _reqDataPacket = null;
+                }
             }
         }
 
@@ -226,12 +230,16 @@ namespace SolveZa.ReportForm
                     }
                     else
                     {
-                        _reqDataPacket = ReportFormRequestFieldMananger.GetSystemBlockReportDataPacket(SectorID);
-                        // CurrentMsgId is set before sending, so the reply is never rejected as
-                        // stale by the MsgId check.
-                        CurrentMsgId = _reqDataPacket.MsgId;
+                        lock (_reqPacketLocker)
+                        {
+                            CancelSubscribeData();
+                            _reqDataPacket = ReportFormRequestFieldMananger.GetSystemBlockReportDataPacket(SectorID);
+                            // CurrentMsgId is set before sending, so the reply is never rejected as
+                            // stale by the MsgId check.
+                            CurrentMsgId = _reqDataPacket.MsgId;
 
-                        Cm.Request(_reqDataPacket);
+                            Cm.Request(_reqDataPacket);
+                        }
                         _debugDT = DateTime.Now;
                         _Flag = _debugDT.Ticks;                       
                         break;
@@ -274,11 +282,15 @@ namespace SolveZa.ReportForm
                             break;
                         }
 
-                        _reqDataPacket = ReportFormRequestFieldMananger.GetCustomBlockReportDataPacket(SectorID);
-                        ((ReqCustomReportOrgDataPacket)_reqDataPacket).CustomCodeList = new List<int>(_SectorElementCache);
-                        CurrentMsgId = _reqDataPacket.MsgId;
+                        lock (_reqPacketLocker)
+                        {
+                            CancelSubscribeData();
+                            _reqDataPacket = ReportFormRequestFieldMananger.GetCustomBlockReportDataPacket(SectorID);
+                            ((ReqCustomReportOrgDataPacket)_reqDataPacket).CustomCodeList = new List<int>(_SectorElementCache);
+                            CurrentMsgId = _reqDataPacket.MsgId;
 
-                        Cm.Request(_reqDataPacket);
+                            Cm.Request(_reqDataPacket);
+                        }
                         _debugDT = DateTime.Now;
                         _Flag = _debugDT.Ticks;  
                         break;
