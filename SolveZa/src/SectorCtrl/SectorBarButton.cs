@@ -354,15 +354,18 @@ namespace SolveZa.SectorCtrl
         /// <param name="position">菜单显示的位置</param>
         public void ShowMenuBox(Control targ, Point position)
         {
-            // A description that exists but has no items leaves the strip null, and Show would
-            // then be called on null.
+            // A description that exists but has no items leaves the strip null, and then no menu
+            // is shown.
             if (this.HasSubSectorItem)
             {
                 if (this._MenuBoxStrip == null)
                 {
                     this.InitMenuBoxStrip(this._SectorBarButtonDes.SectorMenuBoxStripDes);
                 }
-                this._MenuBoxStrip.Show(targ, position);
+                if (this._MenuBoxStrip != null)
+                {
+                    this._MenuBoxStrip.Show(targ, position);
+                }
             }
         }
         /// <summary>
