@@ -620,6 +620,7 @@ namespace SolveZa.SectorCtrl
                 bool findSectorInCurrentBar = false;
 
                 //需要在已创建的板块条中查找对应的匹配项
+                if (_CurrentSectorBar != null)
                 foreach (SectorBarButton btn in _CurrentSectorBar)
                 {
                     MenuListItem item = null;
