@@ -45,8 +45,8 @@ namespace SolveZa.Service
             var hoty = hotPoint.Y; //热点的垂直位置
             // The bitmap is enlarged and the image offset so that the hot point lands at the
             // centre of the new bitmap, where the cursor hotspot sits. For a 16x16 image with hot
-            // point (4,4) the canvas is 28x28 and the image is drawn at (12,12).
-            var newmap = new Bitmap(cursor.Width*2 - hotx, cursor.Height*2 - hoty);
+            // point (4,4) the canvas is 32x32 and the image is drawn at (12,12).
+            var newmap = new Bitmap(cursor.Width*2, cursor.Height*2);
             var graphic = Graphics.FromImage(newmap);
             // A fully transparent fill keeps the added margin invisible around the cursor.
             graphic.Clear(Color.FromArgb(0, 0, 0, 0));
