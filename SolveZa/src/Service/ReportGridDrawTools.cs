@@ -194,14 +194,14 @@ namespace SolveZa.Service
                 else
                 {
                     str = ConvertFormat(value, fm.ExportFormat);
-                    if (!string.IsNullOrEmpty(fm.Suffix))
-                    {
-                        str += fm.Suffix;
-                    }
                 }
             }
-            // The parse sees the text with any suffix attached.
+            // The parse sees the text without the suffix; the suffix is kept only for text exports.
             object result = FormatObject(str, col.ReportFieldConfig.ExportTypeStr);
+            if (result is string && fm != null && !string.IsNullOrEmpty(fm.Suffix))
+            {
+                result = str + fm.Suffix;
+            }
             return result;
         }
 
