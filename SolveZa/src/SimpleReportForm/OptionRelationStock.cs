@@ -73,8 +73,7 @@ namespace SolveZa.SimpleReportForm
 
         private void ShowRelationStock(int subSecurityUniCode)
         {
-            // An unknown block or a zero code leaves the sector empty. If no detail record is
-            // found, _BlockID keeps its previous value.
+            // An unknown block, a zero code or a missing detail record leaves the sector empty.
             if (subSecurityUniCode != 0)
             {
                 OptionBlockType blockType = (OptionBlockType)Dc.GetFieldDataInt32(subSecurityUniCode, FieldIndex.iField_OptionBlock);
@@ -85,6 +84,7 @@ namespace SolveZa.SimpleReportForm
                 else
                 {
                     StockOptionRec stockRec = null;
+                    _BlockID = string.Empty;
                     Dc.TryGetOptionStockDetailRecs(blockType, subSecurityUniCode, out stockRec);
                     if (stockRec != null)
                     {
