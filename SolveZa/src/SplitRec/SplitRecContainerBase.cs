@@ -236,6 +236,10 @@ namespace SolveZa.SplitRec
                 // current Rec and not a rectangle it has computed.
                 if (basicRectangles[a].Rec.Equals(rec))
                 {
+                    if (chartlist.Count <= 1)
+                    {
+                        return false;
+                    }
                     basicRectangles.RemoveAt(a);
                     b = true;
                     break;
@@ -247,8 +251,8 @@ namespace SolveZa.SplitRec
                 return false;
             }
 
-            // By this point the panel has already been removed from basicRectangles. Returning
-            // here with one chart or none leaves that area with no panel.
+            // A split with one chart or none is refused before the panel is removed from
+            // basicRectangles, so the area keeps its panel.
             if (chartlist.Count <= 1)
             {
                 return false;
@@ -528,8 +532,9 @@ namespace SolveZa.SplitRec
 
             if (direction <= 4)
             {
-                // The removed panel is SelectedIChartRect. Its chart stays registered in Charts,
-                // because its Chart setter is not called here.
+                // The removed panel is SelectedIChartRect. Setting its Chart to null removes its
+                // chart from Charts through the setter.
+                SelectedIChartRect.Chart = null;
                 splitBorderList.Remove(rect);
                 basicRectangles.Remove(SelectedIChartRect);
                 return true;
