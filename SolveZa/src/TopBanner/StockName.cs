@@ -633,7 +633,7 @@ namespace SolveZa.TopBanner
                 // The popup is created on first hover and reused afterwards.
                 CreateTip();
                 var stockName = Dc.GetFieldDataString(Code, FieldIndex.Quote_Name);
-                var tipContent = string.Empty;
+                var tipContent = Dc.GetFieldDataString(Code, FieldIndex.OwnerTag);
                 _ucInfoTip.TipName = stockName;
                 _ucInfoTip.TipContent = tipContent;
                 // The popup is offset 5 px from the pointer so it does not sit under the cursor.
