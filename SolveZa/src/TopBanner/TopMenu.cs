@@ -63,6 +63,10 @@ namespace SolveZa.TopBanner
             // The pair list comes from a per-market table; if the market has no entry, TryGetValue
             // leaves the list null, which every handler below checks for.
             Dc.TopBannerMenu.TryGetValue(Market, out _itemPairs);
+            VisibleIndex = -1;
+            IsShowMore = false;
+            OnSizeChanged(EventArgs.Empty);
+            InvalidateRegion(this);
         }
 
         protected override void OnCodeChanged()
@@ -106,7 +110,7 @@ namespace SolveZa.TopBanner
                     // If the space left cannot hold the "more" image plus 18 pixels, the last
                     // placed pair is given up so the button can take its place. Only that pair's
                     // width, not its gap, is subtracted from the x position.
-                    if (_contentRect.Width - tmpPointX < _moreButtonImg.Width + 18)
+                    if (VisibleIndex >= 0 && _contentRect.Width - tmpPointX < _moreButtonImg.Width + 18)
                     {
                         VisibleIndex--;
                         tmpPointX -= tmpWidth;
@@ -203,7 +207,7 @@ namespace SolveZa.TopBanner
                 // The overflow menu is rebuilt on every click so it always matches the current
                 // layout and pair list.
                 _moreMenu.Items.Clear();
-                for (int i = VisibleIndex + 1; i < _itemPairs.Count; i++)
+                for (int i = VisibleIndex + 1; _itemPairs != null && i < _itemPairs.Count; i++)
                 {
                     ToolStripMenuItem subItem1 = new ToolStripMenuItem((_itemPairs[i].Item1.Caption), null, this.ContextMenuClick);
                     // The tag records the row ("A" upper, "B" lower) and the pair index, which
@@ -304,9 +308,9 @@ namespace SolveZa.TopBanner
         }
 
         /// <summary>
-        /// Handles a pick from the overflow menu. Unlike a click in the banner, the URL is filled
-        /// with the name, or the code for the same special caption, and never takes the domain
-        /// value; an empty URL does nothing.
+        /// Handles a pick from the overflow menu. As with a click in the banner, the URL is filled
+        /// with the name, the name and domain for valuation links, or the code for the same
+        /// special caption; an empty URL does nothing.
         /// </summary>
         public void ContextMenuClick(object sender, EventArgs e)
         {
@@ -330,7 +334,9 @@ namespace SolveZa.TopBanner
                 {
                     if (tmp.Url.Contains("{0}"))
                     {
-                        string tmpUrl = string.Format(tmp.Url, Dc.GetFieldDataString(Code, FieldIndex.F1201_TOP_BANNER_STK_NAME));
+                        string tmpUrl = tmp.Url.StartsWith("EM://Valuation?modType")
+                            ? string.Format(tmp.Url, Dc.GetFieldDataString(Code, FieldIndex.F1201_TOP_BANNER_STK_NAME), Dc.GetFieldDataString(Code, FieldIndex.F1202_TOP_BANNER_STK_DOMAIN))
+                            : string.Format(tmp.Url, Dc.GetFieldDataString(Code, FieldIndex.F1201_TOP_BANNER_STK_NAME));
                         if (tmp.Caption.Equals("千股千评"))
                         {
                             tmpUrl = string.Format(tmp.Url, Dc.GetFieldDataString(Code, FieldIndex.F1200_TOP_BANNER_STK_CODE));
