@@ -73,7 +73,7 @@ namespace SolveZa.Transactions
             // The scrollbar starts one row down so it sits beside the data rows, not the header
             // row.
             _vScroll.ClientRectangle = new Rectangle(this.ClientRectangle.X + this.ClientRectangle.Width - 15, Convert.ToInt32(this.ClientRectangle.Y + RowHeight),15, Convert.ToInt32(this.ClientRectangle.Height - RowHeight));
-            _vScroll.SetScrollData(VisibleRowCount, 20);
+            _vScroll.SetScrollData(3 * VisibleDataRowCount, _data.Count);
             InvalidateRegion(this);
         }
         protected override void OnCodeChanged()
@@ -96,15 +96,20 @@ namespace SolveZa.Transactions
             // exists.
             if (e.DataPacket is ResShortLineStragedytDataPacket && ParentControl.IsHandleCreated && ParentControl is CtrlCommon)
             {
-                _data = Dc.GetShortLineData(Dc.UserShortLineTypes);
-                // The scroll range is the number of entries beyond what three full columns can
-                // show; e.g. 100 entries with 20 data rows leaves 40.
-                _vScroll.SetScrollData(VisibleDataRowCount, _data.Count - 3 * VisibleDataRowCount);
-                // Each new batch scrolls to the end so the newest signals are in view.
-                _vScroll.Position = _data.Count - 3 * VisibleDataRowCount;
+                List<OneShortLineDataRec> data = Dc.GetShortLineData(Dc.UserShortLineTypes);
+                ((CtrlCommon)ParentControl).Invoke(new Action<List<OneShortLineDataRec>>(ApplyShortLineData), new object[] { data });
                 SafeDrawChart sdc = ((CtrlCommon)ParentControl).InvalidateRegion;
                 ((CtrlCommon)ParentControl).Invoke(sdc, new object[] { this });
             }
+        }
+        private void ApplyShortLineData(List<OneShortLineDataRec> data)
+        {
+            _data = data;
+            // A page is three full columns, so the last position reaches the list's end;
+            // e.g. 100 entries with 20 data rows give positions 0 to 40.
+            _vScroll.SetScrollData(3 * VisibleDataRowCount, _data.Count);
+            // Each new batch scrolls to the end so the newest signals are in view.
+            _vScroll.Position = _data.Count - 3 * VisibleDataRowCount;
         }
         public override void DrawBackground(System.Drawing.Graphics graphics)
         {
@@ -134,7 +139,7 @@ namespace SolveZa.Transactions
                 }
                 else
                 {
-                    DrawData(graphics, _data.GetRange(_currentIndex, 3 * VisibleDataRowCount));
+                    DrawData(graphics, _data.GetRange(Math.Min(_currentIndex, _data.Count - 3 * VisibleDataRowCount), 3 * VisibleDataRowCount));
                 }
                 
             }
