@@ -115,7 +115,7 @@ namespace SolveZa.Transactions
                 {
                     // The packet only signals new data. Rows are read from Dc for the user's
                     // chosen signal types.
-                    _data = Dc.GetShortLineData(Dc.UserShortLineTypes);
+                    _data = Dc.GetShortLineData(Dc.UserShortLineTypes) ?? new List<OneShortLineDataRec>();
                     if (_data != null)
                     {
                         ResetVscrollCount();
@@ -226,7 +226,7 @@ namespace SolveZa.Transactions
         /// </summary>
         public void ResetData()
         {
-            _data = Dc.GetShortLineData(Dc.UserShortLineTypes);
+            _data = Dc.GetShortLineData(Dc.UserShortLineTypes) ?? new List<OneShortLineDataRec>();
             this.TotalDataCount = _data.Count;
             _vScroll.SetScrollData(VisibleDataRowCount, TotalDataCount);
 
