@@ -455,8 +455,8 @@ namespace SolveZa.TrendWidgets
 		private void buttonSelectCycle_SufBut_OnClick(object sender, MouseEventArgs e)
 		{
 			Point tempPoint = new Point(e.X, e.Y);
-			// The point is passed to Show as given, without conversion from control coordinates.
-			_cycleMenuStrip.Show(tempPoint);
+			// The point is relative to the parent control, so the menu is shown against it.
+			_cycleMenuStrip.Show(ParentControl, tempPoint);
 		}
 
 		private void BtnClick(object obj, EventArgs e)
