@@ -405,7 +405,7 @@ namespace SolveZa.TrendWidgets
             {
                 g.DrawLine(QuoteDrawService.PenSame, pt[0], pt[0]);
             }
-            else
+            else if (pt.Length > 1)
             {
                 g.DrawLines(QuoteDrawService.PenSame, pt);
             }
@@ -457,7 +457,7 @@ namespace SolveZa.TrendWidgets
         private void DrawAverageLineAccordingCurrentData(Graphics g, float intialXDayCurrent)
         {
             var container = ParentControl as TrendContainer;
-            if (DataCurrentDay == null || LastPointIndex == 0 || container == null)
+            if (DataCurrentDay == null || LastPointIndex <= 0 || container == null)
             {
                 return;
             }
@@ -509,7 +509,10 @@ namespace SolveZa.TrendWidgets
             for (int i = 0; i < data.MintDatas.Length; i++)
             {
                 float length = 0;
-                length = ((data.MintDatas[i].Fast - data.MintDatas[i].Slow) * 1.0f / maxExistDifference) * _chartHeight;
+                if (!maxExistDifference.Equals(0f))
+                {
+                    length = ((data.MintDatas[i].Fast - data.MintDatas[i].Slow) * 1.0f / maxExistDifference) * _chartHeight;
+                }
                 float positionX = i / (DataCountOneDay - 1f) * ChartWidth * (CountWidth + PreTimeCount + SufTimeCount) + intialXDayCurrent + tempCallAuction * ChartWidth;
                 if ((data.MintDatas[i].Fast - data.MintDatas[i].Slow) < 0)
                 {
