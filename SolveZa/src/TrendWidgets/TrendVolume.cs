@@ -454,7 +454,7 @@ namespace SolveZa.TrendWidgets
                     MinOpenInterest = ((OneMinuteIFDataRec)DataCurrentDay.MintDatas[i]).OpenInterest;
                 if (DataCurrentDay.MintDatas[i] is OneMinuteIFDataRec && ((OneMinuteIFDataRec)DataCurrentDay.MintDatas[i]).OpenInterest > MaxOpenInterest)
                     MaxOpenInterest = ((OneMinuteIFDataRec)DataCurrentDay.MintDatas[i]).OpenInterest;
-                if (DataCurrentDay.MintDatas[i] is OneMinuteIFDataRec && ((OneMinuteIFDataRec)DataCurrentDay.MintDatas[i]).OpenInterest < MinOpenInterest
+                if (DataCurrentDay.MintDatas[i] is OneMinuteIFDataRec && (((OneMinuteIFDataRec)DataCurrentDay.MintDatas[i]).OpenInterest < MinOpenInterest || MinOpenInterest == 0)
                     && ((OneMinuteIFDataRec)DataCurrentDay.MintDatas[i]).OpenInterest != 0)
                     MinOpenInterest = ((OneMinuteIFDataRec)DataCurrentDay.MintDatas[i]).OpenInterest;
             }
@@ -462,7 +462,7 @@ namespace SolveZa.TrendWidgets
             {
                 if (DataCurrentDay.PreMintDatas[i] is OneMinuteIFDataRec && ((OneMinuteIFDataRec)DataCurrentDay.PreMintDatas[i]).OpenInterest > MaxOpenInterest)
                     MaxOpenInterest = ((OneMinuteIFDataRec)DataCurrentDay.PreMintDatas[i]).OpenInterest;
-                if (DataCurrentDay.PreMintDatas[i] is OneMinuteIFDataRec && ((OneMinuteIFDataRec)DataCurrentDay.PreMintDatas[i]).OpenInterest < MinOpenInterest
+                if (DataCurrentDay.PreMintDatas[i] is OneMinuteIFDataRec && (((OneMinuteIFDataRec)DataCurrentDay.PreMintDatas[i]).OpenInterest < MinOpenInterest || MinOpenInterest == 0)
                     && ((OneMinuteIFDataRec)DataCurrentDay.PreMintDatas[i]).OpenInterest != 0)
                     MinOpenInterest = ((OneMinuteIFDataRec)DataCurrentDay.PreMintDatas[i]).OpenInterest;
             }
