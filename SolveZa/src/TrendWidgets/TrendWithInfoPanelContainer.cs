@@ -86,7 +86,7 @@ namespace SolveZa.TrendWidgets {
 
 		protected override void OnMarketChanged() {
 			base.OnMarketChanged();
-			var marketOfCharts = GetLayoutChartOfMarket();
+			var marketOfCharts = GetLayoutChartOfMarket() ?? new Dictionary<string, InfoPanelChart>();
 			// Within the market's layout, each panel picks its own entry by its ChartName. If
 			// there is no match, the panel keeps the Chart it already had.
 			if (_isHk && marketOfCharts.TryGetValue(_hkGaiyaoChart.ChartName, out var chart)) {
