@@ -27,7 +27,7 @@ namespace SolveZa.TrendWidgetsUpdate
         private void PaintDataPrevious(Graphics graphics)
         {
             if (ParentContainer == null || ParentChart == null || ParentChart.DataPastDayDic == null || Dc.GetHisTradeDate(ParentChart.Code) == null 
-                || Dc.GetHisTradeDate(ParentChart.Code).Count <= 0)
+                || Dc.GetHisTradeDate(ParentChart.Code).Count <= 0 || ParentChart.MaxValue.Equals(0))
                 return;
 
             // Each day gets an equal share of the width, e.g. 1/3 for three days.
@@ -39,7 +39,7 @@ namespace SolveZa.TrendWidgetsUpdate
 
             // History index i + 1 is drawn in column DayCount - 2 - i, so older days go further
             // left; index 0 is left to the current day.
-            for (int i = 0; i < ParentContainer.DayCount - 1; i++)
+            for (int i = 0; i < ParentContainer.DayCount - 1 && i + 1 < Dc.GetHisTradeDate(ParentChart.Code).Count; i++)
             {
                 OneDayTrendDataRec oneDay = null;
                 if (ParentChart.DataPastDayDic.TryGetValue(Dc.GetHisTradeDate(ParentChart.Code)[i + 1], out oneDay))
