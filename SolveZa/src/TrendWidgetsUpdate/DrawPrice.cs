@@ -127,8 +127,8 @@ namespace SolveZa.TrendWidgetsUpdate
             }
             float tempCallAuction = ParentContainer.TempCallAuction;
             int beginIndex = 0;
-            // endIndex is set only once, before the loop, and is then shared by every overlay. A
-            // shortened endIndex from one series therefore carries over to the series after it.
+            // endIndex is reset for every overlay, so a shortened endIndex from one series does
+            // not carry over to the series after it.
             int endIndex = ParentChart.LastPointIndex;
 
             PointF[] rec = null;
@@ -149,6 +149,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 SolidBrush myBrush = new SolidBrush(this.BigBlockColorList[r]);
                 Pen myPen = new Pen(myBrush);
 
+                endIndex = ParentChart.LastPointIndex;
                 rec = new PointF[ParentChart.LastPointIndex + 1];
                 if (ParentChart.Market == MarketType.Ind_SZ || ParentChart.Market == MarketType.Ind_HK)
                 {
@@ -161,7 +162,7 @@ namespace SolveZa.TrendWidgetsUpdate
                         // This caps the line at the overlay's last minute. For example, with
                         // LastPointIndex 200 and 120 minutes of overlay data, endIndex becomes 119
                         // + 15 = 134.
-                        endIndex = (ParentChart.SuperposedRawDatas[r].MintDatas.Length - 1) + beginIndex;
+                        endIndex = Math.Min((ParentChart.SuperposedRawDatas[r].MintDatas.Length - 1) + beginIndex, ParentChart.LastPointIndex);
                     }
                     rec = new PointF[endIndex - beginIndex + 1];
                 }
@@ -765,8 +766,8 @@ namespace SolveZa.TrendWidgetsUpdate
                 // A bar's height is its fast-minus-slow difference divided by the largest absolute
                 // difference, then multiplied by _chartHeight. For example, a difference half the
                 // maximum reaches half of _chartHeight from the middle. If every difference is
-                // zero, the divisor is zero and the height becomes NaN.
-                height = ((RedGreenData.MintDatas[index].Fast - RedGreenData.MintDatas[index].Slow) * 1) / DifferenceInsideAndOutSide * ParentChart._chartHeight;
+                // zero, the height stays zero.
+                height = DifferenceInsideAndOutSide == 0 ? 0 : ((RedGreenData.MintDatas[index].Fast - RedGreenData.MintDatas[index].Slow) * 1) / DifferenceInsideAndOutSide * ParentChart._chartHeight;
                 float posX = index / (float)(ParentChart.DataCountOneDay - 1) * ParentChart.ChartWidth * (ParentChart.CountWidth + ParentChart.PreTimeCount + ParentChart.SufTimeCount) * rateDayCurrent + intialXDayCurrent + tempCallAuction * ParentChart.ChartWidth * rateDayCurrent;
                 // A negative difference takes the down colour. A zero or positive difference takes
                 // the up colour.
