@@ -652,10 +652,10 @@ namespace SolveZa.TrendWidgetsUpdate
                 }
                 else
                 {                    
-						// With call-auction points, the index is measured from posLeft and spreads
-						// the whole ChartWidth over the regular points plus PreMintDatas. Indexes
+						// With call-auction points, the index is measured from dayWidth and spreads
+						// today's width over the regular points plus PreMintDatas. Indexes
 						// below PreMintDatas.Length are auction points.
-						index = Convert.ToInt32((posX - posLeft) / (this.ChartWidth * (this.CountWidth + this.PreTimeCount + this.SufTimeCount + container.TempCallAuction) / (DataCountOneDay - 1 + DataCurrentDay.PreMintDatas.Length)));               
+						index = Convert.ToInt32((posX - dayWidth) / (this.ChartWidth * perHeight * (this.CountWidth + this.PreTimeCount + this.SufTimeCount + container.TempCallAuction) / (DataCountOneDay - 1 + DataCurrentDay.PreMintDatas.Length)));               
                 }
                               
             }
@@ -921,8 +921,8 @@ namespace SolveZa.TrendWidgetsUpdate
             
             List<int> tradeDateList = Dc.GetHisTradeDate(Code);
             // Starts at 1 because entry 0 of the history dates is treated as today. This loads
-            // DayCount - 1 past days. It assumes the list has at least DayCount entries.
-            for (int i = 1; i < container.DayCount; i++)
+            // DayCount - 1 past days. It stops early when the list has fewer than DayCount entries.
+            for (int i = 1; i < container.DayCount && i < tradeDateList.Count; i++)
             {
                 OneDayTrendDataRec dayTrend = Dc.GetTrendData(Code, tradeDateList[i]);
                 // Days without data are skipped, so the dictionary can hold fewer than DayCount -
