@@ -1982,6 +1982,10 @@ namespace SolveZa.TrendWidgetsUpdate
                 _showArr[_selectedIndex].FlagChartActive = true;
                 _showArr[_selectedIndex + 1].IndicatorData = _IndicatorTimeSharingGame;
                 _showArr[_selectedIndex + 1].FlagChartActive = true;
+                if(PicCount == 4)
+                {
+                    AddIndicatorRequest(_indicatorDDX);
+                }
                 PicCount = 4;
                 HNumPanels = PicCount;
                 return;
@@ -3454,7 +3458,7 @@ namespace SolveZa.TrendWidgetsUpdate
             {
                 if(!SuperposedCodes.Contains(_industryCode) && SuperposedCodes.Count < 6)
                 {
-                    if(_bigBlockFlag)
+                    if(_bigBlockFlag && _bigBlockCode != 0)
                     {
                         SuperposedCodes.Insert(1, _industryCode);
                     }   
