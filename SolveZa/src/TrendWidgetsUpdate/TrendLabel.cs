@@ -183,9 +183,9 @@ namespace SolveZa.TrendWidgetsUpdate
                 }
                 else if (pair.Value == FieldIndex.E_RCV_AmountValue)
                 {
-                    // The cumulative volume total is shown under the AmountValue title, while the
+                    // The cumulative money amount is shown under the AmountValue title, while the
                     // Amount title shows only this minute's volume.
-                    builder.Append(this.ParentContainer.ChartPrice.NumberConvert(num5));
+                    builder.Append(this.ParentContainer.ChartPrice.NumberConvert((long) d));
                     brushColorCode = this.GetColor(pair.Value, 0f, 0f);
                 }
                 else if (pair.Value == FieldIndex.E_RCV_TurnOverRatio)
@@ -194,10 +194,10 @@ namespace SolveZa.TrendWidgetsUpdate
                     num12 = DataCenterCore.CreateInstance().GetFieldDataDouble(this.ParentContainer.Code, FieldIndex.E_RCV_LiquidityShare);
                     if (!num12.Equals((double) 0.0))
                     {
-                        // Turnover is this minute's Amount against the liquid share count, to
+                        // Turnover is this minute's Volume against the liquid share count, to
                         // three decimals. When the share count is zero, the field stays "----"
                         // instead of dividing by zero.
-                        str3 = ((rec.Amount * 100.0) / num12).ToString("F3") + "%";
+                        str3 = ((rec.Volume * 100.0) / num12).ToString("F3") + "%";
                     }
                     builder.Append(str3);
                     brushColorCode = this.GetColor(pair.Value, 0f, 0f);
