@@ -798,11 +798,13 @@ namespace SolveZa.TrendWidgetsUpdate
                 return;
             // Without the crosshair, the title shows the latest minute. With it, the title shows
             // the minute under the cursor, and when the call-auction period is on, its minutes are
-            // taken off so the index points into the regular session.
+            // taken off for the indicator title so the index points into the regular session.
             int tempIndex = LastPointIndex;
+            int rawIndex = LastPointIndex;
             if (parent.CrossLineFlag)
             {
                 tempIndex = parent.CurrentIndex;
+                rawIndex = tempIndex;
                 if (!parent.TempCallAuction.Equals(0f))
                 {
                     tempIndex = tempIndex - (LastPointIndexCallAuction + 1);
@@ -813,17 +815,17 @@ namespace SolveZa.TrendWidgetsUpdate
 
             if (IndicatorData.IndicatorName == "MaiMaiLiDao")
             {
-                PaintMaiMaiLiDaoTitle(graphics, tempIndex, parent.CrossLineFlag);
+                PaintMaiMaiLiDaoTitle(graphics, rawIndex, parent.CrossLineFlag);
                 return;
             }
             else if (IndicatorData.IndicatorName == "NeiWaiPanCha")
             {
-                PaintNeiWaiPanTitle(graphics, tempIndex, parent.CrossLineFlag);
+                PaintNeiWaiPanTitle(graphics, rawIndex, parent.CrossLineFlag);
                 return;
             }
             else if (IndicatorData.IndicatorName == "LiangBi")
             {
-                PaintLiangBiTitle(graphics, tempIndex, parent.CrossLineFlag);
+                PaintLiangBiTitle(graphics, rawIndex, parent.CrossLineFlag);
                 return;
             }
             else
