@@ -176,8 +176,8 @@ namespace SolveZa
       if (this.MouseInNewsRegion(e))
       {
         // Every flag is recomputed, so only the item under the pointer stays highlighted.
-        foreach (var item in this._NewsList)
-          item.SelectedOrNot = item.ItemRec.Contains(e.Location);
+        for (int index = 0; index < this._NewsList.Count; index++)
+          this._NewsList[index].SelectedOrNot = index >= this._TopNewsIndex && index < this._TopNewsIndex + this._PageSize && this._NewsList[index].ItemRec.Contains(e.Location);
       }
 
       // This repaints on every move, which DoubleBuffered keeps free of flicker.
