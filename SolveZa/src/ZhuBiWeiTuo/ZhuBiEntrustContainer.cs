@@ -145,7 +145,8 @@ namespace SolveZa.ZhuBiWeiTuo
 
                 case Keys.Down:
                     // Down stops once the last page is reached; Up stops at 0.
-                    if (Painter.Pos < Painter.OrderDealDatas.Count - Painter.RowsCount * Painter.WidthTotalCount)
+                    if (Painter.OrderDealDatas != null &&
+                        Painter.Pos < Painter.OrderDealDatas.Count - Painter.RowsCount * Painter.WidthTotalCount)
                     {
                         SetPosByKeyDown(1);
                         InvalidateRegion(this);
