@@ -20,11 +20,11 @@ namespace SolveZa.ZhubiChengJiao
 
         #region 变量
         /// <summary>
-        /// Static, so every instance of this panel shares this flag and _isFirstDraw; one panel
-        /// scrolling changes what another does on its next data update.
+        /// Per instance, so each panel keeps its own value of this flag and _isFirstDraw; one panel
+        /// scrolling does not change what another does on its next data update.
         /// </summary>
-        private static bool _bottomFlag = false;
-        private static bool _isFirstDraw = false;
+        private bool _bottomFlag = false;
+        private bool _isFirstDraw = false;
         private bool _isBottom = false;
         #endregion
 
@@ -168,7 +168,7 @@ namespace SolveZa.ZhubiChengJiao
                 case Keys.Down:
                     // Down stops at the last page start; Up stops at 0. PageUp and PageDown are
                     // not bounded here.
-                    if (Painter.Pos < Painter.TickDealDatas.Count - Painter.RowsCount * Painter.WidthTotalCount)
+                    if (Painter.TickDealDatas != null && Painter.Pos < Painter.TickDealDatas.Count - Painter.RowsCount * Painter.WidthTotalCount)
                     {
                         SetPosByKeyDown(1);
                         InvalidateRegion(this);
