@@ -91,6 +91,11 @@ namespace BribeLio.Controls
 
                 ResizeIndexShowRec();
                
+                if (_IndexDetailData != null)
+                {
+                    _IndexDetailData.DataReceived -= this.IndexDataReceived;
+                    _IndexDetailData.Stop();
+                }
                 _IndexDetailData = new IndexDetailData(indexCodesSubscribe);
                 _IndexDetailData.DataReceived += this.IndexDataReceived;
                 _IndexDetailData.Start();
@@ -158,7 +163,7 @@ namespace BribeLio.Controls
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            if (_IndexShowRec != null)
+            if (_IndexShowRec != null && _IndexCodes != null)
             {
                 var context = System.Drawing.BufferedGraphicsManager.Current;
                 // The buffer covers only the clip rectangle, and Clear paints that area black
@@ -236,6 +241,11 @@ namespace BribeLio.Controls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && _IndexDetailData != null)
+            {
+                _IndexDetailData.DataReceived -= this.IndexDataReceived;
+                _IndexDetailData.Stop();
             }
             base.Dispose(disposing);
         }

@@ -19,6 +19,7 @@ namespace BribeLio.Data
 
         private readonly List<int> _codes;
         private readonly ConnectManager _cm;
+        private readonly List<DataPacket> _packets = new List<DataPacket>();
 
         public IndexDetailData(List<int> codes)
         {
@@ -33,16 +34,28 @@ namespace BribeLio.Data
         {
             _cm.DoCMReceiveData -= Cm_DoCMReceiveData;
             _cm.DoCMReceiveData += Cm_DoCMReceiveData;
-            List<DataPacket> packets = new List<DataPacket>();
+            _packets.Clear();
             foreach (int code in _codes)
             {
                 ReqStockDetailLev2DataPacket packet = new ReqStockDetailLev2DataPacket();
                 packet.Code = code;
                 packet.IsPush = true;
-                packets.Add(packet);
+                _packets.Add(packet);
             }
-            if (packets.Count > 0)
-                _cm.Request(packets);
+            if (_packets.Count > 0)
+                _cm.Request(_packets);
+        }
+
+        /// <summary>
+        /// 停止订阅：同一 MsgId 的非推送请求取消推送
+        /// </summary>
+        public void Stop()
+        {
+            _cm.DoCMReceiveData -= Cm_DoCMReceiveData;
+            foreach (DataPacket packet in _packets)
+                packet.IsPush = false;
+            _cm.Request(_packets);
+            _packets.Clear();
         }
 
         void Cm_DoCMReceiveData(object sender, CMRecvDataEventArgs e)
