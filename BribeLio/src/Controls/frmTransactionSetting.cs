@@ -168,8 +168,8 @@ namespace BribeLio.Controls
                     EnumUtility.GetShortLineTypeString((ShortLineType)shotLineNames.GetValue(i));
                     box.Checked = _dc.UserShortLineTypes.Contains(sType);
                     // Subtracting middle restarts the row count at the top of the second column.
-                    box.Location = new System.Drawing.Point(this.ClientRectangle.X + this.ClientRectangle.Width - 22, this.ClientRectangle.Y + 8 + (j - middle) * 22);
                     box.Size = new Size(80, 22);
+                    box.Location = new System.Drawing.Point(this.ClientRectangle.X + 22 + box.Width, this.ClientRectangle.Y + 8 + (j - middle) * 22);
                     box.Tag = sType;
                     _boxs.Add(box);
                 }
