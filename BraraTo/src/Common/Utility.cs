@@ -630,6 +630,10 @@ namespace BraraTo.Common
                 {
                     fileName = fileName.Substring(0, nIndex) + "_" + ++i + fileName.Substring(nIndex);
                 }
+                else
+                {
+                    fileName = fileName + "_" + ++i;
+                }
 
                 strFilePathAndName = Path.Combine(filePath, fileName);
             }
@@ -1070,9 +1074,9 @@ namespace BraraTo.Common
                         dtCheck = dtCheck.AddDays(-7);
                         break;
                     case CalculatePeriod.Month:
-                        // AddMonths(-1) from a month end can land on an earlier day, for example
-                        // Mar 31 to Feb 28, and later steps stay on that smaller day.
-                        dtCheck = dtCheck.AddMonths(-1);
+                        // Each step moves to the last day of the previous month, for example
+                        // Mar 31 to Feb 28, then Jan 31.
+                        dtCheck = new DateTime(dtCheck.Year, dtCheck.Month, 1).AddDays(-1);
                         break;
                     case CalculatePeriod.Year:
                         dtCheck = dtCheck.AddYears(-1);
@@ -1119,15 +1123,17 @@ namespace BraraTo.Common
                     if (!dsStockInfo.Tables.Contains(strTableName))
                     {
                         // A missing table still advances nIndex so later fields stay in their own
-                        // column; note that the missing-column branch below skips the increment,
-                        // so the slots that follow shift by one.
+                        // column; the missing-column branch below does the same.
                         nIndex++;
                         continue;
                     }
                     dt = dsStockInfo.Tables[strTableName];
 
                     if (!dt.Columns.Contains(strFieldName))
+                    {
+                        nIndex++;
                         continue;
+                    }
 
                     try
                     {
@@ -1275,9 +1281,9 @@ namespace BraraTo.Common
                             // Past the last listed date it jumps a whole week, month or year, and
                             // a date before the list yields DateTime.MaxValue, which ends the
                             // loop.
-                            dtTemp = MoveToNextDateTime(lstDateTime, dtTemp, sequenceSearchConditionData.CalcPeriod);
-                            if (dtTemp <= sequenceSearchConditionData.DtEnd)
+                            if (lstDateTime.Contains(dtTemp))
                                 lstTemp.Add(AddNullValue(sequenceSearchConditionData.NullFormat));
+                            dtTemp = MoveToNextDateTime(lstDateTime, dtTemp, sequenceSearchConditionData.CalcPeriod);
                             continue;
                         }
 
