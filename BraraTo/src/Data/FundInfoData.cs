@@ -553,8 +553,11 @@ namespace BraraTo.Data
             // Restores the market type set in the constructor.
             MarketType = MarketType.Fund;
             _open = "";
+            _spj = "";
             _high = "";
             _low = "";
+            _zd = "";
+            _zdf = "";
             _lclose = "";
             _tap = "";
             _tvol = "";
