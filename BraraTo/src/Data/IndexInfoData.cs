@@ -423,9 +423,8 @@ namespace BraraTo.Data
 
                             // A column name already added by an earlier table is skipped, so the
                             // first table that brings a field decides its values. Columns of the
-                            // base table are not listed here, so a later table that repeats one of
-                            // them makes Columns.Add throw a DuplicateNameException.
-                            if (lstColName.Contains(dc.ColumnName))//去掉重复的字段
+                            // base table are skipped as well, so the base table keeps its values.
+                            if (lstColName.Contains(dc.ColumnName) || dtIndexInfo.Columns.Contains(dc.ColumnName))//去掉重复的字段
                             {
                                 continue;
                             }
