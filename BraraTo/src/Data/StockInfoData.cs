@@ -1200,6 +1200,7 @@ namespace BraraTo.Data
                         // The first table is copied so that the columns added later do not change
                         // a table inside the caller's DataSet.
                         dt = dtStockItem.Copy();
+                        foreach (DataColumn dcBase in dt.Columns) lstColumn.Add(dcBase.ColumnName);
                     }
                     else
                     {
