@@ -966,6 +966,7 @@ namespace BraraTo.UserControls
             // Rows are removed from the highest index down so that the indexes still to be removed
             // do not shift. With selection {1, 3}: removing 3 and then 1 is correct, while
             // removing 1 first would turn the old row 3 into row 2.
+            Array.Sort(selectIndex);
             Array.Reverse(selectIndex);
             foreach (int sss in selectIndex)
             {
@@ -998,6 +999,7 @@ namespace BraraTo.UserControls
 
             // Removal runs from the highest handle down so that the remaining handles stay valid
             // as indexes into dt.
+            Array.Sort(selectIndex);
             Array.Reverse(selectIndex);
             foreach (int ss in selectIndex)
             {
