@@ -709,10 +709,10 @@ namespace AlnoRa
                 }
 
                 int emcode = 0;
-                // The lookup result is shared by the F1, F2, F9 and F10 branches, which all act
-                // only when it is non-zero. TryGetValue leaves 0 when the key is absent, so those
-                // keys fall through and return false.
-                DetailData.EmCodeToUnicode.TryGetValue("600000.SH", out emcode);
+                // The current code is shared by the F1, F2, F9 and F10 branches, which all act
+                // only when it is non-zero. With no current code those keys fall through and
+                // return false.
+                emcode = Code;
 
 
                 switch (e.KeyData)
