@@ -784,7 +784,7 @@ namespace AlnoRa
         public override void OnViewLoadOut()
         {
             //当具体报表控件为CtrlCommon  才此处理退出逻辑
-            if (_CustControls[_CurrentCtrlId] is CtrlCommon)
+            if (_CustControls.ContainsKey(_CurrentCtrlId) && _CustControls[_CurrentCtrlId] is CtrlCommon)
             {
                 ((CtrlCommon)_CustControls[_CurrentCtrlId]).Active = false;
             }
@@ -825,7 +825,7 @@ namespace AlnoRa
             parameters.Add("selectedcode", _SelectedCode.ToString());
             //加入页面排序列缓存
 
-            if (_CustControls[_CurrentCtrlId] is CtrlReportForm_V2)
+            if (_CustControls.ContainsKey(_CurrentCtrlId) && _CustControls[_CurrentCtrlId] is CtrlReportForm_V2)
             {
                 CtrlReportForm_V2 reportForm = (CtrlReportForm_V2)_CustControls[_CurrentCtrlId];
                 if (reportForm.SerialNumber >= 0)
@@ -853,7 +853,7 @@ namespace AlnoRa
                 }
             }
 
-            else if (_CustControls[_CurrentCtrlId] is CtrlMultiStockList)
+            else if (_CustControls.ContainsKey(_CurrentCtrlId) && _CustControls[_CurrentCtrlId] is CtrlMultiStockList)
             {
                 CtrlMultiStockList multiStockList = (CtrlMultiStockList)_CustControls[_CurrentCtrlId];
                 parameters.Add("ms_sortfiledindex", multiStockList.SortFieldIndex.ToString());
@@ -865,7 +865,7 @@ namespace AlnoRa
         private void ShowCurrentCtrlCommon(bool request)
         {
             // Controls that are not CtrlCommon receive no sector or code.
-            if (_CustControls[_CurrentCtrlId] is CtrlCommon)
+            if (_CustControls.ContainsKey(_CurrentCtrlId) && _CustControls[_CurrentCtrlId] is CtrlCommon)
             {
                 if (_CustControls[_CurrentCtrlId] is CtrlReportForm_V2)
                 {
