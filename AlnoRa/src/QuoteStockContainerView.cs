@@ -348,7 +348,9 @@ namespace AlnoRa
         {
             switch (e.KeyData)
             {
-                // Only releasing PageUp/PageDown triggers the request; arrow-key releases do not.
+                // Releasing PageUp/PageDown or the left/right arrow keys triggers the request.
+                case Keys.Right:
+                case Keys.Left:
                 case Keys.Prior:
                 case Keys.Next:
                     _isPageDownUp = false;
