@@ -80,7 +80,7 @@ namespace AlnoRa
         {
             _graphics.FillRectangle(Brushes.Black, this.ClientRectangle);
 
-            using (Graphics g = e.Graphics)
+            Graphics g = e.Graphics;
             {
                 _bufferedGraphics.Render(g);
             }
