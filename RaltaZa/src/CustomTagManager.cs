@@ -329,8 +329,8 @@ namespace RaltaZa
                     string str = tags[i].DisplayName;
                     Rectangle rectangle;
                     rectangle = new Rectangle(new Point(15 + moveX, 30 + moveY), g.MeasureString(str, commonFont).ToSize() + new Size(1, 1));
-                    // Dictionary.Add throws if two tags have the same DisplayName.
-                    stringRectangles.Add(str, rectangle);
+                    // A later tag with the same DisplayName replaces the earlier rectangle.
+                    stringRectangles[str] = rectangle;
                     g.DrawString(str, commonFont, GetBrush(Color.Blue), rectangle);
 
                 }
