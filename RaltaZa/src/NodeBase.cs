@@ -208,8 +208,8 @@ namespace RaltaZa
                                 parent.ChildNodes.Add(feed);
                                 feed._parent = parent;
                             }
+                            if (thisParent != null) { thisParent.ChildNodes.Remove(this); }
                         }
-                        if (thisParent != null) { thisParent.ChildNodes.Remove(this); }
                         break;
                     case NodeMoveCategory.InsertPrior:
                         OrganizeBase organizeBase = targetNode._parent;
@@ -217,6 +217,7 @@ namespace RaltaZa
                         if (object.ReferenceEquals(organizeBase, thisParent))
                         {
                             organizeBase.ChildNodes.Remove(this);
+                            index = organizeBase.ChildNodes.IndexOf(targetNode);
                             organizeBase.ChildNodes.Insert(index, this);
                         }
                         else
@@ -390,7 +391,7 @@ namespace RaltaZa
                     sw.WriteLine("<td style=\"width:20px\"></td>");
                     sw
                         .WriteLine(
-                        "<td style=\"font-size:16px;font-family: 宋体;\">&nbsp;&nbsp;&nbsp;{0}</td>", art.Description);
+                        "<td style=\"font-size:16px;font-family: 宋体;\">&nbsp;&nbsp;&nbsp;{0}</td>", WebUtility.HtmlEncode(art.Description));
                     sw.WriteLine(
                         "</tr></table><table style=\"width:100%; color:#000080\"><tr><td style=\"width:20px\"></td>");
                     #region
@@ -600,7 +601,7 @@ namespace RaltaZa
                     sw
                         .WriteLine(
                         "<td style=\"font-size:16px;font-family: 宋体;\">&nbsp;&nbsp;&nbsp;{0}</td>",
-                        StringOperatorHelper.HighLightKeyWords(art.Description, hightKeyWords));
+                        StringOperatorHelper.HighLightKeyWords(WebUtility.HtmlEncode(art.Description), hightKeyWords));
                     sw.WriteLine(
                         "</tr></table><table style=\"width:100%; color:#000080\"><tr><td style=\"width:20px\"></td>");
                     #region
