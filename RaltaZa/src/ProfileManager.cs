@@ -591,11 +591,11 @@ namespace RaltaZa
         private void Reset(XmlDocument xmlDocument)
         {
             //删除掉存储该信息的文件夹
-            if (Directory.Exists(this.rssTreeNodeRelation))
+            if (Directory.Exists(this.rssUserFeedNodePath))
             {
-                Directory.Delete(rssTreeNodeRelation, true);
-                Directory.CreateDirectory(this.rssTreeNodeRelation);
+                Directory.Delete(rssUserFeedNodePath, true);
             }
+            Directory.CreateDirectory(this.rssUserFeedNodePath);
 
             //创建新的文件夹
             favoriteNode = Factory.CreateNode(NodeCategory.FavoriteGroup, null, true) as FavoriteGroup;
