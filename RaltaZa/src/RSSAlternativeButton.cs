@@ -328,7 +328,10 @@ namespace RaltaZa
             // repaint during the press keeps the pressed look.
             if (isSelected)
             {
-                BackgroundImage = btnMouseDownBackgroundImage;
+                if (btnMouseDownBackgroundImage != null)
+                {
+                    BackgroundImage = btnMouseDownBackgroundImage;
+                }
                 if (BtnMouseDownForeColor != Color.Empty)
                 {
                     ForeColor = BtnMouseDownForeColor;
