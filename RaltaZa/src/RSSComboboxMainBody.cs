@@ -467,8 +467,10 @@ namespace RaltaZa
             }
             // Clips the control to a rounded outline. The path is disposed in finally, even if
             // creating the Region throws.
-            if (isRound)
+            if (isRound && (Region == null || roundRegionSize != Size || roundRegionArc != arc))
             {
+                roundRegionSize = Size;
+                roundRegionArc = arc;
                 GraphicsPath path = GetRoundedRectanglePath(new Rectangle(0, 0, Size.Width, Size.Height), arc);
                 try
                 {
@@ -543,6 +545,8 @@ namespace RaltaZa
         private Rectangle cmbTextRegion;
         private SolidBrush brush;
         private Size bufferSize;
+        private Size roundRegionSize;
+        private int roundRegionArc;
         private BufferedGraphicsContext currentContext = BufferedGraphicsManager.Current;
         private BufferedGraphics myBuffer;
         private IContainer components;
