@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 using System.IO;
 using System.Xml;
@@ -81,20 +82,6 @@ namespace RaltaZa
                     return false;
                 }
 
-                //先删除掉原始数据
-                DirectoryInfo userDataFloder = new DirectoryInfo(Path.Combine (Authentication.UserInfoDir,"RSSUserInfo"));
-                // Existing files are deleted before parsing, so a malformed command throws after
-                // the delete and returns false with the old data gone; unknown.rss is always kept.
-                FileInfo[] aryFileInfo = userDataFloder.GetFiles("*.rss");
-                for (int i = 0; i < aryFileInfo.Length; i++)
-                {
-                    if (aryFileInfo[i].Name == "unknown.rss")
-                    {
-                        continue;
-                    }
-                    File.Delete(aryFileInfo[i].FullName);
-                }
-
                 int position = command.IndexOf(strSplit3);
                 string paraType = command.Substring(0, position);
                 // Splits at the first '#', so the header must not contain '#'; the XML part may.
@@ -102,6 +89,8 @@ namespace RaltaZa
 
                 string[] strLoadFiles = paraType.Split(new string[] { strSplit2 }, StringSplitOptions.RemoveEmptyEntries);
                 string fileName = "";
+                List<string> fileNames = new List<string>();
+                List<XmlDocument> docs = new List<XmlDocument>();
                 string userDataDir = Path.GetFullPath(string.Format("{0}{1}", CyriTo.Authentication.UserInfoDir, "RSSUserInfo" + Path.DirectorySeparatorChar)).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
                 foreach (string strLoadFile in strLoadFiles)
                 {
@@ -128,7 +117,27 @@ namespace RaltaZa
                     XmlDocument doc = new XmlDocument();
                     doc.XmlResolver = null;
                     doc.LoadXml(strFileStream.Substring(int.Parse(strLengthItem[0]), int.Parse(strLengthItem[1])));
-                    doc.Save(fileName);
+                    fileNames.Add(fileName);
+                    docs.Add(doc);
+                }
+
+                //先删除掉原始数据
+                DirectoryInfo userDataFloder = new DirectoryInfo(Path.Combine (Authentication.UserInfoDir,"RSSUserInfo"));
+                // Existing files are deleted only after the whole command has been parsed, so a
+                // malformed command returns false with the old data kept; unknown.rss is always kept.
+                FileInfo[] aryFileInfo = userDataFloder.GetFiles("*.rss");
+                for (int i = 0; i < aryFileInfo.Length; i++)
+                {
+                    if (aryFileInfo[i].Name == "unknown.rss")
+                    {
+                        continue;
+                    }
+                    File.Delete(aryFileInfo[i].FullName);
+                }
+
+                for (int i = 0; i < docs.Count; i++)
+                {
+                    docs[i].Save(fileNames[i]);
                 }
 
                 return true;
