@@ -308,10 +308,9 @@ namespace TalreRo.BaseControls.Items.InvestmentMarket
             dtreturn.Columns.Add("ZHANBI", typeof(object));
             string[] strleibie = GetLeiBieList();
             object[] zhanbi = PieValue(dt);
-            // The loop runs over the label count, so PieValue must return at least that many
-            // values. When dt has no "占比%" row, zhanbi is empty and indexing it throws
-            // IndexOutOfRangeException.
-            for (int i = 0; i < strleibie.Length; i++)
+            // The loop runs over the shorter of the label and value counts. When dt has no "占比%"
+            // row, zhanbi is empty and the returned table has no rows.
+            for (int i = 0; i < strleibie.Length && i < zhanbi.Length; i++)
             {
                 DataRow row = dtreturn.NewRow();
                 row["LIEBIE"] = strleibie[i];
