@@ -61,25 +61,29 @@ namespace TalreRo.BaseControls.Items.InvestmentMarket
         void EMChartControlsPanel_Scroll(object sender, ScrollEventArgs e)
         {
             // A zero delta means nothing moved, and snapping it anyway would re-trigger scrolling.
-            if (e.NewValue - e.OldValue == 0)
+            // Small steps, thumb tracking and positions inside the search bar are not snapped, or
+            // the snap would pull them straight back.
+            if (e.NewValue - e.OldValue == 0 || e.ScrollOrientation != ScrollOrientation.VerticalScroll
+                || e.Type == ScrollEventType.SmallIncrement || e.Type == ScrollEventType.SmallDecrement
+                || e.Type == ScrollEventType.ThumbTrack || e.NewValue <= this.scSearchbar.Height)
                 return;  
             // Snaps the scroll position to a chart row boundary. Each of the five rows is a fifth
-            // of the table height; with a 1535 px table a row is 307 px, so a raw delta of 500
+            // of the table height; with a 1535 px table a row is 307 px, so a new position of 500
             // with a 28 px search bar gives shang 1 and yu 165.
-            int shang = (e.NewValue - e.OldValue - this.scSearchbar.Height) / (tableLayoutPanel1.Height / 5);
+            int shang = (e.NewValue - this.scSearchbar.Height) / (tableLayoutPanel1.Height / 5);
             int size = tableLayoutPanel1.Height / 5;
-            int yu = (e.NewValue - e.OldValue - this.scSearchbar.Height)%size;
+            int yu = (e.NewValue - this.scSearchbar.Height)%size;
             int banwei = size / 2;
             // A remainder past half a row rounds up to the next row; otherwise it rounds down to
             // the start of the current one.
             if (yu > banwei)
             {
                 this.HScroll = false; 
-                SetScrollState(scSearchbar.Height + (shang + 1) * size, true);
+                this.AutoScrollPosition = new System.Drawing.Point(-this.AutoScrollPosition.X, scSearchbar.Height + (shang + 1) * size);
             }
             else
             {
-                SetScrollState(scSearchbar.Height + shang * size, true);
+                this.AutoScrollPosition = new System.Drawing.Point(-this.AutoScrollPosition.X, scSearchbar.Height + shang * size);
             }
         }
        
@@ -105,10 +109,20 @@ namespace TalreRo.BaseControls.Items.InvestmentMarket
 
                base.WndProc(ref m_Msg);
            }
+
+           protected override void OnHandleChange()
+           {
+               base.OnHandleChange();
+               if (this.Handle == IntPtr.Zero)
+                   subWindows.Remove(this);
+           }
        }
 
        [DllImport("user32.dll", EntryPoint = "ShowScrollBar", CharSet = CharSet.Auto)]
        public static extern int ShowScrollBar(IntPtr hWnd, int bar, int show);
+
+       // Subclassing windows stay referenced here until their handle is released.
+       private static readonly List<SubWindow> subWindows = new List<SubWindow>();
 
        public static void SetScrollBar(IntPtr p_ControlHandle, int p_Horz, int p_Show)
        {
@@ -116,6 +130,7 @@ namespace TalreRo.BaseControls.Items.InvestmentMarket
            // Assigning the handle subclasses the window; the SubWindow must stay alive for as long
            // as the control needs its messages intercepted.
            subWindow.AssignHandle(p_ControlHandle);
+           subWindows.Add(subWindow);
        }
 
 
@@ -249,11 +264,16 @@ namespace TalreRo.BaseControls.Items.InvestmentMarket
                         // Binding is marshalled to the UI thread when a handle exists; before that
                         // the grid is set directly.
                         if (this.IsHandleCreated)
+                        {
                             this.Invoke(methodRandom, new object[]{
                             EmChartControls[i],data.Data.Tables[0].Copy() });
+                            this.Invoke((MethodInvoker)delegate { EmChartControls[i].DarwPie(data.Data.Tables[0]); });
+                        }
                         else
+                        {
                             EmChartControls[i].GridControl.DataSource = data.Data.Tables[0].Copy();
-                        EmChartControls[i].DarwPie(data.Data.Tables[0]);
+                            EmChartControls[i].DarwPie(data.Data.Tables[0]);
+                        }
                     }
                     // The pending-request count drops only after a usable result; in the catch
                     // block it drops only when the result carries a non-zero error code.
@@ -288,7 +308,10 @@ namespace TalreRo.BaseControls.Items.InvestmentMarket
                     RefreshChart methodRandom = new RefreshChart(BindData);
                     // The bar draw runs on the UI thread through Invoke, which needs the control's
                     // handle to exist.
-                    this.Invoke(methodRandom, new object[] { data.Data.Tables[0] });
+                    if (this.IsHandleCreated)
+                        this.Invoke(methodRandom, new object[] { data.Data.Tables[0] });
+                    else
+                        BindData(data.Data.Tables[0]);
                 }
             }
             catch (Exception exc)
