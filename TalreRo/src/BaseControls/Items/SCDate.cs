@@ -162,14 +162,14 @@ namespace TalreRo.BaseControls.Items
         } 
 
         /// <summary>
-        /// The Up and Down keys store the raw date without the cap or the trading-day snap, and
-        /// mark the key as handled.
+        /// The Up and Down keys store the date with the same cap and trading-day snap as an edit,
+        /// and mark the key as handled.
         /// </summary>
         void DateValueKeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             if (e.KeyCode == System.Windows.Forms.Keys.Up || e.KeyCode == System.Windows.Forms.Keys.Down)
             {
-                FilterModeItem.Value = dateValue.DateTime.Date;
+                DateValueEditValueChanged(sender, e);
                 e.Handled = true;
             }
         } 
