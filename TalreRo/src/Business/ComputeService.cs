@@ -52,7 +52,7 @@ namespace TalreRo.Business
                 date = str.Replace("年", "-");
                 date = date.Replace("月", "");
                 int index = date.IndexOf("-") + 1;
-                string temp = date.Substring(index, 2);
+                string temp = date.Substring(index);
                 string month = ConvertToEngMon(temp);
                 // Cuts at the hyphen to keep only the year, so "2020年03月" becomes "Mar-2020".
                 date = date.Remove(index-1);
