@@ -220,12 +220,8 @@ namespace TalreRo.Business
                     // Each table is first checked at the same row index, because tables usually
                     // share row order. A full scan runs only when that check does not find the
                     // key.
-                    if (tables[j].Rows.Count <= i)
-                    {
-                        continue;
-                    }
                     //先判断上面对应索引位置，第一次判断就成功可以节约很多时间
-                    if (CalValue(tables, key, sourceColumnName, i, key1, j, ref sum))
+                    if (tables[j].Rows.Count > i && CalValue(tables, key, sourceColumnName, i, key1, j, ref sum))
                     {
                         continue;
                     }
@@ -328,7 +324,7 @@ namespace TalreRo.Business
             }
             #region 计算复合增长率或者平均值   
             List<string> firstAdd = new List<string>();
-            // One block of rows is added for each distinct value of the first row key. Only the
+            // One row is added for each distinct value of the first row key. Only the
             // key fields are filled, and the rank values are worked out below.
             for (int i = 0; i < soucedata.Rows.Count; i++)
             {
@@ -336,12 +332,12 @@ namespace TalreRo.Business
                 if (!firstAdd.Contains(first))
                 {
                     firstAdd.Add(first);
+                    DataRow dr = newDataTable.NewRow();
                     for (int j = 0; j < resRowKeys.Length; j++)
                     {
-                        DataRow dr = newDataTable.NewRow();
                         dr[resRowKeys[j]] = soucedata.Rows[i][resRowKeys[j]];
-                        newDataTable.Rows.Add(dr);
                     }
+                    newDataTable.Rows.Add(dr);
                 }
             }
 
@@ -951,7 +947,7 @@ namespace TalreRo.Business
                         {
                             if (CommonService.TypeName != CommonService.SpeicalType.FSPE)
                             {
-                                re.DateTime = new DateTime(Convert.ToInt32(re.StrYear), 12, 31);
+                                re.DateTime = new DateTime(Convert.ToInt32(re.StrYear) - 1, 12, 31);
                                 re.StrQuarter = "3";
                                 re.StrMonth = "12";
                                 re.StrYear = (Convert.ToInt32(re.StrYear) - 1).ToString();
