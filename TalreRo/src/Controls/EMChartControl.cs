@@ -814,6 +814,7 @@ namespace TalreRo.Controls {
                 // redraws, so the reversal in DrawChart is suppressed for this pass.
                 _sortFlag = false;
                 DrawChart(currentProperties);
+                _sortFlag = true;
             }
 
             if (ChartControl1.DataTable == null) {
@@ -1075,7 +1076,7 @@ namespace TalreRo.Controls {
                         }
                     }
 
-                    if (_dataSourceAdaptor.Style.StartsWith("饼图")) {
+                    if (_dataSourceAdaptor.Style != null && _dataSourceAdaptor.Style.StartsWith("饼图")) {
                         ChartControl1.ChartType = ChartType.PieChart;
                         SetPieChartMenuState();
                     } else {
