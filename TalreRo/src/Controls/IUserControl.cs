@@ -505,6 +505,7 @@ namespace TalreRo.Controls
 				{
 					SCButton scButton = item as SCButton;
 					sCGridTabControl = _sCGridTabControl;
+					scButton.btnOk.MouseClick -= Button_Click;
 					scButton.btnOk.MouseClick += Button_Click;
 					break;
 				}
@@ -696,10 +697,11 @@ namespace TalreRo.Controls
 			int year = date.Year;
 			int month = date.Month;
 			int day = date.Day;
+			string type = item.Type;
 			//日期一起查询特殊处理：结束日期默认月末
 			if (filterMode.BindParam.Contains("END"))
 			{
-				item.Type = "END";
+				type = "END";
 			}
 			// DayOfWeek as a number is 0 for Sunday, so a Sunday steps forward to the next Monday:
 			// Sunday 2024-03-10 gives Monday 2024-03-11.
@@ -707,7 +709,7 @@ namespace TalreRo.Controls
 			switch (item.SubType)
 			{
 				case "YEAR":
-					switch (item.Type)
+					switch (type)
 					{
 						// Unknown Type values fall through to the unchanged date at the end of the
 						// method.
@@ -721,23 +723,23 @@ namespace TalreRo.Controls
 					break;
 
 				case "QUARTER":
-					switch (item.Type)
+					switch (type)
 					{
 						case "START":
 							if (month <= 3)
 							{
 								return new DateTime(date.Year, 1, 1);
 							}
-							return new DateTime(date.Year, month - (month % 3), 1);
+							return new DateTime(date.Year, (month - 1) / 3 * 3 + 1, 1);
 						case "MIDDLE":
-							return new DateTime(date.Year, month - (month % 3) + 1, 1);
+							return new DateTime(date.Year, (month - 1) / 3 * 3 + 2, 1);
 						case "END":
-							return new DateTime(date.Year, month - (month % 3) + 2, 31);
+							return new DateTime(date.Year, (month - 1) / 3 * 3 + 1, 1).AddMonths(3).AddDays(-1);
 					}
 					break;
 
 				case "MONTH":
-					switch (item.Type)
+					switch (type)
 					{
 						case "START":
 							// Month end is the first of the month plus one month minus one day:
@@ -753,7 +755,7 @@ namespace TalreRo.Controls
 					break;
 
 				case "WEEK":
-					switch (item.Type)
+					switch (type)
 					{
 						case "START":
 							return monday;
@@ -1771,8 +1773,7 @@ namespace TalreRo.Controls
 		private void comboxItems_Handler(object sender, EventArgs e)
 		{
 			CommonService.Log("刷新下拉框数据");
-			// Only the last IComboxItems in the list decides the flag, since each one overwrites
-			// it.
+			// The flag stays set only when every IComboxItems in the list is ready.
 			bool flag = true;
 			IComboxItems requestCombox = sender as IComboxItems;
 			if (requestCombox != null)
@@ -1811,7 +1812,7 @@ namespace TalreRo.Controls
 					IComboxItems controlItem = item as IComboxItems;
 					lock (this)
 					{
-						if (controlItem.BlnReady)
+						if (controlItem.BlnReady && flag)
 						{
 							flag = true;
 						}
