@@ -438,6 +438,11 @@ namespace TalreRo.Controls.Items.Favorites
                 Directory.CreateDirectory(path);
             }
 
+            if (CommonContant.FavoritesDir == null)
+            {
+                CommonContant.FavoritesDir = string.Format("{0}/SpecialTopicConfig/FavoritesOfSpecials.fav",Authentication.UserInfoDir);   
+            }
+
             if (!File.Exists(CommonContant.FavoritesDir))
             {
                 StringBuilder t = new StringBuilder();
@@ -448,7 +453,7 @@ namespace TalreRo.Controls.Items.Favorites
                 }
                 t.Append("</Root>");
 
-                // The path is filled only after File.Exists has been tried with it.
+                // The path is already filled before File.Exists is tried with it.
                 if (CommonContant.FavoritesDir == null)
                 {
                     CommonContant.FavoritesDir = string.Format("{0}/SpecialTopicConfig/FavoritesOfSpecials.fav",Authentication.UserInfoDir);   
