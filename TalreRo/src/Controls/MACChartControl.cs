@@ -91,6 +91,7 @@ namespace TalreRo.Controls
 		#endregion
 
 		private List<FilterMode> _filterModes1;
+		private List<FilterMode> _receivedFilterModes;
 		private bool _blnFirst = true;
 
 		private int Index = 0;
@@ -1317,7 +1318,7 @@ namespace TalreRo.Controls
 			// guards it because data may arrive on another thread.
 			lock (LockObj)
 			{
-				if (DataState == 2)
+				if (DataState != 0)
 				{
 					RefreshChart();
 				}
@@ -2420,9 +2421,9 @@ namespace TalreRo.Controls
 									}
 								}
 							}
-							// Pie tables are keyed by the group's STR_DATE text; two groups with
-							// the same text keep only the later one.
-							PieDataTables[dt.Rows[0]["STR_DATE"].ToString()] = table;
+							// Pie tables are keyed by the group's caption-column text; two groups
+							// with the same text keep only the later one.
+							PieDataTables[dt.Rows[0][strGroupExpr].ToString()] = table;
 						}
 						dataTables.Clear();
 						for (int ii = 0; ii < dataTable.Rows.Count; ii++)
@@ -2667,15 +2668,20 @@ namespace TalreRo.Controls
 					}
 				}
 
-				// With type 4 and no navigation response, the received filters are appended to
-				// FilterModes, not swapped in. Conditions from earlier calls therefore stay part
-				// of every query.
+				// With type 4 and no navigation response, the received filters replace those
+				// added by the previous call in FilterModes; other entries in FilterModes stay.
 				if (RecSourceType.Contains(4))
 				{
 					if (!IsResponseNative)
 					{
 
 						List<FilterMode> fil = CommonService.Clone(_filterModes);
+						if (FilterModes != null && _receivedFilterModes != null)
+						{
+							foreach (FilterMode old in _receivedFilterModes.ToArray())
+								FilterModes.Remove(old);
+						}
+						_receivedFilterModes = fil;
 						if (FilterModes == null)
 						{
 							FilterModes = fil;
