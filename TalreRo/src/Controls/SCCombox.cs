@@ -118,9 +118,9 @@ namespace TalreRo.Controls
                 {
                     if (comboxItem != null)
                     {
-                        // A non-numeric Value makes Convert.ToInt32 throw here. An out-of-range
-                        // number, such as day 31 in a 30-day month, makes the DateTime constructor
-                        // throw.
+                        // A non-numeric Value makes Convert.ToInt32 throw here. A day past the end
+                        // of the current month, such as day 31 in a 30-day month, is taken as its
+                        // last day; other out-of-range numbers make the DateTime constructor throw.
                         var select = Convert.ToInt32(comboxItem.Value.Trim());
                         DateTime dt = CommonContant.ServerDateTime.Date;
                         switch (FilterModeItem.OtherDefaultValue.BindDateType)
@@ -130,7 +130,7 @@ namespace TalreRo.Controls
                             // in this year, and type 3 gives January 1 of that year. Any other
                             // type leaves Value unchanged, but Tag is still updated.
                             case 1:
-                                FilterModeItem.Value = new DateTime(dt.Year, dt.Month, select);
+                                FilterModeItem.Value = new DateTime(dt.Year, dt.Month, Math.Min(select, DateTime.DaysInMonth(dt.Year, dt.Month)));
                                 break;
                             case 2:
                                 FilterModeItem.Value = new DateTime(dt.Year, select, 1);
