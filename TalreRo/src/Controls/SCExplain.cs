@@ -69,9 +69,9 @@ namespace TalreRo.Controls
                 // A null value is stored but leaves the box showing the previous text.
                 if (value == null)
                     return;
-                // Any text containing "rtf" anywhere, not only an RTF header, is sent to the Rtf
-                // property, so plain text that merely contains that word would be parsed as RTF.
-                if (_expain.Contains("rtf"))
+                // Only text that begins with an RTF header is sent to the Rtf property; other text
+                // is shown as plain text.
+                if (_expain.TrimStart().StartsWith(@"{\rtf", StringComparison.Ordinal))
                 {
                     lblExpain.Rtf = _expain;
                 }
