@@ -472,17 +472,8 @@ namespace TalreRo.Controls
         /// <param name="obj">过滤条件对象</param>
         public object ReceiveFilter(object obj)
         {
-            // Every page receives the filter here, and then ReceiveFilter(obj, false) delivers it
-            // again to live pages. A page with DataState 1 therefore handles each filter twice.
-            foreach (EMTabPage emTab in scGridTabPages)
-            {
-                //有导航菜单的第一个选项卡(为宏观对象)
-                SCGridTabPage page = emTab as SCGridTabPage;
-                if (page != null) 
-                {
-                    page.ReceiveFilter(obj);
-                }
-            }
+            // ReceiveFilter(obj, false) delivers the filter to live pages and holds it for
+            // deferred ones.
             return ReceiveFilter(obj, false);
         }
 
@@ -1676,14 +1667,14 @@ namespace TalreRo.Controls
                         InitMACChartControl();
                     }
                 }
-                // A non-DataRow[] argument makes dataRows null. The first branch reads dataRows[0]
-                // without a null check, and an empty array would throw in either branch.
+                // A non-DataRow[] argument makes dataRows null. A null or empty array is treated
+                // like a missing first row.
                 DataRow[] dataRows = obj as DataRow[];
                 //所有宏观窗体扩展（整个选项卡）都没有回传--所有宏观窗口展示的选项卡一样
                 if (!TabGrid.NativeRespond && !string.IsNullOrEmpty(TabGrid.ShowTabValue))
                 {
                     //获取主教表(基准表)的数据是否和需要显示选项卡的数据对应
-                    if (dataRows[0] != null && !string.IsNullOrEmpty(TabGrid.ShowTabKey))
+                    if (dataRows != null && dataRows.Length > 0 && dataRows[0] != null && !string.IsNullOrEmpty(TabGrid.ShowTabKey))
                     {
                         //包含条件,且基准表的值与显示条件的值不匹配
                         if (dataRows[0].Table.Columns.Contains(TabGrid.ShowTabKey) && dataRows[0][TabGrid.ShowTabKey].ToString() != TabGrid.ShowTabValue)
@@ -1702,7 +1693,7 @@ namespace TalreRo.Controls
 
                 if (dataRows != null && !string.IsNullOrEmpty(TabGrid.ShowTabValue))
                 {
-                    if (dataRows[0] != null && !string.IsNullOrEmpty(TabGrid.ShowTabKey))
+                    if (dataRows.Length > 0 && dataRows[0] != null && !string.IsNullOrEmpty(TabGrid.ShowTabKey))
                     {
                         if (dataRows[0].Table.Columns.Contains(TabGrid.ShowTabKey) && dataRows[0][TabGrid.ShowTabKey].ToString() != TabGrid.ShowTabValue)
                         {
