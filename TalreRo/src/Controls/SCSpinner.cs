@@ -104,9 +104,9 @@ namespace TalreRo.Controls
                         }
                     }
 
-                    // Checked after OtherDefaultValue, so when both are set this one decides what
-                    // is shown, whereas the write-back handlers give OtherDefaultValue priority.
-                    if (this.FilterModeItem.FirstDefaultCustomDateValue != null)
+                    // Checked only when OtherDefaultValue is not set, matching the write-back
+                    // handlers, which give OtherDefaultValue priority.
+                    else if (this.FilterModeItem.FirstDefaultCustomDateValue != null)
                     {
                         switch (this.FilterModeItem.FirstDefaultCustomDateValue.BindDateType)
                         {
