@@ -402,21 +402,20 @@ namespace TalreRo.CustomControls
                     list2.Add(item);
                 }
             }
-            // CopyToDataTable throws InvalidOperationException on an empty sequence, so any
-            // category without rows aborts InitData here. The constructor logs the exception, and
-            // the remaining grids stay unbound and ResumeLayout is skipped.
-            this.gridChart1.GridControl.DataSource = list2.ToArray().CopyToDataTable().DefaultView;
-            this.gridChart2.GridControl.DataSource = list3.ToArray().CopyToDataTable().DefaultView;
-            this.gridChart3.GridControl.DataSource = list4.ToArray().CopyToDataTable().DefaultView;
-            this.gridChart4.GridControl.DataSource = list5.ToArray().CopyToDataTable().DefaultView;
-            this.gridChart5.GridControl.DataSource = list6.ToArray().CopyToDataTable().DefaultView;
-            this.gridChart6.GridControl.DataSource = list7.ToArray().CopyToDataTable().DefaultView;
-            this.gridChart7.GridControl.DataSource = list8.ToArray().CopyToDataTable().DefaultView;
-            this.gridChart8.GridControl.DataSource = list9.ToArray().CopyToDataTable().DefaultView;
-            this.gridChart9.GridControl.DataSource = list10.ToArray().CopyToDataTable().DefaultView;
-            this.gridChart10.GridControl.DataSource = list11.ToArray().CopyToDataTable().DefaultView;
+            // CopyToDataTable throws InvalidOperationException on an empty sequence, so a
+            // category without rows is bound to an empty copy of the source table's schema.
+            this.gridChart1.GridControl.DataSource = list2.Count > 0 ? list2.ToArray().CopyToDataTable().DefaultView : table2.Clone().DefaultView;
+            this.gridChart2.GridControl.DataSource = list3.Count > 0 ? list3.ToArray().CopyToDataTable().DefaultView : table2.Clone().DefaultView;
+            this.gridChart3.GridControl.DataSource = list4.Count > 0 ? list4.ToArray().CopyToDataTable().DefaultView : table2.Clone().DefaultView;
+            this.gridChart4.GridControl.DataSource = list5.Count > 0 ? list5.ToArray().CopyToDataTable().DefaultView : table2.Clone().DefaultView;
+            this.gridChart5.GridControl.DataSource = list6.Count > 0 ? list6.ToArray().CopyToDataTable().DefaultView : table2.Clone().DefaultView;
+            this.gridChart6.GridControl.DataSource = list7.Count > 0 ? list7.ToArray().CopyToDataTable().DefaultView : table2.Clone().DefaultView;
+            this.gridChart7.GridControl.DataSource = list8.Count > 0 ? list8.ToArray().CopyToDataTable().DefaultView : table2.Clone().DefaultView;
+            this.gridChart8.GridControl.DataSource = list9.Count > 0 ? list9.ToArray().CopyToDataTable().DefaultView : table2.Clone().DefaultView;
+            this.gridChart9.GridControl.DataSource = list10.Count > 0 ? list10.ToArray().CopyToDataTable().DefaultView : table2.Clone().DefaultView;
+            this.gridChart10.GridControl.DataSource = list11.Count > 0 ? list11.ToArray().CopyToDataTable().DefaultView : table2.Clone().DefaultView;
             base.ResumeLayout(false);
-            // The grid and chart tables are copies built by CopyToDataTable, so they do not hold
+            // The grid and chart tables are copies built by CopyToDataTable or Clone, so they do not hold
             // rows of the source tables being released here.
             CommonService.DisposeDataTable(this._dataTable);
             CommonService.DisposeDataTable(table2);
@@ -435,7 +434,7 @@ namespace TalreRo.CustomControls
             List<DataRow> list2 = string.IsNullOrEmpty(gridChart.Series2.LegendName) ? null : dictionary[gridChart.Series2.LegendName];
             List<DataRow> list3 = string.IsNullOrEmpty(gridChart.Series3.LegendName) ? null : dictionary[gridChart.Series3.LegendName];
             // Without Series1 data, nothing is built and the chart keeps its previous table.
-            if (list != null)
+            if (list != null && list.Count > 0)
             {
                 DataTable table = list.ToArray().CopyToDataTable();
                 // Merge matches rows by primary key, so each dated row is combined across series.
@@ -444,7 +443,8 @@ namespace TalreRo.CustomControls
                 table.PrimaryKey = new DataColumn[] { table.Columns["DAT_DATE"] };
                 if (list2 != null)
                 {
-                    DataTable table2 = list2.ToArray().CopyToDataTable();
+                    // A series without rows still gets its own, empty column.
+                    DataTable table2 = list2.Count > 0 ? list2.ToArray().CopyToDataTable() : list[0].Table.Clone();
                     // The Y column is renamed to "field_legend" so it does not collide with
                     // Series1's column of the same name during Merge. For example, a field VALUE
                     // with legend "M1增速(%)" becomes VALUE_M1增速(%). The series is then pointed at
@@ -458,7 +458,7 @@ namespace TalreRo.CustomControls
                 }
                 if (list3 != null)
                 {
-                    DataTable table3 = list3.ToArray().CopyToDataTable();
+                    DataTable table3 = list3.Count > 0 ? list3.ToArray().CopyToDataTable() : list[0].Table.Clone();
                     string str2 = gridChart.Series3.YAxisFiledName + "_" + gridChart.Series3.LegendName;
                     table3.Columns[gridChart.Series3.YAxisFiledName].ColumnName = str2;
                     gridChart.Series3.YAxisFiledName = str2;
