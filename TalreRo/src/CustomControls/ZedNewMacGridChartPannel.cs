@@ -148,8 +148,8 @@ namespace TalreRo.CustomControls
         public ZedNewMacGridChartPannel()
         {
             InitializeComponent();
-            // Any exception during setup is swallowed, which can leave the control with only part
-            // of its groups and no sign of the error.
+            // Any exception during setup is logged, which can leave the control with only part
+            // of its groups.
             try
             {
                 this.Load += ZedNewMacGridChartPannel_Load;
@@ -158,8 +158,10 @@ namespace TalreRo.CustomControls
                 this.panel1.SizeChanged += this.panel1_SizeChanged;
                 this.panel1.Click += this.panel1_Click;
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                CommonService.Log(ex);
+            }
         }
 
         private void panel1_Click(object sender,EventArgs e)
@@ -340,20 +342,24 @@ namespace TalreRo.CustomControls
 
             GridDt = new List<DataTable>();
 
-            // Each list is turned into a table by CopyToDataTable, which throws
-            // InvalidOperationException on an empty sequence, so every category needs at least one
-            // row.
-            GridDt.Add(cpC.ToArray().CopyToDataTable());
-            GridDt.Add(cpI.ToArray().CopyToDataTable());
-            GridDt.Add(M1.ToArray().CopyToDataTable());
-            GridDt.Add(mb.ToArray().CopyToDataTable());
-            GridDt.Add(kz.ToArray().CopyToDataTable());
-            GridDt.Add(gdzb.ToArray().CopyToDataTable());
-            GridDt.Add(gdp.ToArray().CopyToDataTable());
-            GridDt.Add(hd.ToArray().CopyToDataTable());
-            GridDt.Add(mrmb.ToArray().CopyToDataTable());
-            GridDt.Add(bx.ToArray().CopyToDataTable());
+            // Each list is turned into a table by CopyRows; a category without rows yields an
+            // empty table with the source columns.
+            GridDt.Add(CopyRows(cpC, GlobalGridOther));
+            GridDt.Add(CopyRows(cpI, GlobalGridOther));
+            GridDt.Add(CopyRows(M1, GlobalGridOther));
+            GridDt.Add(CopyRows(mb, GlobalGridOther));
+            GridDt.Add(CopyRows(kz, GlobalGridOther));
+            GridDt.Add(CopyRows(gdzb, GlobalGridOther));
+            GridDt.Add(CopyRows(gdp, GlobalGridOther));
+            GridDt.Add(CopyRows(hd, GlobalGridOther));
+            GridDt.Add(CopyRows(mrmb, GlobalGridOther));
+            GridDt.Add(CopyRows(bx, GlobalGridOther));
             return GlobalGridOther;
+        }
+
+        private static DataTable CopyRows(List<DataRow> rows, DataTable schema)
+        {
+            return rows.Count > 0 ? rows.ToArray().CopyToDataTable() : schema.Clone();
         }
 
         private List<List<SeriesInfo>> InitChartInfos(out List<DataTable> chartDt)
@@ -597,7 +603,7 @@ namespace TalreRo.CustomControls
             DataTable zero = null;
             if (firstRows != null)
             {
-                zero = firstRows.ToArray().CopyToDataTable();
+                zero = CopyRows(firstRows, _dataTable);
                 try
                 {
                     // Setting DAT_DATE alone as the key throws if two rows share a date; the catch
@@ -610,7 +616,7 @@ namespace TalreRo.CustomControls
                 }
                 if (secondRows != null)
                 {
-                    var second = secondRows.ToArray().CopyToDataTable();
+                    var second = CopyRows(secondRows, _dataTable);
                     // The second series' value column is renamed to "DEC_ZUIXIN_<legend>", e.g.
                     // "DEC_ZUIXIN_CPI(%)", so that merging does not overwrite the first series'
                     // DEC_ZUIXIN. The SeriesInfo is updated to point at the new name.
@@ -633,7 +639,7 @@ namespace TalreRo.CustomControls
                 }
                 if (thirdRows != null)
                 {
-                    var second = thirdRows.ToArray().CopyToDataTable();
+                    var second = CopyRows(thirdRows, _dataTable);
                     string newName = Series[2].YAxisFiledName + "_" + Series[2].LegendName;
                     second.Columns[Series[2].YAxisFiledName].ColumnName = newName;
                     Series[2].YAxisFiledName = newName;
