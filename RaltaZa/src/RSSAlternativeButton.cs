@@ -236,6 +236,8 @@ namespace RaltaZa
             set { arc = value; }
         }
         private int arc;
+        private Rectangle roundRegionRect;
+        private int roundRegionArc;
         #endregion
 
         /// <summary>
@@ -293,8 +295,11 @@ namespace RaltaZa
                 // The text area is moved down 2 pixels from the top.
                 btnTextRegion = new Rectangle(new Point(0, 2), Size);
             }
-            if (isRound)
+            // Setting Region repaints the control, so it is set only when its outline changes.
+            if (isRound && (Region == null || roundRegionRect != btnImageRegion || roundRegionArc != arc))
             {
+                roundRegionRect = btnImageRegion;
+                roundRegionArc = arc;
                 using (GraphicsPath path = GetRoundedRectanglePath(btnImageRegion, arc))
                 {
                     // The clip region uses the rounded path, so the corners outside it are not
