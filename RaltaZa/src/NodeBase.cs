@@ -386,7 +386,7 @@ namespace RaltaZa
                     sw.WriteLine("<td style=\"width:20px\"></td>");
                     sw.WriteLine(
                         "<td><span class=\"attachedcontent\">RSS源：{0}</span><span class=\"attachedcontent\">&nbsp;&nbsp;&nbsp;发布时间: {1}</span></td>",
-                        art.FullName, time);
+                        WebUtility.HtmlEncode(art.FullName), time);
                     sw.WriteLine("</tr><tr\">");
                     sw.WriteLine("<td style=\"width:20px\"></td>");
                     sw
@@ -595,7 +595,7 @@ namespace RaltaZa
                     sw.WriteLine("<td style=\"width:20px\"></td>");
                     sw.WriteLine(
                         "<td><span class=\"attachedcontent\">RSS源：{0}</span><span class=\"attachedcontent\">&nbsp;&nbsp;&nbsp;发布时间: {1}</span></td>",
-                        art.FullName, time);
+                        WebUtility.HtmlEncode(art.FullName), time);
                     sw.WriteLine("</tr><tr\">");
                     sw.WriteLine("<td style=\"width:20px\"></td>");
                     sw
