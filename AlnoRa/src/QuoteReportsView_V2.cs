@@ -934,7 +934,7 @@ namespace AlnoRa
         internal void SetMultiStockCodeFromKeyBoard(int code)
         {
             // Only the multi-stock list tab takes codes typed on the keyboard.
-            if (CurrentCtrlId == "multiStockList")
+            if (CurrentCtrlId == "multiStockList" && _CustControls.ContainsKey(_CurrentCtrlId))
             {
                 CtrlMultiStockList list = _CustControls[_CurrentCtrlId] as CtrlMultiStockList;
                 list.SetInputCode(code);
