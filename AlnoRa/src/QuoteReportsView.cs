@@ -959,7 +959,7 @@ namespace AlnoRa
 
         internal void SetMultiStockCodeFromKeyBoard(int code)
         {
-            if (this._CurrentCtrlId == "multiStockList")
+            if (this._CurrentCtrlId == "multiStockList" && _CustControls.ContainsKey(_CurrentCtrlId))
             {
                 CtrlMultiStockList stockList = _CustControls[_CurrentCtrlId] as CtrlMultiStockList;
                 stockList.SetInputCode(code);
