@@ -722,11 +722,10 @@ namespace BraraTo.Data
                                     continue;
                                 }
 
-                                // Only names added from later tables are tracked here, not the
-                                // base copy's own columns. A later table must therefore not repeat
-                                // a base column other than the three key columns, because
-                                // Columns.Add rejects a name the table already has.
-                                if (lstName.Contains(dcTmp.ColumnName))
+                                // A name added from an earlier table or already in the base copy
+                                // is skipped, because Columns.Add rejects a name the table
+                                // already has.
+                                if (lstName.Contains(dcTmp.ColumnName) || dtTable.Columns.Contains(dcTmp.ColumnName))
                                     continue;
 
                                 dtTable.Columns.Add(new DataColumn(dcTmp.ColumnName, dcTmp.DataType));
