@@ -5,7 +5,9 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using BraraTo.Common;
 using BraraTo.Componet;
+using BraraTo.Data;
 using BraraTo.UserControls;
 using CyriTo;
 using LanraVel;
@@ -127,6 +129,45 @@ namespace Client.Tests.BraraTo
                 messages = App.WithDialogs(() => App.Call(screen, "btnExportData_Click", null, EventArgs.Empty));
                 Assert.Contains(messages, m => m.Contains("暂时不支持美股或港股的数据导出"));
             }
+        }
+
+        [Fact]
+        public void A_field_missing_from_its_table_keeps_the_next_field_in_its_own_column()
+        {
+            DataTable bars = new DataTable("SPE_HQXLGPRI");
+            bars.Columns.Add("SecuCode");
+            bars.Columns.Add("TradeDate", typeof(DateTime));
+            bars.Columns.Add("NEW", typeof(double));
+            bars.Rows.Add("600901.SH", new DateTime(2024, 1, 2), 5.07);
+            DataSet ds = new DataSet();
+            ds.Tables.Add(bars);
+            IDictionary<object, string> names = new Dictionary<object, string>();
+
+            IDictionary<string, object[]> rows = Utility.GetDictionaryFromDataSet(new SequenceSearchConditionData(), ds,
+                new SortedDictionary<string, string> { { "1", "SPE_HQXLGPRI" }, { "2", "SPE_HQXLGPRI" } },
+                new SortedDictionary<string, string> { { "1", "OPEN" }, { "2", "NEW" } }, ref names);
+
+            object[] row = rows.Values.Single();
+            Assert.Null(row[3]);
+            Assert.NotNull(row[4]);
+        }
+
+        [Fact]
+        public void Item_by_time_rows_get_a_cell_for_a_date_a_security_has_no_bar_on()
+        {
+            SequenceSearchConditionData condition = new SequenceSearchConditionData { DtEnd = new DateTime(2024, 1, 3), CalcPeriod = CalculatePeriod.Day };
+            List<DateTime> dates = new List<DateTime> { new DateTime(2024, 1, 2), new DateTime(2024, 1, 3) };
+            IDictionary<string, object[]> bars = new Dictionary<string, object[]>();
+            bars["600901.SH~" + dates[0]] = new object[] { "600901.SH", "示例银行", "2024-01-02", "5.07" };
+            bars["600901.SH~" + dates[1]] = new object[] { "600901.SH", "示例银行", "2024-01-03", "5.10" };
+            bars["000902.SZ~" + dates[0]] = new object[] { "000902.SZ", "范例电子", "2024-01-02", "9.80" };
+            IDictionary<object, string> names = new Dictionary<object, string> { { "600901.SH", "示例银行" }, { "000902.SZ", "范例电子" } };
+
+            List<object[]> rows = Utility.ConvertStockDataToOutputStringItemTime(condition, bars,
+                new SortedDictionary<string, string> { { "1", "NEW" } }, names, dates);
+
+            Assert.Equal(4, rows[0].Length);
+            Assert.Equal(4, rows[1].Length);
         }
     }
 }
