@@ -228,5 +228,22 @@ namespace Client.Tests.RaltaZa
                 }
             }
         }
+
+        [Fact]
+        public void A_sync_reply_that_cannot_be_read_leaves_the_saved_feeds_in_place()
+        {
+            using (var feeds = new UpdateServer.Server(TestFiles.BinPath("stubdata/rss")))
+            {
+                RssReaderMain reader;
+                using (ControlBaseForm shell = Start(feeds, out reader))
+                {
+                    string saved = Path.Combine(Authentication.UserInfoDir, "RSSUserInfo", "12.rss");
+                    File.WriteAllText(saved, "<rss version=\"2.0\"><channel /></rss>");
+
+                    Assert.False(new UserDataSyncClass().SetCommand("RSSTreeNodeRelation!0-9"));
+                    Assert.True(File.Exists(saved));
+                }
+            }
+        }
     }
 }
