@@ -1036,7 +1036,7 @@ namespace TalreRo.Controls {
                                     }
                                 }
                             }
-                            if (_dataSourceAdaptor.Style.StartsWith("饼图")) {
+                            if (_dataSourceAdaptor.Style != null && _dataSourceAdaptor.Style.StartsWith("饼图")) {
                                 ChartControl1.ChartType = ChartType.PieChart;
                                 SetPieChartMenuState();
                             } else {
