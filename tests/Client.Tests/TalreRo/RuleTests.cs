@@ -47,6 +47,18 @@ namespace Client.Tests.TalreRo
         }
 
         [Fact]
+        public void Quarter_frequency_gives_the_quarter_bounds_of_both_range_dates()
+        {
+            using var filters = new IUserControl();
+            var quarter = new ComboxItem { MainType = "Frequency", SubType = "QUARTER", Type = "START" };
+            // the end date of a range takes the quarter's last day, the start date still its first
+            Assert.Equal(new DateTime(2024, 12, 31), Client.Tests.CyriTo.CyriToApp.Call(filters, "GetDateValue",
+                new FilterMode("ENDDATE", FILTER.DAYUDENGYU, null), quarter, new DateTime(2024, 11, 15)));
+            Assert.Equal(new DateTime(2024, 4, 1), Client.Tests.CyriTo.CyriToApp.Call(filters, "GetDateValue",
+                new FilterMode("STARTDATE", FILTER.DAYUDENGYU, null), quarter, new DateTime(2024, 5, 15)));
+        }
+
+        [Fact]
         public void Filters_become_conditions_and_empty_ones_are_left_out()
         {
             var filters = new List<FilterMode>
