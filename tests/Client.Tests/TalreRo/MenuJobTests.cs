@@ -70,6 +70,19 @@ namespace Client.Tests.TalreRo
             Assert.Equal("100", saved.ParentID);
         }
         [Fact]
+        public void Saved_favourites_file_is_kept_on_first_load()
+        {
+            using ControlBaseForm shell = TalreRoApp.Start(out _);
+            Authentication.UserID = "fav" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string file = Path.Combine(Authentication.UserInfoDir, "SpecialTopicConfig", "FavoritesOfSpecials.fav");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            string saved = "<Root>" + FavoritesBussiness.Serialize(new BindingType { Name = "我的债券发行", ID = "1000001", ParentID = "100" }) + "</Root>";
+            File.WriteAllText(file, saved);
+            CommonContant.FavoritesDir = null;
+            FavoritesBussiness.WriteFile(false);
+            Assert.Equal(saved, File.ReadAllText(file));
+        }
+        [Fact]
         public void Toolbar_finds_filters_fits_and_exports_the_selected_grid()
         {
             using ControlBaseForm shell = TalreRoApp.Start(out string root);
