@@ -92,8 +92,8 @@ namespace LorreNor
                 uint stockid = 0;
                 foreach (ReqBlockFieldIndex fieldIndex in reqFieldIndex)
                 {
-                    // An unknown index throws, the rest of the record is left unread, and the next
-                    // record starts out of alignment.
+                    // An unknown index throws; the catch logs it and rethrows, so the decode stops
+                    // and returns false instead of reading later records out of alignment.
                     DicFieldIndexItem item = ConvertBlockFieldIndex.DicFieldIndex[fieldIndex];
                     switch (item.FieldTypeServer)
                     {
@@ -154,7 +154,7 @@ namespace LorreNor
                             changedFields.Add(FieldIndex.BigInFlowRate);
                             changedFields.Add(FieldIndex.BigInFlowRatePlus);
                             changedFields.Add(FieldIndex.BigNetInFlow);
-                            changedFields.Add(FieldIndex.SuperOutFlow);
+                            changedFields.Add(FieldIndex.BigOutFlow);
                             changedFields.Add(FieldIndex.BigOutFlowRate);
                             changedFields.Add(FieldIndex.BigOutFlowRatePlus);
                             break;
@@ -228,6 +228,7 @@ namespace LorreNor
             catch (Exception ex)
             {
                 LogUtilities.LogMessage(ex.Message);
+                throw;
             }
         }
 
@@ -280,49 +281,58 @@ namespace LorreNor
 
             // This is the mask width in bytes per record; only the low 32 bits can be tested.
             byte blockCount = br.ReadByte();
-            while (br.BaseStream.Position < br.BaseStream.Length)
+            try
             {
-                if (this.PacketStatus == 1)
+                while (br.BaseStream.Position < br.BaseStream.Length)
                 {
-                    ReadFieldIndex(reqFieldIndex, br);
-                }
-                else if (this.PacketStatus == 0)
-                {
-                    Int32 flag = 0;
-                    if (blockCount == 1)
+                    if (this.PacketStatus == 1)
                     {
-                        flag = br.ReadByte();
+                        ReadFieldIndex(reqFieldIndex, br);
                     }
-                    else
+                    else if (this.PacketStatus == 0)
                     {
-                        byte[] blockNameByte = br.ReadBytes(blockCount);
-                        if (blockCount <= 2)
+                        Int32 flag = 0;
+                        if (blockCount == 1)
                         {
-                            flag = BitConverter.ToInt16(blockNameByte, 0);
+                            flag = br.ReadByte();
                         }
                         else
                         {
-                            flag = BitConverter.ToInt32(blockNameByte, 0);
-                        }
-                    }
-
-                    List<ReqBlockFieldIndex> ReqFieldIndexEx = new List<ReqBlockFieldIndex>();
-                    // Bits are walked from lowest to highest, matching the order of the values on
-                    // the wire.
-                    for (int bit = blockCount * 8, i = 0; i < bit; i++)
-                    {
-                        int value = 1 << i;
-                        if ((value & flag) != 0)
-                        {
-                            ReqBlockFieldIndex reqfieldindex;
-                            if (ConvertBlockFieldIndex.ConvertPushToReq(pushType, i, out reqfieldindex))
+                            byte[] blockNameByte = br.ReadBytes(blockCount);
+                            if (blockCount <= 2)
                             {
-                                ReqFieldIndexEx.Add(reqfieldindex);
+                                flag = BitConverter.ToInt16(blockNameByte, 0);
+                            }
+                            else
+                            {
+                                byte[] maskBytes = new byte[4];
+                                Array.Copy(blockNameByte, maskBytes, Math.Min(blockNameByte.Length, 4));
+                                flag = BitConverter.ToInt32(maskBytes, 0);
                             }
                         }
+
+                        List<ReqBlockFieldIndex> ReqFieldIndexEx = new List<ReqBlockFieldIndex>();
+                        // Bits are walked from lowest to highest, matching the order of the values on
+                        // the wire.
+                        for (int bit = blockCount * 8, i = 0; i < bit; i++)
+                        {
+                            int value = 1 << i;
+                            if ((value & flag) != 0)
+                            {
+                                ReqBlockFieldIndex reqfieldindex;
+                                if (ConvertBlockFieldIndex.ConvertPushToReq(pushType, i, out reqfieldindex))
+                                {
+                                    ReqFieldIndexEx.Add(reqfieldindex);
+                                }
+                            }
+                        }
+                        ReadFieldIndex(ReqFieldIndexEx, br);
                     }
-                    ReadFieldIndex(ReqFieldIndexEx, br);
                 }
+            }
+            catch (Exception)
+            {
+                return false;
             }
             return true;
         }
