@@ -328,6 +328,10 @@ namespace LorreNor
                         }
                         ReadFieldIndex(ReqFieldIndexEx, br);
                     }
+                    else
+                    {
+                        break;
+                    }
                 }
             }
             catch (Exception)
