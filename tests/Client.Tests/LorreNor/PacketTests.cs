@@ -110,6 +110,44 @@ namespace Client.Tests.LorreNor
         }
 
         [Fact]
+        public void PublicMarketOperationItemsDecodeEachInTurn()
+        {
+            ReqBondDashboardPublicMarketOpeartion req = new ReqBondDashboardPublicMarketOpeartion();
+            byte[] answer = QuoteFrames.Answer(req, false, bw =>
+            {
+                bw.Write((byte)0); bw.Write(0); bw.Write((byte)0); bw.Write(2);
+                bw.Write((byte)0);
+                foreach (int date in new[] { 20240105, 20240112 })
+                {
+                    bw.Write(911L);
+                    bw.Write(date); bw.Write(1.8f); bw.Write(200f);
+                    QuoteFrames.GbkString(bw, "7D");
+                    QuoteFrames.GbkString(bw, "RR");
+                }
+            });
+            ResBondDashboardPublicMarketOpeartion res = (ResBondDashboardPublicMarketOpeartion)ConnectManager.DecodePayload(answer, req);
+
+            Assert.Equal(new[] { "2024-01-05", "2024-01-12" }, res.BondPublicOpeartionList.ConvertAll(i => i.BondDate));
+            Assert.All(res.BondPublicOpeartionList, i => Assert.Equal("7D", i.Period));
+        }
+
+        [Fact]
+        public void RankRecordOfAnUnlistedTypeLeavesTheNextRecordAligned()
+        {
+            ReqRankOrgDataPacket req = new ReqRankOrgDataPacket("001004");
+            byte[] answer = QuoteFrames.Answer(req, false, bw =>
+            {
+                bw.Write((byte)0); bw.Write(2); bw.Write((byte)0); bw.Write(91001004L); bw.Write(2);
+                bw.Write((int)RankType.SH_SZFocus); bw.Write(700005L); bw.Write(10f); bw.Write(0.01);
+                bw.Write((int)RankType.DiffRangeTop); bw.Write(700006L); bw.Write(20f); bw.Write(0.05);
+            });
+            ResRankOrgDataPacket res = (ResRankOrgDataPacket)ConnectManager.DecodePayload(answer, req);
+
+            Assert.Equal(new List<int> { 700006 }, res.Data.RankData[RankType.DiffRangeTop]);
+            Assert.Equal(0.05f, DllImportHelper.GetFieldDataSingle(700006, FieldIndex.DifferRange), 4);
+        }
+
+        [Fact]
         public void CodesConvertBetweenTheirForms()
         {
             ReqMarketType market;
