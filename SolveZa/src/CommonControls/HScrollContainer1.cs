@@ -267,7 +267,7 @@ namespace SolveZa.CommonControls
         /// </summary>
         private void ChangeXIndex(int x)
         {
-            int index = Convert.ToInt32((x - Left) / (1.0 * rcTrack.Width / (_moveNum + 2)));
+            int index = Math.Max(0, Math.Min(_moveNum, Convert.ToInt32((x - Left - rcLeftArrow.Width) / (1.0 * rcTrack.Width / (_moveNum + 2)))));
             if (PositionChanged != null)
             {
                 // The event fires only when the index actually changes and is in range. The
