@@ -287,7 +287,7 @@ namespace SolveZa.CommonControls
         }
 
         /// <summary>
-        /// Returning true marks every key as handled, so the page never receives any key input.
+        /// Only Esc is marked as handled; other keys go on to the page.
         /// </summary>
         public bool OnKeyEvent(IWebBrowser browser, KeyType type, int code, int modifiers, bool isSystemKey, bool isAfterJavaScript)
         {
@@ -296,8 +296,9 @@ namespace SolveZa.CommonControls
                 // This callback is not on the UI thread, so closing is queued with BeginInvoke
                 // instead of being called directly.
                 this.BeginInvoke(new CloseForm(this.ParentForm.Close));
+                return true;
             }
-            return true;
+            return false;
         }
 
         protected override void Dispose(bool disposing)
