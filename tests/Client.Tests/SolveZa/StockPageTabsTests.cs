@@ -173,6 +173,33 @@ namespace Client.Tests.SolveZa
             Assert.Equal("增持", shown("000901.SZ"));
         }
 
+        [Fact]
+        public void InfoTabs_AfterATabIsRemoved_AClickOnALaterTabSelectsIt()
+        {
+            // The stock page drops its option tab with RemoveAt; a tab after it must still select its own position.
+            global::SolveZa.CommonControls.HTabContainerNew tabs = new global::SolveZa.CommonControls.HTabContainerNew();
+            tabs.SetTabCaption(new[] { "简况", "期权", "新闻" }.Select(t => (global::SolveZa.CommonControls.HButtonItemContainerBase)
+                new global::SolveZa.CommonControls.HButtonItemTabContainer { Text = t }).ToArray());
+            tabs.ClientRectangle = new Rectangle(0, 0, 600, 20);
+            tabs.RemoveAt(1);
+            int active = -1;
+            tabs.ActiveChangedHandle += (old, now) => active = now;
+            Rectangle news = tabs.ListTabButtonContainer[1].ClientRectangle;
+            tabs.OnMouseDown(null, new MouseEventArgs(MouseButtons.Left, 1, news.X + 2, news.Y + 2, 0));
+            Assert.Equal(1, active);
+        }
+
+        [Fact]
+        public void TextScrollBar_AtTheEnd_LeavesTheBottomWhenTheTextGrows()
+        {
+            // F10 and news text: a list scrolled to its end that then gets longer is no longer at its end.
+            global::SolveZa.CommonControls.VScrollContainer bar = new global::SolveZa.CommonControls.VScrollContainer { ClientRectangle = new Rectangle(0, 0, 12, 212) };
+            bar.SetScrollData(10, 20);
+            bar.Position = 10;
+            bar.SetScrollData(10, 40);
+            Assert.True(Field<Rectangle>(bar, "rcThumb").Bottom < 212 - 12);
+        }
+
         /// <summary>Moves the clock a minute on and counts the trend pushes of code it brings.</summary>
         private int TrendPushesPerMinute(int code)
         {
