@@ -61,8 +61,8 @@ namespace SolveZa.Base
 
         /// <summary>
         /// Rectangles, brushes and arrow points all depend on the size, so they are rebuilt here.
-        /// DrawBackground assumes this has run at least once, because the brushes are null until
-        /// then.
+        /// Until this has run, DrawBackground fills only the background, because the brushes are
+        /// null until then.
         /// </summary>
         protected override void OnSizeChanged(EventArgs e)
         {
@@ -82,7 +82,7 @@ namespace SolveZa.Base
             //重新创建GDI资源
             _brushUpNormal = new LinearGradientBrush(
              new Point(_rcUp.Left, _rcUp.Top),
-             new Point(_rcUp.Left, _rcUp.Bottom),
+             new Point(_rcUp.Left, Math.Max(_rcUp.Bottom, _rcUp.Top + 1)),
               ColorThemeManager.CurrentColorTheme.SplitColorLowNormal,
               ColorThemeManager.CurrentColorTheme.SplitColorHighNormal);
 
@@ -97,7 +97,7 @@ namespace SolveZa.Base
 
             _brushUpActive = new LinearGradientBrush(
                 new Point(_rcUp.Left, _rcUp.Top),
-                new Point(_rcUp.Left, _rcUp.Bottom),
+                new Point(_rcUp.Left, Math.Max(_rcUp.Bottom, _rcUp.Top + 1)),
                 ColorThemeManager.CurrentColorTheme.SplitColorLowActive, 
                 ColorThemeManager.CurrentColorTheme.SplitColorHighActive);
             _brushDownActive = new LinearGradientBrush(
@@ -132,6 +132,10 @@ namespace SolveZa.Base
         {
             //填充背景色
             graphics.FillRectangle(QuoteDrawService.BrushColorBackGround, ClientRectangle);
+            if (_brushUpNormal == null)
+            {
+                return;
+            }
 
             if (_isActive == false)
             {
