@@ -93,7 +93,7 @@ namespace SolveZa.KLineDrawTools
         public override void MouseUp(MouseEventArgs e, Point p, int pIndex)
         {
             // The first release lays out the rest of the shape. Each following point is KlineNum
-            // bars further on, clamped to the last bar.
+            // bars further on, clamped to the first and last bars.
             if (FlagFirstPaint)
             {
                 float fTempLen = KeyPoints[1].X - KeyPoints[0].X;
@@ -106,7 +106,7 @@ namespace SolveZa.KLineDrawTools
                 }
                 else
                 {
-                    KeyPointIndexInKLine[2] = KeyPointIndexInKLine[1] + KlineNum;
+                    KeyPointIndexInKLine[2] = Math.Max(0, KeyPointIndexInKLine[1] + KlineNum);
                 }
 
                 // Example: base at bar 10 and peak at bar 12 give points at bars 14, 16, 18 and 20
@@ -117,7 +117,7 @@ namespace SolveZa.KLineDrawTools
                 }
                 else
                 {
-                    KeyPointIndexInKLine[3] = KeyPointIndexInKLine[1] + 2 * KlineNum;
+                    KeyPointIndexInKLine[3] = Math.Max(0, KeyPointIndexInKLine[1] + 2 * KlineNum);
                 }
 
                 if (KeyPointIndexInKLine[1] + 3 * KlineNum >= ParentList.KLineList.Count)
@@ -126,7 +126,7 @@ namespace SolveZa.KLineDrawTools
                 }
                 else
                 {
-                    KeyPointIndexInKLine[4] = KeyPointIndexInKLine[1] + 3 * KlineNum;
+                    KeyPointIndexInKLine[4] = Math.Max(0, KeyPointIndexInKLine[1] + 3 * KlineNum);
                 }
 
                 if (KeyPointIndexInKLine[1] + 4 * KlineNum >= ParentList.KLineList.Count)
@@ -135,7 +135,7 @@ namespace SolveZa.KLineDrawTools
                 }
                 else
                 {
-                    KeyPointIndexInKLine[5] = KeyPointIndexInKLine[1] + 4 * KlineNum;
+                    KeyPointIndexInKLine[5] = Math.Max(0, KeyPointIndexInKLine[1] + 4 * KlineNum);
                 }
 
                 if (KeyPointIndexInKLine[1] + 5 * KlineNum >= ParentList.KLineList.Count)
@@ -144,7 +144,7 @@ namespace SolveZa.KLineDrawTools
                 }
                 else
                 {
-                    KeyPointIndexInKLine[6] = KeyPointIndexInKLine[1] + 5 * KlineNum;
+                    KeyPointIndexInKLine[6] = Math.Max(0, KeyPointIndexInKLine[1] + 5 * KlineNum);
                 }
 
 
