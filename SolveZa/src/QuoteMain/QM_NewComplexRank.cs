@@ -774,10 +774,9 @@ namespace SolveZa.QuoteMain
                 // dividing. With RowHeight 20, a click 45 pixels below the box top gives (45 - 20)
                 // / 20 = 1, the second stock.
                 int index = (mouseY - targetRankItem.ClientRectangle.Y - _RankRowHeight) / _RankRowHeight;
-                // A click on the title band gives a negative offset, but integer division rounds
-                // toward zero, so offsets from -19 to -1 give index 0 and select the first stock
-                // as well.
-                if (index < this._RankSize && index < targetRankItem.RankData.Count)
+                // A click on the title band gives a negative offset and selects nothing, since
+                // integer division would round it toward zero onto the first stock.
+                if (mouseY - targetRankItem.ClientRectangle.Y >= _RankRowHeight && index < this._RankSize && index < targetRankItem.RankData.Count)
                 {
                     this._CurrentRank = targetRankItem;
                     this._CurrentRankDataIndex = index;
