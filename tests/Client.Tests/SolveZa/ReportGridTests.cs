@@ -210,5 +210,35 @@ namespace Client.Tests.SolveZa
                 ReportGridTests.Close(host);
             }
         }
+
+        [Fact]
+        public void AClickOnACellsTitleRow_SelectsNoStock()
+        {
+            using (Form form = new Form { ClientSize = new Size(900, 600) })
+            using (Host host = ReportGridTests.NewHost())
+            {
+                form.Controls.Add(host);
+                form.Show();
+                Type type = Type.GetType("SolveZa.QuoteMain.QM_NewSysBlockComplexRank, SolveZa");
+                QuoteControlBase page = (QuoteControlBase)Activator.CreateInstance(type, true);
+                page.ParentControl = host;
+                page.ClientRectangle = new Rectangle(0, 0, 900, 600);
+                type.GetMethod("SetBlockId").Invoke(page, new object[] { "001004" });
+                host.Add(page);
+                host.Active = true;
+                System.Reflection.FieldInfo current = type.GetField("_CurrentRank", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                QuoteChartBase gainers = page.Charts[0], losers = page.Charts[3];
+                System.Reflection.FieldInfo rows = losers.GetType().GetField("RankData");
+                Assert.True(ReportGridTests.Pump(() => ((System.Collections.ICollection)rows.GetValue(losers)).Count > 0));
+
+                // The title row of the losers cell selects nothing; a stock row below it does.
+                Rectangle cell = losers.ClientRectangle;
+                page.OnMouseDown(page, new MouseEventArgs(MouseButtons.Left, 1, cell.X + 20, cell.Y + 2, 0));
+                Assert.Same(gainers, current.GetValue(page));
+                page.OnMouseDown(page, new MouseEventArgs(MouseButtons.Left, 1, cell.X + 20, cell.Y + cell.Height / 4, 0));
+                Assert.Same(losers, current.GetValue(page));
+                ReportGridTests.Close(host);
+            }
+        }
     }
 }
