@@ -13,6 +13,7 @@ namespace SolveZa.ReportForm
     {
         private List<short> _FieldIndexList;
         private OrgDataPacket _reqDataPacket;
+        private readonly object _reqPacketLocker = new object();
         private System.DateTime _debugDT;
         private long _Flag;
 
@@ -60,11 +61,14 @@ namespace SolveZa.ReportForm
         {
             // Sending the same packet with IsPush off stops the server push; clearing the field
             // makes a second call do nothing.
-            if (_reqDataPacket != null)
+            lock (_reqPacketLocker)
             {
-                _reqDataPacket.IsPush = false;
-                Cm.Request(_reqDataPacket);
-                _reqDataPacket = null;
+                if (_reqDataPacket != null)
+                {
+                    _reqDataPacket.IsPush = false;
+                    Cm.Request(_reqDataPacket);
+                    _reqDataPacket = null;
+                }
             }
         }
 
@@ -151,14 +155,18 @@ namespace SolveZa.ReportForm
                     }
                     else
                     {
-                        _reqDataPacket = new ReqCustomReportOrgDataPacket();
-                        (_reqDataPacket as ReqCustomReportOrgDataPacket).FieldIndexList = _FieldIndexList;
-                        (_reqDataPacket as ReqCustomReportOrgDataPacket).FieldFlag = 3;
-                        ((ReqCustomReportOrgDataPacket)_reqDataPacket).CustomCodeList = _SectorElementCache;
-                        // The message id is stored before sending so the receive handler only
-                        // accepts replies to this request.
-                        this.CurrentMsgId = _reqDataPacket.MsgId;
-                        Cm.Request(_reqDataPacket);
+                        lock (_reqPacketLocker)
+                        {
+                            CancelSubscribeData();
+                            _reqDataPacket = new ReqCustomReportOrgDataPacket();
+                            (_reqDataPacket as ReqCustomReportOrgDataPacket).FieldIndexList = _FieldIndexList;
+                            (_reqDataPacket as ReqCustomReportOrgDataPacket).FieldFlag = 3;
+                            ((ReqCustomReportOrgDataPacket)_reqDataPacket).CustomCodeList = _SectorElementCache;
+                            // The message id is stored before sending so the receive handler only
+                            // accepts replies to this request.
+                            this.CurrentMsgId = _reqDataPacket.MsgId;
+                            Cm.Request(_reqDataPacket);
+                        }
                         _debugDT = System.DateTime.Now;
                         _Flag = _debugDT.Ticks;
                         break;
