@@ -18,6 +18,7 @@ namespace SolveZa.ReportForm
     internal class FinancialDataReportContainer : ReportFormContainer
     {
         private OrgDataPacket _reqDataPacket;
+        private readonly object _reqPacketLocker = new object();
 
         public FinancialDataReportContainer(MarketType marketType, string reportType, bool vScrollEnable,
             bool hScrollEnable)
@@ -51,11 +52,14 @@ namespace SolveZa.ReportForm
         /// </summary>
         public override void CancelSubscribeData()
         {
-            if (_reqDataPacket != null)
+            lock (_reqPacketLocker)
             {
-                _reqDataPacket.IsPush = false;
-                Cm.Request(_reqDataPacket);
-                _reqDataPacket = null;
+                if (_reqDataPacket != null)
+                {
+                    _reqDataPacket.IsPush = false;
+                    Cm.Request(_reqDataPacket);
+                    _reqDataPacket = null;
+                }
             }
         }
 
@@ -124,15 +128,18 @@ namespace SolveZa.ReportForm
             }
 
             // Unsubscribe again because another request may have subscribed since RequestData ran.
-            CancelSubscribeData();
-            _reqDataPacket = new ReqCustomFinanceStockReportOrgDataPacket
+            lock (_reqPacketLocker)
             {
-                FieldFlag = 2,
-                FieldIndexList = ReportFormRequestFieldMananger.ReqFinanceReportFields,
-                CustomCodeList = custCodes
-            };
-            CurrentMsgId = _reqDataPacket.MsgId;
-            Cm.Request(_reqDataPacket);
+                CancelSubscribeData();
+                _reqDataPacket = new ReqCustomFinanceStockReportOrgDataPacket
+                {
+                    FieldFlag = 2,
+                    FieldIndexList = ReportFormRequestFieldMananger.ReqFinanceReportFields,
+                    CustomCodeList = custCodes
+                };
+                CurrentMsgId = _reqDataPacket.MsgId;
+                Cm.Request(_reqDataPacket);
+            }
         }
 
         private void RequestSystemBlock()
@@ -152,9 +159,13 @@ namespace SolveZa.ReportForm
                         continue;
                     }
 
-                    _reqDataPacket = ReportFormRequestFieldMananger.GetSystemBlockFinancialReportDataPacket(SectorID);
-                    CurrentMsgId = _reqDataPacket.MsgId;
-                    Cm.Request(_reqDataPacket);
+                    lock (_reqPacketLocker)
+                    {
+                        CancelSubscribeData();
+                        _reqDataPacket = ReportFormRequestFieldMananger.GetSystemBlockFinancialReportDataPacket(SectorID);
+                        CurrentMsgId = _reqDataPacket.MsgId;
+                        Cm.Request(_reqDataPacket);
+                    }
                     break;
                 }
             }
@@ -184,14 +195,18 @@ namespace SolveZa.ReportForm
                     {
                         break;
                     }
-                    _reqDataPacket = new ReqCustomFinanceStockReportOrgDataPacket
+                    lock (_reqPacketLocker)
                     {
-                        FieldFlag = 2,
-                        FieldIndexList = ReportFormRequestFieldMananger.ReqFinanceReportFields,
-                        CustomCodeList = _SectorElementCache,
-                    };
-                    CurrentMsgId = _reqDataPacket.MsgId;
-                    Cm.Request(_reqDataPacket);
+                        CancelSubscribeData();
+                        _reqDataPacket = new ReqCustomFinanceStockReportOrgDataPacket
+                        {
+                            FieldFlag = 2,
+                            FieldIndexList = ReportFormRequestFieldMananger.ReqFinanceReportFields,
+                            CustomCodeList = _SectorElementCache,
+                        };
+                        CurrentMsgId = _reqDataPacket.MsgId;
+                        Cm.Request(_reqDataPacket);
+                    }
                     break;
                 }
             }
