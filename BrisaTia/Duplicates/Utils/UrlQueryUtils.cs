@@ -66,7 +66,7 @@ namespace BrisaTia.Utils
                     // Keys have the form op$Property or op$Property$type, for example
                     // "ge$Price$double=1.5". Keys without '$' are ignored, and any parts after the
                     // third are unused.
-                    string[] p = key.Split('$');
+                    string[] p = (key ?? string.Empty).Split('$');
                     if (p.Length > 1)
                     {
                         string para = p[0].ToLower().Trim();
@@ -288,7 +288,7 @@ namespace BrisaTia.Utils
                 expList.Add(Expression.Eq("ID", long.Parse(tempId.Trim())));
 
                 dt.Selector = expList;
-                dt.FirstResult = 1;
+                dt.FirstResult = 0;
                 dt.MaxResult = 2000;
                 dt.Fields = new string[] { "XMLCONFIG", "ID" };
                 dt.DataTableName = "OFF_TEMPLATEINFORMATION_S";
