@@ -37,8 +37,8 @@ namespace BrisaTia.Utils
                 int page;
 
                 // Paging rule: "pagesize" wins and defaults page to 1; otherwise "top" means the
-                // first N rows; with neither, both are -1. The limit and page found here are not
-                // copied onto the request below.
+                // first N rows; with neither, both are -1. The limit and page found here set the
+                // request's paging below.
                 if (queryDictionary["pagesize"] != null)
                 {
                     limit = queryDictionary["pagesize"] == null ? 10 : int.Parse(queryDictionary["pagesize"]);
@@ -263,12 +263,12 @@ namespace BrisaTia.Utils
                     }
                 }
 
-                // The request always starts at row 0 and returns at most 2000 rows, and each key
-                // of the request points to the same dataName.
+                // Page n starts at row (n - 1) * limit (rows count from 0); without pagesize or top
+                // at most 2000 rows are returned. Each key of the request points to the same dataName.
                 dataTransmission.DataSource = dataName;   
                 dataTransmission.Selector = selectors;   
-                dataTransmission.FirstResult = 0; 
-                dataTransmission.MaxResult = 2000; 
+                dataTransmission.FirstResult = page > 0 ? (page - 1) * limit : 0; 
+                dataTransmission.MaxResult = limit < 0 ? 2000 : limit; 
                 dataTransmission.Filters = filters; 
                 dataTransmission.Orders = orders; 
                 dataTransmission.DataTableName = dataName;
