@@ -53,7 +53,7 @@ namespace BrisaTia.Dao
         }
 
         /// <summary>
-        /// Same rule as GetUniques; equality is BindingType's Equals and GetHashCode, not the ID
+        /// Keeps each entry once; equality is BindingType's Equals and GetHashCode, not the ID
         /// the name mentions.
         /// </summary>
         private List<BindingType> GetDistinctBindTypeAccordingId(List<BindingType> sourceEntity)
@@ -73,7 +73,7 @@ namespace BrisaTia.Dao
                 }
             }
             foreach (var pair in map)
-                if (pair.Value == 1)
+                if (pair.Value >= 1)
                     unionList.Add(pair.Key);
             return unionList;
         }
