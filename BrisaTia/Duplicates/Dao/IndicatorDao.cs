@@ -624,7 +624,7 @@ namespace BrisaTia.Dao
                             throw;
                         }
                     }
-                    else
+                    else if (!isReady)
                     {
                         type = 1;
                         isReady = true;
