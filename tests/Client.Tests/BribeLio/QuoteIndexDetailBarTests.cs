@@ -48,5 +48,17 @@ namespace Client.Tests.BribeLio
                 }
             }
         }
+
+        [Fact]
+        public void ClearedIndexCodesDoNotBreakPainting()
+        {
+            using (QuoteIndexDetailBar bar = new QuoteIndexDetailBar { Size = new Size(400, 30) })
+            using (Bitmap bmp = new Bitmap(400, 30))
+            {
+                bar.IndexCodes = new Dictionary<int, string> { { ShIndex, "上证指数" } };
+                bar.IndexCodes = null;
+                bar.DrawToBitmap(bmp, new Rectangle(0, 0, 400, 30));
+            }
+        }
     }
 }

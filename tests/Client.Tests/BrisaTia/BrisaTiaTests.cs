@@ -66,6 +66,15 @@ namespace Client.Tests.BrisaTia
         }
 
         [Fact]
+        public void UrlQuerySkipsAParameterWithoutNameAndSendsThePage()
+        {
+            const string url = "http://127.0.0.1/query?dataName=IND_STOCKDAILYPRICE&flag&in*$CODE=600901.SH,000902.SZ&ge$CLOSE$double=5.2&order$CLOSE=asc";
+
+            Assert.Equal(7, UrlQueryUtils.Query(url).Rows.Count);
+            Assert.Equal(new[] { 21.88, 22.04 }, UrlQueryUtils.Query(url + "&pagesize=2&page=2").Rows.Cast<DataRow>().Select(r => (double)r["CLOSE"]));
+        }
+
+        [Fact]
         public void ConditionTextParsesToOperatorsAndBackAndQueriesAValue()
         {
             DQParameter startsWith = DQParameter.FromString("CODE LIKE '6009%'");
