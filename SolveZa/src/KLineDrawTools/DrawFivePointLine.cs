@@ -128,6 +128,14 @@ namespace SolveZa.KLineDrawTools
                     KeyPointIndexInKLine[5] = KeyPointIndexInKLine[1] + (4 * dis_of_index);
                 }
 
+                for (int i = 2; i < KeyPointsCount; i++)
+                {
+                    if (KeyPointIndexInKLine[i] < 0)
+                    {
+                        KeyPointIndexInKLine[i] = 0;
+                    }
+                }
+
                 // X follows the first segment's pixels per bar, e.g. dx 40 over 4 bars is 10 px
                 // per bar. If both points share one bar, dis_of_index is 0 and the step is taken
                 // as 0 pixels per bar.
