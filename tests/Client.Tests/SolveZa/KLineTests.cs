@@ -226,6 +226,48 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
+        public void ChangeParaDialog_SwitchingThePeriodShowsThatPeriodsValues_AndLeavesThemUnchanged()
+        {
+            Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
+            using (Form host = new Form { Size = new Size(820, 640) })
+            {
+                KlineContainerConstructor screen = new KlineContainerConstructor(2) { ParentControl = host };
+                screen.SetMarket(DllImportHelper.GetMarketType(Bank));
+                screen.SetCode(Bank, false);
+                screen.Active = true;
+                screen.ClientRectangle = new Rectangle(0, 0, 800, 600);
+                KLineContainer k = screen.CurrentKlineContainer;
+                k.GetAndDealKData();
+                host.Show();
+                KLineQuoteChartBase pane = k.ShowChartList.First(c => c.Data.Any(i => i.IndicatorName == "VOL"));
+                Indicator vol = pane.Data.Single(i => i.IndicatorName == "VOL");
+                int other = -1;
+                double[] before = null, after = null;
+                decimal shown = 0;
+                // 改参数: M1 and M2 changed for this period, then another period picked in the list, then closed
+                Client.Tests.TorroVan.Dialogs.Answer(() => Client.Tests.TorroVan.Dialogs.Call(pane, "ButUpdateParaOnClick", pane, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)), form =>
+                {
+                    FormSetPara dialog = (FormSetPara)form;
+                    ComboBox periods = Client.Tests.TorroVan.Dialogs.Field<ComboBox>(dialog, "comboBox_Cycle");
+                    int index = periods.Items.Cast<ItemObject>().ToList().FindIndex(i => i.Value != k.IndexCycle);
+                    other = (int)((ItemObject)periods.Items[index]).Value;
+                    before = new[] { vol.ParaData[0].uservalue[other], vol.ParaData[1].uservalue[other] };
+                    dialog._numericUpDownList[0].Value = (decimal)before[0] + 1;
+                    dialog._numericUpDownList[1].Value = (decimal)before[1] + 1;
+                    periods.SelectedIndex = index;
+                    after = new[] { vol.ParaData[0].uservalue[other], vol.ParaData[1].uservalue[other] };
+                    shown = dialog._numericUpDownList[1].Value;
+                    form.Close();
+                    return true;
+                });
+                Assert.NotNull(after);
+                // the other period keeps its own M1 and M2 (M2 was overwritten by this period's box), and the box shows its M2
+                Assert.Equal(before, after);
+                Assert.Equal((decimal)before[1], shown);
+            }
+        }
+
+        [Fact]
         public void UpKeyZoomsIn_AndALineFromTheRightMenusToolBoxIsSavedToDrawToolCfg()
         {
             Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
