@@ -268,6 +268,29 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
+        public void RightMoveByMoreBarsThanAreHidden_StopsAtTheNewestBar()
+        {
+            Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
+            using (Panel host = new Panel())
+            {
+                KlineContainerConstructor screen = new KlineContainerConstructor(2) { ParentControl = host };
+                screen.SetMarket(DllImportHelper.GetMarketType(Bank));
+                screen.SetCode(Bank, false);
+                screen.Active = true;
+                screen.ClientRectangle = new Rectangle(0, 0, 800, 600);
+                KLineContainer k = screen.CurrentKlineContainer;
+                k.GetAndDealKData();
+                // one bar back, then the X axis' ">>" button, which moves 3 bars
+                k.IndexLeftMoveByOnKeyDown(1);
+                Assert.Equal(1, k.CurrentOffset);
+                int index = k.CurrentIndex;
+                Assert.True(k.ChartMain.SetMouseDownMoveRight(3));
+                Assert.Equal(0, k.CurrentOffset);
+                Assert.Equal(index + 1, k.CurrentIndex);
+            }
+        }
+
+        [Fact]
         public void UpKeyZoomsIn_AndALineFromTheRightMenusToolBoxIsSavedToDrawToolCfg()
         {
             Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
