@@ -18,11 +18,10 @@ namespace SolveZa.ZhuBiWeiTuo
         private VScrollContainer _VScroll;
         private ZhubiEntrustPainter Painter;
         /// <summary>
-        /// Static, so the "pinned to the newest rows" state is shared by every instance of this
-        /// container.
+        /// Per instance, so each container keeps its own "pinned to the newest rows" state.
         /// </summary>
-        private static bool _bottomFlag;
-        private static bool _isFirstDraw;
+        private bool _bottomFlag;
+        private bool _isFirstDraw;
         private bool _isBottom;
 
         public ZhuBiEntrustContainer()
