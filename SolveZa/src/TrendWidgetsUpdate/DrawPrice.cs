@@ -261,7 +261,7 @@ namespace SolveZa.TrendWidgetsUpdate
             }
 
             float rateOneDay = 1 / (float)ParentContainer.DayCount;
-            for (int r = 0; r < ParentContainer.DayCount - 1; r++)
+            for (int r = 0; r < ParentContainer.DayCount - 1 && r + 1 < Dc.GetHisTradeDate(ParentChart.Code).Count; r++)
             {
                 OneDayTrendDataRec preData = null;
 
@@ -559,7 +559,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 return;
             }
             float rateOneDay = 1 / (float)ParentContainer.DayCount;
-            for (int r = 0; r < ParentContainer.DayCount - 1; r++)
+            for (int r = 0; r < ParentContainer.DayCount - 1 && r + 1 < Dc.GetHisTradeDate(ParentChart.Code).Count; r++)
             {
                 //画历史数据的价格线
                 float intialXDayPrevious = ParentChart.DataArea.X + (ParentContainer.DayCount - 1 - (r + 1)) * rateOneDay * ParentChart.ChartWidth * (ParentChart.CountWidth + ParentChart.PreTimeCount + ParentChart.SufTimeCount);
