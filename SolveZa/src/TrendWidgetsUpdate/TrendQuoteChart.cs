@@ -1190,7 +1190,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 for (int i = 0; i < parent.DayCount - 1; i++)
                 {
                     OneDayTrendDataRec preData = null;
-                    if (Dc.GetHisTradeDate(Code) != null && Dc.GetHisTradeDate(Code).Count > 0)
+                    if (Dc.GetHisTradeDate(Code) != null && Dc.GetHisTradeDate(Code).Count > i + 1)
                     {
                         // Entry i + 1 of the trade date list is the i-th earlier day, because
                         // entry 0 is the current day.
@@ -1269,7 +1269,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 for (int i = 0; i < parent.DayCount - 1; i++)
                 {
                     OneDayTrendDataRec preData = null;
-                    if (Dc.GetHisTradeDate(Code) != null && Dc.GetHisTradeDate(Code).Count > 0)
+                    if (Dc.GetHisTradeDate(Code) != null && Dc.GetHisTradeDate(Code).Count > i + 1)
                     {
                         if (DataPastDayDic.TryGetValue(Dc.GetHisTradeDate(Code)[(i + 1)], out preData))
                         {
@@ -1391,7 +1391,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 for (int i = 0; i < parent.DayCount - 1; i++)
                 {
                     OneDayTrendDataRec preData = null;
-                    if (Dc.GetHisTradeDate(Code) != null && Dc.GetHisTradeDate(Code).Count > 0)
+                    if (Dc.GetHisTradeDate(Code) != null && Dc.GetHisTradeDate(Code).Count > i + 1)
                     {
                         if (DataPastDayDic.TryGetValue(Dc.GetHisTradeDate(Code)[(i + 1)], out preData))
                         {
@@ -1447,7 +1447,7 @@ namespace SolveZa.TrendWidgetsUpdate
                 for (int i = 0; i < parent.DayCount - 1; i++)
                 {
                     OneDayTrendDataRec preData = null;
-                    if (Dc.GetHisTradeDate(Code) != null && Dc.GetHisTradeDate(Code).Count > 0)
+                    if (Dc.GetHisTradeDate(Code) != null && Dc.GetHisTradeDate(Code).Count > i + 1)
                     {
                         if (DataPastDayDic.TryGetValue(Dc.GetHisTradeDate(Code)[(i + 1)], out preData))
                         {
