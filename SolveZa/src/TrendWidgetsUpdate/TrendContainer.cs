@@ -669,8 +669,8 @@ namespace SolveZa.TrendWidgetsUpdate
                     return;
                 }
                 // History dates are indexed by day offset, so DayCount - 1 picks the oldest shown
-                // day; the list must hold at least DayCount dates.
-                CalculateStartIndex = GetIndicatorIndexByDate(Dc.GetHisTradeDate(Code)[DayCount - 1]);
+                // day; a shorter list gives its own oldest date.
+                CalculateStartIndex = GetIndicatorIndexByDate(Dc.GetHisTradeDate(Code)[Math.Min(DayCount, Dc.GetHisTradeDate(Code).Count) - 1]);
             }
         }
         /// <summary>
@@ -2167,8 +2167,8 @@ namespace SolveZa.TrendWidgetsUpdate
             int startDate = Dc.GetTradeDate(Code);
             if(Dc.GetHisTradeDate(Code) != null && Dc.GetHisTradeDate(Code).Count > 0)
             {
-                // The oldest shown day; the list must hold at least DayCount dates.
-                startDate = Dc.GetHisTradeDate(Code)[DayCount - 1];
+                // The oldest shown day, or the oldest date of a shorter list.
+                startDate = Dc.GetHisTradeDate(Code)[Math.Min(DayCount, Dc.GetHisTradeDate(Code).Count) - 1];
             }
             //指标（分时线）
             if(_hasDataFlag)
@@ -3529,7 +3529,7 @@ namespace SolveZa.TrendWidgetsUpdate
             List<int> dateList = Dc.GetHisTradeDate(Code);
             List<DataPacket> dataList = new List<DataPacket>();
             // Day 0 is today and comes from the price chart packet, so history starts at i = 1.
-            for(int i = 1; i < DayCount; i++)
+            for(int i = 1; i < DayCount && i < dateList.Count; i++)
             {
                 // -1 means nothing is cached, so a request is always sent; a day that already
                 // holds every point is skipped.
