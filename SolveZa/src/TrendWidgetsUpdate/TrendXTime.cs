@@ -118,7 +118,7 @@ namespace SolveZa.TrendWidgetsUpdate
                     return;
                 }
                 // A zero history date keeps the "00/00" placeholder.
-                if (Dc.GetHisTradeDate(Code)[i + 1] != 0)
+                if (Dc.GetHisTradeDate(Code).Count > i + 1 && Dc.GetHisTradeDate(Code)[i + 1] != 0)
                 {
                     dayTmp = (Dc.GetHisTradeDate(Code)[i + 1] % 10000 / 100).ToString("D2") +
                         "/" + (Dc.GetHisTradeDate(Code)[i + 1] % 10000 % 100).ToString("D2");
