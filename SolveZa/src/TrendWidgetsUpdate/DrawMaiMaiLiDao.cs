@@ -171,7 +171,7 @@ namespace SolveZa.TrendWidgetsUpdate
             //单个交易日的宽度
             float dayWidth = 1f / ParentContainer.DayCount;
             //从昨天开始画
-            for (int j = 0; j < ParentContainer.DayCount - 1; j++)
+            for (int j = 0; j < ParentContainer.DayCount - 1 && j + 1 < Dc.GetHisTradeDate(ParentChart.Code).Count; j++)
             {
                 OneDayTrendDataRec curDProces = null;
                 // Index j + 1 skips entry 0 of the history dates, which the loop treats as today,
