@@ -120,7 +120,7 @@ namespace SolveZa.TrendWidgetsUpdate
                  || ParentChart.DataCurrentDay == null
                  || ParentChart.SuperposedRawDatas == null
                  || ParentChart.SuperposedRawDatas.Count == 0
-                 || ParentChart.LastPointIndex == 0
+                 || ParentChart.LastPointIndex <= 0
                  || (ParentChart.MaxValue == 0 && ParentChart.MinValue == 0))
             {
                 return;
@@ -202,11 +202,11 @@ namespace SolveZa.TrendWidgetsUpdate
         private void DrawAverageLineAccordingCurrentData(Graphics g, float rateDayCurrent, float intialXDayCurrent)
         {
             // A LastPointIndex of 0 draws no average line at all, even when the first minute
-            // already has a value.
+            // already has a value; -1 (no minute yet) draws none either.
             if (ParentChart == null
                 || ParentContainer == null
                 || ParentChart.DataCurrentDay == null
-                || ParentChart.LastPointIndex == 0)
+                || ParentChart.LastPointIndex <= 0)
             {
                 return;
             }
