@@ -1305,8 +1305,8 @@ namespace SolveZa.TrendWidgetsUpdate
                 for (int i = 0; i <= LastPointIndex; i++)
                 {
                     // The open interest minimum is seeded from the first minute, and later zero
-                    // values are ignored. A minute with no open interest therefore never drags the
-                    // axis down to 0.
+                    // values are ignored; a zero seed is replaced by the first non-zero value. A
+                    // minute with no open interest therefore never drags the axis down to 0.
                     if (i == 0 && DataCurrentDay.MintDatas[i] is OneMinuteIFDataRec)
                     {
                         MinOpenInterest = ((OneMinuteIFDataRec)DataCurrentDay.MintDatas[i]).OpenInterest;
@@ -1315,7 +1315,7 @@ namespace SolveZa.TrendWidgetsUpdate
                     {
                         MaxOpenInterest = ((OneMinuteIFDataRec)DataCurrentDay.MintDatas[i]).OpenInterest;
                     }
-                    if (DataCurrentDay.MintDatas[i] is OneMinuteIFDataRec && ((OneMinuteIFDataRec)DataCurrentDay.MintDatas[i]).OpenInterest < MinOpenInterest && ((OneMinuteIFDataRec)DataCurrentDay.MintDatas[i]).OpenInterest != 0)
+                    if (DataCurrentDay.MintDatas[i] is OneMinuteIFDataRec && (((OneMinuteIFDataRec)DataCurrentDay.MintDatas[i]).OpenInterest < MinOpenInterest || MinOpenInterest == 0) && ((OneMinuteIFDataRec)DataCurrentDay.MintDatas[i]).OpenInterest != 0)
                     {
                         MinOpenInterest = ((OneMinuteIFDataRec)DataCurrentDay.MintDatas[i]).OpenInterest;
                     }
@@ -1329,7 +1329,7 @@ namespace SolveZa.TrendWidgetsUpdate
                     {
                         MaxOpenInterest = ((OneMinuteIFDataRec)DataCurrentDay.PreMintDatas[i]).OpenInterest;
                     }
-                    if (DataCurrentDay.PreMintDatas[i] is OneMinuteIFDataRec && ((OneMinuteIFDataRec)DataCurrentDay.PreMintDatas[i]).OpenInterest < MinOpenInterest && ((OneMinuteIFDataRec)DataCurrentDay.PreMintDatas[i]).OpenInterest != 0)
+                    if (DataCurrentDay.PreMintDatas[i] is OneMinuteIFDataRec && (((OneMinuteIFDataRec)DataCurrentDay.PreMintDatas[i]).OpenInterest < MinOpenInterest || MinOpenInterest == 0) && ((OneMinuteIFDataRec)DataCurrentDay.PreMintDatas[i]).OpenInterest != 0)
                     {
                         MinOpenInterest = ((OneMinuteIFDataRec)DataCurrentDay.PreMintDatas[i]).OpenInterest;
                     }
