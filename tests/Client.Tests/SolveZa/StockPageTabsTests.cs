@@ -70,6 +70,38 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
+        public void AlertsTab_ScrollsToItsListsEnd_AndStillDrawsWhenMadeTaller()
+        {
+            // 短线精灵 lays the alerts out in three columns of VisibleRowCount - 1 rows, scrolled to the list's end.
+            global::SolveZa.Transactions.TransactionContainer alerts = new global::SolveZa.Transactions.TransactionContainer();
+            int row = ((QuoteChartBase)alerts).RowHeight;
+            using (Form form = new Form { ClientSize = new Size(800, 500) })
+            using (Host host = ReportGridTests.NewHost())
+            {
+                form.Controls.Add(host);
+                form.Show();
+                alerts.ParentControl = host;
+                alerts.SetCode(Bank, false);
+                alerts.ClientRectangle = new Rectangle(0, 0, 800, 2 * row);
+                host.Add(alerts);
+                host.Active = true;
+                Func<List<OneShortLineDataRec>> data = () => Field<List<OneShortLineDataRec>>(alerts, "_data");
+                Assert.True(ReportGridTests.Pump(() => data().Count > 9));
+                Assert.Equal(data().Count - 3, Field<int>(alerts, "_currentIndex"));
+
+                // four rows tall, the panel draws the list's last nine alerts
+                alerts.ClientRectangle = new Rectangle(0, 0, 800, 4 * row);
+                using (Bitmap bmp = new Bitmap(800, 4 * row))
+                using (Graphics g = Graphics.FromImage(bmp))
+                    alerts.DrawBackground(g);
+                ReportGridTests.Close(host);
+                // The panel cancels no subscription of its own: its alert pushes are ended here.
+                foreach (int id in f.Received.OfType<ResShortLineStragedytDataPacket>().Select(p => p.MsgId).Distinct())
+                    f.Cm.Request(new ReqShortLineStrategyDataPacket { MsgId = id });
+            }
+        }
+
+        [Fact]
         public void BoardPageSummary_FollowsTheBoardIndexAtTheClock()
         {
             // 板块监测 → a board's page: its info panel (and banner) read the board index's detail (016007.BK 食品饮料).
