@@ -126,6 +126,17 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
+        public void ReportPagesSectorBar_TakesABlockWhoseBarHasNoButtons()
+        {
+            // The report page hands its block to the bar below the grid; 期权 (sys_option) has no bar in SectorBar.xml.
+            Type type = Type.GetType("SolveZa.SectorCtrl.SectorBarContainer, SolveZa");
+            QuoteControlBase bar = (QuoteControlBase)Activator.CreateInstance(type);
+            type.GetMethod("SetSectorID").Invoke(bar, new object[] { "sys_option" });
+            Assert.Equal("Option", type.GetProperty("SectorBarType").GetValue(bar));
+            bar.Dispose();
+        }
+
+        [Fact]
         public void BlockOwnerWindow_ShowsEachBlocksChangeAndLeader_AtTheClock()
         {
             // 所属板块 (a report row's menu) of 范例电子 000902: 电子 (016006.BK) at the stand-in's clock, led by the member with
