@@ -20,11 +20,11 @@ namespace SolveZa.DealDetail
         private VScrollContainer _VScroll;
         DealDetailPainter Painter;
         /// <summary>
-        /// Static, so every instance of this container shares one "scrolled to the last page" flag
-        /// and one first-draw flag.
+        /// Per instance, so each container keeps its own "scrolled to the last page" flag and
+        /// first-draw flag.
         /// </summary>
-        private static bool _bottomFlag;
-        private static bool _isFirstDraw;
+        private bool _bottomFlag;
+        private bool _isFirstDraw;
         private int RequestCode;
         /// <summary>
         /// True while the scroll thumb sits at its maximum; only then do new trades pull the view
