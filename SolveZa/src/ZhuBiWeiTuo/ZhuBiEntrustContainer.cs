@@ -286,7 +286,7 @@ namespace SolveZa.ZhuBiWeiTuo
             {
                 _isBottom = false;
             }
-            if (Painter.OrderDealDatas != null && Painter.Pos == Painter.OrderDealDatas.Count - Painter.WidthTotalCount * Painter.RowsCount - 1)
+            if (Painter.OrderDealDatas != null && Painter.Pos == Painter.OrderDealDatas.Count - Painter.WidthTotalCount * Painter.RowsCount)
             {
                 _bottomFlag = true;
             }
@@ -301,7 +301,7 @@ namespace SolveZa.ZhuBiWeiTuo
         {
             Painter.Pos += step;
             _VScroll.SetPostion(Painter.Pos);
-            if (Painter.OrderDealDatas != null && Painter.Pos == Painter.OrderDealDatas.Count - Painter.WidthTotalCount * Painter.RowsCount - 1)
+            if (Painter.OrderDealDatas != null && Painter.Pos == Painter.OrderDealDatas.Count - Painter.WidthTotalCount * Painter.RowsCount)
             {
                 _bottomFlag = true;
             }
