@@ -328,9 +328,9 @@ namespace SolveZa.ZhubiChengJiao
             // _isBottom follows the scroll bar's own MaxPos and is what SetChartData checks before
             // jumping to the newest trades.
             _isBottom = pos == _VScroll.MaxPos;
-            // Here the bottom test uses one less than the last page start (Count - rows*columns -
-            // 1), unlike OnMouseWheel and SetChartData.
-            if (Painter.TickDealDatas != null && Painter.Pos == Painter.TickDealDatas.Count - (Painter.WidthTotalCount * Painter.RowsCount) - 1)
+            // Here the bottom test uses the last page start (Count - rows*columns), as OnMouseWheel
+            // and SetChartData do.
+            if (Painter.TickDealDatas != null && Painter.Pos == Painter.TickDealDatas.Count - (Painter.WidthTotalCount * Painter.RowsCount))
             {
                 _bottomFlag = true;
             }
@@ -346,7 +346,7 @@ namespace SolveZa.ZhubiChengJiao
             Painter.Pos += step;
             _VScroll.SetPostion(Painter.Pos);
 
-            if (Painter.TickDealDatas != null && Painter.Pos == Painter.TickDealDatas.Count - (Painter.WidthTotalCount * Painter.RowsCount) - 1)
+            if (Painter.TickDealDatas != null && Painter.Pos == Painter.TickDealDatas.Count - (Painter.WidthTotalCount * Painter.RowsCount))
             {
                 _bottomFlag = true;
             }
