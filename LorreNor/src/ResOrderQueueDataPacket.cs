@@ -68,7 +68,7 @@ namespace LorreNor
                 br.ReadInt32(); //排序码
                 br.ReadSingle(); //逐笔委托序列号
                 OrderQueueData.BuySell = br.ReadByte(); // 买卖方向 0:买 1：卖
-                if (OrderQueueData.BuySell == 1)
+                if (OrderQueueData.BuySell == 0)
                 {
                     OrderQueueDataBuy = OrderQueueData;
                 }

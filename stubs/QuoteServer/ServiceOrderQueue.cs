@@ -38,7 +38,7 @@ namespace QuoteServer
 
         /// <summary>
         /// ResOrderQueueDataPacket: UInt32 packed code, byte section count; per section Int32 sort key, float serial,
-        /// byte side (the decoder files side 1 as the buy queue), Int32 order count, byte orders shown, then per order
+        /// byte side (0 buy, 1 sell), Int32 order count, byte orders shown, then per order
         /// Int32 volume (shares) and byte status (0 valid).
         /// </summary>
         private byte[] OrderQueueBody(Security s)
@@ -59,7 +59,7 @@ namespace QuoteServer
                 }
                 bw.Write(0);
                 bw.Write(0f);
-                bw.Write((byte)(buy ? 1 : 0));
+                bw.Write((byte)(buy ? 0 : 1));
                 bw.Write(orders.Count);
                 int shown = System.Math.Min(orders.Count, 200);
                 bw.Write((byte)shown);
