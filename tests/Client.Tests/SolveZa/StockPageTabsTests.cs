@@ -126,6 +126,10 @@ namespace Client.Tests.SolveZa
         {
             Show(new global::SolveZa.OrderQueue.OrderQueueContainer(), () => Dc.GetOrderQueueData(Bank, true) != null && Dc.GetOrderQueueData(Bank, false) != null);
             Assert.All(new[] { Dc.GetOrderQueueData(Bank, true), Dc.GetOrderQueueData(Bank, false) }, q => Assert.Equal(q.TotalOrderNum, q.ItemDatas.Count));
+            // The buy queue holds the orders at 买一, the sell queue those at 卖一 (side 0 buy, 1 sell).
+            global::QuoteServer.Quote book = f.Server.Market.Quote(f.Data.Find(Bank));
+            Assert.Equal(book.BuyVolumes[0], Dc.GetOrderQueueData(Bank, true).ItemDatas.Sum(i => (long)i.Volume));
+            Assert.Equal(book.SellVolumes[0], Dc.GetOrderQueueData(Bank, false).ItemDatas.Sum(i => (long)i.Volume));
         }
 
         [Fact]
