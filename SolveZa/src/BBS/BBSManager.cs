@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Net;
+using System.Web;
 using System.IO;
 using System.Collections.Generic;
 using System.Xml;
@@ -392,26 +393,6 @@ namespace SolveZa.BBS
         }
 
         /// <summary>
-        /// 按指定编码对表单字段值进行URL编码
-        /// </summary>
-        private static string UrlEncodeField(string value, Encoding encoding)
-        {
-            StringBuilder sb = new StringBuilder();
-            foreach (byte b in encoding.GetBytes(value ?? string.Empty))
-            {
-                if ((b >= 'a' && b <= 'z') || (b >= 'A' && b <= 'Z') || (b >= '0' && b <= '9') || b == '-' || b == '_' || b == '.')
-                {
-                    sb.Append((char)b);
-                }
-                else
-                {
-                    sb.AppendFormat("%{0:X2}", b);
-                }
-            }
-            return sb.ToString();
-        }
-
-        /// <summary>
         /// 发新帖
         /// </summary>
         /// <param name="code"></param>
@@ -431,7 +412,7 @@ namespace SolveZa.BBS
             string strSearch = content.Length > 6 ? content.Substring(0, 6) : content.Substring(0, content.Length);
             string url = string.Format("http://{0}/ruanjian_post.aspx?code={1}&pass={2}", GetDomain(code), code, GetPassKey(strSearch));
             Encoding encoding = Encoding.GetEncoding("gb2312");
-            string postData = "text=" + UrlEncodeField(content, encoding) + "&title=" + UrlEncodeField(title, encoding);
+            string postData = "text=" + HttpUtility.UrlEncode(content, encoding) + "&title=" + HttpUtility.UrlEncode(title, encoding);
             byte[] data = encoding.GetBytes(postData);
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             request.Method = "POST";
@@ -477,7 +458,7 @@ namespace SolveZa.BBS
             string strSearch = content.Length > 6 ? content.Substring(0, 6) : content.Substring(0, content.Length);
             string url = string.Format("http://{0}/ruanjian_lpost.aspx?id={1}&code={2}&pass={3}", GetDomain(code), id, code, GetPassKey(strSearch));
             Encoding encoding = Encoding.GetEncoding("gb2312");
-            string postData = "text=" + UrlEncodeField(content, encoding);
+            string postData = "text=" + HttpUtility.UrlEncode(content, encoding);
             byte[] data = encoding.GetBytes(postData);
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             request.Method = "POST";
