@@ -1754,7 +1754,7 @@ namespace TalreRo.Controls {
                         // A chart-specific operator replaces the general one, and DateTime values
                         // are formatted to strings when FormatString is set. This is done on a
                         // clone so the sender's list is left unchanged.
-                        if (filterMode.ChartFilter != FILTER.NULL) {
+                        if (filterMode.ChartFilter != FILTER.NULL && filterMode.ChartFilter != FILTER.UNKONW) {
                             filterMode.Filter = filterMode.ChartFilter;
                         }
                         if (!string.IsNullOrEmpty(filterMode.OtherBindParam)) {

@@ -1,8 +1,11 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using CyriTo;
 using EmGraph;
 using global::TalreRo;
 using global::TalreRo.Controls;
+using global::TalreRo.SpecialEntity.Entity;
 using Xunit;
 using App = Client.Tests.CyriTo.CyriToApp;
 
@@ -33,6 +36,30 @@ namespace Client.Tests.TalreRo
             chart.comb_Norm.SelectedIndex = 3;
             Assert.True(TalreRoApp.PumpUntil(() => chart.ChartControl1.SeriesInfos.Any(s => s.Visible && s.YAxisFiledName == "Y10")));
             Assert.Equal("10年", chart.ChartControl1.ChartTitle.Text);
+        }
+
+        [Fact]
+        public void Yield_chart_takes_the_date_range_of_the_filter_bar()
+        {
+            using ControlBaseForm shell = TalreRoApp.Start(out _);
+            SpecialManager page = TalreRoApp.Open(shell);
+            TalreRoApp.Grid(page, g => g.SourceDataTable != null);
+            page.ShowSpecialTopicForModSpecialtopic("100000000090021");
+            EMChartControl chart = null;
+            Assert.True(TalreRoApp.PumpUntil(() =>
+            {
+                chart = App.Field<SpecialLayoutDetails>(page, "_specialLayoutDetails")?._listControls.OfType<EMChartControl>().FirstOrDefault();
+                return chart?.ChartControl1.DataTable != null && chart.ChartControl1.DataTable.Rows.Count == 7;
+            }));
+            // the topic's two date filters carry no chart operator of their own: each keeps its operator
+            chart.ReceiveFilter(new List<FilterMode>
+            {
+                new FilterMode("TDATE", FILTER.DAYUDENGYU, new DateTime(2023, 8, 1)),
+                new FilterMode("TDATE", FILTER.XIAOYUDENGYU, new DateTime(2023, 10, 31)),
+            });
+            Assert.True(TalreRoApp.PumpUntil(() => chart.ChartControl1.DataTable.Rows.Count != 7));
+            Assert.Equal(new[] { new DateTime(2023, 8, 31), new DateTime(2023, 9, 28), new DateTime(2023, 10, 31) },
+                chart.ChartControl1.DataTable.Rows.Cast<System.Data.DataRow>().Select(r => (DateTime)r["TDATE"]));
         }
     }
 }
