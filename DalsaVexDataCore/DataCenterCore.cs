@@ -329,7 +329,7 @@ namespace DalsaVexDataCore
                     List<OneShortLineDataRec> items = ((ResShortLineStragedytDataPacket)packet).ShortLineData;
                     if (items != null)
                     {
-                        _shortLines.InsertRange(0, items);
+                        _shortLines.AddRange(Enumerable.Reverse(items)); // 包内新到旧，倒过来接在末尾：整表旧到新
                     }
                 }
                 else if (packet is ResOrderDetailDataPacket)
@@ -1000,7 +1000,7 @@ namespace DalsaVexDataCore
             set { _userShortLineTypes = value ?? new List<ShortLineType>(); }
         }
 
-        /// <summary>短线精灵（新到旧），只要给定类型的</summary>
+        /// <summary>短线精灵（旧到新，按时间），只要给定类型的</summary>
         public List<OneShortLineDataRec> GetShortLineData(IList<ShortLineType> types)
         {
             lock (_sync)

@@ -88,6 +88,8 @@ namespace Client.Tests.SolveZa
                 Func<List<OneShortLineDataRec>> data = () => Field<List<OneShortLineDataRec>>(alerts, "_data");
                 Assert.True(ReportGridTests.Pump(() => data().Count > 9));
                 Assert.Equal(data().Count - 3, Field<int>(alerts, "_currentIndex"));
+                // the list runs oldest first, so its end (the alerts in view) holds the newest one
+                Assert.Equal(data().Max(l => l.Time), data().Last().Time);
 
                 // four rows tall, the panel draws the list's last nine alerts
                 alerts.ClientRectangle = new Rectangle(0, 0, 800, 4 * row);
