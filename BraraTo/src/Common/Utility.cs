@@ -127,13 +127,13 @@ namespace BraraTo.Common
             }
             catch (Exception ex)
             {
-                return string.Empty;
+                return AddNullValue(format);
             }
         }
 
         public static string AddNullValue(NullFormat format)
         {
-            return string.Empty;
+            return format == NullFormat.Zero ? "0" : format == NullFormat.NA ? "N/A" : string.Empty;
         }
 
         /// <summary>
@@ -178,12 +178,12 @@ namespace BraraTo.Common
             try
             {
                 // The unboxing cast works only when the object is a boxed double; any other type,
-                // DBNull included, gives an empty string.
+                // DBNull included, gives the text of the empty-value format.
                 return FormatPercentDoubleValue((double)obj);
             }
             catch (Exception ex)
             {
-                return string.Empty;
+                return AddNullValue(format);
             }
         }
 

@@ -89,6 +89,33 @@ namespace Client.Tests.BraraTo
         }
 
         [Fact]
+        public void Empty_cells_are_written_as_the_chosen_null_format_and_filled_cells_unchanged()
+        {
+            QuoteSequence screen;
+            using (ControlBaseForm shell = Start(out screen))
+            {
+                // an A share: its B股流通市值 (BGSZBHXSZRM) is empty in the stand-in's day bars
+                Pick(screen, "600901.SH", "示例银行");
+                Check(screen, "radFromTo");
+                App.Field<DevExpress.XtraEditors.DateEdit>(screen, "fromDateEdit1").DateTime = new DateTime(2024, 1, 2);
+                App.Field<DevExpress.XtraEditors.DateEdit>(screen, "toDateEdit").DateTime = new DateTime(2024, 1, 2);
+                Check(screen, "Chk27BGCirMarketValue");
+                Check(screen, "radFileFormatCsv");
+                App.Field<DevExpress.XtraEditors.ComboBoxEdit>(screen, "cmbOutputTypeEdit").SelectedIndex = 1;
+                string[] bar = File.ReadAllLines(TestFiles.BinPath("stubdata/tables/SPE_HQXLGPRI.csv")).First(l => l.StartsWith("600901.SH,2024-01-02")).Split(',');
+                string filled = "\"600901.SH\",\"示例银行\",\"2024-01-02\"," + string.Join(",", bar.Skip(2).Take(4).Select(v => "\"" + double.Parse(v).ToString("#,##0.0000") + "\""));
+
+                foreach (string[] choice in new[] { new[] { "radNullFormatZero", "0" }, new[] { "radNullFormatNA", "N/A" }, new[] { "radNullFormatBlank", "" }, new[] { "radNullFormatNone", "" } })
+                {
+                    Check(screen, choice[0]);
+                    string file = Path.Combine(TestFiles.NewDir(), "seq.csv");
+                    Assert.Contains("数据导出成功", Export(screen, file));
+                    Assert.Equal(filled + ",\"" + choice[1] + "\"", File.ReadAllLines(file, Encoding.Default)[1]);
+                }
+            }
+        }
+
+        [Fact]
         public void Stock_by_stock_dbf_export_writes_one_file_per_security()
         {
             QuoteSequence screen;
