@@ -403,6 +403,19 @@ namespace CyriTo
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
+        /// <summary>按键弹起也交给当前模块的OnKeyUp：弹起落在模块里的子控件时把WM_KEYUP转给模块(模块自己有焦点时它自己收到；输入框里的按键留给输入框)</summary>
+        protected override bool ProcessKeyPreview(ref Message m)
+        {
+            Control module = SelectedModule;
+            Control target = Control.FromHandle(m.HWnd);
+            if (m.Msg == 0x101 && module != null && target != module && module.Contains(target) && !(target is TextBoxBase))
+            {
+                Message keyUp = Message.Create(module.Handle, m.Msg, m.WParam, m.LParam);
+                module.WindowTarget.OnMessage(ref keyUp);
+            }
+            return base.ProcessKeyPreview(ref m);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)

@@ -120,6 +120,51 @@ namespace Client.Tests.AlnoRa
             return true;
         }
 
+        [Fact]
+        public void StockPage_InTheMainWindow_PageDownStepsAndItsReleaseRequestsTheNextStock()
+        {
+            RunBody("PageDownInMainWindow");
+        }
+
+        public static bool PageDownInMainWindow()
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+            string root = Bin + System.IO.Path.DirectorySeparatorChar;
+            global::CyriTo.ServiceHelper.Register<global::LanraVel.IPathHelper>(new global::LanraVel.PathHelper { AppDir = root });
+            PathUtilities.RootPath = root;
+            global::CyriTo.ServiceHelper.Register<global::CyriTo.IBlockService>(new global::TorroVan.Service.BlockService());
+            using (QuoteServerFixture f = new QuoteServerFixture())
+            using (global::CyriTo.ControlBaseForm main = new global::CyriTo.ControlBaseForm())
+            {
+                Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
+                main.Show();
+                // 600902's trend opened from 行情报价, whose list (600902, then the bank) PageDown steps through.
+                main.OpenPage("行情报价", "EM://quoteloader?view=quotestockview&type=trend&code=102", false);
+                QuoteViewLoader loader = (QuoteViewLoader)main.SelectedModule;
+                CtrlQuoteStock page = loader.Controls.OfType<QuoteStockContainerView>().Single().QuoteStock;
+                loader.CurrentBlockStocks = new System.Collections.Generic.List<int> { 102, Bank };
+                loader.CurrentStockIndex = 0;
+                Assert.True(page.Focused);
+                // PageDown pressed on the focused page as the message loop hands it on: it steps to the bank without a request.
+                Action<int> key = msg =>
+                {
+                    Message m = Message.Create(page.Handle, msg, (IntPtr)Keys.Next, IntPtr.Zero);
+                    if (!page.PreProcessMessage(ref m))
+                        page.WindowTarget.OnMessage(ref m);
+                };
+                key(0x100);
+                Assert.Equal(Bank, page.Code);
+                DateTime second = DateTime.Now.AddSeconds(1);
+                WaitFor(() => DateTime.Now, t => t > second);
+                Assert.True(Dc.GetLastTrendPoint(Bank) <= 0);
+                // Its release requests the bank's data: the day's minutes arrive.
+                key(0x101);
+                Assert.True(WaitFor(() => Dc.GetLastTrendPoint(Bank), p => p > 0) > 0);
+                loader.OnLoadOut(loader, EventArgs.Empty);
+            }
+            return true;
+        }
+
         private static void OpenAndNavigate()
         {
             global::CyriTo.IApp before = global::CyriTo.ServiceHelper.GetService<global::CyriTo.IApp>();
