@@ -305,7 +305,8 @@ namespace SolveZa.Base
             {
                 OnCodeChanged();
             }
-            if (isRequest && Active)
+            // 未激活（被别的视图盖住，如成交明细下的信息面板）的容器换了代码也请求、订阅新代码：旧代码已退订，激活时不再请求
+            if (isRequest && (Active || changed))
             {
                 RequestData();
                 SubscribeData();

@@ -284,5 +284,36 @@ namespace Client.Tests.SolveZa
                 Assert.Equal(0, TrendPushesPerMinute(Electronics));
             }
         }
+
+        [Fact]
+        public void InfoPanel_CodeSetWhileCovered_EndsWithTheNewCodeSubscribed()
+        {
+            const int Electronics = 106;
+            // 成交明细 covers the stock page's info panel (inactive); a code typed there reaches the panel with isRequest.
+            global::SolveZa.InfoPanel.InfoPanelContainer panel = new global::SolveZa.InfoPanel.InfoPanelContainer();
+            using (Form form = new Form { ClientSize = new Size(300, 500) })
+            using (Host host = ReportGridTests.NewHost())
+            {
+                form.Controls.Add(host);
+                form.Show();
+                panel.ParentControl = host;
+                panel.ClientRectangle = new Rectangle(0, 0, 300, 500);
+                host.Add(panel);
+                host.SetMarket(DllImportHelper.GetMarketType(Bank));
+                host.SetCode(Bank, false);
+                panel.Active = true;
+                host.Active = true;
+                panel.Active = false;
+                panel.SetMarket(DllImportHelper.GetMarketType(Electronics));
+                panel.SetCode(Electronics, true);
+                // the panel's deal subscription is the new code's alone, and the next minute pushes its deals
+                ReqDealSubscribeDataPacket deals = Field<List<DataPacket>>(panel, "PushDataPacketList").OfType<ReqDealSubscribeDataPacket>().Single();
+                Assert.Equal(Electronics, deals.Code);
+                Assert.True(ReportGridTests.Pump(() => f.Received.Any(p => p.MsgId == deals.MsgId)));
+                Assert.Equal(Electronics, f.Tick<ResDealSubscribeDataPacket>(deals.MsgId).OneStockDealDatas.Code);
+                ReportGridTests.Close(host);
+                panel.Market = MarketType.Null;
+            }
+        }
     }
 }
