@@ -18,22 +18,13 @@ namespace SolveZa.Base
     /// </summary>
     public class QuoteControlBase : QuoteChartBase
     {
-        /// <summary>宿主控件里当前（鼠标所在或锁定）的容器；宿主不是 CtrlCommon 时为 null</summary>
+        /// <summary>本容器里当前（最近点击或鼠标所在）的子容器；没有时为本容器自己</summary>
         protected internal QuoteControlBase CurrentControlBase
         {
-            get { CtrlCommon common = ParentControl as CtrlCommon; QuoteControlBase cur = common == null ? null : common.CurrentControlBase; return cur != null && cur != this && cur.Holds(this) ? this : cur; }
+            get { return _currentChild ?? this; }
         }
 
-        /// <summary>c 是否是本容器（经子容器）包含的容器：嵌套容器的鼠标消息经包含它的当前容器转来</summary>
-        private bool Holds(QuoteControlBase c)
-        {
-            foreach (QuoteChartBase chart in _charts)
-            {
-                QuoteControlBase q = chart as QuoteControlBase;
-                if (q != null && q != this && (q == c || q.Holds(c))) return true;
-            }
-            return false;
-        }
+        private QuoteControlBase _currentChild;
 
         /// <summary>最近一次 ContainerLoadIn 收到的页面参数</summary>
         protected Hashtable _Param;
@@ -158,14 +149,10 @@ namespace SolveZa.Base
         /// <summary>K 线画线工具是否处于选中（画线）状态</summary>
         public bool DrawToolsSelected { get; set; }
 
-        /// <summary>把焦点交给某个容器（承载控件为 CtrlCommon 时）</summary>
+        /// <summary>把焦点交给本容器里的某个子容器（按键先交给它）</summary>
         public void SetFocuse(QuoteControlBase controlBase)
         {
-            CtrlCommon common = ParentControl as CtrlCommon;
-            if (common != null)
-            {
-                common.SetFocuse(controlBase);
-            }
+            _currentChild = controlBase;
         }
 
         public Control ParentControl
@@ -749,13 +736,14 @@ namespace SolveZa.Base
             }
             if (target != null)
             {
+                _currentChild = target;
                 target.OnMouseMove(sender, e);
             }
         }
 
         public virtual void OnMouseDown(object sender, MouseEventArgs e)
         {
-            _mouseDownChart = ChildAt(e.X, e.Y);
+            _currentChild = _mouseDownChart = ChildAt(e.X, e.Y);
             if (_mouseDownChart != null)
             {
                 _mouseDownChart.OnMouseDown(sender, e);
@@ -817,20 +805,29 @@ namespace SolveZa.Base
         /// </summary>
         public virtual bool OnKeyDown(object sender, KeyEventArgs e)
         {
-            // 容器自己不处理的键交给其中显示着的子容器（如 K 线构造器中的 K 线容器）
-            foreach (QuoteChartBase chart in Charts)
-            {
-                QuoteControlBase child = chart as QuoteControlBase;
-                if (child != null && child.Active && child.OnKeyDown(sender, e))
-                {
-                    return true;
-                }
-            }
-            return false;
+            // 容器自己不处理的键交给其中显示着的子容器（如 K 线构造器中的 K 线容器），当前子容器在先
+            return KeyToChildren(c => c.OnKeyDown(sender, e));
         }
 
         public virtual bool OnKeyUp(object sender, KeyEventArgs e)
         {
+            // 弹起同按下一样交给子容器（如板块监控在弹起时装载所选板块）
+            return KeyToChildren(c => c.OnKeyUp(sender, e));
+        }
+
+        private bool KeyToChildren(Func<QuoteControlBase, bool> key)
+        {
+            foreach (bool current in new[] { true, false })
+            {
+                foreach (QuoteChartBase chart in Charts)
+                {
+                    QuoteControlBase child = chart as QuoteControlBase;
+                    if (child != null && (child == _currentChild) == current && child.Active && key(child))
+                    {
+                        return true;
+                    }
+                }
+            }
             return false;
         }
 

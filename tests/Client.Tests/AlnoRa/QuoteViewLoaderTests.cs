@@ -394,6 +394,57 @@ namespace Client.Tests.AlnoRa
         }
 
         [Fact]
+        public void BlockMonitor_DownOnTheClickedBoardList_LoadsTheNextBoardsMembersOnRelease()
+        {
+            RunBody("BlockMonitorKeys");
+        }
+
+        public static bool BlockMonitorKeys()
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+            string root = Bin + System.IO.Path.DirectorySeparatorChar;
+            global::CyriTo.ServiceHelper.Register<global::LanraVel.IPathHelper>(new global::LanraVel.PathHelper { AppDir = root });
+            PathUtilities.RootPath = root;
+            global::CyriTo.ServiceHelper.Register<global::CyriTo.IBlockService>(new global::TorroVan.Service.BlockService { Timeout = 1000 });
+            using (QuoteServerFixture f = new QuoteServerFixture())
+            using (Form form = new Form { Size = new Size(1200, 800) })
+            {
+                Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
+                QuoteViewLoader loader = new QuoteViewLoader { Dock = DockStyle.Fill };
+                global::CyriTo.ServiceHelper.Register<global::CyriTo.IApp>((global::CyriTo.IApp)new ShellApp(loader).GetTransparentProxy());
+                form.Controls.Add(loader);
+                form.Show();
+                loader.GotoPage("EM://quoteloader?view=quotemainview&container=qm_blockmonitor&blockid=allBlock&reporttype=marketQuotation", true);
+                CtrlCommon main = loader.Controls.OfType<QuoteBaseView>().Single().Controls.OfType<CtrlCommon>().Single();
+                object page = Field(Field(main, "_CurrentContainer"), "_CurrentContainer");
+                var boards = (global::SolveZa.ReportForm.ReportFormContainer)Field(page, "_IndexMarketQuote");
+                var members = (global::SolveZa.ReportForm.ReportFormContainer)Field(page, "_ElementMarketQuote");
+                int steel = DetailData.EmCodeToUnicode["016002.BK"];
+                // (the nine boards in their order once all have their prices)
+                WaitFor(() => RowCount(boards) == 9 && boards.GetCodes().All(c => DllImportHelper.GetFieldDataSingle(c, FieldIndex.Now) > 0), done => done);
+                int row = boards.GetCodes().IndexOf(steel);
+                // A click on 钢铁's row (as the page's control gets it) loads its member, 样本钢铁.
+                var grid = (global::SolveZa.ReportForm.ReportGrid)Field(boards, "_Grid");
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, boards.Left + 30, grid.GridLocation.Y + grid.ColumnHeight + grid.RowHeight * row + grid.RowHeight / 2, 0);
+                foreach (string name in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { click });
+                Assert.Equal(steel, boards.SelectedCode);
+                Func<string[]> shown = () => RowCount(members) == 0 ? new string[0] : members.GetCodes().Select(c => DetailData.EmCodeToUnicode.Single(kv => kv.Value == c).Key).ToArray();
+                Assert.Equal(new[] { "600902.SH" }, WaitFor(shown, m => m.Length > 0));
+                // Down, as the shell hands a press to the module, moves the board list; its release loads the next board's members.
+                Assert.True(loader.ProcessGlobeCmdKey(Keys.Down));
+                int next = boards.SelectedCode;
+                Assert.NotEqual(steel, next);
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(loader, new object[] { new KeyEventArgs(Keys.Down) });
+                string block = Dc.GetEmIndexPublishCode(next);
+                Assert.Equal(block, members.SectorID);
+                Assert.Equal(f.Data.FindBlock(block).EmCodes.OrderBy(c => c), WaitFor(shown, m => !m.Contains("600902.SH")).OrderBy(c => c));
+                loader.OnLoadOut(loader, EventArgs.Empty);
+            }
+            return true;
+        }
+
+        [Fact]
         public void HomePage_FitsTheShellsTab_AlsoWhenShownAgain()
         {
             RunBody("HomePageInTab");
