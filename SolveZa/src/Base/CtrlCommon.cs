@@ -968,7 +968,8 @@ namespace SolveZa.Base
         /// </summary>
         public void SetFocuse(QuoteControlBase controlBase)
         {
-            CurrentControlBase = controlBase;
+            // 嵌套的容器（如自选股页里的表格）：焦点给包含它的顶层容器，各层记下通往它的子容器，按键经各层（页面的按键处理）再到它
+            CurrentControlBase = ControlBases.Contains(controlBase) ? controlBase : ControlBases.Find(c => c.FocusChild(controlBase)) ?? controlBase;
         }
 
         private Timer _timerMouseHover;

@@ -155,6 +155,21 @@ namespace SolveZa.Base
             _currentChild = controlBase;
         }
 
+        /// <summary>c 是本容器（经子容器）包含的容器时，把通往它的子容器记为当前子容器，返回 true</summary>
+        internal bool FocusChild(QuoteControlBase c)
+        {
+            foreach (QuoteChartBase chart in _charts)
+            {
+                QuoteControlBase q = chart as QuoteControlBase;
+                if (q != null && q != this && (q == c || q.FocusChild(c)))
+                {
+                    _currentChild = q;
+                    return true;
+                }
+            }
+            return false;
+        }
+
         public Control ParentControl
         {
             get { return _parentControl; }

@@ -445,6 +445,68 @@ namespace Client.Tests.AlnoRa
         }
 
         [Fact]
+        public void CustHoldStock_DownAfterAClickOnTheList_LoadsTheKLineOnlyOnRelease()
+        {
+            RunBody("CustHoldStockKeys");
+        }
+
+        public static bool CustHoldStockKeys()
+        {
+            Client.Tests.LorreNor.QuoteFrames.Isolate();
+            string root = Bin + System.IO.Path.DirectorySeparatorChar;
+            global::CyriTo.ServiceHelper.Register<global::LanraVel.IPathHelper>(new global::LanraVel.PathHelper { AppDir = root });
+            PathUtilities.RootPath = root;
+            global::CyriTo.ServiceHelper.Register<global::CyriTo.IBlockService>(new global::TorroVan.Service.BlockService { Timeout = 1000 });
+            // A user of its own whose 自选股 holds three shares (shown in the user's order).
+            global::CyriTo.Authentication.UserID = "alnora_" + Guid.NewGuid().ToString("N");
+            string user = global::CyriTo.Authentication.UserInfoDir;
+            string blocks = System.IO.Path.Combine(root, "user", "login", global::CyriTo.Authentication.UserID, "CustomBlock");
+            System.IO.Directory.CreateDirectory(blocks);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(blocks, "UserBlocks.dat"), "0.U$我的自选股$-100.U$0$$AStock$0$1}");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(blocks, "0.U"), "600901.SH$示例银行}000901.SZ$模拟地产}600902.SH$样本钢铁}");
+            try
+            {
+                using (QuoteServerFixture f = new QuoteServerFixture())
+                using (Form form = new Form { Size = new Size(1200, 800) })
+                {
+                    Assert.NotNull(f.Ask<ResStockDictDataPacket>(new ReqStockDictDataPacket()));
+                    QuoteViewLoader loader = new QuoteViewLoader { Dock = DockStyle.Fill };
+                    global::CyriTo.ServiceHelper.Register<global::CyriTo.IApp>((global::CyriTo.IApp)new ShellApp(loader).GetTransparentProxy());
+                    form.Controls.Add(loader);
+                    form.Show();
+                    loader.GotoPage("EM://quoteloader?view=quotemainview&container=qm_custholdstock&blockid=0.U&reporttype=marketQuotation", true);
+                    CtrlCommon main = loader.Controls.OfType<QuoteBaseView>().Single().Controls.OfType<CtrlCommon>().Single();
+                    object page = Field(Field(main, "_CurrentContainer"), "_CurrentContainer");
+                    var list = (global::SolveZa.ReportForm.ReportFormContainer)Field(page, "_ReportContainer");
+                    var kline = ((global::SolveZa.KlineTinyComponent.TinyKlineContainerConstructor)Field(page, "kLineStockContainer")).CurrentKlineContainer;
+                    WaitFor(() => RowCount(list), n => n == 3);
+                    // A click on the first row (the list hands the focus back to itself on the release).
+                    var grid = (global::SolveZa.ReportForm.ReportGrid)Field(list, "_Grid");
+                    MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, list.Left + 30, grid.GridLocation.Y + grid.ColumnHeight + grid.RowHeight / 2, 0);
+                    foreach (string name in new[] { "OnMouseDown", "OnMouseUp" })
+                        typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { click });
+                    Assert.Equal(Bank, list.SelectedCode);
+                    // Down moves the list and the K-line's code without a request; its release requests the K-line.
+                    Assert.True(loader.ProcessGlobeCmdKey(Keys.Down));
+                    Assert.NotEqual(Bank, kline.Code);
+                    Assert.Equal(list.SelectedCode, kline.Code);
+                    DateTime second = DateTime.Now.AddSeconds(1);
+                    WaitFor(() => DateTime.Now, t => t > second);
+                    Assert.Equal(0, kline.KDataCount);
+                    typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(loader, new object[] { new KeyEventArgs(Keys.Down) });
+                    Assert.True(WaitFor(() => kline.KDataCount, n => n > 0) > 0);
+                    loader.OnLoadOut(loader, EventArgs.Empty);
+                }
+            }
+            finally
+            {
+                System.IO.Directory.Delete(user, true);
+                System.IO.Directory.Delete(System.IO.Path.GetDirectoryName(blocks), true);
+            }
+            return true;
+        }
+
+        [Fact]
         public void HomePage_FitsTheShellsTab_AlsoWhenShownAgain()
         {
             RunBody("HomePageInTab");
