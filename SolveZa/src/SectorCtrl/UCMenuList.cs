@@ -21,14 +21,17 @@ namespace SolveZa.SectorCtrl {
         private List<MenuListItem> _MenuListItems;
         private MenuListItem _MenuListItemSelected;
         /// <summary>
+        /// Only Dispose() cleans up; the finalizer's Dispose(false) touches nothing managed.
         /// Clear empties the very list the caller assigned, because the setter keeps that
         /// reference.
         /// </summary>
         protected override void Dispose(bool disposing) {
-            SectorSelected = null;
-            _WriteFormat.Dispose();
-            _MenuListItems.Clear();
-            _MenuListItems = null;
+            if(disposing) {
+                SectorSelected = null;
+                _WriteFormat.Dispose();
+                _MenuListItems.Clear();
+                _MenuListItems = null;
+            }
             if(disposing && (components != null)) {
                 components.Dispose();
             }

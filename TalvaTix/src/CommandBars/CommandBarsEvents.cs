@@ -320,6 +320,7 @@ namespace TalvaTix.CommandBars
                 if (!CommandBarsDesigner.IsLoginOn()) return;
                 MacroIndustryFrm objForm = new MacroIndustryFrm("中国宏观", "China");
                 objForm.ShowDialog(); 
+                objForm.Dispose();
             }
             catch (Exception ex)
             {
@@ -336,6 +337,7 @@ namespace TalvaTix.CommandBars
                 if (!CommandBarsDesigner.IsLoginOn()) return;
                 MacroIndustryFrm objForm = new MacroIndustryFrm("行业经济", "Industry");
                 objForm.ShowDialog(); 
+                objForm.Dispose();
             }
             catch (Exception ex)
             {
@@ -352,6 +354,7 @@ namespace TalvaTix.CommandBars
                 if (!CommandBarsDesigner.IsLoginOn()) return;
                 MacroIndustryFrm objForm = new MacroIndustryFrm("全球宏观", "Global");
                 objForm.ShowDialog(); 
+                objForm.Dispose();
             }
             catch (Exception ex)
             {
