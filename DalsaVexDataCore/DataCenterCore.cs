@@ -329,7 +329,7 @@ namespace DalsaVexDataCore
                     List<OneShortLineDataRec> items = ((ResShortLineStragedytDataPacket)packet).ShortLineData;
                     if (items != null)
                     {
-                        _shortLines.AddRange(Enumerable.Reverse(items)); // 包内新到旧，倒过来接在末尾：整表旧到新
+                        _shortLines.AddRange(Enumerable.Reverse(items).Where(x => !_shortLines.Exists(y => y.SeriesId == x.SeriesId))); // 包内新到旧，倒过来接在末尾：整表旧到新；每次订阅都先答当日全部、再各推一份新的，已有序号的不再加
                     }
                 }
                 else if (packet is ResOrderDetailDataPacket)

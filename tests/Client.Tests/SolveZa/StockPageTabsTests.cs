@@ -104,6 +104,31 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
+        public void AlertsTab_SubscribedAgainByAStockStep_HoldsEachAlertOnce()
+        {
+            // A stock step with 短线精灵 shown (the next code, then the page's RequestAll at the key's release) subscribes the
+            // alerts again, and the stand-in answers with the day so far again: the tab holds each alert once, oldest first.
+            global::SolveZa.Transactions.TransactionContainer alerts = new global::SolveZa.Transactions.TransactionContainer();
+            Func<List<OneShortLineDataRec>> data = () => Field<List<OneShortLineDataRec>>(alerts, "_data");
+            List<OneShortLineDataRec> first = null;
+            Show(alerts, () =>
+            {
+                if (first == null && data().Count > 0)
+                {
+                    first = data();
+                    ((CtrlCommon)alerts.ParentControl).SetCode(106, false);
+                    ((CtrlCommon)alerts.ParentControl).RequestAll();
+                }
+                return first != null && data() != first;
+            });
+            // the stand-in's serials run 0, 1, ... in time order, one per alert of the day
+            Assert.Equal(Enumerable.Range(0, data().Count), data().Select(l => l.SeriesId));
+            // the panel cancels no subscription of its own: both are ended here
+            foreach (int id in f.Received.OfType<ResShortLineStragedytDataPacket>().Select(p => p.MsgId).Distinct())
+                f.Cm.Request(new ReqShortLineStrategyDataPacket { MsgId = id });
+        }
+
+        [Fact]
         public void BoardPageSummary_FollowsTheBoardIndexAtTheClock()
         {
             // 板块监测 → a board's page: its info panel (and banner) read the board index's detail (016007.BK 食品饮料).
