@@ -2674,7 +2674,9 @@ namespace TalreRo
                 CommonContant.CollectionReports.ShowInTaskbar = false;
                 // Opened as a modal dialog, so Mod stays set until the dialog closes and is
                 // cleared afterwards.
-                CommonContant.CollectionReports.ShowDialog(this);
+                CollectionReport collectionReport = CommonContant.CollectionReports;
+                collectionReport.ShowDialog(this);
+                collectionReport.Dispose();
             }
             else
             {
