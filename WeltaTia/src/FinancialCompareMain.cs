@@ -969,6 +969,7 @@ namespace WeltaTia
                             toolBox.MyTemplates.LoadTemplates(Dir + TemplatePath);
                         }
                     }
+                    te.Dispose();
                 }
             }
             catch (System.Exception)
@@ -1077,6 +1078,7 @@ namespace WeltaTia
                     toolBox.MyTemplates.LoadTemplates(Dir + TemplatePath);
                     TBC1.SelectedTabPage.Text = te.TemplateName;
                 }
+                te.Dispose();
             }
         }
         /// <summary>
