@@ -369,6 +369,7 @@ namespace TalvaTix.CommandBars
             if (!CommandBarsDesigner.IsLoginOn()) return;
             MacroIndustryFrm objForm = new MacroIndustryFrm("大宗商品期货", "FutureNew");
             objForm.ShowDialog(); 
+            objForm.Dispose();
         }
         /// <summary>
         /// 全球经济>>The World Bank
@@ -378,6 +379,7 @@ namespace TalvaTix.CommandBars
             if (!CommandBarsDesigner.IsLoginOn()) return;
             MacroIndustryFrm objForm = new MacroIndustryFrm("The World Bank", "WorldBank");
             objForm.ShowDialog(); 
+            objForm.Dispose();
         }
 
         /// <summary>
