@@ -87,7 +87,9 @@ namespace TalreRo.Controls.Items.Favorites
                 TalreRo.SpecialCommon.CommonContant.NewFolder.ShowIcon = false;
                 TalreRo.SpecialCommon.CommonContant.NewFolder.ShowInTaskbar = false;
                 
-                TalreRo.SpecialCommon.CommonContant.NewFolder.ShowDialog();
+                CreateNewFolder createNewFolder = TalreRo.SpecialCommon.CommonContant.NewFolder;
+                createNewFolder.ShowDialog();
+                createNewFolder.Dispose();
             }
             else
             {
