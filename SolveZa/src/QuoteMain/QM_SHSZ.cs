@@ -763,8 +763,9 @@ namespace SolveZa.QuoteMain
         }
 
         /// <summary>
-        /// The current view is left to the base Dispose, which owns it through Charts; the cached
-        /// hidden views are disposed here, then the cache is cleared.
+        /// The cached hidden views and the sector bar (with its menus) are disposed here, then the
+        /// cache is cleared; the base Dispose disposes none of the Charts, so the current view is
+        /// left undisposed.
         /// </summary>
         public override void Dispose()
         {
@@ -775,6 +776,7 @@ namespace SolveZa.QuoteMain
                     ctrl.Dispose();
                 }
             }
+            _SectorBarContainer.Dispose();
             base.Dispose();
             _Containers.Clear();
         }

@@ -392,6 +392,13 @@ namespace SolveZa.SectorCtrl
             this.SectorSelected = null;
             if (this._MenuBoxStrip != null)
             {
+                // A sub-menu item does not dispose its drop-down, so the drop-down and the list it
+                // hosts are disposed here; the finalizer disposed them on its own thread at exit.
+                foreach (ToolStripItem item in this._MenuBoxStrip.Items)
+                {
+                    if (item is ToolStripMenuItem)
+                        ((ToolStripMenuItem)item).DropDown.Dispose();
+                }
                 this._MenuBoxStrip.Dispose();
             }
         }
