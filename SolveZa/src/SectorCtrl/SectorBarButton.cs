@@ -393,7 +393,7 @@ namespace SolveZa.SectorCtrl
             if (this._MenuBoxStrip != null)
             {
                 // A sub-menu item does not dispose its drop-down, so the drop-down and the list it
-                // hosts are disposed here; the finalizer disposed them on its own thread at exit.
+                // hosts are disposed here, on the UI thread.
                 foreach (ToolStripItem item in this._MenuBoxStrip.Items)
                 {
                     if (item is ToolStripMenuItem)
