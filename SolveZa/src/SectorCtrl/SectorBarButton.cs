@@ -206,7 +206,7 @@ namespace SolveZa.SectorCtrl
                     item.IsChecked = false;
                 }
             }
-            this._MenuBoxStrip.Hide();
+            this._MenuBoxStrip.Close();
 
             if (this.SectorSelected != null)
             {

@@ -6,8 +6,9 @@ namespace SolveZa.SectorCtrl
 {
     /// <summary>
     /// Hosts a UCMenuList inside a ToolStrip, so a sector list can be a top-level entry or sit
-    /// inside a sub-menu's drop-down. Every override below only calls the base class, so the
-    /// behaviour is the same as the standard ToolStripControlHost.
+    /// inside a sub-menu's drop-down. Every override below but GetPreferredSize only calls the
+    /// base class; GetPreferredSize gives the hosted list's size when the item is not AutoSize, as
+    /// mono lays a drop-down's items out by their preferred size.
     /// </summary>
     class ToolStripMenuBoxItem : ToolStripControlHost
     {
@@ -30,6 +31,11 @@ namespace SolveZa.SectorCtrl
         }
 
         #region override function
+
+        public override System.Drawing.Size GetPreferredSize(System.Drawing.Size constrainingSize)
+        {
+            return this.AutoSize ? base.GetPreferredSize(constrainingSize) : this.Control.Size;
+        }
 
         protected override void OnLayout(LayoutEventArgs e)
         {
