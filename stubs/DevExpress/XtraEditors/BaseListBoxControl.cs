@@ -12,7 +12,8 @@ namespace DevExpress.XtraEditors
 {
     /// <summary>
     /// A WinForms ListBox drawn by itself: each item gets Appearance colors (selection in highlight colors),
-    /// DrawItem may change the look of one item, HotTrackItems selects the item under the mouse.
+    /// DrawItem may change the look of one item, HotTrackItems selects the item under the mouse,
+    /// MouseClick comes for a right-button release over the list too (a WinForms ListBox raises it for the left only).
     /// </summary>
     public class BaseListBoxControl : ListBox
     {
@@ -90,6 +91,12 @@ namespace DevExpress.XtraEditors
             if (!HotTrackItems || HotTrackSelectMode == HotTrackSelectMode.SelectItemOnClick || SelectionMode != SelectionMode.One) return;
             int i = IndexFromPoint(e.Location);
             if (i >= 0 && i != SelectedIndex) SelectedIndex = i;
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (e.Button == MouseButtons.Right && ClientRectangle.Contains(e.Location)) OnMouseClick(e);
         }
     }
 }

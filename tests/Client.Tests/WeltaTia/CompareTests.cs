@@ -406,6 +406,25 @@ namespace Client.Tests.WeltaTia
         }
 
         [Fact]
+        public void A_right_click_on_a_list_box_reaches_its_MouseClick()
+        {
+            // 我的模板 opens its 删除/重命名 menu from the list's MouseClick with the right button
+            using (var form = new System.Windows.Forms.Form())
+            {
+                var list = new DevExpress.XtraEditors.ListBoxControl { Dock = System.Windows.Forms.DockStyle.Fill };
+                list.Items.AddRange(new object[] { "甲", "乙", "丙" });
+                form.Controls.Add(list);
+                form.Show();
+                var clicks = new List<System.Windows.Forms.MouseButtons>();
+                list.MouseClick += (s, e) => clicks.Add(e.Button);
+                IntPtr at = (IntPtr)((list.ItemHeight * 3 / 2) << 16 | 10);
+                App.Call(list, "WndProc", System.Windows.Forms.Message.Create(list.Handle, 0x0204, (IntPtr)2, at)); // WM_RBUTTONDOWN
+                App.Call(list, "WndProc", System.Windows.Forms.Message.Create(list.Handle, 0x0205, IntPtr.Zero, at)); // WM_RBUTTONUP
+                Assert.Equal(System.Windows.Forms.MouseButtons.Right, Assert.Single(clicks));
+            }
+        }
+
+        [Fact]
         public void A_template_opened_after_a_restart_takes_an_added_indicator_in_style_four()
         {
             using ControlBaseForm shell = Start();
