@@ -406,22 +406,24 @@ namespace Client.Tests.WeltaTia
         }
 
         [Fact]
-        public void A_right_click_on_a_list_box_reaches_its_MouseClick()
+        public void A_right_click_in_my_templates_selects_the_row_and_opens_its_menu()
         {
-            // 我的模板 opens its 删除/重命名 menu from the list's MouseClick with the right button
-            using (var form = new System.Windows.Forms.Form())
-            {
-                var list = new DevExpress.XtraEditors.ListBoxControl { Dock = System.Windows.Forms.DockStyle.Fill };
-                list.Items.AddRange(new object[] { "甲", "乙", "丙" });
-                form.Controls.Add(list);
-                form.Show();
-                var clicks = new List<System.Windows.Forms.MouseButtons>();
-                list.MouseClick += (s, e) => clicks.Add(e.Button);
-                IntPtr at = (IntPtr)((list.ItemHeight * 3 / 2) << 16 | 10);
-                App.Call(list, "WndProc", System.Windows.Forms.Message.Create(list.Handle, 0x0204, (IntPtr)2, at)); // WM_RBUTTONDOWN
-                App.Call(list, "WndProc", System.Windows.Forms.Message.Create(list.Handle, 0x0205, IntPtr.Zero, at)); // WM_RBUTTONUP
-                Assert.Equal(System.Windows.Forms.MouseButtons.Right, Assert.Single(clicks));
-            }
+            using ControlBaseForm shell = Start();
+            FinancialCompareMain page = Open(shell);
+            string dir = TestFiles.NewDir() + Path.DirectorySeparatorChar;
+            foreach (string name in new[] { "甲", "乙", "丙" }) FilesHelper.SaveTemplate(new CustomerConfig(), dir + name + ".FCT");
+            MyTemplates mine = App.Field<ToolBox>(page, "toolBox").MyTemplates;
+            mine.LoadTemplates(dir);
+            var list = mine.lbc_DataTemplate;
+            var menu = App.Field<System.Windows.Forms.ContextMenuStrip>(App.Field<DevExpress.XtraBars.PopupMenu>(mine, "popupMenu1"), "menu");
+            // a right-button press and release on the second row
+            IntPtr at = (IntPtr)((list.ItemHeight * 3 / 2) << 16 | 10);
+            App.Call(list, "WndProc", System.Windows.Forms.Message.Create(list.Handle, 0x0204, (IntPtr)2, at));
+            App.Call(list, "WndProc", System.Windows.Forms.Message.Create(list.Handle, 0x0205, IntPtr.Zero, at));
+            App.Pump(5);
+            Assert.Equal(1, list.SelectedIndex);
+            Assert.True(menu.Visible);
+            menu.Close();
         }
 
         [Fact]
