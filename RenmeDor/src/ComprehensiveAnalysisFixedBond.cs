@@ -2284,7 +2284,6 @@ namespace RenmeDor
                 }
                 if (m_BondInfoHeadList != null)
                 {
-                    m_BondInfoHeadList.Clear();
                     m_BondInfoHeadList = null;
                 }
                 if (splitContainerControl2 != null)
