@@ -1275,6 +1275,7 @@ namespace RenmeDor
                 DataTable dtIndicator = (DataTable)this._moreIndicatorForm.checkTreeList.treeList.DataSource;
                 moreIndicatorForm.DataSourceForRecord = dtIndicator;
                 moreIndicatorForm.ShowDialog();
+                moreIndicatorForm.Dispose();
             }
         }
         #region 创建报表
@@ -1420,6 +1421,10 @@ namespace RenmeDor
             DialogResult dr = dataFilter.ShowDialog();
             this.moreFilterString = string.Empty;
             this.moreFilterString = dataFilter.Years + dataFilter.Issures + dataFilter.Dates + dataFilter.Durations + dataFilter.Trades;
+            if (this._moreFilterForm != null)
+            {
+                this._moreFilterForm.Dispose();
+            }
             this._moreFilterForm = dataFilter;
             if (dr != DialogResult.Ignore)
             {

@@ -398,6 +398,7 @@ namespace RenmeDor
             // returns early only when no node is selected.
             _curveDateTime = queryFrm.CurveDateTime;
             _currentNode = queryFrm.CurrentNode;
+            queryFrm.Dispose();
             if (queryFrm.CurrentNode == null) { return; }
 
             _selectTitle = queryFrm.CurrentNode.GetValue(NAME_CURVE_NODE_NAME).ToString();

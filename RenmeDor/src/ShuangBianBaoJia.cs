@@ -683,6 +683,7 @@ namespace RenmeDor
             DataTable record = (DataTable)_moreIndicatorForm.checkTreeList.treeList.DataSource;
             indicatorForm.DataSourceForRecord = record;
             indicatorForm.ShowDialog();
+            indicatorForm.Dispose();
         }
 
         /// <summary>
@@ -976,6 +977,10 @@ namespace RenmeDor
             DialogResult result = filterForm.ShowDialog();
             moreFilterString = string.Empty;
             moreFilterString = filterForm.Years + filterForm.Issures + filterForm.Dates + filterForm.Durations + filterForm.Trades;
+            if (_moreFilterForm != null)
+            {
+                _moreFilterForm.Dispose();
+            }
             _moreFilterForm = filterForm;
             if (result != DialogResult.Ignore)
             {

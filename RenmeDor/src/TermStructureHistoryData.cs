@@ -871,6 +871,7 @@ namespace RenmeDor
             form.Size = new Size(Screen.PrimaryScreen.WorkingArea.Width / 2, Screen.PrimaryScreen.WorkingArea.Height * 2 / 3);
 
             form.ShowDialog(this);
+            form.Dispose();
         }
 
         private DataTable GetData()

@@ -2436,6 +2436,7 @@ namespace RenmeDor
             TermStructureHistoryData tsHisotryData = new TermStructureHistoryData(this);
             tsHisotryData.ShowInTaskbar = false;
             tsHisotryData.ShowDialog();
+            tsHisotryData.Dispose();
         }
 
         private void curvesTreeList_FocusedNodeChanged(object sender, DevExpress.XtraTreeList.FocusedNodeChangedEventArgs e)
@@ -2650,6 +2651,7 @@ namespace RenmeDor
                     ExtractCurvesData();
                 }
             }
+            tsDateForm.Dispose();
         }
 
         /// <summary>
@@ -2727,6 +2729,7 @@ namespace RenmeDor
                     ExtractCurvesData();
                 }
             }
+            tsCurveForm.Dispose();
         }
 
         #endregion
@@ -3256,6 +3259,7 @@ namespace RenmeDor
                 if (string.IsNullOrEmpty(form.ModuleName))
                 {
                     App.ShowMessageBox("系统提示", "名称不可以为空!", MessageBoxButtonType.OK, MessageBoxFormType.Stop);
+                    form.Dispose();
                     return;
                 }
 
@@ -3269,6 +3273,7 @@ namespace RenmeDor
                     if (temp.Name == form.ModuleName)
                     {
                         App.ShowMessageBox("系统提示", "名称重复!", MessageBoxButtonType.OK, MessageBoxFormType.Stop);
+                        form.Dispose();
                         return;
                     }
                 }
@@ -3276,6 +3281,7 @@ namespace RenmeDor
                 _userModuleTree.ModifyModule();
             }
             #endregion
+            form.Dispose();
         }
 
         private void xtraTabControl1_TabPageSelectionChanged(EMTabPageChangedEventArgs e)
@@ -3613,6 +3619,7 @@ namespace RenmeDor
                 if (string.IsNullOrEmpty(form.ModuleName))
                 {
                     App.ShowMessageBox("系统提示", "名称不可以为空!", MessageBoxButtonType.OK, MessageBoxFormType.Stop);
+                    form.Dispose();
                     return;
                 }
 
@@ -3639,6 +3646,7 @@ namespace RenmeDor
                 _userModuleTree.SaveModule(module);
             }
             #endregion
+            form.Dispose();
         }
 
         /// <summary>

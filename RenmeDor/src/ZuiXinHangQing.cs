@@ -260,7 +260,11 @@ namespace RenmeDor
             moreFilterForm.SetData(_moreFilterForm);
             DialogResult dg = moreFilterForm.ShowDialog();
             // The dialog is kept so that its choices fill the next dialog through SetData; the old
-            // one is replaced but not disposed.
+            // one is disposed once replaced.
+            if (_moreFilterForm != null)
+            {
+                _moreFilterForm.Dispose();
+            }
             _moreFilterForm = moreFilterForm;
             moreFilterString = string.Empty;
             string year = moreFilterForm.Years;

@@ -957,6 +957,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
                 DataTable dt = (DataTable)_moreIndicatorForm.checkTreeList.treeList.DataSource;
                 form.DataSourceForRecord = dt;
                 form.ShowDialog();
+                form.Dispose();
             }
         }
 
@@ -978,6 +979,10 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
             string durations = moreFilterForm.Durations;
             string trades = moreFilterForm.Trades;
             moreFilterString = years + issures + dates + durations + trades;
+            if (_moreFilterForm != null)
+            {
+                _moreFilterForm.Dispose();
+            }
             _moreFilterForm = moreFilterForm;
             // Any result but Ignore applies the filter and requeries; an empty filter string
             // switches the button back to the plain icon.
