@@ -2743,6 +2743,13 @@ namespace RenmeDor
 
         }
         /// <summary>
+        /// 日期框的日期（叠加不同日期时第一条曲线的日期）
+        /// </summary>
+        public DateTime CurveDate
+        {
+            get { return dateEdit.DateTime; }
+        }
+        /// <summary>
         /// 树形列表使用的数据
         /// </summary>
         public DataTable TreeSource
