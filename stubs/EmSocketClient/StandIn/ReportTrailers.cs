@@ -1,7 +1,8 @@
 // Stand-in for the product's data-server transport (EmSocketClient), which cannot be had here.
 // The bond quote reports end with one trailer row after their data rows (the screens read it and drop
 // it): <data>/trailers.csv names the reports that carry one. CAPTION: the column whose largest value
-// among the answered rows goes into cell 0 (dates as yyyy-MM-dd; empty: the request's date, else today's);
+// among the answered rows goes into cell 0 (dates as yyyy-MM-dd; empty: the request's date, else DATE, the
+// data date of a report whose rows carry none, else today's);
 // INFOAT/INFO: the cell that gets "活跃:<rows>" (count) or, for a|b|c, the distinct values of each column
 // joined by ',' and the groups by ';' (the screens' filter popups).
 using System;
@@ -30,7 +31,7 @@ namespace EmSocketClient.StandIn
                 result.Rows.Add(r.ItemArray.Select((v, i) => i == 0 || i == infoAt ? Text(v) : v).ToArray());
             DataRow trailer = result.NewRow();
             string caption = spec["CAPTION"] as string;
-            trailer[0] = string.IsNullOrEmpty(caption) || !rows.Columns.Contains(caption) ? (date == null ? DateTime.Today : StubData.ParseDate(date)).ToString("yyyy-MM-dd")
+            trailer[0] = string.IsNullOrEmpty(caption) || !rows.Columns.Contains(caption) ? (date == null ? spec["DATE"] as DateTime? ?? DateTime.Today : StubData.ParseDate(date)).ToString("yyyy-MM-dd")
                 : Text(rows.Rows.Cast<DataRow>().Select(r => r[TableQuery.Column(rows, caption)]).Where(v => v != DBNull.Value).Max());
             if (infoAt > 0 && infoAt < result.Columns.Count)
             {
