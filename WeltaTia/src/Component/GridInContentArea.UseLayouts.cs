@@ -171,7 +171,13 @@ namespace WeltaTia.Component
             List<Stock> stocks = cc.StocksAdatper.Stocks;
             List<DateTime> dates = cc.periodAddapter.CheckedDatePeriod;
 
-            DataTable dtShow = FinancialCompareData.CreateDtS1(querydata, indicators, dates);
+            // The kept query holds every stock of the last fetch; only the ticked stock's rows go to the layout.
+            DataTable stockData = querydata.Clone();
+            foreach (DataRow row in querydata.Select().Where(r => stocks.Exists(s => s.Code == r["SECURITYCODE"].ToString())))
+            {
+                stockData.ImportRow(row);
+            }
+            DataTable dtShow = FinancialCompareData.CreateDtS1(stockData, indicators, dates);
             this.gridS1.DataSource = dtShow;
 
             // S1 and S2 present the same query in different shapes. Refreshing one marks the other
@@ -199,7 +205,12 @@ namespace WeltaTia.Component
             List<Stock> stocks = cc.StocksAdatper.Stocks;
             List<DateTime> dates = cc.periodAddapter.CheckedDatePeriod;
 
-            DataTable dtShow = FinancialCompareData.CreateDtS2(querydata, indicators, dates);
+            DataTable stockData = querydata.Clone();
+            foreach (DataRow row in querydata.Select().Where(r => stocks.Exists(s => s.Code == r["SECURITYCODE"].ToString())))
+            {
+                stockData.ImportRow(row);
+            }
+            DataTable dtShow = FinancialCompareData.CreateDtS2(stockData, indicators, dates);
             this.gridS2.DataSource = dtShow;
 
             cc.S2NeedChange = false;

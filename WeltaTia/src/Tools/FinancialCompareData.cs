@@ -1421,8 +1421,8 @@ namespace WeltaTia.Tools
             DataRow drFind;
             for (int i = 0; i < dtIn.Rows.Count; i++)
             {
-                // This layout has no stock in its key, so it serves one stock. With several
-                // stocks, the first row for a date and indicator wins.
+                // This layout has no stock in its key, so it serves one stock: UseS1 and UseS2 hand
+                // it only the ticked stock's rows, one for each date and indicator.
                 keyCache = dtIn.Rows[i][COLUMEN_REPORTDATE] + "," + dtIn.Rows[i][COLUMEN_ENNAME];
                 if (!ind_stockColumn.TryGetValue(keyCache, out drFind))
                 {

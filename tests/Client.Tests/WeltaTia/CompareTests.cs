@@ -370,6 +370,33 @@ namespace Client.Tests.WeltaTia
             Assert.Same(m1, styles.SelectedTabPage);
         }
 
+        [Fact]
+        public void Unticking_the_first_of_two_fetched_stocks_shows_the_second_ones_values()
+        {
+            using ControlBaseForm shell = Start();
+            FinancialCompareMain page = Open(shell);
+            GridInContentArea grid = App.Field<ContentArea>(page, "ContentArea").Grid_InContentArea;
+            AddIndicator(page, "净利润");
+            StockList list = App.Field<ToolBox>(page, "toolBox").StockList;
+            list.SecurityCallBack(new Security { EmCode = "600903.SH", Chinese = "演示航空" });
+            list.SecurityCallBack(new Security { EmCode = "000902.SZ", Chinese = "范例电子" });
+            App.Pump(5);
+            App.Call(page, "Grid_InContentArea_EventExtraData");
+            string first = Value("600903.SH", "2023-12-31").ToString("#,##0.0000"), second = Value("000902.SZ", "2023-12-31").ToString("#,##0.0000"), all = "";
+            for (int i = 0; i < 3000 && !(all.Contains(first) && all.Contains(second)); i++)
+            {
+                App.Pump(1);
+                all = string.Join("|", grid.GetExcelValues().Cast<object>().Select(o => Convert.ToString(o)));
+            }
+            // 股票列表里去掉演示航空的勾：单只股票的表显示范例电子自己的数
+            App.Field<DevExpress.XtraEditors.CheckedListBoxControl>(list, "checkList_StockList").Items[0].CheckState = System.Windows.Forms.CheckState.Unchecked;
+            App.Pump(10);
+            all = string.Join("|", grid.GetExcelValues().Cast<object>().Select(o => Convert.ToString(o)));
+            Assert.Contains("范例电子", all);
+            Assert.Contains(second, all);
+            Assert.DoesNotContain(first, all);
+        }
+
         /// <summary>A left press on a toolbar button as mono hands it on: its loop first tells the open drop-down of the click outside it.</summary>
         static void Press(System.Windows.Forms.ToolStripItem item)
         {
