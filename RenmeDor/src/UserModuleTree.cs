@@ -86,6 +86,8 @@ namespace RenmeDor
             //树
             InitTreeList(_myTreeList);
             this.Controls.Add(_myTreeList);
+            // 保存模板 uses Modules before the 我的模板 tab is first shown (Load), so the saved list is read now.
+            RefreshData();
 
             // Registration lets the service refresh every open panel after a save; Dispose removes
             // it again so a closed panel is not refreshed.

@@ -104,6 +104,27 @@ namespace Client.Tests.RenmeDor
         }
 
         [Fact]
+        public void TermStructureSaveTemplateAddsToTheSavedTemplatesBeforeMyTemplatesIsShown()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                string file = UserModuleTree.BASE_PATH + UserModuleTree.TEMPLATE_FILE;
+                Directory.CreateDirectory(UserModuleTree.BASE_PATH);
+                File.WriteAllText(file, JSONHelper.SerializeObject(new List<TermStructureModule> { new TermStructureModule { Id = "a", Name = "YC25A" } }));
+                TermStructureMain view = Assert.IsType<TermStructureMain>(ModuleHost.Open(main, "EM://TermStructureMain"));
+                ModuleHost.WaitFor(() => CyriToApp.Field<DataTable>(view, "m_TermStructureDataSource") != null);
+                // 保存模板 without showing 我的模板: the dialog names the second sheet, the file keeps YC25A
+                string name = null;
+                CyriToApp.WhileOpen<SaveModule>(() => CyriToApp.WhileOpen<EMMessageBoxForm>(() => CyriToApp.Call(view, "barButtonSaveTemp_ItemClick", null, null), box => { }),
+                    dialog => { name = dialog.ModuleName; dialog.Controls.OfType<System.Windows.Forms.TextBox>().Single().Text = "YC25D"; dialog.DialogResult = System.Windows.Forms.DialogResult.OK; });
+                Assert.Equal("Sheet2", name);
+                Assert.Equal(new[] { "YC25A", "YC25D" }, JSONHelper.DeserializeObject<List<TermStructureModule>>(File.ReadAllText(file)).Select(m => m.Name));
+                File.Delete(file);
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
         public void DeepAnalysisTicksTheFirstBondShowsItsQuotesOverTheCurveAndFindsBondsByCode()
         {
             using (ControlBaseForm main = Start())
