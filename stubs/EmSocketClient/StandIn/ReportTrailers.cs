@@ -1,10 +1,11 @@
 // Stand-in for the product's data-server transport (EmSocketClient), which cannot be had here.
-// The bond quote reports end with one trailer row after their data rows (the screens read it and drop
-// it): <data>/trailers.csv names the reports that carry one. CAPTION: the column whose largest value
-// among the answered rows goes into cell 0 (dates as yyyy-MM-dd; empty: the request's date, else DATE, the
-// data date of a report whose rows carry none, else today's);
+// The bond quote reports end with one trailer row after their data rows, also when no row is answered (the
+// screens read it and drop it; an answer without it they keep as a failed request): <data>/trailers.csv
+// names the reports that carry one. CAPTION: the column whose largest value among the answered rows goes
+// into cell 0 (dates as yyyy-MM-dd; empty or no row answered: the request's date, else DATE, the data date
+// of a report whose rows carry none, else today's);
 // INFOAT/INFO: the cell that gets "活跃:<rows>" (count) or, for a|b|c, the distinct values of each column
-// joined by ',' and the groups by ';' (the screens' filter popups).
+// joined by ',' and the groups by ';' (the screens' filter popups; empty lists when no row is answered).
 using System;
 using System.Data;
 using System.Globalization;
@@ -16,7 +17,7 @@ namespace EmSocketClient.StandIn
     {
         public static DataTable Append(string report, DataTable rows, string date)
         {
-            if (rows.Rows.Count == 0 || !System.IO.File.Exists(StubData.PathOf("trailers.csv")))
+            if (!System.IO.File.Exists(StubData.PathOf("trailers.csv")))
                 return rows;
             DataRow spec = StubData.ReadCsv(StubData.PathOf("trailers.csv"), "trailers").Rows.Cast<DataRow>()
                 .FirstOrDefault(r => string.Equals((string)r["NAME"], report, StringComparison.OrdinalIgnoreCase));
@@ -31,7 +32,7 @@ namespace EmSocketClient.StandIn
                 result.Rows.Add(r.ItemArray.Select((v, i) => i == 0 || i == infoAt ? Text(v) : v).ToArray());
             DataRow trailer = result.NewRow();
             string caption = spec["CAPTION"] as string;
-            trailer[0] = string.IsNullOrEmpty(caption) || !rows.Columns.Contains(caption) ? (date == null ? spec["DATE"] as DateTime? ?? DateTime.Today : StubData.ParseDate(date)).ToString("yyyy-MM-dd")
+            trailer[0] = string.IsNullOrEmpty(caption) || !rows.Columns.Contains(caption) || rows.Rows.Count == 0 ? (date == null ? spec["DATE"] as DateTime? ?? DateTime.Today : StubData.ParseDate(date)).ToString("yyyy-MM-dd")
                 : Text(rows.Rows.Cast<DataRow>().Select(r => r[TableQuery.Column(rows, caption)]).Where(v => v != DBNull.Value).Max());
             if (infoAt > 0 && infoAt < result.Columns.Count)
             {

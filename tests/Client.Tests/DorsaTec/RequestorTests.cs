@@ -53,7 +53,7 @@ namespace Client.Tests.DorsaTec
 
             Assert.Contains("120", ex.Message);
             Assert.Null(Requestor.GetDataTable("rpt name=NoSuchReport"));
-            Assert.Null(Requestor.GetDataTable("rpt name=BondMarket emCode=000000.XX columns=emCode"));
+            Assert.Null(Requestor.GetDataTable("rpt name=BondMarketHistory emCode=000000.XX columns=emCode"));
         }
     }
 }
