@@ -231,15 +231,15 @@ namespace WeltaTia.Component
                         //保证每一列都赋值了
                         if (rows != null && rows.Length > 0)
                         {
-                            // Rows are matched by the ENNAME column of the query result. This
-                            // assumes the result holds only the single security's rows, since
-                            // SECURITYCODE is not checked here.
+                            // The kept query holds every stock of the last fetch: rows are matched by
+                            // ENNAME and by SECURITYCODE against the ticked stock. A stock without rows
+                            // keeps DBNull cells, as a period without data.
                             foreach (DataColumn column in tmpTbSame.Columns)
                             {
                                 foreach (DataRow row in rows)
                                 {
                                     string ENName = row["ENNAME"].ToString();
-                                    if (ENName == column.ColumnName)
+                                    if (ENName == column.ColumnName && CustomerConfig.StocksAdatper.Stocks.Exists(s => s.Code == row["SECURITYCODE"].ToString()))
                                     {
                                         Dr[column.ColumnName] = row["RESULT"].ToString();
                                     }

@@ -397,6 +397,25 @@ namespace Client.Tests.WeltaTia
             Assert.DoesNotContain(first, all);
         }
 
+        [Fact]
+        public void Unticking_the_second_of_two_fetched_stocks_charts_the_first_ones_values()
+        {
+            using ControlBaseForm shell = Start();
+            FinancialCompareMain page = Open(shell);
+            var chart = App.Field<ContentArea>(page, "ContentArea").ChartInContentArea.containsEMChart_ChartInContentArea;
+            AddIndicator(page, "净利润");
+            StockList list = App.Field<ToolBox>(page, "toolBox").StockList;
+            list.SecurityCallBack(new Security { EmCode = "600903.SH", Chinese = "演示航空" });
+            list.SecurityCallBack(new Security { EmCode = "000902.SZ", Chinese = "范例电子" });
+            App.Pump(5);
+            App.Call(page, "Grid_InContentArea_EventExtraData");
+            for (int i = 0; i < 3000 && page.custConf.QueryData == null; i++) App.Pump(1);
+            // 股票列表里去掉范例电子的勾：图表画演示航空自己的数
+            App.Field<DevExpress.XtraEditors.CheckedListBoxControl>(list, "checkList_StockList").Items[1].CheckState = System.Windows.Forms.CheckState.Unchecked;
+            App.Pump(10);
+            Assert.Equal(Value("600903.SH", "2023-12-31"), double.Parse(chart.DataTable.Select("REPORTDATE = '2023-12-31'")[0]["NETPROFIT"].ToString()), 2);
+        }
+
         /// <summary>A left press on a toolbar button as mono hands it on: its loop first tells the open drop-down of the click outside it.</summary>
         static void Press(System.Windows.Forms.ToolStripItem item)
         {
