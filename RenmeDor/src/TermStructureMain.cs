@@ -3170,8 +3170,8 @@ namespace RenmeDor
         }
 
         /// <summary>
-        /// Loads a saved template by name. The lists are taken by reference from the module, so
-        /// later edits here also change the stored module until it is saved again.
+        /// Loads a saved template by name. The page works on copies of the module's lists and models,
+        /// so later edits here change the stored module only when it is saved again.
         /// </summary>
         void _userModuleTree_ShowSelectModuleEvent()
         {
@@ -3191,13 +3191,13 @@ namespace RenmeDor
             }
             if (module != null)
             {
-                m_TermStructureModelList = module.TermStructureModel;
-                m_TermStructureCodeList = module.TermStructureCodeList;
-                m_TermStructureColorList = module.TermStructureColorList;
-                m_TermStructureDateList = module.TermStructureDateList;
+                m_TermStructureModelList = module.TermStructureModel.ConvertAll(model => model.Clone());
+                m_TermStructureCodeList = new List<string>(module.TermStructureCodeList);
+                m_TermStructureColorList = new List<Color>(module.TermStructureColorList);
+                m_TermStructureDateList = new List<DateTime>(module.TermStructureDateList);
                 m_TermStructureKeyYear = module.TermStructureKeyYear;
                 Transm_TermStructureKeyYear(m_TermStructureKeyYear);
-                m_TermStructureNKList = module.TermStructureNKList;
+                m_TermStructureNKList = new Dictionary<string, string>(module.TermStructureNKList);
                 _getDataType = 4;
                 ExtractCurvesData();
             }
@@ -3644,12 +3644,12 @@ namespace RenmeDor
                     module.Id = Guid.NewGuid().ToString();
                     module.Name = form.ModuleName;
                 }
-                module.TermStructureModel = m_TermStructureModelList;
-                module.TermStructureCodeList = m_TermStructureCodeList;
-                module.TermStructureColorList = m_TermStructureColorList;
-                module.TermStructureDateList = m_TermStructureDateList;
+                module.TermStructureModel = m_TermStructureModelList.ConvertAll(model => model.Clone());
+                module.TermStructureCodeList = new List<string>(m_TermStructureCodeList);
+                module.TermStructureColorList = new List<Color>(m_TermStructureColorList);
+                module.TermStructureDateList = new List<DateTime>(m_TermStructureDateList);
                 module.TermStructureKeyYear = m_TermStructureKeyYear;
-                module.TermStructureNKList = m_TermStructureNKList;
+                module.TermStructureNKList = new Dictionary<string, string>(m_TermStructureNKList);
                 _userModuleTree.SaveModule(module);
             }
             #endregion

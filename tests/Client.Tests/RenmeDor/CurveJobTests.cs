@@ -115,10 +115,23 @@ namespace Client.Tests.RenmeDor
                 ModuleHost.WaitFor(() => CyriToApp.Field<DataTable>(view, "m_TermStructureDataSource") != null);
                 // 保存模板 without showing 我的模板: the dialog names the second sheet, the file keeps YC25A
                 string name = null;
-                CyriToApp.WhileOpen<SaveModule>(() => CyriToApp.WhileOpen<EMMessageBoxForm>(() => CyriToApp.Call(view, "barButtonSaveTemp_ItemClick", null, null), box => { }),
-                    dialog => { name = dialog.ModuleName; dialog.Controls.OfType<System.Windows.Forms.TextBox>().Single().Text = "YC25D"; dialog.DialogResult = System.Windows.Forms.DialogResult.OK; });
+                Action<string> save = saveAs => CyriToApp.WhileOpen<SaveModule>(() => CyriToApp.WhileOpen<EMMessageBoxForm>(() => CyriToApp.Call(view, "barButtonSaveTemp_ItemClick", null, null), box => { }),
+                    dialog => { name = dialog.ModuleName; dialog.Controls.OfType<System.Windows.Forms.TextBox>().Single().Text = saveAs; dialog.DialogResult = System.Windows.Forms.DialogResult.OK; });
+                Func<List<TermStructureModule>> saved = () => JSONHelper.DeserializeObject<List<TermStructureModule>>(File.ReadAllText(file));
+                save("YC25D");
                 Assert.Equal("Sheet2", name);
-                Assert.Equal(new[] { "YC25A", "YC25D" }, JSONHelper.DeserializeObject<List<TermStructureModule>>(File.ReadAllText(file)).Select(m => m.Name));
+                Assert.Equal(new[] { "YC25A", "YC25D" }, saved().Select(m => m.Name));
+                // YC25D opened from 我的模板, the date changed, YC25E saved: YC25D keeps its dates in the file
+                UserModuleTree tree = CyriToApp.Field<UserModuleTree>(view, "_userModuleTree");
+                tree.CurrentNode = CyriToApp.Field<global::TorroVan.BlockTreeList.TreeListBase>(tree, "_myTreeList").treeList.FindNodeByFieldValue("Name", "YC25D");
+                CyriToApp.Call(view, "_userModuleTree_ShowSelectModuleEvent");
+                CyriToApp.Pump(50);
+                DateTime[] dates = saved()[1].TermStructureModel.Select(m => m.LoadDate).ToArray();
+                CyriToApp.Field<DateEdit>(view, "dateEdit").DateTime = dates[0].AddDays(-7);
+                CyriToApp.WithDialogs(() => { CyriToApp.Call(view, "barButtonExtractData_ItemClick", null, null); CyriToApp.Pump(50); });
+                save("YC25E");
+                Assert.Equal(dates, saved()[1].TermStructureModel.Select(m => m.LoadDate));
+                Assert.Equal(dates[0].AddDays(-7), saved()[2].TermStructureModel[0].LoadDate);
                 File.Delete(file);
                 CyriToApp.Pump(20);
             }
