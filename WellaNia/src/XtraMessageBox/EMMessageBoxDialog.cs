@@ -233,16 +233,16 @@ namespace WellaNia.XtraMessageBox
                     this.btnOne.DialogResult = System.Windows.Forms.DialogResult.Ignore;
 
                     //buttonTwo
-                    this.btnTwo.Text = "&No";
+                    this.btnTwo.Text = "&Cancel";
                     this.btnTwo.Enabled = true;
                     this.btnTwo.Visible = true;
-                    this.btnTwo.DialogResult = System.Windows.Forms.DialogResult.No;
+                    this.btnTwo.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 
                     //buttonThree
-                    this.btnThree.Text = "&Yes";
+                    this.btnThree.Text = "&OK";
                     this.btnThree.Enabled = true;
                     this.btnThree.Visible = true;
-                    this.btnThree.DialogResult = System.Windows.Forms.DialogResult.Yes;
+                    this.btnThree.DialogResult = System.Windows.Forms.DialogResult.OK;
                     break;
                 // Any value without its own case is shown as a single OK button.
                 default:
