@@ -15,6 +15,7 @@ namespace IxtaLio.Entity
         private string settingNullValue;
         private int _state;
         private GalraNix.Entity.DuplaxingMap<int, string> _map;
+        private readonly object _syncRoot = new object();
 
         public int State
         {
@@ -30,25 +31,28 @@ namespace IxtaLio.Entity
 
         public new void Add(int key, Request value)
         {
-            base[key] = value;
-            // Only the caller that finds the state at Standby starts a batch; every other Add just
-            // leaves the request in the pending list for the completion callback to pick up.
-            if (System.Threading.Interlocked.Exchange(ref _state, (int)RequestState.Waiting)== (int)RequestState.Standby)
+            lock (_syncRoot)
             {
-                if (value.State != ValueState.AlreadyUpdated)
+                base[key] = value;
+                // Only the caller that finds the state at Standby starts a batch; every other Add just
+                // leaves the request in the pending list for the completion callback to pick up.
+                if (System.Threading.Interlocked.Exchange(ref _state, (int)RequestState.Waiting)== (int)RequestState.Standby)
                 {
-                    _formularCollection.Add(value);
+                    if (value.State != ValueState.AlreadyUpdated)
+                    {
+                        _formularCollection.Add(value);
+                    }
+                    //只有在每晌便宜处理状态下，第一次进入，将资格添加进去，则上次添加完成，可以开始执行，此时将状态从Waiting转化为Executing
+                    OnRequestAdded(null);
                 }
-                //只有在每晌便宜处理状态下，第一次进入，将资格添加进去，则上次添加完成，可以开始执行，此时将状态从Waiting转化为Executing
-                OnRequestAdded(null);
-            }
-            else
-            {
-                //让本次修改有效,将状态置为wating
-                System.Threading.Interlocked.Exchange(ref _state, (int)RequestState.Waiting);
-                if (value.State != ValueState.AlreadyUpdated)
+                else
                 {
-                    _formularCollection.Add(value);
+                    //让本次修改有效,将状态置为wating
+                    System.Threading.Interlocked.Exchange(ref _state, (int)RequestState.Waiting);
+                    if (value.State != ValueState.AlreadyUpdated)
+                    {
+                        _formularCollection.Add(value);
+                    }
                 }
             }
         }
@@ -57,7 +61,10 @@ namespace IxtaLio.Entity
         {
             get
             {
-                return base[key];
+                lock (_syncRoot)
+                {
+                    return base[key];
+                }
             }
             set
             {
@@ -97,14 +104,17 @@ namespace IxtaLio.Entity
                 // Swapping to Standby reports whether any Add happened while the batch ran; if
                 // state was Waiting, the requests gathered meanwhile are sent as the next batch,
                 // otherwise the gathered list is dropped.
-                if (System.Threading.Interlocked.Exchange(ref _state, (int)RequestState.Standby) == (int)RequestState.Waiting)
+                lock (_syncRoot)
                 {
-                    System.Threading.Interlocked.Exchange(ref _state, (int)RequestState.Executing);
-                    OnRequestAdded(_formularCollection.PopupRest());
-                }
-                else
-                {
-                    _formularCollection.Clear();
+                    if (System.Threading.Interlocked.Exchange(ref _state, (int)RequestState.Standby) == (int)RequestState.Waiting)
+                    {
+                        System.Threading.Interlocked.Exchange(ref _state, (int)RequestState.Executing);
+                        OnRequestAdded(_formularCollection.PopupRest());
+                    }
+                    else
+                    {
+                        _formularCollection.Clear();
+                    }
                 }
 
                 OnRequestCompleted(new QueryCompletedArgs(refreshedIds, true));
@@ -236,7 +246,21 @@ namespace IxtaLio.Entity
                     // starts, carrying the formulas being refreshed.
                     OnRequestCompleted(new QueryCompletedArgs(QueryRest, false));
                 }
-                OnRequestAdded(reQuery.ToArray());
+                lock (_syncRoot)
+                {
+                    if (System.Threading.Interlocked.CompareExchange(ref _state, (int)RequestState.Executing, (int)RequestState.Standby) == (int)RequestState.Standby)
+                    {
+                        OnRequestAdded(reQuery.ToArray());
+                    }
+                    else
+                    {
+                        System.Threading.Interlocked.Exchange(ref _state, (int)RequestState.Waiting);
+                        foreach (Request pending in reQuery)
+                        {
+                            _formularCollection.Add(pending);
+                        }
+                    }
+                }
             }
             catch (Exception e)
             {
