@@ -279,8 +279,8 @@ namespace IxtaLio
                     });
             }
 
-            // Servers are built only once. CategoryUrlDict must therefore have an entry for each
-            // of these interfaces, or the indexer throws a KeyNotFoundException.
+            // Servers are built only once. An interface without an entry in CategoryUrlDict gets
+            // no server and is never requested.
             if (_quoteServerDict.Count == 0)
             {
                 _quoteServerDict[QuoteInterfaceType.ASZAIndex] = GetDataServer(QuoteInterfaceType.ASZAIndex);
@@ -295,6 +295,7 @@ namespace IxtaLio
                 
                 foreach (var kv in _quoteServerDict)
                 {
+                    if (kv.Value == null) continue;
                     kv.Value.HttpRequestDataReceived += _ADataServer_HttpRequestDataReceived;
                 }
             }
@@ -447,7 +448,9 @@ namespace IxtaLio
         /// <returns></returns>
         private static DataServer GetDataServer(QuoteInterfaceType quoteInterface)
         {
-            return new DataServer(CategoryUrlDict[quoteInterface].Url, (int)quoteInterface);
+            CategoryUrlInfo info;
+            if (!CategoryUrlDict.TryGetValue(quoteInterface, out info)) return null;
+            return new DataServer(info.Url, (int)quoteInterface);
         }
 
         /// <summary>

@@ -82,8 +82,8 @@ namespace IxtaLio
 
         /// <summary>
         /// Without the settings file, only the stock interface is configured, with category codes 1
-        /// to 6. GetDataServer then finds no entry for the other interface types and throws inside
-        /// ServerStart.
+        /// to 6. GetDataServer then finds no entry for the other interface types, which get no data
+        /// server and are never requested.
         /// </summary>
         public static Dictionary<QuoteInterfaceType, CategoryUrlInfo> CategoryUrlDict
         {
@@ -288,6 +288,10 @@ namespace IxtaLio
                 _quoteServerDict[QuoteInterfaceType.指数] = GetDataServer(QuoteInterfaceType.指数);
                 foreach (var kv in _quoteServerDict)
                 {
+                    if (kv.Value == null)
+                    {
+                        continue;
+                    }
                     kv.Value.HttpRequestDataReceived += _ADataServer_HttpRequestDataReceived;
                 }
             }
@@ -472,7 +476,12 @@ namespace IxtaLio
 
         private static DataServer GetDataServer(QuoteInterfaceType quoteInterface)
         {
-            return new DataServer(CategoryUrlDict[quoteInterface].Url, (int)quoteInterface);
+            CategoryUrlInfo info;
+            if (!CategoryUrlDict.TryGetValue(quoteInterface, out info))
+            {
+                return null;
+            }
+            return new DataServer(info.Url, (int)quoteInterface);
         }
 
         /// <summary>
