@@ -892,7 +892,7 @@ namespace IxtaLio
                 // Maturity, par value and price are wrapped into one-element arrays. Maturity
                 // makes a round trip through its culture-dependent ToString form and is then
                 // parsed back.
-                Hashtable hresult = ylddisc.Run(dsettlement_date, TwoDimensionsToOneToDateTime(dmaturity_date.ToString()), TwoDimensionsToOneToDouble(dpar_value), TwoDimensionsToOneToDouble(dprice));
+                Hashtable hresult = ylddisc.Run(dsettlement_date, TwoDimensionsToOneToDateTime(dmaturity_date.ToString()), TwoDimensionsToOneToDouble(dpar_value), TwoDimensionsToOneToDouble(dprice), (dbasis.HasValue ? TwoDimensionsToOneToDouble(dbasis) : null));
                 return hresult[resulttype] as double[];
             }
             catch (Exception) { throw; }

@@ -1104,13 +1104,13 @@ namespace IxtaLio
                 double v_price = ConvertToDouble(price);
                 //basis
                 double? v_basis = null;
-                // The basis is converted here but is not included in the engine arguments below.
+                // The basis is converted here and, when given, passed to the engine below.
                 if (!basis.GetType().Name.Equals("ExcelMissing"))
                 {
                     v_basis = ConvertToDouble(basis);
                 }
                 //计算
-                Hashtable hash = RenreLin.Matlab.MatlabDepot.Factory.Create("YLDDISC").Run(new object[] { v_settlement_date, TwoDimensionsToOneToDateTime(v_maturity_date.ToString()), TwoDimensionsToOneToDouble(v_par_value), TwoDimensionsToOneToDouble(v_price) });
+                Hashtable hash = RenreLin.Matlab.MatlabDepot.Factory.Create("YLDDISC").Run(new object[] { v_settlement_date, TwoDimensionsToOneToDateTime(v_maturity_date.ToString()), TwoDimensionsToOneToDouble(v_par_value), TwoDimensionsToOneToDouble(v_price), (v_basis.HasValue ? TwoDimensionsToOneToDouble(v_basis) : null) });
                 return hash[v_result] as double[];
             }
             catch (Exception ex)
