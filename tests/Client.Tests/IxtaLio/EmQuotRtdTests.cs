@@ -25,16 +25,19 @@ namespace Client.Tests.IxtaLio
 
         /// <summary>
         /// An RTD cell: ConnectData gives the placeholder, the security lookup's reply (as the data process sends it) makes
-        /// the server ask the HTTP quote service, and RefreshData then hands Excel the last price of the quote stand-in.
+        /// the server ask the HTTP quote service, and RefreshData then hands Excel the last price of the quote stand-in; also
+        /// with only the stock interface's address set (the server's default without the settings file).
         /// </summary>
-        [Fact]
-        public void Job1_RtdTopicGetsTheLastPriceAfterTheSecurityLookup()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void Job1_RtdTopicGetsTheLastPriceAfterTheSecurityLookup(bool stockOnly)
         {
             Client.Tests.GalraNix.OfficeAddinApp.Use();
             global::GalraNix.Globals.ExcelGlobal._excelContext = new SynchronizationContext(); // the "Excel thread" the server posts UpdateNotify to
             var market = new QS.Market(QS.MarketData.Load(QS.MarketData.DefaultDir), 30);
             LoginStatues state = UserManager.UserState;
-            using (RtdQuoteStandIn.Start(market))
+            using (RtdQuoteStandIn.Start(market, stockOnly))
             {
                 UserManager.UserState = LoginStatues.AlreadyLogined;
                 try

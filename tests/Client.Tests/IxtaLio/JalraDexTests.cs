@@ -107,6 +107,32 @@ namespace Client.Tests.IxtaLio
         }
 
         /// <summary>
+        /// ylddisc computes with the basis it is given: 100 par bought at 98 from 2024-01-01 to 2024-07-01 (182 days) yields
+        /// 2/98 x 360/182 at basis 2 (actual/360), against 2/98 x 366/182 at the default basis 0 (actual/actual).
+        /// </summary>
+        [Fact]
+        public void Job2_YlddiscUsesTheGivenBasis()
+        {
+            string file = Path.Combine(TestFiles.NewDir(), "ComRegistry.xml");
+            File.WriteAllText(file, "<Registry><Functions type=\"IxtaLio.JalraDex\" assembly=\"IxtaLio\" /></Registry>");
+            var session = new HostSession(new ComRegistry(file), "14.0");
+            try
+            {
+                session.Start(null, new List<string>());
+                Worksheet sheet = (Worksheet)session.App.ActiveWorkbook.ActiveSheet;
+                Range cells = sheet.Range["A1", "A2"];
+                cells.Formula = new object[,] { { "=ylddisc(\"2024-01-01\",\"2024-07-01\",100,98,2)" }, { "=ylddisc(\"2024-01-01\",\"2024-07-01\",100,98,0)" } };
+                object[,] values = (object[,])cells.Value2;
+                Assert.Equal(2.0 / 98 * 360 / 182, (double)values[1, 1], 9);
+                Assert.Equal(2.0 / 98 * 366 / 182, (double)values[2, 1], 9);
+            }
+            finally
+            {
+                session.Window.Close();
+            }
+        }
+
+        /// <summary>
         /// An omitted optional argument takes its default, as writing it in does: bndprice without period and basis
         /// (2, 0), prdisc and yldmat without basis (0), regCL without result (0: alpha), regHM and regTM without result and
         /// risk_free (0); a date range whose last cell is empty reads as the dates it has (pvvar of the five flows with six
