@@ -247,6 +247,7 @@ namespace LorreLio
                         if (mynode.CheckState == CheckState.Checked || mynode.CheckState == CheckState.Indeterminate)
                         {
                             myindeterminated = true;
+                            if (mynode.CheckState == CheckState.Indeterminate) mychecked = false;
                         }
                 }
 
@@ -452,8 +453,8 @@ namespace LorreLio
                 {
                     try
                     {
-                        if (this.favoritDataList != null)
                         {
+                            if (this.favoritDataList != null)
                             foreach (AllFavorteDataClass class2 in this.favoritDataList.records)
                             {
                                 // Names are compared after trimming, just as they are when the
