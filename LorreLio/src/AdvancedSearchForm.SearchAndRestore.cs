@@ -212,7 +212,7 @@ namespace LorreLio
         private void searchButton_Click(object sender, ObjectMouseEventArgs e)
         {
             #region 判断日期有效性
-            if (this.dateEdit1.DateTime > this.dateEdit2.DateTime)
+            if (this.dateEdit2.DateTime != DateTime.MinValue && this.dateEdit1.DateTime > this.dateEdit2.DateTime)
             {
                 using (AlertForm alert = new AlertForm())
                 {
@@ -242,7 +242,7 @@ namespace LorreLio
         private void orderSaveButton_Click(object sender, ObjectMouseEventArgs e)
         {
             #region 判断日期有效性
-            if (this.dateEdit1.DateTime > this.dateEdit2.DateTime)
+            if (this.dateEdit2.DateTime != DateTime.MinValue && this.dateEdit1.DateTime > this.dateEdit2.DateTime)
             {
                 using (AlertForm alert = new AlertForm())
                 {
@@ -261,6 +261,7 @@ namespace LorreLio
             if (!string.IsNullOrEmpty(selectName) && this.textEditOrderName.ForeColor != Color.Gray)
             {
                 //是否已经有该名称的输入
+                if (favoritDataList != null)
                 foreach (AllFavorteDataClass data in favoritDataList.records)
                 {
                     // Every stored record with the chosen name is offered for overwrite one at a
@@ -322,7 +323,7 @@ namespace LorreLio
         private void orderAddButton_Click(object sender, ObjectMouseEventArgs e)
         {
             #region 判断日期有效性
-            if (this.dateEdit1.DateTime > this.dateEdit2.DateTime)
+            if (this.dateEdit2.DateTime != DateTime.MinValue && this.dateEdit1.DateTime > this.dateEdit2.DateTime)
             {
                 using (AlertForm alert = new AlertForm())
                 {
@@ -339,6 +340,7 @@ namespace LorreLio
             if (!string.IsNullOrEmpty(selectName) && this.textEditOrderName.ForeColor != Color.Gray)
             {
                 //是否已经有该名称的输入
+                if (favoritDataList != null)
                 foreach (AllFavorteDataClass data in favoritDataList.records)
                 {
                     if (data.name == selectName)
