@@ -270,7 +270,7 @@ namespace LorreLio
         /// </summary>
         private void SetIndustryTabSubText()
         {
-            SetTabSubText("行业", selectedAuthor);
+            SetTabSubText("行业", selectedIndustryID);
         }
 
         /// <summary>
