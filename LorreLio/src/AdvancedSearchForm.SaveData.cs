@@ -186,19 +186,20 @@ namespace LorreLio
             savedLawsDataClass.SelectedLawsMessageDic = this.SelectedLawsMessageDic;
             savedLawsDataClass.StartDate = this.dateEdit1.DateTime;
             savedLawsDataClass.EndDate = this.dateEdit2.DateTime;
-            // Unlike the other snapshots, this overload never sets TitleOrText, so the stored JSON
-            // holds that property's default value.
+            // Like the other snapshots, this overload records TitleOrText in the stored JSON.
             if (this.titleOrText)
             {
                 if (this.textEdit1.ForeColor != Color.Gray)
                     savedLawsDataClass.Title = this.textEdit1.Text.Trim();
                 savedLawsDataClass.Text = string.Empty;
+                savedLawsDataClass.TitleOrText = true;
             }
             else
             {
                 savedLawsDataClass.Title = string.Empty;
                 if (this.textEdit1.ForeColor != Color.Gray)
                     savedLawsDataClass.Text = this.textEdit1.Text.Trim();
+                savedLawsDataClass.TitleOrText = false;
             }
             return JSONHelper.SerializeObject(savedLawsDataClass);
         }
