@@ -324,6 +324,7 @@ namespace LorreLio
             DataTable dt = gridControl1.DataSource as DataTable;
             int rowhandle = gridView1.FocusedRowHandle;
             DataRow dr = gridView1.GetDataRow(rowhandle);
+            if (dt == null || dr == null) { return; }
             int rowIndex = dt.Rows.IndexOf(dr);
             // Row 0 cannot move up, so nothing changes there, but isOrder is still set.
             if (rowIndex - 1 >= 0)
