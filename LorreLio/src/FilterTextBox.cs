@@ -311,9 +311,9 @@ namespace LorreLio
                     }
                     _treeFilterForm.Location = new Point(posX, posY);
                     _treeFilterForm.TxtBox = this;
-                    // The owner is three levels up, so the box must sit at least that deep in the
-                    // control tree.
-                    _treeFilterForm.Show(this.Parent.Parent.Parent);
+                    // The owner is three levels up; a box placed directly on its form uses that
+                    // form instead.
+                    _treeFilterForm.Show(this.Parent.Parent != null ? this.Parent.Parent.Parent : this.FindForm());
 
                     // Showing the form can take focus; focus returns here so typing continues.
                     if (!this.Focused)
