@@ -900,6 +900,7 @@ namespace LorreLio
             {
                 DataTable dt = CurrentSectorView.ToTable();
                 int[] selectedRowsHandle = gridViewResult.GetSelectedRows();
+                Array.Sort(selectedRowsHandle);
                 // Removing from the highest index down keeps the lower indexes valid. Removing
                 // upward would shift the rows and delete the wrong ones.
                 for (int i = selectedRowsHandle.Length - 1; i >= 0; i--)
@@ -1334,6 +1335,7 @@ namespace LorreLio
             {
                 DataTable dt = CurrentSectorView.ToTable();
                 int[] selectedRowsHandle = gridViewResult.GetSelectedRows();
+                Array.Sort(selectedRowsHandle);
                 for (int i = selectedRowsHandle.Length - 1; i >= 0; i--)
                 {
                     dt.Rows.RemoveAt(selectedRowsHandle[i]);
