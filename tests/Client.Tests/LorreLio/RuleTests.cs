@@ -112,6 +112,139 @@ namespace Client.Tests.LorreLio
         }
 
         [Fact]
+        public void AStartDateWithNoEndDateSearchesAndSubscribesWithNoUpperBound()
+        {
+            string root;
+            using (ControlBaseForm main = LorreLioApp.StartShell(out root))
+            {
+                main.OpenPage("法律法规", "EM://InfoSearch?type=laws", false);
+                InfoSearchPage page = (InfoSearchPage)main.SelectedModule;
+                List<string> alerts = new List<string>();
+                foreach (string press in new[] { "searchButton_Click", "orderAddButton_Click" })
+                {
+                    LorreLioApp.Answering(dialog =>
+                    {
+                        if (dialog is AlertForm)
+                        {
+                            alerts.Add(((AlertForm)dialog).AlertMessage);
+                            dialog.DialogResult = DialogResult.OK;
+                            return true;
+                        }
+                        AdvancedSearchForm panel = dialog.Controls.OfType<AdvancedSearchForm>().Single();
+                        if (!LorreLioApp.Field<KButton>(panel, "resetButton").Enable)
+                            return false;
+                        LorreLioApp.Field<DateEdit>(panel, "dateEdit1").DateTime = new DateTime(2024, 2, 1);
+                        panel.BeginInvoke((Action)(() => LorreLioApp.Call(panel, press, null, null)));
+                        return true;
+                    }, () => LorreLioApp.Call(page, press == "searchButton_Click" ? "AdvancedSearch_Click" : "AddSubscription_Click", null, EventArgs.Empty));
+                }
+
+                Assert.Empty(alerts);
+                Assert.Equal(new[] { "关于促进资本市场健康发展的若干意见", "关于进一步规范上市公司信息披露的通知" }, Titles(page));
+                string list = main.DataQuery.QueryIndex("{\"request\":\"getQueryList\",\"cid\":\"" + Authentication.UserID + "\",\"h\":\"H4\",\"limit\":\"\"}").ToString();
+                Assert.Single(JObject.Parse(list)["records"]);
+            }
+        }
+
+        [Fact]
+        public void ALawsSubscriptionReopensInTheTitleModeItWasSavedIn()
+        {
+            string root;
+            using (ControlBaseForm main = LorreLioApp.StartShell(out root))
+            {
+                main.OpenPage("法律法规", "EM://InfoSearch?type=laws", false);
+                InfoSearchPage page = (InfoSearchPage)main.SelectedModule;
+                LorreLioApp.WithPanel(() => LorreLioApp.Call(page, "AddSubscription_Click", null, EventArgs.Empty), panel =>
+                {
+                    Assert.Equal("标题检索", LorreLioApp.Field<KComboxBox>(panel, "kComboxBox").Text);
+                    LorreLioApp.Keyword(panel, "银行");
+                }, "orderAddButton_Click");
+
+                string mode = null, keyword = null;
+                LorreLioApp.Answering(dialog =>
+                {
+                    MoreFavorit more = dialog as MoreFavorit;
+                    if (more != null)
+                    {
+                        if (LorreLioApp.Field<ListBox>(more, "listFavorit").Items.Count == 0)
+                            return false;
+                        LorreLioApp.Field<ListBox>(more, "listFavorit").SelectedIndex = 0;
+                        LorreLioApp.Call(more, "btnOK_Click", null, EventArgs.Empty);
+                        return true;
+                    }
+                    AdvancedSearchForm panel = dialog.Controls.OfType<AdvancedSearchForm>().FirstOrDefault();
+                    if (panel == null || !LorreLioApp.Field<KButton>(panel, "orderSaveButton").Enable)
+                        return false;
+                    mode = LorreLioApp.Field<KComboxBox>(panel, "kComboxBox").Text;
+                    keyword = LorreLioApp.Field<TextEdit>(panel, "textEdit1").Text;
+                    dialog.Close();
+                    return true;
+                }, () => LorreLioApp.Call(page, "EditSubscription_Click", null, EventArgs.Empty));
+
+                Assert.Equal("银行", keyword);
+                Assert.Equal("标题检索", mode);
+            }
+        }
+
+        [Fact]
+        public void ATypeWhoseOnlySubTypeIsPartlyCheckedIsNotTakenWhole()
+        {
+            string root;
+            using (ControlBaseForm main = LorreLioApp.StartShell(out root))
+            {
+                string types = Path.Combine(main.SdataDir, "AdvancedSearch");
+                Directory.CreateDirectory(types);
+                File.WriteAllText(Path.Combine(types, "NewsTypeData.txt"), "{\"records\":[{\"id\":\"01\",\"name\":\"宏观\",\"nodeList\":[{\"id\":\"0101\",\"name\":\"国内宏观\",\"nodeList\":[{\"id\":\"010101\",\"name\":\"货币政策\"},{\"id\":\"010102\",\"name\":\"财政政策\"}]}]}]}");
+                main.OpenPage("新闻搜索", "EM://InfoSearch?type=news", false);
+                InfoSearchPage page = (InfoSearchPage)main.SelectedModule;
+                LorreLioApp.WithPanel(() => LorreLioApp.Call(page, "AdvancedSearch_Click", null, EventArgs.Empty), panel =>
+                {
+                    ToolDropDownTree tree = LorreLioApp.Field<ToolDropDownTree>(panel, "ToolDropDownTree1");
+                    TreeListNode money = tree.TreeView.Nodes[0].Nodes[0].Nodes[0];
+                    LorreLioApp.Call(panel, "TreeView_BeforeCheckNode", tree.TreeView, new DevExpress.XtraTreeList.CheckNodeEventArgs(money, CheckState.Unchecked, CheckState.Checked));
+                    Assert.Equal(CheckState.Indeterminate, tree.TreeView.Nodes[0].CheckState);
+                    Assert.Equal(new[] { "010101" }, panel.SelectedTypeDic.Keys);
+                }, "searchButton_Click");
+            }
+        }
+
+        [Fact]
+        public void MovingASubscriptionUpBeforeTheListHasLoadedChangesNothing()
+        {
+            string root;
+            using (ControlBaseForm main = LorreLioApp.Start(out root))
+            {
+                ConfigMySubscriptionsParameterClass parameters = new ConfigMySubscriptionsParameterClass { infoType = "news", callBackFunName = string.Empty };
+                using (FavoritManagment manage = new FavoritManagment(string.Empty, parameters))
+                {
+                    LorreLioApp.Call(manage, "simpleButton1_Click", null, EventArgs.Empty);
+                    Assert.False(LorreLioApp.Field<bool>(manage, "isOrder"));
+                }
+            }
+        }
+
+        [Fact]
+        public void AnOrganisationBoxPlacedDirectlyOnAFormOpensItsListOverThatForm()
+        {
+            using (Form form = new Form { Width = 300, Height = 400 })
+            {
+                FilterTextBox box = new FilterTextBox { Location = new System.Drawing.Point(20, 300), Width = 200 };
+                form.Controls.Add(box);
+                box.DefaultNullText = "请输入机构名称";
+                box.SetTreeListBindData(new List<TreeListBindData> { new TreeListBindData { Id = "80000901,示例证券", Name = "示例证券", Key = "SLZQ" } });
+                form.Show();
+                box.Focus();
+                Client.Tests.CyriTo.CyriToApp.Pump();
+                box.Text = "SL";
+                Client.Tests.CyriTo.CyriToApp.Pump();
+
+                Assert.True(box.TreeFilterForm.Visible);
+                Assert.Same(form, box.TreeFilterForm.Owner);
+                box.TreeFilterForm.Close();
+            }
+        }
+
+        [Fact]
         public void ASubscriptionNeedsANameAndReplacesOneOfTheSameNameOnlyWhenConfirmed()
         {
             string root;
