@@ -4,14 +4,14 @@ using System.Threading;
 namespace LanraVel
 {
     /// <summary>
-    /// Starts out completed. Reset marks it completed again and signals the wait handle if one has
+    /// Starts out not completed. Reset marks it completed and signals the wait handle if one has
     /// been created.
     /// </summary>
     class AsyncProxyResult : IAsyncResult
     {
         private object stateObject;
         private ManualResetEvent waitHandle=null;
-        private bool completed = true;
+        private bool completed = false;
         public AsyncProxyResult(object stateObject)
         {
             this.stateObject=stateObject;
@@ -29,11 +29,11 @@ namespace LanraVel
         {
             get
             {
-                // The handle is created lazily and unsignaled, even when IsCompleted is already
-                // true, so a wait on it returns only after Reset is called.
+                // The handle is created lazily and starts signaled when IsCompleted is already
+                // true, so a wait on a completed result returns at once.
                 if (this.waitHandle == null)
                 {
-                    this.waitHandle = new ManualResetEvent(false);
+                    this.waitHandle = new ManualResetEvent(this.completed);
                 }
                 return this.waitHandle;
             }
