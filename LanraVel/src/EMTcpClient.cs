@@ -98,7 +98,7 @@ namespace LanraVel
         /// <param name="proxy"></param>
         public void Connect(ProxySocket proxy)
         {
-            Connect(this.IpAddressPort.HostName, this.IpAddressPort.Port, null);
+            Connect(this.IpAddressPort.HostName, this.IpAddressPort.Port, proxy);
         }
 
         /// <summary>
@@ -112,6 +112,7 @@ namespace LanraVel
             this.IpAddressPort.Port = port;
             _isConnectionSuccessful = false;
             _bufferEndSite = 0;
+            ms.SetLength(0);
 
             try
             {
@@ -123,7 +124,10 @@ namespace LanraVel
 
                 TimeoutObject.Reset();
 
-                _Sockclient.BeginConnect(new IPEndPoint(IPAddress.Parse(hostName), port), new AsyncCallback(CallBackConnectedMethod), null);
+                if (proxy != null)
+                    proxy.BeginConnect(new IPEndPoint(IPAddress.Parse(hostName), port), new AsyncCallback(CallBackConnectedMethod), null);
+                else
+                    _Sockclient.BeginConnect(new IPEndPoint(IPAddress.Parse(hostName), port), new AsyncCallback(CallBackConnectedMethod), null);
 
                 if (TimeoutObject.WaitOne(5000, false))
                 {
@@ -214,7 +218,10 @@ namespace LanraVel
         {
             try
             {
-                _Sockclient.EndConnect(asyncresult);
+                if (_Sockclient is ProxySocket)
+                    ((ProxySocket)_Sockclient).EndConnect(asyncresult);
+                else
+                    _Sockclient.EndConnect(asyncresult);
                 _isConnectionSuccessful = true;
             }
             catch (Exception ex)
@@ -279,6 +286,13 @@ namespace LanraVel
                 }
 
                 int readBytes = iSocket.EndReceive(ar);
+
+                if (readBytes == 0)
+                {
+                    this.HaveConnected = false;
+                    if (_OnConnectException != null) _OnConnectException(this, new ConnectEventArgs(this, this.IpAddressPort));
+                    return;
+                }
 
                 if (0 < readBytes)
                 {
