@@ -173,7 +173,7 @@ namespace LanraVel
                 CryptoStream csSrc = new CryptoStream(msSrc, mcrypto.CreateDecryptor(key, strKey), CryptoStreamMode.Write);
                 csSrc.Write(B_encryptStr, 0, B_encryptStr.Length);
                 csSrc.FlushFinalBlock();
-                SrcStr = Encoding.Default.GetString(msSrc.ToArray());
+                SrcStr = Encoding.UTF8.GetString(msSrc.ToArray());
             }
             catch (Exception)
             {
