@@ -58,7 +58,7 @@ namespace LanraVel
             {
                 foreach (DictionaryEntry item in parameters)
                 {
-                    client.QueryString.Add((String)item.Key, Convert.ToString(item.Value));
+                    client.QueryString.Add(System.Web.HttpUtility.UrlEncode((String)item.Key), System.Web.HttpUtility.UrlEncode(Convert.ToString(item.Value)));
                 }
             }
 
@@ -104,7 +104,7 @@ namespace LanraVel
             {
                 foreach (DictionaryEntry item in parameters)
                 {
-                    client.QueryString.Add((String)item.Key, Convert.ToString(item.Value));
+                    client.QueryString.Add(System.Web.HttpUtility.UrlEncode((String)item.Key), System.Web.HttpUtility.UrlEncode(Convert.ToString(item.Value)));
                 }
             }
             //设置代理
@@ -128,6 +128,10 @@ namespace LanraVel
 
         private void DownloadCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled)
+            {
+                return;
+            }
             FileDownloadCompleted();
         }
 
