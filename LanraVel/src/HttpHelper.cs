@@ -155,6 +155,7 @@ namespace LanraVel
             string requestUrl = url;
             HttpWebRequest req;
             HttpWebResponse response = null;
+            Stream stmReq = null;
             try
             {
                 req = (HttpWebRequest)WebRequest.Create(requestUrl);
@@ -177,7 +178,7 @@ namespace LanraVel
                 
                 // The body is written and the stream closed before GetResponse is called, which
                 // completes the request.
-                Stream stmReq = req.GetRequestStream();
+                stmReq = req.GetRequestStream();
                 stmReq.Write(payload, 0, payload.Length);
                 stmReq.Close();
 
@@ -185,6 +186,14 @@ namespace LanraVel
             }
             catch (WebException we)
             {
+                if (stmReq != null)
+                {
+                    try { stmReq.Close(); } catch (Exception) { }
+                }
+                if (we.Response != null)
+                {
+                    we.Response.Close();
+                }
                 throw new ServerConnectException(url);
             }
             return response;
@@ -276,9 +285,9 @@ namespace LanraVel
             {
                 foreach (DictionaryEntry de in parameters)
                 {
-                    builder.Append(Convert.ToString(de.Key));
+                    builder.Append(HttpUtility.UrlEncode(Convert.ToString(de.Key)));
                     builder.Append("=");
-                    builder.Append(Convert.ToString(de.Value));
+                    builder.Append(HttpUtility.UrlEncode(Convert.ToString(de.Value)));
                     builder.Append("&");
                 }
                 builder.Remove(builder.Length - 1, 1);
@@ -301,6 +310,10 @@ namespace LanraVel
             }
             catch (WebException we)
             {
+                if (we.Response != null)
+                {
+                    we.Response.Close();
+                }
                 throw new ServerConnectException(url);
             }
 
@@ -363,7 +376,7 @@ namespace LanraVel
             {
                 foreach (DictionaryEntry de in parameters)
                 {
-                    webClient.QueryString.Add((string)de.Key, Convert.ToString(de.Value));
+                    webClient.QueryString.Add(HttpUtility.UrlEncode((string)de.Key), HttpUtility.UrlEncode(Convert.ToString(de.Value)));
                 }
             }
             if (proxy != null)
@@ -404,7 +417,7 @@ namespace LanraVel
             {
                 foreach (DictionaryEntry de in parameters)
                 {
-                    webClient.QueryString.Add((string)de.Key, Convert.ToString(de.Value));
+                    webClient.QueryString.Add(HttpUtility.UrlEncode((string)de.Key), HttpUtility.UrlEncode(Convert.ToString(de.Value)));
                 }
             }
             if (proxy != null)
