@@ -97,7 +97,7 @@ namespace LanraVel
             ObjectParamter param = obj as ObjectParamter;
             if (param == null)
                 return false;
-            if (this.Name == param.Name && this.Sign == param.Sign&&this.DefaultValue==param.DefaultValue)
+            if (this.Name == param.Name && this.Sign == param.Sign&&object.Equals(this.DefaultValue, param.DefaultValue))
                 return true;
             else
                 return false;
