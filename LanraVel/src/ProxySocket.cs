@@ -213,11 +213,14 @@ namespace LanraVel
             // the buffer until exactly count bytes have arrived. The thread blocks meanwhile.
             while (alreadyReadCont != count)
             {
-                alreadyReadCont += InnerSocket.Receive(
+                int received = InnerSocket.Receive(
                     bytes,
                     alreadyReadCont,
                     count - alreadyReadCont,
                     SocketFlags.None);
+                if (received == 0)
+                    throw new SocketException((int)SocketError.ConnectionReset);
+                alreadyReadCont += received;
             }
             return bytes;
         }
