@@ -77,7 +77,7 @@ namespace LanraVel
         /// <summary>
         /// 身份证
         /// </summary>
-        public static readonly string PuidExpress = @"\d{15}|\d{18}";
+        public static readonly string PuidExpress = @"\d{18}|\d{15}";
 
         /// <summary>
         /// Ip地址
