@@ -209,6 +209,18 @@ namespace ZenraBex
                             result = value.ToString();
                         }
                         break;
+                    case TypeCode.UInt32:
+                        if ((UInt32)value != UInt32.MaxValue)
+                        {
+                            result = value.ToString();
+                        }
+                        break;
+                    case TypeCode.UInt64:
+                        if ((UInt64)value != UInt64.MaxValue)
+                        {
+                            result = value.ToString();
+                        }
+                        break;
                     case TypeCode.Int32:
                         if ((Int32)value != Int32.MaxValue)
                         {
@@ -276,6 +288,7 @@ namespace ZenraBex
                     case TypeCode.DateTime:
                         result = ((DateTime)value).ToString(defaultValue);
                         break;
+                    case TypeCode.Boolean:
                     case TypeCode.String:
                         result = value.ToString();
                         break;

@@ -130,6 +130,12 @@ namespace LanraVel.Utils
                     case TypeCode.UInt16:
                         if ((UInt16)value != ushort.MaxValue) result = value.ToString();
                         break;
+                    case TypeCode.UInt32:
+                        if ((UInt32)value != uint.MaxValue) result = value.ToString();
+                        break;
+                    case TypeCode.UInt64:
+                        if ((UInt64)value != ulong.MaxValue) result = value.ToString();
+                        break;
                     case TypeCode.Int32:
                         if ((Int32)value != int.MaxValue) result = value.ToString();
                         break;
@@ -172,6 +178,7 @@ namespace LanraVel.Utils
                         // 日期类型时defaultValue作为日期格式使用
                         result = ((DateTime)value).ToString(defaultValue);
                         break;
+                    case TypeCode.Boolean:
                     case TypeCode.String:
                         result = value.ToString();
                         break;
@@ -812,7 +819,7 @@ namespace LanraVel.Utils
         public static Dictionary<Type, DataType> type2dataTypeMappings = new Dictionary<Type, DataType>() { {  typeof(Byte),DataType.Byte},{ typeof(bool), DataType.Bool},{ typeof(byte[]),DataType.ByteArray},
                                                                                                      {typeof(char),DataType.Char},{typeof(DateTime),DataType.DateTime},{ typeof(decimal),DataType.Decimal},
                                                                                                      {typeof(double),DataType.Double},{ typeof(float),DataType.Float},{ typeof(int),DataType.Int},{ typeof(long),DataType.Long},
-                                                                                                     {typeof(short), DataType.Short},{typeof(string),DataType.String},{ typeof(UInt16),DataType.UshortDate},
+                                                                                                     {typeof(short), DataType.Short},{typeof(string),DataType.String},{ typeof(UInt16),DataType.UShort},
                                                                                                      {typeof(UInt32 ), DataType.UInt},{ typeof(UInt64),DataType.ULong}};
 
 
