@@ -67,8 +67,8 @@ namespace LanraVel
             // AppDir is the parent of the site root, so a site root of C:\site\web gives C:\site.
             // If the root is a drive root, Parent is null and this throws.
             DirectoryInfo d = new DirectoryInfo(HttpContext.Current.Server.MapPath("/"));
-            // Taken from the host process's executable folder, independent of the web root.
-            _binDir = Application.StartupPath;
+            // Taken from the web application's bin directory.
+            _binDir = HttpRuntime.BinDirectory;
             _appDir = d.Parent.FullName;
             // Each folder keeps a trailing backslash, e.g. C:\site\config\. Nothing is created on
             // disk.
