@@ -43,6 +43,13 @@ namespace Client.Tests.LanraVel
         }
 
         [Fact]
+        public void ParametersWithEqualBoxedValuesAreEqual()
+        {
+            Assert.Equal(new ObjectParamter { Name = "CODE", Sign = SignType.EQ, DefaultValue = 1 },
+                new ObjectParamter { Name = "CODE", Sign = SignType.EQ, DefaultValue = 1 });
+        }
+
+        [Fact]
         public void SignWithoutComparisonGivesNoExpression()
         {
             Assert.Null(new ObjectParamter { Name = "CODE", Sign = SignType.In, DefaultValue = "1" }.ToExpression());
