@@ -68,7 +68,7 @@ namespace LordeRex
             {
                 //支持日期格式化
                 matches = Regex.Matches(item.DefaultValue.ToString(), @"[0-9]{4}(-[0-9]{2}){2}");
-                var value = item.DefaultValue.ToString();
+                var value = item.DefaultValue.ToString().Replace("'", "''");
                 if (matches.Count > 0)
                 {
                     value = string.Format("TO_DATE('{0}','yyyy-MM-dd')", value);
