@@ -14,7 +14,12 @@ namespace LordeRex.DataParamToolTipFrm
         public DataParamToolTipFrm()
         {
             InitializeComponent();
+            _baseWidth = this.Width;
+            _basePnlTopHeight = pnlTop.Height;
         }
+
+        private readonly int _baseWidth;
+        private readonly int _basePnlTopHeight;
 
         private static DataParamToolTipFrm dataParamToolTipFrm;
 
@@ -50,10 +55,10 @@ namespace LordeRex.DataParamToolTipFrm
             int _height = 24;
             lblDESC.Text = content;
             this.Text = indicatorName;
-            // Size is set from the current size, so each call on the shared window adds 24 to the
-            // height and 20 to the width.
-            this.Height = _height + pnlTop.Height;
-            this.Width = this.Width + 20;
+            // Size is set from the size captured at construction, so repeated calls on the shared
+            // window give the same size.
+            this.Height = _height + _basePnlTopHeight;
+            this.Width = _baseWidth + 20;
 
             this.ResumeLayout();
             this.PerformLayout();
