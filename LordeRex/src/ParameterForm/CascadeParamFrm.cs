@@ -264,9 +264,14 @@ namespace LordeRex.ParameterForm
                     // 添加一级级联参数
                     comboBoxFirst.Properties.Items.Add(item);
                 }
-                // This fires the cascade, so DefaultValue is already set to the first child's
-                // value when this method returns.
+                // This fires the cascade, so without a saved value DefaultValue is already set to
+                // the first child's value when this method returns; a saved value is kept.
+                var savedValue = DataType.DefaultValue;
                 comboBoxFirst.SelectedIndex = 0;
+                if (savedValue != null && savedValue.ToString().Length > 0)
+                {
+                    DataType.DefaultValue = savedValue;
+                }
             }
             
             if (captions != null && captions.Length >= 2)
