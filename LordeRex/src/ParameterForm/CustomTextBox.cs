@@ -248,9 +248,11 @@ namespace LordeRex.ParameterForm
         /// <param name="e"></param>
         protected override void OnLeave(EventArgs e)
         {
-            // Leaving reformats what the user typed, so text that decimal.Parse rejects, such as
-            // "-" or ".", throws here while a display format is set.
-            this.FormatingWrite(this.Text);
+            // Leaving reformats what the user typed; text that decimal.Parse rejects, such as
+            // "-" or ".", is left as it is while a display format is set.
+            decimal parsedValue;
+            if (string.IsNullOrEmpty(this.displayFormat) || decimal.TryParse(this.Text, out parsedValue))
+                this.FormatingWrite(this.Text);
 
             base.OnLeave(e);
         }
