@@ -71,22 +71,28 @@ namespace LordeRex.ParameterForm.Office
         }
 
         /// <summary>
-        /// Both boxes need a selected item here, or the cast yields null and Value throws. Year
+        /// Nothing is stored until both boxes have a selected item. Year
         /// "2015" plus quarter "-6-30" stores "2015-6-30", which Load reads back with
         /// DateTime.TryParse.
         /// </summary>
         private void cobox_quarterly_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string year = (cobox_year.SelectedItem as DropDownItem).Value;
-            string quarterly = (cobox_quarterly.SelectedItem as DropDownItem).Value;
+            DropDownItem yearItem = cobox_year.SelectedItem as DropDownItem;
+            DropDownItem quarterItem = cobox_quarterly.SelectedItem as DropDownItem;
+            if (yearItem == null || quarterItem == null) return;
+            string year = yearItem.Value;
+            string quarterly = quarterItem.Value;
             DataType.DefaultValue = year + quarterly;
             if (_chengedEvent != null) _chengedEvent(sender, e);
         }
 
         private void cobox_year_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string year = (cobox_year.SelectedItem as DropDownItem).Value;
-            string quarterly = (cobox_quarterly.SelectedItem as DropDownItem).Value;
+            DropDownItem yearItem = cobox_year.SelectedItem as DropDownItem;
+            DropDownItem quarterItem = cobox_quarterly.SelectedItem as DropDownItem;
+            if (yearItem == null || quarterItem == null) return;
+            string year = yearItem.Value;
+            string quarterly = quarterItem.Value;
             DataType.DefaultValue = year + quarterly;
             if (_chengedEvent != null) _chengedEvent(sender, e);
         }
