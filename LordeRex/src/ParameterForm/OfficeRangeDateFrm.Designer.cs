@@ -228,6 +228,8 @@ namespace LordeRex.ParameterForm
         public OfficeRangeDateFrm()
         {
             InitializeComponent();
+            this.cbStart.Maximum = DateTime.Now.Year;
+            this.cbEnd.Maximum = DateTime.Now.Year;
 
             this.ChengedEvent += new EventHandler(DropDownParamFrm_ChengedEvent);
 
@@ -311,11 +313,12 @@ namespace LordeRex.ParameterForm
             {
                 this.cbList.Properties.Items.AddRange(this.DropDownItemList);
               
+                object defaultValue = this.DataType.DefaultValue;
                 this.cbList.SelectedIndex = 0;
 
-                if (this.DataType.DefaultValue != null)
+                if (defaultValue != null)
                 {
-                    string para = this.DataType.DefaultValue.ToString();
+                    string para = defaultValue.ToString();
                     if (para.IndexOf("-") != -1)
                     {
                         string[] arr = para.Split(new string[] { "-" }, StringSplitOptions.RemoveEmptyEntries);
@@ -329,7 +332,7 @@ namespace LordeRex.ParameterForm
                         {
                             if (item.Value.ToString() == para.ToString()) 
                             {
-                                this.cbList.SelectedItem = para.ToString();
+                                this.cbList.SelectedItem = item;
                                 break;
                             }
                         }
