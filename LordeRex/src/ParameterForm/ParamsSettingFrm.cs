@@ -195,11 +195,15 @@ namespace LordeRex.ParameterForm
         }
 
         /// <summary>
-        /// Saves, closes, then notifies listeners with items, which can be empty if saving failed.
+        /// Saves, closes, then notifies listeners with items; stays open if saving failed.
         /// </summary>
         private void btnConfirm_Click(object sender, EventArgs e)
         {
             SaveParamList();
+            if (paramList.SelectedItem is ParamSettingItem && items.Count == 0)
+            {
+                return;
+            }
             DialogResult = System.Windows.Forms.DialogResult.OK;
             Close();
             if (w != null)
@@ -209,8 +213,8 @@ namespace LordeRex.ParameterForm
         }
 
         /// <summary>
-        /// Rebuilds items from scratch. In single mode, only the selected item is saved; a failed
-        /// save returns with items empty.
+        /// Rebuilds items from scratch, saving each item collected. In single mode, only the
+        /// selected item is saved; a failed save returns with items empty.
         /// </summary>
         private void SaveParamList()
         {
@@ -259,6 +263,11 @@ namespace LordeRex.ParameterForm
                                     }
                                 }
                             }
+                        }
+                        if (!item3.SaveParameter())
+                        {
+                            items.Clear();
+                            return;
                         }
                         items.Add(item3);
                     }
@@ -471,11 +480,11 @@ namespace LordeRex.ParameterForm
                                 return false;
                             }
                             if (_multiConditionList == null) _multiConditionList = new List<ObjectParamter>();
-                            // int.TryParse leaves its year in the out variable only on success.
-                            // Start after end adds nothing for this parameter.
+                            // A begin year that does not parse counts as the current year. Start
+                            // after end adds nothing for this parameter.
                             int start = DateTime.Now.Year;
                             int end = DateTime.Now.Year;
-                            int.TryParse(rd.BeginYear, out start);
+                            if (!int.TryParse(rd.BeginYear, out start)) start = DateTime.Now.Year;
                             int.TryParse(rd.EndYear, out end);
                             // Output is year-major. A two-year range with quarters {QuarterOne,
                             // QuarterFour} gives four parameters: year1 Q1, year1 Q4, year2 Q1,
