@@ -102,7 +102,7 @@ namespace LordeRex.ParameterForm
                 string value = "";
 
             
-                value = DataType.DefaultValue.ToString();
+                value = DataType.DefaultValue == null ? null : DataType.DefaultValue.ToString();
               
                     if (value != null)
                     {
@@ -173,9 +173,9 @@ namespace LordeRex.ParameterForm
         {
             string defaultValue = DataType.DefaultValue.ToString();
             // 如果双字段
-            if (dateDefaultValue.IndexOf(",") != -1)
+            if (DateDefaultValue.IndexOf(",") != -1)
             {
-                dateDefaultValue.Substring(0, dateDefaultValue.IndexOf(","));
+                dateDefaultValue = dateDefaultValue.Substring(0, dateDefaultValue.IndexOf(","));
             }
 
             DataType.DefaultValue = dateDefaultValue + "," + txtField1.Text + "," + txtField2.Text;
@@ -190,9 +190,9 @@ namespace LordeRex.ParameterForm
         {
             string defaultValue = DataType.DefaultValue.ToString();
             // 如果双字段
-            if (dateDefaultValue.IndexOf(",") != -1)
+            if (DateDefaultValue.IndexOf(",") != -1)
             {
-                dateDefaultValue.Substring(0, dateDefaultValue.IndexOf(","));
+                dateDefaultValue = dateDefaultValue.Substring(0, dateDefaultValue.IndexOf(","));
             }
             DataType.DefaultValue = dateDefaultValue + "," + txtField1.Text + "," + txtField2.Text;
 
