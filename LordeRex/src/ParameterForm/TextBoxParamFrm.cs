@@ -58,7 +58,7 @@ namespace LordeRex.ParameterForm
             {
                 this.DataType = new ObjectParamter();
             }
-            this.cbList.Text = _objParam.DefaultValue.ToString();
+            this.cbList.Text = Convert.ToString(DataType.DefaultValue);
           
         }
         #endregion        
