@@ -140,13 +140,14 @@ namespace LordeRex.ParameterForm
              try
             {
                  cbList.Properties.Items.AddRange(DropDownItemList);
-                 // The first item is selected before the stored value is read, so it is the
-                 // fallback when nothing matches.
+                 // The first item is the fallback when nothing matches. Selecting it stores its
+                 // value, so the stored value is taken first.
+                 object storedValue = DataType.DefaultValue;
                  cbList.SelectedIndex = 0;
                  string type = DataType.Type;
-                 if (DataType.DefaultValue != null)
+                 if (storedValue != null)
                  {
-                     string defaultValue = DataType.DefaultValue.ToString();
+                     string defaultValue = storedValue.ToString();
                      // Any "-" marks a stored range; the empty-entry removal means "-2015" yields
                      // one part, so str[1] throws and only a log entry follows.
                      if(defaultValue.IndexOf("-")!=-1)
