@@ -83,6 +83,8 @@ namespace Client.Tests.LordeRex
             string sql = CreateSql.GetSql("SELECT * FROM T WHERE CODE='$code' AND D<=$enddate AND D>=${start} AND X=$missing", parameters);
             Assert.Equal("SELECT * FROM T WHERE CODE='600000' AND D<=TO_DATE('2024-03-31','yyyy-MM-dd') AND D>=TO_DATE('2020-12-31','yyyy-MM-dd') AND X=$missing", sql);
             Assert.Equal("SELECT 1", CreateSql.GetSql("SELECT 1", ""));
+            var name = new List<ObjectParamter> { new ObjectParamter { Name = "name", DefaultValue = "Moody's" } };
+            Assert.Equal("SELECT * FROM T WHERE N='Moody''s'", CreateSql.GetSql("SELECT * FROM T WHERE N='$name'", name));
         }
 
         [Fact]

@@ -103,6 +103,114 @@ namespace Client.Tests.LordeRex
             Assert.Equal("80000031", returned[1].FrmDataParamUC.CurrentList[1].DefaultValue);
         }
 
+        static ReportDateItem Periods(params ReportDateByQuarter[] quarters) =>
+            new ReportDateItem { BeginYear = "2020", EndYear = "2021", ReportQuarterDate = quarters };
+
+        [Fact]
+        public void BatchModeHandsOnTheReportPeriodsOfEachIndicator()
+        {
+            LordeRexApp.Use();
+            List<ParamSettingItem> returned = null;
+            using (var frm = new ParamsSettingFrm())
+            {
+                frm.InsertParamForBlock("A", Params("报告期", "118", "2019-06-30"), null, "指标一");
+                frm.InsertParamForBlock("B", Params("报告期", "118", "2019-12-31"), null, "指标二");
+                frm.StartLoadForBlock();
+                frm.SelectedDefaultForBlock("A");
+                frm.ModifyParamListEvent += items => returned = items;
+                frm.Show();
+                Application.DoEvents();
+                Field<RadioButton>(frm, "rdMultiModify").Checked = true;
+                var selected = (ParamSettingItem)Field<DevExpress.XtraEditors.ListBoxControl>(frm, "paramList").SelectedItem;
+                selected.FrmDataParamUC.CurrentList[0].DefaultValue = Periods(ReportDateByQuarter.QuarterFour);
+                Field<Button>(frm, "btnApply").PerformClick();
+            }
+            Assert.Equal(new[] { "A", "B" }, returned.Select(i => i.IndicatorNo));
+            foreach (var item in returned)
+                Assert.Equal(new[] { "2020-12-31", "2021-12-31" }, item.MultiReportList.Select(p => p.DefaultValue));
+        }
+
+        [Fact]
+        public void ConfirmWithAReportPeriodWithoutQuartersKeepsTheDialogOpen()
+        {
+            LordeRexApp.Use();
+            List<ParamSettingItem> returned = null;
+            string warning = null;
+            using (var frm = new ParamsSettingFrm())
+            using (var timer = new Timer { Interval = 300 })
+            {
+                frm.InsertParamForBlock("A", Params("报告期", "118", "2019-06-30"), null, "指标一");
+                frm.StartLoadForBlock();
+                frm.SelectedDefaultForBlock("A");
+                frm.ModifyParamListEvent += items => returned = items;
+                frm.Show();
+                Application.DoEvents();
+                var selected = (ParamSettingItem)Field<DevExpress.XtraEditors.ListBoxControl>(frm, "paramList").SelectedItem;
+                selected.FrmDataParamUC.CurrentList[0].DefaultValue = Periods();
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms)
+                    {
+                        if (!box.Visible || !box.Modal) continue;
+                        timer.Stop();
+                        warning = string.Join("|", All(box).Select(c => c.Text));
+                        box.Close();
+                        return;
+                    }
+                };
+                timer.Start();
+                Field<Button>(frm, "btnConfirm").PerformClick();
+                Assert.Contains("至少选择一个报告期", warning);
+                Assert.True(frm.Visible);
+            }
+            Assert.Null(returned);
+        }
+
+        static void Load(Control editor)
+        {
+            using (var host = new Form())
+            {
+                host.Controls.Add(editor);
+                host.Show();
+                Application.DoEvents();
+                host.Controls.Remove(editor);
+            }
+        }
+
+        [Fact]
+        public void DateEditorsShowTheStoredChoiceAndKeepIt()
+        {
+            var years = new[] { "2019", "2020", "2021" }.Select(y => new DropDownItem { Name = y + "年", Value = y }).ToList();
+            foreach (var editor in new BaseUserControl[] { new RangeDateFrm(), new OfficeRangeDateFrm() })
+            {
+                var one = new ObjectParamter { Name = "年度", DefaultValue = "2020" };
+                editor.InitializeData(one, years);
+                Load(editor);
+                Assert.Equal("2020", one.DefaultValue);
+                Assert.Equal("2020", ((DropDownItem)Field<DevExpress.XtraEditors.ComboBoxEdit>(editor, "cbList").SelectedItem).Value);
+            }
+            var range = new ObjectParamter { Name = "年度", DefaultValue = "2015-2024" };
+            var office = new OfficeRangeDateFrm();
+            office.InitializeData(range, years);
+            Load(office);
+            Assert.Equal("2015-2024", range.DefaultValue);
+            // a stored date that is no quarter end selects only the year; picking a quarter then stores both
+            var single = new global::LordeRex.ParameterForm.Office.OfficeSingleReportDataParaFrm();
+            var report = new ObjectParamter { Name = "报告期", DefaultValue = "2015-05-15" };
+            single.InitializeData(report);
+            Load(single);
+            var year = Field<DevExpress.XtraEditors.ComboBoxEdit>(single, "cobox_year");
+            year.SelectedIndex = year.SelectedIndex + 1;
+            Field<DevExpress.XtraEditors.ComboBoxEdit>(single, "cobox_quarterly").SelectedIndex = 1;
+            Assert.Equal("2014-6-30", report.DefaultValue);
+            // no stored date: today is chosen
+            var start = new StartDateParaFrm();
+            var day = new ObjectParamter { Name = "起始日期", Type = "100", DefaultValue = null };
+            start.InitializeData(day);
+            Load(start);
+            Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd 00:00:00"), day.DefaultValue);
+        }
+
         [Fact]
         public void EachParameterTypeGetsItsEditorAndReturnsTheChosenValues()
         {
@@ -215,7 +323,12 @@ namespace Client.Tests.LordeRex
         public void TooltipShowsTheParameterDescription()
         {
             var tip = new DataParamToolTipFrm();
+            // the shared window is set up again for each indicator: its size stays
+            tip.InitParamFrmSetting("净利润", "【释义】");
+            tip.InitParamFrmSetting("净利润", "【释义】");
+            var size = tip.Size;
             tip.InitParamFrmSetting("营业收入", "【释义】\r\n报告期内的营业收入。");
+            Assert.Equal(size, tip.Size);
             var result = ShowModal(tip, f =>
             {
                 Assert.Contains(All(f), c => c.Text == "【释义】\r\n报告期内的营业收入。");
