@@ -30,7 +30,7 @@ namespace RenreLin.Functions.Convertor
             // SubRelatedParameters string, given as "start[,count]".
             if (function != null)
             {
-                if (function.TargetFunction.TargetParameters != null)
+                if (function.TargetFunction != null && function.TargetFunction.TargetParameters != null)
                 {
                     foreach (FFMappingFunctionTargetFunctionTargetParameter targetParameter in function.TargetFunction.TargetParameters)
                     {
@@ -45,12 +45,12 @@ namespace RenreLin.Functions.Convertor
                             {
                                 count = function.Parameters.Length - start;
                             }
-                            // The loop always reads Parameters[start], so it assigns the same
-                            // parameter on every pass and the result equals a single assignment.
+                            // The name is that of Parameters[start]; the values of all count
+                            // parameters are joined with ','.
                             for (int j = start; j < start + count; j++)
                             {
                                 targetParameter.Name = function.Parameters[start].Name;
-                                targetParameter.Value = function.Parameters[start].Value;
+                                targetParameter.Value = j == start ? function.Parameters[j].Value : targetParameter.Value + "," + function.Parameters[j].Value;
                             }
                         }
                     }
