@@ -107,9 +107,9 @@ namespace RenreLin.Functions
             else if ((string.Compare(functionName, "EMC_EVA", true) == 0))
             {
                 ret.EMCode = arguments[0].ToString();
-                // Null-checks arguments[3] but reads arguments[2], so the function needs at least
-                // four arguments.
-                ret.EndDate = arguments[3] == null ? null : arguments[2].ToString();
+                // Reads the end date from arguments[3], the argument its null check tests, so
+                // the function needs at least four arguments.
+                ret.EndDate = arguments[3] == null ? null : arguments[3].ToString();
             }
             else
             {
