@@ -170,7 +170,7 @@ namespace RenreLin.Functions.IndicatorCls
             double PSValue;
             for (int i = 0; i < Last_1_Index - 1; i++)
             {
-                DataRow dr = dtDistinct.Rows[StartIndex + 1];
+                DataRow dr = dtDistinct.Rows[StartIndex];
                 DataRow drResult = dtResult.NewRow();
                 if (i == 0)
                     PSValue = FirstPS;
@@ -197,7 +197,7 @@ namespace RenreLin.Functions.IndicatorCls
                 dtResult.Rows.Add(drResult.ItemArray);
             }
             double PSValueEnd = calculation.ConvertStrToDouble(GetEndDatePSByYCFS(dtDistinct.Rows[dtDistinct.Rows.Count - 1], YCFS, SecuCode, hsSecuInputPS));//最好是Decimal
-            InstanceLastRow(SecuCode, dtDistinct.Rows[Last_1_Index - 1], Last_1_Index - 1, Array_BS, PSValueEnd, EndDate.Year, dtResult);
+            InstanceLastRow(SecuCode, dtDistinct.Rows[dtDistinct.Rows.Count - 1], Last_1_Index - 1, Array_BS, PSValueEnd, EndDate.Year, dtResult);
             // ChangeFirstRow must run last, because it turns header row 0 into strings like
             // "12.5x".
             ChangeFirstRow(BondLinesCount, dtResult);
@@ -279,7 +279,7 @@ namespace RenreLin.Functions.IndicatorCls
             {
                 // In manual mode ZXBS is passed in unchanged and ZDBS is derived from the
                 // interval.
-                ZDBS = BSJG * BondLinesCount;
+                ZDBS = ZXBS + BSJG * (BondLinesCount - 1);
             }
             return dtResult;
         }
