@@ -23,7 +23,7 @@ namespace RenreLin.Functions.Parser
             if (string.IsNullOrEmpty(functionString)) return null;
 
             FFMappingFunction currentFunction = null;
-            const string PARSER_PATTERN = @"^=?(?<name>[a-zA-Z_]\S+)\((?<paramstring>.*)\)$";
+            const string PARSER_PATTERN = @"^=?(?<name>[a-zA-Z_][^\s(]+)\((?<paramstring>.*)\)$";
             Match regex = Regex.Match(functionString, PARSER_PATTERN, RegexOptions.IgnoreCase | RegexOptions.Singleline);
             if (regex.Success)
             {
