@@ -45,7 +45,7 @@ namespace RenreLin.Functions.Parser
                     string[] parts = paramList[i].Replace("Optional", string.Empty).Trim().Split(new string[] { "As" }, StringSplitOptions.None);
                     if (parts.Length == 2)
                     {
-                        currentFunction.Parameters[i].Name = parts[0].Trim();
+                        currentFunction.Parameters[i].Name = Regex.Replace(parts[0].Trim(), @"^(ByVal|ByRef)\s+", string.Empty, RegexOptions.IgnoreCase);
                         currentFunction.Parameters[i].Type = ConvertToBasicType(parts[1].Trim());
                     }
                 }
