@@ -209,7 +209,7 @@ namespace RenreLin.Matlab.Algorithm.Operation
         }
 
         /// <summary>
-        /// 矩阵右乘一维矩阵   矩阵行数同一维矩阵列数相同  才可做此操作
+        /// 矩阵右乘一维矩阵   矩阵列数同一维矩阵列数相同  才可做此操作
         /// </summary>
         /// <param name="matrix"></param>
         /// <param name="list"></param>
@@ -221,9 +221,10 @@ namespace RenreLin.Matlab.Algorithm.Operation
             foreach (List<decimal> row in matrix)
             {
                 result.Add(new decimal(0));
+                int j = 0;
                 foreach (decimal data in row)
                 {
-                    result[i] = result[i] + data * list[i];
+                    result[i] = result[i] + data * list[j++];
                 }
                 i++;
             }
