@@ -207,9 +207,11 @@ namespace RenreLin.Matlab.Algorithm.Regression
                 }
             }
             // Solves the normal equations in place, so afterwards x holds the slopes followed by
-            // the intercept. The return code is ignored, and a singular system leaves x as the
-            // right-hand side.
-            chlk(l, np, 1, x);        
+            // the intercept. A singular system yields an empty result.
+            if (chlk(l, np, 1, x) != 2)
+            {
+                return new Hashtable();
+            }
             double avey = 0;
             for (i = 0; !(i > ylist.Count - 1); i++)
             {
