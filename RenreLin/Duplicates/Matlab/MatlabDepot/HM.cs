@@ -53,21 +53,21 @@ namespace RenreLin.Matlab.MatlabDepot
             Rm_Rf_yRm_Rf.Add(new List<double>());
             for (int i = 0; i < relative_return_of_portfolio_p.Length; i++)
             {
-                // Only s_rf[0] is subtracted, so an array rate acts as a constant equal to its
-                // first entry.
-                double value = relative_return_of_portfolio_p[i] - s_rf[0];
+                // The rate for each observation, s_rf[i], is subtracted, so an array rate is
+                // applied entry by entry.
+                double value = relative_return_of_portfolio_p[i] - s_rf[i];
                 Rm_Rf_yRm_Rf[0].Add(value);
-                // This is a 0/1 indicator, and an excess of exactly zero counts as 0. For example,
-                // excesses 0.02, 0, -0.01 give 1, 0, 0.
+                // This is the positive part of the excess, and an excess of exactly zero counts as 0.
+                // For example, excesses 0.02, 0, -0.01 give 0.02, 0, 0.
                 if (value <= 0)
                 {
                     Rm_Rf_yRm_Rf[1].Add(0);
                 }
                 if (value > 0)
                 {
-                    Rm_Rf_yRm_Rf[1].Add(1);
+                    Rm_Rf_yRm_Rf[1].Add(value);
                 }
-                Rp_Rf.Add(return_of_market_or_benchmark[i] - s_rf[0]);
+                Rp_Rf.Add(return_of_market_or_benchmark[i] - s_rf[i]);
             }
 
             // The two lists are the regressors and Rp_Rf, built from param[1], is the response. β1
