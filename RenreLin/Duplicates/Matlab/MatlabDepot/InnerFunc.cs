@@ -366,8 +366,8 @@ namespace RenreLin.Matlab.MatlabDepot
         public double normcdf(double baisc)
         {
             // The integral of the density is summed leftward in width-doubling intervals: first
-            // [x-2, x], then 4 more, and so on. It stops when a segment contributes less than
-            // 1e-14.
+            // [x-2, x], then 4 more, and so on. It stops when a segment lying below zero
+            // contributes less than 1e-14.
             int _s = 2;//n代表次数;
             double tempresult = 0;
 
@@ -421,7 +421,7 @@ namespace RenreLin.Matlab.MatlabDepot
                 }
                 s = T_list[p][p];
                 tempresult += s;
-                if (Math.Abs(s) < _epsilon)
+                if (Math.Abs(s) < _epsilon && _down < 0)
                     break;
                 baisc = _down;
                 _s = 2 * _s;
