@@ -43,12 +43,11 @@ namespace RenreLin.Matlab.MatlabDepot
             double?[] StartDate = bondmodHashTable["StartDate"] as double?[];
             double[] Face = bondmodHashTable["Face"] as double[];
             #endregion
-            // Isisma marks bases 8 to 12. For every other basis, the period becomes 2 whenever any
-            // bond in the list has a positive period.
+            // Isisma marks bases 8 to 12. For every other basis, a period of 0 becomes 2.
             bool[] basfOne = new MatLabFun().Isisma(Basis);
             for (int index = 0; index < basfOne.Length; index++)
             {
-                basfOne[index] = basfOne[index] == false && Period.FindAll(item => item > 0).Count > 0;
+                basfOne[index] = basfOne[index] == false && Period[index] == 0;
                 if (basfOne[index])
                 {
                     Period[index] = 2;
@@ -190,7 +189,7 @@ namespace RenreLin.Matlab.MatlabDepot
             // next and last come from cpndatepq and cpndatenq and are read pairwise by index, so
             // both lists must have one entry per bond.
             List<double> next = this.cpndatepq(new object[] { Settle, Maturity, Period.ToArray(), Basis, EndMonthRule, IssueDate, FirstCouponDate, LastCouponDate, StartDate });
-            List<double> last = this.cpndatenq(new object[] { Settle, Maturity, Period, Basis, EndMonthRule, IssueDate, FirstCouponDate, LastCouponDate, StartDate });
+            List<double> last = this.cpndatenq(new object[] { Settle, Maturity, Period.ToArray(), Basis, EndMonthRule, IssueDate, FirstCouponDate, LastCouponDate, StartDate });
             List<double> csdDoubles = new List<double>();
             for (int listindex = 0; listindex < next.Count; listindex++)
             {
@@ -240,7 +239,7 @@ namespace RenreLin.Matlab.MatlabDepot
                 // Convert.ToDateTime, so each element must convert to a DateTime.
                 if (Basis[d] == 3 || Basis[d] == 7 || Basis[d] == 10)
                 {
-                    csdDoubles[d] = this.days365(new object[] { next[d], last[d] });
+                    csdDoubles[d] = this.days365(new object[] { this.datevec(next[d]), this.datevec(last[d]) });
                 }
             }
             return csdDoubles;
@@ -423,11 +422,11 @@ namespace RenreLin.Matlab.MatlabDepot
                     bool b1 = Convert.ToInt32(RefMon[i]) == 2 &&
                               ((rem(Convert.ToDouble(RefYear[i]), 4) == 0 &&
                                 rem(Convert.ToDouble(RefYear[i]), 100) != 0) ||
-                               rem(Convert.ToDouble(RefYear[i]), 400) != 0);
+                               rem(Convert.ToDouble(RefYear[i]), 400) == 0);
                     bool b2 = Convert.ToInt32(Month[i]) == 2 &&
                               ((rem(Convert.ToDouble(YearOffs[i]), 4) == 0 &&
                                 rem(Convert.ToDouble(YearOffs[i]), 100) != 0) ||
-                               rem(Convert.ToDouble(YearOffs[i]), 400) != 0);
+                               rem(Convert.ToDouble(YearOffs[i]), 400) == 0);
                     if (b1) d1 = 13;
                     if (b2) d2 = 13;
                     double temp = Convert.ToDouble(ERM[i]) - 27;
@@ -511,33 +510,34 @@ namespace RenreLin.Matlab.MatlabDepot
             bool isLastDayOfFebruaryBoth = isLastDayOfFebruaryStart && isLastDayOfFebruaryEnd;
             // When both dates are the last day of February, both move to day 30. The end date must
             // change before the start date changes, because the check reads the original start.
+            int day1 = temp1.Day, day2 = temp2.Day;
             if (isLastDayOfFebruaryBoth)
             {
-                // new DateTime with day 30 in February throws ArgumentOutOfRangeException, so this
-                // path cannot complete for February dates.
-                temp2 = new DateTime(temp2.Year, temp2.Month, 30);
+                // The day numbers are held apart from the dates, so day 30 can stand for the last
+                // day of February.
+                day2 = 30;
             }
             if (isLastDayOfFebruaryStart)
             {
-                temp1 = new DateTime(temp1.Year, temp1.Month, 30);
+                day1 = 30;
             }
-            bool is31End = temp2.Day == 31;
+            bool is31End = day2 == 31;
             // An end on day 31 becomes 30 only when the start day (after the February step) is 30
             // or 31.
-            bool isStartWithMon30Mon31 = temp1.Day == 30 || temp1.Day == 31;
+            bool isStartWithMon30Mon31 = day1 == 30 || day1 == 31;
             bool changeLastDay = is31End && isStartWithMon30Mon31;
             if (changeLastDay)
             {
-                temp2 = new DateTime(temp2.Year, temp2.Month, 30);
+                day2 = 30;
             }
-            bool is31Start = temp1.Day == 31;
+            bool is31Start = day1 == 31;
             if (is31Start)
             {
-                temp1 = new DateTime(temp1.Year, temp1.Month, 30);
+                day1 = 30;
             }
             // Example: 2021-01-31 to 2021-03-31 becomes 30 January to 30 March, which is 60 days.
-            double countDays = 360 * (temp2.Year - temp1.Year) + 30 * (temp2.Month - temp1.Month) + temp2.Day -
-                               temp1.Day;
+            double countDays = 360 * (temp2.Year - temp1.Year) + 30 * (temp2.Month - temp1.Month) + day2 -
+                               day1;
             return countDays;
         }
 
@@ -637,21 +637,22 @@ namespace RenreLin.Matlab.MatlabDepot
             bool is29End = temp2.Day == 29;
             bool isLastDayOfFebruaryStart = isLeapStart == false && isFebruaryStart && is28Start ||
                                             isLeapStart && isFebruaryStart && is29Start;
-            // new DateTime rejects day 30 in February, so a start on the last day of February
-            // throws here.
+            // The start day is held apart from the date, so a start on the last day of February
+            // can count as day 30.
+            int day1 = temp1.Day;
             if (isLastDayOfFebruaryStart)
             {
-                temp1 = new DateTime(temp1.Year, temp1.Month, 30);
+                day1 = 30;
             }
             bool is31End = temp2.Day == 31;
-            bool is31Start = temp1.Day == 30;
+            bool is31Start = day1 == 30;
             bool changeLastDay = is31End && is31Start;
             if (changeLastDay)
             {
                 temp2 = new DateTime(temp2.Year, temp2.Month, 30);
             }
             double countDays = 360 * (temp2.Year - temp1.Year) + 30 * (temp2.Month - temp1.Month) + temp2.Day -
-                               temp1.Day;
+                               day1;
             return countDays;
         }
         #endregion
@@ -760,25 +761,25 @@ namespace RenreLin.Matlab.MatlabDepot
             }
             if (Basis == 1)
             {
-                // The 30/360 counters receive serial doubles. Except days360, they use
-                // Convert.ToDateTime on them.
+                // days360 receives serial doubles. The other counters use Convert.ToDateTime, so
+                // they receive dates from datevec.
                 days = this.days360(new object[] { D1, D2 });
             }
             if (Basis == 4)
             {
-                days = this.days360psa(new object[] { D1, D2 });
+                days = this.days360psa(new object[] { this.datevec(D1), this.datevec(D2) });
             }
             if (Basis == 5)
             {
-                days = this.days360isda(new object[] { D1, D2 });
+                days = this.days360isda(new object[] { this.datevec(D1), this.datevec(D2) });
             }
             if (Basis == 6 || Basis == 11)
             {
-                days = this.days360e(new object[] { D1, D2 });
+                days = this.days360e(new object[] { this.datevec(D1), this.datevec(D2) });
             }
             if (Basis == 7)
             {
-                days = this.days365(new object[] { D1, D2 });
+                days = this.days365(new object[] { this.datevec(D1), this.datevec(D2) });
             }
             return days;
         }
@@ -865,12 +866,12 @@ namespace RenreLin.Matlab.MatlabDepot
             List<double> lastCouponDateFlag = new List<double>();
             // Each coupon date is converted directly. A null entry gives 0, so it is treated as
             // not supplied.
-            foreach (double lc in LastCouponDate)
+            foreach (double? lc in LastCouponDate)
             {
                 lastCouponDateFlag.Add(Convert.ToDouble(lc));
             }
             List<double> firstCouponDateFlag = new List<double>();
-            foreach (double fc in FirstCouponDate)
+            foreach (double? fc in FirstCouponDate)
             {
                 firstCouponDateFlag.Add(Convert.ToDouble(fc));
             }
@@ -891,7 +892,7 @@ namespace RenreLin.Matlab.MatlabDepot
                 }
             }
             #region matlabVar
-            List<double> Next = this.cpndaten(new object[]{ Settle, maturityReplaceDoubles, Period, Basis, EndMonthRule, IssueDate, FirstCouponDate, LastCouponDate});
+            List<double> Next = this.cpndaten(new object[]{ Settle, maturityReplaceDoubles, Period.ToArray(), Basis, EndMonthRule, IssueDate, FirstCouponDate, LastCouponDate});
             List<DateTime> dateTimes = new List<DateTime>();
             foreach (double nextDate in Next)
             {
@@ -1005,6 +1006,8 @@ namespace RenreLin.Matlab.MatlabDepot
                 for (int d = 0; d < maturityReplaceMatrix.GetLength(0); d++)
                 {
                     maturityReplaceMatrix[d, s] = Maturity[d];
+                    LCMisDblonescell[d, s] = LastCouponDate[d];
+                    FCMisDblonescell[d, s] = FirstCouponDate[d];
                 }
             // Each date is clamped to the coupon date bounds and to Maturity. Dates before Settle
             // are blanked, except the maturity date itself.
@@ -1028,16 +1031,16 @@ namespace RenreLin.Matlab.MatlabDepot
                         cfmonths[d, s] = null;
                     }
                 }
-            // For flagged bonds, the row addressed by the flag value is blanked and its first cell
-            // set to the reference date.
+            // For flagged bonds, the bond's own row is blanked and its first cell set to the
+            // reference date.
             for (int d = 0; d < isBXlist.Count; d++)
             {
                 if (isBXlist[d] != 0)
                 {
                     for (int s = 0; s < cfmonths.GetLength(1); s++)
                     {
-                        cfmonths[isBXlist[d], s] = null;
-                        cfmonths[isBXlist[d], 0] = maturityReplaceDoubles[isBXlist[d]];
+                        cfmonths[d, s] = null;
+                        cfmonths[d, 0] = maturityReplaceDoubles[d];
                     }
                 }
             }
@@ -1218,7 +1221,7 @@ namespace RenreLin.Matlab.MatlabDepot
             {
                 pdvec.Add(this.datevec(d3));
             }
-            List<double> cpndatenblist = this.cpndatenq(new object[]{Settle, maturityReplaceDoubles, Period, Basis, EndMonthRule, IssueDate, FirstCouponDate, LastCouponDate});
+            List<double> cpndatenblist = this.cpndatenq(new object[]{Settle, maturityReplaceDoubles, Period.ToArray(), Basis, EndMonthRule, IssueDate, FirstCouponDate, LastCouponDate});
             List<DateTime> ndvec = new List<DateTime>();
             foreach (double d2 in cpndatenblist)
             {
@@ -1415,12 +1418,12 @@ namespace RenreLin.Matlab.MatlabDepot
             List<double> lastCouponDateFlag = new List<double>();
             // Every bond's coupon date entry is read, unlike cpndatepq, which checks only the
             // first.
-            foreach (double lc in LastCouponDate)
+            foreach (double? lc in LastCouponDate)
             {
                 lastCouponDateFlag.Add(Convert.ToDouble(lc));
             }
             List<double> firstCouponDateFlag = new List<double>();
-            foreach (double fc in FirstCouponDate)
+            foreach (double? fc in FirstCouponDate)
             {
                 firstCouponDateFlag.Add(Convert.ToDouble(fc));
             }
@@ -2411,16 +2414,15 @@ namespace RenreLin.Matlab.MatlabDepot
             List<double> idbs = new List<double>();
             for (double d = 1; d <= bOne.Count; d++)
                 idbs.Add(d);
-            for (int i = bOne.Count - 1; i > 1; i--)
+            for (int i = bOne.Count - 1; i > 0; i--)
             {
-                for (int j = i - 1; j > 1; j--)
+                for (int j = i - 1; j >= 0; j--)
                 {
                     if (bOne[i] != null && bOne[j] != null && bOne[i] == bOne[j])
                     {
                         bOne.RemoveAt(j);
                         idbs.RemoveAt(j);
                         i--;
-                        j--;
                     }
                 }
             }
