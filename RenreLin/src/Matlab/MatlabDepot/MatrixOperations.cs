@@ -891,7 +891,7 @@ namespace RenreLin.Matlab.MatlabDepot
                     for (iUp = iIndex + 1; iUp <= iUpIndex; iUp++)
                     {
                         if (dblB[iUp] > dblExp)
-                            break;
+                            continue;
                         iLowIndex = iUp;
                         dblExp = dblB[iUp];
                     }
