@@ -36,11 +36,10 @@ namespace RenreLin.Matlab.MatlabDepot
             // delegate.
             double value = fun(x);//第一步取到目标函数的值
             double formula = LeadFormula(fun, x);          //取得目标导函数的值
-            double oldValue = x;
+            double oldValue = double.MaxValue;
             double newValue = 0;
             this.iterations = maxIterations;//迭代变量
-            // oldValue starts as x itself, so a start value below 1e-9, including any negative
-            // one, skips the loop and returns x unchanged.
+            // oldValue starts at double.MaxValue, so the loop always runs at least once.
             while (oldValue >= Accurency && iterations != 0)
             {
 
