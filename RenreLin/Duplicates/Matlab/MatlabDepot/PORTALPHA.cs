@@ -106,9 +106,9 @@ namespace RenreLin.Matlab.MatlabDepot
             temp = new double[1,1];
             temp[0, 0] = meanp;
             var diffc = MatrixOperations.PointOperate(cashRm, MatrixOperations.repmat(temp, cashR.Length, 1), MatrixOperator.Sub);
-            // Unlike rmsb, this accumulator is seeded with cashR[0] rather than 0. rmsp therefore
-            // only matches a deviation measure when the first cash return is 0.
-            double rmsp =cashR[0];
+            // Like rmsb, this accumulator is seeded with 0, so rmsp is the population standard
+            // deviation of the cash returns.
+            double rmsp =0;
             for (int i = 0; i < diffc.GetLength(0); i++)
                 for (int j = 0; j < diffc.GetLength(1); j++)
                     rmsp += Math.Pow(Math.Abs(diffc[i, j]), 2);
@@ -129,9 +129,11 @@ namespace RenreLin.Matlab.MatlabDepot
                     xmeanp[i] = xmeanp[i] + assetR[p, i];
                 }
                 xmeanp[i] = xmeanp[i] / (assetR.GetLength(0));
-                // tn refers to the whole asset matrix, not column i. The deviation sum below
-                // therefore spans every column, measured against this asset's mean.
-                double[,] tn = assetR;
+                // tn holds column i of the asset matrix, so the deviation sum below covers this
+                // asset only, measured against this asset's mean.
+                double[,] tn = new double[assetR.GetLength(0), 1];
+                for (int k = 0; k < assetR.GetLength(0); k++)
+                    tn[k, 0] = assetR[k, i];
                 // temp is the same 1x1 array reused from the cash step, so it is overwritten with
                 // this asset's mean.
                 temp[0, 0] = xmeanp[i];
@@ -159,7 +161,7 @@ namespace RenreLin.Matlab.MatlabDepot
                 {
                     double[] xasset = new double[assetR.GetLength(0)];
                     for (int k = 0; k < assetR.GetLength(0); k++)
-                        xasset[k] = assetR[k, 0];
+                        xasset[k] = assetR[k, i];
                     double[,] corr = new MatLabFun().cov(xasset, BenchmarkR, true);
                     corrxmb[i] = corr[0, 1] / Math.Sqrt(corr[0, 0] * corr[1, 1]); 
                 }
@@ -168,12 +170,14 @@ namespace RenreLin.Matlab.MatlabDepot
             while (n > 0)
             {
                 n--;
-                // The excess method fills only element 0 and returns at once, so the other assets
-                // keep alpha 0.
+                // The excess method fills every asset and returns at once.
                 if(methodflag[0].ToLower()=="xs"||methodflag[0].ToLower()=="excess")
                 {
-                    alpha[0] = xmeanp[0] - meanb;
-                    RAReturn[0] = xmeanp[0];
+                    for (int j = 0; j < nAsset; j++)
+                    {
+                        alpha[j] = xmeanp[j] - meanb;
+                        RAReturn[j] = xmeanp[j];
+                    }
                     Hashtable result = new Hashtable();
                     result.Add("Alpha",alpha);
                     result.Add("RAReturn", RAReturn);
