@@ -72,9 +72,8 @@ namespace RenreLin.Matlab.MatlabDepot
             double sumX=0;
             for (int i = 0; i < expruns.Length; i++)
             {
-                // Only weights[0] is applied, so the result equals w0 times the sum of the
-                // returns. This matches the weighted return only when all weights are equal.
-                sumX = sumX + weights[0] * expruns[i];
+                // Each return is multiplied by its own weight.
+                sumX = sumX + weights[i] * expruns[i];
             }
             double coef1 = weights[0] * weights[0];
             double sumY=0;
@@ -82,13 +81,11 @@ namespace RenreLin.Matlab.MatlabDepot
             {
                 for (int j = 0; j < ctemp; j++)
                 {
-                    sumY = sumY + covriance1[i, j];
+                    sumY = sumY + weights[i] * weights[j] * covriance1[i, j];
                 }
             }
-            // Risk is the square root of w0 squared times the sum of all covariance entries, which
-            // matches the quadratic form only for equal weights. For example, w0 0.5 and a
-            // covariance sum of 0.04 give 0.1.
-            double risk = Math.Sqrt(sumY * coef1);
+            // Risk is the square root of the weighted quadratic form w' * C * w.
+            double risk = Math.Sqrt(sumY);
             Hashtable result = new Hashtable();
             result.Add("PortRisk", risk);
             result.Add("PortReturn", sumX);
