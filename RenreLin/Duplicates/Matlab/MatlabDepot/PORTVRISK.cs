@@ -54,7 +54,7 @@ namespace RenreLin.Matlab.MatlabDepot
                 double y = new InnerFunc().normInv(probability[0], portreturn[i], portrisk[i]);
                 // Only a loss counts. A non-negative quantile yields 0, while a negative one is
                 // negated and scaled by that portfolio's value.
-                double value = -((y < 0) ? y : 0) * portvalue[i];
+                double value = -((y < 0) ? y : 0) * ((param.Length > 3) ? portvalue[i] : 1);
                 result.Add("ValueAtRisk" + (i + 1), value);
             }
             return result;
