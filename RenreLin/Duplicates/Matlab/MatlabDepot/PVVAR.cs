@@ -45,6 +45,17 @@ namespace RenreLin.Matlab.MatlabDepot
             {
                 unevenly = true;
             }
+            // Dates whose month gaps differ are also uneven.
+            if (dates != null)
+            {
+                for (int i = 2; i < dates.Length; i++)
+                {
+                    int firstGap = (dates[1].Year - dates[0].Year) * 12 + dates[1].Month - dates[0].Month;
+                    int gap = (dates[i].Year - dates[i - 1].Year) * 12 + dates[i].Month - dates[i - 1].Month;
+                    if (gap != firstGap)
+                        unevenly = true;
+                }
+            }
             if (!unevenly)
             {
                 for (int i = 0; i < cf.Length; i++)
