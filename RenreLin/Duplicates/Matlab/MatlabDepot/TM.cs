@@ -47,14 +47,14 @@ namespace RenreLin.Matlab.MatlabDepot
             Rm_Rf_yRm_RfSqrt.Add(new List<double>());
             for (int i = 0; i < relative_return_of_portfolio_p.Length; i++)
             {
-                // Only s_rf[0] is used, so an array rate acts as a constant equal to its first
+                // Each observation uses its own entry s_rf[i], so an array rate may vary per
                 // entry.
-                Rm_Rf_yRm_RfSqrt[0].Add(relative_return_of_portfolio_p[i] - s_rf[0]);
-                Rm_Rf_yRm_RfSqrt[1].Add(relative_return_of_portfolio_p[i] - s_rf[0]);
+                Rm_Rf_yRm_RfSqrt[0].Add(relative_return_of_portfolio_p[i] - s_rf[i]);
+                Rm_Rf_yRm_RfSqrt[1].Add(relative_return_of_portfolio_p[i] - s_rf[i]);
                 // List 1 holds the square of the same excess as list 0. For example, an excess of
                 // 0.03 gives 0.0009 and -0.03 gives 0.0009 too.
                 Rm_Rf_yRm_RfSqrt[1][i] = Math.Pow(Rm_Rf_yRm_RfSqrt[1][i], 2);
-                Rp_Rf.Add(return_of_market_or_benchmark[i] - s_rf[0]);
+                Rp_Rf.Add(return_of_market_or_benchmark[i] - s_rf[i]);
             }
 
             // The regressors are the linear and squared excess, and the response is the excess
