@@ -48,7 +48,7 @@ namespace RenreLin.Matlab.MatlabDepot
             // expand wealth into a matrix if it is not scalar
             double[,] mm;
             // A scalar wealth is repeated once per portfolio, while a vector is reshaped the other
-            // way. Either way, only mm[0,0] is read below.
+            // way. Below, each portfolio takes its own wealth entry, or the single scalar.
             if (wealth.Length == 1) // wealth is scalar
                 mm = MatrixOperations.repmat(MatrixOperations.VectorToMatrix(wealth, false), numberOfWords, 1);
             else
@@ -73,7 +73,7 @@ namespace RenreLin.Matlab.MatlabDepot
                 {
                     // Each holding is the wealth share for that weight divided by the price. For
                     // example, wealth 1000, normalised weight 0.4 and price 20 give 20 units.
-                    holdings[i, j] = 1 / budget*mm[0,0] * weights[j, i] / pricelist[j];
+                    holdings[i, j] = 1 / budget*(wealth.Length == 1 ? wealth[0] : wealth[i]) * weights[j, i] / pricelist[j];
                     // the portfolio wealth is shared according to the asset weights w
                 }
             }
