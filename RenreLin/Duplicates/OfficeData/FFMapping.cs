@@ -14,6 +14,7 @@ namespace RenreLin.OfficeData {
         [System.Xml.Serialization.XmlElementAttribute("Function", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public FFMappingFunction[] items;
 
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public FFMappingFunction[] Items {
             get {
                 return this.items;
