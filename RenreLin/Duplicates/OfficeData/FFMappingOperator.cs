@@ -96,7 +96,7 @@ namespace RenreLin.OfficeData
             IEnumerable<FFMappingFunction> functions;
             // Chooses which of the two static lists backs this instance. The lists are shared by
             // every instance and survive until something resets them.
-            if(this.xmlFilePath==ConstPath.PelrivexFFmappingXmlPath)
+            if(this.xmlFilePath==ConstPath.PelrivexFFmappingXmlPath || this.xmlFilePath==RuntimeHelper.MapRootPath(ConstPath.PelrivexFFmappingXmlPath))
             {
                 if (emFunctions == null)
                 {
@@ -141,7 +141,7 @@ namespace RenreLin.OfficeData
             IEnumerable<FFMappingFunction> functions = GetFunctions();
             return functions.ConvertIEnumerable2List<FFMappingFunction>()
                 .FindAll(function => (string.Compare(function.Category, category, true) == 0 || string.IsNullOrEmpty(category))
-                    && (string.IsNullOrEmpty(prefix) || function.Name.ToUpper().IndexOf(prefix) != -1 || function.Description.ToUpper().IndexOf(prefix) != -1));
+                    && (string.IsNullOrEmpty(prefix) || function.Name.ToUpper().IndexOf(prefix.ToUpper()) != -1 || function.Description.ToUpper().IndexOf(prefix.ToUpper()) != -1));
         }
 
         /// <summary>
@@ -175,6 +175,14 @@ namespace RenreLin.OfficeData
                         return (x1.CompareTo(y1));
                     }));
                     bool isRel = true;
+                    for (int i = 0; i < paramList.Count; i++)
+                    {
+                        if (funcList[i].SqlType != paramList[i])
+                        {
+                            isRel = false;
+                            break;
+                        }
+                    }
                     if (isRel)
                     {
                         return function;
