@@ -223,7 +223,7 @@ namespace RenreLin.OfficeData
                             for (int i = pos; i < pos + num; i++)
                             {
                                 param.Name = function.Parameters[pos].Name;
-                                param.Value = function.Parameters[pos].Value;
+                                param.Value = i == pos ? function.Parameters[i].Value : param.Value + "," + function.Parameters[i].Value;
                             }
                         }
                     }
