@@ -10,17 +10,18 @@ namespace RenreLin.OfficeData
     public class IFMappingIndicator
     {
         /// <summary>
-        /// The attribute names come from these lower-case field names. InsertIndicator and
+        /// The attribute names are given explicitly with capital letters. InsertIndicator and
         /// RemoveIndicator use Code, FunctionName and FunctionCategory, with capital letters, and
         /// XmlSerializer matches attribute names case-sensitively.
         /// </summary>
-        [XmlAttribute]
+        [XmlAttribute("Code")]
         public string code;
-        [XmlAttribute]
+        [XmlAttribute("FunctionName")]
         public string functionName;
-        [XmlAttribute]
+        [XmlAttribute("FunctionCategory")]
         public string functionCategory;
 
+        [XmlIgnore]
         public string Code
         {
             get
@@ -32,11 +33,13 @@ namespace RenreLin.OfficeData
                 this.code = value;
             }
         }
+        [XmlIgnore]
         public string FunctionName
         {
             get { return this.functionName; }
             set { this.functionName = value; }
         }
+        [XmlIgnore]
         public string FunctionCategory
         {
             get { return this.functionCategory; }
