@@ -13,12 +13,22 @@ namespace RenreLin.OfficeData
 
         private static XmlConfigData.OfficeSettingsOperator _DefaultInstance;
 
+        private static readonly Dictionary<string, XmlConfigData.OfficeSettingsOperator> _Instances = new Dictionary<string, XmlConfigData.OfficeSettingsOperator>();
+
         private static XmlConfigData.OfficeSettingsOperator GetInstance(string xmlfile)
         {
-            // Only the first call builds the instance. Later calls reuse it even when they pass a
-            // different xmlfile, so every mapping file after the first one is ignored.
-            _DefaultInstance = _DefaultInstance ?? XmlConfigData.OfficeSettingsOperator.Instance(GalraNix.Helper.RuntimeHelper.MapRootPath(string.Format(GalraNix.Const.ConstPath.WindItemGAIndicatorMapping,xmlfile)));
-            return _DefaultInstance;
+            // Each mapping file is built once and reused by later calls that pass the same xmlfile.
+            lock (_Instances)
+            {
+                XmlConfigData.OfficeSettingsOperator instance;
+                if (!_Instances.TryGetValue(xmlfile ?? string.Empty, out instance))
+                {
+                    instance = XmlConfigData.OfficeSettingsOperator.Instance(GalraNix.Helper.RuntimeHelper.MapRootPath(string.Format(GalraNix.Const.ConstPath.WindItemGAIndicatorMapping,xmlfile)));
+                    _Instances[xmlfile ?? string.Empty] = instance;
+                }
+                _DefaultInstance = instance;
+                return instance;
+            }
         }
 
         public WindItemEmIndicatorMapping(string filePath) : base(filePath)
