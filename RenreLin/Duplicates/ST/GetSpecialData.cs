@@ -57,6 +57,7 @@ namespace RenreLin.ST
         {
             _queryHandle = new DelegateMgr.QueryHandle(QueryHandler);
             _pageHandle = new DelegateMgr.SendBackHandle(QueryPageHandler);
+            specialData = null;
             if (spsob.BlnRemoteFilterBlock && CommonService.ISCLIENT == ClientType.Client)
             {
                 spsob.ListFilterMode = spsob.ListFilterMode ?? new List<FilterMode>();
@@ -105,6 +106,7 @@ namespace RenreLin.ST
             if (specialParamobject.DataSourceName.StartsWith("RPT"))
             {
                 QueryMacIndicate(specialParamobject.Fields.ToArray());
+                if (specialData == null) specialData = new DataTable();
             }
             else
             {
@@ -127,6 +129,7 @@ namespace RenreLin.ST
                 else
                 {
                     QueryIndicate(spsob.ListFilterMode, spsob.RptRequestConnString);
+                    if (specialData == null) specialData = new DataTable();
                 }
             }
             // The paged query calls only start the request. specialData is set later by
@@ -528,9 +531,13 @@ namespace RenreLin.ST
         protected virtual void QueryHandler(ResultData data)
         {
             // The thread id is removed before the error check, so it is cleared even for failed
-            // queries. On failure, specialData is not assigned.
+            // queries. On failure, specialData is set to an empty table.
             CommonContant.QueryThreadIds.Remove(data.ThreadId);
-            if (data.ErrCode != ResultCode.Success) return;
+            if (data.ErrCode != ResultCode.Success)
+            {
+                specialData = new DataTable();
+                return;
+            }
             if (data.Data != null)
             {
                 if (data.Data.Tables.Count > 0)
@@ -541,6 +548,7 @@ namespace RenreLin.ST
             }
             if(data.Data!=null)
             data.Data.Dispose();
+            if (specialData == null) specialData = new DataTable();
             FilterPlateCode(specialData);
             #region timer
             while (specialData == null)
@@ -565,20 +573,22 @@ namespace RenreLin.ST
             var _pagingData = messageEntity.MsgBody as PagingData;
             if (_pagingData == null)
             {
+                specialData = new DataTable();
                 return;
             }
             try
             {
-                // On failure the method only logs and returns, leaving specialData unassigned.
+                // On failure the method sets specialData to an empty table, logs and returns.
                 if (!messageEntity.IsSuccess)
                 {
+                    specialData = new DataTable();
                     CommonService.Log(string.Format("Service: IsSuccess  +{0}{1}", messageEntity.IsSuccess,
                                                     messageEntity.ServerException.Message +
                                                     messageEntity.ServerException.TargetSite));
                     return;
                 }
 
-                specialData = _pagingData.ResultData;
+                specialData = _pagingData.ResultData ?? new DataTable();
 
                 FilterPlateCode(specialData);
                 #region timer
@@ -592,7 +602,10 @@ namespace RenreLin.ST
             catch (Exception ex)
             {
                 LogHelper.Error(ex);
-                _pagingData.ResultData.Dispose();
+                if (_pagingData.ResultData != null)
+                    _pagingData.ResultData.Dispose();
+                if (specialData == null)
+                    specialData = new DataTable();
             }
         }
 
@@ -647,6 +660,8 @@ namespace RenreLin.ST
                 {
                     #region ST
                     Dictionary<string, string> dic = dtElemets as Dictionary<string, string>;
+                    if (dic != null)
+                        dic = new Dictionary<string, string>(dic, dic.Comparer);
                     if (dic != null)
                     {
                         for (int i = 0; i < specialData.Rows.Count; i++)
