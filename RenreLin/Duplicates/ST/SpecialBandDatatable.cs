@@ -218,7 +218,7 @@ namespace RenreLin.ST
             {
                 // The text "FilterValue" in the format is replaced by the filter value; a null
                 // filter value throws here.
-                value = _format.Replace("FilterValue", mode.Value.ToString());
+                value = (_format ?? string.Empty).Replace("FilterValue", mode.Value.ToString());
 
                 string[] arry = value.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
                 // A format without "|" is used as it is after the replacement.
