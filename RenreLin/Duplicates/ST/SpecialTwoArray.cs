@@ -94,6 +94,7 @@ namespace RenreLin.ST
                             {
                                 continue;
                             }
+                            iBandIndex++;
                         }
                     }
                     else
