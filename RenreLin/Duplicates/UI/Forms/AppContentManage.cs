@@ -34,7 +34,7 @@ namespace RenreLin.UI.Forms
         {
             // currentTemplateType must be set by the caller before the form is shown; any value
             // other than "Excel" is handled as Word.
-            fileType = (currentTemplateType == "Excel") ? "*.xl*" : "*.dt*";
+            fileType = (currentTemplateType == "Excel") ? "*.xl*" : "*.do*";
             this.BindFormControl();
             this.BindTreeList_MyFavorite();
         }
@@ -332,8 +332,12 @@ namespace RenreLin.UI.Forms
         //添加本地文件
         private void btnAddLocalFile_Click(object sender, EventArgs e)
         {
-            // This handler reads SelectedNode without a null check, so a folder or file must be
-            // selected first.
+            // A folder or file must be selected first.
+            if (treeView1.SelectedNode == null)
+            {
+                MessageBox.Show("请选择要添加到得目标文件夹");
+                return;
+            }
             nodeTag = treeView1.SelectedNode.Tag as object[];
             System.Windows.Forms.OpenFileDialog openFile = new System.Windows.Forms.OpenFileDialog();
             openFile.Filter = currentTemplateType == "Excel" ? "Excel文件|*.xls;*.xlsx" : "Word文件|*.doc;*.docx";
@@ -342,10 +346,13 @@ namespace RenreLin.UI.Forms
                 if (File.Exists(openFile.FileName))
                 {
                     // When a file node is selected, slot 1 is the file's own path, so the copy
-                    // target is built under that path rather than under its folder. File.Copy
-                    // throws if the target already exists.
-                    File.Copy(openFile.FileName, nodeTag[1].ToString() +
-                        "\\" + Path.GetFileName(openFile.FileName));
+                    // target is built under its folder. An existing file is not overwritten.
+                    string targetDir = nodeTag[2].ToString() == "0" ? Path.GetDirectoryName(nodeTag[1].ToString()) : nodeTag[1].ToString();
+                    string targetPath = targetDir + "\\" + Path.GetFileName(openFile.FileName);
+                    if (File.Exists(targetPath))
+                        MessageBox.Show("该文件已存在。");
+                    else
+                        File.Copy(openFile.FileName, targetPath);
                 }
             }
             // The tree is not rebuilt here, so the copied file only shows after another action
@@ -425,7 +432,7 @@ namespace RenreLin.UI.Forms
         private TreeNode[] BindMyTemplateChildNode(string directoryPath)
         {
             List<TreeNode> lstNode = new List<TreeNode>();
-            // fileType is "*.xl*" for Excel and "*.dt*" otherwise; it is set in Load, so it must
+            // fileType is "*.xl*" for Excel and "*.do*" otherwise; it is set in Load, so it must
             // be set before the first bind.
             String[] files = Directory.GetFiles(directoryPath, fileType);
             foreach (String filepath in files)
