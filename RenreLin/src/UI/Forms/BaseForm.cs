@@ -27,8 +27,10 @@ namespace RenreLin.UI.Forms
         protected BaseForm()
             : base()
         {
+            InitializeComponent();
         }
         protected BaseForm(IEDockPosition position)
+            : this()
         {
             this.DockPosition = position;
         }
@@ -64,9 +66,9 @@ namespace RenreLin.UI.Forms
                 // effect.
                 ExcelGlobals.Application.WindowState = Excel.XlWindowState.xlNormal;
                 // A negative top is clamped to 0, and the height is then trimmed by 6. For width
-                // 1600 and left 0, Excel moves to left 400 with width 1200.
+                // 1600 and left 0 when docking left, Excel moves to left 400 with width 1200.
                 ExcelGlobals.Application.Top = topBase<0?0:topBase ;
-                ExcelGlobals.Application.Left = width / 4 + leftBase;
+                ExcelGlobals.Application.Left = DockPosition == IEDockPosition.Right ? leftBase : width / 4 + leftBase;
                 ExcelGlobals.Application.Width = 3*width / 4;
                 ExcelGlobals.Application.Height = topBase<0?height - 6:height;
 
@@ -77,7 +79,7 @@ namespace RenreLin.UI.Forms
                 // and actWidth 1056 its height.
                 int actWidth = System.Convert.ToInt32(height * 1.32);  //设置wizard去除多余边界
                 int actHeight = System.Convert.ToInt32(width * 1.32/4);
-                // Excel's Left is now width / 4 + leftBase, so this equals leftBase * 1.32,
+                // When docking left, Excel's Left is now width / 4 + leftBase, so this equals leftBase * 1.32,
                 // Excel's original left edge.
                 int actLeft = System.Convert.ToInt32((ExcelGlobals.Application.Left - width / 4) * 1.32);
                 int actTop = System.Convert.ToInt32(topBase * 1.32);
@@ -93,9 +95,9 @@ namespace RenreLin.UI.Forms
                 }
                 else if (DockPosition == IEDockPosition.Right)
                 {
-                   // Right docking uses the screen width rather than Excel's bounds. A 1920-wide
-                   // screen puts the form at x 1440, y 0.
-                   location = new Point(3 * windowWidth / 4, 0);
+                   // Right docking places the form in the space freed beside Excel's new right
+                   // edge.
+                   location = new Point(System.Convert.ToInt32((leftBase + 3 * width / 4) * 1.32), actTop);
                    this.DesktopBounds = new Rectangle(location, formSize);
                    this.MaximumSize = formSize;
                 }
