@@ -159,9 +159,12 @@ namespace RenreLin.UI.Forms
         public bool LoadFunctionPara(string FuncName, string[] FuncParams)
         {
             //获取函数对象
-            fun = FinancialFunctions.GetFunctionByName(FuncName);
+            if (fun == null || fun.FuncName != FuncName)
+                fun = FinancialFunctions.GetFunctionByName(FuncName);
 
             if (fun == null) return false;
+            if (xlMain.Handle == IntPtr.Zero)
+                xlMain.AssignHandle(new IntPtr(ExcelGlobals.Application.Hwnd));
 
             isFirstEditControl = true;
             //把控件都清除
@@ -328,12 +331,13 @@ namespace RenreLin.UI.Forms
                     {
                         if(_range.Value2 != null)
                         {
-                            if (paraControlType == 2)
+                            double serial;
+                            if (paraControlType == 2 && double.TryParse(_range.Value2.ToString(), out serial))
                             {
                                 // For a date parameter (type 2), the cell holds an OLE Automation
                                 // date serial. It is shown as a quoted short date, and a
-                                // non-numeric cell value makes double.Parse throw.
-                                DateTime dt = DateTime.FromOADate(double.Parse(_range.Value2.ToString()));
+                                // non-numeric cell value is shown as it is.
+                                DateTime dt = DateTime.FromOADate(serial);
                                 labValue.Text = string.Format("\"{0}\"", dt.ToShortDateString());
                             }
                             else
@@ -506,7 +510,7 @@ namespace RenreLin.UI.Forms
                     ParaValues[index] = baseEdit.Text;
                     paraValue.Text = baseEdit.Text;
                 }
-                else if (IsRangeAddress(baseEdit.Text))
+                else if (IsRangeAddress(baseEdit.Text) && TryGetRange(baseEdit.Text) != null)
                 {
                     // An address is stored as typed and goes into the formula as a reference. Only
                     // the preview shows the cell contents.
@@ -622,9 +626,10 @@ namespace RenreLin.UI.Forms
                 {
                     if(range.Value2 != null) 
                     {
-                        if(editType == 2)
+                        double serial;
+                        if(editType == 2 && double.TryParse(range.Value2.ToString(), out serial))
                         {
-                            DateTime dt = DateTime.FromOADate(double.Parse(range.Value2.ToString()));
+                            DateTime dt = DateTime.FromOADate(serial);
                             labValue.Text = string.Format("\"{0}\"", dt.ToShortDateString());
                         }
                         else
@@ -778,6 +783,18 @@ namespace RenreLin.UI.Forms
             // Only a bare cell such as B2 or a range such as A1:C3 is accepted. Sheet names and
             // '$' signs do not match, so such text is quoted as a string.
             return System.Text.RegularExpressions.Regex.IsMatch(value,@"(^[A-Za-z]+[0-9]+$)|((^[A-Za-z]+[0-9]+):([A-Za-z]+[0-9]+$))");
+        }
+
+        private static Range TryGetRange(string address)
+        {
+            try
+            {
+                return ExcelGlobals.CurrentWorksheet.get_Range(address, System.Type.Missing);
+            }
+            catch (System.Runtime.InteropServices.COMException)
+            {
+                return null;
+            }
         }
         #endregion
 
