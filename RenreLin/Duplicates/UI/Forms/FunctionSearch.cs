@@ -226,10 +226,9 @@ namespace RenreLin.UI.Forms
             //将最佳匹配最前面的8条记录放入列表中
             int smallI = 0;
             // Keys come from the pickup result in ascending order, so the first eight are taken in
-            // that order; itemsSorted is set only in PickupCalculator_PickupCompleted, and that
-            // handler calls this method before assigning it, so a search runs against the previous
-            // suggestion result.
-            foreach (double key in itemsSorted.Keys)
+            // that order; the grid is filled from this completion's own items, not from
+            // itemsSorted.
+            foreach (double key in e.Items.Keys)
             {
                 double tmpkey = (double)key;
 
@@ -238,7 +237,7 @@ namespace RenreLin.UI.Forms
                     break;
                 }
 
-                ListViewItem item = itemsSorted[tmpkey];
+                ListViewItem item = e.Items[tmpkey];
 
                 string[] _value = item.Tag as string[];
                 //将结果填充到DataGridView
