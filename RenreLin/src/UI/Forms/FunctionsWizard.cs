@@ -168,6 +168,7 @@ namespace RenreLin.UI.UserControls
 
         private void FunctionTreeList_MouseDoubleClick(object sender, MouseEventArgs e)
         {
+            if (FunctionTreeList.Selection.Count == 0) return;
             DevExpress.XtraTreeList.Nodes.TreeListNode mytln = FunctionTreeList.Selection[0];
             string funcName = mytln["FUNCNAME"].ToString();
 
@@ -257,6 +258,7 @@ namespace RenreLin.UI.UserControls
 
         private void FunctionTreeList_MouseClick(object sender, MouseEventArgs e)
         {
+            if (FunctionTreeList.Selection.Count == 0) return;
             DevExpress.XtraTreeList.Nodes.TreeListNode mytln = FunctionTreeList.Selection[0];
             // Clicking a category that has children leaves the description unchanged.
             if (!mytln.HasChildren)
@@ -282,6 +284,7 @@ namespace RenreLin.UI.UserControls
         }
         private void bt_InsertClick(object sender, EventArgs e)
         {
+            if (FunctionTreeList.Selection.Count == 0) return;
             DevExpress.XtraTreeList.Nodes.TreeListNode mytln = FunctionTreeList.Selection[0];
             string funcName = mytln["FUNCNAME"].ToString();
 
@@ -334,6 +337,12 @@ namespace RenreLin.UI.UserControls
             // The order matters. Binding builds the category nodes from CATEGORYCODE and
             // PCATEGORYCODE. LoadFunctions walks those nodes, so it must run after the binding.
             // InitFuncList reads dtfunc, which DoWork filled.
+            if (e.Error != null)
+            {
+                pictureBox1.Visible = false;
+                MessageBox.Show(e.Error.Message);
+                return;
+            }
             this.FunctionTreeList.DataSource = dtfunccategory;
             FunctionTreeList.ExpandAll();
             LoadFunctions(FunctionTreeList.Nodes);
