@@ -861,9 +861,9 @@ namespace RenreLin.UI.Forms
                             }
 
                             // An indicator lists a security only when its range is General or
-                            // equals that security's type key. The comparison uses the type name
-                            // from the type file as it stands.
-                            if (range == "General" || secuType == range)
+                            // equals that security's type key. The type name from the type file is
+                            // converted to that English key before comparing.
+                            if (range == "General" || GetSecuTypeCodeEn(secuType) == range)
                                 if (!curCodeTypes.Contains(secuCodeType))
                                     curCodeTypes.Add(secuCodeType);
                             dicInd[indKey] = curCodeTypes;
@@ -1174,9 +1174,8 @@ namespace RenreLin.UI.Forms
                 foreach (DataRow row in table.Rows)
                 {
                     time = FormatDateTime(DateTime.Parse(row[1].ToString()));
-                    // Dates are collected only from the first result table. A date that appears
-                    // only in later tables gets no row or column, and its values are never output.
-                    if (index == 0 && !dayList.Contains(time))//为了保证顺序稳定，避免过多的判断，在第一次的时候添加时间列
+                    // Dates are collected from every result table, each date once.
+                    if (!dayList.Contains(time))//为了保证顺序稳定，避免过多的判断，在第一次的时候添加时间列
                     {
                         dayList.Add(time);
                     }
@@ -1389,9 +1388,10 @@ namespace RenreLin.UI.Forms
                 if (resultSource.Tables.Contains(tmpTable[i].TableName))
                 {
                     // The quote service can return tables with the same name for different
-                    // security types. A clash is renamed to a GUID so AddRange does not throw, but
-                    // that table is then unreachable by indicator code.
-                    tmpTable[i].TableName = Guid.NewGuid().ToString();
+                    // security types. A clash is merged into the table already held, and AddRange
+                    // skips the null entry, so its rows stay reachable by indicator code.
+                    resultSource.Tables[tmpTable[i].TableName].Merge(tmpTable[i]);
+                    tmpTable[i] = null;
                 }
             }
             resultSource.Tables.AddRange(tmpTable);
@@ -1624,9 +1624,9 @@ namespace RenreLin.UI.Forms
         {
             // A missing key leaves value null, so the cell stays empty.
             string value = string.Empty;
-            // The date is parsed and re-formatted so its string form matches the keys written by
-            // CreateDicResult, which use FormatDateTime.
-            string key = string.Format("{0}|{1}|{2}", indCode, FormatDateTime(DateTime.Parse(day)), secuCode);//需要注意日期格式的变化.
+            // The day already has the FormatDateTime form used by the keys written in
+            // CreateDicResult, so it is used as is.
+            string key = string.Format("{0}|{1}|{2}", indCode, day, secuCode);//需要注意日期格式的变化.
             dicResult.TryGetValue(key, out value);
             return value;
         }
