@@ -143,10 +143,10 @@ namespace RenreLin.UI.Forms
             else
             {
                 orderDirection = "";
+                columnName = "";
             }
-            // An empty filter keeps every row. With no direction only the column name is passed,
-            // and DataTable.Select reads that as ascending, so "不排序" also comes back sorted by
-            // code.
+            // An empty filter keeps every row. With no direction the sort expression is empty, so
+            // "不排序" keeps the table's original row order.
             rows =  data.Select("",columnName+orderDirection);
             return rows;
         }
