@@ -126,7 +126,7 @@ namespace RenreLin.UI.Forms
         {
             try
             {
-                if (m.Msg == 0x0216 || m.Msg == 0x0214 || m.Msg == 0x0003) //WM_MOVING、WM_SIZING、WM_MOVE
+                if (m.Msg == 0x0216 || m.Msg == 0x0214) //WM_MOVING、WM_SIZING
                 {
                     // While the window is being moved or sized, overwriting the proposed rectangle
                     // with the current bounds pins the panel in place; returning before
