@@ -98,6 +98,7 @@ namespace RenreLin.UI.Forms
                     this.gv_ImportSecus.Visible = false;
                     this.lblStatue.Visible = true;
                     this.btnUpload.Enabled = false;
+                    this.btnOpenFile.Enabled = false;
                     this.lblStatue.Text = "正在筛选文件中的股票代码，请稍候...";
                     // The file is read on a background thread so the dialog stays responsive while
                     // the securities table is loaded and each cell is looked up.
@@ -142,10 +143,9 @@ namespace RenreLin.UI.Forms
         /// <param name="FilePath">文件路径</param>
         private void FilePreview(string FileName, string FilePath)
         {
-            // Extension comparison is case sensitive. "DATA.XLSX" yields "XLSX", which matches
-            // none of the entries in ArrayFileType, so nothing is read and the preview shows no
-            // data.
-            string ends = FileName.Substring(FileName.LastIndexOf('.') + 1);
+            // Extension comparison ignores case. "DATA.XLSX" yields "xlsx", which matches the
+            // entry in ArrayFileType.
+            string ends = FileName.Substring(FileName.LastIndexOf('.') + 1).ToLower();
             try
             {
                 if (DataHelper.IsContains(ArrayFileType, ends))
@@ -178,7 +178,15 @@ namespace RenreLin.UI.Forms
             // FilePreview runs on a worker thread, so grid and label updates must be marshalled to
             // the UI thread through Invoke. This call is made even after a read error, so the grid
             // always reflects whatever was collected before the failure.
-            gv_ImportSecus.Invoke(new AddInGridViewRow(GridViewRowsAdd));
+            try
+            {
+                gv_ImportSecus.Invoke(new AddInGridViewRow(GridViewRowsAdd));
+            }
+            catch (InvalidOperationException)
+            {
+                if (!gv_ImportSecus.IsDisposed && gv_ImportSecus.IsHandleCreated)
+                    throw;
+            }
         }
 
         private delegate void AddInGridViewRow();
@@ -190,6 +198,7 @@ namespace RenreLin.UI.Forms
         /// </summary>
         private void GridViewRowsAdd()
         {
+            this.btnOpenFile.Enabled = true;
             int totalCount = SecuInfoList.Count;
             if (totalCount > 0)
             {
@@ -359,9 +368,9 @@ namespace RenreLin.UI.Forms
             // Single quotes are doubled so that the code can be embedded in the DataTable.Select
             // filter expression as a string literal.
             DataRow[] res = dtSecuInfos.Select("STR_SECURITYCODE = '" + codeTmp.Replace("'", "''") + "'");
-            // Duplicate check compares the stripped file text against EmCode, not SecurityCode,
-            // which is the column the lookup above matches on.
-            if (SecuInfoList.FindAll(p => p.EmCode == codeTmp).Count > 0)
+            // Duplicate check compares the stripped file text against SecurityCode, which is the
+            // column the lookup above matches on.
+            if (SecuInfoList.FindAll(p => p.SecurityCode == codeTmp).Count > 0)
                 return;
             // Text with no match in the securities table is dropped silently, so headers, names
             // and blank cells in the file cost nothing but a lookup.
