@@ -76,7 +76,7 @@ namespace RenreLin.UI.Forms
         {
             string SecuCode = this.gv_Input.CurrentRow.Cells[0].Value.ToString();
             // The table keeps the value as a string while the grid cell gets the decimal.
-            // FocusedRowEvent reads the cell back through ToString.
+            // FocusedRowEvent reads the cell back through Convert.ToDecimal.
             hsSecuPS[SecuCode] = this.num_Value.Value.ToString();
             this.gv_Input.CurrentRow.Cells[2].Value = this.num_Value.Value;
         }
@@ -85,7 +85,7 @@ namespace RenreLin.UI.Forms
         {
             this.lblSecuInfo.Text = string.Format("{0}[{1}]",gr.Cells[0].Value.ToString(),gr.Cells[1].Value.ToString());
             // Loads the selected row's value into the spin box so that it can be edited.
-            this.num_Value.Value = Convert.ToDecimal(gr.Cells[2].Value.ToString());
+            this.num_Value.Value = Convert.ToDecimal(gr.Cells[2].Value);
         }
 
         private void num_Value_KeyDown(object sender, KeyEventArgs e)
