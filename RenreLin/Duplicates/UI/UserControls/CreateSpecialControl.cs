@@ -296,10 +296,9 @@ namespace RenreLin.UI.UserControls
                             double width = Convert.ToDouble(parentnode.Attributes["width"].Value);
                             double height = Convert.ToDouble(parentnode.Attributes["height"].Value);
 
-                            // This relies on "type" holding one entry per node at the same index.
-                            // The first pass only adds an entry when a node's type matches a known
-                            // key, so the lists can drift apart.
-                            string typeStr = type[i];
+                            // The type key is looked up from this node's own full type name, using
+                            // the first matching key in the type table.
+                            string typeStr = commonContant.Types.Keys.FirstOrDefault(s => strFulltype.Contains(s));
 
                             if (typeStr != null)
                             {
