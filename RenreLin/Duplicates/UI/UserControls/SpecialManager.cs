@@ -199,7 +199,7 @@ namespace RenreLin.UI.UserControls
             var specialParam = new SpecialParamObject();
             // FindAll drops null columns. The later group and order lookups iterate this filtered
             // list.
-            list = CreateSpecialControl.gridcolumn.FindAll(x => x != null);
+            list = CreateSpecialControl.gridcolumn != null ? CreateSpecialControl.gridcolumn.FindAll(x => x != null) : null;
             if (list != null)
             {
                 GetFilterMode();
@@ -809,13 +809,13 @@ namespace RenreLin.UI.UserControls
                         {
                             fdCC.BindParam = fdC.BindParam;
                         }
+                        fdCC.Value = fdC.Value;
                         if (listcolumn[i].CustomDate != null && fdC.Value is DateTime)
                             fdCC.Value = CommonService.GetCustomDate(listcolumn[i].CustomDate, (DateTime)fdC.Value);
-                        if (!string.IsNullOrEmpty(listcolumn[i].FilterDateValueFormat))
+                        if (!string.IsNullOrEmpty(listcolumn[i].FilterDateValueFormat) && fdCC.Value is DateTime)
                         {
                             fdCC.Value = ((DateTime)fdCC.Value).ToString(listcolumn[i].FilterDateValueFormat);
                         }
-                        fdCC.Value = fdC.Value;
                         listadd.Add(fdCC);
                     }
                     //第一项得单独操作
