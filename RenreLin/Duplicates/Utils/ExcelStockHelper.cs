@@ -61,7 +61,7 @@ namespace RenreLin.Utils
         public void RealtimeStock_InsertSheet(List<KeyValuePair<string, string>> selectedIndexes, IList<Security> selectedStockCode,
                                               string headStyle, bool isDisplayCodeAndName, bool isDiaplayIndexInOneRow, int bondReportType)
         {
-            if (!isDiaplayIndexInOneRow)
+            if (isDiaplayIndexInOneRow)
             {
                 InsertSheetDisplayIndexInOneRow(selectedIndexes, selectedStockCode, headStyle, isDisplayCodeAndName, bondReportType);
             }
