@@ -58,9 +58,9 @@ namespace RenreLin.Utils
                     {
 
                         //对于带有函数的表达式的默认值
-                        var strFuncDefaultValue = parameter.DefaultValue.ToString();
+                        var strFuncDefaultValue = parameter.DefaultValue == null ? string.Empty : parameter.DefaultValue.ToString();
                         // The checks use Contains and run in order, so the first matching name
-                        // wins; DefaultValue must not be null here or ToString throws.
+                        // wins; a null DefaultValue is treated as empty.
                         if (strFuncDefaultValue.Contains("GetLatestDay") || strFuncDefaultValue.Contains("GetLastestClosingDate")
                             || strFuncDefaultValue.Contains("GetLatestPhase"))
                         {
@@ -420,13 +420,12 @@ namespace RenreLin.Utils
             #region 统计类型 在parameter.DefaultValue中保存统计类型
             if (parameter.Type != "261")
             {
-                // In this branch Name is null or blank, so the Trim call below throws on a null
-                // Name and never equals "type".
+                // In this branch Name is null or blank, so the check below never equals "type".
                 if (string.IsNullOrEmpty(parameter.Name) || (parameter != null && parameter.Name.Trim().Length == 0))
                 {
                     if (parameter.Type == "279")
                     {
-                        if (parameter.Name.Trim().Equals("type"))
+                        if (parameter.Name != null && parameter.Name.Trim().Equals("type"))
                         {
                             parameterValue = parameterValue.Substring(parameterValue.Length - 1, 1);
                         }
@@ -435,11 +434,11 @@ namespace RenreLin.Utils
                 else
                 {
                     // A non-numeric "type" value is cut to its last character, for example "Sum1"
-                    // becomes "1"; an empty value would throw here.
+                    // becomes "1"; an empty value is left as it is.
                     if (parameter.Name.Trim().Equals("type") && parameter.Type != "115" && parameter.Type != "219")       //统计类型 
                     {
                         int type = 0;
-                        if (!int.TryParse(parameterValue, out type))
+                        if (!int.TryParse(parameterValue, out type) && parameterValue.Length > 0)
                         {
                             parameterValue = parameterValue.Substring(parameterValue.Length - 1, 1);
                         }
