@@ -19,7 +19,7 @@ List<double>downSteps=new List<double>();for(double k=downStart;k<=nLevels+downS
 List<double>upSteps=new List<double>();for(double k=upStart;k<=nLevels+upStart;k++){upSteps.Add(k);}
 double[,]downGrid=new double[downSteps.Count,upSteps.Count];double[,]upGrid=new double[upSteps.Count,downSteps.Count];
 for(int r=0;r<upSteps.Count;r++){for(int col=0;col<downSteps.Count;col++){downGrid[r,col]=downSteps[col];upGrid[r,col]=upSteps[r];}}
-double divPv=0;foreach(double amount in div){foreach(double when in exDiv){divPv+=amount*Math.Exp(-when*increment*rate);}}
+double divPv=0;for(int g=0;g<div.Length&&g<exDiv.Length;g++){divPv+=div[g]*Math.Exp(-exDiv[g]*increment*rate);}
 // The tree is built on the spot less the present value of the dividends.
 spot-=divPv;
 double[,]priceTree=MatrixOperations.PointOperate(new double[,]{{up}},upGrid,MatrixOperator.Pow);
