@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using GalraNix.Globals;
 using RenreLin.CellParser;
+using RenreLin.Functions.Convertor;
 using RenreLin.Functions.Parser;
+using RenreLin.OfficeData;
 using RenreLin.Utils;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -77,6 +79,23 @@ namespace Client.Tests.RenreLin
         {
             Assert.Equal(new List<string>() { "\"a,b\"", "{1,2}", "C3" }, ParserBase.ParseParametersToList("\"a,b\", {1,2}, C3"));
             Assert.Empty(ParserBase.ParseParametersToList(""));
+        }
+
+        [Fact]
+        public void ForeignFormulasConvertToEmFunctions()
+        {
+            Client.Tests.GalraNix.OfficeAddinApp.Use();
+            var convertor = global::GalraNix.Entity.Singleton<ConvertorFactory>.Instance.Create(Language.EMFunction.ToString());
+            // the name ends at its own bracket, so a nested call stays an argument
+            Assert.Equal("EM_CLOSE(A1,TODAY())", convertor.GenerateTargetFunction("=s_dq_close(A1,TODAY())", Category.PelriVex.ToString()));
+            // a target parameter spanning arguments 1 and 2 takes both; a function without a target keeps its own name
+            var span = new FFMappingFunctionTargetFunction { Name = "EM_X", TargetParameters = new[] {
+                new FFMappingFunctionTargetFunctionTargetParameter { SubRelatedParameters = "0" },
+                new FFMappingFunctionTargetFunctionTargetParameter { SubRelatedParameters = "1,2" } } };
+            var args = new[] { new FFMappingFunctionParameter { Name = "code", Value = "A1" },
+                new FFMappingFunctionParameter { Name = "field", Value = "close" }, new FFMappingFunctionParameter { Name = "period", Value = "D" } };
+            Assert.Equal("EM_X(A1,close,D)", convertor.GenerateTargetFunction(convertor.BuildFullFunction(new FFMappingFunction(args, span, "wsi", "PelriVex"))));
+            Assert.Equal("wsi(code,field,period)", convertor.GenerateTargetFunction(convertor.BuildFullFunction(new FFMappingFunction(args, null, "wsi", "PelriVex"))));
         }
     }
 }

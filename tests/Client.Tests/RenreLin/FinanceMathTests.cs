@@ -98,5 +98,19 @@ namespace Client.Tests.RenreLin
             Assert.Equal((0.01 + 2 * 0.03 + 4 * 0.05) / 7, decayed[0, 0], 10);
             Assert.Throws<Exception>(() => Run("EWSTATS", returns, 1.5));
         }
+
+        [Fact]
+        public void DayCountsFromTheEndOfFebruaryAndWithoutLeapDays()
+        {
+            // 30/360 (and its PSA form, basis 4) from the last day of February: 28 Feb counts as the 30th
+            MatLabFun fun = new MatLabFun();
+            Assert.Equal(30.0, fun.days360(new object[] { new DateTime(2021, 2, 28), new DateTime(2021, 3, 31) }));
+            Assert.Equal(30.0, fun.daysdif(new DateTime(2021, 2, 28), new DateTime(2021, 3, 31), 4.0));
+            // a discount bill settled on 28 Feb and due 31 Aug runs half a 30/360 year: 100 at 5% costs 97.5
+            Hashtable price = Run("PRDISC", new DateTime(2021, 2, 28), new[] { new DateTime(2021, 8, 31) }, new[] { 100.0 }, new[] { 0.05 }, new[] { 1.0 });
+            Assert.Equal(97.5, ((double[])price["P"])[0], 10);
+            // actual/365 without leap days (basis 7): 15 Jan to 1 Mar is 45 days
+            Assert.Equal(45.0, fun.daysdif(new DateTime(2021, 1, 15), new DateTime(2021, 3, 1), 7.0));
+        }
     }
 }
