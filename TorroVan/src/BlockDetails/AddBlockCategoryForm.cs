@@ -27,6 +27,7 @@ namespace TorroVan.BlockDetails
         public AddBlockCategoryForm(TreeListNode node)
         {
             InitializeComponent();
+            this._selectedTreeNode = node;
             InitUserTreeList();
         }
 
