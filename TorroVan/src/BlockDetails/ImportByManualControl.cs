@@ -998,6 +998,7 @@ namespace TorroVan.BlockDetails
                         row2["PUBLISHCODE"] = row["PUBLISHCODE"].ToString();
                         row2["CATEGORYCODE"] = row["CATEGORYCODE"].ToString();
                         dt.Rows.Add(row2);
+                        htTemp.Remove(row["SECURITYCODE"].ToString());
                     }
                 }
             }
@@ -1023,10 +1024,11 @@ namespace TorroVan.BlockDetails
                     if (htTemp.ContainsKey(row["SECURITYCODE"].ToString()))
                     {
                         // The code is in htTemp only if it was added above, so Find returns that
-                        // row. Once removed, a repeat of the code in the second operand would look
-                        // it up again.
+                        // row. Once removed, the code leaves htTemp, so a repeat of the code in the
+                        // second operand is skipped.
                         DataRow row2 = dt.Rows.Find(row["SECURITYCODE"].ToString());
                         dt.Rows.Remove(row2);
+                        htTemp.Remove(row["SECURITYCODE"].ToString());
                     }
                 }
             }
@@ -1169,6 +1171,7 @@ namespace TorroVan.BlockDetails
                 // Rows are removed from a copy, which then replaces the current view.
                 DataTable tempTable = CurrentSectorView.ToTable();
                 int[] rows = gridViewResult.GetSelectedRows();
+                Array.Sort(rows);
 
                 // Grid row handles are used as table indexes; this holds because sorting and
                 // filtering are turned off on gridViewResult.
@@ -1383,6 +1386,7 @@ namespace TorroVan.BlockDetails
                 // Same as Remove One: double-click removes the selected rows, highest index first.
                 DataTable tempTable = CurrentSectorView.ToTable();
                 int[] rows = gridViewResult.GetSelectedRows();
+                Array.Sort(rows);
 
                 for (int i = rows.Length - 1; i >= 0; i--)
                 {

@@ -1050,6 +1050,7 @@ namespace TorroVan.BlockDetails
             if (_currentSelectedFunds == null) return;
 
             int[] selectedRows = gridViewResult.GetSelectedRows();
+            Array.Sort(selectedRows);
 
             if (selectedRows == null || selectedRows.Length == 0) return;
 
@@ -1313,6 +1314,7 @@ namespace TorroVan.BlockDetails
             if (_currentSelectedFunds == null) return;
 
             int[] selectedRows = gridViewResult.GetSelectedRows();
+            Array.Sort(selectedRows);
 
             try
             {
