@@ -56,8 +56,8 @@ namespace TorroVan.BlockTreeList
 
                 if (treeListFilterControl != null) { treeListFilterControl.Dispose(); treeListFilterControl = null; }
                 if (txtFilter != null) { txtFilter.Dispose(); txtFilter = null; }
-                // The control assigned through TxtBox is disposed here as well.
-                if (_txtBox != null) { _txtBox.Dispose(); _txtBox = null; }
+                // The control assigned through TxtBox belongs to the caller, so only the reference is dropped here.
+                if (_txtBox != null) { _txtBox = null; }
             }
             catch (Exception ex)
             {
@@ -371,21 +371,21 @@ namespace TorroVan.BlockTreeList
                 {
                     //如果是在中间向下滚动
                     int nextSelectIndex = selectIndex + 1;
-                    // A target outside the window StartPos..EndPos (exclusive end) falls back to
-                    // the window's first row, not to the next row.
+                    // A target outside the window StartPos..EndPos (exclusive end) jumps to the row
+                    // just below the window, or to the last row at the bottom.
                     if (nextSelectIndex >= treeListFilterControl.StartPos && nextSelectIndex < treeListFilterControl.EndPos)
                     {
                         treeListFilterControl.SelectRow(nextSelectIndex);
                     }
                     else
                     {
-                        if (treeListFilterControl.StartPos > 0)
+                        if (treeListFilterControl.EndPos >= 0 && treeListFilterControl.EndPos < count)
                         {
-                            treeListFilterControl.SelectRow(treeListFilterControl.StartPos);
+                            treeListFilterControl.SelectRow(treeListFilterControl.EndPos);
                         }
                         else
                         {
-                            treeListFilterControl.SelectRow(0);
+                            treeListFilterControl.SelectRow(count - 1);
                         }
                     }
                 }
@@ -418,6 +418,7 @@ namespace TorroVan.BlockTreeList
             // order only while both parts stay three digits, which means values up to 898.
             int offsetStart = 101;//排序储存优化
             int index = 1;
+            filterString = filterString.ToUpper();
 
             foreach (LanraVel.TreeListBindData bt in lstBindingType)
             {
@@ -441,8 +442,7 @@ namespace TorroVan.BlockTreeList
                         continue;
                     mrd = new MatchResultData();
                     mrd.Id = bt.Id;
-                    // Only the field is upper-cased here, not filterString. Letters in the filter
-                    // therefore match only when they are already upper case.
+                    // Both the field and filterString are upper-cased, so letters match in any case.
                     if (tag == filterString)
                     {
                         mrd.MatchStartPostion = -1;
@@ -545,8 +545,10 @@ namespace TorroVan.BlockTreeList
 		/// <param name="e">事件参数</param>
         void SecurityAssistantControlNew_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing is cancelled and the form is only hidden, so the same instance is reused.
+            // A user close is cancelled and the form is only hidden, so the same instance is reused.
             // Clearing the text fires TextChanged, which hides the form again.
+            if (e.CloseReason != CloseReason.UserClosing && e.CloseReason != CloseReason.None)
+                return;
             e.Cancel = true;
             this.Visible = false;
             txtFilter.Text = "";
