@@ -581,9 +581,17 @@ namespace TorroVan.BlockTreeList
                             myBuffer.Dispose();
                             myBuffer = null;
                         }
+                        if (bufferTarget != null)
+                        {
+                            bufferTarget.Dispose();
+                            bufferTarget = null;
+                        }
                         bufferSize = this.Size;
                         if (myBuffer == null)
-                            myBuffer = currentContext.Allocate(this.CreateGraphics(), new Rectangle(0, 0, bufferSize.Width, bufferSize.Height));
+                        {
+                            bufferTarget = this.CreateGraphics();
+                            myBuffer = currentContext.Allocate(bufferTarget, new Rectangle(0, 0, bufferSize.Width, bufferSize.Height));
+                        }
                     }
                     return myBuffer;
                 }
@@ -597,6 +605,12 @@ namespace TorroVan.BlockTreeList
                 //释放缓冲区
                 if (myBuffer != null)
                     myBuffer.Dispose();
+                myBuffer = null;
+                if (bufferTarget != null)
+                {
+                    bufferTarget.Dispose();
+                    bufferTarget = null;
+                }
             }
             if (brush != null)
             {
@@ -612,6 +626,10 @@ namespace TorroVan.BlockTreeList
             {
                 gp.Dispose();
                 gp = null;
+            }
+            if (!_inBaseDispose)
+            {
+                base.Dispose();
             }
         }
 
@@ -642,9 +660,9 @@ namespace TorroVan.BlockTreeList
             int startRecordIndex = 0;
             int endRecordIndex = 0;
             
-            // Keep the current window when the selected row is already visible inside it, so
-            // repainting does not scroll.
-            if (_startPos != -1 && _endPos != -1 && _oldSelectIndex >= _startPos && _oldSelectIndex < _endPos)
+            // Keep the current window when no row is selected or the selected row is already
+            // visible inside it, so repainting does not scroll.
+            if (_startPos != -1 && _endPos != -1 && (_oldSelectIndex < 0 || (_oldSelectIndex >= _startPos && _oldSelectIndex < _endPos)))
             {
                 startRecordIndex = _startPos;
                 endRecordIndex = _endPos;
@@ -1228,6 +1246,8 @@ namespace TorroVan.BlockTreeList
         private int _MouseYBegin;
 
         private BufferedGraphics myBuffer;
+        private Graphics bufferTarget;
+        private bool _inBaseDispose;
         private Size bufferSize;
 
         private Pen pen;
@@ -1447,6 +1467,7 @@ namespace TorroVan.BlockTreeList
                 #region 显式地调用Dispose方法，防止用户忘记调用Dispose方法，造成的资源浪费
 
                 // Releases the buffer, pen, brush and path before the item lists are cleared.
+                _inBaseDispose = true;
                 Dispose();//释放资源：绘图控件
 
                 #region 释放资源：_lstInfos
