@@ -463,10 +463,9 @@ namespace TorroVan.Comm
             LanraVel.LogWriter.Write("板块数据", string.Format("分割内容：{0}", elementCds), LanraVel.LogScope.Normal);
             try
             {
-                // Caps the member count at one per 20 characters of input, for example 400
-                // characters gives at most 20 members. Input shorter than 20 characters gives 0,
-                // so no members are added.
-                int maxSize = elementCds.Length / 20;
+                // Every member takes at least one character of input, so the input length is an
+                // upper bound on the member count and no member is dropped.
+                int maxSize = elementCds.Length;
                 int realSize = 0;
                 Utility.SplitBlockElement(elementCds, elementInfos, maxSize, ref realSize);
                 LanraVel.LogWriter.Write("板块数据", string.Format("开始分割板块(SplitBlockDetailByMarshal)成功。"), LanraVel.LogScope.Normal);
