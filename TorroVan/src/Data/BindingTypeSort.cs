@@ -39,8 +39,12 @@ namespace TorroVan.Data
 
             BlockSectorEntity xb = x.Entity as BlockSectorEntity;
             BlockSectorEntity yb = y.Entity as BlockSectorEntity;
-            // Never returns 0: equal OrderNum gives 1 in both directions.
-            if (xb.OrderNum - yb.OrderNum >= 0)
+            // Equal OrderNum gives 0.
+            if (xb.OrderNum == yb.OrderNum)
+            {
+                return 0;
+            }
+            if (xb.OrderNum > yb.OrderNum)
             {
                 return 1;
             }
