@@ -106,5 +106,34 @@ namespace Client.Tests.TorroVan
                 Assert.Equal(count, picked.Length);
             }
         }
+
+        [Fact]
+        public void Job7_BlockCalculatorTakesACodeRepeatedInTheSecondBlock()
+        {
+            BlockHost.OnWindowThread();
+            using (ImportByManual form = new ImportByManual())
+            {
+                form.Show();
+                Dialogs.Pump();
+                ImportByManualControl picker = form.OImportByManualControl;
+                DataTable first = Utility.FormatDataTable();
+                first.Rows.Add("600901.SH", "示例银行", "", "");
+                first.Rows.Add("600902.SH", "样本钢铁", "", "");
+                DataTable second = Utility.FormatDataTable();
+                second.Rows.Add("600902.SH", "样本钢铁", "", "");
+                second.Rows.Add("600902.SH", "样本钢铁", "", "");
+                // 板块甲 且/减 板块乙, as picked in the calculator's tree
+                typeof(ImportByManualControl).GetField("_dtCalculateData1", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(picker, first);
+                typeof(ImportByManualControl).GetField("_dtCalculateData2", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(picker, second);
+                Func<string[]> result = () => ((DataTable)Dialogs.Field<DevExpress.XtraGrid.GridControl>(picker, "gcCalculateGrid").DataSource)
+                    .Rows.Cast<DataRow>().Select(r => (string)r["SECURITYCODE"]).ToArray();
+                Dialogs.Field<Control>(picker, "lblCondition").Text = "甲\"且\"乙";
+                Dialogs.Call(picker, "btnCalculate_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "600902.SH" }, result());
+                Dialogs.Call(picker, "btnSubtract_Click", null, EventArgs.Empty);
+                Dialogs.Call(picker, "btnCalculate_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "600901.SH" }, result());
+            }
+        }
     }
 }

@@ -117,5 +117,50 @@ namespace Client.Tests.TorroVan
                 Assert.False(popup.Visible);
             }
         }
+
+        [Fact]
+        public void SearchTakesLowerCaseAndStepsDownAfterAScroll()
+        {
+            using (Form form = new Form { Width = 300, Height = 400 })
+            {
+                FilterForm box = new FilterForm { Dock = DockStyle.Bottom, Visible = true, FilterText = "请输入查找的板块名称：" };
+                form.Controls.Add(box);
+                box.DefaultNullText = box.FilterText;
+                form.Show();
+                var data = new List<TreeListBindData>
+                {
+                    new TreeListBindData { Id = "016001", Name = "银行", Key = "YH" },
+                    new TreeListBindData { Id = "016003", Name = "银行II", Key = "YHII" },
+                };
+                for (int i = 10; i < 20; i++)
+                {
+                    data.Add(new TreeListBindData { Id = "0170" + i, Name = "样本" + i, Key = "YB" + i });
+                }
+                box.OnTreeListDataSearched += () => data;
+                box.textEdit1.Focus();
+                CyriToApp.Pump();
+
+                // 小写的简拼也能查到
+                box.textEdit1.Text = "yh";
+                CyriToApp.Pump();
+                TreeListFilterForm popup = box.TreeFilterForm;
+                Assert.Equal(new[] { "016001", "016003" }, popup.treeListFilterControl.Seclist.Select(d => d.Id));
+
+                // 12 matches, 8 a page: on the page's last row, scroll down and back, then Down goes to the next row
+                box.textEdit1.Text = "Y";
+                CyriToApp.Pump();
+                TreeListFilterPanel list = popup.treeListFilterControl;
+                Assert.Equal(12, list.Seclist.Count);
+                for (int i = 0; i < 7; i++)
+                {
+                    Key(box.textEdit1, Keys.Down);
+                }
+                Assert.Equal(7, list.SelectedIndex);
+                list.TrackMouseWheel(new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120));
+                list.TrackMouseWheel(new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120));
+                Key(box.textEdit1, Keys.Down);
+                Assert.Equal(8, list.SelectedIndex);
+            }
+        }
     }
 }
