@@ -197,9 +197,9 @@ namespace RenreLin.Functions.IndicatorCls
             double FirsatDataTableValue;
             for (int i = 0; i < lastLineCount - 1; i++)//暂时去掉最后一条记录,it so special  ,magic for'} 
             {
-                // The row read is always StartIndex + 1, and StartIndex moves forward each pass.
-                // The first pass therefore skips the start row itself.
-                DataRow dr = dtDistinct.Rows[StartIndex + 1];
+                // The row read is StartIndex, and StartIndex moves forward each pass, so the rows
+                // run from the start row to the one before the predicted-year row.
+                DataRow dr = dtDistinct.Rows[StartIndex];
                 DataRow row = dtResult.NewRow();
                 if (i == 0)
                 {
@@ -232,7 +232,7 @@ namespace RenreLin.Functions.IndicatorCls
             double PSValue = calculation.ConvertStrToDouble(GetEndDatePSByYCFS(dtDistinct.Rows[dtDistinct.Rows.Count - 1],YCFS, SecuCode, hsSecuInputPS));
             // The last row is built from the end-date reference value and not from the row's own
             // column.
-            InstanceLastRow(SecuCode, dtDistinct.Rows[lastLineCount - 1], lastLineCount - 1, ArrayBS, PSValue, EndDate.Year, dtResult);
+            InstanceLastRow(SecuCode, dtDistinct.Rows[dtDistinct.Rows.Count - 1], lastLineCount - 1, ArrayBS, PSValue, EndDate.Year, dtResult);
             ChangeFirstRow(BondLinesCount, dtResult);
             return dtResult;
         }
@@ -331,9 +331,9 @@ namespace RenreLin.Functions.IndicatorCls
             }
             else
             {
-                // In fixed mode the top multiple is interval × count. For example 0.8 × 5 = 4,
-                // which is not MinMultiple + 4 × interval.
-                ZDBS = BSJG * BondLinesCount;
+                // In fixed mode the top multiple is MinMultiple + (count - 1) × interval, for
+                // example 8 + 4 × 4 = 24.
+                ZDBS = ZXBS + BSJG * (BondLinesCount - 1);
             }
             return dtDistinct;
         }
