@@ -141,12 +141,11 @@ namespace RenreLin.OfficeData
         public IEnumerable<FFMappingFunction> GetFunctions(string prefix, string category)
         {
             IEnumerable<FFMappingFunction> raw = GetFunctions();
-            // An empty category matches every category. The prefix is compared against upper-cased
-            // name and description as given, so only an upper-case prefix can match text that
-            // contains letters.
+            // An empty category matches every category. The prefix is upper-cased like the name
+            // and description it is compared against.
             return DataHelper.ConvertIEnumerable2List(raw).FindAll(function =>
                 (string.Compare(function.Category, category, true) == 0 || string.IsNullOrEmpty(category)) &&
-                (string.IsNullOrEmpty(prefix) || function.Name.ToUpper().IndexOf(prefix) != -1 || function.Description.ToUpper().IndexOf(prefix) != -1));
+                (string.IsNullOrEmpty(prefix) || function.Name.ToUpper().IndexOf(prefix.ToUpper()) != -1 || function.Description.ToUpper().IndexOf(prefix.ToUpper()) != -1));
         }
         /// <summary>
         /// 根据参数类型获取函数
@@ -171,6 +170,14 @@ namespace RenreLin.OfficeData
                     xs.Sort((x, y) => x.CompareTo(y));
 
                     bool sameFunction = true;
+                    for (int i = 0; i < xs.Count; i++)
+                    {
+                        if (functionParameters[i].SqlType != xs[i])
+                        {
+                            sameFunction = false;
+                            break;
+                        }
+                    }
 
                     if (sameFunction) return function;
                 }
