@@ -238,7 +238,7 @@ namespace RenreLin.OfficeData
                         for (int i = startIndex; i < startIndex + count; i++)
                         {
                             targetParameter.Name = function.Parameters[startIndex].Name;
-                            targetParameter.Value = function.Parameters[startIndex].Value;
+                            targetParameter.Value = i == startIndex ? function.Parameters[i].Value : targetParameter.Value + "," + function.Parameters[i].Value;
                         }
                     }
                 }
