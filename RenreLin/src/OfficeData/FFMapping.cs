@@ -18,6 +18,7 @@ namespace RenreLin.OfficeData
         public FFMappingFunction[] items;
 
         /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public FFMappingFunction[] Items
         {
             get
