@@ -62,8 +62,8 @@ namespace RenreLin.ST
                     objArray = new object[rowLegth + 2, colLength2];
 
                     int jj = 0;
-                    // Only columns found in tempGridColumn advance jj, so an unmatched column
-                    // shifts the following band and caption entries left by one slot.
+                    // Every column advances jj, so band and caption entries stay under their
+                    // columns even when a column is not found in tempGridColumn.
                     if (SpecialStaticData.tempGridColumn != null)
                     { 
                         //第一排
@@ -86,6 +86,10 @@ namespace RenreLin.ST
                                     isHas = true;
                                     break;
                                 }
+                            }
+                            if (!isHas)
+                            {
+                                jj++;
                             }
                         }
                     }
