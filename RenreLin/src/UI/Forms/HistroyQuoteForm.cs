@@ -952,7 +952,7 @@ namespace RenreLin.UI.Forms
                             {
                                 lstInd = new List<string>();
                             }
-                            if ((usageRange == "General" || strTradingSecuType == usageRange))//不吻合此类型适用指标，则此证券无此类型指标
+                            if ((usageRange == "General" || GetSecuTypeCodeEn(strTradingSecuType) == usageRange))//不吻合此类型适用指标，则此证券无此类型指标
                             {
                                 if (!lstInd.Contains(strCode))
                                 {
@@ -976,7 +976,7 @@ namespace RenreLin.UI.Forms
                 Dictionary<string, string> dicResult = new Dictionary<string, string>();
                 List<string> dayList = new List<string>();
                 // dicResult keys are "indicator code|formatted day|security code". dayList
-                // receives the days of the first returned table only.
+                // receives the days of every returned table, each day once.
                 CreateDicResult(dsSource, dicResult, dayList);
 
                 // Both date formats sort as plain strings in date order, because the year comes
@@ -1292,9 +1292,8 @@ namespace RenreLin.UI.Forms
                 foreach (DataRow dr in dt.Rows)
                 {
                     tmpstr = FormatDateTime(DateTime.Parse(dr[1].ToString()));
-                    // Only the first table (i == 0) adds days, so a day found only in later tables
-                    // gets no output row.
-                    if (i == 0 && !dayList.Contains(tmpstr))
+                    // Every table adds its days, each day once.
+                    if (!dayList.Contains(tmpstr))
                     {
                         dayList.Add(tmpstr);
                     }
@@ -1505,9 +1504,10 @@ namespace RenreLin.UI.Forms
                 tables[i] = tmpSource.Tables[i].Copy();
                 if (resultSource.Tables.Contains(tables[i].TableName))
                 {
-                    // The renamed table's values end up keyed by the GUID, so no indicator code
-                    // ever finds them.
-                    tables[i].TableName = Guid.NewGuid().ToString();
+                    // A clash is merged into the table already held, and AddRange skips the null
+                    // entry, so its rows stay reachable by indicator code.
+                    resultSource.Tables[tables[i].TableName].Merge(tables[i]);
+                    tables[i] = null;
                 }
             }
             resultSource.Tables.AddRange(tables);
