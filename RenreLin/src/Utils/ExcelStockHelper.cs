@@ -32,8 +32,7 @@ namespace RenreLin.Utils
         public void RealtimeStock_InsertSheet(List<KeyValuePair<string, string>> selectedIndexes, IList<string> selectedStockCode, 
                                               Hashtable secuInfo, string headStyle, bool isDisplayCodeAndName, bool isDiaplayIndexInOneRow)
         {
-            // In this overload a true flag gives one row per security. The Security overload below
-            // reads the same flag the other way round.
+            // A true flag gives one row per security, as in the Security overload below.
             if (isDiaplayIndexInOneRow)
             {
                 InsertSheetDisplayIndexInOneRow(selectedIndexes, selectedStockCode, secuInfo, headStyle, isDisplayCodeAndName);
@@ -49,11 +48,10 @@ namespace RenreLin.Utils
                                               string headStyle, bool isDisplayCodeAndName, bool isDiaplayIndexInOneRow,int bondReportType)
         {
             
-            // In this overload a false flag selects the layout with one row per security and one
-            // column per indicator. A true flag selects one column per security. The mapping is
-            // the reverse of the Hashtable overload above, so callers of each overload must pass
-            // the flag that overload expects.
-            if (!isDiaplayIndexInOneRow)
+            // A true flag selects the layout with one row per security and one column per
+            // indicator, as in the Hashtable overload above. A false flag selects one column per
+            // security.
+            if (isDiaplayIndexInOneRow)
             {
                 InsertSheetDisplayIndexInOneRow(selectedIndexes, selectedStockCode, headStyle, isDisplayCodeAndName, bondReportType);
             }
