@@ -1,5 +1,8 @@
 using System.IO;
 using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Reflection;
 using System.Linq;
 using System.Windows.Forms;
 using Client.Tests.DraviNix;
@@ -129,6 +132,41 @@ namespace Client.Tests.RenreLin
             Assert.Equal(new object[] { "000900.SH", "指数收盘价" }, new[] { cell("B1"), cell("B3") });
             // the index day table ISPE_ZSHQXLRI, 2024-01-03 … 2024-01-08
             Assert.Equal(new[] { 3305.42, 3297.78, 3349.38, 3200.33 }, new[] { cell("B4"), cell("B5"), cell("B6"), cell("B7") }.Select(Convert.ToDouble));
+        }
+
+        /// <summary>
+        /// Issue 185: the result tables of all types are kept and read whole. A day found only in a later table (an index
+        /// quoted a day the stock was not) still gets its row, and a second type's table under the same indicator code
+        /// stays reachable by that code.
+        /// </summary>
+        [Fact]
+        public void Days_and_values_of_every_result_table_are_kept()
+        {
+            Client.Tests.GalraNix.OfficeAddinApp.Use();
+            using var form = new HistroyQuoteForm();
+            Dialogs.Field<RadioButton>(form, "rbtn_Fmat_yyyy_MM_dd").Checked = true;
+            Func<string, string, DateTime, double, DataSet> reply = (ind, code, day, value) =>
+            {
+                var table = new DataTable(ind);
+                table.Columns.Add("SECURITYCODE");
+                table.Columns.Add("ENDDATE", typeof(DateTime));
+                table.Columns.Add("VALUE", typeof(double));
+                table.Rows.Add(code, day, value);
+                var set = new DataSet();
+                set.Tables.Add(table);
+                return set;
+            };
+            MethodInfo append = typeof(HistroyQuoteForm).GetMethod("AppendDataSet", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(DataSet), typeof(DataSet) }, null);
+            var all = new DataSet();
+            append.Invoke(form, new object[] { reply("HQ_STK_CLOSE", "600901.SH", new DateTime(2024, 1, 8), 5.21), all });
+            append.Invoke(form, new object[] { reply("HQ_IDX_CLOSE", "000900.SH", new DateTime(2024, 1, 9), 3200.33), all });
+            append.Invoke(form, new object[] { reply("HQ_STK_CLOSE", "900901.SH", new DateTime(2024, 1, 8), 0.61), all });
+            var values = new Dictionary<string, string>();
+            var days = new List<string>();
+            Dialogs.Call(form, "CreateDicResult", all, values, days);
+            Assert.Equal(new[] { "2024-01-08", "2024-01-09" }, days);
+            Assert.Equal(new[] { "5.21", "3200.33", "0.61" }, new[] { "HQ_STK_CLOSE|2024-01-08|600901.SH", "HQ_IDX_CLOSE|2024-01-09|000900.SH", "HQ_STK_CLOSE|2024-01-08|900901.SH" }
+                .Select(k => values.TryGetValue(k, out string v) ? v : null));
         }
     }
 }
