@@ -199,21 +199,21 @@ namespace RenreLin.Functions
                     {
                         // Financial parameters are filled by type from fixed positions, not in
                         // order: 419 takes the first argument after the security, 100 or 451 the
-                        // second, 115 the third and 453 the fourth. Too few arguments throw and
-                        // end the whole batch.
-                        objPara1.DefaultValue = parameters[0];
+                        // second, 115 the third and 453 the fourth. A missing argument keeps the
+                        // parameter's default value.
+                        objPara1.DefaultValue = parameters.Length > 0 ? parameters[0] : objPara1.DefaultValue;
                     }
                     else if (objPara1.Type.Equals("100") || objPara1.Type.Equals("451"))
                     {
-                        objPara1.DefaultValue = parameters[1];
+                        objPara1.DefaultValue = parameters.Length > 1 ? parameters[1] : objPara1.DefaultValue;
                     }
                     else if (objPara1.Type.Equals("115"))
                     {
-                        objPara1.DefaultValue = parameters[2];
+                        objPara1.DefaultValue = parameters.Length > 2 ? parameters[2] : objPara1.DefaultValue;
                     }
                     else if (objPara1.Type.Equals("453"))
                     {
-                        objPara1.DefaultValue = parameters[3];
+                        objPara1.DefaultValue = parameters.Length > 3 ? parameters[3] : objPara1.DefaultValue;
                     }
                     // Unlike normal functions, hidden parameters are kept and sent too.
                     ops.Add(objPara1);
