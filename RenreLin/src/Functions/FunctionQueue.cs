@@ -111,7 +111,7 @@ namespace RenreLin.Functions
             else if (string.Compare(functionName, EXFUNCname.EMC_EVA.ToString(), true) == 0)
             {
                 entity.EMCode = arguments[0].ToString();
-                entity.EndDate = arguments[3] == null ? null : arguments[2].ToString();
+                entity.EndDate = arguments[3] == null ? null : arguments[3].ToString();
             }
            
             else
