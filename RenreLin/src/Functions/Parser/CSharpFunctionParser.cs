@@ -22,7 +22,7 @@ namespace RenreLin.Functions.Parser
             // The name must start with a letter or underscore and be at least two characters, and
             // the string must end with ')'. A leading '=' stops the match. Example: "ABC(1,2)"
             // gives name "ABC" and paramstring "1,2".
-            Match match = Regex.Match(functionString, @"^(?<name>[a-zA-Z_]\S+)\((?<paramstring>.*)\)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            Match match = Regex.Match(functionString, @"^(?<name>[a-zA-Z_][^\s(]+)\((?<paramstring>.*)\)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             if (match.Success)
             {
                 // A known mapping is reused; otherwise a bare function with only name and category
