@@ -155,9 +155,10 @@ namespace RenreLin.Matlab.Algorithm.Regression
                 }
             }
 
-            // The result code is not checked. On a singular system, beita keeps a partly solved
-            // state.
-            chlk(dem, j, 1, beita);
+            // On a singular system, beita keeps a partly solved state, so an empty table is
+            // returned.
+            if (chlk(dem, j, 1, beita) == -2)
+                return new Hashtable();
             double F, T, S;
             ybar = 0;
             for (i = 0; i <= ylist.Count - 1; i++)
