@@ -60,7 +60,7 @@ namespace RenreLin.Matlab.MatlabDepot
             double d = 1 / u;
             // Risk-neutral up probability with the dividend yield q taken off the rate.
             double p = (Math.Exp((r - q) * dt) - d) / (u - d);
-            double i0 = -Math.Round(N * 0.5, MidpointRounding.ToEven);
+            double i0 = -Math.Floor(N * 0.5);
             // mult is N mod 2, so the exponent rows start at 1 for odd N and 0 for even N.
             double mult = Math.Round(t / dt) % 2;
             
@@ -108,6 +108,7 @@ namespace RenreLin.Matlab.MatlabDepot
             for (int h = 0; h < div.Length;h++ )
                 for (int k = 0; k < discountFacts.Length; k++)
                 {
+                    if (k != h) continue;
                     multyDis[h,k] = div[h] * discountFacts[k];
                     divtDiv += div[h] * discountFacts[k];
                 }
