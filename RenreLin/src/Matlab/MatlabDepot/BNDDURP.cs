@@ -14,8 +14,8 @@ namespace RenreLin.Matlab.MatlabDepot
 
         private Hashtable bnddurp(object[] param)
         {
-            // The check needs 4 values, but positions 4 and 5 are read below, so 6 values are
-            // needed.
+            // The check needs 4 values; positions 4 and 5 are optional and read only when
+            // present.
             if (param.Length < 4)
             {
                 throw new Exception("Finance:bndprice:tooFewInputs, Too few inputs");
@@ -25,8 +25,8 @@ namespace RenreLin.Matlab.MatlabDepot
             double[] Coupon = param[1] as double[];
             DateTime Settle = Convert.ToDateTime(param[2]);
             DateTime[] Maturity = param[3] as DateTime[];
-            double[] Basis = param[4] as double[];
-            double[] EndMonthRule = param[5] as double[];
+            double[] Basis = param.Length > 4 ? param[4] as double[] : null;
+            double[] EndMonthRule = param.Length > 5 ? param[5] as double[] : null;
 
 
             // A single double is wrapped into a one-item array so the code after it sees arrays
@@ -48,12 +48,12 @@ namespace RenreLin.Matlab.MatlabDepot
                 Maturity[0] = Convert.ToDateTime(param[3]);
             }
 
-            if (Basis == null && param[4] != null && param[4].GetType() == typeof(double))
+            if (Basis == null && param.Length > 4 && param[4] != null && param[4].GetType() == typeof(double))
             {
                 Basis = new double[1];
                 Basis[0] = Convert.ToDouble(param[4]);
             }
-            if (EndMonthRule == null && param[5] != null && param[5].GetType() == typeof(double))
+            if (EndMonthRule == null && param.Length > 5 && param[5] != null && param[5].GetType() == typeof(double))
             {
                 EndMonthRule = new double[1];
                 EndMonthRule[0] = Convert.ToDouble(param[5]);
