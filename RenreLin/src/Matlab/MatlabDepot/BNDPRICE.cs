@@ -20,8 +20,8 @@ namespace RenreLin.Matlab.MatlabDepot
         /// </summary>
         private Hashtable bndprice(params object[] param)
         {
-            // Only four inputs are checked, but Period and Basis are read from indexes 4 and 5, so
-            // six elements must be present.
+            // Only four inputs are required; Period and Basis are read from indexes 4 and 5 when
+            // present.
             if (param.Length < 4)
             {
                 throw (new Exception("Finance:bndprice:tooFewInputs, Too few inputs"));
@@ -30,8 +30,8 @@ namespace RenreLin.Matlab.MatlabDepot
             double[] CouponRate = param[1] as double[];
             DateTime Settle = Convert.ToDateTime(param[2]);
             DateTime[] Maturity = param[3] as DateTime[];
-            double[] Period = param[4] as double[];
-            double[] Basis = param[5] as double[];
+            double[] Period = param.Length > 4 ? param[4] as double[] : null;
+            double[] Basis = param.Length > 5 ? param[5] as double[] : null;
 
             //允许输入为单个值
             if (yld == null && param[0] != null && param[0].GetType() == typeof(double))
@@ -49,11 +49,11 @@ namespace RenreLin.Matlab.MatlabDepot
                 Maturity = new DateTime[1];
                 Maturity[0] = Convert.ToDateTime(param[3]);
             }
-            if (Period == null && param[4] != null && param[4].GetType() == typeof(double))
+            if (Period == null && param.Length > 4 && param[4] != null && param[4].GetType() == typeof(double))
             {
                 Period = new double[] { Convert.ToDouble(param[4]) };
             }
-            if (Basis == null && param[5] != null && param[5].GetType() == typeof(double))
+            if (Basis == null && param.Length > 5 && param[5] != null && param[5].GetType() == typeof(double))
             {
                 Basis = new double[] { Convert.ToDouble(param[5]) };
             }
@@ -94,9 +94,9 @@ namespace RenreLin.Matlab.MatlabDepot
             //Sn3×1×m(isma,:,:) = 1;
              bool[] isma=fun.Isisma(Basis2);
              // Rows whose basis Isisma flags use one period per year instead.
-             for (int i = 0; i < isma.Length; i++)
+             for (int i = 0; i < num && isma.Length > 0; i++)
              {
-                 if (isma[i])
+                 if (isma[i % isma.Length])
                  {
                      Sn3_1_m[i, 0] = 1;
                  }
