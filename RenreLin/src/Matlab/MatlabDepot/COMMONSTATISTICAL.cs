@@ -105,7 +105,7 @@ namespace RenreLin.Matlab.MatlabDepot
             statisticalParams.Add("RcRmSigma", RcRmSigma);
             //最大值、最小值、中位数
             List<double> RRank = new List<double>();
-            for (int i = 1; i < RArr.Length; i ++)
+            for (int i = 0; i < RArr.Length; i ++)
             {
                 RRank.Add(RArr[i]);
             }
