@@ -7,7 +7,7 @@ namespace RenreLin.Matlab.MatlabDepot
 {
     /// <summary>
     /// Market-timing regression: the security's excess return is regressed on the market's excess
-    /// return and a dummy marking periods when the market beats the risk-free rate.
+    /// return and on that excess in the periods when the market beats the risk-free rate.
     /// </summary>
     public class HM : IAlgorithm
     {
@@ -56,22 +56,24 @@ namespace RenreLin.Matlab.MatlabDepot
             X.Add(new List<double>());
             for (int i = 0; i < market_return.Length; i++)
             {
-                double temp = market_return[i] - risk_free_rate[0];//(市场收益率-无风险收益率)
+                // A one-cell rate applies to every period, as in CL.
+                double rf = risk_free_rate.Count == market_return.Length ? risk_free_rate[i] : risk_free_rate[0];
+                double temp = market_return[i] - rf;//(市场收益率-无风险收益率)
 
                 X[0].Add(temp);
 
-                // The dummy is 1 only when the market's excess return is strictly positive; zero
-                // counts as a down period. With a market return of 0.03 and a risk-free rate of
-                // 0.01, X[0] gets 0.02 and X[1] gets 1.
+                // The second regressor is the market's excess return when it is strictly positive
+                // and 0 otherwise. With a market return of 0.03 and a risk-free rate of 0.01, X[0]
+                // gets 0.02 and X[1] gets 0.02.
                 if (temp <= 0)
                 {
                     X[1].Add(0);
                 }
                 if (temp > 0)
                 {
-                    X[1].Add(1);
+                    X[1].Add(temp);
                 }
-                Y.Add(security_return[i] - risk_free_rate[0]);//(股票收益率-无风险收益率)
+                Y.Add(security_return[i] - rf);//(股票收益率-无风险收益率)
             }
             MultipleLinearRegression mlr = new MultipleLinearRegression();
             Hashtable ssssss = mlr.GetAll(X, Y);
