@@ -17,7 +17,8 @@ namespace RenreLin.Matlab.MatlabDepot
 
         /// <summary>
         /// Integrates f leftward over widening intervals, [b-2, b], then [b-6, b-2], [b-14, b-6]
-        /// and so on, until one interval adds less than 1e-14. The tail left of that is dropped.
+        /// and so on, until an interval reaching below 0 adds less than 1e-14. The tail left of that
+        /// is dropped.
         /// </summary>
         public double normcdf(double baisc)
         {
@@ -82,7 +83,7 @@ namespace RenreLin.Matlab.MatlabDepot
                 }
                 t = table[m][m];
                 sum += t;
-                if (Math.Abs(t) < eps)
+                if (Math.Abs(t) < eps && lower < 0)
                 {
                     break;
                 }
@@ -242,13 +243,13 @@ namespace RenreLin.Matlab.MatlabDepot
             {
                 probability = 1;
             }
-            if (probability < double.Epsilon)
+            if (probability < 0.02425)
             {
                 q = Math.Sqrt(-2 * Math.Log(probability));
                 x = (((((-0.00778489400243029 * q + -0.322396458041136) * q + -2.40075827716184) * q + -2.54973253934373) * q + 4.37466414146497) * q + 2.93816398269878)
                     / ((((0.00778469570904146 * q + 0.32246712907004) * q + 2.445134137143) * q + 3.75440866190742) * q + 1);
             }
-            else if (probability <= 1)
+            else if (probability <= 1 - 0.02425)
             {
                 // Central rational approximation in q = p - 0.5. Example: p 0.5 gives q 0, so x is
                 // 0 and the result is the mean.
@@ -262,6 +263,10 @@ namespace RenreLin.Matlab.MatlabDepot
                 q = Math.Sqrt(-2 * Math.Log(1 - probability));
                 x = -(((((-0.00778489400243029 * q + -0.322396458041136) * q + -2.40075827716184) * q + -2.54973253934373) * q + 4.37466414146497) * q + 2.93816398269878)
                     / ((((0.00778469570904146 * q + 0.32246712907004) * q + 2.445134137143) * q + 3.75440866190742) * q + 1);
+            }
+            else
+            {
+                x = double.PositiveInfinity;
             }
             // Scales the standard value by sigma and shifts it by the mean.
             return sigma * x + mean;
@@ -348,7 +353,7 @@ namespace RenreLin.Matlab.MatlabDepot
             TimeSpan span;
             double days = 0;
             // Up to the first coupon date, days run from issue. After it, they run from
-            // firstCouponDate moved back by period months.
+            // the latest coupon date on or before settle, stepping from firstCouponDate by 12 / period months.
             if (settle <= firstCouponDate)
             {
                 span = settle - issueDate;
@@ -356,7 +361,13 @@ namespace RenreLin.Matlab.MatlabDepot
             }
             if (settle > firstCouponDate)
             {
-                span = settle - firstCouponDate.AddMonths(-(int)period);
+                int months = (int)(12 / period);
+                int k = 0;
+                while (firstCouponDate.AddMonths((k + 1) * months) <= settle)
+                {
+                    k++;
+                }
+                span = settle - firstCouponDate.AddMonths(k * months);
                 days = span.TotalDays;
             }
             // A basis other than 0, 1 or 2 leaves daysInYear at 0, so accrued becomes Infinity or
@@ -364,7 +375,7 @@ namespace RenreLin.Matlab.MatlabDepot
             double daysInYear = 0;
             if (basis == 0)
             {
-                daysInYear = 60;
+                daysInYear = 360;
             }
             if (basis == 1)
             {
