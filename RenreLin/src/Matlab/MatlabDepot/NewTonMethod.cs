@@ -50,9 +50,9 @@ namespace RenreLin.Matlab.MatlabDepot
 
             double dfn = LeadFormula(fun, x);
 
-            // Starting delta is x itself, so the loop is skipped when x is below ERROR, for
-            // example at a start of 0. Iterations then reports 0.
-            double delta = x;
+            // Starting delta equals ERROR, so the loop always runs at least once, for any
+            // starting point including 0 or a negative value.
+            double delta = ERROR;
 
             double newX = 0;
 
