@@ -310,9 +310,9 @@ namespace RenreLin.Matlab.MatlabDepot
             double?[,] CFTimes = MatrixOperations.repmat(tabletemp["CFTimes"] as double?[,], 3, 1);
             for (int i = 0; i < CFAmounts.GetLength(0); i++)
             {
-                // The first price is taken from the first cash flow of each row, so the time-zero
+                // Each row's bond price is taken from its first cash flow, so the time-zero
                 // flow nets out what is paid.
-                CFAmounts[i, 0] -= bondRate[0];
+                CFAmounts[i, 0] -= bondRate[i % bondRate.Length];
             }
             List<int> sizeA = new List<int>();
             for (int i = 0; i < CFAmounts.GetLength(0); i++)
