@@ -72,14 +72,15 @@ namespace RenreLin.Matlab.MatlabDepot
             XMatrix.Add(new List<double>());
             for (int i = 0; i < ProAre.Length; i++)
             {
-                // Only the first risk-free value is used for every sample, so a varying rate
-                // vector has effect only through its first entry.
-                XMatrix[0].Add(ProAre[i]-liRiskFree[0]);
-                XMatrix[1].Add(ProAre[i] - liRiskFree[0]);
+                // Each sample uses the risk-free value at the same position, so a varying rate
+                // vector is applied sample by sample; a one-cell rate applies to every sample.
+                double rf = liRiskFree.Count == ProAre.Length ? liRiskFree[i] : liRiskFree[0];
+                XMatrix[0].Add(ProAre[i]-rf);
+                XMatrix[1].Add(ProAre[i] - rf);
                 // Second regressor is the squared market excess return; e.g. excess 0.02 gives
                 // 0.0004, and a positive coefficient on it signals timing skill.
                 XMatrix[1][i] = System.Math.Pow(XMatrix[1][i], 2);
-                ExcessYield.Add(RPortfolios[i]-liRiskFree[0]);
+                ExcessYield.Add(RPortfolios[i]-rf);
             }
 
             //调用回归函数
