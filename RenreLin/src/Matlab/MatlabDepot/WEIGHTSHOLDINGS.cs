@@ -35,8 +35,8 @@ namespace RenreLin.Matlab.MatlabDepot
             int NAssets = weights.GetLength(0);//资产的数量
             int NPorts = weights.GetLength(1);//投资的组合数量
             double[,] init_price_mat = null;
-            // A single price is repeated for every portfolio; only init_price_mat[0,0] is read
-            // below.
+            // A single price is repeated for every portfolio; otherwise each portfolio uses its
+            // own price.
             if (init_price.Length == 1)
             {
                 init_price_mat = MatrixOperations.repmat(MatrixOperations.VectorToMatrix(init_price, false), NPorts, 1);
@@ -64,7 +64,7 @@ namespace RenreLin.Matlab.MatlabDepot
                 {
                     // Holding = price × weight / weight sum / asset value; price 100, weights 0.6
                     // and 0.4, value 20 gives 100 × 0.6 / 1 / 20 = 3.
-                    holdings[j, i] = 1 / pwsum * init_price_mat[0, 0] * weights[i, j] / init_cap_arr[i];
+                    holdings[j, i] = 1 / pwsum * init_price[init_price.Length == 1 ? 0 : j] * weights[i, j] / init_cap_arr[i];
                 }
             }
             return new Hashtable() { 
