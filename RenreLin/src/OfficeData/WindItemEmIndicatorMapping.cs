@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Xml.Xsl;
 using GaldaLix;
 using BrisaTia.Entity;
@@ -17,19 +18,28 @@ namespace RenreLin.OfficeData
     public class WindItemEmIndicatorMapping : OfficeSettingsOperator
     {
         /// <summary>
-        /// Shared across all xml file names: the first file requested is the only one ever loaded,
-        /// and later calls with another name reuse it.
+        /// The instance most recently returned; instances are cached per xml file name.
         /// </summary>
         private static OfficeSettingsOperator _DefaultInstance;
+
+        private static readonly Dictionary<string, OfficeSettingsOperator> _Instances = new Dictionary<string, OfficeSettingsOperator>();
 
         private static OfficeSettingsOperator GetInstance(string xmlfile)
         {
 
-            _DefaultInstance = _DefaultInstance
-                ??
-                Instance(RuntimeHelper.MapRootPath(
-                    string.Format(ConstPath.WindItemGAIndicatorMapping, xmlfile)));
-            return _DefaultInstance;
+            string path = RuntimeHelper.MapRootPath(
+                    string.Format(ConstPath.WindItemGAIndicatorMapping, xmlfile));
+            lock (_Instances)
+            {
+                OfficeSettingsOperator instance;
+                if (!_Instances.TryGetValue(path, out instance))
+                {
+                    instance = Instance(path);
+                    _Instances[path] = instance;
+                }
+                _DefaultInstance = instance;
+                return instance;
+            }
         }
 
         public WindItemEmIndicatorMapping(string filePath)
