@@ -110,6 +110,7 @@ namespace RenreLin.ST
             if (specialParamobject.DataSourceName.StartsWith("RPT"))
             {
                 QueryMacIndicate(specialParamobject.Fields.ToArray());
+                if (specialData == null) specialData = EmptyData();
             }
             else
             {
@@ -150,6 +151,7 @@ namespace RenreLin.ST
                 else 
                 {
                     QueryIndicate(spsob.ListFilterMode, spsob.RptRequestConnString);
+                    if (specialData == null) specialData = EmptyData();
                 }
             }
 
@@ -177,7 +179,7 @@ namespace RenreLin.ST
                     } 
                 }
                 // Drops the trailing comma, so columns A asc and B desc give "A asc,B desc".
-                if (asc.LastIndexOf(',') == asc.Length - 1) 
+                if (asc.Length > 0 && asc.LastIndexOf(',') == asc.Length - 1) 
                 {
                     asc = asc.Substring(0, asc.Length - 1);
                 }
@@ -491,18 +493,24 @@ namespace RenreLin.ST
         }
         /// <summary>
         /// Releases the thread id, then publishes the first table; the DataSet is disposed after
-        /// its table is taken, and an error code leaves specialData unset.
+        /// its table is taken. An error code or a reply without a table publishes the query fields
+        /// with no rows.
         /// </summary>
         protected virtual void QueryHandler(ResultData data)
         {
             specialParamobject.ScommonContant?.QueryThreadIds.Remove(data.ThreadId);
             if (data.ErrCode != 0)
             {
+                specialData = EmptyData();
                 return;
             }
             if (data.Data != null&&data.Data.Tables.Count>0)
             {
                 specialData = data.Data.Tables[0];
+            }
+            else
+            {
+                specialData = EmptyData();
             }
             if (data.Data != null)
             {
@@ -537,7 +545,7 @@ namespace RenreLin.ST
                     specialData = EmptyData();
                     return;
                 }
-                specialData =pr.ResultData;
+                specialData =pr.ResultData ?? EmptyData();
                 FilterPlateCode(specialData);
                 while (specialData == null)
                 {
@@ -547,7 +555,8 @@ namespace RenreLin.ST
             catch (Exception ex)
             {
                 LogHelper.Error(ex);
-                pr.ResultData.Dispose();
+                if (pr.ResultData != null) pr.ResultData.Dispose();
+                if (specialData == null) specialData = EmptyData();
             }
         }
 
@@ -616,7 +625,6 @@ namespace RenreLin.ST
                                 }
                             }
                         }
-                        filtersdict.Clear();
                     }
                 }
                 // With no matches the table is emptied only when the block tree has child publish
