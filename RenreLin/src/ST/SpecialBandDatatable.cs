@@ -210,6 +210,10 @@ namespace RenreLin.ST
             }
             else
             {
+                if (_format == null)
+                {
+                    return null;
+                }
                 caption = _format.Replace("FilterValue", mode.Value.ToString());
                 // A format with "|" is a list of typed parts such as "D:2020|D:1|S:年": "D" parts
                 // are summed as integers, here 2021, and an "S" part appends that sum followed by
