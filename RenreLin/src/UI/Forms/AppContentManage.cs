@@ -32,9 +32,9 @@ namespace RenreLin.UI.Forms
 
         private void AppContentManage_Load(object sender, EventArgs e)
         {
-            // Any type other than "Excel", including null, lists Word-style "*.dt*" files. This
+            // Any type other than "Excel", including null, lists Word-style "*.do*" files. This
             // must be set before the tree is bound, because BindMyTemplateChildNode filters by it.
-            fileType = this.currentTemplateType == "Excel" ? "*.xl*" : "*.dt*";
+            fileType = this.currentTemplateType == "Excel" ? "*.xl*" : "*.do*";
 
             this.BindFormControl();
             this.BindTreeList_MyFavorite();
@@ -173,7 +173,12 @@ namespace RenreLin.UI.Forms
 
                 nodeTag = this.SelectNode.Tag as object[];
                 // Index 1 of a tree node's tag is its full path with '/' separators.
-                string localParentPath = ((object[])this.localNode.Tag)[1].ToString();
+                object[] localTag = (object[])this.localNode.Tag;
+                string localParentPath = localTag[1].ToString().Replace("\\", "/");
+                if (localTag[2].ToString() != "1")
+                {
+                    localParentPath = localParentPath.Substring(0, localParentPath.LastIndexOf("/"));
+                }
                 string tempType = nodeTag[2].ToString();
                 string fileName = nodeTag[0].ToString();
                 string fileUrl = nodeTag[6].ToString();
@@ -369,17 +374,32 @@ namespace RenreLin.UI.Forms
 
         private void btnAddLocalFile_Click(object sender, EventArgs e)
         {
+            if (this.treeView1.SelectedNode == null)
+            {
+                MessageBox.Show("请选择要添加到得目标文件夹");
+                return;
+            }
             nodeTag = this.treeView1.SelectedNode.Tag as object[];
 
             OpenFileDialog openFileDialog = new OpenFileDialog();
-            // Only .xls/.xlsx or .doc/.docx can be picked, and File.Copy throws if a file of that
-            // name already exists in the target folder.
+            // Only .xls/.xlsx or .doc/.docx can be picked, and a file whose name already exists
+            // in the target folder is not copied.
             openFileDialog.Filter = this.currentTemplateType == "Excel"
                 ? "Excel文件|*.xls;*.xlsx" : "Word文件|*.doc;*.docx";
             if (openFileDialog.ShowDialog() == DialogResult.OK
                 && File.Exists(openFileDialog.FileName))
             {
-                File.Copy(openFileDialog.FileName, nodeTag[1].ToString() + "\\" + Path.GetFileName(openFileDialog.FileName));
+                string targetPath = nodeTag[2].ToString() == "1"
+                    ? nodeTag[1].ToString() : Path.GetDirectoryName(nodeTag[1].ToString());
+                string targetFile = targetPath + "\\" + Path.GetFileName(openFileDialog.FileName);
+                if (File.Exists(targetFile))
+                {
+                    MessageBox.Show("该文件已存在");
+                }
+                else
+                {
+                    File.Copy(openFileDialog.FileName, targetFile);
+                }
             }
 
             ExpandNode(this.treeView1.SelectedNode);
