@@ -315,8 +315,8 @@ namespace RenreLin.UI.Forms
         {
             _FuncName = FuncName;
             fun = new PAD_FinaFunction();
-            // If several rows share the name, the last match wins. In every case the result is
-            // replaced when LoadFunctionPara looks the function up again by name.
+            // If several rows share the name, the last match wins. LoadFunctionPara keeps it and
+            // looks the function up by name only for another name.
             for (int i = 0; i < dtfunc.Rows.Count; i++)
             {
                 if (_FuncName == dtfunc.Rows[i]["FUNCNAME"].ToString())
@@ -372,8 +372,9 @@ namespace RenreLin.UI.Forms
         /// <returns>加载成功，或者加载失败</returns>
         public bool LoadFunctionPara(string FuncName, string[] FuncParams)
         {
-            fun =
-                FinancialFunctions.GetFunctionByName(FuncName);
+            if (fun == null || fun.FuncName != FuncName)
+                fun =
+                    FinancialFunctions.GetFunctionByName(FuncName);
 
             if (fun == null)
             {
@@ -536,11 +537,13 @@ namespace RenreLin.UI.Forms
                     {
                         if (rng.Value2 != null)
                         {
-                            if (paraControlType == 2)
+                            double serial = 0;
+                            if (paraControlType == 2 && double.TryParse(rng.Value2.ToString(), out serial))
                             {
                                 // Excel holds dates as OLE Automation serial numbers, so the
-                                // cell's number is converted back to a date for the preview.
-                                var paraDate = DateTime.FromOADate(double.Parse(rng.Value2.ToString()));
+                                // cell's number is converted back to a date for the preview; a
+                                // cell holding text is shown as it is.
+                                var paraDate = DateTime.FromOADate(serial);
                                 labParaValue.Text = string.Format("\"{0}\"", paraDate.ToShortDateString());
                             }
                             else
@@ -819,6 +822,8 @@ namespace RenreLin.UI.Forms
             // The form hides while the user picks a range in Excel, and it is shown again whether
             // or not a range was chosen.
             Visible = false;
+            try
+            {
             Range rng = ExcelHelper.GetSelectRange();
             if (rng != null && paraControl != null)
             {
@@ -864,7 +869,15 @@ namespace RenreLin.UI.Forms
                     }
                 }
             }
-            Visible = true;
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Error(ex);
+            }
+            finally
+            {
+                Visible = true;
+            }
         }
 
         /// <summary>
@@ -1018,7 +1031,7 @@ namespace RenreLin.UI.Forms
         {
             // Only plain A1 references or a single A1:B2 range are accepted. Sheet-qualified,
             // "$"-anchored or named ranges fall through to the string-literal branch.
-            return Regex.IsMatch(value, @"(^[A-Za-z]+[0-9]+$)|((^[A-Za-z]+[0-9]+):([A-Za-z]+[0-9]+$))");
+            return Regex.IsMatch(value, @"(^[A-Za-z]{1,3}[0-9]+$)|((^[A-Za-z]{1,3}[0-9]+):([A-Za-z]{1,3}[0-9]+$))");
         }
 
         #endregion
