@@ -220,19 +220,18 @@ namespace RenreLin.UI.Forms
         /// <param name="e"></param>
         void tvTreeView_SearchComplete(object sender, PickupCompletedArgs<ListViewItem> e)
         {
-            // Fills the grid with at most 8 matches from itemsSorted, taken in ascending key
-            // order. It relies on itemsSorted being set by an earlier suggestion pass, because a
-            // button search does not assign it.
+            // Fills the grid with at most 8 matches from the event's own items, taken in ascending
+            // key order.
             int i = 0;
             double sortedKey;
-            foreach (double key in itemsSorted.Keys)
+            foreach (double key in e.Items.Keys)
             {
                 sortedKey = (double)key;
                 if (i >= 8)
                 { 
                     break;
                 }
-                ListViewItem item = itemsSorted[sortedKey];
+                ListViewItem item = e.Items[sortedKey];
                 // Each grid row's Tag is read as a string array: slot 0 is the English name, 1 the
                 // Chinese name, 2 the description, and slots 3 and 4 are passed to AppendFuncParam
                 // as parameter JSON and indicator code.
