@@ -275,15 +275,17 @@ namespace RenreLin.UI.UserControls
                 }
                 else
                 {
-                    // A missing end, or one not after the start, becomes the start plus one year.
-                    txt_Date32.Value = (txt_Date3_1_Value.AddYears(1));
+                    // A missing end, or one not after the start, becomes the start plus one year, capped at MaxDate.
+                    DateTime endDate = txt_Date3_1_Value.AddYears(1);
+                    txt_Date32.Value = endDate > txt_Date32.MaxDate ? txt_Date32.MaxDate : endDate;
                 }
             }
             else
             {
-                // With no start given, the range is the past year up to now.
-                txt_Date31.Value = DateTime.Now.AddYears(-1);
-                txt_Date32.Value = DateTime.Now;
+                // With no start given, the range is the past year up to now, capped at MaxDate.
+                DateTime now = DateTime.Now;
+                txt_Date31.Value = now.AddYears(-1);
+                txt_Date32.Value = now > txt_Date32.MaxDate ? txt_Date32.MaxDate : now;
             }
         }
 
