@@ -197,9 +197,9 @@ namespace RenreLin.UI.UserControls
         /// <param name="reportLayout"></param>
         public static void BuildControl(Control c, XmlNodeList nodes, CommonContant commonContant, LayoutlHelper layoutlHelper, out SpecialLayoutDetails reportLayout)
         {
-            // For each node that passes the null checks, holds the first key of
-            // commonContant.Types contained in its type name. Matching is by substring, so the
-            // order of the keys decides when more than one matches.
+            // For each node, holds the first key of commonContant.Types contained in its type
+            // name, or null when the node fails the null checks or no key matches. Matching is by
+            // substring, so the order of the keys decides when more than one matches.
             List<string> xa = new List<string>();
             // The shared static state is reset before anything else. AddParam never overwrites
             // existing keys, so values left from a previous layout would otherwise win over this
@@ -225,6 +225,10 @@ namespace RenreLin.UI.UserControls
                             break;
                         }
                     }
+                }
+                if (xa.Count <= i)
+                {
+                    xa.Add(null);
                 }
             }
             SpecialLayoutDetails emLayout = null;
