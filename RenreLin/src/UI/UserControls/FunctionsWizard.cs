@@ -328,6 +328,10 @@ namespace RenreLin.UI.UserControls
            
             // Assumes a node is selected. Category nodes have an empty FUNCNAME, so nothing opens
             // for them.
+            if (FunctionTreeList.Selection.Count == 0)
+            {
+                return;
+            }
             TreeListNode tny = FunctionTreeList.Selection[0];
             string sname=tny["FUNCNAME"].ToString();
             
@@ -413,6 +417,10 @@ namespace RenreLin.UI.UserControls
         /// </summary>
         private void FunctionTreeList_MouseClick(object sender, MouseEventArgs e)
         {
+            if (FunctionTreeList.Selection.Count == 0)
+            {
+                return;
+            }
             TreeListNode tny = FunctionTreeList.Selection[0];
             // Only leaf nodes change the text. An empty abstract keeps the previous text, and only
             // a null one clears it.
@@ -446,6 +454,10 @@ namespace RenreLin.UI.UserControls
 
         private void bt_InsertClick(object sender, EventArgs e)
         {
+            if (FunctionTreeList.Selection.Count == 0)
+            {
+                return;
+            }
             TreeListNode tny = FunctionTreeList.Selection[0];
             string sname = tny["FUNCNAME"].ToString();
 
