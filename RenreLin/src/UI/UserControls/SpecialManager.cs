@@ -1114,18 +1114,18 @@ namespace RenreLin.UI.UserControls
                             newfilter.BindParam = item.BindParam;
                         }
 
+                        newfilter.Value = item.Value;
                         //时间，如果有时间日期格式按格式转换
                         if (responselist[i].CustomDate != null && item.Value is DateTime)
                         {
                             newfilter.Value = CommonService.GetCustomDate(responselist[i].CustomDate, (DateTime)item.Value);
                         }
 
-                        if (!string.IsNullOrEmpty(responselist[i].FilterDateValueFormat))
+                        if (!string.IsNullOrEmpty(responselist[i].FilterDateValueFormat) && newfilter.Value is DateTime)
                         {
 
                             newfilter.Value = ((DateTime)newfilter.Value).ToString(responselist[i].FilterDateValueFormat);
                         }
-                        newfilter.Value = item.Value;
                         userFilter.Add(newfilter);
                     }
 
