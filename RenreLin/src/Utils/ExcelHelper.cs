@@ -304,17 +304,22 @@ namespace RenreLin.Utils
             else
             {
                 // Events are turned off around the write so Worksheet_Change handlers do not run
-                // for this change. If the write throws, EnableEvents is not turned back on.
+                // for this change. EnableEvents is turned back on even if the write throws.
                 ExcelGlobals.Application.EnableEvents = false;
 
-                if (isFormula)
-                    cell.Formula = val;
-                else
-                    cell.set_Value(Missing.Value, val);
-
-                // Events are turned on again unconditionally, even if they were already off before
-                // the call.
-                ExcelGlobals.Application.EnableEvents = true;
+                try
+                {
+                    if (isFormula)
+                        cell.Formula = val;
+                    else
+                        cell.set_Value(Missing.Value, val);
+                }
+                finally
+                {
+                    // Events are turned on again unconditionally, even if they were already off before
+                    // the call.
+                    ExcelGlobals.Application.EnableEvents = true;
+                }
             }
         }
 
@@ -1092,9 +1097,8 @@ namespace RenreLin.Utils
                 string list = GetProperty(properties, _DocumentPropertyKey);
                 list = (list ?? string.Empty);
 
-                // The presence test is a case-insensitive substring match. "A1" is treated as
-                // present when "A10" is already listed.
-                if (list.ToUpper().IndexOf(address.ToUpper()) == -1)
+                // The presence test is a case-insensitive match against each stored address.
+                if (!list.ToUpper().Split(';').Contains(address.ToUpper()))
                 {
                     list += (";" + address);
                 }
