@@ -124,10 +124,10 @@ namespace RenreLin.Utils
                     // today. Parseable dates are rewritten as yyyy-MM-dd. Any other value is
                     // resolved through a TimeParameter member named by the text after its last
                     // dot. If that result does not parse, the value is left unchanged. A null
-                    // DefaultValue throws here before the null check below is reached.
+                    // DefaultValue is treated as blank.
                     if (mpd.Type.Equals("310") || mpd.Type.Equals("121") || mpd.Type.Equals("101") || mpd.Type.Equals("100") || mpd.Type.Equals("119") || mpd.Type.Equals("267") || mpd.Type.Equals("102"))
                     {
-                        string value = mpd.DefaultValue.ToString();
+                        string value = mpd.DefaultValue == null ? string.Empty : mpd.DefaultValue.ToString();
                         // The order of these checks matters because Contains matches substrings. A
                         // name containing an earlier rule's name would take that earlier code.
                         if (value.Contains("GetLatestDay") || value.Contains("GetLastestClosingDate") || value.Contains("GetLatestPhase")) { mpd.DefaultValue = "N"; }
@@ -336,7 +336,7 @@ namespace RenreLin.Utils
                 //此当为参数的名称为type， 不包括发行方式(新股发行基本资料指标)
                 if (string.IsNullOrEmpty(parameter.Name) || (parameter != null && (parameter.Name.Trim().Length == 0)))
                 {
-                    if (parameter.Type == "279" && (parameter.Name.Trim().Equals("type")))
+                    if (parameter.Type == "279" && parameter.Name != null && (parameter.Name.Trim().Equals("type")))
                     {
                         defaultValue = defaultValue.Substring(defaultValue.Length - 1, 1);
                     }
@@ -348,7 +348,7 @@ namespace RenreLin.Utils
                     if (((parameter.Name.Trim().Equals("type"))) && (parameter.Type != "115" && parameter.Type != "219")) //此当为参数的名称为type， 不包括发行方式(新股发行基本资料指标)
                     {
                         int value = 0;
-                        if (!int.TryParse(defaultValue, out value))
+                        if (!int.TryParse(defaultValue, out value) && defaultValue.Length > 0)
                         {
                             defaultValue = defaultValue.Substring(defaultValue.Length - 1, 1);
                         }
