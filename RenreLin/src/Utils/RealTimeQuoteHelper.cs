@@ -225,10 +225,13 @@ namespace RenreLin.Utils
             
             System.Net.HttpWebRequest myRequest = (System.Net.HttpWebRequest)System.Net.HttpWebRequest.Create(url);//url为查询网址
             myRequest.Method = "get";
-            System.Net.HttpWebResponse mytesponse = (System.Net.HttpWebResponse)myRequest.GetResponse();
-            System.IO.Stream st = mytesponse.GetResponseStream();
-            System.IO.StreamReader read = new System.IO.StreamReader(st);
-            string read2 = read.ReadToEnd();
+            string read2;
+            using (System.Net.HttpWebResponse mytesponse = (System.Net.HttpWebResponse)myRequest.GetResponse())
+            using (System.IO.Stream st = mytesponse.GetResponseStream())
+            using (System.IO.StreamReader read = new System.IO.StreamReader(st))
+            {
+                read2 = read.ReadToEnd();
+            }
             realTimeQuoteData = LanraVel.JSONHelper.DeserializeObject<RealTimeQuoteReceivedData>(read2);
         }
     }
