@@ -51,6 +51,14 @@ namespace RenreLin.Matlab.MatlabDepot
             {
                 isOtherDate = true;
             }
+            // Dates whose month gaps differ, such as one year and then four, are irregular too.
+            for (int i = 2; i < dt.Length; i++)
+            {
+                if ((dt[i].Year - dt[i - 1].Year) * 12 + dt[i].Month - dt[i - 1].Month != (dt[1].Year - dt[0].Year) * 12 + dt[1].Month - dt[0].Month)
+                {
+                    isOtherDate = true;
+                }
+            }
             // Regular case: flow i is discounted by i whole periods. For example, 110 at i = 1 and
             // a rate of 0.1 gives 100.
             if (!isOtherDate)
