@@ -97,5 +97,15 @@ namespace Client.Tests.RenreLin
             Assert.Equal("EM_X(A1,close,D)", convertor.GenerateTargetFunction(convertor.BuildFullFunction(new FFMappingFunction(args, span, "wsi", "PelriVex"))));
             Assert.Equal("wsi(code,field,period)", convertor.GenerateTargetFunction(convertor.BuildFullFunction(new FFMappingFunction(args, null, "wsi", "PelriVex"))));
         }
+
+        [Fact]
+        public void EMFormulaAddressesAreListedOnceEach()
+        {
+            NewWorkbook();
+            ExcelHelper.AppendEMFunctionAddress("A10");
+            ExcelHelper.AppendEMFunctionAddress("A1");
+            ExcelHelper.AppendEMFunctionAddress("a1");
+            Assert.Equal(new[] { "A10", "A1" }, ExcelHelper.GetAllEMFunctionAddress());
+        }
     }
 }

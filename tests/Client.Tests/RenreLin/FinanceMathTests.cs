@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using RenreLin.Matlab.MatlabDepot;
 using Xunit;
 
@@ -111,6 +112,55 @@ namespace Client.Tests.RenreLin
             Assert.Equal(97.5, ((double[])price["P"])[0], 10);
             // actual/365 without leap days (basis 7): 15 Jan to 1 Mar is 45 days
             Assert.Equal(45.0, fun.daysdif(new DateTime(2021, 1, 15), new DateTime(2021, 3, 1), 7.0));
+        }
+
+        [Fact]
+        public void DeepInTheMoneyCallHasDeltaOne()
+        {
+            // d1 is about 16.5: the normal integral still sums to 1, though its first strip adds almost nothing
+            Assert.Equal(1.0, (double)Run("BLSDELTA", 100.0, 10.0, 0.05, 0.5, 0.2)["CD"], 6);
+        }
+
+        [Fact]
+        public void EachPriceGetsItsYieldAndAccruedInterestRunsFromTheLastCoupon()
+        {
+            DateTime settle = new DateTime(2024, 3, 1), maturity = new DateTime(2029, 1, 15);
+            double[] both = (double[])Run("BNDYIELD", new double[] { 95.82093524, 100.0 }, 0.05, settle, maturity, 2.0, 0.0, null)["Yield"];
+            Assert.Equal(0.06, both[0], 6);
+            Assert.Equal(((double[])Run("BNDYIELD", 100.0, 0.05, settle, maturity, 2.0, 0.0, null)["Yield"])[0], both[1], 9);
+            // 6% semi-annual, first coupon 2020-07-01, settled 2021-02-01: 31 days since the 2021-01-01 coupon, basis 1 (360)
+            double?[] accrued = (double?[])Run("ACRUBOND", new DateTime(2020, 1, 1), new DateTime(2021, 2, 1), new DateTime(2020, 7, 1),
+                100.0, new double[] { 0.06 }, 2.0, 1.0)["int"];
+            Assert.Equal(31.0 / 360 * 0.03 * 100, accrued[0].Value, 9);
+        }
+
+        [Fact]
+        public void ReturnStatisticsAndTimingRegressionsUseEveryPeriod()
+        {
+            // the first return is the largest
+            Hashtable stats = Run("COMMONSTATISTICAL", new double[] { 0.01, 0.02, 0.03 }, new double[] { 0.05, 0.01, -0.02 }, 0.0);
+            Assert.Equal(0.05, (double)stats["RMax"], 12);
+            Assert.Equal(0.01, (double)stats["RMed"], 12);
+            // a risk-free rate per period is taken off that period's returns; HM's timing term is the market's excess when positive
+            double[] market = { 0.02, -0.01, 0.03, 0.015, -0.02, 0.04 }, rf = { 0.01, 0.005, 0.012, 0.02, 0.01, 0.015 };
+            double[] hm = new double[market.Length], tm = new double[market.Length];
+            for (int i = 0; i < market.Length; i++)
+            {
+                double x = market[i] - rf[i];
+                hm[i] = rf[i] + 0.002 + 0.8 * x + 0.3 * Math.Max(0, x);
+                tm[i] = rf[i] + 0.002 + 0.8 * x + 0.5 * x * x;
+            }
+            Hashtable fitHM = Run("HM", market, hm, rf), fitTM = Run("TM", market, tm, rf);
+            Assert.Equal(new[] { 0.002, 0.8, 0.3 }, new[] { fitHM["α"], fitHM["β1"], fitHM["β2"] }.Select(v => Math.Round(Convert.ToDouble(v), 6)));
+            Assert.Equal(new[] { 0.002, 0.8, 0.5 }, new[] { fitTM["α"], fitTM["β1"], fitTM["β2"] }.Select(v => Math.Round(Convert.ToDouble(v), 6)));
+        }
+
+        [Fact]
+        public void YearlyFlowsWithAGapAreDiscountedByTheirDays()
+        {
+            DateTime[] dates = { new DateTime(2020, 1, 1), new DateTime(2021, 1, 1), new DateTime(2025, 1, 1) };
+            double pv = (double)Run("PVVAR", new double[] { -100, 50, 80 }, 0.1, dates)["PV"];
+            Assert.Equal(-100 + 50 / Math.Pow(1.1, 366 / 365.0) + 80 / Math.Pow(1.1, 1827 / 365.0), pv, 9);
         }
     }
 }
