@@ -46,7 +46,7 @@ namespace RenmeDor.BillMarket
         /// Entries are separated by '|', and each entry holds a bound pair split by the full-width
         /// comma '，'; an empty side leaves that bound open.
         /// </summary>
-        public const string BillTerm = "全部|，7天|7，21天|21，30天|30，60天|60，90天|90，150天|，180天|180，360天|360，其他|";
+        public const string BillTerm = "全部|，7天|7，21天|21，30天|30，60天|60，90天|90，150天|150，180天|180，360天|360，其他|";
         #endregion
 
         static Color _BackColor = Color.Black;
