@@ -139,9 +139,9 @@ namespace RenmeDor
             dtSource.Rows.RemoveAt(dtSource.Rows.Count - 1);
 
             DataTable dt = ucGridTableView_Lastest.GridControl.DataSource as DataTable;
-            // When the row and column counts match the table already bound, the whole refresh is
-            // skipped, including the band caption.
-            if (dt != null && dt.Rows.Count == dtSource.Rows.Count && dt.Columns.Count == dtSource.Columns.Count)
+            // When the table already bound holds the same values and the same date caption, the
+            // whole refresh is skipped.
+            if (dt != null && dt.Rows.Count == dtSource.Rows.Count && dt.Columns.Count == dtSource.Columns.Count && IsSameAsBound(dt, dtSource, strDate))
             {
                 return;
             }
@@ -299,6 +299,21 @@ namespace RenmeDor
                 gv_Old.Columns[i].AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Center;
                 gv_Old.Columns[i].AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
             }
+        }
+        private bool IsSameAsBound(DataTable dt, DataTable dtSource, string strDate)
+        {
+            BandedGridView gv = ucGridTableView_Lastest.GridView as BandedGridView;
+            if (gv != null && gv.Bands.Count > 0 && gv.Bands[0].Caption != strDate)
+                return false;
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                for (int j = 0; j < dt.Columns.Count; j++)
+                {
+                    if (!object.Equals(dt.Rows[i][j], dtSource.Rows[i][j]))
+                        return false;
+                }
+            }
+            return true;
         }
         private void SetLastFixedColumns(UCGridTableView ucGridTableView)
         {
