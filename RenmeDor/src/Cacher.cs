@@ -43,14 +43,13 @@ namespace RenmeDor
                     // If the result is not a Dictionary<string, BondPrimaryInfo>, the "as" cast
                     // stores null in the cache.
                     CacheBondInfo.CacheBondPrimaryList = dataTable as Dictionary<string, BondPrimaryInfo>;
-                    // Sleeps 3,600,000 ms (1 hour) between reloads. If loading throws, the sleep
-                    // is skipped and the loop retries at once.
-                    Thread.Sleep(1000 * 3600);
                 }
-                catch
+                catch (Exception ex)
                 {
-                    // ignored
+                    System.Diagnostics.Trace.TraceError(ex.ToString());
                 }
+                // Sleeps 3,600,000 ms (1 hour) between reloads, whether or not loading threw.
+                Thread.Sleep(1000 * 3600);
             }
         }
 
