@@ -291,7 +291,7 @@ namespace RenmeDor
                 IntPtr vHandle;
                 try { vHandle = _lopen(filePath, 0x42); }
                 catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException) { try { File.Open(filePath, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose(); return false; } catch (IOException) { return true; } } // kernel32 absent under mono
-                if (vHandle == new System.IntPtr(-1))
+                if (unchecked((int)vHandle.ToInt64()) == -1)
                 {                
                     return true;
                 }
