@@ -205,7 +205,7 @@ namespace RenmeDor
             if (dtResult == null)
             {
                 GetDefaultData();
-                dtResult = m_FloatingBondDataSource;
+                ucGridVerticalBond.GridRefreshDataSource(m_FloatingBondDataSource);
             }
             // -1, -1 selects the full-reload path in UpdateGridDataSource.
             UpdateGridDataSource(-1, -1, dtResult);
@@ -585,6 +585,11 @@ namespace RenmeDor
         //绑定现金流数据
         private void RefreshDataSource(DataTable dtSource)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new UpdateDataSource(RefreshDataSource), new object[] { dtSource });
+                return;
+            }
             // A working copy is kept for editing so the service result in
             // m_CurrentBondCashFlowSource stays as it was received. Switching back to original
             // terms restores from it.
@@ -2490,6 +2495,8 @@ namespace RenmeDor
                     sendStr = sendStr + " " + sendStrTemp.ToString();
                     ucGridTableEditBond.GridColumnEditControl(true, 3, m_RepositoryFloatingText);
                     Requestor.AsyncBindDataSource<DataTable>(sendStr, RefreshDataSource, "Bond", null, "--", "f4");
+                    m_UpdateFlowCash = false;
+                    m_AssumedFlowCashChanged = false;
                 }
                 else
                 {
