@@ -200,7 +200,7 @@ namespace RenmeDor {
         private void UpdateDataGrid(DataTable dtResult) {
             if (dtResult == null) {
                 GetDefaultData();
-                dtResult = m_IncludingBondDataSource;
+                ucGridVerticalBond.GridRefreshDataSource(m_IncludingBondDataSource);
             }
             UpdateGridDataSource(-1, -1, dtResult);
             this.ucGridVerticalBond_GridHiddenEditor(null, null);
@@ -781,6 +781,10 @@ namespace RenmeDor {
         /// Keeps the server flows and an editable copy. Edits go only to the copy.
         /// </summary>
         private void BindataForGridTableCashFlow(DataTable dtSource) {
+            if (this.InvokeRequired) {
+                base.Invoke(new UpdateDataSource(BindataForGridTableCashFlow), new object[] { dtSource });
+                return;
+            }
             m_CurrentBondCashFlowSource = dtSource;
             if (m_CurrentBondCashFlowSource != null) {
                 m_CurrentBondCashFlowSourceNew = m_CurrentBondCashFlowSource.Copy();
@@ -1000,10 +1004,10 @@ namespace RenmeDor {
                 try {
                     //如果是含权绑定其它基础信息
                     if (this.radioGroupBondInfo.SelectedIndex == 0) {
-                        dr[15] = this.m_CurrentBondInfoSource.Rows[0][18];
-                        dr[16] = this.m_CurrentBondInfoSource.Rows[0][12];
-                        dr[17] = CommonHelper.DateTimeTryParser(this.m_CurrentBondInfoSource.Rows[0][6], "yyyy-MM-dd");
-                        dr[18] = CommonHelper.DateTimeTryParser(this.m_CurrentBondInfoSource.Rows[0][8], "yyyy-MM-dd");
+                        dr[15] = this.m_CurrentBondInfoSource.Rows[0][12];
+                        dr[16] = this.m_CurrentBondInfoSource.Rows[0][10];
+                        dr[17] = CommonHelper.DateTimeTryParser(this.m_CurrentBondInfoSource.Rows[0][8], "yyyy-MM-dd");
+                        dr[18] = CommonHelper.DateTimeTryParser(this.m_CurrentBondInfoSource.Rows[0][11], "yyyy-MM-dd");
                     }
 
                 } catch (Exception) {
@@ -1051,7 +1055,9 @@ namespace RenmeDor {
                 this.buttonBondCode.EditValueChanged -= buttonBondCode_EditValueChanged;
                 this.buttonBondCode.Text = bondInfo.BondCode;
                 this.BondCodeSelectedChanged();
-                this.m_CurrentBondPrimaryInfo = bondInfo;
+                if (bondInfo.BondType == CouponKind.FixedExercise || bondInfo.BondType == CouponKind.FloatExercise) {
+                    this.m_CurrentBondPrimaryInfo = bondInfo;
+                }
                 this.buttonBondCode.EditValueChanged += buttonBondCode_EditValueChanged;
 
                 this._comprenhensDetail.CurrentEmCode = m_CurrentBondPrimaryInfo.BondCode;
@@ -1625,9 +1631,9 @@ namespace RenmeDor {
             if (this.m_CurrentBondPrimaryInfo != null) {
                 if (this.m_CurrentBondPrimaryInfo.BondType == CouponKind.FloatExercise
                    && e.Column.ColumnHandle == 3) {//浮动利率假设
-                    // The frequency is read from key-value row 6 column 1 here, while the fixed
-                    // branch reads row 4. GetFrequency also accepts plain numbers.
-                    double frequency = this.GetFrequency(this.ucGridKeyValueBond.GridGetRowCellValue(6, 1).ToString());
+                    // The frequency is read from key-value row 4 column 1, as in the fixed
+                    // branch. GetFrequency also accepts plain numbers.
+                    double frequency = this.GetFrequency(this.ucGridKeyValueBond.GridGetRowCellValue(4, 1).ToString());
                     double floatRate = double.Parse(e.Value.ToString());
                     // Floating flows: the coupon rate is base rate plus spread. The per-period
                     // cash is that rate divided by the frequency, and the last row also adds 100
@@ -2029,7 +2035,9 @@ namespace RenmeDor {
                     switch (rowHandle) {
                         case 2:
                         case 3:
-                            e.Cancel = true;
+                            if (columnHandle != 3 && columnHandle != 5) {
+                                e.Cancel = true;
+                            }
                             break;
                         case 4:
                             if (columnHandle != 1) {
@@ -2518,6 +2526,10 @@ namespace RenmeDor {
         /// reply keeps the old state.
         /// </summary>
         private void RefreshDataSource(DataTable dtSource) {
+            if (this.InvokeRequired) {
+                base.Invoke(new UpdateDataSource(RefreshDataSource), new object[] { dtSource });
+                return;
+            }
             if (dtSource != null) {
                 this.m_GridTableCashFlow.GridRefreshDataSource(dtSource);
                 this.m_CurrentBondCashFlowSourceNew = dtSource;
