@@ -324,6 +324,10 @@ namespace RenmeDor
 
         private void UpdateData(DataTable dtSource)
         {
+            if (dtSource == null)
+            {
+                return;
+            }
             bondLinkStock = dtSource;
             string strStockCode = string.Empty;
             int iStockCode = 0;
