@@ -607,7 +607,7 @@ namespace RenmeDor
                 strRequestCmd = strExtractPrefix;
             }
             // This refreshes only the grid. The chart and m_ScatterDataSource keep the previous
-            // data, and the callback updates the grid without marshalling to the UI thread.
+            // data, and the callback marshals the grid update onto the UI thread.
             ZenraBex.Requestor.AsyncBindDataSource<DataTable>(strRequestCmd, UpdateDataForucGridScatter, "Bond", null, "--", "f4");
         }
 
@@ -617,6 +617,11 @@ namespace RenmeDor
         /// <param name="dtSource"></param>
         private void UpdateDataForucGridScatter(DataTable dtSource)
         {
+            if (base.InvokeRequired)
+            {
+                base.Invoke(new UpdateDataSource(UpdateDataForucGridScatter), dtSource);
+                return;
+            }
             ucGridScatter.GridRefreshDataSource(dtSource);
         }
 
@@ -693,6 +698,7 @@ namespace RenmeDor
         {
             Stream picStream = new MemoryStream();
             chartScatter.ExportToImage(picStream, ImageFormat.Bmp);
+            picStream.Position = 0;
             Image image = Image.FromStream(picStream);
             Clipboard.SetImage(image);
 
