@@ -98,7 +98,8 @@ namespace RenmeDor
                 return;
             }
             //请求服务器数据
-            ZenraBex.Requestor.AsyncBindDataSource<DataTable>(query, BindData, "Bond", null, null, null);
+            UCGridTableView target = _selectedUCGridTableView;
+            ZenraBex.Requestor.AsyncBindDataSource<DataTable>(query, dt => BindDataFor(target, dt), "Bond", null, null, null);
         }
         
         //清空数据
@@ -226,7 +227,10 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
             xtraTabControl1.TabPageSelectionChanged += new EMTabPageChangedHandler(xtraTabControl1_TabPageSelectionChanged);
             // Selecting the first page again, now with the handler attached, may raise the handler
             // so that the first data request goes out.
-            xtraTabControl1.SelectedTabPage = xtraTabControl1.TabPages[0];
+            if (xtraTabControl1.TabPages.Count > 0)
+            {
+                xtraTabControl1.SelectedTabPage = xtraTabControl1.TabPages[0];
+            }
         }
 
         //绘制方法
@@ -543,7 +547,8 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
 
                 _selectedUCGridTableView = this.xtraTabControl1.SelectedTabPage.Controls[0] as UCGridTableView;
                 //请求服务器数据
-                ZenraBex.Requestor.AsyncBindDataSource<DataTable>(query, BindData, "Bond", null, null, null);
+                UCGridTableView target = _selectedUCGridTableView;
+                ZenraBex.Requestor.AsyncBindDataSource<DataTable>(query, dt => BindDataFor(target, dt), "Bond", null, null, null);
             }
             else
             {
@@ -607,6 +612,20 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
             // Invoke runs UpdateData on the control's UI thread. Grid data sources must only be
             // touched there.
             this.Invoke(bindData, dtSource);
+        }
+
+        /// <summary>
+        /// 绑定数据源到发出请求时的表格,若已切换则丢弃
+        /// </summary>
+        private void BindDataFor(UCGridTableView target, DataTable dtSource)
+        {
+            this.Invoke(new MethodInvoker(delegate
+            {
+                if (target == _selectedUCGridTableView)
+                {
+                    UpdateData(dtSource);
+                }
+            }));
         }
 
         /// <summary>
