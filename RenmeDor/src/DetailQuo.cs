@@ -285,6 +285,11 @@ namespace RenmeDor
 
         private void BindDetaiOneMonth(DataTable dtSource)
         {
+            if (base.InvokeRequired)
+            {
+                base.Invoke(new UpdateDataSource(BindDetaiOneMonth), new object[] { dtSource });
+                return;
+            }
             // A result can arrive before Load has created this grid. In that case the first result
             // builds it from _historyColumns.
             if (ucGridTableView2.GridControl != null)
