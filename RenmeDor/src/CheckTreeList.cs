@@ -270,9 +270,9 @@ namespace RenmeDor
         private void ForeachNodeToKeepSelectNodesStatus(string columns, TreeListNode node)
         {
             string thiscolumns = node.GetValue("ID").ToString();
-            // The node is checked when its ID occurs anywhere within the string; all other nodes
-            // are unchecked, so the previous selection is replaced.
-            if (columns.Contains(thiscolumns))
+            // The node is checked when its quoted ID ('ID', as PopupControl writes it) occurs in
+            // the string; all other nodes are unchecked, so the previous selection is replaced.
+            if (columns.Contains("'" + thiscolumns + "'"))
             {
                 node.Checked = true;
             }
