@@ -131,6 +131,8 @@ namespace RenmeDor
         {
             textEdit1.EditValueChanging -= new ChangingEventHandler(textEdit1_EditValueChanging2);
             this.textEdit1.Leave -= new EventHandler(SetValue2);
+            textEdit1.EditValueChanging -= new ChangingEventHandler(textEdit1_EditValueChanging);
+            this.textEdit1.Leave -= new EventHandler(SetValue);
 
             this.Value = string.Empty;
             textEdit1.EditValueChanging += new ChangingEventHandler(textEdit1_EditValueChanging);
