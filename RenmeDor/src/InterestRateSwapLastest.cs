@@ -298,10 +298,15 @@ namespace RenmeDor
             dtSource.Rows.RemoveAt(dtSource.Rows.Count - 1);
 
             DataTable pre = this.ucGridTableView_Lastest.GridControl.DataSource as  DataTable;
-            // A refresh is skipped when the new table has the same row and column counts as the
-            // bound one, so changed values with an unchanged shape are not rebound.
-            if (pre != null && pre.Rows.Count == dtSource.Rows.Count && pre.Columns.Count == dtSource.Columns.Count)
+            // A refresh is skipped when the new table holds the same values as the bound one;
+            // only the time caption is updated then.
+            if (pre != null && SameContent(pre, dtSource))
+            {
+                BandedGridView sameView = this.ucGridTableView_Lastest.GridView as BandedGridView;
+                if (sameView != null && sameView.Bands.Count > 0)
+                    sameView.Bands[0].Caption = time;
                 return;
+            }
 
             string newHeader = lastestHearder;
             newHeader += time;
@@ -340,6 +345,18 @@ namespace RenmeDor
             // Filters are reapplied after every rebind so the current rate and tenor selections
             // keep restricting the new data.
             this.FilterSourceForLastest();
+        }
+
+        private static bool SameContent(DataTable a, DataTable b)
+        {
+            if (a.Rows.Count != b.Rows.Count || a.Columns.Count != b.Columns.Count)
+                return false;
+            for (int i = 0; i < a.Rows.Count; i++)
+            {
+                if (!a.Rows[i].ItemArray.SequenceEqual(b.Rows[i].ItemArray))
+                    return false;
+            }
+            return true;
         }
 
         /// <summary>
