@@ -243,8 +243,8 @@ namespace RenmeDor
 
         /// <summary>
         /// Counts and volumes, which are captions holding "(手)" or equal to 成交笔数, show "--" when
-        /// the value is int.MaxValue. Every other numeric cell is shown with four decimals, for
-        /// example 3.1 becomes "3.1000".
+        /// the value is int.MaxValue. Every other numeric cell except the bond code is shown with
+        /// four decimals, for example 3.1 becomes "3.1000".
         /// </summary>
         void GridView_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e)
         {
@@ -259,7 +259,7 @@ namespace RenmeDor
             else
             {
                 double dbl = 0;
-                if (double.TryParse(e.CellValue.ToString(), out dbl))
+                if (e.Column.Caption != "债券代码" && double.TryParse(e.CellValue.ToString(), out dbl))
                 {
                     e.DisplayText = dbl.ToString("N4");
                 }
@@ -434,10 +434,9 @@ namespace RenmeDor
                 string info = dtSource.Rows[dtSource.Rows.Count - 1][1].ToString();
                 dtSource.Rows.RemoveAt(dtSource.Rows.Count - 1);
                 DataTable dtOld = ucGridTableViewJinRiBaoJia.GridControl.DataSource as DataTable;
-                // If the row count and the column count both match the table already bound, the
-                // new table is discarded. The grid keeps its current data, and the popups and
-                // filters are not rebuilt.
-                if (dtOld != null && dtOld.Rows.Count == dtSource.Rows.Count && dtOld.Columns.Count == dtSource.Columns.Count)
+                // If the table is the one already bound, it is not bound again. The grid keeps
+                // its current data, and the popups and filters are not rebuilt.
+                if (dtOld != null && object.ReferenceEquals(dtOld, dtSource))
                 {
                     return;
                 }
@@ -576,8 +575,8 @@ namespace RenmeDor
                 }
                 dtSource.Rows.RemoveAt(dtSource.Rows.Count - 1);
                 DataTable dtOld = ucGridTableViewChengJiaoHangQing.GridControl.DataSource as DataTable;
-                // Equal row and column counts skip the rebind, as in the quotes grid.
-                if (dtOld != null && dtOld.Rows.Count == dtSource.Rows.Count && dtOld.Columns.Count == dtSource.Columns.Count)
+                // Only the table already bound skips the rebind, as in the quotes grid.
+                if (dtOld != null && object.ReferenceEquals(dtOld, dtSource))
                 {
                     return;
                 }
