@@ -309,9 +309,9 @@ namespace RenmeDor
             string lastDateString = dtSource.Rows[dtSource.Rows.Count - 1][0].ToString();
             dtSource.Rows.RemoveAt(dtSource.Rows.Count - 1);
             DataTable currentSource = ucGridTableView1.GridControl.DataSource as DataTable;
-            // If the row and column counts match the bound table, the refresh is skipped entirely.
-            // Changed values are not rebound while the shape stays the same.
-            if (currentSource != null && currentSource.Rows.Count == dtSource.Rows.Count && currentSource.Columns.Count == dtSource.Columns.Count)
+            // If the row and column counts and every value match the bound table, the refresh is
+            // skipped entirely.
+            if (currentSource != null && currentSource.Rows.Count == dtSource.Rows.Count && currentSource.Columns.Count == dtSource.Columns.Count && SameValues(currentSource, dtSource))
             {
                 return;
             }
@@ -353,6 +353,21 @@ namespace RenmeDor
             detailQuo1.HistroyEmCode = detailQuo1.CurrentEmCode;
             detailQuo1.CurrentEmCode = focusedCode.ToString();
             detailQuo1.RefreshData();
+        }
+
+        private static bool SameValues(DataTable a, DataTable b)
+        {
+            for (int r = 0; r < a.Rows.Count; r++)
+            {
+                for (int c = 0; c < a.Columns.Count; c++)
+                {
+                    if (!Equals(a.Rows[r][c], b.Rows[r][c]))
+                    {
+                        return false;
+                    }
+                }
+            }
+            return true;
         }
 
         /// <summary>
