@@ -432,7 +432,9 @@ namespace RenmeDor
                 int ImLeft = e.Bounds.X + e.Bounds.Width / 2 - im.Size.Width / 2;
                 int ImTop = e.Bounds.Y + (e.Bounds.Height - im.Size.Height) / 2;
                 e.DisplayText = string.Empty;               
+                e.Appearance.FillRectangle(e.Cache, e.Bounds);
                 e.Graphics.DrawImage(im, ImLeft, ImTop, 16, 16);                
+                e.Handled = true;
                 return;
             }
             // Null or empty cells show "--" before any parsing is tried.
@@ -642,7 +644,7 @@ namespace RenmeDor
             else
             { 
                 bool hascreate = this.IsHandleCreated;
-                MessageBox.Show(hascreate.ToString() + this.IsDisposed.ToString());
+                LogWriter.Write("银行间现券", "返回数据未绑定：" + hascreate.ToString() + this.IsDisposed.ToString(), LogScope.总是写入);
                 
             }
         }
@@ -1068,8 +1070,8 @@ namespace RenmeDor
             }  
         }
         /// <summary>
-        /// One &lt;td&gt; per band with colspan set to the band's column count. A second row lists
-        /// only the visible column captions.
+        /// One &lt;td&gt; per visible band with colspan set to the band's visible column count. A
+        /// second row lists only the visible column captions.
         /// </summary>
         private string GetHtml(BandedGridView bandedGridView1)
         {
@@ -1084,7 +1086,19 @@ namespace RenmeDor
             //Band非隐藏的宽度数填写
             for (int i = 0; i < bandedGridView1.Bands.Count; i++)
             {
-                headerBand.AppendFormat("<td colspan='{0}'>", bandedGridView1.Bands[i].Columns.Count);
+                int visibleCount = 0;
+                foreach (BandedGridColumn item in bandedGridView1.Bands[i].Columns)
+                {
+                    if (item.Visible)
+                    {
+                        visibleCount++;
+                    }
+                }
+                if (!bandedGridView1.Bands[i].Visible || visibleCount == 0)
+                {
+                    continue;
+                }
+                headerBand.AppendFormat("<td colspan='{0}'>", visibleCount);
                 headerBand.Append(bandedGridView1.Bands[i].Caption);
                 headerBand.Append("</td>");
 
@@ -1419,6 +1433,11 @@ namespace RenmeDor
 
             dataFilter.SetData(this._moreFilterForm);
             DialogResult dr = dataFilter.ShowDialog();
+            if (dr == DialogResult.Cancel)
+            {
+                dataFilter.Dispose();
+                return;
+            }
             this.moreFilterString = string.Empty;
             this.moreFilterString = dataFilter.Years + dataFilter.Issures + dataFilter.Dates + dataFilter.Durations + dataFilter.Trades;
             if (this._moreFilterForm != null)
