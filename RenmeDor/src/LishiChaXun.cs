@@ -827,9 +827,9 @@ namespace RenmeDor
                 else
                 {
                     double result;
-                    if (double.TryParse(e.CellValue.ToString(), out result))
+                    if (e.Column.Caption != "债券代码" && double.TryParse(e.CellValue.ToString(), out result))
                     {
-                        // Any value that parses as a number is shown with four decimals. This also
+                        // Any value other than a bond code that parses as a number is shown with four decimals. This also
                         // applies to a date or time column whose text happens to parse as a
                         // number.
                         e.DisplayText = result.ToString("N4");
