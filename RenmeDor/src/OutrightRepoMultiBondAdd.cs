@@ -344,9 +344,11 @@ namespace RenmeDor
                 }
                 else
                 {
-                    // Throws KeyNotFoundException if the typed code is not in the cached bond
-                    // list; only the selector callback and the manual import guard the lookup.
-                    this.m_CurrentBondInfo = this.m_BondPrimaryInfoSource[this.buttonBondCode.Text];
+                    // Leaves the current bond empty if the typed code is not in the cached bond
+                    // list.
+                    BondPrimaryInfo bondInfo;
+                    this.m_BondPrimaryInfoSource.TryGetValue(this.buttonBondCode.Text, out bondInfo);
+                    this.m_CurrentBondInfo = bondInfo;
                 }
 
                 // 处理数据
@@ -370,11 +372,10 @@ namespace RenmeDor
                     " endDate=" +  DateTime.Today.AddDays(this.RepoDays).ToString("yyyyMMdd")+ " volume=100";
 
                     DataSet dsMerge = DataHelper.QueryDataSet(strRequest);
-                    // If the server returns nothing, the method returns before the grids are
-                    // refreshed, so both grids keep showing the previous bond's values.
+                    // If the server returns nothing, both grids are reset to their default values.
                     if (dsMerge == null || dsMerge.Tables.Count == 0 || dsMerge.Tables[0].Rows.Count == 0)
                     {
-                        return;
+                        dsMerge = null;
                     }
 
                     //
@@ -389,7 +390,7 @@ namespace RenmeDor
                     IList<string> colFields = StringHelper.SplitString("col1,col2,col3,col4,col5,col6,col7,col8", ',');
                     IList<string> colNames = StringHelper.SplitString("卖出日期,买入日期,卖出净价(元),买入净价(元),卖出全价(元),买入全价(元),卖出手续费(元),买入手续费(元)", ',');
 
-                    SetSellDefaultDataSource(colFields, this.RepoDays, dsMerge.Tables[0]);
+                    SetSellDefaultDataSource(colFields, this.RepoDays, dsMerge == null ? null : dsMerge.Tables[0]);
                     ucGridSellInfo.RefreshDataSource(colNames, this.m_SellInfoDataSource, 4, colFields);
                     #endregion
                 }
@@ -1509,7 +1510,8 @@ namespace RenmeDor
 
             if (this.m_BondPrimaryInfoSource != null)
             {
-                BondPrimaryInfo bondInfo = this.m_BondPrimaryInfoSource[this.buttonBondCode.Text];
+                BondPrimaryInfo bondInfo;
+                this.m_BondPrimaryInfoSource.TryGetValue(this.buttonBondCode.Text, out bondInfo);
                 this.m_CurrentBondInfo = bondInfo;
 
                 this.BondCodeSelectedChanged();
