@@ -293,8 +293,8 @@ namespace RenmeDor
                     case 0:
                     case 1:
                         // The trade date is only taken from the reply when the edited grid row was
-                        // the trade date itself (row 1).
-                        if (updateRowIndex == 1)
+                        // the trade date (row 1) or the settlement date (row 3).
+                        if (updateRowIndex == 1 || updateRowIndex == 3)
                             m_TradeInfoDataSource.Rows[updateColumnIndex][1] = dtSource.Rows[0][0];
                         m_TradeInfoDataSource.Rows[updateColumnIndex][3] = dtSource.Rows[0][1];
                         m_TradeInfoDataSource.Rows[updateColumnIndex][4] = CommonHelper.DoubleTryParser(dtSource.Rows[0][3], "0.0000");
@@ -1003,7 +1003,7 @@ namespace RenmeDor
 
         private void GridSellCellValueChanged(int rowIndex)
         {
-            double volume = double.Parse(ucGridSell.GridGetRowCell(6, 0).ToString());
+            double volume = double.Parse(ucGridSell.GridGetRowCell(6, 0).ToString()) * 100d;
             double dirtyPrice = 0d;
             string sqlPara;
             double[] priceResult;
@@ -1050,7 +1050,7 @@ namespace RenmeDor
             DataRow row = m_GridSellDataSource.Rows[0];
             // P&L is computed from the full-precision prices and fees, and only then rounded to 4
             // decimals.
-            row[9] = ((double.Parse(row[2].ToString()) - double.Parse(row[5].ToString())) * volume * 100d - double.Parse(row[7].ToString()) - double.Parse(row[8].ToString())).ToString("f4");
+            row[9] = ((double.Parse(row[2].ToString()) - double.Parse(row[5].ToString())) * volume - double.Parse(row[7].ToString()) - double.Parse(row[8].ToString())).ToString("f4");
             row[2] = double.Parse(row[2].ToString()).ToString("f4");
             row[7] = double.Parse(row[7].ToString()).ToString("f4");
             row[5] = double.Parse(row[5].ToString()).ToString("f4");
@@ -1313,8 +1313,8 @@ namespace RenmeDor
                 + " volume=" + ucGridTradeInfo.GridGetRowCell(10, 0).ToString();
 
             DataSet dsSource = DataHelper.QueryDataSet(sqlPara);
-            // The row index is passed so that the trade date is only overwritten when it was the
-            // field edited.
+            // The row index is passed so that the trade date is only overwritten when it or the
+            // settlement date was the field edited.
             SetTradeInfoDataSource(dsSource, false, recordIndex, rowIndex);
             ucGridTradeInfo.GridRefreshDataSource(m_TradeInfoDataSource);
         }
