@@ -656,8 +656,8 @@ namespace RenmeDor
             // The caption is normalised to 4 decimals when the text is numeric. Non-numeric text
             // such as "--" is shown unchanged.
             description = CommonHelper.DoubleTryParser(description, "f4").ToString();
-            float xValue = 0.0f;
-            if (float.TryParse(description, out xValue))
+            double xValue = 0.0;
+            if (double.TryParse(description, out xValue))
             {
                 itemCheck.Caption = xValue.ToString("N4"); ;
             }
@@ -1421,11 +1421,12 @@ namespace RenmeDor
             //初始化Grid单元格的编辑方式
             InitializeRepositoryControls();
 
-            // The bond cache is read on a worker thread. Loader then runs straight away on the UI
-            // thread without waiting for it. While m_CurrentBondInfo is still null, the trade-info
+            // The bond cache is read on a worker thread, and Loader waits for it to finish before
+            // running on the UI thread. If m_CurrentBondInfo is still null, the trade-info
             // and bond-info queries are skipped.
             System.Threading.Thread loaderThread = new System.Threading.Thread(SourceLoader);
             loaderThread.Start();
+            loaderThread.Join();
             // The Tag holds the full repo code, for example "R007.IB". The text only shows its
             // name. The Tag must be set before Loader runs, because the queries and the default
             // 回购期限 read it.
