@@ -432,7 +432,7 @@ namespace RenmeDor
                     for (int k = 0; k < dtSource.Columns.Count; k++)
                     {
                         double tempValue = 0;
-                        if (double.TryParse(dtSource.Rows[j][k].ToString(), out tempValue))
+                        if (dtSource.Rows[j][k].ToString() != doubleMaxValue && dtSource.Rows[j][k].ToString() != floatMaxValue && double.TryParse(dtSource.Rows[j][k].ToString(), out tempValue))
                         {
                             // Numbers are stored as text with fixed decimals, e.g. 3.14159 with 2
                             // digits becomes "3.14". The target column type must accept strings.
