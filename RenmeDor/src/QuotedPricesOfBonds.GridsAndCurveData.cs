@@ -28,10 +28,9 @@ namespace RenmeDor
 
 		private void InitControls()
 		{
-			// InitHiddenView runs on its own thread and this method continues without waiting, so
-			// the detail and curve grids may not be built yet when the main grid setup below runs.
-			System.Threading.Thread th = new System.Threading.Thread(new System.Threading.ThreadStart(InitHiddenView));
-			th.Start();
+			// InitHiddenView runs on the UI thread before the main grid setup below, so the detail
+			// and curve grids are built by the time it runs.
+			InitHiddenView();
 			List<int> columnAllowEditList = new List<int>();
 			columnAllowEditList.Add(0);
 
