@@ -638,7 +638,7 @@ namespace RenmeDor
                     saveRow["PID"] = "全部";
                     dtSource.Rows.Add(saveRow);
                 }
-                this.pcZhaiQuanLeiXing.SetData(dtSource);
+                this.Invoke((Action)(() => this.pcZhaiQuanLeiXing.SetData(dtSource)));
             }
             catch (Exception e)
             {
