@@ -271,7 +271,9 @@ namespace RenmeDor
                 int left = e.Bounds.X + e.Bounds.Width / 2 - lockImage.Size.Width / 2;
                 int top = e.Bounds.Y + (e.Bounds.Height - lockImage.Size.Height) / 2;
                 e.DisplayText = string.Empty;
+                e.Appearance.FillRectangle(e.Cache, e.Bounds);
                 e.Graphics.DrawImage(lockImage, (float)left, (float)top, 16f, 16f);
+                e.Handled = true;
             }
         }
 
@@ -507,10 +509,10 @@ namespace RenmeDor
                         detailForCashBond.CurrentEmCode = focusedCode;
                         detailForCashBond.RefreshData();
                         DataTable oldSource = ucGridTableView1.GridControl.DataSource as DataTable;
-                        // If the new table has the same row and column counts as the bound table,
-                        // rebinding is skipped. Only the detail pane is refreshed, and the filters
-                        // below are not re-applied.
-                        if (oldSource != null && oldSource.Rows.Count == dtSource.Rows.Count && oldSource.Columns.Count == dtSource.Columns.Count)
+                        // If the new table is the same table that is already bound, rebinding is
+                        // skipped. Only the detail pane is refreshed, and the filters below are
+                        // not re-applied.
+                        if (oldSource != null && object.ReferenceEquals(oldSource, dtSource))
                         {
                             return;
                         }
@@ -975,6 +977,11 @@ namespace RenmeDor
             filterForm.ShowInTaskbar = false;
             filterForm.SetData(_moreFilterForm);
             DialogResult result = filterForm.ShowDialog();
+            if (result == DialogResult.Cancel)
+            {
+                filterForm.Dispose();
+                return;
+            }
             moreFilterString = string.Empty;
             moreFilterString = filterForm.Years + filterForm.Issures + filterForm.Dates + filterForm.Durations + filterForm.Trades;
             if (_moreFilterForm != null)
