@@ -1551,7 +1551,7 @@ namespace RenmeDor
                         break;
                     }
                 }
-                if (module.TermStructureModel.Count > 0)
+                if (module != null && module.TermStructureModel.Count > 0)
                 {
                     bool visible = false;
                     // The forward-term panel is shown only when the template's first curve is root
@@ -1743,12 +1743,12 @@ namespace RenmeDor
             {
                 return;
             }
-            // The loop runs until either index reaches the longer length. Once one side is
+            // The loop runs until both sides are exhausted. Once one side is
             // exhausted, the other side's remaining rows are written through the first branch.
             int rowCount = (drKeyStandard.Length > drKey.Length ? drKeyStandard.Length : drKey.Length);
             int standardIndex = 0;
             int currentIndex = 0;
-            while (standardIndex < rowCount && currentIndex < rowCount)
+            while (standardIndex < drKeyStandard.Length || currentIndex < drKey.Length)
             {
                 if ((standardIndex >= drKeyStandard.Length && currentIndex < drKey.Length) ||
                     (standardIndex < drKeyStandard.Length && currentIndex >= drKey.Length))
@@ -3614,8 +3614,8 @@ namespace RenmeDor
             }
             if (!File.Exists(path))
             {
-                // File.Create returns an open stream that is not closed here.
-                File.Create(path);
+                // File.Create returns an open stream, which is closed at once.
+                File.Create(path).Close();
             }
             string name = "Sheet" + (_userModuleTree.Modules.Count + 1);
             SaveModule form = new SaveModule("保存模块", name);
