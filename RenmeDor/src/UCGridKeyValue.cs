@@ -197,9 +197,9 @@ namespace RenmeDor
                         dr[i++] = DataTypeHelper.GetValueIfMaxValue(objValue, "--", 4);
                     }
 
-                    // A row is added only when it fills exactly; a partly filled last row is never
-                    // added, so trailing captions are dropped. Example: 5 captions with
-                    // columnNumber 4 give 2 full rows and the fifth pair is lost.
+                    // A row is added here when it fills exactly; a partly filled last row is added
+                    // after the loop. Example: 5 captions with columnNumber 4 give 2 full rows and
+                    // a third row holding the fifth pair.
                     if (i % columnNum == 0) {
                         dtNew.Rows.Add(dr);
                         dr = dtNew.NewRow();
@@ -219,16 +219,19 @@ namespace RenmeDor
                     }
                 }
             }
+            if (i > 0)
+            {
+                dtNew.Rows.Add(dr);
+            }
             // This pass only reformats the last grid column. Example: a value "1.5" there becomes
             // "1.5000", while "3" stays "3" because only text with a decimal point is changed.
             int intindex = dtNew.Columns.Count - 1;
             for (int j = 0; j < dtNew.Rows.Count; j++)//全部行
             {
                 string strvalue = dtNew.Rows[j][intindex].ToString();
-                float flvalue = 0;
-                // Parsing goes through float, so values with more than about seven significant
-                // digits lose precision when reformatted.
-                bool isfloat = float.TryParse(strvalue, out flvalue);
+                decimal flvalue = 0;
+                // Parsing goes through decimal, so the digits are kept when reformatted.
+                bool isfloat = decimal.TryParse(strvalue, out flvalue);
                 if (isfloat)
                 {
                     if (strvalue.Contains("."))
@@ -327,11 +330,23 @@ namespace RenmeDor
                 // after it is destroyed is silently dropped.
                 if (this.IsHandleCreated)
                 {
-                    // m_GridControl is checked again because Dispose on another thread can null it
-                    // between the first check and here.
-                    if (m_GridControl != null) //这里增加判断目的是因为，当单击表格设置该盘的按钮关闭窗口后，因该线程的操作导致m_GridControl被挥手掉了
+                    // m_GridControl is read once into a local because Dispose on another thread can
+                    // null or dispose it between the first check and here.
+                    GridControl gridControl = m_GridControl;
+                    if (gridControl != null) //这里增加判断目的是因为，当单击表格设置该盘的按钮关闭窗口后，因该线程的操作导致m_GridControl被挥手掉了
                     {
-                        m_GridControl.Invoke(new RefreshDataSourceDelegate(SetDataSource), new object[] { dt });
+                        try
+                        {
+                            gridControl.Invoke(new RefreshDataSourceDelegate(SetDataSource), new object[] { dt });
+                        }
+                        catch (ObjectDisposedException)
+                        {
+                            if (!gridControl.IsDisposed) throw;
+                        }
+                        catch (InvalidOperationException)
+                        {
+                            if (!gridControl.IsDisposed) throw;
+                        }
                     }
                 }
             }
