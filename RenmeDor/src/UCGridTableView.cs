@@ -579,7 +579,7 @@ namespace RenmeDor
             }
             finally
             {
-                this.m_GridView.BeginInit();
+                this.m_GridView.EndInit();
             }
             try
             {
@@ -763,7 +763,9 @@ namespace RenmeDor
         {
             if (m_GridView != null)
             {
-                return m_GridView.GetSelectedRows();
+                int[] rows = m_GridView.GetSelectedRows();
+                Array.Sort(rows);
+                return rows;
             }
             // Returns null, not an empty array, when no grid exists.
             return null;
