@@ -259,6 +259,11 @@ namespace RenmeDor
             moreFilterForm.ShowInTaskbar = false;
             moreFilterForm.SetData(_moreFilterForm);
             DialogResult dg = moreFilterForm.ShowDialog();
+            if (dg == DialogResult.Cancel)
+            {
+                moreFilterForm.Dispose();
+                return;
+            }
             // The dialog is kept so that its choices fill the next dialog through SetData; the old
             // one is disposed once replaced.
             if (_moreFilterForm != null)
@@ -278,7 +283,7 @@ namespace RenmeDor
             moreFilterString = year + issure + __date + duration + trade;
 
             _moreFilterForm = moreFilterForm;
-            // Any result except Ignore, including Cancel, re-queries and shows the active-filter
+            // Any result except Ignore re-queries and shows the active-filter
             // icon; an empty filter string then switches back to the idle icon.
             if (dg != DialogResult.Ignore)
             {
@@ -552,11 +557,9 @@ namespace RenmeDor
                         detailForCashBond.RefreshData();
 
                         DataTable sourceTable = ucGridTableView1.GridControl.DataSource as DataTable;
-                        // When the focused intraday row still exists and the new table has the
-                        // same row and column counts as the bound one, the push is dropped and the
-                        // old data stays on screen. Only a change in size rebinds the grid.
-                        if (sourceTable != null && sourceTable.Rows.Count == dtSource.Rows.Count 
-                            && sourceTable.Columns.Count == dtSource.Columns.Count)
+                        // Only the table already bound is not bound again; a push with the same
+                        // row and column counts but new values rebinds the grid.
+                        if (sourceTable != null && object.ReferenceEquals(sourceTable, dtSource))
                         {
                             return;
                         }
