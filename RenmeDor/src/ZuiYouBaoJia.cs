@@ -354,26 +354,32 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
                     detailForCashBond.RefreshData();
                     //为了防止刷新DataSource时焦点行自动移到第一行
                     DataTable dt = ucGridTableView1.GridControl.DataSource as DataTable;
-                    // When the new table has the same row and column counts as the bound one, it
-                    // is not bound at all, which keeps the focused row in place; the displayed
-                    // values then stay those of the earlier table.
+                    // When the new table has the same row and column counts as the bound one, its
+                    // values are copied into the bound table instead of rebinding, which keeps the
+                    // focused row in place.
                     if (dt != null && dt.Rows.Count == dtSource.Rows.Count
                             && dt.Columns.Count == dtSource.Columns.Count)
                     {
-                        return;
-                    }
-                    ucGridTableView1.GridControl.DataSource = dtSource;
-                    ucGridTableView1.GridControl.RefreshDataSource();
-                    // Rebinding moves focus to the first row, so the row with the previously
-                    // focused emCode is searched by visible row index and focused again; if it is
-                    // gone, focus stays where the grid put it.
-                    for (int i = 0; i < ((ColumnView)ucGridTableView1.GridView).RowCount; i++)
-                    {
-                        DataRow dr = ((ColumnView)ucGridTableView1.GridView).GetDataRow(i);
-                        if (dr != null && dr[emCodeName] != null && dr[emCodeName].ToString() == emCode)
+                        for (int r = 0; r < dtSource.Rows.Count; r++)
                         {
-                            ((ColumnView)ucGridTableView1.GridView).FocusedRowHandle = i;
-                            break;
+                            dt.Rows[r].ItemArray = dtSource.Rows[r].ItemArray;
+                        }
+                    }
+                    else
+                    {
+                        ucGridTableView1.GridControl.DataSource = dtSource;
+                        ucGridTableView1.GridControl.RefreshDataSource();
+                        // Rebinding moves focus to the first row, so the row with the previously
+                        // focused emCode is searched by visible row index and focused again; if it is
+                        // gone, focus stays where the grid put it.
+                        for (int i = 0; i < ((ColumnView)ucGridTableView1.GridView).RowCount; i++)
+                        {
+                            DataRow dr = ((ColumnView)ucGridTableView1.GridView).GetDataRow(i);
+                            if (dr != null && dr[emCodeName] != null && dr[emCodeName].ToString() == emCode)
+                            {
+                                ((ColumnView)ucGridTableView1.GridView).FocusedRowHandle = i;
+                                break;
+                            }
                         }
                     }
                 }
@@ -787,7 +793,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
                 }
             }
             //恢复排序规则
-            if (!string.IsNullOrEmpty(sortFieldName))
+            if (!string.IsNullOrEmpty(sortFieldName) && oldGridView.Columns[sortFieldName] != null)
             {
                 ((ColumnView)oldGridView).SortInfo.Clear();
                 ((ColumnView)oldGridView).SortInfo.Add(oldGridView.Columns[sortFieldName], sortOrder);
@@ -921,7 +927,9 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
                 int y = e.Bounds.Y + (e.Bounds.Height - img.Size.Height) / 2;
                 //表格的文字不能显示
                 e.DisplayText = string.Empty;
+                e.Appearance.FillRectangle(e.Cache, e.Bounds);
                 e.Graphics.DrawImage(img, x, y, 16, 16);
+                e.Handled = true;
             }
         }
 
@@ -971,7 +979,12 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
             moreFilterForm.ShowInTaskbar = false;
             moreFilterForm.SetData(_moreFilterForm);
             DialogResult dialogResult = moreFilterForm.ShowDialog();
-            // The filter string is rebuilt from the dialog whatever button closed it.
+            if (dialogResult == DialogResult.Cancel)
+            {
+                moreFilterForm.Dispose();
+                return;
+            }
+            // The filter string is rebuilt from the dialog whatever other button closed it.
             moreFilterString = string.Empty; ;
             string years = moreFilterForm.Years;
             string issures = moreFilterForm.Issures;
