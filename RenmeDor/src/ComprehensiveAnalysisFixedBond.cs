@@ -205,7 +205,7 @@ namespace RenmeDor
             if (dtResult == null)
             {
                 GetDefaultData();
-                dtResult = m_FixedBondDataSource;
+                ucGridVerticalBond.GridRefreshDataSource(m_FixedBondDataSource);
             }
             UpdateGridDataSource(-1, -1, dtResult);
             ucGridVerticalBond_GridHiddenEditor(null, null);
