@@ -240,7 +240,8 @@ using LogWriter = LanraVel.LogWriter;
 
         /// <summary>
         /// Volume-like columns use int.MaxValue as a "no value" marker; other columns use float or
-        /// double MaxValue. Those markers show "--", every other number shows four decimals.
+        /// double MaxValue. Those markers show "--", every other number except the bond code shows
+        /// four decimals.
         /// </summary>
         private void GridView_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e)
         {
@@ -254,7 +255,7 @@ using LogWriter = LanraVel.LogWriter;
             else
             {
                 double result = 0.0;
-                if (double.TryParse(e.CellValue.ToString(), out result))
+                if (e.Column.Caption != "债券代码" && double.TryParse(e.CellValue.ToString(), out result))
                 {
                     e.DisplayText = result.ToString("N4");
                 }
@@ -552,15 +553,12 @@ using LogWriter = LanraVel.LogWriter;
                         gridView.Bands[0].Caption = text;
                     }
                     string info = table.Rows[table.Rows.Count - 1][1].ToString();
-                    // Removing the trailer before binding keeps it out of the grid and out of the
-                    // row-count comparison below.
+                    // Removing the trailer before binding keeps it out of the grid.
                     table.Rows.RemoveAt(table.Rows.Count - 1);
                     DataTable gridControl = this.ucGridTableView1.GridControl.DataSource as DataTable;
-                    // If the bound table already has the same row and column counts, the refresh
-                    // is skipped entirely, so a change in cell values alone does not reach the
-                    // grid, and popups, filters and the RefreshDataSource callback are not re-run
-                    // either.
-                    if ((gridControl != null) && (gridControl.Rows.Count == table.Rows.Count) && (gridControl.Columns.Count == table.Columns.Count))
+                    // Only the table already bound skips the refresh, as in JinRiBaoJia; a table
+                    // with the same row and column counts but new values is bound.
+                    if ((gridControl != null) && object.ReferenceEquals(gridControl, table))
                     {
                         return;
                     }
