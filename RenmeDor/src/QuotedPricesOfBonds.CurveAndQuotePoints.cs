@@ -463,7 +463,9 @@ namespace RenmeDor
                 int x = e.Bounds.X + e.Bounds.Width / 2 - img.Size.Width / 2;
                 int y = e.Bounds.Y + (e.Bounds.Height - img.Size.Height) / 2;
                 e.DisplayText = string.Empty;
+                e.Appearance.FillRectangle(e.Cache, e.Bounds);
                 e.Graphics.DrawImage(img, x, y, 16, 16);
+                e.Handled = true;
             }
         }
 
