@@ -154,6 +154,25 @@ namespace Client.Tests.RenmeDor
         }
 
         [Fact]
+        public void AKeyValueGridShowsEveryCaptionAndAllTheDigitsOfItsValues()
+        {
+            using (UCGridKeyValue grid = new UCGridKeyValue())
+            {
+                Assert.NotEqual(IntPtr.Zero, grid.Handle);
+                DataTable source = new DataTable();
+                foreach (string column in new[] { "a", "b", "c", "d", "e" })
+                    source.Columns.Add(column);
+                source.Rows.Add("1", "12350223.92", "3", "4", "5");
+                grid.CreateGridControl(new[] { "甲", "乙", "丙", "丁", "戊" }, source, 4);
+                DataTable shown = (DataTable)CyriToApp.Field<DevExpress.XtraGrid.GridControl>(grid, "m_GridControl").DataSource;
+                // two pairs a row: the fifth pair is on a third row
+                Assert.Equal(new object[] { "戊", "5" }, new[] { shown.Rows[2][0], shown.Rows[2][1] });
+                // the last column's value keeps all its digits
+                Assert.Equal(12350223.92m.ToString("N4"), shown.Rows[0][3]);
+            }
+        }
+
+        [Fact]
         public void ConvertibleBondProvisionShowsTheBondsAndItsStocksTrend()
         {
             using (ControlBaseForm main = Start("ConvertibleBondProvisionMain"))

@@ -89,6 +89,39 @@ namespace Client.Tests.RenmeDor
             }
         }
 
+        /// <summary>A refresh reply as the server sends it: the shown rows with one value changed, then the date row.</summary>
+        static DataTable Refresh(DataTable shown, string code, string column, string value, string day)
+        {
+            DataTable reply = shown.Copy();
+            reply.Rows.Cast<DataRow>().First(r => r[0].ToString() == code)[column] = value;
+            DataRow trailer = reply.NewRow();
+            trailer[0] = day;
+            reply.Rows.Add(trailer);
+            return reply;
+        }
+
+        [Fact]
+        public void ARefreshWithTheSameRowsButNewValuesIsShown()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                // repo quotes: the 30-second refresh brings R001 at a new rate
+                LastestQuoControl quotes = CyriToApp.Field<LastestQuoControl>(ModuleHost.Open(main, "EM://PledgedRepoMain"), "lastestQuoControl");
+                UCGridTableView repo = CyriToApp.Field<UCGridTableView>(quotes, "ucGridTableView1");
+                ModuleHost.WaitFor(() => Shown(repo) != null);
+                CyriToApp.Call(quotes, "UpdateData", Refresh(Shown(repo), "R001", "Column1", "1.99", "2026-12-15"));
+                Assert.Equal("1.99", Shown(repo).Rows.Cast<DataRow>().Single(r => r[0].ToString() == "R001")["Column1"].ToString());
+                // forward prices: BFD0007's new latest price, under the new day's caption
+                BondForwardLastest forward = CyriToApp.Field<BondForwardLastest>(ModuleHost.Open(main, "EM://BondForward"), "bondForwardLastest");
+                UCGridTableView grid = CyriToApp.Field<UCGridTableView>(forward, "ucGridTableView_Lastest");
+                ModuleHost.WaitFor(() => Shown(grid) != null);
+                CyriToApp.Call(forward, "UpdateData", Refresh(Shown(grid), "BFD0007", "Column6", "99.5", "2026-12-15"));
+                Assert.Equal("99.5", Shown(grid).Rows.Cast<DataRow>().First(r => r[0].ToString() == "BFD0007")["Column6"].ToString());
+                Assert.Equal("2026-12-15", ((DevExpress.XtraGrid.Views.BandedGrid.BandedGridView)grid.GridView).Bands[0].Caption);
+                CyriToApp.Pump(20);
+            }
+        }
+
         [Fact]
         public void BondForwardShowsTheLatestForwardPrices()
         {
@@ -226,6 +259,8 @@ namespace Client.Tests.RenmeDor
                 cells.EditingControl.Text = "2000";
                 cells.EndEdit();
                 ModuleHost.WaitFor(() => trade.Rows[0][12].ToString() == "20000000.0000");
+                // a tick-box caption (到期结算金额) keeps all the digits of its amount
+                Assert.Equal(12350223.92.ToString("N4"), ((DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit)CyriToApp.Call(view, "GetRepositoryItemCheck", null, "12350223.92", null)).Caption);
                 CyriToApp.Pump(20);
             }
         }

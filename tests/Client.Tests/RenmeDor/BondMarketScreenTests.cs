@@ -63,7 +63,9 @@ namespace Client.Tests.RenmeDor
                 ComboBox term = ((Control)panel.ComboxFilterPanel).Controls.OfType<ComboBox>().ElementAt(0);
                 term.SelectedItem = "21-30天";
                 Assert.Equal(new[] { "09:42" }, Shown(panel.GridTableView).Rows.Cast<DataRow>().Select(r => r["Column0"].ToString()));
-                term.SelectedItem = "-180天";
+                term.SelectedItem = "150-180天";
+                Assert.Equal(new[] { "10:16" }, Shown(panel.GridTableView).Rows.Cast<DataRow>().Select(r => r["Column0"].ToString()));
+                term.SelectedItem = "全部";
                 Assert.Equal(4, Shown(panel.GridTableView).Rows.Count);
 
                 ComboBox bank = ((Control)panel.ComboxFilterPanel).Controls.OfType<ComboBox>().ElementAt(1);
@@ -71,6 +73,22 @@ namespace Client.Tests.RenmeDor
                 bank.SelectedItem = "国股";
                 Assert.Equal(new[] { "09:35", "10:05" }, Shown(panel.GridTableView).Rows.Cast<DataRow>().Select(r => r["Column0"].ToString()));
                 Settle();
+            }
+        }
+
+        [Fact]
+        public void ARatingFilterChecksAgainOnlyTheRatingsChosenBefore()
+        {
+            using (PopupControl ratings = new PopupControl())
+            {
+                DataTable rows = DataHelper.GetPopupData(null, null);
+                foreach (string rating in new[] { "AA", "AA+", "AAA" })
+                    rows.Rows.Add(rating, "全部", rating);
+                ratings.SetData(rows);
+                // AA is part of 'AA+' and 'AAA' but was not chosen
+                ratings.ValueString = "'AA+','AAA'";
+                ratings.SetData(rows, true);
+                Assert.Equal(new[] { "AA+", "AAA" }, ratings.SelectNodes.Select(n => n.GetValue("ID").ToString()));
             }
         }
 

@@ -104,6 +104,29 @@ namespace Client.Tests.RenmeDor
         }
 
         [Fact]
+        public void TermStructureKeepsACurvesTermsBeyondTheReferencesLastTerm()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                TermStructureMain view = Assert.IsType<TermStructureMain>(ModuleHost.Open(main, "EM://TermStructureMain"));
+                // reference terms 1, 2 and 3 years; the other curve at 1 and 5 years
+                DataTable points = new DataTable();
+                foreach (string column in new[] { "code", "term", "yield" })
+                    points.Columns.Add(column);
+                DataRow[] reference = { points.Rows.Add("A", "1", "2.1"), points.Rows.Add("A", "2", "2.2"), points.Rows.Add("A", "3", "2.3") };
+                DataRow[] other = { points.Rows.Add("B", "1", "2.5"), points.Rows.Add("B", "5", "2.9") };
+                DataTable shown = new DataTable();
+                for (int i = 0; i < 4; i++)
+                    shown.Columns.Add("c" + i, typeof(object));
+                typeof(TermStructureMain).GetField("m_TermStructureDataSource", CyriToApp.Private).SetValue(view, shown);
+                CyriToApp.Call(view, "SetTermStructureDisplaySource", reference, other, 1);
+                Assert.Equal(new[] { "1", "2", "3", "5" }, shown.Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+                Assert.Equal("2.9", shown.Rows[3][2].ToString());
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
         public void TermStructureSaveTemplateAddsToTheSavedTemplatesBeforeMyTemplatesIsShown()
         {
             using (ControlBaseForm main = Start())
