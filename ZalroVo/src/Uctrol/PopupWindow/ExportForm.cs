@@ -1195,7 +1195,7 @@ namespace ZalroVo.Uctrol.PopupWindow
                 IntPtr handle;
                 try { handle = _lopen(filePath, 0x42); } //读写方式(0x02), 不限制共享(0x40)
                 catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException) { try { File.Open(filePath, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose(); return false; } catch (IOException) { return true; } } // kernel32 absent under mono
-                if (handle == new IntPtr(-1))
+                if (unchecked((int)handle.ToInt64()) == -1)
                 {
                     return true;
                 }
