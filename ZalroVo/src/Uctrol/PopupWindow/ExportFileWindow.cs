@@ -1033,7 +1033,7 @@ namespace ZalroVo.Uctrol.PopupWindow
                 catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException) { try { System.IO.File.Open(filePath, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None).Dispose(); return false; } catch (System.IO.IOException) { return true; } } // kernel32 absent under mono
                 // A handle of -1 is the failure value of _lopen and is taken to mean another
                 // process holds the file.
-                if (vHandle == new IntPtr(-1)) return true;
+                if (unchecked((int)vHandle.ToInt64()) == -1) return true;
                 else CloseHandle(vHandle);
             }
             return false;
