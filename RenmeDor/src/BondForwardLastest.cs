@@ -305,15 +305,7 @@ namespace RenmeDor
             BandedGridView gv = ucGridTableView_Lastest.GridView as BandedGridView;
             if (gv != null && gv.Bands.Count > 0 && gv.Bands[0].Caption != strDate)
                 return false;
-            for (int i = 0; i < dt.Rows.Count; i++)
-            {
-                for (int j = 0; j < dt.Columns.Count; j++)
-                {
-                    if (!object.Equals(dt.Rows[i][j], dtSource.Rows[i][j]))
-                        return false;
-                }
-            }
-            return true;
+            return CommonHelper.SameValues(dt, dtSource);
         }
         private void SetLastFixedColumns(UCGridTableView ucGridTableView)
         {

@@ -20,6 +20,24 @@ namespace RenmeDor
 
         [DllImport("kernel32.dll")]
         public static extern bool CloseHandle(IntPtr hObject);
+
+        /// <summary>
+        /// 两表行列数相同且各单元格值都相等时返回true
+        /// </summary>
+        public static bool SameValues(System.Data.DataTable a, System.Data.DataTable b)
+        {
+            if (a.Rows.Count != b.Rows.Count || a.Columns.Count != b.Columns.Count)
+                return false;
+            for (int r = 0; r < a.Rows.Count; r++)
+            {
+                for (int c = 0; c < a.Columns.Count; c++)
+                {
+                    if (!Equals(a.Rows[r][c], b.Rows[r][c]))
+                        return false;
+                }
+            }
+            return true;
+        }
         #region 将object转换为string
         /// <summary>
         ///     将object转换为string

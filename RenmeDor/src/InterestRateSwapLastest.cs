@@ -300,7 +300,7 @@ namespace RenmeDor
             DataTable pre = this.ucGridTableView_Lastest.GridControl.DataSource as  DataTable;
             // A refresh is skipped when the new table holds the same values as the bound one;
             // only the time caption is updated then.
-            if (pre != null && SameContent(pre, dtSource))
+            if (pre != null && CommonHelper.SameValues(pre, dtSource))
             {
                 BandedGridView sameView = this.ucGridTableView_Lastest.GridView as BandedGridView;
                 if (sameView != null && sameView.Bands.Count > 0)
@@ -345,18 +345,6 @@ namespace RenmeDor
             // Filters are reapplied after every rebind so the current rate and tenor selections
             // keep restricting the new data.
             this.FilterSourceForLastest();
-        }
-
-        private static bool SameContent(DataTable a, DataTable b)
-        {
-            if (a.Rows.Count != b.Rows.Count || a.Columns.Count != b.Columns.Count)
-                return false;
-            for (int i = 0; i < a.Rows.Count; i++)
-            {
-                if (!a.Rows[i].ItemArray.SequenceEqual(b.Rows[i].ItemArray))
-                    return false;
-            }
-            return true;
         }
 
         /// <summary>

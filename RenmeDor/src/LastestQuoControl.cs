@@ -311,7 +311,7 @@ namespace RenmeDor
             DataTable currentSource = ucGridTableView1.GridControl.DataSource as DataTable;
             // If the row and column counts and every value match the bound table, the refresh is
             // skipped entirely.
-            if (currentSource != null && currentSource.Rows.Count == dtSource.Rows.Count && currentSource.Columns.Count == dtSource.Columns.Count && SameValues(currentSource, dtSource))
+            if (currentSource != null && CommonHelper.SameValues(currentSource, dtSource))
             {
                 return;
             }
@@ -353,21 +353,6 @@ namespace RenmeDor
             detailQuo1.HistroyEmCode = detailQuo1.CurrentEmCode;
             detailQuo1.CurrentEmCode = focusedCode.ToString();
             detailQuo1.RefreshData();
-        }
-
-        private static bool SameValues(DataTable a, DataTable b)
-        {
-            for (int r = 0; r < a.Rows.Count; r++)
-            {
-                for (int c = 0; c < a.Columns.Count; c++)
-                {
-                    if (!Equals(a.Rows[r][c], b.Rows[r][c]))
-                    {
-                        return false;
-                    }
-                }
-            }
-            return true;
         }
 
         /// <summary>
