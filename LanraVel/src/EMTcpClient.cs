@@ -19,7 +19,7 @@ namespace LanraVel
         private EventHandler<ConnectEventArgs> _OnConnectException;
         private byte[] _buffer;
         private IpAddressPort _IpAddressPort;
-        private static ManualResetEvent TimeoutObject = new ManualResetEvent(false);
+        private ManualResetEvent TimeoutObject = new ManualResetEvent(false);
 
         private bool _HaveConnected;
         /// <summary>
