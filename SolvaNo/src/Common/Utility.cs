@@ -694,10 +694,10 @@ namespace SolvaNo.Common
                             for (int j = 0; j < dtResult.Rows.Count; j++)
                             {
                                 drTarget = dtResult.Rows[j];
-                                // Rows are matched by SecuCode alone, first match wins; with
-                                // several dates per code, every source row writes into the first
-                                // target row, so the last one's value stays there.
-                                if (drSource["SecuCode"].ToString() == drTarget["SecuCode"].ToString())
+                                // Rows are matched by SecuCode and, when both tables have a date
+                                // column, by date as well; first match wins.
+                                if (drSource["SecuCode"].ToString() == drTarget["SecuCode"].ToString() &&
+                                    IsSameDate(drSource, drTarget))
                                 {
                                     drTarget[colSource.ColumnName] = drSource[colSource.ColumnName];
                                     break;
@@ -737,6 +737,45 @@ namespace SolvaNo.Common
         }
 
         /// <summary>
+        /// 获取DataTable中的日期列名，无日期列时返回null
+        /// </summary>
+        /// <param name="dt"></param>
+        /// <returns></returns>
+        private static string GetDateColumnName(DataTable dt)
+        {
+            if (dt.Columns.Contains("TradeDay"))
+            {
+                return "TradeDay";
+            }
+            if (dt.Columns.Contains("TradeDate"))
+            {
+                return "TradeDate";
+            }
+            if (dt.Columns.Contains("REPORTDATE"))
+            {
+                return "REPORTDATE";
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// 判断两行日期是否相同，任一方无日期列时视为相同
+        /// </summary>
+        /// <param name="drSource"></param>
+        /// <param name="drTarget"></param>
+        /// <returns></returns>
+        private static bool IsSameDate(DataRow drSource, DataRow drTarget)
+        {
+            string sourceCol = GetDateColumnName(drSource.Table);
+            string targetCol = GetDateColumnName(drTarget.Table);
+            if (sourceCol == null || targetCol == null)
+            {
+                return true;
+            }
+            return drSource[sourceCol].ToString() == drTarget[targetCol].ToString();
+        }
+
+        /// <summary>
         /// 转换数据，源数据中不含日期字段
         /// </summary>
         /// <param name="ds"></param>
@@ -763,8 +802,8 @@ namespace SolvaNo.Common
                 if (dtResult == null)
                 {
                     dtResult = dt.Clone();
-                    // Sorts by SecuCode only; each code should appear once, since matching below
-                    // takes the first row with that code.
+                    // Sorts by SecuCode only; matching below takes the first row with that code
+                    // (and date, when both tables have a date column).
                     foreach (DataRow dr in dt.Select("", "SecuCode ASC"))
                     {
                         dtResult.ImportRow(dr);
@@ -790,7 +829,8 @@ namespace SolvaNo.Common
                                 drTarget = dtResult.Rows[i];
                                 // Codes missing from the first table are dropped and the target
                                 // rows keep DBNull in the new column.
-                                if (drSource1["SecuCode"].ToString() == drTarget["SecuCode"].ToString())
+                                if (drSource1["SecuCode"].ToString() == drTarget["SecuCode"].ToString() &&
+                                    IsSameDate(drSource1, drTarget))
                                 {
                                     drTarget[colSource.ColumnName] = drSource1[colSource.ColumnName];
                                     break;
