@@ -5,8 +5,7 @@ using SolvaNo.Data.Common;
 namespace SolvaNo.Data.Beta
 {
     /// <summary>
-    /// Marked Serializable while BaseCondition is not; BinaryFormatter serialization of this type
-    /// requires the base to be serializable too.
+    /// Marked Serializable, as BaseCondition is, so BinaryFormatter can serialize this type.
     /// </summary>
     [Serializable]
     public class BetaBaseConditionData : BaseCondition

@@ -6,6 +6,7 @@ namespace SolvaNo.Data.Common
     /// Shared stock and index selection plus date range for condition objects; subclasses extend
     /// Clear and call base.Clear.
     /// </summary>
+    [Serializable]
     public class BaseCondition
     {
         private string _stockCode = "";//股票编码
