@@ -94,9 +94,10 @@ namespace SolvaNo.QueryCondition.Beta
             transmission.DataSource = dataSourceTableName;
             transmission.Fields = new string[] { "SECUCODE", "TDATE", "GQJZ", "ZSZ", "NEW" };
             transmission.Filters.Add(Expression.Eq("SECUCODE", conditionData.StockCode));
-            // There is no order clause, so the single row returned is any row on or before
-            // reportDate, not necessarily the latest.
+            // With the descending date order, the single row returned is the latest one on or
+            // before reportDate.
             transmission.Filters.Add(Expression.Le("TDATE", reportDate));
+            transmission.Orders.Add(Order.Desc("TDATE"));
             transmission.FirstResult = 0;
             transmission.MaxResult = 1;
             transmission.DataTableName = tableName;
