@@ -342,7 +342,7 @@ namespace SolvaNo.QueryCondition.Beta
                 case "日":
                     // The period value picks the matching stock and index price sources: daily,
                     // weekly, monthly or yearly.
-                    lstDataTransmission = GenerateQueryCondition(conditionData, "IND_STOCKDAILYPRICE", "IND_INDEXDAILYPRICE");
+                    lstDataTransmission = GenerateQueryDayCondition(conditionData);
                     break;
                 case "周":
                     lstDataTransmission = GenerateQueryCondition(conditionData, "IND_STOCKWEEKLYPRICE", "IND_INDEXWEEKLYPRICE");
