@@ -1,4 +1,7 @@
+using System;
+using System.Data;
 using SolvaNo.Calculate.DDM;
+using SolvaNo.Common;
 using SolvaNo.Data.DDM;
 using Xunit;
 
@@ -15,6 +18,29 @@ namespace Client.Tests.SolvaNo
             Assert.Equal(21, price, 9);
             Assert.Equal(0.10, DdmCalculateUtil.CalInternalReturnRate(IncreaseType.StableIncreasement, condition, result, price, 1.0), 9);
             Assert.Equal(0, DdmCalculateUtil.CalInternalReturnRate(IncreaseType.StableIncreasement, condition, result, 0, 1.0));
+        }
+
+        [Fact]
+        public void Merged_daily_returns_keep_each_day_in_its_own_row()
+        {
+            // the index returns as the stand-in answers them: one table per indicator, a row per code and trade date
+            DataSet ds = new DataSet();
+            foreach (string[] t in new[] { new[] { DataConst.EM_I_PCTCHANGE, DataConst.FIELD_NAME_INDEX_PCTCHANGE },
+                                           new[] { DataConst.EM_I_LNPCTCHANGE, DataConst.FIELD_NAME_INDEX_LNPCTCHANGE } })
+            {
+                DataTable table = ds.Tables.Add(t[0]);
+                table.Columns.Add("SecuCode");
+                table.Columns.Add("TradeDate", typeof(DateTime));
+                table.Columns.Add(t[1], typeof(double));
+                table.Rows.Add("000001.SH", new DateTime(2023, 11, 1), -0.11);
+                table.Rows.Add("000001.SH", new DateTime(2023, 11, 2), -0.14);
+            }
+            foreach (DataTable merged in new[] { Utility.ConvertToDataTable(ds, "IND_INDEXPRICE", DataConst.LstIndexFields),
+                                                 Utility.ConvertToDataTableNoneDate(ds, "IND_INDEXPRICE", DataConst.LstIndexFields) })
+            {
+                Assert.Equal(-0.11, merged.Rows[0][DataConst.FIELD_NAME_INDEX_LNPCTCHANGE]);
+                Assert.Equal(-0.14, merged.Rows[1][DataConst.FIELD_NAME_INDEX_LNPCTCHANGE]);
+            }
         }
     }
 }
