@@ -146,7 +146,7 @@ namespace TalreRo.Module
 
         private void ReportLayoutItmes3SizeChanged(object sender, EventArgs e)
         {
-            if (this.ScExplain != null)
+            if ((this.ScExplain != null) && this.splitContainerControl1.Panel2.Controls.Contains(this.ScExplain))
             {
                 this.splitContainerControl1.SplitterPosition = (int)(base.Height * 0.92);
             }
