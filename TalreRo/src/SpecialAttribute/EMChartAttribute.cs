@@ -521,6 +521,8 @@ namespace TalreRo.SpecialAttribute
             CommonService.SetProperty(i, "BlnDest", now.BlnDest);
             CommonService.SetProperty(i, "BlnSum", now.BlnSum);
             CommonService.SetProperty(i, "OtherCaption", now.OtherCaption);
+            CommonService.SetProperty(i, "LegendPosition", now.LegendPosition);
+            CommonService.SetProperty(i, "BlnAtuoHide", now.BlnAtuoHide);
         }
 
         public override string GeneraterXml()
