@@ -478,9 +478,8 @@ namespace TalreRo.SpecialAttribute
                 {
                     // The attribute-based settings are read from the element that contains the
                     // first GridColumns element, not necessarily from the root. When there is no
-                    // GridColumns element, this line throws and none of the attributes are
-                    // applied.
-                    XmlNode xmlNodeParentTemp = newXmlNodeList[0].ParentNode;
+                    // GridColumns element, they are read from the root element.
+                    XmlNode xmlNodeParentTemp = newXmlNodeList.Count > 0 ? newXmlNodeList[0].ParentNode : xmlDocTemp.DocumentElement;
                     if (xmlNodeParentTemp != null && xmlNodeParentTemp.Attributes != null)
                     {
                         if (xmlNodeParentTemp.Attributes["BlnOverCaption"] != null)
