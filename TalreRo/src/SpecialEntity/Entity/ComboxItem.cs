@@ -352,6 +352,7 @@ namespace TalreRo.SpecialEntity.Entity
         public object Clone()
         {
             ComboxItem item = new ComboxItem(this.SourceName, this.Value, this.Text, this.Key, this.Statistics, this.SourceColumnName, this.ShowControl, this.ID, this.PID, this.MainType, this.SubType, this.Type, this.TabKey, this.SubStatistics1, this.DefaultChecked, this.SubFilter, this.SubFilterValue, this.SubFilterSign, this.ValueType, this.SPESOURCENAME, this.ColumnName, this.StartDate, this.EndDate,this.TabPageStatistics , this.RptName);
+            item.Description = this.Description;
             return item;
         }
         #endregion
