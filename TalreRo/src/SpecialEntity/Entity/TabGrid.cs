@@ -992,6 +992,11 @@ namespace TalreRo.SpecialEntity.Entity
             // instance affects both.
             tabgrid.RecSourceType = RecSourceType;
             tabgrid.ShowSideBar = ShowSideBar;
+            tabgrid.BlnMultyCheck = BlnMultyCheck;
+            tabgrid.BlnRowToColumn = BlnRowToColumn;
+            tabgrid.StrExpressionOfCaption = StrExpressionOfCaption;
+            tabgrid.LegendPosition = LegendPosition;
+            tabgrid.ColumnsAsc = ColumnsAsc;
             tabgrid.BlnVisible = BlnVisible;
             tabgrid.ShowSimpleCombox = ShowSimpleCombox;
             tabgrid.ShowTitle = ShowTitle;
