@@ -25,7 +25,7 @@ namespace TalreRo.SpecialEntity.Office
         /// 行集合
         /// </summary>
         [CustomProperty("RowList")]
-        [XmlAttribute()]
+        [XmlArray()]
         [Remark("行集合")]
         public SubRow[] RowList
         {
@@ -42,7 +42,7 @@ namespace TalreRo.SpecialEntity.Office
         /// </summary>
         [Remark("参数列表")]
         [CustomProperty("ParamterList")]
-        [XmlAttribute()]
+        [XmlArray()]
         public ObjectParamter[] ParamterList
         {
             get { return _paramterList; }
@@ -79,7 +79,7 @@ namespace TalreRo.SpecialEntity.Office
         /// 列集合
         /// </summary>
         [CustomProperty("RowList")]
-        [XmlAttribute]
+        [XmlArray]
         [Remark("列集合")]
         public SubCol[] ColList
         {
@@ -206,7 +206,7 @@ namespace TalreRo.SpecialEntity.Office
         /// (Office)列的值对应的类型
         /// </summary>
         [CustomProperty("DataType")]
-        [XmlAttribute()]
+        [XmlIgnore()]
         [Remark("(Office)列的值对应的类型")]
         public Type DataType
         {
