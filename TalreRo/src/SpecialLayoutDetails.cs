@@ -1124,6 +1124,10 @@ namespace TalreRo
                         // after it, so the new controls are layered above them and the old grids
                         // are then cleared away.
                         List<Control> grids = FindIGridControl();
+                        if (grids != null)
+                        {
+                            grids.RemoveAll(g => _listControls.Contains(g));
+                        }
                         this.Controls.Add(_listControls[i]);
                         _listControls[i].BringToFront();//这样子能保证图形跟网格先刷新的问题
                         RemoveControls(grids);
@@ -1332,6 +1336,7 @@ namespace TalreRo
                     oldSpecial = OwnContainer.Controls[0] as SpecialLayoutDetails;
                 if (CommonContant.CurSpeicalPageInfo.SpecialLayoutDetails != this)
                 {
+                    OwnContainer.ResumeLayout(false);
                     return;
                 }
 
