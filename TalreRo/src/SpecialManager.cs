@@ -89,14 +89,16 @@ namespace TalreRo
         private CommonContant CommonContant;
         public LayoutlHelper LayoutlHelper;
         private int _tick;
-        private string _mouseDownInfo;
+        private volatile string _mouseDownInfo;
         private string _lastMouseDownInfoSpecialTopicCode;
         private DateTime _currtime;
         private EmWBBrowser webBrowser;
-        private bool _blnAllowQuest;
+        private volatile bool _blnAllowQuest;
         private bool BlnFav;
         private bool _isShowBlock;
         private Hashtable _indexUrlParameters;
+        private Thread _cacheThread;
+        private readonly ManualResetEvent _cacheStop = new ManualResetEvent(false);
 
         /// <summary>
         /// Returns the system double-click interval in milliseconds; TreeListMouseUp compares
@@ -772,6 +774,8 @@ namespace TalreRo
         }
         void SpecialManager_Disposed(object sender, EventArgs e)
         {
+            ClientCallBack.GetInstance().UserDataSync.UserDataSyncCompleted -= new ClientUserDataSync.UserDataSyncCompletedHandler(UserDataSync_UserDataSyncCompleted);
+            _cacheStop.Set();
             // The shared windows and caches are disposed only when no other panel is still
             // registered.
             CommonContant.SpecialManagers.Remove(this);
@@ -1712,7 +1716,7 @@ namespace TalreRo
         {
 
             // The tree is rebuilt from scratch for codename. Binding and expanding happen inside
-            // BeginUpdate. EndUpdate is reached only on paths that do not return early.
+            // BeginUpdate. EndUpdate is called on every path, including the early returns.
             specialTreeList1.EmListDataSource = LoadSpecialData.LoadDataNew(codename, CommonContant);
             specialTreeList1.treeList.BeginUpdate();
             specialTreeList1.IndexTreeListBind();
@@ -1726,10 +1730,12 @@ namespace TalreRo
             // and requests no topic.
             if (BlnFav && CommonContant.Mod != null)
             {
+                specialTreeList1.treeList.EndUpdate();
                 return;
             }
             if (specialTreeList1.treeList.Nodes.Count == 0)
             {
+                specialTreeList1.treeList.EndUpdate();
                 return;
             }
             TreeListNode node = null;
@@ -1779,9 +1785,12 @@ namespace TalreRo
             string filename = CommonContant.App.ConfigDir + "\\BuildCaches\\CacheCodes";
             if (File.Exists(filename))
             {
-                Thread t = new Thread(new ThreadStart(BuildCahcheThread));
-                t.IsBackground = true;
-                t.Start();
+                if (_cacheThread == null || !_cacheThread.IsAlive)
+                {
+                    _cacheThread = new Thread(new ThreadStart(BuildCahcheThread));
+                    _cacheThread.IsBackground = true;
+                    _cacheThread.Start();
+                }
             }
             else
             {
@@ -1826,9 +1835,15 @@ namespace TalreRo
 
                     _mouseDownInfo = code;
                     _blnAllowQuest = true;
-                    Thread.Sleep(15000);
+                    if (_cacheStop.WaitOne(15000))
+                    {
+                        return;
+                    }
                 }
-                Thread.Sleep(600000);
+                if (_cacheStop.WaitOne(600000))
+                {
+                    return;
+                }
 
             }
 
@@ -2204,8 +2219,8 @@ namespace TalreRo
         private void FavShow()
         {
             // Without a pending Mod, the first leaf is focused. With one, its node is focused if
-            // it is still in favorites. If it is not, Mod is cleared and the first leaf is used,
-            // which requires at least one root.
+            // it is still in favorites. If it is not, Mod is cleared and the first leaf, if any,
+            // is used.
             if (CommonContant.Mod == null)
             {
                 if (specialTreeList1.treeList.Nodes.Count > 0)
@@ -2241,7 +2256,10 @@ namespace TalreRo
                 if (!flag)
                 {
                     CommonContant.Mod = null;
-                    SetTheFirstLeafNodeSelected(specialTreeList1.treeList.Nodes[0]);
+                    if (specialTreeList1.treeList.Nodes.Count > 0)
+                    {
+                        SetTheFirstLeafNodeSelected(specialTreeList1.treeList.Nodes[0]);
+                    }
                 }
             }
         }
