@@ -491,8 +491,9 @@ namespace TalreRo.SpecialCommon
             {
                 XmlNode xnode = nodes[i];
                 XmlNode node = xnode.ParentNode;
-                // Nodes that fail this check, or whose type matches no key, add no entry to
-                // listName, so later indexes into listName assume every node matched.
+                // Nodes that fail this check, or whose type matches no key, add a null entry to
+                // listName, so indexes into listName stay aligned with nodes.
+                string stype = null;
                 if (node != null && node.Attributes != null && xnode.Attributes != null)
                 {
                     string type = xnode.Attributes["type"].Value;
@@ -501,11 +502,12 @@ namespace TalreRo.SpecialCommon
                     {
                         if (type.Contains(item))
                         {
-                            listName.Add(item);
+                            stype = item;
                             break;
                         }
                     }
                 }
+                listName.Add(stype);
             }
 
             SpecialLayoutDetails emReportLayout = null;
@@ -988,12 +990,12 @@ namespace TalreRo.SpecialCommon
                                     t = new DateTime(t.Year, t.Month, 1).AddMonths(-v);
                                     break;
                                 case "END":
-                                    // MONTH/END takes the last day of the current month and then
-                                    // goes back v months; from 15 May with v=1 this gives 30
-                                    // April, because AddMonths clamps the day.
-                                    DateTime t1 = new DateTime(t.Year, t.Month, 1).AddMonths(1);
+                                    // MONTH/END goes back v months from the first of the next
+                                    // month and then takes the day before; from 15 May with v=1
+                                    // this gives 30 April.
+                                    DateTime t1 = new DateTime(t.Year, t.Month, 1).AddMonths(1).AddMonths(-v);
                                     DateTime t2 = t1.AddDays(-1);
-                                    t = t2.AddMonths(-v);
+                                    t = t2;
                                     break;
                                 case "DAY":
                                     t = t.AddMonths(-v);
@@ -1214,6 +1216,7 @@ namespace TalreRo.SpecialCommon
                         item1.SourceName = sourceName;
                         item1.Description = description;
                         items.Add(item1);
+                        dics[sourceName] = items;
                     }
                     else
                     {
