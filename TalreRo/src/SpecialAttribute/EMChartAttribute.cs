@@ -548,10 +548,10 @@ namespace TalreRo.SpecialAttribute
                 doc.LoadXml(xml);
 
                 // Options marked XmlAttribute are read from the element that holds
-                // dataSourceAdaptor. If there is no such element, this line throws, the catch
-                // swallows it, and nothing at all is applied, not even the element-based values
-                // further down.
-                XmlNode node = doc.DocumentElement.GetElementsByTagName("dataSourceAdaptor")[0].ParentNode;
+                // dataSourceAdaptor. If there is no such element, they are read from the root
+                // element.
+                XmlNode nodeAdaptor = doc.DocumentElement.GetElementsByTagName("dataSourceAdaptor")[0];
+                XmlNode node = nodeAdaptor != null ? nodeAdaptor.ParentNode : doc.DocumentElement;
                 if (node.Attributes["StrExpressionOfCaption"] != null)
                 {
                     CommonService.SetProperty(i, "StrExpressionOfCaption", node.Attributes["StrExpressionOfCaption"].Value);
