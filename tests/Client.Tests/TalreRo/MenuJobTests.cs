@@ -135,6 +135,21 @@ namespace Client.Tests.TalreRo
             Assert.Equal("100000000090012", favourites.BindingTypes.Single(b => b.Name == "同步的收藏").QuotoTemplateType);
         }
         [Fact]
+        public void Closed_favourites_page_leaves_a_later_sync_alone()
+        {
+            using ControlBaseForm shell = TalreRoApp.Start(out _);
+            Authentication.UserID = "fav" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            CommonContant.FavoritesDir = null;
+            shell.OpenPage("专题报表收藏夹", "EM://SpecialLayout?modType=Favorites", true);
+            var page = (SpecialManager)shell.SelectedModule;
+            Assert.True(TalreRoApp.PumpUntil(() => App.Field<global::TalreRo.Utrol.SpecialTreeList>(page, "specialTreeList1").EmListDataSource != null));
+            App.Call(shell, "ModuleTabs_TabPageCloseButtonClick", new EMTabPageChangedEventArgs(null, shell.ModuleTabs.SelectedTabPage));
+            Assert.True(page.IsDisposed);
+            // the sync completes without reaching the closed page (which would Invoke on itself, disposed)
+            global::DraviNix.ClientCallBack.GetInstance().Receive(new global::DraviNix.ProcessMessage { RequestType = "USERDATAOPTIONS",
+                RequestString = "SpecialFavorite\r\n2\r\n100,专题报表收藏夹,,1,,,0,|1000009,同步的收藏,100,0,,100000000090012,0," });
+        }
+        [Fact]
         public void Favourites_page_lists_the_saved_reports_and_opens_one()
         {
             using ControlBaseForm shell = TalreRoApp.Start(out _);

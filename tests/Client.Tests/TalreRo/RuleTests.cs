@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Windows.Forms;
 using CyriTo;
 using LanraVel;
 using global::TalreRo.Business;
@@ -86,6 +87,55 @@ namespace Client.Tests.TalreRo
             Assert.Equal(typeof(EMChartControl), LayoutlHelper.FindTypeFromString("TalreRo.Controls.EMChartControl, TalreRo", state));
             Assert.Equal(typeof(global::TalreRo.SpecialAttribute.GridColumnsAttribute), LayoutlHelper.FindTypeFromString("TalreRo.SpecialAttribute.GridColumnsAttribute, TalreRo", state));
             Assert.Null(LayoutlHelper.FindTypeFromString("UnknownComponent", state));
+        }
+
+        [Fact]
+        public void Month_end_offset_takes_the_last_day_of_the_earlier_month()
+        {
+            DateTime saved = CommonContant.ServerDateTime;
+            try
+            {
+                // 30 April back one month: 31 March, not the 30th that April's day count would give
+                CommonContant.ServerDateTime = new DateTime(2024, 4, 30, 10, 0, 0);
+                Assert.Equal(new DateTime(2024, 3, 31), LayoutlHelper.GetFilterValue("DateTime", "MONTH", "END", 1));
+            }
+            finally
+            {
+                CommonContant.ServerDateTime = saved;
+            }
+        }
+
+        [Fact]
+        public void Layout_node_of_an_unknown_type_is_skipped_and_the_next_node_keeps_its_type()
+        {
+            using ControlBaseForm shell = TalreRoApp.Start(out _);
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<Layout><Item X=\"0\" Y=\"0\" width=\"1\" height=\"0.1\"><Component type=\"Other.UnknownComponent\"><Attributes /></Component></Item>"
+                + "<Item X=\"0\" Y=\"0.1\" width=\"1\" height=\"0.9\"><Component type=\"TalreRo.Controls.SCGridGontrol\"><Attributes>"
+                + "<GridColumnsAttribute Type=\"TalreRo.SpecialAttribute.GridColumnsAttribute, TalreRo\"><DataSourceName>BSPE_ISSUE</DataSourceName></GridColumnsAttribute>"
+                + "</Attributes></Component></Item></Layout>");
+            using var host = new Panel { Size = new System.Drawing.Size(400, 300) };
+            LayoutlHelper.BuildControl(host, doc.GetElementsByTagName("Component"), new CommonContant(), new LayoutlHelper(), out global::TalreRo.SpecialLayoutDetails layout);
+            using (layout)
+            {
+                var grid = (IGridControl)Assert.Single(layout._listControls);
+                Assert.IsType<SCGridGontrol>(grid);
+                Assert.Equal("BSPE_ISSUE", grid.DataSourceName);
+            }
+        }
+
+        [Fact]
+        public void Saved_settings_without_columns_or_chart_source_still_apply_their_attributes()
+        {
+            using ControlBaseForm shell = TalreRoApp.Start(out _);
+            using var grid = new SCGridGontrol();
+            new global::TalreRo.SpecialAttribute.GridColumnsAttribute().Deserialize(grid, "<GridColumnsAttribute IntAverage=\"3\" ColumnsAsc=\"true\" />");
+            Assert.Equal(3, grid.IntAverage);
+            Assert.True(grid.ColumnsAsc);
+            using var chart = new EMChartControl();
+            new global::TalreRo.SpecialAttribute.EMChartAttribute().Deserialize(chart, "<EMChartAttribute ShowSideBar=\"true\"><LegendPosition>2</LegendPosition></EMChartAttribute>");
+            Assert.True(chart.ShowSideBar);
+            Assert.Equal(2, chart.LegendPosition);
         }
 
         [Fact]
