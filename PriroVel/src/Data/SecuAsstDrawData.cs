@@ -151,7 +151,7 @@ namespace PriroVel.Data
             // A null or empty part is written as just a 4-byte zero length.
             // SecuAsstDrawSingleData.ByteToFields stops after that length, so no match flag
             // follows.
-            if (_preData != null && _preData.StrValue.Length > 0)
+            if (_preData != null && !string.IsNullOrEmpty(_preData.StrValue))
             {
                 sendByte.Add(_preData.FieldsToByte());
             }
@@ -159,7 +159,7 @@ namespace PriroVel.Data
             {
                 sendByte.Add(BitConverter.GetBytes(0));
             }
-            if (_middleData != null && _middleData.StrValue.Length > 0)
+            if (_middleData != null && !string.IsNullOrEmpty(_middleData.StrValue))
             {
                 sendByte.Add(_middleData.FieldsToByte());
             }
@@ -167,7 +167,7 @@ namespace PriroVel.Data
             {
                 sendByte.Add(BitConverter.GetBytes(0));
             }
-            if (_postData != null && _postData.StrValue.Length > 0)
+            if (_postData != null && !string.IsNullOrEmpty(_postData.StrValue))
             {
                 sendByte.Add(_postData.FieldsToByte());
             }
