@@ -29,8 +29,10 @@ namespace PriroVel
             InitializeComponent();
             this.DoubleBuffered = true;
             // The title is drawn once right away, and pnTop_Paint draws it again on every repaint.
-            // The Graphics object created here is not disposed.
-            DrawText(pnTop.CreateGraphics());
+            using (Graphics g = pnTop.CreateGraphics())
+            {
+                DrawText(g);
+            }
         }
         #endregion
 
@@ -255,14 +257,17 @@ namespace PriroVel
                 {
                     // Drawing happens in an off-screen buffer that is then rendered in one step,
                     // so the list updates without flicker outside the Paint event. The Graphics
-                    // from CreateGraphics is never disposed here.
-                    BufferedGraphics myBuffer = currentContext.Allocate(pnContent.CreateGraphics(), new Rectangle(0, 0, this.pnContent.Width, this.pnContent.Height));
+                    // from CreateGraphics is disposed when the using block ends.
+                    using (Graphics targetGraphics = pnContent.CreateGraphics())
+                    {
+                    BufferedGraphics myBuffer = currentContext.Allocate(targetGraphics, new Rectangle(0, 0, this.pnContent.Width, this.pnContent.Height));
                     Graphics g = myBuffer.Graphics;
                     this.draw(g);
                     myBuffer.Render();
                     // The buffer is disposed only on success; if draw or Render throws, the empty
                     // catch swallows the exception and this buffer is left undisposed.
                     myBuffer.Dispose();
+                    }
                 }
                 catch
                 {
