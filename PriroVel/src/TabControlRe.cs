@@ -204,12 +204,20 @@ namespace PriroVel
         {
             Control ctl = this.listTabPages[index];
             this.listTabPages.RemoveAt(index);
-            panel1.Controls.RemoveAt(index);
+            panel1.Controls.Remove(ctl);
             Control item = this.ListItems[index];
             this.ListItems.RemoveAt(index);
-            this.pnContant.Controls.RemoveAt(index);
+            this.pnContant.Controls.Remove(item);
             this.ListPanels.RemoveAt(index);
             this.ListControls.RemoveAt(index);
+            if (index < this.oldindex)
+            {
+                this.oldindex--;
+            }
+            else if (this.oldindex >= this.ListItems.Count)
+            {
+                this.oldindex = this.ListItems.Count - 1;
+            }
             ctl.Dispose();
             ctl = null;
             item.Dispose();
