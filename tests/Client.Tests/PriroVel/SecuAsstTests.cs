@@ -242,6 +242,45 @@ namespace Client.Tests.PriroVel
         }
 
         [Fact]
+        public void ADrawRecordReadBackWithAnEmptyPartSerialisesAgain()
+        {
+            var record = new SecuAsstDrawData { MiddleData = new SecuAsstDrawSingleData { StrValue = "60", IsMatchWord = true },
+                PostData = new SecuAsstDrawSingleData { StrValue = "0901" }, StockCode = "600901.SH", StockName = "示例银行", Value = "600901.SH", Tag = "沪深股票" };
+            byte[] bytes = record.FieldsToByte();
+            var read = new SecuAsstDrawData();
+            Assert.Equal(bytes.Length, read.ByteToFields(bytes, 0));
+            Assert.Null(read.PreData.StrValue);
+            Assert.Equal(bytes, read.FieldsToByte());
+        }
+
+        [Fact]
+        public void RemovingATabTakesItsOwnHeaderAndContentAndKeepsTheSelection()
+        {
+            using (var tabs = new TabControlRe())
+            {
+                Label[] contents = Enumerable.Range(0, 3).Select(i => new Label { Text = "c" + i }).ToArray();
+                SecuTabPage[] pages = contents.Select((c, i) => new SecuTabPage("t" + i, c)).ToArray();
+                foreach (SecuTabPage page in pages) tabs.Add(page);
+                tabs.SelectTab(2);
+
+                // a tab before the selected one
+                tabs.Remove(0);
+                Assert.Equal(new[] { pages[1], pages[2] }, tabs.ListTabPages);
+                Assert.NotNull(pages[1].Parent);
+                Assert.Same(pages[1].Parent, pages[2].Parent);
+                Assert.Equal(new[] { contents[1], contents[2] }, tabs.TabPages.Cast<Control>().OrderBy(c => c.Text));
+                Assert.Equal(1, tabs.SelectedIndex);
+                Assert.Same(contents[2], tabs.SelectedTab);
+
+                // the selected last tab
+                tabs.Remove(1);
+                tabs.SelectTab(0);
+                Assert.Same(contents[1], tabs.SelectedTab);
+                Assert.True(pages[1].isSelect);
+            }
+        }
+
+        [Fact]
         public void TheSecurityListFileIsReadByItsEmCodeColumn()
         {
             string[] columns = { "STR_EMCODE", "STR_ENGLISHABRIDGE", "STR_ENGLISH", "STR_CHINESEABRIDGE", "STR_CHINESE", "STR_SHORTCUT",
