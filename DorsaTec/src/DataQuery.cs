@@ -728,13 +728,14 @@ namespace DorsaTec
             // WorkingStatusEvent.
             WorkingStatusManager.Start();
             // The lambda copies the pushed status into EmSocketClientFactory.IsWorking, which the
-            // IsWorking property reads. The handle argument is not subscribed here; only the
-            // lambda is added to WorkingStatusEvent.
+            // IsWorking property reads. The handle argument is added after the lambda, so it runs
+            // once IsWorking has been updated.
             BoolHandle wsh = at =>
                 {
                     EmSocketClientFactory.IsWorking = at;
                 };
             StaticEventHandle.WorkingStatusEvent += wsh;
+            StaticEventHandle.WorkingStatusEvent += handle;
         }
 
         /// <summary>
