@@ -386,21 +386,21 @@ namespace DorsaTec
                         }
                         break;
                     case DataType.UShort:
-                        // Values are read as signed 16-bit; the comparison with NullUInt16 (65535)
-                        // promotes both sides to int, so a signed value can never equal it and
-                        // only Int16.MinValue is treated as missing.
+                        // Values are read as signed 16-bit; the bits are compared with NullUInt16 (65535)
+                        // as unsigned, so both that sentinel and Int16.MinValue are treated as
+                        // missing.
                         Int16 uint16 = br.ReadInt16();
-                        if (uint16 != System.Int16.MinValue && uint16 != NullUInt16)
+                        if (uint16 != System.Int16.MinValue && unchecked((UInt16)uint16) != NullUInt16)
                         {
                             FCurrentRecord[i] = uint16;
                         }
                         break;
                     case DataType.UInt:
-                        // Read as signed Int32 and compared against NullUInt32 (4,294,967,295)
-                        // after promotion to long; a signed value can never reach it, so only
-                        // Int32.MinValue maps to a missing value.
+                        // Read as signed Int32 and its bits compared against NullUInt32 (4,294,967,295)
+                        // as unsigned; both that sentinel and Int32.MinValue map to a missing
+                        // value.
                         Int32 rvlUint = br.ReadInt32();
-                        if (rvlUint != System.Int32.MinValue && rvlUint != NullUInt32)
+                        if (rvlUint != System.Int32.MinValue && unchecked((UInt32)rvlUint) != NullUInt32)
                         {
                             FCurrentRecord[i] = rvlUint;
                         }
