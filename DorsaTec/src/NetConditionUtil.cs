@@ -175,7 +175,10 @@ namespace DorsaTec
                 }, ser);
             }
             mre.WaitOne(13 * 1000, false);
-            return lsSocketStatusEnts;
+            lock (lsSocketStatusEnts)
+            {
+                return new List<SocketStatusEnt>(lsSocketStatusEnts);
+            }
         }
 
         private static SocketStatusEnt CheckService(TcpServerEntity ser, SocketErrorType errType, int port)
