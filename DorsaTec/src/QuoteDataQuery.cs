@@ -123,7 +123,10 @@ namespace DorsaTec
                     new Thread(start).Start();
                 }
             }
-            waitHandle.WaitOne();
+            if (lsKeepGroup.Count > 0)
+            {
+                waitHandle.WaitOne();
+            }
             stopwatch.Stop();
             EmSocketClient.QueryLogger.LogInfo("行情连接初始化完成！用时 " + stopwatch.ElapsedMilliseconds);
         }
