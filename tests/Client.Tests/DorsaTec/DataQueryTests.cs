@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using DorsaTec;
 using EmSocketClient;
 using LanraVel;
 using Xunit;
+using ZenraBex;
 
 namespace Client.Tests.DorsaTec
 {
@@ -107,6 +109,67 @@ namespace Client.Tests.DorsaTec
 
             Assert.Equal(EmErrorType.ENT_CONDITION_ERROR, Assert.Throws<EmQueryException>(() => new DataQuery().Query(twins)).ErrorType);
             Assert.Throws<EmQueryException>(() => new DataQuery().Query(new List<DataTransmission> { new DataTransmission() }));
+        }
+
+        [Fact]
+        public void WorkStatusHandleHearsAQueryStartAndEnd()
+        {
+            List<bool> heard = new List<bool>();
+            DelegateMgr.BoolHandle handle = at => heard.Add(at);
+            DataQuery.InitWorkStatusHandle(handle);
+            try
+            {
+                new DataQuery().QueryStatics(new DataTransmission { DataSource = "IND_SECUINFO" });
+            }
+            finally
+            {
+                StaticEventHandle.WorkingStatusEvent -= handle;
+            }
+            Assert.Equal(new[] { true, false }, heard);
+        }
+
+        [Fact]
+        public void UnsignedMissingValuesOfAnIndicatorTableStayEmpty()
+        {
+            MemoryStream table = new MemoryStream();
+            using (BinaryWriter bw = new BinaryWriter(table))
+            {
+                bw.Write("T");
+                bw.Write((short)6);
+                bw.Write("A"); bw.Write((byte)DataType.UShort);
+                bw.Write("B"); bw.Write((byte)DataType.UInt);
+                bw.Write((ushort)7); bw.Write(9u);
+                bw.Write(ushort.MaxValue); bw.Write(uint.MaxValue);
+            }
+            byte[] body = table.ToArray();
+            MemoryStream reply = new MemoryStream();
+            using (BinaryWriter bw = new BinaryWriter(reply))
+            {
+                bw.Write(1L);
+                bw.Write((long)body.Length);
+                bw.Write(body);
+            }
+
+            DataTable result = ((DataSet)DataTypeFormat.GetResponseObjByType(EmDataType.DataSetForIndicator, new SocketMessageStatus { ResponseBytes = reply.ToArray() })).Tables[0];
+
+            Assert.Equal(new object[] { (ushort)7, 9u }, result.Rows[0].ItemArray);
+            Assert.Equal(new object[] { DBNull.Value, DBNull.Value }, result.Rows[1].ItemArray);
+        }
+
+        [Fact]
+        public void QuoteConnectionsReturnWhenTheLineHasNoQuoteServer()
+        {
+            DataQuery.NetType = EmNetType.Netcom;
+            try
+            {
+                Thread init = new Thread(() => DataQuery.InitQuoteConnectionMult()) { IsBackground = true };
+                init.Start();
+                Assert.True(init.Join(10000));
+            }
+            finally
+            {
+                DataQuery.NetType = EmNetType.Telecom;
+            }
         }
     }
 }
