@@ -254,14 +254,22 @@ namespace CyriTo
 
             if (File.Exists(fullName))//是软件路径
             {
-                System.Diagnostics.Process p = new System.Diagnostics.Process();
-                p.StartInfo.Verb = "runas";
-                p.StartInfo.FileName = fullName;
-                // This path is not inside a try block, so an exception from Substring or Start
-                // propagates out of the click handler.
-                p.StartInfo.WorkingDirectory = fullName.Substring(0, fullName.LastIndexOf("\\"));
-                p.Start();
-                p.Dispose();
+                try
+                {
+                    System.Diagnostics.Process p = new System.Diagnostics.Process();
+                    p.StartInfo.Verb = "runas";
+                    p.StartInfo.FileName = fullName;
+                    // An exception from Substring or Start is logged by the catch below and the
+                    // window stays open.
+                    p.StartInfo.WorkingDirectory = fullName.Substring(0, fullName.LastIndexOf("\\"));
+                    p.Start();
+                    p.Dispose();
+                }
+                catch (Exception ex)
+                {
+                    LogWriter.Write("交易", "发生错误:" + ex.Message + "\r\n" + ex.StackTrace, LogScope.Error);
+                    return;
+                }
                 if (tradeSettingBaseForm != null)
                     tradeSettingBaseForm.Close();
                 return;
