@@ -127,11 +127,11 @@ namespace CyriTo
                     new RectangleF(0, 0, this.BarBackImage.Width - 2, this.BarBackImage.Height),
                     GraphicsUnit.Pixel);
                 //进度图
-                float ValuePercent = this.Value / ((float)this.Maximum - (float)this.Minimum);
+                float ValuePercent = ((float)this.Value - (float)this.Minimum) / ((float)this.Maximum - (float)this.Minimum);
                 // At a zero share the bar image is not drawn at all.
                 if (ValuePercent != 0)
                 {
-                    // The filled width is Value / (Maximum - Minimum) of the control width. With
+                    // The filled width is (Value - Minimum) / (Maximum - Minimum) of the control width. With
                     // 0..100, Value 25 and a 200-pixel control, the bar is 50 pixels wide. The bar
                     // is one pixel shorter than the background.
                     BackRect = new RectangleF(Left, Top, MyRect.Width * ValuePercent, MyRect.Height - 1);
