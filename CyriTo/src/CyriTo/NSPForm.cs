@@ -271,7 +271,7 @@ namespace CyriTo
                 var path = ServiceHelper._pathHelper.TempDir + "ServerTest.txt";
                 // Nine commas precede the row index and the Net value, so they land in the ninth
                 // and tenth comma-separated fields.
-                System.IO.File.WriteAllText(path, string.Format(",,Standard,,,,,,{0},{1}", view.CurrentCell.RowIndex, value));
+                System.IO.File.WriteAllText(path, string.Format(",,Standard,,,,,,{0},{1}", row.Index, value));
             }
             this.Close();
         }
