@@ -431,15 +431,20 @@ namespace CyriTo
         }
 
         /// <summary>
-        /// Runs on the worker thread once GetPhisicalMemory finishes. EndInvoke rethrows any
-        /// exception that the query raised.
+        /// Runs on the worker thread once GetPhisicalMemory finishes. An exception that the query
+        /// raised, rethrown by EndInvoke, is dropped and leaves rAMInfo unset.
         /// </summary>
         void GetPhisicalMemoryCompleted(IAsyncResult asyncResult)
         {
             if (asyncResult == null)
                 return;
-            rAMInfo = string.Format("{0}G",
-                (asyncResult.AsyncState as GetPhisicalMemoryHandlr).EndInvoke(asyncResult));
+            try
+            {
+                rAMInfo = string.Format("{0}G",
+                    (asyncResult.AsyncState as GetPhisicalMemoryHandlr).EndInvoke(asyncResult));
+            }
+            catch
+            { }
         }
 
         private delegate int GetPhisicalMemoryHandlr();
