@@ -26,6 +26,7 @@ namespace CyriTo
         /// the file, so the file is what counts.
         /// </summary>
         private static Dictionary<string, DataTable> blockDetails = new Dictionary<string, DataTable>();
+        private static readonly object blockDetailsLock = new object();
         public static bool IsOptionalSecuritySaved
         {
             get
@@ -34,7 +35,7 @@ namespace CyriTo
             }
             set
             {
-                lock (blockDetails)
+                lock (blockDetailsLock)
                 {
                     isOptionalSecuritySaved = value;
                 }
@@ -132,7 +133,7 @@ namespace CyriTo
         /// <param name="dataTable"></param>
         public static void AddSectorToLocal(string sectorID, DataTable dataTable)
         {
-            lock (blockDetails)
+            lock (blockDetailsLock)
             {
                 if (OptionalSecurityFileHelper.IsExistFile(cacheFilePath))
                 {
@@ -170,7 +171,7 @@ namespace CyriTo
         public static DataTable GetSectorSecurity(string sectorID)
         {
             DataTable dt = null;
-            lock (blockDetails)
+            lock (blockDetailsLock)
             {
                 if (OptionalSecurityFileHelper.IsExistFile(cacheFilePath))
                 {
@@ -196,7 +197,7 @@ namespace CyriTo
         /// <param name="sectorId"></param>
         public static void DeleteSector(string sectorId)
         {
-            lock (blockDetails)
+            lock (blockDetailsLock)
             {
                 if (OptionalSecurityFileHelper.IsExistFile(cacheFilePath))
                 {
