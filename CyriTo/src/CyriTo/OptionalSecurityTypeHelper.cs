@@ -67,7 +67,7 @@ namespace CyriTo
                 {
                     BinaryFormatter bf = new BinaryFormatter();
                     // BinaryFormatter needs every object in the graph to be serializable.
-                    // Otherwise Serialize throws, the catch returns, and isSaved keeps its value.
+                    // Otherwise Serialize throws and the catch sets isSaved to false.
                     bf.Serialize(fs, userBindingTypeList);
                     fs.Close();
                     isSaved = true;
@@ -75,6 +75,7 @@ namespace CyriTo
             }
             catch (Exception ex)
             {
+                isSaved = false;
                 return;
             }
         }
