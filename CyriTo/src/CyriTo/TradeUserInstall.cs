@@ -138,7 +138,7 @@ namespace CyriTo
             {
                 // Opens the dialog in the folder of the current file; for example, C:\Trade\x.exe
                 // starts in C:\Trade.
-                dlg.InitialDirectory = textBox1.Text.Trim().Substring(0, textBox1.Text.Trim().LastIndexOf(@"\"));
+                dlg.InitialDirectory = Path.GetDirectoryName(Path.GetFullPath(textBox1.Text.Trim()));
                 dlg.FileName = textBox1.Text.Trim();
             }
             else
