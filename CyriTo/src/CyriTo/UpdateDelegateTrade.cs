@@ -274,6 +274,10 @@ namespace CyriTo
             // Walk the list backwards so RemoveAt(i) never shifts an entry not yet visited.
             // Removing a ListView item also drops it from SelectedItems, so that loop runs
             // backwards too, and the break stops one selected row from removing a second entry.
+            if (installedDic == null)
+            {
+                return;
+            }
             for (int i = installedDic.Count - 1; i >= 0; i--)
             {
                 for (int j = listView1.SelectedItems.Count - 1; j >= 0; j--)
