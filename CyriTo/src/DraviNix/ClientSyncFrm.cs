@@ -36,7 +36,7 @@ namespace DraviNix
         public ClientSyncFrm()
         {
             this.InitializeComponent();
-            this.formName = AppHost.ClientSyncName;
+            this.FormName = AppHost.ClientSyncName;
             this.StartPosition = FormStartPosition.Manual;
             this.Location = new Point(-1000, -1000);
             WindowMessages.Register(this);
