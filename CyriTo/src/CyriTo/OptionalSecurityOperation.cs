@@ -13,7 +13,7 @@ namespace CyriTo
     {
         /// <summary>
         /// Set to true only by ToSaveBlockDetails, after the file has been written without an
-        /// exception; a failed save leaves the old value.
+        /// exception; a failed save sets it back to false.
         /// </summary>
         private static bool isOptionalSecuritySaved = false;//方块信息整合是否已经保存
 
@@ -121,6 +121,7 @@ namespace CyriTo
                 }
                 catch (Exception ex)
                 {
+                    IsOptionalSecuritySaved = false;
                     return;
                 }
             }
