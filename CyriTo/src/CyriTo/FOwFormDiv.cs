@@ -560,7 +560,7 @@ namespace CyriTo
                                     // right edge minus the bar width. With track width 200, bar
                                     // width 20 and rate 0.5, it sits at X+90. At rate zero no bar
                                     // is drawn.
-                                    float rate = rateItem.Value / (rateItem.Maximum - rateItem.Minimum);
+                                    float rate = (float)(rateItem.Value - rateItem.Minimum) / (rateItem.Maximum - rateItem.Minimum);
                                     if (rate != 0.0f)
                                     {
                                         // The bar is raised by half its own height above the
