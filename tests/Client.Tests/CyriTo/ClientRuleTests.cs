@@ -117,6 +117,33 @@ namespace Client.Tests.CyriTo
         }
 
         [Fact]
+        public void TradeProgramWhoseFolderIsNotSplitByBackslashesAndRemoveWithoutAListLeaveTheProgramRunning()
+        {
+            string root;
+            using (ControlBaseForm main = CyriToApp.Start(out root))
+            {
+                File.WriteAllText(root + "a.exe", "");
+                File.WriteAllText(root + "b.exe", "");
+                string setting = Path.Combine(root, "config", "TradeSetting", "InstalledSoftware.txt");
+                Directory.CreateDirectory(Path.GetDirectoryName(setting));
+                File.WriteAllText(setting, "[{\"Name\":\"甲\",\"FullName\":\"" + root + "a.exe\"},{\"Name\":\"乙\",\"FullName\":\"" + root + "b.exe\"}]");
+                using (EMBaseForm host = new EMBaseForm(false))
+                {
+                    DelegateTradeFrom launcher = new DelegateTradeFrom();
+                    host.Controls.Add(launcher);
+                    host.Show();
+                    KLinkButton first = new KLinkButton { Tag = new SetTradeDataClass { Name = "甲", FullName = root + "a.exe" } };
+                    CyriToApp.Call(launcher, "linkButton_Click", first, new ObjectMouseEventArgs(first, null));
+                    Assert.False(host.IsDisposed);
+                }
+
+                File.Delete(setting);
+                UpdateDelegateTrade update = new UpdateDelegateTrade();
+                CyriToApp.Call(update, "removeButton_Click", null, null);
+            }
+        }
+
+        [Fact]
         public void DbfExportHoldsEveryRowInFieldsAsWideAsTheLongestValue()
         {
             DataTable table = new DataTable();

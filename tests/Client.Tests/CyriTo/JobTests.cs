@@ -57,6 +57,25 @@ namespace Client.Tests.CyriTo
         }
 
         [Fact]
+        public void ProviderPickerConfirmsTheSavedChoiceWithoutAClick()
+        {
+            string root;
+            using (ControlBaseForm main = CyriToApp.Start(out root))
+            {
+                File.Copy(TestFiles.BinPath("config/ServerList.json"), Path.Combine(root, "config", "ServerList.json"));
+                File.WriteAllText(Path.Combine(root, "temp", "ServerTest.txt"), ",,Standard,,,,,,1,21");
+                using (NSPForm form = new NSPForm())
+                {
+                    form.Show();
+                    CyriToApp.Pump();
+                    CyriToApp.Call(form, "confirm_Click", null, null);
+
+                    Assert.Equal(",,Standard,,,,,,1,21", File.ReadAllText(Path.Combine(root, "temp", "ServerTest.txt")));
+                }
+            }
+        }
+
+        [Fact]
         public void TradeLauncherDropsAProgramThatIsGoneAndOpensItsSetup()
         {
             string root;
@@ -123,6 +142,31 @@ namespace Client.Tests.CyriTo
         }
 
         [Fact]
+        public void WatchListSaveIntoAMissingFolderIsNotReportedAsSaved()
+        {
+            string dir = TestFiles.NewDir();
+            string old = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir;
+            try
+            {
+                Directory.CreateDirectory(Path.Combine("data", "BlockDetails"));
+                OptionalSecurityTypeHelper.Instance.SaveListToLocal(new List<string> { "自选1" });
+                OptionalSecurityOperation.AddSectorToLocal("自选1", new DataTable());
+                Assert.True(OptionalSecurityTypeHelper.Instance.IsSaved && OptionalSecurityOperation.IsOptionalSecuritySaved);
+
+                Directory.Delete("data", true);
+                OptionalSecurityTypeHelper.Instance.SaveListToLocal(new List<string> { "自选1" });
+                OptionalSecurityOperation.AddSectorToLocal("自选2", new DataTable());
+                Assert.False(OptionalSecurityTypeHelper.Instance.IsSaved);
+                Assert.False(OptionalSecurityOperation.IsOptionalSecuritySaved);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = old;
+            }
+        }
+
+        [Fact]
         public void ClientMessagesReachTheHostInProcessAndTheRepliesComeBack()
         {
             string root;
@@ -174,6 +218,22 @@ namespace Client.Tests.CyriTo
                     Assert.Equal(Color.Blue.ToArgb(), shot.GetPixel(60, 10).ToArgb());
                     Assert.Equal(Color.Lime.ToArgb(), shot.GetPixel(90, 30).ToArgb());
                     Assert.Equal(Color.White.ToArgb(), shot.GetPixel(110, 30).ToArgb());
+                }
+            }
+        }
+
+        [Fact]
+        public void RateBarCountsFromItsMinimum()
+        {
+            using (KDrawingBoard board = new KDrawingBoard { Size = new Size(200, 20), BackColor = Color.White })
+            using (Bitmap bar = Solid(Color.Red), back = Solid(Color.Blue))
+            {
+                board.AddControl(new KRate { Rectangle = new Rectangle(0, 0, 200, 20), Minimum = 100, Maximum = 200, Value = 150, BarImage = (Image)bar.Clone(), BarBackImage = (Image)back.Clone() });
+                using (Bitmap shot = new Bitmap(200, 20))
+                {
+                    board.DrawToBitmap(shot, new Rectangle(0, 0, 200, 20));
+                    Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(90, 10).ToArgb());
+                    Assert.Equal(Color.Blue.ToArgb(), shot.GetPixel(110, 10).ToArgb());
                 }
             }
         }
