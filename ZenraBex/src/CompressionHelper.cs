@@ -281,7 +281,11 @@ namespace ZenraBex
                             // not yet compressed.
                             dataBuffer = new byte[sliceBytes];
                         }
-                        WaitHandle.WaitAll(numCountdownEvents, 30000);
+                        DateTime deadline = DateTime.Now.AddMilliseconds(30000);
+                        for (int i = 0; i < numCountdownEvents.Length; i++)
+                        {
+                            numCountdownEvents[i].WaitOne(Math.Max(0, (int)(deadline - DateTime.Now).TotalMilliseconds));
+                        }
                         byte[] temp = null;
                         count = 0;
                         // Slices finish in any order. Walking result by index keeps the output in
@@ -437,7 +441,7 @@ namespace ZenraBex
                     ms = DeCompressGzip2Stream(sourceBytes);
                     break;
                 case CompressType.SevenZip:
-                    ms = DeCompressGzip2Stream(sourceBytes);
+                    ms = new MemoryStream(DeCompress7zip(sourceBytes));
                     break;
                 case CompressType.Aced:
                     ms = new MemoryStream(Compression.AcedInflator.Instance.Decompress(sourceBytes, 0, 0, 0));
