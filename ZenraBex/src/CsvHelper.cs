@@ -75,7 +75,7 @@ namespace ZenraBex
 			{
 				fileName = GetRandomFileName();
 			}
-			ExportCSV();
+			File.WriteAllText(fileName, ExportCSV(), Encoding.UTF8);
 		}
 
 		public DataTable GetCsvData(string filePath, string fileName)
@@ -167,7 +167,7 @@ namespace ZenraBex
 		{
 			Random random = new Random((int)DateTime.Now.Ticks);
 			string text = random.Next(2147483647).ToString();
-			return string.Format("{0}_{1}.csv", DateTime.Now.ToShortDateString(), text);
+			return string.Format("{0}_{1}.csv", DateTime.Now.ToString("yyyyMMdd"), text);
 		}
 
 		public static DataTable CsvToDataTable(string path, params char[] separator)
