@@ -266,7 +266,7 @@ namespace ZenraBex
                     PropertyInfo prop = obj.GetType().GetProperty(column.ColumnName);
                     try
                     {
-                        object value = row[column.ColumnName];
+                        object value = row.IsNull(column) ? null : row[column.ColumnName];
                         prop.SetValue(obj, value, null);
                     }
                     catch
