@@ -460,11 +460,17 @@ namespace ZenraBex
                         break;
 
                     case DataType.Byte:
-                        row[i] = br.ReadByte().ToString();
+                        {
+                            byte tmp = br.ReadByte();
+                            row[i] = tmp == byte.MaxValue ? ifMaxAssignDefaultValue : tmp.ToString();
+                        }
                         break;
 
                     case DataType.Short:
-                        row[i] = br.ReadInt16().ToString();
+                        {
+                            Int16 tmp = br.ReadInt16();
+                            row[i] = tmp == Int16.MaxValue ? ifMaxAssignDefaultValue : tmp.ToString();
+                        }
                         break;
 
                     case DataType.UShort:

@@ -310,14 +310,16 @@ namespace LanraVel.Utils
                         row[i] = SerializeHelper.ReadVariableString(br);
                         break;
                     case DataType.Byte:
-                        row[i] = br.ReadByte().ToString();
+                        byte byteTemp = br.ReadByte();
+                        row[i] = byteTemp == byte.MaxValue ? ifMaxAssignDefaultValue : byteTemp.ToString();
                         break;
                     case DataType.Short:
-                        row[i] = br.ReadInt16().ToString();
+                        short int16Temp = br.ReadInt16();
+                        row[i] = int16Temp == short.MaxValue ? ifMaxAssignDefaultValue : int16Temp.ToString();
                         break;
                     case DataType.UShort:
                         ushort shortTemp = br.ReadUInt16();
-                        //ushort,int,uint,long,float,double类型如果为他们的最大值则代表无效值，要显示“--”
+                        //byte,short,ushort,int,uint,long,float,double类型如果为他们的最大值则代表无效值，要显示“--”
                         row[i] = shortTemp == ushort.MaxValue ? ifMaxAssignDefaultValue : shortTemp.ToString();
                         break;
                     case DataType.Int:
