@@ -101,8 +101,10 @@ namespace ZenraBex
                         }
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    messge = ex.Message;
+                    throw;
                 }
             }
         }
