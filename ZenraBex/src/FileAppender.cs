@@ -88,12 +88,12 @@ namespace ZenraBex
                         int idx = f.LastIndexOf('.');
                         if (idx == -1)
                             idx = f.Length;
+                        string tral = lastWriteTime.ToString("yyyyMMdd");
                         if (isNewDay)
                         {
                             seqNo = -1;
                             lastWriteTime = DateTime.Now;
                         }
-                        string tral = lastWriteTime.ToString("yyyyMMdd");
                         string dest = null;
                         string dir = Path.GetDirectoryName(logFile);
                         // Tries the date before the extension first, then date_1, date_2 and so on
