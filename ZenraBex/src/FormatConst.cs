@@ -64,7 +64,7 @@ namespace ZenraBex
         /// <summary>
         /// 表示201212122359
         /// </summary>
-        public const string DateFormatyyyyMMddhhmm = "yyyyMMddhhmm";
+        public const string DateFormatyyyyMMddhhmm = "yyyyMMddHHmm";
 
         /// <summary>
         /// 表示18:15:04.123
