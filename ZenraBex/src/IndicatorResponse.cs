@@ -24,6 +24,10 @@ namespace ZenraBex
 						ParseIndicatorFromStream(reader);
 					}
 				}
+				if (dataBytes == null)
+				{
+					return new T[0];
+				}
 				using MemoryStream input2 = new MemoryStream(dataBytes, writable: false);
 				using BinaryReader binaryReader = new BinaryReader(input2, SerializeHelper.encoding);
 				int num = indicatorHeader.recCount;
@@ -68,6 +72,10 @@ namespace ZenraBex
 						ParseIndicatorFromStream(reader);
 					}
 				}
+				if (dataBytes == null)
+				{
+					return result;
+				}
 				using MemoryStream input2 = new MemoryStream(dataBytes, writable: false);
 				using BinaryReader binaryReader = new BinaryReader(input2, SerializeHelper.encoding);
 				if (dataType == DataType.ByteArray)
@@ -90,6 +98,10 @@ namespace ZenraBex
 						using BinaryReader reader = new BinaryReader(input, SerializeHelper.encoding);
 						ParseIndicatorFromStream(reader);
 					}
+				}
+				if (dataBytes == null)
+				{
+					return new object[0];
 				}
 				using MemoryStream input2 = new MemoryStream(dataBytes, writable: false);
 				using BinaryReader binaryReader = new BinaryReader(input2, SerializeHelper.encoding);
