@@ -68,8 +68,8 @@ namespace ZenraBex
                 {
                     throw new InvalidDataException("报表数量无效");
                 }
-                // With a count of zero, reportList stays null.
-                if (count > 0 && reportList == null)
+                // The list is created even when the count is zero.
+                if (reportList == null)
                 {
                     reportList = new List<ReportResponse>();
                 }
