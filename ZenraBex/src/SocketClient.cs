@@ -121,8 +121,19 @@ namespace ZenraBex
 
 		public bool ConnectWait(string host, int port, TimeSpan timeout)
 		{
-			this.ConnectAsync(host, port);
-			this.autoResetEvent.WaitOne(timeout);
+			if (host == null || !IPAddress.TryParse(host, out IPAddress address))
+			{
+				throw new ArgumentException("host参数非ip地址");
+			}
+			this.asyncSocketEventArgs.RemoteEndPoint = new IPEndPoint(address, port);
+			if (!this.socket.ConnectAsync(this.asyncSocketEventArgs))
+			{
+				this.AsynCompleted(null, this.asyncSocketEventArgs);
+			}
+			if (this.autoResetEvent.WaitOne(timeout) && this.asyncSocketEventArgs.SocketError != 0)
+			{
+				throw new SocketException((int)this.asyncSocketEventArgs.SocketError);
+			}
 			return this.socket.Connected;
 		}
 
@@ -164,7 +175,10 @@ namespace ZenraBex
 			{
 				this.asyncSocketEventArgs.SetBuffer(userToken.data, 0, userToken.data.Length);
 				this.asyncSocketEventArgs.UserToken = userToken;
-				this.socket.SendAsync(this.asyncSocketEventArgs);
+				if (!this.socket.SendAsync(this.asyncSocketEventArgs))
+				{
+					this.AsynCompleted(null, this.asyncSocketEventArgs);
+				}
 			}
 		}
 
@@ -309,6 +323,10 @@ namespace ZenraBex
 
 		public void Close()
 		{
+			if (this.socket != null)
+			{
+				this.socket.Close();
+			}
 			this.Dispose(handDisposing: true);
 		}
 	}
