@@ -7,8 +7,8 @@ using System.Runtime.InteropServices;
 namespace ZenraBex
 {
     /// <summary>
-    /// Keeps one shared list of clients per server group. No lock is taken when picking a client,
-    /// so Get calls from several threads can race on the client states.
+    /// Keeps one shared list of clients per server group. Picking a client is done under a lock,
+    /// so Get calls from several threads do not hand out the same pooled client.
     /// </summary>
     public class SocketPool
     {
@@ -82,9 +82,9 @@ namespace ZenraBex
         }
 
         /// <summary>
-        /// Loops until a connected client is found. Only exceptions count toward the retry limit:
-        /// with an unknown group, or a connect that returns false without throwing, the loop never
-        /// ends. retryTime++ logs the count before incrementing, so the 4th failure throws after
+        /// Loops until a connected client is found. Every failed attempt counts toward the retry limit,
+        /// including an unknown group or a connect that returns false without throwing.
+        /// retryTime++ logs the count before incrementing, so the 4th failure throws after
         /// messages numbered 0 to 3.
         /// </summary>
         public static SocketClient Get(string group)
@@ -117,6 +117,7 @@ namespace ZenraBex
                             break;
                         }
                     }
+                    throw new InvalidOperationException();
                 }
                 catch
                 {
@@ -130,14 +131,16 @@ namespace ZenraBex
         }
 
         /// <summary>
-        /// Idle clients are marked Using. A Used client is renewed and handed out without a state
-        /// change. If nothing is free, a new client is made for the first node's endpoint. It is
+        /// Idle clients are marked Using. A Used client is renewed, marked Using and handed out.
+        /// If nothing is free, a new client is made for the first node's endpoint. It is
         /// not added to the list, so it is never reused.
         /// </summary>
         private static SocketClient GetFreeConnection(string group)
         {
             SocketClient socket = null;
             List<SocketClient> lst;
+            lock (socketDict)
+            {
             if (group != null && socketDict.TryGetValue(group, out lst))
             {
                 foreach (SocketClient s in lst)
@@ -152,6 +155,7 @@ namespace ZenraBex
                     {
                         s.Renew();
                         socket = s;
+                        s.state = SocketState.Using;
                         break;
                     }
                 }
@@ -160,6 +164,7 @@ namespace ZenraBex
                     socket = new SocketClient(lst[0].hostEndPoint);
                     socket.state = SocketState.Initial;
                 }
+            }
             }
             return socket;
         }
