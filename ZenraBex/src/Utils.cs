@@ -232,7 +232,7 @@ namespace ZenraBex
 				{
 					throw new Exception("曲线树文件不存在");
 				}
-				using FileStream input = new FileStream(fileName, FileMode.Open);
+				using FileStream input = new FileStream(fileName, FileMode.Open, FileAccess.Read);
 				using BinaryReader binaryReader = new BinaryReader(input);
 				try
 				{
@@ -258,6 +258,7 @@ namespace ZenraBex
 				}
 				catch
 				{
+					dataTable = null;
 				}
 			}
 			return dataTable;
@@ -272,7 +273,7 @@ namespace ZenraBex
 				{
 					throw new Exception("债券基本信息文件不存在");
 				}
-				using FileStream input = new FileStream(fileName, FileMode.Open);
+				using FileStream input = new FileStream(fileName, FileMode.Open, FileAccess.Read);
 				using BinaryReader binaryReader = new BinaryReader(input);
 				try
 				{
@@ -303,6 +304,7 @@ namespace ZenraBex
 				}
 				catch
 				{
+					dataTable = null;
 				}
 			}
 			return dataTable;
