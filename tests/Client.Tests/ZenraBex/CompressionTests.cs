@@ -50,6 +50,16 @@ namespace Client.Tests.ZenraBex
         }
 
         [Fact]
+        public void LargeSevenZipReplyUnpacksAsAStream()
+        {
+            // more slices than WaitAll could wait on (64)
+            byte[] original = Text(65 * CompressionHelper.sliceBytes + 1);
+            byte[] packed = CompressionHelper.Compress(CompressType.SevenZip, original);
+
+            Assert.Equal(original, CompressionHelper.DeCompress2Stream(CompressType.SevenZip, packed).ToArray());
+        }
+
+        [Fact]
         public void TruncatedSevenZipFrameIsRejected()
         {
             byte[] packed = CompressionHelper.Compress(CompressType.SevenZip, Text(1000));

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using ZenraBex;
@@ -18,6 +20,60 @@ namespace Client.Tests.ZenraBex
             Assert.Equal("name", table.Columns[1].ColumnName);
             Assert.Equal(2, table.Rows.Count);
             Assert.Equal("国债二", table.Rows[1]["name"]);
+        }
+
+        [Fact]
+        public void ExportedTableIsWrittenToItsFile()
+        {
+            DataTable source = new DataTable();
+            source.Columns.Add("code");
+            source.Columns.Add("name");
+            source.Rows.Add("019547", "国债一");
+            string path = Path.Combine(TestFiles.NewDir(), "out.csv");
+
+            new CsvHelper(source).DataToCSV(path);
+
+            Assert.Equal("国债一", CsvHelper.CsvToDataTable(path).Rows[0]["name"]);
+        }
+
+        public class Quote
+        {
+            public string Code { get; set; }
+            public double Price { get; set; }
+        }
+
+        [Fact]
+        public void NullCellBecomesTheDefaultValue()
+        {
+            DataTable source = new DataTable();
+            source.Columns.Add("Code");
+            source.Columns.Add("Price", typeof(double));
+
+            Quote quote = DataSetHelper.CreateItem<Quote>(source.Rows.Add("019547", DBNull.Value));
+
+            Assert.Equal("019547", quote.Code);
+            Assert.Equal(0.0, quote.Price);
+        }
+
+        [Fact]
+        public void NullByteAndShortShowTheDefaultText()
+        {
+            List<DataType> types = new List<DataType> { DataType.Byte, DataType.Short };
+            DataTable source = new DataTable();
+            source.Columns.Add("b", typeof(byte));
+            source.Columns.Add("s", typeof(short));
+            MemoryStream ms = new MemoryStream();
+            DataTypeHelper.SerializeDataRow(source.Rows.Add(DBNull.Value, DBNull.Value), types, new BinaryWriter(ms));
+            DataTable text = new DataTable();
+            text.Columns.Add("b");
+            text.Columns.Add("s");
+            DataRow row = text.NewRow(), copy = text.NewRow();
+
+            DataTypeHelper.DeSerilizeFullStringDataRow(row, types, new BinaryReader(new MemoryStream(ms.ToArray())), "--", null);
+            global::LanraVel.Utils.DataTypeHelper.DeSerilizeFullStringDataRow(copy, types, new BinaryReader(new MemoryStream(ms.ToArray())));
+
+            Assert.Equal(new object[] { "--", "--" }, row.ItemArray);
+            Assert.Equal(new object[] { "--", "--" }, copy.ItemArray);
         }
 
         [Fact]

@@ -72,6 +72,19 @@ namespace Client.Tests.ZenraBex
         }
 
         [Fact]
+        public void EmptyRepliesGiveEmptyResults()
+        {
+            ReportsResponse reports = new ReportsResponse { ResponseBytes = BitConverter.GetBytes(0) };
+            Assert.Equal(0, reports.GetDataSet(null, null, null).Tables.Count);
+
+            MemoryStream ms = new MemoryStream();
+            new IndicatorHeader { recCount = 0 }.WriteStream(new BinaryWriter(ms));
+            IndicatorResponse indicator = new IndicatorResponse { ResponseBytes = ms.ToArray() };
+            Assert.Empty(indicator.GetArray<int>());
+            Assert.Empty(indicator.GetObjectArray());
+        }
+
+        [Fact]
         public void ErrorReplyCarriesItsMessage()
         {
             MemoryStream ms = new MemoryStream();
