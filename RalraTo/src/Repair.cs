@@ -143,7 +143,8 @@ namespace RalraTo
             if (rulst == null)
             {
                 //解压
-                UnCompress(filePath, path);
+                if (!UnCompress(filePath, path))
+                    rulst = "解压失败！";
                 if (rulst == null)
                 {
                     RenameFile(PublicPath.Instance.VerOldNameDir, PublicPath.Instance.VerNewNameDir);
