@@ -120,8 +120,17 @@ namespace resmaker
                 {
                     // Copying before deleting keeps the old file if the copy throws, for example
                     // when the target name already exists on disk.
-                    File.Copy(this.getResourceFilePath(oldName), this.getResourceFilePath(newName));
-                    File.Delete(this.getResourceFilePath(oldName));
+                    try
+                    {
+                        File.Copy(this.getResourceFilePath(oldName), this.getResourceFilePath(newName));
+                        File.Delete(this.getResourceFilePath(oldName));
+                        resourceBrowser.FileName = this.getResourceFilePath(newName);
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        e.CancelEdit = true;
+                    }
                 }
                 else
                 {
@@ -339,16 +348,14 @@ namespace resmaker
 
 
         /// <summary>
-        /// Writes to the first selected file and does nothing when no file is selected.
+        /// Writes to the file the browser shows (with several files selected, the one shown last) and does
+        /// nothing when no file is selected.
         /// </summary>
         public void SaveResource()
         {
-            if (listViewFileName.SelectedItems.Count > 0)
+            if (listViewFileName.SelectedItems.Count > 0 && resourceBrowser.FileName != null)
             {
-                ListViewItem item = listViewFileName.SelectedItems[0];
-                string name = item.Text;
-                string path = this.getResourceFilePath(name);
-                resourceBrowser.Save(path);
+                resourceBrowser.Save(resourceBrowser.FileName);
             }
         }
         public void SaveResource(string name)
