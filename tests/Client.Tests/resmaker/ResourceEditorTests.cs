@@ -208,6 +208,50 @@ namespace Client.Tests.resmaker
         }
 
         [Fact]
+        public void RenamingOntoAFileAlreadyOnDiskShowsTheErrorAndKeepsBothFiles()
+        {
+            string dir = TestFiles.NewDir();
+            Write(Path.Combine(dir, "a.resources"), "Title", "x");
+            using (MainForm form = Open(dir))
+            {
+                ListView files = Get<ListView>(form, "listViewFileName");
+                Write(Path.Combine(dir, "b.resources"), "Title", "y");
+                Get<ToolStripMenuItem>(form, "ctsmiRenameLeft").PerformClick();
+                List<string> messages = WithDialogs(() => EditLabel(files, "b", Keys.Enter), Close);
+                Assert.Single(messages);
+                Assert.Equal(new[] { "a" }, Names(files));
+                Assert.Equal("x", Read(Path.Combine(dir, "a.resources"))["Title"]);
+                Assert.Equal("y", Read(Path.Combine(dir, "b.resources"))["Title"]);
+            }
+        }
+
+        [Fact]
+        public void AnEntryIsWrittenToTheFileTheBrowserShows()
+        {
+            string dir = TestFiles.NewDir();
+            Write(Path.Combine(dir, "a.resources"), "Title", "x");
+            Write(Path.Combine(dir, "b.resources"), "Title", "y");
+            using (MainForm form = Open(dir))
+            {
+                ListView files = Get<ListView>(form, "listViewFileName");
+                Get<ToolStripMenuItem>(form, "ctsmiRenameLeft").PerformClick();
+                EditLabel(files, "c", Keys.Enter);
+                WithDialogs(() => Get<ToolStripMenuItem>(form, "ctsmiAddRight").PerformClick(), Fill("Greeting", 0, "hello"));
+                Assert.Equal(2, Files(dir).Length);
+                Assert.Equal("hello", Read(Path.Combine(dir, "c.resources"))["Greeting"]);
+
+                // the second file is shown, then c (listed first) is added to the selection: the entry belongs to the shown file.
+                string shown = Path.Combine(dir, files.Items[1].Text + ".resources");
+                files.SelectedItems.Clear();
+                files.Items[1].Selected = true;
+                files.Items[0].Selected = true;
+                WithDialogs(() => Get<ToolStripMenuItem>(form, "ctsmiAddRight").PerformClick(), Fill("Note", 0, "n"));
+                Assert.Equal(new[] { "Note", "Title" }, Read(shown).Keys.Cast<string>().OrderBy(k => k));
+                Assert.Equal(new[] { "Greeting", "Title" }, Read(Path.Combine(dir, "c.resources")).Keys.Cast<string>().OrderBy(k => k));
+            }
+        }
+
+        [Fact]
         public void AnInvalidFileNameIsRefusedWithTheCodesMessage()
         {
             string dir = TestFiles.NewDir();
