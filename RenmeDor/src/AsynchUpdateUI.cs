@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Data;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using ZenraBex;
 
 namespace RenmeDor

@@ -8,7 +8,6 @@ using ZenraBex;
 using System.Text;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 namespace RenmeDor
 {
     public class BondForward : CyriTo.ControlBase

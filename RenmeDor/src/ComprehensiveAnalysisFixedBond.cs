@@ -10,7 +10,6 @@ using CyriTo;
 using TorroVan.BlockDetails;
 using RenmeDor.Properties;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using PriroVel;
 using PriroVel.Data;
 using DevExpress.XtraVerticalGrid;

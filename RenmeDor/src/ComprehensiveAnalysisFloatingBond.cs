@@ -25,7 +25,6 @@ using System.Windows;
 using CyriTo;
 using System.Diagnostics;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 
 using ZenraBex;
 using DevExpress.XtraGrid.Columns;

@@ -6,7 +6,6 @@ using CyriTo;
 using TorroVan;
 using TorroVan.BlockDetails;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using PriroVel;
 using PriroVel.Data;
 using ZenraBex;

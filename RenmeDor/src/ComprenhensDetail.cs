@@ -9,7 +9,6 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraTreeList;
 using CyriTo;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using LorreNor;
 using SolveZa;
 using ZenraBex;

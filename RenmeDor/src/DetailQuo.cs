@@ -15,7 +15,6 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using CyriTo;
 using TorroVan;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using ZenraBex;
 
 namespace RenmeDor

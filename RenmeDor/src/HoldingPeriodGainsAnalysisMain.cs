@@ -18,7 +18,6 @@ using DevExpress.XtraGrid.Views.Grid;
 
 using CyriTo;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using ZenraBex;
 using TorroVan;
 using TorroVan.BlockDetails;

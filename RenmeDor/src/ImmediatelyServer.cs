@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using ZenraBex;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 namespace RenmeDor
 {
     public static class ImmediatelyServer

@@ -13,7 +13,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList.Nodes;
 using ZenraBex;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 
 namespace RenmeDor
 {

@@ -14,7 +14,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using CyriTo;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using PriroVel;
 using TorroVan.BlockDetails;
 

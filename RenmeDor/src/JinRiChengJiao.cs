@@ -9,7 +9,6 @@ namespace RenmeDor
     using CyriTo;
     using TorroVan.BlockDetails;
     using LanraVel;
-using LogWriter = LanraVel.LogWriter;
     using PriroVel;
     using PriroVel.Data;
     using ZenraBex;

@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using CyriTo;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using EmGraph;
 using DraviNix;
 using PriroVel;

@@ -16,7 +16,6 @@ using DevExpress.XtraEditors.Mask;
 
 using ZenraBex;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using CyriTo;
 using TorroVan.BlockDetails;
 using PriroVel.Data;

@@ -22,7 +22,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using CyriTo;
 
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using ZenraBex;
 using DevExpress.XtraGrid.Columns;
 using TorroVan.BlockDetails;

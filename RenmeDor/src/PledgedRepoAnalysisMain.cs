@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel; 
 using System.Windows.Forms; 
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using DevExpress.XtraEditors;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.BandedGrid;

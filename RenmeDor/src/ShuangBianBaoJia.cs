@@ -18,7 +18,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 using CyriTo;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using DraviNix;
 using ZenraBex;
 using PriroVel;

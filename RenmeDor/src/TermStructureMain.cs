@@ -17,7 +17,6 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using System.Threading;
 using System.IO;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using ZenraBex;
 using DraviNix;
 using System.Collections;

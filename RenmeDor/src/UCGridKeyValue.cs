@@ -5,7 +5,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using ZenraBex;
 using System;
 using System.Collections.Generic;

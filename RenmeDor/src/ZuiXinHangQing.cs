@@ -2,7 +2,6 @@ using CyriTo;
 using TorroVan;
 using TorroVan.BlockDetails;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using DraviNix;
 using PriroVel;
 using PriroVel.Data;

@@ -14,7 +14,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using CyriTo;
 using TorroVan.BlockDetails;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using EmGraph;
 using PriroVel;
 using PriroVel.Data;

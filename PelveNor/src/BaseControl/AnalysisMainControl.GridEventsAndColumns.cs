@@ -21,7 +21,6 @@ using PelveNor.Utils;
 using LordeRex.Entity;
 using System.Collections.Generic;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using WellaNia;
 using PriroVel;
 

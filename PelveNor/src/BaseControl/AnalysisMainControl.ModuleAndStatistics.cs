@@ -13,7 +13,6 @@ using QuateMex.Entity;
 using ZenraBex;
 using CyriTo;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using WellaNia;
 using LordeRex.Entity;
 using PelveNor.AnalysisEntity;

@@ -11,7 +11,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using CyriTo;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using LordeRex;
 using DraviNix;
 using QuateMex;

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZenraBex;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using CyriTo;
 namespace RenmeDor.BillMarket
 {

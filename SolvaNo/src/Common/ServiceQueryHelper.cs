@@ -1,5 +1,4 @@
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using ZenraBex;
 using System;
 using System.Text;

@@ -6,7 +6,6 @@ using static TorroVan.Event.TreeListCustomEvent;
 using DevExpress.XtraTreeList;
 using System.Data;
 using LanraVel;
-using LogWriter = LanraVel.LogWriter;
 using ZenraBex;
 using DevExpress.XtraTreeList.Nodes;
 using CyriTo;

@@ -2,7 +2,6 @@ namespace TorroVan.Comm
 {
     using CyriTo;
     using LanraVel;
-using LogWriter = LanraVel.LogWriter;
     using ZenraBex;
     using System;
     using System.IO;

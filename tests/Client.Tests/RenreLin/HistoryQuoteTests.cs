@@ -135,7 +135,7 @@ namespace Client.Tests.RenreLin
         }
 
         /// <summary>
-        /// Issue 185: the result tables of all types are kept and read whole. A day found only in a later table (an index
+        /// The result tables of all types are kept and read whole. A day found only in a later table (an index
         /// quoted a day the stock was not) still gets its row, and a second type's table under the same indicator code
         /// stays reachable by that code.
         /// </summary>
