@@ -26,8 +26,7 @@ namespace RenreLin.CellParser
             if (RuntimeHelper.IsValidType(Path.GetFileNameWithoutExtension(typeof(CellParserFactory).Module.Name), assemblyQualifiedName))
             {
                 Type type = Type.GetType(assemblyQualifiedName, true);
-                CellParserBase cellParserBase = (CellParserBase)Activator.CreateInstance(type);
-                return cellParserBase;
+                return (CellParserBase)Activator.CreateInstance(type);
             }
             return null;
         }

@@ -26,8 +26,7 @@ namespace RenreLin.Initialize
             if (RuntimeHelper.IsValidType(System.IO.Path.GetFileNameWithoutExtension(typeof(ExcelInitializerFactory).Module.Name), typeName))
             {
                 Type type = Type.GetType(typeName, true);
-                InitializerBase initializer = (InitializerBase)Activator.CreateInstance(type);
-                return initializer;
+                return (InitializerBase)Activator.CreateInstance(type);
             }
             return null;
         }

@@ -78,8 +78,7 @@ namespace RenreLin.OfficeData
         public IEnumerable<StylesStyle> GetAllStyles()
         {
             // A config file with no style items yields an empty sequence rather than null.
-            IEnumerable<StylesStyle> styles = base.Read<Styles>(xmlFilePath).Items ?? new StylesStyle[] { };
-            return styles;
+            return base.Read<Styles>(xmlFilePath).Items ?? new StylesStyle[] { };
         }
 
         /// <summary>

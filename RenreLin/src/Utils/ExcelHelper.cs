@@ -74,9 +74,7 @@ namespace RenreLin.Utils
 
             // Only one of before and after is set; when both are Missing, Excel places the new
             // sheet before the active sheet.
-            Worksheet sheet = (Worksheet)activeWorkbook.Worksheets.Add(before, after, Missing.Value, Missing.Value);
-
-            return sheet;
+            return (Worksheet)activeWorkbook.Worksheets.Add(before, after, Missing.Value, Missing.Value);
         }
 
         /// <summary>
@@ -405,9 +403,7 @@ namespace RenreLin.Utils
             // The offset from B2 spans the used range's row count and its column count minus one.
             // For a used range of 10 rows by 5 columns, the result is B2:E11.
             Range endCell = startCell.get_Offset(usedRange.Rows.Count - 1, usedRange.Columns.Count - 2);
-            Range adjustRange = sheet.get_Range(startCell, endCell);
-
-            return adjustRange;
+            return sheet.get_Range(startCell, endCell);
         }
 
         /// <summary>

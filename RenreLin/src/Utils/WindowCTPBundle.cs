@@ -50,8 +50,7 @@ namespace RenreLin.Utils
 
         public override string ToString()
         {
-            var result = string.Format("Window caption: {0}, RibbonID: {1}", _window.Caption, _ribbonId);
-            return result;
+            return string.Format("Window caption: {0}, RibbonID: {1}", _window.Caption, _ribbonId);
         }
 
 

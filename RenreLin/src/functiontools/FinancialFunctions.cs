@@ -14,13 +14,11 @@ namespace RenreLin.functiontools
         /// </summary>
         public static PAD_FinaFunction GetFunctionByName(string Name)
         {
-            PAD_FinaFunction finaFunction = FunctionsData.GetByName(Name);
-            return finaFunction;
+            return FunctionsData.GetByName(Name);
         }
         public static DataTable GetFinaFuncListByCategoryCode(int CategoryCode)
         {
-            DataTable dt = FunctionsData.GetFinaFuncListByCategoryCode(CategoryCode);
-            return dt;
+            return FunctionsData.GetFinaFuncListByCategoryCode(CategoryCode);
         }
         
     }

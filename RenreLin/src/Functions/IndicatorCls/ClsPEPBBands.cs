@@ -33,8 +33,7 @@ namespace RenreLin.Functions.IndicatorCls
         /// <returns></returns>
         public DataTable GetValue(string SecuCode, ClsPEPBBands pepbbands, DataTable dtSourceData)
         {
-            DataTable dtResult = new DataTable();
-            return dtResult;
+            return new DataTable();
         }
 
         #region ICalculator 成员

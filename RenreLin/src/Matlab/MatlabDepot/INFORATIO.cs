@@ -16,8 +16,7 @@ namespace RenreLin.Matlab.MatlabDepot
         {
             INFORMATION inf = new INFORMATION();
             Hashtable hashIE = inf.information(param);
-            Hashtable hashnew = new Hashtable() { { "InformationRatio", hashIE["Ratio"] } };
-            return hashnew;
+            return new Hashtable() { { "InformationRatio", hashIE["Ratio"] } };
         }
     }
 }

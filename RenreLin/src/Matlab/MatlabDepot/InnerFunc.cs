@@ -11,8 +11,7 @@ namespace RenreLin.Matlab.MatlabDepot
         /// </summary>
         private double f(double x)
         {
-            double y = Math.Exp(-x * x / 2) / Math.Sqrt(2 * Math.PI);
-            return y;
+            return Math.Exp(-x * x / 2) / Math.Sqrt(2 * Math.PI);
         }
 
         /// <summary>
@@ -121,8 +120,7 @@ namespace RenreLin.Matlab.MatlabDepot
             {
                 sigma = Convert.ToDouble(param[2]);
             }
-            double y = Math.Exp(-0.5 * Math.Pow((x - mu) / sigma, 2)) / (Math.Sqrt(2 * Math.PI) * sigma);
-            return y;
+            return Math.Exp(-0.5 * Math.Pow((x - mu) / sigma, 2)) / (Math.Sqrt(2 * Math.PI) * sigma);
         }
 
         private double erfcore(double x, int jint)

@@ -314,8 +314,7 @@ namespace RenreLin.Matlab.MatlabDepot
             {
                 day = monthRange;
             }
-            double nextDate = datenum(new DateTime(year, month, day));
-            return nextDate;
+            return datenum(new DateTime(year, month, day));
         }
 
         #endregion
@@ -536,9 +535,8 @@ namespace RenreLin.Matlab.MatlabDepot
                 day1 = 30;
             }
             // Example: 2021-01-31 to 2021-03-31 becomes 30 January to 30 March, which is 60 days.
-            double countDays = 360 * (temp2.Year - temp1.Year) + 30 * (temp2.Month - temp1.Month) + day2 -
+            return 360 * (temp2.Year - temp1.Year) + 30 * (temp2.Month - temp1.Month) + day2 -
                                day1;
-            return countDays;
         }
 
         #endregion
@@ -568,9 +566,8 @@ namespace RenreLin.Matlab.MatlabDepot
             {
                 temp2 = new DateTime(temp2.Year, temp2.Month, 30);
             }
-            double countDays = 360 * (temp2.Year - temp1.Year) + 30 * (temp2.Month - temp1.Month) + temp2.Day -
+            return 360 * (temp2.Year - temp1.Year) + 30 * (temp2.Month - temp1.Month) + temp2.Day -
                                temp1.Day;
-            return countDays;
         }
 
         #endregion
@@ -603,9 +600,8 @@ namespace RenreLin.Matlab.MatlabDepot
             {
                 temp2 = new DateTime(temp2.Year, temp2.Month, 30);
             }
-            double countDays = 360 * (temp2.Year - temp1.Year) + 30 * (temp2.Month - temp1.Month) + temp2.Day -
+            return 360 * (temp2.Year - temp1.Year) + 30 * (temp2.Month - temp1.Month) + temp2.Day -
                                temp1.Day;
-            return countDays;
         }
         #endregion
 
@@ -651,9 +647,8 @@ namespace RenreLin.Matlab.MatlabDepot
             {
                 temp2 = new DateTime(temp2.Year, temp2.Month, 30);
             }
-            double countDays = 360 * (temp2.Year - temp1.Year) + 30 * (temp2.Month - temp1.Month) + temp2.Day -
+            return 360 * (temp2.Year - temp1.Year) + 30 * (temp2.Month - temp1.Month) + temp2.Day -
                                day1;
-            return countDays;
         }
         #endregion
 
@@ -674,9 +669,8 @@ namespace RenreLin.Matlab.MatlabDepot
             }
             DateTime temp1 = Convert.ToDateTime(param[0]), temp2 = Convert.ToDateTime(param[1]);
             double[] total = { 0, 31, 59, 90, 120, 151, 181, 212, 243, 273, 304, 334 };
-            double countDays = 365 * (temp2.Year - temp1.Year) + total[temp2.Month - 1] - total[temp1.Month - 1] + temp2.Day -
+            return 365 * (temp2.Year - temp1.Year) + total[temp2.Month - 1] - total[temp1.Month - 1] + temp2.Day -
                                temp1.Day;
-            return countDays;
         }
 
         #endregion

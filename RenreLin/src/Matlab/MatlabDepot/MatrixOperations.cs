@@ -281,8 +281,7 @@ namespace RenreLin.Matlab.MatlabDepot
         /// <returns>矩阵</returns>
         public static double[,] Zeros(int z)
         {
-            double[,] temp = new double[z, z];
-            return temp;
+            return new double[z, z];
         }
         /// <summary>
         /// 零矩阵
@@ -292,8 +291,7 @@ namespace RenreLin.Matlab.MatlabDepot
         /// <returns>值矩阵</returns>
         public static double[,] Zeros(int x, int y)
         {
-            double[,] temp = new double[x, y];
-            return temp;
+            return new double[x, y];
         }
 
 

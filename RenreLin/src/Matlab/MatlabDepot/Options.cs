@@ -219,8 +219,7 @@ namespace RenreLin.Matlab.MatlabDepot
             List<object> param = new List<object>();
             param.Add(volatility);
             param.AddRange(unchangedVar.ToArray());
-            double result = bndyieldsub(param.ToArray());
-            return result;
+            return bndyieldsub(param.ToArray());
         }
 
         public Hashtable Run(object[] param)

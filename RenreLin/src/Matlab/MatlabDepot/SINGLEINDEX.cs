@@ -55,8 +55,7 @@ namespace RenreLin.Matlab.MatlabDepot
             LinearRegression mlr = new LinearRegression();
             // The first argument is built from param[1] and the second from param[0]. Swapping
             // them changes which series is regressed on which.
-            Hashtable reg = mlr.GetAll(Rp_Rf, Rm_Rf_yRm_Rf);
-            return reg;
+            return mlr.GetAll(Rp_Rf, Rm_Rf_yRm_Rf);
         }
     }
 }

@@ -1267,13 +1267,12 @@ namespace RenreLin.UI.Forms
         {
             threadDialogWithProcess = new ThreadDialogWithProcess();
             threadDialogWithProcess.Text = "正在生成历史行情……";
-            ThreadInfoClass info = new ThreadInfoClass()
+            return new ThreadInfoClass()
             {
                 ShowForm = threadDialogWithProcess
                                             ,
                 Params = "123"
             };
-            return info;
         }
 
 
