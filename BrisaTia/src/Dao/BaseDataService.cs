@@ -23,8 +23,7 @@ namespace BrisaTia.Dao
         public List<BindingType> AddToBlockTree(List<BindingType> wantToAddEntity, List<BindingType> sourceEntity)
         {
             sourceEntity.AddRange(wantToAddEntity);
-            var list = GetDistinctBindTypeAccordingId(sourceEntity);
-            return list;
+            return GetDistinctBindTypeAccordingId(sourceEntity);
         }
 
         /// <summary>

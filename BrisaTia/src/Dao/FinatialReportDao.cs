@@ -99,8 +99,7 @@ namespace BrisaTia.Dao
             dataQueries.Add(buchognziliaoData);
 
 
-            DataSet ds = app.DataQuery.Query(dataQueries);
-            return ds;
+            return app.DataQuery.Query(dataQueries);
         }
 
         /// <summary>
@@ -157,8 +156,7 @@ namespace BrisaTia.Dao
             dataQueries.Add(buchognziliaoData);
 
 
-            DataSet ds = app.DataQuery.Query(dataQueries);
-            return ds;
+            return app.DataQuery.Query(dataQueries);
         }
 
 
@@ -210,10 +208,7 @@ namespace BrisaTia.Dao
 
 
 
-            DataSet ds = app.DataQuery.Query(dataQueries);
-
-
-            return ds;
+            return app.DataQuery.Query(dataQueries);
         }
 
         /// <summary>
@@ -241,10 +236,7 @@ namespace BrisaTia.Dao
 
             dataQueries.Add(dupontData);
 
-            DataSet ds = app.DataQuery.Query(dataQueries);
-
-
-            return ds;
+            return app.DataQuery.Query(dataQueries);
         }
 
 
@@ -258,8 +250,7 @@ namespace BrisaTia.Dao
             List<DataTransmission> dataQueries = new List<DataTransmission>();
             DataTransmission dupontData = new DataTransmission() { DataSource = "MAC_SDCY"  };
             dataQueries.Add(dupontData);
-            DataSet ds = app.DataQuery.Query(dataQueries);
-            return ds;
+            return app.DataQuery.Query(dataQueries);
         }
 
 
@@ -327,8 +318,7 @@ namespace BrisaTia.Dao
             DataTransmission CPIPPIGDZCTZ_GD = new DataTransmission() { DataSource = "MAC_GDPGDZC" };
             dataQueries.Add(CPIPPIGDZCTZ_GD);
 
-            DataSet ds = app.DataQuery.Query(dataQueries);
-            return ds;
+            return app.DataQuery.Query(dataQueries);
         }
 
 
@@ -344,8 +334,7 @@ namespace BrisaTia.Dao
             DataTransmission CPIPPIGDZCTZ_GD = new DataTransmission() { DataSource = "MAC_GDPHB" };
             dataQueries.Add(CPIPPIGDZCTZ_GD);
 
-            DataSet ds = app.DataQuery.Query(dataQueries);
-            return ds;
+            return app.DataQuery.Query(dataQueries);
         }
 
 
@@ -361,8 +350,7 @@ namespace BrisaTia.Dao
             DataTransmission CPIPPIGDZCTZ_GD = new DataTransmission() { DataSource = "MAC_GDZCYZCQXD" };
             dataQueries.Add(CPIPPIGDZCTZ_GD);
 
-            DataSet ds = app.DataQuery.Query(dataQueries);
-            return ds;
+            return app.DataQuery.Query(dataQueries);
         }
 
 
@@ -388,8 +376,7 @@ namespace BrisaTia.Dao
             };
             dataQueries.Add(dupontData);
 
-            DataSet ds = app.DataQuery.Query(dataQueries);
-            return ds;
+            return app.DataQuery.Query(dataQueries);
         }
 
 
@@ -465,8 +452,7 @@ namespace BrisaTia.Dao
             };
             dataQueries.Add(dupontData);
 
-            DataSet ds = app.DataQuery.Query(dataQueries);
-            return ds;
+            return app.DataQuery.Query(dataQueries);
         }
 
         /// <summary>
@@ -489,8 +475,7 @@ namespace BrisaTia.Dao
             };
             dataQueries.Add(dupontData);
 
-            DataSet ds = app.DataQuery.Query(dataQueries);
-            return ds;
+            return app.DataQuery.Query(dataQueries);
         }
 
         /// <summary>
@@ -550,8 +535,7 @@ namespace BrisaTia.Dao
                 Selector = lstExp2
             };
             dataQueries.Add(shareDt2);
-            DataSet ds = app.DataQuery.Query(dataQueries);
-            return ds;
+            return app.DataQuery.Query(dataQueries);
         }
 
 
@@ -586,8 +570,7 @@ namespace BrisaTia.Dao
             shareDt2.Selector = lstExp2;
             dataQueries.Add(shareDt2);
 
-            DataSet ds = app.DataQuery.Query(dataQueries);
-            return ds;
+            return app.DataQuery.Query(dataQueries);
         }
 
 
@@ -608,8 +591,7 @@ namespace BrisaTia.Dao
             dataQueries.Add(shareDt);
 
 
-            DataSet ds = app.DataQuery.Query(dataQueries);
-            return ds;
+            return app.DataQuery.Query(dataQueries);
         }
 
         /// <summary>

@@ -40,9 +40,7 @@ namespace BrisaTia.Dao
             djs.Add(dj);
 
             DataQuery query = new DataQuery();
-            DataSet ds = query.Query(djs);
-
-            return ds;
+            return query.Query(djs);
         }
 
         /// <summary>

@@ -84,8 +84,7 @@ namespace BrisaTia.Dao
             sdt.Selector = srtFilters;
             List<DataTransmission> sdts = new List<DataTransmission>();
             sdts.Add(sdt);
-            DataSet dsRes = app.DataQuery.Query(sdts);
-            return dsRes;
+            return app.DataQuery.Query(sdts);
         }
         public static QuateMex.Entity.Indicator GetGetIndicator(string indicatorcode, int index)
         {
@@ -1907,9 +1906,7 @@ namespace BrisaTia.Dao
             List<DataTransmission> dts = new List<DataTransmission>();
             dts.Add(dt1);
             dts.Add(dt2);
-            DataSet ds = app.DataQuery.Query(dts);
-
-            return ds;
+            return app.DataQuery.Query(dts);
         }
 
         public DataSet GetIndicatorTreeListDataSetTest()
@@ -1927,9 +1924,7 @@ namespace BrisaTia.Dao
             List<DataTransmission> dts = new List<DataTransmission>();
             dts.Add(dt1);
             dts.Add(dt2);
-            DataSet ds = app.DataQuery.Query(dts);
-
-            return ds;
+            return app.DataQuery.Query(dts);
         }
 
         public static DataTable GetTradingDayByTag(DateTime startDate, DateTime endDate, bool dateSort)

@@ -274,8 +274,7 @@ namespace BrisaTia.Dao
             List<DataTransmission> dataTransmissionList = new List<DataTransmission>();
             dataTransmissionList.Add(dt);
             dataTransmissionList.Add(dt1);
-            DataSet ds = app.DataQuery.Query(dataTransmissionList);
-            return ds;
+            return app.DataQuery.Query(dataTransmissionList);
         }
         #endregion
 
@@ -303,8 +302,7 @@ namespace BrisaTia.Dao
 
             List<DataTransmission> dataTransmissionList = new List<DataTransmission>();
             dataTransmissionList.Add(dt1);
-            DataSet ds = app.DataQuery.Query(dataTransmissionList);
-            return ds;
+            return app.DataQuery.Query(dataTransmissionList);
         }
         #endregion
 

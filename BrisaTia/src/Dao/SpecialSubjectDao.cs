@@ -88,8 +88,7 @@ namespace BrisaTia.Dao
             DataTransmission dataTransmission = new DataTransmission();
             dataTransmission.DataSource = datasourcename;
             dtList.Add(dataTransmission);
-            DataSet ds = app.DataQuery.Query(dtList);
-            return ds;
+            return app.DataQuery.Query(dtList);
         }
         /// <summary>
         /// Returns the first table unfiltered, or null when the service returns nothing; an empty

@@ -96,8 +96,7 @@ namespace BrisaTia.Dao
         {
             // The statement text goes to UrlQueryUtils.Query unchanged, and its table comes back
             // as is, with no empty or null handling here.
-            DataTable dt = UrlQueryUtils.Query(sql);
-            return dt;
+            return UrlQueryUtils.Query(sql);
          }
         /// <summary>
         /// 时间	开盘价	最高价	最低价	收盘价

@@ -415,8 +415,7 @@ namespace BrisaTia.Utils
 
         static NameValueCollection ParseQuery(string query)
         {
-            NameValueCollection dictionary = HttpUtility.ParseQueryString(query);
-            return dictionary;
+            return HttpUtility.ParseQueryString(query);
         }
 
         /// <summary>
