@@ -196,8 +196,7 @@ namespace SolveZa.FullView
 		public override List<DataPacket> AddSubscribePacket()
 		{
 			ReqNetInflowRankDataPacket dataPacket = new ReqNetInflowRankDataPacket();
-			List<DataPacket> list = new List<DataPacket>() { dataPacket };
-			return list;
+			return new List<DataPacket>() { dataPacket };
 		}
 
 		/// <summary>

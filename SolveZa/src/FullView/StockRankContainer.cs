@@ -103,8 +103,7 @@ namespace SolveZa.FullView
             packet.RankEnum = RankType.SH_SZFocus;
             ReqRankOrgDataPacket packet2 = new ReqRankOrgDataPacket("001006");
             packet2.RankEnum = RankType.SH_SZFocus;
-            List<DataPacket> packets = new List<DataPacket>(2) { packet, packet2 };
-            return packets;
+            return new List<DataPacket>(2) { packet, packet2 };
         }
         /// <summary>
         /// This can arrive off the UI thread, so the repaint is marshalled through Invoke on the

@@ -64,9 +64,7 @@ namespace SolveZa.InfoPanel
             // The id of this request is kept so the base class can match or cancel the
             // subscription; a new call replaces it.
             CurrentMsgId = req.MsgId;
-            var pkts = new List<DataPacket>() { req };
-
-            return pkts;
+            return new List<DataPacket>() { req };
         }
 
         /// <summary>

@@ -143,8 +143,7 @@ namespace SolveZa.InfoPanel
 
             CurrentMsgId = rdp.MsgId;
 
-            var list = new List<DataPacket>(1) { rdp };
-            return list;
+            return new List<DataPacket>(1) { rdp };
         }
 
         public override void CancelSubscribeData()

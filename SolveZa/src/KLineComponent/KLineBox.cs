@@ -19,9 +19,8 @@ namespace SolveZa.KLineComponent
         public Rectangle AdjustBoxRect(Rectangle rect)
         {
             KLineContainer container = (KLineContainer)ParentControl;
-            Rectangle rc = new Rectangle(rect.X, rect.Y + container.OffsetHeight,
+            return new Rectangle(rect.X, rect.Y + container.OffsetHeight,
                                         rect.Width - container.CoordinateWidth, rect.Height - container.OffsetHeight);
-            return rc;
         }
 
         public void SetChartRect()

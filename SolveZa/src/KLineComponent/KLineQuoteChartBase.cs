@@ -1643,8 +1643,7 @@ namespace SolveZa.KLineComponent
             // rebuilt in the same form. An invalid day throws.
             DateTime tempDt = new DateTime(date / 10000, date % 10000 / 100, date % 10000 % 100);
             DateTime dtNew = tempDt.AddDays(addNum);
-            int resultDate = dtNew.Year * 10000 + dtNew.Month * 100 + dtNew.Day;
-            return resultDate;
+            return dtNew.Year * 10000 + dtNew.Month * 100 + dtNew.Day;
         }
 
 
@@ -2491,8 +2490,7 @@ namespace SolveZa.KLineComponent
         /// <returns></returns>
         private Indicator GetIndicatorByFormula(Formula formula)
         {
-            Indicator indicatorData = new Indicator(formula);
-            return indicatorData;
+            return new Indicator(formula);
         }
 
         /// <summary>

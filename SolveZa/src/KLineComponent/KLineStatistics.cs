@@ -341,9 +341,7 @@ namespace SolveZa.KLineComponent
 
         private string MonthConvert(int date)
         {
-            string str = ((int)(date % 10000.0 / 100)).ToString("D2");
-
-            return str;
+            return ((int)(date % 10000.0 / 100)).ToString("D2");
         }
 
         /// <summary>
@@ -396,8 +394,7 @@ namespace SolveZa.KLineComponent
 
         private string DayConvert(int date)
         {
-            string str = ((date % 10000) % 100).ToString("D2");
-            return str;
+            return ((date % 10000) % 100).ToString("D2");
         }
 
         public override void Dispose()

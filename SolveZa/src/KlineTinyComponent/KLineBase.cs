@@ -396,8 +396,7 @@ namespace SolveZa.KlineTinyComponent
             int width = rect.Width - kline.CoordinateWidth - 2;
             var height = rect.Height - kline.OffsetHeight - 2;
 
-            var rectInfo = new Rectangle(x, y, width, height);
-            return rectInfo;
+            return new Rectangle(x, y, width, height);
         }
         /// <summary>
         /// 调整标题区
@@ -407,8 +406,7 @@ namespace SolveZa.KlineTinyComponent
         protected Rectangle AdjustTitleRect(Rectangle rect)
         {
             var kline = (TinyKLineContainer)(ParentControl);
-            var rectInfo = new Rectangle(rect.X, rect.Y + 2, rect.Width - kline.CoordinateWidth - 2, kline.OffsetHeight - 2);
-            return rectInfo;
+            return new Rectangle(rect.X, rect.Y + 2, rect.Width - kline.CoordinateWidth - 2, kline.OffsetHeight - 2);
         }
         /// <summary>
         /// 调整Y轴区域
@@ -420,8 +418,7 @@ namespace SolveZa.KlineTinyComponent
             var kline = (TinyKLineContainer)(ParentControl);
             // The Y axis is placed from the chart's ClientRectangle width, not from rect.Width, so
             // it stays at the right edge of the chart.
-            var rectInfo = new Rectangle(rect.X + ClientRectangle.Width - kline.CoordinateWidth, rect.Y + kline.OffsetHeight, kline.CoordinateWidth, rect.Height - kline.OffsetHeight);
-            return rectInfo;
+            return new Rectangle(rect.X + ClientRectangle.Width - kline.CoordinateWidth, rect.Y + kline.OffsetHeight, kline.CoordinateWidth, rect.Height - kline.OffsetHeight);
         }
         /// <summary>
         /// 调整X轴区域
@@ -431,8 +428,7 @@ namespace SolveZa.KlineTinyComponent
         protected Rectangle AdjustCoordXRect(Rectangle rect)
         {
             var kline = (TinyKLineContainer)(ParentControl);
-            var rectInfo = new Rectangle(rect.X, rect.Y, rect.Width - kline.CoordinateWidth - 2, rect.Height);
-            return rectInfo;
+            return new Rectangle(rect.X, rect.Y, rect.Width - kline.CoordinateWidth - 2, rect.Height);
         }
 
         /// <summary>

@@ -721,8 +721,7 @@ namespace SolveZa.KlineTinyComponent
             // 20240130 and crosses month and year ends correctly.
             DateTime dt = new DateTime(date / 10000, date % 10000 / 100, date % 10000 % 100);
             DateTime newDt = dt.AddDays(addNum);
-            int newDate = newDt.Year * 10000 + newDt.Month * 100 + newDt.Day;
-            return newDate;
+            return newDt.Year * 10000 + newDt.Month * 100 + newDt.Day;
         }
 
         /// <summary>

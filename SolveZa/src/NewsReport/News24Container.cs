@@ -129,8 +129,7 @@ namespace SolveZa.NewsReport
             get {
                 // Only whole rows count, e.g. a height of 100 with 22-pixel rows gives 4.
                 int fmod = ClientRectangle.Height % RowHeight;
-                int visibleCount = (ClientRectangle.Height - fmod) / RowHeight;
-                return visibleCount;
+                return (ClientRectangle.Height - fmod) / RowHeight;
             }
 
         }

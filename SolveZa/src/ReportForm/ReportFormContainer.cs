@@ -2307,8 +2307,7 @@ namespace SolveZa.ReportForm
 
         private bool CheckGridRowSelectedIndex()
         {
-            bool result = false;
-            return result;
+            return false;
         }
 
         #region 网格处理
@@ -2969,8 +2968,7 @@ namespace SolveZa.ReportForm
 
         public List<int> GetCodes()
         {
-            List<int> result = new List<int>(this._Codes);
-            return result;
+            return new List<int>(this._Codes);
         }
 
         #endregion

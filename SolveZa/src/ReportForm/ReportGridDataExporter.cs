@@ -166,9 +166,7 @@ namespace SolveZa.ReportForm
                 }
             }
             dt.TableName = tableName;
-            DataView dataView = new DataView(dt);
-
-            return dataView;
+            return new DataView(dt);
         }
 
         /// <summary>
@@ -227,9 +225,7 @@ namespace SolveZa.ReportForm
                 }
             }
             dt.TableName = tableName;
-            DataView dataView = new DataView(dt);
-
-            return dataView;
+            return new DataView(dt);
         }
 
         /// <summary>

@@ -1202,8 +1202,7 @@ namespace SolveZa.Service
         {
             // The cast to long drops any fraction before the market rescale. For example, 7.9
             // becomes 7.
-            long tempVolume = GetRealVoumeByMarket((long)tempVol, tempMarket, tempCycle);
-            return tempVolume;
+            return GetRealVoumeByMarket((long)tempVol, tempMarket, tempCycle);
         }
 
         /// <summary>
@@ -1230,8 +1229,7 @@ namespace SolveZa.Service
         /// <returns>System.Int64.</returns>
         public static long ConvertVolForTrendStock(long tempVolume, MarketType tempMarket)
         {			
-			long tempVol = GetRealTrendVolumeByMarket(tempVolume, tempMarket);			
-            return tempVol;
+			return GetRealTrendVolumeByMarket(tempVolume, tempMarket);			
         }
 
         /// <summary>
@@ -1244,8 +1242,7 @@ namespace SolveZa.Service
         {
             // Detail volumes are divided directly, with no market rescale first.
             int ivolDi = GetVolumeDivideNumByMarket(tempMarket);
-            long tempVol = Convert.ToInt64(tempVolume * 1.0f / ivolDi);
-            return tempVol;
+            return Convert.ToInt64(tempVolume * 1.0f / ivolDi);
         }
 
 

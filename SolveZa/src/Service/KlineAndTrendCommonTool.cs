@@ -23,8 +23,7 @@ namespace SolveZa.Service
         {
             // Packs a date into one sortable integer, e.g. 2023, 5, 7 gives 20230507; the second
             // plus is a unary plus and changes nothing.
-            var result = year * 10000 + month * 100 + +day;
-            return result;
+            return year * 10000 + month * 100 + +day;
         }
 
         public static int CombineKlineDataTime(OneKLineDataRec data)
@@ -35,8 +34,7 @@ namespace SolveZa.Service
         public static int CombineTIme(int hour, int minute, int second)
         {
             // Same packing for time, e.g. 9:30:05 gives 93005; the hour is not zero-padded.
-            var result = hour * 10000 + minute * 100 + second;
-            return result;
+            return hour * 10000 + minute * 100 + second;
         }
 
         public static void SetCursor(Bitmap cursor, Point hotPoint, Control parent)

@@ -511,8 +511,7 @@ namespace SolveZa.ZhubiChengJiao
             var hourStr = tempDateTimeStr.Substring(0, 2);
             var minuteStr = tempDateTimeStr.Substring(2, 2);
             var secondStr = tempDateTimeStr.Substring(4, 2);
-            var result = hourStr + ":" + minuteStr + ":" + secondStr;
-            return result;
+            return hourStr + ":" + minuteStr + ":" + secondStr;
         }
     }
 }
