@@ -36,8 +36,7 @@ namespace ZalroVo.BLL
         public string GetCommand()
         {
             Dictionary<MacroDataType, List<string>> templateFilesIndfo = this.GetDataFilesInfo();
-            string command = this.GetFilesContent(templateFilesIndfo);
-            return command;
+            return this.GetFilesContent(templateFilesIndfo);
         }
 
         public bool SetCommand(string command)

@@ -15,8 +15,7 @@ namespace ZalroVo.BLL
             string LocalStorageRootDir = CsmDefineFloder.LocalStorageRootDir;
             string dirInfo =Path.Combine(LocalStorageRootDir,"CustomInfo");
             string FilePath = Path.Combine(dirInfo, "CustomInfo.xml");
-            string command = GetFileContent(FilePath);
-            return command;
+            return GetFileContent(FilePath);
         }
         private string GetFileContent(string DirPath)
         {

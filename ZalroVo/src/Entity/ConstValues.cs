@@ -436,17 +436,13 @@ namespace ZalroVo.Entity
         public static DateTime DailyUpdate(DateTime oldDate)
         {
             // 计算的日期
-            DateTime newDate = oldDate.AddDays(1);
-
-            return newDate;
+            return oldDate.AddDays(1);
         }
 
         public static DateTime DailyUpdateMinus(DateTime oldDate)
         {
             // 计算的日期
-            DateTime newDate = oldDate.AddDays(-1);
-
-            return newDate;
+            return oldDate.AddDays(-1);
         }
 
         public static DateTime DailyUpdateExceptWeekEndMinus(DateTime oldDate)

@@ -112,9 +112,8 @@ namespace ZalroVo.Utility
         /// </summary>
         public static string SetTemplatePath(MacroDataType type)
         {
-            string currentDir = TempleteType == ETempleteType.User ?
+            return TempleteType == ETempleteType.User ?
                 TempletePath.UserTempleteObjPath : TempletePath.SysTempleteObjPath;
-            return currentDir;
         }
 
         #region  保存自定义指标

@@ -90,8 +90,7 @@ namespace ZalroVo.Utility
         {
             // A month target coarser than the source is delegated to the shared down-conversion
             // routine; the end-day argument is 0 because months need no week-end day.
-            MacroIndicatorValue result = CommonDownFrequency(originalValue, OptionFrequency.Month, downFrequencyAim,0, isJustWholeYear, isUseUncompletePeriod, observeValue);
-            return result;           
+            return CommonDownFrequency(originalValue, OptionFrequency.Month, downFrequencyAim,0, isJustWholeYear, isUseUncompletePeriod, observeValue);
         }
         //是否需要使用最后一个周期的数据
         //如果不需要：从队列尾部移除日期晚于当前时间的数据
@@ -222,8 +221,7 @@ namespace ZalroVo.Utility
         {
             // Week down-conversion passes endDay so the shared routine knows which weekday closes
             // a week.
-            MacroIndicatorValue result = CommonDownFrequency(originalValue, OptionFrequency.Week, downFrequencyAim, endDay, isJustWholeYear, isUseUncompletePeriod, observeValue);
-            return result;
+            return CommonDownFrequency(originalValue, OptionFrequency.Week, downFrequencyAim, endDay, isJustWholeYear, isUseUncompletePeriod, observeValue);
         }
 
 

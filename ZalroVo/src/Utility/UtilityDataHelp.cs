@@ -128,8 +128,7 @@ namespace ZalroVo.Utility
                 return null;
             }
             string jsonStr = File.ReadAllText(filePath);
-            string[] item = JSONHelper.DeserializeObject<string[]>(jsonStr);
-            return item;
+            return JSONHelper.DeserializeObject<string[]>(jsonStr);
         }
         /// <summary>
         /// 保存数据项到JSON文件中
@@ -1289,8 +1288,7 @@ namespace ZalroVo.Utility
         {
             var q = from x in list select x;
             // Both bounds are inclusive. A null value inside the range makes .Value throw.
-            var result = q.Where(x => x.Key >= begin && x.Key <= now).Sum(x => x.Value.Value);
-            return result;
+            return q.Where(x => x.Key >= begin && x.Key <= now).Sum(x => x.Value.Value);
         }
         #region 获取加工数据的后期计算方法指定
         /// <summary>

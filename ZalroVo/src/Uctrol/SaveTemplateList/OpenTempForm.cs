@@ -352,8 +352,7 @@ namespace ZalroVo.Uctrol.SaveTemplateList
 
         private Image GetImage(int x)
         {
-            var simage = ClientCallBack.GetInstance().UIService.GetImage("TreeState.png", new Point(x, 0), new Size(16, 16)) as Image;
-            return simage;
+            return ClientCallBack.GetInstance().UIService.GetImage("TreeState.png", new Point(x, 0), new Size(16, 16)) as Image;
         }
 
         /// <summary>  

@@ -155,8 +155,7 @@ namespace ZalroVo.Uctrol.SaveTemplateList
         private Image GetImage(int x)
         {
             // Every call cuts a 16x16 region from TreeState.png, with its top edge at y = 0.
-            Image img = DraviNix.ClientCallBack.GetInstance().UIService.GetImage("TreeState.png", new Point(x, 0), new Size(16, 16));
-            return img;
+            return DraviNix.ClientCallBack.GetInstance().UIService.GetImage("TreeState.png", new Point(x, 0), new Size(16, 16));
         }
         #endregion
 

@@ -144,7 +144,7 @@ namespace ZalroVo.Model.Entity.Formula
         /// </summary>
         public object Clone()
         {
-            BaseFormula baseFormula = new BaseFormula()
+            return new BaseFormula()
             {
                 CurrFrequency = this.CurrFrequency,
                 FormulaExpress = this.FormulaExpress,
@@ -155,7 +155,6 @@ namespace ZalroVo.Model.Entity.Formula
                 TreeType = this.TreeType,
                 WindowTypeName = this.WindowTypeName
             };
-            return baseFormula;
         }
     }
 }

@@ -43,8 +43,7 @@ namespace ZalroVo.Model.Entity.Formula
         {
             // The operation is looked up as a delegate on every call. A changed CalculateType
             // therefore applies to the next calculation without rebuilding the formula.
-            ZalroVo.Entity.MacroIndicatorValue newValue = Utility.FormulaLibary.CalculateWithConst(originalValue, this.ConstValue, ZalroVo.Utility.UtilityDataHelp.GetCalculateDelegateByType(this.CalculateType));
-            return newValue;
+            return Utility.FormulaLibary.CalculateWithConst(originalValue, this.ConstValue, ZalroVo.Utility.UtilityDataHelp.GetCalculateDelegateByType(this.CalculateType));
         }
 
         public override ZalroVo.Uctrol.PopupWindow.ExtendXtraFrom CreatWindowByNameAndSetting()

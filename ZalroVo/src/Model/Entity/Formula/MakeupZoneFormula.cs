@@ -32,10 +32,9 @@ namespace ZalroVo.Model.Entity.Formula
         /// </summary>
         public override MacroIndicatorValue GetCalculatedValue(MacroIndicatorValue originalValue)
         {
-            var newValue = FormulaLibary.MakeupZone(originalValue,
+            return FormulaLibary.MakeupZone(originalValue,
                                                     UtilityDataHelp.GetCalculateDelegateByType(this.MakeUpSourceType),
                                                     this.MakeUpSourceType, IsIginalWeekEnd);
-            return newValue;
         }
 
         /// <summary>

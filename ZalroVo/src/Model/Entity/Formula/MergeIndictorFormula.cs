@@ -121,11 +121,8 @@ namespace ZalroVo.Model.Entity.Formula
         {
             // Only AimIndicator, IsContinous, BeginDate and IsUseTimeBegin affect the result. The
             // date range and format fields are not read here.
-            MacroIndicatorValue milv = FormulaLibary.MergeIndictor(originalValue, AimIndicator,
+            return FormulaLibary.MergeIndictor(originalValue, AimIndicator,
                 this.IsContinous, this.BeginDate, this.IsUseTimeBegin);
-
-
-            return milv;
 
         }
 

@@ -56,8 +56,7 @@ namespace ZalroVo.Model.Entity.Formula
             var ReserveNo = CommonHelper.ReadStringFromStream(stream);
             var MacroName = CommonHelper.ReadStringFromStream(stream);
             var MacroID = CommonHelper.ReadStringFromStream(stream);
-            OptionSetting setting = new OptionSetting(ReserveNo, MacroName, MacroID);
-            return setting;
+            return new OptionSetting(ReserveNo, MacroName, MacroID);
         }
     }
 }
