@@ -876,8 +876,7 @@ namespace TalreRo
             // Throws if code is not a key in TreeData.
             object obj = LoadSpecialData.TreeData[code].Entity;
 
-            ModSpecialtopic modSpecialtopic = obj as ModSpecialtopic;
-            return modSpecialtopic;
+            return obj as ModSpecialtopic;
         }
 
         void SpecialManager_LoadOut(object sender, EventArgs e)
@@ -3100,8 +3099,7 @@ namespace TalreRo
         {
             // The state images sit side by side in one sprite, each 16 px wide. GetImage(16)
             // returns the second image.
-            Image img = ClientCallBack.GetInstance().UIService.GetImage("TreeState.png", new Point(x, 0), new Size(16, 16));
-            return img;
+            return ClientCallBack.GetInstance().UIService.GetImage("TreeState.png", new Point(x, 0), new Size(16, 16));
         }
         public void InitImages()
         {

@@ -303,8 +303,7 @@ namespace TalreRo.Controls
 
 		public virtual List<FilterMode> GetFilter(object o, bool isFirst)
 		{
-			List<FilterMode> list = this.GetParameters();
-			return list;
+			return this.GetParameters();
 		}
 
 		/// <summary>

@@ -22,8 +22,7 @@ namespace TalreRo.Data
             {
                 return null;
             }
-            string path = Path.Combine(dataSourcePath , configname);
-            return path;
+            return Path.Combine(dataSourcePath , configname);
         }
 
         public string DownFile(string configname)

@@ -527,8 +527,7 @@ namespace TalreRo.SpecialAttribute
 
         public override string GeneraterXml()
         {
-            string xml = CommonService.Serialize<EMChartAttribute>(this);
-            return xml;
+            return CommonService.Serialize<EMChartAttribute>(this);
         }
 
         #region IXmlDeserialize 成员

@@ -85,8 +85,7 @@ namespace TalreRo.SpecialAttribute
         /// <returns></returns>
         public override string GeneraterXml()
         {
-            string xml = CommonService.Serialize(this);
-            return xml;
+            return CommonService.Serialize(this);
         }
 
         /// <summary>

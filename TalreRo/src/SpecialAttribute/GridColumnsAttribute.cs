@@ -350,9 +350,7 @@ namespace TalreRo.SpecialAttribute
         #endregion
         public override string GeneraterXml()
         {
-            var xml = CommonService.Serialize<GridColumnsAttribute>(this);
-
-            return xml;
+            return CommonService.Serialize<GridColumnsAttribute>(this);
         }
 
         /// <summary>

@@ -66,8 +66,7 @@ namespace TalreRo.SpecialAttribute
 
         public override string GeneraterXml()
         {
-            string xml = CommonService.Serialize(this);
-            return xml;
+            return CommonService.Serialize(this);
         }
         public override void ParseXml(IEMComponenet i, string xml)
         {

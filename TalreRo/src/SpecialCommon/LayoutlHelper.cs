@@ -126,16 +126,14 @@ namespace TalreRo.SpecialCommon
             CommonService.Log("End GetSameSpecialCodesRoot");
             // Returns every SpecialTopicCode element at any depth under the root, not only its
             // direct children.
-            XmlNodeList root = doc.DocumentElement.GetElementsByTagName("SpecialTopicCode");
-            return root;
+            return doc.DocumentElement.GetElementsByTagName("SpecialTopicCode");
         }
 
         public static XmlNodeList GetSpecialCodeToWebInfos(string strdata)
         {
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(strdata);
-            XmlNodeList root = doc.DocumentElement.GetElementsByTagName("WebMapping");
-            return root;
+            return doc.DocumentElement.GetElementsByTagName("WebMapping");
         }
 
         /// <summary>
@@ -220,8 +218,7 @@ namespace TalreRo.SpecialCommon
             string data = LoadSpecialData.GetXml(code);
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(data);
-            XmlNodeList root = doc.DocumentElement.GetElementsByTagName("Component");
-            return root;
+            return doc.DocumentElement.GetElementsByTagName("Component");
 
         }
 

@@ -64,8 +64,7 @@ namespace TalreRo.SpecialEntity.Entity
 
         public object Clone()
         {
-            GridColumn c = (GridColumn)MemberwiseClone();
-            return c;
+            return (GridColumn)MemberwiseClone();
         }
 
         public void Deserialize(XmlNode node)

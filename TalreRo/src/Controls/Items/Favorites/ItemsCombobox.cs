@@ -107,8 +107,7 @@ namespace TalreRo.Controls.Items.Favorites
         private System.Drawing.Image GetImage(int x)
         {
             // Crops a 16x16 region at (x, 0) from TreeState.png.
-            System.Drawing.Image img = ClientCallBack.GetInstance().UIService.GetImage("TreeState.png", new System.Drawing.Point(x, 0), new System.Drawing.Size(16, 16));
-            return img;
+            return ClientCallBack.GetInstance().UIService.GetImage("TreeState.png", new System.Drawing.Point(x, 0), new System.Drawing.Size(16, 16));
         }
 
         protected override void Dispose(bool disposing)
