@@ -412,7 +412,7 @@ namespace RenmeDor
             // 38 and 40 are Up and Down. While the key is held, KeyDown keeps the handler detached
             // so that each repeated row move does not start a query. On release the handler is
             // attached again.
-            if (e.KeyValue == 38 || e.KeyValue == 40)
+            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
             {
                 ((DevExpress.XtraGrid.Views.Grid.GridView)ucGridTableView1.GridView).FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(this.GridView_FocusedRowChanged);
             }
@@ -431,7 +431,7 @@ namespace RenmeDor
         {
             // Removing a handler that is not attached does nothing, so key repeats are harmless
             // here.
-            if (e.KeyValue == 38 || e.KeyValue == 40)
+            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
             {
                 ((DevExpress.XtraGrid.Views.Grid.GridView)ucGridTableView1.GridView).FocusedRowChanged -= new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(this.GridView_FocusedRowChanged);
             }

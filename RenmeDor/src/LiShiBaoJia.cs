@@ -509,7 +509,7 @@ namespace RenmeDor
         /// </summary>
         void GridView_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 38 || e.KeyValue == 40)
+            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
             {
                 this.ucGridTableView1.GridView.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(this.GridView_FocusedRowChanged);
             }
@@ -520,7 +520,7 @@ namespace RenmeDor
 
         void GridView_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 38 || e.KeyValue == 40)
+            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
             {
                 this.ucGridTableView1.GridView.FocusedRowChanged -= new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(this.GridView_FocusedRowChanged);
             }

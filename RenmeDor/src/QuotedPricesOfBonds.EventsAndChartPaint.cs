@@ -849,7 +849,7 @@ namespace RenmeDor
         private void dateEdit1_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
             // Key value 13 is Enter. It reloads in the same way as the query button.
-            if (e.KeyValue == 13)
+            if (e.KeyCode == Keys.Enter)
             {
                 _selectedCodes.Clear();
                 _allBaoJiaoInfoTable.Rows.Clear();

@@ -285,7 +285,7 @@ namespace RenmeDor
         private void GridView_KeyUp(object sender, KeyEventArgs e)
         {
             // Key codes 38 and 40 are the Up and Down arrows.
-            if (e.KeyValue == 38 || e.KeyValue == 40)
+            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
             {
                 ucGridTableView1.GridView.FocusedRowChanged += new FocusedRowChangedEventHandler(GridView_FocusedRowChanged);
             }
@@ -295,7 +295,7 @@ namespace RenmeDor
 
         private void GridView_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 38 || e.KeyValue == 40)
+            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
             {
                 ucGridTableView1.GridView.FocusedRowChanged -= new FocusedRowChangedEventHandler(GridView_FocusedRowChanged);
             }

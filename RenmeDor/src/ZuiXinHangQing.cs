@@ -201,7 +201,7 @@ namespace RenmeDor
             // while an arrow key is held, so auto-repeat does not reload the detail pane for every
             // row passed; this re-adds it on release. Each handler is added or removed once per
             // press, which keeps them in pairs.
-            if (e.KeyValue == 38 || e.KeyValue == 40)
+            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
             {
                 ucGridTableView1.GridView.FocusedRowChanged += new FocusedRowChangedEventHandler(GridView_FocusedRowChanged);
             }
@@ -214,7 +214,7 @@ namespace RenmeDor
 
         void GridView_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 38 || e.KeyValue == 40)
+            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
             {
                 ucGridTableView1.GridView.FocusedRowChanged -= new FocusedRowChangedEventHandler(GridView_FocusedRowChanged);
             }

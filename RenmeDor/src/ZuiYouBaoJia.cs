@@ -250,7 +250,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
             // KeyDown detaches the focus handler for Up (38) and Down (40) so holding an arrow key
             // does not reload details on each step; KeyUp attaches it again and then refreshes
             // once for the row finally focused.
-            if (e.KeyValue == 38 || e.KeyValue == 40)
+            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
             {
                 ((ColumnView)ucGridTableView1.GridView).FocusedRowChanged += new FocusedRowChangedEventHandler(GridView_FocusedRowChanged);
             }
@@ -262,7 +262,7 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
 
         private void GridView_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 38 || e.KeyValue == 40)
+            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
             {
                 ((ColumnView)ucGridTableView1.GridView).FocusedRowChanged -= new FocusedRowChangedEventHandler(GridView_FocusedRowChanged);
             }
