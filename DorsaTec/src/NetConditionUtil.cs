@@ -331,7 +331,7 @@ namespace DorsaTec
         private static byte[] pingBuffer = new byte[5120];
         public static int DetectSpeed(string netType, ServerVistorType proxyType, string proxyIP, int proxyPort, string userName, string password, string domain)
         {
-            TcpServerEntity ent = ServiceAddressManager.ServerList.Find(e => e.Type == (TcpService)6 && e.Net == Convert.ToInt32(netType));
+            TcpServerEntity ent = ServiceAddressManager.ServerList.Find(e => e.Type == TcpService.WebApi && e.Net == Convert.ToInt32(netType));
             if (ent == null) { return int.MaxValue; }
 
             if (proxyType == ServerVistorType.NoSetProxy)
@@ -539,7 +539,7 @@ namespace DorsaTec
                 using (StreamReader sr = new StreamReader(s, System.Text.Encoding.Default))
                 {
                     String all = sr.ReadToEnd(); //读取网站的数据
-                    return all.TrimEnd((char)0x0A);
+                    return all.TrimEnd('\n');
                 }
             }
         }
