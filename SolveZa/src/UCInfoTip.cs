@@ -32,7 +32,7 @@ namespace SolveZa
                 if (!string.IsNullOrEmpty(_tipContent))
                 {
                     Graphics g = this.CreateGraphics();
-                    char[] splitChars = new char[1] { (char)13 };
+                    char[] splitChars = new char[1] { '\r' };
                     // CRLF is folded into CR so that each line is split once on char 13.
                     var arr = _tipContent.Replace("\r\n", "\r").Split(splitChars);
                     int height = 0;
