@@ -97,13 +97,13 @@ namespace LorreNor
             {
                 // On a now-only reply the value stored by an earlier full reply is reused, so the
                 // premium rate can still be recomputed.
-                CZJZ = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)483); //CZJZ
+                CZJZ = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.CZJZ); //CZJZ
             }
             float ZGJG = 0;
             float ZGBL = 0;
 
-            ZGJG = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)444);
-            ZGBL = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)448);
+            ZGJG = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.BondDecLcytm);
+            ZGBL = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.BondNowYTM);
 
             // The spread is only derived when both stored figures are non-zero.
             if (ZGJG != 0 && ZGBL != 0)
@@ -113,7 +113,7 @@ namespace LorreNor
                 DllImportHelper.SetFieldData<float>(Code, FieldIndex.BondDiffRangeYTM, tempRange);
 
                 // Formatted as value with two decimals and the spread, e.g. "3.25(15.00BP)".
-                DllImportHelper.SetFieldData<string>(Code, (FieldIndex)1245, string.Format("{0}({1}BP)", ZGBL == 0 ? "─" : ZGBL.ToString("F2"), ZGBL == 0 ? "─" : tempRange.ToString("F2")));
+                DllImportHelper.SetFieldData<string>(Code, FieldIndex.YTMAndBP, string.Format("{0}({1}BP)", ZGBL == 0 ? "─" : ZGBL.ToString("F2"), ZGBL == 0 ? "─" : tempRange.ToString("F2")));
             }
 
 
@@ -129,7 +129,7 @@ namespace LorreNor
         {
             float tempCZYJL = 0;
 
-            float tempNow = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)300);
+            float tempNow = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.Now);
 
             if (!DllImportHelper.EqualZero(CZJZ))
             {

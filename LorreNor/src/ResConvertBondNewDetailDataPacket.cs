@@ -94,17 +94,17 @@ namespace LorreNor
             }
             else
             {
-                CZJZ = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)483); //CZJZ
+                CZJZ = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.CZJZ); //CZJZ
                 // On a now-only reply the conversion rate comes from the store, filled by an
                 // earlier full reply.
-                convertRate = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)477);
+                convertRate = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.BondConversionRate);
             }
 
             float ZGJG = 0;
             float ZGBL = 0;
 
-            ZGJG = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)444);
-            ZGBL = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)448);
+            ZGJG = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.BondDecLcytm);
+            ZGBL = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.BondNowYTM);
 
             if (ZGJG != 0 && ZGBL != 0)
             {
@@ -113,7 +113,7 @@ namespace LorreNor
 
                 // The yield uses four decimals here, against two in the older convertible bond
                 // packet.
-                DllImportHelper.SetFieldData<string>(Code, (FieldIndex)1245, string.Format("{0}({1}BP)", ZGBL == 0 ? "─" : ZGBL.ToString("F4"), ZGBL == 0 ? "─" : tempRange.ToString("F2")));
+                DllImportHelper.SetFieldData<string>(Code, FieldIndex.YTMAndBP, string.Format("{0}({1}BP)", ZGBL == 0 ? "─" : ZGBL.ToString("F4"), ZGBL == 0 ? "─" : tempRange.ToString("F2")));
             }
 
 
@@ -137,7 +137,7 @@ namespace LorreNor
         {
             float tempCZYJL = 0;
 
-            float tempNow = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)300);
+            float tempNow = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.Now);
 
             if (!DllImportHelper.EqualZero(CZJZ))
             {
@@ -161,7 +161,7 @@ namespace LorreNor
             if (DllImportHelper.EqualZero(ZGJZ))
                 return;
 
-            float tempNow = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)300);
+            float tempNow = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.Now);
             float ZGYJL = (tempNow - ZGJZ) / ZGJZ;
             DllImportHelper.SetFieldData<float>(Code, FieldIndex.ZGYJL, ZGYJL);
 

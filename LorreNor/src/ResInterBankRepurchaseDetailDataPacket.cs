@@ -111,27 +111,27 @@ namespace LorreNor
             {
                 // Store fields 326 to 331 hold the earlier sums, from 4 days to 249 days; a value
                 // of zero keeps 0.
-                float tempFloat1 = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)326);
+                float tempFloat1 = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.RateAvgPricePre4D);
                 if (false == IsEqualZero(tempFloat1))
                     RateAvgPricePre4D = tempFloat1;
 
-                float tempFloat2 = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)327);
+                float tempFloat2 = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.RateAvgPricePre9D);
                 if (false == IsEqualZero(tempFloat2))
                     RateAvgPricePre9D = tempFloat2;
 
-                float tempFloat3 = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)328);
+                float tempFloat3 = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.RateAvgPricePre19D);
                 if (false == IsEqualZero(tempFloat3))
                     RateAvgPricePre19D = tempFloat3;
 
-                float tempFloat4 = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)329);
+                float tempFloat4 = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.RateAvgPricePre59D);
                 if (false == IsEqualZero(tempFloat4))
                     RateAvgPricePre59D = tempFloat4;
 
-                float tempFloat5 = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)330);
+                float tempFloat5 = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.RateAvgPricePre119D);
                 if (false == IsEqualZero(tempFloat5))
                     RateAvgPricePre119D = tempFloat5;
 
-                float tempFloat6 = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)331);
+                float tempFloat6 = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.RateAvgPricePre249D);
                 if (false == IsEqualZero(tempFloat6))
                     RateAvgPricePre249D = tempFloat6;
             }

@@ -156,13 +156,13 @@ namespace LorreNor
             float ZGJG = 0;
             float ZGBL = 0;
 
-            float tempZGJG = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)444);
+            float tempZGJG = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.BondDecLcytm);
             // Values within Single.Epsilon of zero are treated as missing and leave the default of
             // 0.
             if (false == IsEqualZero(tempZGJG))
                 ZGJG = tempZGJG;
 
-            float tempZGBL = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)448);
+            float tempZGBL = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.BondNowYTM);
             if (false == IsEqualZero(tempZGBL))
                 ZGBL = tempZGBL;
 
@@ -176,8 +176,8 @@ namespace LorreNor
                 DllImportHelper.SetFieldData<string>(Code, FieldIndex.YTMAndBP, strYTMAndBP);
             }
 
-            float tradingShares = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)461);
-            float remainingPrincipal = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)441);
+            float tradingShares = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.BondNetNow);
+            float remainingPrincipal = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.BondAI);
 
             // The full figure is the sum of the two stored values and is written only when both
             // are non-zero.

@@ -75,8 +75,8 @@ namespace LorreNor
                         case MarketType.SHALev2:
                         case MarketType.SZALev1:
                         case MarketType.SZALev2:
-                            Mfield2 = DllImportHelper.GetFieldDataSingle(currentCode, (FieldIndex)300);
-                            Mfield5 = DllImportHelper.GetFieldDataSingle(currentCode, (FieldIndex)332);
+                            Mfield2 = DllImportHelper.GetFieldDataSingle(currentCode, FieldIndex.Now);
+                            Mfield5 = DllImportHelper.GetFieldDataSingle(currentCode, FieldIndex.PreClose);
 
                             if (Mfield2 != 0)
                             {
@@ -97,14 +97,14 @@ namespace LorreNor
                             if(relationCache.TryGetAStockIDByHStock(currentCode, out AcurrentCode))
                             {
 
-                                Hfield = DllImportHelper.GetFieldDataSingle(currentCode, (FieldIndex)578);
-                                HCode = DllImportHelper.GetFieldDataString(currentCode, (FieldIndex)1200);
+                                Hfield = DllImportHelper.GetFieldDataSingle(currentCode, FieldIndex.HKDToRMB);
+                                HCode = DllImportHelper.GetFieldDataString(currentCode, FieldIndex.Code);
 
-                                Mfield1 = DllImportHelper.GetFieldDataSingle(AcurrentCode, (FieldIndex)300);
-                                Mfield2 = DllImportHelper.GetFieldDataSingle(currentCode, (FieldIndex)300);
-                                Mfield5 = DllImportHelper.GetFieldDataSingle(currentCode, (FieldIndex)332);
+                                Mfield1 = DllImportHelper.GetFieldDataSingle(AcurrentCode, FieldIndex.Now);
+                                Mfield2 = DllImportHelper.GetFieldDataSingle(currentCode, FieldIndex.Now);
+                                Mfield5 = DllImportHelper.GetFieldDataSingle(currentCode, FieldIndex.PreClose);
 
-                                Mfield12 = DllImportHelper.GetFieldDataDouble(currentCode, (FieldIndex)800);
+                                Mfield12 = DllImportHelper.GetFieldDataDouble(currentCode, FieldIndex.Amount);
 
                                 Mfield4 = Mfield2 * Hfield;
 
@@ -158,14 +158,14 @@ namespace LorreNor
 
                             if(relationCache.TryGetAStockIDByBStock(currentCode, out AcurrentCode))
                             {
-                                Hfield = DllImportHelper.GetFieldDataSingle(currentCode, (FieldIndex)578);
-                                BCode = DllImportHelper.GetFieldDataString(currentCode, (FieldIndex)1200);
+                                Hfield = DllImportHelper.GetFieldDataSingle(currentCode, FieldIndex.HKDToRMB);
+                                BCode = DllImportHelper.GetFieldDataString(currentCode, FieldIndex.Code);
 
-                                Mfield1 = DllImportHelper.GetFieldDataSingle(AcurrentCode, (FieldIndex)300);
-                                Mfield3 = DllImportHelper.GetFieldDataSingle(currentCode, (FieldIndex)300);
-                                Mfield5 = DllImportHelper.GetFieldDataSingle(currentCode, (FieldIndex)332);
+                                Mfield1 = DllImportHelper.GetFieldDataSingle(AcurrentCode, FieldIndex.Now);
+                                Mfield3 = DllImportHelper.GetFieldDataSingle(currentCode, FieldIndex.Now);
+                                Mfield5 = DllImportHelper.GetFieldDataSingle(currentCode, FieldIndex.PreClose);
 
-                                Mfield12 = DllImportHelper.GetFieldDataDouble(currentCode, (FieldIndex)800);
+                                Mfield12 = DllImportHelper.GetFieldDataDouble(currentCode, FieldIndex.Amount);
 
                                 Mfield4 = Mfield3 * Hfield;
 
@@ -251,10 +251,10 @@ namespace LorreNor
                         switch (field)
                         {
                             case FieldIndex.Now:
-                                fieldIndex[i] = (FieldIndex)564;
+                                fieldIndex[i] = FieldIndex.H_Now;
                                 break;
                             case FieldIndex.Amount:
-                                fieldIndex[i] = (FieldIndex)862;
+                                fieldIndex[i] = FieldIndex.H_Amount;
                                 break;
                             default:
                                 break;
@@ -286,10 +286,10 @@ namespace LorreNor
                         switch (field)
                         {
                             case FieldIndex.Now:
-                                fieldIndex[i] = (FieldIndex)572;
+                                fieldIndex[i] = FieldIndex.B_Now;
                                 break;
                             case FieldIndex.Amount:
-                                fieldIndex[i] = (FieldIndex)863;
+                                fieldIndex[i] = FieldIndex.B_Amount;
                                 break;
                             default:
                                 break;

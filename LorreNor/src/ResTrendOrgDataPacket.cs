@@ -178,7 +178,7 @@ namespace LorreNor
 
                     if (i == 0 || i == count - 1)
                     {
-                        LogUtilities.LogMessage("dev ResTrendOrg  markettype: " + _marketType + "  " + DllImportHelper.GetFieldDataString(Code, (FieldIndex)1201) + "   date " + TrendData.Date + " point: " + i + "\t" + i1 + " price:  " + fP + " volume:   " + fV);
+                        LogUtilities.LogMessage("dev ResTrendOrg  markettype: " + _marketType + "  " + DllImportHelper.GetFieldDataString(Code, FieldIndex.Name) + "   date " + TrendData.Date + " point: " + i + "\t" + i1 + " price:  " + fP + " volume:   " + fV);
                     }
 
                 }
