@@ -1407,7 +1407,7 @@ namespace SolveZa.Controls
                 frm = null;
             }
             if (System.Windows.Forms.Control.ModifierKeys == System.Windows.Forms.Keys.Control
-                && (int)e.KeyCode == 39
+                && e.KeyCode == System.Windows.Forms.Keys.Right
                 && _currentStockCtrlId == "kline")
             {
                 KLineComponent.KlineContainerConstructor container = _stockControls[_currentStockCtrlId] as KLineComponent.KlineContainerConstructor;
@@ -1419,7 +1419,7 @@ namespace SolveZa.Controls
                 }
             }
             if (System.Windows.Forms.Control.ModifierKeys == System.Windows.Forms.Keys.Control
-                && (int)e.KeyCode == 37
+                && e.KeyCode == System.Windows.Forms.Keys.Left
                 && _currentStockCtrlId == "kline")
             {
                 KLineComponent.KlineContainerConstructor container = _stockControls[_currentStockCtrlId] as KLineComponent.KlineContainerConstructor;
