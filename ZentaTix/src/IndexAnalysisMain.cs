@@ -257,7 +257,7 @@ namespace ZentaTix
         {
             string splitedString = "000001";
             string[] partStrArr = GetCodesArr(splitedString, 6);
-            CalIndexArgument arg = new CalIndexArgument((IndexType)21, partStrArr, new DateTime(2012, 5, 30), new DateTime(2012, 8, 24), CircleType.Monthly, CalType.Monthly, BlockType.Industry, "000001", 0.0325);
+            CalIndexArgument arg = new CalIndexArgument(IndexType.MaxDrawdown, partStrArr, new DateTime(2012, 5, 30), new DateTime(2012, 8, 24), CircleType.Monthly, CalType.Monthly, BlockType.Industry, "000001", 0.0325);
             var data = CustomQueryHelper.QueryRisk(arg);
         }
 
