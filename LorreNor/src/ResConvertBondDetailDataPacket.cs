@@ -102,8 +102,8 @@ namespace LorreNor
             float ZGJG = 0;
             float ZGBL = 0;
 
-            ZGJG = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.BondDecLcytm);
-            ZGBL = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.BondNowYTM);
+            ZGJG = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)444);
+            ZGBL = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)448);
 
             // The spread is only derived when both stored figures are non-zero.
             if (ZGJG != 0 && ZGBL != 0)

@@ -103,8 +103,8 @@ namespace LorreNor
             float ZGJG = 0;
             float ZGBL = 0;
 
-            ZGJG = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.BondDecLcytm);
-            ZGBL = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.BondNowYTM);
+            ZGJG = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)444);
+            ZGBL = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)448);
 
             if (ZGJG != 0 && ZGBL != 0)
             {

@@ -156,13 +156,13 @@ namespace LorreNor
             float ZGJG = 0;
             float ZGBL = 0;
 
-            float tempZGJG = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.BondDecLcytm);
+            float tempZGJG = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)444);
             // Values within Single.Epsilon of zero are treated as missing and leave the default of
             // 0.
             if (false == IsEqualZero(tempZGJG))
                 ZGJG = tempZGJG;
 
-            float tempZGBL = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.BondNowYTM);
+            float tempZGBL = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)448);
             if (false == IsEqualZero(tempZGBL))
                 ZGBL = tempZGBL;
 
