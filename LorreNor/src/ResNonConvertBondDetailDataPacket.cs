@@ -176,8 +176,8 @@ namespace LorreNor
                 DllImportHelper.SetFieldData<string>(Code, FieldIndex.YTMAndBP, strYTMAndBP);
             }
 
-            float tradingShares = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.BondNetNow);
-            float remainingPrincipal = DllImportHelper.GetFieldDataSingle(Code, FieldIndex.BondAI);
+            float tradingShares = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)461);
+            float remainingPrincipal = DllImportHelper.GetFieldDataSingle(Code, (FieldIndex)441);
 
             // The full figure is the sum of the two stored values and is written only when both
             // are non-zero.
