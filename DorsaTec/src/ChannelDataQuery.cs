@@ -303,8 +303,7 @@ namespace DorsaTec
             try
             {
                 string json = MongoQueryJson(dt, out total);
-                List<T> objs = JsonConvert.DeserializeObject<List<T>>(json);
-                return objs;
+                return JsonConvert.DeserializeObject<List<T>>(json);
             }
             catch
             {
@@ -382,8 +381,7 @@ namespace DorsaTec
                 MsgHeader msgHeader = new MsgHeader(EmCommandType.ServiceFlowNotice, EmDataType.SocketNoticeEnt);
                 msgHeader.compressType = EmCompressType.GZip;
 
-                List<PagingData> reuslt = SynQueryService(ChannelClient, msgHeader, ent) as List<PagingData>;
-                return reuslt;
+                return SynQueryService(ChannelClient, msgHeader, ent) as List<PagingData>;
             }
             catch
             {

@@ -209,8 +209,7 @@ namespace DorsaTec
         {
             
             TcpServerEntity tmp = ServiceAddressManager.GetServer(service, Net);
-            Socket socket = SocketFactory.CreateNewSocketConn(tmp.Host, tmp.Port);
-            return socket;
+            return SocketFactory.CreateNewSocketConn(tmp.Host, tmp.Port);
         }
     }
 }

@@ -42,8 +42,7 @@ namespace DorsaTec
             {
                 MsgHeader msgHeader = new MsgHeader();
                 // Uses a default header. A reply that is not a byte array comes back as null.
-                byte[] result = SynQuery(msgHeader, cmd) as byte[];
-                return result;
+                return SynQuery(msgHeader, cmd) as byte[];
             }
             catch
             {

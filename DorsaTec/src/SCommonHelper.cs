@@ -36,8 +36,7 @@ namespace DorsaTec
         {
             try
             {
-                Type type = BiAssembly.GetType(BI_NAMESPACE + "." + entityName);
-                return type;
+                return BiAssembly.GetType(BI_NAMESPACE + "." + entityName);
             }
             catch
             {
@@ -55,8 +54,7 @@ namespace DorsaTec
             try
             {
                 path = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), path);
-                Assembly assembly = System.Reflection.Assembly.LoadFile(path);
-                return assembly;
+                return System.Reflection.Assembly.LoadFile(path);
             }
             catch
             {

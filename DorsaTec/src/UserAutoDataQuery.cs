@@ -41,8 +41,7 @@ namespace DorsaTec
                 SocketMessageStatus socketMessageStatus = Client.Send(msgHeader, requestObj);
                 // The reply is decoded by the header's data type, not by this class's dataType
                 // field.
-                object returnObj = AnalysisResult(socketMessageStatus, msgHeader.dataType);
-                return returnObj;
+                return AnalysisResult(socketMessageStatus, msgHeader.dataType);
             }
             catch (EmQueryException eqx)
             {
