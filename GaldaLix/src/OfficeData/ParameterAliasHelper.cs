@@ -128,8 +128,7 @@ namespace GaldaLix.OfficeData
         {
             // The path comes from PathHelper, not from the xmlParamAlias constant above.
             string xmlFile = Singleton<PathHelper>.Instance.ParameterAliasXmlPath;
-            List<ParameterAlias> result = LanraVel.XmlConvertor.Deserialize(typeof(List<ParameterAlias>), xmlFile) as List<ParameterAlias>;
-            return result;
+            return LanraVel.XmlConvertor.Deserialize(typeof(List<ParameterAlias>), xmlFile) as List<ParameterAlias>;
         }
 
         #endregion

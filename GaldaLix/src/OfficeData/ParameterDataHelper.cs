@@ -109,8 +109,7 @@ namespace GaldaLix.OfficeData
             string path = Path.Combine(root, @"Data\ParameterType");
             string file = Path.Combine(path, xmlname);
 
-            List<ParameterType> types = (List<ParameterType>)XmlConvertor.Deserialize(typeof(List<ParameterType>), file);
-            return types;
+            return (List<ParameterType>)XmlConvertor.Deserialize(typeof(List<ParameterType>), file);
         }
 
     }

@@ -173,8 +173,7 @@ namespace GaldaLix.ComponentUI.UserControls
         /// </summary>
         public TreeNode FindNodeByIndex(int index)
         {
-            TreeNode returnNode = GetNodeByIndex(this.threeStateOfficeTree1.Nodes, index);
-            return returnNode;
+            return GetNodeByIndex(this.threeStateOfficeTree1.Nodes, index);
         }
 
         /// <summary>

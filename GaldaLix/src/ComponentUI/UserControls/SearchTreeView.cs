@@ -714,8 +714,7 @@ namespace GaldaLix.ComponentUI.UserControls
         //通过索引查询节点
         public TreeNode FindNodeByIndex(int index)
         {
-            TreeNode tnn = GetNodeByIndex(this.tree.Nodes, index);
-            return tnn;
+            return GetNodeByIndex(this.tree.Nodes, index);
 
         }
 

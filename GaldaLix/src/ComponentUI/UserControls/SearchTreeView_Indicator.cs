@@ -75,8 +75,7 @@ namespace GaldaLix.ComponentUI.UserControls
         /// <returns>返回指标对应的树节点</returns>
         public TreeNode FindNodeByIndex(int index)
         {
-            TreeNode node = GetNodeByIndex(tree.Nodes, index);
-            return node;
+            return GetNodeByIndex(tree.Nodes, index);
         }
         /// <summary>
         /// 遍历方式找到树节点
