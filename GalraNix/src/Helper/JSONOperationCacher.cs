@@ -20,8 +20,7 @@ namespace GalraNix.Helper
         {
             var function = new FunctionInvoker((para) =>
             {
-                var list = JSONHelper.DeserializeObject<List<ObjectParamter>>(para);
-                return list;
+                return JSONHelper.DeserializeObject<List<ObjectParamter>>(para);
             });
             base.SetOperation(function);
         }

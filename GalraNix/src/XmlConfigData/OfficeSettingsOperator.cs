@@ -142,8 +142,7 @@ namespace GalraNix.XmlConfigData
             {
                 ClearCache(xmlFilePath);
             }
-            var result = Read<Configuration>(xmlFilePath).Items ?? new ConfigurationAdd[] { };
-            return result;
+            return Read<Configuration>(xmlFilePath).Items ?? new ConfigurationAdd[] { };
         }
 
         /// <summary>
