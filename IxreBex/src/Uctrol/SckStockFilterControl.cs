@@ -716,8 +716,7 @@ namespace IxreBex.Uctrol
                     if (gridColumn.Visible)
                         titles.Add(gridColumn.Caption);
                 }
-                var array = ClientCallBack.GetInstance().ExportService.ConvertDataViewToArray(dt.DefaultView, titles.ToArray());
-                return array;
+                return ClientCallBack.GetInstance().ExportService.ConvertDataViewToArray(dt.DefaultView, titles.ToArray());
             }
             set
             {
@@ -1352,8 +1351,7 @@ namespace IxreBex.Uctrol
         /// <returns></returns>
         private Indicator ModifyIndicatorList(Indicator indicator, string newParamters, UnitCodeItem unitCodeItem)
         {
-            Indicator modifedIndicator = ModifyIndicatorDetails(indicator, newParamters, unitCodeItem);
-            return modifedIndicator;
+            return ModifyIndicatorDetails(indicator, newParamters, unitCodeItem);
         }
 
         /// <summary>

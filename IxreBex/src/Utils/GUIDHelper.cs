@@ -39,8 +39,7 @@ namespace IxreBex.Utils
 
         public Guid GetGuid()
         {
-            Guid id = Guid.NewGuid();
-            return id;
+            return Guid.NewGuid();
         }
     }
 }
