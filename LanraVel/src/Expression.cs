@@ -428,8 +428,7 @@ namespace LanraVel
         {
             // Same as new Expression(): no op, no parameters, Length 0. It starts chains such as
             // Computing().GroupBy("a").Max("b"), which leave ops holding groupby then max.
-            Expression t = new Expression();
-            return t;
+            return new Expression();
         }
 
         /// <summary>

@@ -221,8 +221,7 @@ namespace LanraVel
                 builder.Remove(builder.Length - 1, 1);
             }
             string data = builder.ToString();
-            byte[] payload = Encoding.UTF8.GetBytes(data);
-            return payload;
+            return Encoding.UTF8.GetBytes(data);
         }
 
         /// <summary>

@@ -112,8 +112,7 @@ namespace LanraVel
             switch (this.Sign)
             {
                 case SignType.EQ:
-                    Expression expresion = Expression.Eq(this.Name, this.DefaultValue);
-                    return expresion;
+                    return Expression.Eq(this.Name, this.DefaultValue);
                 case SignType.GE:
                     return Expression.Ge(this.Name, this.DefaultValue);
                 case SignType.GT:
