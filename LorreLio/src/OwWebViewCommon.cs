@@ -25,8 +25,7 @@ namespace LorreLio
         /// </summary>
         public static IWebViewExternalObject GetWebViewExternalObject()
         {
-            IWebViewExternalObject owCanvasJsObject = new WebViewExternalObject();
-            return owCanvasJsObject;
+            return new WebViewExternalObject();
         }
     }
 }

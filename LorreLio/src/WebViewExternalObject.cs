@@ -381,8 +381,7 @@ namespace LorreLio
                 }
                 if (File.Exists(RecentPage))
                 {
-                    string temphtml = ReturnRecntHtml();
-                    return temphtml;
+                    return ReturnRecntHtml();
                 }
                 else
                 {

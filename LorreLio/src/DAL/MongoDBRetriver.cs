@@ -66,8 +66,7 @@ namespace LorreLio.DAL
             obj.name = menuName;
             var cmd = CustJsonHelper.Serialize(obj);
             var retJsonStr = UniqueQuery.QueryIndex(cmd).ToString();
-            var ret = CustJsonHelper.DeSerialize<FavMenu>(retJsonStr);
-            return ret;
+            return CustJsonHelper.DeSerialize<FavMenu>(retJsonStr);
         }
         public static FavMenu DeleteMenu(string menuId)
         {
@@ -76,8 +75,7 @@ namespace LorreLio.DAL
             obj.id = menuId;
             var cmd = CustJsonHelper.Serialize(obj);
             var retJsonStr = UniqueQuery.QueryIndex(cmd).ToString();
-            var ret = CustJsonHelper.DeSerialize<FavMenu>(retJsonStr);
-            return ret;
+            return CustJsonHelper.DeSerialize<FavMenu>(retJsonStr);
         }
 
         public static FavMenu RenameMenu(string menuId, string menuName)
@@ -88,8 +86,7 @@ namespace LorreLio.DAL
             obj.name = menuName;
             var cmd = CustJsonHelper.Serialize(obj);
             var retJsonStr = UniqueQuery.QueryIndex(cmd).ToString();
-            var ret = CustJsonHelper.DeSerialize<FavMenu>(retJsonStr);
-            return ret;
+            return CustJsonHelper.DeSerialize<FavMenu>(retJsonStr);
         }
 
         public static int AddContent2Menu(Rpt rpt, FavMenu tarMenu)
