@@ -42,8 +42,7 @@ namespace LorreNor
                 {
                     // Comparer.Default throws ArgumentException when the two values cannot be
                     // compared with each other.
-                    int result = Comparer.Default.Compare(a[_SortIndex], b[_SortIndex]);
-                    return result;
+                    return Comparer.Default.Compare(a[_SortIndex], b[_SortIndex]);
                 }
             }
             else if (_SortMode == SortMode.Mode_DESC)

@@ -157,8 +157,7 @@ public class FinanceStaticCache : StaticCacheBase<FinanceInfo, FinanceInfo, ResI
 
     protected internal override FinanceInfo DeSerialize(BinaryReader br)
     {
-        FinanceInfo financeInfo = FinanceInfo.DeSerialize(br);
-        return financeInfo;
+        return FinanceInfo.DeSerialize(br);
     }
 
     /// <summary>
