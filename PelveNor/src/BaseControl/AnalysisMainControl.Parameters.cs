@@ -116,7 +116,7 @@ namespace PelveNor.BaseControl
         /// <returns></returns>
         private UnitCodeItem InitDataParaUnit(Indicator indicator)
         {
-            UnitCodeItem unitCodeItem = new UnitCodeItem()
+            return new UnitCodeItem()
             {
                 OriginalUnitCode = indicator.OriginalUnitCode.ToString(),
                 ShowUnitCode = indicator.ShowUnitCode.ToString(),
@@ -126,7 +126,6 @@ namespace PelveNor.BaseControl
                 UnitRelationName = indicator.UnitRelationName,
                 UnitType = indicator.UintType.ToString(),
             };
-            return unitCodeItem;
         }
         /// <summary>
         /// 锁定菜单按钮

@@ -33,8 +33,7 @@ namespace PelveNor.Utils
         public Guid GetGuid()
         {
             // Each call returns a new Guid; nothing is cached.
-            Guid guid = Guid.NewGuid();
-            return guid;
+            return Guid.NewGuid();
         }
     }
 }

@@ -51,8 +51,7 @@ namespace PelveNor.Utils
             // 10^4 / 10^8 = 1.2345.
             if (typeCode == (int)DataTypeCode.DECIMAL)
             {
-                decimal showValue = (Convert.ToDecimal(originalValue) * (Convert.ToDecimal(Math.Pow(10, originalValueCoefficient))) / (Convert.ToDecimal(Math.Pow(10, showValueCoefficient))));
-                return showValue;
+                return (Convert.ToDecimal(originalValue) * (Convert.ToDecimal(Math.Pow(10, originalValueCoefficient))) / (Convert.ToDecimal(Math.Pow(10, showValueCoefficient))));
             }
             else if (typeCode == (int)DataTypeCode.INTEGER)
             {
