@@ -291,8 +291,7 @@ namespace PriviVio.BaseControls
                 sbHead.Append(string.Format("<td>{0}</td>", col.Caption));
             }
             sbHead.Append("</tr>");
-            string head = string.Format("<table>{0}</table>", sbHead);
-            return head;
+            return string.Format("<table>{0}</table>", sbHead);
         }
 
         protected override void Dispose(bool disposing)
