@@ -331,8 +331,7 @@ namespace QualaFen.Utility
                 }
             }
 
-            DataSet rDs = new DataSet() { Tables = { reslutDt } };
-            return rDs;
+            return new DataSet() { Tables = { reslutDt } };
         }
 
         /// <summary>
