@@ -212,8 +212,7 @@ namespace QuateMex.Data
 
             string strJson = CustomIndexStorage.GetCustomIndexJson(indexType);
 
-            List<BindingType> localbindingTypeList = JSONHelper.DeserializeObject<List<BindingType>>(strJson);
-            return localbindingTypeList;
+            return JSONHelper.DeserializeObject<List<BindingType>>(strJson);
         }
         /// <summary>
         /// Overwrites the whole stored list for the category with the given list, with no merge or

@@ -1509,8 +1509,7 @@ namespace QuateMex.DataService
         public static string GetShrank(List<Expression> expressionList, ObjectParamter objectParameter)
         {
             // Key-only variant: it returns the raw value and adds no filter.
-            string funcValue = objectParameter.DefaultValue.ToString();
-            return funcValue;
+            return objectParameter.DefaultValue.ToString();
         }
         /// <summary>
         /// 变更日期Express
@@ -1532,8 +1531,7 @@ namespace QuateMex.DataService
         /// <param name="objectParameter"></param>
         public static string GetChangeDate(List<Expression> expressionList, ObjectParamter objectParameter)
         {
-            string funcValue = objectParameter.DefaultValue.ToString();
-            return funcValue;
+            return objectParameter.DefaultValue.ToString();
         }
 
         /// <summary>
@@ -1645,8 +1643,7 @@ namespace QuateMex.DataService
         public static string GetDefault(List<Expression> expressionList, ObjectParamter objectParameter)
         {
 
-            string funcValue = objectParameter.DefaultValue.ToString();
-            return funcValue;
+            return objectParameter.DefaultValue.ToString();
         }
         /// <summary>
         /// 进行下拉控件属性的添加
@@ -1755,8 +1752,7 @@ namespace QuateMex.DataService
 
         public static string GetReportType(List<Expression> expressionList, ObjectParamter objectParameter, string sourceName)
         {
-            string defaultValue = objectParameter.DefaultValue.ToString();
-            return defaultValue;
+            return objectParameter.DefaultValue.ToString();
         }
         /// <summary>
         /// 根据窗体上设置的默认值是中文还是相对日期进行相应的添加

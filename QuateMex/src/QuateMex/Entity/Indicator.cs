@@ -430,8 +430,7 @@ namespace QuateMex.Entity
         public object Clone()
         {
             string str = JSONHelper.SerializeObject(this);
-            Indicator dest = JSONHelper.DeserializeObject<Indicator>(str);
-            return dest;
+            return JSONHelper.DeserializeObject<Indicator>(str);
         }
     }
 }

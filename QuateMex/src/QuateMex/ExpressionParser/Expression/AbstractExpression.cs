@@ -158,16 +158,14 @@ namespace QuateMex.ExpressionParser.Expression
        /// </summary>
        protected double ExcuteArithmeticExpress(string strExpression)
        {
-           double objDoub = ArithmeticMath.CalculateArithmeticExpress(strExpression);
-           return objDoub;
+           return ArithmeticMath.CalculateArithmeticExpress(strExpression);
        }
        /// <summary>
        /// 执行比较表达式
        /// </summary>
        protected bool ExcuteComparingExpress(string strOperator, object left, object right)
        {
-           bool blnResult = ComparingMath.Comparing(strOperator, left, right);
-           return blnResult;
+           return ComparingMath.Comparing(strOperator, left, right);
        }
 
    }
