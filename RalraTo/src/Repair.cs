@@ -100,8 +100,7 @@ namespace RalraTo
             {
                 if (!System.IO.File.Exists(localZipFileName))
                     return false;
-                bool re = this.zip.DeCompress(localZipFileName, targetDir, "", false);
-                return re;
+                return this.zip.DeCompress(localZipFileName, targetDir, "", false);
             }
             catch (Exception e)
             {
