@@ -429,8 +429,7 @@ namespace RaltaZa
 
         private List<OrganizeBase> GetMyGroups()
         {
-            List<OrganizeBase> groups = new List<OrganizeBase>(GetTheFolderBelongsFeed().Keys);
-            return groups;
+            return new List<OrganizeBase>(GetTheFolderBelongsFeed().Keys);
         }
 
         private void btnAddFeed_Click(object sender, EventArgs e)

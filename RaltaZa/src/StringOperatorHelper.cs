@@ -14,8 +14,7 @@ namespace RaltaZa
 		/// </summary>
 		public static string getStr(string s,int l,string endStr)
 		{
-		 string str= s.Substring(0,s.Length < l ? s.Length : l ) + endStr;
-            return str;
+		 return s.Substring(0,s.Length < l ? s.Length : l ) + endStr;
         }
 
 		public static string RemoveHTMLElement(string s)

@@ -53,8 +53,7 @@ namespace RaltaZa
                     
                 }
 
-                string strRetValue = sb1.ToString() + strSplit3 + sb2.ToString();
-                return strRetValue;
+                return sb1.ToString() + strSplit3 + sb2.ToString();
             }
             catch (Exception ex)
             {
