@@ -296,8 +296,7 @@ namespace RenmeDor
                 {
                     return null;
                 }
-                var view = xtraTabControl1.TabPages[ xtraTabControl1.TabPages.Count - 1 ].Controls[ 0 ] as UCGridTableView;
-                return view;
+                return xtraTabControl1.TabPages[ xtraTabControl1.TabPages.Count - 1 ].Controls[ 0 ] as UCGridTableView;
             }
         }
 
