@@ -132,8 +132,7 @@ namespace SolvaNo.Common
         public static string FormatMoneyValue(double value)
         {
             // Divides by 10000 before rounding, e.g. 123456789 shows as "12,345.68".
-            string formatValue = Math.Round(value / 10000, 2).ToString("#,##0.00");
-            return formatValue;
+            return Math.Round(value / 10000, 2).ToString("#,##0.00");
         }
 
         /// <summary>
