@@ -292,8 +292,7 @@ namespace TalvaTix
                 currdir = Path.GetDirectoryName(currdir) + "\\";
                 // LoadFrom throws if the DLL is not next to the add-in. The exception goes back to
                 // the runtime that raised the resolve event.
-                Assembly myAssembly = Assembly.LoadFrom(currdir+name+".dll");
-                return myAssembly;
+                return Assembly.LoadFrom(currdir+name+".dll");
             }
             else if (string.CompareOrdinal(name, "System.Drawing") == 0)
             {
@@ -302,8 +301,7 @@ namespace TalvaTix
                     return null;
                 requestedName.Version = new Version(4, 0, 0, 0);
                 string newDllName = requestedName.FullName;
-                Assembly myAssembly = Assembly.Load(newDllName);
-                return myAssembly;
+                return Assembly.Load(newDllName);
             }
             else
                 return null;
@@ -1012,15 +1010,13 @@ namespace TalvaTix
                         break;
                 }
 
-                Image image = GalraNix.Entity.Singleton<AppGlobal>.Instance.GetExcelBtnImage(GalraNix.Entity.Singleton<PathHelper>.Instance.BtnIconPath, resLocation, size);
-                return image;
+                return GalraNix.Entity.Singleton<AppGlobal>.Instance.GetExcelBtnImage(GalraNix.Entity.Singleton<PathHelper>.Instance.BtnIconPath, resLocation, size);
 
             }
             catch (Exception ex)
             {
                 LogHelper.Error(ex);
-                Image image = null;
-                return image;
+                return null;
             }
         }
         /// <summary>

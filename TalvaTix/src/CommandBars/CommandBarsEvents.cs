@@ -1218,9 +1218,8 @@ namespace TalvaTix.CommandBars
         {
             threadDialogWithProcess = new ThreadDialogWithProcess();
             threadDialogWithProcess.Text = "正在查询数据……";
-            ThreadInfoClass threadInfoClass = new ThreadInfoClass()
+            return new ThreadInfoClass()
                                                   {ShowForm = threadDialogWithProcess, Params = "123"};
-            return threadInfoClass;
         }
 
         #endregion

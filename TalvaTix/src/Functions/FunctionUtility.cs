@@ -1365,8 +1365,7 @@ namespace TalvaTix.Functions
         {
             try
             {
-                var initData = SpecialTwoArray.ReturnTwoArray(topicParameters);
-                return initData;
+                return SpecialTwoArray.ReturnTwoArray(topicParameters);
             }
             catch (Exception)
             {
@@ -1577,8 +1576,7 @@ namespace TalvaTix.Functions
                         pars = new object[] { num1, num2, num3, num4, num5, num6, num7, num8, num9, num10 };
                         break;
                 }
-                var result = method.Invoke(instance, pars);
-                return result;
+                return method.Invoke(instance, pars);
             }
             catch (Exception ex)
             {
