@@ -2139,8 +2139,7 @@ namespace TorroVan.BlockTreeList
         {
             // Always returns an empty list, so a search in the filter form finds nothing through
             // this control.
-            List<TreeListBindData> lstresult = new List<TreeListBindData>();
-            return lstresult;
+            return new List<TreeListBindData>();
         }
 
         /// <summary>
