@@ -564,8 +564,7 @@ namespace WeltaTia.Component
         string GetViewColumns()
         {
             // These codes are returned as one comma-separated string.
-            string columnsString = "TBZZ,TBZZL,HBZZ,HBZZL,DJZZ,DJZZL,SUM,AVG";
-            return columnsString;
+            return "TBZZ,TBZZL,HBZZ,HBZZL,DJZZ,DJZZL,SUM,AVG";
         }
         #endregion
         #region Member Function

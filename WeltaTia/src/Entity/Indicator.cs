@@ -268,8 +268,7 @@ namespace WeltaTia.Entity
                     if (item.Type == "261")
                     {
                         string id = item.DefaultValue.ToString();
-                        string name = QuateMex.UnitDataHandle.GetUnit(id).Name;
-                        return name;
+                        return QuateMex.UnitDataHandle.GetUnit(id).Name;
                     }
                 }
             }

@@ -246,8 +246,7 @@ namespace WeltaTia.Tools
         /// <returns></returns>
         public static string GetTemplateString(string FilePathAndName)
         {
-            string template = File.ReadAllText(FilePathAndName);
-            return template;
+            return File.ReadAllText(FilePathAndName);
         }
 
         /// <summary>
