@@ -69,8 +69,7 @@ namespace ZenraBex
         public static IWebProxy GetWebProxy()
         {
             //创建代理服务器对象，3.5以上用这个
-            IWebProxy proxy = WebRequest.GetSystemWebProxy();
-            return proxy;
+            return WebRequest.GetSystemWebProxy();
         }
 
     }
