@@ -600,8 +600,7 @@ namespace ZentaTix
             var indexDic = blockTreeList1.SelectIndexs.Distinct((x, y) => x.IndexCode == y.IndexCode);           
                 
             var KVIndex = indexDic.Select(x => new KeyValuePair <string, BlockType>(x.IndexCode , x.VarietyBlock));
-            var result = KVIndex.ToDictionary(p => p.Key, p => p.Value);
-            return result;
+            return KVIndex.ToDictionary(p => p.Key, p => p.Value);
         }
 
         /// <summary>

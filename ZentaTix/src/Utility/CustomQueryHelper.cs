@@ -725,8 +725,7 @@ namespace ZentaTix.Utility
             string command = GetFunCmd(argu);
 
             // Null when the service call failed; the error has already been logged.
-            double[] result = ExecFun(command);
-            return result;
+            return ExecFun(command);
         }
 
         /// <summary>
