@@ -494,8 +494,7 @@ namespace ExcelStandIn
                 if (e != null) return e;
             }
             string formula, imp;
-            object stored = result is string ? result : Values.FromClient(result, true, out formula, out imp);
-            return stored;
+            return result is string ? result : Values.FromClient(result, true, out formula, out imp);
         }
     }
 
