@@ -127,7 +127,7 @@ namespace CyriTo
                     new RectangleF(0, 0, this.BarBackImage.Width - 2, this.BarBackImage.Height),
                     GraphicsUnit.Pixel);
                 //进度图
-                float ValuePercent = ((float)this.Value - (float)this.Minimum) / ((float)this.Maximum - (float)this.Minimum);
+                float ValuePercent = (this.Value - (float)this.Minimum) / (this.Maximum - (float)this.Minimum);
                 // At a zero share the bar image is not drawn at all.
                 if (ValuePercent != 0)
                 {
