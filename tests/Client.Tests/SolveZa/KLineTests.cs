@@ -193,7 +193,7 @@ namespace Client.Tests.SolveZa
                 {
                     ((FormSetPara)form)._numericUpDownList[0].Value = value;
                     Button ok = form.Controls.OfType<Button>().Single(b => b.Text == "确认");
-                    if (confirm) form.BeginInvoke((System.Action)ok.PerformClick); else form.Close();
+                    if (confirm) form.BeginInvoke(ok.PerformClick); else form.Close();
                     return true;
                 });
                 foreach (List<string> texts in new[] { close(m1 + 3, false), close(1000, true) })

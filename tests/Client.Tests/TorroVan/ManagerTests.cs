@@ -161,7 +161,7 @@ namespace Client.Tests.TorroVan
                         {
                             if (input.InvokeRequired && shownWhileReplying == null)
                             {
-                                input.Invoke((Action)(() => { try { shownWhileReplying = shown(); } catch (Exception ex) { shownWhileReplying = ex.GetType().Name; } }));
+                                input.Invoke(() => { try { shownWhileReplying = shown(); } catch (Exception ex) { shownWhileReplying = ex.GetType().Name; } });
                             }
                         };
                         Clipboard.SetText("600903.SH\r\n600901.SH");
