@@ -20,7 +20,7 @@ namespace SolveZa.KLineComponent
         {
             KLineContainer container = (KLineContainer)ParentControl;
             return new Rectangle(rect.X, rect.Y + container.OffsetHeight,
-                                        rect.Width - container.CoordinateWidth, rect.Height - container.OffsetHeight);
+                                rect.Width - container.CoordinateWidth, rect.Height - container.OffsetHeight);
         }
 
         public void SetChartRect()

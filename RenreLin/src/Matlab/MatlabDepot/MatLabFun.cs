@@ -536,7 +536,7 @@ namespace RenreLin.Matlab.MatlabDepot
             }
             // Example: 2021-01-31 to 2021-03-31 becomes 30 January to 30 March, which is 60 days.
             return 360 * (temp2.Year - temp1.Year) + 30 * (temp2.Month - temp1.Month) + day2 -
-                               day1;
+                   day1;
         }
 
         #endregion
@@ -567,7 +567,7 @@ namespace RenreLin.Matlab.MatlabDepot
                 temp2 = new DateTime(temp2.Year, temp2.Month, 30);
             }
             return 360 * (temp2.Year - temp1.Year) + 30 * (temp2.Month - temp1.Month) + temp2.Day -
-                               temp1.Day;
+                   temp1.Day;
         }
 
         #endregion
@@ -601,7 +601,7 @@ namespace RenreLin.Matlab.MatlabDepot
                 temp2 = new DateTime(temp2.Year, temp2.Month, 30);
             }
             return 360 * (temp2.Year - temp1.Year) + 30 * (temp2.Month - temp1.Month) + temp2.Day -
-                               temp1.Day;
+                   temp1.Day;
         }
         #endregion
 
@@ -648,7 +648,7 @@ namespace RenreLin.Matlab.MatlabDepot
                 temp2 = new DateTime(temp2.Year, temp2.Month, 30);
             }
             return 360 * (temp2.Year - temp1.Year) + 30 * (temp2.Month - temp1.Month) + temp2.Day -
-                               day1;
+                   day1;
         }
         #endregion
 
@@ -670,7 +670,7 @@ namespace RenreLin.Matlab.MatlabDepot
             DateTime temp1 = Convert.ToDateTime(param[0]), temp2 = Convert.ToDateTime(param[1]);
             double[] total = { 0, 31, 59, 90, 120, 151, 181, 212, 243, 273, 304, 334 };
             return 365 * (temp2.Year - temp1.Year) + total[temp2.Month - 1] - total[temp1.Month - 1] + temp2.Day -
-                               temp1.Day;
+                   temp1.Day;
         }
 
         #endregion

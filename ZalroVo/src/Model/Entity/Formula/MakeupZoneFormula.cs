@@ -33,8 +33,8 @@ namespace ZalroVo.Model.Entity.Formula
         public override MacroIndicatorValue GetCalculatedValue(MacroIndicatorValue originalValue)
         {
             return FormulaLibary.MakeupZone(originalValue,
-                                                    UtilityDataHelp.GetCalculateDelegateByType(this.MakeUpSourceType),
-                                                    this.MakeUpSourceType, IsIginalWeekEnd);
+                                            UtilityDataHelp.GetCalculateDelegateByType(this.MakeUpSourceType),
+                                            this.MakeUpSourceType, IsIginalWeekEnd);
         }
 
         /// <summary>
