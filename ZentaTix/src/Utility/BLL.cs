@@ -249,6 +249,7 @@ namespace ZentaTix.Utility
                     sortData[date] = dr;
             }
             List<DateTime> tDates = sortData.Keys.ToList();
+            pointCount = sortData.Count;
 
             // 如果是显示界别小于计算级别，那么数据不变，或者是超时时间段的数据去除leaveOutPointCount个(计算一般是靠后的数据)
             if (showCircle > calCircle)
