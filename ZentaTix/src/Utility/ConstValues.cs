@@ -622,7 +622,7 @@ namespace ZentaTix.Utility
         public const string Table_TS_FinanceDaily_Parent = "ISPE_SHIJIANCWTZRI";
         public const string Table_TS_FinanceWeekly_Parent = "ISPE_SHIJIANCWTZZHOU";
         public const string Table_TS_FinanceMonthly_Parent = "ISPE_SHIJIANCWTZYUE";
-        public const string Table_TS_FinanceYearly_Parent = "ISPE_SHIJIANJYTZNIAN";
+        public const string Table_TS_FinanceYearly_Parent = "ISPE_SHIJIANCWTZNIAN";
 
         public const string Table_TS_TradeDaily_Parent = "ISPE_SHIJIANJYTZRI1";
         public const string Table_TS_TradeWeekly_Parent = "ISPE_SHIJIANJYTZZHOU1";
