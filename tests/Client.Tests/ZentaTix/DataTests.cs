@@ -3,11 +3,14 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
+using DevExpress.XtraEditors;
 using LanraVel;
 using Xunit;
 using global::ZentaTix.Custom.CustomControls;
 using global::ZentaTix.Models;
 using global::ZentaTix.Utility;
+using Client.Tests.CyriTo;
 
 namespace Client.Tests.ZentaTix
 {
@@ -98,6 +101,36 @@ namespace Client.Tests.ZentaTix
             DataTable table = DataRetriveHelper.GetTimeSeriesCalIndexTable(arg);
 
             Assert.Equal(new[] { new DateTime(2024, 5, 31), End }, table.Rows.Cast<DataRow>().Select(r => Convert.ToDateTime(r["TNDATE"], CultureInfo.InvariantCulture).Date));
+        }
+
+        [Fact]
+        public void YearlyFinanceSeriesIsReadFromTheFinanceTable()
+        {
+            using (var panel = new FinanceChatacterForTimeSeq())
+            {
+                panel.DicCurrentIndex2ComponentBlock = new Dictionary<string, BlockType> { { "000001", BlockType.Industry } };
+                panel.TxtBegin.DateTime = new DateTime(2024, 1, 1);
+                panel.TxtEnd.DateTime = End;
+                CyriToApp.Field<ComboBoxEdit>(panel, "comboBoxEdit2").SelectedIndex = 3;
+
+                DataRow year = DataRetriveHelper.GetParentGridBasicTable(panel).Rows.Cast<DataRow>().Single();
+
+                Assert.Equal(End, year["TNDATE"]);
+                Assert.Equal(11.16, Convert.ToDouble(year["ER"]), 2);
+            }
+        }
+
+        [Fact]
+        public void SeriesWithARepeatedDateIsShownOncePerPeriod()
+        {
+            var table = new DataTable();
+            table.Columns.Add("TNDATE");
+            foreach (string d in new[] { "2024-05-24", "2024-05-31", "2024-05-31", "2024-06-28" }) table.Rows.Add(d);
+            MethodInfo change = typeof(BLL).GetMethod("ChangeDataByShowCircle", BindingFlags.NonPublic | BindingFlags.Static);
+
+            var shown = (DataTable)change.Invoke(null, new object[] { table, CircleType.Week, CircleType.Month });
+
+            Assert.Equal(new[] { "2024-06-28", "2024-05-31" }, shown.Rows.Cast<DataRow>().Select(r => (string)r["TNDATE"]));
         }
     }
 }
