@@ -147,7 +147,6 @@ namespace RenreLin.Initialize
                 {
                     LogHelper.Error(ex);
                 }
-                tmp = false;//如果没有需要初始化的项，就认为是失败
             }
             else
             {

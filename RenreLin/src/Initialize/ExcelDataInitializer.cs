@@ -8,8 +8,7 @@ using BrisaTia.Entity;
 namespace RenreLin.Initialize
 {
     /// <summary>
-    /// Execute only shows a wait message. Success stays false on that path, so an executed run
-    /// always ends in the Error state, and only the skip path reports success.
+    /// Execute only shows a wait message; a run, like the skip path, reports success.
     /// </summary>
     public class ExcelDataInitializer : InitializerBase
     {
@@ -52,6 +51,7 @@ namespace RenreLin.Initialize
                 #region . Bind Events .
                 this.ChangeWait(GalraNix.Const.Messages.InitDataFromIDataQuery);
                 #endregion
+                success = true;
             }
             else
             {

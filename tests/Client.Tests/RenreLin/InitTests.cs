@@ -45,5 +45,19 @@ namespace Client.Tests.RenreLin
                 ExcelSettingsOperator.SaveSettings(before ?? new ExcelSetting { RTDInterval = 3 });
             }
         }
+
+        /// <summary>
+        /// Init: the application and data initializers report a forced run that succeeds as success.
+        /// </summary>
+        [Fact]
+        public void Job13_forced_application_and_data_initializers_succeed()
+        {
+            var application = new global::RenreLin.Initialize.ApplicationInitializer();
+            Assert.True(application.Execute(true));
+            Assert.Equal(InitializerState.Initialized, application.State);
+            var data = new global::RenreLin.Initialize.ExcelDataInitializer();
+            Assert.True(data.Execute(true));
+            Assert.Equal(InitializerState.Initialized, data.State);
+        }
     }
 }
