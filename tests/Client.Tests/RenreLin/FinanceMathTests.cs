@@ -115,6 +115,14 @@ namespace Client.Tests.RenreLin
         }
 
         [Fact]
+        public void OneParAndDiscountPriceEveryMaturity()
+        {
+            // 30/360: half a year and a full year at 5% on 100
+            Hashtable price = Run("PRDISC", new DateTime(2021, 2, 28), new[] { new DateTime(2021, 8, 31), new DateTime(2022, 2, 28) }, new[] { 100.0 }, new[] { 0.05 }, new[] { 1.0 });
+            Assert.Equal(new[] { 97.5, 95.0 }, ((double[])price["P"]).Select(p => Math.Round(p, 10)));
+        }
+
+        [Fact]
         public void DeepInTheMoneyCallHasDeltaOne()
         {
             // d1 is about 16.5: the normal integral still sums to 1, though its first strip adds almost nothing

@@ -67,14 +67,14 @@ namespace RenreLin.Matlab.MatlabDepot
             double[] Basis2= hash["Basis"] as double[];
 
             List<double> Price = new List<double>();
-            // RV and DISC are indexed by the Maturity length, so they need at least that many
-            // elements.
+            // A single RV, DISC or Basis applies to every maturity.
             for (int i = 0;i< Maturity.Length;i++)
                 {
-                  
+                   double rv = RV.Length == 1 ? RV[0] : RV[i];
+                   double disc = DISC.Length == 1 ? DISC[0] : DISC[i];
                    // Price is face value less the discount over the year fraction, e.g. RV 100,
                    // DISC 0.05, half a year gives 97.5.
-                   double P = RV[i]-DISC[i]*RV[i]*fun.Yearfrac(fun.datevec(Settle[i]),fun.datevec(Maturity[i]),Basis2[i]);
+                   double P = rv-disc*rv*fun.Yearfrac(fun.datevec(Settle[i]),fun.datevec(Maturity[i]),Basis2.Length == 1 ? Basis2[0] : Basis2[i]);
                    Price.Add(P);
                  }
 
