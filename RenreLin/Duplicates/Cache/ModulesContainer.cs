@@ -44,12 +44,12 @@ namespace RenreLin.Cache
                         break;
                     // Unknown keys return null, so callers must handle a null module.
                     case "StockFilter":
-                        realObj = new object();
+                        realObj = new IxreBex.Form.SckStockFilter();
                         break;
                     case "StockBrowser":
                     case "BondBrowser":
                     case "FundBrowser":
-                        realObj = new object();
+                        realObj = new QuateMex.IndexBrowsersView();
                         (realObj as CyriTo.ControlBase).Parameters = new Hashtable();
                         (realObj as CyriTo.ControlBase).Parameters["modType"] = key;
                         (realObj as CyriTo.ControlBase).OnLoadIn(realObj, new EventArgs());
