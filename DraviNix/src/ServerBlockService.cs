@@ -1364,21 +1364,22 @@ namespace DraviNix
         #endregion
 
         /// <summary>
-        /// Busy-waits in 10 ms steps until a load finishes. Callers already hold secuLock. It
-        /// returns only after a loader has set _blockIsLoaded.
+        /// Waits in 10 ms steps until a load finishes. Callers already hold secuLock; it is given
+        /// up while waiting, so the loader can take it. It returns only after a loader has set
+        /// _blockIsLoaded.
         /// </summary>
         public void CheckBlockLoad()
         {
             while (!_blockIsLoaded)
             {
-                Thread.Sleep(10);
+                Monitor.Wait(SeverCallBack.secuLock, 10);
             }
         }
 
         /// <summary>
         /// Single entry point for client requests. Dispatch runs under secuLock, so requests are
-        /// handled one at a time and never overlap a load. Any exception is logged, and no reply is
-        /// sent.
+        /// handled one at a time and never overlap a load (one waiting in CheckBlockLoad gives the
+        /// lock up meanwhile). Any exception is logged, and no reply is sent.
         /// </summary>
         private void BlockMessageReceived(ProcessMessage db)
         {

@@ -202,8 +202,8 @@ namespace DraviNix
         {
             lock (SeverCallBack.secuLock)
             {
-                // Searches that wait in CheckSecuDataLoad are held while the menu data loads,
-                // until the native load of type 999 succeeds.
+                // Searches that wait in CheckSecuDataLoad are held while the menu data loads; the
+                // finally releases them whether or not the native load of type 999 succeeds.
                 secuDataIsLoaded = false;
                  string SharePath = PublicPath.Instance.SdataDir;
                 
@@ -217,8 +217,8 @@ namespace DraviNix
                     string specifyFilePath = _app.SdataDir + "KeySprite\\" + type.ToString();
                     if (File.Exists(specifyFilePath))
                     {
-                        // The native library returns 0 on success. On failure the flag stays
-                        // false, so later waiters keep waiting until a reload succeeds.
+                        // The native library returns 0 on success. On failure only the menu
+                        // entries are missing; the finally sets the flag again.
                         if (EMGLoadSpecifyTypeSecu(type, specifyFilePath) == 0)
                         {
                             secuDataIsLoaded = true;
@@ -274,6 +274,7 @@ namespace DraviNix
                 }
                 finally
                 {
+                    secuDataIsLoaded = true;
                     records = null; 
                     SharePath = null; 
                     CfgPath = null; 

@@ -1,7 +1,9 @@
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Text;
+using System.Threading;
 using DraviNix;
 using LanraVel;
 using Xunit;
@@ -246,6 +248,40 @@ namespace Client.Tests.DraviNix
             Assert.NotNull(host.WaitPushed("RELOADBLOCKSUCCESS", 60000));
             Assert.Equal("3}016010}016010}000901.SZ$模拟地产$105$3}", host.Request("FILTERBLOCK", "3}016010").RequestString);
             Assert.Equal(new WebClient().DownloadString(PublicPath.Instance.UriVer), File.ReadAllText(host.Sdata("packVersion722.txt")).Trim());
+        }
+
+        [Fact]
+        public void Rules7_SearchesAreAnsweredAfterTheMenuEntriesFailToLoad()
+        {
+            // the menu entries (type 999) are not there to load
+            Assert.False(File.Exists(host.Sdata("KeySprite", "999")));
+            host.Send("LOADMENUCOMPLETE", "");
+
+            ProcessMessage reply = null;
+            Thread client = new Thread(() => reply = host.Request("FILTERONESECUSYNC", "000902.SZ")) { IsBackground = true };
+            client.Start();
+            Assert.True(client.Join(30000));
+            Assert.Equal("范例电子", JSONHelper.DeserializeObject<SearchSecuInfoFromSecuCodeEventArgs>(reply.RequestString).SecurityInfo.Chinese);
+        }
+
+        [Fact]
+        public void Rules8_ABlockRequestRightAfterADownloadWaitsForTheReload()
+        {
+            ServerBlockService blocks = SeverCallBack.GetInstance().BlockService;
+            string reply = null;
+            // the request holds the host's lock before the reload the download starts can take it
+            Thread client = new Thread(() =>
+            {
+                lock (SeverCallBack.secuLock)
+                {
+                    typeof(ServerBlockService).GetMethod("globalService_DownLoadEvent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(blocks, new object[] { true });
+                    reply = host.Request("GETBLOCKTREE", "7").RequestString;
+                }
+            }) { IsBackground = true };
+            client.Start();
+            Assert.True(client.Join(30000));
+            Assert.Contains("016001$银行$016$", reply);
+            Assert.True(blocks.BlockIsLoaded);
         }
 
         private string UserFile(params string[] parts)
