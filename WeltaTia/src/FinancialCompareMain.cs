@@ -2031,28 +2031,34 @@ namespace WeltaTia
         #region 查询
         #region CallBackQuery
         /// <summary>
-        /// Runs on the UI thread. The result is read from custConf.QueryData, not from the
-        /// parameter. When that is null, nothing is done, including closing the progress. An empty
-        /// table resets the grid and re-enables extraction.
+        /// Runs on the UI thread with the config the query was started for. The result is read
+        /// from its QueryData and shown on that config's own sheet, even when another sheet is
+        /// active by now; when that sheet was closed meanwhile, only the progress is closed. A null
+        /// or empty table resets the grid, closes the progress and re-enables extraction.
         /// </summary>
-        public void CallBackQuery(DataTable dt)
+        public void CallBackQuery(CustomerConfig custConf)
         {
+            // custConfs follows the order of the tab pages
+            int index = custConfs.IndexOf(custConf);
+            ContentArea contentArea = index < 0 ? null : TBC1.TabPages[index].Controls["contentArea"] as ContentArea;
             DataTable dataTable = custConf.QueryData;
-            if(dataTable == null)
+            if(contentArea == null)
             {
+                TaskHelper.CloseProgress(Pid);
                 return;
             }
             if ((dataTable == null) || (dataTable.Rows.Count == 0))
             {
-                ContentArea.Grid_InContentArea.UseGridStyle(custConf);
+                contentArea.Grid_InContentArea.UseGridStyle(custConf);
+                TaskHelper.CloseProgress(Pid);
                 base.App.ShowMessageBox("", "数据为空", MessageBoxButtonType.OK, MessageBoxFormType.Warning);
-                EnableGridMenue(true);
+                contentArea.Grid_InContentArea.EnableExtractDataMenue(true);
                 return;
             }
-            ContentArea.Grid_InContentArea.AddDataToGrid(custConf);
+            contentArea.Grid_InContentArea.AddDataToGrid(custConf);
             TaskHelper.CloseProgress(Pid);
             TaskHelper.ShowWaste("财务纵比提取数据", Pid);
-            ContentArea.Grid_InContentArea.EnableExtractDataMenue(true);
+            contentArea.Grid_InContentArea.EnableExtractDataMenue(true);
             custConf.GridStyleNeeChange();
         }
         #endregion
@@ -2067,7 +2073,7 @@ namespace WeltaTia
             FinancialCompareData ticks = new FinancialCompareData();
             DataTable tdt = ticks.GetFinancialCompareData((CustomerConfig)o);
             ARE_CustomerConfig.Set();
-            Invoke(new Action<DataTable>(CallBackQuery), new object[] { tdt });
+            Invoke(new Action<CustomerConfig>(CallBackQuery), new object[] { o });
         }
 
         #endregion

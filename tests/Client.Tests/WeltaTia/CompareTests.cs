@@ -371,6 +371,31 @@ namespace Client.Tests.WeltaTia
         }
 
         [Fact]
+        public void A_fetch_that_ends_on_another_sheet_fills_its_own_sheet_and_ends_its_progress()
+        {
+            using ControlBaseForm shell = Start();
+            FinancialCompareMain page = Open(shell);
+            GridInContentArea grid = App.Field<ContentArea>(page, "ContentArea").Grid_InContentArea;
+            AddIndicator(page, "净利润");
+            App.Field<ToolBox>(page, "toolBox").StockList.SecurityCallBack(new Security { EmCode = "000902.SZ", Chinese = "范例电子" });
+            App.Pump(5);
+            // 查看数据, then a new sheet (shown) before the result is back
+            App.Call(grid, "barButtonItem_ExtractData_ItemClick", null, null);
+            int pid = App.Field<int>(page, "Pid");
+            App.Call(page, "Grid_InContentArea_EventAddNewSheet");
+            string expected = Value("000902.SZ", "2023-12-31").ToString("#,##0.0000"), all = "";
+            for (int i = 0; i < 3000 && !all.Contains(expected); i++)
+            {
+                App.Pump(1);
+                all = string.Join("|", grid.GetExcelValues().Cast<object>().Select(o => Convert.ToString(o)));
+            }
+            Assert.Contains(expected, all);
+            Assert.True(App.Field<DevExpress.XtraBars.BarButtonItem>(grid, "barButtonItem_ExtractData").Enabled);
+            var tasks = (Dictionary<int, System.Diagnostics.Stopwatch>)typeof(TaskHelper).GetField("tasks", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            lock (tasks) Assert.False(tasks.ContainsKey(pid) && tasks[pid].IsRunning);
+        }
+
+        [Fact]
         public void Unticking_the_first_of_two_fetched_stocks_shows_the_second_ones_values()
         {
             using ControlBaseForm shell = Start();
