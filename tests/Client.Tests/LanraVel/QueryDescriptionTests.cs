@@ -43,6 +43,13 @@ namespace Client.Tests.LanraVel
         }
 
         [Fact]
+        public void PropertyComparisonsKeepStrictAndInclusiveApart()
+        {
+            Assert.Equal("ltproperty", Expression.LtProperty("A", "B").op);
+            Assert.Equal("leproperty", Expression.LeProperty("A", "B").op);
+        }
+
+        [Fact]
         public void ParametersWithEqualBoxedValuesAreEqual()
         {
             Assert.Equal(new ObjectParamter { Name = "CODE", Sign = SignType.EQ, DefaultValue = 1 },

@@ -57,6 +57,8 @@ namespace Client.Tests.TorroVan
                 Assert.Equal(new[] { BlockService.USER_ROOT_ID, "0.U" }, main.Blocks.Take(2).Select(b => b.ID));
                 Assert.Equal("我的自选股", main.CurrentBlock.Name);
                 Assert.Equal(service.SynGetBlockElementsByBindingType(main.CurrentBlock).Rows.Count, main.Elements.Rows.Count);
+                // the bind left the tree out of update mode (it repaints)
+                Assert.Equal(0, Dialogs.Field<int>(Dialogs.Field<BlockTreeList>(main, "blockTreeList").treeList, "updateCount"));
             });
         }
 
