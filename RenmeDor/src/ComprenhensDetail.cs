@@ -438,7 +438,8 @@ namespace RenmeDor
             switch ( caption )
             {
                 case JinRiBaoJiaMingXi:
-                case RiNeiHangQing:
+                case "今日行情":
+                case JinRiChengJiaoMingXi:
 
                     if ( IsHandleCreated )
                     {
@@ -974,7 +975,7 @@ namespace RenmeDor
                             value = row[ filedName ].ToString();
                         }
                         break;
-                    case RiNeiHangQing:
+                    case JinRiChengJiaoMingXi:
                         filedName = "Column3";
                         row = _selectedUCGridTableView.GridView.GetDataRow( _selectedUCGridTableView.GridView.FocusedRowHandle );
                         if ( row != null )
@@ -990,7 +991,7 @@ namespace RenmeDor
                 switch ( caption )
                 {
                     case JinRiBaoJiaMingXi:
-                    case RiNeiHangQing:
+                    case JinRiChengJiaoMingXi:
                         // Scans the rebound rows for the first one with the remembered key and
                         // refocuses it. If none matches, focus stays wherever the rebind left it.
                         for ( int i = 0;

@@ -210,6 +210,32 @@ namespace Client.Tests.RenmeDor
         }
 
         [Fact]
+        public void HoldingPeriodDetailRefreshesTodaysDealsAndKeepsTheFocusedDeal()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                // tall enough that the deals grid shows all its rows (the stand-in grid, scrolled, rebinds badly)
+                main.Height = 1400;
+                HoldingPeriodGainsAnalysisMain view = Assert.IsType<HoldingPeriodGainsAnalysisMain>(ModuleHost.Open(main, "EM://HoldingPeriodGainsAnalysisMain"));
+                ComprenhensDetail detail = CyriToApp.Field<ComprenhensDetail>(view, "_comprenhensDetail");
+                EMTabControl tabs = CyriToApp.Field<EMTabControl>(detail, "xtraTabControl1");
+                detail.CurrentEmCode = "240901.IB";
+                tabs.SelectedTabPageIndex = 2;
+                Assert.Equal("今日成交明细", tabs.SelectedTabPage.Text);
+                UCGridTableView grid = (UCGridTableView)tabs.SelectedTabPage.Controls[0];
+                ModuleHost.WaitFor(() => Shown(grid) != null && Shown(grid).Rows.Count == 3);
+                DataTable first = Shown(grid);
+                grid.GridView.FocusedRowHandle = 1;
+                object focused = grid.GridView.GetDataRow(1)["Column3"];
+                // the periodic refresh asks for today's deals again and keeps the focused deal
+                detail.QueryData();
+                ModuleHost.WaitFor(() => Shown(grid) != first);
+                Assert.Equal(focused, grid.GridView.GetDataRow(grid.GridView.FocusedRowHandle)["Column3"]);
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
         public void OutrightRepoAnalysisTakesTheRepoDaysFromTheRepoCodeTree()
         {
             using (ControlBaseForm main = Start())
