@@ -508,12 +508,10 @@ namespace RenmeDor
             e.Graphics.FillRectangle(Brushes.Yellow, r_mouseAxisY);
             e.Graphics.DrawRectangle(border, r_mouseAxisY);
             e.Graphics.DrawString(mouseAxisY, this.Font, Brushes.Black, r_mouseAxisY);
-            //在第一次触发之后将其清空，清空该对象
+            //在第一次触发之后清除标志（e.Graphics 属于图表，此处不释放）
             if (isFirstDraw)
             {
                 isFirstDraw = false;
-
-                e.Graphics.Dispose();
             }
         }
         #endregion

@@ -208,6 +208,29 @@ namespace Client.Tests.RenmeDor
         }
 
         [Fact]
+        public void DeepAnalysisCrosshairLeavesTheChartsGraphicsUsable()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                QuotedPricesOfBonds view = Assert.IsType<QuotedPricesOfBonds>(ModuleHost.Open(main, "EM://QuotedPricesOfBonds"));
+                ModuleHost.WaitFor(() => CyriToApp.Field<DataTable>(view, "m_TermStructureDataSource") != null);
+                DevExpress.XtraCharts.ChartControl chart = CyriToApp.Field<DevExpress.XtraCharts.ChartControl>(view, "chartStructure");
+                CyriToApp.Call(view, "InitCross");
+                // the first paint with the cursor inside the plot area draws the crosshair
+                int x = (view.CHART_LEFT_PIXEL + view.CHART_RIGHT_PIXEL) / 2, y = (view.CHART_TOP_PIXEL + view.CHART_BOTTOM_PIXEL) / 2;
+                CyriToApp.Call(view, "chartStructure_MouseMove", chart, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.None, 0, x, y, 0));
+                using (var bitmap = new System.Drawing.Bitmap(chart.Width, chart.Height))
+                using (var g = System.Drawing.Graphics.FromImage(bitmap))
+                {
+                    CyriToApp.Call(view, "chartStructure_CustomPaint", chart, new DevExpress.XtraCharts.CustomPaintEventArgs(g, chart.ClientRectangle));
+                    // the chart goes on drawing with its Graphics after the handler
+                    g.DrawLine(System.Drawing.Pens.Black, 0, 0, 1, 1);
+                }
+                CyriToApp.Pump(20);
+            }
+        }
+
+        [Fact]
         public void DeepAnalysisTakesAPartialDateTypedWithEnter()
         {
             using (ControlBaseForm main = Start())
