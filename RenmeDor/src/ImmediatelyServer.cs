@@ -101,11 +101,12 @@ namespace RenmeDor
                             LogWriter.Write("债券行情", "获取交易日期失败：" + ex.Message + "\r\n" + ex.StackTrace, LogScope.LogicalDeal);
                         }
                         string market = string.Empty;
-                        if (dt != null)
+                        ThreadQueryClass query = CurrentQuery;
+                        if (dt != null && query != null)
                         {
                             // Only these two query types map to a market code. Any other type
                             // leaves the code empty, so no row matches and it counts as closed.
-                            switch (CurrentQuery.TimeTypeQuery)
+                            switch (query.TimeTypeQuery)
                             {
                                 case TimeType.XianQuna:
                                     market = "CNIBEX";
@@ -142,15 +143,16 @@ namespace RenmeDor
                 // Sleeping first means the first refresh comes 30 seconds after start. A stop
                 // request is only seen after the current sleep ends.
                 System.Threading.Thread.Sleep(SleepTime);
-                if (CurrentQuery != null)
+                ThreadQueryClass query = CurrentQuery;
+                if (query != null)
                 {
-                    lock (CurrentQuery)
+                    lock (query)
                     {
                         // Refreshing needs both a running query and an open market. If either is
                         // false, the loop ends and stays stopped until something restarts it.
-                        if (CurrentQuery.IsRunnig && isWorkingTime)
+                        if (query.IsRunnig && isWorkingTime)
                         {
-                            CurrentQuery.QueryData();
+                            query.QueryData();
                         }
                         else//不在运行或非工作时间时停止线程
                         {
