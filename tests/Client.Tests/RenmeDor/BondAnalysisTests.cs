@@ -65,7 +65,7 @@ namespace Client.Tests.RenmeDor
                 ComprehensiveAnalysisIncludingBond option = CyriToApp.Field<ComprehensiveAnalysisIncludingBond>(view, "analysisIncludingBond");
                 ModuleHost.WaitFor(() => (analyses = CyriToApp.Field<DataTable>(option, "m_IncludingBondDataSource")) != null && analyses.Rows[0]["saleYield"].ToString() != "--");
                 DataRow valuation = analyses.Rows[0];
-                Assert.Equal((new DateTime(2027, 11, 20) - DateTime.Parse(valuation["balanceDate"].ToString())).Days / 365.0, Num(valuation["execDueYears"]), 3);
+                Assert.Equal((new DateTime(2027, 11, 20) - DateTime.Parse(valuation["balanceDate"].ToString())).Days / 365.0, Num(valuation["execDueYears"]), 0.0001);
                 // 106.95 (coupon and 102) within the year against a full price near 105: a lower yield than to maturity
                 Assert.True(Num(valuation["saleYield"]) < Num(valuation["yield"]));
                 CyriToApp.Pump(20);

@@ -308,8 +308,9 @@ namespace Client.Tests.RenmeDor
                 CyriToApp.Field<EMTabControl>(view, "xtraTabControl1").SelectedTabPageIndex = 4;
                 LiShiBaoJia history = CyriToApp.Field<LiShiBaoJia>(view, "liShiBaoJia");
                 UCGridTableView grid = CyriToApp.Field<UCGridTableView>(history, "ucGridTableView1");
-                // the tab first asks for the last week
-                ModuleHost.WaitFor(() => Shown(grid) != null);
+                // the tab first asks for the last week; its buttons are off until that answer (rows or none) is bound
+                DevExpress.XtraBars.BarButtonItem getData = CyriToApp.Field<DevExpress.XtraBars.BarButtonItem>(history, "btn_GetData");
+                ModuleHost.WaitFor(() => getData.Enabled);
                 CyriToApp.Field<DateEdit>(history, "dateEditStart").DateTime = new DateTime(2026, 12, 1);
                 CyriToApp.Field<DateEdit>(history, "dateEditEnd").DateTime = new DateTime(2026, 12, 2);
                 CyriToApp.Call(history, "QueryData");
