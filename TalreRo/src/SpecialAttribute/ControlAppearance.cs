@@ -76,6 +76,13 @@ namespace TalreRo.SpecialAttribute
                 // The match is exact and lowercase, so "True" or "1" read as false.
                 Enabled = (xd.DocumentElement.GetElementsByTagName("Enabled")[0].InnerText == "true");
             }
+            // The size is saved as its Width and Height elements; if there is none, size keeps its
+            // current value.
+            XmlNode s = xd.DocumentElement.GetElementsByTagName("size")[0];
+            if (s != null)
+            {
+                size = new Size(int.Parse(s["Width"].InnerText), int.Parse(s["Height"].InnerText));
+            }
         }
     }
 }

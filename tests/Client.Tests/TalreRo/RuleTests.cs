@@ -139,6 +139,20 @@ namespace Client.Tests.TalreRo
         }
 
         [Fact]
+        public void Saved_chart_style_keeps_the_size_of_its_norm_box()
+        {
+            using ControlBaseForm shell = TalreRoApp.Start(out _);
+            var saved = new global::TalreRo.SpecialAttribute.EMChartAttribute();
+            saved.ChartStyle = new global::TalreRo.SpecialEntity.ChartEntity.ChartDisplayAdaptor { comb_Norm = new global::TalreRo.SpecialAttribute.CombNorm() };
+            saved.ChartStyle.comb_Norm.Appearance.size = new System.Drawing.Size(180, 24);
+            saved.ChartStyle.comb_Norm.Appearance.Enabled = true;
+            using var chart = new EMChartControl();
+            new global::TalreRo.SpecialAttribute.EMChartAttribute().Deserialize(chart, saved.GeneraterXml());
+            Assert.True(chart.ChartStyle.comb_Norm.Appearance.Enabled);
+            Assert.Equal(new System.Drawing.Size(180, 24), chart.ChartStyle.comb_Norm.Appearance.size);
+        }
+
+        [Fact]
         public void Topic_without_layout_opens_nothing_and_keeps_the_tree()
         {
             var data = new global::TalreRo.Data.LoadSpecialData();
