@@ -20,13 +20,17 @@ namespace BrisaTia.Dao
         private static IApp app = ServiceHelper.GetService<IApp>();
 
         /// <summary>
-        /// categoryCodes is not used; every template is returned, each given the name of its
-        /// category.
+        /// Templates of the comma-separated categoryCodes (all when it is null or empty), each
+        /// given the name of its category.
         /// </summary>
         public static DataTable GetTemplateList(String categoryCodes)
         {
             DataTransmission tempInfo = new DataTransmission();
             tempInfo.DataSource = "OFF_TEMPLATEINFORMATION_S";
+            if (!String.IsNullOrEmpty(categoryCodes))
+            {
+                tempInfo.Filters.Add(Expression.In("CATEGORYCODE", categoryCodes.Split(',')));
+            }
             List<DataTransmission> list1 = new List<DataTransmission>();
             list1.Add(tempInfo);
             DataSet tempInfoDS = app.DataQuery.Query(list1);

@@ -23,6 +23,10 @@ namespace BrisaTia.Dao
         {
             DataTransmission dataTransmission = new DataTransmission();
             dataTransmission.DataSource = "OFF_TEMPLATEINFORMATION_S";
+            if (!string.IsNullOrEmpty(categoryCodes))
+            {
+                dataTransmission.Filters.Add(Expression.In("CATEGORYCODE", categoryCodes.Split(',')));
+            }
             List<DataTransmission> dataTransmissionList = new List<DataTransmission>();
             dataTransmissionList.Add(dataTransmission);
             DataSet dataSet = app.DataQuery.Query(dataTransmissionList);

@@ -141,6 +141,14 @@ namespace Client.Tests.BrisaTia
             Assert.Equal(new[] { 1, 3 }, both.Tables.Cast<DataTable>().Select(t => t.Rows.Count));
         }
 
+        /// <summary>The template list keeps to the asked categories: none of the shipped templates is a 报告模板 (001001).</summary>
+        [Fact]
+        public void TemplateListKeepsToTheAskedCategories()
+        {
+            Assert.Null(OfficeTemplateDao.GetTemplateList("001001"));
+            Assert.Equal(3, OfficeTemplateDao.GetTemplateList("001001,002001").Rows.Count);
+        }
+
         /// <summary>Report components: WordComponentDao's given SQL over the database OfficeSettings names, made from the shipped WordComponent.sql.</summary>
         [Fact]
         public void WordComponentsAreReadWithTheirCategoryFromTheSettingsDatabase()
