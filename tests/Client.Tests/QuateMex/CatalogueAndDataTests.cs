@@ -34,6 +34,15 @@ namespace Client.Tests.QuateMex
         }
 
         [Fact]
+        public void Indicators_of_a_browser_are_picked_from_the_package_by_condition()
+        {
+            using ControlBaseForm shell = QuateMexApp.Start();
+            List<Indicator> found = IndexStartService.GetIndicatorsByCondition("StockBrowser", "CATEGORYCODE='101002'");
+            Assert.Equal(new[] { "EM_STK_EPS", "EM_STK_BPS", "EM_STK_NAME" }, found.Select(i => i.IndicatorCode).ToArray());
+            Assert.Equal("每股收益", found[0].IndicatorName);
+        }
+
+        [Fact]
         public void Without_the_package_the_catalogue_is_empty()
         {
             using ControlBaseForm shell = QuateMexApp.Start(withCatalogue: false);

@@ -625,6 +625,12 @@ namespace QuateMex.DataService
                         bindList.Add(bind);
                     }
                 }
+                //生节点
+                foreach (BindingType bind in TransformToList(MOD_CATEGORY_ALL, MOD_INDICATOR_BYCATEGORYCODE))
+                {
+                    if (bind.Category == "0")
+                        indList.Add((Indicator)bind.Entity);
+                }
                 codeList.Clear();
                 bindList.Clear();
                 return indList;
@@ -836,9 +842,9 @@ namespace QuateMex.DataService
                     // catch.
                     MOD_INDICATOR_BYCATEGORYCODE.DefaultView.RowFilter = rowFilter;
 
-                    // TransformToIndicator builds its lists and clears them, and it always returns
-                    // an empty list on success. The caller gets null only when the file is
-                    // missing, when deserialization yields null, or when the transform throws.
+                    // TransformToIndicator returns the indicators of the filtered categories. The
+                    // caller gets null only when the file is missing, when deserialization yields
+                    // null, or when the transform throws.
                     indBindList = TransformToIndicator(MOD_CATEGORY_ALL.DefaultView, MOD_INDICATOR_BYCATEGORYCODE.DefaultView);
                     data.Dispose();
                     data = null;
