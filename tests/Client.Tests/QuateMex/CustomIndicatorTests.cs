@@ -94,5 +94,28 @@ namespace Client.Tests.QuateMex
             Assert.False(GrammarHelper.IsCorrect("({每股收益_1}+1"));
             Assert.Equal("2", new global::QuateMex.ExpressionParser.ExpressionParse().ExpressionExcute("(1+3)/2"));
         }
+
+        [Fact]
+        public void Parameter_rows_hand_back_the_parameters_they_carry()
+        {
+            GridParameterObjs rows = new GridParameterObjs();
+            rows.Add(new GridParameterObj { CategoryAndIndName = "{每股收益_1}.报告期(EM_STK_EPS.REPORTDATE)", SqlParameter = new ParameterObj { Name = "REPORTDATE", Description = "报告期" } });
+            Assert.Equal(new[] { "REPORTDATE" }, rows.GetBaseObjectList().Select(p => p.Name).ToArray());
+        }
+
+        /// <summary>A function library whose function returns a whole number.</summary>
+        public class CountLibrary
+        {
+            public int Count(object[] inputParams) { return inputParams.Length; }
+        }
+
+        [Fact]
+        public void A_function_returning_a_whole_number_is_evaluated_as_a_number()
+        {
+            global::QuateMex.ExpressionParser.ExpressionParse parse = new global::QuateMex.ExpressionParser.ExpressionParse();
+            parse.AddFunctions("Client.Tests", typeof(CountLibrary).FullName);
+            Assert.Equal(global::QuateMex.CustomMath.FunctionType.ExDouble, parse.FindInnerFunctionProperty("COUNT(4,5,6)").FunctionType);
+            Assert.Equal("4", parse.ExpressionExcute("COUNT(4,5,6)+1"));
+        }
     }
 }

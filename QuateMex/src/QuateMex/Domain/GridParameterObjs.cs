@@ -34,9 +34,9 @@ namespace QuateMex.Domain
         public List<ParameterObj> GetBaseObjectList()
         {
             List<ParameterObj> baseList = new List<ParameterObj>();
-            foreach (ParameterObj obj in this.List)
+            foreach (GridParameterObj obj in this.List)
             {
-                baseList.Add(obj);
+                baseList.Add(obj.SqlParameter);
             }
             return baseList;
         }

@@ -95,9 +95,7 @@ namespace QuateMex.ExpressionParser
                 {
                     case "SYSTEM.DOUBLE":
                         return FunctionType.ExDouble;
-                    // ToString gives "System.Int32" for int, so this case never matches and
-                    // int-returning methods fall through to UnKnow.
-                    case "SYSTEM.INT":
+                    case "SYSTEM.INT32":
                         return FunctionType.ExDouble;
                     case "SYSTEM.DATETIME":
                         return FunctionType.ExDateTime;
