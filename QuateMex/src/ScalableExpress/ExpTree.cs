@@ -446,11 +446,11 @@ namespace ScalableExpress
                 }
 
 
-                //j往回移1位，防止进入下一个要移的字符里
-                i = j = j - 1;
                 //判断
                 if (success)
                 {
+                    //j往回移1位，防止进入下一个要移的字符里
+                    i = j = j - 1;
                     marks.Add(o);
                     return true;
                 }
@@ -488,11 +488,11 @@ namespace ScalableExpress
                 }
 
 
-                //j往回移1位，防止进入下一个要移的字符里
-                i = j = j - 1;
                 //判断
                 if (success)
                 {
+                    //j往回移1位，防止进入下一个要移的字符里
+                    i = j = j - 1;
                     marks.Add(o);
                     return true;
                 }

@@ -67,6 +67,10 @@ namespace Client.Tests.QuateMex
                 right.memoExpresstion.Text = "{每股收益_1}/";
                 List<string> messages = App.WithDialogs(() => Assert.False(manager.SaveCustomerIndex()));
                 Assert.Contains(messages, m => m.Contains("表达式有误"));
+                // 拼错的函数名（fabs）不被当成 abs
+                right.memoExpresstion.Text = "fabs({每股收益_1})";
+                messages = App.WithDialogs(() => Assert.False(manager.SaveCustomerIndex()));
+                Assert.Contains(messages, m => m.Contains("f 是非法字符"));
 
                 right.memoExpresstion.Text = "{每股收益_1}/{每股净资产_1}*100";
                 Assert.True(manager.SaveCustomerIndex());
