@@ -106,6 +106,7 @@ namespace SolveZa.Service
                         else
                         {
                             FieldIndex field = (FieldIndex)Enum.Parse(typeof(FieldIndex), fm.CompareTo);
+                            compareValue = _Dc.GetFieldDataDouble(code, field);
                         }
                         // Both sides are converted to the column's declared type so that CompareTo
                         // sees matching types. A value outside that type's range makes Convert

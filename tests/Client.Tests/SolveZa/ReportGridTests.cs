@@ -126,6 +126,30 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
+        public void ColumnFormatComparedWithAnotherField_ColoursTheValueByThatField()
+        {
+            // A 最新 column whose format compares it with 昨收 (CompareTo="PreClose"): a price under the pre-close is down.
+            const int Bank = 101;
+            Assert.NotNull(f.Ask<ResStockDetailLev2DataPacket>(new ReqStockDetailLev2DataPacket { Code = Bank }));
+            float preClose = Value(Bank, FieldIndex.PreClose);
+            Assert.True(preClose > 1);
+            Dictionary<string, ReportColumnFormat> formats = ReportColumnFormatCollection.GetInstance().ColFormatCollection[DllImportHelper.GetMarketType(Bank)];
+            formats["NowToPreClose"] = new ReportColumnFormat { Name = "NowToPreClose", Format = "F:2", CompareTo = "PreClose", DefColor = "Normal", GtColor = "PriceUp", LtColor = "PriceDown", EqColor = "PriceSame" };
+            try
+            {
+                GridColumn col = new GridColumn { Name = "Now", BindIndex = FieldIndex.Now, Format = "NowToPreClose", ReportFieldConfig = new ReportField { DataTypeStr = "Single" } };
+                System.Reflection.MethodInfo format = typeof(QuoteControlBase).Assembly.GetType("SolveZa.Service.ReportGridDrawTools").GetMethod("Format");
+                object[] args = { Bank, preClose - 1f, col, null };
+                Assert.Equal((preClose - 1f).ToString("F2"), format.Invoke(null, args));
+                Assert.Same(QuoteDrawService.BrushColorDown, args[3]);
+            }
+            finally
+            {
+                formats.Remove("NowToPreClose");
+            }
+        }
+
+        [Fact]
         public void ReportPagesSectorBar_TakesABlockWhoseBarHasNoButtons()
         {
             // The report page hands its block to the bar below the grid; 期权 (sys_option) has no bar in SectorBar.xml.
