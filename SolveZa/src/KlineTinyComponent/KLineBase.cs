@@ -607,6 +607,9 @@ namespace SolveZa.KlineTinyComponent
                     indicator.QuoteData.Clear();
                     if (indicator.Formtype == Formulatype.QuoteService)
                         continue;
+                    // The previous indicator's native output is freed before the structure is
+                    // reused for the next one.
+                    DllImportHelper.FreeFormulaOutput(ref outputStruct);
                     DllImportHelper.ExecuteFormula((int)indicator.Formtype, indicator.Formula.name, Code, tempControl.KLineCycle,
                                            tempControl.DivideType, ref outputStruct);
 
@@ -623,8 +626,7 @@ namespace SolveZa.KlineTinyComponent
                     }
                 }
 
-                // The native output is freed once, after every indicator has been computed. The
-                // structure is reused across loop passes.
+                // The last indicator's native output is freed after the loop.
                 DllImportHelper.FreeFormulaOutput(ref outputStruct);
             }
         }

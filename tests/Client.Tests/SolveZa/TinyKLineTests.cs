@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using LorreNor;
 using SolveZa.KlineTinyComponent;
@@ -43,6 +44,29 @@ namespace Client.Tests.SolveZa
                 // The window ends on the newest bar: its first bar is CurrentNumber bars before the end.
                 Assert.True(k.KData.Count > 0 && k.CurrentNumber > 0);
                 Assert.Equal(System.Math.Max(0, k.KData.Count - k.CurrentNumber), k.CurrentIndex);
+            }
+        }
+
+        [Fact]
+        public void PaneWithTwoIndicators_FreesEachIndicatorsFormulaOutput()
+        {
+            Assert.NotNull(f.Ask<ResHisKLineOrgDataPacket>(new ReqHisKLineOrgDataPacket { Code = Bank, Cycle = KLineCycle.CycleDay, ApplySize = 200 }));
+            using (Panel host = new Panel())
+            {
+                TinyKlineContainerConstructor screen = new TinyKlineContainerConstructor(2) { ParentControl = host };
+                screen.SetMarket(DllImportHelper.GetMarketType(Bank));
+                screen.SetCode(Bank, false);
+                screen.ClientRectangle = new Rectangle(0, 0, 400, 300);
+                TinyKLineContainer k = screen.CurrentKlineContainer;
+                k.GetAndDealKData();
+                // The VOL pane also carries MACD; recomputing it leaves no formula output behind.
+                KLineQuoteChartBase pane = k.ShowChartList[1];
+                pane.Data.Add((DalsaVexInd.Indicator)typeof(TinyKLineContainer).GetMethod("NewSubIndicator", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "MACD" }));
+                System.Collections.IDictionary outputs = (System.Collections.IDictionary)typeof(DllImportHelper).GetField("_outputBlocks", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                int before = outputs.Count;
+                pane.CalculateIndicatorData();
+                Assert.All(pane.Data, i => Assert.NotEmpty(i.QuoteData));
+                Assert.Equal(before, outputs.Count);
             }
         }
 
