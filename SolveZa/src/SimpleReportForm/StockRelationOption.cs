@@ -65,5 +65,12 @@ namespace SolveZa.SimpleReportForm
             // The work thread starts only after the base request has been made.
             _QuoteReport.StartWorkThread();
         }
+
+        public override void CancelSubscribeData()
+        {
+            // The work thread is stopped with the subscription; RequestData starts it again.
+            _QuoteReport.StopWorkThread();
+            base.CancelSubscribeData();
+        }
     }
 }

@@ -64,6 +64,32 @@ namespace Client.Tests.SolveZa
         }
 
         [Fact]
+        public void RelatedOptionsTab_LeftByItsPage_StopsItsReportsWork_AndResumesItWhenShownAgain()
+        {
+            QuoteControlBase tab = (QuoteControlBase)Activator.CreateInstance(typeof(QuoteControlBase).Assembly.GetType("SolveZa.SimpleReportForm.StockRelationOption"), true);
+            global::SolveZa.ReportForm.ReportFormContainer report = (global::SolveZa.ReportForm.ReportFormContainer)tab.GetType().GetField("_QuoteReport", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tab);
+            System.Reflection.FieldInfo working = typeof(global::SolveZa.ReportForm.ReportFormContainer).GetField("_DrawThreadWorking", BindingFlags.NonPublic | BindingFlags.Instance);
+            using (Form form = new Form { ClientSize = new Size(800, 300) })
+            using (Host host = ReportGridTests.NewHost())
+            {
+                form.Controls.Add(host);
+                form.Show();
+                tab.ParentControl = host;
+                tab.SetCode(Etf, false);
+                tab.ClientRectangle = new Rectangle(0, 0, 800, 300);
+                host.Add(tab);
+                host.Active = true;
+                Assert.True((bool)working.GetValue(report));
+                ReportGridTests.Close(host);
+                Assert.False((bool)working.GetValue(report));
+                host.Active = true;
+                Assert.True((bool)working.GetValue(report));
+                ReportGridTests.Close(host);
+                report.DestroyWorkThread();
+            }
+        }
+
+        [Fact]
         public void HeavyStockTab_ListsTheFundsStocks_ValuedAtTheReportDate()
         {
             List<Dictionary<FieldIndex, object>> rows = Rows("FundHeaveStockReport", Etf, 4);
