@@ -369,21 +369,14 @@ namespace PelveNor.BaseControl
                     }
                 }
             }
-            if (EmListDataSource == null)
-            {
-                EmListDataSource = new List<LanraVel.BindingType>();
-            }
-            else
-            {
-                // The existing list is cleared and reused rather than replaced, so the bound tree
-                // keeps referring to the same list object.
-                EmListDataSource.Clear();
-            }
-            EmListDataSource.AddRange(DataSource);
-            // System indicators are loaded on a background thread and appended to
-            // EmListDataSource. The tree is rebound only on the UI thread after the loading
-            // finishes.
-            System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(this.BindDataSource));
+            // Each load takes a new list rather than clearing the one the tree is bound to, so a
+            // rebind while an earlier load still runs neither loses nor doubles its items.
+            List<LanraVel.BindingType> loading = new List<LanraVel.BindingType>(DataSource);
+            EmListDataSource = loading;
+            // System indicators are loaded on a background thread and appended to that list.
+            // The tree is rebound only on the UI thread after the loading finishes, and only to
+            // the list of the latest load.
+            System.Threading.Thread thread = new System.Threading.Thread(delegate() { this.BindDataSource(loading); });
             thread.IsBackground = true;
             thread.Start();
             #endregion
@@ -392,18 +385,18 @@ namespace PelveNor.BaseControl
         /// <summary>
         /// 在后台绑定数据
         /// </summary>
-        private void BindDataSource()
+        private void BindDataSource(List<LanraVel.BindingType> loading)
         {
             List<LanraVel.BindingType> indicators = IndexStartService.GetIndexByModeType(StartService.AnalysisStartService.GetIndexType(modType),
                 StartService.AnalysisStartService.GetFundSubType(fundSubType));
             if (indicators != null)
-                EmListDataSource.AddRange(indicators);
+                loading.AddRange(indicators);
 
             // This check prevents BeginInvoke from throwing once the control is gone. A dispose
             // that happens between the check and the call is not covered.
             if (IsHandleCreated && !this.IsDisposed)
             {
-                BeginInvoke(new RunWorkerCompletedEventInitTreeDelegate(this.RunWorkerCompletedEventInitTree));
+                BeginInvoke(new RunWorkerCompletedEventInitTreeDelegate(delegate() { if (loading == EmListDataSource) RunWorkerCompletedEventInitTree(); }));
             }
 
         }

@@ -361,6 +361,23 @@ namespace Client.Tests.PelveNor
         }
 
         [Fact]
+        public void Indicator_tree_refreshed_twice_at_once_lists_each_indicator_once()
+        {
+            main.OpenPage("数据浏览器", "EM://AnalysisMain?modType=StockBrowser", true);
+            AnalysisTree tree = App.Field<AnalysisTree>(Assert.IsType<AnalysisMain>(main.SelectedModule), "analysisTree1");
+            Until(() => HasIndicator(tree, "EM_STK_EPS"));
+            int count = ((List<BindingType>)tree.treeList.DataSource).Count;
+            // indicator changes in a row (the indicator manager's saves): each rebind starts while the one before still loads
+            for (int i = 0; i < 3; i++)
+                global::DraviNix.ClientCallBack.GetInstance().UIService.ReFlashIndex();
+            App.Pump(50);
+            Until(() => HasIndicator(tree, "EM_STK_EPS"));
+            List<BindingType> rows = (List<BindingType>)tree.treeList.DataSource;
+            Assert.Equal(count, rows.Count);
+            Assert.Equal(rows.Count, rows.Select(b => b.ID).Distinct().Count());
+        }
+
+        [Fact]
         public void A_new_block_takes_the_selected_row_s_stock_of_the_sorted_sheet()
         {
             if (ServiceHelper.GetService<IBlockService>() == null)
