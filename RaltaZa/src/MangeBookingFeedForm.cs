@@ -21,6 +21,8 @@ namespace RaltaZa
         private ManageBookingNodeBase nodeBase;
         private System.ComponentModel.IContainer components;
         private ManageBookingSubForm manageBookingSubForm;
+        // 隐藏滚动条的子类窗口：NativeWindow只被弱引用，须由窗体持有，否则可被回收
+        private NativeWindow scrollBarWindow;
 
         public MangeBookingFeedForm(RssReaderMain rss)
         {
@@ -54,14 +56,15 @@ namespace RaltaZa
         }
        
         /// <summary>
-        /// The SubWindow stays attached to the handle through AssignHandle and is not kept in a
-        /// field.
+        /// Returns the SubWindow attached to the handle through AssignHandle (null off Windows). The
+        /// handle table holds it only weakly, so the caller keeps it in a field while the hook is needed.
         /// </summary>
-        public static void SetScrollBar(IntPtr p_ControlHandle, Int32 p_Horz, Int32 p_Show)
+        public static NativeWindow SetScrollBar(IntPtr p_ControlHandle, Int32 p_Horz, Int32 p_Show)
         {
-            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 only on Windows
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return null; // user32 only on Windows
             SubWindow subw = new SubWindow(p_Horz, p_Show);
             subw.AssignHandle(p_ControlHandle); 
+            return subw;
         }
 
         /// <summary>
@@ -142,7 +145,7 @@ namespace RaltaZa
             }
             // Hooks the form's own window so the horizontal bar is hidden again on every message,
             // even though AutoScroll is on.
-            SetScrollBar(this.Handle, 0, 0);
+            scrollBarWindow = SetScrollBar(this.Handle, 0, 0);
         }
 
         /// <summary>
