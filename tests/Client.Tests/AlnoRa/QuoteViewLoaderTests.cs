@@ -218,9 +218,10 @@ namespace Client.Tests.AlnoRa
                 Assert.True(loader.ProcessGlobeCmdKey(Keys.Back));
                 Assert.Same(view, loader.Controls.OfType<QuoteBaseView>().Single());
 
-                // A view the loader does not know leaves the page shown.
+                // A view the loader does not know leaves the page shown, and keys still reach it.
                 loader.GotoPage("EM://quoteloader?view=nosuchview", true);
                 Assert.Same(view, loader.Controls.OfType<QuoteBaseView>().Single());
+                Assert.True(loader.ProcessGlobeCmdKey(Keys.F4));
                 loader.OnLoadOut(loader, EventArgs.Empty);
             }
             }
