@@ -263,10 +263,10 @@ namespace ZalroVo.Utility
         {
             // DayOfWeek numbers Sunday as 0, so defaultWeekBeginDay must use the same numbering.
             int weekDayNo = (int)(date.DayOfWeek);
-            // addDay is negative when the date's weekday comes before the begin day. With begin
-            // day 5 (Friday) and a Wednesday (3), addDay is -2, so the range runs from the Friday
-            // after the date to the Thursday after that.
-            int addDay = weekDayNo - defaultWeekBeginDay;
+            // addDay counts the days back to the begin day. When the date's weekday comes before
+            // the begin day it wraps into the previous week: with begin day 5 (Friday) and a
+            // Wednesday (3), addDay is 5, so the range runs from the Friday before the date.
+            int addDay = (weekDayNo - defaultWeekBeginDay + 7) % 7;
             // The range always covers seven days: the begin date plus six more.
             return new TimeDuration(date.AddDays(-addDay), date.AddDays(6 - addDay));
         }
@@ -280,7 +280,7 @@ namespace ZalroVo.Utility
         {
             // Same calculation as WeekDurationFunc, so the two must be kept in step.
             int weekDayNo = (int)(date.DayOfWeek);
-            int addDay = weekDayNo - defaultWeekBeginDay;
+            int addDay = (weekDayNo - defaultWeekBeginDay + 7) % 7;
             return new TimeDuration(date.AddDays(-addDay), date.AddDays(6 - addDay));
         }
         /// <summary>
@@ -550,9 +550,9 @@ namespace ZalroVo.Utility
             // itself, so week ends earlier in that month are included.
             DateTime curDate = new DateTime(beginDate.Year, beginDate.Month, 1);
             DateTime endD = curDate;
-            // If the first of the month is a Sunday, it is taken as the first week end whatever
-            // defaultWeekBeginDay is.
-            if ((int)curDate.DayOfWeek != 0)
+            // If the first of the month is the day before defaultWeekBeginDay, it is the first week
+            // end itself.
+            if ((int)curDate.DayOfWeek != (defaultWeekBeginDay + 6) % 7)
             {
                 endD = WeekDurationFunc(curDate, defaultWeekBeginDay).EndTime;
             }

@@ -95,5 +95,15 @@ namespace Client.Tests.ZalroVo
             MacroIndicatorValue weeks = FormulaLibary.Week(new MacroIndicatorValue { Indicator = indicator, SeriesValues = days }, DownFrequencyAction.SumValue, false, false, 5, 1);
             Assert.Equal("01-05=28 01-12=77", Text(weeks));
         }
+
+        [Fact]
+        public void Monthly_copied_to_weeks_lands_on_every_friday_of_the_month()
+        {
+            // Weeks end on Friday (5), so they begin on Saturday; Sun 2023-01-01 and Wed 2023-03-01 come before it
+            var weekly = new FrequencyFormula { OptionFrequency = OptionFrequency.Week, UpFrequencyAim = UpFrequencyAction.Copy, EndNo = 5, PreviousFrequency = DataFrequency.MonthlyUpdate };
+            var value = weekly.GetCalculatedValue(Monthly());
+            Assert.Equal("01-06=1 01-13=1 01-20=1 01-27=1", Text(new MacroIndicatorValue { SeriesValues = value.SeriesValues.Where(x => x.Value == "1").ToList() }));
+            Assert.Equal("03-03=3 03-10=3 03-17=3 03-24=3 03-31=3", Text(new MacroIndicatorValue { SeriesValues = value.SeriesValues.Where(x => x.Value == "3").ToList() }));
+        }
     }
 }
