@@ -19,7 +19,7 @@ namespace GaldaLix.ComponentUI.Assist
         /// </summary>
         private static VisibleHandle _visibleHandle;            //显示状态
         /// <summary>
-        /// Never assigned in the shown code, so SetCaption passes a null delegate for the caption.
+        /// Bound to the wait dialog's SetCaption together with _visibleHandle when Instance is first read.
         /// </summary>
         private static CaptionHandle _captionHandle;            //标题问
         private static DevWaitDialog _waitDialog;               //等待窗口
@@ -57,6 +57,7 @@ namespace GaldaLix.ComponentUI.Assist
                         _waitDialog = new DevWaitDialog();
                         //设置为不可见状态(避免_visibleHandle是空对象)
                         _visibleHandle = _waitDialog.SetVisible;
+                        _captionHandle = _waitDialog.SetCaption;
                         // The dialog starts hidden so it appears only when a caption is set.
                         _waitDialog.DoInvoke(_visibleHandle, new object[] { false });
                         _waitDialog.CloseDialog += new EventHandler(_waitDialog_CloseDialog);
