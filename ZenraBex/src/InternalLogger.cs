@@ -47,6 +47,10 @@ namespace ZenraBex
                 section = new LogSection();
             }
 
+            // pos indexes the last stored entry; -1 means empty.
+            pos = -1;
+            entries = new Entry[section.BufferSize];
+
             // Below 1000 ms no thread is started, and entries leave the buffer only when it fills.
             if (section.Interval >= 1000)
             {
@@ -84,9 +88,6 @@ namespace ZenraBex
             {
                 appenders = new IAppender[] { new ConsoleAppender() };
             }
-            // pos indexes the last stored entry; -1 means empty.
-            pos = -1;
-            entries = new Entry[section.BufferSize];
         }
 
         void Run()
