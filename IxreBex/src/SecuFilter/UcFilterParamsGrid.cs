@@ -882,7 +882,7 @@ namespace IxreBex.SecuFilter
                     {//表达式不为空
                         if (oldExp.Contains(no))
                         {
-                             DeleteNoExo(no,oldExp);
+                             tbExpression.Text = DeleteNoExo(no,oldExp);
                         }
                     }
 

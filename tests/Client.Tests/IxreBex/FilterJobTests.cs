@@ -139,6 +139,16 @@ namespace Client.Tests.IxreBex
         }
 
         [Fact]
+        public void A_number_removed_from_the_expression_leaves_it()
+        {
+            using ControlBaseForm shell = IxreBexApp.Start();
+            OpenWithEpsCondition(shell, out ucFilterParamsGrid grid);
+            grid.tbExpression.Text = "#1 AND #2";
+            grid.RemoveExpByNo("#2");
+            Assert.Equal("#1", grid.ExpressionText());
+        }
+
+        [Fact]
         public void Screening_without_a_ticked_block_or_with_a_broken_expression_is_refused()
         {
             using ControlBaseForm shell = IxreBexApp.Start();
