@@ -7,5 +7,5 @@ namespace IxreBex.Utils.Delegate
     /// </summary>
     /// <param name="sender"></param>
     /// <param name="args"></param>
-    public delegate void IndexesRecordsHandler(object sender, IndexesRecordsHandler args);
+    public delegate void IndexesRecordsHandler(object sender, MultipleIndexRecordEventArgs args);
 }
