@@ -165,6 +165,11 @@ namespace TorroVan.BlockDetails
 
         private void BtnOkClick(object sender, EventArgs e)
         {
+            if (this.SelectedTreeNode == null)
+            {
+                MessageBox.Show("请选择所属板块分类。");
+                return;
+            }
             //得到板块code
             string sectorCategoryCode =this.SelectedTreeNode["ID"].ToString();
             //生成ID
@@ -185,9 +190,8 @@ namespace TorroVan.BlockDetails
             // followed by ".U".
             bind.ID = id.ToString() + ".U";
             bind.Name = sectorCategoryName;
-            // The new node hangs under the chosen parent, so SelectedTreeNode must have been set
-            // by the popup before OK; if it was not, reading its ID fails before anything is
-            // added.
+            // The new node hangs under the chosen parent; without one OK asks for it and adds
+            // nothing.
             bind.ParentID = sectorCategoryCode;
             bind.Entity = entiry;
             // The list is shared with whoever set List, and the new node is added to it in place;

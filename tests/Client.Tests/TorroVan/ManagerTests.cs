@@ -128,6 +128,30 @@ namespace Client.Tests.TorroVan
         }
 
         [Fact]
+        public void Job4_CategoryWithoutAParentAsksForOne()
+        {
+            // 新建分类对话框未预选上级，不选所属板块分类就按确定：提示后对话框仍开着，取消，什么也没加
+            using (AddBlockCategoryForm form = new AddBlockCategoryForm())
+            {
+                form.List = service.SynLoadUserListToTreeList("t");
+                int count = form.List.Count;
+                int ticks = 0;
+                var texts = Dialogs.Answer(() => form.ShowDialog(), f =>
+                {
+                    if (ticks++ == 0)
+                    {
+                        Dialogs.Field<Control>(f, "emTextEdit1").Text = "无上级分类";
+                        Dialogs.Click(f, "btnOK");
+                    }
+                    // no message on top within 2 s: the dialog is closed and the test fails below
+                    return ticks > 40 && Dialogs.Click(f, "btnCancel");
+                }, box => { box.Close(); return true; }, f => Dialogs.Click(f, "btnCancel"));
+                Assert.Contains("请选择所属板块分类。", texts);
+                Assert.Equal(count, form.List.Count);
+            }
+        }
+
+        [Fact]
         public void Job6_PastedCodesAreMatchedAndAddedToTheBlock()
         {
             BindingType block = NewBlock("导入" + DateTime.Now.Ticks % 100000);
