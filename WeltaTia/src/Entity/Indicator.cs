@@ -275,7 +275,7 @@ namespace WeltaTia.Entity
             return null;
         }
         /// <summary>
-        /// Copies only the fields below. Divisor returns to 1, and OrderNum, IndicatorPYName,
+        /// Copies only the fields below. Divisor follows the copied unit, and OrderNum, IndicatorPYName,
         /// FieldName and the format and unit-code fields keep their defaults in the copy.
         /// </summary>
         public object Clone()
@@ -289,8 +289,7 @@ namespace WeltaTia.Entity
             temp._DataSourceName  =  _DataSourceName ;
             temp._ENName  =  _ENName ;
             temp._ID  =  _ID ;
-            // Copied by field, so the copy's Divisor is not recomputed from this unit.
-            temp._Unit  =    _Unit ;
+            temp.Unit  =    _Unit ;
             temp._UnitType  =  _UnitType ;
             temp.IndicatorType =IndicatorType;
             temp.parameter = parameter;

@@ -738,9 +738,8 @@ namespace WeltaTia.Tools
                         }
                     }
                     // The date key is sent as EndDate when the indicator declares such a
-                    // parameter, and as ReportDate otherwise. ind.parameter must not be null here,
-                    // because Contains is called on it even when the block above was skipped.
-                    if (ind.parameter.Contains("\"Name\":\"EndDate\""))
+                    // parameter, and as ReportDate otherwise, also when there is no parameter text.
+                    if (ind.parameter != null && ind.parameter.Contains("\"Name\":\"EndDate\""))
                     {
                         dateName = "EndDate";
                     }

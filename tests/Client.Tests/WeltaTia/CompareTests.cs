@@ -109,6 +109,21 @@ namespace Client.Tests.WeltaTia
         }
 
         [Fact]
+        public void Data_fetch_reads_an_index_service_indicator_that_has_no_parameter_text()
+        {
+            using ControlBaseForm shell = Start();
+            Indicator profit = Catalogue().Single(i => i._CNName == "净利润");
+            profit.parameter = null;
+            CustomerConfig cc = new CustomerConfig();
+            cc.IndicatorAdapter.Indicators.Add(profit);
+            cc.StocksAdatper.Stocks.Add(new Stock { Code = "000902.SZ", CodeWithSuffix = "000902.SZ", CNName = "范例电子" });
+            cc.periodAddapter = YearEnds(2023);
+            DataTable dt = new FinancialCompareData().GetFinancialCompareData(cc);
+            DataRow row = dt.Select("SECURITYCODE = '000902.SZ' AND ENNAME = 'NETPROFIT'").Single();
+            Assert.Equal(Value("000902.SZ", "2023-12-31"), double.Parse(row["RESULT"].ToString()), 2);
+        }
+
+        [Fact]
         public void Half_year_columns_grow_against_the_previous_quarter_and_the_chosen_base_period()
         {
             using ControlBaseForm shell = Start();
@@ -294,6 +309,8 @@ namespace Client.Tests.WeltaTia
             // 61,324,388,034.89 元 in 亿元
             Assert.Contains("营业总收入(亿元)", all);
             Assert.Contains("613.2439", all);
+            // a copy of the 亿元 indicator (as the modifier and the chart take) divides by 亿 too
+            Assert.Equal(100000000, ((Indicator)page.custConf.IndicatorAdapter.Indicators.Single().Clone()).Divisor);
             // closing the program disposes the dialog (left to the finalizer at exit, it ended the program with status 255)
             shell.Dispose();
             Assert.True(shown.IsDisposed);
