@@ -3679,9 +3679,8 @@ namespace DraviNix
                 stockCode = elements[1];
                 try
                 {
-                    // Created with the default capacity. The native call writes into it, so long
-                    // info strings depend on that capacity.
-                    elementInfoField = new StringBuilder();
+                    // The native call writes the info into it, so it is given room for a long info string.
+                    elementInfoField = new StringBuilder(1024);
                     if (stockCode.Length > 0)
                     {
                         LogWriter.Write("数据进程", string.Format("开始获取成分的详细信息", new object[0]), LogScope.c20debugInfo);
