@@ -492,8 +492,8 @@ namespace GaldaLix.OfficeTemplate
                 if (configAdd == null || configAdd.Value.Trim().Length < 1)
                 {
                     list = new List<ExcelKeyValueType<string, string>>();
-                    // The constructor takes (fileName, templateId). The lookup loop matches the
-                    // file name against item.Text.
+                    // The constructor takes (fileName, templateId): Value holds the file name and
+                    // Text the id, as the compare and lookup methods read them.
                     list.Add(new ExcelKeyValueType<string, string>(fileName, templateId));
                 }
                 else
@@ -502,9 +502,9 @@ namespace GaldaLix.OfficeTemplate
                     bool flag = false;
                     foreach (ExcelKeyValueType<string, string> item in list)
                     {
-                        if (item.Text == fileName)
+                        if (item.Value == fileName)
                         {
-                            item.Value = templateId;
+                            item.Text = templateId;
                             flag = true;
                             break;
                         }

@@ -1,7 +1,10 @@
+using System.Collections.Generic;
 using System.IO;
 using Client.Tests.GalraNix;
 using FtpServer;
 using GaldaLix.OfficeTemplate;
+using GalraNix.Const;
+using GalraNix.XmlConfigData;
 using Xunit;
 
 namespace Client.Tests.GaldaLix
@@ -35,6 +38,25 @@ namespace Client.Tests.GaldaLix
 
                 JobConst.ftpPassword = "wrong";
                 Assert.False(OfficeTemplateBLL.DownloadFile(JobConst.FTPAddress + "quote.xls", local, "again.xls"));
+            }
+        }
+
+        /// <summary>A template id saved again for the same file replaces the first one, and the lookup by file name finds it.</summary>
+        [Fact]
+        public void TemplateIdSavedAgainForAFileReplacesTheFirst()
+        {
+            try
+            {
+                OfficeTemplateBLL.UpdateLocalTemplateId("quote.xls", "T1");
+                OfficeTemplateBLL.UpdateLocalTemplateId("quote.xls", "T2");
+
+                Assert.True(OfficeTemplateBLL.CompareLocalTemplateId("quote.xls", "T2"));
+                Assert.False(OfficeTemplateBLL.CompareLocalTemplateId("quote.xls", "T1"));
+                Assert.Equal("T2", OfficeTemplateBLL.GetTemplateIdFromFileNames(new List<string> { "quote.xls" })["quote.xls"]);
+            }
+            finally
+            {
+                OfficeSettingsOperator.DefaultInstance.Remove(new List<string> { ConstOfficeSettings.TemplateId });
             }
         }
     }
