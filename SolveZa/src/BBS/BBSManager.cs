@@ -42,6 +42,8 @@ namespace SolveZa.BBS
         /// </summary>
         private static List<BBSItem> bbsItems = new List<BBSItem>();
         private static DateTime _replyTime = DateTime.Now;
+        // The code last asked for: a reply for an earlier code is dropped.
+        private static int _requestCode;
         
         public static List<BBSItem> BBSContent
         {
@@ -58,6 +60,7 @@ namespace SolveZa.BBS
         public static List<BBSItem> RequestData(int code)
         {
             bbsItems.Clear();
+            _requestCode = code;
             GetJson(code);
             return bbsItems;
         }
@@ -90,7 +93,7 @@ namespace SolveZa.BBS
                         HttpWebResponse response = (HttpWebResponse)webRequest.EndGetResponse(ar);
                         StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.Default);
                         result = sr.ReadToEnd();
-                        AnalysisXML(result);
+                        if (code == _requestCode) AnalysisXML(result);
                         sr.Dispose();
                         if (_onBbsReceived != null)
                         {
@@ -117,7 +120,8 @@ namespace SolveZa.BBS
         {
             if (!string.IsNullOrEmpty(xml))
             {
-                bbsItems.Clear();
+                // The reply fills a list of its own that then replaces the shown one.
+                List<BBSItem> items = new List<BBSItem>();
                 XmlDocument objXmlDocument = new XmlDocument();
                 objXmlDocument.XmlResolver = null;
                 objXmlDocument.LoadXml(xml);
@@ -151,9 +155,10 @@ namespace SolveZa.BBS
                         {
                             bbsItem.Fixed = true;
                         }
-                        bbsItems.Add(bbsItem);
+                        items.Add(bbsItem);
                     }
                 }
+                bbsItems = items;
             }
         }
 
@@ -197,7 +202,7 @@ namespace SolveZa.BBS
                         HttpWebResponse response = (HttpWebResponse)webRequest.EndGetResponse(ar);
                         StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
                         result = sr.ReadToEnd();
-                        AnalysisJson(result, false);
+                        if (code == _requestCode) AnalysisJson(result, false);
                         sr.Dispose();
                         if (_onBbsReceived != null)
                         {
@@ -227,6 +232,9 @@ namespace SolveZa.BBS
             StockBbsListJson bbsListJson = LanraVel.JSONHelper.DeserializeObject<StockBbsListJson>(json);
             if (bbsListJson != null)
             {
+                // A whole list fills a list of its own that then replaces the shown one; an
+                // inserted post goes on top of the shown list.
+                List<BBSItem> items = isInsert ? bbsItems : new List<BBSItem>();
                 foreach (StockBbsItemJson item in bbsListJson.Re)
                 {
                     BBSItem bbsItem = new BBSItem();
@@ -243,12 +251,13 @@ namespace SolveZa.BBS
                     bbsItem.HasImg =item.Ig;
                     if (isInsert)
                     {
-                        bbsItems.Insert(0, bbsItem);
+                        items.Insert(0, bbsItem);
                     }else
                     {
-                        bbsItems.Add(bbsItem);
+                        items.Add(bbsItem);
                     }
                 }
+                bbsItems = items;
             }
         }
 

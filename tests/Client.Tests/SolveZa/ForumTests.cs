@@ -40,5 +40,23 @@ namespace Client.Tests.SolveZa
                 Assert.All(posts, p => Assert.StartsWith(forum.Url + "news,600901,", p.Link));
             }
         }
+
+        /// <summary>The stock is switched before the first code's list came back: the list holds the second code's posts only.</summary>
+        [Fact]
+        public void ForumList_AfterAQuickSwitch_HoldsOnlyTheLastCodesPosts()
+        {
+            using (var forum = new UpdateServer.Server(TestFiles.BinPath("stubdata/forum")))
+            {
+                ConnectManager.ForumUrl = forum.Url;
+                CountdownEvent got = new CountdownEvent(2);
+                BBSManager.BBSReceived done = () => got.Signal();
+                BBSManager.OnBBSReceived += done;
+                BBSManager.RequestData(DetailData.EmCodeToUnicode["600901.SH"]);
+                BBSManager.RequestData(DetailData.EmCodeToUnicode["600902.SH"]);
+                Assert.True(got.Wait(60000));
+                BBSManager.OnBBSReceived -= done;
+                Assert.Equal(new[] { "示例证券两融余额创新高" }, BBSManager.BBSContent.Select(p => p.Title));
+            }
+        }
     }
 }
