@@ -163,7 +163,7 @@ namespace LanraVel
             {
                 exception = ex;
                 ProtocolComplete(exception);
-                throw;
+                return;
             }
         }
 

@@ -114,7 +114,7 @@ namespace LanraVel
 		/// <returns>如果是数字返回true，否则返回false</returns>
 		public static bool IsNumeric(string strVal)
 		{
-			Regex r = new Regex("-?([0]|([1-9]+\\d{0,}?))(.[\\d]+)?$");
+			Regex r = new Regex("^-?([0]|([1-9]+\\d{0,}?))(\\.[\\d]+)?$");
 			return r.IsMatch(strVal);
 		}
 

@@ -24,5 +24,13 @@ namespace Client.Tests.LanraVel
             Assert.Equal("900150983cd24fb0d6963f7d28e17f72", Encrypt.MD5Encrypts("abc", false));
             Assert.Equal("900150983CD24FB0D6963F7D28E17F72", Encrypt.MD5Encrypts("abc", true));
         }
+
+        [Fact]
+        public void IsNumericTakesTheWholeText()
+        {
+            Assert.True(StringUtils.IsNumeric("-12.5"));
+            Assert.False(StringUtils.IsNumeric("MA1"));
+            Assert.False(StringUtils.IsNumeric("1x5"));
+        }
     }
 }
