@@ -262,8 +262,8 @@ namespace PelveNor
         private void UseModuleUserInfo(AnalysisModuleUserInfo userModule)
         {
             // This removes every TreeList column except NAME, stepping i back after each removal
-            // so the next column is not skipped. It does not touch _selectecIndicator, so old
-            // entries remain there.
+            // so the next column is not skipped. Both selection dictionaries are emptied with them,
+            // so only the module's indicators are left for the calculation.
             for (int i = 0; i < this.treeListResult.Columns.Count; i++)
             {
                 if (this.treeListResult.Columns[i].FieldName == "NAME")
@@ -276,6 +276,8 @@ namespace PelveNor
                     i = i - 1;
                 }
             }
+            this._selectecIndicator.Clear();
+            this._selectecBindingObject.Clear();
             List<Indicator> indicatorList = null;
             if (userModule.ColumnInfo != null && userModule.ColumnInfo.Length > 0)
             {

@@ -587,6 +587,31 @@ namespace Client.Tests.PelveNor
         }
 
         [Fact]
+        public void Block_analysis_template_opened_over_other_columns_selects_only_its_own()
+        {
+            using (BlockAnalysisForm form = new BlockAnalysisForm())
+            {
+                form.Show();
+                App.Pump();
+                ResultListControl list = App.Field<ResultListControl>(form, "resultListControl1");
+                Indicator zdf = Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.BLOCK, "EM_BLK_ZDF");
+                list.InsertIndexIntoList(zdf, false, new BindingType(zdf.IndicatorCode, zdf.IndicatorName, "", "0", zdf, ""));
+                // a template holding that one column, as 保存为我的模板 writes it
+                string dir = Path.Combine(Authentication.UserInfoDir, "BlockAnalysis");
+                AnalysisModuleModel model = new AnalysisModuleModel { Path = Guid.NewGuid() + ".mod", DataPath = Guid.NewGuid() + ".dat" };
+                global::PelveNor.Utils.SerializeFormatHelper.ToSaveUserModule(new AnalysisModuleUserInfo { ColumnInfo = JSONHelper.SerializeObject(new List<Indicator>(list.SelectecIndicator.Values)) }, Path.Combine(dir, model.Path));
+                global::PelveNor.Utils.SerializeFormatHelper.ToSaveUserData(list.DataSource, Path.Combine(dir, model.DataPath));
+                list.InsertIndexIntoList(zdf, false, new BindingType(zdf.IndicatorCode, zdf.IndicatorName, "", "0", zdf, ""));
+                list.UserModuleTreeDoubleClick(model);
+                var tree = list.Controls.OfType<DevExpress.XtraTreeList.TreeList>().Single();
+                string[] columns = tree.Columns.Cast<DevExpress.XtraTreeList.Columns.TreeListColumn>().Select(c => c.FieldName).Where(f => f != "NAME").ToArray();
+                Assert.Single(columns);
+                Assert.Equal(columns, list.SelectecIndicator.Keys);
+                Assert.Equal(columns, list.SelectecBindingObj.Keys);
+            }
+        }
+
+        [Fact]
         public void Block_analysis_asks_for_blocks_then_indicators_before_it_fetches()
         {
             using (BlockAnalysisForm form = new BlockAnalysisForm())

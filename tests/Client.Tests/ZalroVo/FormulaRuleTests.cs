@@ -87,6 +87,16 @@ namespace Client.Tests.ZalroVo
         }
 
         [Fact]
+        public void A_cloned_formula_keeps_its_kind_and_settings()
+        {
+            var plusTwo = (BaseFormula)new CalculateWithConstFormula { CalculateType = CalculateWithConstType.Addition, ConstValue = 2 }.Clone();
+            Assert.Equal("14", plusTwo.GetCalculatedValue(Monthly()).SeriesValues[11].Value);
+            var aim = new MacroIndicator { MacroName = "a" };
+            var withIndicator = (BaseFormula)new CalculateWithIndicatorFormula { CalculateType = CalculateType.Division, AimIndicator = aim }.Clone();
+            Assert.Same(aim, Assert.IsType<CalculateWithIndicatorFormula>(withIndicator).AimIndicator);
+        }
+
+        [Fact]
         public void Weekly_groups_are_dated_on_their_friday()
         {
             var indicator = new MacroIndicator { CurrFrequency = DataFrequency.DailyUpdate };

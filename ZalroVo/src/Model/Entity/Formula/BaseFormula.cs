@@ -139,22 +139,12 @@ namespace ZalroVo.Model.Entity.Formula
         #endregion
 
         /// <summary>
-        /// Clone is shallow and always produces a BaseFormula, so subclass fields such as NewUnit
-        /// or the frequency options are not copied.
+        /// Clone is shallow and keeps the formula's own type, so subclass fields such as NewUnit
+        /// or the frequency options are copied too; Setting and other objects are shared.
         /// </summary>
         public object Clone()
         {
-            return new BaseFormula()
-            {
-                CurrFrequency = this.CurrFrequency,
-                FormulaExpress = this.FormulaExpress,
-                IndicatorUnit = this.IndicatorUnit,
-                PreviousFrequency = this.PreviousFrequency,
-                SetDefault = this.SetDefault,
-                Setting = this.Setting,
-                TreeType = this.TreeType,
-                WindowTypeName = this.WindowTypeName
-            };
+            return this.MemberwiseClone();
         }
     }
 }
