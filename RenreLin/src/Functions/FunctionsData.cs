@@ -14,16 +14,18 @@ namespace RenreLin.Functions
     public static class FunctionsData
     {
         /// <summary>
-        /// FunctionId is not used in the query. The first row of the full list is returned, or null
-        /// if the list is empty.
+        /// Returns the row of the full list whose ID is FunctionId, or null if there is none.
         /// </summary>
         public static PAD_FinaFunction GetById(long FunctionId)
         {
             IDataQuery iDataQuery = ServiceHelper.GetService<IDataQuery>();
             IList<PAD_FinaFunction> ret = iDataQuery.List<PAD_FinaFunction>();
             ServiceHelper.Release(iDataQuery);
-            if (ret.Count > 0) return ret[0];
-            else return null;
+            foreach (PAD_FinaFunction function in ret)
+            {
+                if (function.ID == FunctionId) return function;
+            }
+            return null;
         }
 
         /// <summary>

@@ -115,6 +115,15 @@ namespace Client.Tests.RenreLin
         }
 
         [Fact]
+        public void DiscountRateUsesTheGivenBasis()
+        {
+            // 98 for 100 over 182 days: actual/360 (basis 2) against actual/actual (basis 0, 2024 has 366 days)
+            DateTime settle = new DateTime(2024, 1, 1), maturity = new DateTime(2024, 7, 1);
+            Assert.Equal(0.02 * 360 / 182, ((double[])Run("DISCRATE", settle, maturity, 98.0, 100.0, 2.0)["D"])[0], 10);
+            Assert.Equal(0.02 * 366 / 182, ((double[])Run("DISCRATE", settle, maturity, 98.0, 100.0, 0.0)["D"])[0], 10);
+        }
+
+        [Fact]
         public void OneParAndDiscountPriceEveryMaturity()
         {
             // 30/360: half a year and a full year at 5% on 100
@@ -161,6 +170,16 @@ namespace Client.Tests.RenreLin
             Hashtable fitHM = Run("HM", market, hm, rf), fitTM = Run("TM", market, tm, rf);
             Assert.Equal(new[] { 0.002, 0.8, 0.3 }, new[] { fitHM["α"], fitHM["β1"], fitHM["β2"] }.Select(v => Math.Round(Convert.ToDouble(v), 6)));
             Assert.Equal(new[] { 0.002, 0.8, 0.5 }, new[] { fitTM["α"], fitTM["β1"], fitTM["β2"] }.Select(v => Math.Round(Convert.ToDouble(v), 6)));
+        }
+
+        [Fact]
+        public void LinearRegressionGivesTheNamedStatistic()
+        {
+            // y = 2x + 1 with residuals -0.5, 1, -0.5: the residual standard deviation is sqrt(1.5 / 3)
+            var regression = new global::RenreLin.Matlab.Algorithm.Regression.LinearRegression();
+            var x = new System.Collections.Generic.List<double> { 1, 2, 3 };
+            var y = new System.Collections.Generic.List<double> { 2.5, 6, 6.5 };
+            Assert.Equal(Math.Sqrt(0.5), regression.GetSpecificData(y, x, global::RenreLin.Matlab.Algorithm.Entity.ReturnValue.S).Value, 12);
         }
 
         [Fact]

@@ -57,5 +57,31 @@ namespace Client.Tests.RenreLin
             Assert.True(wizard.Visible);
             Assert.Same(excel, wizard.Owner);
         }
+
+        [Fact]
+        public void Function_by_id_is_the_row_with_that_id()
+        {
+            var before = global::CyriTo.ServiceHelper.GetService<global::LanraVel.IDataQuery>();
+            global::CyriTo.ServiceHelper.Register<global::LanraVel.IDataQuery>(new Functions());
+            try
+            {
+                Assert.Equal("blsdelta", global::RenreLin.Functions.FunctionsData.GetById(2).FuncName);
+                Assert.Null(global::RenreLin.Functions.FunctionsData.GetById(3));
+            }
+            finally
+            {
+                global::CyriTo.ServiceHelper.Register(before);
+            }
+        }
+
+        class Functions : global::LanraVel.IDataQuery
+        {
+            public System.Collections.Generic.IList<T> List<T>() where T : new()
+            {
+                return (System.Collections.Generic.IList<T>)new System.Collections.Generic.List<global::BrisaTia.Entity.FunctionLib.PAD_FinaFunction> {
+                    new global::BrisaTia.Entity.FunctionLib.PAD_FinaFunction { ID = 1, FuncName = "blsprice" },
+                    new global::BrisaTia.Entity.FunctionLib.PAD_FinaFunction { ID = 2, FuncName = "blsdelta" } };
+            }
+        }
     }
 }

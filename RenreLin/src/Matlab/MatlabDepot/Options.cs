@@ -142,22 +142,18 @@ namespace RenreLin.Matlab.MatlabDepot
             DateTime matd = Convert.ToDateTime(param[1]);
             double P = Convert.ToDouble(param[2]);
             double FV = Convert.ToDouble(param[3]);
+            double bas = 0;
             if (param.Length == 5)
             {
-                double bas = Convert.ToDouble(param[4]);
+                bas = Convert.ToDouble(param[4]);
             }
 
             DateTime C = sttl;
             DateTime C3 = matd;
-            TimeSpan ts1 = C3 - C;
-            double C7 = ts1.TotalDays;
-            // datey is the length of the settlement year, 365 or 366 in a leap year.
-            int datey = 0;
-            for (int i = 1; i <= 12; i++)
-                datey += DateTime.DaysInMonth(sttl.Year, i);
-            // Example: P 98, FV 100, 91 days, 365-day year gives (1 - 0.98) * 365 / 91, about
-            // 0.0802. Equal dates make C7 zero, giving Infinity, or NaN when P equals FV.
-            double disc = (1 - P / FV) * datey / C7;
+            // The year fraction follows the basis, as in PRDISC. Example: P 98, FV 100, 182 days
+            // at basis 2 (actual/360) gives (1 - 0.98) * 360 / 182, about 0.0396. Equal dates make
+            // the fraction zero, giving Infinity, or NaN when P equals FV.
+            double disc = (1 - P / FV) / new MatLabFun().Yearfrac(C, C3, bas);
             List<double> D = new List<double>();
             D.Add(disc);
             return new Hashtable() { { "D", D.ToArray() } };

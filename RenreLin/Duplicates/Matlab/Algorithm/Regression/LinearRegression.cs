@@ -117,7 +117,7 @@ namespace RenreLin.Matlab.Algorithm.Regression
             return GetSwitch(yList, xList, ReturnValue.β.ToString());
         }
 
-        public double? GetSpecificData(List<double> yList, List<double> xList, ReturnValue returnValue)
+        public double? GetSpecificData(List<double> yList, List<double> xList, string returnValue)
         {
             return GetSwitch(yList, xList, returnValue.ToString());
         }

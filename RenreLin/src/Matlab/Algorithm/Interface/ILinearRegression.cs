@@ -48,8 +48,8 @@ namespace RenreLin.Matlab.Algorithm.Interface
         /// </summary>
         /// <param name="yList"></param>
         /// <param name="xList"></param>
-        /// <param name="returnValue"></param>
+        /// <param name="returnValue">ReturnValue 中的键名，如 ReturnValue.S</param>
         /// <returns></returns>
-       double? GetSpecificData(List<double> yList, List<double> xList, ReturnValue returnValue);
+       double? GetSpecificData(List<double> yList, List<double> xList, string returnValue);
     }
 }

@@ -176,7 +176,7 @@ namespace RenreLin.Matlab.Algorithm.Regression
         /// <param name="xList"></param>
         /// <param name="returnValue"></param>
         /// <returns></returns>
-        public double? GetSpecificData(List<double> yList, List<double> xList, ReturnValue returnValue)
+        public double? GetSpecificData(List<double> yList, List<double> xList, string returnValue)
         {
             return GetSwitch(yList, xList, returnValue.ToString());
         }
