@@ -332,11 +332,13 @@ namespace DevExpress.XtraTreeList
 
         object StateKey(TreeListNode n)
         {
-            // a row its table has just dropped has no values left: it keeps no state
+            // a row its table has just dropped has no values left: it keeps no state; a row of a replaced table is read by its own columns
             var row = n.Record as System.Data.DataRowView;
-            var pd = n.Record != null && (row == null || (row.Row.RowState & (System.Data.DataRowState.Detached | System.Data.DataRowState.Deleted)) == 0) ? FindProperty(keyFieldName) : null;
-            if (pd != null) { var k = KeyText(pd.GetValue(n.Record)); if (k != null) return k; }
-            return n.Record ?? n;
+            object value = null;
+            if (row == null) { var pd = RecordProperty(n.Record, keyFieldName); if (pd != null) value = pd.GetValue(n.Record); }
+            else if ((row.Row.RowState & (System.Data.DataRowState.Detached | System.Data.DataRowState.Deleted)) == 0 && !string.IsNullOrEmpty(keyFieldName) && row.Row.Table.Columns.Contains(keyFieldName)) value = row.Row[keyFieldName];
+            var k = KeyText(value);
+            return k ?? n.Record ?? n;
         }
 
         static string KeyText(object value)

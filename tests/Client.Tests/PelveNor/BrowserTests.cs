@@ -596,7 +596,8 @@ namespace Client.Tests.PelveNor
                 ResultListControl list = App.Field<ResultListControl>(form, "resultListControl1");
                 Indicator zdf = Client.Tests.QuateMex.QuateMexApp.Catalogue(EnumIndicatorCategory.BLOCK, "EM_BLK_ZDF");
                 list.InsertIndexIntoList(zdf, false, new BindingType(zdf.IndicatorCode, zdf.IndicatorName, "", "0", zdf, ""));
-                // a template holding that one column, as 保存为我的模板 writes it
+                list.DataSource.Rows.Add("板块一", "BK0001", "", "1", Guid.NewGuid().ToString(), "");
+                // a template holding that one column and block, as 保存为我的模板 writes it
                 string dir = Path.Combine(Authentication.UserInfoDir, "BlockAnalysis");
                 AnalysisModuleModel model = new AnalysisModuleModel { Path = Guid.NewGuid() + ".mod", DataPath = Guid.NewGuid() + ".dat" };
                 global::PelveNor.Utils.SerializeFormatHelper.ToSaveUserModule(new AnalysisModuleUserInfo { ColumnInfo = JSONHelper.SerializeObject(new List<Indicator>(list.SelectecIndicator.Values)) }, Path.Combine(dir, model.Path));
