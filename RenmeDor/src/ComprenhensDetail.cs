@@ -266,13 +266,14 @@ namespace RenmeDor
             // yyyyMMdd. If today is 20240315, the range is 20240215 to 20240315. Templates without
             // {1} or {2} simply ignore the dates.
             cmd = string.Format( cmd, CurrentEmCode, startDate, endDate );
-            // Captures the target grid before the async call, because BindData writes into
-            // whatever grid this field holds when the reply arrives.
+            // Captures the target grid before the async call. BindData binds the reply only while
+            // this grid is still the one in this field, so a reply for a tab left meanwhile is dropped.
             _selectedUCGridTableView = xtraTabControl1.SelectedTabPage.Controls[ 0 ] as UCGridTableView;
+            var target = _selectedUCGridTableView;
 
             // The result comes back through BindData, which marshals to the UI thread with Invoke
             // before touching the grid.
-            Requestor.AsyncBindDataSource<DataTable>( cmd, BindData, "Bond" );
+            Requestor.AsyncBindDataSource<DataTable>( cmd, dt => BindData( target, dt ), "Bond" );
         }
 
         public void CalculateResult( DataTable dtSource )
@@ -818,7 +819,8 @@ namespace RenmeDor
                 //排序
                 SetSortColumns( view, xtraTabControl1.SelectedTabPage.Text );
             }
-            // Points data binding at the newly shown tab's grid, even when no query follows.
+            // Points data binding at the newly shown tab's grid, even when no query follows; a reply
+            // still pending for the previous tab is then dropped by BindData.
             _selectedUCGridTableView = xtraTabControl1.SelectedTabPage.Controls[ 0 ] as UCGridTableView;
 
             //判断是否更新数据
@@ -837,8 +839,9 @@ namespace RenmeDor
                 var endDate = DateTime.Now.ToString( "yyyyMMdd" );
                 cmd = string.Format( cmd, CurrentEmCode, startDate, endDate );
                 _selectedUCGridTableView = xtraTabControl1.SelectedTabPage.Controls[ 0 ] as UCGridTableView;
+                var target = _selectedUCGridTableView;
 
-                Requestor.AsyncBindDataSource<DataTable>( cmd, BindData, "Bond" );
+                Requestor.AsyncBindDataSource<DataTable>( cmd, dt => BindData( target, dt ), "Bond" );
             }
             // The background refresh thread runs only while a today tab is visible and is
             // suspended for history and comparison tabs.
@@ -907,11 +910,12 @@ namespace RenmeDor
             }
         }
 
-        private void BindData( DataTable dtSource )
+        private void BindData( UCGridTableView target, DataTable dtSource )
         {
             var invoke = new UpdateDataSource( UpdateDataSource );
             // Invoke blocks the calling thread until the grid has been updated on the UI thread.
-            Invoke( invoke, new object[] { dtSource } );
+            // A reply whose grid is no longer the current one (the tab was switched) is dropped.
+            Invoke( new MethodInvoker( () => { if ( target == _selectedUCGridTableView ) invoke( dtSource ); } ) );
         }
 
         /// <summary>

@@ -235,6 +235,50 @@ namespace Client.Tests.RenmeDor
             }
         }
 
+        /// <summary>Keeps the replies posted back to the window thread until the test runs them.</summary>
+        sealed class HeldReplies : System.Threading.SynchronizationContext
+        {
+            public readonly System.Collections.Concurrent.ConcurrentQueue<Tuple<System.Threading.SendOrPostCallback, object>> Posted =
+                new System.Collections.Concurrent.ConcurrentQueue<Tuple<System.Threading.SendOrPostCallback, object>>();
+
+            public override void Post(System.Threading.SendOrPostCallback d, object state)
+            {
+                Posted.Enqueue(Tuple.Create(d, state));
+            }
+        }
+
+        [Fact]
+        public void HoldingPeriodDetailKeepsALateReplyOutOfTheTabShownSince()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                HoldingPeriodGainsAnalysisMain view = Assert.IsType<HoldingPeriodGainsAnalysisMain>(ModuleHost.Open(main, "EM://HoldingPeriodGainsAnalysisMain"));
+                ComprenhensDetail detail = CyriToApp.Field<ComprenhensDetail>(view, "_comprenhensDetail");
+                EMTabControl tabs = CyriToApp.Field<EMTabControl>(detail, "xtraTabControl1");
+                detail.CurrentEmCode = "240901.IB";
+                tabs.SelectedTabPageIndex = 2;
+                UCGridTableView deals = (UCGridTableView)tabs.SelectedTabPage.Controls[0];
+                ModuleHost.WaitFor(() => Shown(deals) != null && Shown(deals).Rows.Count == 3);
+                tabs.SelectedTabPageIndex = 6;
+                Assert.Equal("试算结果比较", tabs.SelectedTabPage.Text);
+                UCGridTableView results = (UCGridTableView)tabs.SelectedTabPage.Controls[0];
+                // today's deals are asked for again; their reply is held while the user moves on to the trial results
+                HeldReplies held = new HeldReplies();
+                System.Threading.SynchronizationContext ui = System.Threading.SynchronizationContext.Current;
+                System.Threading.SynchronizationContext.SetSynchronizationContext(held);
+                tabs.SelectedTabPageIndex = 2;
+                System.Threading.SynchronizationContext.SetSynchronizationContext(ui);
+                tabs.SelectedTabPageIndex = 6;
+                ModuleHost.WaitFor(() => !held.Posted.IsEmpty);
+                Tuple<System.Threading.SendOrPostCallback, object> reply;
+                Assert.True(held.Posted.TryDequeue(out reply));
+                reply.Item1(reply.Item2);
+                // the deals do not land in the trial results grid
+                Assert.NotSame(reply.Item2, results.GridControl.DataSource);
+                CyriToApp.Pump(20);
+            }
+        }
+
         [Fact]
         public void OutrightRepoAnalysisTakesTheRepoDaysFromTheRepoCodeTree()
         {
