@@ -103,10 +103,37 @@ namespace Client.Tests.QuateMex
             Assert.Equal(new[] { "REPORTDATE" }, rows.GetBaseObjectList().Select(p => p.Name).ToArray());
         }
 
-        /// <summary>A function library whose function returns a whole number.</summary>
+        [Fact]
+        public void A_parameter_row_the_grid_adds_and_cancels_is_dropped_and_a_listed_row_stays()
+        {
+            GridParameterObjs rows = new GridParameterObjs();
+            rows.Add(new GridParameterObj { SqlParameter = new ParameterObj { Name = "REPORTDATE" } });
+            GridParameterObj added = (GridParameterObj)((System.ComponentModel.IBindingList)rows).AddNew();
+            added.BeginEdit();
+            added.CancelEdit();
+            rows[0].BeginEdit();
+            rows[0].CancelEdit();
+            Assert.Equal(1, rows.Count);
+            Assert.Equal("REPORTDATE", rows[0].SqlParameter.Name);
+        }
+
+        [Fact]
+        public void A_copied_indicator_row_is_numbered_without_renumbering_the_original()
+        {
+            IndexListRecords list = new IndexListRecords();
+            IndexListRecord eps = new IndexListRecord(list, "每股收益", "EM_STK_EPS", "", "元", null, null, "EPS", "", "元", "1", "1", "", new Indicator { IndicatorCode = "EM_STK_EPS" });
+            list.Add(eps);
+            list.Add(eps.Copy());
+            Assert.Equal(new[] { "#1", "#2" }, new[] { list[0].No, list[1].No });
+            Assert.Equal(new[] { "#1", "#2" }, new[] { list[0].Indicator.NO, list[1].Indicator.NO });
+        }
+
+        /// <summary>A function library whose functions return a whole number (int, long) or nothing.</summary>
         public class CountLibrary
         {
             public int Count(object[] inputParams) { return inputParams.Length; }
+            public long Total(object[] inputParams) { return inputParams.Length; }
+            public void Reset(object[] inputParams) { }
         }
 
         [Fact]
@@ -116,6 +143,17 @@ namespace Client.Tests.QuateMex
             parse.AddFunctions("Client.Tests", typeof(CountLibrary).FullName);
             Assert.Equal(global::QuateMex.CustomMath.FunctionType.ExDouble, parse.FindInnerFunctionProperty("COUNT(4,5,6)").FunctionType);
             Assert.Equal("4", parse.ExpressionExcute("COUNT(4,5,6)+1"));
+        }
+
+        [Fact]
+        public void A_function_returning_a_long_is_evaluated_and_a_void_function_is_refused()
+        {
+            global::QuateMex.ExpressionParser.ExpressionParse parse = new global::QuateMex.ExpressionParser.ExpressionParse();
+            parse.AddFunctions("Client.Tests", typeof(CountLibrary).FullName);
+            System.Threading.Tasks.Task<string> total = System.Threading.Tasks.Task.Run(() => parse.ExpressionExcute("TOTAL(4,5,6)+1"));
+            Assert.True(total.Wait(10000), "TOTAL(...) never finished");
+            Assert.Equal("4", total.Result);
+            Assert.Throws<AggregateException>(() => System.Threading.Tasks.Task.Run(() => parse.ExpressionExcute("RESET(1)")).Wait(10000));
         }
     }
 }

@@ -124,6 +124,9 @@ namespace QuateMex.Domain
         /// </summary>
         public GridParameterObj()
         {
+            // Rows built here are added through GridParameterObjs.Add and count as committed, so
+            // cancelling an edit leaves them in the list.
+            this.committed = true;
         }
         /// <summary>
         /// 构造函数
@@ -164,8 +167,8 @@ namespace QuateMex.Domain
         /// </summary>
         public void CancelEdit()
         {
-            // After EndEdit has run once, cancelling leaves the record in the list. Before that,
-            // removal goes through the collection and raises ItemDeleted.
+            // Only a row from AddNew that has not had EndEdit yet is removed; the removal goes
+            // through the collection and raises ItemDeleted.
             if (!this.committed)
             {
                 ((IList)this._records).Remove(this);

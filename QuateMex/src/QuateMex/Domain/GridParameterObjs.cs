@@ -91,12 +91,12 @@ namespace QuateMex.Domain
         }
         #region IBindingList Members
         /// <summary>
-        /// Grid-created rows get no No, do not advance listNum, and are not linked to this
-        /// collection.
+        /// Grid-created rows get no No and do not advance listNum. They are linked to this
+        /// collection, so cancelling one before EndEdit removes it again.
         /// </summary>
         public object AddNew()
         {
-            GridParameterObj record = new GridParameterObj();
+            GridParameterObj record = new GridParameterObj(this);
             this.List.Add(record);
             return record;
         }

@@ -163,11 +163,11 @@ namespace QuateMex.Entity
         }
         public IndexListRecord Copy()
         {
-            // The copy gets its own ParameterValue and GridHeader tables but shares both parameter
-            // lists and the Indicator. No, Tag, IsOperation, IsShow, OpResult and IsCsmIndex are
-            // not passed, so they return to their defaults. With No null, IndexListRecords.Add
-            // numbers the copy afresh.
-            return new IndexListRecord(_records, _indexName, _indexCode, _showParameter,_unitType, _parameterValue, _listParams, _fieldName, _dataSourceEngName, _showUnitDesc, _sourceUnitCode, _opsign, _operationValue, _showUnitCode, _csmListParams, _showFormat, _Index,_gridHeader );
+            // The copy gets its own ParameterValue and GridHeader tables and its own clone of the
+            // Indicator, but shares both parameter lists. No, Tag, IsOperation, IsShow, OpResult
+            // and IsCsmIndex are not passed, so they return to their defaults. With No null,
+            // IndexListRecords.Add numbers the copy afresh without touching the original.
+            return new IndexListRecord(_records, _indexName, _indexCode, _showParameter,_unitType, _parameterValue, _listParams, _fieldName, _dataSourceEngName, _showUnitDesc, _sourceUnitCode, _opsign, _operationValue, _showUnitCode, _csmListParams, _showFormat, _Index == null ? null : (Indicator)_Index.Clone(),_gridHeader );
         }
 
 

@@ -96,6 +96,9 @@ namespace QuateMex.ExpressionParser
                     case "SYSTEM.DOUBLE":
                         return FunctionType.ExDouble;
                     case "SYSTEM.INT32":
+                    case "SYSTEM.INT64":
+                    case "SYSTEM.SINGLE":
+                    case "SYSTEM.DECIMAL":
                         return FunctionType.ExDouble;
                     case "SYSTEM.DATETIME":
                         return FunctionType.ExDateTime;
@@ -155,9 +158,8 @@ namespace QuateMex.ExpressionParser
 
             try
             {
-                // A type with no case here (UnKnow) leaves the text unchanged, so the same
-                // property comes back on the next pass; the loop relies on every returned property
-                // having one of the handled types.
+                // A type with no case here (UnKnow, e.g. a void function) would leave the text
+                // unchanged and bring the same property back on every pass, so it is refused.
                 while ((functionPro = FindInnerFunctionProperty(_expressionContext.ExpressionText)) != null)
                 {
                     switch (functionPro.FunctionType)
@@ -190,6 +192,8 @@ namespace QuateMex.ExpressionParser
                             expression = new ObjectExpression();
                             expression.Interpret(this, functionPro);
                             break;
+                        default:
+                            throw new Exception("函数返回类型不受支持");
                     }
                 }
             }
