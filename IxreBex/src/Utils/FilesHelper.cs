@@ -174,8 +174,8 @@ namespace IxreBex.Utils
         }
 
         /// <summary>
-        /// Rewrites the whole index from the dictionary. Both 综合 and 股票 map to StockModules, and
-        /// categories with no case get entries with no wrapping element.
+        /// Rewrites the whole index from the dictionary. 综合 maps to AllModules, and categories with
+        /// no case get entries with no wrapping element.
         /// </summary>
         private static void SaveAllNames(Dictionary<EnumIndicatorCategory, List<TemplateName>> dicNames)
         {
@@ -191,7 +191,7 @@ namespace IxreBex.Utils
                 switch (key)
                 {
                     case EnumIndicatorCategory.All:
-                        namesStr.Append("<StockModules>\r\n");
+                        namesStr.Append("<AllModules>\r\n");
                         break;
                     case EnumIndicatorCategory.BLOCK:
                         namesStr.Append("<BlockModules>\r\n");
@@ -220,7 +220,7 @@ namespace IxreBex.Utils
                 switch (key)
                 {
                     case EnumIndicatorCategory.All:
-                        namesStr.Append("</StockModules>\r\n");
+                        namesStr.Append("</AllModules>\r\n");
                         break;
                     case EnumIndicatorCategory.BLOCK:
                         namesStr.Append("</BlockModules>\r\n");
@@ -275,10 +275,13 @@ namespace IxreBex.Utils
                 foreach (XmlNode node in root.ChildNodes)
                 {
                     EnumIndicatorCategory module;
-                    // Element names are compared without regard to case. Unknown elements, and
-                    // StockModules written for 综合, are read back as 股票.
+                    // Element names are compared without regard to case. Unknown elements are read
+                    // back as 股票.
                     switch (node.Name.ToUpper())
                     {
+                        case "ALLMODULES":
+                            module = EnumIndicatorCategory.All;
+                            break;
                         case "STOCKMODULES":
                             module = EnumIndicatorCategory.STOCK;
                             break;

@@ -37,6 +37,10 @@ namespace IxreBex.Core.Common
         /// with a separator. For example, a ConfigDir of "C:\\cfg\\" gives "C:\\cfg\\Analysis".
         /// </summary>
         private static string configFilePath = App.ConfigDir + "Analysis";
+        /// <summary>
+        /// The settings file inside the configuration folder (the config getters list that folder).
+        /// </summary>
+        private static string sysConfigFilePath = Path.Combine(configFilePath, "SysConfig.xml");
         private static string dataFilePath = App.SdataDir + "Analysis";
         private static string runBinPath = Application.StartupPath;
         private static string tempPath = App.TempDir;
@@ -114,11 +118,11 @@ namespace IxreBex.Core.Common
             if (AppCommon.sysConfig == null)
             {
                 AppCommon.sysConfig = new System.Data.DataSet();
-                if (File.Exists(configFilePath))
+                if (File.Exists(sysConfigFilePath))
                 {
                     try
                     {
-                        using (XmlReader reader = XmlReader.Create(configFilePath, CreateSafeReaderSettings()))
+                        using (XmlReader reader = XmlReader.Create(sysConfigFilePath, CreateSafeReaderSettings()))
                         {
                             AppCommon.sysConfig.ReadXml(reader);
                         }
@@ -172,7 +176,7 @@ namespace IxreBex.Core.Common
         public static void SetSysConfig()
         {
             sysConfig.AcceptChanges(); 
-            sysConfig.WriteXml(configFilePath);
+            sysConfig.WriteXml(sysConfigFilePath);
         }
 
 
