@@ -51,14 +51,11 @@ namespace RaltaZa
 				// The same fixed file that CheckRSS downloads into, so it holds the last feed that
 				// was checked.
 				string fileName = Authentication.UserInfoDir + @"RSSUserInfo/unknown.rss";
-				// The document is cached and shared with CheckRSS, so after the first load it is
-				// not read from disk again unless it is empty.
-				if (myXml == null)
-				{
-					myXml = new XmlDocument();
-					myXml.XmlResolver = null;
-					myXml.Load(fileName);
-				}
+				// The document is read from disk on each call, so the type comes from the file as
+				// it is now, not from a feed loaded earlier.
+				myXml = new XmlDocument();
+				myXml.XmlResolver = null;
+				myXml.Load(fileName);
 				if (myXml.DocumentElement == null)
 				{
 					myXml.Load(fileName);
