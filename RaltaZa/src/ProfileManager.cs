@@ -84,7 +84,6 @@ namespace RaltaZa
                 xmlWrite.Formatting = Formatting.Indented;
                 xmlDoc.Save(xmlWrite);
             }
-            catch { }
             finally
             {
                 if (xmlWrite != null)

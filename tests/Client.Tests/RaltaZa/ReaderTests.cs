@@ -125,6 +125,26 @@ namespace Client.Tests.RaltaZa
                     EssayGroupBase feed = Factory.CreateNode(feeds.Url + "notice.xml", false);
                     Assert.Equal("示例公告速递", feed.FeedTitle);
                     Assert.Equal(2, feed.Essay.Count);
+                    // the type comes from the shared file as it is now (here an Atom document, as another copy of the
+                    // reader leaves it), not from the feed read before
+                    File.WriteAllText(Path.Combine(Authentication.UserInfoDir, "RSSUserInfo", "unknown.rss"),
+                        "<feed xmlns=\"http://www.w3.org/2005/Atom\"><title>示例</title></feed>");
+                    Assert.Null(Factory.CreateNode(feeds.Url + "notice.xml", false));
+                }
+            }
+        }
+
+        [Fact]
+        public void A_tree_that_cannot_be_saved_is_not_taken_as_saved()
+        {
+            using (var feeds = new UpdateServer.Server(TestFiles.BinPath("stubdata/rss")))
+            {
+                RssReaderMain reader;
+                using (ControlBaseForm shell = Start(feeds, out reader))
+                {
+                    // 只看未读 saves the tree; with its folder gone the write error reaches the caller
+                    Directory.Delete(Path.Combine(Authentication.UserInfoDir, "RSSUserInfo"), true);
+                    Assert.ThrowsAny<IOException>(() => App.Field<ToolStripButton>(reader, "btnUnread").PerformClick());
                 }
             }
         }
