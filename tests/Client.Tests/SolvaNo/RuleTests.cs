@@ -21,6 +21,16 @@ namespace Client.Tests.SolvaNo
         }
 
         [Fact]
+        public void Stage_growth_return_rate_is_the_rate_that_prices_the_stock_at_the_given_closing_price()
+        {
+            var condition = new DdmSingleConditionData { ExpBebefitIncRate = 0.10, ExpStableBebefitIncRate = 0.03, OutsizedIncrStageYear = 5, TranIncrStageYear = 3 };
+            var result = new DdmSingleResultData { YearProfitPerShare = 1.0, CapitalCost = 0.10 };
+            var priced = new DdmSingleResultData { YearProfitPerShare = 1.0, CapitalCost = 0.08 };
+            double price = DdmCalculateUtil.CalTheoreticalPrice(IncreaseType.StageIncreasement, condition, priced, 1.0);
+            Assert.Equal(0.08, DdmCalculateUtil.CalInternalReturnRate(IncreaseType.StageIncreasement, condition, result, price, 1.0), 4);
+        }
+
+        [Fact]
         public void Merged_daily_returns_keep_each_day_in_its_own_row()
         {
             // the index returns as the stand-in answers them: one table per indicator, a row per code and trade date

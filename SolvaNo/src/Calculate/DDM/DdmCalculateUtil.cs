@@ -112,12 +112,12 @@ namespace SolvaNo.Calculate.DDM
             double d = 0;
             double e = 1;
             
-            // Fallback result when no rate in the scan brings the price within 0.01 of Cost.
+            // Fallback result when no rate in the scan brings the price within 0.01 of lastestClosedPrice.
             double r =resultData.CapitalCost;
             //最好精度设置0.0001，精度太低取值范围设置和误差一块调整使用                
             for (double f = 0.0001f; f <= 0.3f; f += 0.0001f)//r 折现率
             {
-                d = Math.Abs(CalLevelTheoreticalPrice(condition, resultData, lastestYearDps, f) - condition.Cost);
+                d = Math.Abs(CalLevelTheoreticalPrice(condition, resultData, lastestYearDps, f) - lastestClosedPrice);
                 if (d <= 0.01f)
                 {
                     // The scan stops at the first in-tolerance rate whose error is larger than the
