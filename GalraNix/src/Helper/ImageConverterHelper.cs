@@ -76,8 +76,8 @@ namespace GalraNix.Helper
         public static Image ByteArrayToImage(byte[] byteArrayIn)
         {
             MemoryStream ms = new MemoryStream(byteArrayIn);
+            // The stream stays open: GDI+ reads from it for as long as the image is used.
             Image returnImage = Image.FromStream(ms);
-            ms.Close();
             return returnImage;
         }
 
