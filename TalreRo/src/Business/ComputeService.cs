@@ -37,10 +37,10 @@ namespace TalreRo.Business
                 date = str.Replace("年", "-");
                 date = date.Replace("月", "-");
                 date = date.Replace("日", "");
-                // Assumes a four-digit year and a two-digit month; "2020年3月5日" takes "3-" as the
-                // month and comes back unchanged from ConvertToEngMon.
+                // Assumes a four-digit year; the month is the text between the two hyphens, so
+                // "2020年3月5日" takes "3".
                 int index = date.IndexOf("-") + 1;
-                string temp = date.Substring(index, 2);
+                string temp = date.Substring(index, date.LastIndexOf("-") - index);
                 string month = ConvertToEngMon(temp);
                 string year = date.Substring(0, 4);
                 string day = date.Substring(date.LastIndexOf("-")+1);
@@ -124,13 +124,13 @@ namespace TalreRo.Business
         }
 
         /// <summary>
-        /// Only zero-padded two-digit months are matched; any other text, such as "3", is returned
-        /// as given.
+        /// Months "01" to "12" are matched, and "1" to "9" as well; any other text is returned as
+        /// given.
         /// </summary>
         public static string ConvertToEngMon(string str)
         {
             string result = str;
-            switch (str)
+            switch (str.PadLeft(2, '0'))
             {
                 case "01":
                     result = "Jan";

@@ -48,6 +48,15 @@ namespace Client.Tests.TalreRo
         }
 
         [Fact]
+        public void Chinese_dates_with_a_one_digit_month_get_the_english_month()
+        {
+            Assert.Equal("15-Mar-2020", ComputeService.DateConvert("2020年03月15日"));
+            Assert.Equal("5-Mar-2020", ComputeService.DateConvert("2020年3月5日"));
+            Assert.Equal("Mar-2020", ComputeService.DateConvert("2020年3月"));
+            Assert.Equal("5-Mar-2020", ComputeService.DateConvert("2020-3-5"));
+        }
+
+        [Fact]
         public void Quarter_frequency_gives_the_quarter_bounds_of_both_range_dates()
         {
             using var filters = new IUserControl();
