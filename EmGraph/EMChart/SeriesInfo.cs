@@ -3,7 +3,7 @@ namespace EmGraph.EMChart
     /// <summary>
     /// 一条序列：从数据表的哪两列取X、Y值，图例名，画法和所在的Y轴。
     /// </summary>
-    public class SeriesInfo
+    public class SeriesInfo : System.IComparable<SeriesInfo>
     {
         private bool _visible = true;
 
@@ -33,6 +33,12 @@ namespace EmGraph.EMChart
 
         /// <summary>画序：小的先画</summary>
         public int Index { get; set; }
+
+        /// <summary>按画序比较，List.Sort 用</summary>
+        public int CompareTo(SeriesInfo other)
+        {
+            return other == null ? 1 : Index.CompareTo(other.Index);
+        }
 
         /// <summary>X列按日期读</summary>
         public AxisDataType AxisDataType { get; set; }

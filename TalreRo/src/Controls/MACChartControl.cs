@@ -2289,6 +2289,11 @@ namespace TalreRo.Controls
 
 						double minDouble = Double.MaxValue;
 						double maxDouble = Double.MinValue;
+						// The chart draws from one table: one row per X value, one column per
+						// group and indicator.
+						DataTable chartTable = new DataTable();
+						chartTable.Columns.Add(_dataSourceAdaptor.XAxis.name, dataTable.Columns[_dataSourceAdaptor.XAxis.name].DataType);
+						Dictionary<object, DataRow> chartRows = new Dictionary<object, DataRow>();
 
 						for (int ii = 0; ii < dataTables.Count; ii++)
 						{
@@ -2304,6 +2309,7 @@ namespace TalreRo.Controls
 							foreach (PropertiyName s in otherFields)
 							{
 								seriesHedders[s.Name] = new List<SeriesPoint>();
+								chartTable.Columns.Add(s.Name + (ii + 1) * 1000, typeof(double));
 							}
 							
 							//替换自定义表达式
@@ -2349,6 +2355,10 @@ namespace TalreRo.Controls
 										hasDateTime = true;
 									}
 									seriesPoints.Add(seriesPoint);
+									DataRow chartRow;
+									if (!chartRows.TryGetValue(drCur[_dataSourceAdaptor.XAxis.name], out chartRow))
+										chartRows[drCur[_dataSourceAdaptor.XAxis.name]] = chartRow = chartTable.Rows.Add(drCur[_dataSourceAdaptor.XAxis.name]);
+									chartRow[s.Name + (ii + 1) * 1000] = dd;
 								}
 							}
 
@@ -2361,6 +2371,8 @@ namespace TalreRo.Controls
 
 								SeriesInfo item = new SeriesInfo();
 								item.LegendName = newCaption;
+								item.XAxisFiledName = _dataSourceAdaptor.XAxis.name;
+								item.YAxisFiledName = s.Name + (ii + 1) * 1000;
 
 								infos.Add(item);
 								if (!string.IsNullOrEmpty(pp.FormatString))
@@ -2392,6 +2404,8 @@ namespace TalreRo.Controls
 								cbItems.Add(cbitem);
 							}
 						}
+						ChartControl1.DataTable = chartTable;
+						ChartControl1.SeriesInfos = infos;
 					}
 					else
 					{
