@@ -13,7 +13,8 @@ namespace CyriTo
     {
         /// <summary>
         /// Set to true only by ToSaveBlockDetails, after the file has been written without an
-        /// exception; a failed save sets it back to false.
+        /// exception; a failed save, or an add or delete that cannot read the file, sets it back
+        /// to false.
         /// </summary>
         private static bool isOptionalSecuritySaved = false;//方块信息整合是否已经保存
 
@@ -49,7 +50,7 @@ namespace CyriTo
         public static Dictionary<string, DataTable> ToReadBlockDetails()
         {
             // Stays null, and null is returned, when the file is missing, unreadable or not valid
-            // XML; callers then fall back to an empty dictionary.
+            // XML; a lookup then finds nothing, and an add or delete leaves the file unwritten.
             Dictionary<string, DataTable> blockDetails = null;
             string fileName = cacheFilePath;
             try
@@ -139,12 +140,13 @@ namespace CyriTo
                 if (OptionalSecurityFileHelper.IsExistFile(cacheFilePath))
                 {
                     // The file is reloaded before merging so sectors already on disk are kept. If
-                    // it cannot be read, the merge starts empty and the save keeps only this
-                    // sector.
+                    // it cannot be read, it is left as it is and the add is reported as not saved.
                     blockDetails = ToReadBlockDetails();
                     if (blockDetails == null)
                     {
                         blockDetails = new Dictionary<string, DataTable>();
+                        IsOptionalSecuritySaved = false;
+                        return;
                     }
                     // Adding an existing sector ID replaces its table.
                     if (!blockDetails.ContainsKey(sectorID))
@@ -205,7 +207,10 @@ namespace CyriTo
                     blockDetails = ToReadBlockDetails();
                     if (blockDetails == null)
                     {
+                        // An unreadable file is left as it is rather than saved without its sectors.
                         blockDetails = new Dictionary<string, DataTable>();
+                        IsOptionalSecuritySaved = false;
+                        return;
                     }
                     if (blockDetails.ContainsKey(sectorId))
                     {
