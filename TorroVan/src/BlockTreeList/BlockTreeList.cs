@@ -1337,9 +1337,9 @@ namespace TorroVan.BlockTreeList
                     treeList.FocusedNode = MyBlock;
                     treeList.SetFocusedNode(MyBlock);
                 }
-                // Member loading and the selection event run only on request. MyBlock may be null
-                // here when no "0.U" node exists.
-                if (isRefresh == true)
+                // Member loading and the selection event run only on request, and only when a
+                // "0.U" node received focus.
+                if (isRefresh == true && MyBlock != null)
                 {
                     TreeListItemSelected(treeList, MyBlock);
                     TreeListItemAfterSelected(treeList, MyBlock);
@@ -1785,8 +1785,10 @@ namespace TorroVan.BlockTreeList
                     }
                     else if (parentNode.CheckState == CheckState.Indeterminate)
                     {
-                        // A half-checked node keeps whatever it had in the caches. Only its
-                        // descendants are updated.
+                        // A half-checked node is not checked, so its own code leaves the caches.
+                        // Its descendants are updated one by one.
+                        _lstPublishCodes.Remove(bse.PublishCode);
+                        _checkedNodes.Remove(bse.PublishCode);
                         GetSelectCheckedNodes(parentNode);
                     }
                     else
@@ -1847,6 +1849,8 @@ namespace TorroVan.BlockTreeList
                 }
                 else if (node.CheckState == CheckState.Indeterminate)
                 {
+                    _lstPublishCodes.Remove(bse.PublishCode);
+                    _checkedNodes.Remove(bse.PublishCode);
                     GetSelectCheckedNodes(node);
                 }
                 else

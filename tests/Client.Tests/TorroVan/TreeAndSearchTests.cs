@@ -73,6 +73,63 @@ namespace Client.Tests.TorroVan
             }
         }
 
+        /// <summary>A tree as a subclass sees it: the codes that count as checked.</summary>
+        private class CheckedTree : BlockTreeList
+        {
+            public List<string> Codes { get { return _lstPublishCodes; } }
+        }
+
+        /// <summary>A user tree with check boxes, bound as the block manager binds it: root, 分类一 (甲, 乙), 分类二 (丙); no 0.U.</summary>
+        private static CheckedTree UserTree(Form form)
+        {
+            CheckedTree tree = new CheckedTree { Dock = DockStyle.Fill, EmIsShowCheckedBox = true, EmKeyFieldName = "ID", EmDataMember = "Name", EmParentFieldName = "ParentID", EmKeyFieldCategory = "Category" };
+            form.Controls.Add(tree);
+            form.Show();
+            tree.InitControl();
+            Assert.Equal(1, tree.BlockTreeListBind());
+            Func<string, string, string, BindingType> block = (id, name, parent) => new BindingType(id, name, parent, id.StartsWith("c") ? "1" : "0", new BlockSectorEntity { Id = id, PublishCode = id, PublishName = name }, "1");
+            tree.BindSysTree(new List<BindingType> { block("-100.U", "自定义板块", ""), block("c1.U", "分类一", "-100.U"), block("a.U", "甲", "c1.U"), block("b.U", "乙", "c1.U"), block("c2.U", "分类二", "-100.U"), block("d.U", "丙", "c2.U") });
+            tree.treeList.ExpandAll();
+            CyriToApp.Pump();
+            return tree;
+        }
+
+        private static void Tick(BlockTreeList tree, string id)
+        {
+            tree.treeList.SetFocusedNode(tree.SearchSpecifyTreeListNode(id));
+            Key(tree.treeList, Keys.Space);
+        }
+
+        [Fact]
+        public void BlockTreeCountsAHalfCheckedParentAsNotChecked()
+        {
+            using (Form form = new Form())
+            {
+                CheckedTree tree = UserTree(form);
+                Tick(tree, "-100.U");
+                Assert.Equal(new[] { "-100.U" }, tree.Codes);
+                // 取消分类二：根半选，不再算选中
+                Tick(tree, "c2.U");
+                Assert.Equal(CheckState.Indeterminate, tree.treeList.Nodes[0].CheckState);
+                Assert.Equal(new[] { "c1.U" }, tree.Codes);
+                Tick(tree, "a.U");
+                Assert.Equal(new[] { "b.U" }, tree.Codes);
+            }
+        }
+
+        [Fact]
+        public void BlockTreeDeletesTheFocusedBlockWhereNoDefaultBlockIs()
+        {
+            using (Form form = new Form())
+            {
+                CheckedTree tree = UserTree(form);
+                tree.treeList.SetFocusedNode(tree.SearchSpecifyTreeListNode("a.U"));
+                BindingType a = new BindingType("a.U", "甲", "c1.U", "0", null, "1");
+                Assert.True(tree.DeleteBlock("c1.U", a, true));
+                Assert.Null(tree.SearchSpecifyTreeListNode("a.U"));
+            }
+        }
+
         [Fact]
         public void SearchBoxListsMatchesAndEnterPicksOne()
         {
