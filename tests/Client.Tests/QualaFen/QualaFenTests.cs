@@ -275,6 +275,9 @@ namespace Client.Tests.QualaFen
             Assert.Equal("文件无法导入", message);
             Assert.Null(IOFileHelper.GetVarietiesByExcel(text, ImportFileContentType.Code, out message));
             Assert.NotEqual("", message);
+            // a text file that cannot be read is refused with its message (导入成份 shows it)
+            Assert.Null(IOFileHelper.GetVarietiesByTextFile(Path.Combine(root, "gone.txt"), ImportFileContentType.Code, ',', out message));
+            Assert.StartsWith(" 发生 I/O 错误", message);
         }
 
         // Job 5: MergeDataTable joins an index with its members.

@@ -175,7 +175,6 @@ namespace QualaFen.Utility
             catch (System.IO.IOException ex)
             {
                 message = " 发生 I/O 错误: " + ex.Message;
-                throw new OutOfMemoryException(message);
             }
             catch (Exception ex)
             {
