@@ -278,6 +278,9 @@ namespace Client.Tests.QualaFen
             // a text file that cannot be read is refused with its message (导入成份 shows it)
             Assert.Null(IOFileHelper.GetVarietiesByTextFile(Path.Combine(root, "gone.txt"), ImportFileContentType.Code, ',', out message));
             Assert.StartsWith(" 发生 I/O 错误", message);
+            // a file of blank lines is refused, not read past its end
+            File.WriteAllLines(text, new[] { "", "" });
+            Assert.Null(IOFileHelper.GetVarietiesByTextFile(text, ImportFileContentType.Code, ',', out message));
         }
 
         // Job 5: MergeDataTable joins an index with its members.

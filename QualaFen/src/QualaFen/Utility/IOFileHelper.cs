@@ -36,11 +36,15 @@ namespace QualaFen.Utility
             {
                 return null;
             }
+            // A sheet with no rows below the header gives nothing to import.
+            if (fileData.Count == 0)
+            {
+                return null;
+            }
 
             bool needWeight = (contentType == ImportFileContentType.CodeWeight);
             // Only the first row's width is checked. Excel rows always have two entries, so for
-            // them only the all-empty second-column test applies. An empty fileData makes
-            // fileData[0] throw.
+            // them only the all-empty second-column test applies.
             bool withoutWeight = (fileData[0].Length == 1) ||
                                     (fileData[0].Length == 2 &&
                                      fileData.TrueForAll(x => string.IsNullOrEmpty(x[1])));
@@ -70,6 +74,11 @@ namespace QualaFen.Utility
 
             List<string[]> fileData = GetFileData(contentType, filePathName, spliter, out message);
             if (!string.IsNullOrEmpty(message))
+            {
+                return null;
+            }
+            // A file of blank lines only gives nothing to import.
+            if (fileData.Count == 0)
             {
                 return null;
             }
