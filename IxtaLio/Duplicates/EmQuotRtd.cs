@@ -51,7 +51,8 @@ namespace IxtaLio
         /// </summary>
         private static readonly object _queryObj = new object();
         /// <summary>
-        /// 请求队列
+        /// 请求队列 (Excel's thread adds and removes topics while the polling, lookup and response threads read it:
+        /// each takes the list's own lock, which is never held across a wait)
         /// </summary>
         private static List<RTDRequest> _requestList = new List<RTDRequest>();
         /// <summary>
@@ -158,13 +159,16 @@ namespace IxtaLio
                 }
                 // The loop removes only the first request with this topic. Each topic is queued
                 // once, as QueueRequest enforces.
-                int count = _requestList.Count;
-                for (int i = 0; i < count; i++)
+                lock (_requestList)
                 {
-                    if (_requestList[i].TopicID == TopicID)
+                    int count = _requestList.Count;
+                    for (int i = 0; i < count; i++)
                     {
-                        _requestList.RemoveAt(i);
-                        break;
+                        if (_requestList[i].TopicID == TopicID)
+                        {
+                            _requestList.RemoveAt(i);
+                            break;
+                        }
                     }
                 }
             }
@@ -336,7 +340,11 @@ namespace IxtaLio
                 foreach (var security in list)
                 {
                     if (security == null || security.EmCode == null) continue;
-                    List<RTDRequest> descReqList = _requestList.FindAll(r => r != null && r.SecuCode != null && r.SecuCode.Equals(security.EmCode));
+                    List<RTDRequest> descReqList;
+                    lock (_requestList)
+                    {
+                        descReqList = _requestList.FindAll(r => r != null && r.SecuCode != null && r.SecuCode.Equals(security.EmCode));
+                    }
                     if (descReqList == null || descReqList.Count == 0) continue;
                     // StrTypeCode must parse as an integer, otherwise int.Parse throws and the
                     // catch below drops the rest of this batch.
@@ -557,7 +565,10 @@ namespace IxtaLio
                 if (requestTopicIDList.Contains(topicID)) return;
                 requestTopicIDList.Add(topicID);
                 var req = new RTDRequest(topicID, secuCode, quoteIndex);
-                _requestList.Add(req);
+                lock (_requestList)
+                {
+                    _requestList.Add(req);
+                }
             }
             catch (Exception e)
             {
@@ -619,13 +630,17 @@ namespace IxtaLio
                 {
                     StockIndexValue item = resultInfo.List[i];
                     //与item.Code和item.Value对应的请求，可能一个代码为多个请求
-                    var realtyRequestList = _requestList.FindAll(req => (
-                        dataPacket.Id == (int)QuoteInterfaceType.AsTipTop
-                        || dataPacket.Id == (int)QuoteInterfaceType.ValueScoreChart
-                        ) ?
-                        (req.SecuCode.IndexOf('.') < 0 ? req.SecuCode
-                            : req.SecuCode.Substring(0, req.SecuCode.IndexOf('.'))).Equals(item.Code)
-                        : req.SecuCode.Equals(item.Code));
+                    List<RTDRequest> realtyRequestList;
+                    lock (_requestList)
+                    {
+                        realtyRequestList = _requestList.FindAll(req => (
+                            dataPacket.Id == (int)QuoteInterfaceType.AsTipTop
+                            || dataPacket.Id == (int)QuoteInterfaceType.ValueScoreChart
+                            ) ?
+                            (req.SecuCode.IndexOf('.') < 0 ? req.SecuCode
+                                : req.SecuCode.Substring(0, req.SecuCode.IndexOf('.'))).Equals(item.Code)
+                            : req.SecuCode.Equals(item.Code));
+                    }
 
                     if (realtyRequestList == null || realtyRequestList.Count == 0) continue;
                     int length = indexList.Length;
@@ -847,6 +862,7 @@ namespace IxtaLio
                     _auotReset.Reset();
                     List<string> lstCode = new List<string>();
                     lock (_queryObj)
+                    lock (_requestList)
                     {
                         string excelCode;
                         for (int i = 0; i < _requestList.Count; i++)

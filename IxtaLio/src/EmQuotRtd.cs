@@ -35,7 +35,8 @@ namespace IxtaLio
         private static readonly object _queryObj = new object();
 
         /// <summary>
-        /// 请求记录列表
+        /// 请求记录列表 (Excel's thread adds and removes topics while the polling, lookup and response threads read
+        /// it: each takes the list's own lock, which is never held across a wait)
         /// </summary>
         static List<RTDRequest> _requestList = new List<RTDRequest>();
 
@@ -165,12 +166,15 @@ namespace IxtaLio
                 Monitor.Exit(requestTopicIDList);
                 // Only the first request with this topic is removed; QueueRequest keeps topic ids
                 // unique, so at most one matches.
-                for (int i = 0, loopTo = _requestList.Count; i < loopTo; i++)
+                lock (_requestList)
                 {
-                    if (_requestList[i].TopicID == TopicID)
+                    for (int i = 0, loopTo = _requestList.Count; i < loopTo; i++)
                     {
-                        _requestList.RemoveAt(i);
-                        break;
+                        if (_requestList[i].TopicID == TopicID)
+                        {
+                            _requestList.RemoveAt(i);
+                            break;
+                        }
                     }
                 }
             }
@@ -347,7 +351,10 @@ namespace IxtaLio
                         }
                         // Every topic asking for this code gets the same category, whatever quote
                         // field it asks for.
-                        list = _requestList.FindAll((r) => r != null && r.SecuCode != null ? r.SecuCode.Equals(security.EmCode) : false);
+                        lock (_requestList)
+                        {
+                            list = _requestList.FindAll((r) => r != null && r.SecuCode != null ? r.SecuCode.Equals(security.EmCode) : false);
+                        }
                         if (list == null || list.Count == 0)
                         {
                             continue;
@@ -595,7 +602,10 @@ namespace IxtaLio
                 requestTopicIDList.Add(topicID);
 
                 RTDRequest req = new RTDRequest(topicID, secuCode, quoteIndex);
-                _requestList.Add(req);
+                lock (_requestList)
+                {
+                    _requestList.Add(req);
+                }
             }
             catch (Exception exc)
             {
@@ -664,20 +674,24 @@ namespace IxtaLio
                     QuoteInterfaceType interfaceType = (QuoteInterfaceType)dataPacket.Id;
                     // For futures and Hong Kong, only the part before the dot is compared with the
                     // returned code, for example 00700.HK matches 00700.
-                    var reqLists = _requestList.FindAll(req =>
+                    List<RTDRequest> reqLists;
+                    lock (_requestList)
                     {
-                        //股指期货需要去掉后面的月份编码才能与返回的数据匹配
-                        if (interfaceType == QuoteInterfaceType.期货 || interfaceType == QuoteInterfaceType.港股)
+                        reqLists = _requestList.FindAll(req =>
                         {
-                            int dotIndex = req.SecuCode.IndexOf('.');
-                            if (dotIndex >= 0)
+                            //股指期货需要去掉后面的月份编码才能与返回的数据匹配
+                            if (interfaceType == QuoteInterfaceType.期货 || interfaceType == QuoteInterfaceType.港股)
                             {
-                                return req.SecuCode.Substring(0, dotIndex).Equals(item.Code);
+                                int dotIndex = req.SecuCode.IndexOf('.');
+                                if (dotIndex >= 0)
+                                {
+                                    return req.SecuCode.Substring(0, dotIndex).Equals(item.Code);
+                                }
                             }
-                        }
 
-                        return req.SecuCode.Equals(item.Code);
-                    });
+                            return req.SecuCode.Equals(item.Code);
+                        });
+                    }
 
                     if (reqLists == null || reqLists.Count == 0)
                     {
@@ -930,6 +944,7 @@ namespace IxtaLio
 
                     List<string> codes = new List<string>();
                     lock (_queryObj)
+                    lock (_requestList)
                     {
                         string lastCode = string.Empty;
                         for (int i = 0; i < _requestList.Count; i++)

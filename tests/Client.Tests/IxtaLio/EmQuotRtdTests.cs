@@ -78,5 +78,34 @@ namespace Client.Tests.IxtaLio
                 }
             }
         }
+
+        /// <summary>
+        /// A cell's subscribe and unsubscribe wait while a thread goes through the request list (the polling, lookup and
+        /// response threads hold its lock), so the list does not change under them.
+        /// </summary>
+        [Fact]
+        public void Job1_TopicsChangeTheRequestListOnlyWhenNoThreadReadsIt()
+        {
+            var rtd = new EmQuotRtd();
+            typeof(EmQuotRtd).GetField("requestTopicIDList", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(rtd, new List<int>());
+            var requests = (List<RTDRequest>)typeof(EmQuotRtd).GetField("_requestList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Task connect, disconnect;
+            lock (requests)
+            {
+                connect = Task.Run(() => { Array topic = new object[] { "600901", "Now" }; bool getNew = false; rtd.ConnectData(7101, ref topic, ref getNew); });
+                Assert.False(connect.Wait(500));
+                Assert.DoesNotContain(requests, r => r.TopicID == 7101);
+            }
+            Assert.True(connect.Wait(5000));
+            Assert.Contains(requests, r => r.TopicID == 7101);
+            lock (requests)
+            {
+                disconnect = Task.Run(() => rtd.DisconnectData(7101));
+                Assert.False(disconnect.Wait(500));
+                Assert.Contains(requests, r => r.TopicID == 7101);
+            }
+            Assert.True(disconnect.Wait(5000));
+            Assert.DoesNotContain(requests, r => r.TopicID == 7101);
+        }
     }
 }
