@@ -2944,6 +2944,10 @@ namespace DraviNix
 
                             string type = string.Empty;
 
+                            // Reset per block so a block whose lookup fails or whose type is
+                            // unknown does not repeat the previous block's text. The output is
+                            // appended after the type branch either way.
+                            outputSubBlockDetail.Length = 0;
                             if (BlockType.Equals("1") || string.IsNullOrEmpty(BlockType))
                             {
                                 LogWriter.Write("数据进程", string.Format("查找板块数据成分", new object[0]), LogScope.c1general);
@@ -2957,10 +2961,6 @@ namespace DraviNix
 
                                     string strBlockDetails = strResult.Substring(0, strResult.IndexOf(SEPARATER_4));
 
-                                    // Reset per block so a block whose lookup fails does not
-                                    // repeat the previous block's text. The output is appended
-                                    // after the type branch either way.
-                                    outputSubBlockDetail.Length = 0;
                                     outputSubBlockDetail.Append(blockCode);
                                     outputSubBlockDetail.Append(SEPARATER_1);
                                     outputSubBlockDetail.Append(strBlockDetails);

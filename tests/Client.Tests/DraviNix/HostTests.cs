@@ -91,6 +91,18 @@ namespace Client.Tests.DraviNix
             Assert.Equal("true|", host.WaitPushed("CHECKUSERBLOCKCHANGE").RequestString);
             Assert.Equal("6}True", host.Request("QUERYELEMENTIDISUSERBLOCK", "6?0.U?600903.SH").RequestString);
             Assert.Equal("600903.SH$演示航空}", File.ReadAllText(UserFile("CustomBlock", "0.U")));
+
+            // 自选的分类(板块树记录的成分来源为2，如板块管理的新建分类)没有成分段，也不重复前一个板块的
+            Assert.Equal("10}True", host.Request("UPDATEUSERBLOCKTREE", "10?" + trees[2] + "1.U$我的分类$-100.U$$$$1$2}?").RequestString);
+            try
+            {
+                Assert.Equal("11}016006$1.U}016006}000902.SZ$范例电子$106$3}688901.SH$拟态芯片$110$1}",
+                    host.Request("FILTERBLOCK", "11}016006$1.U").RequestString);
+            }
+            finally
+            {
+                Assert.Equal("12}True", host.Request("UPDATEUSERBLOCKTREE", "12?" + trees[2] + "?").RequestString);
+            }
         }
 
         [Fact]
