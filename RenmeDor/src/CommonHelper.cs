@@ -136,9 +136,9 @@ namespace RenmeDor
             if (obj == null)
                 return defaultValue;
             double v_value = defaultValue;
-            // TryParse sets v_value to 0 when parsing fails, so unparsable text returns 0, not
-            // defaultValue; only null returns defaultValue.
-            Double.TryParse(obj.ToString(), out v_value);
+            // Unparsable text, like null, returns defaultValue.
+            if (!Double.TryParse(obj.ToString(), out v_value))
+                return defaultValue;
             return v_value;
         }
         #region 将object转换为string

@@ -868,8 +868,8 @@ namespace RenmeDor
             {
                 return;
             }
-            float value2 = 0;
-            if ( float.TryParse( e.CellValue.ToString(), out value2 ) )
+            double value2 = 0;
+            if ( double.TryParse( e.CellValue.ToString(), out value2 ) )
             {
                 // Any value that parses as a number is shown with four decimals, for example 3.5
                 // becomes 3.5000.

@@ -254,8 +254,8 @@ col22|买入全价(元),col23|买入手续费(元)|发行总额(万元),Column3|
             // Any value that parses as a number is drawn with four decimals and group separators.
             // For example, 101.5 becomes "101.5000". Date and time columns are then overridden by
             // the checks below.
-            float f = 0f;
-            if (float.TryParse(e.CellValue.ToString(), out f))
+            double f = 0d;
+            if (double.TryParse(e.CellValue.ToString(), out f))
             {
                 e.DisplayText = f.ToString("N4");
             }

@@ -173,6 +173,14 @@ namespace Client.Tests.RenmeDor
         }
 
         [Fact]
+        public void AValueThatIsNoNumberGivesTheDefault()
+        {
+            // a cell showing "--" (no price) reads as the caller's default, a number as itself
+            Assert.Equal(100.0, CommonHelper.DoubleTryParser("--", 100.0));
+            Assert.Equal(98.0, CommonHelper.DoubleTryParser("98", 100.0));
+        }
+
+        [Fact]
         public void ConvertibleBondProvisionShowsTheBondsAndItsStocksTrend()
         {
             using (ControlBaseForm main = Start("ConvertibleBondProvisionMain"))

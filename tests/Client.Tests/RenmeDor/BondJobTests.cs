@@ -235,6 +235,30 @@ namespace Client.Tests.RenmeDor
             }
         }
 
+        [Fact]
+        public void HoldingPeriodComparisonShowsTheSettlementAmountWithAllItsDigits()
+        {
+            using (ControlBaseForm main = Start())
+            {
+                HoldingPeriodGainsAnalysisMain view = Assert.IsType<HoldingPeriodGainsAnalysisMain>(ModuleHost.Open(main, "EM://HoldingPeriodGainsAnalysisMain"));
+                ModuleHost.WaitFor(() => CyriToApp.Field<DataTable>(view, "m_TradeSettingDataSource") != null);
+                // 保存结果 with the default 500万元 face: the buying 结算金额 is some five million yuan, to the fen
+                CyriToApp.Call(view, "buttonSaveResult_Click", null, EventArgs.Empty);
+                ComprenhensDetail detail = CyriToApp.Field<ComprenhensDetail>(view, "_comprenhensDetail");
+                EMTabControl tabs = CyriToApp.Field<EMTabControl>(detail, "xtraTabControl1");
+                tabs.SelectedTabPageIndex = tabs.TabPages.Count - 1;
+                UCGridTableView grid = detail.CalculateResultView;
+                string shown = null;
+                grid.GridView.CustomDrawCell += (s, e) => { if (e.RowHandle == 0 && e.Column.FieldName == "Column8") shown = e.DisplayText; };
+                grid.GridControl.Refresh();
+                ModuleHost.WaitFor(() => shown != null);
+                double amount = double.Parse(Shown(grid).Rows[0]["Column8"].ToString());
+                Assert.True(amount > 1e6, amount.ToString());
+                Assert.Equal(amount.ToString("N4"), shown);
+                CyriToApp.Pump(20);
+            }
+        }
+
         /// <summary>Keeps the replies posted back to the window thread until the test runs them.</summary>
         sealed class HeldReplies : System.Threading.SynchronizationContext
         {
