@@ -1497,7 +1497,7 @@ namespace RenreLin.Matlab.MatlabDepot
             }
 
             // A second step is made when the date found is still on or before Settle. Its result
-            // is appended to the list rather than stored at index i.
+            // replaces the date at index i.
             for (int i = 0; i < Settle.Length; i++)
             {
                 if (cpndatenbp[i] <= Settle[i] && cpndatenbp[i] < Maturity[i])
@@ -1511,7 +1511,7 @@ namespace RenreLin.Matlab.MatlabDepot
                     for (int j = 0; j < (fin["CpnDay"] as double?[]).Length; j++)
                     {
                         double temp = this.datenum(new DateTime(Convert.ToInt32((fin["CpnYear"] as double?[])[j]), Convert.ToInt32((fin["CpnMonth"] as double?[])[j]), Convert.ToInt32((fin["CpnDay"] as double?[])[j])));
-                        cpndatenbp.Add(temp);
+                        cpndatenbp[i] = temp;
                     }
                 }
             }
