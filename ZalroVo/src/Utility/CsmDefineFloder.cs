@@ -294,9 +294,9 @@ namespace ZalroVo.Utility
                              int effectLen = effectNames.Length;
 
                              // The ID is the name plus the count of path segments. For example,
-                             // C:\a\Macro\Foo gives 4 segments, so the ID is "Foo4". Entries with
-                             // the same name at different depths stay distinct, but two same-named
-                             // entries at the same depth under different parents get the same ID.
+                             // C:\a\Macro\Foo gives 4 segments, so the ID is "Foo4". Top-level
+                             // folders share one parent, so their names keep them apart; entries
+                             // further down take their full path as ID.
                              bt = new BindingType(string.Format("{0}{1}", fsInfo.Name, effectLen),
                                  fsInfo.Name, "0", "0", fsInfo.FullName, "0");
 
@@ -339,16 +339,12 @@ namespace ZalroVo.Utility
                                 // not.
                                 if (isBottom && !fsiTemp.Extension.EndsWith(".edb")) continue;
 
-                                string[] fnames = fsiTemp.FullName.Split(new char[] { Path.DirectorySeparatorChar });
-                                //避免出现id重复情况
-                                int flen = fnames.Length;
                                 string nodeType = isBottom ? "1" : "0";
-                                // The parent ID is made the same way as a node ID, from the
-                                // parent's name and its segment count, which is flen - 1. So
-                                // "...\Foo\Bar.edb", with 5 segments, gets the parent ID "Foo4",
-                                // matching the node made for Foo.
-                                bt = new BindingType(string.Format("{0}{1}", fsiTemp.Name, flen),
-                                    fsiTemp.Name, string.Format("{0}{1}", fnames[flen - 2], (flen - 1)),
+                                // The ID is the full path, so same-named entries under different
+                                // folders stay apart, and the parent ID is the ID of the folder
+                                // being walked.
+                                bt = new BindingType(fsiTemp.FullName,
+                                    fsiTemp.Name, tempbt.ID,
                                     nodeType, fsiTemp.FullName, nodeType);
 
                                 //确定结点id和结点名称
@@ -489,12 +485,9 @@ namespace ZalroVo.Utility
                                 isBottom = fsiTemp is FileInfo;
 
                                 if (isBottom && !fsiTemp.Extension.EndsWith(".edb")) continue;
-                                string[] fnames = fsiTemp.FullName.Split(new char[] { Path.DirectorySeparatorChar });
-                                //避免出现id重复情况
-                                int flen = fnames.Length;
                                 string nodeType = isBottom ? "1" : "0";
-                                bt = new BindingType(string.Format("{0}{1}", fsiTemp.Name, flen),
-                                    fsiTemp.Name, string.Format("{0}{1}", fnames[flen - 2], (flen - 1)),
+                                bt = new BindingType(fsiTemp.FullName,
+                                    fsiTemp.Name, tempbt.ID,
                                     nodeType, fsiTemp.FullName, nodeType);
 
                                 //确定结点id和结点名称

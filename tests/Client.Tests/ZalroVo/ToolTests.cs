@@ -162,6 +162,33 @@ namespace Client.Tests.ZalroVo
         }
 
         [Fact]
+        public void Same_named_template_folders_under_two_folders_keep_their_own_templates()
+        {
+            CsmDefineFloder.GetConfigDir(MacroDataType.Copper);
+            string root = CsmDefineFloder.TempletePath.UserTempleteObjPath;
+            foreach (string top in new[] { "A", "B" })
+            {
+                Directory.CreateDirectory(Path.Combine(root, top, "X"));
+                File.WriteAllText(Path.Combine(root, top, "X", top + "1.edb"), "");
+            }
+            CsmDefineFloder.TempleteType = ETempleteType.User;
+            try
+            {
+                var list = CsmDefineFloder.LoadListToTreeList(null);
+                foreach (string top in new[] { "A", "B" })
+                {
+                    var x = list.Single(b => b.ID == list.Single(f => f.Name == top + "1").ParentID);
+                    Assert.Equal(top, list.Single(b => b.ID == x.ParentID).Name);
+                }
+            }
+            finally
+            {
+                CsmDefineFloder.TempleteType = ETempleteType.Default;
+                Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
         public void Template_config_keeps_a_template_that_follows_a_folder_and_escapes_names()
         {
             var list = new System.Collections.Generic.List<global::LanraVel.BindingType>
