@@ -61,7 +61,7 @@ namespace ZalroVo.Utility
         public readonly static Dictionary<TimeUnit, int> DicCircleDays = new Dictionary<TimeUnit, int>(6)
         {
             {TimeUnit.Year,365},
-            {TimeUnit.Season,120},
+            {TimeUnit.Season,90},
             {TimeUnit.Month,30},
             {TimeUnit.Week,7},
             {TimeUnit.Day,1}
@@ -225,7 +225,7 @@ namespace ZalroVo.Utility
             int res;
             int numberBefore = lastNumbers.Value;//之前年数
             // Uses the fixed span per unit from DicCircleDays, so Month with 3 gives 90 days and
-            // Season with 1 gives 120 days. A unit missing from that dictionary throws
+            // Season with 1 gives 90 days. A unit missing from that dictionary throws
             // KeyNotFoundException.
             res = UtilityDataHelp.DicCircleDays[lastNumbers.Key] * numberBefore;
             return res;

@@ -36,6 +36,13 @@ namespace Client.Tests.ZalroVo
         }
 
         [Fact]
+        public void Seasons_before_a_date_count_three_months_of_days()
+        {
+            Assert.Equal(180, UtilityDataHelp.ConvertLastNumber2DaysBefore(new KeyValuePair<TimeUnit, int>(TimeUnit.Season, 2)));
+            Assert.Equal(90, UtilityDataHelp.ConvertLastNumber2DaysBefore(new KeyValuePair<TimeUnit, int>(TimeUnit.Month, 3)));
+        }
+
+        [Fact]
         public void Down_frequency_sum_skips_missing_values_and_weeks_start_on_monday()
         {
             // February is missing, April to June are all missing
