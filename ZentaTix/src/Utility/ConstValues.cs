@@ -584,7 +584,7 @@ namespace ZentaTix.Utility
                         AnalysisType.RiskRewardTimeSeriesAnalysis,
                         new[]
                             {
-                                "Code", Constant.ColFR, Constant.ColAnnRR, Constant.ColAnnFR, Constant.ColAlpha,
+                                "Code", Constant.ColAveRR, Constant.ColFR, Constant.ColAnnRR, Constant.ColAnnFR, Constant.ColAlpha,
                                 Constant.ColBeta, Constant.ColRS, Constant.ColNSR,
                                 Constant.ColSharp, Constant.ColTreynor, Constant.ColJensen
                             }
