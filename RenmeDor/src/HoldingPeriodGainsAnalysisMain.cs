@@ -2165,8 +2165,8 @@ namespace RenmeDor
 
             // Any numeric cell is finally shown with N4 grouping, which overrides the f4 text set
             // above.
-            float weight = 0f;
-            if (e.CellValue != null && float.TryParse(e.CellValue.ToString(), out weight))
+            double weight = 0d;
+            if (e.CellValue != null && double.TryParse(e.CellValue.ToString(), out weight))
             {
                 e.CellText = weight.ToString("N4");
             }
@@ -2651,8 +2651,8 @@ namespace RenmeDor
         {
             if (e.Column.ColumnHandle == 1)//value
             {
-                float weight = 0f;
-                if (e.Value != null && float.TryParse(e.Value.ToString(), out weight))
+                double weight = 0d;
+                if (e.Value != null && double.TryParse(e.Value.ToString(), out weight))
                 {
                     e.DisplayText = weight.ToString("N4");
                 }

@@ -242,6 +242,12 @@ namespace Client.Tests.RenmeDor
             {
                 HoldingPeriodGainsAnalysisMain view = Assert.IsType<HoldingPeriodGainsAnalysisMain>(ModuleHost.Open(main, "EM://HoldingPeriodGainsAnalysisMain"));
                 ModuleHost.WaitFor(() => CyriToApp.Field<DataTable>(view, "m_TradeSettingDataSource") != null);
+                // the trade grid's 结算金额 row (9) shows the amount to the fen too
+                object settled = CyriToApp.Field<DataTable>(view, "m_TradeSettingDataSource").Rows[0][9];
+                var cell = new DevExpress.XtraVerticalGrid.Events.CustomDrawRowValueCellEventArgs(null, System.Drawing.Rectangle.Empty, new DevExpress.Utils.AppearanceObject(),
+                    CyriToApp.Field<DevExpress.XtraVerticalGrid.VGridControl>(CyriToApp.Field<UCGridVertical>(view, "ucGridTradeSetting"), "m_GridControl").Rows[9], 0, settled, "");
+                CyriToApp.Call(view, "ucGridTradeSetting_GridCustomDrawRowValueCell", null, cell);
+                Assert.Equal(double.Parse(settled.ToString()).ToString("N4"), cell.CellText);
                 // 保存结果 with the default 500万元 face: the buying 结算金额 is some five million yuan, to the fen
                 CyriToApp.Call(view, "buttonSaveResult_Click", null, EventArgs.Empty);
                 ComprenhensDetail detail = CyriToApp.Field<ComprenhensDetail>(view, "_comprenhensDetail");
